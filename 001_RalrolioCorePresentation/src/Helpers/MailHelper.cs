@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Mail;
+using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+
+namespace Ralrolio.Core.Presentation.Helpers
+{
+    public static class MailHelper
+    {
+        public static SmtpClient GetSmtpClient(string rutasSmpt, int puerto, string userName, string password, bool ssl)
+        {
+            var smtpClient = new SmtpClient(rutasSmpt, puerto);
+            smtpClient.EnableSsl = ssl; smtpClient.UseDefaultCredentials = false;
+            smtpClient.Credentials = new NetworkCredential(userName, password);
+            LoggerManager.GetLogger<SmtpClient>().Info($"Envio de correo -> smpt:{((String)rutasSmpt).Safe()}   puerto:{((int)puerto).Safe()}   ssl:{((bool)ssl).Safe()}   user:{((string)userName).Safe()}   pwd:***");
+            return smtpClient;
+        }
+
+        public static string Send(SmtpClient smtpClient, string toEmail, string fromEmail, string cc, string bcc, string subject, string body, Dictionary<string, MemoryStream> attachments)
+        {
+            MailMessage message = new MailMessage();
+
+            try
+            {
+                LoggerManager.GetLogger<MailMessage>().Info($"Envio de correo -> to:{ ((string)toEmail).Safe()}   from:{ ((string)fromEmail).Safe()}   cc:{ ((string)cc).Safe()}   bbc:{ ((string)bcc).Safe()}");
+                try
+                {
+                    message.From = new MailAddress(fromEmail);
+                }
+                catch (Exception)
+                {
+                    throw new Exception(ResourceProviderFactory.TranslateLabel("NoEstaConfiguradoEmailRemitentePreferencias"));
+                }
+
+                AddMail(toEmail, message.To);
+                AddMail(cc, message.CC);
+                AddMail(bcc, message.Bcc);
+
+                message.Subject = subject;
+                message.Body = body;
+                message.IsBodyHtml = false;
+                message.Priority = MailPriority.Normal;
+
+                if (attachments != null)
+                {
+                    foreach (var attach in attachments)
+                    {
+                        var fileExtension = attach.Key.LastIndexOf('.') >= 0 ? attach.Key.Substring(attach.Key.LastIndexOf('.') + 1) : "txt";
+                        var attachment = new Attachment(attach.Value, attach.Key, "application/" + fileExtension);
+                        message.Attachments.Add(attachment);
+                    }
+                }
+
+                smtpClient.Send(message);
+            }
+            catch (Exception)
+            {
+                try
+                {
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11
+                        | SecurityProtocolType.Tls12;
+                    smtpClient.Send(message);
+                }
+                catch (Exception)
+                {
+                    throw;
+                }
+
+
+            }
+            return string.Empty;
+        }
+
+        private static void AddMail(string emails, MailAddressCollection mailAddressCollection)
+        {
+            if (!string.IsNullOrEmpty(emails))
+            {
+                var dirCorreo = emails.Split(';');
+                foreach (var correo in dirCorreo)
+                {
+                    if (!string.IsNullOrEmpty(correo.Trim()))
+                        mailAddressCollection.Add(new MailAddress(correo.Trim()));
+                }
+            }
+        }
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralrolio.Evolution.Application.Authorization
+{
+    public enum RalrolioPermissions
+    {
+        CreateEmpresa,
+        UpdateEmpresa,
+        DeleteEmpresa,
+        AccesoTrabajadores
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+
+namespace Ralrolio.Evolution.Application.Delegates
+{
+    public delegate void ChangedEventDelegate(object sender, EventArgs e);
+}

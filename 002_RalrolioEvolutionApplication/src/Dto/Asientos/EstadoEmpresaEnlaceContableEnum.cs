@@ -1,0 +1,8 @@
+namespace Ralrolio.Evolution.Application.Dto.Asientos
+{
+    public enum EstadoEmpresaEnlaceContableEnum
+    {
+        P,
+        C
+    }
+}

@@ -1,0 +1,10 @@
+namespace Ralrolio.Evolution.Application.Dto.Auxiliar
+{
+    public enum HorizontalAlignmentEnum
+    {
+        Left,
+        Center,
+        Right,
+        Stretch
+    }
+}

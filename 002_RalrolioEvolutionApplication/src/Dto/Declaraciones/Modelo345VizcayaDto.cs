@@ -1,0 +1,19 @@
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
+using Ralrolio.Evolution.Domain.Entities.Declaraciones;
+using DomainData=Ralrolio.Core.Domain.SeedWork;
+
+
+namespace Ralrolio.Evolution.Application.Dto.Declaraciones
+{
+    /// <summary>
+    /// Vizcaya variant of form 345; all fields come from Modelo345Dto.
+    /// </summary>
+    [MapFrom(typeof(Modelo345Vizcaya))]
+    public class Modelo345VizcayaDto : Modelo345Dto
+    {
+        public Modelo345VizcayaDto() : base()
+        {
+        }
+    }
+}

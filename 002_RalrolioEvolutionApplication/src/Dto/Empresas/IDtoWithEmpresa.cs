@@ -1,0 +1,7 @@
+namespace Ralrolio.Evolution.Application.Dto.Empresas
+{
+    public interface IDtoWithEmpresa
+    {
+        EmpresaDto Empresa { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Ralrolio.Evolution.Application.Dto.Empresas
+{
+    public enum TipoPersonaEnum
+    {
+        Empresa,
+        Trabajador,
+        Representante
+    }
+}

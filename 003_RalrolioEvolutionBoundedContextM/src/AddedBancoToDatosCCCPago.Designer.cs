@@ -1,0 +1,27 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class AddedBancoToDatosCCCPago : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(AddedBancoToDatosCCCPago));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201609221602379_AddedBancoToDatosCCCPago"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class Audit_Added_ActionName : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Audit_Added_ActionName));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201602251031333_Audit_Added_ActionName"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class BonificacionTrabajador_Added_Meses_Dias : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(BonificacionTrabajador_Added_Meses_Dias));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201604150914363_BonificacionTrabajador_Added_Meses_Dias"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

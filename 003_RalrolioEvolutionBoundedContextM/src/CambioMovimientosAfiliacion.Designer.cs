@@ -1,0 +1,28 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class CambioMovimientosAfiliacion : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(CambioMovimientosAfiliacion));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201611211400171_CambioMovimientosAfiliacion"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

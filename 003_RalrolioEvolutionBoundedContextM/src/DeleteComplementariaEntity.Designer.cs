@@ -1,0 +1,27 @@
+using System.CodeDom.Compiler;
+using System.Data.Entity.Migrations.Infrastructure;
+using System.Resources;
+
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class DeleteComplementariaEntity : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DeleteComplementariaEntity));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201703311121559_DeleteComplementariaEntity"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class DescendientesAscendientes_Anyos_Nullables : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(DescendientesAscendientes_Anyos_Nullables));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201604120652321_Descendientes-Ascendientes_Anyos_Nullables"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

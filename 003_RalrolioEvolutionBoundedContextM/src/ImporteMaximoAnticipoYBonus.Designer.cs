@@ -1,0 +1,28 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class ImporteMaximoAnticipoYBonus : IMigrationMetadata
+    {
+        private readonly global::System.Resources.ResourceManager Resources = new global::System.Resources.ResourceManager(typeof(ImporteMaximoAnticipoYBonus));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201703081638536_ImporteMaximoAnticipoYBonus"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,28 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations
+{
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class Layout_Added_IsDefault : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Layout_Added_IsDefault));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201603101544283_Layout_Added_IsDefault"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,23 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class Menu_Laboral_Siltra_Changed : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Menu_Laboral_Siltra_Changed));
+        
+        string IMigrationMetadata.Id {
+            get { return "201603141207206_Menu_Laboral_Siltra_Changed"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class Nominas_Added_BCCyBCPEnAlta : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Nominas_Added_BCCyBCPEnAlta));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201608311437200_Nominas_Added_BCCyBCPEnAlta"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,24 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class NuevosCambisGestionProfesionales2 : IMigrationMetadata {
+        
+        private readonly ResourceManager Resources = new ResourceManager(typeof(NuevosCambisGestionProfesionales2));
+        
+        string IMigrationMetadata.Id {
+            get { return "201612051714156_NuevosCambisGestionProfesionales2"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

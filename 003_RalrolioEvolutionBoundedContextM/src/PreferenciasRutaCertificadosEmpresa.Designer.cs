@@ -1,0 +1,22 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class PreferenciasRutaCertificadosEmpresa : IMigrationMetadata {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(PreferenciasRutaCertificadosEmpresa));
+        
+        string IMigrationMetadata.Id {
+            get { return "201608050925002_PreferenciasRutaCertificadosEmpresa"; }
+        }
+        
+        string IMigrationMetadata.Source {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+namespace Ralrolio.Evolution.BoundedContext.Migrations {
+    using System.CodeDom.Compiler;
+    using System.Data.Entity.Migrations;
+    using System.Data.Entity.Migrations.Infrastructure;
+    using System.Resources;
+    
+    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
+    public sealed partial class Trabajador_Deudas_Delete : IMigrationMetadata
+    {
+        private readonly ResourceManager Resources = new ResourceManager(typeof(Trabajador_Deudas_Delete));
+        
+        string IMigrationMetadata.Id
+        {
+            get { return "201608300728286_Trabajador_Deudas_Delete"; }
+        }
+        
+        string IMigrationMetadata.Source
+        {
+            get { return null; }
+        }
+        
+        string IMigrationMetadata.Target
+        {
+            get { return Resources.GetString("Target"); }
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
+using Ralrolio.Evolution.Domain.Entities.Impuestos;
+
+namespace Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas
+{
+    /// <summary>
+    /// Adds no members. It marks the VAT variant by its type alone.
+    /// </summary>
+    public class TipoOperacionVentaIVA : TipoOperacionVenta
+    {
+        #region Constructors
+        protected internal TipoOperacionVentaIVA()
+        {
+           
+        }
+        #endregion Constructors
+
+        #region Public Properties
+        #endregion Public Properties
+    }
+}

@@ -1,0 +1,20 @@
+using Ralrolio.Evolution.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
+using Ralrolio.Evolution.Domain.Entities.Instalaciones;
+
+namespace Ralrolio.Evolution.Domain.Factories.Facturacion.Articulos
+{
+    /// <summary>
+    /// Creates an empty item state, with no values beyond those the constructor sets.
+    /// </summary>
+    public class EstadoArticuloFactory 
+    {
+        public static EstadoArticulo CreateEstadoArticulo()
+        {
+            EstadoArticulo estado = new EstadoArticulo();
+
+            return estado;
+        }
+    }
+}

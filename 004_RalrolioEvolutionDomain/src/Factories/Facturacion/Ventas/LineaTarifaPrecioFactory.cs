@@ -1,0 +1,27 @@
+using System;
+using System.Collections.Generic;
+using Ralrolio.Evolution.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
+using Ralrolio.Evolution.Domain.Entities.Instalaciones;
+
+namespace Ralrolio.Evolution.Domain.Factories.Facturacion.Ventas
+{
+    /// <summary>
+    /// Price lines are valid from 1 January of the current year until 31 December 2100 and use the
+    /// ".UD" presentation.
+    /// </summary>
+    public class LineaTarifaPrecioFactory
+    {
+        public static LineaTarifaPrecio CreateLineaTarifaPrecio()
+        {
+            return new LineaTarifaPrecio
+                   {
+                       Escalado = new List<EscaladoLineaTarifaPrecio>(),
+                       FechaInicio = DateTime.Parse(string.Format("01/01/{0}", DateTime.Now.Year)),
+                       FechaFin = DateTime.Parse(string.Format("31/12/2100")),
+                       Presentacion = ".UD"
+                   };
+        }
+    }
+}

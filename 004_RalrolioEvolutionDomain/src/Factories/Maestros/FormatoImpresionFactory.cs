@@ -1,0 +1,17 @@
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Domain.Factories.Maestros
+{
+    /// <summary>
+    /// Builds an empty print-format record.
+    /// </summary>
+    public class FormatoImpresionFactory
+    {
+        public static FormatoImpresion CreateFormatoImpresion()
+        {
+            var formatoImpresion = new FormatoImpresion();
+
+            return formatoImpresion;
+        }
+    }
+}

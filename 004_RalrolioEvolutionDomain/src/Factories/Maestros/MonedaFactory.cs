@@ -1,0 +1,17 @@
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Domain.Factories.Maestros
+{
+    /// <summary>
+    /// Builds an empty currency record.
+    /// </summary>
+    public class MonedaFactory
+    {
+        public static Moneda CreateMoneda()
+        {
+            var moneda = new Moneda();
+
+            return moneda;
+        }
+    }
+}

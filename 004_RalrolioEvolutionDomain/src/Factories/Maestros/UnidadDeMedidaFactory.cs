@@ -1,0 +1,16 @@
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Domain.Factories.Maestros
+{
+    /// <summary>
+    /// Builds an empty unit-of-measure record.
+    /// </summary>
+    public class UnidadDeMedidaFactory
+    {
+        public static UnidadDeMedida CreateUnidadDeMedida()
+        {
+            var unidadDeMedida = new UnidadDeMedida();
+            return unidadDeMedida;
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Ralrolio.Core.Infraestructure.Validation;
+using Ralrolio.Evolution.Domain.Entities.Clientes;
+
+namespace Ralrolio.Evolution.Domain.Validation
+{
+    /// <summary>
+    /// Code and description must be non-null; an empty string is accepted.
+    /// </summary>
+    public class RutaClienteValidator : InternalAbstractValidator<RutaCliente>
+    {
+        public RutaClienteValidator()
+        {
+            RuleFor(x => x.Codigo).NotNull();
+            RuleFor(x => x.Descripcion).NotNull();
+        }
+    }
+}

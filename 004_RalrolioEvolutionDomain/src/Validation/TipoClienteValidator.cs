@@ -1,0 +1,18 @@
+using Ralrolio.Core.Infraestructure.Validation;
+using Ralrolio.Evolution.Domain.Entities.Clientes;
+
+namespace Ralrolio.Evolution.Domain.Validation
+{
+    /// <summary>
+    /// Code and description must be non-null; an empty string is accepted.
+    /// </summary>
+    public class TipoClienteValidator: InternalAbstractValidator<TipoCliente>
+    {
+        public TipoClienteValidator()
+        {
+            RuleFor(x => x.Codigo).NotNull();
+            RuleFor(x => x.Descripcion).NotNull();
+
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Ralrolio.Core.Infraestructure.Data.Populaters;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
+{
+    /// <summary>
+    /// Empty body: all loading of Estado rows is inherited from CsvPopulater.
+    /// </summary>
+    public class EstadoPopulater : CsvPopulater<Estado>
+    {
+    }
+}

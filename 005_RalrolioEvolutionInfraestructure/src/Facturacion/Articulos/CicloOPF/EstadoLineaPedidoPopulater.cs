@@ -1,0 +1,15 @@
+using System.Data.Entity;
+using Ralrolio.Core.Infraestructure.Data.Populaters;
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
+
+namespace Ralrolio.Evolution.Infraestructure.Data.Populaters.Facturacion.Articulos.CicloOPF
+{
+	/// <summary>
+	/// Loads order line states from their CSV seed file; all loading behaviour comes from
+	/// CsvPopulater.
+	/// </summary>
+	internal class EstadoLineaPedidoPopulater: CsvPopulater<EstadoLineaPedido>
+	{
+		public EstadoLineaPedidoPopulater():base() { }
+	}
+}

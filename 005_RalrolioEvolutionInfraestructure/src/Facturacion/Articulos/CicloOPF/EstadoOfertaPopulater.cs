@@ -1,0 +1,14 @@
+using System.Data.Entity;
+using Ralrolio.Core.Infraestructure.Data.Populaters;
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
+
+namespace Ralrolio.Evolution.Infraestructure.Data.Populaters.Facturacion.Articulos.CicloOPF
+{
+	/// <summary>
+	/// Loads offer states from their CSV seed file; the base class does all the work.
+	/// </summary>
+	internal class EstadoOfertaPopulater: CsvPopulater<EstadoOferta>
+	{
+		public EstadoOfertaPopulater():base() { }
+	}
+}

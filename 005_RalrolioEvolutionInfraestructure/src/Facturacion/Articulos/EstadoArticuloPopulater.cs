@@ -1,0 +1,12 @@
+using Ralrolio.Core.Infraestructure.Data.Populaters;
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
+
+namespace Ralrolio.Evolution.Infraestructure.Data.Populaters.Facturacion.Articulos
+{
+    /// <summary>
+    /// Populater de los estados de un artículo
+    /// </summary>
+    internal class EstadoArticuloPopulater : CsvPopulater<EstadoArticulo>
+    {
+    }
+}

@@ -1,0 +1,18 @@
+using System.Data.Entity;
+using Ralrolio.Core.Infraestructure.Data.Populaters;
+using Ralrolio.Core.Resources.Resx;
+using Ralrolio.Evolution.Domain.Entities.Clientes;
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
+using Ralrolio.Evolution.Resources.Resx;
+
+namespace Ralrolio.Evolution.Infraestructure.Data.Populaters.Facturacion.CicloOPF
+{
+	/// <summary>
+	/// Loads sales operation types for VAT from their CSV seed file, with no extra processing after
+	/// the load.
+	/// </summary>
+	public class TipoOperacionVentaIVAPopulater: CsvPopulater<TipoOperacionVentaIVA>
+	{
+		public TipoOperacionVentaIVAPopulater():base() { }
+	}
+}

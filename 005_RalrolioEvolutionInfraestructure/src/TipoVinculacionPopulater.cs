@@ -1,0 +1,12 @@
+using Ralrolio.Core.Infraestructure.Data.Populaters;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
+{
+    /// <summary>
+    /// Only fixes the entity type; CsvPopulater does all the CSV loading.
+    /// </summary>
+    public class TipoVinculacionPopulater : CsvPopulater<TipoVinculacion>
+    {
+    }
+}

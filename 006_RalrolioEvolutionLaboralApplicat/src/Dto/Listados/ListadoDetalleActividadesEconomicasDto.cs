@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+
+namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
+{
+    /// <summary>
+    /// List of professionals' invoices for one company and period; the header fields come from a
+    /// sample invoice.
+    /// </summary>
+    public class ListadoDetalleActividadesEconomicasDto : ReportHeaderDto
+    {
+        public ListadoDetalleActividadesEconomicasDto(FacturaProfesionalDto factura, int ejercicio, TipoPeriodoDto SelectedPeriodo)
+        {
+            // With no invoice or no company, the header fields are empty strings instead of null.
+            NombreEmpresa = factura != null && factura.Empresa != null ? factura.Empresa.ToString() : string.Empty;
+            CodigoEmpresa = factura != null && factura.Empresa != null ? factura.Empresa.Codigo : string.Empty;
+            // The year always appears; " - " and the period description are added only when a
+            // period is given.
+            Periodo = ejercicio.ToString() + (SelectedPeriodo != null ? " - " + SelectedPeriodo.Descripcion : string.Empty);
+            NifEmpresa = factura != null && factura.Empresa != null ? factura.Empresa.NifCif : string.Empty;
+            Facturas = new List<FacturaProfesionalDto>();
+        }
+
+        public ListadoDetalleActividadesEconomicasDto()
+        {
+            Facturas = new List<FacturaProfesionalDto>();
+        }
+
+        public IList<FacturaProfesionalDto> Facturas { get; set; }
+    }
+}

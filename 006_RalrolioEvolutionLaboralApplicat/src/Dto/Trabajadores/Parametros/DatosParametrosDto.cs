@@ -1,0 +1,88 @@
+using System.Linq;
+using Ralrolio.Core.Infraestructure.CrossCutting;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Domain.Facade;
+using Ralrolio.Core.Domain.Security;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain.Search.OrderedAttribute;
+using Ralrolio.Core.Search;
+using Ralrolio.Core.Search.Searchs;
+using Ralrolio.Core.Infraestructure.Security;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Parametros;
+
+namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros
+{
+    /// <summary>
+    /// Groups a worker's calculation indicators and payment methods.
+    /// </summary>
+    [MapFrom(typeof(DatosParametros))]
+    public class DatosParametrosDto : BaseDto
+    {
+        public DatosParametrosDto()
+        {
+            // Both children are created here, but the setters accept null, so AggregatesHasChanges
+            // still checks them for null.
+            IndicadoresCalculo = new IndicadoresCalculoDto();
+            FormasPago = new DatosFormasPagoDto();
+        }
+
+        private IndicadoresCalculoDto indicadoresCalculo;
+        public IndicadoresCalculoDto IndicadoresCalculo
+        {
+            get
+            {
+                return indicadoresCalculo;
+            }
+            set
+            {
+                if (Equals(value, indicadoresCalculo)) return;
+                indicadoresCalculo = value;
+                NotifyOfPropertyChange(() => IndicadoresCalculo);
+            }
+        }
+
+        private DatosFormasPagoDto formasPago;
+        public DatosFormasPagoDto FormasPago
+        {
+            get
+            {
+                return formasPago;
+            }
+            set
+            {
+                if (Equals(value, formasPago)) return;
+                formasPago = value;
+                NotifyOfPropertyChange(() => FormasPago);
+            }
+        }
+        
+        public override bool AggregatesHasChanges
+        {
+            get
+            {
+                // Own changes of IndicadoresCalculo count as well as its conditions, but for
+                // FormasPago only its accounts count.
+                return 
+                    (IndicadoresCalculo != null && (IndicadoresCalculo.CondicionesCalculoTrabajador.Any(x => x.HasChangesWithAggregates) ||
+                        IndicadoresCalculo.HasChanges)) ||
+                            (FormasPago != null && FormasPago.DatosCCCPago.Any(x => x.HasChangesWithAggregates));
+            }
+        }
+
+        /// <summary>
+        /// Método que indica si hay cambios propios y en sus arrays
+        /// </summary>
+        /// <returns></returns>
+        public bool HayCambios()
+        {
+            // Only the children are checked here; changes made to this object's own properties are
+            // not included.
+            var hayCambios = (this.AggregatesHasChanges);
+            return hayCambios; 
+        }
+    }
+}

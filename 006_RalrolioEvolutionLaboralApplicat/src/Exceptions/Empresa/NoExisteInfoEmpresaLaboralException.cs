@@ -1,0 +1,11 @@
+using System;
+
+namespace Ralrolio.Evolution.Laboral.Application.Exceptions.Empresa
+{
+	/// <summary>
+	/// Carries no message or data. Callers identify the condition only by its type.
+	/// </summary>
+	public class NoExisteInfoEmpresaLaboralException : Exception
+	{
+	}
+}

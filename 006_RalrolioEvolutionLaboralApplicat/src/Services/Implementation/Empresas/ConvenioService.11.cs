@@ -1,0 +1,231 @@
+using AutoMapper;
+using Microsoft.Practices.Unity;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Application;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Core.Infraestructure.Data.EntityFramework;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.ValueObject.Enumerations.EnumMaestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.ExtraSalariales;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
+{
+    public partial class ConvenioService : BaseService<ConvenioMaestro, ConvenioMaestroDto, ConvenioListDto>, IConvenioService
+    {
+        private void ActualizarPagasExtrasCategoriaEmpresa(Categoria categoriaConvenio, Categoria categoriaEmpresa, ConvenioEmpresa convenioEmpresa, bool mantenerDatosNoInformadosConvenioEmpresa)
+        {
+            // If the agreement category has no pay list, the vacation settings are not copied
+            // either, and no company pay is removed.
+            if (categoriaConvenio.PagasExtra != null)
+            {
+                categoriaEmpresa.ClaveCalculoVacaciones = categoriaConvenio.ClaveCalculoVacaciones;
+                categoriaEmpresa.ImporteFijoVacaciones = categoriaConvenio.ImporteFijoVacaciones;
+
+                foreach (PagaExtraCategoria paga in categoriaConvenio.PagasExtra)
+                {
+                    if (paga.PagaExtra != null)
+                    {
+                        //Buscamos paga extra en datos categoria empresa
+                        PagaExtraCategoria pagaCategoriaEmpresa = categoriaEmpresa.PagasExtra?.Where(p => p.PagaExtra?.Id == paga.PagaExtra.Id).FirstOrDefault();
+                        // The company agreement's own PagaExtra with the same id is looked up, so
+                        // the category pay points to that instance rather than to the agreement's.
+                        PagaExtra pagaExtraEmpresa = convenioEmpresa.PagasExtra.Where(p => p.Id == paga.PagaExtra.Id).FirstOrDefault();
+
+                        // An existing pay is updated in place, so its id, and any records that
+                        // point to it, stay as they are.
+                        if (pagaCategoriaEmpresa != null)
+                        {
+                            pagaCategoriaEmpresa.Importe = paga.Importe;
+                            pagaCategoriaEmpresa.ImporteProrrata = paga.ImporteProrrata;
+                            pagaCategoriaEmpresa.WithPagaExtra(pagaExtraEmpresa);
+                            pagaCategoriaEmpresa.ClaveCalculo = paga.ClaveCalculo;
+                        }
+                        else
+                        {
+                            //Nueva paga
+                            pagaCategoriaEmpresa = CategoriaFactory.CreatePagaExtraCategoria();
+
+                            pagaCategoriaEmpresa.Importe = paga.Importe;
+                            pagaCategoriaEmpresa.ImporteProrrata = paga.ImporteProrrata;
+                            pagaCategoriaEmpresa.WithPagaExtra(pagaExtraEmpresa);
+                            pagaCategoriaEmpresa.ClaveCalculo = paga.ClaveCalculo;
+
+                            categoriaEmpresa.AddPagaExtra(pagaCategoriaEmpresa);
+                        }
+                    }
+                }
+
+
+
+                // When company-only data is not to be kept, any pay this category has that the
+                // agreement category lacks is removed. Worker and severance records that point to
+                // the same extra pay are removed with it.
+                if (!mantenerDatosNoInformadosConvenioEmpresa)
+                {
+                    //Limpiamos todo lo que no venga en el convenio
+                    IList<int?> listaPagasEliminar = new List<int?>();
+
+                    foreach (PagaExtraCategoria paga in categoriaEmpresa.PagasExtra)
+                    {
+                        if (paga.PagaExtra != null)
+                        {
+                            // Pays are matched on the id of their PagaExtra. A company category
+                            // pay whose PagaExtra is null never reaches this check, so it is never
+                            // removed here.
+                            bool existe = categoriaConvenio.PagasExtra.Any(p => p.PagaExtra?.Id == paga.PagaExtra.Id);
+
+                            if (!existe)
+                                listaPagasEliminar.Add(paga.Id);
+                        }
+                    }
+                    // The ids to remove are gathered in a first pass and deleted in this second
+                    // pass, so the loop over the category's pays is not running while records are
+                    // being deleted.
+                    foreach (int id in listaPagasEliminar)
+                    {
+                        PagaExtraCategoria pagaEliminar = categoriaEmpresa.PagasExtra.Where(p => p.Id == id).FirstOrDefault();
+
+                        #region Elimino en cascada Pagas Extras
+
+                        // Trabajador, he de eliminar todos los datos de los trabajadores de la empresa que hagan referencia a la paga extra que se va a eliminar del convenio
+                        IList<int> listaPagasExtraEliminarTrabajador = RepositoryFactory.GetAll<PagaExtraTrabajador>().Where(p => p.PagaExtraCentro.Id == pagaEliminar.PagaExtra.Id).Select(x => x.Id).ToList<int>();
+                        // Worker records are matched through PagaExtraCentro against the id of the
+                        // pay being removed. They are deleted before the category pay itself.
+                        foreach (int pagaEliminarId in listaPagasExtraEliminarTrabajador)
+                        {
+                            RepositoryFactory.Delete<PagaExtraTrabajador>(pagaEliminarId);
+                        }
+
+                        //Finiquito
+                        IList<int> listaPagasExtraEliminarFiniquito = RepositoryFactory.GetAll<PagaExtraFiniquito>().Where(x => x.PagaExtra != null && x.PagaExtra.Id == pagaEliminar.PagaExtra.Id).Select(x => x.Id).ToList<int>();
+                        foreach (int pagaEliminarId in listaPagasExtraEliminarFiniquito)
+                        {
+                            RepositoryFactory.Delete<PagaExtraFiniquito>(pagaEliminarId);
+                        }
+
+                        #endregion Elimino en cascada Pagas Extras
+
+                        //Ahora borro la paga extra de la categoría
+                        if (pagaEliminar.PagaExtra != null)
+                            RepositoryFactory.Delete<PagaExtraCategoria>(pagaEliminar.Id);
+                    }
+                }
+            }
+        }
+
+        private void ActualizarDatosJornadaHabitualEmpresa(Categoria categoriaConvenio, Categoria categoriaEmpresa, bool mantenerDatosJornadaHabitualCategoriaEmpresa)
+        {
+            // When this flag is true, the company category keeps its own working hours and days.
+            if (!mantenerDatosJornadaHabitualCategoriaEmpresa)
+            {
+                // If either category is null, nothing is copied.
+                if (categoriaConvenio != null && categoriaEmpresa != null)
+                {
+                    categoriaEmpresa.HorasTrabajo = categoriaConvenio.HorasTrabajo;
+                    categoriaEmpresa.DiasTrabajo = categoriaConvenio.DiasTrabajo;
+                }
+            }
+        }
+
+        private Categoria CreateCategoriaEmpresa(ConvenioEmpresa convenioEmpresa, Categoria categoriaConvenio)
+        {
+            Categoria categoriaEmpresa = CategoriaFactory.CreateCategoria();
+            // After the general property copy, code, year and contract are set explicitly. These
+            // values override whatever the copy produced.
+            DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(categoriaEmpresa, categoriaConvenio, true);
+
+            categoriaEmpresa.Codigo = categoriaConvenio.Codigo;
+            categoriaEmpresa.Anyo = categoriaConvenio.Anyo;
+            categoriaEmpresa.WithContrato(categoriaConvenio.Contrato);
+
+            #region CopyConceptosSalariales
+
+            if (categoriaConvenio.ConceptosSalariales != null)
+            {
+                foreach (ConceptoSalarialCategoria concepto in categoriaConvenio.ConceptosSalariales)
+                {
+                    ConceptoSalarialCategoria conceptoCategoriaEmpresa = CategoriaFactory.CreateConceptoSalarialCategoria();
+                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(conceptoCategoriaEmpresa, concepto, true);
+
+                    if (conceptoCategoriaEmpresa != null && conceptoCategoriaEmpresa.ConceptoSalarial == null
+                            && concepto != null && concepto.ConceptoSalarial != null)
+                    {
+                        // This runs only when the property copy left ConceptoSalarial empty. It
+                        // takes the company agreement's concept whose ConceptoSalarial has the
+                        // same id, and the result is null if there is none.
+                        ConceptoSalarial conceptoSalarial = convenioEmpresa.ConceptosSalariales.Where(c => c.ConceptoSalarial.Id == concepto.ConceptoSalarial.Id).FirstOrDefault();
+
+                        conceptoCategoriaEmpresa.ConceptoSalarial = conceptoSalarial;
+                    }
+
+                    categoriaEmpresa.AddConceptoSalarial(conceptoCategoriaEmpresa);
+                }
+            }
+
+            #endregion CopyConceptosSalariales
+
+            #region Copy Antigüedad
+
+            if (categoriaConvenio.DatosAntiguedad != null && categoriaConvenio.DatosAntiguedad.Lineas != null)
+            {
+                foreach (var linea in categoriaConvenio.DatosAntiguedad.Lineas)
+                {
+                    LineaAntiguedadCategoria lineaAntiguedad = CategoriaFactory.CreateLineaAntiguedadCategoria();
+                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(lineaAntiguedad, linea, true);
+
+                    if (linea.ConceptosIncluidos != null)
+                    {
+                        foreach (var conceptoIncluido in linea.ConceptosIncluidos)
+                        {
+                            // Included concepts are matched by their own Id against the company
+                            // agreement's concepts. Any concept that is not found is left out of
+                            // the new seniority line.
+                            ConceptoSalarialConvenio concepto = convenioEmpresa.ConceptosSalariales.Where(c => c.Id == conceptoIncluido.Id).FirstOrDefault();
+
+                            if (concepto != null)
+                                lineaAntiguedad.AddConceptoIncluido(concepto);
+
+                        }
+                    }
+
+
+                    categoriaEmpresa.DatosAntiguedad.AddLineaAntiguedad(lineaAntiguedad);
+                }
+            }
+
+            #endregion Copy Antigüedad
+
+            #region CopyPagas
+
+            if (categoriaConvenio.PagasExtra != null)
+            {
+                foreach (PagaExtraCategoria paga in categoriaConvenio.PagasExtra)
+                {
+                    PagaExtraCategoria pagaCategoriaEmpresa = CategoriaFactory.CreatePagaExtraCategoria();
+                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(pagaCategoriaEmpresa, paga, true);
+
+                    // A new category points straight at the agreement's PagaExtra. The update path
+                    // instead looks up the company agreement's PagaExtra by id.
+                    pagaCategoriaEmpresa.WithPagaExtra(paga.PagaExtra);
+                    pagaCategoriaEmpresa.ClaveCalculo = paga.ClaveCalculo;
+
+                    categoriaEmpresa.AddPagaExtra(pagaCategoriaEmpresa);
+                }
+            }
+
+            #endregion CopyPagas
+
+
+            return categoriaEmpresa;
+        }
+    }
+}

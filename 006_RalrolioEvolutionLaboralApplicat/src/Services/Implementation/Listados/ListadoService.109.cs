@@ -1,0 +1,72 @@
+using System;
+using System.Linq;
+using Ralrolio.Core.Application.Generics;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Colectivos;
+using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Core.Domain;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Domain.ValueObjects;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Centros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Colectivos.Grupos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Jornada;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros.Generico;
+using Ralrolio.Evolution.Domain.Entities.Maestros.Generico;
+using Ralrolio.Evolution.Domain.ValueObjects.Contrato;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
+{
+    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    {
+        #region Métodos para elaborar los listados
+
+        #region Listado trabajadores con fecha de vencimiento
+
+        /// <summary>
+        /// Counts workers at centre centroId with at least one open contract extension whose
+        /// computed expiry falls in [fechaInicio, fechaFin], both ends inclusive. Each worker
+        /// counts once, however many extensions match.
+        /// </summary>
+        private int GetNumTrabajadoresWithFechaVencimiento(DateTime fechaInicio, DateTime fechaFin, int centroId)
+        {
+            // ToList loads the filtered rows into memory, so the date arithmetic below runs in
+            // LINQ to Objects rather than being translated to the store.
+            var result = RepositoryFactory.GetAll<Ficha>()
+                .Where(ficha => ficha.DatosIdentificacion.CentroTrabajo.Id == centroId)
+                .Select(f => new
+                {
+                    historicoProrrogas = f.DatosContrato.HistoricoDeProrrogas,
+                    fechaPrimerVencimiento = f.DatosContrato.FechaPrimerVencimientoContrato
+                })
+                .ToList();
+            // An extension is open when FechaVencimiento is null. Its expiry is FechaInicio plus
+            // the gap up to FechaPrimerVencimiento. For an open extension, .Value throws if
+            // FechaPrimerVencimiento or FechaInicio is null.
+            var numV = result.Where(x => x.historicoProrrogas.Where(y => (y.FechaVencimiento == null) && (y.FechaInicio + x.fechaPrimerVencimiento.Value.Subtract(y.FechaInicio.Value) >= fechaInicio && y.FechaInicio + x.fechaPrimerVencimiento.Value.Subtract(y.FechaInicio.Value) <= fechaFin)).Count() != 0).Count();
+
+            return numV;
+        }
+
+        #endregion
+
+
+        #endregion
+
+        #region Variables globales
+
+        IRepositoryFactory _repositoryFactory;
+        /// <summary>
+        /// Must be assigned before any listing method runs.
+        /// </summary>
+        public IRepositoryFactory RepositoryFactory
+        {
+            get { return _repositoryFactory; }
+            set { _repositoryFactory = value; }
+        }
+
+        #endregion
+
+    }
+}

@@ -1,0 +1,281 @@
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Domain.Exceptions;
+using Ralrolio.Core.Domain.Repositories;
+using Ralrolio.Core.Domain.Service;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Infraestructure.Utils.LogHelpers;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Evolution.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Domain.Entities.Empresas.Centros;
+using Ralrolio.Evolution.Domain.Entities.Informes;
+using Ralrolio.Evolution.Laboral.Application.Dto.AplicacionesRalrolio;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresa;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresa.Conciliacion;
+using Ralrolio.Evolution.Laboral.Application.Dto.Informes;
+using Ralrolio.Evolution.Laboral.Application.Dto.Informes.ImportarCCC;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.ListadosTrabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Altas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Bajas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Finiquitos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.IndemnizacionesSS;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Self;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TGSS;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrasladosEstablecimiento;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrasladosInstalaciones;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrasladosUnidadesEconomicas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TurnoRotativo;
+using Ralrolio.Evolution.Laboral.Application.Services.Implementation.CalculoNominaMes;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.GestionNominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Informes;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.CampanyaAnyoAnterior.Calculo;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.CampanyaAnyoAnterior.Historico;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Importaciones;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Embargos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoAlta;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoAnt;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoNom;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoSal;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Nominas.Concepto;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Nominas.IT;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesBC;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesBis;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesIrpf;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesSs;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Finiquitos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.FiniquitosSelf;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.JC;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas.Calculo;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas.Estadisticas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas.Finiquitos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Situaciones;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.TGSS;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Vacaciones.Calculadas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Vacaciones.Disfrutadas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Vacaciones.Solicitadas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.VacacionesHistoricas;
+using Ralrolio.Evolution.Laboral.Domain.Enums.AccesoDatos;
+using Ralrolio.Evolution.Laboral.Domain.Enums.AuxiliaresTrabajador;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Calculos;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Deudas.Notificacion;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.JC;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Nominas.Finiquitos;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Trienios;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Vacaciones.Calculadas;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Vacaciones.Disfrutadas;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions;
+using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Deudas;
+using Caliburn.Micro;
+using DevExpress.XtraReports.UI;
+using DevExpress.XtraReports.UI.PivotGrid;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Linq.Expressions;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados {
+    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped {
+
+        public ITypeAdapter TypeAdapter { get; set; }
+        public IRepositoryFactory RepositoryFactory { get; set; }
+        private INominasService NominasService { get; set; }
+        private ITrabajadorService TrabajadorService { get; set; }
+
+        /// <summary>
+        /// Builds one row per company per month from periodoInicial up to periodoFinal.
+        /// periodoFinal is exclusive: January 1 to March 1 yields January and February only. The
+        /// loop steps with AddMonths from periodoInicial's day, so a start on the 31st can drift to
+        /// the 28th or 30th. The row's date is rebuilt as the 1st of each month, which keeps the
+        /// counts correct.
+        /// </summary>
+        public IList<GestionDespachoDto> GetGestionDespachos(DateTime periodoInicial, DateTime periodoFinal) {
+            IList<GestionDespachoDto> listGestionDespachoDto = new List<GestionDespachoDto>();
+
+            for (DateTime periodo = periodoInicial; periodoFinal > periodo; periodo = periodo.AddMonths(1)) {
+                var anyo = periodo.Year;
+                var mes = periodo.Month;
+
+                // Companies are reloaded on every month. A company is kept if it has no leave date
+                // or left on or after periodoInicial, the start of the whole range, not the month
+                // being built. So it is still queried in months after it left, and those rows only
+                // appear if some count is nonzero.
+                List<Empresa> listEmpresas = RepositoryFactory.GetAll<EmpresaLaboral>()
+                    .Where(x => (!x.FechaBaja.HasValue || (x.FechaBaja.HasValue && x.FechaBaja >= periodoInicial)))
+                    .Select(x => x.Empresa).ToList();
+
+                foreach (Empresa empresa in listEmpresas) {
+                    DateTime periodoFecha = new DateTime(anyo, mes, 1).StartOfDay();
+
+                    GestionDespachoDto gestionDespachoDto = new GestionDespachoDto();
+                    gestionDespachoDto.CodigoEmpresa = empresa.Codigo;
+                    gestionDespachoDto.NifCif = empresa.NifCif;
+                    gestionDespachoDto.RazonSocial = empresa.GetRazonSocialPersonaJuridica();
+                    gestionDespachoDto.Anyo = anyo;
+                    gestionDespachoDto.Mes = mes;
+
+                    gestionDespachoDto.NumeroNominasCalculadas = NominasService.GetNumeroNominas(empresa, periodoFecha);
+                    gestionDespachoDto.NumeroFiniquitosCalculados = NominasService.GetNumeroFiniquitos(empresa, periodoFecha);
+                    gestionDespachoDto.NumeroAltas = TrabajadorService.GetNumeroAltas(empresa, periodoFecha);
+                    gestionDespachoDto.NumeroBajas = TrabajadorService.GetNumeroBajas(empresa, periodoFecha);
+                    gestionDespachoDto.NumeroTrabajadoresEnAlta = TrabajadorService.GetNumeroTrabajadoresEnAlta(empresa, periodoFecha);
+
+                    // Rows where all five counts are zero are skipped, so a month with no activity
+                    // in any company adds nothing.
+                    if (gestionDespachoDto.NumeroNominasCalculadas > 0
+                        || gestionDespachoDto.NumeroFiniquitosCalculados > 0
+                        || gestionDespachoDto.NumeroAltas > 0
+                        || gestionDespachoDto.NumeroBajas > 0
+                        || gestionDespachoDto.NumeroTrabajadoresEnAlta > 0) {
+                        listGestionDespachoDto.Add(gestionDespachoDto);
+                    }
+                }
+            }
+
+            // Returned as an ObservableCollection so a bound view can track changes. Rows are
+            // ordered by month first, then by the company order of the query.
+            IList<GestionDespachoDto> lista = new ObservableCollection<GestionDespachoDto>(listGestionDespachoDto);
+            return lista;
+        }
+
+        /// <summary>
+        /// Lists advances, garnishments and loans for the given employees and the month containing
+        /// periodo. tipoSecuencia1Enum is accepted but the shown code does not use it to order the
+        /// result.
+        /// </summary>
+        public IList<DeudaBaseDto> GetDeudas(IList<TrabajadorListadoDto> trabajadores, TipoDesgloseDeudaEnum tipoDesgloseDeudaEnum, DateTime periodo, TipoSecuencia1Enum tipoSecuencia1Enum, bool imprimirNif, bool soloConImportePendiente, bool IncluirEmbargos, bool IncluirPrestamos, bool IncluirAnticipos) {
+            var lista = new List<DeudaBase>();
+            var listTemp = new List<DeudaBase>();
+
+            // Bounds are the first and last instant of the month of periodo, and both ends are
+            // inclusive in the comparisons below.
+            DateTime periodoInicial = periodo.StartOfMonth();
+            DateTime periodoFinal = periodo.EndOfMonth();
+
+            var idsTrabajadores = trabajadores.Select(x => x.Id).ToList();
+
+            // With Todas, every debt of the selected employees is loaded with no period filter, so
+            // the periodo argument has no effect on which rows appear.
+            if (tipoDesgloseDeudaEnum == TipoDesgloseDeudaEnum.Todas) {
+                listTemp.AddRange(RepositoryFactory.GetAll<DeudaBase>()
+                    .Where(x => x.Trabajador != null && idsTrabajadores.Contains(x.Trabajador.Id))
+                    .ToList());
+            } else {
+                // The month filter runs in memory after loading every debt of the selected
+                // employees, because it tests runtime types and casts that are evaluated by the
+                // delegate below.
+                listTemp = RepositoryFactory.GetAll<DeudaBase>()
+                    .Where(x => x.Trabajador != null && idsTrabajadores.Contains(x.Trabajador.Id))
+                    .ToList();
+
+                listTemp = listTemp.Where(delegate (DeudaBase deuda) {
+                    if (deuda is Anticipo) {
+                        // Advances are kept only when they fall inside the month. With imprimirNif
+                        // set, both PeriodoInicio and PeriodoFin must lie within the month, so an
+                        // advance spanning two months is dropped. Without it, only the grant date
+                        // is tested.
+                        return ((imprimirNif && deuda.PeriodoInicio >= periodoInicial && deuda.PeriodoInicio <= periodoFinal && deuda.PeriodoFin >= periodoInicial && deuda.PeriodoFin <= periodoFinal) ||
+                                    (!imprimirNif && deuda.FechaConcesion >= periodoInicial && deuda.FechaConcesion <= periodoFinal));
+                    } else if (deuda is Embargo) {
+                        // Garnishments follow the same two rules as advances, except that without
+                        // imprimirNif the date tested is FechaPago6Meses instead of
+                        // FechaConcesion.
+                        return ((imprimirNif && deuda.PeriodoInicio >= periodoInicial && deuda.PeriodoInicio <= periodoFinal && deuda.PeriodoFin >= periodoInicial && deuda.PeriodoFin <= periodoFinal) ||
+                                    (!imprimirNif && ((Embargo)deuda).FechaPago6Meses >= periodoInicial && ((Embargo)deuda).FechaPago6Meses <= periodoFinal));
+                    } else if (deuda is Prestamo) {
+                        // Loans ignore imprimirNif and are kept only when the grant date falls
+                        // inside the month. Any other DeudaBase subtype falls through and is
+                        // dropped.
+                        return (deuda.FechaConcesion >= periodoInicial && deuda.FechaConcesion <= periodoFinal);
+                    }
+                    return false;
+                }).ToList();
+            }
+
+            // Only strictly positive pending amounts survive; zero and negative balances are
+            // removed.
+            if (soloConImportePendiente)
+                listTemp = listTemp.Where(x => x.ImportePendiente > 0).ToList();
+
+            // The result is grouped by type in this fixed order: advances, then garnishments, then
+            // loans, each keeping the order it had in listTemp. Types whose flag is false are left
+            // out even when they match the period.
+            if (IncluirAnticipos)
+                lista.AddRange(listTemp.OfType<Anticipo>());
+            if (IncluirEmbargos)
+                lista.AddRange(listTemp.OfType<Embargo>());
+            if (IncluirPrestamos)
+                lista.AddRange(listTemp.OfType<Prestamo>());
+
+            // An empty result throws ReportEmptyException instead of returning an empty list, so
+            // callers must expect the exception whenever nothing matches, including when all three
+            // include flags are false.
+            if (lista == null || lista.Count == 0)
+                throw new ReportEmptyException(ResourceProviderFactory.TranslateLabel("InformeSinDatos"));
+
+            List<DeudaBaseDto> listaDto = lista.ProjectedAsCollection<DeudaBase, DeudaBaseDto>(TypeAdapter).ToList();
+            // DividirAnticipos halves the projected amount of every row, not only advances. For
+            // example, a loan of 300 is listed as 150. The halving happens on the DTOs after
+            // projection, so the loaded entities keep their amounts.
+            if (tipoDesgloseDeudaEnum == TipoDesgloseDeudaEnum.DividirAnticipos)
+                listaDto.ForEach(x => x.Importe = x.Importe / 2);
+
+            return listaDto;
+        }
+
+        #region Secuencias
+
+        /// <summary>
+        /// Every sequence sorts by company code first, using CustomSort, so employees stay grouped
+        /// per company. The secondary keys differ by sequence.
+        /// </summary>
+        public List<TrabajadorListadoDto> OrderByTipoSecuencia(List<TrabajadorListadoDto> list, TipoSecuencia1Enum tipoSecuencia) {
+            List<TrabajadorListadoDto> ListToPrint = new List<TrabajadorListadoDto>();
+
+            if (tipoSecuencia == TipoSecuencia1Enum.PorNif) {
+                ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.NifCif).ToList();
+            } else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigo) {
+                // Employee codes use CustomSort like company codes, while NIF and names use the
+                // default string order.
+                ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.CodigoTrabajador, new CustomSort()).ToList();
+            } else if (tipoSecuencia == TipoSecuencia1Enum.PorNifCifYCodigo) {
+                ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.CodigoTrabajador, new CustomSort()).ThenBy(z => z.NifCif).ToList();
+            } else if (tipoSecuencia == TipoSecuencia1Enum.PorNombre) {
+                ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(a => a.Apellido).ThenBy(b => b.SegundoApellido).ThenBy(y => y.NombreTrabajador).ToList();
+            } else if (tipoSecuencia == TipoSecuencia1Enum.PorFechaAlta) {
+                // PorFechaAlta sorts by employee name after the company; no hire date is used as a
+                // key.
+                ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.NombreTrabajador).ToList();
+            } else {
+                // Unknown sequences keep only the company grouping. OrderBy is stable, so
+                // employees within a company keep their input order.
+                ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ToList();
+            }
+            return ListToPrint;
+        }
+        #endregion
+    }
+}

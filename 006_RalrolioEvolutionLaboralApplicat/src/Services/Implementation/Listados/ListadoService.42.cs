@@ -1,0 +1,138 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Domain.Entities.Clientes;
+using Ralrolio.Evolution.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Assemblers.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Base;
+using Ralrolio.Evolution.Laboral.Domain.Entities.ConceptosRetributivos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
+{
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    {
+        #region Private Methods
+
+        /// <summary>
+        /// Returns the payslips of the given workers that lie wholly inside [fechaInicio, fechaFin]
+        /// and whose record's work centre is in centrosID. A payslip that starts before fechaInicio
+        /// or ends after fechaFin is left out, even if it overlaps the range.
+        /// </summary>
+        private IEnumerable<Sueldo> GetNominasByTrabajadoresPeriodo(List<int> centrosID, IEnumerable<TrabajadorListadoDto> trabajadores, DateTime fechaInicio, DateTime fechaFin)
+        {
+            // The ids are copied into a list so the query filter tests membership against a fixed
+            // set.
+            var trabajadoresId = trabajadores.Select(x => x.Id).ToList();
+
+            // The first ToList runs the query against the store, so the OrderBy by FechaInicio is
+            // done in memory on the loaded payslips.
+            var nominas = RepositoryFactory
+                .GetAll<Nomina>()
+                .Where(x => (x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin
+                                                          && trabajadoresId.Any(y => y == x.Trabajador.Id)
+                                                          && x.Ficha != null
+                                                          && x.Ficha.DatosIdentificacion != null
+                                                          && (x.Ficha.DatosIdentificacion.CentroTrabajo != null
+                                                              && centrosID.Contains(x.Ficha.DatosIdentificacion.CentroTrabajo.Id) ? true : false)))
+                .ToList()
+                .OrderBy(x => x.FechaInicio)
+                .ToList();
+
+            return nominas;
+        }
+
+        private void AñadirCalculoLiquidacion(KeyValuePair<int, List<Liquidacion>> nominasKeyValue, ListadoDetalleNominaDto listadoDetalleNominaDto, int id)
+        {
+            foreach (var liquidacion in nominasKeyValue.Value.ToList())
+            {
+                // Earnings and deductions are added before the contribution bases for each
+                // settlement; the arrears, severance and bonus-pay overloads keep the same order.
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(liquidacion, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador(liquidacion, listadoDetalleNominaDto, id);
+            }
+        }
+
+        /// <summary>
+        /// Period variant: adds each settlement to the summary broken down by periodoInicial and
+        /// periodoFinal rather than by a single id.
+        /// </summary>
+        private void AñadirCalculoLiquidacion(KeyValuePair<int, List<Liquidacion>> nominasByEmpresaAndTrabajador, ListadoDetalleNominaDto listadoDetalleNominaDto, DateTime periodoInicial,
+            DateTime periodoFinal)
+        {
+            foreach (var liqui in nominasByEmpresaAndTrabajador.Value.ToList())
+            {
+                CalcularDevengosDeduccionesDepartamentos(liqui, listadoDetalleNominaDto, periodoInicial, periodoFinal);
+                CalcularBasesNomina(liqui, listadoDetalleNominaDto, periodoInicial, periodoFinal);
+            }
+        }
+
+        /// <summary>
+        /// Adds each arrears entry to the detail under the given id.
+        /// </summary>
+        private void AñadirCalculoAtrasosDetalleTrabajador(KeyValuePair<int, List<Atraso>> atrasos, ListadoDetalleNominaDto listadoDetalleNominaDto, int id)
+        {
+            foreach (var atraso in atrasos.Value.ToList())
+            {
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(atraso, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador(atraso, listadoDetalleNominaDto, id);
+            }
+        }
+
+
+        /// <summary>
+        /// Adds each severance receipt of the entry to the detail under the given id.
+        /// </summary>
+        private void AñadirCalculoDetalleFiniquitoTrabajador(KeyValuePair<int, List<ReciboFiniquito>> finiquitos, ListadoDetalleNominaDto listadoDetalleNominaDto, int id)
+        {
+            foreach (var finiquito in finiquitos.Value.ToList())
+            {
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(finiquito, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador(finiquito, listadoDetalleNominaDto, id);
+            }
+        }
+
+        /// <summary>
+        /// Adds each bonus-pay receipt of the entry to the detail under the given id.
+        /// </summary>
+        private void AñadirCalculoPagaExtraDetalleTrabajador(KeyValuePair<int, List<ReciboPagaExtra>> pagas, ListadoDetalleNominaDto listadoDetalleNominaDto, int id)
+        {
+            foreach (var paga in pagas.Value.ToList())
+            {
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(paga, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador(paga, listadoDetalleNominaDto, id);
+            }
+        }
+
+
+        /// <summary>
+        /// Adds a department's payslips to the detail only when that department exists in the
+        /// repository; an unknown idDepartamento adds nothing and raises no error.
+        /// </summary>
+        private void AñadirCalculoNominaDetalleTrabajador(KeyValuePair<int, List<Nomina>> nominasKeyValue, ListadoDetalleNominaDto listadoDetalleNominaDto, int idDepartamento)
+        {
+            var departamento = RepositoryFactory.GetById<Departamento>(idDepartamento);
+
+            if (departamento != null)
+            {
+                foreach (var nomina in nominasKeyValue.Value.ToList())
+                {
+                    CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(nomina, listadoDetalleNominaDto, idDepartamento);
+                    CalcularBasesNominaDetalleTrabajador(nomina, listadoDetalleNominaDto, idDepartamento);
+                }
+            }
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,159 @@
+#region Using Directives
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Application.Extension;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Domain.UnitOfWork;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Core.Infraestructure.CrossCutting.EntityMapper;
+using Ralrolio.Core.Infraestructure.CrossCutting.Mapping.AutoMapper;
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Web;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Application.Dto.Search;
+using Ralrolio.Evolution.Laboral.Application.Dto.Procesos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Procesos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Core.Application.Dto.Search.Microcaptura;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Enums;
+using Ralrolio.Core.Application.Exceptions;
+using Ralrolio.Core.Application.Extensions;
+using Ralrolio.Core.Application.Interfaces;
+using Ralrolio.Core.Application.Results;
+using Ralrolio.Evolution.Laboral.Application.Dto.Filters;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Catalogos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Comunicados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Facturacion;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Filters;
+using Ralrolio.Evolution.Laboral.Domain.Entities.FiniquitosMisec;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Incidencias;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Protocolo;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Savia;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Solicitudes;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Support;
+using Ralrolio.Evolution.Laboral.Domain.Entities.WS.Csv;
+using Ralrolio.Evolution.Laboral.Domain.Filters;
+using Ralrolio.Evolution.Laboral.Domain.Importacion;
+using Ralrolio.Evolution.Laboral.Domain.Report;
+using FluentValidation;
+using Ralrolio.Core.Application.Dto.Search.Filter;
+using Ralrolio.Core.Application.Enums;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Automotions;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Comisiones;
+using Ralrolio.Core.Application.Dto.Features;
+#endregion
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
+{
+    public partial class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService
+    {
+        /// <summary>
+        /// Returns 0 when the worker has no payslips in the reference period, or when none of the
+        /// four extra sources yields a positive per-day base; payslips alone never produce a
+        /// result.
+        /// </summary>
+        private decimal ObtenerBaseReguladoraSueldosAnterioresAlInicioDeLaBajaCP(DateTime fechaIncidencia, int numMeses, Ficha ficha, Trabajador trabajador, DatosAtrasoDto datosAtraso)
+        {
+            decimal BRDHastaInicioBaja = 0;
+            DateTime inicioMesAnterioALaIncidencia;
+            DateTime finMesAnteriorALaIncidencia;
+            // The period bounds set here drive every query below, so all sources are averaged over
+            // the same window before the incident.
+            ObtenerPeriodoBRDIncidencia(fechaIncidencia, numMeses, ficha, out inicioMesAnterioALaIncidencia, out finMesAnteriorALaIncidencia);
+
+            var nominasPeriodo = NominasService.ObtenerNominasEntityDelPeriodo(inicioMesAnterioALaIncidencia, finMesAnteriorALaIncidencia, trabajador.Id).ToList();
+
+            if (nominasPeriodo.Any())
+            {
+                // Arrears from other records of the same worker that overlap the period; the
+                // current record is excluded by Id because its own illness arrears are handled
+                // separately below.
+                IList<Atraso> atrasosPeriodo = RepositoryFactory.GetAll<DatosAtraso>()
+                    .Where(x => x.Trabajador.Id == datosAtraso.Trabajador.Id
+                                && (x.Ejercicio == inicioMesAnterioALaIncidencia.Year || x.Ejercicio == finMesAnteriorALaIncidencia.Year)
+                                && x.Id != datosAtraso.Id)
+                    .SelectMany(x => x.Atrasos)
+                    .Where(x => x.FechaInicio <= finMesAnteriorALaIncidencia && x.FechaFin >= inicioMesAnterioALaIncidencia)
+                    .ToList();
+
+                // Only the current record's arrears whose calculation is of illness contingency;
+                // their calculations, not the arrears, are averaged.
+                var atrasosEspecialesAIgnorar = datosAtraso.Atrasos
+                    .Where(x => (x.Calculo.TipoContingencia == TipoContingencia.Enfermedad))
+                    .Select(x => x.Calculo)
+                    .ToList();
+                // Runs before the day count below, which takes the ficha into account for these
+                // calculations.
+                AsegurarFichas(atrasosEspecialesAIgnorar);
+
+                // Unlike the arrears above, bonus arrears must lie fully inside the window, and
+                // may end as late as the incident date rather than the end of the prior month.
+                IList<Atraso> incidenciasPeriodo = RepositoryFactory.GetAll<Bonus>()
+                    .Where(x => x.Trabajador.Id == datosAtraso.Trabajador.Id
+                                && (x.PeriodoDevengo.Year == inicioMesAnterioALaIncidencia.Year || x.PeriodoDevengo.Year == finMesAnteriorALaIncidencia.Year))
+                    .SelectMany(x => x.Atrasos)
+                    .Where(x => x.FechaInicio >= inicioMesAnterioALaIncidencia && x.FechaFin <= fechaIncidencia)
+                    .ToList();
+
+                // Contribution periods overlapping the window with settlement type 4.
+                IList<Tramo> tramosEnAlta = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Id == datosAtraso.Trabajador.Id
+                                                                                        && x.FechaInicio <= finMesAnteriorALaIncidencia
+                                                                                        && x.FechaFin >= inicioMesAnterioALaIncidencia
+                                                                                        && ((int)x.TipoLiquidacion) == 4).ToList();
+
+                decimal BCPPartesProrrata = 0;
+                decimal BCPatrasosEspeciales = 0;
+                decimal BCPVariableNoCotizada = 0;
+                decimal BCPEnAlta = 0;
+
+                decimal diasNaturalesCotizados = GetDiasNaturalesCotizadosMesesCalculados(atrasosPeriodo, ficha);
+                // Each base is a per-day average: the summed bases divided by calendar days
+                // contributed. For example, 3,000 over 60 days gives 50. The positive-days check
+                // avoids dividing by zero.
+                if (atrasosPeriodo.Any() && diasNaturalesCotizados > 0)
+                    BCPPartesProrrata = atrasosPeriodo.Sum(x => x.BCPEnAlta.Safe() + x.BCPIncapacidadTemporal.Safe()) / GetDiasNaturalesCotizadosMesesCalculados(atrasosPeriodo, ficha);
+
+                diasNaturalesCotizados = GetDiasNaturalesCotizadosMesesCalculados(atrasosEspecialesAIgnorar, ficha);
+                if (atrasosEspecialesAIgnorar.Any() && diasNaturalesCotizados > 0)
+                    BCPatrasosEspeciales = atrasosEspecialesAIgnorar.Sum(x => x.BCPEnAlta.Safe() + x.BCPIncapacidadTemporal.Safe()) / GetDiasNaturalesCotizadosMesesCalculados(atrasosEspecialesAIgnorar, ficha);
+
+                diasNaturalesCotizados = GetDiasNaturalesCotizadosMesesCalculados(incidenciasPeriodo, ficha);
+                // This sum adds BCPIncapacidadTemporal twice per item.
+                if (incidenciasPeriodo.Any() && diasNaturalesCotizados > 0)
+                    BCPVariableNoCotizada = incidenciasPeriodo.Sum(x => x.BCPIncapacidadTemporal.Safe() + x.BCPIncapacidadTemporal.Safe()) / GetDiasNaturalesCotizadosMesesCalculados(incidenciasPeriodo, ficha);
+
+                // Only periods of type REGIMEN_GENERAL_DENTRO_CONSORCIO count, both for the base
+                // and for the days; its divisor is days contributed, not calendar days, and it has
+                // no zero check.
+                if (tramosEnAlta.Any() && tramosEnAlta.Any(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO))
+                    BCPEnAlta = tramosEnAlta.Where(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO).Sum(x => x.BCP).Safe() / tramosEnAlta.Where(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO).Sum(x => x.DiasCotizados).Safe();
+
+                // The payslip base is only added when at least one extra source contributed;
+                // otherwise the method returns 0.
+                if (BCPPartesProrrata > 0 || BCPatrasosEspeciales > 0 || BCPVariableNoCotizada > 0 || BCPEnAlta > 0)
+                {
+                    decimal BCPMesSiguiente = 0;
+                    diasNaturalesCotizados = GetDiasNaturalesCotizadosMesesCalculados(nominasPeriodo, ficha);
+                    if (diasNaturalesCotizados > 0)
+                        BCPMesSiguiente = nominasPeriodo.Sum(x => x.BCP) / GetDiasNaturalesCotizadosMesesCalculados(nominasPeriodo, ficha);
+
+                    // Each part is rounded separately before adding, except BCPatrasosEspeciales,
+                    // which is added unrounded.
+                    BRDHastaInicioBaja = BCPMesSiguiente.Redondear() + BCPPartesProrrata.Redondear() + BCPatrasosEspeciales + BCPVariableNoCotizada.Redondear() + BCPEnAlta.Redondear();
+                }
+            }
+
+            return BRDHastaInicioBaja;
+        }
+    }
+}

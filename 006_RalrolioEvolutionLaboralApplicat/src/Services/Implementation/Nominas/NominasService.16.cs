@@ -1,0 +1,229 @@
+using System;
+using System.Collections.Generic;
+using Ralrolio.Core.Application;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Infraestructure.CrossCutting.Log;
+using Ralrolio.Core.Infraestructure.Data;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados.Mensuales;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.FichaBancaria;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.Impuestos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Exceptions;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Validators.Nominas;
+using Ralrolio.Evolution.Laboral.Domain;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Fiscal;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.FichaBancaria;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Impuestos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Cotizaciones;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Specifications;
+using Ralrolio.Evolution.Application.Services;
+using NominaEntity = Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Nomina;
+using System.Linq;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
+{
+    public partial class NominasService : BaseService<NominaEntity, NominaDto>, INominasService
+    {
+        public IList<NominaDto> ObtenerLiquidacionesDelPeriodo(DateTime periodoDevengo, int fichaId)
+        {
+            IList<NominaDto> dtos = new List<NominaDto>();
+
+            // Each DatosLiquidacion can hold several Liquidaciones; SelectMany flattens them so
+            // all settlements of the record in the period are projected together.
+            var liquidacionesDelPeriodo = RepositoryFactory.GetAllMatching<DatosLiquidacion>(NominaSpecification.GetDatosLiquidacionesByDateAndFicha(periodoDevengo, fichaId)).SelectMany(x => x.Liquidaciones);
+
+            // Count() enumerates the flattened sequence here and ProjectedAsCollection enumerates
+            // it again, so the query can run twice. When nothing matches, the empty list created
+            // above is returned, never null.
+            if (liquidacionesDelPeriodo != null && liquidacionesDelPeriodo.Count() > 0)
+            {
+                // This projection is called without this.TypeAdapter, unlike the payslip
+                // projections below.
+                dtos = liquidacionesDelPeriodo.ProjectedAsCollection<Liquidacion, NominaDto>();
+            }
+
+            return dtos;
+        }
+
+        private IEnumerable<NominaEntity> ObtenerNominas(
+            Trabajador trabajador, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return RepositoryFactory.GetAllMatching(NominaSpecification.GetNominasByDateAndTrabajador(trabajador, fechaInicio, fechaFin));
+        }
+
+        private IEnumerable<NominaEntity> ObtenerNominas(Ficha ficha, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return RepositoryFactory.GetAllMatching(NominaSpecification.GetNominasByDateAndFicha(ficha, fechaInicio, fechaFin));
+        }
+        private IEnumerable<NominaEntity> ObtenerNominasEntityDelPeriodo(
+            Trabajador trabajador, DateTime fechaInicio, DateTime fechaFin)
+        {
+            var nominas = ObtenerNominas(trabajador, fechaInicio, fechaFin);
+            return nominas;
+        }
+
+        private IEnumerable<NominaDto> ObtenerNominasDelPeriodo(
+            Trabajador trabajador, DateTime fechaInicio, DateTime fechaFin)
+        {
+            // Materialise the query before projecting, so the projection works on a loaded list
+            // rather than a deferred query.
+            IList<NominaEntity> nominas = ObtenerNominasEntityDelPeriodo(trabajador, fechaInicio, fechaFin).ToList();
+            IList<NominaDto> nominasDto = nominas.ProjectedAsCollection<NominaEntity, NominaDto>(this.TypeAdapter);
+            return nominasDto;
+        }
+
+        private IEnumerable<NominaDto> ObtenerNominasDelPeriodo(
+            Ficha ficha, DateTime fechaInicio, DateTime fechaFin)
+        {
+            var nominas = ObtenerNominas(ficha, fechaInicio, fechaFin);
+            IList<NominaEntity> nominasList = nominas.ToList();
+            IList<NominaDto> nominasDto = nominasList.ProjectedAsCollection<NominaEntity, NominaDto>(this.TypeAdapter);
+            return nominasDto;
+        }
+
+        private bool HasNominasEnElPeriodo(
+           Trabajador trabajador, DateTime fechaInicio, DateTime fechaFin)
+        {
+            // Only this overload checks for a null worker; the other callers of ObtenerNominas
+            // pass it straight to the specification.
+            if (trabajador == null)
+            {
+                throw new ArgumentNullException("trabajador");
+            }
+
+            // Any() stops at the first match, so an existence check does not load every payslip in
+            // the range.
+            return ObtenerNominas(trabajador, fechaInicio, fechaFin).Any();
+
+        }
+
+        public bool HasNominasEnElPeriodo(
+           int fichaId, DateTime periodo)
+        {
+            bool resultado = false;
+            // Se obtiene el mes a buscar
+            DateTime aux = new DateTime(periodo.Year, periodo.Month, 1).StartOfDay();
+            DateTime periodoDesde = aux.StartOfDay();
+            // Upper bound is the last day of the month at end of day, so the range is inclusive on
+            // both ends. Example: periodo 2024-02-17 gives desde 2024-02-01 00:00 and hasta
+            // 2024-02-29 end of day. Only year and month of periodo are used; day and time are
+            // ignored.
+            DateTime periodoHasta = aux.AddMonths(1).AddDays(-1).EndOfDay();
+
+            resultado = RepositoryFactory.GetAllMatching<NominaEntity>(NominaSpecification.GetNominasByDateAndFicha(fichaId, periodoDesde, periodoHasta)).Any();
+            return resultado;
+        }
+
+        /// <summary>
+        ///   Obtiene el número de nóminas existentes para la empresa especificada, en el periodo indicado. 
+        /// </summary>
+        /// <param name="empresa">
+        ///   La empresa a obtener los datos. 
+        /// </param>
+        /// <param name="periodo">
+        ///   El periodo (mes) a obtener los datos. 
+        /// </param>
+        /// <returns>
+        ///   El número de nóminas existente para la empresa y el periodo especificados. 
+        /// </returns>
+        public int GetNumeroNominas(Ralrolio.Evolution.Domain.Entities.Empresas.Empresa empresa, DateTime periodo)
+        {
+            int resultado = 0;
+
+            // Se obtiene el mes a buscar
+            DateTime aux = new DateTime(periodo.Year, periodo.Month, 1).StartOfDay();
+            DateTime periodoDesde = aux.StartOfDay();
+            // Same month window as HasNominasEnElPeriodo; periodo 2023-11-30 14:00 gives
+            // 2023-11-01 start of day to 2023-11-30 end of day. Keep both methods building the
+            // range the same way so counts and existence checks agree.
+            DateTime periodoHasta = aux.AddMonths(1).AddDays(-1).EndOfDay();
+
+            resultado = RepositoryFactory.GetAllMatching<NominaEntity>(NominaSpecification.GetNominasByDateAndEmpresa(empresa, periodoDesde, periodoHasta)).Count();
+
+            return resultado;
+        }
+
+        /// <summary>
+        ///   Obtiene el número de finiquitos existentes para la empresa especificada, en el periodo indicado. 
+        /// </summary>
+        /// <param name="empresa">
+        ///   La empresa a obtener los datos. 
+        /// </param>
+        /// <param name="periodo">
+        ///   El periodo (mes) a obtener los datos. 
+        /// </param>
+        /// <returns>
+        ///   El número de finiquitos existente para la empresa y el periodo especificados. 
+        /// </returns>
+        public int GetNumeroFiniquitos(Ralrolio.Evolution.Domain.Entities.Empresas.Empresa empresa, DateTime periodo)
+        {
+            int resultado = 0;
+
+            // Se obtiene el mes a buscar
+            DateTime periodoDesde = periodo.StartOfMonth();
+            DateTime periodoHasta = periodo.EndOfMonth();
+
+            // Count() returns 0 when the company has no settlements in the month.
+            resultado = RepositoryFactory.GetAllMatching<ReciboFiniquito>(NominaSpecification.GetFiniquitosByDateAndEmpresa(empresa, periodoDesde, periodoHasta)).Count();
+
+            return resultado;
+        }
+
+        #region Métodos Privados
+
+        /// <summary>
+        /// fechaInicio and fechaFin are not used; the result carries only the projected worker, the
+        /// Error state and the message. trabajador must not be null since it is projected
+        /// unconditionally.
+        /// </summary>
+        private CalculoNominaDto CrearCalculoConResultadoError(Trabajador trabajador, DateTime fechaInicio, DateTime fechaFin, string mensaje)
+        {
+            var result = new CalculoNominaDto
+            {
+                Trabajador =
+                    trabajador.ProjectedAs<TrabajadorInformeCalculoNominasDto>(this.TypeAdapter),
+            };
+
+            result.Resultado = ResultadoCalculoNomina.Error;
+            result.MensajeError = mensaje;
+
+            return result;
+        }
+
+        /// <summary>
+        /// Builds a Calculado result but still stores mensaje in MensajeError, so a successful
+        /// calculation can carry a status text. fechaInicio and fechaFin are not used.
+        /// </summary>
+        private CalculoNominaDto CrearCalculoConResultado(Trabajador trabajador, DateTime fechaInicio, DateTime fechaFin, string mensaje)
+        {
+            var result = new CalculoNominaDto
+            {
+                Trabajador =
+                    trabajador.ProjectedAs<TrabajadorInformeCalculoNominasDto>(this.TypeAdapter),
+            };
+
+            result.Resultado = ResultadoCalculoNomina.Calculado;
+            result.MensajeError = mensaje;
+
+            return result;
+        }
+
+        #endregion Métodos Privados
+
+    }
+
+}

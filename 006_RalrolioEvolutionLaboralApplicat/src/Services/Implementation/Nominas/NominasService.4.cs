@@ -1,0 +1,143 @@
+using Ralrolio.Core.Application;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Core.Domain;
+using System;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Domain.Types.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
+{
+    public partial class NominasService : BaseService<Nomina, NominaDto>, INominasService
+    {
+        public void EliminarNominas(int? idEmpresa,int? idCentro,DateTime periodoDesde, DateTime periodoHasta)
+        {
+            IList<Nomina> nominas;
+
+            if (idEmpresa !=null)
+            {
+                // The company filter compares payslips against the Empresa id behind this
+                // EmpresaLaboral, not against idEmpresa itself.
+                var idEmpresaLaboral = RepositoryFactory.GetAll<EmpresaLaboral>().Where(e => e.Id == idEmpresa.Value).Select(e => e.Empresa.Id).FirstOrDefault();
+
+                // FirstOrDefault yields 0 when no EmpresaLaboral matches, so a missing company is
+                // rejected here rather than silently matching nothing.
+                if (!(idEmpresaLaboral > 0))
+                {
+                    throw new Exception("Empresa no válida");
+                }
+
+                string centro = null;
+
+                if (idCentro != null)
+                {
+                    centro = RepositoryFactory.GetAll<Centro>().Where(c => c.Id == idCentro.Value).Select(c => c.Nombre).FirstOrDefault();
+                }
+
+                // An unknown centre id, or a centre with an empty name, falls back to filtering by
+                // company only instead of failing.
+                if (!string.IsNullOrEmpty(centro))
+                {
+                    // The centre is matched as a substring of the payslip's Centro text, so one
+                    // name contained in another also matches.
+                    nominas = RepositoryFactory.GetAll<Nomina>().Where(n => n.Empresa.Id == idEmpresaLaboral && n.Centro.IndexOf(centro) >= 0 && n.FechaInicio <= periodoHasta && n.FechaFin >= periodoDesde).ToList();
+                }
+                else
+                {
+                    nominas = RepositoryFactory.GetAll<Nomina>().Where(n => n.Empresa.Id == idEmpresaLaboral && n.FechaInicio <= periodoHasta && n.FechaFin >= periodoDesde).ToList();
+                }
+
+                
+            }
+            else
+            {
+                // Without a company the centre argument is ignored and every payslip overlapping
+                // the period is deleted.
+                nominas = RepositoryFactory.GetAll<Nomina>().Where(n => n.FechaInicio <= periodoHasta && n.FechaFin >= periodoDesde).ToList();
+            }
+
+            if(nominas != null)
+            { 
+                foreach (var no in nominas)
+                {
+                    // Each deletion goes through CalculoNominaService one payslip at a time, after
+                    // the whole list has been loaded.
+                    CalculoNominaService.EliminarNomina(no, true);
+                }
+            }
+        }
+
+        public IEnumerable<Nomina> ObtenerNominasEntityDelPeriodo(DateTime fechaInicio, DateTime fechaFin, int trabajadorId)
+        {
+            return ObtenerNominas(fechaInicio, fechaFin, trabajadorId);
+        }
+
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(DateTime fechaInicio, DateTime fechaFin, int trabajadorId)
+        {
+            var trabajador = RepositoryFactory.GetById<Trabajador>(trabajadorId);
+            if (trabajador == null)
+            {
+                throw new InvalidOperationException("No existe el trabajdor");
+            }
+
+            // This resolves to the Trabajador entity overload; the TrabajadorDto overload calls
+            // back into this method with the id.
+            return ObtenerNominasDelPeriodo(trabajador, fechaInicio, fechaFin);
+        }
+
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(TrabajadorDto trabajador, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return ObtenerNominasDelPeriodo(fechaInicio, fechaFin, trabajador.Id);
+        }
+
+
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(FichaDto ficha, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return ObtenerNominasDelPeriodo(ficha.Id, fechaInicio, fechaFin);            
+        }
+
+
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(int fichaId, DateTime fechaInicio, DateTime fechaFin)
+        {              
+            var ficha = RepositoryFactory.GetById<Ficha>(fichaId);
+            if (ficha == null)
+            {
+                throw new InvalidOperationException("No existe el trabajdor");
+            }
+
+            // This resolves to the Ficha entity overload, not back to the int overload.
+            return ObtenerNominasDelPeriodo(ficha, fechaInicio, fechaFin);
+        }
+
+        public DatosCalculoNominaDto ObtenerResumenNomina(BaseDto dto)
+        {
+            var repository = RepositoryFactory;
+            var id = dto.Id;
+            var includes = new List<Expression<Func<Nomina, object>>>();
+            includes.Add(x => x.DatosCalculoNomina);
+            includes.Add(x => x.Tramos);
+            includes.Add(x => x.Bonificaciones);
+            // Tramos, Bonificaciones and DatosCalculoNomina are loaded eagerly; ReciboFiniquito
+            // and Descuentos are not in the include list.
+            var nomina = repository.GetById<Nomina>(id, includes.ToArray());
+            var resumen = nomina.DatosCalculoNomina.ProjectedAs<DatosCalculoNominaDto>();
+            resumen.Tramos = nomina.Tramos.ProjectedAsCollection<Domain.Entities.Tramos.Tramo, TramoDto>();
+            resumen.Bonificaciones = nomina.Bonificaciones.ProjectedAsCollection<Domain.Entities.Nominas.BonificacionNomina, BonificacionNominaDto>();
+            // BonificacionesL13 stays null when the payslip has no settlement receipt or that
+            // receipt has no bonuses.
+            resumen.BonificacionesL13 = (nomina.ReciboFiniquito != null && nomina.ReciboFiniquito.Bonificaciones!=null)? nomina.ReciboFiniquito.Bonificaciones.ProjectedAsCollection<Domain.Entities.Nominas.BonificacionNomina, BonificacionNominaDto>():null;
+            resumen.Deudas = nomina.Descuentos.ProjectedAsCollection<Domain.Entities.Trabajadores.Deudas.DescuentoDeuda, DescuentoDeudaDto>();
+            return resumen;
+        }
+    }
+}

@@ -1,0 +1,85 @@
+using System.Linq;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain.Full;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Infraestructure.Validation.Exceptions;
+using Ralrolio.Evolution.Laboral.Application.Dto.CocepsPreDefinidos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.PagasExtra;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas.NominasServiceDelegates;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Ubicacion;
+using Ao.CalendarManagement.ApplicationServices.Implementation;
+using Ao.Flying.Core;
+using AutoMapper;
+using EntityFiltering.Application.Dto;
+using EntityFiltering.Domain.FilterElements;
+using Magnum.Collections;
+using Criterion = NHibernate.Criterion.Criterion;
+using Geografia = Ralrolio.Evolution.Laboral.Domain.Entities.Ubicacion.Geografia;
+using MetodosRegularizacionCalculoDto = Ralrolio.Evolution.Laboral.Application.Dto.Nominas.MetodosRegularizacionCalculoDto;
+using Ralrolio.Core.Domain.Entities;
+using System.Linq.Expressions;
+using System.Data.Entity.Infrastructure;
+using AutoMapper.QueryableExtensions.Impl;
+using Ralrolio.Evolution.Laboral.Domain.Entities.InformacionJornada.Horarios.JuegoYTrajes;
+using Ralrolio.Core.Domain.Entities.Authentications;
+
+using BaseObject = Ralrolio.Core.Domain.Entities.BaseObject;
+using EntityFiltering.Presentation.ViewModel;
+using EntityFiltering.Application.Filters;
+using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas.Filters;
+
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
+{
+    using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+
+    public partial class NominasService
+    {
+        #region Events
+        /// <summary>
+        /// This is raised elsewhere in the partial class when a payslip has been calculated.
+        /// </summary>
+        public event NominaCalculada OnNominaCalculada;
+        #endregion
+
+
+        /// <summary>
+        /// Saves a new payslip or updates an existing one. A null payslip, or a missing
+        /// RepositoryFactory, makes the call do nothing and raise no error.
+        /// </summary>
+        public void SaveNomina(Nomina nomina)
+        {
+            if (nomina != null && RepositoryFactory != null)
+            {
+                RepositoryFactory.SaveOrUpdate(nomina);
+            }
+        }
+
+        /// <summary>
+        /// Returns the record of a stored payslip, or null when there is no payslip with that id or
+        /// the payslip has no record. The nomina argument itself must not be null.
+        /// </summary>
+        public Application.Dto.Trabajadores.FichaDto GetFichaOfNomina(NominaDto nomina)
+        {
+            // The lookup uses only the payslip id and selects the record inside the query, so the
+            // record is matched in the store and not taken from the dto.
+            var ficha = RepositoryFactory.GetAll<Nomina>().Where(n => n.Id == nomina.Id).Select(n => n.Ficha).FirstOrDefault();
+
+            if (ficha == null)
+            {
+                return null;
+            }
+
+            // The record is projected to its dto through the TypeAdapter.
+            Application.Dto.Trabajadores.FichaDto fichaDto = ficha.ProjectedAs<Application.Dto.Trabajadores.FichaDto>(TypeAdapter); 
+
+            return fichaDto;                               
+        }        
+    }
+}

@@ -1,0 +1,102 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Application;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions;
+using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Categorias;
+using Ralrolio.Evolution.Laboral.Application.Dto.Filters;
+using Ralrolio.Evolution.Laboral.Application.Dto.Interfaces;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Interfaces;
+using Ralrolio.Core.Application.Dto.Reports;
+using AutoMapper;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Interrupciones;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Enumerations;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Categorias;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Core.Infraestructure.Data.Extensions;
+using Ralrolio.Evolution.Laboral.Application.Dto.Bases;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Excedencias;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Lupas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Bases;
+using Ralrolio.Evolution.Laboral.Application.Dto.Filters.Profile;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Profile;
+using Ralrolio.Evolution.Laboral.Application.Dto.Profile;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Ausencias;
+using Ralrolio.Evolution.Laboral.Domain.Enumerations.Organization;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Jobs;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Transferencias;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Historico;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Objetivos;
+using Ralrolio.Evolution.Domain.Entities.DataModelation;
+using Ralrolio.Evolution.Laboral.Domain.Enumerations;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
+{
+    /// <summary>
+    /// Service TrabajadorService
+    /// </summary>
+    public partial class TrabajadorService : BaseService<Trabajador, TrabajadorDto, TrabajadorListDto>,ITrabajadorService
+    {
+        /// <summary>
+        /// Lists workers with at least one record at the given centre whose contract overlapped the
+        /// range, both ends inclusive. Example: range 1–31 March, hired 15 March, left 2 March →
+        /// included; left 28 February → excluded. A record with no hire date never counts.
+        /// </summary>
+        public IList<TrabajadorListDto> GetTrabajadoresEnAltaEnPeriodoByCentro(int idCentro, DateTime periodoIni, DateTime periodoFin) 
+        {
+            // The filter runs against every worker, so each one with several matching records is
+            // still returned only once.
+            var trabajadores = RepositoryFactory.GetAll<Trabajador > ()
+                .Where(t => t.Fichas.Where(f =>                                                        
+                                                 f.DatosIdentificacion.CentroTrabajo.Id == idCentro  &&                                                        
+                                                 f.DatosContrato.FechaAlta.HasValue &&
+                                                 f.DatosContrato.FechaAlta.Value <= periodoFin &&
+                                                 (!f.DatosContrato.FechaBaja.HasValue || f.DatosContrato.FechaBaja >= periodoIni)
+                                            ).Count() > 0
+                ).ToList();
+            return GetTrabajadorListFromEntityList(trabajadores);
+        }        
+
+        /// <summary>
+        /// Obtener trabajadores por empresa/centro
+        /// </summary>
+        public IList<TrabajadorListDto> GetTrabajadoresByEmpresaCentro(BaseDto empresa, BaseDto centro, DateTime? PeriodoAMostrar = null,bool mostrarSoloUltimaFicha = true)
+        {
+            var listCentros = new List<int>();
+           
+            // With a company and a centre, only the centre is used; the company is not checked
+            // against it.
+            if (empresa != null && centro != null) listCentros.Add(centro.Id);
+            else if (empresa == null && centro == null) listCentros = RepositoryFactory.GetAll<Centro>().Select(c => c.Id).ToList();
+            else if (empresa != null && centro == null)
+            {
+                // Only the first company-labour row for the company is read, and its main centre
+                // is added alongside its other centres.
+                var centroAndCentros = RepositoryFactory.GetAll<EmpresaLaboral>().Where(e => e.Empresa.Id == empresa.Id)
+                    .Select(e => new { MainCentroId = e.MainCentro.Id, Centros = e.Centros.Select(c => c.Id) }).FirstOrDefault();
+                // If the company has no such row, the centre list stays empty and goes on to the
+                // listing empty.
+                if (centroAndCentros != null)
+                {
+                    listCentros.Add(centroAndCentros.MainCentroId);
+                    listCentros.AddRange(centroAndCentros.Centros);
+                }
+            }
+            // A centre without a company falls through every branch, so the list passed on is
+            // empty.
+            return GetListadoFichasTrabajadores(PeriodoAMostrar, listCentros, mostrarSoloUltimaFicha);
+        }
+
+    
+
+    }
+}

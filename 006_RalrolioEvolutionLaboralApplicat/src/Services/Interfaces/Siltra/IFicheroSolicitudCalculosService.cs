@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using System;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
+{
+	/// <summary>
+	/// Calculation requests, built either from selected companies or from earlier response files.
+	/// </summary>
+	public interface IFicheroSolicitudCalculosService : IFicheroSiltraService
+	{
+		IEnumerable<EmpresaSolicitudCalculosDto> ObtenerEmpresas(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion);
+		/// <summary>
+		/// periodoDeDevengo is separate from the fechaInicio to fechaFin range used to pick
+		/// companies.
+		/// </summary>
+		string GenerarFichero(
+			int autorizadoSistemaRedId,
+			DateTime fechaInicio,
+			DateTime fechaFin,
+			TipoLiquidacionEnum liquidacion,
+			DateTime periodoDeDevengo,
+			IList<EmpresaSolicitudCalculosDto> empresas);
+
+		string GenerarFichero(
+		   int autorizadoSistemaRedId,            
+		   IList<FicheroRespuestaSiltraListDto> ficherosRespuesta);
+	}
+}

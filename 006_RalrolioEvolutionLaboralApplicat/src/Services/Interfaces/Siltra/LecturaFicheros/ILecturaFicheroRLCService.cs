@@ -1,0 +1,18 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Evolution.Application.Services.Base;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
+using Ralrolio.Evolution.Reports;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros
+{
+    /// <summary>
+    /// Reads an RLC contribution file from disk. Transient, so each resolution gets its own
+    /// instance.
+    /// </summary>
+    public interface ILecturaFicheroRLCService : ITransientDependency
+    {
+        FicheroRLC LeerFichero(string path);
+        bool UpDocumentoLaboralRLCAsesorDesk(string path, bool isManual = false);
+        ReportBase CreateReport(string path);
+    }
+}

@@ -1,0 +1,53 @@
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DocumentosINSS;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
+using Ralrolio.Evolution.Configuration;
+using Ralrolio.Evolution.WCF.Client;
+using System;
+using System.Collections.Generic;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
+{
+    public class RemoteDocumentosINSSService : RemoteBaseService<FDI, FDIDto, IDocumentosINSSService>, IDocumentosINSSService
+    {
+        public RemoteDocumentosINSSService(IConfigurationProvider configurationProvider) 
+            : base (configurationProvider)
+        {
+        }
+        
+        /// <summary>
+        /// Dto.Trabajadores.Variaciones is resolved against the enclosing
+        /// Ralrolio.Evolution.Laboral.Application namespace, so moving this class to another
+        /// namespace can break the reference.
+        /// </summary>
+        public FDIDto CrearDocumentoINSS(Dto.Trabajadores.Variaciones.VariacionPeriodoITDto variacionIT, FDIDto DocumentoINSS, int trabajadorId, int fichaId)
+        {
+            return Invoke(p => p.CrearDocumentoINSS(variacionIT, DocumentoINSS, trabajadorId, fichaId));
+        }
+
+        public IList<FDIListDto> GetDocumentosINSS(DateTime periodo, int idAutorizadoSistemaRed)
+        {
+            return Invoke(p => p.GetDocumentosINSS(periodo, idAutorizadoSistemaRed));
+        }
+
+        public FichaDto GetFicha(int fichaId)
+        {
+            return Invoke(p => p.GetFicha(fichaId));
+        }
+        public void SaveFDIEnviados(IList<FDIDto> documentos)
+        {
+            Invoke(p => p.SaveFDIEnviados(documentos));
+        }
+
+        /// <summary>
+        /// This is an explicit implementation, reachable only through an IDocumentosINSSService
+        /// reference. It calls the base class's conversion directly, not through Invoke.
+        /// </summary>
+        FDI IDocumentosINSSService.EntityFromDto(FDIDto dto)
+        {
+            return 
+                base.EntityFromDto(dto);
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Linq.Expressions;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
+using Ralrolio.Evolution.WCF.Client;
+using Microsoft.Practices.Unity;
+using System.Data;
+using Ralrolio.Evolution.Application;
+using Ralrolio.Evolution.Configuration;
+using System.ServiceModel.Channels;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity.Extensions;
+
+namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Traspaso
+{
+    /// <summary>
+    /// Client-side proxy. It implements the same interface it invokes, so callers can use it in
+    /// place of the local import service, and each call runs the like-named remote operation.
+    /// </summary>
+    public class RemoteImportLaboralService : InvokationService, IImportEmpresaLaboralService
+    {
+        public RemoteImportLaboralService(IConfigurationProvider configurationProvider) : base(configurationProvider) { }
+
+        /// <summary>
+        /// Sends all five tables in one remote call. The Traspasar methods below send one table
+        /// each.
+        /// </summary>
+        public void EjecutarTraspaso(DataTable empresas, DataTable trabajadores, DataTable convenios, DataTable acumulados, DataTable datosEconomicosTrabajadores)
+        {
+            Invoke<IImportEmpresaLaboralService>(p => p.EjecutarTraspaso(empresas, trabajadores, convenios, acumulados, datosEconomicosTrabajadores));
+        }
+
+        public void TraspasarEmpresas(DataTable empresas)
+        {
+            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarEmpresas(empresas));
+        }
+        public void TraspasarTrabajadores(DataTable trabajadores)
+        {
+            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarTrabajadores(trabajadores));
+        }
+
+        public void TraspasarDatosEconomicos(DataTable datosEconomicos)
+        {
+            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarDatosEconomicos(datosEconomicos));
+        }
+
+        public void TraspasarAcumuladoIRPF(DataTable acumuladoIRPF)
+        {
+            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarAcumuladoIRPF(acumuladoIRPF));
+        }
+
+        /// <summary>
+        /// Uses the Invoke overload with two type arguments so the remote operation's string result
+        /// comes back to the caller.
+        /// </summary>
+        public string GetAviso(TrabajadorListadoDto t)
+        {
+            return Invoke<IImportEmpresaLaboralService, string>(p => p.GetAviso(t));
+        }
+    }
+}

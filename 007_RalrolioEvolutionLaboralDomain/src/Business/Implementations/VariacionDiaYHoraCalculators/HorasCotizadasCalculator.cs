@@ -1,0 +1,23 @@
+using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.VariacionDiaYHoraCalculators
+{
+    /// <summary>
+    /// Records the contribution hours from the variation on the payslip; no days are touched here.
+    /// </summary>
+    internal class HorasCotizadasCalculator : IVariacionCalculator
+    {
+        private Entities.Trabajadores.Variaciones.VariacionDiaYHora variacion;
+
+        internal HorasCotizadasCalculator(Entities.Trabajadores.Variaciones.VariacionDiaYHora variacion)
+        {
+            this.variacion = variacion;
+        }
+
+        public void Ejecutar(CalculoNominaBase calculoNomina)
+        {
+            calculoNomina.WithHorasCotizadas(variacion);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Domain.Entities.Service;
+using Ralrolio.Core.Domain.Events.Service;
+using Ralrolio.Core.Infraestructure.CrossCutting.Ioc.Container;
+using Ralrolio.Core.Infraestructure.Validation;
+using Ralrolio.Core.Infraestructure.Utils;
+using FluentValidation;
+using Ralrolio.Evolution.Laboral.Domain.Services;
+using Ralrolio.Evolution.Laboral.Domain.Trabajadores.Services;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Domain.Entities.Variables;
+using Ralrolio.Evolution.Domain.Entities.Tablas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
+{
+    /// <summary>
+    /// Company calculation condition. Its type can be set only through AssignCondicionCalculo.
+    /// </summary>
+    public class CondicionCalculoEmpresa : Entity
+    {
+        protected internal CondicionCalculoEmpresa()
+        {
+        }
+
+        /// <summary>
+        /// The protected setter forces assignment through AssignCondicionCalculo, which refuses
+        /// null.
+        /// </summary>
+        public virtual TipoCondicionCalculoEmpresa CondicionCalculo { get; protected set; }
+
+        public bool IsApplied { get; set; }
+
+        /// <summary>
+        /// Replaces the condition. It throws ArgumentNullException for null and leaves the current
+        /// value unchanged in that case.
+        /// </summary>
+        public void AssignCondicionCalculo(TipoCondicionCalculoEmpresa condicionCalculo)
+        {
+            if (condicionCalculo == null)
+            {
+                throw new ArgumentNullException("condicionCalculo");
+            }
+            CondicionCalculo = condicionCalculo;
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
+{
+    abstract class BaseConvenioVigenciaCalculator : IConvenioVigenciaCalculator
+    {
+        public virtual bool ConvenioIsVigente(Convenio convenio)
+        {
+            // Comparing with a null FechaAplicacion yields false, so with no application date the
+            // result is never in force. Any expiry date at all, even a future one, also makes it
+            // not in force.
+            if (convenio.FechaAplicacion < DateTime.UtcNow && !HasCaducidad(convenio)) return true;
+            return false;
+        }
+
+        private static bool HasCaducidad(Convenio convenio)
+        {
+            return convenio.FechaCaducidad != null;
+        }
+    }
+}

@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
+{
+    /// <summary>
+    /// Enumerado para el valor del tipo de contrato
+    /// </summary>
+    [DataContract]
+    public enum TipoContratoEnum
+    {
+        /// <summary>
+        /// Indefinido
+        /// </summary>
+        [EnumMember]
+        Indefinido=0,
+
+        /// <summary>
+        /// Zero is Indefinido, so an unset field reads as a permanent contract.
+        /// </summary>
+        [EnumMember]
+        DuracionDeterminada=1,
+
+        /// <summary>
+        /// Distinct from DuracionDeterminada and carries its own number.
+        /// </summary>
+        [EnumMember]
+        Temporal=2
+    }
+}

@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
+{
+    /// <summary>
+    /// Enumerado para el valor de tipo de trabajadores extranjeros contingentes
+    /// </summary>
+    [DataContract]
+    public enum TipoTrabajadoresExtrangerosContingentesEnum
+    {
+        /// <summary>
+        /// No comunitario
+        /// </summary>
+        [EnumMember]
+        TrabajadorNOComunitario=1,
+
+        /// <summary>
+        /// Comunitario
+        /// </summary>
+        [EnumMember]
+        TrabajadorComunitario=2
+    }
+    
+}

@@ -1,0 +1,29 @@
+using System.Runtime.Serialization;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
+{
+    /// <summary>
+    /// Enumerado para el valor de la zona
+    /// </summary>
+    [DataContract]
+    public enum ZonaEnum
+    {
+        /// <summary>
+        /// Norte
+        /// </summary>
+        [EnumMember]
+        Norte = 0,
+
+        /// <summary>
+        /// Values run from 0 to 3 and are stored by number.
+        /// </summary>
+        [EnumMember]
+        Sur = 1,
+
+        [EnumMember]
+        Este = 2,
+
+        [EnumMember]
+        Oeste = 3
+    }
+}

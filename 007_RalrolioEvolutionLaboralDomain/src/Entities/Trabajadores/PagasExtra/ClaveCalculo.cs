@@ -1,0 +1,42 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra
+{
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Implicit values start at 0; the letters do not match the numeric values of
+    /// ClaveCalculoConceptoSalarial members of the same name.
+    /// </summary>
+    [DataContract]
+    public enum ClaveCalculo
+    {
+        [EnumMember]
+        F,
+
+        [EnumMember]
+        K,
+
+        [EnumMember]
+        D,
+
+        [EnumMember]
+        P,
+
+        [EnumMember]
+        L,
+
+        [EnumMember]
+        V,
+
+        [EnumMember]
+        H,
+
+        [EnumMember]
+        O,
+
+        [EnumMember]
+        N,
+
+        [EnumMember]
+        A
+    }
+}

@@ -1,0 +1,292 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
+{
+    using System.ComponentModel;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// Tipos de movimientos de afiliación.
+    /// </summary>
+    [DataContractAttribute]
+    public enum TipoMovimientoAfiliacionEnum
+    {
+        /// <summary>
+        /// The Description text of each member matches its name exactly, so code that reads the
+        /// Description gets the same string as the member name.
+        /// </summary>
+        [Description("MA")]
+        [EnumMember]
+        MA,
+
+        [Description("MB")]
+        [EnumMember]
+        MB,
+
+        [Description("MG")]
+        [EnumMember]
+        MG,
+
+        [Description("ME")]
+        [EnumMember]
+        ME,
+
+        [Description("MC")]
+        [EnumMember]
+        MC,
+
+        [Description("MT")]
+        [EnumMember]
+        MT,
+
+        [Description("MD")]
+        [EnumMember]
+        MD,
+
+        [Description("MR")]
+        [EnumMember]
+        MR,
+
+        /// <summary>
+        /// Members have no explicit numbers, so each underlying value is its position; insert new
+        /// members only at the end to keep the stored integers stable.
+        /// </summary>
+        [Description("CP")]
+        [EnumMember]
+        CP,
+
+        [Description("CH")]
+        [EnumMember]
+        CH,
+
+        [Description("CD")]
+        [EnumMember]
+        CD,
+
+        [Description("CA")]
+        [EnumMember]
+        CA,
+
+        [Description("CB")]
+        [EnumMember]
+        CB,
+
+        /// <summary>
+        /// The codes here run to three characters while the earlier ones have two, so a field that
+        /// holds a code must fit at least three characters.
+        /// </summary>
+        [Description("CCP")]
+        [EnumMember]
+        CCP,
+
+        [Description("CCJ")]
+        [EnumMember]
+        CCJ,
+
+        [Description("MJR")]
+        [EnumMember]
+        MJR,
+
+        [Description("MFR")]
+        [EnumMember]
+        MFR,
+
+        [Description("ASA")]
+        [EnumMember]
+        ASA,
+
+        [Description("MSA")]
+        [EnumMember]
+        MSA,
+
+        [Description("ESA")]
+        [EnumMember]
+        ESA,
+
+        [Description("CJR")]
+        [EnumMember]
+        CJR,
+
+        [Description("ASC")]
+        [EnumMember]
+        ASC,
+
+        [Description("MSC")]
+        [EnumMember]
+        MSC,
+
+        [Description("ESC")]
+        [EnumMember]
+        ESC,
+
+        [Description("ACT")]
+        [EnumMember]
+        ACT,
+
+        [Description("MCT")]
+        [EnumMember]
+        MCT,
+
+        [Description("ECT")]
+        [EnumMember]
+        ECT,
+
+        [Description("ADT")]
+        [EnumMember]
+        ADT,
+
+        [Description("EDT")]
+        [EnumMember]
+        EDT,
+
+        [Description("AMC")]
+        [EnumMember]
+        AMC,
+
+        [Description("AIT")]
+        [EnumMember]
+        AIT,
+
+        [Description("CIT")]
+        [EnumMember]
+        CIT,
+
+        [Description("EIT")]
+        [EnumMember]
+        EIT,
+
+        [Description("IDC")]
+        [EnumMember]
+        IDC,
+
+        [Description("CTO")]
+        [EnumMember]
+        CTO,
+
+        [Description("MTE")]
+        [EnumMember]
+        MTE,
+
+        [Description("MIN")]
+        [EnumMember]
+        MIN,
+
+        [Description("PLT")]
+        [EnumMember]
+        PLT,
+
+        [Description("RLT")]
+        [EnumMember]
+        RLT,
+
+        [Description("ABA")]
+        [EnumMember]
+        ABA,
+
+        [Description("MBA")]
+        [EnumMember]
+        MBA,
+
+        [Description("EBA")]
+        [EnumMember]
+        EBA,
+
+        [Description("CU")]
+        [EnumMember]
+        CU,
+
+        [Description("CS")]
+        [EnumMember]
+        CS,
+
+        [Description("CT")]
+        [EnumMember]
+        CT,
+
+        [Description("CTA")]
+        [EnumMember]
+        CTA,
+
+        [Description("CTP")]
+        [EnumMember]
+        CTP,
+
+        [Description("CL")]
+        [EnumMember]
+        CL,
+
+        [Description("CC")]
+        [EnumMember]
+        CC,
+
+        /// <summary>
+        /// CC1, CC2 and CC3 are separate codes, not variants of CC; matching on a prefix such as
+        /// "CC" would also catch CC1 to CC3.
+        /// </summary>
+        [Description("CC1")]
+        [EnumMember]
+        CC1,
+
+        [Description("CC2")]
+        [EnumMember]
+        CC2,
+
+        [Description("CC3")]
+        [EnumMember]
+        CC3,
+
+        [Description("NMT")]
+        [EnumMember]
+        NMT,
+
+        [Description("PMT")]
+        [EnumMember]
+        PMT,
+
+        [Description("AAC")]
+        [EnumMember]
+        AAC,
+
+        [Description("MAC")]
+        [EnumMember]
+        MAC,
+
+        [Description("PLC")]
+        [EnumMember]
+        PLC,
+
+        [Description("PLP")]
+        [EnumMember]
+        PLP,
+
+        [Description("PLA")]
+        [EnumMember]
+        PLA,
+
+        [Description("CRD")]
+        [EnumMember]
+        CRD,
+
+        [Description("CUP")]
+        [EnumMember]
+        CUP,
+
+        [Description("CUA")]
+        [EnumMember]
+        CUA,
+
+        [Description("MOC")]
+        [EnumMember]
+        MOC,
+
+        [Description("MDP")]
+        [EnumMember]
+        MDP,
+
+        /// <summary>
+        /// With EnumMember and no Value, the contract name is the member name, so renaming a member
+        /// changes what is serialized.
+        /// </summary>
+        [Description("EDP")]
+        [EnumMember]
+        EDP,
+    }
+}

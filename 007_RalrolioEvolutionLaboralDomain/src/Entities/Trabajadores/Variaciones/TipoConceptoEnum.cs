@@ -1,0 +1,211 @@
+using System.Runtime.Serialization;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
+{
+    [DataContract]
+    public enum TipoConceptoSalarialEnum
+    {
+        [EnumMember]
+        Concepto = 0,
+        [EnumMember]
+        ComplementoBrutoNeto = 1,
+        [EnumMember]
+        Unidades = 2,
+        [EnumMember]
+        ConceptosCalculados = 3,
+        [EnumMember]
+        Bases = 4,
+        [EnumMember]
+        PagasExtra = 5,
+    }
+
+    [DataContract]
+    public enum TipoConceptoBasesEnum
+    {
+        [EnumMember]
+        BaseContingencias = 0,
+        [EnumMember]
+        BCC = 1,
+        [EnumMember]
+        BCP = 2,
+        [EnumMember]
+        BaseIRPF = 3,
+        [EnumMember]
+        BaseIRPEspecies = 4,
+    }
+
+    [DataContract]
+    public enum TipoConceptoCalculadoSalarialEnum
+    {
+        [EnumMember]
+        DeduccionBCCTrabajador = ConceptosNominaEnum.DeduccionBCCTrabajador,
+        [EnumMember]
+        AportacionBCCEmpresa = ConceptosNominaEnum.AportacionBCCEmpresa,
+        [EnumMember]
+        AportacionITEmpresa = ConceptosNominaEnum.AportacionITEmpresa,
+        [EnumMember]
+        AportacionIMSEmpresa = ConceptosNominaEnum.AportacionIMSEmpresa,
+        [EnumMember]
+        AportacionDesempleoEmpresa = ConceptosNominaEnum.AportacionDesempleoEmpresa,
+        [EnumMember]
+        DeduccionDesempleoTrabajador = ConceptosNominaEnum.DeduccionDesempleoTrabajador,
+        [EnumMember]
+        DeduccionFormacionProfesionalTrabajador = ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador,
+        [EnumMember]
+        DeduccionOtrosDescuentosSeguridadSocialTrabajador = ConceptosNominaEnum.DeduccionOtrosDescuentosSeguridadSocialTrabajador,
+        [EnumMember]
+        DeduccionOtrosDescuentosAccidenteTrabajoTrabajador = ConceptosNominaEnum.DeduccionOtrosDescuentosAccidenteTrabajoTrabajador,
+        [EnumMember]
+        AportacionFormacionProfesionalEmpresa = ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa,
+        [EnumMember]
+        DeduccionFogasaTrabajador = ConceptosNominaEnum.DeduccionFogasaTrabajador,
+        [EnumMember]
+        AportacionFogasaEmpresa = ConceptosNominaEnum.AportacionFogasaEmpresa,
+        [EnumMember]
+        DeduccionIRPFTrabajador = ConceptosNominaEnum.DeduccionIRPFTrabajador,
+        [EnumMember]
+        DeduccionHorasExtraNormalesTrabajador = ConceptosNominaEnum.DeduccionOtrosDescuentosHorasExtraTrabajador,
+        [EnumMember]
+        DeduccionHorasExtraEstructuralesTrabajador = 498,
+        [EnumMember]
+        AportacionHorasExtraNormalesEmpresa = ConceptosNominaEnum.AportacionHorasExtraEstructuralesEmpresa,
+        [EnumMember]
+        AportacionHorasExtraEstructuralesEmpresa = ConceptosNominaEnum.AportacionHorasExtraNormalesEmpresa,
+        [EnumMember]
+        DeduccionIRPFEspecieTrabajador = ConceptosNominaEnum.DeduccionIRPFEspecieTrabajador,
+        [EnumMember]
+        DeduccionBCCTrabajadorVacacionesNoDisfrutadas = ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas,
+        [EnumMember]
+        DeduccionDesempleoTrabajadorVacacionesNoDisfrutadas = ConceptosNominaEnum.DeduccionDesempleoTrabajadorVacacionesNoDisfrutadas,
+        [EnumMember]
+        DeduccionFormacionProfesionalTrabajadorVacacionesNoDisfrutadas = ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajadorVacacionesNoDisfrutadas,
+        [EnumMember]
+        DeduccionTrabajadorMEI = ConceptosNominaEnum.DeduccionTrabajadorMEI,
+        [EnumMember]
+        DeduccionTrabajadorVacacionesNoDisfrutadasMEI = ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasMEI,
+        [EnumMember]
+        AportacionBCCEmpresaVacacionesNoDisfrutadas = ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas,
+        [EnumMember]
+        AportacionITEmpresaVacacionesNoDisfrutadas = ConceptosNominaEnum.AportacionITEmpresaVacacionesNoDisfrutadas,
+        [EnumMember]
+        AportacionIMSEmpresaVacacionesNoDisfrutadas = ConceptosNominaEnum.AportacionIMSEmpresaVacacionesNoDisfrutadas,
+        [EnumMember]
+        AportacionDesempleoEmpresaVacacionesNoDisfrutadas = ConceptosNominaEnum.AportacionDesempleoEmpresaVacacionesNoDisfrutadas,
+        [EnumMember]
+        AportacionFormacionProfesionalEmpresaVacacionesNoDisfrutadas = ConceptosNominaEnum.AportacionFormacionProfesionalEmpresaVacacionesNoDisfrutadas,
+        [EnumMember]
+        AportacionFogasaEmpresaVacacionesNoDisfrutadas = ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas,
+        [EnumMember]
+        AportacionEmpresaMEI = ConceptosNominaEnum.AportacionEmpresaMEI,
+        [EnumMember]
+        AportacionEmpresaVacacionesNoDisfrutadasMEI = ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasMEI,
+    }
+
+    [DataContract]
+    public enum TipoDiaYHoraEnum
+    {
+        [EnumMember]
+        DiasCotizacionAlta = 0,
+        [EnumMember]
+        DiasSancion = 1,
+        [EnumMember]
+        DiasAbstencion = 2,
+        [EnumMember]
+        DiasHuelgaParcial = 3,
+        [EnumMember]
+        DiasHuelgaTotal = 4,
+        [EnumMember]
+        DiasDevengadosLargo = 5,
+        [EnumMember]
+        DiasTrabajadosLunesAViernes = 6,
+        [EnumMember]
+        DiasTrabajadosLunesASabado = 7,
+        [EnumMember]
+        DiasVacacionesDisfrutadasPeriodo = 8,
+        [EnumMember]
+        DiasVacacionesNoDisfrutadas = 9,
+        [EnumMember]
+        DiasAsuntosPropios = 10,
+        [EnumMember]
+        DiasExpedienteRegulacionEmpleo = 11,
+        [EnumMember]
+        DiasPermisoNoRetribuido = 12,
+        [EnumMember]
+        DiasPagaExtra = 13,
+        [EnumMember]
+        HorasDevengadas = 14,
+        [EnumMember]
+        HorasCotizadas = 15,
+        [EnumMember]
+        HorasExtraNormalesTipo1 = 16,
+        [EnumMember]
+        HorasExtraNormalesTipo2 = 17,
+        [EnumMember]
+        HorasExtraEstructuralesTipo1 = 18,
+        [EnumMember]
+        HorasExtraEstructuralesTipo2 = 19,
+        [EnumMember]
+        HorasNocturnas = 20,
+        [EnumMember]
+        HorasFormacionPresencial = 21,
+        [EnumMember]
+        HorasFormacionADistancia = 22,
+        [EnumMember]
+        HorasComplementarias = 23,
+        /// <summary>
+        /// This member is a text entry in the payroll, not a count of days or hours.
+        /// </summary>
+        [EnumMember]
+        TextoEspecialEnNomina = 24,
+        [EnumMember]
+        HorasDeTutoria = 25,
+        [EnumMember]
+        DiasJornadasRealesPracticas = 26,
+        [EnumMember]
+        DiasInactividad = 27,
+        [EnumMember]
+        DiasPermisoRetribuido = 28,
+        [EnumMember]
+        HorasFestivas = 29,
+        [EnumMember]
+        HorasComplementariasFestivas = 30,
+        [EnumMember]
+        HorasFestivasNocturnas = 31,
+        [EnumMember]
+        HorasComplementariasFestivasNocturnas = 32,
+    }
+
+    [DataContract]
+    public enum TipoParametroClockInEnum
+    {
+        [EnumMember]
+        HorasExtra = 0,
+        [EnumMember]
+        HorasNocturnas = 1,
+        [EnumMember]
+        HorasFestivas = 2,
+        [EnumMember]
+        HorasExtraNocturnas = 3,
+        [EnumMember]
+        HorasExtraFestivo = 4
+    }
+
+    [DataContract]
+    public enum TipoSituacionPeriodoEnum
+    {
+        [EnumMember]
+        EnfermedadComunOAccidenteNoLaboral = 0,
+        [EnumMember]
+        AccidenteLaboral = 1,
+        [EnumMember]
+        RiesgoDuranteElEmbarazo = 2,
+        [EnumMember]
+        MaternidadPaternidad = 3,
+        [EnumMember]
+        MenstruacionIncapacitante = 4,
+        [EnumMember]
+        InterrupcionEmbarazo = 5,
+        [EnumMember]
+        GestacionSemana39 = 6
+    }
+}

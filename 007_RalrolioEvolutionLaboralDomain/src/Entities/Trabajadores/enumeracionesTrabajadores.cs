@@ -1,0 +1,496 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
+{
+    using Ralrolio.Core.Domain.EntityComposition;
+    using System.ComponentModel.DataAnnotations;
+    using Ralrolio.Core.Infraestructure.Utils.DataAnnotations;
+    using System.Runtime.Serialization;
+
+    /// <summary>
+    /// EscogerDiasPorAnyo = 0 is the "not yet chosen" state and is also what a default-initialised
+    /// field holds; the other members are explicit 1 to 8 and should keep those numbers once
+    /// stored.
+    /// </summary>
+    [DataContract]
+    public enum DiasPorAnyo
+    {
+        [EnumMember] EscogerDiasPorAnyo = 0,
+
+        [EnumMember] DespidoImprocedente = 1,
+
+        [EnumMember] DespidoCausasTecnologicasFuerzaMayor = 2,
+
+        [EnumMember] FinContratoFijoObra = 3,
+
+        [EnumMember] FinContratoTemporalEmpresasReinsercion = 4,
+
+        [EnumMember] DespidoImprocedenteFomentoEmpleo = 5,
+
+        [EnumMember] FinContratoDuracionDeterminada = 6,
+
+        [EnumMember] ModificacionSustancialCondicionesTrabajo = 7,
+
+        [EnumMember] JubilacionEmpresario30Dias = 8,
+    }
+
+
+    /// <summary>
+    /// Only Pendiente is numbered; Enviado, Conforme and Erroneo take 1, 2 and 3 by position, so
+    /// the order of the members is part of the stored value.
+    /// </summary>
+    [DataContract]
+    public enum EstadoEnum
+    {
+        [EnumMember] Pendiente = 0,
+        [EnumMember] Enviado,
+        [EnumMember] Conforme,
+        [EnumMember] Erroneo
+    }
+
+    /// <summary>
+    /// Picks which date the severance period is counted from; DesdeFechaAlta is 0 and so is the
+    /// default.
+    /// </summary>
+    [DataContract]
+    public enum FechasCalculoParaIndemnizacion
+    {
+        [EnumMember] DesdeFechaAlta = 0,
+
+        [EnumMember] DesdeFechaAntiguedad = 1,
+    }
+
+    /// <summary>
+    /// PorDiasTrabajados is 0 and therefore the default when no calculation method is set.
+    /// </summary>
+    [DataContract]
+    public enum FormasCalculoIndemnizacion
+    {
+        [EnumMember] PorDiasTrabajados = 0,
+
+        [EnumMember] PorPorcentaje = 1
+    }
+
+    /// <summary>
+    /// Values 0 to 4 are explicit; TRF is 0 and so is what an unset payment method reads as.
+    /// </summary>
+    [DataContract]
+    public enum MetodoPagoEnum
+    {
+        [EnumMember] TRF=0,
+        [EnumMember] CHK=1,
+        [EnumMember] Tarjeta=2,
+        [EnumMember] Efectivo=3,
+        [EnumMember] CHKTalonario=4
+    }
+
+    /// <summary>
+    /// Starts at 1, so the default value 0 is not a named member and must be handled by callers.
+    /// </summary>
+    [DataContract]
+    public enum ModoGeneracionBonus
+    {
+        [EnumMember] BonusProrrateado = 1,
+        [EnumMember] BonusMinimizado = 2
+    }
+
+    /// <summary>
+    /// NuevaContratacion is 0 and so is the default reason when none is given.
+    /// </summary>
+    [DataContract]
+    public enum RazonDuplicacionEnum
+    {
+        [EnumMember] NuevaContratacion = 0,
+
+        [EnumMember] VariacionCondicionesContrato = 1
+    }
+
+    /// <summary>
+    /// Two codes per member: the enum number (0 to 8) is what is serialised, while the Value
+    /// attribute holds the two-character external code. They do not match, e.g.
+    /// BeneficiarioAcreditado is 1 but carries "11".
+    /// </summary>
+    [DataContract]
+    public enum TipoBeneficiarioSistemaNacionalGarantiaJuvenil
+    {
+        [Value("01")]
+        [EnumMember] BeneficiarioSolicitado = 0,
+        [Value("11")]
+        [EnumMember] BeneficiarioAcreditado = 1,
+        [Value("16")]
+        [EnumMember] BeneficiarioFNGJBajaCualificacion = 2,
+        [Value("17")]
+        [EnumMember] BeneficiarioCeutaMelilla = 3,
+        [Value("18")]
+        [EnumMember] BeneficiarioFormacionPracticaCooperativaSociedadLaboral = 4,
+        [Value("19")]
+        [EnumMember] BeneficiarioCtFormacionArt23RDL1_2023 = 5,
+        [Value("20")]
+        [EnumMember] BeneficiarioTransfCtFijoDiscSEAArt29RDL1_2023 = 6,
+        [Value("21")]
+        [EnumMember] BeneficiarioIncorporacionSociosCoopSocLabArt28RDL1_2023 = 7,
+
+        /// <summary>
+        /// The external codes skip "22", so the next member cannot be assumed to carry the code
+        /// after "21"; read it from the attribute.
+        /// </summary>
+        [Value("23")]
+        [EnumMember] EntrenadoresMonitoresLey7_2024 = 8
+    }
+
+    /// <summary>
+    /// The numbers are the external cause codes and have gaps (e.g. no 52, 57 or 90); keep each
+    /// value exactly as written rather than renumbering. There is no member for 0, so a default
+    /// value matches nothing.
+    /// </summary>
+    [DataContract]
+    public enum TipoCausaBajaCendarEnum
+    {
+        [EnumMember]
+        Alta = 1,
+
+        [EnumMember]
+        BajaVoluntariaDimision = 51,
+
+        [EnumMember]
+        BajaDespidoDisciplinarioIndividual = 53,
+
+        [EnumMember]
+        BajaNoVoluntariaPorOtrasCausas = 54,
+
+        [EnumMember]
+        BajaPorFusionAbsorsionEmpresa = 55,
+
+        [EnumMember]
+        BajaPorFallecimiento = 56,
+
+        [EnumMember]
+        BajaPorPasealaSituaciondePensionista = 58,
+
+        [EnumMember]
+        BajaPorExcedenciaVoluntariaForzosa = 63,
+
+        [EnumMember]
+        BajaPorAgotamientoIT = 65,
+
+        [EnumMember]
+        BajaPorParoEstacional = 67,
+
+        [EnumMember]
+        BajaPorExcedenciaMaternal = 68,
+
+        [EnumMember]
+        BajaPorSuspensionTemporalERE = 69,
+
+        [EnumMember]
+        BajaPorCuidadoDeFamiliares = 73,
+
+        [EnumMember]
+        BajaPorOtrasCausasDeSuspension = 74,
+
+        [EnumMember]
+        BajaPorExcedenciaViolenciaDeGenero = 76,
+
+        [EnumMember]
+        BajaPorDespidoColectivo = 77,
+
+        [EnumMember]
+        SuspensionPorViolenciaDeGenero = 80,
+
+        [EnumMember]
+        BajaPorNoSuperarElPeriodoDePrueba = 85,
+
+        [EnumMember]
+        BajaPorCambioDeCCCDatosPorTrabajador = 89,
+        
+        [EnumMember]
+        BajaPorDespidoPorCausasObjetivasEmpresa = 91,
+        
+        [EnumMember]
+        BajaPorDespidoPorCausasObjetivasTrabajador = 92,
+
+        [EnumMember]
+        BajaPorFinDeContratoTemporal = 93,
+
+        [EnumMember]
+        BajaPorPaseInactividadFijosDiscontinuos = 94, 
+
+        [EnumMember]
+        OtrasCausasDeBaja = 99
+    }
+
+    /// <summary>
+    /// Explicit codes 1 to 35 in an unbroken run; 0 is not a member, so an unset field matches no
+    /// cause.
+    /// </summary>
+    [DataContract]
+    public enum TipoCausaBajaCertEmpresaEnum
+    {
+        [EnumMember] DespidoTrabajador = 1,
+
+        [EnumMember] DespidoPorCausasObjetivas = 2,
+
+        [EnumMember] MuerteEmpresario = 3,
+
+        [EnumMember] JubilacionEmpresario = 4,
+
+        [EnumMember] IncapacidadDelEmpresario = 5,
+
+        [EnumMember] ExtincionDecisionEmpresaDeclaracionGranIncapacidad = 6,
+
+        [EnumMember] CesePeriodoPruebaInstanciaEmpresario = 7,
+
+        [EnumMember] CesePeriodoPruebaAcuerdoConsejoRector = 8,
+
+        [EnumMember] CesePeriodoPruebaInstanciaTrabajador = 9,
+
+        [EnumMember] CeseVoluntadEmpresarioRelacionLaboralAltaDireccion = 10,
+
+        [EnumMember] FinContratoTemporal = 11,
+
+        [EnumMember] FinContratoTemporalInstanciaTrabajador = 12,
+
+        [EnumMember] FinRelacionAdministrativaTemporalFuncionariosEmpleo = 13,
+
+        [EnumMember] ResolucionTrabajadorTraslado = 14,
+
+        [EnumMember] FinInterrupcionActividadTrabajadoresFijoDiscontinuos = 15,
+
+        [EnumMember] ExtincionContratoAutorizadaERE = 16,
+
+        [EnumMember] SuspensionContratoAutorizadaERE = 17,
+
+        [EnumMember] ReduccionTemporalJornadaAutorizadaERE = 18,
+
+        [EnumMember] SuspensionVoluntariaRelacionLaboral = 19,
+
+        [EnumMember] ExpulsionSocioCooperativa = 20,
+
+        [EnumMember] BajaVoluntariaTrabajador = 21,
+
+        [EnumMember] FinalizacionResolucionInvoluntariaCompromisoFuerzasArmadas = 22,
+
+        [EnumMember] FinActuacionFinalizacionContratoArtistas = 23,
+
+        [EnumMember] FinActividadFijaDiscontinuaTrabajosFijos = 24,
+
+        [EnumMember] FinalizacionVinculoSocietarioDuracionDeterminada = 25,
+
+        [EnumMember] Excedencia = 26,
+
+        [EnumMember] CeseInvoluntarioCaracterDefinitivo = 27,
+
+        [EnumMember] PerdidaCaracterInvoluntarioDefinitivo = 28,
+
+        [EnumMember] ConclusionServicioTiempoMaximo = 29,
+
+        [EnumMember] DespidoIneptitudFaltaAdaptacionAsistenciaTrabajo = 30,
+
+        [EnumMember] ResolucionTrabajadorModificacionCondicionesTrabajo = 31,
+
+        [EnumMember] ExtincionVoluntariaRelacionLaboral = 32,
+
+        [EnumMember] ResolucionTrabajadorCausaJusta = 33,
+
+        [EnumMember] ExtincionMotivoInherenteConstruccion = 34,
+
+        [EnumMember] ExtincionServicioHogar = 35
+    }
+
+
+    /// <summary>
+    /// The codes jump from 7 to 9 and from 13 to 88 and 99; the gaps are part of the code list and
+    /// must not be closed when adding members.
+    /// </summary>
+    [DataContract]
+    public enum TipoCausaContratoSustitucion
+    {
+        [EnumMember]
+        SustitucionporExcedenciaporcuidadodefamiliares = 1,
+
+        [EnumMember]
+        SustitucionpordescansoporMaternidadoRiesgodelEmbarazo = 2,
+
+        [EnumMember]
+        SustitucionJubiladoanticipadamentealo64anyos = 3,
+
+        [EnumMember]
+        SustitucionMinusvalido = 4,
+
+        [EnumMember]
+        SustitucionMinusvalidoensituaciondeIT = 5,
+
+        [EnumMember]
+        VictimasdeViolenciadeGenero = 6,
+
+        [EnumMember]
+        Coberturavacantedisminucionempleofijo = 7,
+
+        [EnumMember]
+        SustitucionVictimaViolenciaSexual = 9,
+
+        [EnumMember]
+        DescansoNacimientoCuidadoMenor = 10,
+
+        [EnumMember]
+        DescansoNacimientoCuidadoMenorSustituto = 11,
+
+        [EnumMember]
+        RiesgoEmbarazoLactanciaNatural = 12,
+
+        [EnumMember]
+        RiesgoEmbarazoLactanciaSustituto = 13,
+
+        [EnumMember]
+        SustituirTrabajadoresDchoReservaPuestoTrabajo = 88,
+
+        [EnumMember]
+        SustitucionCoberturaTemporalDuranteProcesoSeleccion = 99
+    }
+
+    /// <summary>
+    /// Alta = 0, so an unset value reads as an enrolment rather than a termination.
+    /// </summary>
+    [DataContract]
+    public enum TipoAltaBajaEnum
+    {
+        [EnumMember] Alta = 0,
+
+        [EnumMember] Baja = 1,
+    }
+
+    /// <summary>
+    /// Explicit and contiguous from 0 to 63; members are told apart only by their numbers, so new
+    /// types must be appended with the next free value, not inserted, or stored values would change
+    /// meaning.
+    /// </summary>
+    [DataContract]
+    public enum TipoEREEnum
+    {
+        [EnumMember] EREETOPSinPrestReduccion = 0,
+
+        [EnumMember] EREETOPConPrestSuspensionReduccion = 1,
+
+        [EnumMember] EREFMSinPrestReduccion = 2,
+
+        [EnumMember] EREFMConPrestSuspensionReduccion = 3,
+
+        [EnumMember] EREDesde27062020 = 4,
+
+        [EnumMember] EREPosteriorERECovid19Desde27062020 = 5,
+
+        [EnumMember] ERECovid19 = 6,
+
+        [EnumMember] ERECovid19Desde27062019 = 7,
+
+        [EnumMember] ReincorporacionERECovid19 = 8,
+
+        [EnumMember] ReincorporacionEREDesde27062020 = 9,
+
+        [EnumMember] ReincorporacionPosteriorERECovid19ERECovid19Desde27062020 = 10,
+
+        [EnumMember] ReincorporacionERECovid19Desde27062020 = 11,
+
+        [EnumMember] EREFMImpedimentoActiviadaDesde01102020 = 12,
+
+        [EnumMember] EREFMLimitacionActividadDesde01102020InicioInactividad = 13,
+
+        [EnumMember] EREFMCNAEProrrogadosDesde01102020InicioInactividad = 14,
+
+        [EnumMember] EREFMCadenaValorProrrogadosDesde01102020InicioInactividad = 15,
+
+        [EnumMember] ETOPCNAEPosterior01102020ERTEFMETOPInicioInactividad = 16,
+
+        [EnumMember] ETOPCNAEERTEETOPProrrogadosDesde01102020InicioInactividad = 17,
+
+        [EnumMember] ETOPCadenaValorPosterior01102020ERTEFMInicioInactividad = 18,
+
+        [EnumMember] ReincorporacionActividadERTEImpedimentoDesde01102020 = 19,
+
+        [EnumMember] ReincorporacionActividadInactividadERTELimitacionDesde01102020 = 20,
+
+        [EnumMember] ReincorporacionInactividadERTEFMCNAEProrrogadoDesde01102020 = 21,
+
+        [EnumMember] ReincorporacionActividadInactividadERTEFMCadenaValorProrrogadoDesde01102020 = 22,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCNAEPosterior01102020ERTEFMETOP = 23,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCNAEERTEETOPProrrogadosDesde01102020 = 24,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCadenaValorPosterior01102020ERTEFM = 25,
+
+        [EnumMember] EREFMImpedimentoActiviadaDesde01022021 = 26,
+
+        [EnumMember] EREFMLimitacionActividadDesde01022021InicioInactividad = 27,
+
+        [EnumMember] ETOPCNAEPosterior01022021ERTEFMETOPInicioInactividad = 28,
+
+        [EnumMember] ETOPCadenaValorPosterior01022021ERTEFMInicioInactividad = 29,
+
+        [EnumMember] ReincorporacionActividadERTEImpedimentoDesde01022021 = 30,
+
+        [EnumMember] ReincorporacionActividadInactividadERTELimitacionDesde01022021 = 31,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCNAEPosterior01022021ERTEFMETOP = 32,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCadenaValorPosterior01022021ERTEFM = 33,
+
+        [EnumMember] EREFMImpedimentoActiviadaDesde01062021 = 34,
+
+        [EnumMember] EREFMLimitacionActividadDesde01062021InicioInactividad = 35,
+
+        [EnumMember] ETOPCNAEPosterior01062021ERTEFMETOPInicioInactividad = 36,
+
+        [EnumMember] ETOPCadenaValorPosterior01062021ERTEFMInicioInactividad = 37,
+
+        [EnumMember] ReincorporacionActividadERTEImpedimentoDesde01062021 = 38,
+
+        [EnumMember] ReincorporacionActividadInactividadERTELimitacionDesde01062021 = 39,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCNAEPosterior01062021ERTEFMETOP = 40,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCadenaValorPosterior01062021ERTEFM = 41,
+
+        [EnumMember] EREFMImpedimentoActiviadaDesde01112021InicioInactividad = 42,
+
+        [EnumMember] EREFMLimitacionActividadDesde01112021InicioInactividad = 43,
+
+        [EnumMember] ETOPCNAEPosterior01112021ERTEFMETOPInicioInactividad = 44,
+
+        [EnumMember] ETOPCadenaValorPosterior01112021ERTEFMInicioInactividad = 45,
+
+        [EnumMember] ReincorporacionActividadInactividadERTEImpedimentoDesde01112021 = 46,
+
+        [EnumMember] ReincorporacionActividadInactividadERTELimitacionDesde01112021 = 47,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCNAEPosterior01112021ERTEFMETOP = 48,
+
+        [EnumMember] ReincorporacionActividadInactividadETOPCadenaValorPosterior01112021ERTEFM = 49,
+
+        [EnumMember] EREFMImpedimentoActiviadaErupcionVolcanInicioInactividad = 50,
+
+        [EnumMember] EREFMLimitacionActividadErupcionVolcanInicioInactividad = 51,
+
+        [EnumMember] ReincorporacionActividadInactividadERTEImpedimentoERUPCIONVOLCAN = 52,
+
+        [EnumMember] ReincorporacionActividadInactividadERTELimitacionERUPCIONVOLCAN = 53,
+
+        [EnumMember] EREFMDesde01112021SinExoneracionInicioInactividad = 54,
+
+        [EnumMember] ETOPDesde01112021SinExoneracionInicioInactividad = 55,
+
+        [EnumMember] EREFMImpedimentoActiviadaDesde01032022InicioInactividad = 56,
+
+        [EnumMember] EREFMLimitacionActividadDesde01032022InicioInactividad = 57,
+
+        [EnumMember] MecanismoREDInicioInactividad0304 = 58,
+
+        [EnumMember] ERTEFMDANARDL6_2024Inactividad0506 = 59,
+
+        [EnumMember] ERTEFMDANARDL7_2024Inactividad0708 = 60,
+
+        [EnumMember] ERTEETOPDANARDL7_2024InactividadP1P2 = 61,
+
+        [EnumMember] MecanismoREDERTESECTFABRICVEHICMOTORInactividadP3P4 = 62,
+
+        [EnumMember] MecanismoREDERTESECTFABVEHMOTCADVALORInactividadP5P6 = 63
+    }
+}

@@ -1,0 +1,26 @@
+using System.Runtime.Serialization;
+using Ralrolio.Core.Infraestructure.Utils.Extensions;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
+{
+    /// <summary>
+    /// The numeric value is only a position; the L code lives in the member name, so L02 is 1, not
+    /// 2.
+    /// </summary>
+    [DataContract]
+    public enum TipoLiquidacionEnum
+    {
+        [EnumMember]
+        L00 = 0,
+        [EnumMember]
+        L02 = 1,
+        [EnumMember]
+        L03 = 2,
+        [EnumMember]
+        L13 = 3,
+        [EnumMember]
+        L90 = 4,
+        [EnumMember]
+        L91 = 5
+    }
+}

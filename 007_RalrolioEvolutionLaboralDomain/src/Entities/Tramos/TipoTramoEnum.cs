@@ -1,0 +1,54 @@
+using System.Runtime.Serialization;
+using Ralrolio.Core.Infraestructure.Utils.DataAnnotations;
+using Ralrolio.Core.Infraestructure.Utils.Extensions;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
+{
+    /// <summary>
+    /// The numbers are not contiguous; 4, 8, 9, 16 and 17 are unused, so existing stored values
+    /// must keep their numbers.
+    /// </summary>
+    [DataContract]
+    public enum TipoTramoEnum
+    {
+        [EnumMember]
+        Alta = 0,
+
+        [EnumMember]
+        Sancion = 1,
+        [EnumMember]
+        ERETotal = 2,
+        [EnumMember]
+        EREParcial_Trabajado = 3,
+        [EnumMember]
+        EnfermedadEmpresa = 5,
+        [EnumMember]
+        EnfermedadINSS = 6,
+        [EnumMember]
+        Vacaciones = 7,
+        [EnumMember]
+        RiesgoEmbarazo = 10,
+        [EnumMember]
+        RiesgoEmbarazoParcial_Trabajado = 11,
+        [EnumMember]
+        Maternidad = 12,
+        [EnumMember]
+        MaternidadParcial_Trabajado = 13,
+        [EnumMember]
+        SalariosTramitacion = 14,
+        [EnumMember]
+        AccidenteLaboral = 15,
+        [EnumMember]
+        Absentismo = 18,
+        [EnumMember]
+        PermisoNoRetribuido = 19,
+        [EnumMember]
+        HuelgaTotal = 20,
+        [EnumMember]
+        EnfermedadPagoDirecto = 21,
+        [EnumMember]
+        AccidentePagoDirecto = 22,
+        [EnumMember]
+        EnfermedadINSS75 = 23
+    }
+}

@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+using Ralrolio.Core.Infraestructure.Utils.Extensions;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
+{
+    /// <summary>
+    /// FijosDiscontinuos is 0 and therefore the default when the field is not set.
+    /// </summary>
+    [DataContract]
+    public enum TipoActividadEnum
+    { 
+        [EnumMember]
+        FijosDiscontinuos = 0,
+        [EnumMember]
+        ERE = 1,
+        [EnumMember]
+        EREMecanismoRED = 2
+
+    }
+}

@@ -1,0 +1,17 @@
+using System.Runtime.Serialization;
+using Ralrolio.Core.Infraestructure.Utils.DataAnnotations;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
+{
+    /// <summary>
+    /// Picks between counting by days and by period; Dias is 0 and so the default.
+    /// </summary>
+    [DataContract]
+    public enum TipoCalculoBasesCertificadoEmpresaEnum
+    { 
+        [EnumMember]
+        TipoDiasPeriodo_Dias = 0,
+        [EnumMember]
+        TipoDiasPeriodo_Periodo = 1,
+    }
+}

@@ -1,0 +1,24 @@
+using System.Runtime.Serialization;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
+{
+	/// <summary>
+	/// The values run from 1 to 4 with no zero member, so a default-initialised field matches none
+	/// of them.
+	/// </summary>
+	[DataContract]
+	public enum TipoFirmaCopiaBasicaEnum
+	{
+		[EnumMember]
+		TipoFirmaCopiaBasicaEnum_FirmadasRepresentante = 1,
+
+		[EnumMember]
+		TipoFirmaCopiaBasicaEnum_NoExisteRepresentante = 2,
+
+		[EnumMember]
+		TipoFirmaCopiaBasicaEnum_NoSeFacilitaCopia = 3,
+
+		[EnumMember]
+		TipoFirmaCopiaBasicaEnum_RehusanFirmar = 4,
+	}
+}

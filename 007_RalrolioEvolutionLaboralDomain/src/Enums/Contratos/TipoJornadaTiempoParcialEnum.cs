@@ -1,0 +1,20 @@
+using System.Runtime.Serialization;
+namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
+{
+    /// <summary>
+    /// A, M and S are for fixed-discontinuous work and only D is for part-time work, per the
+    /// trailing notes.
+    /// </summary>
+    [DataContract]
+    public enum TipoJornadaTiempoParcialEnum
+    {
+        [EnumMember]
+        A = 1, //(jornada anual - fija discontinua)
+        [EnumMember]
+        D = 2, //(jornada diaria - tiempo parcial)            
+        [EnumMember]
+        M = 3, //(jornada mensual - fija discontinua)
+        [EnumMember]
+        S = 4, //(jornada semanal – fija discontinua)
+    }
+}

@@ -1,0 +1,19 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
+    using System;
+    using System.Runtime.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [DataContract]
+    public enum MarcaBorrado {
+        
+        /// <remarks/>
+        [EnumMember]
+        N,
+        
+        /// <remarks/>
+        [EnumMember]
+        S,
+    }
+}

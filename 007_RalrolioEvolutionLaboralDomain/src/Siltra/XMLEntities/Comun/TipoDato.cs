@@ -1,0 +1,23 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun {
+    using System;
+    using System.Runtime.Serialization;
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [DataContract]
+    public enum TipoDato {
+        
+        /// <remarks/>
+        [EnumMember]
+        C,
+        
+        /// <remarks/>
+        [EnumMember]
+        H,
+        
+        /// <remarks/>
+        [EnumMember]
+        I,
+    }
+}

@@ -1,0 +1,16 @@
+using Ralrolio.Core.Domain.Specification;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros
+{
+    public class LineaPorcentajeIRPFForalSpecification
+    {
+        public static ISpecification<LineaPorcentajeIRPF> LineaByIds(IEnumerable<int> ids)
+        {
+            // An empty ids sequence matches nothing; duplicate ids have no effect on the result.
+            return new DirectSpecification<LineaPorcentajeIRPF>(x => ids.Contains(x.Id));
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using Ralrolio.Core.Infraestructure.Validation;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using FluentValidation;
+
+namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
+{
+    public class PorcentajeIRPFValidation : InternalAbstractValidator<PorcentajeIRPF>
+    {
+        public PorcentajeIRPFValidation()
+        {
+            // Month range 1..12 is expressed as greater than 0 and less than 13.
+            RuleFor(irpf => irpf.Anyo).GreaterThan(0);
+            RuleFor(irpf => irpf.MesInicioAplicacion).GreaterThan(0);
+            RuleFor(irpf => irpf.MesInicioAplicacion).LessThan(13);
+            // Diputacion must not be null or empty.
+            RuleFor(irpf => irpf.Diputacion).NotEmpty();
+
+            // Both nested collections are validated element by element with the foral line and
+            // disability reduction validators.
+            RuleFor(irpf => irpf.Lineas).SetCollectionValidator(
+                new LineaPorcentajeIRPFForalValidation());
+            RuleFor(irpf => irpf.MinoracionDiscapacitados).SetCollectionValidator(
+                new MinoracionDiscapacitadosValidation());
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Xml.Serialization;
+namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata { 
+/// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public enum RESPUESTA_CONTRATA_RESULTADO {
+        
+        /// <remarks/>
+        ACEPTADO,
+        
+        /// <remarks/>
+        RECHAZADO,
+    }
+}

@@ -1,0 +1,51 @@
+using System;
+using System.Xml.Serialization;
+
+#pragma warning disable 1591
+
+namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata._62_informe_plantilla_media_trabajadores_alta {
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public class DATOSOPERACION {
+        
+        private string eMPRESA_CCCField;
+        
+        private string fECHAField;
+        
+        private string uSOLIBRE_EMPRESAField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string EMPRESA_CCC {
+            get {
+                return this.eMPRESA_CCCField;
+            }
+            set {
+                this.eMPRESA_CCCField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string FECHA {
+            get {
+                return this.fECHAField;
+            }
+            set {
+                this.fECHAField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string USOLIBRE_EMPRESA {
+            get {
+                return this.uSOLIBRE_EMPRESAField;
+            }
+            set {
+                this.uSOLIBRE_EMPRESAField = value;
+            }
+        }
+    }
+}

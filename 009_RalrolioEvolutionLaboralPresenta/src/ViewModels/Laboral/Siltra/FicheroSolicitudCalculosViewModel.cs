@@ -1,0 +1,130 @@
+using System;
+using System.Windows;
+using Ralrolio.Core.Presentation.Extensions.ViewModels;
+using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
+using Caliburn.Micro;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
+{
+    /// <summary>
+    /// ViewModel que gestiona la solicitud de fichero de cálculos de nóminas. 
+    /// </summary>
+    [AccessPermissionRestriction("AccesoSolicitudFicheroCalculos")]
+    public class FicheroSolicitudCalculosViewModel : FicheroSolicitudViewModel<EmpresaSolicitudCalculosDto>
+    {
+        private IFicheroSolicitudCalculosService service;
+        private DateTime periodoDevengo;
+        private bool periodoDevengoEnabled;
+        private bool selectAllCalculosDesglosados;
+
+        public FicheroSolicitudCalculosViewModel(IFicheroSolicitudCalculosService service)
+            : base(service)
+        {
+            this.service = service;
+            // The stored period starts at DateTime.MinValue, so this always differs and loads the
+            // list now that the service is set.
+            this.PeriodoDevengo = DateTime.Today;
+        }
+
+        /// <summary>
+        /// Always holds the first day of a month at midnight. Any day of a month, such as the 17th,
+        /// is stored as the 1st of that month.
+        /// </summary>
+        public DateTime PeriodoDevengo
+        {
+            get { return this.periodoDevengo; }
+            set
+            {
+                var fechaDesde = new DateTime(value.Year, value.Month, 1);
+                if (this.periodoDevengo != fechaDesde)
+                {
+                    this.periodoDevengo = fechaDesde;
+                    this.NotifyOfPropertyChange(() => this.PeriodoDevengo);
+                    // The reload runs only when the month actually changes, and without the
+                    // loading screen.
+                    this.ActualizarLista();
+                }
+            }
+        }
+
+        public bool PeriodoDevengoEnabled
+        {
+            get { return this.periodoDevengoEnabled; }
+            set
+            {
+                if (this.periodoDevengoEnabled != value)
+                {
+                    this.periodoDevengoEnabled = value;
+                    this.NotifyOfPropertyChange(() => this.PeriodoDevengoEnabled);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Applies to every loaded company regardless of the grid filter.
+        /// </summary>
+        public bool SelectAllCalculosDesglosados
+        {
+            get { return this.selectAllCalculosDesglosados; }
+            set
+            {
+                this.selectAllCalculosDesglosados = value;
+
+                if (this.Empresas != null)
+                {
+                    foreach (var e in this.Empresas)
+                    {
+                        e.IndicadorCalculosDesglosados = this.selectAllCalculosDesglosados;
+                    }
+                }
+
+                this.NotifyOfPropertyChange(() => this.SelectAllCalculosDesglosados);
+            }
+        }
+
+        protected override void CambiaTipoLiquidacion()
+        {
+            base.CambiaTipoLiquidacion();
+            // The accrual period can be edited only for the Control settlement type.
+            this.PeriodoDevengoEnabled = this.TipoLiquidacion == TipoLiquidacionEnum.Control;
+        }
+
+        protected override void ActualizarLista()
+        {
+            if (this.service != null)
+            {
+                if (this.AutorizadoSistemaRedId != null)
+                {
+                    var fechaDesde = this.FechaInicio;
+                    var fechaHasta = this.FechaFin;
+                    var empresas = this.service.ObtenerEmpresas(this.AutorizadoSistemaRedId ?? 0, this.FechaInicio, this.FechaFin, this.TipoLiquidacion);
+                    this.Empresas = new System.Collections.ObjectModel.ObservableCollection<EmpresaSolicitudCalculosDto>(empresas);
+                }
+            }
+        }
+
+        public override void Save()
+        {
+            if (this.AutorizadoSistemaRedId != null)
+            {
+                var fechaDesde = this.FechaInicio;
+                var fechaHasta = this.FechaFin;
+
+                if (this.EmpresasFiltradas != null)
+                {
+                    FicheroSiltraHelper helper = new FicheroSiltraHelper(this.service);
+                    // Passes the accrual period along with the date range. No RNT reception flag
+                    // is sent for this request type.
+                    var filePath = helper.GenerarFicheroSolicitudCalculos(this.AutorizadoSistemaRedId ?? 0, this.FechaInicio, this.FechaFin, this.TipoLiquidacion, this.PeriodoDevengo, this.EmpresasFiltradas);
+                    DevExpress.Xpf.Core.DXMessageBox.Show(Labels.SeHaCreadoFichero + filePath, Labels.FicheroSolicitudCalculos, MessageBoxButton.OK, MessageBoxImage.Information);
+                    this.EjecutarSiltraApp();
+                }
+            }
+        }
+    }
+}

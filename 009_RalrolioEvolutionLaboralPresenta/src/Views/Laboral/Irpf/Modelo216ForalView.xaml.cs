@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Ficheros;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Irpf
+{
+    /// <summary>
+    /// Interaction logic for Modelo216ForalView.xaml
+    /// </summary>
+    public partial class Modelo216ForalView : UserControl
+    {
+        /// <summary>
+        /// Constructor.
+        /// </summary>
+        public Modelo216ForalView()
+        {
+            InitializeComponent();
+        }
+
+    
+
+        /// <summary>
+        /// Evento cambio de tamaño del UserControl.
+        /// </summary>
+        private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
+        {
+            // No window exists until this control is hosted, so the lock waits for a size change
+            // after that. Writing NoResize repeatedly has no further effect.
+            var padre = Window.GetWindow(this);
+            if (padre != null)
+            {
+                padre.ResizeMode = ResizeMode.NoResize;
+            }
+        }
+    }
+}

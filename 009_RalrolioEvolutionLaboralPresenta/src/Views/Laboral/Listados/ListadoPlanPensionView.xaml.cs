@@ -1,0 +1,18 @@
+using Microsoft.Win32;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Listados
+{
+    /// <summary>
+    /// Lógica de interacción para ListadoPlanPensionView.xaml
+    /// </summary>
+    public partial class ListadoPlanPensionView : UserControl
+    {
+        public ListadoPlanPensionView()
+        {
+            // Builds the XAML-declared elements; named fields stay null until this call returns.
+            InitializeComponent();
+        }
+    }
+}
