@@ -1,0 +1,6 @@
+namespace Ralrolio.Evolution.Presentation
+{
+    public partial class App : System.Windows.Application
+    {
+    }
+}
