@@ -40,15 +40,33 @@ namespace EntityFramework.Npgsql
     </Type>
     <Type Name=""text"" PrimitiveTypeKind=""String"">
       <FacetDescriptions>
+        <MaxLength Minimum=""1"" Maximum=""1073741823"" DefaultValue=""1073741823"" Constant=""false"" />
         <Unicode DefaultValue=""true"" Constant=""true"" />
         <FixedLength DefaultValue=""false"" Constant=""true"" />
       </FacetDescriptions>
     </Type>
-    <Type Name=""timestamp"" PrimitiveTypeKind=""DateTime"" />
-    <Type Name=""timestamptz"" PrimitiveTypeKind=""DateTimeOffset"" />
-    <Type Name=""interval"" PrimitiveTypeKind=""Time"" />
+    <Type Name=""timestamp"" PrimitiveTypeKind=""DateTime"">
+      <FacetDescriptions>
+        <Precision Minimum=""0"" Maximum=""6"" DefaultValue=""6"" Constant=""false"" />
+      </FacetDescriptions>
+    </Type>
+    <Type Name=""timestamptz"" PrimitiveTypeKind=""DateTimeOffset"">
+      <FacetDescriptions>
+        <Precision Minimum=""0"" Maximum=""6"" DefaultValue=""6"" Constant=""false"" />
+      </FacetDescriptions>
+    </Type>
+    <Type Name=""interval"" PrimitiveTypeKind=""Time"">
+      <FacetDescriptions>
+        <Precision Minimum=""0"" Maximum=""6"" DefaultValue=""6"" Constant=""false"" />
+      </FacetDescriptions>
+    </Type>
     <Type Name=""uuid"" PrimitiveTypeKind=""Guid"" />
-    <Type Name=""bytea"" PrimitiveTypeKind=""Binary"" />
+    <Type Name=""bytea"" PrimitiveTypeKind=""Binary"">
+      <FacetDescriptions>
+        <MaxLength Minimum=""1"" Maximum=""1073741823"" DefaultValue=""1073741823"" Constant=""false"" />
+        <FixedLength DefaultValue=""false"" Constant=""true"" />
+      </FacetDescriptions>
+    </Type>
   </Types>
 </ProviderManifest>";
 

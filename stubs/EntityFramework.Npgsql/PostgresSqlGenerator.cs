@@ -49,11 +49,6 @@ namespace EntityFramework.Npgsql
         public string GroupBy, OrderBy, Limit, Offset;
         public bool Distinct, Grouped;
         public Shape Out;
-
-        public bool HasClauses
-        {
-            get { return Where.Count > 0 || Grouped || Distinct || OrderBy != null || Limit != null || Offset != null; }
-        }
     }
 
     /// <summary>
@@ -563,15 +558,15 @@ namespace EntityFramework.Npgsql
                 case "EndsWith": return "(right(" + a [ 0 ] + ", char_length(" + a [ 1 ] + ")) = " + a [ 1 ] + ")";
                 case "IndexOf": return "strpos(" + a [ 1 ] + ", " + a [ 0 ] + ")";
                 case "Length": return "char_length(" + a [ 0 ] + ")";
-                case "Substring": return "substr(" + a [ 0 ] + ", " + a [ 1 ] + ", " + a [ 2 ] + ")";
+                case "Substring": return "substr(" + a [ 0 ] + ", CAST(" + a [ 1 ] + " AS int4), CAST(" + a [ 2 ] + " AS int4))";
                 case "ToUpper": return "upper(" + a [ 0 ] + ")";
                 case "ToLower": return "lower(" + a [ 0 ] + ")";
                 case "Trim": return "btrim(" + a [ 0 ] + ")";
                 case "LTrim": return "ltrim(" + a [ 0 ] + ")";
                 case "RTrim": return "rtrim(" + a [ 0 ] + ")";
                 case "Replace": return "replace(" + a [ 0 ] + ", " + a [ 1 ] + ", " + a [ 2 ] + ")";
-                case "Left": return "left(" + a [ 0 ] + ", " + a [ 1 ] + ")";
-                case "Right": return "right(" + a [ 0 ] + ", " + a [ 1 ] + ")";
+                case "Left": return "left(" + a [ 0 ] + ", CAST(" + a [ 1 ] + " AS int4))";
+                case "Right": return "right(" + a [ 0 ] + ", CAST(" + a [ 1 ] + " AS int4))";
                 // dates
                 case "Year":
                 case "Month":
@@ -774,8 +769,22 @@ namespace EntityFramework.Npgsql
             return Quote ( set.Schema ?? "dbo" ) + "." + Quote ( set.Table ?? set.Name );
         }
 
+        /// <summary>
+        /// A quoted identifier. PostgreSQL cuts names at 63 bytes, which would make long column names collide:
+        /// such a name keeps its start and ends with a hash of the whole, the same wherever it is used.
+        /// </summary>
         internal static string Quote ( string name )
         {
+            if ( Encoding.UTF8.GetByteCount ( name ) > 63 )
+            {
+                uint hash = 2166136261;
+                foreach ( char c in name )
+                    hash = ( hash ^ c ) * 16777619;
+                int length = 0;
+                while ( Encoding.UTF8.GetByteCount ( name.Substring ( 0 , length + 1 ) ) <= 54 )
+                    length++;
+                name = name.Substring ( 0 , length ) + "_" + hash.ToString ( "x8" , CultureInfo.InvariantCulture );
+            }
             return "\"" + name.Replace ( "\"" , "\"\"" ) + "\"";
         }
 
