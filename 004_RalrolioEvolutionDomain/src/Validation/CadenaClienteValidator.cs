@@ -3,7 +3,6 @@ using Ralrolio.Evolution.Domain.Entities.Maestros;
 using FluentValidation;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Infraestructure.Service;
 
 namespace Ralrolio.Evolution.Domain.Validation
 {

@@ -16,7 +16,7 @@ namespace Ralrolio.Evolution.Domain.Validation
 			// below can match.
 			RuleFor(x => x.Anyo).GreaterThan(0).LessThanOrEqualTo(9999);
             // Each festivo is validated on its own before the checks across the whole collection.
-            RuleFor(x => x.Festivos).SetCollectionValidator(new FestivoValidation());
+            RuleForEach(x => x.Festivos).SetValidator(new FestivoValidation());
             // Passes only when no two festivos fall on the same day.
             RuleFor(x => x.Festivos).Must(HasDuplicatedFestivos).WithMessage("Hay festivos duplicados");
             RuleFor(x => x.Festivos).Must(FestivosHaveSameAnyo).WithMessage("Hay festivos de otros años");

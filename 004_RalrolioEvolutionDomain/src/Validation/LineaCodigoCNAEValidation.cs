@@ -23,8 +23,8 @@ namespace Ralrolio.Evolution.Domain.Validation
             // refused.
             RuleFor(codigoCNAE => codigoCNAE.PorcentajesCNAE)
                 .Must(ThereAreNoDuplicates)
-                .SetCollectionValidator(new PorcentajeCNAEValidation())
                     .WithMessage("No puede haber dos porcentajes CNAE para el mismo año.");
+            RuleForEach(codigoCNAE => codigoCNAE.PorcentajesCNAE).SetValidator(new PorcentajeCNAEValidation());
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using FluentValidation;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 

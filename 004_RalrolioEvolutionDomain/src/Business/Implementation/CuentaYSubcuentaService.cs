@@ -6,16 +6,12 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Domain.Specification;
-using Ralrolio.Core.Infraestructure.Utils.PropertyUtilities;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Core.Domain.Logic;
-using Ralrolio.Evolution.Domain.Entities.MensajeriaSistema;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Jerarquias;
 using Ralrolio.Evolution.Domain.Business.Interfaces;
 using System.Data.SqlClient;
 
@@ -93,13 +89,13 @@ namespace Ralrolio.Evolution.Domain.Business.Implementation
                 comando.ExecuteNonQuery();
 
                 //calculamos el saldo de las subcuentas
-                comando.CommandText = String.Format(("insert into [dbo].[Saldoes] " +
+                comando.CommandText = String.Format("insert into [dbo].[Saldoes] " +
                         " (Valor, Version, Ejercicio_Id, CuentaContableEmpresa_Id) " +
                         " Select isnull(isnull(sum(Debe), 0) - isnull(sum(Haber), 0),0)" +
                         " as Saldo, 0, {0}, Subcuenta_Id from [dbo].[ApunteContables] " +
                         " where AsientoContable_Id in (select Id from [dbo].[AsientoContables] where EjercicioFiscal_Id={0}) " +
                         " and Subcuenta_Id in ({1}) " +
-                        " group by Subcuenta_Id;", IdEjercicio, subcuentas));
+                        " group by Subcuenta_Id;", IdEjercicio, subcuentas);
                 comando.ExecuteNonQuery();
 
                 //calculamos el saldo de las cuentas

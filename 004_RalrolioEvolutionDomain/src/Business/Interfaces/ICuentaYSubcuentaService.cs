@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Domain.Interfaces;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 using Ralrolio.Evolution.Domain.Entities.Maestros;

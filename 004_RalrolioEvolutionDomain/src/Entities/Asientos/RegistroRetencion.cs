@@ -1,7 +1,5 @@
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Domain.Entities.Empresas.Representantes.ConveniosRepresentacion;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
 
 namespace Ralrolio.Evolution.Domain.Entities.Asientos
 {

@@ -83,6 +83,11 @@ namespace Ralrolio.Evolution.Domain.Entities.Authentication
             set { userActivityIsEnabled = value; }
         }
 
+        /// <summary>
+        /// The user signs in with the Windows account, so no password hash is kept.
+        /// </summary>
+        public bool WindowsAuthentication { get; set; }
+
         public virtual IList<Certificado> Certificados
         {
             get { return certificados; }
@@ -117,6 +122,30 @@ namespace Ralrolio.Evolution.Domain.Entities.Authentication
         {
             Mail = mail;
             return this;
+        }
+
+        /// <summary>
+        /// The base class's chaining setters, typed as RalrolioUser so a chain keeps the concrete
+        /// user.
+        /// </summary>
+        public new RalrolioUser WithHashedPassword(string hashedPassword)
+        {
+            return (RalrolioUser)base.WithHashedPassword(hashedPassword);
+        }
+
+        public new RalrolioUser WithName(string name)
+        {
+            return (RalrolioUser)base.WithName(name);
+        }
+
+        public new RalrolioUser WithSurname(string surname)
+        {
+            return (RalrolioUser)base.WithSurname(surname);
+        }
+
+        public new RalrolioUser WithUserName(string userName)
+        {
+            return (RalrolioUser)base.WithUserName(userName);
         }
 
         /// <summary>

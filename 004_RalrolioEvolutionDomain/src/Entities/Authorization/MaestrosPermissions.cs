@@ -174,6 +174,21 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
             return (RalrolioRole)base.DemandPermission(permission);
         }
 
+        public new RalrolioRole WithName(string name)
+        {
+            return (RalrolioRole)base.WithName(name);
+        }
+
+        public new RalrolioRole WithDescription(string description)
+        {
+            return (RalrolioRole)base.WithDescription(description);
+        }
+
+        public new RalrolioRole AppliesAmbitSecurity(bool applies)
+        {
+            return (RalrolioRole)base.AppliesAmbitSecurity(applies);
+        }
+
         /// <summary>
         /// Hides the base AddPermission with "new", so a call only reaches this version when the
         /// variable is typed as RalrolioRole; through a UserRole&lt;RalrolioPermission, Empresa&gt;

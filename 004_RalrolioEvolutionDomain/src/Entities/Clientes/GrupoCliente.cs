@@ -1,5 +1,4 @@
 using System;
-using Ralrolio.Evolution.Domain.Properties;
 using Ralrolio.Evolution.Domain.Validation;
 using Ralrolio.Core.Infraestructure.Validation;
 using FluentValidation.Internal;

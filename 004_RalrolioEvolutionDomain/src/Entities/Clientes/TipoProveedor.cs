@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Infraestructure.Validation.Extensions;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Validation;
 using FluentValidation;
@@ -101,7 +100,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Clientes
         public override InternalValidationResult Validate(string ruleSet)
         {
             IValidator<TipoProveedor> _validator = new TipoProveedorValidator();
-            return _validator.Validate(
+            return DefaultValidators.Validate(_validator, 
                 this,
                 null, // No selector of validator
                 ruleSet);

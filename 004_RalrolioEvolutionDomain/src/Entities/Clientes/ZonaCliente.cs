@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Infraestructure.Validation.Extensions;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Validation;
 using FluentValidation;
@@ -100,7 +99,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Clientes
         public override InternalValidationResult Validate(string ruleSet)
         {
             IValidator<ZonaCliente> _validator = new ZonaClienteValidator();
-            return _validator.Validate(
+            return DefaultValidators.Validate(_validator, 
                 this,
                 null, // No selector of validator
                 ruleSet);

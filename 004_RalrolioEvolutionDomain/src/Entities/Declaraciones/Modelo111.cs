@@ -46,61 +46,61 @@ namespace Ralrolio.Evolution.Domain.Entities.Declaraciones
 
 	    public Modelo111() {}
 
-        public decimal C_01
+        public virtual decimal C_01
         {
             get { return _C_01; }
             set { _C_01 = value; }
         }
 
-        public decimal C_02
+        public virtual decimal C_02
         {
             get { return _C_02; }
             set { _C_02 = value; }
         }
 
-        public decimal C_03
+        public virtual decimal C_03
         {
             get { return _C_03; }
             set { _C_03 = value; }
         }
 
-        public decimal C_04
+        public virtual decimal C_04
         {
             get { return _C_04; }
             set { _C_04 = value; }
         }
 
-        public decimal C_05
+        public virtual decimal C_05
         {
             get { return _C_05; }
             set { _C_05 = value; }
         }
 
-        public decimal C_06
+        public virtual decimal C_06
         {
             get { return _C_06; }
             set { _C_06 = value; }
         }
 
-        public decimal C_07
+        public virtual decimal C_07
         {
             get { return _C_07; }
             set { _C_07 = value; }
         }
 
-        public decimal C_08
+        public virtual decimal C_08
         {
             get { return _C_08; }
             set { _C_08 = value; }
         }
 
-        public decimal C_09
+        public virtual decimal C_09
         {
             get { return _C_09; }
             set { _C_09 = value; }
         }
 
-        public decimal C_10
+        public virtual decimal C_10
         {
             get { return _C_10; }
             set { _C_10 = value; }
@@ -124,7 +124,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Declaraciones
             set { _C_13 = value; }
         }
 
-        public decimal C_14
+        public virtual decimal C_14
         {
             get { return _C_14; }
             set { _C_14 = value; }
@@ -190,7 +190,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Declaraciones
             set { _C_24 = value; }
         }
 
-        public decimal C_25
+        public virtual decimal C_25
         {
             get { return _C_25; }
             set { _C_25 = value; }
@@ -214,13 +214,13 @@ namespace Ralrolio.Evolution.Domain.Entities.Declaraciones
             set { _C_28 = value; }
         }
 
-        public decimal C_29
+        public virtual decimal C_29
         {
             get { return _C_29; }
             set { _C_29 = value; }
         }
 
-        public decimal C_30
+        public virtual decimal C_30
         {
             get { return _C_30; }
             set { _C_30 = value; }

@@ -1,7 +1,5 @@
 using System;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Domain.Properties;
-using Ralrolio.Core.Infraestructure.Utils.StringValidator;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 
 namespace Ralrolio.Evolution.Domain.Entities.Empresas

@@ -1,7 +1,6 @@
 using System;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
-using Ralrolio.Evolution.Domain.Entities.Empresas.Instalaciones;
 
 namespace Ralrolio.Evolution.Domain.Factories.Empresas
 {

@@ -1,4 +1,3 @@
-using Ralrolio.Evolution.Domain.Entities.Contables;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 
 namespace Ralrolio.Evolution.Domain.Factories.Maestros

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ralrolio.Evolution.Domain.Entities.Articulos;
 using Ralrolio.Core.Domain.Entities;
 
 namespace Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas

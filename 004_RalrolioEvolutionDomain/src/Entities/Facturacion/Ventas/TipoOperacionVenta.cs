@@ -1,4 +1,3 @@
-using Ralrolio.Evolution.Domain.Entities.Impuestos;
 using Ralrolio.Core.Domain.Entities;
 
 namespace Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas

@@ -1,5 +1,4 @@
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
-using Ralrolio.Evolution.Domain.Entities.Impuestos;
 
 namespace Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas
 {

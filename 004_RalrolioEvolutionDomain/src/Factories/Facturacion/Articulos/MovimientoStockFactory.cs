@@ -2,7 +2,6 @@ using System;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
-using Ralrolio.Evolution.Domain.Entities.Instalaciones;
 
 namespace Ralrolio.Evolution.Domain.Factories.Facturacion.Articulos
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
-using Ralrolio.Evolution.Domain.Entities.Instalaciones;
 
 namespace Ralrolio.Evolution.Domain.Factories.Facturacion.Ventas
 {

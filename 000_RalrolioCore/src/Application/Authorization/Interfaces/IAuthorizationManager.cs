@@ -1,0 +1,4 @@
+namespace Ralrolio.Core.Application.Authorization.Interfaces
+{
+    public interface IAuthorizationManager { }
+}

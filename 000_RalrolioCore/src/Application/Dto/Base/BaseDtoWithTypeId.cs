@@ -1,0 +1,4 @@
+namespace Ralrolio.Core.Application.Dto.Base
+{
+    public abstract class BaseDtoWithTypeId<TId> { }
+}

@@ -1,0 +1,4 @@
+namespace Ralrolio.Core.Domain
+{
+    public interface IEntityDuplicateChecker { }
+}

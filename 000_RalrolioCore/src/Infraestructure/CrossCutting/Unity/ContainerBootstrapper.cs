@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+using Ralrolio.Core.Infraestructure.Data;
+using Ralrolio.Core.Infraestructure.Data.Repositories;
+using Unity;
+using Unity.Lifetime;
+using Unity.Resolution;
+
+namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
+{
+    /// <summary>
+    /// The application's Unity container. On first use it loads every Ralrolio assembly beside
+    /// the application and registers by convention each class marked
+    /// <see cref="ITransientDependency"/>, <see cref="ILifetimeDependency"/> or
+    /// <see cref="IDbContextScoped"/>: unnamed against each of its interfaces, and under its class
+    /// name against its interfaces and base classes (so <c>Resolve&lt;Base&gt;("ClassName")</c>
+    /// works). A Remote* class serves an interface only when no local class does.
+    /// </summary>
+    public static class ContainerBootstrapper
+    {
+        private const string AssemblyPrefix = "Ralrolio";
+        private static readonly object Sync = new object();
+        private static IUnityContainer container;
+
+        public static IUnityContainer Container
+        {
+            get
+            {
+                if (container == null)
+                {
+                    lock (Sync)
+                    {
+                        if (container == null) container = CreateContainer();
+                    }
+                }
+                return container;
+            }
+        }
+
+        public static T Resolve<T>(params ResolverOverride[] overrides)
+        {
+            return Container.Resolve<T>(overrides);
+        }
+
+        public static bool IsRegistered<T>()
+        {
+            return Container.IsRegistered<T>();
+        }
+
+        /// <summary>
+        /// Registers each loaded concrete class deriving from <paramref name="baseType"/> under its
+        /// class name, a new instance for each resolve (screens, reports).
+        /// </summary>
+        public static void RegisterAllByName(Type baseType)
+        {
+            foreach (Type type in LoadedTypes().Where(t => baseType.IsAssignableFrom(t) && t != baseType))
+                Container.RegisterType(baseType, type, type.Name, new TransientLifetimeManager());
+        }
+
+        private static IUnityContainer CreateContainer()
+        {
+            var unity = new UnityContainer();
+            List<Type> types = LoadedTypes().ToList();
+
+            // The data context of a resolve is shared by every repository and service it builds.
+            Type unitOfWork = types.FirstOrDefault(t => typeof(EFUnitWork).IsAssignableFrom(t) && t != typeof(EFUnitWork));
+            if (unitOfWork != null) unity.RegisterType(typeof(EFUnitWork), unitOfWork, new PerResolveLifetimeManager());
+            unity.RegisterType(typeof(IRepositoryFactory), typeof(RepositoryFactory), new TransientLifetimeManager());
+            unity.RegisterType(typeof(IRepositoryFactoryWithTypeId<>), typeof(RepositoryFactoryWithTypeId<>), new TransientLifetimeManager());
+
+            List<Type> marked = types.Where(IsMarked).ToList();
+            var served = new HashSet<Type>(marked.Where(t => !IsRemote(t)).SelectMany(ServiceInterfaces));
+            foreach (Type type in marked)
+            {
+                bool single = typeof(ILifetimeDependency).IsAssignableFrom(type) && !typeof(ITransientDependency).IsAssignableFrom(type);
+                if (single) unity.RegisterSingleton(type);
+                foreach (Type service in ServiceInterfaces(type).Where(i => !IsRemote(type) || !served.Contains(i)))
+                    Register(unity, service, type, null, single);
+                foreach (Type service in ServiceInterfaces(type).Concat(BaseClasses(type)))
+                    Register(unity, service, type, type.Name, single);
+            }
+            return unity;
+        }
+
+        private static void Register(IUnityContainer unity, Type service, Type type, string name, bool single)
+        {
+            if (single) unity.RegisterFactory(service, name, (c, t, n) => c.Resolve(type), new TransientLifetimeManager());
+            else unity.RegisterType(service, type, name, new TransientLifetimeManager());
+        }
+
+        private static bool IsMarked(Type type)
+        {
+            return type.IsClass && !type.IsAbstract && !type.ContainsGenericParameters &&
+                   (typeof(ITransientDependency).IsAssignableFrom(type) ||
+                    typeof(ILifetimeDependency).IsAssignableFrom(type) ||
+                    typeof(IDbContextScoped).IsAssignableFrom(type));
+        }
+
+        private static bool IsRemote(Type type)
+        {
+            return type.Name.StartsWith("Remote", StringComparison.Ordinal);
+        }
+
+        private static IEnumerable<Type> ServiceInterfaces(Type type)
+        {
+            return type.GetInterfaces().Where(i => i != typeof(ITransientDependency) && i != typeof(ILifetimeDependency) &&
+                                                   i != typeof(IDbContextScoped) && !i.ContainsGenericParameters &&
+                                                   i.Namespace != null && !i.Namespace.StartsWith("System", StringComparison.Ordinal));
+        }
+
+        private static IEnumerable<Type> BaseClasses(Type type)
+        {
+            for (Type b = type.BaseType; b != null && b != typeof(object); b = b.BaseType)
+                if (!b.ContainsGenericParameters) yield return b;
+        }
+
+        /// <summary>
+        /// The types of the Ralrolio assemblies, loading first those beside the application that
+        /// are not loaded yet.
+        /// </summary>
+        private static IEnumerable<Type> LoadedTypes()
+        {
+            string directory = AppDomain.CurrentDomain.BaseDirectory;
+            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
+            foreach (string file in Directory.GetFiles(directory, AssemblyPrefix + "*.dll"))
+            {
+                if (loaded.Contains(Path.GetFileNameWithoutExtension(file))) continue;
+                try { Assembly.LoadFrom(file); }
+                catch (BadImageFormatException) { }
+                catch (FileLoadException) { }
+            }
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name.StartsWith(AssemblyPrefix, StringComparison.Ordinal)))
+            {
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (Type type in types) yield return type;
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using FluentValidation;
+using Ralrolio.Core.Infraestructure.Validation;
+using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
+
+namespace Ralrolio.Evolution.Domain.Validation.Facturacion.Articulos
+{
+    /// <summary>
+    /// An article type needs its code and description, as the other catalogue validators do.
+    /// </summary>
+    public class TipoArticuloValidator : InternalAbstractValidator<TipoArticulo>
+    {
+        public TipoArticuloValidator()
+        {
+            RuleFor(x => x.Codigo).NotNull();
+            RuleFor(x => x.Descripcion).NotNull();
+        }
+    }
+}
