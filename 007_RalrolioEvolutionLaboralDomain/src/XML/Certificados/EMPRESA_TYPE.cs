@@ -1,0 +1,34 @@
+namespace Ralrolio.Evolution.Laboral.Domain.XML.Certificados {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class EMPRESA_TYPE {
+        
+        private string cIF_NIFField;
+        
+        private string cCCField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string CIF_NIF {
+            get {
+                return this.cIF_NIFField;
+            }
+            set {
+                this.cIF_NIFField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string CCC {
+            get {
+                return this.cCCField;
+            }
+            set {
+                this.cCCField = value;
+            }
+        }
+    }
+}

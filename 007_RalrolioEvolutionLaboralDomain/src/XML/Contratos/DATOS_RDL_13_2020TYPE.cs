@@ -1,0 +1,10 @@
+namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    public partial class DATOS_RDL_13_2020TYPE {
+    }
+}
