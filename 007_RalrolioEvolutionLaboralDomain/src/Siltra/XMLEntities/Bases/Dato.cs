@@ -5,6 +5,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases", IsNullable=false)]
     public partial class Dato {
         
         private string codigoField;
@@ -13,7 +15,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
         
         private string valorField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Codigo {
             get {
                 return this.codigoField;
@@ -23,7 +24,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.TipoDato TipoDato {
             get {
                 return this.tipoDatoField;
@@ -33,7 +33,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Valor {
             get {
                 return this.valorField;

@@ -5,11 +5,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases", IsNullable=false)]
     public partial class DatosTramo {
         
         private Dato[] datoField;
         
-        [System.Xml.Serialization.XmlElementAttribute("Dato", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlElementAttribute("Dato")]
         public Dato[] Dato {
             get {
                 return this.datoField;

@@ -5,13 +5,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases", IsNullable=false)]
     public partial class Trabajador {
         
         private string nafField;
         
         private Tramo[] tramosField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public string Naf {
             get {
                 return this.nafField;
@@ -21,7 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute("Tramos", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        [System.Xml.Serialization.XmlArrayItemAttribute("Tramo", IsNullable=false)]
         public Tramo[] Tramos {
             get {
                 return this.tramosField;

@@ -5,25 +5,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases", IsNullable=false)]
     public partial class Tramo {
-        
-        private DatosTramo itemField;
         
         private Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.Fecha fechaDesdeField;
         
         private Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.Fecha fechaHastaField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public DatosTramo Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+        private object itemField;
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.Fecha FechaDesde {
             get {
                 return this.fechaDesdeField;
@@ -33,13 +24,23 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
             }
         }
         
-        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.Fecha FechaHasta {
             get {
                 return this.fechaHastaField;
             }
             set {
                 this.fechaHastaField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("DatosTramo", typeof(DatosTramo))]
+        [System.Xml.Serialization.XmlElementAttribute("MarcaBorrado", typeof(MarcaBorrado))]
+        public object Item {
+            get {
+                return this.itemField;
+            }
+            set {
+                this.itemField = value;
             }
         }
     }

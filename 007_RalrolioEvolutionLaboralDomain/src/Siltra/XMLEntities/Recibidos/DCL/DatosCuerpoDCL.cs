@@ -5,6 +5,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.DCL {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V100/DCL")]
     public partial class DatosCuerpoDCL {
+        
+        private LineaDCL[] lineaDCLField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("LineaDCL")]
+        public LineaDCL[] LineaDCL {
+            get {
+                return this.lineaDCLField;
+            }
+            set {
+                this.lineaDCLField = value;
+            }
+        }
     }
 }

@@ -5,6 +5,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RLC {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V100/ReciboLiquidacionCotizaciones")]
     public partial class DatosPiePaginaRLC {
+        
+        private CodigoBarras codigoBarrasField;
+        
+        public CodigoBarras CodigoBarras {
+            get {
+                return this.codigoBarrasField;
+            }
+            set {
+                this.codigoBarrasField = value;
+            }
+        }
     }
 }

@@ -5,6 +5,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RNT {
     [System.SerializableAttribute()]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V100/RelacionNominalTrabajadores")]
     public partial class DatosCabeceraRNT {
+        
+        private DatosLiquidacion datosLiquidacionField;
+        
+        public DatosLiquidacion DatosLiquidacion {
+            get {
+                return this.datosLiquidacionField;
+            }
+            set {
+                this.datosLiquidacionField = value;
+            }
+        }
     }
 }

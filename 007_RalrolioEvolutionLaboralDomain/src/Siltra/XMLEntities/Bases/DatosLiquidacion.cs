@@ -1,0 +1,24 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.seg-social.es/creta/esquemas/V130/Bases", IsNullable=false)]
+    public partial class DatosLiquidacion {
+        
+        private Dato[] datoField;
+        
+        [System.Xml.Serialization.XmlElementAttribute("Dato")]
+        public Dato[] Dato {
+            get {
+                return this.datoField;
+            }
+            set {
+                this.datoField = value;
+            }
+        }
+    }
+}

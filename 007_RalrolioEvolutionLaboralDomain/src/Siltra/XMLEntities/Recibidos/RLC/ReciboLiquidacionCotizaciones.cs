@@ -1,0 +1,34 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RLC {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true, Namespace="http://www.seg-social.es/creta/esquemas/V100/ReciboLiquidacionCotizaciones")]
+    [System.Xml.Serialization.XmlRootAttribute(Namespace="http://www.seg-social.es/creta/esquemas/V100/ReciboLiquidacionCotizaciones", IsNullable=false)]
+    public partial class ReciboLiquidacionCotizaciones {
+        
+        private string autorizadoField;
+        
+        private Liquidacion liquidacionField;
+        
+        public string Autorizado {
+            get {
+                return this.autorizadoField;
+            }
+            set {
+                this.autorizadoField = value;
+            }
+        }
+        
+        public Liquidacion Liquidacion {
+            get {
+                return this.liquidacionField;
+            }
+            set {
+                this.liquidacionField = value;
+            }
+        }
+    }
+}
