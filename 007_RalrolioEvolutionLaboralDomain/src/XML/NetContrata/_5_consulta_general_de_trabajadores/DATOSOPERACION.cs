@@ -1,0 +1,35 @@
+namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata._5_consulta_general_de_trabajadores {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class DATOSOPERACION {
+        
+        private string nUMERO_AFILIACIONField;
+        
+        private string uSOLIBRE_EMPRESAField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string NUMERO_AFILIACION {
+            get {
+                return this.nUMERO_AFILIACIONField;
+            }
+            set {
+                this.nUMERO_AFILIACIONField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string USOLIBRE_EMPRESA {
+            get {
+                return this.uSOLIBRE_EMPRESAField;
+            }
+            set {
+                this.uSOLIBRE_EMPRESAField = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,71 @@
+namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata._79_emision_informes_it {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class DATOSOPERACION {
+        
+        private string eMPRESA_CCCField;
+        
+        private string nUMERO_AFILIACIONField;
+        
+        private string tIPOField;
+        
+        private string fECHAField;
+        
+        private string uSOLIBRE_EMPRESAField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string EMPRESA_CCC {
+            get {
+                return this.eMPRESA_CCCField;
+            }
+            set {
+                this.eMPRESA_CCCField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string NUMERO_AFILIACION {
+            get {
+                return this.nUMERO_AFILIACIONField;
+            }
+            set {
+                this.nUMERO_AFILIACIONField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string TIPO {
+            get {
+                return this.tIPOField;
+            }
+            set {
+                this.tIPOField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string FECHA {
+            get {
+                return this.fECHAField;
+            }
+            set {
+                this.fECHAField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string USOLIBRE_EMPRESA {
+            get {
+                return this.uSOLIBRE_EMPRESAField;
+            }
+            set {
+                this.uSOLIBRE_EMPRESAField = value;
+            }
+        }
+    }
+}

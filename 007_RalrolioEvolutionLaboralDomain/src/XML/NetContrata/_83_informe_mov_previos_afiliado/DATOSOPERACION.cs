@@ -1,0 +1,35 @@
+namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata._83_informe_mov_previos_afiliado {
+    
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]
+    [System.SerializableAttribute()]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ComponentModel.DesignerCategoryAttribute("code")]
+    [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
+    public partial class DATOSOPERACION {
+        
+        private string eMPRESA_CCCField;
+        
+        private string uSOLIBRE_EMPRESAField;
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string EMPRESA_CCC {
+            get {
+                return this.eMPRESA_CCCField;
+            }
+            set {
+                this.eMPRESA_CCCField = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public string USOLIBRE_EMPRESA {
+            get {
+                return this.uSOLIBRE_EMPRESAField;
+            }
+            set {
+                this.uSOLIBRE_EMPRESAField = value;
+            }
+        }
+    }
+}
