@@ -1,9 +1,13 @@
+using System;
 using System.Globalization;
+using System.Linq;
+using System.Text;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 
 namespace Ralrolio.Core.Infraestructure.Utils
 {
     /// <summary>
-    /// Null-safe helpers for strings.
+    /// Null-safe text helpers, and the formatting of amounts for the official fixed-width files.
     /// </summary>
     public static class StringExtensions
     {
@@ -21,6 +25,131 @@ namespace Ralrolio.Core.Infraestructure.Utils
         public static string Format(string format, params object[] args)
         {
             return string.Format(CultureInfo.CurrentCulture, format, args);
+        }
+
+        /// <summary>
+        /// Up to <paramref name="length"/> characters from <paramref name="startIndex"/>; whatever
+        /// part of the range the string lacks is left out, so it never throws.
+        /// </summary>
+        public static string SubstringSafe(this string value, int startIndex, int length)
+        {
+            string text = value.Safe();
+            if (startIndex >= text.Length || length <= 0) return string.Empty;
+            return text.Substring(startIndex, Math.Min(length, text.Length - startIndex));
+        }
+
+        /// <summary>
+        /// Exactly <paramref name="length"/> characters: cut to length, padded on the left.
+        /// </summary>
+        public static string SubstringPadLeftSafe(this string value, int length, char paddingChar = ' ')
+        {
+            return value.SubstringSafe(0, length).PadLeft(length, paddingChar);
+        }
+
+        /// <summary>
+        /// Exactly <paramref name="length"/> characters: cut to length, padded on the right.
+        /// </summary>
+        public static string SubstringPadRightSafe(this string value, int length, char paddingChar = ' ')
+        {
+            return value.SubstringSafe(0, length).PadRight(length, paddingChar);
+        }
+
+        public static string TranslateLabel(this string key)
+        {
+            return ResourceProviderFactory.TranslateLabel(key);
+        }
+
+        public static string RemoveAccents(this string value)
+        {
+            string decomposed = value.Safe().Normalize(NormalizationForm.FormD);
+            var text = new StringBuilder();
+            foreach (char c in decomposed.Where(c => CharUnicodeInfo.GetUnicodeCategory(c) != UnicodeCategory.NonSpacingMark))
+                text.Append(c);
+            return text.ToString().Normalize(NormalizationForm.FormC);
+        }
+
+        public static int ToInt32(this string value)
+        {
+            return Convert.ToInt32(value, CultureInfo.CurrentCulture);
+        }
+
+        public static decimal ToDecimal(this string value)
+        {
+            return Convert.ToDecimal(value, CultureInfo.CurrentCulture);
+        }
+
+        public static DateTime ToDateTime(this string value)
+        {
+            return Convert.ToDateTime(value, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// The date the text holds, or null when it holds none.
+        /// </summary>
+        public static DateTime? ToDateTimeNullable(this string value)
+        {
+            DateTime date;
+            return DateTime.TryParse(value, CultureInfo.CurrentCulture, DateTimeStyles.None, out date) ? date : (DateTime?)null;
+        }
+
+        public static bool IsNumeric(this string value)
+        {
+            decimal number;
+            return decimal.TryParse(value, NumberStyles.Number, CultureInfo.CurrentCulture, out number);
+        }
+
+        public static T ParseEnum<T>(this string value) where T : struct
+        {
+            return (T)Enum.Parse(typeof(T), value, true);
+        }
+
+        /// <summary>
+        /// The part of a property path after the given segment: "A.Seg.B.C" gives "B.C".
+        /// </summary>
+        public static string GetSubRuta(this string ruta, string segmento)
+        {
+            string[] parts = ruta.Safe().Split('.');
+            int index = Array.IndexOf(parts, segmento);
+            return index < 0 ? ruta : string.Join(".", parts.Skip(index + 1));
+        }
+
+        /// <summary>
+        /// A template column name or expression as the calculator compares it: without blanks
+        /// and in upper case.
+        /// </summary>
+        public static string FormatExpresionColumna(this string expresion)
+        {
+            return new string(expresion.Safe().Where(c => !char.IsWhiteSpace(c)).ToArray()).ToUpperInvariant();
+        }
+
+        /// <summary>
+        /// An amount as the official files write it: in cents, without separator, e.g. 123.45
+        /// gives "12345"; a negative amount starts with "-" unless <paramref name="conSigno"/> is
+        /// false.
+        /// </summary>
+        public static string ObtenerValorDeDecimal(this decimal value, bool conSigno = true)
+        {
+            decimal cents = Math.Round(value * 100, 0, MidpointRounding.AwayFromZero);
+            string digits = Math.Abs(cents).ToString("0", CultureInfo.InvariantCulture);
+            return conSigno && cents < 0 ? "-" + digits : digits;
+        }
+
+        public static string ObtenerValorDeDecimal(this decimal? value, bool conSigno = true)
+        {
+            return (value ?? 0m).ObtenerValorDeDecimal(conSigno);
+        }
+
+        /// <summary>
+        /// The whole part of a count or amount, e.g. 12.7 gives "12".
+        /// </summary>
+        public static string ObtenerValorDeEntero(this decimal value)
+        {
+            return Math.Truncate(value).ToString("0", CultureInfo.InvariantCulture);
+        }
+
+        public static string ObtenerValorDeEntero(this decimal? value)
+        {
+            return (value ?? 0m).ObtenerValorDeEntero();
         }
     }
 }

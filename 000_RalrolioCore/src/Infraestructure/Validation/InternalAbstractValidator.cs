@@ -8,8 +8,14 @@ namespace Ralrolio.Core.Infraestructure.Validation
     /// </summary>
     public abstract class InternalAbstractValidator<T> : AbstractValidator<T>
     {
+        /// <summary>
+        /// The object last validated with this validator; null before the first validation.
+        /// </summary>
+        public T Instance { get; private set; }
+
         public new InternalValidationResult Validate(T instance)
         {
+            Instance = instance;
             return new InternalValidationResult(base.Validate(instance).Errors);
         }
     }

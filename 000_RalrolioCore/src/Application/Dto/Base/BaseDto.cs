@@ -1,4 +1,6 @@
 namespace Ralrolio.Core.Application.Dto.Base
 {
-    public abstract class BaseDto { }
+    public abstract class BaseDto : BaseDtoWithTypeId<int>
+    {
+    }
 }
