@@ -1,4 +1,12 @@
+using Ralrolio.Core.Domain.Entities;
+
 namespace Ralrolio.Core.Domain
 {
-    public interface IEntityDuplicateChecker { }
+    /// <summary>
+    /// Tells whether another stored entity has the same domain signature.
+    /// </summary>
+    public interface IEntityDuplicateChecker
+    {
+        bool DoesDuplicateExist<TEntity>(TEntity entity) where TEntity : Entity;
+    }
 }

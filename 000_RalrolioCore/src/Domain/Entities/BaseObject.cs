@@ -63,6 +63,14 @@ namespace Ralrolio.Core.Domain.Entities
             return signaturePropertiesDictionary.GetOrAdd(GetType(), t => GetTypeSpecificSignatureProperties().ToList());
         }
 
+        /// <summary>
+        /// The values of the signature properties, in their order.
+        /// </summary>
+        public virtual IEnumerable<object> GetSignaturePropertiesValues()
+        {
+            return GetSignatureProperties().Select(p => p.GetValue(this, null)).ToList();
+        }
+
         protected virtual IEnumerable<PropertyInfo> GetTypeSpecificSignatureProperties()
         {
             return GetType().GetProperties().Where(p => Attribute.IsDefined(p, typeof(DomainSignatureAttribute), true));

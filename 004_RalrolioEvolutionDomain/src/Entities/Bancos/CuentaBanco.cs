@@ -15,6 +15,8 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
 
         public string IBAN { get; set; }
 
+        public string CodigoCuenta { get; set; }
+
         public string CodigoSwiftBic { get; set; }
 
         public int Orden { get; set; }

@@ -13,6 +13,11 @@ namespace Ralrolio.Evolution.Domain.Factories.Empresas
         /// Returns a field-by-field copy of the given address; a null source yields an empty
         /// address instead of throwing.
         /// </summary>
+        public static TipoDomicilio CreateTipoDomicilio()
+        {
+            return new TipoDomicilio();
+        }
+
         public static Domicilio CreateDomicilio(Domicilio domicilioAClonar)
         {
             var domicilio = CreateDomicilio();

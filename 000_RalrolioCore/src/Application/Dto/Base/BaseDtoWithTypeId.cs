@@ -1,10 +1,214 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Runtime.Serialization;
+
 namespace Ralrolio.Core.Application.Dto.Base
 {
-    public abstract class BaseDtoWithTypeId<TId>
+    /// <summary>
+    /// Base of the DTOs: the key, change notification and tracking for the screens, and
+    /// validation of the data annotations of the DTO and of the DTOs it carries (ToValidate).
+    /// </summary>
+    [DataContract]
+    [Serializable]
+    public abstract class BaseDtoWithTypeId<TId> : INotifyPropertyChanged, IDataErrorInfo
     {
+        [NonSerialized]
+        private PropertyChangedEventHandler propertyChanged;
+        private readonly IDictionary<string, IList<string>> customErrors = new Dictionary<string, IList<string>>();
+        private bool isNotifying = true;
+        private bool trackChanges;
+        private string error;
+
+        protected BaseDtoWithTypeId()
+        {
+        }
+
+        [DataMember]
         public TId Id { get; set; }
-        public bool IsNew { get { return true; } }
-        public virtual void NotifyOfPropertyChange(string propertyName) { }
-        public virtual void NotifyOfPropertyChange<TProperty>(System.Linq.Expressions.Expression<System.Func<TProperty>> property) { }
+
+        /// <summary>
+        /// True while the DTO stands for an entity not stored yet.
+        /// </summary>
+        public bool IsNew
+        {
+            get { return Id == null || Id.Equals(default(TId)); }
+        }
+
+        public bool IsNotifying
+        {
+            get { return isNotifying; }
+            set { isNotifying = value; }
+        }
+
+        /// <summary>
+        /// True once a property changed while changes were tracked.
+        /// </summary>
+        public bool HasChanges { get; private set; }
+
+        /// <summary>
+        /// Whether a DTO carried by this one has changes; DTOs with children override it.
+        /// </summary>
+        public virtual bool AggregatesHasChanges
+        {
+            get { return false; }
+        }
+
+        public bool HasChangesWithAggregates
+        {
+            get { return HasChanges || AggregatesHasChanges; }
+        }
+
+        /// <summary>
+        /// The DTOs validated with this one: itself, plus the children a DTO adds by overriding.
+        /// </summary>
+        public virtual IList<BaseDtoWithTypeId<int>> ToValidate
+        {
+            get
+            {
+                var result = new List<BaseDtoWithTypeId<int>>();
+                var self = this as BaseDtoWithTypeId<int>;
+                if (self != null) result.Add(self);
+                return result;
+            }
+        }
+
+        public bool IsValid
+        {
+            get
+            {
+                Validate();
+                return string.IsNullOrEmpty(error);
+            }
+        }
+
+        /// <summary>
+        /// The messages of the last validation, one a line.
+        /// </summary>
+        public string Error
+        {
+            get { return error; }
+        }
+
+        public string this[string columnName]
+        {
+            get { return string.Join(Environment.NewLine, PropertyErrors(columnName)); }
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add { propertyChanged += value; }
+            remove { propertyChanged -= value; }
+        }
+
+        /// <summary>
+        /// Validates this DTO and those of ToValidate; the messages are left in Error.
+        /// </summary>
+        public void Validate()
+        {
+            var messages = new List<string>();
+            foreach (BaseDtoWithTypeId<int> dto in ToValidate.Where(d => d != null).Distinct())
+                messages.AddRange(dto.OwnErrors());
+            error = string.Join(Environment.NewLine, messages);
+        }
+
+        public void AddError(string propertyName, string message)
+        {
+            IList<string> messages;
+            if (!customErrors.TryGetValue(propertyName, out messages)) customErrors[propertyName] = messages = new List<string>();
+            if (!messages.Contains(message)) messages.Add(message);
+            NotifyOfPropertyChange(propertyName);
+        }
+
+        public void AddError(string message)
+        {
+            AddError(string.Empty, message);
+        }
+
+        public void RemoveErrors(string propertyName)
+        {
+            if (customErrors.Remove(propertyName)) NotifyOfPropertyChange(propertyName);
+        }
+
+        public void NotifyOfPropertyChange(string propertyName)
+        {
+            if (trackChanges) HasChanges = true;
+            if (!isNotifying) return;
+            PropertyChangedEventHandler handler = propertyChanged;
+            if (handler != null) handler(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        public void NotifyOfPropertyChange<TProperty>(Expression<Func<TProperty>> property)
+        {
+            var member = property.Body as MemberExpression;
+            NotifyOfPropertyChange(member != null ? member.Member.Name : string.Empty);
+        }
+
+        /// <summary>
+        /// Handler for the CollectionChanged of a child collection: the DTO changed.
+        /// </summary>
+        public void NotifyCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        {
+            if (trackChanges) HasChanges = true;
+        }
+
+        public void SetPropertyChanged(PropertyChangedEventHandler handler)
+        {
+            propertyChanged += handler;
+        }
+
+        public void UnsetPropertyChanged(PropertyChangedEventHandler handler)
+        {
+            propertyChanged -= handler;
+        }
+
+        public void EnableTrackChanges()
+        {
+            trackChanges = true;
+        }
+
+        public void DisableTrackChanges()
+        {
+            trackChanges = false;
+        }
+
+        public void EnableNotifying()
+        {
+            isNotifying = true;
+        }
+
+        public void DisableNotifying()
+        {
+            isNotifying = false;
+        }
+
+        public void SetHasChanges(bool hasChanges)
+        {
+            HasChanges = hasChanges;
+        }
+
+        private IEnumerable<string> OwnErrors()
+        {
+            var results = new List<ValidationResult>();
+            Validator.TryValidateObject(this, new ValidationContext(this, null, null), results, true);
+            return results.Select(r => r.ErrorMessage).Concat(customErrors.Values.SelectMany(m => m));
+        }
+
+        private IEnumerable<string> PropertyErrors(string propertyName)
+        {
+            var results = new List<ValidationResult>();
+            var property = GetType().GetProperty(propertyName);
+            if (property != null && property.GetIndexParameters().Length == 0)
+            {
+                var context = new ValidationContext(this, null, null) { MemberName = propertyName };
+                Validator.TryValidateProperty(property.GetValue(this, null), context, results);
+            }
+            IList<string> custom;
+            return results.Select(r => r.ErrorMessage).Concat(customErrors.TryGetValue(propertyName, out custom) ? custom : Enumerable.Empty<string>());
+        }
     }
 }

@@ -1,11 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.Entity;
 using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Domain.Specification;
 
 namespace Ralrolio.Core.Infraestructure.Data.Repositories
@@ -70,7 +72,7 @@ namespace Ralrolio.Core.Infraestructure.Data.Repositories
                     UnitOfWork.Entry(entity).State = EntityState.Modified;
                 }
             }
-            UnitOfWork.SaveChanges();
+            Save();
         }
 
         public void Delete<T>(TId id) where T : class
@@ -78,21 +80,21 @@ namespace Ralrolio.Core.Infraestructure.Data.Repositories
             T entity = UnitOfWork.Set<T>().Find(id);
             if (entity == null) return;
             UnitOfWork.Set<T>().Remove(entity);
-            UnitOfWork.SaveChanges();
+            Save();
         }
 
         public void Delete<T>(T entity) where T : class
         {
             if (entity == null) return;
             MarkAsDeleted(entity);
-            UnitOfWork.SaveChanges();
+            Save();
         }
 
         public void DeleteRange<T>(IEnumerable<T> entities, bool saveChanges = false) where T : class
         {
             if (entities == null) return;
             MarkAsDeleted(entities);
-            if (saveChanges) UnitOfWork.SaveChanges();
+            if (saveChanges) Save();
         }
 
         public void MarkAsDeleted<T>(T entity) where T : class
@@ -122,6 +124,22 @@ namespace Ralrolio.Core.Infraestructure.Data.Repositories
         public IRepository GetRepositoryByType(Type entityType)
         {
             return (IRepository)Activator.CreateInstance(typeof(Repository<>).MakeGenericType(entityType), UnitOfWork);
+        }
+
+        /// <summary>
+        /// Saves the unit of work; a refusal of the store comes out as an
+        /// <see cref="InfraestructureDataException"/>.
+        /// </summary>
+        private void Save()
+        {
+            try
+            {
+                UnitOfWork.SaveChanges();
+            }
+            catch (DataException e)
+            {
+                throw new InfraestructureDataException(e.GetBaseException().Message, e);
+            }
         }
 
         private void MarkObjectAsDeleted(object entity)

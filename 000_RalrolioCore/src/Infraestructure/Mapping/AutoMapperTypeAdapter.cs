@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using AutoMapper;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+
+namespace Ralrolio.Core.Infraestructure.Mapping
+{
+    /// <summary>
+    /// The type adapter over AutoMapper: each DTO marked [MapFrom(typeof(Entity))] maps from its
+    /// entity by member name (other pairs are mapped on first use). Collections leave out the
+    /// members marked [ExplicitExpansion] on either side; single objects carry them.
+    /// </summary>
+    public class AutoMapperTypeAdapter : ITypeAdapter, ILifetimeDependency
+    {
+        private static readonly Lazy<IMapper> Full = new Lazy<IMapper>(() => CreateMapper(false));
+        private static readonly Lazy<IMapper> Listing = new Lazy<IMapper>(() => CreateMapper(true));
+
+        public TTarget Adapt<TTarget>(object source)
+        {
+            return source == null ? default(TTarget) : (TTarget)Full.Value.Map(source, SourceType(source), typeof(TTarget));
+        }
+
+        public List<TTarget> AdaptCollection<TSource, TTarget>(IEnumerable<TSource> source)
+        {
+            if (source == null) return new List<TTarget>();
+            IMapper mapper = Listing.Value;
+            return source.ToList().Select(item => item == null ? default(TTarget) : (TTarget)mapper.Map(item, SourceType(item), typeof(TTarget))).ToList();
+        }
+
+        /// <summary>
+        /// The entity type of an object, also when EF hands back one of its proxies.
+        /// </summary>
+        private static Type SourceType(object source)
+        {
+            return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(source.GetType());
+        }
+
+        private static IMapper CreateMapper(bool leaveOutExplicitExpansions)
+        {
+            var configuration = new MapperConfiguration(cfg =>
+            {
+                cfg.CreateMissingTypeMaps = true;
+                cfg.ValidateInlineMaps = false;
+                foreach (Type dto in RalrolioTypes().Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
+                {
+                    foreach (MapFromAttribute mapFrom in dto.GetCustomAttributes(typeof(MapFromAttribute), false).Cast<MapFromAttribute>())
+                    {
+                        IMappingExpression map = cfg.CreateMap(mapFrom.SourceType, dto);
+                        if (!leaveOutExplicitExpansions) continue;
+                        foreach (PropertyInfo member in dto.GetProperties().Where(p => p.CanWrite && IsExplicitExpansion(p, mapFrom.SourceType)))
+                            map.ForMember(member.Name, o => o.Ignore());
+                    }
+                }
+            });
+            return configuration.CreateMapper();
+        }
+
+        private static bool IsExplicitExpansion(PropertyInfo dtoMember, Type entity)
+        {
+            if (Attribute.IsDefined(dtoMember, typeof(ExplicitExpansionAttribute), true)) return true;
+            PropertyInfo entityMember = entity.GetProperty(dtoMember.Name);
+            return entityMember != null && Attribute.IsDefined(entityMember, typeof(ExplicitExpansionAttribute), true);
+        }
+
+        private static IEnumerable<Type> RalrolioTypes()
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name.StartsWith("Ralrolio", StringComparison.Ordinal)))
+            {
+                Type[] types;
+                try { types = assembly.GetTypes(); }
+                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (Type type in types) yield return type;
+            }
+        }
+    }
+}
