@@ -6,6 +6,7 @@ using AutoMapper;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Core.Infraestructure.CrossCutting.Modules;
 
 namespace Ralrolio.Core.Infraestructure.Mapping
 {
@@ -45,7 +46,7 @@ namespace Ralrolio.Core.Infraestructure.Mapping
             {
                 cfg.CreateMissingTypeMaps = true;
                 cfg.ValidateInlineMaps = false;
-                foreach (Type dto in RalrolioTypes().Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
+                foreach (Type dto in Modules.AllClasses.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
                 {
                     foreach (MapFromAttribute mapFrom in dto.GetCustomAttributes(typeof(MapFromAttribute), false).Cast<MapFromAttribute>())
                     {
@@ -64,17 +65,6 @@ namespace Ralrolio.Core.Infraestructure.Mapping
             if (Attribute.IsDefined(dtoMember, typeof(ExplicitExpansionAttribute), true)) return true;
             PropertyInfo entityMember = entity.GetProperty(dtoMember.Name);
             return entityMember != null && Attribute.IsDefined(entityMember, typeof(ExplicitExpansionAttribute), true);
-        }
-
-        private static IEnumerable<Type> RalrolioTypes()
-        {
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name.StartsWith("Ralrolio", StringComparison.Ordinal)))
-            {
-                Type[] types;
-                try { types = assembly.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (Type type in types) yield return type;
-            }
         }
     }
 }

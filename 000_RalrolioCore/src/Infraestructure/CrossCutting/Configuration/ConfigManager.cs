@@ -18,8 +18,36 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Configuration
         /// </summary>
         public static bool IsTesting()
         {
-            bool testing;
-            return bool.TryParse(GetValue("IsTesting"), out testing) && testing;
+            return Flag("IsTesting");
+        }
+
+        /// <summary>
+        /// The switches of optional features, each a true/false setting of its own name.
+        /// </summary>
+        public static bool PerformanceImprovement()
+        {
+            return Flag("PerformanceImprovement");
+        }
+
+        public static bool JaltaTo()
+        {
+            return Flag("JaltaTo");
+        }
+
+        public static bool ReciboNominaBilingue()
+        {
+            return Flag("ReciboNominaBilingue");
+        }
+
+        public static bool ImportacionIncidenciaControlHorarioAppExterna()
+        {
+            return Flag("ImportacionIncidenciaControlHorarioAppExterna");
+        }
+
+        private static bool Flag(string key)
+        {
+            bool value;
+            return bool.TryParse(GetValue(key), out value) && value;
         }
     }
 }

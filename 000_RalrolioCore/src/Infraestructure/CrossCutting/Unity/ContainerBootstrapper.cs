@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
@@ -24,7 +22,6 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
     /// </summary>
     public static class ContainerBootstrapper
     {
-        private const string AssemblyPrefix = "Ralrolio";
         private static readonly object Sync = new object();
         private static IUnityContainer container;
 
@@ -59,14 +56,14 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
         /// </summary>
         public static void RegisterAllByName(Type baseType)
         {
-            foreach (Type type in LoadedTypes().Where(t => baseType.IsAssignableFrom(t) && t != baseType))
+            foreach (Type type in Modules.Modules.AllClasses.Where(t => baseType.IsAssignableFrom(t) && t != baseType))
                 Container.RegisterType(baseType, type, type.Name, new TransientLifetimeManager());
         }
 
         private static IUnityContainer CreateContainer()
         {
             var unity = new UnityContainer();
-            List<Type> types = LoadedTypes().ToList();
+            List<Type> types = Modules.Modules.AllClasses.ToList();
 
             // The data context of a resolve is shared by every repository and service it builds.
             Type unitOfWork = types.FirstOrDefault(t => typeof(EFUnitWork).IsAssignableFrom(t) && t != typeof(EFUnitWork));
@@ -118,30 +115,6 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
         {
             for (Type b = type.BaseType; b != null && b != typeof(object); b = b.BaseType)
                 if (!b.ContainsGenericParameters) yield return b;
-        }
-
-        /// <summary>
-        /// The types of the Ralrolio assemblies, loading first those beside the application that
-        /// are not loaded yet.
-        /// </summary>
-        private static IEnumerable<Type> LoadedTypes()
-        {
-            string directory = AppDomain.CurrentDomain.BaseDirectory;
-            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
-            foreach (string file in Directory.GetFiles(directory, AssemblyPrefix + "*.dll"))
-            {
-                if (loaded.Contains(Path.GetFileNameWithoutExtension(file))) continue;
-                try { Assembly.LoadFrom(file); }
-                catch (BadImageFormatException) { }
-                catch (FileLoadException) { }
-            }
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name.StartsWith(AssemblyPrefix, StringComparison.Ordinal)))
-            {
-                Type[] types;
-                try { types = assembly.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (Type type in types) yield return type;
-            }
         }
     }
 }

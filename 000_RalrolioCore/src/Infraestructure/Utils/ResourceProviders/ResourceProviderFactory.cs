@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
+using Ralrolio.Core.Infraestructure.CrossCutting.Modules;
 
 namespace Ralrolio.Core.Infraestructure.Utils.ResourceProviders
 {
@@ -68,14 +68,8 @@ namespace Ralrolio.Core.Infraestructure.Utils.ResourceProviders
         private static IList<IResourceProvider> FindProviders()
         {
             var found = new List<IResourceProvider>();
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a.GetName().Name.StartsWith("Ralrolio", StringComparison.Ordinal)))
-            {
-                Type[] types;
-                try { types = assembly.GetTypes(); }
-                catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
-                foreach (Type type in types.Where(t => typeof(IResourceProvider).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null))
-                    found.Add((IResourceProvider)Activator.CreateInstance(type));
-            }
+            foreach (Type type in Modules.AllClasses.Where(t => typeof(IResourceProvider).IsAssignableFrom(t) && t.IsClass && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null))
+                found.Add((IResourceProvider)Activator.CreateInstance(type));
             return found;
         }
     }

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+
+namespace Ralrolio.Core.Infraestructure.CrossCutting.Modules
+{
+    /// <summary>
+    /// The modules of the application: the Ralrolio assemblies beside it, loaded on first use.
+    /// </summary>
+    public static class Modules
+    {
+        private const string AssemblyPrefix = "Ralrolio";
+
+        /// <summary>
+        /// Every type of the loaded Ralrolio assemblies.
+        /// </summary>
+        public static IEnumerable<Type> AllClasses
+        {
+            get
+            {
+                LoadAssemblies();
+                return AppDomain.CurrentDomain.GetAssemblies()
+                    .Where(a => !a.IsDynamic && a.GetName().Name.StartsWith(AssemblyPrefix, StringComparison.Ordinal))
+                    .SelectMany(Types).ToList();
+            }
+        }
+
+        private static void LoadAssemblies()
+        {
+            var loaded = new HashSet<string>(AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetName().Name));
+            foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory, AssemblyPrefix + "*.dll"))
+            {
+                if (loaded.Contains(Path.GetFileNameWithoutExtension(file))) continue;
+                try { Assembly.LoadFrom(file); }
+                catch (BadImageFormatException) { }
+                catch (FileLoadException) { }
+            }
+        }
+
+        private static IEnumerable<Type> Types(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+        }
+    }
+}
