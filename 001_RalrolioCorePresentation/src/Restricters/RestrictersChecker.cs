@@ -3,11 +3,12 @@ namespace Ralrolio.Core.Presentation.Restricters
     using System;
     using System.Collections.Generic;
     using System.Linq;
+    using System.Reflection;
 
     using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
     using Ralrolio.Core.Presentation.ViewModels;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
 
     public class RestrictersChecker : IRestrictersChecker
     {
@@ -22,13 +23,20 @@ namespace Ralrolio.Core.Presentation.Restricters
             {
                 if (restricters == null)
                 {
-                    restricters = AllClasses.FromLoadedAssemblies()
-                        .Where(x => typeof(IRestricter).IsAssignableFrom(x))
+                    restricters = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic)
+                        .SelectMany(LoadableTypes)
+                        .Where(x => x.IsClass && !x.IsAbstract && typeof(IRestricter).IsAssignableFrom(x))
                         .ToList();
                 }
 
                 return restricters;
             }
+        }
+
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
 
         /// <summary>

@@ -1,35 +1,18 @@
 using System;
-using System.Collections.Generic;
-using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
-using Ralrolio.Core.Infraestructure.Interfaces.Common;
-using Ralrolio.Core.Infraestructure.Interfaces.Exceptions;
-using Ralrolio.Core.Infraestructure.Interfaces.Services;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Core.Presentation.Restricters;
-using Ralrolio.Core.Presentation.Services;
-using Ralrolio.Core.Presentation.ViewCatalogService;
-using Ralrolio.Core.Presentation.ViewCatalogService.Views;
 using Caliburn.Micro;
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Grid;
-using Microsoft.Practices.Unity;
-using System.Linq.Expressions;
+using Unity;
+using Unity.Resolution;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
-using Ralrolio.Core.Infraestructure.Utils.Exceptions;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
-using Ralrolio.Core.Presentation.BaseViewModel.Presenter;
-using Ralrolio.Core.Presentation.Behaviours;
-using Ralrolio.Core.Presentation.CustomPermission;
-using Ralrolio.Core.Presentation.Filtering;
 using Ralrolio.Core.Presentation.Messages.Operations;
-using Ralrolio.Core.Presentation.Permissions;
-using DevExpress.Xpf.Docking;
 
 namespace Ralrolio.Core.Presentation.BaseViewModel.List
 {

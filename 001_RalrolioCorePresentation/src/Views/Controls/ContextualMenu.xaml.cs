@@ -9,7 +9,7 @@ using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Core.Presentation.Messages;
 using Caliburn.Micro;
 using DevExpress.Xpf.Docking;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Core.Presentation.Views.Controls
 {

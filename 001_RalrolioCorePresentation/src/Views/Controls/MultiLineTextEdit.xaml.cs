@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Input;
 using DevExpress.Xpf.Editors;
-using DevExpress.Xpf.Editors.Settings;
 
 namespace Ralrolio.Core.Presentation.Views.Controls
 {

@@ -9,7 +9,7 @@ using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Core.Presentation.Views.Interfaces;
 using Caliburn.Micro;
 using DevExpress.Xpf.Editors;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Core.Presentation.Views.Controls
 {

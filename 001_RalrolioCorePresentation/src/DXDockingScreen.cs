@@ -1,0 +1,113 @@
+using System;
+using System.Threading.Tasks;
+using Ralrolio.Core.Application.Dto.Base;
+using Caliburn.Micro;
+using DevExpress.Xpf.Core;
+
+namespace Ralrolio.Core.Presentation
+{
+    /// <summary>
+    /// A screen shown as a document of the docking shell: it knows its key, its conductor and the
+    /// action that closes it, and answers the toolbar (new, save, delete, print).
+    /// </summary>
+    public class DXDockingScreen : Screen, IDXDockingScreen
+    {
+        private bool editDisabledByPermissions;
+        private bool isLoading;
+
+        public DXDockingScreen()
+        {
+            ScreenKey = GetType().ToString();
+        }
+
+        /// <summary>
+        /// Identifies the open tab; the conductor also finds a screen by its type name.
+        /// </summary>
+        public virtual string ScreenKey { get; set; }
+
+        /// <summary>
+        /// The docking conductor that holds this screen, if any.
+        /// </summary>
+        public DevExpressConductorOneActive<IScreen> Conductor => Parent as DevExpressConductorOneActive<IScreen>;
+
+        /// <summary>
+        /// What closes this tab in the shell; handed on to the screens this one opens.
+        /// </summary>
+        public Action<IScreen> CloseAction { get; private set; }
+
+        public bool EditDisabledByPermissions {
+            get => editDisabledByPermissions;
+            set {
+                editDisabledByPermissions = value;
+                NotifyOfPropertyChange(nameof(EditDisabledByPermissions));
+            }
+        }
+
+        /// <summary>
+        /// True while RunWithLoading runs work; the view shows its loading indicator meanwhile.
+        /// </summary>
+        public bool IsLoading {
+            get => isLoading;
+            private set {
+                isLoading = value;
+                NotifyOfPropertyChange(nameof(IsLoading));
+            }
+        }
+
+        public void SetCloseAction(Action<IScreen> closeAction) {
+            CloseAction = closeAction;
+        }
+
+        /// <summary>
+        /// Asked before the tab closes; fromMainWindow when the whole window is closing.
+        /// </summary>
+        public virtual bool CanCloseTab(bool fromMainWindow = false) {
+            return true;
+        }
+
+        /// <summary>
+        /// Called once the conductor has closed the tab.
+        /// </summary>
+        public virtual void OnCustomClose() {
+        }
+
+        public virtual bool Validate() {
+            return true;
+        }
+
+        public virtual bool Save() {
+            return Validate();
+        }
+
+        public virtual void New() {
+        }
+
+        protected virtual void Delete(BaseDto dto, bool security = false) {
+        }
+
+        public virtual string GetExcelFileName(string extension) {
+            return GetType().Name + extension;
+        }
+
+        public T RunWithLoading<T>(Func<T> func, SplashScreenLock splashScreenLock = SplashScreenLock.LoadingContent) {
+            IsLoading = true;
+            try {
+                return func();
+            }
+            finally {
+                IsLoading = false;
+            }
+        }
+
+        public void RunWithLoading(Action action, SplashScreenLock splashScreenLock = SplashScreenLock.LoadingContent) {
+            RunWithLoading<object>(() => { action(); return null; }, splashScreenLock);
+        }
+
+        /// <summary>
+        /// Runs the action on a worker thread and waits for it, showing the loading indicator.
+        /// </summary>
+        public void RunBackgroundTaskWithLoading(Action action) {
+            RunWithLoading(() => Task.Run(action).GetAwaiter().GetResult());
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Caliburn.Micro;
+
+namespace Ralrolio.Core.Presentation
+{
+    public interface IDXDockingScreen : IScreen
+    {
+    }
+}

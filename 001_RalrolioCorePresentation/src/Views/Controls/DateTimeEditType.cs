@@ -1,0 +1,8 @@
+namespace Ralrolio.Core.Presentation.Views.Controls
+{
+    public enum DateTimeEditType
+    {
+        Date,
+        MonthYear
+    }
+}

@@ -1,0 +1,11 @@
+namespace Ralrolio.Core.Presentation.Views.Controls
+{
+    public enum NumericTextEditType
+    {
+        Integer,
+        Decimal,
+        Percentage,
+        PercentageInteger,
+        IntegerWithLeftZeros
+    }
+}
