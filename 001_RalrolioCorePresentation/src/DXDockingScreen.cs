@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Presentation.Menu;
 using Caliburn.Micro;
 using DevExpress.Xpf.Core;
 
@@ -10,7 +12,7 @@ namespace Ralrolio.Core.Presentation
     /// A screen shown as a document of the docking shell: it knows its key, its conductor and the
     /// action that closes it, and answers the toolbar (new, save, delete, print).
     /// </summary>
-    public class DXDockingScreen : Screen, IDXDockingScreen
+    public partial class DXDockingScreen : Screen, IDXDockingScreen
     {
         private bool editDisabledByPermissions;
         private bool isLoading;
@@ -83,6 +85,38 @@ namespace Ralrolio.Core.Presentation
         }
 
         protected virtual void Delete(BaseDto dto, bool security = false) {
+        }
+
+        /// <summary>
+        /// The entries of the toolbar's video button.
+        /// </summary>
+        public IList<ContextMenuOption> VideoItems { get; set; }
+
+        public virtual bool IsVideoTutorialViewModel => false;
+
+        public virtual void OpenVideoTutorial(string title) {
+        }
+
+        /// <summary>
+        /// The option chosen from the toolbar's affiliation (AFI) menu.
+        /// </summary>
+        public virtual void GenerarAfi(string opcion) {
+        }
+
+        /// <summary>
+        /// The option chosen from the toolbar's internet menu.
+        /// </summary>
+        public virtual void ExecuteNetContrata(string opcion) {
+        }
+
+        public virtual void ExportXML() {
+        }
+
+        /// <summary>
+        /// The company the user works on in this screen, for the activity of the user.
+        /// </summary>
+        protected virtual string GetEmpresaUserActivity() {
+            return null;
         }
 
         public virtual string GetExcelFileName(string extension) {

@@ -15,7 +15,6 @@ namespace Ralrolio.Core.Presentation.BaseViewModel.List
         IHandle<DtoUpdatedMessage<TDto>>, IHandle<DuplicateDtoMessage>
         where TDto : BaseDto, new() where TListDto : BaseDto, new()
     {
-        private ObservableCollection<TListDto> itemsList;
         private IListViewModelProvider<TListDto> listViewModel;
         private TListDto selectedListItem;
 
@@ -26,10 +25,13 @@ namespace Ralrolio.Core.Presentation.BaseViewModel.List
         protected virtual IListViewModelProvider<TListDto> ListViewModel =>
             listViewModel ?? (listViewModel = new ListViewModelProvider<TDto, TListDto>(Service));
 
-        public ObservableCollection<TListDto> ItemsList {
-            get => itemsList ?? (itemsList = ListViewModel.ItemsList);
+        /// <summary>
+        /// The rows, kept by ListViewModel.
+        /// </summary>
+        public virtual ObservableCollection<TListDto> ItemsList {
+            get => ListViewModel.ItemsList;
             set {
-                itemsList = value;
+                ListViewModel.ItemsList = value;
                 NotifyOfPropertyChange(() => ItemsList);
                 ItemsListChanged();
             }
@@ -56,9 +58,16 @@ namespace Ralrolio.Core.Presentation.BaseViewModel.List
         public virtual void Edit() {
         }
 
-        public virtual void Handle(DtoUpdatedMessage<TDto> message) {
-            ListViewModel.ItemsList = null;
+        /// <summary>
+        /// Loads the rows again.
+        /// </summary>
+        public virtual void GetItems() {
+            ListViewModel.GetItems();
             ItemsList = ListViewModel.ItemsList;
+        }
+
+        public virtual void Handle(DtoUpdatedMessage<TDto> message) {
+            GetItems();
         }
 
         public virtual void Handle(DuplicateDtoMessage message) {

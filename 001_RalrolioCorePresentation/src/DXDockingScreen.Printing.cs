@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using DevExpress.Xpf.Grid;
+using DevExpress.Xpf.Printing;
+using DevExpress.XtraPrinting;
+
+namespace Ralrolio.Core.Presentation
+{
+    /// <summary>
+    /// Printing and exporting of the screen's grid (GetTableView) and the data of its report.
+    /// </summary>
+    public partial class DXDockingScreen
+    {
+        /// <summary>
+        /// The grid the toolbar prints and exports; null when the screen has none.
+        /// </summary>
+        public virtual TableView GetTableView() {
+            return null;
+        }
+
+        public virtual void Print() {
+            Print(GetTableView());
+        }
+
+        /// <summary>
+        /// Shows the print preview of the grid.
+        /// </summary>
+        public virtual void Print(TableView table) {
+            if (table == null) return;
+            SetTableViewStyle(table);
+            var link = new PrintableControlLink();
+            var preview = new DocumentPreviewWindow { Title = DisplayName };
+            PreviewPrint(preview, link);
+            preview.ShowDialog();
+        }
+
+        public virtual void SetTableViewStyle(TableView table) {
+        }
+
+        /// <summary>
+        /// Lets the screen set up the preview window and the printed page.
+        /// </summary>
+        public virtual void PreviewPrint(DocumentPreviewWindow preview, PrintableControlLink link) {
+        }
+
+        public virtual void Export(TableView table) {
+            if ((table ?? GetTableView()) != null)
+                ExportWysiwyg(ExportFormat.Xls);
+        }
+
+        /// <summary>
+        /// Writes the grid as shown to a file of the format in the temporary folder and opens it.
+        /// </summary>
+        public void ExportWysiwyg(ExportFormat format) {
+            var table = GetTableView();
+            if (table == null) return;
+            var path = Path.Combine(Path.GetTempPath(), GetExcelFileName(format == ExportFormat.Pdf ? ".pdf" : ".xls"));
+            if (format == ExportFormat.Pdf)
+                table.ExportToPdf(path);
+            else
+                using (var stream = File.Create(path))
+                    table.ExportToXls(stream, new XlsExportOptions(TextExportMode.Value, true));
+            Process.Start(path);
+        }
+
+        /// <summary>
+        /// The rows of the screen's report; null when there is nothing to print.
+        /// </summary>
+        public virtual object GetReportDataSource() {
+            return null;
+        }
+
+        public virtual Dictionary<string, object> GetReportParameters() {
+            return new Dictionary<string, object>();
+        }
+    }
+}
