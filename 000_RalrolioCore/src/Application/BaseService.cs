@@ -155,11 +155,20 @@ namespace Ralrolio.Core.Application
                 var validatable = entity as ValidatableEntity;
                 throw new ValidationException(validatable != null ? validatable.Validate().GetErrorsAsString() : entity.ToString());
             }
-            if (checkDuplicates && DuplicateChecker != null && DuplicateChecker.DoesDuplicateExist(entity))
-                throw new DuplicateException(entity.ToString(), string.Join(", ", entity.GetSignatureProperties().Select(p => p.Name)),
-                                             string.Join(", ", entity.GetSignaturePropertiesValues()));
+            if (checkDuplicates) CheckDuplicateEntity(entity);
             RepositoryFactory.SaveOrUpdate(entity);
             return entity;
+        }
+
+        /// <summary>
+        /// Refuses the entity when another stored one has the same domain signature.
+        /// </summary>
+        /// <exception cref="DuplicateException">A duplicate exists.</exception>
+        protected virtual void CheckDuplicateEntity(TEntity entity)
+        {
+            if (DuplicateChecker != null && DuplicateChecker.DoesDuplicateExist(entity))
+                throw new DuplicateException(entity.ToString(), string.Join(", ", entity.GetSignatureProperties().Select(p => p.Name)),
+                                             string.Join(", ", entity.GetSignaturePropertiesValues()));
         }
 
         /// <summary>
@@ -231,26 +240,19 @@ namespace Ralrolio.Core.Application
         }
 
         /// <summary>
-        /// Adds to the copy's collection (through <paramref name="add"/>) a copy of each entity of
-        /// <paramref name="source"/> made by <paramref name="create"/>; the copies are new
-        /// entities, and <paramref name="cloneEntityPropertiesDelegate"/> completes each one.
+        /// Copies each entity of <paramref name="source"/> into the copy's collection; see
+        /// <see cref="DtoEntityPropertyReplicator.CloneList{TChild, TParent}"/>.
         /// </summary>
         protected void CloneList<TChild, TParent>(IList<TChild> source, Func<TChild> create, Func<TChild, TParent> add, bool isNew = false,
             Action<TChild, TChild> cloneEntityPropertiesDelegate = null) where TChild : class
         {
-            if (source == null) return;
-            foreach (TChild item in source.ToList())
-            {
-                TChild copy = create().CopyPropertyValuesFromDto(item, cloning: true, isNew: isNew);
-                if (cloneEntityPropertiesDelegate != null) cloneEntityPropertiesDelegate(item, copy);
-                add(copy);
-            }
+            DtoEntityPropertyReplicator.CloneList(source, create, add, isNew, cloneEntityPropertiesDelegate);
         }
 
         protected void CloneList<TChild, TParent>(IList<TChild> source, Func<TChild> create, Func<TChild, TParent> add, Action<TChild, TChild> copyingHandler)
             where TChild : class
         {
-            CloneList(source, create, add, false, copyingHandler);
+            DtoEntityPropertyReplicator.CloneList(source, create, add, false, copyingHandler);
         }
 
         /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Ralrolio.Core.Domain.Entities;
@@ -51,6 +52,24 @@ namespace Ralrolio.Core.Application
         /// Copies one entity's values into another that keeps its own identity (see
         /// <see cref="CopyPropertyValuesFromDto{TTarget,TSource}"/> with cloning).
         /// </summary>
+        /// <summary>
+        /// Adds to the copy's collection (through <paramref name="add"/>) a copy of each entity of
+        /// <paramref name="source"/> made by <paramref name="create"/>; the copies are new
+        /// entities when <paramref name="isNew"/>, and <paramref name="cloneEntityPropertiesDelegate"/>
+        /// (source, copy) completes each one.
+        /// </summary>
+        public static void CloneList<TChild, TParent>(IList<TChild> source, Func<TChild> create, Func<TChild, TParent> add, bool isNew = false,
+            Action<TChild, TChild> cloneEntityPropertiesDelegate = null) where TChild : class
+        {
+            if (source == null) return;
+            foreach (TChild item in source.ToList())
+            {
+                TChild copy = create().CopyPropertyValuesFromDto(item, cloning: true, isNew: isNew);
+                if (cloneEntityPropertiesDelegate != null) cloneEntityPropertiesDelegate(item, copy);
+                add(copy);
+            }
+        }
+
         public static TTarget CopyPropertyValuesEntityFromEntity<TTarget, TSource>(this TTarget target, TSource source)
         {
             return target.CopyPropertyValuesFromDto(source, cloning: true);

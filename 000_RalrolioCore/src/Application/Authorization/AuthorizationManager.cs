@@ -20,8 +20,10 @@ namespace Ralrolio.Core.Application.Authorization
         /// </summary>
         public static string AmbitRole(int empresaId)
         {
-            return string.Format(CultureInfo.InvariantCulture, "Ambit:{0}", empresaId);
+            return AmbitRolePrefix + empresaId.ToString(CultureInfo.InvariantCulture);
         }
+
+        internal const string AmbitRolePrefix = "Ambit:";
 
         public bool HasPermission(string permission)
         {

@@ -3,8 +3,8 @@ using System;
 namespace Ralrolio.Core.Domain.Exceptions
 {
     /// <summary>
-    /// An entity with the same signature as one already stored. The message names the entity, Properties the signature properties and Values their
-    /// values.
+    /// An entity with the same signature as one already stored. The message names the entity;
+    /// the joined signature property names and their values complete the user's message.
     /// </summary>
     [Serializable]
     public class DuplicateException : Exception
@@ -12,12 +12,12 @@ namespace Ralrolio.Core.Domain.Exceptions
         public DuplicateException(string message, string properties, string values)
             : base(message)
         {
-            Properties = properties;
-            Values = values;
+            DomainSignaturePropertiesJoined = properties;
+            DomainSignatureValuesPropertiesJoined = values;
         }
 
-        public string Properties { get; private set; }
+        public string DomainSignaturePropertiesJoined { get; private set; }
 
-        public string Values { get; private set; }
+        public string DomainSignatureValuesPropertiesJoined { get; private set; }
     }
 }

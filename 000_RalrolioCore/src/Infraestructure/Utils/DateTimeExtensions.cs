@@ -10,6 +10,25 @@ namespace Ralrolio.Core.Infraestructure.Utils
     /// </summary>
     public static class DateTimeExtensions
     {
+        /// <summary>
+        /// The first date .NET holds (<see cref="DateTime.MinValue"/>), which an unset date field keeps:
+        /// "no date".
+        /// </summary>
+        public static readonly DateTime StartDotNetDate = DateTime.MinValue;
+
+        /// <summary>
+        /// The date in month <paramref name="mes"/> of year <paramref name="anyo"/> on the day (and at the
+        /// time) of <paramref name="date"/>, the day cut to the month's last; an out-of-range year or month
+        /// keeps <paramref name="date"/>'s own.
+        /// </summary>
+        public static DateTime ObtenerReferencia(DateTime date, int anyo, int mes)
+        {
+            int year = anyo >= 1 && anyo <= 9999 ? anyo : date.Year;
+            int month = mes >= 1 && mes <= 12 ? mes : date.Month;
+            int day = Math.Min(date.Day, DateTime.DaysInMonth(year, month));
+            return new DateTime(year, month, day).Add(date.TimeOfDay);
+        }
+
         public static DateTime StartOfDay(this DateTime date)
         {
             return date.Date;

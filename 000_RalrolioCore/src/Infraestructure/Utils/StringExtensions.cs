@@ -59,6 +59,14 @@ namespace Ralrolio.Core.Infraestructure.Utils
             return ResourceProviderFactory.TranslateLabel(key);
         }
 
+        /// <summary>
+        /// The text without its commas (as bank files need); null stays null.
+        /// </summary>
+        public static string RemoveComas(this string value)
+        {
+            return value == null ? null : value.Replace(",", string.Empty);
+        }
+
         public static string RemoveAccents(this string value)
         {
             string decomposed = value.Safe().Normalize(NormalizationForm.FormD);

@@ -64,6 +64,15 @@ namespace Ralrolio.Core.Application.Dto.Base
         }
 
         /// <summary>
+        /// The text that names this object in messages to the user (e.g. before deleting it);
+        /// <see cref="object.ToString"/> unless a DTO says more.
+        /// </summary>
+        public virtual string ToStringObject()
+        {
+            return ToString();
+        }
+
+        /// <summary>
         /// The DTOs validated with this one: itself, plus the children a DTO adds by overriding.
         /// </summary>
         public virtual IList<BaseDtoWithTypeId<int>> ToValidate

@@ -14,6 +14,14 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Configuration
         }
 
         /// <summary>
+        /// The store that reads and writes these settings.
+        /// </summary>
+        public static IConfigFactory GetConfigFactory()
+        {
+            return new AppSettingsConfigFactory();
+        }
+
+        /// <summary>
         /// True when the setting IsTesting says the application runs against test services.
         /// </summary>
         public static bool IsTesting()
