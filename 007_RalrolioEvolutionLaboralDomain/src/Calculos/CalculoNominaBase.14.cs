@@ -4,8 +4,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
     using System.Linq;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-    using Evolution.Domain.DataAccess.Calculos.Results;
-    using Evolution.Domain.Entities.TiposDatos;
     using Evolution.Laboral.Domain.Business.Interfaces;
     using Evolution.Laboral.Domain.Entities.Maestros;
     using Evolution.Laboral.Domain.Entities.Nominas;
@@ -13,7 +11,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
     using Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
     using Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
     using Evolution.Laboral.Domain.Enums;
-    using Evolution.Laboral.Domain.Services.Concrete;
     public abstract partial class CalculoNominaBase : ICalculoNomina
     {
         /// <summary>

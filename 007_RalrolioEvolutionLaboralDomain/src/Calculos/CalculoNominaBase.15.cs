@@ -1,22 +1,13 @@
 using System;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Domain.Business.Constantes;
 using Ralrolio.Evolution.Laboral.Domain.Business.Implementations;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Pagas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Parametrizables;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Recolocaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Ausencias;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Service;
-using Ralrolio.Evolution.Laboral.Domain.Service.Interfaces;
 using Ralrolio.Core.Domain.Exceptions;
-using Ralrolio.Core.Domain.Interfaces;
 using Ralrolio.Core.Infraestructure.Utils;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos

@@ -1,17 +1,13 @@
 using System;
 using System.Linq;
 using Ralrolio.Core.Domain.Exceptions;
-using Ralrolio.Evolution.Enums;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Lineas;
-using Ralrolio.Evolution.Enums.Laboral;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Localizations;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {

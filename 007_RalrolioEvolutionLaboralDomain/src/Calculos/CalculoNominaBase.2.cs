@@ -1,27 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Application.Interfaces.ServiceRegistrations;
-using Ralrolio.Core.Application.Util;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Interfaces.Factories;
-using Ralrolio.Core.Domain.Interfaces.Repositories;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Prestaciones;
-using Ralrolio.Evolution.Laboral.Domain.Business.Nominas.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Prestaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.TrasladosTrabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Base;
-using Microsoft.Practices.Unity;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {

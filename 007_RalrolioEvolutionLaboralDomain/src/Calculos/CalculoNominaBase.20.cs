@@ -1,19 +1,11 @@
-using Ralrolio.Core.Application.Utils;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Utils;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Entities.TiposDatos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ElementosComunes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ModelosAEAT;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.TablasCotizaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Services.Nominas.Funcionario;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Variaciones;
 using System;
 using System.Linq;
 

@@ -3,13 +3,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Afiliacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cnae;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Configuracion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Criterios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Grupos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tablas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;

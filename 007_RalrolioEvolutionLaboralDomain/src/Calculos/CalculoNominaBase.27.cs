@@ -6,26 +6,16 @@ using Ralrolio.Core.Infraestructure.Utils;
 
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Configuration;
-using Ralrolio.Core.Infraestructure.Exceptions;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Core.Application.Modules;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Application.DomainServices;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Validations;
-using Ralrolio.Evolution.Domain.Entities.AbstractEntities;
 
 
-using Ralrolio.Evolution.Domain.Services;
-using Ralrolio.Evolution.Domain.Settings;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos

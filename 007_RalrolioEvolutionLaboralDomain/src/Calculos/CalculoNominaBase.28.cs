@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Periodos;
-using Ralrolio.Evolution.Laboral.Domain.Abstract;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -12,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Core.Infraestructure.Utils;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
@@ -24,10 +21,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
     /// </summary>
     public abstract partial class CalculoNominaBase : ICalculoNomina
     {
-        public IList<VariacionConceptoSalarialTrabajador> ConceptosSalarialesEspeciales { get; set; }
-        private IList<VariacionConceptoSalarialTrabajador> VariacionesImporteConceptosCalculados { get; set; }
-        private IList<VariacionConceptoSalarialTrabajador> VariacionesImporteBases { get; set; }
-        public IList<VariacionConceptoSalarialTrabajador> VariacionesImportePagasExtra { get; set; }
 
         /// <summary>
         /// Never returns null: when there are no special concepts it returns an empty list.

@@ -1,26 +1,15 @@
-using Ralrolio.Core.Application.Context;
-using Ralrolio.Core.Application.Errors;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Domain.Utils;
-using Ralrolio.Core.Infraestructure.CrossCutting.Context;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Permisos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Situaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Permisos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services.CalculoBaseCotizacionTrabajador;
-using Ralrolio.Evolution.Laboral.Domain.Services.CalculoOTL;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -5,30 +5,18 @@ using System.ComponentModel.Design;
 using System.Diagnostics.Tracing;
 using System.Linq;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Rules;
-using Ralrolio.Core.Domain.Rules.Validations;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Evolution.Laboral.Domain.Business.Helpers.CalculosConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros.Categorias;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.AsambleasDecreto;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.CCAA;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Provincias.Calendarios.Estructura;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Provincias.Calendarios.Festivos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Provincias.Calendarios.Jornadas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.PlantillasDeTrabajo.Variables;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Grupos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 
@@ -42,11 +30,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         #region Pepgrams
 
         #region Public properties
-
-        public virtual IList<ConceptoSalarialTrabajador> ConceptosSalariales { get; set; }
-        public IList<ConceptoSalarial> ConceptosIncluidosExcluidos { get; set; }
-
-        public bool AbonarConceptosSalarialesNoExistentesConAnterioridad { get; set; }
 
         #endregion
 

@@ -5,17 +5,11 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Helpers;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Infraestructure.Utils.Extensions;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System.Collections;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosVacacionales;
-using Ralrolio.Evolution.Laboral.Domain.GOTs;
-using Ralrolio.Evolution.Laboral.Domain.ConceptosLegales.ConceptosCT.Vacaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {
@@ -28,28 +22,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
     public abstract partial class CalculoNominaBase : ICalculoNomina
     {
         #region Properties
-
-        /// <summary>
-        /// Informa si existen conceptos salariales especiales
-        /// </summary>
-        /// <value>boolean</value>
-        public bool HasConceptosSalarialesEspeciales
-        {
-            // True only when the list exists and holds at least one variation.
-            get { return this.ConceptosSalarialesEspeciales != null && this.ConceptosSalarialesEspeciales.Count > 0; }
-        }
-
-        /// <summary>
-        /// Conceptos salariales del trabajador con los que se creará la nómina.
-        /// </summary>
-        /// <value>the jobs salary concepts</value>
-        public virtual IList<ConceptoSalarialTrabajador> ConceptosSalariales { get; set; }
-
-        /// <summary>
-        /// Días dados de baja cotizados.
-        /// </summary>
-        /// <value>the number of days unemployed contributed</value>
-        public decimal DiasBajaCotizadosIT { get; set; }
 
         /// <summary>
         /// Días dados de absentismo.

@@ -2,25 +2,15 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Domain.ValueObjects;
-using Ralrolio.Core.Infraestructure.AppContext;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Tablas;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Configuraciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.SeguridadSocial;
-using Ralrolio.Evolution.Laboral.Domain.Entities.SeguridadSocial.Cotizaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tablas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Datos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Finiquitos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {

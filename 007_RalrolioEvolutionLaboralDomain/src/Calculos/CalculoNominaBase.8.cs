@@ -8,13 +8,10 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Domain.Modularization;
 using Ralrolio.Evolution.Laboral.Domain.Business;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ficheros.InformacionSalarial;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
@@ -24,16 +21,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Operations;
-using Ralrolio.Evolution.Laboral.Domain.Services.Operations.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Services.Operations.Ficheros.InformacionSalarial;
-using Ralrolio.Evolution.Laboral.Domain.Services.Operations.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Services.Operations.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Operations.Nominas.Dlls;
-using Ralrolio.Evolution.Laboral.Domain.Services.Operations.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.ValueObjects;
 using Caliburn.Micro;
-using FluentValidation.Attributes;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {

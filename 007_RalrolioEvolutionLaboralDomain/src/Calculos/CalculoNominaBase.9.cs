@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Services.EntityService;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
@@ -9,8 +8,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Services;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.CalculosNomina;
 using FluentValidation.Results;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos

@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;

@@ -1,14 +1,10 @@
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Common;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Finiquitos.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Laboral.Domain.Enumeradores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos

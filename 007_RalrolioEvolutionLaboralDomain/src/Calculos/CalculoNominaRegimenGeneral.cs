@@ -5,9 +5,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
-    using Ralrolio.Evolution.Domain.Extensions;
     using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-    using Ralrolio.Evolution.Laboral.Domain.Constants;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;

@@ -7,7 +7,6 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Common.DataValues;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -15,8 +14,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Convenios;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {

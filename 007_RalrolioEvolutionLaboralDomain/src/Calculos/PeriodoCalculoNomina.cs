@@ -7,7 +7,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Helpers;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 

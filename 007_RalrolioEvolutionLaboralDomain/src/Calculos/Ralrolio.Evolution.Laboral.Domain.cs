@@ -177,10 +177,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             private set;
         }
         
-        public decimal DiasAbsentismo { get; set; }
-        
-        public decimal DiasPermisoNoRetribuido { get; set; }
-        
         public decimal DiasPermisoRetribuido {
             get {
                 if ((this.VariacionPermisoRetribuido == null)) {
@@ -326,16 +322,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
         }
         
         public int DiasDescanso { get; set; }
-        
-        private decimal SabadosDeBaja { get; set; }
-        
-        private decimal SabadosFestivosDeBaja { get; set; }
-        
-        public decimal FestivosDeBaja { get; set; }
-        
-        public decimal DomingosDeBaja { get; set; }
-        
-        public decimal DomingosFestivosDeBaja { get; set; }
         
         /// <summary>
         /// Weeks are derived from accrued days divided by 7 and then rounded with Redondear. For
@@ -537,31 +523,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             }
         }
         
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasDevengados {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasCotizados {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasLunesAViernes {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasLunesASabado {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionAbsentismo {
-            get;
-            set;
-        }
-        
         private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionAsuntosPropios {
             get;
             set;
@@ -648,11 +609,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             set;
         }
 
-        public Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasExpedienteRegulacion {
-            get;
-            set;
-        }
-        
         private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionPermisoNoRetribuido {
             get;
             set;

@@ -4,11 +4,9 @@ using System.Linq;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
 {

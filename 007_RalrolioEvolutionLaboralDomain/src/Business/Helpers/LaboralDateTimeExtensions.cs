@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Vacaciones;
 using Ralrolio.Core.Domain.Entities;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers

@@ -6,7 +6,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
 
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Domain.Specifications;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
     using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
@@ -20,8 +19,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-    using Ralrolio.Evolution.Laboral.Domain.Exceptions.Calculos;
-    using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Specifications;

@@ -8,7 +8,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces;
 using System;
 using System.Collections.Generic;
 

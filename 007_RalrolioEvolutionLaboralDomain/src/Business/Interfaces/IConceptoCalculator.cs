@@ -2,7 +2,6 @@ using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces;
 using System;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Interfaces

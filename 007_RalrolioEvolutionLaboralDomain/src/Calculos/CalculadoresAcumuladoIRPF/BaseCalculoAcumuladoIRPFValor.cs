@@ -1,6 +1,5 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Massive;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF

@@ -1,7 +1,6 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Massive;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System;
 using System.Linq;

@@ -3,8 +3,6 @@ using System.Linq;
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.TablasGenericas;
-using Ralrolio.Evolution.Laboral.Domain.ValueObjects;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Domain;

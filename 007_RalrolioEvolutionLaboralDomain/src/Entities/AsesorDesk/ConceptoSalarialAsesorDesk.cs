@@ -1,8 +1,6 @@
 using System.CodeDom.Compiler;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Core.Domain.Message;
-using Ralrolio.Core.Domain.Entities.Validation;
 using Ralrolio.Core.Infraestructure.Validation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk

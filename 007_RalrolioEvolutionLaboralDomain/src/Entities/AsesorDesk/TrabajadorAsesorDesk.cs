@@ -1,7 +1,6 @@
 using System.CodeDom.Compiler;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Core.Domain.Message;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 
 

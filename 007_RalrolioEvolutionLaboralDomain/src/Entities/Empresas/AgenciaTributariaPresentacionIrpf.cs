@@ -1,6 +1,5 @@
 using System;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Repositories;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Service;
-using Ralrolio.Core.Domain.Events.Service;
-using Ralrolio.Core.Infraestructure.CrossCutting.Ioc.Container;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Utils;
 using FluentValidation;

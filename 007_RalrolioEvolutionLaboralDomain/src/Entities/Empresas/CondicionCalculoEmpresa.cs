@@ -1,16 +1,9 @@
 using System;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Service;
-using Ralrolio.Core.Domain.Events.Service;
-using Ralrolio.Core.Infraestructure.CrossCutting.Ioc.Container;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Utils;
 using FluentValidation;
-using Ralrolio.Evolution.Laboral.Domain.Services;
-using Ralrolio.Evolution.Laboral.Domain.Trabajadores.Services;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Domain.Entities.Variables;
-using Ralrolio.Evolution.Domain.Entities.Tablas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas

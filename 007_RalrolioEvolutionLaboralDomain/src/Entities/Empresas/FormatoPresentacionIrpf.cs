@@ -1,5 +1,4 @@
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Repositories;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
 {

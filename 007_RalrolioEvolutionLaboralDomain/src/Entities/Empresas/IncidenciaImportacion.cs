@@ -1,11 +1,7 @@
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Service;
-using Ralrolio.Core.Domain.Events.Service;
-using Ralrolio.Core.Infraestructure.CrossCutting.Ioc.Container;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Utils;
 using FluentValidation;
-using Ralrolio.Evolution.Laboral.Domain.Services;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
 {

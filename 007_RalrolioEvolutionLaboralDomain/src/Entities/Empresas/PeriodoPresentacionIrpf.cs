@@ -1,6 +1,5 @@
 using System;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Repositories;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
 {

@@ -2,7 +2,6 @@ using System;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Domain.Entities.Base;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas

@@ -2,10 +2,7 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Services;
-using Ralrolio.Core.Domain.Entities.Service;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
-using Ralrolio.Evolution.Domain.Entities.Config;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Interoperability
 {

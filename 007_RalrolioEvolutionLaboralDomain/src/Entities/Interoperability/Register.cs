@@ -1,5 +1,4 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Generales;
 using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Interoperability

@@ -1,6 +1,7 @@
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 {
     using Ralrolio.Evolution.Domain.Entities.Maestros;
+    using Core.Domain.Entities;
     using Core.Infraestructure.Validation;
     using Validation.Maestros;
 

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Criterios;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 {

@@ -2,7 +2,6 @@ using System.Runtime.Serialization;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Laboral.Domain.Business.Compiler.FormulaComponents;
 using Ralrolio.Evolution.Laboral.Domain.Validation.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Laboral.Domain.Extensions;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 {

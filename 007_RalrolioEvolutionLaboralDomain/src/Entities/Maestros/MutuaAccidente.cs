@@ -3,6 +3,7 @@ using System.ComponentModel.DataAnnotations.Schema;
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 {
     using Ralrolio.Evolution.Domain.Entities.Maestros;
+    using Core.Domain.Entities;
     using Core.Infraestructure.Validation;
     using Validation.Maestros;
 

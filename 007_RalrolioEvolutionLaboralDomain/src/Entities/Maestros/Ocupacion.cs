@@ -5,6 +5,7 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 {
+    using Core.Domain.Entities;
     using Core.Infraestructure.Validation;
     using Validation.Maestros;
 

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 {
     using Core.Domain.Exceptions;
+    using Core.Domain.Entities;
     using Core.Infraestructure.Validation;
     using Validation.Maestros;
 

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Base;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Enums;
-using Ralrolio.Evolution.Domain.Entities.Security;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;

@@ -4,8 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Asignatario;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Mensajes.Fases;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 {

@@ -4,7 +4,6 @@ using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.AplicacionesRalrolio;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Validation.Profesionales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Validation;

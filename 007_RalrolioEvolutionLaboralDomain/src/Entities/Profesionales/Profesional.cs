@@ -3,7 +3,6 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Validation.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Validation.Profesionales;
 using Ralrolio.Evolution.Domain.Validation;
 

@@ -1,7 +1,6 @@
 #region Using References
 
 
-using Ralrolio.Evolution.Laboral.Domain.Entities.Base;
 
 #endregion
 

@@ -20,6 +20,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
 
     using Tramo = Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.Tramo;
     using XMLEntities = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities;
+    using Liquidacion = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases.Liquidacion;
+    using DatosLiquidacion = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases.DatosLiquidacion;
 
     public class FicheroBases : FicheroSolicitud
     {

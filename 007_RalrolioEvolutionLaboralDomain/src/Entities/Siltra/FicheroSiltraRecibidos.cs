@@ -13,6 +13,8 @@ using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Respuesta;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
 {
+    using Calculos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.Calculos.Calculos;
+
     /// <summary>
     /// Calculation result file, read from the received-files subfolder.
     /// </summary>

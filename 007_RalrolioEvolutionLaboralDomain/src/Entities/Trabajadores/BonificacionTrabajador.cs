@@ -3,7 +3,6 @@
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Domain.Services;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
@@ -14,7 +13,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.Extensions;
 #endregion
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores

@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
-using Ralrolio.Core.Domain.Util;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
@@ -16,8 +15,6 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Implementations;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros.ConfiguracionesSeguridadSocial;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -29,11 +26,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services;
 using Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores;
 using Ralrolio.Core.Infraestructure.CrossCutting;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros.ControlAsistencia;
 using Ralrolio.Core.Domain.Entities;
 
 #endregion

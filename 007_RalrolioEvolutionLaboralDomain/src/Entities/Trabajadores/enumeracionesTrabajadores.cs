@@ -1,6 +1,5 @@
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 {
-    using Ralrolio.Core.Domain.EntityComposition;
     using System.ComponentModel.DataAnnotations;
     using Ralrolio.Core.Infraestructure.Utils.DataAnnotations;
     using System.Runtime.Serialization;

@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using Ralrolio.Core.Infraestructure.Utils.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Utils.Extensions;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
 {

@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Ralrolio.Core.Infraestructure.Utils.Extensions;
 using Ralrolio.Core.Infraestructure.Utils.DataAnnotations;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos

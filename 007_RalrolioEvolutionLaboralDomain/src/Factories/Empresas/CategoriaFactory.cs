@@ -1,5 +1,4 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Factories.Empresas
 {

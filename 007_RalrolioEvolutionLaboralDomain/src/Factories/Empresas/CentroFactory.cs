@@ -3,17 +3,13 @@ using System.Collections.ObjectModel;
 using System.Collections.Generic;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
-using Ralrolio.Evolution.Domain.Entities.Comunidades;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Factories.Bancos;
-using Ralrolio.Evolution.Domain.Factories.Comunidades;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Properties;
 using Ralrolio.Evolution.Laboral.Domain.Siltra;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Factories.Empresas

@@ -3,7 +3,6 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCalculators.Variaciones;
-using Ralrolio.Core.Infraestructure.Validation.Common;
 using Ralrolio.Core.Infraestructure.Validation;
 using System.ComponentModel.DataAnnotations;
 

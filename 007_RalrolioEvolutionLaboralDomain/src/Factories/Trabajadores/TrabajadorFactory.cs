@@ -6,7 +6,6 @@ using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Proveedores;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
-using Ralrolio.Core.Infraestructure.Validation.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using System.Globalization;
 

@@ -2,8 +2,6 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Infraestructure.Utils.ResourceProviders.Unity;
-using Ralrolio.Evolution.Laboral.Domain.Business.Compiler.Translator;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Implementations;
 using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlantillaCalculator;

@@ -1,4 +1,3 @@
-using Ralrolio.Core.Infraestructure.CrossCutting.Attributes;
 using System.Runtime.Serialization;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula

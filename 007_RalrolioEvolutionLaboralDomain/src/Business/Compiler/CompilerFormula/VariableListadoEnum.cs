@@ -1,4 +1,3 @@
-using Ralrolio.Core.Infraestructure.CrossCutting.Attributes;
 using System.ComponentModel;
 using System.Runtime.Serialization;
 

@@ -59,6 +59,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
                 TipoBonificacionEnum.Tutoria);
         }
 
+        public IBonificacionTrabajadorCalculator CalcularPeriodos(CalculoNominaBase calculoNominaBase, Sueldo sueldo)
+        {
+            // Like the training bonuses, this one has no periods.
+            throw new NotSupportedException();
+        }
+
         /// <summary>
         /// Hours come from the payroll run when given there, otherwise from the worker's
         /// indicators, then are scaled by days contributed.

@@ -2,18 +2,12 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores.Conceptos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Application.Configuration;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades.Implementations;
-using Ralrolio.Evolution.Domain.Entities.Firmas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Firmas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCalculators

@@ -2,7 +2,6 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System;
-using Ralrolio.Evolution.Laboral.Domain.Business.Rules.Empresas.Convenios.ConceptosSalariales;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCalculators
 {

@@ -1,16 +1,10 @@
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Bussiness.Calculators;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadorWaterfall;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Calendarios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Coste;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Silas.Almacen;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Incidencias;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 

@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,6 +72,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             }
 
             return importe;
+        }
+
+        /// <summary>
+        /// One unit at the daily average of the previous months.
+        /// </summary>
+        public override Concepto DoCrearConcepto(ICalculoNomina calculo)
+        {
+            var importe = this.CalcularImporte(calculo);
+            return NominasFactory.CrearConceptoSalarialNomina(this.concepto.ConceptoSalarialMaestro.Codigo.ToString(),
+                this.concepto.ConceptoSalarialMaestro.Descripcion, 1, importe, importe, 0, false, this.concepto.EsHoraExtra(), claveCalculo: this.concepto.ClaveCalculo);
         }
     }
 }

@@ -1,6 +1,5 @@
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalculators
 {
-    using Ralrolio.Evolution.Laboral.Domain.Business.Common;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Calculos;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;

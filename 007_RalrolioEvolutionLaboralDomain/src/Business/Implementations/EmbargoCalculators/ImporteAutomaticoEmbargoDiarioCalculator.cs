@@ -1,16 +1,9 @@
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Domain.Bases;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Domain.Extensions;
-using Ralrolio.Evolution.Laboral.Domain.Settings;
-using Ralrolio.Evolution.Laboral.Domain.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Utils.Business;
-using TimePeriod = Ralrolio.Core.Domain.ValueObjects.TimePeriod;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalculators
 {

@@ -1,12 +1,9 @@
-using Ralrolio.Core.Domain.Validation;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Laboral.Domain.Business.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores.Conceptos;
 using System;
 using System.Linq;
 

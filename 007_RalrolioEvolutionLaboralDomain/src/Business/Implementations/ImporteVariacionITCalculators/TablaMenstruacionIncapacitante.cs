@@ -1,33 +1,11 @@
-using Ralrolio.Evolution.Laboral.Domain.BaseDatos;
-using Ralrolio.Evolution.Laboral.Domain.Business.Contracts.Repositories.AccidentesTrabajoAT;
-using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.CodigosBonificacion;
-using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptosNominaCalculator;
-using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.FlujoNominas;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.AccidentesTrabajoAT;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConfiguracionesCodigoBonificacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ContratoV2.TipoContratoV2;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConvenioV2;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConvenioV2.ConceptosV2;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConvenioV2.FormulasV2;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Extensions;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Settings;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Domain.Utils.Business;
-using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Common;
-using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.CodigosBonificacion.Calculadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.AUAutonomos.Recibos;
-using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Cub;
-using Ralrolio.Evolution.Laboral.Domain.Factories.AccidentesTrabajoAT;
-using Ralrolio.Evolution.Laboral.Domain.Business.Implementations.DietasNegativas;
-using Ralrolio.Evolution.Laboral.Domain.ConditionSpecification.Implementations.Tramos;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVariacionITCalculators
 {

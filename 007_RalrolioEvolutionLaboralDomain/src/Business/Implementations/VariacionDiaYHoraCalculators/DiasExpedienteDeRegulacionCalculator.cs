@@ -5,7 +5,6 @@ using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using System;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Trabajador;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.VariacionDiaYHoraCalculators

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Altas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Repositories;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
 {

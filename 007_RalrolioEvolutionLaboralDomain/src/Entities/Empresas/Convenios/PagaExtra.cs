@@ -2,15 +2,11 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using System;
 using System.Runtime.Serialization;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Validation;
-using Ralrolio.Core.Domain.Message;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Base;
-using Ralrolio.Evolution.Laboral.Domain.Resources;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
 {

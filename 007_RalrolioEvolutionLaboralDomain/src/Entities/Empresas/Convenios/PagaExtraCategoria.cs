@@ -1,5 +1,4 @@
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Repositories;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios

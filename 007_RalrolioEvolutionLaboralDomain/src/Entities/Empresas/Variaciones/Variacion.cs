@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Repositories;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Variaciones
 {

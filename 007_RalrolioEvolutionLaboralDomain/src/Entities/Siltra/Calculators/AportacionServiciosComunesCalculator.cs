@@ -1,9 +1,7 @@
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Filters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Properties;
 using Ralrolio.Evolution.Laboral.Domain.Siltra;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators

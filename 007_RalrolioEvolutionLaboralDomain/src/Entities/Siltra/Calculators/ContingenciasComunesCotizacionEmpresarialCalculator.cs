@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Datos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;

@@ -3,12 +3,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
     using System;
     using System.Linq;
 
-    using Ralrolio.Evolution.Laboral.Domain.Entities.CCC;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-    using Ralrolio.Evolution.Domain.Entities.RLC;
 
     using Ralrolio.Core.Domain;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.CodigoCuenta;
 
     /// <summary>
     /// Fills only the amount for payroll bonus code 660. The base is always zero, and the three

@@ -3,12 +3,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
     using System;
     using System.Linq;
 
-    using Ralrolio.Evolution.Laboral.Domain.Entities.CCC;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-    using Ralrolio.Evolution.Domain.Entities.RLC;
 
     using Ralrolio.Core.Domain;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.CodigoCuenta;
 
     /// <summary>
     /// Solidarity contribution. The base comes from Valor and the amount from Importe of bonus code

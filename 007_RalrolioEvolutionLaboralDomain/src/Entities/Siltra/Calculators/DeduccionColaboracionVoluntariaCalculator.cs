@@ -2,12 +2,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
     using System.Linq;
 
-    using Ralrolio.Evolution.Laboral.Domain.Entities.CCC;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-    using Ralrolio.Evolution.Domain.Entities.RLC;
 
     using Ralrolio.Core.Domain;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.CodigoCuenta;
 
     /// <summary>
     /// Voluntary collaboration deduction. It reads no payroll data and returns zero for both the

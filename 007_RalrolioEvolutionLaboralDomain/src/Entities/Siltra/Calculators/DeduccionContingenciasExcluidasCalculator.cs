@@ -3,12 +3,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
     using System;
     using System.Linq;
 
-    using Ralrolio.Evolution.Laboral.Domain.Entities.CCC;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-    using Ralrolio.Evolution.Domain.Entities.RLC;
 
     using Ralrolio.Core.Domain;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.CodigoCuenta;
 
     /// <summary>
     /// Excluded-contingencies deduction. It takes its amount from Importe of bonus code 661 lines,

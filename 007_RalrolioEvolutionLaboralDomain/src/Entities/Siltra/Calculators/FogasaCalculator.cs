@@ -1,7 +1,6 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,8 +2,6 @@ using Ralrolio.Core.Domain;
 using System.Linq.Expressions;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Resources;
 using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators {

@@ -3,8 +3,6 @@ using System;
 using System.Linq.Expressions;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Resources;
 using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators {

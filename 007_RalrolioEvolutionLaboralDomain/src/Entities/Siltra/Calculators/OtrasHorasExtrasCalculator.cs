@@ -1,5 +1,4 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Utilidades;
 using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators

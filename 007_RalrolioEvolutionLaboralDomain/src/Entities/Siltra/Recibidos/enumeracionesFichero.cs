@@ -1,6 +1,5 @@
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos
 {
-    using Ralrolio.Core.Domain.EntityComposition;
     using Ralrolio.Core.Infraestructure.Utils.DataAnnotations;
     using System.ComponentModel.DataAnnotations;
     using System.Runtime.Serialization;

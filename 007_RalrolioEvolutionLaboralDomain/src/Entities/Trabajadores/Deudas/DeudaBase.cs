@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using System;
 using Ralrolio.Core.Infraestructure.Validation;

@@ -2,30 +2,20 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Domain.Entities.Centros;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Modulos;
-using Ralrolio.Evolution.Domain.Entities.Organizaciones;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Tramos;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Core.Infraestructure.Validation.Aspects;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Organizaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
 {
@@ -174,6 +164,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
             }
 
             return false;
+        }
+
+        public override InternalValidationResult Validar()
+        {
+            throw new NotSupportedException();
         }
 
         public override void Aplicar(CalculoNominaBase calculo)

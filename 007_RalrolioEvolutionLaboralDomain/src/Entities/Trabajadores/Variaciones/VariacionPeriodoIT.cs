@@ -528,6 +528,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         /// aplica la variación tanto a nómina como a cotización
         /// </summary>
         /// <param name="calculo"></param>
+        public override InternalValidationResult Validar()
+        {
+            throw new NotSupportedException();
+        }
+
         public override void Aplicar(CalculoNominaBase calculo)
         {
             // The type-specific calculator runs before the period is added, so the period is
@@ -796,6 +801,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
             return
                 (this.PagoDirecto.HasValue && this.PagoDirecto.Value) || (this.SinPrestacion.HasValue && this.SinPrestacion.Value) || calculo.EsCalculoNominaRegimenAgrario
                 || calculo.EsCalculoRegimenArtistas || calculo.EsCalculoRegimenMarZonaGrupo || calculo.EsCalculoRegimenEmpleadosHogar;
+        }
+
+        /// <summary>
+        /// An IT period is never an active period, so its segments come only from GenerarTramos.
+        /// </summary>
+        public override Tramo ModificarTramo(PeriodoCalculoNomina periodo, CalculoNominaBase calculo, Tramo tramo)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>
