@@ -1835,7 +1835,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // realiza calculo proporcional de esta paga
             decimal diasargument = 0;
 
-            if (calculoNominaSimulada.TipoCalculoNomina == TipoCalculoNominaEnum.EnFuncionDelConvenio)
+            if (calculoNominaSimulada.TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
             {
                 diasargument = 360;
             }

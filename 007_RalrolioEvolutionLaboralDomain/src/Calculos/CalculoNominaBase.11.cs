@@ -247,7 +247,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
     {
       bool ajustado = false;
 
-      if (this.TipoCalculoNomina == TipoCalculoNominaEnum.Normal)
+      if (this.TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
       {
         PeriodoCalculoNomina ultimoPeriodo = BuscarPeriodoAAjustar();
         if (ultimoPeriodo != null)

@@ -79,7 +79,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             // Index 0 is read without a count check, and FechaAlta.Value throws if the first
             // record has no start date; callers must supply at least one record with a start date.
-            if (FichasDelMes[0].DatosContrato.FechaAlta.Value>inicio || this.TipoCalculoNomina !=TipoCalculoNominaEnum.Estandar)
+            if (FichasDelMes[0].DatosContrato.FechaAlta.Value>inicio || this.TipoCalculoNomina !=TipoCalculoNominaEnum.Mensual)
             {
                 ok = false;
             }

@@ -141,7 +141,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             var variacionesIT = Variaciones.OfType<VariacionPeriodoIT>().ToList();
             // Applies only to normal payslips that have at least one IT period or an ERE day
             // variation; otherwise the particularity is not consulted.
-            if (TipoCalculoNomina == TipoCalculoNominaEnum.Normal && (variacionesIT.Count > 0
+            if (TipoCalculoNomina == TipoCalculoNominaEnum.Mensual && (variacionesIT.Count > 0
                                                                        || VariacionDiasExpedienteRegulacion != null))
             {
                 return particularidadesCalculator.Aplica(ParticularidadesEnum.TrabajadorMensualCalculoDevengoDiasNaturalesMenosDiasIT);
@@ -151,7 +151,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
         public bool AplicaTrabajadorMensualCalculoDevengoDiasActivosMensoDiasEREAjustado()
         {
-            return TipoCalculoNomina == TipoCalculoNominaEnum.Normal && VariacionDiasExpedienteRegulacion != null
+            return TipoCalculoNomina == TipoCalculoNominaEnum.Mensual && VariacionDiasExpedienteRegulacion != null
                 && particularidadesCalculator.Aplica(ParticularidadesEnum.TrabajadorMensualCalculoDevengoDiasActivosMensoDiasEREAjustado);
         }
 

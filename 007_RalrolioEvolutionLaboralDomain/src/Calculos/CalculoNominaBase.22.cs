@@ -139,7 +139,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             {
                 finMesAnteriorALaIncidencia = fechaIncidencia.AddMonths(-1).StartOfMonth().AddDays(-1).EndOfDay();
             }
-            if (Ficha.RazonDuplicacion.HasValue && Ficha.RazonDuplicacion == RazonDuplicacionEnum.NoExisteDuplicacion)
+            if (Ficha.RazonDuplicacion.HasValue && Ficha.RazonDuplicacion == RazonDuplicacionEnum.NuevaContratacion)
             {
                 // With no duplication, the window cannot begin before the contract start date.
                 if (inicioMesAnteriorALaIncidencia < Ficha.DatosContrato.FechaAlta.Value.StartOfDay())
@@ -199,7 +199,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // If the contract began in the month right before the leave, there is no complete
             // previous month to skip, so the extra month is turned off. This check applies only
             // when the card has no duplication.
-            if (Ficha.RazonDuplicacion == null || Ficha.RazonDuplicacion == RazonDuplicacionEnum.NoExisteDuplicacion)
+            if (Ficha.RazonDuplicacion == null || Ficha.RazonDuplicacion == RazonDuplicacionEnum.NuevaContratacion)
                 if (Ficha.DatosContrato.FechaAlta.Value.StartOfMonth() == variacion.FechaBaja.StartOfMonth().AddMonths(-1))
                     aplicaRDL2_2021 = false;
 

@@ -246,7 +246,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                             resultadotemp -= aux;
 
 
-                            if (result.TipoDistribucion == DistribucionPagasExtra.AlPrincipio)
+                            if (result.TipoDistribucion == DistribucionPagasExtra.AbonarMesAMes)
                             {
                                 // When the distribution is at the start, the total paid now is
                                 // reduced by what was already prorated.

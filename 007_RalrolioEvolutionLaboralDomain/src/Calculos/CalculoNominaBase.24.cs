@@ -10,9 +10,11 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {
@@ -168,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                             x.ContigenciasComunesTrabajadorOrCentro
                                                             && !x.EsDescuentoTrabajadorOrCentro
                                                             && x.ConceptoSalarialMaestro.PlanPensiones
-                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
+                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
                                                             );
                 decimal totalConceptosPlanPension = decimal.Zero;
                 foreach (ConceptoSalarialTrabajador concepto in conceptosRetribucionEspecie)
@@ -199,7 +201,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                             x.ContigenciasComunesTrabajadorOrCentro
                                                             && !x.EsDescuentoTrabajadorOrCentro
                                                             && x.ConceptoSalarialMaestro.PlanPensiones
-                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
+                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
                                                             );
                 decimal bcc = CalcularImporteConceptosSalariales(conceptosPPE);
                 // conceptosPPE is a deferred query, so it is enumerated again here and
@@ -215,7 +217,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importe = bcc;
                     return importe;
                 }
-                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContigenciasComunes.HasValue && x.ContigenciasComunes.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.Codigo)));
+                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContigenciasComunes.HasValue && x.ContigenciasComunes.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.Codigo)));
                 importe = bcc + CalcularImporteConceptosAdicionales(conceptosVariaciones);
             }
             return importe;
@@ -234,7 +236,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                             x.ContingenciasProfesionalesTrabajadorOrCentro
                                                             && !x.EsDescuentoTrabajadorOrCentro
                                                             && x.ConceptoSalarialMaestro.PlanPensiones
-                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
+                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
                                                             );
                 decimal bcc = CalcularImporteConceptosSalariales(conceptosPPE);
                 foreach (ConceptoSalarialTrabajador concepto in conceptosPPE)
@@ -247,7 +249,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importe = bcc;
                     return importe;
                 }
-                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContingenciasProfesionales.HasValue && x.ContingenciasProfesionales.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.Codigo)));
+                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContingenciasProfesionales.HasValue && x.ContingenciasProfesionales.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.Codigo)));
                 importe = bcc + CalcularImporteConceptosAdicionales(conceptosVariaciones);
             }
             return importe;

@@ -6,6 +6,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
@@ -49,7 +50,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // Only tramos of a worked type that carry a positive value in at least one of the
                 // hours or bonus fields are kept. Their contributed days form the denominator, so
                 // tramos left out get no share.
-                IList<Tramo> tramosEnAlta = Nomina.Tramos.Where(x => (x.TipoTramo == TipoTramoEnum.Laboral || x.TipoTramo == TipoTramoEnum.EREParcial_Trabajado
+                IList<Tramo> tramosEnAlta = Nomina.Tramos.Where(x => (x.TipoTramo == TipoTramoEnum.Alta || x.TipoTramo == TipoTramoEnum.EREParcial_Trabajado
                  || x.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado || x.TipoTramo == TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado)
                                 && ((x.BaseHorasExtra.HasValue && x.BaseHorasExtra.Value > decimal.Zero)
                                  || (x.BaseHorasExtraEstructurales.HasValue && x.BaseHorasExtraEstructurales.Value > decimal.Zero)

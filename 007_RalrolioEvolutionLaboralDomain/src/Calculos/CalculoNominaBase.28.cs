@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Core.Infraestructure.Utils;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos

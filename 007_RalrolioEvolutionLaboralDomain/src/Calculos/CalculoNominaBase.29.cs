@@ -13,6 +13,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;

@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -535,7 +536,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             // Only a contributed-days variation may replace the contributed days. A second valid
             // call overwrites the first, so the last one wins.
-            if (variacion.Tipo != TipoDiaYHoraEnum.DiasCotizadosAlta)
+            if (variacion.Tipo != TipoDiaYHoraEnum.DiasCotizacionAlta)
                 throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("ReemplazarDiasDevengadosVariacionTipoDiasCotizadosAlta"));
 
             this.VariacionDiasCotizados = variacion;

@@ -16,6 +16,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariale
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
@@ -44,13 +45,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // sea zone/group and household employee regimes never get it.
                 if (!EsCalculoNominaRegimenAgrario && !EsCalculoRegimenArtistas && !EsCalculoRegimenMarZonaGrupo && !EsCalculoRegimenEmpleadosHogar)
                 {
-                    BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IndemnizacionINSS);
+                    BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IndemnizacionAccidenteINSS);
                 }
             }
 
             // The excess over 100% item is always added. It is added at most once because the
             // lookup skips codes already present.
-            BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.ExcesoIT100);
+            BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.GarantiaAccidente);
         }
 
         /// <summary>
@@ -353,7 +354,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // The sanction item is added only when the employee's data carries a sanction-day
             // value. The variation itself is always stored.
             if (Ficha.DatosConceptosSalariales.TieneValorDiaSancion)
-                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.Sancion);
+                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.DiasSancion);
 
             VariacionDiasSancion = variacion;
         }
@@ -379,6 +380,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         /// The 30-day adjustment applies only to regular calculations that also use the part-time
         /// adjustment.
         /// </summary>
-        public virtual bool AplicaNormaAjusteA30Dias { get { return TipoCalculoNomina == TipoCalculoNominaEnum.Calculo && AplicaAjusteTiempoParcial; } }
+        public virtual bool AplicaNormaAjusteA30Dias { get { return TipoCalculoNomina == TipoCalculoNominaEnum.Mensual && AplicaAjusteTiempoParcial; } }
     }
 }

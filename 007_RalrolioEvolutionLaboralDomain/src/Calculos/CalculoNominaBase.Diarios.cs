@@ -2,6 +2,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using System;
 using System.Linq;
 
@@ -306,7 +307,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (!variacion.PerteneceAlCalculo(this)) throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("NoUsarVariacionXNoPerteneceCalculoNomina"));
             // Common illness, incapacitating menstruation, pregnancy interruption and week-39
             // gestation all share this path. Any other type is rejected.
-            if (!(variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteDeTrabajoNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)) throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("NoAplicarVariacionXNoTipoEnfermedadAccidenteNoLaboral"));
+            if (!(variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)) throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("NoAplicarVariacionXNoTipoEnfermedadAccidenteNoLaboral"));
             AnyadirVariacionITAlCalculoDePrestaciones(variacion);
             // The INSS compensation item is skipped for the agrarian, artists, sea zone/group,
             // integrated civil servants and domestic employee regimes.

@@ -1293,7 +1293,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
             {
-                if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Estatal)
+                if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.AEAT)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Alava)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;
@@ -1301,7 +1301,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionVizcaya;
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Navarra)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionNavarra;
-                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Guipuzkoa)
+                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionGuipuzcoa;
             }
             this.ImporteExentoKilometraje = CalcularImporteExentoCotizacion(this.Kilometraje, importeExentoKilometrajeForal);

@@ -496,7 +496,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             importeDiarioExentoKilometraje = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
         if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
         {
-            if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Estatal)
+            if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.AEAT)
                 importeDiarioExentoKilometraje = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
             else if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Alava)
                 importeDiarioExentoKilometraje = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;

@@ -411,7 +411,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // mileage amount ends up non-exempt.
             if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
             {
-                if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Estatal)
+                if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.AEAT)
                 {
                     importeKmDiario = BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
                 }
@@ -419,7 +419,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     importeKmDiario = BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;
                 }
-                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Vizcaya)
+                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Bizkaia)
                 {
                     importeKmDiario = BasesCotizacion.ImporteKilometrajeExentoCotizacionVizcaya;
                 }
@@ -427,7 +427,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     importeKmDiario = BasesCotizacion.ImporteKilometrajeExentoCotizacionNavarra;
                 }
-                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Guipuzcoa)
+                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                 {
                     importeKmDiario = BasesCotizacion.ImporteKilometrajeExentoCotizacionGuipuzcoa;
                 }

@@ -229,7 +229,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // A tax agency value outside the five listed leaves the mileage exemption at zero.
             if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
             {
-                if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Estatal)
+                if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.AEAT)
                 {
                     exento = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
                 }
@@ -237,7 +237,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     exento = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;
                 }
-                else if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Vizcaya)
+                else if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                 {
                     exento = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionVizcaya;
                 }
@@ -245,7 +245,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     exento = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionNavarra;
                 }
-                else if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Guipuzcoa)
+                else if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                 {
                     exento = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionGuipuzcoa;
                 }

@@ -326,7 +326,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                     if (AplicaTrabajadorPracticas()) {
                         this.AnyadirBonificacionReduccionPracticas(Nomina
                               , Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault()
-                              , Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBaseContingenciasComunesTrabajador).ToString()).FirstOrDefault());
+                              , Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()).FirstOrDefault());
                     }
                 }
 

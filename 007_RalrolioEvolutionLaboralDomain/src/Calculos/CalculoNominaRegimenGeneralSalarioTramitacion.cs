@@ -6,6 +6,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {

@@ -707,27 +707,27 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
             {
                 if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value
-                    == EAgenciaTributariaPresentacionIrpf.ES)
+                    == EAgenciaTributariaPresentacionIrpf.AEAT)
                 {
                     importeExento = BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
                 }
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value
-                    == EAgenciaTributariaPresentacionIrpf.AL)
+                    == EAgenciaTributariaPresentacionIrpf.Alava)
                 {
                     importeExento = BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;
                 }
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value
-                    == EAgenciaTributariaPresentacionIrpf.BI)
+                    == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                 {
                     importeExento = BasesCotizacion.ImporteKilometrajeExentoCotizacionVizcaya;
                 }
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value
-                    == EAgenciaTributariaPresentacionIrpf.NA)
+                    == EAgenciaTributariaPresentacionIrpf.Navarra)
                 {
                     importeExento = BasesCotizacion.ImporteKilometrajeExentoCotizacionNavarra;
                 }
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value
-                    == EAgenciaTributariaPresentacionIrpf.SS)
+                    == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                 {
                     importeExento = BasesCotizacion.ImporteKilometrajeExentoCotizacionGuipuzcoa;
                 }

@@ -54,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
             {
                 if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value ==
-                    Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Estatal)            
+                    Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.AEAT)            
                         importePorKilometro = BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
                 
                 if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value ==
@@ -62,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importePorKilometro = BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;
                 
                 if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value ==
-                    Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Vizcaya)
+                    Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     importePorKilometro = BasesCotizacion.ImporteKilometrajeExentoCotizacionVizcaya;
                 
                 if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value ==
@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importePorKilometro = BasesCotizacion.ImporteKilometrajeExentoCotizacionNavarra;
                 
                 if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value ==
-                    Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Guipuzcoa)
+                    Ralrolio.Evolution.Domain.Entities.Empresas.EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     importePorKilometro = BasesCotizacion.ImporteKilometrajeExentoCotizacionGuipuzcoa;
             }
             

@@ -377,7 +377,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         // Reducción por trabajador en prácticas
                         this.AnyadirBonificacionReduccionPracticas(Nomina, 
                             this.Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault(), 
-                            this.Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionAdicionalSolidaridadEmpresa).ToString()).FirstOrDefault());
+                            this.Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()).FirstOrDefault());
                     }
                 }
 
@@ -634,20 +634,20 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         // Bonificación por cotización adicional de jubilados
                         this.AnyadirBonificacionAdicionalSolidaridadPorJubilacion(finiquito, baseVacacionesCC, baseVacacionesCC,
                             finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault(),
-                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionAdicionalSolidaridadEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
+                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
                     }
                     if (this.AplicaCotizacionAdicionalPorJubilacionBomberos())
                     {
                         // Bonificación por cotización adicional de jubilación de bomberos
                         this.AnyadirBonificacionCotizacionAdicionalJubilacionBomberos(finiquito, baseVacacionesCC, baseVacacionesCC,
                             finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault(),
-                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionAdicionalSolidaridadEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
+                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
                     }
                     if (this.AplicaFuncionariosIntegradosAyuntamientos() || this.AplicaFuncionariosNuevoIngresoAyuntamientos() || this.AplicaInterinosIntegradosAyuntamientos())
                     {
                         this.AnyadirBonificacionCotizacionFuncionarios(finiquito, baseVacacionesCC, baseVacacionesCC,
                             finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault(),
-                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionAdicionalSolidaridadEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
+                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
                     }
 
                     if (AplicaTrabajadorPracticas())
@@ -655,7 +655,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         // Reducción por trabajador en prácticas
                         this.AnyadirBonificacionReduccionPracticas(finiquito,
                             finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault(),
-                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionAdicionalSolidaridadEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
+                            finiquito.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString()).FirstOrDefault());
                     }
                 }
 

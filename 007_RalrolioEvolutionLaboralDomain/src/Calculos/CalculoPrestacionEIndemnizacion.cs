@@ -3,6 +3,7 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using System;
 using System.Collections.Generic;
@@ -108,7 +109,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                             importesTipoPrestacion.Add(importePrestacion);
                     }
                 }
-                return importesTipoPrestacion.Where(x => x.CotizaEnAlta == false && x.Tipo == TipoImportePrestacionesGarantiasEnum.Prestacion && x.Importe > decimal.Zero).Count();
+                return importesTipoPrestacion.Where(x => x.CotizaEnAlta == false && x.Tipo == TipoImportePrestacionesGarantiasEnum.PrestacionEmpresa && x.Importe > decimal.Zero).Count();
             }
         }
 
@@ -344,7 +345,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     return new List<ImporteVariacionIT>();
                 if (ImportePrestaciones == null)
                     return new List<ImporteVariacionIT>();
-                return ImportePrestaciones.Where(x => x.Variacion != null && (x.Variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComun
+                return ImportePrestaciones.Where(x => x.Variacion != null && (x.Variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral
                     || x.Variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante
                     || x.Variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo
                     || x.Variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39));
@@ -562,7 +563,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             {
                 if (Variaciones == null)
                     return new List<VariacionPeriodoIT>();
-                return Variaciones.Where(x => x.Tipo == TipoSituacionPeriodoEnum.EnfermedadComun
+                return Variaciones.Where(x => x.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral
                     || x.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante
                     || x.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo
                     || x.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39);

@@ -240,7 +240,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             get {
                 // The 30-day adjustment days are subtracted only in an ordinary pay run where the
                 // whole active period was spent on sick leave.
-                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Ordinaria) 
+                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) 
                             && (this.DiasBajaDevengados == this.DiasActivos))) {
                     // For example, 10 sick-leave days with 1 holiday falling on a Saturday, 2
                     // Saturdays and 2 Sundays give 10 - 1 - 2 + 1 - 2 + 0 = 6, minus any
@@ -292,7 +292,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
         /// </summary>
         public decimal DiasLunesASabadoDeBaja {
             get {
-                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Ordinaria) 
+                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) 
                             && (this.DiasBajaDevengados == this.DiasActivos))) {
                     return ((((this.DiasBajaDevengados - this.FestivosDeBaja) 
                                     - this.DomingosDeBaja) 

@@ -19,6 +19,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+    using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Specifications;

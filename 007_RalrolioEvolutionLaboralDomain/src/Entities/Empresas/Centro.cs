@@ -421,10 +421,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
 		{
 			if (cuentaBanco == null)
 				throw new ArgumentNullException("cuentaBanco");
-			if (cuentaBanco.TipoCuenta == TipoCuentaBanco.General || cuentaBanco.TipoCuenta == TipoCuentaBanco.PagoUnico ||
-				cuentaBanco.TipoCuenta == TipoCuentaBanco.Pagare)
+			if (cuentaBanco.TipoCuenta == TipoCuentaBanco.Todas || cuentaBanco.TipoCuenta == TipoCuentaBanco.PagoNominas ||
+				cuentaBanco.TipoCuenta == TipoCuentaBanco.SegurosSociales)
 			{
-				// Only one account each of General, PagoUnico and Pagare may exist. The clash
+				// Only one account each of Todas, PagoNominas and SegurosSociales may exist. The clash
 				// check only runs when the incoming account has a positive Id, so a new account
 				// with Id 0 is always added even if that type already exists.
 				if (CuentasBanco.ToList().Exists(x => x.Id != cuentaBanco.Id && cuentaBanco.Id > 0 && x.TipoCuenta == cuentaBanco.TipoCuenta))

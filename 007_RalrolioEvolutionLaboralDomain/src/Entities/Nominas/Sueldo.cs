@@ -640,7 +640,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
                 //Si la bonificacion es de contingencias comunes será obligatorio partir el tramo en 2 por el dia de inicio y fin
                 //Y asociará la bonificacion al tramo del día anterior o posterior del fin y el dia de inicio correspondientemente
-                if (bonificacion.Tipo == TipoBonificacionEnum.ContigenciasComunes || bonificacion.Tipo == TipoBonificacionEnum.FormacionDistancia || bonificacion.Tipo == TipoBonificacionEnum.Tutoria)
+                if (bonificacion.Tipo == TipoBonificacionEnum.Formacion || bonificacion.Tipo == TipoBonificacionEnum.FormacionDistancia || bonificacion.Tipo == TipoBonificacionEnum.Tutoria)
                 {
                     if (tramos != null)
                     {
@@ -679,12 +679,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         {
             if (tramos != null)
             {
-                TipoLiquidacionEnum tipoLiquidacion = TipoLiquidacionEnum.Nomina;
+                TipoLiquidacionEnum tipoLiquidacion = TipoLiquidacionEnum.L00;
                 // A settlement payslip splits only settlement periods; every other payslip splits
                 // only payroll periods.
                 if (this is ReciboFiniquito)
                 {
-                    tipoLiquidacion = TipoLiquidacionEnum.Finiquito;
+                    tipoLiquidacion = TipoLiquidacionEnum.L13;
                 }
 
                 // Only periods that strictly contain the break date are split. A bonus starting
@@ -731,7 +731,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
             // bonused base and the total.
             decimal importeCotizadoCoefReductor = bonificacion.Discapacitados ? 0 : this.GetImporteCotizadoBaseMinima();
 
-            if (concepto.Tipo == TipoConceptoEnum.PorcentajeBase)
+            if (concepto.Tipo == TipoConceptoEnum.PorcentajeBCC)
             {
                 decimal totalBCC = this.GetBCCTotal() - importeCotizadoCoefReductor;
                 // The proportion is scaled by this base's share of the common-contingency total.
@@ -773,14 +773,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
             // This overload only applies to items that are a percentage of the common or the
             // professional base. Any other type throws rather than being bonused.
-            if (concepto.Tipo != TipoConceptoEnum.PorcentajeBase && concepto.Tipo != TipoConceptoEnum.PorcentajeBCP)
+            if (concepto.Tipo != TipoConceptoEnum.PorcentajeBCC && concepto.Tipo != TipoConceptoEnum.PorcentajeBCP)
             {
                 throw new InvalidOperationException(ResourceProviderFactory.TranslateLabel("NoBonificarConceptoXNoBBCoBCP"));
             }
 
             decimal proporcion = 0;
             decimal importeCotizadoCoefReductor = bonificacion.Discapacitados ? 0 : this.GetImporteCotizadoBaseMinima();
-            if (concepto.Tipo == TipoConceptoEnum.PorcentajeBase)
+            if (concepto.Tipo == TipoConceptoEnum.PorcentajeBCC)
             {
                 decimal totalBCC = this.GetBCCTotal() - importeCotizadoCoefReductor;
                 // Here the bonused base is not reduced by the minimum-base amount, but the total
@@ -1281,7 +1281,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
                     {
                         foreach (Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.ConceptoSalarialPlanPension conceptoPlan in planPensionTrabajador.PlanPensionEmpresa.PlanPension.Conceptos)
                         {
-                            if (conceptoPlan.TipoAportacion == ConceptoPlanPensionEnum.Empresa)
+                            if (conceptoPlan.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa)
                             {
                                 List<ConceptoSalarialNomina> lista = conceptosSalariales.Where(x => x.Codigo == conceptoPlan.ConceptoSalarial.Codigo.ToString()).ToList();
                                 if (lista != null && lista.Count > 0)

@@ -340,9 +340,9 @@ var ListaTrabajadoresTramos = tramosList.GroupBy(x => x.Sueldo.Trabajador).ToLis
 						tramos != null && tramos.Count() > 0 ? (DateTime?)(tramos.ToList()[0].FechaControl) : null,
 						RectificacionFueraPlazo).ToArray();
 				}
-				else if (tipo == TipoLiquidacionEnum.Normal)
+				else if (tipo == TipoLiquidacionEnum.L00)
 				{
-					liquidacion.Items = ObtenerLiquidacionItems(TipoLiquidacionEnum.Normal,
+					liquidacion.Items = ObtenerLiquidacionItems(TipoLiquidacionEnum.L00,
 						tramos != null && tramos.Count() > 0 ? (DateTime?)(tramos.Min(x => x.FechaInicio)) : null,
 						tramos != null && tramos.Count() > 0 ? (DateTime?)(tramos.Max(x => x.FechaFin)) : null,
 						null,
@@ -459,7 +459,7 @@ var ListaTrabajadoresTramos = tramosList.GroupBy(x => x.Sueldo.Trabajador).ToLis
 		/// </summary>
 		private void AnyadirBonificacionFormacionContinua(CtaCot ctaCot, IList<Dato> datos, Tramo tramoTrabajador, List<Centro> centros)
 		{
-			if (TipoLiquidacionEnum.Normal == tramoTrabajador.TipoLiquidacion)
+			if (TipoLiquidacionEnum.L00 == tramoTrabajador.TipoLiquidacion)
 			{
 				Decimal bonificacionFormacionContinua = centros.SelectMany(x => x.Variaciones).ToList().Where(x => x.BonificacionFormacionContinua.HasValue && x.Anyo == tramoTrabajador.Sueldo.FechaInicio.Year && x.Mes == tramoTrabajador.Sueldo.FechaInicio.Month && x.CuentaCotizacion == ctaCot.Provincia + ctaCot.Numero).ToList().Sum(x => x.BonificacionFormacionContinua.Safe());
 				
@@ -634,7 +634,7 @@ var ListaTrabajadoresTramos = tramosList.GroupBy(x => x.Sueldo.Trabajador).ToLis
 
         private void DatosTrabajadorTiempoCompleto(TipoTramoEnum tipoTramo, Tramo tramoTrabajador, ref IList<Dato> datos)
         {
-			if (tipoTramo == TipoTramoEnum.Trabajado || tipoTramo == TipoTramoEnum.SalariosTramitacion)
+			if (tipoTramo == TipoTramoEnum.Alta || tipoTramo == TipoTramoEnum.SalariosTramitacion)
 			{
 				// Full time means no part-time contract and a working day that is not Discontinuo;
 				// a null Jornada counts as full time. This is the exact negation of the test in
@@ -733,7 +733,7 @@ var ListaTrabajadoresTramos = tramosList.GroupBy(x => x.Sueldo.Trabajador).ToLis
 
 		private void DatosTrabajadorTiempoParcial(TipoTramoEnum tipoTramo, Tramo tramoTrabajador, ref IList<Dato> datos)
 		{
-			if (tipoTramo == TipoTramoEnum.Trabajado || tipoTramo == TipoTramoEnum.SalariosTramitacion)
+			if (tipoTramo == TipoTramoEnum.Alta || tipoTramo == TipoTramoEnum.SalariosTramitacion)
 			{
 				// Part time includes Discontinuo working days even without the part-time contract
 				// flag.
@@ -834,7 +834,7 @@ var ListaTrabajadoresTramos = tramosList.GroupBy(x => x.Sueldo.Trabajador).ToLis
 
 		private void DatosTrabajadorContratoFormacion(TipoTramoEnum tipoTramo, Tramo tramoTrabajador, ref IList<Dato> datos)
 		{
-			if (tipoTramo == TipoTramoEnum.Trabajado || tipoTramo == TipoTramoEnum.SalariosTramitacion)
+			if (tipoTramo == TipoTramoEnum.Alta || tipoTramo == TipoTramoEnum.SalariosTramitacion)
 			{
 				// Applies to training contracts that are not interns and not in the Artistas
 				// regime, whether full or part time.
@@ -914,7 +914,7 @@ var ListaTrabajadoresTramos = tramosList.GroupBy(x => x.Sueldo.Trabajador).ToLis
 
         private void DatosTrabajadorRegimenEspecialArtistas(TipoTramoEnum tipoTramo, Tramo tramoTrabajador, ref IList<Dato> datos)
         {
-			if (tipoTramo == TipoTramoEnum.Trabajado || tipoTramo == TipoTramoEnum.SalariosTramitacion)
+			if (tipoTramo == TipoTramoEnum.Alta || tipoTramo == TipoTramoEnum.SalariosTramitacion)
 			{
 				// Artistas get code 300 and skip the full-time, part-time and training emitters,
 				// whose conditions leave this regime out.

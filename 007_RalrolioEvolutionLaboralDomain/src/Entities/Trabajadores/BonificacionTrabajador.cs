@@ -522,7 +522,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
                 {
                     // A settlement in the same month as a full calculation shares the Importe
                     // limit with the bonus already in that payroll.
-                    if (hasta.Month == calculoNominaBase.FechaInicio.Month && calculoNominaBase.TipoCalculoNomina == TipoCalculoNominaEnum.All)
+                    if (hasta.Month == calculoNominaBase.FechaInicio.Month && calculoNominaBase.TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
                     {
                         decimal importeBonificacioneMesInicialNomina = calculoNominaBase.Nomina.Bonificaciones.Where(x => x.Codigo == bonificacion.Codigo).Sum(x => x.Importe);
                         if (bonificacionTotal + importeBonificacioneMesInicialNomina > Importe)

@@ -373,7 +373,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
                 // would otherwise throw.
                 if (this.TipoReduccionJornada.Value!= null)
                 {
-                    if(this.TipoReduccionJornada.Value.Value == TipoReduccionJornadaEnum.Fuerzamayor
+                    if(this.TipoReduccionJornada.Value.Value == TipoReduccionJornadaEnum.Cuidadodemenor
                         || this.TipoReduccionJornada.Value.Value == TipoReduccionJornadaEnum.Cuidadodediscapacitado
                         || this.TipoReduccionJornada.Value.Value == TipoReduccionJornadaEnum.Cuidadodefamiliar
                         || this.TipoReduccionJornada.Value.Value == TipoReduccionJornadaEnum.CorresponsabilidadLactante

@@ -791,7 +791,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         {
             if (Contrato == null || Contrato.Tipo == null)
                 return null;
-            if (!(Contrato.Tipo.Value != TipoContratoEnum.Temporales || Contrato.Codigo == 0))
+            if (!(Contrato.Tipo.Value != TipoContratoEnum.Temporal || Contrato.Codigo == 0))
                 return null;
             if (!FechaAlta.HasValue)
                 return null;

@@ -64,5 +64,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember]
         [ValueAttribute("94")]
         ReduccionJornadaTotalDana,
+        /// <summary>
+        /// Reduction on a progressive return after an IT leave; it has no filed code of its own.
+        /// </summary>
+        ConIntegracionOAplazamientoLaboralRP,
     }
 }

@@ -12,6 +12,7 @@ using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores;

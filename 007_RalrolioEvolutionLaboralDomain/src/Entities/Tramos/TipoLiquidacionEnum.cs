@@ -20,6 +20,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         [EnumMember]
         L90 = 4,
         [EnumMember]
-        L91 = 5
+        L91 = 5,
+        [EnumMember]
+        L01 = 6
     }
 }

@@ -215,7 +215,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
                 this.Bonificacion = importe;
             }
 
-            if (tipo == TipoBonificacionEnum.FormacionPresencial)
+            if (tipo == TipoBonificacionEnum.Formacion)
             {
                 this.HorasFormacion = cantidad;
                 this.Bonificacion = importe;
@@ -315,7 +315,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
 
             // Overtime, complementary bases and bonuses are shared only for these types. For other
             // types the clone keeps none of them.
-            if ((this.TipoTramo == TipoTramoEnum.LaboralDefecto
+            if ((this.TipoTramo == TipoTramoEnum.Alta
                 || this.TipoTramo == TipoTramoEnum.EREParcial_Trabajado
                 || this.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado
                 || this.TipoTramo == TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado))
@@ -429,7 +429,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
             this.PrestacionINSSEnfermedad = prestacionEnfermedadPorDia * this.Dias;
             this.PrestacionINSSAccidente = prestacionAccidentePorDia * this.Dias;
 
-            if ((this.TipoTramo == TipoTramoEnum.LaboralDefecto
+            if ((this.TipoTramo == TipoTramoEnum.Alta
                || this.TipoTramo == TipoTramoEnum.EREParcial_Trabajado
                || this.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado
                || this.TipoTramo == TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado))
@@ -557,7 +557,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
             clon.PrestacionINSSEnfermedad = prestacionEnfermedadOriginal - this.PrestacionINSSEnfermedad;
             clon.PrestacionINSSAccidente = prestacionAccidenteOriginal - this.PrestacionINSSAccidente;
 
-            if ((this.TipoTramo == TipoTramoEnum.LaboralDefecto
+            if ((this.TipoTramo == TipoTramoEnum.Alta
                 || this.TipoTramo == TipoTramoEnum.EREParcial_Trabajado
                 || this.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado
                 || this.TipoTramo == TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado))

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Domain.Factories.Bancos;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Variaciones;

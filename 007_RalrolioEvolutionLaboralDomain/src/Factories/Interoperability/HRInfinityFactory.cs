@@ -87,9 +87,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Interoperability
 				Valor08 = ficha.DatosIdentificacion.EstadoCivil != null ? (ficha.DatosIdentificacion.EstadoCivil.Value.GetIntValue() - 1).ToString() : string.Empty, // estado civil
 				Valor09 = ficha.DatosIdentificacion.Sexo != null ? ficha.DatosIdentificacion.Sexo.GetIntValue().ToString() : string.Empty, // sexo
 				Valor10 = trabajador.NifCif.Safe(),
-				Valor11 = trabajador.TipoDocumento != null && (trabajador.TipoDocumento.Value == TipoDocumentoNifEnum.DNI
+				Valor11 = trabajador.TipoDocumento != null && (trabajador.TipoDocumento.Value == TipoDocumentoNifEnum.NIF
 																																		|| trabajador.TipoDocumento.Value == TipoDocumentoNifEnum.NIE
-																																		|| trabajador.TipoDocumento.Value == TipoDocumentoNifEnum.CIF) ? trabajador.TipoDocumento.Value.GetIntValue().ToString() : string.Empty
+																																		|| trabajador.TipoDocumento.Value == TipoDocumentoNifEnum.NIF) ? trabajador.TipoDocumento.Value.GetIntValue().ToString() : string.Empty
 			};
 
 			return infoType;
@@ -347,7 +347,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Interoperability
 				// last three calendar years, with an adoption year not before the birth year. The
 				// check uses the current clock, not the block date, so the same data can give
 				// different results in different years.
-				foreach (var descendiente in ficha.DatosIrpf.Descendientes.Where(x=> (System.DateTime.Now.Year - x.AnyoNacimiento) < 25 || x.SituacionMinusvalia != DiscapacidadEnum.Ninguno || (x.AnyoAdopcion >= x.AnyoNacimiento && x.AnyoAdopcion > System.DateTime.Now.Year - 3)).OrderBy(x => x.AnyoNacimiento))
+				foreach (var descendiente in ficha.DatosIrpf.Descendientes.Where(x=> (System.DateTime.Now.Year - x.AnyoNacimiento) < 25 || x.SituacionMinusvalia != DiscapacidadEnum.SinDiscapacidad || (x.AnyoAdopcion >= x.AnyoNacimiento && x.AnyoAdopcion > System.DateTime.Now.Year - 3)).OrderBy(x => x.AnyoNacimiento))
 				{
 					var infoType = new InfoType(trabajador.Id, "0021", fecha, null);
 					infoType.SubTipo = "2";

@@ -9,6 +9,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Factories.Nominas

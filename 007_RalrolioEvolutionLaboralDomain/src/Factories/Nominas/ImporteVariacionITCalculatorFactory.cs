@@ -15,7 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Nominas
         {
             // No type, incapacitating menstruation, pregnancy interruption and week-39 gestation
             // are all paid like common illness.
-            if(variacion.Tipo == TipoSituacionPeriodoEnum.None || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+            if(variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
             {
                 return new ImporteEnfermedadComunCalculator(variacion);
             }

@@ -22,7 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Nominas
 
             // The checks are independent equalities on Tipo, so their order does not change the
             // result. Each type maps to exactly one calculator.
-            if (variacion.Tipo == TipoDiaYHoraEnum.DiasCotizacionEnAlta)
+            if (variacion.Tipo == TipoDiaYHoraEnum.DiasCotizacionAlta)
                 return new DiasCotizacionEnAltaCalculator(variacion);
 
             if (variacion.Tipo == TipoDiaYHoraEnum.DiasDevengadosLargo)

@@ -16,7 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Nominas
         {
             // These four types, including the unset type, are handled as common illness or
             // non-work accident.
-            if(variacion.Tipo == TipoSituacionPeriodoEnum.None || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+            if(variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
             {
                 return new EnfermedadComunOAccidenteNoLaboralCalculator(variacion);
             }

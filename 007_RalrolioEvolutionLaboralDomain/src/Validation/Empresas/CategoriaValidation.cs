@@ -18,7 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Empresas
             RuleFor(x => x.FechaFin).NotEmpty();
             // Each seniority line is checked, including the rule about included concepts for key
             // P.
-            RuleFor(x => x.DatosAntiguedad.Lineas).SetCollectionValidator(new LineaAntiguedadCategoriaValidation());
+            RuleForEach(x => x.DatosAntiguedad.Lineas).SetValidator(new LineaAntiguedadCategoriaValidation());
         }
     }
 }

@@ -12,7 +12,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Empresas
     {
         public CentroValidation()
         {
-            RuleFor(x => x.Convenios).SetCollectionValidator(new ConvenioValidation());
+            RuleForEach(x => x.Convenios).SetValidator(new ConvenioValidation());
         }
     }
 }

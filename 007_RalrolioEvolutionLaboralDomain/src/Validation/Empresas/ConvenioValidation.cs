@@ -16,8 +16,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Empresas
             RuleFor(x => x.Anyo).NotEmpty();
             // IT guarantees and extra payments are checked entry by entry, and in turn each
             // guarantee checks its own lines.
-            RuleFor(x => x.GarantiasIt).SetCollectionValidator(new GarantiaITValidation());
-            RuleFor(x => x.PagasExtra).SetCollectionValidator(new PagaExtraValidation());
+            RuleForEach(x => x.GarantiasIt).SetValidator(new GarantiaITValidation());
+            RuleForEach(x => x.PagasExtra).SetValidator(new PagaExtraValidation());
         }
     }
 

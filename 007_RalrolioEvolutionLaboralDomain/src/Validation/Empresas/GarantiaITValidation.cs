@@ -11,7 +11,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Empresas
     {
         public GarantiaITValidation()
         {
-            RuleFor(x => x.Lineas).SetCollectionValidator(new LineaGarantiaItValidation());
+            RuleForEach(x => x.Lineas).SetValidator(new LineaGarantiaItValidation());
         }
     }
 }

@@ -1,6 +1,7 @@
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
 {

@@ -19,7 +19,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             RuleFor(x => x.Codigo).NotEmpty().GreaterThan(0);
             // Each guaranteed-pay concept in the list is validated on its own and must have a
             // salary concept.
-            RuleFor(x => x.Conceptos).SetCollectionValidator(new ConceptoPagasGarantiasValidation());
+            RuleForEach(x => x.Conceptos).SetValidator(new ConceptoPagasGarantiasValidation());
         }
 
         #endregion

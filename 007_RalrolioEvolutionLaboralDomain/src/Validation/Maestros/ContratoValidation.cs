@@ -14,7 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             RuleFor(x => x.RealDecreto).Length(0, 80);
 
             // Each clause is checked with the contract-master clause validator.
-            RuleFor(x => x.Clausulas).SetCollectionValidator(new ClausulaContratoMaestroValidation());
+            RuleForEach(x => x.Clausulas).SetValidator(new ClausulaContratoMaestroValidation());
 
             // Together with the 80-character rule above, this makes 75 characters the effective
             // maximum for the description.

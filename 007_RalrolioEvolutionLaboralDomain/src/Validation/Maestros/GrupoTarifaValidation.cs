@@ -17,7 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             // Month must fall in 1..12.
             RuleFor(x => x.MesInicioAplicacion).GreaterThan(0).LessThanOrEqualTo(12);
             RuleFor(x => x.Regimen).NotNull();
-            RuleFor(x => x.Limites).SetCollectionValidator(new LimiteGrupoTarifaValidation());
+            RuleForEach(x => x.Limites).SetValidator(new LimiteGrupoTarifaValidation());
             
 
         }

@@ -1,5 +1,6 @@
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
 {

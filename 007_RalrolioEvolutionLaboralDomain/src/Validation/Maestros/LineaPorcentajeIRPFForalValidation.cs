@@ -15,8 +15,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             RuleFor(linea => linea.HastaRetribucionBrutaAnual)
                 .LessThanOrEqualTo(999999m);
             // Every child-count entry in the line is checked separately.
-            RuleFor(linea => linea.PorcentajePorNumeroHijos)
-                .SetCollectionValidator(new PorcentajePorNumeroHijosValidation());
+            RuleForEach(linea => linea.PorcentajePorNumeroHijos)
+                .SetValidator(new PorcentajePorNumeroHijosValidation());
         }
     }
 

@@ -16,8 +16,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             RuleFor(minoracion => minoracion.HastaRendimientoAnual)
                 .LessThanOrEqualTo(999999m);
             // Each reduction entry is validated on its own.
-            RuleFor(minoracion => minoracion.PuntosMinoracionPorPorcentajeDiscapacidad)
-                .SetCollectionValidator(new PuntosMinoracionPorPorcentajeDiscapacidadValidation());
+            RuleForEach(minoracion => minoracion.PuntosMinoracionPorPorcentajeDiscapacidad)
+                .SetValidator(new PuntosMinoracionPorPorcentajeDiscapacidadValidation());
         }
     }
 

@@ -16,7 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             RuleFor(x => x.Codigo).NotEmpty();
             RuleFor(x => x.Codigo).Length(1, 2);
             RuleFor(x => x.Descripcion).Length(0, 120);
-            RuleFor(x => x.PorcentajesOcupacion).SetCollectionValidator(new PorcentajeOcupacionValidation());
+            RuleForEach(x => x.PorcentajesOcupacion).SetValidator(new PorcentajeOcupacionValidation());
         }
     }
 }

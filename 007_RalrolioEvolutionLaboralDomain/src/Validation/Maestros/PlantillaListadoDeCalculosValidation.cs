@@ -20,7 +20,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             RuleFor(f => f.Descripcion).NotEmpty();
             RuleFor(f => f.TituloListado).NotEmpty();
 
-            RuleFor(f => f.ColumnasPlantilla).SetCollectionValidator(new ColumnaPlantillaValidation());
+            RuleForEach(f => f.ColumnasPlantilla).SetValidator(new ColumnaPlantillaValidation());
 
             RuleFor(x => x.ColumnasPlantilla).Must(ValidarExpresion).WithMessage(ResourceProviderFactory.TranslateLabel("NombreColumnaExiste"));
         }

@@ -17,9 +17,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
 
             // Both nested collections are validated element by element with the foral line and
             // disability reduction validators.
-            RuleFor(irpf => irpf.Lineas).SetCollectionValidator(
+            RuleForEach(irpf => irpf.Lineas).SetValidator(
                 new LineaPorcentajeIRPFForalValidation());
-            RuleFor(irpf => irpf.MinoracionDiscapacitados).SetCollectionValidator(
+            RuleForEach(irpf => irpf.MinoracionDiscapacitados).SetValidator(
                 new MinoracionDiscapacitadosValidation());
         }
     }

@@ -2,6 +2,7 @@ using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using System;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Profesionales
 {

@@ -1,5 +1,6 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Infraestructure.Validation;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
 {

@@ -1,5 +1,6 @@
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
 {

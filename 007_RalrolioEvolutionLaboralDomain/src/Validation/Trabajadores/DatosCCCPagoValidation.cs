@@ -4,6 +4,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
 {

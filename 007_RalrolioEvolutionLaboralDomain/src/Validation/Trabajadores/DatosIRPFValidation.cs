@@ -6,6 +6,7 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
+using FluentValidation;
 
 #endregion
 

@@ -12,7 +12,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
         {
             // Each payment account in FormasPago is checked with the IBAN and SWIFT rules. The
             // same Ficha is passed to every item.
-            RuleFor(x => x.FormasPago.DatosCCCPago).SetCollectionValidator(new DatosCCCPagoValidation(ficha));
+            RuleForEach(x => x.FormasPago.DatosCCCPago).SetValidator(new DatosCCCPagoValidation(ficha));
         }
 
         #endregion

@@ -22,7 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
             RuleFor(x => x.DatosContrato).SetValidator(new DatosContratoValidation(ficha));
             RuleFor(x => x.DatosIrpf).SetValidator(new DatosIRPFValidation(ficha));
             // Each extra-pay entry is validated separately with the same validator.
-            RuleFor(x => x.PagasExtra).SetCollectionValidator(new PagasExtraValidation(ficha));
+            RuleForEach(x => x.PagasExtra).SetValidator(new PagasExtraValidation(ficha));
             RuleFor(x => x.DatosParametros).SetValidator(new DatosParametrosValidation(ficha));
         }
     }

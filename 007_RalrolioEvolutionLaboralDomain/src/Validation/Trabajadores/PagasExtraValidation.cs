@@ -1,6 +1,7 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Core.Infraestructure.Validation;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
 {

@@ -23,7 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
             // here just for dates.
             RuleFor(x => x.FichaToValidate).SetValidator(new FichaValidation());
             DefaultValidatorOptions.WithMessage(RuleFor(x => x.Fichas).Must(ValidarFechasFichas), ResourceProviderFactory.TranslateLabel("ValidarFechasFichas"));
-            RuleFor(x => x.Deudas).SetCollectionValidator(new DeudasValidation());
+            RuleForEach(x => x.Deudas).SetValidator(new DeudasValidation());
             DefaultValidatorOptions.WithMessage(RuleFor(x => x.Fichas).Must(ValidarFechaAltaFechaNacimiento), ResourceProviderFactory.TranslateLabel("FechaAltaMenorFechaNacimiento"));
         }
 

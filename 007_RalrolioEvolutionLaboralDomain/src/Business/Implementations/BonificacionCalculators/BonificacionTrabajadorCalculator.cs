@@ -534,7 +534,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
             if (!(Bonificacion != null && Bonificacion.Bonificacion != null && Bonificacion.Bonificacion.PorcentajeImporte != null
                 && Bonificacion.Bonificacion.PorcentajeImporte.Codigo.Safe() == "P"))
             {
-                if (calculoNominaBase.TipoCalculoNomina == TipoCalculoNominaEnum.Standard)
+                if (calculoNominaBase.TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
                 {
                     // Trims a single day per call when the sum of bonified days exceeds a 30-day
                     // month, taking it from IT first, then ERE, then active days. Example: 20

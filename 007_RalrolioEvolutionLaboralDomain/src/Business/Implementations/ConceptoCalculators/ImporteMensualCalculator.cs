@@ -2,6 +2,7 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Core.Infraestructure.Utils;
 using System;
 

@@ -233,7 +233,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                                             {
                                                 switch (calculoBaseSinVariaciones.TipoCalculoNomina)
                                                 {
-                                                    case TipoCalculoNominaEnum.NominaMensual:
+                                                    case TipoCalculoNominaEnum.Mensual:
 
                                                         importeConceptoPagaExtra = (importeConceptosMesesPrevios * diasVariacion / calculoBaseSinVariaciones.DiasCotizados).Redondear();
                                                         break;
@@ -336,7 +336,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                     calculoNominaBase.PeriodoDevengoAtraso.Value.StartOfMonth(), calculoNominaBase.PeriodoDevengoAtraso.Value.EndOfMonth());
 
                 //Vacaciones: dependiendo del criterio de atraso
-                if (calculoNominaBase.CriterioCalculoAtraso.Value == CriterioDeCalculoEnum.ComparacionDeCalculoEntreCalculoInicialYCalculoFinal)
+                if (calculoNominaBase.CriterioCalculoAtraso.Value == CriterioDeCalculoEnum.ComparacionDeCalculosConFichaDelTrabajador)
                 {
                     // Replacement happens only when both the key and the amount are set for the
                     // back-pay period. Otherwise the current record's values stay.

@@ -161,7 +161,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
 
                 // The leave types listed here must match the ones in Indemnizacion75 and its
                 // variants; otherwise 75% lines would be either counted twice or dropped.
-                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.IncapacidadTemporal || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
                 {
                     return this.ImportesPrestacionesYGarantias.Where(x => x.Tipo == TipoImportePrestacionesGarantiasEnum.IndemnizacionINSS && x.Porcentaje == 60).Sum(x => x.Importe);
                 }
@@ -184,7 +184,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                     return decimal.Zero;
                 }
 
-                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.IncapacidadTemporal || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
                 {
                     return this.ImportesPrestacionesYGarantias.Where(x => x.Tipo == TipoImportePrestacionesGarantiasEnum.IndemnizacionINSS && x.Porcentaje == 60 && !x.CotizaEnAlta).Sum(x => x.Importe);
                 }
@@ -207,7 +207,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                     return decimal.Zero;
                 }
 
-                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.IncapacidadTemporal || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
                 {
                     return this.ImportesPrestacionesYGarantias.Where(x => x.Tipo == TipoImportePrestacionesGarantiasEnum.IndemnizacionINSS && x.Porcentaje == 60 && x.CotizaEnAlta).Sum(x => x.Importe);
                 }
@@ -234,7 +234,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                     return decimal.Zero;
                 }
 
-                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.IncapacidadTemporal || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
                 {
                     return this.ImportesPrestacionesYGarantias.Where(x => x.Tipo == TipoImportePrestacionesGarantiasEnum.IndemnizacionINSS && x.Porcentaje == 75).Sum(x => x.Importe);
                 }
@@ -257,7 +257,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                     return decimal.Zero;
                 }
 
-                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.IncapacidadTemporal || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
                 {
                     return this.ImportesPrestacionesYGarantias.Where(x => x.Tipo == TipoImportePrestacionesGarantiasEnum.IndemnizacionINSS && x.Porcentaje == 75 && !x.CotizaEnAlta).Sum(x => x.Importe);
                 }
@@ -280,7 +280,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                     return decimal.Zero;
                 }
 
-                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.IncapacidadTemporal || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
+                if (this.variacion.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || variacion.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || variacion.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || variacion.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39)
                 {
                     return this.ImportesPrestacionesYGarantias.Where(x => x.Tipo == TipoImportePrestacionesGarantiasEnum.IndemnizacionINSS && x.Porcentaje == 75 && x.CotizaEnAlta).Sum(x => x.Importe);
                 }
@@ -1471,7 +1471,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
             {
                 diasADescontar = diasBaja * decimal.Parse("0,7");
             }
-            else if (pagaExtra.TipoDescuentoIt == TipoDescuentoIt.DescuentaNada)
+            else if (pagaExtra.TipoDescuentoIt == TipoDescuentoIt.NoDescuenta)
             {
                 diasADescontar = 0;
             }

@@ -11,6 +11,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
@@ -339,7 +340,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
         {
             // Only prorated distribution has a pending amount. Any other distribution is treated
             // as a programming error.
-            if (this.DistribucionPagaExtra != Entities.Empresas.Convenios.DistribucionPagasExtra.Prorrateada)
+            if (this.DistribucionPagaExtra != Entities.Empresas.Convenios.DistribucionPagasExtra.AbonarMesAMes)
             {
                 throw new InvalidOperationException(ResourceProviderFactory.TranslateLabel("NoCalcularImportePendienteXNoPagaExtraNoDistribuida"));
             }
@@ -661,7 +662,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
         {
             // This applies only to prorated distribution outside yearly amounts and outside
             // back-pay runs.
-            if (result.TipoDistribucion == DistribucionPagasExtra.Prorrateada && !esImporteAnual)
+            if (result.TipoDistribucion == DistribucionPagasExtra.AbonarMesAMes && !esImporteAnual)
             {
                 if (!calculoNomina.CriterioCalculoAtraso.HasValue)
                 {
@@ -710,7 +711,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
 
                         // Verificamos si el cese se produce en el mes del cobro de la paga o en el mes de fin del periodo de la paga
                         if (esCalculoFiniquito
-                          && (result.TipoProrrateo == TipoProrarrateo.SinDefinir || result.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                          && (result.TipoProrrateo == TipoProrarrateo.Anual || result.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                           && calculoNomina.FechaInicio > finPaga
                           && calculoNomina.Ficha.DatosContrato.FechaBaja > inicioCobroPaga)
                         {
@@ -1144,7 +1145,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             {
                 if (finPagaOtraFicha < calculoNomina.Ficha.DatosContrato.FechaBaja.Value)
                 {
-                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                     {
                         bool mantenerFechasOriginales = esCalculoFiniquito && inicioCobroPaga.Month == calculoNomina.Ficha.DatosContrato.FechaBaja.Value.Month && inicioCobroPaga.Year == calculoNomina.Ficha.DatosContrato.FechaBaja.Value.Year && inicioCobroPaga > calculoNomina.Ficha.DatosContrato.FechaBaja.Value;
                         if (!mantenerFechasOriginales && inicioCobroPaga.Year == finPaga.Year)
@@ -1204,7 +1205,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             {
                 if (calculoNomina.Ficha.DatosContrato.FechaBaja.Value < finPaga
                     || (esCalculoFiniquito && inicioCobroPaga > finPaga && finPagaOtraFicha < calculoNomina.Ficha.DatosContrato.FechaBaja.Value
-                        && (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)))
+                        && (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)))
                 {
                     finPaga = calculoNomina.Ficha.DatosContrato.FechaBaja.Value.EndOfDay();
                 }
@@ -1417,7 +1418,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
         public decimal ObtenerDiasCotizadosParaLaPaga(CalculoNominaBase calculoNomina, bool esProrrata = false)
         {
             var diasCotizadosCalc = calculoNomina.DiasActivosPagaExtra;
-            if (this.DistribucionPagaExtra == DistribucionPagasExtra.Prorrateada)
+            if (this.DistribucionPagaExtra == DistribucionPagasExtra.AbonarMesAMes)
             {
                 decimal diasCot;
                 if (calculoNomina.HasDiasPagaExtra(this.PagaExtra, out diasCot))
@@ -1502,7 +1503,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                 // yearly bonuses forward one more year.
                 if (inicioCobroPaga.Month < calculo.FechaFin.Month && (inicioCobroPaga.Year - finPaga.Year >= 2))
                 {
-                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                     {
                         fechaInicio = fechaInicio.AddYears(1);
                     }
@@ -1519,7 +1520,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             // para la prorrata. Ese periodo tendria que incluir la ficha 2 y no la ficha 1. Para ello hacemos finPaga  hasta 1 año mas
             if (esCalculoFiniquito && calculo.FechaFin > finPaga)
             {
-                if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                 {
                     if (calculo.FechaInicio.Between(fechaInicio.AddYears(1), fechaFinMesAnterior.AddYears(1)))
                     {

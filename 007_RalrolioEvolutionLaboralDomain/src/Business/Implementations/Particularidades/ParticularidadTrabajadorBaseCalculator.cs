@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Particularidades

@@ -205,7 +205,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
                 {
                     // For PPSimulados part-time the divisor is DiasCotizados with no zero check,
                     // unlike the full-time branch.
-                    if (calculoSimulado.TipoCalculoNomina == TipoCalculoNominaEnum.PPSimulados)
+                    if (calculoSimulado.TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
                     {
                         bdgDiario = (totalDevengosIntegrantesSinPagasProrrata / calculoSimulado.DiasCotizados).Redondear();
                     }

@@ -163,7 +163,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra
                     {
                         // Only these four situations count as common illness for the split;
                         // accident periods are handled below.
-                        var periodosILT = periodosIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.EnfermedadComun || x.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || x.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || x.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39);
+                        var periodosILT = periodosIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || x.Tipo == TipoSituacionPeriodoEnum.MenstruacionIncapacitante || x.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo || x.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39);
                         foreach(var periodo in periodosILT)
                         {
                             // The as-casts give null when the calculation is not a

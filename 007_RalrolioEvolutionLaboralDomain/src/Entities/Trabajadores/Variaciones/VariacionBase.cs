@@ -6,6 +6,7 @@ using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
 {

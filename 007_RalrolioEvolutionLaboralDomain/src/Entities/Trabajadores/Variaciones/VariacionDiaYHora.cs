@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
@@ -733,7 +734,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         {
             get
             {
-                return Tipo == TipoDiaYHoraEnum.DiasAI ||
+                return Tipo == TipoDiaYHoraEnum.DiasAbstencion ||
                        Tipo == TipoDiaYHoraEnum.DiasHuelgaTotal ||
                        Tipo == TipoDiaYHoraEnum.DiasDevengadosLargo ||
                        Tipo == TipoDiaYHoraEnum.DiasTrabajadosLunesASabado ||

@@ -27,7 +27,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores.Variaciones
             this.centro = centro;
             // All checks go through one custom rule, so at most one failure is reported per
             // variation.
-            Custom(v => ValidarPorTipo(v));
+            RuleFor(v => v).Custom((v, context) =>
+            {
+                var failure = ValidarPorTipo(v);
+                if (failure != null)
+                    context.AddFailure(failure);
+            });
         }
 
         private FluentValidation.Results.ValidationFailure ValidarPorTipo(VariacionDiaYHora v)

@@ -84,8 +84,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
             // Example: 31 contributed days in a 31-day month gives 1/31 of the amount per day; 15
             // days gives 1/30. Zero contributed days yields a zero rate instead of dividing by
             // zero.
-            importeBonificacionCuotas = (calculoNominaBase.DiasCotizados != 0) ? importeBonificacionCuotas / ((calculoNominaBase.TipoCalculoNomina != TipoCalculoNominaEnum.NormaCC && calculoNominaBase.DiasCotizados == calculoNominaBase.FechaFin.EndOfMonth().Day) ? calculoNominaBase.DiasCotizados : 30) : 0;
-            var importeDiario = (calculoNominaBase.DiasCotizados != 0) ? importe / ((calculoNominaBase.TipoCalculoNomina != TipoCalculoNominaEnum.NormaCC && calculoNominaBase.DiasCotizados == calculoNominaBase.FechaFin.EndOfMonth().Day) ? calculoNominaBase.DiasCotizados : 30) : 0;
+            importeBonificacionCuotas = (calculoNominaBase.DiasCotizados != 0) ? importeBonificacionCuotas / ((calculoNominaBase.TipoCalculoNomina != TipoCalculoNominaEnum.Mensual && calculoNominaBase.DiasCotizados == calculoNominaBase.FechaFin.EndOfMonth().Day) ? calculoNominaBase.DiasCotizados : 30) : 0;
+            var importeDiario = (calculoNominaBase.DiasCotizados != 0) ? importe / ((calculoNominaBase.TipoCalculoNomina != TipoCalculoNominaEnum.Mensual && calculoNominaBase.DiasCotizados == calculoNominaBase.FechaFin.EndOfMonth().Day) ? calculoNominaBase.DiasCotizados : 30) : 0;
 
             decimal importeBonificacion;
             decimal diasCotizados = this.calculator.DiasAltaBonificados + this.calculator.DiasBajaITBonificados + this.calculator.DiasBajaEREBonificados;

@@ -1,0 +1,13 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas
+{
+    using System;
+
+    [Serializable]
+    public class NoSePuedeGenerarNominaException : Exception
+    {
+        public NoSePuedeGenerarNominaException(string message)
+            : base(message)
+        {
+        }
+    }
+}

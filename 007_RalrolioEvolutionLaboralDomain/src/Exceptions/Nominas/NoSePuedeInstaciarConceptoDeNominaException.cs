@@ -1,0 +1,13 @@
+namespace Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas
+{
+    using System;
+
+    [Serializable]
+    public class NoSePuedeInstaciarConceptoDeNominaException : Exception
+    {
+        public NoSePuedeInstaciarConceptoDeNominaException(string message)
+            : base(message)
+        {
+        }
+    }
+}
