@@ -13,6 +13,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
     using Evolution.Laboral.Domain.Enums;
     public abstract partial class CalculoNominaBase : ICalculoNomina
     {
+        private const decimal ZERO = decimal.Zero;
+
         /// <summary>
         /// The base implementation has no training contribution data, so the worker quotas below
         /// return zero unless a subclass overrides this.

@@ -279,7 +279,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             this.DiasMes = this.ObtenerDiasMes();
 
             this.TotalDomingos = DiasCalculoNominaHelper.ObtenerNumDomingosEntreFechas(datosContrato, FechaInicio, FechaFin);
-            this.TotalFestivos = DiasCalculoNominaHelper.ObtenerNumDiasFestivosCentro(datosContrato, Centro, FechaInicio, FechaFin);
+            this.TotalFestivos = DiasCalculoNominaHelper.ObtenerNumDiasFestivosCentro(datosContrato, Centro, FechaInicio, FechaFin, incluirSabados: true, incluirDomingos: false);
     		this.DiasLunesAViernes = ObtenerNumeroDiasDevengadosLunesAViernes(FechaInicio, FechaFin);
             this.DiasLunesASabado = ObtenerNumeroDiasDevengadosLunesASabado(FechaInicio, FechaFin);
             this.DiasDescanso = ObtenerDiasDescanso();

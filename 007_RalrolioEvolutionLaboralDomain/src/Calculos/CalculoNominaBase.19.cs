@@ -8,6 +8,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {
@@ -79,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // Restar los planes de pensiones que sean computables según Art 147.2 de la LGSS para el cálculo de las contingencias profesionales.
                 // Además, estos planes de pensiones deben reducir el importe de las contingencias profesionales
                 var conceptosContigenciasComunesConIncidenciaPlanesPension = ConceptosSalariales.Where(x => x.ContigenciasComunesTrabajadorOrCentro && !x.EsDescuentoTrabajadorOrCentro && x.ConceptoSalarialMaestro.PlanPensiones &&
-                    PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == ETipoAportacionPlanPension.Aportacion && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo)));
+                    PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo)));
 
                 decimal importeBCCITPPE = 0;
                 foreach (var concepto in conceptosContigenciasComunesConIncidenciaPlanesPension)

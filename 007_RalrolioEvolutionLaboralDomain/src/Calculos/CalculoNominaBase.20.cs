@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                 // With no earlier payslips at all, a simulated payslip for the
                                 // first period stands in; its DiasCotizados is divided without a
                                 // zero check.
-                                var calculoBRDSimulada = CalcularNominaSimuladaSinVariaciones((ICalculoNomina)this, primeraNominaDelPeriodo: true);
+                                var calculoBRDSimulada = CalcularNominaSimuladaSinVariaciones(this);
                                 brdCPEre = (calculoBRDSimulada.BCPNormalizada / calculoBRDSimulada.DiasCotizados).Redondear();
                             }
                         }

@@ -203,7 +203,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     {
                         if (Ficha.RazonDuplicacion != null)
                         {
-                            if (Ficha.RazonDuplicacion.Value == RazonDuplicacion.CambioDeDistribucion)
+                            if (Ficha.RazonDuplicacion.Value == RazonDuplicacionEnum.VariacionCondicionesContrato)
                             {
                                 // On a file duplicated for a change of distribution, the accrual
                                 // starts no earlier than the end of the day before the file's

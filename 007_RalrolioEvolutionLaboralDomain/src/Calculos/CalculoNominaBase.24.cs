@@ -296,7 +296,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                 // it, so a simulation that stays null is retried on each pass.
                                 if (NominaSimuladaConVariaciones == null)
                                 {
-                                    CalcularNominaSimuladaConVariaciones(this, pTieneVariacionesAnterioresDelMes: true, pCalcularLineasNomina: true, pEsCalculoBases: true);
+                                    CalcularNominaSimuladaConVariaciones(this);
                                 }
                                 if (NominaSimuladaConVariaciones != null)
                                 {

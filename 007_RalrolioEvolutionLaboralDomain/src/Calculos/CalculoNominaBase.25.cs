@@ -371,7 +371,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // before it. ModificarPeriodoVariacion then pushes the overflow into a further period.
             var alta = periodosAlta.FirstOrDefault(x => x.FechaInicio <= periodo.FechaInicio && x.FechaFin >= periodo.FechaFin);
 
-            if (alta.IsNull())
+            if (alta == null)
             {
                 alta = periodosAlta.FirstOrDefault(x =>
                 {

@@ -90,11 +90,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // in this count.
             decimal numeroDiasDevengados = DiasCalculoNominaHelper
                 .ObtenerNumeroDiasDevengadosConDistribucionJornadaYHoras(
-                    fechaDesde: desde,
-                    fechaHasta: hasta,
-                    datosCalendario: drngCal,
+                    fechaInicio: desde,
+                    fechaFin: hasta,
+                    calendario: drngCal,
                     datosContrato: Ficha.DatosContrato,
-                    diasFestivosEnConvenio: new System.Collections.Generic.List<DayOfWeek>());
+                    diasExcluir: new System.Collections.Generic.List<DayOfWeek>());
 
             if (this.AplicaAbonarProporcionDiasDescansoSemanal())
             {
@@ -109,15 +109,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
         public virtual decimal ObtenerDiasPagaSegunLaTarifa(PagaExtra pagaExtra)
         {
-            // Only daily and monthly rate types are supported; any other rate type throws. The
-            // chosen value is read with .Value, so it must be set for that rate type.
+            // Only daily and monthly rate types are supported; any other rate type throws.
             if (TipoCalculoNomina == TipoCalculoNominaEnum.Diario)
             {
-                return pagaExtra.DiasPagaExtraTarifasDiarias.Value;
+                return pagaExtra.DiasPagaExtraTarifasDiarias;
             }
             else if (TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
             {
-                return pagaExtra.DiasPagaExtraTarifasMensuales.Value;
+                return pagaExtra.DiasPagaExtraTarifasMensuales;
             }
             else
             {
@@ -211,7 +210,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                                                               x.BrutoNetoTrabajador.Value == BrutoNetoTrabajador.NM)
                                                                                    .FirstOrDefault();
 
-                ConceptoSalarialTrabajador complemento = TrabajadorFactory.CreateConceptoSalarialTrabajador().CopiarCaracteristicas(conceptoExistente, soloConceptoSalarial: true);
+                ConceptoSalarialTrabajador complemento = TrabajadorFactory.CreateConceptoSalarialTrabajador().CopiarCaracteristicas(conceptoExistente);
                 complemento.BrutoNetoTrabajador = null;
 
                 if (conceptosAsociadosANeto == null) conceptosAsociadosANeto = new List<ConceptoSalarialTrabajador>();
@@ -433,7 +432,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // The simulation is handed the earlier no-variations result, so
             // CalcularNominaSimuladaSinVariaciones should run first.
             calculoParcialConVariaciones.NominaSimuladaSinVariaciones = calculo.NominaSimuladaSinVariaciones;
-            calculoParcialConVariaciones.GenerarNomina(shouldSaveResults: false);
+            calculoParcialConVariaciones.GenerarNomina();
 
             calculo.NominaSimuladaConVariaciones = calculoParcialConVariaciones;
             if (!aplicaReduccionSalarios)

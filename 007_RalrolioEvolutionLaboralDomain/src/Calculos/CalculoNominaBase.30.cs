@@ -150,7 +150,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                                 if (prorratalbase != null)
                                 {
-                                    var conce = TrabajadorFactory.CreateConceptoSalarialTrabajador(prorratalbase.ConceptoSalarialMaestro, ClaveCalculoConceptoSalarial.W, 0.001m)
+                                    var conce = TrabajadorFactory.CreateConceptoSalarialTrabajador(prorratalbase.ConceptoSalarialMaestro, ClaveCalculoConceptoSalarial.W, 0.001m, null, null)
                                         .CopiarCaracteristicas(prorratalbase, false);
 
                                     ConceptosSalariales.Add(conce);
@@ -183,7 +183,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 if (conceptoSalarial != null)
                 {
-                    var conceptoSalarialTrabajador = TrabajadorFactory.CreateConceptoSalarialTrabajador(conceptoSalarial, ClaveCalculoConceptoSalarial.W, BrutoCotizableAtraso);
+                    var conceptoSalarialTrabajador = TrabajadorFactory.CreateConceptoSalarialTrabajador(conceptoSalarial, ClaveCalculoConceptoSalarial.W, BrutoCotizableAtraso, null, null);
                     ConceptosSalariales.Add(conceptoSalarialTrabajador);
                 }
             }

@@ -360,7 +360,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         /// </summary>
         /// <param name="dias">The dias.</param>
         /// <param name="festivos">The festivos.</param>
-        internal void AnyadirSabadosDeBaja(decimal dias, decimal festivos)
+        internal void AnyadirSabadosDeBaja(decimal dias, decimal festivos = 0)
         {
             if (this.NominaGenerada)
                 throw new InvalidOperationException(ResourceProviderFactory.TranslateLabel("NominaYaGenerado"));
@@ -374,7 +374,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         /// </summary>
         /// <param name="dias">The dias.</param>
         /// <param name="festivos">The festivos.</param>
-        internal void AnyadirDomingosDeBaja(decimal dias, decimal festivos)
+        internal void AnyadirDomingosDeBaja(decimal dias, decimal festivos = 0)
         {
             if (this.NominaGenerada)
                 throw new InvalidOperationException(ResourceProviderFactory.TranslateLabel("NominaYaGenerado"));

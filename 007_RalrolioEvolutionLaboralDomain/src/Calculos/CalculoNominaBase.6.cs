@@ -68,12 +68,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (bases != null)
             {
                 // When reported bases with a positive gross amount cover the period, every salary
-                // item is dropped. Only the back-pay increment item remains. Null bases or a zero
+                // item is dropped. Only the salarios de tramitación item remains. Null bases or a zero
                 // gross leave the items untouched.
                 if (HasBasesInformadas && BasesInformadas.ImporteBruto > 0)
                 {
                     ConceptosSalariales.Clear();
-                    BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IncrementoSalarialEnAtraso);
+                    BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.SalariosTramitacion);
                 }
             }
         }
@@ -196,7 +196,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     // item, but not its associated items. With no replaced item, the null source
                     // is passed as is.
                     var nuevoConcepto = TrabajadorFactory.CreateConceptoSalarialTrabajador(conceptoEspecial.Concepto, conceptoEspecial.Clave, conceptoEspecial.Importe, conceptoEspecial.ImporteReducido, conceptoEspecial.Formula)
-                        .CopiarCaracteristicas(conceptoRemover, copiarAsociados: false);
+                        .CopiarCaracteristicas(conceptoRemover);
 
                     // Associated items are rebuilt only when the replaced item had some. Each one
                     // is also overridden by its own special entry if there is one, so a special
@@ -221,7 +221,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                             else
                             {
                                 var nuevoConceptoAsociado = TrabajadorFactory.CreateConceptoSalarialTrabajador(variacionAsociadta.Concepto, variacionAsociadta.Clave, variacionAsociadta.Importe, variacionAsociadta.ImporteReducido, variacionAsociadta.Formula)
-                                    .CopiarCaracteristicas(asociado, copiarAsociados: false);
+                                    .CopiarCaracteristicas(asociado);
                                 nuevoConcepto.AddConceptoAsociado(nuevoConceptoAsociado);
                             }
                         }

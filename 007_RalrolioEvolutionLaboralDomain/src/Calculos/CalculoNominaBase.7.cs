@@ -41,7 +41,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // has any days.
                 bool resultado = true;
                 if (Ficha.DatosContrato.ContratoTiempoParcial &&
-                    FechaInicio.TotalDays(FechaFin) == FechaInicio.DaysInMonth()
+                    FechaInicio.TotalDays(FechaFin) == DateTime.DaysInMonth(FechaInicio.Year, FechaInicio.Month)
                     && variaciones != null)
                 {
                     resultado = !variaciones.OfType<VariacionPeriodoIT>().ToList().Any(x =>
@@ -202,9 +202,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             if (Ficha != null && Ficha.DatosIdentificacion != null)
             {
-                // FirstOrDefault is dereferenced directly, so the centre must have the agrarian
-                // employment condition configured, or this throws.
-                var condicionDeRegimenAgrario = Centro.CondicionesCalculo.FirstOrDefault(x => x.CondicionCalculo.Codigo == (int)CondicionCalculoEnum.BonificacionFomentoDelEmpleoAgrario)
+                // FirstOrDefault is dereferenced directly, so the centre must have condition 43
+                // (print the free-text job post on the payslip) configured, or this throws.
+                var condicionDeRegimenAgrario = Centro.CondicionesCalculo.FirstOrDefault(x => x.CondicionCalculo.Codigo == 43)
                                                  .IsApplied;
 
                 Nomina.PuestoTrabajo = Ficha.DatosIdentificacion.GetPuestoTrabajo(condicionDeRegimenAgrario);

@@ -212,7 +212,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // The unit amount is left at zero when there are no days, which avoids dividing by
                 // zero. For example, 450.00 over 15 days gives 30.00 per day.
                 decimal importeUnitario = this.DiasVacacionesNoDisfrutadas > decimal.Zero ? (this.ImporteVacacionesNoDisfrutadas / this.DiasVacacionesNoDisfrutadas).Redondear() : 0;
-                Concepto conceptoVacaciones = CrearConcepto(36.ToString(), "Vacaciones No Disfrutadas", this.DiasVacacionesNoDisfrutadas, importeUnitario, this.ImporteVacacionesNoDisfrutadas);
+                Concepto conceptoVacaciones = CrearConcepto(36.ToString(), "Vacaciones No Disfrutadas", this.DiasVacacionesNoDisfrutadas, importeUnitario, this.ImporteVacacionesNoDisfrutadas, 0, false, false);
                 AnyadirConceptoSeguridadSocial(conceptoVacaciones, finiquito);
 
                 decimal importeBaseCC = 0;

@@ -243,15 +243,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
         #region faltapreaviso
         /// <summary>
-        /// Adds the missing-notice line to the payslip. It does nothing when neither the worker
-        /// unemployment deduction concept nor the court-garnishment concept can be found.
+        /// Adds the missing-notice line to the payslip. It does nothing when neither missing-notice
+        /// concept, the company's nor the worker's, can be found.
         /// </summary>
         private void AnyadirConceptosFaltaPreaviso(Sueldo finiquito)
         {
             // The early return needs both lookups to be null. If either concept exists, the method
             // goes on to add the line.
-            if (ObtenerConceptoSalarialPorCodigo((int)ConceptosCalculadosEnum.DeduccionDesempleoTrabajador) == null &&
-                ObtenerConceptoSalarialPorCodigo((int)ConceptosCalculadosEnum.SequestrosJudicial) == null)
+            if (ObtenerConceptoSalarialPorCodigo((int)ConceptosNominaEnum.FaltaPreavisoFiniquitoEmpresa) == null &&
+                ObtenerConceptoSalarialPorCodigo((int)ConceptosNominaEnum.FaltaPreavisoFiniquitoTrabajador) == null)
             {
                 return;
             }

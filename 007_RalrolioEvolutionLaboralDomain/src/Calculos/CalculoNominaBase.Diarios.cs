@@ -297,7 +297,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             {
                 // The unjustified-absence pay item is added only when the record has a per-day
                 // absence value. The variation is stored either way.
-                BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.DevengosAbsentismoPaMotivosInjustificadosIndexed);
+                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.Absentismo);
             }
             this.VariacionAbsentismo = variacion;
         }
@@ -313,12 +313,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // integrated civil servants and domestic employee regimes.
             if (variacion.AnyadirIndemnizacionINSS && !this.EsCalculoNominaRegimenAgrario && !this.EsCalculoRegimenArtistas && !this.EsCalculoRegimenMarZonaGrupo && !this.AplicaFuncionariosIntegradosAyuntamientos() && !this.EsCalculoRegimenEmpleadosHogar)
             {
-                BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.DevengoIndemnizacionEnfermedadComunOAccidenteNoLaboralINSS);
+                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS);
             }
             if (variacion.AnyadirPrestacionEmpresa && !this.AplicaFuncionariosIntegradosAyuntamientos())
-                BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.DevengoPrestacionEnfermedadComunOAccidenteLaboralEmpresa);
+                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.PrestacionITEmpresa);
             // The IRPF base item is always added, whether or not any benefit item was added.
-            BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.BaseIRPFEnfermedadComunOAccidenteNoLaboral);
+            BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.GarantiaEnfermedad);
         }
 
         internal void WithMaternidadPaternidad(VariacionPeriodoIT variacion)
@@ -326,12 +326,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (!variacion.PerteneceAlCalculo(this)) throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("NoUsarVariacionXNoPerteneceCalculoNomina"));
             if (variacion.Tipo != TipoSituacionPeriodoEnum.MaternidadPaternidad) throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("NoAplicarVariacionXNoTipoMaternidadPaternidad"));
             AnyadirVariacionITAlCalculoDePrestaciones(variacion);
-            BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.BaseIRPFMaternidadPaternidad);
+            BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.GarantiaMaternidad);
             // Unlike illness, this check does not exclude the integrated civil servants or
             // domestic employee regimes.
             if (variacion.AnyadirIndemnizacionINSS && !this.EsCalculoNominaRegimenAgrario && !this.EsCalculoRegimenArtistas && !this.EsCalculoRegimenMarZonaGrupo)
             {
-                BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.DevengoIndemnizacionMaternidadPaternidadINSS);
+                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IndemnizacionMaternidadINSS);
             }
         }
 
@@ -340,12 +340,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (!variacion.PerteneceAlCalculo(this)) throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("NoUsarVariacionXNoPerteneceCalculoNomina"));
             if (variacion.Tipo != TipoSituacionPeriodoEnum.RiesgoDuranteElEmbarazo) throw new NoSePuedeGenerarNominaException(ResourceProviderFactory.TranslateLabel("NoAplicarVariacionXNoRiesgoEmbarazo"));
             AnyadirVariacionITAlCalculoDePrestaciones(variacion);
-            BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.BaseIRPFRiesgoEmbarazoYLactancia);
+            BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.GarantiaRiesgoEmbarazo);
             // The INSS item for pregnancy and breastfeeding risk is added only when requested and
             // outside the agrarian, artists and sea zone/group regimes.
             if (variacion.AnyadirIndemnizacionINSS && !this.EsCalculoNominaRegimenAgrario && !this.EsCalculoRegimenArtistas && !this.EsCalculoRegimenMarZonaGrupo)
             {
-                BuscarYAnyadirConceptoSalarialPorVariacion(ConceptosSalariales.DevengosRiesgoEmbarazoLactanciaINSS);
+                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IndemnizacionRiesgoEmbarazoINSS);
             }
 
         }

@@ -213,11 +213,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     //GESCON-9500 pagas extra con clave de cálculo
                     if (pagaExtra.ClaveCalculo.HasValue)
                     {
-                        importePagaExtraDistribuida = pagaExtra.CalcularImporte(CalculoNomina, mostrarTrazaBorrar: false);
+                        importePagaExtraDistribuida = pagaExtra.CalcularImporte(CalculoNomina);
                     }
                     else
                     {
-                        importePagaExtraDistribuida = calculador.CalcularImporte(CalculoNomina, mostrarTrazaBorrar: false);
+                        importePagaExtraDistribuida = calculador.CalcularImporte(CalculoNomina);
                     }
 
                     if (this.PagasDistribuidas == null)
@@ -265,11 +265,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 //GESCON-9500 pagas extra con clave de cálculo
                 if (pagaExtra.ClaveCalculo.HasValue)
                 {
-                    importePagaExtra = pagaExtra.CalcularImporte(CalculoNomina, mostrarTrazaBorrar: false);
+                    importePagaExtra = pagaExtra.CalcularImporte(CalculoNomina);
                 }
                 else
                 {
-                    importePagaExtra = calculador.CalcularImporte(CalculoNomina, mostrarTrazaBorrar: false);
+                    importePagaExtra = calculador.CalcularImporte(CalculoNomina);
                 }
 
                 // ImporteProrrata adds each rounded prorated share, so it can differ slightly from
@@ -351,11 +351,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             //GESCON-9500 pagas extra con clave de cálculo
             if (pagaExtra.ClaveCalculo.HasValue)
             {
-                importePagaExtra = pagaExtra.CalcularImporte(CalculoNomina, importeAnual: true);
+                importePagaExtra = pagaExtra.CalcularImporte(CalculoNomina, esImporteAnual: true);
             }
             else
             {
-                importePagaExtra = calculador.CalcularImporte(CalculoNomina, importeAnual: true);
+                importePagaExtra = calculador.CalcularImporte(CalculoNomina, esImporteAnual: true);
             }
 
             return CalculoNomina.ObtenerImportePagaExtraAplicandoVariaciones(importePagaExtra, importePagaExtra.ImporteTotal);

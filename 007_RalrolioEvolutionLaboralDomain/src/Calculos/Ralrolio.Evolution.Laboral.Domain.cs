@@ -16,7 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return decimal.Zero;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return decimal.Zero;
@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return decimal.Zero;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return decimal.Zero;
@@ -134,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return result;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return result;
@@ -158,7 +158,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return result;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return result;

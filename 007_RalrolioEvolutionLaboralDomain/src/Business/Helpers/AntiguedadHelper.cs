@@ -169,12 +169,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
                                 calculoNominaBase.Ficha.DatosConceptosSalariales.PorcentajeReduccionSalarios = null;
                                 decimal importeConcepto = conceptoCalculator.CalcularImporteConceptoPagasFiniquitos(
                                     calculoNominaBase,
-                                    conceptoPagasCalculado: null,
-                                    registrar: true,
-                                    incluirConceptosPago: false,
-                                    conceptoPagasExtra: false,
-                                    conceptoParaFiniquito: false,
-                                    fechaBaseCalculo: null) / 12;
+                                    dias: null,
+                                    finiquito: false,
+                                    pagaExtra: false) / 12;
                                 calculoNominaBase.Ficha.DatosConceptosSalariales.PorcentajeReduccionSalarios = porRed;
 
                                 if (linea.Aplicar == AplicarCategoria.T && linea.TipoCambio == TipoCambioCategoria.A)
@@ -460,8 +457,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
                 trabajadorBase,
                 ficha.DatosIdentificacion.CentroTrabajo,
                 fechaInicio,
-                fechaFin,
-                simulado: true
+                fechaFin
                 );
 
 

@@ -4,6 +4,7 @@ using Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
 {
@@ -33,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
 
             // Matches the code as a string against the numeric enum value. A code with leading
             // zeros would not match here, unlike the int.Parse comparisons used elsewhere.
-            var retencionIRPF = nomina.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)Concepto.Porcentajeaplicado).ToString())).FirstOrDefault();
+            var retencionIRPF = nomina.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionIRPFTrabajador).ToString())).FirstOrDefault();
             if (retencionIRPF != null)
                 importe = retencionIRPF.Cantidad;
 

@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
 {
@@ -27,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
             // cash pay excludes in-kind codes, is rounded, then multiplied by the percentage over
             // 100. For example, 300 - (2000 * 12 / 100) = 60. porcentajeIRPF must have a value
             // whenever any cash-pay concept exists.
-            retenciones = (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.Porcentajeaplicado).Count() > 0 ? nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.Porcentajeaplicado).FirstOrDefault().Deduccion : 0) - (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.RetribucionDineraria || int.Parse(c.Codigo) == (int)Concepto.RetribucionDinerariaReduccion1 || int.Parse(c.Codigo) == (int)Concepto.RetribucionDinerariaReduccion2).Count() > 0 ? ((nomina.ConceptosSalariales.Where(c => (int.Parse(c.Codigo) == (int)Concepto.RetribucionDineraria || int.Parse(c.Codigo) == (int)Concepto.RetribucionDinerariaReduccion1 || int.Parse(c.Codigo) == (int)Concepto.RetribucionDinerariaReduccion2) && !codigosConceptosEnEspecie.Contains(c.Codigo)).Sum(x => x.Devengo).Redondear()) * porcentajeIRPF.Value) / 100 : 0);
+            retenciones = (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.DeduccionIRPFTrabajador).Count() > 0 ? nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.DeduccionIRPFTrabajador).FirstOrDefault().Deduccion : 0) - (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.PrestacionITEmpresa || int.Parse(c.Codigo) == (int)ConceptosNominaEnum.IndemnizacionAccidenteINSS || int.Parse(c.Codigo) == (int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS).Count() > 0 ? ((nomina.ConceptosSalariales.Where(c => (int.Parse(c.Codigo) == (int)ConceptosNominaEnum.PrestacionITEmpresa || int.Parse(c.Codigo) == (int)ConceptosNominaEnum.IndemnizacionAccidenteINSS || int.Parse(c.Codigo) == (int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS) && !codigosConceptosEnEspecie.Contains(c.Codigo)).Sum(x => x.Devengo).Redondear()) * porcentajeIRPF.Value) / 100 : 0);
             if (nomina.HasFiniquito && nomina.ReciboFiniquito != null)
             {
                 // A settlement receipt adds the Deduccion of its concept 429, but only when

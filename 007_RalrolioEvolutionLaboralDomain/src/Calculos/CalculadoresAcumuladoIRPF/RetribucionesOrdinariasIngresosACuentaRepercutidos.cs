@@ -4,6 +4,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
 {
@@ -28,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
             decimal? importe = null;
             // Takes the Devengo of the first payments-on-account concept on the payslip, or 0 if
             // none is present.
-            importe = nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.IngresosACuentaRepercutidos).Count() > 0 ? nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.IngresosACuentaRepercutidos).FirstOrDefault().Devengo : 0;
+            importe = nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.DeduccionIRPFEspecieTrabajador).Count() > 0 ? nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.DeduccionIRPFEspecieTrabajador).FirstOrDefault().Devengo : 0;
 
             var importeActual = Math.Round(AcumuladoIRPF.IngresoACuentaEnEspecie.Value, 2);
 

@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
 {
@@ -25,7 +26,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
             // Importe of the applied-percentage concept minus the summed Devengo of the cash-pay
             // concepts, skipping in-kind codes. For example, 2500 - 2000 = 500. Unlike the
             // withholding calculator, the sum is not rounded before subtracting.
-            salarioBruto = (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.Porcentajeaplicado).Count() > 0 ? nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.Porcentajeaplicado).FirstOrDefault().Importe : 0) - (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)Concepto.RetribucionDineraria || int.Parse(c.Codigo) == (int)Concepto.RetribucionDinerariaReduccion1 || int.Parse(c.Codigo) == ((int)Concepto.RetribucionDinerariaReduccion2)).Count() > 0 ? nomina.ConceptosSalariales.Where(c => (int.Parse(c.Codigo) == (int)Concepto.RetribucionDineraria || int.Parse(c.Codigo) == (int)Concepto.RetribucionDinerariaReduccion1 || int.Parse(c.Codigo) == ((int)Concepto.RetribucionDinerariaReduccion2)) && !codigosConceptosEnEspecie.Contains(c.Codigo)).Sum(x=> x.Devengo) : 0);
+            salarioBruto = (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.DeduccionIRPFTrabajador).Count() > 0 ? nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.DeduccionIRPFTrabajador).FirstOrDefault().Importe : 0) - (nomina.ConceptosSalariales.Where(c => int.Parse(c.Codigo) == (int)ConceptosNominaEnum.PrestacionITEmpresa || int.Parse(c.Codigo) == (int)ConceptosNominaEnum.IndemnizacionAccidenteINSS || int.Parse(c.Codigo) == ((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS)).Count() > 0 ? nomina.ConceptosSalariales.Where(c => (int.Parse(c.Codigo) == (int)ConceptosNominaEnum.PrestacionITEmpresa || int.Parse(c.Codigo) == (int)ConceptosNominaEnum.IndemnizacionAccidenteINSS || int.Parse(c.Codigo) == ((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS)) && !codigosConceptosEnEspecie.Contains(c.Codigo)).Sum(x=> x.Devengo) : 0);
             if (nomina.HasFiniquito && nomina.ReciboFiniquito != null)
             {
                 // A settlement adds the Importe of its concept 429 on top.

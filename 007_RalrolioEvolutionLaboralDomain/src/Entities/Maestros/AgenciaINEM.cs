@@ -51,7 +51,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new AgenciaINEMValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new AgenciaINEMValidation(), this, ruleSet);
         }
     }
 }

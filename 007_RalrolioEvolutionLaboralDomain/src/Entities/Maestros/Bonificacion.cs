@@ -206,7 +206,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new BonificacionValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new BonificacionValidation(), this, ruleSet);
         }
 
         /// <summary>

@@ -36,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new LineaBonificacionValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new LineaBonificacionValidation(), this, ruleSet);
         }
     }
 }

@@ -26,7 +26,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new TipoBonificacionValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new TipoBonificacionValidation(), this, ruleSet);
         }
     }
 }

@@ -18,6 +18,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate() { return new ColectivoIncentivadoValidation().Validate(this); }
 
-        public override InternalValidationResult Validate(string ruleSet) { return new ColectivoIncentivadoValidation().Validate(this, ruleSet: ruleSet); }
+        public override InternalValidationResult Validate(string ruleSet) { return DefaultValidators.Validate(new ColectivoIncentivadoValidation(), this, ruleSet); }
     }
 }

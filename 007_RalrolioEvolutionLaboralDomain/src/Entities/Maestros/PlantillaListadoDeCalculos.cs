@@ -37,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new PlantillaListadoDeCalculosValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new PlantillaListadoDeCalculosValidation(), this, ruleSet);
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new PuestoTrabajoValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new PuestoTrabajoValidation(), this, ruleSet);
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new SituacionAplicacionValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new SituacionAplicacionValidation(), this, ruleSet);
         }
     }
 }

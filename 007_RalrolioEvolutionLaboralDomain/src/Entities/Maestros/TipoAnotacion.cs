@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         public override InternalValidationResult Validate(string ruleSet)
         {
-            return new TiposAnotacionesValidation().Validate(this, ruleSet: ruleSet);
+            return DefaultValidators.Validate(new TiposAnotacionesValidation(), this, ruleSet);
         }
 
         /// <summary>

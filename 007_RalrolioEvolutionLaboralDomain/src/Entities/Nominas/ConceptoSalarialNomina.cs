@@ -229,7 +229,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         /// consulted only when the agreement lacks the code, and only entries with EsMaestro count.
         /// The result is an empty string when nothing matches or any link is null.
         /// </summary>
-        public string CodigoCRA(Sueldo sueldo, IList<ConceptoSalarial> conceptosMaestro)
+        public string CodigoCRA(Sueldo sueldo, IList<ConceptoSalarial> conceptosMaestro = null)
         {
             string codigoCra = string.Empty;
 

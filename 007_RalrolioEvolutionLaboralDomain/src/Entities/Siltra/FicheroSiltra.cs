@@ -40,7 +40,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
         public string FileName { get; set; }
         public string Xml { get; set; }
 
-        public object WithAutorizado(AutorizadoSistemaRed autorizado)
+        public dynamic WithAutorizado(AutorizadoSistemaRed autorizado)
         {
             if (autorizado == null)
             {
@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
             return path;
         }
 
-        public object WithFileName(string fileName)
+        public dynamic WithFileName(string fileName)
         {
             if (string.IsNullOrEmpty(fileName))
             {

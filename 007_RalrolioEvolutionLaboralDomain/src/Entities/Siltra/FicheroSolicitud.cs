@@ -70,28 +70,28 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
         public abstract string GenerarXML();
 
         /// <summary>
-        /// Fluent setters return object, so a caller chaining them must cast back to the concrete
-        /// file type.
+        /// Fluent setters return the file as dynamic, so a chain goes on with the setters of the
+        /// concrete file type.
         /// </summary>
-        public object WithPeriodoDesde(DateTime periodoDesde)
+        public dynamic WithPeriodoDesde(DateTime periodoDesde)
         {
             this.PeriodoDesde = periodoDesde;
             return this;
         }
 
-        public object WithPeriodoHasta(DateTime periodoHasta)
+        public dynamic WithPeriodoHasta(DateTime periodoHasta)
         {
             this.PeriodoHasta = periodoHasta;
             return this;
         }
 
-        public virtual object WithTipoLiquidacion(TipoLiquidacionEnum tipo)
+        public virtual dynamic WithTipoLiquidacion(TipoLiquidacionEnum tipo)
         {
             this.Tipo = new TipoLiquidacion(tipo);
             return this;
         }
 
-        public object WithTipoLiquidacion(TipoLiquidacion tipo)
+        public dynamic WithTipoLiquidacion(TipoLiquidacion tipo)
         {
             if (tipo == null)
             {

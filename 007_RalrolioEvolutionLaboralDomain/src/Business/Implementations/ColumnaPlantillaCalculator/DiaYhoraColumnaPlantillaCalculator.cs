@@ -321,7 +321,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                     {
                         // The running calculation works these leave day counts out by method call
                         // rather than keeping them as stored properties.
-                        retorno = Calculo.DiasEnfermedadComun();
+                        retorno = Calculo.Variaciones.OfType<VariacionPeriodoIT>().Where(x => x.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral).Sum(x => x.EvaluarInicioDeLaBaja(Calculo).TotalDays(x.EvaluarFinDeLaBaja(Calculo)));
                     }
                     else
                     {
@@ -336,7 +336,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                 case DiaYHoraCalculoEnum.DiasDeAccidente:
                     if (Calculo != null)
                     {
-                        retorno = Calculo.DiasAccidenteLaboral();
+                        retorno = Calculo.Variaciones.OfType<VariacionPeriodoIT>().Where(x => x.Tipo == TipoSituacionPeriodoEnum.AccidenteLaboral).Sum(x => x.EvaluarInicioDeLaBaja(Calculo).TotalDays(x.EvaluarFinDeLaBaja(Calculo)));
                     }
                     else
                     {
@@ -349,7 +349,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                 case DiaYHoraCalculoEnum.DiasDeMaternidad:
                     if (Calculo != null)
                     {
-                        retorno = Calculo.DiasMaternidadPaternidad();
+                        retorno = Calculo.Variaciones.OfType<VariacionPeriodoIT>().Where(x => x.Tipo == TipoSituacionPeriodoEnum.MaternidadPaternidad).Sum(x => x.EvaluarInicioDeLaBaja(Calculo).TotalDays(x.EvaluarFinDeLaBaja(Calculo)));
                     }
                     else
                     {
@@ -362,7 +362,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                 case DiaYHoraCalculoEnum.DiasDeRiesgoEmbarazo:
                     if (Calculo != null)
                     {
-                        retorno = Calculo.DiasRiesgoEmbarazo();
+                        retorno = Calculo.Variaciones.OfType<VariacionPeriodoIT>().Where(x => x.Tipo == TipoSituacionPeriodoEnum.RiesgoDuranteElEmbarazo).Sum(x => x.EvaluarInicioDeLaBaja(Calculo).TotalDays(x.EvaluarFinDeLaBaja(Calculo)));
                     }
                     else
                     {
@@ -582,7 +582,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                         // Monthly tariffs use a fixed 360-day year, so the figure does not change
                         // between leap and non-leap years; any other tariff type takes the real
                         // length of the year that contains FechaInicio.
-                        if (Sueldo.Ficha.GetTipoCalculo() == Entities.Empresas.Tarifas.TipoCalculoPeriodoTarifa.Mensual)
+                        if (Sueldo.Ficha.GetTipoCalculo() == TipoCalculoNominaEnum.Mensual)
                         {
                             //Se calcula como 30 * 12, para hacer el mismo cálculo independientemente del año en curso.
                             //Es lo que dicen los convenios.
@@ -622,7 +622,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                     // The agreement sets two day counts for each extra pay, one for monthly
                     // tariffs and one for daily tariffs; the worker's tariff type decides which is
                     // used.
-                    if (Sueldo.Ficha.GetTipoCalculo() == Entities.Empresas.Tarifas.TipoCalculoPeriodoTarifa.Mensual)
+                    if (Sueldo.Ficha.GetTipoCalculo() == TipoCalculoNominaEnum.Mensual)
                     {
                         dias = pagaExtra.DiasPagaExtraTarifasMensuales;
                     }

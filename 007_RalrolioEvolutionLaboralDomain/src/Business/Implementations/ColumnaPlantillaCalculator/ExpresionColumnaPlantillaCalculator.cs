@@ -8,6 +8,7 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using ResourceProviders = Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlantillaCalculator
 {

@@ -82,7 +82,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                     if ((calculo.Ficha.DatosContrato != null && calculo.Ficha.DatosContrato.ContratoTiempoParcial) || !concepto.ExcluidoReduccionSalarialTrabajadorOrCentro)
                     {
                         if (ExcluidoReduccionSalarial == false)
-                            concepto.AplicarReduccionTParcial(calculo.Ficha.DatosConceptosSalariales.PorcentajeReduccionSalarios.Value, persist: false);
+                            concepto.AplicarReduccionTParcial(calculo.Ficha.DatosConceptosSalariales.PorcentajeReduccionSalarios.Value, forzarReduccion: false);
                     }
                 }
             }
@@ -281,13 +281,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             var result = NominasFactory.CrearConceptoSalarialNomina(
                 codigo: concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                 descripcion: concepto.ConceptoSalarialMaestro.Descripcion,
-                dias: decimal.One,
+                cantidad: decimal.One,
                 importe: calculado,
                 devengo: calculado,
-                descuento: decimal.Zero,
-                es_extra: false,
-                horas_extra: concepto.EsHoraExtra(),
-                distribucionPagasExtra: null,
+                deduccion: decimal.Zero,
+                isPorcentaje: false,
+                isHoraExtra: concepto.EsHoraExtra(),
+                distribucionPagaExtra: null,
                 claveCalculo: concepto.ClaveCalculo);
 
             return result;
@@ -359,12 +359,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             var result = NominasFactory.CrearConceptoSalarialNomina(
                 codigo: concepto.Codigo.ToString(),
                 descripcion: concepto.Descripcion,
-                dias: decimal.One,
+                cantidad: decimal.One,
                 importe: calculado,
                 devengo: decimal.Zero,
-                descuento: calculado,
-                es_extra: false,
-                horas_extra: concepto.EsHoraExtra());
+                deduccion: calculado,
+                isPorcentaje: false,
+                isHoraExtra: concepto.EsHoraExtra());
 
             return result;
         }
@@ -411,13 +411,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             var result = NominasFactory.CrearConceptoSalarialNomina(
                 codigo: concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                 descripcion: concepto.ConceptoSalarialMaestro.Descripcion,
-                dias: decimal.Zero,
+                cantidad: decimal.Zero,
                 importe: concepto.Importe,
                 devengo: calculado,
-                descuento: decimal.Zero,
-                es_extra: false,
-                horas_extra: concepto.EsHoraExtra(),
-                distribucionPagasExtra: null,
+                deduccion: decimal.Zero,
+                isPorcentaje: false,
+                isHoraExtra: concepto.EsHoraExtra(),
+                distribucionPagaExtra: null,
                 claveCalculo: concepto.ClaveCalculo);
 
             return result;

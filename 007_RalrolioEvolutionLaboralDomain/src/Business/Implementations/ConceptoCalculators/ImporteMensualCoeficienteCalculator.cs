@@ -87,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             // The unit value is recovered by dividing by the coefficient. A coefficient of 0 gives
             // 0 instead of a division by zero.
             return NominasFactory.CrearConceptoSalarialNomina(this.concepto.ConceptoSalarialMaestro.Codigo.ToString(),
-                this.concepto.ConceptoSalarialMaestro.Descripcion, this.Coeficiente, this.Coeficiente > 0 ? importe / this.Coeficiente : 0, importe, 0, false, this.concepto.EsHoraExtra(),claveCalculoConcepto: this.concepto.ClaveCalculo);
+                this.concepto.ConceptoSalarialMaestro.Descripcion, this.Coeficiente, this.Coeficiente > 0 ? importe / this.Coeficiente : 0, importe, 0, false, this.concepto.EsHoraExtra(), claveCalculo: this.concepto.ClaveCalculo);
         }
 
         /// <summary>

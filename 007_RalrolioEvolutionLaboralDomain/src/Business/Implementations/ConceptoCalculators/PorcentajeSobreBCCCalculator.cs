@@ -85,7 +85,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             // that call.
             return NominasFactory.CrearConceptoSalarialNomina(this.concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                 this.concepto.ConceptoSalarialMaestro.Descripcion, this.concepto.Importe, this.BaseAportacionEmpresaGeroa, importe, 
-                0, true, this.concepto.EsHoraExtra(),claveCalculoConcepto: this.concepto.ClaveCalculo);
+                0, true, this.concepto.EsHoraExtra(), claveCalculo: this.concepto.ClaveCalculo);
         }
 
         /// <summary>

@@ -53,7 +53,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             return NominasFactory.CrearConceptoSalarialNomina(this.concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                 this.concepto.ConceptoSalarialMaestro.Descripcion, this.concepto.Importe,
                 calculo.Nomina != null ? calculo.Nomina.BCC : 0, 
-                importe, 0, true, this.concepto.EsHoraExtra(),claveCalculoConcepto: this.concepto.ClaveCalculo);
+                importe, 0, true, this.concepto.EsHoraExtra(), claveCalculo: this.concepto.ClaveCalculo);
         }
 
         /// <summary>

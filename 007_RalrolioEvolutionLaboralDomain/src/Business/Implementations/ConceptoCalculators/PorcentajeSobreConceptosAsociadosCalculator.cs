@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
 
             var importe = this.CalcularImporte(calculo);
             return NominasFactory.CrearConceptoSalarialNomina(this.concepto.ConceptoSalarialMaestro.Codigo.ToString(),
-                this.concepto.ConceptoSalarialMaestro.Descripcion, this.concepto.ImporteInformado, importe, importe, 0, true, this.concepto.EsHoraExtra(),claveCalculoConcepto: this.concepto.ClaveCalculo);
+                this.concepto.ConceptoSalarialMaestro.Descripcion, this.concepto.ImporteInformado, importe, importe, 0, true, this.concepto.EsHoraExtra(), claveCalculo: this.concepto.ClaveCalculo);
         }
 
         public override decimal DoCalcularImporteConceptoPagasFiniquitos(ICalculoNomina calculo, decimal? dias = null,

@@ -53,7 +53,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             var importe = this.CalcularImporte(calculo);
             return NominasFactory.CrearConceptoSalarialNomina(this.concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                 this.concepto.ConceptoSalarialMaestro.Descripcion, this.concepto.Importe, this.concepto.Importe, importe, 0, true, 
-                this.concepto.EsHoraExtra(), claveCalculoConcepto: this.concepto.ClaveCalculo);
+                this.concepto.EsHoraExtra(), claveCalculo: this.concepto.ClaveCalculo);
         }
 
         /// <summary>

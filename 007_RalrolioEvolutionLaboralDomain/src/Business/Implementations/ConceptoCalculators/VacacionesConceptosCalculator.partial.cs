@@ -173,7 +173,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                                         decimal coeficiente = diasVariacion > 0 ? ((importeConceptoPagaExtra / diasVariacion).Redondear()) : 1;
 
                                         ConceptoSalarialNomina conceptoNomina =
-                                            NominasFactory.CrearConceptoSalarialNomina(
+                                            (ConceptoSalarialNomina)NominasFactory.CrearConceptoSalarialNomina(
                                                 concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                                                 concepto.ConceptoSalarialMaestro.Descripcion, diasVariacion,
                                                 coeficiente, importeConceptoPagaExtra, 0,
@@ -253,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                                     }
                                     decimal coeficiente = diasVariacion > 0 ? ((importeConceptoPagaExtra / diasVariacion).Redondear()) : 1;
                                     ConceptoSalarialNomina conceptoNomina =
-                                        NominasFactory.CrearConceptoSalarialNomina(
+                                        (ConceptoSalarialNomina)NominasFactory.CrearConceptoSalarialNomina(
                                             concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                                             concepto.ConceptoSalarialMaestro.Descripcion, diasVariacion,
                                             coeficiente, importeConceptoPagaExtra, 0,

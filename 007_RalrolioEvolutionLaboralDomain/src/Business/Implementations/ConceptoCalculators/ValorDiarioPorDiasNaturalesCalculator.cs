@@ -54,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             var importe = this.CalcularImporte(calculo);
             // Runs after CalcularImporte because numDiasNaturales is only set during that call.
             return NominasFactory.CrearConceptoSalarialNomina(this.concepto.ConceptoSalarialMaestro.Codigo.ToString(),
-                this.concepto.ConceptoSalarialMaestro.Descripcion, this.numDiasNaturales, this.concepto.Importe, importe, 0, false, this.concepto.EsHoraExtra(),claveCalculoConcepto: this.concepto.ClaveCalculo);
+                this.concepto.ConceptoSalarialMaestro.Descripcion, this.numDiasNaturales, this.concepto.Importe, importe, 0, false, this.concepto.EsHoraExtra(), claveCalculo: this.concepto.ClaveCalculo);
         }
 
 

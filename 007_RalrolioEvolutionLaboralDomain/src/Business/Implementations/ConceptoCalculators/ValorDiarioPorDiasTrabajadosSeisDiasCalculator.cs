@@ -63,7 +63,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             return NominasFactory.CrearConceptoSalarialNomina(
                 concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                 concepto.ConceptoSalarialMaestro.Descripcion,
-                dias, concepto.Importe, importe, 0, false, concepto.EsHoraExtra(), clave: concepto.ClaveCalculo);
+                dias, concepto.Importe, importe, 0, false, concepto.EsHoraExtra(), claveCalculo: concepto.ClaveCalculo);
         }
 
         /// <summary>

@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             return NominasFactory.CrearConceptoSalarialNomina(
                 concepto.ConceptoSalarialMaestro.Codigo.ToString(),
                 concepto.ConceptoSalarialMaestro.Descripcion,
-                numDias, concepto.Importe, importe, 0, false, concepto.EsHoraExtra(), clave: concepto.ClaveCalculo);
+                numDias, concepto.Importe, importe, 0, false, concepto.EsHoraExtra(), claveCalculo: concepto.ClaveCalculo);
         }
         public override decimal DoCalcularImporteConceptoPagasFiniquitos(ICalculoNomina calculo, decimal? dias = null, bool finiquito = false, bool vacaciones = false, bool pagaExtra = false, bool garantia = false, DateTime? diaGarantia = null)
         {

@@ -9,6 +9,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariale
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using ResourceProviders = Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCalculators
 {

@@ -48,12 +48,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             var dias = calculo.Centro.DatosCalendarios.Where(c => c.Ejercicio == fechaInicioref.Year)
                                                       .FirstOrDefault()
                                                       .ObtenerNumDiasFestivosEntreFechas(fechaInicioref, fechaFinref,
-                                                                                         domingos: true,
-                                                                                         festivosRegionales: true,
-                                                                                         festivosLocales: true,
-                                                                                         festivosAutonomicos: true,
-                                                                                         festivosNacionales: true,
-                                                                                         sabados: true);
+                                                                                         lunes: true,
+                                                                                         martes: true,
+                                                                                         miercoles: true,
+                                                                                         jueves: true,
+                                                                                         viernes: true,
+                                                                                         sabados: true,
+                                                                                         domingos: true);
 
             this.numDias = numeroDiasTrabajados + dias;
 

@@ -682,7 +682,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                         {
                             if (calculoNomina.Ficha.RazonDuplicacion.HasValue)
                             {
-                                if (calculoNomina.Ficha.RazonDuplicacion.Value == RazonDuplicacionFicha.AltaTrabajador)
+                                if (calculoNomina.Ficha.RazonDuplicacion.Value == RazonDuplicacionEnum.NuevaContratacion)
                                 {
                                     if (inicioPaga < calculoNomina.Ficha.DatosContrato.FechaAntiguedad.Value.AddDays(-1).EndOfDay())
                                     {
@@ -1433,7 +1433,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             {
                 // In a monthly payroll, a whole February of absence deducts the actual
                 // contribution days, so a 28-day month is not set against 30 days.
-                if (diasDescontados == calculoNomina.FechaInicio.DaysInMonth()) // Caso raiz 113803, trabajador rd, de baja entera en febrero
+                if (diasDescontados == DateTime.DaysInMonth(calculoNomina.FechaInicio.Year, calculoNomina.FechaInicio.Month)) // Caso raiz 113803, trabajador rd, de baja entera en febrero
                 {
                     if (calculoNomina.FechaInicio.Month == 2)
                     {
@@ -1687,7 +1687,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                     // Variations are matched to the bonus on the second and third digits of the
                     // code. A failure while matching is reported as a variation without an
                     // association.
-                    variacion = calculoNomina.ConceptosSalarialesEspeciales.FirstOrDefault(x => x.Tipo == Enums.TipoVariacionConceptoSalarialTrabajadorEnum.Concepto
+                    variacion = calculoNomina.ConceptosSalarialesEspeciales.FirstOrDefault(x => x.Tipo == TipoConceptoSalarialEnum.Concepto
                                                                                                                     && x.Concepto.IsConceptoProrrata
                                                                                                                     && x.Concepto.Codigo.ToString().SubstringSafe(1, 2) == this.PagaExtra.Codigo.ToString().SubstringSafe(1, 2));
                 }

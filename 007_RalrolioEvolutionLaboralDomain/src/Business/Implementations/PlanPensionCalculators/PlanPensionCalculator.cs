@@ -71,7 +71,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PlanPension
 
 				foreach (var tramo in calculoNominaBase.Nomina.GetTramosAlta(fechaInicio, fechaFin))
 				{
-					var cuotaBonificadaTramoAlta = calculoNominaBase.Nomina.GetCuotaBonificadaAlta(tramo.FechaInicio, tramo.FechaFin, ConceptosNominaEnum.AportacionBCCEmpresa);
+					var cuotaBonificadaTramoAlta = calculoNominaBase.Nomina.GetCuotaBonificadaAlta(tramo.FechaInicio, tramo.FechaFin, ConceptosNominaEnum.AportacionBCCEmpresa, false);
 					// The reduction in each period is the employer quota on its base, minus the
 					// quota already discounted as a bonus in that period.
 					var reduccionEnTramo = (tramo.BCC.Safe() * porcentajeContingenciasComunesEmpresa - cuotaBonificadaTramoAlta).Redondear();

@@ -130,17 +130,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
             // reaches the default and throws.
             switch (TipoImporte)
             {
-                case TipoImporte.SegunSalariostrabajador:
+                case Convenios.TipoImporte.SegunSalariostrabajador:
                     return linea.CalcularGarantiaSegunSalariosTrabajador(calculoNominaBase, variacion, diaGarantia);
-                case TipoImporte.ImporteFijoMensual:
+                case Convenios.TipoImporte.ImporteFijoMensual:
                     return linea.CalcularGarantiaImporteFijoMensual(calculoNominaBase);
-                case TipoImporte.ImporteFijoDiario:
+                case Convenios.TipoImporte.ImporteFijoDiario:
                     return linea.CalcularGarantiaImporteFijoDiario(calculoNominaBase);
-                case TipoImporte.BaseReguladora:
+                case Convenios.TipoImporte.BaseReguladora:
                     return linea.CalcularGarantiaBaseReguladora(calculoNominaBase, variacion);
-                case TipoImporte.ImporteBrutoNomina:
+                case Convenios.TipoImporte.ImporteBrutoNomina:
                     return linea.CalcularGarantiaImporteBrutoSalarial(calculoNominaBase);
-                case TipoImporte.Formula:
+                case Convenios.TipoImporte.Formula:
                     return linea.CalcularGarantiaFormula(calculoNominaBase, diaGarantia);
                 default:
                     throw new NotImplementedException(Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.TranslateLabel("NoPermitidoCalculoImporteGarantiaEstablecida"));

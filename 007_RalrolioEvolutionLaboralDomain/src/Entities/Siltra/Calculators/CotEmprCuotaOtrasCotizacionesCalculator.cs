@@ -1,6 +1,7 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -17,8 +18,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             // Company "other contributions" base summed over payslips, then over back-pay records.
             if (Nominas != null && Nominas.Count() > 0)
             {
-                var aportEmpre = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.ContingenciasComunesTCP).ToString()))).ToList();
-                var conSalSS2 = Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)TipoConceptoSalarialNomina.ContingenciasComunesIncapacidadTemporalTCP).ToString()))).ToList();
+                var aportEmpre = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()))).ToList();
+                var conSalSS2 = Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()))).ToList();
 
                 // Example: company base 1,200 minus worker IT item 200 plus minimum-base top-up 50
                 // gives 1,050, before the unpaid-leave top-up is subtracted.
@@ -32,11 +33,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             // total computed above is discarded.
             if (Atrasos != null && Atrasos.Count() > 0)
             {
-                var aportEmpreACtrPP = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.ContingenciasComunesTCP).ToString()))).ToList();
-                var aportEmpreACtrSS2 = Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)TipoConceptoSalarialNomina.ContingenciasComunesIncapacidadTemporalTCP).ToString()))).ToList();
+                var aportEmpreACtrPP = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()))).ToList();
+                var aportEmpreACtrSS2 = Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()))).ToList();
                 // Looks up a salary-concept code among company contributions; its base is
                 // subtracted together with the worker IT amount.
-                var aportEmpreACtrSS3 = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)TipoConceptoSalarialNomina.ContingenciasComunesIncapacidadTemporalTCP).ToString()))).ToList();
+                var aportEmpreACtrSS3 = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()))).ToList();
 
                 resultado = aportEmpreACtrPP.Select(c => c.Base).Sum() - (aportEmpreACtrSS2.Select(c => c.Importe).Sum() +
                     aportEmpreACtrSS3.Select(c => c.Base).Sum());
@@ -59,13 +60,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     decimal importeNomina = 0;
                     // FirstOrDefault takes only the first matching line per code; duplicates on
                     // one payslip are ignored.
-                    var conSalSS = nomina.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoSalarialNomina.ContingenciasComunesIncapacidadTemporalTCP).ToString()));
-                    var aportEmpre = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.ContingenciasComunesTCP).ToString()));
+                    var conSalSS = nomina.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()));
+                    var aportEmpre = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()));
 
-                    var conSalAE = nomina.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoSalarialNomina.ParoTCP).ToString()));
-                    var aportEmpreAE = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.ParoTCP).ToString()));
+                    var conSalAE = nomina.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionDesempleoTrabajador).ToString()));
+                    var aportEmpreAE = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString()));
 
-                    var aportEmpreAE2 = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.FormacionTCP).ToString()));
+                    var aportEmpreAE2 = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString()));
 
                     // Trainee payslips with a contribution line contribute zero here; otherwise a
                     // missing line yields zero. Example: (1,000 - 100) × 23.6/100 = 212.40.
@@ -83,9 +84,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     {
                         foreach (var bonifId in bonificaciones)
                         {
-                            var lineas = bonifId.Lineas.ToList().Where(x => x.Concepto.Codigo == ((int)TipoConceptoAportacionEmpresaNomina.ContingenciasComunesTCP).ToString() ||
-                                                        x.Concepto.Codigo == ((int)TipoConceptoAportacionEmpresaNomina.ParoTCP).ToString() ||
-                                                        x.Concepto.Codigo == ((int)TipoConceptoAportacionEmpresaNomina.FormacionTCP).ToString());
+                            var lineas = bonifId.Lineas.ToList().Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString() ||
+                                                        x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString() ||
+                                                        x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString());
 
                             if (lineas != null && lineas.Count() > 0)
                             {
@@ -132,13 +133,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 foreach (var atraso in Atrasos)
                 {
-                    var conSalSS = atraso.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoSalarialNomina.ContingenciasComunesIncapacidadTemporalTCP).ToString()));
-                    var aportEmpre = atraso.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.ContingenciasComunesTCP).ToString()));
+                    var conSalSS = atraso.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()));
+                    var aportEmpre = atraso.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()));
 
-                    var conSalAE = atraso.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoSalarialNomina.ParoTCP).ToString()));
-                    var aportEmpreAE = atraso.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.ParoTCP).ToString()));
+                    var conSalAE = atraso.ConceptosSalariales.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionDesempleoTrabajador).ToString()));
+                    var aportEmpreAE = atraso.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString()));
 
-                    var aportEmpreAE2 = atraso.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)TipoConceptoAportacionEmpresaNomina.FormacionTCP).ToString()));
+                    var aportEmpreAE2 = atraso.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString()));
 
                     // For trainees with a contribution line, its stored Aportacion is used instead
                     // of base times rate.

@@ -4,6 +4,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -28,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             decimal baseCalculada = 0;
             if (Nominas != null && Nominas.Count() > 0)
             {
-                IQueryable<ConceptoAportacionEmpresa> aportacionesEmpresa = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(ConceptoAportacionEmpresa.CUOTA_FOGASA.ToString())));
+                IQueryable<ConceptoAportacionEmpresa> aportacionesEmpresa = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())));
 
                 if (aportacionesEmpresa != null && aportacionesEmpresa.Count() > 0)
                 {
@@ -43,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // Finiquitos take their base from CUOTA_FOGASA_ACC_LABORAL, while nominas and
                 // atrasos use CUOTA_FOGASA.
-                IQueryable<ConceptoAportacionEmpresa> aportacionesEmpresa = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(ConceptoAportacionEmpresa.CUOTA_FOGASA_ACC_LABORAL.ToString())));
+                IQueryable<ConceptoAportacionEmpresa> aportacionesEmpresa = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas).ToString())));
                 if (aportacionesEmpresa != null && aportacionesEmpresa.Count() > 0)
                 {
                     baseCalculada = aportacionesEmpresa.Sum(c => c.Base);
@@ -53,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             }
             if (Atrasos != null && Atrasos.Count() > 0)
             {
-                IQueryable<ConceptoAportacionEmpresa> aportacionesEmpresa = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(ConceptoAportacionEmpresa.CUOTA_FOGASA.ToString())));
+                IQueryable<ConceptoAportacionEmpresa> aportacionesEmpresa = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())));
 
                 if (aportacionesEmpresa != null && aportacionesEmpresa.Count() > 0)
                 {
@@ -100,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 decimal porcentaje = 0;
                 // Both FOGASA codes are accepted here, so one method serves payslips, settlements
                 // and arrears.
-                var aportsEmpresa = sueldo.GetAportacionesEmpresa().Where(c => c.Codigo.Equals(ConceptoAportacionEmpresa.CUOTA_FOGASA.ToString()) || c.Codigo.Equals(ConceptoAportacionEmpresa.CUOTA_FOGASA_ACC_LABORAL.ToString()));
+                var aportsEmpresa = sueldo.GetAportacionesEmpresa().Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString()) || c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas).ToString()));
                 if (aportsEmpresa != null && aportsEmpresa.Count() > 0)
                 {
                     baseCalculada = aportsEmpresa.Select(c => c.Base).Sum();

@@ -1,6 +1,7 @@
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -41,7 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 // Concept codes are stored as text, so the enum value is converted to its integer
                 // string before comparing. A code stored with padding or another format will not
                 // match.
-                var nominaConcepto = from n in Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosSalarialesEnum.BASE_COTIZACION_FP).ToString())))
+                var nominaConcepto = from n in Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString())))
                                      select n;
 
                 //Calculamos el importe de las nominas
@@ -54,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             // share the plain FP concept.
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
-                var finiquitoConcepto = from n in Finiquitos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosSalarialesEnum.BASE_COTIZACION_FP_FIN_RIC).ToString())))
+                var finiquitoConcepto = from n in Finiquitos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajadorVacacionesNoDisfrutadas).ToString())))
                                         select n;
 
                 //Calculamos el importe de los finiquito
@@ -66,7 +67,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             // When no atraso carries the concept, the value from the earlier blocks is kept.
             if (Atrasos != null && Atrasos.Count() > 0)
             {
-                var atrasoConcepto = from n in Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosSalarialesEnum.BASE_COTIZACION_FP).ToString())))
+                var atrasoConcepto = from n in Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString())))
                                      select n;
 
                 //Calculamos el importe de los atrasos
@@ -96,12 +97,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // The worker amount is the Deduccion of the base concept, not its Importe, which
                 // is what CalcularBase uses.
-                var nominaConceptoTrabajadores = from n in Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosSalarialesEnum.BASE_COTIZACION_FP).ToString())))
+                var nominaConceptoTrabajadores = from n in Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString())))
                                                  select n;
 
                 // The employer share comes from the company contribution lines, summed by
                 // Aportacion.
-                var nominaConceptoEntidad = from n in Nominas.SelectMany(nent => nent.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosAportacionEmpresaEnum.PORCENTAJE_FORM_PROF).ToString())))
+                var nominaConceptoEntidad = from n in Nominas.SelectMany(nent => nent.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())))
                                             select n;
 
                 //Calculamos el importe de las nominas
@@ -121,10 +122,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // Finiquitos use the FIN_RIC variants for both the worker concept and the employer
                 // contribution.
-                var finiquitoConceptoTrabajadores = from n in Finiquitos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosSalarialesEnum.BASE_COTIZACION_FP_FIN_RIC).ToString())))
+                var finiquitoConceptoTrabajadores = from n in Finiquitos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajadorVacacionesNoDisfrutadas).ToString())))
                                                     select n;
 
-                var finiquitoConceptoEntidad = from n in Finiquitos.SelectMany(nent => nent.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosAportacionEmpresaEnum.PORCENTAJE_FORM_PROF_FIN_RIC).ToString())))
+                var finiquitoConceptoEntidad = from n in Finiquitos.SelectMany(nent => nent.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresaVacacionesNoDisfrutadas).ToString())))
                                                select n;
 
                 //Calculamos el importe de los finiquitos
@@ -141,10 +142,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // Atrasos use the same codes as nominas, so they are told apart only by the
                 // collection they are read from.
-                var atrasoConceptoTrabajadores = from n in Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosSalarialesEnum.BASE_COTIZACION_FP).ToString())))
+                var atrasoConceptoTrabajadores = from n in Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString())))
                                                  select n;
 
-                var atrasoConceptoEntidad = from n in Atrasos.SelectMany(nent => nent.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosAportacionEmpresaEnum.PORCENTAJE_FORM_PROF).ToString())))
+                var atrasoConceptoEntidad = from n in Atrasos.SelectMany(nent => nent.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())))
                                             select n;
 
                 //Calculamos el importe de los atrasos

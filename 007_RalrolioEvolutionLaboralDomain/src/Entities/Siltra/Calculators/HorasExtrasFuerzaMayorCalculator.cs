@@ -4,6 +4,7 @@ using System.Linq.Expressions;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators {
     /// <summary>
@@ -31,7 +32,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators {
                 // Only employer contribution lines whose code matches the force majeure overtime
                 // enum name count. Lines with any other code are ignored.
                 var ceasNominas = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c =>
-                                c.Codigo.Equals(ConceptoAportacionEmpresaEnum.CotizacionEmpresaHorasExtrasFuerzaMayor.ToString())));
+                                c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraEstructuralesEmpresa).ToString())));
 
                 if (ceasNominas != null && ceasNominas.Count() > 0) {
                     Base = ceasNominas.Sum(c => c.Base);
@@ -42,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators {
             // payslips 300 plus arrears 50 gives 350.
             if (Atrasos != null && Atrasos.Count() > 0) {
                 var ceasNominas = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c =>
-                               c.Codigo.Equals(ConceptoAportacionEmpresaEnum.CotizacionEmpresaHorasExtrasFuerzaMayor.ToString())));
+                               c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraEstructuralesEmpresa).ToString())));
 
                 if (ceasNominas != null && ceasNominas.Count() > 0) {
                     Base += ceasNominas.Sum(c => c.Base);
@@ -67,12 +68,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators {
              // The worker side comes from salary concepts that carry the worker force majeure
              // overtime code, summing their Deduccion.
              var csnotFMayorNominas = this.Nominas.SelectMany(n => n.ConceptosSalariales.Where(c =>
-                        c.Codigo.Equals(ConceptoSalarialNominaEnum.ImporteTrabajadorHorasExtrasFuerzaMayor.ToString())));
+                        c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador).ToString())));
                 
             // The employer side comes from employer contribution lines with the same code as the
             // base, summing Aportacion rather than Base.
             var ceasNominas = this.Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c =>
-                                        c.Codigo.Equals(ConceptoAportacionEmpresaEnum.CotizacionEmpresaHorasExtrasFuerzaMayor.ToString())));
+                                        c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraEstructuralesEmpresa).ToString())));
 
             if (csnotFMayorNominas != null && csnotFMayorNominas.Count() > 0)
                 ImporteTrabajador = csnotFMayorNominas.Sum(c => c.Deduccion);
@@ -85,9 +86,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators {
          // point.
          if (Atrasos != null && Atrasos.Count() > 0) {
                 var csnotFMayorNominas = Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c =>
-                               c.Codigo.Equals(ConceptoSalarialNominaEnum.ImporteTrabajadorHorasExtrasFuerzaMayor.ToString())));
+                               c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador).ToString())));
                 var ceasNominas = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c =>
-                               c.Codigo.Equals(ConceptoAportacionEmpresaEnum.CotizacionEmpresaHorasExtrasFuerzaMayor.ToString())));
+                               c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraEstructuralesEmpresa).ToString())));
 
                 if (csnotFMayorNominas != null && csnotFMayorNominas.Count() > 0)
                     ImporteTrabajador += csnotFMayorNominas.Sum(c => c.Deduccion);

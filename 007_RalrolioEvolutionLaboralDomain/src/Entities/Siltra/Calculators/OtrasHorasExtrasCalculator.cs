@@ -1,5 +1,6 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -28,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 // Codes are compared with the enum member name as text, so renaming the enum
                 // member changes which rows match.
                 System.Linq.IQueryable<ConceptoAportacionEmpresa> empresa =
-                       Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(TipoConceptoCotizacionEmpresaEnum.Conceptos_de_recaudación_conjunta.ToString()))).AsQueryable();
+                       Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraNormalesEmpresa).ToString()))).AsQueryable();
 
                 // The Count check skips Sum on an empty set, so a source with no matches leaves
                 // the total unchanged rather than adding anything.
@@ -45,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             if (Atrasos != null && Atrasos.Count() > 0)
             {
                 System.Linq.IQueryable<ConceptoAportacionEmpresa> empresa =
-                        Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(TipoConceptoCotizacionEmpresaEnum.Conceptos_de_recaudación_conjunta.ToString()))).AsQueryable();
+                        Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraNormalesEmpresa).ToString()))).AsQueryable();
 
                 if (empresa != null && empresa.Count() > 0)
                 {
@@ -68,9 +69,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             if (this.Nominas != null && this.Nominas.Count() > 0)
             {
                 System.Linq.IQueryable<ConceptoSalarialNomina> trabajador =
-                        Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(TipoConceptoSalarialEnum.Horas_Extras_no_Estructurales.ToString()))).AsQueryable();
+                        Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador).ToString()))).AsQueryable();
                 System.Linq.IQueryable<ConceptoAportacionEmpresa> empresa =
-                       Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(TipoConceptoCotizacionEmpresaEnum.Conceptos_de_recaudación_conjunta.ToString()))).AsQueryable();
+                       Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraNormalesEmpresa).ToString()))).AsQueryable();
 
 
                 if (trabajador != null && trabajador.Count() > 0)
@@ -91,9 +92,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 // Back-pay records use the same codes and fields as regular payrolls, so both
                 // sources add into the same two totals.
                 System.Linq.IQueryable<ConceptoSalarialNomina> trabajador =
-                        Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(TipoConceptoSalarialEnum.Horas_Extras_no_Estructurales.ToString()))).AsQueryable();
+                        Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador).ToString()))).AsQueryable();
                 System.Linq.IQueryable<ConceptoAportacionEmpresa> empresa =
-                        Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(TipoConceptoCotizacionEmpresaEnum.Conceptos_de_recaudación_conjunta.ToString()))).AsQueryable();
+                        Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionHorasExtraNormalesEmpresa).ToString()))).AsQueryable();
 
                 if (trabajador != null && trabajador.Count() > 0)
                 {

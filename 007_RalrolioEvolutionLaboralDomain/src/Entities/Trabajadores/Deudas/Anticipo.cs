@@ -144,7 +144,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
             if (sueldo as ReciboPagaExtra != null)
             {
                 return NominasFactory.CrearConceptoSalarialNomina(ConceptosNominaEnum.AnticiposPagaExtra.GetIntValue().ToString(), ResourceProviderFactory.TranslateLabel(ConceptosNominaEnum.AnticiposPagaExtra.ToString()), 1, descuento.Importe, 0,
-                                                                descuento.Importe);
+                                                                descuento.Importe, false, false);
             }
 
             return base.CrearConcepto(sueldo, descuento, calculo);

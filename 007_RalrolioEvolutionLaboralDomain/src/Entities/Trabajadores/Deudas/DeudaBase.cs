@@ -163,7 +163,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
             }
 
             return NominasFactory.CrearConceptoSalarialNomina(Concepto.Codigo.ToString(), Concepto.Descripcion, 1, descuento.Importe, 0,
-                                                              descuento.Importe);
+                                                              descuento.Importe, false, false);
         }
 
         /// <summary>

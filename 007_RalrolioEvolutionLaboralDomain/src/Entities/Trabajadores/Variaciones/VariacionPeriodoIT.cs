@@ -1105,7 +1105,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
 
                     diasindemnizacion75 = calculo.GetDiasEreParcialTrabajado(diasindemnizacion75, inicio, fin, null);
 
-                    var diasReales = periodo.FechaInicio.TotalDays(periodo.FechaFin);
+                    decimal diasReales = periodo.FechaInicio.TotalDays(periodo.FechaFin);
                     diasReales = calculo.GetDiasEreParcialTrabajado(diasReales, periodo.FechaInicio, periodo.FechaFin, null);
                                         
                     if (diasindemnizacion75 > default(decimal))

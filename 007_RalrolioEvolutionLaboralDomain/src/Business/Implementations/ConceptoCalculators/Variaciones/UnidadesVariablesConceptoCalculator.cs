@@ -74,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                 decimal.Zero,
                 false,
                 concepto.EsHoraExtra(),
-                claveDeCalculo: concepto.ClaveCalculo);
+                claveCalculo: concepto.ClaveCalculo);
         }
 
         /// <summary>

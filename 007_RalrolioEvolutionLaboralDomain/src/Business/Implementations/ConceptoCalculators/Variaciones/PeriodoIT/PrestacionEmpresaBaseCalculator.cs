@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             // The whole amount is earned; the deduction is always zero.
             var devengo = importe;
             return NominasFactory.CrearConceptoSalarialNomina(concepto.Codigo.ToString(), concepto.Descripcion, canitdad, importe, devengo,
-                decimal.Zero, esAtrasos: false, esHoraExtra: concepto.EsHoraExtra());
+                decimal.Zero, isPorcentaje: false, isHoraExtra: concepto.EsHoraExtra());
         }
     }
 }
