@@ -383,5 +383,53 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         CotizacionFuncionarios = 661,
         [EnumMember]
         ReduccionCCCITTrabajadores62Anyos = 662,
+
+        // Concepts of the civil servants' payroll and of settlements that the automatic
+        // garnishment reads but this version's concept masters do not hold: their codes lie
+        // outside the masters' range, so they match no payslip line.
+        [EnumMember]
+        EmbargoIRPF = 10001,
+        [EnumMember]
+        EmbargoMuface = 10002,
+        [EnumMember]
+        EmbargoMUGECO = 10003,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadAltoCargo = 10004,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadAltoCargoPDI = 10005,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadAltoCargoJAS = 10006,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadGeneralFuncionarios = 10007,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadGeneralFuncionarios2005 = 10008,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadOtrosFuncionarios = 10009,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadOtrosFuncionariosPDI = 10010,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadOtrosFuncionariosJAS = 10011,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadGeneralVictimasTemporada = 10012,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadGeneralVictimasTemporadaPDI = 10013,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadGeneralVictimasTemporadaJAS = 10014,
+        [EnumMember]
+        ImportaPactadoDescontarNominaMutualidadNuclReg = 10015,
+        [EnumMember]
+        IndemnizacionImporteSalarioSegunObjetivosImporte = 10016,
+        [EnumMember]
+        IndemnizacionImporteLIMEImporte = 10017,
+        [EnumMember]
+        IndemnizacionOtrosConceptosExentos = 10018,
+        [EnumMember]
+        CoeficienteAdicionalIRPFFiniquito = 10019,
+        [EnumMember]
+        GratificacionExtraordinaria = 10020,
+        [EnumMember]
+        IncrementoDietasExentas = 10021,
+        [EnumMember]
+        IncrementoDietasNoExentas = 10022,
     }
 }

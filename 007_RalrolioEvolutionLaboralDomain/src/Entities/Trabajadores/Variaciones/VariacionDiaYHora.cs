@@ -471,10 +471,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                                 // Same hourly-minimum rule as in ModificarTramo, applied first to
                                 // the common base and then to the professional base.
                                 if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && horasTrabajadasConHuelgaParcial.RedondearCeiling() > 0 && BCCTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.LimiteGrupoTarifa.MinimoHora || horasTrabajadasConHuelgaParcial.RedondearCeiling() == 0)
-                                    horasTrabajadasConHuelgaParcial = (BCCTotalEreParcialDevengado / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).Truncate();
+                                    horasTrabajadasConHuelgaParcial = (BCCTotalEreParcialDevengado / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
 
                                 if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > decimal.Zero && horasTrabajadasConHuelgaParcial.RedondearCeiling() > decimal.Zero && BCPTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() || horasTrabajadasConHuelgaParcial.RedondearCeiling() == decimal.Zero)
-                                    horasTrabajadasConHuelgaParcial = (BCPTotalEreParcialDevengado / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).Truncate();
+                                    horasTrabajadasConHuelgaParcial = (BCPTotalEreParcialDevengado / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).TruncateDecimal();
                             }
                         }
                         else
@@ -604,7 +604,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                 // meets the minimum. Example: BCC 600 with minimum 10 per hour gives 60 hours. The
                 // || binds loosest, so zero hours always triggers the recalculation.
                 if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && horasTrabajadas.RedondearCeiling() > 0 && ((tramo.BCC.Safe() / horasTrabajadas.RedondearCeiling()) < (decimal)calculo.LimiteGrupoTarifa.MinimoHora) || horasTrabajadas.RedondearCeiling() == 0)
-                    horasTrabajadas = (tramo.BCC.Safe() / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).Truncate();
+                    horasTrabajadas = (tramo.BCC.Safe() / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
 
             }
 

@@ -1283,12 +1283,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                         if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH1 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.LimiteGrupoTarifa.MinimoHora
                             || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0)
                         {
-                            baseHorasMes = (baseH1 / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).Truncate();
+                            baseHorasMes = (baseH1 / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
                         }
                         if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > 0 && DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH3 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()
                                         || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0)
                         {
-                            baseHorasMes = (baseH3 / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).Truncate();
+                            baseHorasMes = (baseH3 / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).TruncateDecimal();
                         }
                     }
                     else
