@@ -1,19 +1,11 @@
-using Ralrolio.Core.Application.Utils;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Utils;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Entities.TiposDatos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ElementosComunes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ModelosAEAT;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.TablasCotizaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Services.Nominas.Funcionario;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Variaciones;
 using System;
 using System.Linq;
 
@@ -78,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                 // With no earlier payslips at all, a simulated payslip for the
                                 // first period stands in; its DiasCotizados is divided without a
                                 // zero check.
-                                var calculoBRDSimulada = CalcularNominaSimuladaSinVariaciones((ICalculoNomina)this, primeraNominaDelPeriodo: true);
+                                var calculoBRDSimulada = CalcularNominaSimuladaSinVariaciones(this);
                                 brdCPEre = (calculoBRDSimulada.BCPNormalizada / calculoBRDSimulada.DiasCotizados).Redondear();
                             }
                         }

@@ -3,42 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Cp;
-using Ralrolio.Core.Domain.Services;
-using Ralrolio.Core.Infrastructure.Log;
-using Ralrolio.Core.Infraestructure.Extension;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Domain.Entities.Cp;
-using Ralrolio.Evolution.Domain.Services;
-using Ralrolio.Evolution.Laboral.Business.Application.Concretos;
-using Ralrolio.Evolution.Laboral.Business.Application.Exceptions;
-using Ralrolio.Evolution.Laboral.Business.Reporting.Reports;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Data.Queries.Implementation;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cp.Fiscalidad;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cp.InformacionAdicional;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cp.Seguridad_Social;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cp.Seguridad_Social.Informe;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Bonificaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales.Bases;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.EdicionParcial;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.EntidadArchivo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.EntidadArchivo.Historico;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.EntidadArchivo.Maestro;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PlanesPensionDescuento;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.SimulacionCalculoNomina;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Specification;
 using ClaveCalculoPagaExtra = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra.ClaveCalculo;
 using DateTime = System.DateTime;
 
@@ -395,7 +371,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // before it. ModificarPeriodoVariacion then pushes the overflow into a further period.
             var alta = periodosAlta.FirstOrDefault(x => x.FechaInicio <= periodo.FechaInicio && x.FechaFin >= periodo.FechaFin);
 
-            if (alta.IsNull())
+            if (alta == null)
             {
                 alta = periodosAlta.FirstOrDefault(x =>
                 {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Services.EntityService;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
@@ -9,8 +8,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Services;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.CalculosNomina;
 using FluentValidation.Results;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
@@ -246,15 +243,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
         #region faltapreaviso
         /// <summary>
-        /// Adds the missing-notice line to the payslip. It does nothing when neither the worker
-        /// unemployment deduction concept nor the court-garnishment concept can be found.
+        /// Adds the missing-notice line to the payslip. It does nothing when neither missing-notice
+        /// concept, the company's nor the worker's, can be found.
         /// </summary>
         private void AnyadirConceptosFaltaPreaviso(Sueldo finiquito)
         {
             // The early return needs both lookups to be null. If either concept exists, the method
             // goes on to add the line.
-            if (ObtenerConceptoSalarialPorCodigo((int)ConceptosCalculadosEnum.DeduccionDesempleoTrabajador) == null &&
-                ObtenerConceptoSalarialPorCodigo((int)ConceptosCalculadosEnum.SequestrosJudicial) == null)
+            if (ObtenerConceptoSalarialPorCodigo((int)ConceptosNominaEnum.FaltaPreavisoFiniquitoEmpresa) == null &&
+                ObtenerConceptoSalarialPorCodigo((int)ConceptosNominaEnum.FaltaPreavisoFiniquitoTrabajador) == null)
             {
                 return;
             }

@@ -1,8 +1,8 @@
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
-using Ralrolio.Core.Infraestructure.Validation.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using System.Globalization;
+using FluentValidation;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Validation.Profesionales
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using System;
 using Ralrolio.Core.Infraestructure.Validation;
@@ -164,7 +163,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
             }
 
             return NominasFactory.CrearConceptoSalarialNomina(Concepto.Codigo.ToString(), Concepto.Descripcion, 1, descuento.Importe, 0,
-                                                              descuento.Importe);
+                                                              descuento.Importe, false, false);
         }
 
         /// <summary>

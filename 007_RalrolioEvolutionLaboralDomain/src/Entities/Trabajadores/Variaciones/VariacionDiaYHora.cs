@@ -8,24 +8,15 @@ using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Domain.Entities.Centros;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Modulos;
-using Ralrolio.Evolution.Domain.Entities.Organizaciones;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Tramos;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Core.Infraestructure.Validation.Aspects;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Organizaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
 {
@@ -174,6 +165,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
             }
 
             return false;
+        }
+
+        public override InternalValidationResult Validar()
+        {
+            throw new NotSupportedException();
         }
 
         public override void Aplicar(CalculoNominaBase calculo)
@@ -475,10 +471,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                                 // Same hourly-minimum rule as in ModificarTramo, applied first to
                                 // the common base and then to the professional base.
                                 if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && horasTrabajadasConHuelgaParcial.RedondearCeiling() > 0 && BCCTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.LimiteGrupoTarifa.MinimoHora || horasTrabajadasConHuelgaParcial.RedondearCeiling() == 0)
-                                    horasTrabajadasConHuelgaParcial = (BCCTotalEreParcialDevengado / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).Truncate();
+                                    horasTrabajadasConHuelgaParcial = (BCCTotalEreParcialDevengado / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
 
                                 if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > decimal.Zero && horasTrabajadasConHuelgaParcial.RedondearCeiling() > decimal.Zero && BCPTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() || horasTrabajadasConHuelgaParcial.RedondearCeiling() == decimal.Zero)
-                                    horasTrabajadasConHuelgaParcial = (BCPTotalEreParcialDevengado / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).Truncate();
+                                    horasTrabajadasConHuelgaParcial = (BCPTotalEreParcialDevengado / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).TruncateDecimal();
                             }
                         }
                         else
@@ -608,7 +604,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                 // meets the minimum. Example: BCC 600 with minimum 10 per hour gives 60 hours. The
                 // || binds loosest, so zero hours always triggers the recalculation.
                 if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && horasTrabajadas.RedondearCeiling() > 0 && ((tramo.BCC.Safe() / horasTrabajadas.RedondearCeiling()) < (decimal)calculo.LimiteGrupoTarifa.MinimoHora) || horasTrabajadas.RedondearCeiling() == 0)
-                    horasTrabajadas = (tramo.BCC.Safe() / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).Truncate();
+                    horasTrabajadas = (tramo.BCC.Safe() / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
 
             }
 
@@ -738,7 +734,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         {
             get
             {
-                return Tipo == TipoDiaYHoraEnum.DiasAI ||
+                return Tipo == TipoDiaYHoraEnum.DiasAbstencion ||
                        Tipo == TipoDiaYHoraEnum.DiasHuelgaTotal ||
                        Tipo == TipoDiaYHoraEnum.DiasDevengadosLargo ||
                        Tipo == TipoDiaYHoraEnum.DiasTrabajadosLunesASabado ||
