@@ -1,4 +1,14 @@
+using System;
+using System.Runtime.Serialization;
+
 namespace Ralrolio.Core.Application.Dto.Base
 {
-    public abstract class BaseDto { }
+    /// <summary>
+    /// A DTO with an integer key.
+    /// </summary>
+    [DataContract]
+    [Serializable]
+    public abstract class BaseDto : BaseDtoWithTypeId<int>
+    {
+    }
 }
