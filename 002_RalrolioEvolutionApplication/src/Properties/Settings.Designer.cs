@@ -12,7 +12,7 @@ namespace Ralrolio.Evolution.Application.Properties {
         [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
-        [global::System.Configuration.DefaultSettingValueAttribute("https://www.modulos.example/ws/modulos.asmx")]
+        [global::System.Configuration.DefaultSettingValueAttribute("http://localhost:8734/ws/modulos.asmx")]
         public string Ralrolio_Evolution_Application_WSModulos_Modulos => ((string)(this["Ralrolio_Evolution_Application_WSModulos_Modulos"]));
     }
 }
