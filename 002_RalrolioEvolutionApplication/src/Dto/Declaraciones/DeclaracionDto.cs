@@ -515,6 +515,11 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
             }
         }
 
+        /// <summary>
+        /// The tax id of whoever files the return, whose certificate signs the filing.
+        /// </summary>
+        public string CifPresentador { get; set; }
+
         #endregion
 
         #region Métodos públicos

@@ -19,6 +19,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
     using Ralrolio.Evolution.Application.Dto.Empresas.EjerciciosFiscales;
     using Ralrolio.Evolution.Application.Dto.Maestros;
     using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
+    using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
     using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
     using Ralrolio.Evolution.Domain.Entities.Bancos;
     using Ralrolio.Evolution.Domain.Entities.Empresas;

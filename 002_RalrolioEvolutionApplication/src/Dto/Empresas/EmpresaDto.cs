@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Evolution.Application.Dto.AsesorDesk;
+using Ralrolio.Evolution.Application.Dto.Empresas.EjerciciosFiscales;
+using Ralrolio.Evolution.Domain.Entities.Empresas;
+
+namespace Ralrolio.Evolution.Application.Dto.Empresas
+{
+    /// <summary>
+    /// A company with its tax address, fiscal years, logo and signature.
+    /// </summary>
+    [MapFrom(typeof(Empresa))]
+    public class EmpresaDto : PersonaDto
+    {
+        public string Codigo { get; set; }
+
+        public string NombreEmpresa { get; set; }
+
+        public string RazonSocial { get; set; }
+
+        /// <summary>
+        /// A natural person (NIF or NIE) rather than a legal one.
+        /// </summary>
+        public bool EsPersonaFisica { get; set; }
+
+        public DomicilioDto DomicilioFiscal { get; set; }
+
+        public IList<EjercicioFiscalDto> EjerciciosFiscales { get; set; }
+
+        public FileDto Logo { get; set; }
+
+        public FileDto Firma { get; set; }
+
+        public ParametrizacionAsesorDeskDto ParametrizacionAsesorDesk { get; set; }
+
+        /// <summary>
+        /// The name as a legal entity: the company name of a legal person, the full name of a
+        /// natural one.
+        /// </summary>
+        public string GetRazonSocialPersonaJuridica()
+        {
+            return EsPersonaFisica ? NombreCompleto : RazonSocial;
+        }
+    }
+}
