@@ -1,29 +1,11 @@
-using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Application.Dto.Clientes;
 
 namespace Ralrolio.Evolution.Application.Dto.Maestros
 {
     /// <summary>
-    /// A supplier as the lists show it: its references as text.
+    /// A supplier as the lists show it; it adds nothing to TerceroListDto.
     /// </summary>
-    [MapFrom(typeof(Proveedor))]
-    public class ProveedorListDto : BaseDto
+    public class ProveedorListDto : TerceroListDto
     {
-        public string Codigo { get; set; }
-
-        public string NifCif { get; set; }
-
-        public string Nombre { get; set; }
-
-        public string NombreComercial { get; set; }
-
-        public string Cuenta { get; set; }
-
-        public string Estado { get; set; }
-
-        public string IdentificacionFiscal { get; set; }
-
-        public string Pais { get; set; }
     }
 }

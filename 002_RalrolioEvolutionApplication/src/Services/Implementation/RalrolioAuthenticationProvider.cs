@@ -10,7 +10,7 @@ using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Application.Services.Implementation
 {
-    public class RalrolioAuthenticationProvider : AuthenticationProvider<RalrolioUser, Empresa, RalrolioUserDto, EmpresaDto, RalrolioPermission, RalrolioPermissionDto, RalrolioRole, RalrolioRoleDto>, IRalrolioAuthenticationProvider
+    public class RalrolioAuthenticationProvider : AuthenticationProvider<RalrolioUser, Empresa, RalrolioUserDto, EmpresaSelectableDto, RalrolioPermission, RalrolioPermissionDto, RalrolioRole, RalrolioRoleDto>, IRalrolioAuthenticationProvider
     {
         public RalrolioAuthenticationProvider(IRepositoryFactory repoFactory, ISuperAdminProvider<RalrolioUser, RalrolioRole, RalrolioPermission, Empresa> superAdminProvider)
             : base(repoFactory, superAdminProvider)
@@ -20,7 +20,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
         /// <summary>
         /// Only changes the in-memory user DTO returned by GetCurrentUser; nothing is persisted.
         /// </summary>
-        public void SetCurrentUserSelectedEmpresa(EmpresaDto ambit)
+        public void SetCurrentUserSelectedEmpresa(EmpresaSelectableDto ambit)
         {
             RalrolioUserDto currentUser = GetCurrentUser();
             // Compares by reference unless EmpresaDto overrides equality, so an equal but distinct

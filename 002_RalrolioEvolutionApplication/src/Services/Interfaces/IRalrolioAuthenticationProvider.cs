@@ -9,7 +9,7 @@ using Ralrolio.Evolution.Domain.Entities.Empresas;
 namespace Ralrolio.Evolution.Application.Services.Interfaces
 {
     public interface IRalrolioAuthenticationProvider :
-        IAuthenticationProvider<RalrolioUser, Empresa, RalrolioUserDto, EmpresaDto,
+        IAuthenticationProvider<RalrolioUser, Empresa, RalrolioUserDto, EmpresaSelectableDto,
               RalrolioPermission, RalrolioPermissionDto, RalrolioRole, RalrolioRoleDto>,
         IDbContextScoped
     {
@@ -18,6 +18,6 @@ namespace Ralrolio.Evolution.Application.Services.Interfaces
         /// of the provider.
         /// </summary>
         [NotScoped]
-        void SetCurrentUserSelectedEmpresa(EmpresaDto ambit);
+        void SetCurrentUserSelectedEmpresa(EmpresaSelectableDto ambit);
     }
 }

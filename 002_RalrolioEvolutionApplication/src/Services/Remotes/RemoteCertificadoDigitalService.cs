@@ -21,9 +21,9 @@ namespace Ralrolio.Evolution.Application.Services.Remotes
         }
 
         #region ICertificadoDigitalService members
-        public void EliminarCertificadoDigital(CertificadoDto certificado)
+        public string EliminarCertificadoDigital(CertificadoDto certificado)
         {
-            Invoke<ICertificadoDigitalService>(p => p.EliminarCertificadoDigital(certificado));
+            return Invoke<ICertificadoDigitalService, string>(p => p.EliminarCertificadoDigital(certificado));
         }
 
         public IList<CertificadoDto> GetCertificados(RalrolioUserDto user)

@@ -2,6 +2,8 @@ using Ralrolio.Evolution.WCF.Client;
 using System.Collections.Generic;
 using System.ServiceModel;
 using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Application.Dto.Empresas.EjerciciosFiscales;
 using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Authentication;
@@ -43,6 +45,10 @@ namespace Ralrolio.Evolution.Application.Services.Remotes
 		public void SetSelectedEmpresa(RalrolioUserDto userDto)
 		{
 			Invoke<IRalrolioUserService>(p => p.SetSelectedEmpresa(userDto));
+		}
+		public EjercicioFiscalDto GetEjercicioFiscalConAsiento(EmpresaDto empresa)
+		{
+			return Invoke<IRalrolioUserService, EjercicioFiscalDto>(p => p.GetEjercicioFiscalConAsiento(empresa));
 		}
 		public bool UsernameExists(string username)
 		{

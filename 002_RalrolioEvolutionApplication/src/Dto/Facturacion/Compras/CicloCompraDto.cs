@@ -11,11 +11,12 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Runtime.Serialization;
-using Dto = Ralrolio.Evolution.Application.Resources.Dto.Facturacion.CicloCompraDto;
 using System;
 
 namespace Ralrolio.Evolution.Application.Dto.Facturacion.Compras
 {
+    using Dto = Ralrolio.Evolution.Application.Resources.Dto.Facturacion.CicloCompraDto;
+
     #region Referencias
 
     #endregion Referencias

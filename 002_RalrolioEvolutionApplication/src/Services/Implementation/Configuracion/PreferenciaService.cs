@@ -97,7 +97,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Configuracion
             return toRet;
         }
 
-        public PreferenciaDto GetPreferenciasDeEmpresa(EmpresaDto empresa)
+        public PreferenciaDto GetPreferenciasDeEmpresa(EmpresaSelectableDto empresa, string userMail = null)
         {
             // A missing or unsaved company falls back to the common preferences.
             if (empresa==null || empresa.IsNew) return GetPreferenciasComun();
@@ -106,7 +106,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Configuracion
             return toRet;
         }
 
-        public PreferenciaDto GetPreferenciasDeEmpresa(int? empresaId = null)
+        public PreferenciaDto GetPreferenciasDeEmpresa(int? empresaId = null, string userMail = null)
         {
             if (empresaId == null) return GetPreferenciasComun();
             CifradoHelper cifradoHelper = new CifradoHelper();

@@ -420,6 +420,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 		} 
 
 
+		public IList<EmpresaDto> GetEmpresasByNifCif(string nifcif, int? idToExclude = null)
+		{
+			return RepositoryFactory.GetAllMatching(Domain.Specifications.EmpresaSpecification.GetEmpresasByNifCif(nifcif, idToExclude)).ProjectedAsCollection<Empresa, EmpresaDto>(TypeAdapter);
+		}
+
 		public bool ExisteEmpresaConCodigo(string codigo)
 		{
 			// Exact, case-sensitive comparison of the code.

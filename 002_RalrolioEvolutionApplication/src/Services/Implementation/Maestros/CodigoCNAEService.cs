@@ -330,7 +330,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
             return CodigoCNAEFactory.CreateCodigoCNAE().ProjectedAs<CodigoCNAEDto>();
         }
 
-        public IList<CodigoCNAEDto> GetAllCodigosWithLineas(IEnumerable<CodigoCNAEDto> codigosCnaeToExclude)
+        public IList<CodigoCNAEListDto> GetAllCodigosWithLineas(IList<CodigoCNAEListDto> codigosCnaeToExclude)
         {
             // Only the lines are included here, not their percentages, so the returned DTOs carry
             // lines without loaded percentages.
@@ -345,7 +345,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
                 CodigoCnaeSpecification.GetCodigosCnaeExcluding(codigosCnaeToExclude.Select(x => x.Id)),
                 relatedProperties.ToArray());
 
-            return data.ToList().ProjectedAsCollection<CodigoCNAE, CodigoCNAEDto>(TypeAdapter);
+            return data.ToList().ProjectedAsCollection<CodigoCNAE, CodigoCNAEListDto>(TypeAdapter);
         }
 
         #endregion

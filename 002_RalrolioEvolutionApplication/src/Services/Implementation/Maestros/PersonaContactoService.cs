@@ -150,7 +150,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
         /// The company is loaded by Id so the specification filters on the stored entity; results
         /// are ordered by Nombre.
         /// </summary>
-        public IList<PersonaContactoDto> GetAllPersonaContactoByEmpresa(EmpresaDto empresa)
+        public IList<PersonaContactoDto> GetAllPersonaContactoByEmpresa(EmpresaSelectableDto empresa)
         {
             Domain.Entities.Empresas.Empresa empre = this.RepositoryFactory.GetById<Domain.Entities.Empresas.Empresa>(empresa.Id);
             return this.RepositoryFactory.GetAllMatching<PersonaContacto>(PersonaContactoSpecification.GetPersonasContactoByEmpresa(empre)).OrderBy(c => c.Nombre).ProjectedAsCollection<PersonaContactoDto>(this.TypeAdapter);

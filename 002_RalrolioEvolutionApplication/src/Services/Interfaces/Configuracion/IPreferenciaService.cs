@@ -19,13 +19,13 @@ namespace Ralrolio.Evolution.Application.Services.Interfaces.Configuracion
 
         Preferencia GetPreferenciasComunEntity();
 
-        PreferenciaDto GetPreferenciasDeEmpresa(EmpresaDto empresa);
+        PreferenciaDto GetPreferenciasDeEmpresa(EmpresaSelectableDto empresa, string userMail = null);
 
         /// <summary>
         /// The company id is optional; when it is null the target company is left to the
         /// implementation.
         /// </summary>
-        PreferenciaDto GetPreferenciasDeEmpresa(int? empresaId = null);
+        PreferenciaDto GetPreferenciasDeEmpresa(int? empresaId = null, string userMail = null);
         
         Preferencia GetPreferenciasDeEmpresaEntity(int? empresaId = null);
 

@@ -10,7 +10,7 @@ namespace Ralrolio.Evolution.Application.Services.Interfaces.Maestros
         /// Returns codes with their lines loaded, leaving out any code that appears in the given
         /// exclusion list.
         /// </summary>
-        IList<CodigoCNAEDto> GetAllCodigosWithLineas(IEnumerable<CodigoCNAEDto> codigosCnaeToExclude);
+        IList<CodigoCNAEListDto> GetAllCodigosWithLineas(IList<CodigoCNAEListDto> codigosCnaeToExclude);
 
         /// <summary>
         /// Lines belonging to one code, looked up from the given DTO.

@@ -43,6 +43,11 @@ namespace Ralrolio.Evolution.Application.Services.Interfaces.Maestros
         IList<EmpresaListDto> GetAllEmpresasList();
 
         /// <summary>
+        /// The companies with that tax id, leaving out the one with idToExclude.
+        /// </summary>
+        IList<EmpresaDto> GetEmpresasByNifCif(string nifcif, int? idToExclude = null);
+
+        /// <summary>
         /// Obtiene las actividades de una empresa.
         /// </summary>
         /// <returns>La colección de actividades</returns>

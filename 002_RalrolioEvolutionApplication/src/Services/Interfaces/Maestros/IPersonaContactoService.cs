@@ -23,6 +23,6 @@ namespace Ralrolio.Evolution.Application.Services.Interfaces.Maestros
         /// <summary>
         /// Only contacts belonging to the given company are returned.
         /// </summary>
-        IList<PersonaContactoDto> GetAllPersonaContactoByEmpresa(EmpresaDto Empresa);
+        IList<PersonaContactoDto> GetAllPersonaContactoByEmpresa(EmpresaSelectableDto Empresa);
     }
 }

@@ -4,6 +4,7 @@ namespace Ralrolio.Evolution.Application.Services.Remotes.Empresas
     using Ralrolio.Core.Application.Interfaces;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using Ralrolio.Evolution.Application.Dto.Empresas;
+    using Ralrolio.Evolution.Application.Dto.Empresas.EjerciciosFiscales;
     using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
     using Ralrolio.Evolution.WCF.Client;
@@ -34,9 +35,9 @@ namespace Ralrolio.Evolution.Application.Services.Remotes.Empresas
 		/// A null idEmpresa is forwarded as null. Any exclusion of the company being edited is
 		/// applied remotely.
 		/// </summary>
-		public bool ExisteEmpresaConCodigo(string codigo, int? idEmpresa = default)
+		public bool ExisteEmpresaConCodigo(string codigo)
 		{
-			return Invoke(t => t.ExisteEmpresaConCodigo(codigo, idEmpresa)); 
+			return Invoke(t => t.ExisteEmpresaConCodigo(codigo)); 
 		}
 
 		/// <summary>
@@ -48,7 +49,7 @@ namespace Ralrolio.Evolution.Application.Services.Remotes.Empresas
 			Invoke(t => t.FillDomicilio(entity, dto)); 
 		}
 
-		public IList<EmpresaDto> Get()
+		public IList<Empresa> Get()
 		{
 			return Invoke(t => t.Get()); 
 		}
@@ -79,6 +80,16 @@ namespace Ralrolio.Evolution.Application.Services.Remotes.Empresas
         public IList<EmpresaListDto> GetAllEmpresasList()
         {
             return Invoke(t => t.GetAllEmpresasList());
+        }
+
+        public IList<EjercicioFiscalDto> GetEjerciciosFiscales(EmpresaDto empresa)
+        {
+            return Invoke(t => t.GetEjerciciosFiscales(empresa));
+        }
+
+        public IList<ActividadDto> GetActividades(int empresaId)
+        {
+            return Invoke(t => t.GetActividades(empresaId));
         }
     }
 }
