@@ -5,7 +5,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Validation.Exceptions;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities;
 using DA = System.ComponentModel.DataAnnotations;

@@ -2,7 +2,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Application.Dto.Clientes;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Dto.Empresas.DatosTD;
 using Ralrolio.Evolution.Application.Dto.Empresas.EjerciciosFiscales;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 using System;

@@ -2,7 +2,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
-using Newtonsoft.Json;
 using System.Globalization;
 
 namespace Ralrolio.Evolution.Application.Dto.Asientos

@@ -3,8 +3,6 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Domain.Entities.Convenios;
-using Ralrolio.Evolution.Application.Dto.Convenios;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 
 namespace Ralrolio.Evolution.Application.Dto.Asientos

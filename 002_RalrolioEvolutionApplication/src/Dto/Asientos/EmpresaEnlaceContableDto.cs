@@ -2,7 +2,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
-using Caliburn.Micro;
 using System.ComponentModel.DataAnnotations;
 
 namespace Ralrolio.Evolution.Application.Dto.Asientos

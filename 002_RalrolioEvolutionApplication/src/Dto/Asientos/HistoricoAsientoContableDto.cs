@@ -1,5 +1,4 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Common;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Domain.Entities.Asientos;

@@ -4,7 +4,6 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Mapping;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using System.ComponentModel.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Utils.Resources;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas; 
 

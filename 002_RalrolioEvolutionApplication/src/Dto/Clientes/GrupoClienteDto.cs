@@ -3,7 +3,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Mapping;
 using System.ComponentModel.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Utils.Resources;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 

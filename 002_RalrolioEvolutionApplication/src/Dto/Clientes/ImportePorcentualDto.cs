@@ -1,7 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
-using Ralrolio.Core.Infraestructure.Utils.Resources;
 using System.Globalization;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 

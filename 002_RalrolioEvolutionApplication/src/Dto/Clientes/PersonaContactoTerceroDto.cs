@@ -3,10 +3,6 @@ namespace Ralrolio.Evolution.Application.Dto.Clientes
     using Ralrolio.Core.Application.Dto.Base;
     using Ralrolio.Core.Domain.Entities;
     using Ralrolio.Evolution.Domain.Entities.Clientes;
-    using Actividades;
-    using Cadenas;
-    using ClasificadoresLibres;
-    using Zonas;
     using Ralrolio.Evolution.Application.Dto.Empresas;
     using Ralrolio.Evolution.Application.Dto.Maestros;
 

@@ -2,8 +2,6 @@ namespace Ralrolio.Evolution.Application.Dto.Clientes
 {
     using Ralrolio.Core.Domain.Entities;
     using Ralrolio.Evolution.Domain.Entities.Clientes;
-    using Ralrolio.Evolution.Domain.Entities.Proveedores;
-    using DataAnnotations.Screen;
     using Ralrolio.Evolution.Application.Dto.Maestros;
     using Ralrolio.Evolution.Facturacion.Application.Dto.Facturacion;
 

@@ -6,7 +6,6 @@ namespace Ralrolio.Evolution.Application.Dto.Clientes
     using Ralrolio.Core.Domain.Entities;
     using Ralrolio.Evolution.Application.Dto.Empresas;
     using Ralrolio.Evolution.Application.Dto.Maestros;
-    using DataAnnotations.Screen;
 
     /// <summary>
     /// Clase para la gestión de RepresentanteComercial con Dto.

@@ -1,15 +1,9 @@
 namespace Ralrolio.Evolution.Application.Dto.Clientes
 {
-    using Actividades;
     using Ralrolio.Core.Application.Dto.Base;
-    using ClasificadoresLibres;
-    using DataAnnotations;
-    using DataAnnotations.Screen;
     using Ralrolio.Core.Domain.Entities;
     using Ralrolio.Evolution.Domain.Entities.Clientes;
     using Ralrolio.Evolution.Domain.Entities.Facturacion;
-    using Cadenas;
-    using Zonas;
     using System;
     using Ralrolio.Evolution.Application.Dto.Maestros;
     using Ralrolio.Evolution.Facturacion.Application.Dto.Facturacion;

@@ -1,7 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.Mapping;
 using System.ComponentModel.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Utils.Resources;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Core.Domain.Entities;

@@ -2,7 +2,6 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using System.Runtime.Serialization;
-using DomainData=Ralrolio.Core.Domain.SeedWork;
 
 
 namespace Ralrolio.Evolution.Application.Dto.Declaraciones

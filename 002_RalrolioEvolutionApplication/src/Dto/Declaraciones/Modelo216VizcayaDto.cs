@@ -3,7 +3,6 @@ using System.Linq.Expressions;
 using System.Runtime.Serialization;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Validation.Expression.Helpers;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 
 namespace Ralrolio.Evolution.Application.Dto.Declaraciones

@@ -7,9 +7,7 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Validation.Expression.Helpers;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
-using DomainData = Ralrolio.Core.Domain.SeedWork;
 
 namespace Ralrolio.Evolution.Application.Dto.Declaraciones
 {

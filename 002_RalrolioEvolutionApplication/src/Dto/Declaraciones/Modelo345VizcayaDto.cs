@@ -1,7 +1,6 @@
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
-using DomainData=Ralrolio.Core.Domain.SeedWork;
 
 
 namespace Ralrolio.Evolution.Application.Dto.Declaraciones

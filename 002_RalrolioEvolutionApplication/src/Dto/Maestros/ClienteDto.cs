@@ -6,8 +6,6 @@ using Ralrolio.Evolution.Application.Dto.Facturacion.Articulos;
 using Ralrolio.Evolution.Application.Dto.Facturacion.Ventas;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Core.Domain.Entities.Proxies;
-using Caliburn.Micro;
 
 namespace Ralrolio.Evolution.Application.Dto.Maestros
 {

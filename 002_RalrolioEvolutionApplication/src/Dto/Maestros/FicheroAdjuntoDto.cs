@@ -1,7 +1,6 @@
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Application.Dto.Clientes;
-using Ralrolio.Evolution.Application.Dto.Licitacion;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 
 namespace Ralrolio.Evolution.Application.Dto.Maestros

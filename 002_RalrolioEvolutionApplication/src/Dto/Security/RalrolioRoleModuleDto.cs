@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Domain.Entities.Menu;
-using Ralrolio.Evolution.Domain.Entities.Security;
 
 namespace Ralrolio.Evolution.Application.Dto.Security
 {

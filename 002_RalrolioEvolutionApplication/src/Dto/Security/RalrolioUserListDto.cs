@@ -2,13 +2,9 @@ using System.Runtime.Serialization;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Evolution.Application.Dto.Departamentos;
 using Ralrolio.Evolution.Application.Dto.Notificaciones;
-using Ralrolio.Evolution.Application.Dto.Security.AccesosPerImporte;
-using Ralrolio.Evolution.Application.Dto.Security.SpecificPermissions;
 using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Authentication;
-using Ralrolio.Evolution.Domain.Entities.Security.AccesosPerImporte;
 
 namespace Ralrolio.Evolution.Application.Dto.Security
 {

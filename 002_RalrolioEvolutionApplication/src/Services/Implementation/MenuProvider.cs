@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;

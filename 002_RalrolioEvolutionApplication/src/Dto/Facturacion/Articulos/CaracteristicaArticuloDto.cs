@@ -1,7 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
 

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;

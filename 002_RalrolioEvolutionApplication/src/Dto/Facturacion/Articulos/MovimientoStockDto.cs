@@ -2,9 +2,7 @@ using System;
 using System.ComponentModel.DataAnnotations;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Dto.Puntoventa;
 using Ralrolio.Core.Application.Dto.Base;
 
 namespace Ralrolio.Evolution.Application.Dto.Facturacion.Articulos

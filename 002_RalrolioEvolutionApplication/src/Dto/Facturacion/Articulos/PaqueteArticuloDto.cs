@@ -1,7 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
 
 namespace Ralrolio.Evolution.Application.Dto.Facturacion.Articulos

@@ -1,4 +1,3 @@
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Articulos;
 using Ralrolio.Core.Application.Dto.Base;

@@ -7,7 +7,6 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Compras
     using Core.Domain.Entities;
     using Core.Infraestructure.Validation.DataAnnotations;
     using Domain.Entities.Facturacion.Compras;
-    using Domain.Enums;
     using Evolution.Application.Dto.Facturacion.Articulos;
     using Evolution.Application.Dto.Maestros;
     using Evolution.Facturacion.Application.Dto.Articulos;

@@ -3,7 +3,6 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Compras
     #region Using Directives
 
     using Domain.Entities.Facturacion.Compras;
-    using Core.Application.Component;
     using Core.Domain.Entities;
     using Maestros;
 

@@ -2,7 +2,6 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Compras
 {
     #region Using Directives
 
-    using Core.Application.Component;
     using Core.Domain.Entities;
     using Domain.Entities.Facturacion.Compras;
     using Maestros;

@@ -2,7 +2,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Application.Dto.Clientes;
-using Ralrolio.Evolution.Application.Dto.Contratos;
 using Ralrolio.Evolution.Application.Dto.Facturacion.Articulos;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using System;

@@ -4,7 +4,6 @@ using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
 using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
-using RalrolioEnum = Ralrolio.Core.Domain.Entities.Enum;
 
 namespace Ralrolio.Evolution.Application.Dto.Facturacion.Ventas
 {

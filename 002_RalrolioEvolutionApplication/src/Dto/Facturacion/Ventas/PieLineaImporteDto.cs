@@ -2,7 +2,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
 using System;
-using RalrolioEnum = Ralrolio.Core.Domain.Entities.Enum;
 
 namespace Ralrolio.Evolution.Application.Dto.Facturacion.Ventas
 {

@@ -6,7 +6,6 @@ using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
 using System;
 using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
-using RalrolioEnum = Ralrolio.Core.Domain.Entities.Enum;
 
 namespace Ralrolio.Evolution.Application.Dto.Facturacion.Ventas
 {

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Evolution.Application.Dto.Comun;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Facturacion.Articulos;
 using Ralrolio.Evolution.Application.Dto.Maestros;
@@ -8,7 +7,6 @@ using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
 using System;
 using System.Collections.ObjectModel;
 using SysEnum = System.Enum;
-using RalrolioEnum = Ralrolio.Core.Domain.Entities.Enum;
 
 namespace Ralrolio.Evolution.Application.Dto.Facturacion.Ventas
 {

@@ -2,7 +2,6 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
 {
     using Ralrolio.Core.Application.Authorization.Interfaces;
     using Ralrolio.Core.Application.Dto;
-    using Ralrolio.Core.Application.Services.Implementation;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Domain.Specification;
     using Ralrolio.Evolution.Application.Dto.Clientes;

@@ -6,15 +6,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Core.Application.Authorization.Interfaces;
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Domain.URepository;
     using Ralrolio.Evolution.Application.Dto.Clientes;
     using Ralrolio.Evolution.Domain.Entities.Clientes;
     using Ralrolio.Evolution.Application.Services.Interfaces.Clientes;
 
     using System.Linq;
-    using Ralrolio.Core.Application.Exceptions;
-    using Ralrolio.Core.Application.Resources;
-    using Ralrolio.Core.Application.Services;
     using Ralrolio.Core.Domain.Specification;
 	using Ralrolio.Evolution.Application.Dto.Empresas;
 	using Ralrolio.Evolution.Domain.Entities.Empresas;

@@ -5,7 +5,6 @@ using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Extensions;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Specification;

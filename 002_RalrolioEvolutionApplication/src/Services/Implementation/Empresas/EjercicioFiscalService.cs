@@ -5,19 +5,15 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Empresas.EjerciciosFiscales;
-using Ralrolio.Evolution.Application.Dto.Formas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Domain.Repositories.Empresas.EjerciciosFiscales;
-using Ralrolio.Evolution.Domain.Repositories.Formas;
 using Ralrolio.Evolution.Domain.Validation;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
-using Ralrolio.Evolution.Domain.Repositories.Empresas;
 
 namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 {

@@ -17,7 +17,6 @@ using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Factories.AsesorDesk;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Domain.Services;
 using Ralrolio.Evolution.DomainCrossed.Services.Implementation;
 
 namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas

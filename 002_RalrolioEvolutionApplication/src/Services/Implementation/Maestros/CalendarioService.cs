@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Remoting.Contexts;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Core.Infraestructure.Utils;
 

@@ -1,9 +1,7 @@
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Infraestructure.CrossCutting.Logging.Contracts.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Infraestructure.CrossCutting.Log4Net;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Validation;

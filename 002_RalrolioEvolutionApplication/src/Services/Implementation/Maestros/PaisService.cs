@@ -4,7 +4,6 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Enumerados;
 using Ralrolio.Evolution.Domain.Factories;
 using Ralrolio.Evolution.Domain.Factories.Maestros;
 using System.Runtime.Remoting.Contexts;

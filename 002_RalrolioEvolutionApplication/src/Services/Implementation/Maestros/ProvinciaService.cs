@@ -9,7 +9,6 @@ using Ralrolio.Evolution.Domain.Factories.Maestros;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Remoting.Contexts;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Enumerados;
 
 using Ralrolio.Core.Application;
 

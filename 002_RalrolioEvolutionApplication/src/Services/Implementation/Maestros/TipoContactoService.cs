@@ -6,21 +6,16 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Core.Application.Authorization.Interfaces;
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Domain.URepository;
     using Ralrolio.Evolution.Application.Dto.Maestros;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 
     using System.Linq;
-    using Ralrolio.Core.Application.Exceptions;
-    using Ralrolio.Core.Application.Resources;
-    using Ralrolio.Core.Application.Services;
     using Ralrolio.Core.Domain.Specification;
 	using Ralrolio.Evolution.Application.Dto.Empresas;
 	using Ralrolio.Evolution.Domain.Entities.Empresas;
 	using Ralrolio.Evolution.Domain.Validation;
 	using Ralrolio.Evolution.Domain.Factories.Maestros;	
-	using Ralrolio.Evolution.Domain.Entities.Ventas;
 	using Ralrolio.Evolution.Domain.Entities.Clientes;
 	
 	

@@ -5,14 +5,10 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Core.Application.Authorization.Interfaces;
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Domain.URepository;
     using Ralrolio.Evolution.Application.Dto.Empresas;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 
-    using Ralrolio.Core.Application.Exceptions;
-    using Ralrolio.Core.Application.Resources;
-    using Ralrolio.Core.Application.Services;
     using Ralrolio.Core.Domain.Specification;
 	using Ralrolio.Evolution.Application.Dto.Maestros;
 	using Ralrolio.Evolution.Domain.Factories.Maestros;

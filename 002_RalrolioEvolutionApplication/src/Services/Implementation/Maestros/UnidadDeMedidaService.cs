@@ -8,7 +8,6 @@ using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Domain.Resources;
 using Ralrolio.Evolution.Facturacion.Application.Dto.Articulos;
 using Ralrolio.Evolution.Facturacion.Domain.Validation.Articulos;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Validations;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -11,12 +10,9 @@ using Ralrolio.Evolution.Application.Services.Interfaces.Notificacion;
 using Ralrolio.Evolution.Domain.Entities.Notificaciones;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using System.Transactions;
-using Ralrolio.Core.Infraestructure.Validation.Exceptions;
 using Ralrolio.Evolution.Application.Dto.Security;
-using Ralrolio.Evolution.DomainCrossed.Services.Interfaces;
 using Ralrolio.Evolution.DomainCrossed.Services.Implementation;
 using Ralrolio.Core.Application.Authorization.Interfaces;
-using Ralrolio.Evolution.Application.Authorization.Interfaces;
 
 namespace Ralrolio.Evolution.Application.Services.Implementation.Notificaciones
 {

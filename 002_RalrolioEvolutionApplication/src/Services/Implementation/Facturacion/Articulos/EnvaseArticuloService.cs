@@ -10,7 +10,6 @@ using Ralrolio.Core.Application.Authorization.Interfaces;
 
 using Ralrolio.Evolution.Domain.Entities.Facturacion;
 using Ralrolio.Evolution.Domain.Factories.Facturacion;
-using Ralrolio.Evolution.Domain.Specifications.Facturacion;
 using Ralrolio.Evolution.Application.Dto.Facturacion;
 using Ralrolio.Evolution.Application.Services.Interfaces.Facturacion;
 using Ralrolio.Evolution.Application.Dto.Facturacion.Articulos;
@@ -20,7 +19,6 @@ using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Factories.Facturacion.Articulos;
 using Ralrolio.Evolution.Domain.Validation.Facturacion.Articulos;
-using Ralrolio.Evolution.Domain.Specifications.Facturacion.Articulos;
 namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Articulos
 {
     /// <summary>

@@ -6,27 +6,20 @@ using System.Linq.Expressions;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Specification;
-using Ralrolio.Core.Domain.Uow;
 using Ralrolio.Core.Infraestructure.Validation;
 
 
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Common;
 
-using Ralrolio.Evolution.Application.Dto.Crossing;
-using Ralrolio.Evolution.Application.Dto.Common;
 using Ralrolio.Evolution.Application.Dto.Clientes;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Facturacion.Ventas;
 using Ralrolio.Evolution.Application.Dto.Facturacion.Compras;
-using Ralrolio.Evolution.Application.Dto.Facturacion.Documentacion;
-using Ralrolio.Evolution.Application.Dto.Recursos;
 using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Ventas;
 using Ralrolio.Evolution.Domain.Factories.Facturacion.Ventas;
-using Ralrolio.Evolution.Domain.Enums;
 using Ralrolio.Evolution.Application.Services.Interfaces.Facturacion.Ventas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Validation.Facturacion.Ventas;
