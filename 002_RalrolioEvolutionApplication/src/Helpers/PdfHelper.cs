@@ -164,7 +164,7 @@ namespace Ralrolio.Evolution.Application.Helpers
                         copy.AddPage(pagina);
                     }
 
-                    copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7); // used when combining above PDF version 1.5 and retaining bookmarks
+                    copy.SetPdfVersion(PdfWriter.PdfVersion17); // used when combining above PDF version 1.5 and retaining bookmarks
                     copy.FreeReader(reader);
                     reader.Close();
                 }
@@ -184,16 +184,16 @@ namespace Ralrolio.Evolution.Application.Helpers
             //First check if we have any data to the image, if not, we can skip the process.
             if (dataImage == null) return;
 
-            //Get the positions of the field
-            System.Collections.Generic.IList<AcroFields.FieldPosition> positions = form.GetFieldPositions(fieldName);
+            //Get the positions of the field: page, left, bottom, right and top of each
+            float[] positions = form.GetFieldPositions(fieldName);
             //If we have positions...
-            if (positions != null && positions.Count > 0)
+            if (positions != null && positions.Length > 0)
             {
                 //Loop over the positions (although most liekly this will be only 1)
-                foreach (AcroFields.FieldPosition floc in positions)
+                for (int i = 0; i + 4 < positions.Length; i += 5)
                 {
                     //Get the rect for the location
-                    Rectangle r = floc.position;
+                    Rectangle r = new Rectangle(positions[i + 1], positions[i + 2], positions[i + 3], positions[i + 4]);
 
                     //Load the image data
                     Image im = Image.GetInstance(dataImage);
@@ -204,10 +204,10 @@ namespace Ralrolio.Evolution.Application.Helpers
                     im.Border = Rectangle.BOTTOM_BORDER;
                     // Right-aligned and bottom-aligned in the field. For a 100x50 field at left
                     // 200 and an image scaled to 40x50, x is 260.
-                    im.SetAbsolutePosition(floc.position.Left + (r.Width - im.ScaledWidth), floc.position.Top - r.Height);
+                    im.SetAbsolutePosition(r.Left + (r.Width - im.ScaledWidth), r.Top - r.Height);
 
                     //Now add the image to the top layer
-                    PdfContentByte pdfContentByteOverContent = stamper.GetOverContent(floc.page);
+                    PdfContentByte pdfContentByteOverContent = stamper.GetOverContent((int)positions[i]);
 
                     //Add the image
                     pdfContentByteOverContent.AddImage(im);

@@ -77,6 +77,10 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         public string CodigoTrabajador { get => codigoTrabajador; set => codigoTrabajador = value; }
         string mes;
         public string Mes { get => mes; set => mes = value; }
+        /// <summary>
+        /// The contribution to a pension plan declared for the recipient (form 345).
+        /// </summary>
+        public decimal ImportePlan { get; set; }
         private string tipoPercepcion;
         public string TipoPercepcion
         {

@@ -10,6 +10,6 @@ namespace Ralrolio.Evolution.Application.Dto.Maestros
     [MapFrom(typeof(Saldo))]
     public class SaldoDto : BaseDto
     {
-        public decimal Valor { get; set; }
+        public double Valor { get; set; }
     }
 }

@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
 
             if (ralrolioUserDto.IsNew)
             {
-                user = RalrolioUserFactory.CreateUser(ralrolioUserDto.UserName, ralrolioUserDto.Name, string.Empty, Core.Infraestructure.Utils.AuthenticationUtils.CalculateHash(ralrolioUserDto.Password, ralrolioUserDto.UserName));
+                user = (RalrolioUser)RalrolioUserFactory.CreateUser(ralrolioUserDto.UserName, ralrolioUserDto.Name, string.Empty, Core.Infraestructure.Utils.AuthenticationUtils.CalculateHash(ralrolioUserDto.Password, ralrolioUserDto.UserName));
             }
             else
             {

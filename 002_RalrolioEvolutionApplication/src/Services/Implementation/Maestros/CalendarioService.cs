@@ -83,7 +83,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
             Calendario source = RepositoryFactory.GetById<Calendario>(entityId);
             // Only the description is passed to the factory; the rest of the header comes from the
             // property copy below, after the holidays are in place.
-            Calendario copy = CalendarioFactory.CreateCalendario(descripcion: source.Descripcion);
+            Calendario copy = CalendarioFactory.CreateCalendario().WithDescripcion(source.Descripcion);
             CloneList(source.Festivos, CalendarioFactory.CreateFestivo, copy.AddFestivo, isNew: true, cloneEntityPropertiesDelegate: CloneFestivo);
 
             // isNew: true makes the copy count as unsaved, so saving it inserts a new calendar
