@@ -29,9 +29,9 @@ namespace Ralrolio.Evolution.Application.Services.Remotes
             return this.Invoke<ILayoutService, LayoutDto>(p => p.CreateOriginalLayout(userId, gridName, screenKey, layoutName, layoutXml));
         }
 
-        public LayoutDto GetActiveLayout(int userId, string gridName, string screenKey, string name)
+        public LayoutDto GetActiveLayout(int userId, string gridName, string screenKey)
         {
-            return this.Invoke<ILayoutService, LayoutDto>(p => p.GetActiveLayout(userId, gridName, screenKey, name));
+            return this.Invoke<ILayoutService, LayoutDto>(p => p.GetActiveLayout(userId, gridName, screenKey));
         }
 
         public LayoutDto GetLayoutByDomainSignature(int userId, string gridName, string screenKey, string name)

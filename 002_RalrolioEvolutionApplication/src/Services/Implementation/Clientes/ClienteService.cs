@@ -222,7 +222,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
             entity = CopyPropertyValuesFromDto(entity, dto, false);
 
             // Copy References
-            entity = EntityTerceroFromDto(entity, dto);
+            entity = (Cliente)EntityTerceroFromDto(entity, dto);
 
             entity.Domicilio = EntityDomicilioFromDto(dto.Domicilio);
 

@@ -110,7 +110,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 					});
             }
 			// Codes are ordered with the custom comparer rather than plain string order.
-			return empresas.OrderBy(x => x.Codigo, new Utils.CustomSort()).ToList();
+			return empresas.OrderBy(x => x.Codigo, new Core.Infraestructure.Utils.CustomSort()).ToList();
 
 		}
 		public IList<EmpresaListDto> GetAllEmpresasList()
@@ -137,7 +137,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 						NifCif = entityEmpresa.NifCif
 					});
 			}
-			return empresas.OrderBy(x => x.Codigo, new Utils.CustomSort()).ToList();
+			return empresas.OrderBy(x => x.Codigo, new Core.Infraestructure.Utils.CustomSort()).ToList();
 
 		}
 		public IList<Empresa> Get()

@@ -36,11 +36,6 @@ namespace Ralrolio.Evolution.Application.Services.Remotes.Configuracion
             return this.Invoke<IPreferenciaService, string>(p => p.GetLicenciaProductoLaboral());
         }
 
-        public bool WindowsAuthentication()
-        {
-            return this.Invoke<IPreferenciaService, bool>(p => p.WindowsAuthentication());
-        }
-
         public PreferenciaDto GetPreferenciasComun()
         {
             return this.Invoke<IPreferenciaService, PreferenciaDto>(p => p.GetPreferenciasComun());
