@@ -188,6 +188,19 @@ namespace Ralrolio.Evolution.Application.Dto.Configuracion
             }
         }
 
+        public string Cc { get; set; }
+
+        /// <summary>
+        /// Mail is sent through Gmail with the OAuth credentials file at RutaGmailOAuth.
+        /// </summary>
+        public bool SendEmailByGmail { get; set; }
+
+        public string RutaGmailOAuth { get; set; }
+
+        public bool DeliveryConfirmation { get; set; }
+
+        public bool ReadConfirmation { get; set; }
+
         /// <summary>
         /// The folder-path setters below raise a notification on every assignment, even when the
         /// value is unchanged, unlike the other setters.

@@ -81,6 +81,23 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         /// The contribution to a pension plan declared for the recipient (form 345).
         /// </summary>
         public decimal ImportePlan { get; set; }
+
+        /// <summary>
+        /// The pension plan of the contribution (form 345): its name, fund and registry numbers.
+        /// </summary>
+        public string DenominacionPlan { get; set; }
+
+        public string NumeroRegistroFondoPension { get; set; }
+
+        public string NifFondoPension { get; set; }
+
+        public string NifRegistroFondoPension { get; set; }
+
+        public string NifBeneficiarioPersonaDiscapacidad { get; set; }
+
+        public bool ReintegroExcesoAportaciones { get; set; }
+
+        public bool RendimientosNoSuperior60 { get; set; }
         private string tipoPercepcion;
         public string TipoPercepcion
         {

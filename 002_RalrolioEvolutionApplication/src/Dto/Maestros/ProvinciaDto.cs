@@ -19,6 +19,8 @@ namespace Ralrolio.Evolution.Application.Dto.Maestros
         public string Codigo { get; set; }
         public string Nombre { get; set; }
 
+        public string CodigoComunidad { get; set; }
+
         public IList<CalendarioDto> Calendarios { get; set; }
         public IList<PoblacionDto> Poblaciones { get; set; }
 
