@@ -1,9 +1,9 @@
 using System;
 
-namespace Ralrolio.Evolution.WCF.Client
+namespace Ralrolio.Evolution
 {
     /// <summary>
-    /// Where the remote services answer: the settings the proxies read.
+    /// Where the remote services answer: the settings the proxies of the application server read.
     /// </summary>
     public interface IConfigurationProvider
     {
