@@ -2,7 +2,6 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
 {
     using Ralrolio.Core.Application.Authorization.Interfaces;
     using Ralrolio.Core.Application.Dto;
-    using Ralrolio.Core.Application.Services.Implementation;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Domain.Specification;
     using Ralrolio.Evolution.Application.Dto.Clientes;
@@ -223,7 +222,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
             entity = CopyPropertyValuesFromDto(entity, dto, false);
 
             // Copy References
-            entity = EntityTerceroFromDto(entity, dto);
+            entity = (Cliente)EntityTerceroFromDto(entity, dto);
 
             entity.Domicilio = EntityDomicilioFromDto(dto.Domicilio);
 
