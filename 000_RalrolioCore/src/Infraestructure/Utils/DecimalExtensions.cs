@@ -47,6 +47,11 @@ namespace Ralrolio.Core.Infraestructure.Utils
             return value ?? 0;
         }
 
+        public static bool Safe(this bool? value)
+        {
+            return value ?? false;
+        }
+
         /// <summary>
         /// Null for a zero amount, so an empty total shows as empty.
         /// </summary>

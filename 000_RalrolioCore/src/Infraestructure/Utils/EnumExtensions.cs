@@ -38,6 +38,23 @@ namespace Ralrolio.Core.Infraestructure.Utils
         }
 
         /// <summary>
+        /// The member's [Value] text, or null when it has none.
+        /// </summary>
+        public static string GetValueAttribute(this Enum value)
+        {
+            ValueAttribute attribute = Attribute<ValueAttribute>(value);
+            return attribute != null ? attribute.Value : null;
+        }
+
+        /// <summary>
+        /// The member's [Value] text, or null for an empty value.
+        /// </summary>
+        public static string GetValueAttribute<T>(this T? value) where T : struct, Enum
+        {
+            return value.HasValue ? ((Enum)(object)value.Value).GetValueAttribute() : null;
+        }
+
+        /// <summary>
         /// The member's [Value] as <typeparamref name="T"/>, or its number when it has none.
         /// </summary>
         public static T GetValue<T>(this Enum value)

@@ -11,7 +11,7 @@ namespace Ralrolio.Core.Infraestructure.Validation
         /// <summary>
         /// The object last validated with this validator; null before the first validation.
         /// </summary>
-        public T Instance { get; private set; }
+        public T Instance { get; protected set; }
 
         public new InternalValidationResult Validate(T instance)
         {
