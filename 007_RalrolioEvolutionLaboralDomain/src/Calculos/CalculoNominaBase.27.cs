@@ -6,26 +6,17 @@ using Ralrolio.Core.Infraestructure.Utils;
 
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Configuration;
-using Ralrolio.Core.Infraestructure.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Core.Application.Modules;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Application.DomainServices;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Validations;
-using Ralrolio.Evolution.Domain.Entities.AbstractEntities;
 
 
-using Ralrolio.Evolution.Domain.Services;
-using Ralrolio.Evolution.Domain.Settings;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
@@ -59,7 +50,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // Only tramos of a worked type that carry a positive value in at least one of the
                 // hours or bonus fields are kept. Their contributed days form the denominator, so
                 // tramos left out get no share.
-                IList<Tramo> tramosEnAlta = Nomina.Tramos.Where(x => (x.TipoTramo == TipoTramoEnum.Laboral || x.TipoTramo == TipoTramoEnum.EREParcial_Trabajado
+                IList<Tramo> tramosEnAlta = Nomina.Tramos.Where(x => (x.TipoTramo == TipoTramoEnum.Alta || x.TipoTramo == TipoTramoEnum.EREParcial_Trabajado
                  || x.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado || x.TipoTramo == TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado)
                                 && ((x.BaseHorasExtra.HasValue && x.BaseHorasExtra.Value > decimal.Zero)
                                  || (x.BaseHorasExtraEstructurales.HasValue && x.BaseHorasExtraEstructurales.Value > decimal.Zero)

@@ -4,22 +4,16 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Xml.Serialization;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Utils;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Laboral.Domain.AltaSocialSILTRA;
-using Ralrolio.Evolution.Laboral.Domain.Base;
-using Ralrolio.Evolution.Laboral.Domain.Business.Enums.FolioRlc;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DatosLaborales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PlanesPensiones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
@@ -51,13 +45,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // sea zone/group and household employee regimes never get it.
                 if (!EsCalculoNominaRegimenAgrario && !EsCalculoRegimenArtistas && !EsCalculoRegimenMarZonaGrupo && !EsCalculoRegimenEmpleadosHogar)
                 {
-                    BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IndemnizacionINSS);
+                    BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.IndemnizacionAccidenteINSS);
                 }
             }
 
             // The excess over 100% item is always added. It is added at most once because the
             // lookup skips codes already present.
-            BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.ExcesoIT100);
+            BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.GarantiaAccidente);
         }
 
         /// <summary>
@@ -360,7 +354,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // The sanction item is added only when the employee's data carries a sanction-day
             // value. The variation itself is always stored.
             if (Ficha.DatosConceptosSalariales.TieneValorDiaSancion)
-                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.Sancion);
+                BuscarYAnyadirConceptoSalarialPorVariacion((int)ConceptosNominaEnum.DiasSancion);
 
             VariacionDiasSancion = variacion;
         }
@@ -386,6 +380,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         /// The 30-day adjustment applies only to regular calculations that also use the part-time
         /// adjustment.
         /// </summary>
-        public virtual bool AplicaNormaAjusteA30Dias { get { return TipoCalculoNomina == TipoCalculoNominaEnum.Calculo && AplicaAjusteTiempoParcial; } }
+        public virtual bool AplicaNormaAjusteA30Dias { get { return TipoCalculoNomina == TipoCalculoNominaEnum.Mensual && AplicaAjusteTiempoParcial; } }
     }
 }

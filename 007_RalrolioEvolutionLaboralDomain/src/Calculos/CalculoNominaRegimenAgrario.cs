@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -1294,7 +1293,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
             {
-                if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Estatal)
+                if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.AEAT)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Alava)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;
@@ -1302,7 +1301,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionVizcaya;
                 else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Navarra)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionNavarra;
-                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Guipuzkoa)
+                else if (Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     importeExentoKilometrajeForal = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionGuipuzcoa;
             }
             this.ImporteExentoKilometraje = CalcularImporteExentoCotizacion(this.Kilometraje, importeExentoKilometrajeForal);

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Utils.Extensions;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
@@ -498,7 +496,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             importeDiarioExentoKilometraje = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
         if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf != null)
         {
-            if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Estatal)
+            if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.AEAT)
                 importeDiarioExentoKilometraje = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionEstatal;
             else if (this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.AgenciaTributariaPresentacionIrpf.Value == EAgenciaTributariaPresentacionIrpf.Alava)
                 importeDiarioExentoKilometraje = this.BasesCotizacion.ImporteKilometrajeExentoCotizacionAlava;

@@ -3,7 +3,6 @@
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Domain.Services;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
@@ -14,7 +13,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.Extensions;
 #endregion
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
@@ -524,7 +522,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
                 {
                     // A settlement in the same month as a full calculation shares the Importe
                     // limit with the bonus already in that payroll.
-                    if (hasta.Month == calculoNominaBase.FechaInicio.Month && calculoNominaBase.TipoCalculoNomina == TipoCalculoNominaEnum.All)
+                    if (hasta.Month == calculoNominaBase.FechaInicio.Month && calculoNominaBase.TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
                     {
                         decimal importeBonificacioneMesInicialNomina = calculoNominaBase.Nomina.Bonificaciones.Where(x => x.Codigo == bonificacion.Codigo).Sum(x => x.Importe);
                         if (bonificacionTotal + importeBonificacioneMesInicialNomina > Importe)

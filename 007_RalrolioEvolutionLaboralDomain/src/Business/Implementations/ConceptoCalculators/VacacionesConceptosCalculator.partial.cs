@@ -5,9 +5,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadorWaterfall;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
-using Ralrolio.Evolution.Laboral.Domain.Entities.CalendariosLaborales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -235,7 +233,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                                             {
                                                 switch (calculoBaseSinVariaciones.TipoCalculoNomina)
                                                 {
-                                                    case TipoCalculoNominaEnum.NominaMensual:
+                                                    case TipoCalculoNominaEnum.Mensual:
 
                                                         importeConceptoPagaExtra = (importeConceptosMesesPrevios * diasVariacion / calculoBaseSinVariaciones.DiasCotizados).Redondear();
                                                         break;
@@ -338,7 +336,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                     calculoNominaBase.PeriodoDevengoAtraso.Value.StartOfMonth(), calculoNominaBase.PeriodoDevengoAtraso.Value.EndOfMonth());
 
                 //Vacaciones: dependiendo del criterio de atraso
-                if (calculoNominaBase.CriterioCalculoAtraso.Value == CriterioDeCalculoEnum.ComparacionDeCalculoEntreCalculoInicialYCalculoFinal)
+                if (calculoNominaBase.CriterioCalculoAtraso.Value == CriterioDeCalculoEnum.ComparacionDeCalculosConFichaDelTrabajador)
                 {
                     // Replacement happens only when both the key and the amount are set for the
                     // back-pay period. Otherwise the current record's values stay.

@@ -8,24 +8,15 @@ using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Domain.Entities.Centros;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Modulos;
-using Ralrolio.Evolution.Domain.Entities.Organizaciones;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Tramos;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Core.Infraestructure.Validation.Aspects;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Organizaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
 {
@@ -174,6 +165,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
             }
 
             return false;
+        }
+
+        public override InternalValidationResult Validar()
+        {
+            throw new NotSupportedException();
         }
 
         public override void Aplicar(CalculoNominaBase calculo)
@@ -738,7 +734,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         {
             get
             {
-                return Tipo == TipoDiaYHoraEnum.DiasAI ||
+                return Tipo == TipoDiaYHoraEnum.DiasAbstencion ||
                        Tipo == TipoDiaYHoraEnum.DiasHuelgaTotal ||
                        Tipo == TipoDiaYHoraEnum.DiasDevengadosLargo ||
                        Tipo == TipoDiaYHoraEnum.DiasTrabajadosLunesASabado ||
