@@ -2,8 +2,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Caliburn.Micro;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Common;
-using Ralrolio.Core.Domain.Entities.Contexts;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 {

@@ -3,7 +3,6 @@ using System.Globalization;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.RelacionesLaborales;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 {

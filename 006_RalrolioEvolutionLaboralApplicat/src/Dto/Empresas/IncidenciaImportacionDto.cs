@@ -1,9 +1,7 @@
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 {
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Core.Application.Dto.Configuracion;
     using Ralrolio.Core.Domain.Entities;
-    using Ralrolio.Core.Domain.Entities.Parametrizacion;
     using Ralrolio.Evolution.Application.Dto.Empresas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;

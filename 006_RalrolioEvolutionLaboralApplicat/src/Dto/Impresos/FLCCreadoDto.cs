@@ -4,8 +4,6 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Impresos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.PopUp;
-using Ralrolio.Evolution.Reports.Impresos;
 using System;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;

@@ -2,7 +2,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
 {
     using System.Drawing;
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Core.Application.Dto.Configuracion;
     using Ralrolio.Evolution.Application.Dto.Declaraciones;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 

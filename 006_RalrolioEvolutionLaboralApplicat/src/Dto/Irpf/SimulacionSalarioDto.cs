@@ -1,5 +1,4 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Common;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;

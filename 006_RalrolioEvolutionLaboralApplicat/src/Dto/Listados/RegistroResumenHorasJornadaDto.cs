@@ -1,7 +1,5 @@
 using System;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Presentation.Controls;
-using Ralrolio.Core.Presentation.Core;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;

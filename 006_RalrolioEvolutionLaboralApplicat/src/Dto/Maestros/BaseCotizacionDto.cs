@@ -1,6 +1,5 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Infraestructure.CrossCutting.Util;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using FluentValidation;

@@ -2,7 +2,6 @@
 
 using System;
 using System.Globalization;
-using Ralrolio.Core.Infraestructure.CrossCutting.Implementors;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Enums.AsesorDesk;

@@ -11,8 +11,6 @@ using System.ComponentModel.DataAnnotations;
 using System.Globalization;
 using System.Linq;
 using System.Linq.Expressions;
-using Ralrolio.Core.Domain.Entities.Common;
-using Ralrolio.Core.Domain.Entities.Contexts;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.GeneracionCursosLlamamiento;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;

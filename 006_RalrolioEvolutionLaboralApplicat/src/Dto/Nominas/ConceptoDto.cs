@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Base;
-using Ralrolio.Core.Domain.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 

@@ -1,6 +1,5 @@
 using System;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 

@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Conceptos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
 {

@@ -5,18 +5,15 @@ using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 
-using Ralrolio.Evolution.Application.Dtos.Bancos;
 
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ocupaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Regimenes;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
 {

@@ -4,7 +4,6 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Core.Infraestructure.Validation.FluentValidation;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;

@@ -1,12 +1,10 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Productos;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Archivooperaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System;

@@ -4,7 +4,6 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Laboral.Application.Dto.Legislacion;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;

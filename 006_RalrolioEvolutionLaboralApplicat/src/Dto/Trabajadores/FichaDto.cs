@@ -20,7 +20,6 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ListaFichas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
 {

@@ -12,7 +12,6 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
 using Ralrolio.Evolution.Application.Dto.Maestros;
-using Ralrolio.Evolution.Application.Dto.PublicDtos.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;

@@ -1,7 +1,6 @@
 using System;
 using Caliburn.Micro;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Presentation.Dialogs.TextInput;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios{
     /// <summary>

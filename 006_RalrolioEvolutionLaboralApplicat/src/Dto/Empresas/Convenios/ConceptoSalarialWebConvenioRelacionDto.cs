@@ -1,10 +1,7 @@
 using System;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Infraestructure.Data.Paging.ObjectQuery;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales.Webs;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Sqls.Dimensions.Empresas.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConceptosRetributivos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.CRA
 {

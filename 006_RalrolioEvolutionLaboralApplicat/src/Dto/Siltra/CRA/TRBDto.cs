@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConceptosRetributivos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.CRA
 {

@@ -5,11 +5,9 @@ using Ralrolio.Core.Infraestructure.Utils;
 using AutoMapper;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.FIE;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
-using Ralrolio.Evolution.Domain.Entities.Siltra;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE

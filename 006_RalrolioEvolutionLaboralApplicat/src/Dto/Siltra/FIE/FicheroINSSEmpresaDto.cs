@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.FIE;
 using Ralrolio.Core.Domain;
 using AutoMapper;
-using Ralrolio.Evolution.Domain.Enums;
-using Ralrolio.Evolution.Domain.Entities.Siltra.FIE;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE
 {

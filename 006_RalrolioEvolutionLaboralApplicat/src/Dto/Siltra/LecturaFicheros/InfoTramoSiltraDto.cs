@@ -1,9 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Interfaces.ValueSources;
-using Ralrolio.Core.Infraestructure.Presentation;
-using Ralrolio.Evolution.Laboral.Application.Extensions.ValueSources;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros
 {

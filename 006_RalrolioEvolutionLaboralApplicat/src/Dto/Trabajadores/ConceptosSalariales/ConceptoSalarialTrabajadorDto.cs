@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Evolution.Domain.Entities.Base;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using ClaveCalculoConceptoSalarial = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales.ClaveCalculoConceptoSalarial;

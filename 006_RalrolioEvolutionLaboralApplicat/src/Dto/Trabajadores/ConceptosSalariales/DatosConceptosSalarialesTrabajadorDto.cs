@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Infraestructure.Validation.Validators;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using FluentValidation;
 

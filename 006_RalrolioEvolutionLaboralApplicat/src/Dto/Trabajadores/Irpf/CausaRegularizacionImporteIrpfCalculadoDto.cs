@@ -6,7 +6,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Infraestructure.Utils.DebugTrace;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 {

@@ -1,10 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Domain.Validation;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repository;
 
-using Ralrolio.Evolution.Laboral.Repository;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using FluentValidation;
 

@@ -1,8 +1,5 @@
-using Ralrolio.Core.Domain.Validation;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repository;
 
-using Ralrolio.Evolution.Laboral.Repository;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using FluentValidation;
 

@@ -1,6 +1,5 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.Maestro.Entidades;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 {

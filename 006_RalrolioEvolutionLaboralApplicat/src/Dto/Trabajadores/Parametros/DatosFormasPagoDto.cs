@@ -1,16 +1,11 @@
 using System.Linq;
-using Ralrolio.Core.Domain.Facade;
 using Ralrolio.Core.Application.Dto.Base;
 using System.Collections.ObjectModel;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Search.OrderedAttribute;
-using Ralrolio.Core.Search;
-using Ralrolio.Core.Search.Searchs;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Parametros;
 using System.Windows;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros

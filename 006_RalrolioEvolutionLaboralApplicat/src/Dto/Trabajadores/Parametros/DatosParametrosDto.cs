@@ -2,17 +2,10 @@ using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Facade;
-using Ralrolio.Core.Domain.Security;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Domain.Search.OrderedAttribute;
-using Ralrolio.Core.Search;
-using Ralrolio.Core.Search.Searchs;
-using Ralrolio.Core.Infraestructure.Security;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Parametros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros
 {

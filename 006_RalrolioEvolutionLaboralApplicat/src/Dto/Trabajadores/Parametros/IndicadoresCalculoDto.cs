@@ -1,17 +1,12 @@
 using System;
 using System.Linq;
-using Ralrolio.Core.Domain.Facade;
 using System.Collections.ObjectModel;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Search.OrderedAttribute;
-using Ralrolio.Core.Search;
-using Ralrolio.Core.Search.Searchs;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Parametros;
 using System.Windows;
 using System.ComponentModel.DataAnnotations;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;

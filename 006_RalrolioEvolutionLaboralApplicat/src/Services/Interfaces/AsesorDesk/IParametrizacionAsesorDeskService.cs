@@ -4,7 +4,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Business.AsesorDesk;
 using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk

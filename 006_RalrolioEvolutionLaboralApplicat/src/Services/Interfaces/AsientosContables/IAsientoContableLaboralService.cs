@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.Asientos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Asientos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables
 {

@@ -3,7 +3,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.Asientos;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Domain.Business.Usuarios.Seguridad.Configuracion;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables
 {

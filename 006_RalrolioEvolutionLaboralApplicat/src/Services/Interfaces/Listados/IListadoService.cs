@@ -17,7 +17,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
-using Ralrolio.Evolution.Laboral.Domain.Entities.API;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;

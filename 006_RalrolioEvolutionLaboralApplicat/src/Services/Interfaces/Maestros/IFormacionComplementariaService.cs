@@ -4,7 +4,6 @@ using Ralrolio.Core.Application.Interfaces; using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Specifications.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Domain.Specifications.Trabajadores;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros

@@ -6,7 +6,6 @@ using Ralrolio.Core.Application.Interfaces; using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Rapidez;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Services.Maestros;
 using System.Collections.ObjectModel;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores

@@ -1,7 +1,5 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Application.Services.Base;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
-using Ralrolio.Evolution.Reports;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros
 {

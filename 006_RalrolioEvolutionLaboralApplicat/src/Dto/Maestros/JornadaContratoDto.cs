@@ -1,0 +1,21 @@
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
+{
+    /// <summary>
+    /// Jornada de un contrato.
+    /// </summary>
+    [MapFrom(typeof(JornadaContrato))]
+    public class JornadaContratoDto : BaseDto
+    {
+        public JornadaContratoEnum Value { get; set; }
+
+        public override string ToString()
+        {
+            return Value.GetTranslatedValue();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+
+namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
+{
+    /// <summary>
+    /// Zona de pesca de una zona marítima.
+    /// </summary>
+    [MapFrom(typeof(ZonaPesca))]
+    public class ZonaPescaDto : BaseDto
+    {
+        public string Codigo { get; set; }
+
+        public string Descripcion { get; set; }
+
+        public override string ToString()
+        {
+            return string.Format("{0} - {1}", Codigo, Descripcion);
+        }
+    }
+}
