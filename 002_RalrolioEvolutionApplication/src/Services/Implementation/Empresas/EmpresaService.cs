@@ -17,7 +17,6 @@ using Ralrolio.Evolution.Domain.Entities.Empresas.EjerciciosFiscales;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Factories.AsesorDesk;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Domain.Services;
 using Ralrolio.Evolution.DomainCrossed.Services.Implementation;
 
 namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
@@ -111,7 +110,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 					});
             }
 			// Codes are ordered with the custom comparer rather than plain string order.
-			return empresas.OrderBy(x => x.Codigo, new Utils.CustomSort()).ToList();
+			return empresas.OrderBy(x => x.Codigo, new Core.Infraestructure.Utils.CustomSort()).ToList();
 
 		}
 		public IList<EmpresaListDto> GetAllEmpresasList()
@@ -138,7 +137,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 						NifCif = entityEmpresa.NifCif
 					});
 			}
-			return empresas.OrderBy(x => x.Codigo, new Utils.CustomSort()).ToList();
+			return empresas.OrderBy(x => x.Codigo, new Core.Infraestructure.Utils.CustomSort()).ToList();
 
 		}
 		public IList<Empresa> Get()
@@ -419,6 +418,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 			return dtoActividades;
 		} 
 
+
+		public IList<EmpresaDto> GetEmpresasByNifCif(string nifcif, int? idToExclude = null)
+		{
+			return RepositoryFactory.GetAllMatching(Domain.Specifications.EmpresaSpecification.GetEmpresasByNifCif(nifcif, idToExclude)).ProjectedAsCollection<Empresa, EmpresaDto>(TypeAdapter);
+		}
 
 		public bool ExisteEmpresaConCodigo(string codigo)
 		{
