@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel.DataAnnotations;
 using System.Globalization;
 using Ralrolio.Core.Application.Dto.Base;
@@ -65,5 +66,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         {
             return string.Format(CultureInfo.CurrentCulture,"{0} - {1}", Codigo, Descripcion);
         }
+
+        public int Anyo { get; set; }
+
+        public DateTime FechaFin { get; set; }
+
+        public decimal? HorasTrabajo { get; set; }
+
+        public int? DiasTrabajo { get; set; }
     }
 }

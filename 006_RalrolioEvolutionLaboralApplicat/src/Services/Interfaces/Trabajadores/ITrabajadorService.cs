@@ -159,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         IList<DepartamentoDto> GetDepartamentos(int idCentro);
         IList<TitulacionAcademicaDto> GetAllTitulacionAcademica();
 
-        FichaDto NewSalariosDeTramitacion(TrabajadorDto trabajador, Core.Presentation.Messages.CrearSalariosTramitacionMessage message);
+        FichaDto NewSalariosDeTramitacion(TrabajadorDto trabajador, CrearSalariosTramitacionMessage message);
 
         FichaDto GetFichaActivaByTrabajador(int trabajadorId, DateTime fechaInicio, DateTime fechaFin);
         /// <summary>
