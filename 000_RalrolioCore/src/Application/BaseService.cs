@@ -172,6 +172,16 @@ namespace Ralrolio.Core.Application
         }
 
         /// <summary>
+        /// Copies the values of <paramref name="source"/> into <paramref name="target"/> (see
+        /// <see cref="DtoEntityPropertyReplicator"/>); as a copy with an identity of its own (the Id
+        /// is not copied) unless <paramref name="cloning"/> is false.
+        /// </summary>
+        protected TTarget CopyPropertyValuesFromDto<TTarget, TSource>(TTarget target, TSource source, bool cloning = true)
+        {
+            return DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(target, source, cloning);
+        }
+
+        /// <summary>
         /// The stored entity of type <typeparamref name="T"/> with that id, or null.
         /// </summary>
         protected T GetEntityFromDto<T>(int id) where T : class

@@ -24,7 +24,10 @@ namespace Ralrolio.Core.Domain
 
         bool ExistsById<T>(TId id) where T : class;
 
-        IQueryable<T> GetAllMatching<T>(ISpecification<T> specification) where T : class;
+        /// <summary>
+        /// The entities that satisfy the specification, loading the given navigation paths with them.
+        /// </summary>
+        IQueryable<T> GetAllMatching<T>(ISpecification<T> specification, params Expression<Func<T, object>>[] includes) where T : class;
 
         /// <summary>
         /// The only entity that satisfies the specification, or null when none does.

@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Mapping;
 
@@ -19,6 +21,14 @@ namespace Ralrolio.Core.Application.Dto
         public static List<TProjection> ProjectedAsCollection<TSource, TProjection>(this IEnumerable<TSource> items, ITypeAdapter typeAdapter = null)
         {
             return (typeAdapter ?? DefaultTypeAdapter).AdaptCollection<TSource, TProjection>(items);
+        }
+
+        /// <summary>
+        /// Each item projected by its own type.
+        /// </summary>
+        public static List<TProjection> ProjectedAsCollection<TProjection>(this IEnumerable items, ITypeAdapter typeAdapter = null)
+        {
+            return items.Cast<object>().ProjectedAsCollection<object, TProjection>(typeAdapter);
         }
     }
 }

@@ -1,11 +1,14 @@
 using System.Collections.Generic;
+using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 
 namespace Ralrolio.Core.Application.Interfaces
 {
     /// <summary>
-    /// The operations every entity service offers the screens: detail DTOs and list DTOs.
+    /// The operations every entity service offers the screens: detail DTOs and list DTOs. The
+    /// container registers every service, a new one for each resolve.
     /// </summary>
-    public interface IBaseService<TDto, TListDto>
+    public interface IBaseService<TDto, TListDto> : ITransientDependency, IDbContextScoped
     {
         TDto GetById(int entityId);
 

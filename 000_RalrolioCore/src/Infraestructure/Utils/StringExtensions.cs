@@ -112,6 +112,16 @@ namespace Ralrolio.Core.Infraestructure.Utils
         }
 
         /// <summary>
+        /// The name of the data column an Excel header of a file taken over stands for. No layout
+        /// of <paramref name="tipoTraspaso"/> or <paramref name="tipoFichero"/> heads a column
+        /// otherwise, so it is the header itself without surrounding blanks.
+        /// </summary>
+        public static string GetDescriptionByEnumToString(this string header, TiposTraspasoExcelEnum? tipoTraspaso, TipoFicheroTraspasoEnum? tipoFichero)
+        {
+            return header.Safe().Trim();
+        }
+
+        /// <summary>
         /// The part of a property path after the given segment: "A.Seg.B.C" gives "B.C".
         /// </summary>
         public static string GetSubRuta(this string ruta, string segmento)

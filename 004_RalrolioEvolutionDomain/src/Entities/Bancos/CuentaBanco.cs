@@ -15,7 +15,16 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
 
         public string IBAN { get; set; }
 
+        public string CodigoOficina { get; set; }
+
+        public string DigitoControl { get; set; }
+
         public string CodigoCuenta { get; set; }
+
+        /// <summary>
+        /// The three characters that follow the company's tax id in the SEPA identifier.
+        /// </summary>
+        public string Sufijo { get; set; }
 
         public string CodigoSwiftBic { get; set; }
 

@@ -8,6 +8,11 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         Irpf,
         SegurosSociales,
         PagoNominas,
-        Todas
+        Todas,
+
+        /// <summary>
+        /// The account for every use (work and payroll): the same as Todas.
+        /// </summary>
+        TrabajoYNomina = Todas
     }
 }

@@ -182,5 +182,24 @@ namespace Ralrolio.Evolution.Domain.Entities.Declaraciones
         public decimal? Compensaciones { get; set; }
 
         public decimal? Garantias { get; set; }
+
+        /// <summary>
+        /// The contribution to a pension plan and the plan it goes to (form 345).
+        /// </summary>
+        public decimal ImportePlan { get; set; }
+
+        public string DenominacionPlan { get; set; }
+
+        public string NumeroRegistroFondoPension { get; set; }
+
+        public string NifFondoPension { get; set; }
+
+        public string NifRegistroFondoPension { get; set; }
+
+        public string NifBeneficiarioPersonaDiscapacidad { get; set; }
+
+        public bool ReintegroExcesoAportaciones { get; set; }
+
+        public bool RendimientosNoSuperior60 { get; set; }
     }
 }

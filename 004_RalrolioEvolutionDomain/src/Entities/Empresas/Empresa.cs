@@ -70,6 +70,14 @@ namespace Ralrolio.Evolution.Domain.Entities.Empresas
         }
 
         /// <summary>
+        /// The same as <see cref="EsPersonaFisicia"/>, under the name the DTOs carry.
+        /// </summary>
+        public bool EsPersonaFisica
+        {
+            get { return EsPersonaFisicia; }
+        }
+
+        /// <summary>
         /// The name as a legal entity: the company name of a legal person, the full name (name
         /// first) of a natural one.
         /// </summary>

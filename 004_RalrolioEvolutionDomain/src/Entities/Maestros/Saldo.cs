@@ -14,6 +14,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
 
         public virtual EjercicioFiscal Ejercicio { get; set; }
 
-        public decimal Valor { get; set; }
+        public double Valor { get; set; }
     }
 }

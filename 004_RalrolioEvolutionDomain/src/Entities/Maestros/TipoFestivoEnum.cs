@@ -1,7 +1,8 @@
 namespace Ralrolio.Evolution.Domain.Entities.Maestros
 {
     /// <summary>
-    /// Implicit values from 0 in declaration order.
+    /// Implicit values from 0 in declaration order. The later names stand for the same kinds as
+    /// the first ones where they mean the same (national, regional, local, holiday period).
     /// </summary>
     public enum TipoFestivoEnum
     {
@@ -10,6 +11,16 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         Provincial,
         Local,
         Convenio,
-        Centro
+        Centro,
+        Local2,
+        Vacacional,
+        Lectivo,
+        Fiesta,
+        LibreDisposicion,
+        Nacional = Estatal,
+        NacionalIrrenunciable = Estatal,
+        Autonomico = Comunitaria,
+        Local1 = Local,
+        Vacaciones = Vacacional
     }
 }

@@ -34,7 +34,7 @@ namespace Ralrolio.Core.Application.Dto.Base
         /// <summary>
         /// True while the DTO stands for an entity not stored yet.
         /// </summary>
-        public bool IsNew
+        public virtual bool IsNew
         {
             get { return Id == null || Id.Equals(default(TId)); }
         }

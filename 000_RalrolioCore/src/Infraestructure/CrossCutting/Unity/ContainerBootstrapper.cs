@@ -18,7 +18,9 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
     /// <see cref="ITransientDependency"/>, <see cref="ILifetimeDependency"/> or
     /// <see cref="IDbContextScoped"/>: unnamed against each of its interfaces, and under its class
     /// name against its interfaces and base classes (so <c>Resolve&lt;Base&gt;("ClassName")</c>
-    /// works). A Remote* class serves an interface only when no local class does.
+    /// works). A Remote* class serves an interface only when no local class does, unless
+    /// <see cref="InitHelper.ShouldUseRemoteServices"/>: then the local class only serves where no
+    /// Remote* one does.
     /// </summary>
     public static class ContainerBootstrapper
     {
@@ -72,12 +74,13 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
             unity.RegisterType(typeof(IRepositoryFactoryWithTypeId<>), typeof(RepositoryFactoryWithTypeId<>), new TransientLifetimeManager());
 
             List<Type> marked = types.Where(IsMarked).ToList();
-            var served = new HashSet<Type>(marked.Where(t => !IsRemote(t)).SelectMany(ServiceInterfaces));
+            bool remote = InitHelper.ShouldUseRemoteServices;
+            var served = new HashSet<Type>(marked.Where(t => IsRemote(t) == remote).SelectMany(ServiceInterfaces));
             foreach (Type type in marked)
             {
                 bool single = typeof(ILifetimeDependency).IsAssignableFrom(type) && !typeof(ITransientDependency).IsAssignableFrom(type);
                 if (single) unity.RegisterSingleton(type);
-                foreach (Type service in ServiceInterfaces(type).Where(i => !IsRemote(type) || !served.Contains(i)))
+                foreach (Type service in ServiceInterfaces(type).Where(i => IsRemote(type) == remote || !served.Contains(i)))
                     Register(unity, service, type, null, single);
                 foreach (Type service in ServiceInterfaces(type).Concat(BaseClasses(type)))
                     Register(unity, service, type, type.Name, single);

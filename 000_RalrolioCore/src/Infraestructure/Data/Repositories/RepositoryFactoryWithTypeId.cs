@@ -44,10 +44,10 @@ namespace Ralrolio.Core.Infraestructure.Data.Repositories
             return UnitOfWork.Set<T>().Any(ById<T>(id));
         }
 
-        public IQueryable<T> GetAllMatching<T>(ISpecification<T> specification) where T : class
+        public IQueryable<T> GetAllMatching<T>(ISpecification<T> specification, params Expression<Func<T, object>>[] includes) where T : class
         {
             if (specification == null) throw new ArgumentNullException("specification");
-            return UnitOfWork.Set<T>().Where(specification.IsSatisfiedBy());
+            return GetAll(includes).Where(specification.IsSatisfiedBy());
         }
 
         public T GetSingleMatching<T>(ISpecification<T> specification) where T : class
