@@ -334,7 +334,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
 
             entity.PeriodoFacturacion = CopyReference<ClienteDatos, ClienteDatosDto, PeriodoFacturacion>(entity, dto, "PeriodoFacturacion");
 
-            entity.Departamento = CopyReference<ClienteDatos, ClienteDatosDto, Departamento>(entity, dto, "Departamento");
+            entity.Departamento = CopyReference<ClienteDatos, ClienteDatosDto, Domain.Entities.Departamento>(entity, dto, "Departamento");
 
             entity.Grupo = CopyReference<ClienteDatos, ClienteDatosDto, GrupoCliente>(entity, dto, "Grupo");
 

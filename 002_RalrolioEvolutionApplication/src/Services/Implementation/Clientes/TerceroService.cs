@@ -324,10 +324,10 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
             return RepositoryFactory.GetAllMatching(spec).ProjectedAsCollection<TipoNota, TipoNotaDto>();
         }
 
-        public IList<DepartamentoDto> GetDepartamentos(EmpresaDto empresa)
+        public IList<Application.Dto.DepartamentoDto> GetDepartamentos(EmpresaDto empresa)
         {
-            var spec = new DirectSpecification<Departamento>(x => x.Empresa.Id == empresa.Id);
-            return RepositoryFactory.GetAllMatching(spec).ProjectedAsCollection<Departamento, Application.Dto.Clientes.DepartamentoDto>();
+            var spec = new DirectSpecification<Domain.Entities.Departamento>(x => x.Empresa.Id == empresa.Id);
+            return RepositoryFactory.GetAllMatching(spec).ProjectedAsCollection<Domain.Entities.Departamento, Application.Dto.DepartamentoDto>();
         }
 
         public IList<GrupoClienteDto> GetGruposCliente(EmpresaDto empresa)

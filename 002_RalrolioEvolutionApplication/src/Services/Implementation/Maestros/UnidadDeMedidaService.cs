@@ -1,4 +1,5 @@
 using Ralrolio.Core.Application;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;

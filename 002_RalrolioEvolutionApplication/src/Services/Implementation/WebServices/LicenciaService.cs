@@ -1,7 +1,8 @@
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Application;
+using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
-using Ralrolio.Evolution.Application.Services.Interfaces.WebServices;
 using Ralrolio.Evolution.Application.WSModulos;
 using System;
 using System.Linq;
@@ -10,8 +11,8 @@ using System.Security.Policy;
 namespace Ralrolio.Evolution.Application.Services.Implementation.WebServices
 {
     /// <summary>
-    /// Each call creates its own Modulos web-service proxy and reads the labour licence from
-    /// preferences.
+    /// Each call creates its own Modulos web-service proxy; the labour licence is the one given,
+    /// or the one of the preferences when none is given.
     /// </summary>
     public class LicenciaService:ILicenciaService
     {
@@ -30,10 +31,10 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.WebServices
         /// A module counts as active whenever the service returns anything other than -1. An empty
         /// licence throws instead of returning false.
         /// </summary>
-        public bool HasActivatedModulo(ModuloEnum modulo)
+        public bool HasActivatedModulo(ModuloEnum modulo, string licencia)
         {
             Modulos wsModulos = new Modulos();
-            var licencia = PreferenciaService.GetLicenciaProductoLaboral();
+            if (string.IsNullOrEmpty(licencia)) licencia = PreferenciaService.GetLicenciaProductoLaboral();
             if (!string.IsNullOrEmpty(licencia))
             {
                 var modUni =
@@ -51,11 +52,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.WebServices
 
         }
 
-        public string GetUrlIberLey()
+        public string GetUrlIberLey(string licencia)
         {
             Modulos wsModulos = new Modulos();
              string urlLey;
-            var licencia = PreferenciaService.GetLicenciaProductoLaboral();
+            if (string.IsNullOrEmpty(licencia)) licencia = PreferenciaService.GetLicenciaProductoLaboral();
             if (!string.IsNullOrEmpty(licencia))
             {
                  urlLey =
@@ -71,12 +72,12 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.WebServices
         /// <summary>
         /// Unlike the other methods, an empty licence returns false here instead of throwing.
         /// </summary>
-        public bool HasActivatedLicencia()
+        public bool HasActivatedLicencia(string licencia)
         {
 
             bool HasLicence = false;
             Modulos wsModulos = new Modulos();
-            var licencia = PreferenciaService.GetLicenciaProductoLaboral();
+            if (string.IsNullOrEmpty(licencia)) licencia = PreferenciaService.GetLicenciaProductoLaboral();
             if (!string.IsNullOrEmpty(licencia))
             {
                 var producto = wsModulos.ObtenerProducto(licencia);
@@ -94,14 +95,14 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.WebServices
             
         }
         /// <summary>
-        /// Any code returned other than 0 or 1 maps to SinSuscripcion, including -1. An empty
+        /// Any code returned other than 0 or 1 maps to NoSuscrito, including -1. An empty
         /// licence throws.
         /// </summary>
-        public EstadoModulo GetEstadoConvenio(string codigoConvenioColectivo)
+        public EstadoModulo GetEstadoConvenio(string codigoConvenioColectivo, string licencia)
         {
-            var result = EstadoModulo.SinSuscripcion;
+            var result = EstadoModulo.NoSuscrito;
             Modulos wsModulos = new Modulos();
-            var licencia = PreferenciaService.GetLicenciaProductoLaboral();
+            if (string.IsNullOrEmpty(licencia)) licencia = PreferenciaService.GetLicenciaProductoLaboral();
             if (!string.IsNullOrEmpty(licencia))
             {
                 var condConvenio =
@@ -110,16 +111,16 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.WebServices
                 switch (condConvenio)
                 {
                     case -1:
-                        result = EstadoModulo.SinSuscripcion;
+                        result = EstadoModulo.NoSuscrito;
                         break;
                     case 0:
-                        result = EstadoModulo.ConSuscripcionNoActivo;
+                        result = EstadoModulo.Suscrito;
                         break;
                     case 1:
-                        result = EstadoModulo.ConSuscripcionActivo;
+                        result = EstadoModulo.Activo;
                         break;
                     default:
-                        result = EstadoModulo.SinSuscripcion;
+                        result = EstadoModulo.NoSuscrito;
                         break;
                 }
 

@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Application.Services.Interfaces.Clientes
 
         IList<TipoNotaDto> GetTiposNota();
 
-        IList<DepartamentoDto> GetDepartamentos(Dto.Empresas.EmpresaDto empresa);
+        IList<Dto.DepartamentoDto> GetDepartamentos(Dto.Empresas.EmpresaDto empresa);
 
         IList<GrupoClienteDto> GetGruposCliente(EmpresaDto empresa);
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Specification;
