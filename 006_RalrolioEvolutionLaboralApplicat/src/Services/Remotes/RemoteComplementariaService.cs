@@ -2,9 +2,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes
 {
     using Ralrolio.Core.Application.Dto.Base;
     using Ralrolio.Core.Domain.Entities;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Reflection;
     using Ralrolio.Evolution.Laboral.Domain.Calculos;
-    using Ralrolio.Evolution.Laboral.Domain.DocumentosOficiales;
     using Ralrolio.Evolution.WCF.Client;
 
     /// <summary>

@@ -28,9 +28,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Core.Presentation.Helpers;
 using System;
-using Ralrolio.Core.Infraestructure.Utils.Enums;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 

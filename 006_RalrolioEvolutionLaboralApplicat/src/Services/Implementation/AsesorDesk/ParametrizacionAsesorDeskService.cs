@@ -13,7 +13,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ReglasCalculo;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorDesk

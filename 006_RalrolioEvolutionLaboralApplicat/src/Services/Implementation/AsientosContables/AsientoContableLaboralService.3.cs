@@ -8,19 +8,15 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Specification;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.NHibernate;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
 using Ralrolio.Evolution.Application.Dto.Asientos;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
-using Ralrolio.Evolution.Domain.Entities.Core;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Enumerations;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsientosContables
 {

@@ -11,12 +11,10 @@ using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Factories.Asientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Evolution.Laboral.Domain.Business.Validations;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Queries;
 using ApunteContable = Ralrolio.Evolution.Domain.Entities.Asientos.ApunteContable;
 using CuentaContableLaboral = Ralrolio.Evolution.Domain.Entities.Asientos.CuentaContableLaboral;
 

@@ -6,7 +6,6 @@ using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Dto.Asientos;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables;

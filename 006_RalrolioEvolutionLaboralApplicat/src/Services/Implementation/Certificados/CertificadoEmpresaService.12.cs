@@ -1,7 +1,6 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;

@@ -1,9 +1,7 @@
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Application.Services.Implementation;

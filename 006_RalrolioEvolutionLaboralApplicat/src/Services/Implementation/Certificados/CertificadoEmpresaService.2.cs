@@ -24,14 +24,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Certificados;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
     using Ralrolio.Core.Domain.Entities;
 
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Incidencias;
 
     public partial class CertificadoEmpresaService : ICertificadoEmpresaService
     {

@@ -5,18 +5,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-    using Dto.Certificados;
-    using Domain.Entities.Parametros;
-    using Domain.Entities.Trabajadores;
-    using Domain.Enums.Certificados;
-    using Domain.Enums.Trabajadores;
-    using Interfaces.Certificados;
-    using Domain.Entities.MovimientosAfiliacion;
-    using Ralrolio.Core.Infraestructure.Security;
     using Ralrolio.Evolution.Laboral.Application.Dto;
-    using Ralrolio.Evolution.Laboral.Domain.Enums.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-    using Domain.Entities.Certificados;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Cotizaciones;
 

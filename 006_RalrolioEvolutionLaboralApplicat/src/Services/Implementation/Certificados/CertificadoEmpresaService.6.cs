@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Enums.ERE;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
-using Ralrolio.Evolution.SeguridadSocial.Domain.XML.Certificados;
 using System;
 using System.Collections.Generic;
 using System.IO;

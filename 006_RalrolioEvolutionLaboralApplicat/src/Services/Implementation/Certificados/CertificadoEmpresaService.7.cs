@@ -1,10 +1,8 @@
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Common.Resources;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
@@ -12,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
-using Ralrolio.Evolution.Reports.Trabajador.Certificados;
 using iTextSharp.text.pdf;
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 using Ralrolio.Core.Domain;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;

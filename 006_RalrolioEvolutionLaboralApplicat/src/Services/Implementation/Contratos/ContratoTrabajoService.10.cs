@@ -5,17 +5,11 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Schema;
 using System.Linq;
-using Ralrolio.Core.Application.Services;
-using Ralrolio.Core.Domain.Models;
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Infraestructure.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Models.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Repositories;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 

@@ -1,23 +1,16 @@
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Specifications;
-using Ralrolio.Core.Application.Dto.ServicesHelpers;
 
-using Ralrolio.Core.Domain.Repositories;
 using Ralrolio.Core.Domain.Specification;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using System;
 using System.IO;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Application.Mappings;
 using System.ComponentModel.DataAnnotations.Schema;
 using System.Data;
-using Microsoft.Practices.Unity;
 using Ralrolio.Evolution.Application.Dto.Maestros;
-using Ralrolio.Evolution.Application.CrossCutting.DataScope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
@@ -25,24 +18,12 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 
 using AutoMapper;
-using Ralrolio.Evolution.Domain.Entities.Programador;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions.Helpers;
-using Ralrolio.Evolution.Laboral.Application.ExportServices.Contratos;
-using Ralrolio.Laboral.Application.CrossCutting.Qualifier;
-using Ralrolio.Evolution.Application.Services.Implementation.Base;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Seguridad;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Wizard;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Services.Contratos;
-using Microsoft.Practices.ObjectBuilder2;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
-using Ralrolio.Evolution.Reports.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.ExportServices.Trabajadores;
 using TiposituacionExclusionSocialEnum = Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.TiposituacionExclusionSocialEnum;
 using RegimenEnum = Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.RegimenEnum;
 

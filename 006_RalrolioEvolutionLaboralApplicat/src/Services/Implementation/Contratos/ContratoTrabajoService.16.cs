@@ -8,21 +8,13 @@ using System.Text;
 using System.Xml.Serialization;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Domain.Data;
-using Ralrolio.Core.Domain.Entities.Base;
 using Ralrolio.Core.Domain.Exceptions;
-using Ralrolio.Core.Domain.Queries;
-using Ralrolio.Core.Domain.Specifications.Expressions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Laboral.Application.Assemblers;
-using Ralrolio.Evolution.Laboral.Application.Assemblers.Contratos;
-using Ralrolio.Evolution.Laboral.Application.Assemblers.MaestrosFijos;
-using Ralrolio.Evolution.Laboral.Application.Assemblers.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Comunicacion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -31,16 +23,9 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.MaestrosFijos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repository;
-using Ralrolio.Evolution.Laboral.Domain.Repository.MaestrosFijos;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
-using Ralrolio.Evolution.Laboral.Reports;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.Unity;
 
 #endregion
 

@@ -1,16 +1,11 @@
-using Ralrolio.Evolution.Laboral.Application.Core.Services.Implementation;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Core.Domain.Entities.Specs;
-using Ralrolio.Core.Domain.Specs;
-using Ralrolio.Core.Infraestructure.Validation.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
-using Ralrolio.Evolution.Application.Services.Core;
 using System.Collections.Generic;
 using System.Linq;
 

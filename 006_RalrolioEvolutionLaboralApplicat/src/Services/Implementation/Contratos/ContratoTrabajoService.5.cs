@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
-using Ralrolio.Core.Application.Messages.Enum;
-using Ralrolio.Core.Domain.Model;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;

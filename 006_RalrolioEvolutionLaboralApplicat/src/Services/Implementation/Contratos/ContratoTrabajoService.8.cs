@@ -1,38 +1,14 @@
 #pragma warning disable 1591
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contratos
 { 
-    using Core.Infraestructure.Data.Repository;
-    using Core.Infraestructure.Utils;
 
-    using Domain.Model.PuestosTrabajo;
-    using Domain.Model.Contratos;
-    using Dto.Contratos;
 
-    using Domain.XML.Contratos;
 
-    using Domain.Decorators;
 
-    using Domain.Common.Collections;
-    using Domain.Enumerations;
-    using Domain.Exceptions;
-    using Domain.Model.Comun;
-    using Domain.Model.Empresas;
-    using Domain.Model.Empresas.DelegacionesProvinciales;
-    using Domain.Model.Empresas.Trabajadores;
-    using Domain.Query;
-    using Domain.Query.Comun;
-    using Domain.Query.PuestosTrabajo;
     
-    using Reportes.Contratos;
-    using Reportes.Common;
 
-    using Interfaces.Contratos;
 
-    using Assemblers.Contratos;
-    using Assemblers.PuestosTrabajo;
-    using Assemblers.Comun;
     using AutoMapper;
-    using Resources.Resources;
 
     public partial class ContratoTrabajoService
     {

@@ -1,11 +1,8 @@
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.XML.RegistroContratos;
-using Ralrolio.Evolution.Laboral.Domain.XML.RespuestaTramitacion;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Repositories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using DINTEGRA_LINEATYPE = Ralrolio.Evolution.Laboral.Domain.XML.Contratos.DINTEGRA_LINEATYPE;
 using TipoDocumento = Ralrolio.Evolution.Laboral.Domain.XML.Contratos.TipoDocumento;

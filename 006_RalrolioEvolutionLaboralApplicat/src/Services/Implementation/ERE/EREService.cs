@@ -6,7 +6,6 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Extensions;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;

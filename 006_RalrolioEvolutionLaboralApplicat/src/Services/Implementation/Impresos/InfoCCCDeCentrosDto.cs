@@ -1,15 +1,4 @@
 using Ralrolio.Evolution.Application.Dto;
-using Ralrolio.Evolution.Domain.Competencias.CompetenciasEmpresas.Queries;
-using Ralrolio.Evolution.Domain.Maestros.CentrosTrabajo;
-using Ralrolio.Evolution.Domain.Maestros.CuentasCotizacion;
-using Ralrolio.Evolution.Domain.Maestros.ProvinciasC;
-using Ralrolio.Evolution.Laboral.Domain.Maestros.EmpresasServicio;
-using Ralrolio.Evolution.Laboral.Domain.Tramitacion.Cobros;
-using Ralrolio.Evolution.Laboral.Domain.Tramitacion.Comparativas;
-using Ralrolio.Evolution.Laboral.Domain.Tramitacion.Liquidaciones;
-using Ralrolio.Evolution.Laboral.Domain.Tramitacion.LiquidacionesInspeccion;
-using Ralrolio.Evolution.Laboral.Domain.Tramitacion.Movimientos;
-using Ralrolio.Evolution.Laboral.Domain.Tramitacion.Pagos;
 using AutoMapper;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impresos

@@ -10,17 +10,14 @@ using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Interoperability;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Interoperability;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Interoperability.Infotypes;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Interoperability;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Domain;
 using System.Configuration;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros.FormasPago;
 using Newtonsoft.Json;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interoperability

@@ -2,20 +2,13 @@ using AutoMapper;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Utils;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Presentation;
-using Ralrolio.Evolution.Application.Services.Dto;
-using Ralrolio.Evolution.Domain.Query.Filters.Workflow;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Modelos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Modelos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Modelos;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Modelos;
-using Ralrolio.Evolution.Laboral.Domain.Query.Filters.Modelos;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Modelos
 {

@@ -8,18 +8,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Application.Dto;
-    using Ralrolio.Core.Application.Extensions.Rules;
-    using Ralrolio.Core.Application.Specifications;
     using Ralrolio.Core.Domain.Entities;
-    using Ralrolio.Core.Domain.Extensions;
-    using Ralrolio.Core.Infraestructure.Data.Queryable;
     using Ralrolio.Core.Infraestructure.Utils;
-    using Ralrolio.Core.Infraestructure.Utils.Messages;
     using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
     using Ralrolio.Evolution.Application;
     using Ralrolio.Evolution.Application.Dto.Bancos;
-    using Ralrolio.Evolution.Configuration;
-    using Ralrolio.Evolution.Domain.Common;
     using Ralrolio.Evolution.Laboral.Application.Dto.Estadisticas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Dto.Liquidaciones;
@@ -32,9 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.RegistroRetribucion;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Parametro;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Retribuciones;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;

@@ -7,7 +7,6 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Exceptions;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Bancos;

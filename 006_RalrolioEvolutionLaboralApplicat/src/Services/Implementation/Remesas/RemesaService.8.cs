@@ -8,8 +8,6 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Common;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
-using Ralrolio.Evolution.Domain.Entities.Common;
-using Ralrolio.Evolution.Domain.Entities.EmpresasTrabajo;
 using Ralrolio.Evolution.Laboral.Application.Dto.Common;
 using Ralrolio.Evolution.Laboral.Application.Dto.DTO.Remesa;
 using Ralrolio.Evolution.Laboral.Application.Dto.Holidays;
@@ -23,15 +21,8 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresa;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Inexistencias;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Puesto;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Absentism;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Common;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Contrato;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresa;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Inexistencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Puestos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 {

@@ -15,7 +15,6 @@ using System.Data;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Remesas;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Helpers;
 using DevExpress.XtraPrinting.Native;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Imports;

@@ -4,22 +4,12 @@ using System.Data;
 using System.Linq;
 using Ralrolio.Evolution.Application.Dto.Comunicaciones;
 using Ralrolio.Evolution.Application.Dto.Genericas;
-using Ralrolio.Evolution.Application.Filters;
 using Ralrolio.Evolution.Application.Services.Implementation;
-using Ralrolio.Evolution.Application.Services.Messages;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Genericas;
-using Ralrolio.Evolution.Domain.Entities.SistemaRED;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Enums.Empresas;
-using Ralrolio.Evolution.Domain.Enums.SistemaRED;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Siltra.Entities;
-using Ralrolio.Evolution.Reports.DataSets;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 {

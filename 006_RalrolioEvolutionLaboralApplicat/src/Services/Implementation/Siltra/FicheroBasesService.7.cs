@@ -9,12 +9,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
     using System.Linq.Expressions;
 
     using Ralrolio.Core.Application.Authorization.Interfaces;
-    using Ralrolio.Core.Application.Services.Base;
-    using Ralrolio.Core.Domain.Repositories.Factories;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-    using Ralrolio.Core.Infraestructure.Data.Repositories.Base;
-    using Ralrolio.Evolution.Laboral.Application.Bo;
     using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
     using Ralrolio.Evolution.Laboral.Domain;
@@ -25,11 +21,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
     using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
-    using Ralrolio.Evolution.Laboral.Domain.Services.Siltra;
     using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities;
     using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
     using Ralrolio.Evolution.Laboral.Domain.Specifications;
-    using Ralrolio.Evolution.Laboral.Reports.Documents.Siltra;
 
     using TipoLiquidacionFiltroEnum = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.TipoLiquidacionFiltroEnum;
 

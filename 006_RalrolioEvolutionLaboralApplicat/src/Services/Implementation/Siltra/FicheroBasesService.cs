@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using System;
 using System.Collections.Generic;

@@ -21,7 +21,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 {

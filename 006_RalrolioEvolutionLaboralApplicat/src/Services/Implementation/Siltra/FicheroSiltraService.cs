@@ -3,8 +3,6 @@
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Entities.Filters;
-using Ralrolio.Core.Domain.Entities.Filters.Expressions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;

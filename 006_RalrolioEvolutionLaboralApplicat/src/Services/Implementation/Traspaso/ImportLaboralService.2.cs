@@ -9,7 +9,6 @@ using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Domain.Specifications.Empresas;
 using Ralrolio.Evolution.Domain.Specifications.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
@@ -19,12 +18,9 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspaso
 {

@@ -8,8 +8,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Core.Domain.Repository;
-using Ralrolio.Evolution.Service.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
@@ -18,16 +16,8 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
-using Ralrolio.Evolution.Domain.Entities.Pago.Recurrentes;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
-using Ralrolio.Evolution.Service.Implementation;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Documentos;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Solicitudes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Solicitudes;
-using Ralrolio.Evolution.Domain.Entities.Tesoreria.Liquidacion;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Fichajes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fichajes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Convenios;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspaso
 {

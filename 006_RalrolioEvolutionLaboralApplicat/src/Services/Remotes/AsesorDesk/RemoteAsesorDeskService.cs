@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Configuration;
-using Ralrolio.Evolution.Domain.Common;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -13,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.WCF.Client;
-using Ralrolio.Core.Application.Exception;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsesorDesk

@@ -1,7 +1,5 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Exception;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables;
 using Ralrolio.Evolution.WCF.Client;

@@ -1,7 +1,5 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Services.Webservice.Communication.Certificados;
-using Ralrolio.Evolution.Application.Services.Webservice.Communication.Ere;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -10,7 +8,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
 using Ralrolio.Evolution.WCF.Client;
-using Ralrolio.Evolution.WCF.Modelos.Certificados;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Application.Services.Webservice.Communication.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
@@ -8,7 +7,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
 using Ralrolio.Evolution.WCF.Client;
-using Ralrolio.Evolution.WCF.Modelos.Contratos;
 using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Contratos

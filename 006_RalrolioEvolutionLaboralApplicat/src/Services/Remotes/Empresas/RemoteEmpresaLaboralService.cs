@@ -5,7 +5,6 @@ using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Configuration.Config;
 using Ralrolio.Evolution.Laboral.Application.Dto.ClockIn;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
@@ -14,7 +13,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.WCF.Client;
-using Microsoft.Practices.Unity;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
 {

@@ -1,12 +1,9 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Application.Services.Webservice.Communication.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.WCF.Client;
-using Ralrolio.Evolution.WCF.Modelos;
-using Ralrolio.Evolution.WCF.Modelos.Factories.EdicionesIncorrectas.EmpresasIncorrectas;
 using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas

@@ -6,7 +6,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System.ServiceModel;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Revisiones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Interoperability

@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;

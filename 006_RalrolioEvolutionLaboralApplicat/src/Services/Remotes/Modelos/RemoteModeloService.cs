@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Modelos;
 using Ralrolio.Evolution.WCF.Client;
 

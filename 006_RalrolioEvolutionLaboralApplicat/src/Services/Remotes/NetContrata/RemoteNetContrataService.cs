@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;

@@ -1,33 +1,13 @@
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
 {
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Evolution.Laboral.Application.Services.GeneratorExcel;
     using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-    using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Nominas.Complementarias;
-    using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Nominas.Recalculable;
-    using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Nominas.Rectificable;
-    using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Trabajadores.Contratos.RD1078;
     using Ralrolio.Evolution.Laboral.Domain.Calculos;
-    using Ralrolio.Evolution.Laboral.Domain.DocumentosOficiales;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Concepto;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-    using Ralrolio.Evolution.Laboral.Domain.Filters;
-    using Ralrolio.Evolution.Laboral.Domain.Filters.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Interfaces.Dto.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Model.Empresas;
-    using Ralrolio.Evolution.Laboral.Domain.Model.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Model.Trabajadores.Contratos.RD1078;
-    using Ralrolio.Evolution.Laboral.Domain.Model.Trabajadores.Finiquitos;
-    using Ralrolio.Evolution.Laboral.Domain.Model.Trabajadores.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Model.Trabajadores.Variaciones;
-    using Ralrolio.Evolution.Laboral.Domain.Utils;
-    using Ralrolio.Evolution.Laboral.Domain.Validaciones.Trabajadores.Finiquitos;
-    using Ralrolio.Evolution.Laboral.Domain.Validaciones.Trabajadores.Variaciones;
     using Ralrolio.Evolution.WCF.Client;
     using System;
     using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;

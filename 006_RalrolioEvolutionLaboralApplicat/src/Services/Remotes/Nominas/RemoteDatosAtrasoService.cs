@@ -7,7 +7,6 @@ using System;
 using System.Collections.ObjectModel;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.WCF.Client;
-using Ralrolio.Evolution.Configuration;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
 {

@@ -1,4 +1,3 @@
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;

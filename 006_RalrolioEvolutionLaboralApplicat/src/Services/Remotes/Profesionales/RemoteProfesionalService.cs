@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations;
 
-using Ralrolio.Core.Application.Intefaces;
 using System.Linq.Expressions;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
@@ -11,9 +10,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.EditionDialog;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions.CustomExceptions;
-using Ralrolio.Evolution.Laboral.Domain.Dto;
 using Ralrolio.Evolution.WCF.Client;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Remotes.Profesionales;

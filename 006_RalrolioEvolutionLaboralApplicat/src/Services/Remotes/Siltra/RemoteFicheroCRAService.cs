@@ -1,4 +1,3 @@
-using Ralrolio.Evolution.Application.Services.Impl;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;

@@ -5,7 +5,6 @@ using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.WCF.Client;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;

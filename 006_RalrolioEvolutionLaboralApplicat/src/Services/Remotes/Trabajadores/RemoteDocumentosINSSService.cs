@@ -2,7 +2,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DocumentosINSS;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
-using Ralrolio.Evolution.Configuration;
 using Ralrolio.Evolution.WCF.Client;
 using System;
 using System.Collections.Generic;

@@ -2,14 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Base.Interface;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.SearchBox;
-using Ralrolio.Core.Domain.Specifications;
-using Ralrolio.Core.Infraestructure.Logging;
-using Ralrolio.Core.Infraestructure.Utils.Common;
-using Ralrolio.Core.Presentation.BaseForm;
-using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados.Estadisticas;
@@ -34,33 +27,18 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Seguridad;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
-using Ralrolio.Evolution.Laboral.Domain.ModelosPlantilla.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.ReportClasses.Trabajadores.Internal;
-using Ralrolio.Evolution.Laboral.Domain.ReportClasses.Internal;
-using Microsoft.Practices.Unity;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Remotes;
-using Ralrolio.Evolution.Application.Specifications.Empresas.Convenios;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Domain.Specifications.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.ModelosPlantilla.Generadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Importaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.FIE;
-using Ralrolio.Evolution.Laboral.Application.Specifications.Importaciones;
-using Ralrolio.Evolution.Laboral.Application.Specifications.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Specifications.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Importaciones;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Siltra.FIE;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
 {

@@ -1,13 +1,10 @@
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
 using Ralrolio.Evolution.WCF.Client;
-using Microsoft.Practices.Unity;
 using System;
 using System.Data;
 using Ralrolio.Evolution.Application;
-using Ralrolio.Evolution.Configuration;
 using System.Linq.Expressions;
 using System.ServiceModel.Channels;
-using Ralrolio.Core.Infraestructure.CrossCutting.Unity.Extensions;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Traspaso
 {

@@ -2,12 +2,9 @@ using System.Linq.Expressions;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
 using Ralrolio.Evolution.WCF.Client;
-using Microsoft.Practices.Unity;
 using System.Data;
 using Ralrolio.Evolution.Application;
-using Ralrolio.Evolution.Configuration;
 using System.ServiceModel.Channels;
-using Ralrolio.Core.Infraestructure.CrossCutting.Unity.Extensions;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Traspaso
 {

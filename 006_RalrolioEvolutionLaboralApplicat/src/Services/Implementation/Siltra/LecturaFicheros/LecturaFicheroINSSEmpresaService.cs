@@ -8,8 +8,6 @@ using System.Windows;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Exceptions;
-using Ralrolio.Core.Infraestructure.Exceptions.Data;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 
@@ -22,7 +20,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 
 
 using FileHelpers;
-using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra.LecturaFicheros
 {

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repository;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
@@ -11,11 +10,9 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaF
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
-using Ralrolio.Evolution.Reports;
-using Ralrolio.Evolution.Utils;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
-using Microsoft.Practices.Unity;
+using Unity;
 using Ralrolio.Evolution.Application.Helper;
 using Ralrolio.Evolution.Application.Dto.Archivos;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
@@ -24,8 +21,6 @@ using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.DCL;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RLC;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RNT;
 using System.Collections.Generic;
-using Ralrolio.Evolution.Laboral.Application.Mappings.Siltra.Recibidos.RLC;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos.RLC;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra.LecturaFicheros
 {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Ralrolio.Evolution.Configuration.FrameWork;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 

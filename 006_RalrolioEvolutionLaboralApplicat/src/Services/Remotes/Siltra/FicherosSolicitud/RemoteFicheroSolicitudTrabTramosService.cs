@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Ralrolio.Evolution.Configuration.FrameWork;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;

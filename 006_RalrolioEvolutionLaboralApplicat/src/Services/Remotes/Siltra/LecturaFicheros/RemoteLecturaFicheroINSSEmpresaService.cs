@@ -1,8 +1,6 @@
-using Ralrolio.Evolution.Application.Services.Impl;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros;
-using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.FIE;
 using Ralrolio.Evolution.WCF.Client;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.LecturaFicheros

@@ -4,7 +4,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 using System;
 using System.Collections.ObjectModel;
-using Ralrolio.Evolution.Configuration.FrameWork;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.LecturaFicheros
 {
