@@ -5,6 +5,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
+    using Dto.Certificados;
+    using Domain.Entities.Trabajadores;
+    using Domain.Enums.Certificados;
+    using Interfaces.Certificados;
     using Ralrolio.Evolution.Laboral.Application.Dto;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Core.Infraestructure.Utils;

@@ -1,12 +1,17 @@
 #pragma warning disable 1591
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contratos
 { 
+    using Core.Infraestructure.Utils;
+
+    using Dto.Contratos;
+
+    using Domain.XML.Contratos;
 
 
-
-
+    using Domain.Exceptions;
     
 
+    using Interfaces.Contratos;
 
     using AutoMapper;
 

@@ -44,13 +44,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
         /// <summary>
         /// Repository Factory inyectado
         /// </summary>
-        [Microsoft.Practices.Unity.Dependency]
+        [Unity.Dependency]
         public IRepositoryFactory RepositoryFactory { get; set; }
 
         /// <summary>
         /// Type Adapter inyectado
         /// </summary>
-        [Microsoft.Practices.Unity.Dependency]
+        [Unity.Dependency]
         public ITypeAdapter TypeAdapter { get; set; }
 
         public IList<EmpresaLaboralListadoDto> GetEmpresas(FormaPagoFLCEnum? formaPago)

@@ -1,5 +1,6 @@
 using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -177,7 +178,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.NetCont
         /// </summary>
         private RespuestaNetContrata Post(Ralrolio.Evolution.Laboral.Domain.XML.NetContrata.NetContrata netContrata, RespuestaNetContrataEnum opcionRespuesta)
         {
-            string targetUrl = "https://test.netcontrata.es/";
+            // The gateway address is the setting NetContrataUrl; without it, this machine.
+            string targetUrl = ConfigManager.GetValue("NetContrataUrl") ?? "http://localhost:8736/";
             string responseFromServer = Evolution.Application.Helpers.NetContrataManager.Execute(targetUrl, netContrata, false);
 
             RespuestaNetContrata respuestaNetContrata = null;

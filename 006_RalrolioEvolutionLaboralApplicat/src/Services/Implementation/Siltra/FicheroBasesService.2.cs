@@ -4,6 +4,26 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
     using System.Collections.Generic;
     using System.Linq;
     using AutoMapper;
+    using Dto.Contratos;
+    using Dto.Generales;
+    using Dto.Listados;
+    using Dto.Nominas;
+    using Dto.Siltra;
+    using Evolution.Application.Dto.Empresas;
+    using Evolution.Application.Dto.Generales;
+    using Interfaces.Siltra;
+    using Domain.Entities.Empresas;
+    using Domain.Entities.Listados;
+    using Laboral.Domain.Entities.Nominas;
+    using Domain.Entities.Siltra;
+    using Domain.Entities.Tramos;
+    using Domain.Factories.Listados;
+    using Core.Application.Dto.Base;
+    using Core.Domain.Entities;
+    using Core.Infraestructure.CrossCutting.Dependency;
+    using Core.Infraestructure.CrossCutting.Scope;
+    using Core.Infraestructure.Utils;
+    using Dto.Egem;
 
     public partial class FicheroBasesService : FicheroSiltraService, IFicheroBasesService
     {

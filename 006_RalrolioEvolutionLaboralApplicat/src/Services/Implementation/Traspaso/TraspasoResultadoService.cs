@@ -7,10 +7,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Domain.Entities;
 
+    using Dto.Base;
+    using Dto.Empresas;
+    using Dto.Trabajadores;
+    using Dto.Traspaso;
 
+    using Domain.Entities.Empresas;
+    using Domain.Entities.Traspaso;
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Core.Application.Authorization.Interfaces;
+    using Application.Services.Interfaces.Traspaso;
     using Ralrolio.Core.Application.Dto.Base;
 
     public class TraspasoResultadoService : BaseService<TraspasoResultado, TraspasoResultadoDto>, ITraspasoResultadoService
