@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation {
                     idToExclude)).ToList();
             
             var trabajadores = RepositoryFactory
-                .GetAllMatching(TrabajadorSpecification.GetTrabajadoresByNifCif(nifCif))
+                .GetAllMatching(TrabajadorSpecification.GetTrabajadoresByNifCif(nifCif, null))
                 .ToList();
 
             // Each entity list is mapped to DTOs through the injected adapter.

@@ -33,7 +33,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // Identifiers are cut to nine characters and then left-padded with zeros, so a shorter
             // NIF such as "1234567Z" becomes "01234567Z".
             empresa.CIFNIF = empresaLaboral.Empresa.NifCif.SubstringSafe(0, 9).Safe().PadLeft(9, '0');
-            string codAccesoCuentaCotizacion = empresaLaboral.MainCentro.ConfiguracionSeguridadSocial != null && empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.PrincipalGeneral, false, false) : string.Empty;
+            string codAccesoCuentaCotizacion = empresaLaboral.MainCentro.ConfiguracionSeguridadSocial != null && empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false) : string.Empty;
             string regimenLaboralCCC = empresaLaboral.MainCentro.ConfiguracionSeguridadSocial != null ? empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial : string.Empty;
             // This CCC is also 15 characters, four for the regime and eleven for the account, and
             // both parts are left-padded with zeros. When the main centre has no social security
@@ -89,7 +89,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                 DATOS_CENTRO_TRABAJO_TYPE datosCentroTrabajoAfectado = new DATOS_CENTRO_TRABAJO_TYPE();
                 datosCentroTrabajoAfectado.CIFNIF = procedimientoERE.EmpresaLaboral.NifCif.SubstringSafe(0, 9).Safe().PadLeft(9, '0');
-                string codAccesoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.PrincipalGeneral, false, false) : string.Empty;
+                string codAccesoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false) : string.Empty;
                 string regimenLaboralCCC = centro.ConfiguracionSeguridadSocial != null ? centro.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial : string.Empty;
                 datosCentroTrabajoAfectado.CCC = regimenLaboralCCC.SubstringPadLeftSafe(4, '0') + codAccesoCuentaCotizacion.SubstringPadLeftSafe(11, '0');
 

@@ -299,7 +299,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         TipoCuentaCotizacionEnum.General, false, false);
                 contratoTrabajo.CccFormacion =
                                 centroTrabajador.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(
-                        TipoCuentaCotizacionEnum.ProgramaFormacion, false, false);
+                        TipoCuentaCotizacionEnum.Formacion, false, false);
                 contratoTrabajo.CccDirectivos =
                                 centroTrabajador.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(
                         TipoCuentaCotizacionEnum.Directivos, false, false);

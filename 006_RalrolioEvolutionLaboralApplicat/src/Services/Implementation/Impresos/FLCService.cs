@@ -325,11 +325,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
                 // Each of the four account types becomes its own entry when its code is not empty.
                 // The same CCC can therefore show up several times, which callers resolve with
                 // Distinct.
-                if (!(string.IsNullOrEmpty(main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false))))
+                if (!(string.IsNullOrEmpty(main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false))))
                 {
                     flcs.Add(new InfoCCCDeCentrosDto
                     {
-                        CCC = main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false),
+                        CCC = main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                         Centro = main.Codigo + " " + main.Nombre,
                         IdCentro = main.MainCentroId,
                         Tipo = "CCC Principal",
@@ -392,11 +392,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
             {
                 if (centro.ConfiguracionSeguridadSocial != null && (centro.FLCPagoAnual || centro.FLCPagoMensual || centro.FLCPagoSemestral || centro.FLC1FundacionLaboralConstruccionAsturias))
                 {
-                    if (!string.IsNullOrEmpty(centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false)))
+                    if (!string.IsNullOrEmpty(centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false)))
                     {
                         flcs.Add(new InfoCCCDeCentrosDto
                         {
-                            CCC = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false),
+                            CCC = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                             Centro = centro.Codigo + " " + centro.Nombre,
                             IdCentro = centro.Id,
                             Tipo = "CCC Principal",

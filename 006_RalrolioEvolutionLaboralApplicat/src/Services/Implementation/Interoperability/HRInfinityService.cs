@@ -102,13 +102,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
                         
                         foreach (var ficha in fichas)
                         {
-                            var newInfoTypes1 = CreateRegisters(trabajador, ficha, TipoMedidaEnum.Alta);
+                            var newInfoTypes1 = CreateRegisters(trabajador, ficha, TipoMedidaEnum.AltaOPrecarga);
                             if (newInfoTypes1 != null)
                             {
                                 register.Valores.AddRange(newInfoTypes1);
                                 var gsonString = JsonConvert.SerializeObject(newInfoTypes1, Formatting.Indented,
                                         new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore });
-                                var hrinfinityLog = HRInfinityFactory.CreateHRInfinity(trabajador, ficha, TipoMedidaEnum.Alta);
+                                var hrinfinityLog = HRInfinityFactory.CreateHRInfinity(trabajador, ficha, TipoMedidaEnum.AltaOPrecarga);
                                 hrinfinityLog.SND_Id = sndID;
                                 hrinfinityLog.Json = gsonString;
                                 hrinfinityLog.Estado = EstadoEnum.Pendiente;
@@ -133,7 +133,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
             var result = new List<HRInfinityData>();
             // Enviado records are included too, so a batch already sent but not yet confirmed is
             // sent again under a new SND_ID.
-            var HRInfinityList = RepositoryFactory.GetAll<HRInfinity>().Where(x => x.Estado == EstadoEnum.Pendiente || x.Estado == EstadoEnum.Error || x.Estado == EstadoEnum.Enviado).ToList();
+            var HRInfinityList = RepositoryFactory.GetAll<HRInfinity>().Where(x => x.Estado == EstadoEnum.Pendiente || x.Estado == EstadoEnum.Erroneo || x.Estado == EstadoEnum.Enviado).ToList();
             if (HRInfinityList != null && HRInfinityList.Count > 0)
             {
                 var group = HRInfinityList.GroupBy(x => x.Trabajador.Empresa.Empresa.Codigo);
@@ -200,7 +200,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
             IList<InfoType> result = new List<InfoType>();
             switch (tipoMedida)
             {
-                case TipoMedidaEnum.Alta:
+                case TipoMedidaEnum.AltaOPrecarga:
                     result = CreateRegistersAll(trabajador, ficha, tipoMedida, subtipo);
                     break;
                 case TipoMedidaEnum.Baja:
@@ -386,7 +386,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
                                 {
                                     if (data1.Estado == "UPD" || data1.Estado == "MAN")
                                     {
-                                        HRInfinity.Estado = EstadoEnum.Correcto;
+                                        HRInfinity.Estado = EstadoEnum.Conforme;
                                         HRInfinity.Error = null;
                                         // Only entries confirmed as UPD or MAN are counted. Errors
                                         // are stored but not counted.
@@ -394,7 +394,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
                                     }
                                     else if (data1.Estado == "ERR")
                                     {
-                                        HRInfinity.Estado = EstadoEnum.Error;
+                                        HRInfinity.Estado = EstadoEnum.Erroneo;
                                         HRInfinity.Error = data1.Procesos;
                                         // A failed alert mail must not stop the status from being
                                         // saved below.
@@ -484,7 +484,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
                 {
                     foreach (var hrInfinitySend in hrInfinityListSend)
                     {
-                        hrInfinitySend.Estado = EstadoEnum.Error;
+                        hrInfinitySend.Estado = EstadoEnum.Erroneo;
                         hrInfinitySend.Error = result.Message.Safe();
                         RepositoryFactory.SaveOrUpdate(hrInfinitySend);
                         // A failed alert mail does not stop the remaining records from being
@@ -576,7 +576,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
                             itemHRinfinityAbsentismo.PRCode = regsitroAbsentismo.PRCode;
                             itemHRinfinityAbsentismo.Variacion = variacion;
                             itemHRinfinityAbsentismo.Trabajador = trabajador;
-                            itemHRinfinityAbsentismo.TipoMedida = TipoMedidaEnum.Alta;
+                            itemHRinfinityAbsentismo.TipoMedida = TipoMedidaEnum.AltaOPrecarga;
                             itemHRinfinityAbsentismo.Registro = regsitroAbsentismo.ToString();
                             itemHRinfinityAbsentismo.Estado = EstadoEnum.Pendiente;
                             RepositoryFactory.SaveOrUpdate(itemHRinfinityAbsentismo);

@@ -2,6 +2,7 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
@@ -172,11 +173,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             decimal cmp1 = 0;
             if (bruto_anual / 12 < categoria_profesional.MinimoMes)
             {
-                cmp1 = categoria_profesional.MinimoMes * 0.0635m;
+                cmp1 = categoria_profesional.MinimoMes.Safe() * 0.0635m;
             }
             else if (bruto_anual / 12 > categoria_profesional.MaximoMes)
             {
-                cmp1 = categoria_profesional.MaximoMes * 0.0635m;
+                cmp1 = categoria_profesional.MaximoMes.Safe() * 0.0635m;
             }
             else
             {
@@ -350,7 +351,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
         /// </summary>
         private decimal f_calcular_tramos_situacion_familiar(SituacionFamiliar situacion_familiar, int hijos_menores_25_anos)
         {
-            if (situacion_familiar == SituacionFamiliar.MatrimonioDosIngresos)
+            if (situacion_familiar == SituacionFamiliar.CasadoSinConyugeCargo)
             {
                 if (hijos_menores_25_anos == 0)
                     return 13335;
@@ -360,7 +361,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                     return 16952;
 
             }
-            else if (situacion_familiar == SituacionFamiliar.MatrimonioUnicoIngreso)
+            else if (situacion_familiar == SituacionFamiliar.CasadoConyugeCargo)
             {
                 if (hijos_menores_25_anos == 0)
                     return 11162;
@@ -391,7 +392,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
         private decimal f_calcular_tipo_retencion_minimos_tributacion(SituacionFamiliar situacion_familiar, decimal bruto_anual, decimal tipo_final_retencion_truncado, int hijos_menores_25_anos)
         {
             decimal minimo_excluido_tributacion = this.f_calcular_tramos_situacion_familiar(situacion_familiar, hijos_menores_25_anos);
-            if (situacion_familiar == SituacionFamiliar.SoltarioDivorciadoViudo)
+            if (situacion_familiar == SituacionFamiliar.SolteroViudoDivorciadoSeparado)
             {
                 if (hijos_menores_25_anos == 0)
                 {
@@ -420,7 +421,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                     }
                 }
             }
-            else if (situacion_familiar == SituacionFamiliar.MatrimonioDosIngresos)
+            else if (situacion_familiar == SituacionFamiliar.CasadoSinConyugeCargo)
             {
                 if (hijos_menores_25_anos == 0)
                 {
@@ -490,7 +491,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
         private decimal f_calcular_tipo_retencion_situacion_contribuyente(decimal tipo_retencion, SituacionFamiliar situacion_familiar, int hijos_menores_25_anos, decimal bruto_anual)
         {
             decimal tipo_desc_irpf = 0;
-            if (situacion_familiar == SituacionFamiliar.SoltarioDivorciadoViudo)
+            if (situacion_familiar == SituacionFamiliar.SolteroViudoDivorciadoSeparado)
             {
                 if (hijos_menores_25_anos == 0)
                     return tipo_retencion;
@@ -507,7 +508,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                     else return tipo_retencion;
                 }
             }
-            else if (situacion_familiar == SituacionFamiliar.MatrimonioDosIngresos)
+            else if (situacion_familiar == SituacionFamiliar.CasadoSinConyugeCargo)
             {
                 if (hijos_menores_25_anos == 0)
                 {
@@ -528,7 +529,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                     else return tipo_retencion;
                 }
             }
-            else if (situacion_familiar == SituacionFamiliar.MatrimonioUnicoIngreso)
+            else if (situacion_familiar == SituacionFamiliar.CasadoConyugeCargo)
             {
                 if (hijos_menores_25_anos == 0)
                 {

@@ -166,7 +166,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                             // The contribution account code is read from the Normal account type.
                             // Without settings it is left empty, so the file later gets empty
                             // province and number parts.
-                            centroCtaBancaria.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Normal) : string.Empty;
+                            centroCtaBancaria.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General) : string.Empty;
 
                             centroCtaBancaria.TipoCuenta = cb.TipoCuenta.ToString();
                             centroCtaBancaria.Orden = cb.Orden.ToString();
@@ -204,7 +204,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 
                         centroCtaBancaria.NifCif = empresa.NifCif;
                         centroCtaBancaria.Regimen = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.RegimenLaboral != null ? centro.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial : string.Empty;
-                        centroCtaBancaria.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Normal) : string.Empty;
+                        centroCtaBancaria.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General) : string.Empty;
 
                         centroCtaBancaria.TipoCuenta = string.Empty;
                         centroCtaBancaria.Orden = string.Empty;
