@@ -32,8 +32,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 {
     public partial class RemesaService : BaseService<Remesa, RemesaDto>, IRemesaService
     {
-        private IListadoService ListadoService { get; set; }
-
         #region Listados
 
         public IList<TrabajadorListadoDto> GetTrabajadoresNoPagados(DateTime periodo, EmpresaLaboralListadoDto empresa, Evolution.Application.Dto.Bancos.CuentaBancoDto cuenta, bool nominasDelPeriodo, bool pagasExtra,

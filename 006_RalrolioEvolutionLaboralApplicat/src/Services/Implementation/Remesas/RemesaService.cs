@@ -30,24 +30,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
     {
         private IListadoService ListadoService { get; set; }
 
-        #region Helpers
-
-        CalculoImportesCostesNominaHelper calculoImportesCostesNominaHelper;
-        private CalculoImportesCostesNominaHelper CalculoImportesCostesNominaHelper
-        {
-            get
-            {
-                // The helper is created on first use and reused for the life of the service.
-                if (calculoImportesCostesNominaHelper == null)
-                {
-                    calculoImportesCostesNominaHelper = new CalculoImportesCostesNominaHelper();
-                }
-                return calculoImportesCostesNominaHelper;
-            }
-        }
-
-        #endregion
-
         /// <summary>
         /// Constructor.
         /// </summary>
