@@ -1,34 +1,42 @@
 using System;
+using System.Collections.Generic;
 using System.Threading.Tasks;
 
 namespace Ralrolio.Core.Infraestructure.Utils
 {
     /// <summary>
-    /// Watches a running task and raises <see cref="OnTaskCompleted"/> with its result once it
-    /// ends. The event is raised after the caller's current work (through the synchronization
-    /// context), so a handler attached just after construction is called even when the task had
-    /// already finished.
+    /// Watches a running task: each handler of <see cref="OnTaskCompleted"/> is called with the
+    /// task's result once it ends (on the thread that attached it, where that thread has a
+    /// synchronization context), also when the task had already ended before the handler was
+    /// attached.
     /// </summary>
     public class WatchTaskAsync<T>
     {
         public delegate void TaskCompleted(T source, EventArgs e);
 
+        private readonly List<TaskCompleted> handlers = new List<TaskCompleted>();
+
         public WatchTaskAsync(Task<T> task)
         {
             Task = task;
-            Watch();
         }
 
-        public event TaskCompleted OnTaskCompleted;
+        public event TaskCompleted OnTaskCompleted
+        {
+            add
+            {
+                handlers.Add(value);
+                Watch(value);
+            }
+            remove { handlers.Remove(value); }
+        }
 
         public Task<T> Task { get; private set; }
 
-        private async void Watch()
+        private async void Watch(TaskCompleted handler)
         {
-            await System.Threading.Tasks.Task.Yield();
             T result = await Task;
-            TaskCompleted handler = OnTaskCompleted;
-            if (handler != null) handler(result, EventArgs.Empty);
+            if (handlers.Contains(handler)) handler(result, EventArgs.Empty);
         }
     }
 }
