@@ -1,14 +1,9 @@
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repository;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Application.Dto.Common;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ventas;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Ventas;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -8,7 +8,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
     using Dto.Trabajadores;
     using Dto.Nominas;
 
-    using Ralrolio.Core.Domain.Repositories;
     using Ralrolio.Core.Infraestructure.CrossCutting;
     using Ralrolio.Core.Application.Dto.Base;
     using Ralrolio.Core.Infraestructure.Validation;

@@ -5,14 +5,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 	using System.Collections.Generic;
 	using System.Linq;
 	using Core.Application;
-	using Core.Domain.Repository;
 	using Core.Infraestructure.CrossCutting.Scope;
-	using Dto.Global;
 	using Dto.Trabajadores;
-	using Interfaces.Comun;
 	using Interfaces.Trabajadores;
 	using Laboral.Domain.Entities.Trabajadores;
-	using Ralrolio.Evolution.Application.Services.Interfaces.Comun;
 	using System;
 	using Core.Domain.Entities;
 

@@ -2,12 +2,9 @@ using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Evolution.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Application.Dto.MaestrosGenerales;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 

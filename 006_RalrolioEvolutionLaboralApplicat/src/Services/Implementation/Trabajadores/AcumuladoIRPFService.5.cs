@@ -1,26 +1,15 @@
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
     using Ralrolio.Core.Application;
-    using Ralrolio.Core.Application.Exceptions;
-    using Ralrolio.Core.Domain.Repositories.UnitOfWork;
     using System.Collections.Generic;
     using Dto.Trabajadores;
     using Interfaces.Trabajadores;
-    using Domain.Repositories.Trabajadores;
     using Domain.Entities.Trabajadores;
     using System.Linq;
     using System.Linq.Expressions;
-    using Application.Dto.Additional;
     using Ralrolio.Core.Application.Dto;
-    using Domain.Repositories.Contextos;
-    using Domain.Repositories.Evoluciones;
-    using Laboral.Application.Dto.Contextos;
-    using Laboral.Application.Dto.Evoluciones;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-    using Ralrolio.Core.Domain.Repositories;
-    using Domain.Entities.Contextos;
-    using Domain.Entities.Evoluciones;
 
     /// <summary>
     /// Represents the <see cref="AcumuladoIRPF" /> service.

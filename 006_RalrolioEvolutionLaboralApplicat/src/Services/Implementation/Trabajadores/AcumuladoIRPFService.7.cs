@@ -1,35 +1,19 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Application.Dto.Global;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Reports.ReportesPlantilla;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Specifications;
-using Ralrolio.Core.Domain.Infraestructure;
-using Ralrolio.Core.Domain.Specifications;
-using Ralrolio.Core.Infraestructure.CrossCutting.Dependency.Helper;
-using Ralrolio.Core.Infraestructure.Helper;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Interfaces;
-using Ralrolio.Evolution.Attributes;
-using Ralrolio.Evolution.Domain.Constants;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Global;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Seguridad;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Configuration;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Global;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Microsoft.Practices.Unity;
-using ObjectRendererInitializer = Ralrolio.Evolution.Laboral.Reports.ObjectRendererInitializer;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Global;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

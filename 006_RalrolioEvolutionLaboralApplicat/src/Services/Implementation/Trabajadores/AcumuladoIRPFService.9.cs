@@ -5,7 +5,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Microsoft.Practices.Unity;
 using Ralrolio.Core.Application;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores

@@ -4,10 +4,8 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DatosParte;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Base;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DatosParte;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores;
 
 using System.Collections.Generic;
 

@@ -5,16 +5,11 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
-using Ralrolio.Evolution.Application.Util;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
-using Ralrolio.Evolution.Laboral.Application.Settings;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
-using Processor = Ralrolio.Evolution.Application.Model.Declaraciones.Declaracionesv2.Processor;
-using Model = Ralrolio.Evolution.Application.Model.Declaraciones.Declaracionesv2;
-using ServiceHelper = Ralrolio.Evolution.Laboral.Application.Helper.ServiceHelper;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
@@ -23,7 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
     /// yearly totals with their record (acumulado/ficha) or a professional's invoice. Where both
     /// branches apply, the invoice branch runs last and wins.
     /// </summary>
-    public class DeclaracionService : BaseService<Declaracion, DeclaracionDto>, IDeclaracionService
+    public partial class DeclaracionService : BaseService<Declaracion, DeclaracionDto>, IDeclaracionService
     {
         #region Metodos privados
         private int GetDescendientesMenores3AnyosEntero(AcumuladoIRPF acumulado, Ficha ficha,

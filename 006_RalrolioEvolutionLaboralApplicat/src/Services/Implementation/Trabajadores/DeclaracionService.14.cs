@@ -8,44 +8,20 @@ using System.Linq;
 using AutoMapper;
 
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Domain.Specifications;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain.Exceptions;
-using Ralrolio.Core.Infraestructure.CrossCutting.NetFramework.Logging;
 using Ralrolio.Core.Infraestructure.Utils;
 
-using Ralrolio.Evolution.Domain.Entities.Auxiliares;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
-using Ralrolio.Evolution.Domain.Entities.Procesos;
 
 
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
-using Ralrolio.Evolution.Application.Dto.Trabajadores;
 
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Declaraciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
-using Ralrolio.Evolution.Domain.UnidadesRecaudacion;
-using Ralrolio.Evolution.Domain.Entities.Autorizaciones;
-using Ralrolio.Evolution.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Auxiliares;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Declaraciones;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Profesionales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
-using Ralrolio.Evolution.Domain.UnidadesGestion;
-using Ralrolio.Evolution.Laboral.Domain.Services;
 
-using Ralrolio.Evolution.Laboral.Domain.Core;
-using Ralrolio.Evolution.Domain.Entities.Recaudacion.Siltra;
-using Ralrolio.Evolution.Reports.Laboral;
-using Ralrolio.Core.Infraestructure.CrossCutting.NetFramework;
 using System.Xml.Serialization;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Declaraciones;
-using Ralrolio.Core.Infraestructure.Global;
-using Ralrolio.Evolution.Domain.Core;
 using System.Xml.Xsl;
 
 #endregion Namespaces

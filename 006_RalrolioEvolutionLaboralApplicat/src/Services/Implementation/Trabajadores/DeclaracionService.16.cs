@@ -14,7 +14,6 @@ using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Core.Application.Helpers;
-using Ralrolio.Core.Application.Services;
 
 #endregion 
 

@@ -5,31 +5,20 @@ using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Evolution.Application.Enums;
-using Ralrolio.Evolution.Laboral.Application.Helpers.Listados;
 
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Core.Infraestructure.Data;
-using Ralrolio.Core.Infraestructure.Data.Repository;
 using System.ServiceModel;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Core.Application.Dto.Seguridad;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajador;
 using Ralrolio.Evolution.Application.Helpers;
 using System.IO;
 using iTextSharp.text.pdf;
-using Ralrolio.Evolution.Laboral.Application.Dto.Contratacion;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.CrossCutting;
-using Ralrolio.Evolution.Application.HelpersContratacion;
 using System.Linq.Expressions;
 using System.Data;
-using Ralrolio.Core.Domain.Criteria;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Contratacion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Enum;
-using Ralrolio.Evolution.Laboral.Application.HelpersVidaLaboral;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

@@ -7,34 +7,20 @@ using System.Linq.Expressions;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Application.ObjectTypeConverter.ObjectTypeConverters;
-using Ralrolio.Core.Application.Routing;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.RepositoryInterfaces;
-using Ralrolio.Core.Domain.RepositoryInterfaces.Base;
-using Ralrolio.Core.Infraestructure.CrossCutting.Log;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.Repository;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Dto.Parametros;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Enums;
 using Ralrolio.Evolution.Domain.Factories.Declaraciones;
 using Ralrolio.Evolution.Domain.Validation;
-using Ralrolio.Evolution.Infraestructure.CrossCutting.Common.Contracts;
-using Ralrolio.Evolution.Infraestructure.CrossCutting.Common.Contracts.Modelo111;
-using Ralrolio.Evolution.Infraestructure.CrossCutting.Common.Contracts.Modelo190;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Routing;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Microsoft.Practices.Unity;
 
 
 
@@ -47,15 +33,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
     /// </summary>
     public partial class DeclaracionService : BaseService<Declaracion, DeclaracionDto>, IDeclaracionService
     {
-        private IEmpresaLaboralService _empresaLaboralService;
-
-        [Dependency]
-        public IEmpresaLaboralService EmpresaLaboralService
-        {
-            get { return _empresaLaboralService; }
-            set { _empresaLaboralService = value; }
-        }
-
         #region "Creacion de modelo 111"
 
         /// <summary>

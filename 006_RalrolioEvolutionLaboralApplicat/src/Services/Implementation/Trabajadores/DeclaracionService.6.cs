@@ -1,26 +1,14 @@
 using System.Collections.Generic;
 using AutoMapper;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Filter;
-using Ralrolio.Core.Application.Requests;
-using Ralrolio.Core.Application.Responses;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Services;
-using Ralrolio.Core.Domain.Contracts;
-using Ralrolio.Core.Infraestructure.DataAccess.NHibernating.NhFilter;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Domain.Entities.Parametros;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Geograficos;
-using Ralrolio.Evolution.Domain.Entities.Sistema;
-using Ralrolio.Evolution.Laboral.Domain.Contracts.Profesionales;
-using Ralrolio.Evolution.Laboral.Domain.Contracts.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 

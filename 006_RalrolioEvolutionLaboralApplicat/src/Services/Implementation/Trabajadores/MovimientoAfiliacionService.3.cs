@@ -8,25 +8,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
 	using Ralrolio.Core.Application;
 	using Ralrolio.Core.Domain.Entities;
-	using Ralrolio.Core.Infraestructure.CrossCutting.UnitOfWork;
 	using Ralrolio.Core.Infraestructure.Utils;
 	using Ralrolio.Core.Infraestructure.Validation;
 	using Ralrolio.Evolution.Domain.Entities;
 	using Ralrolio.Evolution.Domain.Entities.Empresas;
-	using Ralrolio.Evolution.Domain.Services.Siltra.Fichero;
 	using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 	using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
-	using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Seguimientos;
-	using Ralrolio.Evolution.Laboral.Application.Dto.UnidadesProductivas;
 	using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-	using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Filtros;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 	using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-	using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
-	using Ralrolio.Evolution.Laboral.Domain.Services.Siltra.Fichero;
 
 	public partial class MovimientoAfiliacionService : BaseService<AFI, AFIDto>, IMovimientoAfiliacionService
 	{

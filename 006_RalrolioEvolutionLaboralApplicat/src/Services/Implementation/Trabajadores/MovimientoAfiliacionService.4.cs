@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
@@ -15,7 +14,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Reports.Dataset;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

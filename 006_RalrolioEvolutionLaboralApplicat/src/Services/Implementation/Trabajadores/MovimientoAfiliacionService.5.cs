@@ -7,13 +7,9 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Situaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Repository;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Repository;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.Laboral.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores {
 

@@ -1,22 +1,13 @@
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.Param.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Param;
-using Ralrolio.Evolution.Laboral.Application.Dto.Param;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.ReportServices;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain;
-using Ralrolio.Evolution.Laboral.Domain.DomainServices.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.DomainServices.Interfaces.Trabajadores.GestionMovimientosAfiliacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Param.Calendarios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.BajasLaborales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Reports.Error;
 using System;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores

@@ -1,24 +1,17 @@
 using Ralrolio.Core.Application;
-using Ralrolio.Evolution.Laboral.Application.Dto.EntidadGestora;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.EntidadGestora;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
-using Ralrolio.Evolution.Reports;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.CNAED;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ImportacionMovimientos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos.Validations;
 using AutoMapper;
 using FileHelpers;
 

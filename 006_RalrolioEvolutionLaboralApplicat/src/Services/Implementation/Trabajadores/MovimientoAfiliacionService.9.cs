@@ -3,21 +3,14 @@ using System.Collections.Generic;
 using Ralrolio.Core.Application; 
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Helpers;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using System.IO;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Core.Infraestructure.Utils;
 using System.Linq;
-using Microsoft.Practices.Unity;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repositories;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores.ServiciosCotizacion;
-using Ralrolio.Evolution.Laboral.Domain.Services.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

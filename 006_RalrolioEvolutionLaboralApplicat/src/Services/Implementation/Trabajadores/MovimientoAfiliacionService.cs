@@ -11,11 +11,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Requests;
-using Ralrolio.Evolution.Laboral.Domain.Enumeraciones.Trabajadores;
-using Ralrolio.Core.Presentation.Navigation;
 using System.Windows;
-using Ralrolio.Core.Domain.Criteria.Orders;
 using Ralrolio.Core.Application.Dto.Base;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores

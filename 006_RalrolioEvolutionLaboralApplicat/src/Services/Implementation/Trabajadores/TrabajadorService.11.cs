@@ -4,82 +4,28 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Dto.Args;
-using Ralrolio.Core.Data;
-using Ralrolio.Core.Domain.Infraestructure.Exceptions;
-using Ralrolio.Core.Domain.Infraestructure.Exceptions.DBExceptions;
-using Ralrolio.Core.Domain.Infraestructure.Exceptions.DBExceptions.ConstraintExceptions;
-using Ralrolio.Core.Domain.PagedList;
-using Ralrolio.Core.Domain.SearchableEntity.Executors.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Data;
-using Ralrolio.Evolution.CrossCutting.UserPreferences;
-using Ralrolio.Evolution.Domain.Entities.Empleados;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto;
-using Ralrolio.Evolution.Laboral.Application.Dto.Domain;
-using Ralrolio.Evolution.Laboral.Application.Dto.EntityInspector;
-using Ralrolio.Evolution.Laboral.Application.Dto.Funciones.CuadroProduccion;
-using Ralrolio.Evolution.Laboral.Application.Dto.MaestroEmpresa;
-using Ralrolio.Evolution.Laboral.Application.Dto.MaestroEmpresa.Contable;
-using Ralrolio.Evolution.Laboral.Application.Dto.MaestroEmpresa.Organico;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Constantes;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Convenio;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Grupotarifas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.PagasExtraIRPF;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.TablasRetencionIRPF;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Tablas_ips;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.TiposEntidades;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Antiguedad;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contrato;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contrato.Prorrogas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contrato.ReduccionJornada;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Vinculaciones;
-using Ralrolio.Evolution.Laboral.Application.Processes.Wizards.Trabajador;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Organico;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos.Prorrogas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Reports.Costes.CuadroProduccion;
-using Ralrolio.Evolution.Logging;
-using EvolutionDo.Laboral.Criteria;
-using EvolutionDo.Laboral.Criteria.Asistentes;
-using EvolutionDo.Laboral.Criteria.Empleados;
-using EvolutionDo.Laboral.Criteria.interfaces;
-using EvolutionDo.Laboral.Criteria.Maestros.Constantes;
-using EvolutionDo.Laboral.Criteria.Maestros.Convenio;
-using EvolutionDo.Laboral.Criteria.Maestros.Empresas_Organicos.Organico;
-using EvolutionDo.Laboral.Criteria.Maestros.Empresas_Organicos.Sociedades;
-using EvolutionDo.Laboral.Criteria.Maestros.Grupotarifas;
-using EvolutionDo.Laboral.Criteria.Maestros.TablasRetencionIRPF;
-using EvolutionDo.Laboral.Criteria.Maestros.Tablas_ips;
-using EvolutionDo.Laboral.Criteria.Tipos_de_Entidad;
-using EvolutionDo.Laboral.Criteria.Trabajador;
-using EvolutionDo.Laboral.Criteria.Trabajador.contrato;
-using EvolutionDo.Laboral.Criteria.Trabajador.core_shared;
-using EvolutionDo.Laboral.Criteria.Vinculaciones;
 
 #endregion
 
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.PagasExtraIRPF;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.TablasRetencionIRPF;
 
 #region Using directives
 
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Tablas_ips;
-using ContratoTrabajador = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos.Contrato;
 using Contrato = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos.ContratoBase;
 
 #endregion

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Dto.Filters;
-using Ralrolio.Core.Application.Entities;
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Domain.Validation;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -12,29 +8,20 @@ using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Application.Dto.Clientes;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
-using Ralrolio.Evolution.Domain.Entities.Conexiones;
 using Ralrolio.Evolution.Domain.Factories.Clientes;
 using Ralrolio.Evolution.Laboral.Application.Binders.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagasExtra;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contabilidad;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Informes;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Documentos.Definiciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DatosAntiguedad;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Resources.Trabajadores;
-using Ralrolio.Evolution.Laboral.Resources.Trabajadores.Filters;
-using Ralrolio.Evolution.Laboral.Resources.Validation;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

@@ -2,12 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Security;
-using Ralrolio.Core.Domain.Security;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
-using Ralrolio.Core.Infraestructure.CrossCutting.Properties;
-using Ralrolio.Core.Infraestructure.Data.Specification;
-using Ralrolio.Core.Infraestructure.Security;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
@@ -16,11 +11,9 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.SistemaLiquidacion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Empresas.Convenios;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores {
 	public partial class TrabajadorService : BaseService<Trabajador, TrabajadorDto, TrabajadorListDto>, ITrabajadorService {

@@ -1,7 +1,5 @@
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
-    using Ralrolio.Core.Application.Exceptions;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Validation;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Evolution.Application.Dto.Empresas;
     using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
@@ -10,18 +8,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Preliquidaciones;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
     using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
-    using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
-    using Ralrolio.Evolution.Reports.Clases;
-    using Configuration;
     using System;
     using System.Collections.Generic;
     using System.Linq;
     using System.Web;
-    using Microsoft.Practices.Unity;
 
     public partial class TrabajadorService
     {

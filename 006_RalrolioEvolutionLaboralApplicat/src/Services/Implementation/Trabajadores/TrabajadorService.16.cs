@@ -9,7 +9,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
-using Ralrolio.Evolution.Domain.Entities.Base;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores

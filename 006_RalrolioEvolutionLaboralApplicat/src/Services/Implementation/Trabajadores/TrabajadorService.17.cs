@@ -4,19 +4,11 @@ using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Core.Infraestructure.CrossCutting.Log;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Laboral.Application.Resources.Messages.Cmn;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Common.Notification;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Settings;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Settings;
-using Ralrolio.Evolution.Laboral.Domain.Enumerations.Settings;
-using Ralrolio.Evolution.Laboral.Domain.Unit.Interfaces;
-using Ralrolio.Core.Infraestructure.Exceptions;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Evolution.Application.Dto.Identidad;
-using Ralrolio.Evolution.Application.Services.Implementation.Identidad;
-using Ralrolio.Evolution.Application.Services.Interfaces.Identidad;
-using Ralrolio.Evolution.Domain.Repositories.Identidad;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Mapping.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nomina;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
 using Ralrolio.Core.Infraestructure.Utils;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores

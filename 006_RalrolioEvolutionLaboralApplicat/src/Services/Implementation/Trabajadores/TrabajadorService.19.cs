@@ -8,36 +8,11 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Categorias;
-using Ralrolio.Evolution.Laboral.Application.Dto.Filters;
-using Ralrolio.Evolution.Laboral.Application.Dto.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Interfaces;
-using Ralrolio.Core.Application.Dto.Reports;
 using AutoMapper;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Interrupciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Enumerations;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Categorias;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Core.Infraestructure.Data.Extensions;
-using Ralrolio.Evolution.Laboral.Application.Dto.Bases;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Excedencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Lupas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Bases;
-using Ralrolio.Evolution.Laboral.Application.Dto.Filters.Profile;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Profile;
-using Ralrolio.Evolution.Laboral.Application.Dto.Profile;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ausencias;
-using Ralrolio.Evolution.Laboral.Domain.Enumerations.Organization;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Jobs;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Transferencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Historico;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Objetivos;
-using Ralrolio.Evolution.Domain.Entities.DataModelation;
-using Ralrolio.Evolution.Laboral.Domain.Enumerations;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

@@ -5,32 +5,20 @@ using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using System.Data.Objects;
 using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Converters.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Converters.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contrato;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.History;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.EmpresaLaboral;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.History;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
-using Ralrolio.Core.Domain.Finder;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Utils.PaginatedList;
-using Ralrolio.Core.Infraestructure.Utils.UnitOfWork;
-using Ralrolio.Core.Infraestructure.Utils.Extensions.Linq.EntityFramework;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.AFTA;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

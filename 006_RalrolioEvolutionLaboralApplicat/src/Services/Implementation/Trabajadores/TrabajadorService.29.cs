@@ -1,20 +1,14 @@
 using Ralrolio.Core.Application;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Contratacion;
-using Ralrolio.Evolution.Laboral.Domain.ValueObjects;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.ValueObjects.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.ValueObjects.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.ValueObjects.Contratacion;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Core.Application.Dto;
 

@@ -4,16 +4,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Domain.Model.Specifications.Ensemble;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Maestros;
-using Ralrolio.Core.Application.Services.Applicator;
-using Ralrolio.Core.Application.Excepciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Dimensiones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Comun;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Salarios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using WorkflowStateDto = Ralrolio.Evolution.Laboral.Application.Dto.Maestros.WorkflowStateDto;
 

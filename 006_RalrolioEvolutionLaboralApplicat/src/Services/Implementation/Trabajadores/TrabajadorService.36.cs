@@ -4,49 +4,31 @@ using System.Linq;
 
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 
-using Ralrolio.Evolution.Laboral.Application.Common;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Helper;
-using Ralrolio.Evolution.Laboral.Application.Language;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Specification.Trabajadores;
 
 using AutoMapper;
 using FileHelpers;
 
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Core.Application.Dto.Validation;
-using Ralrolio.Core.Application.Resources;
-using Ralrolio.Core.Domain.Dao;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Specifications.Base;
-using Ralrolio.Core.Domain.Specifications.Enums;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.CrossCutting.Transaction;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Application.Resources.Help;
-using Ralrolio.Core.Application.Resources.Icons;
-using Ralrolio.Core.Application.Resources.Notifications;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Infraestructure.Data.Dao;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 
-using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Convenios;
 
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Enums;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;

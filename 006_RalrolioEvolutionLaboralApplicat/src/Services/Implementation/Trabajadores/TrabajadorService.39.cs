@@ -6,7 +6,6 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Core.Application.Extensions;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Core.Application.Dto;
@@ -21,7 +20,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 {
     public partial class TrabajadorService : BaseService<Trabajador, TrabajadorDto, TrabajadorListDto>, ITrabajadorService
     {
-        private ICalculoNominasService CalculoNominasService { get; set; }
 
         public TrabajadorDto GetTrabajadorAnterior(TrabajadorDto actual)
         {

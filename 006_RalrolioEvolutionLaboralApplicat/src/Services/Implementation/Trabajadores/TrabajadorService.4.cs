@@ -3,7 +3,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Domain.Repositories;
 using Ralrolio.Evolution.Application.Dto.Clientes;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;

@@ -4,18 +4,13 @@ using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Domain.Tasks;
-using Ralrolio.Evolution.Domain.UseCases;
-using Ralrolio.Evolution.Laboral.Domain.UseCases;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Application.Services.Interfaces.General.Conceptos;
 using System.Collections.ObjectModel;
-using Ralrolio.Evolution.Application.Dto.General.Conceptos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

@@ -4,7 +4,6 @@ using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Presentation.Helpers;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -12,9 +11,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.ExpedienteDisciplinario;
-using Ralrolio.Evolution.Application.Services.Interfaces.Baremos.SituacionesMercado;
-using Ralrolio.Evolution.Application.Services.Interfaces.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Core.Infraestructure.Validation;
 using System;
@@ -22,29 +18,19 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Core.Infraestructure.Validation.Exceptions;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using System.Linq.Expressions;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Caliburn.Micro;
-using Ralrolio.Evolution.Domain.Entities.OI.ObjetivosIndividuales;
-using Ralrolio.Evolution.Domain.Entities.Evaluaciones.QCTM;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Application.Services.Interfaces.Evaluaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Binders.Interfaces;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.PeriodicidadLiquidacionesTrabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.RCLV;
 using DevExpress.XtraReports.UI;
-using Ralrolio.Evolution.Application.Services.Interfaces.Cuadros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
     public partial class TrabajadorService : BaseService<Trabajador, TrabajadorDto, TrabajadorListDto>, ITrabajadorService
     {
-        private IVariacionesBinder VariacionesBinder { get; set; }
-        private IEmpresaLaboralService EmpresaLaboralService { get; set; }
 
         /// <summary>
         /// Builds one preview row per data line of the incident file, resolving company, worker and

@@ -6,27 +6,14 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Repositories;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
-using Ralrolio.Core.Infraestructure.Security.Authorization;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centro;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Trabajadores;
 using System.Collections.ObjectModel;
-using Ralrolio.Evolution.Laboral.Application.Dto.Compras;
-using Ralrolio.Evolution.Laboral.Domain.Services.Implementation;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ausencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Financiero;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Ausencias.Partes;
-using Ralrolio.Evolution.Laboral.Domain.Common.Warnings.Validator;
-using Ralrolio.Core.Infraestructure.Failure;
 
 #endregion
 

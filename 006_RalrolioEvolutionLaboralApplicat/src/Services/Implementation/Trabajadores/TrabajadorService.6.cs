@@ -5,7 +5,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
    using System.Linq;
    using Ralrolio.Evolution.Application.Services.Implementation.Maestros;
    using Core.Application;
-   using Core.Domain.Repositories;
    using Core.Infraestructure.CrossCutting.Dependency;
    using Domain.Specifications;
    using AutoMapper;
@@ -15,12 +14,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
    using Dto.Maestros;
    using Dto.Trabajadores;
    using Domain.Entities.Trabajadores;
-   using Evolution.Application.Inmos.Implementation;
    using Interfaces.Trabajadores;
    using Interfaces.Maestros;
    using Domain.Entities.Empresas.Convenios;
    using System.Linq.Expressions;
-   using Domain.Entities.Laboral;
 
    public partial class TrabajadorService : BaseService<Trabajador, TrabajadorDto, TrabajadorListDto>, ITrabajadorService
    {

@@ -7,38 +7,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Common;
-    using Ralrolio.Evolution.Laboral.Application.Dto.ConceptosSalariales;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.DeduccionesAyudasEconomicas;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.DeduccionesPersonales;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.EstimacionIrpf;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagasExtra;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TablasIrpfBase;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Contracts;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Common.TipoFiniquito;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.ConceptosSalariales;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DeduccionesAyudasEconomicas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DeduccionesPersonales;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DeduccionesPersonales.Discapacidad;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DeduccionesPersonales.Ordinario;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DeduccionesPersonales.PlanPensiones;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Estimaciones;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.EstimacionIrpf;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Filters;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.TablasIrpf;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Utils;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Infraestructure.CrossCutting.Auth;
-    using Ralrolio.Evolution.Laboral.Infraestructure.CrossCutting.Common;
 
-    using Functions = Ralrolio.Evolution.Laboral.Infraestructure.CrossCutting.Common.Functions;
-    using Validation = Ralrolio.Evolution.Laboral.Infraestructure.CrossCutting.Common.Validation;
 
     public partial class TrabajadorService : BaseService<Trabajador, TrabajadorDto, TrabajadorListDto>, ITrabajadorService
     {

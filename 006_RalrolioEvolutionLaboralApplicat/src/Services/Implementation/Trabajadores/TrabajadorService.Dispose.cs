@@ -2,41 +2,24 @@
 
 using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Eliminar_calculos_anteriores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ERE;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Informe;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ParteIILiquidacionFiniquito;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.ERE;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Informes;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.LiquidacionMensual;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Escalas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Regimenes;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ERE;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ERE.ConsultaAfiliadosFase2;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ERE.Enumeradores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Enumeradores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ErrorSistema;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.LiquidacionMensual;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Dependency.Attributes;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.FichaSalarial;
-using Ralrolio.Evolution.Laboral.Domain.Entities.LiquidacionMensual.Enumeradores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.LiquidacionMensual.PosterioresSegundaBase;
 
 #endregion
 
@@ -46,12 +29,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
        TrabajadorDto, TrabajadorListDto>, ITrabajadorService
     {
         #region Servicios
-        /// <summary>
-        /// Servicio que utiliza para realizar el cálculo del IRPF
-        /// </summary>
-        private ICalculoIRPFService CalculoIRPFService { get; }
-        private IEREService EreService { get; set; }
-        private IMovimientoAfiliacionService MovimientoAfiliacionService { get; set; }
         #endregion
 
         #region MetodosPrivados

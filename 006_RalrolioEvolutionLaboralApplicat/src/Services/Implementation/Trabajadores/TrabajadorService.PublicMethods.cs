@@ -13,19 +13,13 @@ using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Application;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Services.Interfaces;
-using Ralrolio.Evolution.Domain.Entities.Login.GestionAcceso;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Facades.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Maestros.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Trabajadores.Repositories;
 
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.RLC;
-using Ralrolio.Evolution.Laboral.Domain.RLC.Repositories;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
