@@ -103,7 +103,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Coverage is matched by ficha id. One existing record for a ficha in month i
                 // therefore marks every payslip of that ficha in that month as already covered.
-                List<int> nominasYaCalculadas = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio && idsFichas.Contains(a.Ficha.Id)).Select(a => a.IdFicha).ToList();
+                List<int> nominasYaCalculadas = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio && idsFichas.Contains(a.IdFicha)).Select(a => a.IdFicha).ToList();
                 // A payslip belongs to the month and year of its FechaInicio.
                 var nominasSinCalcular = RepositoryFactory.GetAll<Nomina>().Where(n => n.FechaInicio.Month == i && n.FechaInicio.Year == ejercicio && idsFichas.Contains(n.Ficha.Id) && !nominasYaCalculadas.Contains(n.Ficha.Id)).ToList();
 
@@ -159,70 +159,70 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 var acumuladoDTO = new AcumuladoIRPFDto
                 {
                     Anyo = ejercicio,
-                    Id = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).FirstOrDefault() != null ? acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).FirstOrDefault().Id : 0,
+                    Id = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).FirstOrDefault() != null ? acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).FirstOrDefault().Id : 0,
                     Editable = true,
                     Mes = i,
                     MesString = i.GetMonthName(),
-                    Retribuciones = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.Retribuciones),
-                    Retenciones = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.Retenciones),
-                    ValoracionEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.ValoracionEnEspecie),
-                    IngresoACuentaEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.IngresoACuentaEnEspecie),
-                    IngresoRepercutidoEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.IngresoRepercutidoEnEspecie),
+                    Retribuciones = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.Retribuciones),
+                    Retenciones = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.Retenciones),
+                    ValoracionEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.ValoracionEnEspecie),
+                    IngresoACuentaEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.IngresoACuentaEnEspecie),
+                    IngresoRepercutidoEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.IngresoRepercutidoEnEspecie),
 
 
-                    PagasExtraPercepcionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.PagasExtraPercepcionesDinerarias),
-                    PagasExtraRetencionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.PagasExtraRetencionesDinerarias),
+                    PagasExtraPercepcionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.PagasExtraPercepcionesDinerarias),
+                    PagasExtraRetencionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.PagasExtraRetencionesDinerarias),
 
-                    ILTPercepcionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.ILTPercepcionesDinerarias),
-                    ILTRetencionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.ILTRetencionesDinerarias),
-                    ILTValoracionPercepcionesEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.ILTValoracionPercepcionesEnEspecie),
-                    ILTIngresosACuenta = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.ILTIngresosACuenta),
-                    ILTIngresosACuentaRepercutidos = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.ILTIngresosACuentaRepercutidos),
+                    ILTPercepcionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.ILTPercepcionesDinerarias),
+                    ILTRetencionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.ILTRetencionesDinerarias),
+                    ILTValoracionPercepcionesEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.ILTValoracionPercepcionesEnEspecie),
+                    ILTIngresosACuenta = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.ILTIngresosACuenta),
+                    ILTIngresosACuentaRepercutidos = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.ILTIngresosACuentaRepercutidos),
 
-                    AtrasosActualPercepcionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosActualPercepcionesDinerarias),
-                    AtrasosActualRetencionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosActualRetencionesDinerarias),
+                    AtrasosActualPercepcionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosActualPercepcionesDinerarias),
+                    AtrasosActualRetencionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosActualRetencionesDinerarias),
 
-                    AtrasosAnterior_1PercepcionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_1PercepcionesDinerarias),
-                    AtrasosAnterior_1RetencionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_1RetencionesDinerarias),
-                    AtrasosAnterior_1DescuentoSegSocial = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_1DescuentoSegSocial),
+                    AtrasosAnterior_1PercepcionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_1PercepcionesDinerarias),
+                    AtrasosAnterior_1RetencionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_1RetencionesDinerarias),
+                    AtrasosAnterior_1DescuentoSegSocial = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_1DescuentoSegSocial),
 
-                    AtrasosAnterior_2PercepcionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_2PercepcionesDinerarias),
-                    AtrasosAnterior_2RetencionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_2RetencionesDinerarias),
-                    AtrasosAnterior_2DescuentoSegSocial = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_2DescuentoSegSocial),
+                    AtrasosAnterior_2PercepcionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_2PercepcionesDinerarias),
+                    AtrasosAnterior_2RetencionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_2RetencionesDinerarias),
+                    AtrasosAnterior_2DescuentoSegSocial = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_2DescuentoSegSocial),
 
-                    AtrasosAnterior_3PercepcionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_3PercepcionesDinerarias),
-                    AtrasosAnterior_3RetencionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_3RetencionesDinerarias),
-                    AtrasosAnterior_3DescuentoSegSocial = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_3DescuentoSegSocial),
+                    AtrasosAnterior_3PercepcionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_3PercepcionesDinerarias),
+                    AtrasosAnterior_3RetencionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_3RetencionesDinerarias),
+                    AtrasosAnterior_3DescuentoSegSocial = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_3DescuentoSegSocial),
 
-                    AtrasosAnterior_4PercepcionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_4PercepcionesDinerarias),
-                    AtrasosAnterior_4RetencionesDinerarias = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_4RetencionesDinerarias),
-                    AtrasosAnterior_4DescuentoSegSocial = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AtrasosAnterior_4DescuentoSegSocial),
+                    AtrasosAnterior_4PercepcionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_4PercepcionesDinerarias),
+                    AtrasosAnterior_4RetencionesDinerarias = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_4RetencionesDinerarias),
+                    AtrasosAnterior_4DescuentoSegSocial = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AtrasosAnterior_4DescuentoSegSocial),
 
-                    DescuentosSeguridadSocial = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.DescuentosSeguridadSocial),
-                    DietasGastosViajes = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.DietasGastosViajes),
-                    IndemnizacionDespido = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.IndemnizacionDespido),
-                    AportacionEmpresaRD4392007 = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AportacionEmpresaRD4392007),
-                    OtrasRetribucionesImporte = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.OtrasRetribucionesImporte),
-                    EnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.EnEspecie),
+                    DescuentosSeguridadSocial = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.DescuentosSeguridadSocial),
+                    DietasGastosViajes = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.DietasGastosViajes),
+                    IndemnizacionDespido = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.IndemnizacionDespido),
+                    AportacionEmpresaRD4392007 = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AportacionEmpresaRD4392007),
+                    OtrasRetribucionesImporte = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.OtrasRetribucionesImporte),
+                    EnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.EnEspecie),
 
-                    AportacionEmpresaPlanesPensiones = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AportacionEmpresaPlanesPensiones),
-                    AportaconEmpresaMutuaPreSoc = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.AportaconEmpresaMutuaPreSoc),
-                    DerechosPasivosMutualidad = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.DerechosPasivosMutualidad),
+                    AportacionEmpresaPlanesPensiones = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AportacionEmpresaPlanesPensiones),
+                    AportaconEmpresaMutuaPreSoc = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.AportaconEmpresaMutuaPreSoc),
+                    DerechosPasivosMutualidad = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.DerechosPasivosMutualidad),
 
-                    DescuentosPrestamos = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.DescuentosPrestamos),
-                    DescuentosEmbargos = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.DescuentosEmbargos),
+                    DescuentosPrestamos = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.DescuentosPrestamos),
+                    DescuentosEmbargos = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.DescuentosEmbargos),
 
-                    CDImagen = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.CDImagen),
-                    RetenDImagen = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.RetenDImagen),
-                    CDImagenEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.CDImagenEnEspecie),
-                    ImgresoACuentaEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.ImgresoACuentaEnEspecie),
-                    IngresoRepercutidoCDImagenEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.IngresoRepercutidoCDImagenEnEspecie),
+                    CDImagen = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.CDImagen),
+                    RetenDImagen = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.RetenDImagen),
+                    CDImagenEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.CDImagenEnEspecie),
+                    ImgresoACuentaEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.ImgresoACuentaEnEspecie),
+                    IngresoRepercutidoCDImagenEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.IngresoRepercutidoCDImagenEnEspecie),
 
-                    Premios = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.Premios),
-                    RetenPremios = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.RetenPremios),
-                    PremiosEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.PremiosEnEspecie),
-                    PremiosImgresoACuentaEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.PremiosImgresoACuentaEnEspecie),
-                    PremiosIngresoRepercutidoEnEspecie = acumulados.Where(a => a.Fecha.Month == i && a.Fecha.Year == ejercicio).Sum(a => a.PremiosIngresoRepercutidoEnEspecie)
+                    Premios = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.Premios),
+                    RetenPremios = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.RetenPremios),
+                    PremiosEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.PremiosEnEspecie),
+                    PremiosImgresoACuentaEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.PremiosImgresoACuentaEnEspecie),
+                    PremiosIngresoRepercutidoEnEspecie = acumulados.Where(a => a.Mes == i && a.Anyo == ejercicio).Sum(a => a.PremiosIngresoRepercutidoEnEspecie)
                 };
 
                 // The DTOs are appended in month order 1 to 12, so the sort that follows keeps the

@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             string result = "D";
 
             if (naturaleza == NaturalezaEnum.Dineraria) result = "D";
-            else if (naturaleza == NaturalezaEnum.Especie) result = "E";
+            else if (naturaleza == NaturalezaEnum.EnEspecie) result = "E";
 
             return result;
         }

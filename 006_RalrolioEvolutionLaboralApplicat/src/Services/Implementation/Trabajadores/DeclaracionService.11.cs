@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_8 = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) 
 				|| ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count>0)
-				H_8 = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Igual33A65).Count();			
+				H_8 = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Superior33Inferior65).Count();			
 			return H_8;
 		}
 		
@@ -139,7 +139,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_8E = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) 
 				|| ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count>0)
-				H_8E = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Igual33A65 && d.PorcentajeConvivencia == 1).Count();			
+				H_8E = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Superior33Inferior65 && d.PorcentajeConvivencia == 1).Count();			
 			return H_8E;
 		}
 		
@@ -148,7 +148,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_E = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" ||  (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count>0)
-				H_E = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Igual33A65 && d.MovilidadReducida).Count();			
+				H_E = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Superior33Inferior65 && d.MovilidadReducida).Count();			
 			return H_E;
 		}			
 
@@ -157,7 +157,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_EE = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count>0)
-				H_EE = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Igual33A65 && d.MovilidadReducida && d.PorcentajeConvivencia == 1).Count();			
+				H_EE = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.Superior33Inferior65 && d.MovilidadReducida && d.PorcentajeConvivencia == 1).Count();			
 			return H_EE;
 		}
 		
@@ -166,7 +166,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_9 = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" 
 				|| ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) || ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count>0)
-				H_9 = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.MayorIgual65).Count();			
+				H_9 = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.SuperiorIgual65).Count();			
 			return H_9;
 		}
 		
@@ -175,7 +175,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_9E = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" 
 				|| ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) || ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count>0)
-				H_9E = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.MayorIgual65 && d.PorcentajeConvivencia == 1).Count();			
+				H_9E = ficha.DatosIrpf.Ascendientes.Where(d => d.GradoMinusvalia == DiscapacidadEnum.SuperiorIgual65 && d.PorcentajeConvivencia == 1).Count();			
 			return H_9E;
 		}
 		
@@ -185,7 +185,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int D_8 = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Descendientes != null && ficha.DatosIrpf.Descendientes.Count>0)
-				D_8 = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.Igual33A65).Count();			
+				D_8 = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65).Count();			
 			return D_8;
 		}
 		
@@ -194,7 +194,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int D_9 = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) 
 				|| ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Descendientes != null && ficha.DatosIrpf.Descendientes.Count>0)
-				D_9 = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.MayorIgual65).Count();			
+				D_9 = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65).Count();			
 			return D_9;
 		}
 		
@@ -204,7 +204,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" || (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" 
 				&& (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Descendientes != null && ficha.DatosIrpf.Descendientes.Count>0)
-				D_E = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.Igual33A65 && d.MovilidadReducida).Count();			
+				D_E = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65 && d.MovilidadReducida).Count();			
 			return D_E;
 		}	
 		
@@ -213,7 +213,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int D_FMas65 = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" ||  (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Descendientes != null && ficha.DatosIrpf.Descendientes.Count>0)
-				D_FMas65 = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.MayorIgual65 && d.MovilidadReducida).Count();			
+				D_FMas65 = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65 && d.MovilidadReducida).Count();			
 			return D_FMas65;
 		}	
     }

@@ -121,13 +121,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Only the current and the two back-pay origins carry expenses. For back pay this
                 // is the social security deduction of that year. Every other origin returns 0.
-                if (origen == OrigenRegistro.ACTUAL)
+                if (origen == OrigenRegistro.Trabajador)
                     gastosDeducibles = acumulado.GetGastosDeducibles();
 
-                if (origen == OrigenRegistro.ATR1_ANT)
+                if (origen == OrigenRegistro.TrabajadorAtraso_1)
                     gastosDeducibles = acumulado.AtrasosAnterior_1DescuentoSegSocial.Safe();
 
-                if (origen == OrigenRegistro.ATR2_ANT)
+                if (origen == OrigenRegistro.TrabajadorAtraso_2)
                     gastosDeducibles = acumulado.AtrasosAnterior_2DescuentoSegSocial.Safe();
             }
 
@@ -148,15 +148,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // listed in the switch leaves 0.
                 switch (ficha.DatosIrpf.Discapacidad)
                 {
-                    case DiscapacidadEnum.NONE:
+                    case DiscapacidadEnum.SinDiscapacidad:
                         discapacidad = 0;
                         break;
-                    case DiscapacidadEnum.NONE33_65_MAX:
+                    case DiscapacidadEnum.Superior33Inferior65:
                         discapacidad = 1;
                         if (ficha.DatosIrpf.NecesidadAyudaMovilidadReducida)
                             discapacidad = 2;
                         break;
-                    case DiscapacidadEnum.MORE65:
+                    case DiscapacidadEnum.SuperiorIgual65:
                         discapacidad = 3;
                         break;
                 }
@@ -191,10 +191,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Back pay is dated to the year it was earned. Example: declaring 2023 with
                 // ATR2_ANT gives 2021. The current year and all other origins leave it null.
-                if (origen == OrigenRegistro.ATR1_ANT)
+                if (origen == OrigenRegistro.TrabajadorAtraso_1)
                     ejercicioDevengo = ejercicio - 1;
 
-                if (origen == OrigenRegistro.ATR2_ANT)
+                if (origen == OrigenRegistro.TrabajadorAtraso_2)
                     ejercicioDevengo = ejercicio - 2;
             }
 
@@ -290,15 +290,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // Each origin reads its own total, and one record is produced per origin. An
                 // origin not listed gives 0, which keeps amounts out of records whose origin does
                 // not carry them.
-                if (origen == OrigenRegistro.ACTUAL)
+                if (origen == OrigenRegistro.Trabajador)
                 {
                     percepcion = acumulado.GetPercepcionesDinerariasTotalesModelo190();
                 }
-                else if (origen == OrigenRegistro.ATR1_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_1)
                 {
                     percepcion = acumulado.AtrasosAnterior_1PercepcionesDinerarias.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR2_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_2)
                 {
                     percepcion = acumulado.AtrasosAnterior_2PercepcionesDinerarias.Safe();
                 }
@@ -310,7 +310,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     percepcion = acumulado.IndemnizacionDespido.Safe();
                 }
-                else if (origen == OrigenRegistro.OTRAS)
+                else if (origen == OrigenRegistro.ClaveL_OtrasRetribuciones)
                 {
                     percepcion = acumulado.OtrasRetribucionesImporte.Safe();
                 }
@@ -346,15 +346,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Allowances, severance and other pay have no withholding branch, so their records
                 // always report 0 withheld.
-                if (origen == OrigenRegistro.ACTUAL)
+                if (origen == OrigenRegistro.Trabajador)
                 {
                     retencion = acumulado.GetRetencionesDinerariasTotalesModelo190();
                 }
-                else if (origen == OrigenRegistro.ATR1_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_1)
                 {
                     retencion = acumulado.AtrasosAnterior_1RetencionesDinerarias.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR2_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_2)
                 {
                     retencion = acumulado.AtrasosAnterior_2RetencionesDinerarias.Safe();
                 }
@@ -388,15 +388,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // For the current year the value in kind includes current-year back pay. Earlier
                 // years' back pay goes only to the ATR origins, so it is not counted twice.
-                if (origen == OrigenRegistro.ACTUAL)
+                if (origen == OrigenRegistro.Trabajador)
                 {
                     percepcion = acumulado.ValoracionEnEspecie.Safe() + acumulado.AtrasosActualValoracionEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR1_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_1)
                 {
                     percepcion = acumulado.AtrasosAnterior_1ValoracionEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR2_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_2)
                 {
                     percepcion = acumulado.AtrasosAnterior_2ValoracionEnEspecie.Safe();
                 }
@@ -422,7 +422,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     percepcion = acumulado.CDImagenEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.OTRAS)
+                else if (origen == OrigenRegistro.ClaveL_OtrasRetribuciones)
                 {
                     percepcion = acumulado.EnEspecie.Safe();
                 }
@@ -448,15 +448,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // As with the valuation, the current origin adds current-year back-pay payments on
                 // account to the regular ones.
-                if (origen == OrigenRegistro.ACTUAL)
+                if (origen == OrigenRegistro.Trabajador)
                 {
                     percepcion = acumulado.IngresoACuentaEnEspecie.Safe() + acumulado.AtrasosActualIngresoACuenta.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR1_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_1)
                 {
                     percepcion = acumulado.AtrasosAnterior_1IngresoACuenta.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR2_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_2)
                 {
                     percepcion = acumulado.AtrasosAnterior_2IngresoACuenta.Safe();
                 }
@@ -488,17 +488,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             if (acumulado != null)
             {
-                if (origen == OrigenRegistro.ACTUAL)
+                if (origen == OrigenRegistro.Trabajador)
                 {
                     percepcion = acumulado.IngresoRepercutidoEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR1_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_1)
                 {
                     // There is no passed-on amount for back pay, so these origins report 0 by
                     // design, as are origins not listed here.
                     percepcion = new decimal(0);//ACUMULADO_IRPF no dispone de IngresoRepercutido en atrasos
                 }
-                else if (origen == OrigenRegistro.ATR2_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_2)
                 {
                     percepcion = new decimal(0);//ACUMULADO_IRPF no dispone de IngresoRepercutido en atrasos
                 }
@@ -545,15 +545,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                   ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01")))
             {
                 // Only the current year carries an amount. Back pay is explicitly 0.
-                if (origen == OrigenRegistro.ACTUAL)
+                if (origen == OrigenRegistro.Trabajador)
                 {
                     percepcion = acumulado.ILTPercepcionesDinerarias.Safe();
                 }
-                else if (origen == OrigenRegistro.ATR1_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_1)
                 {
                     percepcion = new decimal(0);
                 }
-                else if (origen == OrigenRegistro.ATR2_ANT)
+                else if (origen == OrigenRegistro.TrabajadorAtraso_2)
                 {
                     percepcion = new decimal(0);
                 }

@@ -245,13 +245,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // This is a static iTextSharp flag, so it stays set for every PdfReader in the
                 // process. It is needed so that templates with owner-password restrictions can
                 // still be stamped.
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
 
                 PdfReader pdfReader = new PdfReader(pdfTemplate);
 
                 using (PdfStamper pdfStamper = new PdfStamper(pdfReader, new FileStream(archivo, FileMode.Create)))
                 {
-                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     AcroFields pdfFormFields = pdfStamper.AcroFields;
 
@@ -375,13 +375,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", miTemplate);
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             PdfReader pdfReader = new PdfReader(pdfTemplate);
 
             using (PdfStamper pdfStamper = new PdfStamper(pdfReader, new FileStream(archivo, FileMode.Create)))
             {
-                pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 AcroFields pdfFormFields = pdfStamper.AcroFields;
 

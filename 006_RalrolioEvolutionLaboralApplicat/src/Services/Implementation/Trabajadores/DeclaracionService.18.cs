@@ -49,13 +49,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // This lets iTextSharp open templates that carry an owner password. Without it,
             // stamping such a template throws. It is a static flag, so it affects every PdfReader
             // in the process.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pdfTemplate);
             // Disposing the stamper writes the filled PDF and closes the FileStream. The reader
             // has to stay open until then.
             using (PdfStamper pts = new PdfStamper(reader, new FileStream(fileName, FileMode.Create)))
             {
-                pts.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                pts.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields form = pts.AcroFields;
 
                 var empresa = EmpresaLaboralService.GetEmpresaLaboralWithoutCentros(modelo.NifCif, modelo.Ejercicio);
@@ -159,11 +159,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", file);
             // This static flag lets protected templates open, and it stays set for every later
             // PdfReader.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pdfTemplate);
             using (PdfStamper pts = new PdfStamper(reader, new FileStream(fileName, FileMode.Create)))
             {
-                pts.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                pts.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields form = pts.AcroFields;
 
                 var empresa = EmpresaLaboralService.GetEmpresaLaboralWithoutCentros(modelo.NifCif, modelo.Ejercicio);
@@ -259,11 +259,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 else file = @"Modelo745.pdf";
 
             string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", file);
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pdfTemplate);
             using (PdfStamper pts = new PdfStamper(reader, new FileStream(fileName, FileMode.Create)))
             {
-                pts.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                pts.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields form = pts.AcroFields;
 
                 var empresa = EmpresaLaboralService.GetEmpresaLaboralWithoutCentros(modelo.NifCif, modelo.Ejercicio);

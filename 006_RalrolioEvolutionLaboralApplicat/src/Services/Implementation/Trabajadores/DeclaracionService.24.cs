@@ -27,7 +27,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // The filled cover is written to this temporary file. It is later read back as the
             // first page of the merge.
             string sNewFileName = PdfHelper.GetTempFilePath("Modelo190" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // The output name has the form NIF_-0A_Ejercicio.190Alava.pdf and is written into the
             // chosen folder. An existing file with the same name is overwritten by
@@ -35,13 +35,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             string filename = string.Format("{0}_{1}_{2}.{3}", modelo.NifCif, "-0A", modelo.Ejercicio, "190Alava.pdf");
             var filePath = Path.Combine(directorio, filename);
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             // The template is opened a second time for each detail sheet. This reader is used only
             // for the cover page.
             PdfReader reader = new PdfReader(sOrigFileName);
             using (PdfStamper pdfStamper = new PdfStamper(reader, new FileStream(sNewFileName, FileMode.Create)))
             {
-                pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 AcroFields pdfFormFields = pdfStamper.AcroFields;
                 pdfFormFields.SetField("Ejercicio", modelo.Ejercicio.ToString());
@@ -146,12 +146,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // Each detail sheet is stamped into its own temporary copy of the template. The
                 // name includes pagina, which keeps the files of one run apart.
                 string FilePath = PdfHelper.GetTempFilePath("Modelo190_" + pagina.ToString() + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
 
                 PdfReader readerHoja = new PdfReader(sOrigFileName);
                 using (PdfStamper pdfStamper = new PdfStamper(readerHoja, new FileStream(FilePath, FileMode.Create)))
                 {
-                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     AcroFields pdfFormFields = pdfStamper.AcroFields;
 
@@ -318,7 +318,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     }
                 }
 
-                writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 writer.FreeReader(mainFile);
                 document.Close();
             }

@@ -23,7 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             string output = Ralrolio.Evolution.Application.Helpers.PdfHelper.GetTempFilePath("Modelo296" +
                                                         DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             // Target name pattern: "{NIF}_-0A_{Ejercicio}.296.pdf" inside directorio. A rerun for
             // the same NIF and year overwrites the earlier file, because the stream is opened with
             // FileMode.Create.
@@ -38,11 +38,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 return rutaFichero296;
             }
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(path296);
             var stamper = new PdfStamper(reader, new FileStream(
                         output, FileMode.Create));
-            stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+            stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
             AcroFields f = stamper.AcroFields;
 
             // Safe() is applied before every string field, so null model values are written in the
@@ -112,12 +112,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // timestamp.
                 var hojaN = Ralrolio.Evolution.Application.Helpers.PdfHelper.GetTempFilePath("Modelo296_" + j + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
 
                 PdfReader reader2 = new PdfReader(path296);
                 var stamper2 = new PdfStamper(reader2, new FileStream(
                             hojaN, FileMode.Create));
-                stamper2.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper2.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields f2 = stamper2.AcroFields;
 
                 // Every sheet is stamped from the same template, so all sheets start with
@@ -292,7 +292,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             lpdf.Close();
                         }
 
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
                         // Releases the header reader's cached data from the copy before the
                         // document is closed.
                         copy.FreeReader(finalpdf);
@@ -326,7 +326,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             if (!string.IsNullOrEmpty(rutaFicheroAsesorDesk))
                 rutaFicheroSalida = rutaFicheroAsesorDesk;
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
 
             IList<string> paths = new List<string>();
@@ -367,7 +367,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             Ralrolio.Evolution.Application.Helpers.PdfHelper.DeleteFile(innerPath);
                         }
 
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
                         doc.Close();
                     }
                 }

@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // after that.
             using (PdfStamper pdfStamper = new PdfStamper(reader, new FileStream(filePath22, FileMode.Create)))
             {
-                pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields acroFields = pdfStamper.AcroFields;
                 // Each rename has to run before any SetField or AddImage call that uses the
                 // suffixed name. A field left unrenamed stays under its bare name, so a later

@@ -29,8 +29,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			var localPath = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CertificadoRetencionesNoResidentes.pdf");
 			var rutaSalida = PdfHelper.GetTempFilePath("CertificadoRetencionesNoResidentes" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 			string empresa = string.Empty;
-		    iTextSharp.text.pdf.PdfReader.unethicalreading = true;
-		    iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+		    iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
+		    iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 			Modelo296 modelo296 = null;
             List<string> pdfMergeTempList = new List<string>();
 		    Dictionary<string, CertificadoRetencionesNoResidentesDto> certificadosMerge = new Dictionary<string, CertificadoRetencionesNoResidentesDto>();
@@ -160,7 +160,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 				rutaSalidaTemp = PdfHelper.GetTempFilePath("CertificadoRetencionesNoResidentes" + DateTime.Now.ToString("ddMMyyyyhhmmss") + certificado.Key + ".pdf");
 				// Lets iTextSharp open the form template even if it is protected by an owner
 				// password.
-				iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+				iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 				// A new reader is opened from the template for each certificate, because a stamper
 				// takes over its reader and the template must stay unchanged for the next worker.
 				pdfReader = new iTextSharp.text.pdf.PdfReader(localPath);
@@ -168,7 +168,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 					new System.IO.FileStream(rutaSalidaTemp, System.IO.FileMode.Create)))
 				{
 					//actualizo la versión del pdf resultante por si teníamos algún campo que no se reconocía como texto
-					pdfStamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PDF_VERSION_1_7);
+					pdfStamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PdfVersion17);
 					var formFields = pdfStamper.AcroFields;
 		            var sufijo = certificado.Key.ToString();
 
@@ -265,7 +265,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             }
 
                             //actualizo la versión del pdf resultante por si teníamos algún campo que no se reconocía como texto
-                            pdf.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PDF_VERSION_1_7);
+                            pdf.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PdfVersion17);
                             document.Close();
                         }
                     }

@@ -278,7 +278,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         public IList<EAgenciaTributariaPresentacionIrpf> GetAgenciasTributariaParaCalcular(string nifCif)
         {
             IList<EAgenciaTributariaPresentacionIrpf> result = new List<EAgenciaTributariaPresentacionIrpf>();
-            EAgenciaTributariaPresentacionIrpf agenciaEstatal = EAgenciaTributariaPresentacionIrpf.Estatal; // Estatal
+            EAgenciaTributariaPresentacionIrpf agenciaEstatal = EAgenciaTributariaPresentacionIrpf.AEAT; // Estatal
             if (string.IsNullOrEmpty(nifCif))
             {
                 result.Add(agenciaEstatal);
@@ -323,18 +323,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         {
             if (typeof(TDto) == typeof(Modelo111Dto) || typeof(TDto) == typeof(Modelo190Dto) ||
                 typeof(TDto) == typeof(Modelo216Dto) || typeof(TDto) == typeof(Modelo296Dto))
-                return EAgenciaTributariaPresentacionIrpf.Estatal; // Estatal
+                return EAgenciaTributariaPresentacionIrpf.AEAT; // Estatal
             else if (typeof(TDto) == typeof(Modelo111NavarraDto) || typeof(TDto) == typeof(Modelo190NavarraDto) ||
                      typeof(TDto) == typeof(Modelo216NavarraDto) || typeof(TDto) == typeof(Modelo296NavarraDto))
                 return EAgenciaTributariaPresentacionIrpf.Navarra; // Navarra
             else if (typeof(TDto) == typeof(Modelo111GuipuzcoaDto) || typeof(TDto) == typeof(Modelo190GuipuzcoaDto))
-                return EAgenciaTributariaPresentacionIrpf.Guipuzcoa;
+                return EAgenciaTributariaPresentacionIrpf.Gipuzkoa;
             else if (typeof(TDto) == typeof(Modelo111VizcayaDto) || typeof(TDto) == typeof(Modelo190VizcayaDto))
-                return EAgenciaTributariaPresentacionIrpf.Vizcaya;
+                return EAgenciaTributariaPresentacionIrpf.Bizkaia;
             else if (typeof(TDto) == typeof(Modelo111AlavaDto) || typeof(TDto) == typeof(Modelo190AlavaDto))
                 return EAgenciaTributariaPresentacionIrpf.Alava;
 
-            return EAgenciaTributariaPresentacionIrpf.Estatal; // Estatal
+            return EAgenciaTributariaPresentacionIrpf.AEAT; // Estatal
         }
 
         /// <summary>

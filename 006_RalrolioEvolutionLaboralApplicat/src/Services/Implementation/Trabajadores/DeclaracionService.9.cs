@@ -117,21 +117,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             if((GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria)>0 ||
                GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria)>0 )
               &&
-               (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie)>0 ||
-               GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie)>0 )
+               (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie)>0 ||
+               GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie)>0 )
               )
             {
-                naturaleza = NaturalezaEnum.Combinada;
+                naturaleza = NaturalezaEnum.DinerariaEnEspecie;
             }
             else if (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria) > 0 ||
                     GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria) > 0)
             {
                 naturaleza = naturaleza = NaturalezaEnum.Dineraria;
             }
-            else if (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie) > 0 ||
-                   GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie) > 0 )
+            else if (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie) > 0 ||
+                   GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie) > 0 )
             {
-                naturaleza = naturaleza = NaturalezaEnum.Especie;
+                naturaleza = naturaleza = NaturalezaEnum.EnEspecie;
             }
             return naturaleza;
         }
@@ -412,7 +412,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     // 1030.
                     base_retencion = acumuladoNomina.GetPercepcionesDinerariasTotalesModelo111_216() + acumuladoNomina.GetIngresoACuentaDinerariaTotal() - acumuladoNomina.ILTIngresosACuentaRepercutidos.Safe();
                 }
-                else if (naturaleza == NaturalezaEnum.Especie)
+                else if (naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     // In-kind base is the valuation plus the in-kind payment on account, less the
                     // part passed on to the recipient. For example, 300 + 60 - 60 gives 300.
@@ -428,7 +428,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     base_retencion = acumuladoFactura.BaseRetencion;
                 }
-                else if (naturaleza == NaturalezaEnum.Especie)
+                else if (naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     base_retencion = acumuladoFactura.Valoracion;
                 }
@@ -455,7 +455,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     retencion = acumuladoNomina.GetRetencionesDinerariasTotalesModelo111_216();
                 }
-                else if(naturaleza == NaturalezaEnum.Especie)
+                else if(naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     retencion = acumuladoNomina.IngresoACuentaEnEspecie.Safe();
                 }
@@ -468,7 +468,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     retencion = acumuladoFactura.ImporteRetencion;
                 }
-                else if (naturaleza == NaturalezaEnum.Especie)
+                else if (naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     retencion = acumuladoFactura.IngresoACuenta;
                 }

@@ -797,7 +797,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 documentoINSS.DatosTrabajador.DatosMaternidadPaternidad.FechaInicioDescanso = variacionIT.FechaBaja;
 
                 //Por múltiples hijos añadimos 14 días adicionales                
-                int DiasAdicionales = documentoINSS.DatosTrabajador.DatosMaternidadPaternidad.Motivo == MotivoMaternidadPaternidadEnum.MultiplesHijos ?  14 : 0;
+                int DiasAdicionales = documentoINSS.DatosTrabajador.DatosMaternidadPaternidad.Motivo == MotivoMaternidadPaternidadEnum.PartoMultiple ?  14 : 0;
 
                 // The coefficient is stored in tenths. For example, 50.0 % becomes 500, and a
                 // missing rate becomes 0.
@@ -1084,14 +1084,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             if(ficha.DatosContrato.Contrato != null && ficha.DatosContrato.Contrato!=null &&  ficha.DatosContrato.Contrato.Tipo != null)
             {
                 if (ficha.DatosContrato.Contrato.Tipo.Value == TipoContratoEnum.Indefinido)
-                    return ModalidadContratoOMPEnum.Indefinidos;
+                    return ModalidadContratoOMPEnum.Indefinido;
                 else if (ficha.DatosContrato.Contrato.Tipo.Value ==TipoContratoEnum.Interinidad)
-                    return ModalidadContratoOMPEnum.Temporales;
+                    return ModalidadContratoOMPEnum.Temporal;
                 else if (ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value==JornadaContratoEnum.PorTurnos)
-                    return ModalidadContratoOMPEnum.Fijosdiscontinuos;
+                    return ModalidadContratoOMPEnum.FijoDisContinuo;
             }
                
-            return ModalidadContratoOMPEnum.Indefinidos;          
+            return ModalidadContratoOMPEnum.Indefinido;          
         }
 
          /// <summary>
@@ -1103,9 +1103,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         {
             //El contrato puede ser de jornada completa, tiempo parcial o jornada de trabajo a la carta, controlamos todo esto
             if(ficha.DatosContrato.ContratoTiempoParcial)
-                return TipoContratoINSSEnum.Parcial;
+                return TipoContratoINSSEnum.TiempoParcial;
             else if (ficha.DatosContrato.Contrato.Jornada.Value == JornadaContratoEnum.PorTurnos)
-                return TipoContratoINSSEnum.Discontinuo;
+                return TipoContratoINSSEnum.FijoDiscontinuo;
             else
                 return TipoContratoINSSEnum.Ordinario;
         }

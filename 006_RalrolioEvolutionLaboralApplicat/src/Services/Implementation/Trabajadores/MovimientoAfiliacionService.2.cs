@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             var helper = new FicheroINSSHelper();
             var afiDto = new AFIDto
                                 {
-                                    Estado = EstadoEnum.PENDIENTE,
+                                    Estado = EstadoEnum.Pendiente,
                                     FechaMovimiento = periodo != null ? periodo.GetValueOrDefault().EndOfMonth() : System.DateTime.Now,
                                     IdentificadorEmpresa = helper.CrearIdentificadorEmpresa(trabajador, ficha, periodo), //IDENTIFICADOR EMPRESA
                                     RazonSocial = CrearRazonSocial(trabajador, ficha)

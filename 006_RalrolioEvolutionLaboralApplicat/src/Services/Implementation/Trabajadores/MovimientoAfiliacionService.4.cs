@@ -205,7 +205,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // the worker is in the sea regime on a 0811 regime centre with one of the codes 9922,
             // 9923, 9927 or 9928 and the T52 exclusion relation. In every other case the method
             // returns null and the block is left out.
-            var crearOtrosDatos = !((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.ViajeroACuentaDeTerceros || trabajador.RegimenEnumBases(ficha) != RegimenEnum.General) && (trabajador.RegimenEnumBases(ficha) != RegimenEnum.SistemaEspecialTrabajadoresDelMar || (ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial != "0811" || ((codigo != "9922" && codigo != "9923" && codigo != "9927" && codigo != "9928") || tipoRelacionLaboral is null || tipoRelacionLaboral != T52Enum.ExclusionDentroAmbitoProteccionPersonalAgrario))) && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.Alta && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorIT && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorAccidenteTrabajoEnfermedadProfesional);
+            var crearOtrosDatos = !((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.ViajeroACuentaDeTerceros || trabajador.RegimenEnumBases(ficha) != RegimenEnum.General) && (trabajador.RegimenEnumBases(ficha) != RegimenEnum.Mar || (ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial != "0811" || ((codigo != "9922" && codigo != "9923" && codigo != "9927" && codigo != "9928") || tipoRelacionLaboral is null || tipoRelacionLaboral != T52Enum.ExclusionDentroAmbitoProteccionPersonalAgrario))) && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.Alta && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorIT && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorAccidenteTrabajoEnfermedadProfesional);
             if (crearOtrosDatos)
             {
                 // An explicit agreement code passed in wins over the one on the worker's record.
@@ -299,7 +299,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                   tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.CambioCoeficienteTiempoParcial) &&
                  !((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.ViajeroACuentaDeTerceros ||
                     trabajador.RegimenEnumBases(ficha) != RegimenEnum.General) &&
-                   trabajador.RegimenEnumBases(ficha) != RegimenEnum.SistemaEspecialTrabajadoresDelMar)))
+                   trabajador.RegimenEnumBases(ficha) != RegimenEnum.Mar)))
             {
                 dto = new DSCDto
                 {
@@ -315,9 +315,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                              ficha.DatosContrato.DatosContratoAfiliacion.CodigoCuentaCotizacion.Length == 12
                         ? ficha.DatosContrato.DatosContratoAfiliacion.CodigoCuentaCotizacion
                         : string.Empty.PadLeft(12, '0'),
-                    TipoEmbarcacion = ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS != null && ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS.Value == RegimenEnum.SistemaEspecialTrabajadoresDelMar && ficha.DatosContrato.DatosContratoAfiliacion.TipoEmbarcacion != null
+                    TipoEmbarcacion = ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS != null && ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS.Value == RegimenEnum.Mar && ficha.DatosContrato.DatosContratoAfiliacion.TipoEmbarcacion != null
                         ? ficha.DatosContrato.DatosContratoAfiliacion.TipoEmbarcacion.GetValueAttribute() : "0",
-                    IdentificadorEmbarcacion = ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS != null && ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS.Value == RegimenEnum.SistemaEspecialTrabajadoresDelMar && !string.IsNullOrEmpty(ficha.DatosContrato.DatosContratoAfiliacion.Matricula)
+                    IdentificadorEmbarcacion = ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS != null && ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS.Value == RegimenEnum.Mar && !string.IsNullOrEmpty(ficha.DatosContrato.DatosContratoAfiliacion.Matricula)
                         ? ficha.DatosContrato.DatosContratoAfiliacion.Matricula.SubstringSafe(0, 11).PadRight(11)
                         : string.Empty.PadRight(11)
                 };

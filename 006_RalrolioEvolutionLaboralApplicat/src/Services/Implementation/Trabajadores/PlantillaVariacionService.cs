@@ -261,7 +261,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                                    {
                                                                        Mes = mes,
                                                                        Anyo = anyo,
-                                                                       Tipo = TipoConceptoSalarialEnum.Base,
+                                                                       Tipo = TipoConceptoSalarialEnum.Bases,
                                                                        ConceptoBase = concepto
                                                                        
                                                                    };

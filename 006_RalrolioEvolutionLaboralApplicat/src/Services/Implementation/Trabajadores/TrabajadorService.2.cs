@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // A month can hold several nóminas, and all of them are processed. The match is on
                 // the year and month of Sueldo.FechaInicio.
-                IList<Nomina> nominasMes = this.RepositoryFactory.GetAll<Nomina>().Where(n => n.Sueldo.FechaInicio.Month == mes && n.Sueldo.FechaInicio.Year == anyo).ToList();
+                IList<Nomina> nominasMes = this.RepositoryFactory.GetAll<Nomina>().Where(n => n.FechaInicio.Month == mes && n.FechaInicio.Year == anyo).ToList();
                 foreach (Nomina no in nominasMes)
                 {
                     try

@@ -86,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                     {
                                         if (variacion.Mes == periodo.Month &&
                                             variacion.Anyo == periodo.Year &&
-                                            variacion.Tipo == TipoDiaYHoraEnum.ERE)
+                                            variacion.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo)
                                         {
                                             esERE = true;
                                             break;
@@ -187,7 +187,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                 // Only partial ERE days (0 < Cantidad < 100) feed the hour budget;
                                 // full-suspension days are classified directly later and are not
                                 // converted into equivalents.
-                                var dias = vdiu.Where(x => x.Tipo == TipoDiaYHoraEnum.ERE).SelectMany(v => v.Dias).Where(x => x.Cantidad < 100 && x.Cantidad > 0).ToList();
+                                var dias = vdiu.Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).SelectMany(v => v.Dias).Where(x => x.Cantidad < 100 && x.Cantidad > 0).ToList();
                                 var diasNoAcreditacion = vdiu.Where(x => x.Tipo == TipoDiaYHoraEnum.ATEC_IT).SelectMany(v => v.Dias).ToList();
 
                                 // Falls back to 1 hour so the division into whole days never
@@ -271,7 +271,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                             case TipoDiaYHoraEnum.AccidenteNoLaboral:
                                                                 codigoActividad = CodigoActividadEnum.Regulacion;
                                                                 break;
-                                                            case TipoDiaYHoraEnum.ERE:
+                                                            case TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo:
                                                                 // A dossier starting on or after 1 July 2020, or the
                                                                 // convertirReduccionASuspension flag, switches
                                                                 // partial reductions from per-day Regulacion to
@@ -318,14 +318,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                                     codigoActividad = CodigoActividadEnum.Regulacion;
                                                                 break;
                                                             case TipoDiaYHoraEnum.AtencionFamiliar:
-                                                            case TipoDiaYHoraEnum.PermisoRetribuido:
+                                                            case TipoDiaYHoraEnum.DiasPermisoRetribuido:
                                                                 codigoActividad = CodigoActividadEnum.Trabajado;
                                                                 break;
                                                             case TipoDiaYHoraEnum.Vacacion:
                                                             case TipoDiaYHoraEnum.CesacionActividad:
                                                             case TipoDiaYHoraEnum.Huelga:
-                                                            case TipoDiaYHoraEnum.PermisoNoRetribuido:
-                                                            case TipoDiaYHoraEnum.Sancion:
+                                                            case TipoDiaYHoraEnum.DiasPermisoNoRetribuido:
+                                                            case TipoDiaYHoraEnum.DiasSancion:
                                                             case TipoDiaYHoraEnum.Excedencia:
                                                             case TipoDiaYHoraEnum.CierrePatronal:
                                                                 codigoActividad = CodigoActividadEnum.Inactividad;

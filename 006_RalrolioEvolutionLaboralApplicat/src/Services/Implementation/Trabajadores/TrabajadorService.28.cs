@@ -215,7 +215,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 if (ficha.DatosIdentificacion != null && ficha.DatosIdentificacion.CentroTrabajo != null
                     && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial != null
                     && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null
-                    && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.GENERAL
+                    && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.General
                     && ficha.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador == null)
                 {
                     // The default is set only for the GENERAL regime and only when no type is

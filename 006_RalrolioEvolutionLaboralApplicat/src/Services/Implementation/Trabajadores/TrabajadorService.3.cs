@@ -7,7 +7,6 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using WorkflowStateDto = Ralrolio.Evolution.Laboral.Application.Dto.Maestros.WorkflowStateDto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

@@ -35,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 Clave = clave, 
                 Concepto = concepto, 
                 Importe = importe, 
-                Tipo = TipoConceptoSalarialEnum.ConceptoSalarial, 
+                Tipo = TipoConceptoSalarialEnum.Concepto, 
                 Anyo = anyo, 
                 Mes = mes, 
                 Descripcion = String.Format("Concepto Bonus ({0}) con Clave (W) e Importe ({1} €)", 
