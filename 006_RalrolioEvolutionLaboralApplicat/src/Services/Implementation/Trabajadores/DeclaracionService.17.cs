@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Ralrolio.Core.Application.Helpers;
-using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;

@@ -295,7 +295,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     // CalcularDatosModelo111 knows which source it is handling.
                     foreach (AcumuladoIRPF acumulado in acumulados.ToList())
                     {
-                        CalcularDatosModelo111(numeroTrabajadoresRetencionesIngresosACuenta, hipotesis01NumeroTrabajadoresRetencionesRendimientosTrabajo,
+                        CalcularDatosModelo111(hipotesis01NumeroTrabajadoresRetencionesRendimientosTrabajo,
                             hipotesis02NumeroTrabajadoresRetencionesRendimientosEspecífico, hipotesis03NumeroTrabajadoresRetencionesRendimientosAdmin,
                             hipotesis04NumeroTrabajadoresRetencionesPremiosMUVT, hipotesis05NumeroTrabajadoresRetencionesOtrosEstIRPF, hipotesis06NumeroTrabajadoresRetencionesActividadesEconomica,
                             hipotesis07NumeroTrabajadoresRetencionesRendimientosEstimacion, hipotesis08NumeroTrabajadoresRetencionesPremiosMUVTP80,
@@ -319,7 +319,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
                     foreach (FacturaProfesional factura in profesionalesMes.ToList())
                     {
-                        CalcularDatosModelo111(numeroTrabajadoresRetencionesIngresosACuenta, hipotesis01NumeroTrabajadoresRetencionesRendimientosTrabajo,
+                        CalcularDatosModelo111(hipotesis01NumeroTrabajadoresRetencionesRendimientosTrabajo,
                             hipotesis02NumeroTrabajadoresRetencionesRendimientosEspecífico, hipotesis03NumeroTrabajadoresRetencionesRendimientosAdmin,
                             hipotesis04NumeroTrabajadoresRetencionesPremiosMUVT, hipotesis05NumeroTrabajadoresRetencionesOtrosEstIRPF, hipotesis06NumeroTrabajadoresRetencionesActividadesEconomica,
                             hipotesis07NumeroTrabajadoresRetencionesRendimientosEstimacion, hipotesis08NumeroTrabajadoresRetencionesPremiosMUVTP80,
@@ -337,7 +337,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // appearing in payroll and invoices of the same period is gathered in one list per box
             // before being counted.
             AsignarNumeroPerceptores<TEntity>(modelos111Dictionary,
-                numeroTrabajadoresRetencionesIngresosACuenta, hipotesis01NumeroTrabajadoresRetencionesRendimientosTrabajo,
+                hipotesis01NumeroTrabajadoresRetencionesRendimientosTrabajo,
                 hipotesis02NumeroTrabajadoresRetencionesRendimientosEspecífico, hipotesis03NumeroTrabajadoresRetencionesRendimientosAdmin,
                 hipotesis04NumeroTrabajadoresRetencionesPremiosMUVT, hipotesis05NumeroTrabajadoresRetencionesOtrosEstIRPF, hipotesis06NumeroTrabajadoresRetencionesActividadesEconomica,
                 hipotesis07NumeroTrabajadoresRetencionesRendimientosEstimacion, hipotesis08NumeroTrabajadoresRetencionesPremiosMUVTP80,
