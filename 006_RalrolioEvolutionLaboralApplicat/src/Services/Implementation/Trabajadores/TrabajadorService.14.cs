@@ -14,6 +14,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
+using Ralrolio.Evolution.Domain.Specifications.Maestros;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
@@ -167,6 +168,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             result.CodigoTrabajador = codigo;
             return result;
         }
+
+        private bool akmo;
+        private bool akmp;
 
         public bool TrabajadoresConBonificacion
         {

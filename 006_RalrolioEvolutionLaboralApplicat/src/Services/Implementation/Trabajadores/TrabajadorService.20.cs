@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
-using System.Data.Objects;
 using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;

@@ -34,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Registered days are summed over every file the worker has, not only ultimaFicha,
                 // so the denominator is the worker's total days in the range across all files.
-                dias += ficha.DiasAltaEnElPeriodo(fechaInicio, fechaFin, ficha.GetTipoCalculo(fechaInicio));
+                dias += ficha.DiasAltaEnElPeriodo(fechaInicio, fechaFin, ficha.GetTipoCalculo());
 
                 // ToList makes a copy, so the variations of each file are only filtered once
                 // before the loop over them.

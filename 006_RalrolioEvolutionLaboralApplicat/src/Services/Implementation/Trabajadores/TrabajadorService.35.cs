@@ -185,9 +185,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                            && ficha.DatosIdentificacion.ConvenioColectivo != null && ((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales != null)
                         {
                             //si no encuentra el concepto en el convenio avisa que no se ha podido crear la variación
-                            if (!((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Any((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.ToString(); }))
+                            if (!((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Any((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.Codigo; }))
                             {
-                                // The code is compared as text against the agreement's items. With
+                                // The code is compared against the agreement's items. With
                                 // no match, nothing is added, but the "saved" line below is still
                                 // appended to the message.
                                 mensaje = mensaje + "No se pudo crear la variacion " + var.ToString() + " ya que no hay ningún concepto con dicho código en el convenio " + saltoLinea;
@@ -198,7 +198,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             {
                                 // Swaps the bound concept for the agreement's own instance, so the
                                 // reference comparison below can find existing entries.
-                                nuevaVariacionConceptoSalarial.Concepto = (ConceptoSalarial)((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.ToString(); }).FirstOrDefault();
+                                nuevaVariacionConceptoSalarial.Concepto = (ConceptoSalarial)((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.Codigo; }).FirstOrDefault();
                             }
                         }
 

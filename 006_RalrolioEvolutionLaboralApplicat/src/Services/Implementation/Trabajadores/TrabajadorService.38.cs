@@ -93,9 +93,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     NifCif = t.NifCif,
                     FechaNacimiento = t.FechaNacimiento,
                     EmpresaId = t.Empresa.Id,
-                    Empresa = t.Empresa.EmpresaLaboral.Empresa.NombreEmpresa,
-                    NombreEmpresaFisica = t.Empresa.EmpresaLaboral.Empresa.Apellido + " " + t.Empresa.EmpresaLaboral.Empresa.SegundoApellido + " " + t.Empresa.EmpresaLaboral.Empresa.Nombre,
-                    NifCifEmpresa = t.Empresa.EmpresaLaboral.Empresa.NifCif,
+                    Empresa = t.Empresa.Empresa.NombreEmpresa,
+                    NombreEmpresaFisica = t.Empresa.Empresa.Apellido + " " + t.Empresa.Empresa.SegundoApellido + " " + t.Empresa.Empresa.Nombre,
+                    NifCifEmpresa = t.Empresa.Empresa.NifCif,
                     Fichas = t.Fichas.Where(f => (!f.DatosContrato.FechaAlta.HasValue || f.DatosContrato.FechaAlta <= fechaFin) &&
                                                  (!f.DatosContrato.FechaBaja.HasValue || f.DatosContrato.FechaBaja >= fechaInicio))
                             .Select(f => new
