@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -40,6 +43,35 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 ).ToList();
             return GetTrabajadorListFromEntityList(trabajadores);
         }        
+
+        /// <summary>
+        /// Workers of the company with a record in force at some day of the month of periodo.
+        /// </summary>
+        public IList<TrabajadorListDto> GetTrabajadoresEnAltaEnPeriodoByEmpresa(EmpresaDto empresa, DateTime periodo)
+        {
+            return GetTrabajadoresEnAltaEnMes(t => t.Empresa.Empresa.Id == empresa.Id, periodo);
+        }
+
+        /// <summary>
+        /// Workers of the labour company with a record in force in the month of periodo;
+        /// professionals are kept apart from workers, so none is listed.
+        /// </summary>
+        public IList<TrabajadorListDto> GetTrabajadoresEnAltaNoProfesionalesByEmpresaLaboral(EmpresaLaboralDto empresaLaboral, DateTime periodo)
+        {
+            return GetTrabajadoresEnAltaEnMes(t => t.Empresa.Id == empresaLaboral.Id, periodo);
+        }
+
+        private IList<TrabajadorListDto> GetTrabajadoresEnAltaEnMes(Expression<Func<Trabajador, bool>> deLaEmpresa, DateTime periodo)
+        {
+            var inicio = new DateTime(periodo.Year, periodo.Month, 1);
+            var fin = inicio.AddMonths(1).AddDays(-1);
+            var trabajadores = RepositoryFactory.GetAll<Trabajador>().Where(deLaEmpresa)
+                .Where(t => t.Fichas.Any(f => f.DatosContrato.FechaAlta.HasValue &&
+                                              f.DatosContrato.FechaAlta.Value <= fin &&
+                                              (!f.DatosContrato.FechaBaja.HasValue || f.DatosContrato.FechaBaja >= inicio)))
+                .ToList();
+            return GetTrabajadorListFromEntityList(trabajadores);
+        }
 
         /// <summary>
         /// Obtener trabajadores por empresa/centro

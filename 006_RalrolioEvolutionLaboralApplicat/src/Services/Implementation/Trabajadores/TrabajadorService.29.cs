@@ -11,6 +11,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
@@ -237,6 +239,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 RepositoryFactory
                 .GetAll<TipoTrabajadoresExcluidosCotizacionDesempleo>()
                 .ProjectedAsCollection<TipoTrabajadoresExcluidosCotizacionDesempleo, TipoTrabajadoresExcluidosCotizacionDesempleoDto>();
+        }
+
+        public IList<FormulaDto> GetFormulas()
+        {
+            return FormulaService.GetAll();
+        }
+
+        /// <summary>
+        /// Every calculation key with its label; the label is the key's translated text.
+        /// </summary>
+        public Dictionary<ClaveCalculoConceptoSalarial, string> GetClavesCalculoConceptoSalarial()
+        {
+            return Enum.GetValues(typeof(ClaveCalculoConceptoSalarial)).Cast<ClaveCalculoConceptoSalarial>()
+                .ToDictionary(c => c, c => ResourceProviderFactory.TranslateLabel(c.ToString()));
         }
         #endregion
        
