@@ -43,10 +43,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             var codigoPercepcionIrpf = string.Empty;
             if (acumuladoNomina != null)
             {
-                // A payroll accumulation must match a worker file by file number, and that file
+                // A payroll accumulation must match a worker file by its file id, and that file
                 // must have a perception key. Otherwise the whole calculation stops, and the
                 // message names the company, the worker and the file so the data can be corrected.
-                var ficha = acumuladoNomina.Trabajador.Fichas.Where(f => f.NumeroFicha == acumuladoNomina.NumeroFicha).FirstOrDefault();
+                var ficha = acumuladoNomina.Trabajador.Fichas.Where(f => f.Id == acumuladoNomina.IdFicha).FirstOrDefault();
                 if (ficha.DatosIrpf.ClavePercepcionIrpf == null)
                     throw new ValidationException("Clave de percepcion vacía. Empresa: " + acumuladoNomina.Trabajador.Empresa.Empresa.Codigo + " - Trabajador: " + acumuladoNomina.Trabajador.CodigoTrabajador + " - Ficha: " + ficha.Numero);
 
@@ -126,7 +126,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             var codigoPercepcionIrpf = string.Empty;
             if (acumuladoNomina != null)
             {
-                var ficha = acumuladoNomina.Trabajador.Fichas.Where(f => f.NumeroFicha == acumuladoNomina.NumeroFicha).FirstOrDefault();
+                var ficha = acumuladoNomina.Trabajador.Fichas.Where(f => f.Id == acumuladoNomina.IdFicha).FirstOrDefault();
                 if (ficha.DatosIrpf.ClavePercepcionIrpf == null)
                     throw new ValidationException("Clave de percepcion vacía. Empresa: " + acumuladoNomina.Trabajador.Empresa.Empresa.Codigo + " - Trabajador: " + acumuladoNomina.Trabajador.CodigoTrabajador + " - Ficha: " + ficha.Numero);
 
