@@ -9,6 +9,7 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Data.Repositories;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;

@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DiaYHora;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DocumentosINSS;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
