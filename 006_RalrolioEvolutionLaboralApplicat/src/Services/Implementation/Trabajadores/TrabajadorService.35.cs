@@ -1,23 +1,13 @@
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Core.Application.Utils;
-using Ralrolio.Core.Infraestructure.Data.DataAccess;
-using Ralrolio.Core.Infraestructure.Dates;
-using Ralrolio.Core.Infraestructure.Security.Authorization;
-using Ralrolio.Core.Infraestructure.Timer.Implementation;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Binders.Implementation;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.IT;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Application.Queries.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Queries.Trabajadores.Ficha;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Security.Implementation;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -195,9 +185,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                            && ficha.DatosIdentificacion.ConvenioColectivo != null && ((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales != null)
                         {
                             //si no encuentra el concepto en el convenio avisa que no se ha podido crear la variación
-                            if (!((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Any((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.ToString(); }))
+                            if (!((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Any((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.Codigo; }))
                             {
-                                // The code is compared as text against the agreement's items. With
+                                // The code is compared against the agreement's items. With
                                 // no match, nothing is added, but the "saved" line below is still
                                 // appended to the message.
                                 mensaje = mensaje + "No se pudo crear la variacion " + var.ToString() + " ya que no hay ningún concepto con dicho código en el convenio " + saltoLinea;
@@ -208,7 +198,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             {
                                 // Swaps the bound concept for the agreement's own instance, so the
                                 // reference comparison below can find existing entries.
-                                nuevaVariacionConceptoSalarial.Concepto = (ConceptoSalarial)((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.ToString(); }).FirstOrDefault();
+                                nuevaVariacionConceptoSalarial.Concepto = (ConceptoSalarial)((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where((c) => { return c.Codigo == nuevaVariacionConceptoSalarial.Concepto.Codigo; }).FirstOrDefault();
                             }
                         }
 

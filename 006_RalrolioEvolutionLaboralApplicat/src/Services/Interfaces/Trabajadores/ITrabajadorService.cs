@@ -9,11 +9,9 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Proyectos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
@@ -161,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         IList<DepartamentoDto> GetDepartamentos(int idCentro);
         IList<TitulacionAcademicaDto> GetAllTitulacionAcademica();
 
-        FichaDto NewSalariosDeTramitacion(TrabajadorDto trabajador, Core.Presentation.Messages.CrearSalariosTramitacionMessage message);
+        FichaDto NewSalariosDeTramitacion(TrabajadorDto trabajador, CrearSalariosTramitacionMessage message);
 
         FichaDto GetFichaActivaByTrabajador(int trabajadorId, DateTime fechaInicio, DateTime fechaFin);
         /// <summary>
