@@ -10,40 +10,13 @@ using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using AutoMapper.QueryableExtensions;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Dto.Extensions;
-using Ralrolio.Core.Application.Dto.Paginacion;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Utils;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Dto.Enums;
 using FileHelpers;
-using IRepository = Ralrolio.Core.Domain.Abstracts.IRepository;
-using Ralrolio.Evolution.Domain.Entities.Permisos;
-using Ralrolio.Evolution.Reports.Generator;
-using Ralrolio.Evolution.Reports;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils.Helpers;
-using Ralrolio.Core.Presentation.Helpers;
-using Ralrolio.Evolution.Domain.Repositories;
-using Ralrolio.Core.Domain.Extensions;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Evolution.Laboral.Application.LogicaNegocio.Seguridad.Profesionales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesionales;
 using Ralrolio.Evolution.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.EntidadesAuxiliares;
-using Ralrolio.Evolution.Application.Dto.Dietas;
-using Ralrolio.Evolution.Application.Dto.DatosGenerales;
-using Ralrolio.Evolution.Application.Dto.DatosIrpf;
-using Ralrolio.Evolution.Application.Dto.DatosLaborales;
-using Ralrolio.Evolution.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Dietas;
-using Ralrolio.Evolution.Domain.Entities.DatosIRPF;
-using Ralrolio.Evolution.Domain.Entities.DatosLaborales;
-using Ralrolio.Evolution.Domain.Entities.EntidadesAuxiliares;
-using Ralrolio.Evolution.Domain.Entities.DatosGenerales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Interne;
 using Ralrolio.Core.Domain.Entities;
 #endregion
 
@@ -144,21 +117,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             if((GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria)>0 ||
                GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria)>0 )
               &&
-               (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie)>0 ||
-               GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie)>0 )
+               (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie)>0 ||
+               GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie)>0 )
               )
             {
-                naturaleza = NaturalezaEnum.Combinada;
+                naturaleza = NaturalezaEnum.DinerariaEnEspecie;
             }
             else if (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria) > 0 ||
                     GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Dineraria) > 0)
             {
                 naturaleza = naturaleza = NaturalezaEnum.Dineraria;
             }
-            else if (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie) > 0 ||
-                   GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.Especie) > 0 )
+            else if (GetBaseRetencionEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie) > 0 ||
+                   GetRetencionesEIngresoACuenta(acumulado, null, NaturalezaEnum.EnEspecie) > 0 )
             {
-                naturaleza = naturaleza = NaturalezaEnum.Especie;
+                naturaleza = naturaleza = NaturalezaEnum.EnEspecie;
             }
             return naturaleza;
         }
@@ -439,7 +412,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     // 1030.
                     base_retencion = acumuladoNomina.GetPercepcionesDinerariasTotalesModelo111_216() + acumuladoNomina.GetIngresoACuentaDinerariaTotal() - acumuladoNomina.ILTIngresosACuentaRepercutidos.Safe();
                 }
-                else if (naturaleza == NaturalezaEnum.Especie)
+                else if (naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     // In-kind base is the valuation plus the in-kind payment on account, less the
                     // part passed on to the recipient. For example, 300 + 60 - 60 gives 300.
@@ -455,7 +428,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     base_retencion = acumuladoFactura.BaseRetencion;
                 }
-                else if (naturaleza == NaturalezaEnum.Especie)
+                else if (naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     base_retencion = acumuladoFactura.Valoracion;
                 }
@@ -482,7 +455,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     retencion = acumuladoNomina.GetRetencionesDinerariasTotalesModelo111_216();
                 }
-                else if(naturaleza == NaturalezaEnum.Especie)
+                else if(naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     retencion = acumuladoNomina.IngresoACuentaEnEspecie.Safe();
                 }
@@ -495,7 +468,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     retencion = acumuladoFactura.ImporteRetencion;
                 }
-                else if (naturaleza == NaturalezaEnum.Especie)
+                else if (naturaleza == NaturalezaEnum.EnEspecie)
                 {
                     retencion = acumuladoFactura.IngresoACuenta;
                 }
