@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Application.Dto.AsesorDesk;
-using Ralrolio.Evolution.Application.Dto.Maestros.ConceptosSalariales;
 using Ralrolio.Evolution.Domain.Entities.AsesorDesk;
 using Ralrolio.Evolution.Domain.Factories.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;

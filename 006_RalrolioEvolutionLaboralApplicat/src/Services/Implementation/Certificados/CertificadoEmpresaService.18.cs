@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Mensajes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;

@@ -8,7 +8,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Configuracion;
     using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Services.Implementation;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;

@@ -12,7 +12,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
     using Ralrolio.Evolution.Laboral.Application.Dto;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Core.Infraestructure.Utils;
-    using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Cotizaciones;
 
     /// <summary>
     /// A service that represent the system CertificadoEmpresa.

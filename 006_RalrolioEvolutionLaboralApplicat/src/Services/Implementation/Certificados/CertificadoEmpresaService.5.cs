@@ -15,6 +15,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
+using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certificados
 {

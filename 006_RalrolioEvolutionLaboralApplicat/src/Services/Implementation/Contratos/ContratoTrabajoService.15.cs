@@ -18,9 +18,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
     using Ralrolio.Evolution.Application.Dto.Maestros;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Base;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Comunicacion;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Contrataciones;
     using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
@@ -29,15 +26,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ficha = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Ficha;
-    using LoteComunicacionesContratos = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteComunicacionesContratos;
-    using LoteContrataciones = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteContrataciones;
-    using LoteDepositoResolucion = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteDepositoResolucion;
-    using LoteDepositoTextoAcuerdo = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteDepositoTextoAcuerdo;
-    using LoteErrorFacturacion = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteErrorFacturacion;
-    using LoteModificacionesContratos = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteModificacionesContratos;
-    using LoteMostrarListadosTrabajadores = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteMostrarListadosTrabajadores;
-    using LoteProrrogaContratos = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteProrrogaContratos;
-    using LoteTransformaciones = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteTransformaciones;
 
     #endregion
 

@@ -16,7 +16,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Domain;
-using Ralrolio.Evolution.Laboral.Application.Dto.Catalogos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;

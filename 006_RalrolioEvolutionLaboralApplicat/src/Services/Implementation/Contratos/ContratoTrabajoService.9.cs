@@ -4,9 +4,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using DINTEGRA_LINEATYPE = Ralrolio.Evolution.Laboral.Domain.XML.Contratos.DINTEGRA_LINEATYPE;
-using TipoDocumento = Ralrolio.Evolution.Laboral.Domain.XML.Contratos.TipoDocumento;
-using Modalidad = Ralrolio.Evolution.Laboral.Domain.XML.Contratos.Modalidad;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contratos
 {

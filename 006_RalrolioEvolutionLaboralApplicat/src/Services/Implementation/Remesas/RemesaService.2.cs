@@ -2,17 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
-using Ralrolio.Evolution.Application.Dto.Eventos;
-using Ralrolio.Evolution.Application.Services.Interfaces.Eventos;
 using Ralrolio.Evolution.Application.Dto.Asientos;
-using Ralrolio.Evolution.Application.Services.Interfaces.Plantillas;
-using Ralrolio.Evolution.Application.Dto.Enumeradores;
 using Ralrolio.Evolution.Application.Services.Interfaces.Asientos;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Application.Dto.ConfiguracionContable;
-using Ralrolio.Evolution.Application.Services.Interfaces.ConfiguracionContable;
-using Ralrolio.Evolution.Application.Dto.PlantillaContable;
-using Ralrolio.Evolution.Application.Services.Interfaces.PlantillaContable;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
@@ -20,13 +12,11 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Avisos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
-using Ralrolio.Evolution.Application.Dto.Reports;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 {

@@ -5,7 +5,6 @@ using Ralrolio.Evolution.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajador;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;

@@ -13,16 +13,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
     using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
     using Ralrolio.Evolution.Application;
     using Ralrolio.Evolution.Application.Dto.Bancos;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Estadisticas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Liquidaciones;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Parametros;
-    using Ralrolio.Evolution.Laboral.Application.Dto.RegistroRetribucion;
     using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-    using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Liquidaciones;
-    using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.RegistroRetribucion;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;

@@ -5,12 +5,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
     using System.Linq;
     using AutoMapper;
     using Dto.Contratos;
-    using Dto.Generales;
     using Dto.Listados;
     using Dto.Nominas;
     using Dto.Siltra;
     using Evolution.Application.Dto.Empresas;
-    using Evolution.Application.Dto.Generales;
     using Interfaces.Siltra;
     using Domain.Entities.Empresas;
     using Domain.Entities.Listados;
@@ -23,7 +21,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
     using Core.Infraestructure.CrossCutting.Dependency;
     using Core.Infraestructure.CrossCutting.Scope;
     using Core.Infraestructure.Utils;
-    using Dto.Egem;
 
     public partial class FicheroBasesService : FicheroSiltraService, IFicheroBasesService
     {

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Ralrolio.Evolution.Application.Dto.Comunicaciones;
-using Ralrolio.Evolution.Application.Dto.Genericas;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;

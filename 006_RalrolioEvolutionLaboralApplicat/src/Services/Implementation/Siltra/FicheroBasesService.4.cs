@@ -12,8 +12,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using IEmpresaRepository = Ralrolio.Evolution.Laboral.Domain.Repositories.Empresas.IEmpresaRepository;
-using ITrabajadorRepository = Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores.ITrabajadorRepository;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 

@@ -7,7 +7,6 @@ using AutoMapper;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.General.Archivos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;

@@ -2,7 +2,6 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros.FicherosRespuesta;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
@@ -23,6 +22,8 @@ using System.Xml;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 {
+	using Trabajadores = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Respuesta.Trabajadores;
+
 	/// <summary>
 	/// Service that reads the reply files for contribution settlements. Before listing the files,
 	/// it builds a map from external reference to request type, so each reply can be labelled with

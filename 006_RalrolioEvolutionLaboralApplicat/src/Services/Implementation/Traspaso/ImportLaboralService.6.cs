@@ -15,7 +15,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Implementation;
-using Ralrolio.Evolution.Application.Services.Interfaces.MaestrosCompartidos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;

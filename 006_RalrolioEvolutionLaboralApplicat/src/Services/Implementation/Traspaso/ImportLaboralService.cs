@@ -17,7 +17,6 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Fichajes;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspaso
 {

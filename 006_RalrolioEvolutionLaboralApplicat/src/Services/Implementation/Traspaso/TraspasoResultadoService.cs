@@ -7,7 +7,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Domain.Entities;
 
-    using Dto.Base;
     using Dto.Empresas;
     using Dto.Trabajadores;
     using Dto.Traspaso;

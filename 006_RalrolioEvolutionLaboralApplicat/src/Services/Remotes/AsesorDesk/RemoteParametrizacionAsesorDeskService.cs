@@ -13,7 +13,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsesorDesk
     /// </summary>
     public class RemoteParametrizacionAsesorDeskService : RemoteBaseService<ParametrizacionAsesorDesk, ParametrizacionAsesorDeskDto, IParametrizacionAsesorDeskService>, IParametrizacionAsesorDeskService
     {
-        public RemoteParametrizacionAsesorDeskService(Ralrolio.Core.Application.IConfigurationProvider configurationProvider) : base(configurationProvider) 
+        public RemoteParametrizacionAsesorDeskService(IConfigurationProvider configurationProvider) : base(configurationProvider) 
         { 
         }
 

@@ -5,7 +5,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Application.Dto.Certificados.Estadisticas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
@@ -36,8 +35,6 @@ using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Remotes;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Importaciones;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.FIE;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores

@@ -15,7 +15,6 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Unity;
 using Ralrolio.Evolution.Application.Helper;
-using Ralrolio.Evolution.Application.Dto.Archivos;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.DCL;
