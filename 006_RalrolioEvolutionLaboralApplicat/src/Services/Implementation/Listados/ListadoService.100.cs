@@ -3,7 +3,6 @@ using System;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.Data;
-using Ralrolio.Core.Infraestructure.Data.Adapter;
 using Ralrolio.Core.Infraestructure.Utils;
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;

@@ -9,8 +9,6 @@ using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Queries;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Listados;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -6,7 +6,6 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -28,9 +27,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     {
         #region Properties
 
-        public IRepositoryFactory RepositoryFactory { get; set; }
-        public ITypeAdapter TypeAdapter { get; set; }
-        private INominasService NominasService { get; set; }
 
         #endregion
 

@@ -20,13 +20,10 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
         #region DI
 
-        public IRepositoryFactory RepositoryFactory { get; set; }
-        public ITypeAdapter TypeAdapter { get; set; }
-        private ITrabajadorService TrabajadorService { get; set; }
         #endregion
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Ralrolio.Core.Application.Services.Base;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;

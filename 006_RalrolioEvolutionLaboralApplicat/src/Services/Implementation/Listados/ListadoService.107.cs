@@ -1,6 +1,4 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Paging;
-using Ralrolio.Core.Application.Dto.Sorting;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
@@ -10,7 +8,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConfiguracionesContables;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
@@ -21,11 +18,10 @@ using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
         #region IRepositoryFactory 
 
-        public IRepositoryFactory RepositoryFactory { get; set; }
 
         #endregion
 

@@ -1,24 +1,15 @@
 using System;
 using System.Linq;
-using Ralrolio.Core.Application.Generics;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Colectivos;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.ValueObjects;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Colectivos.Grupos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Jornada;
-using Ralrolio.Evolution.Application.Services.Interfaces.Maestros.Generico;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Generico;
-using Ralrolio.Evolution.Domain.ValueObjects.Contrato;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
         #region Métodos para elaborar los listados
 
@@ -56,15 +47,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
         #region Variables globales
 
-        IRepositoryFactory _repositoryFactory;
-        /// <summary>
-        /// Must be assigned before any listing method runs.
-        /// </summary>
-        public IRepositoryFactory RepositoryFactory
-        {
-            get { return _repositoryFactory; }
-            set { _repositoryFactory = value; }
-        }
 
         #endregion
 

@@ -1,15 +1,11 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Domain.UnitOfWork;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.Criteria;
-using Ralrolio.Core.Infraestructure.Exceptions;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.DomainService.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;

@@ -4,7 +4,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using System.Collections.Generic;
     using System.Linq;
     using System.Linq.Expressions;
-    using Ralrolio.Core.Domain.Query;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using Ralrolio.Core.Infraestructure.Utils;

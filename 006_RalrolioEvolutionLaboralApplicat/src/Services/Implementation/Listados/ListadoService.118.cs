@@ -14,22 +14,15 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Utilities;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.EventsAndMessages.UI;
-using Ralrolio.Evolution.Domain.Permission;
-using Ralrolio.Evolution.Domain.Functionality;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Domain.Enums.Settings;
 using Ralrolio.Evolution.Domain.Entities.Configuracion;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Clientes;
 #endregion
 
 #endregion

@@ -14,9 +14,8 @@ using System.Linq.Expressions;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {        
-        public IRepositoryFactory RepositoryFactory { get; set; }
 
         /// <summary>
         /// Listado de departamentos de un conjunto de trabajadores

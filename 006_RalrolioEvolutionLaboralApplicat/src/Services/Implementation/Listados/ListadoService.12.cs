@@ -3,45 +3,23 @@ using System.Collections.Generic;
 using System.Linq;
 using AutoMapper.QueryableExtensions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Data.Factory;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Domain.Constants;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Repositories.Factory;
-using Ralrolio.Evolution.Domain.Specification.Factory;
-using Ralrolio.Evolution.Laboral.Domain.Constants;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Constants.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Factory;
-using Ralrolio.Evolution.Domain.Specification.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Factory;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Core.Infraestructure.Data.Repositories;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Reports.Reports.Listados;
-using Ralrolio.Evolution.Domain.Entities.Empresas.Centros;
 using Ralrolio.Evolution.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Application.Dto.Reports.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Seguridad;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Estructura;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Empresas;
-using Ralrolio.Evolution.Domain.Specification.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Specification.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Infrastructure.Exceptions;
-using Ralrolio.Evolution.Laboral.Infrastructure.Exceptions;
-using Ralrolio.Evolution.Domain.Constants.Seguridad;  
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
         #region IListadoService
 

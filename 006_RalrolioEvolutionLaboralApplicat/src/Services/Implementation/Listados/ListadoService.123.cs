@@ -1,95 +1,27 @@
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Domain.Service;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Utils.LogHelpers;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Empresas.Centros;
-using Ralrolio.Evolution.Domain.Entities.Informes;
 using Ralrolio.Evolution.Laboral.Application.Dto.AplicacionesRalrolio;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresa;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresa.Conciliacion;
-using Ralrolio.Evolution.Laboral.Application.Dto.Informes;
-using Ralrolio.Evolution.Laboral.Application.Dto.Informes.ImportarCCC;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.ListadosTrabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Altas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Bajas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Finiquitos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.IndemnizacionesSS;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Self;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TGSS;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrasladosEstablecimiento;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrasladosInstalaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrasladosUnidadesEconomicas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TurnoRotativo;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.CalculoNominaMes;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.GestionNominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Informes;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.CampanyaAnyoAnterior.Calculo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.CampanyaAnyoAnterior.Historico;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Importaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Embargos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoAlta;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoAnt;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoNom;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.FiniquitoSal;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Nominas.Concepto;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.Nominas.IT;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesBC;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesBis;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesIrpf;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Informes.RelacionRetencionesSs;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Finiquitos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.FiniquitosSelf;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.JC;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas.Calculo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas.Estadisticas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Nominas.Finiquitos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Situaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.TGSS;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Vacaciones.Calculadas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Vacaciones.Disfrutadas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Vacaciones.Solicitadas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.VacacionesHistoricas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.AccesoDatos;
-using Ralrolio.Evolution.Laboral.Domain.Enums.AuxiliaresTrabajador;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Deudas.Notificacion;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.JC;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Nominas.Finiquitos;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Trienios;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Vacaciones.Calculadas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Vacaciones.Disfrutadas;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Deudas;
 using Caliburn.Micro;
 using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.UI.PivotGrid;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -98,12 +30,8 @@ using System.Linq;
 using System.Linq.Expressions;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped {
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped {
 
-        public ITypeAdapter TypeAdapter { get; set; }
-        public IRepositoryFactory RepositoryFactory { get; set; }
-        private INominasService NominasService { get; set; }
-        private ITrabajadorService TrabajadorService { get; set; }
 
         /// <summary>
         /// Builds one row per company per month from periodoInicial up to periodoFinal.

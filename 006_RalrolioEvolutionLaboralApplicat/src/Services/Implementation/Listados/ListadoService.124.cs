@@ -5,13 +5,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-    using Ralrolio.Evolution.Laboral.Application.Dto.RetribucionesMedias;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.PuestosTrabajo;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
     using System;

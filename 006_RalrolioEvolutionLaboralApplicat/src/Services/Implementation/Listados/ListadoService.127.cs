@@ -1,66 +1,14 @@
-using Ralrolio.Core.Application.PageResults;
-using Ralrolio.Core.Domain.PageResult;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Application.Services.Direcciones;
-using Ralrolio.Evolution.Application.Services.Direcciones.Ciudades;
-using Ralrolio.Evolution.Application.Services.Direcciones.Codigos_Postales;
-using Ralrolio.Evolution.Application.Services.Direcciones.Pais;
-using Ralrolio.Evolution.Application.Services.Direcciones.Provincias;
-using Ralrolio.Evolution.Application.Services.Listados;
-using Ralrolio.Evolution.Application.Services.Listados.ListadosPersonalizados;
-using Ralrolio.Evolution.Application.Services.Listados.ListadosPersonalizados.Asignaciones;
-using Ralrolio.Evolution.Application.Services.Listados.ListadosPersonalizados.Bienes;
-using Ralrolio.Evolution.Application.Services.Ofertas;
-using Ralrolio.Evolution.Application.Services.Ofertas.OfertasTrabajo;
-using Ralrolio.Evolution.Application.Services.Parametros;
-using Ralrolio.Evolution.Application.Services.Parametros.ConvenioColectivo;
-using Ralrolio.Evolution.Application.Services.Parametros.DireccionNotificacion;
-using Ralrolio.Evolution.Application.Services.Parametros.Epigrafe;
-using Ralrolio.Evolution.Application.Services.Parametros.GruposCotizacion;
-using Ralrolio.Evolution.Application.Services.Solicitudes;
-using Ralrolio.Evolution.Application.Services.Solicitudes.EstadosSolicitudes;
-using Ralrolio.Evolution.Application.Services.Solicitudes.Solicitudes;
-using Ralrolio.Evolution.Application.Services.Solicitudes.TipoSolicitudes;
-using Ralrolio.Evolution.Domain.Entities.ASolicitudes.EstadosSolicitudes;
-using Ralrolio.Evolution.Domain.Entities.ASolicitudes.Firma;
-using Ralrolio.Evolution.Domain.Entities.ASolicitudes.Generacion;
-using Ralrolio.Evolution.Domain.Entities.ASolicitudes.Listados;
-using Ralrolio.Evolution.Domain.Entities.Direcciones;
-using Ralrolio.Evolution.Domain.Entities.Direcciones.Codigos_Postales;
-using Ralrolio.Evolution.Domain.Entities.Listados.ListadosPersonalizados;
-using Ralrolio.Evolution.Domain.Entities.Listados.ListadosPersonalizados.Asignaciones;
-using Ralrolio.Evolution.Domain.Entities.Listados.ListadosPersonalizados.Bienes;
-using Ralrolio.Evolution.Domain.Entities.Parametros;
-using Ralrolio.Evolution.Domain.Entities.Parametros.ConvenioColectivo;
-using Ralrolio.Evolution.Domain.Entities.Parametros.DireccionNotificacion;
-using Ralrolio.Evolution.Domain.Entities.Parametros.Epigrafe;
-using Ralrolio.Evolution.Domain.Entities.Parametros.GruposCotizacion;
-using Ralrolio.Evolution.Domain.Entities.Parametros.Servicio_Provincial;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores.Contratos;
-using Ralrolio.Evolution.Laboral.Applicacion.Services.Interfaces.Contratos.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas.Prorratas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas.Prorratas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TribWinNomina;
-using Ralrolio.Evolution.Laboral.Reports.DXReports;
-using Ralrolio.Ralrolio.Evolution.AEmpresas.Empresas.Application.Services.Interfaces.Empresas_Servicios_Provinciales.Empresas;
-using Ralrolio.Ralrolio.Evolution.AEmpresas.Empresas.Application.Services.Interfaces.Servicios_Provinciales_Regionales.Servicio_Provincial;
-using Ralrolio.Evolution.Remision.Api.Services.ServicioReceptor.Trabajadores.Presentacion.Altas;
-using DevExpress.Charts.Native;
 using DevExpress.Data;
 using DevExpress.XtraReports.UI;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Ralrolio.Evolution.Base.Datos.Excel.Entities.RenovacionMinusvalias;
 using System.ServiceModel;
-using Ralrolio.Core.Application.Bus.Interfaces;
-using Ralrolio.Evolution.Application.Services.CrossCutting.Mensajes.Estandares;
-using Ralrolio.Evolution.Application.Services.CrossCutting.Mensajes;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
@@ -70,7 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     /// pay. It is registered as transient and scoped to the database context through its marker
     /// interfaces, and it holds no fields.
     /// </summary>
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
         /// <summary>
         /// Returns the two option lists for the contribution follow-up report. The list is rebuilt

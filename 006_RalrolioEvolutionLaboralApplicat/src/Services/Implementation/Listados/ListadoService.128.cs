@@ -1,28 +1,13 @@
 #region
 
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Responses;
-using Ralrolio.Core.Domain.Services;
-using Ralrolio.Core.Domain.Uow;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Unity.LifetimeManagers;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
-using Ralrolio.Evolution.Laboral.Application.Dto.BusquedasCriterio;
-using Ralrolio.Evolution.Laboral.Application.Dto.ContratoTrabajo;
-using Ralrolio.Evolution.Laboral.Application.Dto.ContratoTrabajo.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.GestionCaja;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajador;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ContratoTrabajo;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.ContratoTrabajo;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.ControlGestionCaja;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Nominas;
-using Microsoft.Practices.Unity;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,27 +4,18 @@
 #endregion
 
 #region RalrolioCore
-using Ralrolio.Core.Application.Dtos;
-using Ralrolio.Core.Application.Implementations;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Validation.Implementation;
-using Ralrolio.Core.Infraestructure.Validation.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Validators.Listados;
-using Ralrolio.Evolution.Laboral.Application.Validators.Nominas.ARES;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Privilegios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using AutoMapper;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Estructura;
 using FileHelpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Helpers = Ralrolio.Core.Infraestructure.CrossCutting.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 #endregion
 #endregion

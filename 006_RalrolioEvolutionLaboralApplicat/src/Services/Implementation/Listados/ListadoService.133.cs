@@ -7,21 +7,11 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.Listados;
-using Ralrolio.Evolution.Application.Dto.Listados.Expedientes;
-using Ralrolio.Evolution.Application.Reports;
-using Ralrolio.Evolution.Application.Reports.Expedientes;
-using Ralrolio.Evolution.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Domain.Repositories;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Reports;
-using Ralrolio.Evolution.Laboral.Application.Reports.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Reports.Nominas.Comparativa;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Horarios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.S80;
 using DevExpress.XtraReports.UI;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados

@@ -14,7 +14,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -28,11 +27,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
     public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped {
 
-        /// <summary>
-        /// Adapter used by ProyectarFacturasGrupo to map entities to DTOs; it must be set before
-        /// that method is called, since the getter is not checked for null here.
-        /// </summary>
-        public ITypeAdapter TypeAdapter { get; set; }
         private static decimal GetPorcentajeParticipacion(DepartamentoTrabajadorListDto r) => r.PorcentajeParticipacion;
         private static int GetIdCentro(DepartamentoTrabajadorListDto r) => r.IdCentro;
         /// <summary>

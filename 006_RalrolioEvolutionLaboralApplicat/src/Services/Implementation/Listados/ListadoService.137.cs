@@ -1,22 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Listados.Absentismo;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ControlTiempo;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.PreNominas;
-using Ralrolio.Evolution.Domain.Enums;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Resources;
-using Ralrolio.Evolution.Laboral.Application.Dto.Liquidaciones;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Seguridad;
-using Ralrolio.Evolution.Domain.Entities.PreNominas.Transitorios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados

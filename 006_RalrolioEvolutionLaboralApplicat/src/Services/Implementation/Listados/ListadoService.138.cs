@@ -2,42 +2,14 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Maps.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Simulaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Solicitudes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Solicitudes.Vacaciones;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Absentismo;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.SeguridadSocial;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Solicitudes;
-using Ralrolio.Evolution.Laboral.Domain.Reporting;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Clientes;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.PlantillasSeguridadSocial;
 using System;
 using System.Collections.Generic;
 using System.Data;
 
 using System.Linq;
-using Ralrolio.Evolution.Domain.Entities.Global;
-using Ralrolio.Evolution.Domain.Entities.Personal;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils.Extensions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Seguridad;
-using Ralrolio.Evolution.Laboral.Application.ModelsDto.SeguridadSocial;
-using Ralrolio.Evolution.Domain.Entities.Seguridad;
-using Ralrolio.Evolution.Domain.Specifications.Seguridad;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.SeguridadSocial;
-using Ralrolio.Evolution.Laboral.Application.Dto.SeguridadSocial;
-using Ralrolio.Core.Infraestructure.Utils.Globalization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

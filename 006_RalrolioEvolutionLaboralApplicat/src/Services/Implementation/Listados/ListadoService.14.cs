@@ -10,15 +10,11 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService:IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService:IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
 
         #region Properties
 
-        /// <summary>
-        /// Must be set before any method is called; every lookup goes through it.
-        /// </summary>
-        public IRepositoryFactory RepositoryFactory { get; set; }
 
         #endregion
         #region Public Methods

@@ -8,31 +8,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Infraestructure.Data;
     using Ralrolio.Core.Infraestructure.Validation;
-    using Ralrolio.Core.Infraestructure.Validation.Context;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Evolution;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Ficheros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Navegador;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Expedientes;
-    using Ralrolio.Evolution.Laboral.Domain.Validation.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Reporting.Constants;
-    using Ralrolio.Evolution.Laboral.Reporting.Dataset;
-    using Ralrolio.Evolution.Laboral.Reporting.Reports;
     using System.IO.Compression;
-    using Ralrolio.Evolution.Laboral.Application.Constants;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Evolution.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-    using Ralrolio.Evolution.Laboral.Domain.Enumerations.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Factories.Ficheros;
-    using Ralrolio.Evolution.Laboral.Reporting.Reports.Evolution;
     public partial class ListadoService : IListadoService
     {
     }

@@ -1,37 +1,17 @@
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-  using Ralrolio.Core.Application.Services.Base;
   using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
   using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-  using Ralrolio.Core.Infraestructure.CrossCutting.Config.Base;
-  using Ralrolio.Core.Infraestructure.Validation.Base;
-  using Evolution.Infraestructure.CrossCutting.Security;
-  using Ralrolio.Core.Infraestructure.CrossCutting.Mapping;
-  using Ralrolio.Evolution.Laboral.Domain.Entities.ConceptosSalariales;
   using Ralrolio.Evolution.Laboral.Domain.Entities.Listados;
-  using Ralrolio.Evolution.Laboral.Domain.Repositories.Listados;
-  using Ralrolio.Evolution.Domain.Repositories.Configuracion;
-  using Ralrolio.Evolution.Domain.Repositories.Hr;
-  using Ralrolio.Evolution.Domain.Specification;
-  using Ralrolio.Core.Infraestructure.Validation.Specification;
   using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
   using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
   using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-  using Ralrolio.Core.Infraestructure.Util.DateTimeUtils;
-  using Ralrolio.Evolution.Laboral.Domain.Enums.ConceptosSalariales;
-  using Ralrolio.Evolution.Laboral.Domain.Repositories.Nominas;
-  using Ralrolio.Evolution.Laboral.Domain.Repositories.ConceptosSalariales;
-  using Ralrolio.Evolution.Laboral.Domain.Specification;
   using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-  using Ralrolio.Evolution.Laboral.Domain.Base.Enum;
   using System;
   using System.Collections.Generic;
   using System.Linq;
   using System.Linq.Expressions;
-  using Ralrolio.Core.Infraestructure.Config;
   using Ralrolio.Core.Infraestructure.Data;
-  using Ralrolio.Evolution.Laboral.Domain.Enums.Sistema;
-  using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Vacaciones;
   using Ralrolio.Core.Infraestructure.Utils;
 
 

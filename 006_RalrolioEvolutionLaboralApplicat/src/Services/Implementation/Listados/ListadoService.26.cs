@@ -3,14 +3,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Domain.Data;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Mapping;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Repository;
-using Ralrolio.Evolution.Domain.Repository;
-using Ralrolio.Evolution.Reports;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -5,57 +5,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using System.Linq;
 
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Utils;
-    using Ralrolio.Core.Infraestructure.Data.Paging;
-    using Ralrolio.Core.Infraestructure.Data.Queries;
-    using Ralrolio.Core.Infraestructure.Logging;
-    using Ralrolio.Core.Infraestructure.Mapping.Validation;
     using Ralrolio.Core.Infraestructure.Utils;
-    using Ralrolio.Evolution.Domain.Dto.Search;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Administracion;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Compensaciones;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contratos;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-    using Ralrolio.Evolution.Laboral.Application.Validations.Validators;
     using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-    using Ralrolio.Evolution.Laboral.Domain.Business.Services.Interfaces;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Compensaciones;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos;
-    using Ralrolio.Evolution.Laboral.Domain.Queries.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Services;
     using Ralrolio.Evolution.Laboral.Domain.Specifications;
-    using Ralrolio.Evolution.Laboral.Domain.Specifications.Gestion.Empresas;
-    using Ralrolio.Evolution.Laboral.Domain.Specifications.Gestion.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Contratos;
-    using Ralrolio.Evolution.Laboral.Domain.Utils;
 
     using AutoMapper;
 
     using Domain.Entities;
-    using Domain.Entities.PlanesRetributivos;
-    using Domain.Entities.Sistema;
     using Domain.Enums;
-    using Domain.ValueObjects;
 
-    using DTO.Compensaciones.Remuneraciones;
-    using DTO.Gestion;
-    using DTO.Listados;
-    using DTO.Trabajadores.Formacion;
-    using DTO.Trabajadores.GraficaConceptoNominaTrabajador;
 
-    using Entities.Gestion;
-    using Entities.Gestion.Empresas;
 
-    using Infraestructure.CrossCutting.Contexts;
-    using Infraestructure.CrossCutting.Querying;
 
-    using IRepositoryEmpresa = Domain.Entities.Gestion.IRepositoryEmpresa;
-    using Usuario = Domain.Entities.Sistema.Usuario;
 
     public partial class ListadoService : IListadoService
     {

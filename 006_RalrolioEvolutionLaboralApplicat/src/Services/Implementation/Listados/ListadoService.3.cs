@@ -1,6 +1,5 @@
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Extensions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -14,11 +13,9 @@ using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
-        public IRepositoryFactory RepositoryFactory { get; set; }
 
-        private IAuthorizationManager AuthorizationManager { get; set; }
 
         public IList<EmpresaLaboralListadoDto> GetEmpresasCentros(int ejercicio)
         {

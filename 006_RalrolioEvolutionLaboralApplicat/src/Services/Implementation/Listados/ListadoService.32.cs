@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Data.Common;
 using System.Linq;
-using Ralrolio.Core.Application.Services.Implementation.General;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -12,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Persistence.Stored;
 using AutoMapper;  
 using DevExpress.XtraReports.UI;
 using FileHelpers;
@@ -25,19 +23,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 	/// The service is transient and scoped to the database context, so its reads share the scope it
 	/// was resolved in.
 	/// </summary>
-	public class ListadoService : IListadoService, ITransientDependency, IDbContextScoped
+	public partial class ListadoService : IListadoService, ITransientDependency, IDbContextScoped
     {
 		
-		/// <summary>
-		/// The factory is set from outside and is passed to every helper call. It must be assigned
-		/// before any totals are computed.
-		/// </summary>
-		public IRepositoryFactory RepositoryFactory {get; set;}
 
-		/// <summary>
-		/// A new helper is built on every access, so no state is carried between the calls below.
-		/// </summary>
-		CalculoImportesCostesNominaHelper CalculoImportesCostesNominaHelper { get { return new CalculoImportesCostesNominaHelper(); } }
 
 		#region Listado Detalle Nomina Empresa
 

@@ -12,13 +12,11 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using FluentValidation;
-using Microsoft.Practices.ObjectBuilder2;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
     public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
-        public IRepositoryFactory RepositoryFactory { get; set; }
         /// <summary>
         /// Fills one employee's summary for the period inicio..fin. Records are picked by
         /// FechaInicio only, so a record starting inside the range counts even if it ends after

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Client;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.UnitOfWork;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
@@ -14,21 +12,14 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Bonus;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Finiquitos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Liquidaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Rangos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -6,27 +6,14 @@ using System.Linq;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Contratas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Query.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Declaraciones;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Empresas.Contratas;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Trabajadores;
-using Ralrolio.Core.Domain.ValueObjects;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Services.Agreements;
-using Ralrolio.Evolution.Reports.WebService.RegistroRetributivo2017;
-using Ralrolio.Evolution.Reports.WebService.RegistroRetributivo2019;
-using Ralrolio.Evolution.Reports.WebService.RegistroRetributivo2021;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 
 

@@ -1,24 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Application.Services.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.UnitsOfWork;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Comun.Application.Services.AccessControl.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Comun.Domain.Entities.Soporte.Aplicaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.AccessControl;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Base;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Organizacion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.UnitsOfWork;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -5,25 +5,12 @@ using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using Ralrolio.Core.Application.Authorization;
 using Ralrolio.Core.Application.Authorization.Interfaces;
-using Ralrolio.Core.Application.Messaging;
-using Ralrolio.Core.Application.Validation;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Validation;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Messaging;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Settings;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils;
-using Ralrolio.Core.Infraestructure.Messaging.MessageLog.IO;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.DataExport;
-using Ralrolio.Evolution.Application.DataImportExport;
-using Ralrolio.Evolution.Application.DataImportExport.Support.ImportExportProvider;
 using Ralrolio.Evolution.Application.Services.Interfaces;
-using Ralrolio.Evolution.Domain.Entities.Comunicaciones;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Seguridad.Criteria;
-using Ralrolio.Evolution.Domain.Entities.Seguridad.Filter;
 using Ralrolio.Evolution.Laboral.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -34,7 +21,6 @@ using FileHelpers;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Microsoft.Practices.Unity;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

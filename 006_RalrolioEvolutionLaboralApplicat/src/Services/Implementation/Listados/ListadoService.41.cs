@@ -4,20 +4,12 @@ using System.Linq;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Laboral.Application.Dto.AtEpi;
-using Ralrolio.Evolution.Laboral.Application.Dto.Indices;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajador;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.AtEpi;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Indices;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Personales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Profesionales;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Indices;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -8,12 +8,8 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Assemblers.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Base;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConceptosRetributivos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 

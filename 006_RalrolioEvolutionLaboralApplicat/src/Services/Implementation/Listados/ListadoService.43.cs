@@ -13,19 +13,8 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 
-using Ralrolio.Core.Infraestructure.Data.UnitOfWork;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fichas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Horas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Justificantes;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Justificantes;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Nominas;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Domain.Entities.Clientes.PRL;
-using Ralrolio.Evolution.Laboral.Domain.Entities.HorarioEntrada;
-using Ralrolio.Evolution.Laboral.Domain.Helpers;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados

@@ -7,26 +7,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using System.Linq;
     using Caliburn.Micro;
     using Ralrolio.Core.Application.Dto;
-    using Ralrolio.Core.Domain.Error.Constants;
     using Ralrolio.Core.Domain.Exceptions;
-    using Ralrolio.Core.Domain.Pagination;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using AutoMapper;
-    using Dominio = Ralrolio.Evolution.Laboral.Domain.Entities.Listado;
     using Dto = Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-    using Domain = Ralrolio.Evolution.Domain.Entities.Admon;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-    using Ralrolio.Evolution.UnitOfWork;
-    using Ralrolio.Core.Domain.Caching;
-    using Caches = Ralrolio.Evolution.Laboral.Domain.CachedRepositories;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Configuracion;
-    using Ralrolio.Evolution.Domain.Entities.Admon;
-    using Domain.Listados;
     using Ralrolio.Evolution.Domain;
-    using Ralrolio.Evolution.Laboral.Domain.Enumerations;
     #endregion
 
     public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped

@@ -4,7 +4,6 @@ using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Translations.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Linq;

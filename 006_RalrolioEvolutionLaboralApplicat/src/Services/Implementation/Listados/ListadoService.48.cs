@@ -1,47 +1,15 @@
 using System;
 using System.Data.SqlClient;
-using Ralrolio.Evolution.Domain.Chains;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
-using Ralrolio.Evolution.Domain.Entities.Listinos;
-using Ralrolio.Evolution.Domain.Entities.Payroll;
-using Ralrolio.Evolution.Domain.Entities.RRHHConfig;
-using Ralrolio.Evolution.Domain.Entities.RRHHConfig.FacilBORT.ProntoPago;
-using Ralrolio.Evolution.Domain.Enums;
-using Ralrolio.Evolution.Domain.Services.Implementation.Parches;
 using Ralrolio.Evolution.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Application.Default;
-using Ralrolio.Evolution.Laboral.Application.Dtos.Listado.Externo;
-using Ralrolio.Evolution.Laboral.Application.Dtos.Listado.Interno;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Application.Utils.External.Viajeros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Employees.Absences;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Employees.Agreements;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Employees.Titulaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Listado;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Services;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tasks;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ventana;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Namings;
-using Ralrolio.Evolution.Laboral.Domain.Extensions;
-using Ralrolio.Evolution.Laboral.Domain.Services.Implementation.LaboralDataBase;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Departamentos;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Listas.Nomina;
-using Ralrolio.Evolution.Reports;
-using Ralrolio.Evolution.Application.EntitiesDto;
-using Ralrolio.Core.Domain.Specifications;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Directories;
-using Ralrolio.Core.Infraestructure.CrossCutting.Mapper;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Specifications;
-using Ralrolio.Core.Infraestructure.Export;
-using Ralrolio.Core.Infraestructure.Reports;
 using Ralrolio.Core.Infraestructure.Utils;
 using DevExpress.XtraReports.UI;
 using FileHelpers;
-using IRRHHConfigUnitOfWork = Ralrolio.Evolution.Laboral.Domain.Data.IRRHHConfigUnitOfWork;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

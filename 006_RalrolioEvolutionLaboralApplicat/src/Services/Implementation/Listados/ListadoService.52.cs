@@ -3,35 +3,21 @@ using System.Dynamic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Resources.Presentacion.TC2ss.Report;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Contracts.Repositories.Bases;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Resumenes;
-using Ralrolio.Evolution.Laboral.Domain.Helpers;
-using Ralrolio.Core.Infraestructure.Data.Dapper;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Data.CommandContext;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System.IO.Compression;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Bases;
-using Ralrolio.Evolution.Laboral.Domain.Contracts.Repositories.Nomina;
 using FileHelpers;
 using iTextSharp.text.pdf;
 using Ralrolio.Core.Application.Dto;
 using System.Security.Cryptography.X509Certificates;
 using System.Security.AccessControl;
 
-using Ralrolio.Evolution.Laboral.Domain.Contracts.Repositories.Empresas.Acuerdos;
-using Ralrolio.Evolution.Laboral.Domain.Contracts.Repositories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Acuerdos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fiscales;
 using DevExpress.XtraReports.UI;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Atrasos;
 #pragma warning disable SA1309 // Field names must not begin with underscore
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -1,31 +1,13 @@
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
-using Ralrolio.Core.Domain.Helpers;
-using Ralrolio.Core.Domain.Helpers.Edm;
-using Ralrolio.Core.Domain.Helpers.VentasService;
-using Ralrolio.Core.Domain.Models.Views;
-using Ralrolio.Core.Domain.Queries;
-using Ralrolio.Core.Domain.Specifications;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Error.Exceptions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Error.Resources;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
-using Ralrolio.Core.Infraestructure.CrossCutting.Mail;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Validation.Validators;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Transferencias;
-using Ralrolio.Evolution.Laboral.Domain.Repository;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Structs;
-using Ralrolio.Evolution.Laboral.Localization;
-using Ralrolio.Evolution.Laboral.Reports.Localization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

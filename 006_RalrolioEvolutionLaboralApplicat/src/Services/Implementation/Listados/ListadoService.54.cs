@@ -4,29 +4,19 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Ralrolio.Core.Application.Dto. Base;
-using Ralrolio.Core.Application.Dto.Responses;
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Application.Dto.Comparativas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ConvenciosColectivos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Domain.Entities.Procesos;
-using Ralrolio.Evolution.Laboral.Domain.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Extensions;
-using Ralrolio.Evolution.Domain.Entities.Procesos.Empresas;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using System.Runtime.CompilerServices;
-using Ralrolio.Evolution.Extensions;
-using Ralrolio.Evolution.Laboral.Domain.Extensions.Procesos.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

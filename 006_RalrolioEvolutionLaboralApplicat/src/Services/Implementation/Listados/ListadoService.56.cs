@@ -1,17 +1,11 @@
-using Ralrolio.Core.Application.Dto.Listados;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Infraestructure.CrossCutting.Mapping;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Evolution.Laboral.Application.Dto;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresa;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Factories;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresa;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Reports.Main;
 using System;
 using System.Collections.Generic;
 using System.Linq;

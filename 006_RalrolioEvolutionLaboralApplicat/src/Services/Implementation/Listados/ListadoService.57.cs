@@ -4,56 +4,18 @@ using System.IO.Compression;
 using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions.Resources.Sections;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Mappers.Listados;
-using Ralrolio.Evolution.Laboral.Application.Resources.Sections.Listados.Jobs;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Application.Validators.Listados.Jobs;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Laborales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Contratacion.ContratosLaborales;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Contratacion.ContratosLaborales;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Nominas.ConceptoSalarialPermanente;
-using Ralrolio.Evolution.Laboral.Reports;
-using Ralrolio.Evolution.Resources.Sections;
-using Ralrolio.Evolution.Laboral.Application.Dto.Formacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Formacion;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Formacion;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Formacion;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.Liquidacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cuadrante;
-using Ralrolio.Evolution.Laboral.Domain.Queries.MapeoCPNomina;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Contratacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Laborales.PersonasAsociadas;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Salud;
-using Ralrolio.Evolution.Laboral.Domain.Queries.STC;
-using Ralrolio.Evolution.Laboral.Application.Extensions;
-using Ralrolio.Evolution.Laboral.Application.Dto.STC;
-using Ralrolio.Evolution.STC.Reports;
 using DevExpress.XtraReports.UI;
-using Ralrolio.Evolution.Laboral.Application.Dto.Cuadrante;
-using Ralrolio.Core.Infraestructure.Data.Repository;
-using Ralrolio.Core.Domain.Commons;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Cuadrante;
-using Ralrolio.Evolution.Laboral.Application.Dto.Contratacion.ContratosLaborales;
-using Ralrolio.Evolution.Laboral.Application.Dto.Contratacion.DatosContratacion;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Listados.Jobs;
 
-using Ralrolio.Evolution.Laboral.Domain.Queries.Laborales.Asistencias;
 
-using Ralrolio.Evolution.Laboral.Domain.Repository.Laborales.Asistencias;
 
-using Ralrolio.Evolution.Laboral.Domain.Entities.Laborales.Asistencias;
 
-using Ralrolio.Evolution.Laboral.Application.Dto.Listados.Asistencias;
-using Ralrolio.Evolution.Laboral.Application.Mappers.Asistencias;
 
 
 

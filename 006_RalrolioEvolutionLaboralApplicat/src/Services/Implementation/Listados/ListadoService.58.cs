@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Ralrolio.Core.Application.Validation;
-using Ralrolio.Core.Application.Validation.Rules;
-using Ralrolio.Core.Domain.Entities.Query;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -13,8 +10,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Domain.Repository;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Query.Listados;
 using System.Collections.Concurrent;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 

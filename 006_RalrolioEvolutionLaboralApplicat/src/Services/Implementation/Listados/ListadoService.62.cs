@@ -13,7 +13,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
 
-        private CalculoImportesCostesNominaHelper calculoImportesCostesNominaHelper;
 
         /// <summary>
         /// Adds the extra-pay receipts onto rows already in the worker's listing; each looked-up

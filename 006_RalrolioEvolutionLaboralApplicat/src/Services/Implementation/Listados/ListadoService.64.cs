@@ -8,9 +8,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Common;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Evolution.Common.Interfaces;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -1,25 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.RegistrosHoras;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Calendarios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fichajes;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tms;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Calendarios;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Tms;
-using Ralrolio.Evolution.Laboral.Domain.Services.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Tms;
-using Ralrolio.Evolution.Laboral.Domain.UnitOfWorks.PermisosLectura;
 using AutoMapper;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Infraestructure.CrossCutting.Auth;
-using Ralrolio.Evolution.Infraestructure.CrossCutting.Auth.Accounting;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;

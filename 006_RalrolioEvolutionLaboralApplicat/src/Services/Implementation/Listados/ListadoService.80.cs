@@ -2,25 +2,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Dto;
-using Ralrolio.Evolution.Laboral.Application.AutoMapper;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Processes.Types;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Common.Const;
-using Ralrolio.Evolution.Laboral.Common.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Masters.Configuracion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Options;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Removes;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces;
-using Ralrolio.Evolution.Laboral.DomainService.Services.Datos;
-using Ralrolio.Evolution.Laboral.DomainService.Services.Masters;
 using Caliburn.Micro;
-using Ralrolio.Evolution.Laboral.Common.Utils.Extensions;
 using AutoMapper;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados

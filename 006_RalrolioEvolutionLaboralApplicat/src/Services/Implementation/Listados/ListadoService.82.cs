@@ -9,11 +9,8 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.AcuerdosConvenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Organizaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Path = System.IO.Path;
 

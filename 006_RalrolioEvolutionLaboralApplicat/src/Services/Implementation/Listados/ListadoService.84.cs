@@ -7,16 +7,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
   using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
   using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-  using Ralrolio.Evolution.Application.Dto.Nomencladores;
-  using Ralrolio.Evolution.Laboral.Application.Application;
   using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
   using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-  using Ralrolio.Evolution.Laboral.Domain.Contracts.UnitOfWork;
   using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-  using Ralrolio.Evolution.Laboral.Domain.Services.Empleado;
-  using Ralrolio.Evolution.Laboral.Domain.Services.Listados;
-  using Ralrolio.Evolution.Laboral.Domain.Services.Nominas;
-  using Ralrolio.Evolution.Reports.Templates;
 
   using DevExpress.XtraReports.UI;
 

@@ -1,26 +1,13 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Factory.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Laborales;
-using Ralrolio.Evolution.Laboral.Domain.Factory.Entities.Laborales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Factory.Entities.Nominas;
-using Ralrolio.Evolution.Reports.LaboralReports.Aeat.Retenciones;
-using Ralrolio.Evolution.Application.Services.Interfaces.Laborales;
-using Ralrolio.Evolution.Domain.Entities.Generales;
-using Ralrolio.Core.Application.Services.Utils;
-using Ralrolio.Evolution.Reports.LaboralReports.DataSets.PartesTrabajo;
 using DevExpress.Xpf.Charts;
-using Ralrolio.Core.Infraestructure.Data.Filters;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Laborales;
-using Ralrolio.Evolution.Reports.LaboralReports.ModelosDeIngresoFiscal;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

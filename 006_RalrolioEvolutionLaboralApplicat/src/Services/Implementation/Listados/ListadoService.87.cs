@@ -8,21 +8,14 @@ using System.Linq.Expressions;
 using System.Transactions;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting;
-using Ralrolio.Core.Infraestructure.Data.EntityFramework;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Services.Interfaces.Bancos;
-using Ralrolio.Evolution.Domain.Services.Implementation.Bancos;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Application.Dto.Bancos.Periliquidaciones;
-using Ralrolio.Evolution.Domain.Entities.Identity;
 using Ralrolio.Evolution.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Reports.ReportesLaborales;
-using Ralrolio.Evolution.Reports.Modelo145Laborales;
 using DevExpress.XtraReports.UI;
-using Ralrolio.Evolution.Reports;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -2,24 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Dto.ViewModel.FilterParams.EntityFilter;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Services;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.Extensions;
-using Ralrolio.Evolution.Laboral.Application.Dto.ConversionesTemporales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Extensions;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Reports.Reports;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

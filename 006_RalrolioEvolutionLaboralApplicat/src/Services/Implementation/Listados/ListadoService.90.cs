@@ -1,37 +1,25 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Laboral.Application.Dto.Espacios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Espacios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Organizacion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
 using System.Data;
 using FileHelpers;
 using Ralrolio.Evolution.Laboral.Application.Helpers;
 using AutoMapper;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Laboral;
 using Microsoft.Win32;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Laboral;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Evolution.Laboral.Application.Dto.SeguridadSocial;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.SegSocial;
-using Ralrolio.Evolution.Laboral.Domain.Entities.SegSociales;
-using Ralrolio.Evolution.Laboral.Domain.Data.Interfaces.SegSocial;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ceses;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -2,25 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Validation.Result;
-using Ralrolio.Evolution.Application.Dto.Common;
-using Ralrolio.Evolution.Application.Services.Interfaces.Common;
 using Ralrolio.Evolution.Application.Services.Interfaces.Clientes;
-using Ralrolio.Evolution.Domain.Entities.Common;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
-using Ralrolio.Evolution.Domain.Enums.Common;
-using Ralrolio.Evolution.Domain.Enums.Security;
-using Ralrolio.Evolution.Domain.Enums.Clientes;
-using Ralrolio.Core.Infraestructure.Data.Nhibernate;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Application.Services.Interfaces.Security.Usuarios;
-using Ralrolio.Evolution.Reports.Gestor;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
@@ -30,9 +19,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 {
   public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
   {
-    public IRepositoryFactory RepositoryFactory { get; set; }
-    public ITypeAdapter TypeAdapter { get; set; }
-    private INominasService NominasService { get; set; }
 
     /// <summary>
     /// Returns only the workers that have at least one DatosAtraso row for the month of periodo;

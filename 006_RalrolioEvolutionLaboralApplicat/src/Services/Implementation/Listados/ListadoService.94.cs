@@ -1,14 +1,10 @@
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Enums.Base;
-using Ralrolio.Evolution.Application.Dto.Discapacidad;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresa;
 using System.Linq;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Application.Enums.Enfermedades;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -17,7 +13,6 @@ using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using System;
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenio;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {

@@ -5,33 +5,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using System.Linq;
 
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Core.Application.Dto.Sorting;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Utils;
     using Ralrolio.Core.Infraestructure.Data;
-    using Ralrolio.Core.Infraestructure.Data.Linq;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Application.Dto;
-    using Ralrolio.Core.Application.Dto.Common;
-    using Ralrolio.Core.Application.Dto.Filters;
     using Ralrolio.Core.Infraestructure.Utils;
-    using Ralrolio.Evolution.Domain.Entities.Local;
-    using Ralrolio.Evolution.Laboral.Application.Dto.InformesRem;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Registro;
-    using Ralrolio.Evolution.Laboral.Application.Queries.Dto.Output;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Domain.Entities.Clientes;
-    using Ralrolio.Evolution.Domain.Enums.Empresas;
-    using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.InformesRem;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Calendarios;
-    using Ralrolio.Evolution.Laboral.Domain.Repositories.Filters;
     using Ralrolio.Evolution.Laboral.Domain.Enums;
 
     /// <summary>

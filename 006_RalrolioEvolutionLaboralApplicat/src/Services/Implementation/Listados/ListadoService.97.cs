@@ -1,10 +1,8 @@
 using System.Linq;
-using Ralrolio.Core.Application.Dto.Maestros.Listados;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.Maestros;
-using Ralrolio.Evolution.Application.Dto.Maestros.Tablas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Core.Domain.Entities;

@@ -8,7 +8,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
