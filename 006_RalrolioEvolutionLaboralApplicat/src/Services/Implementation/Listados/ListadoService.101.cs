@@ -95,14 +95,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 var centros = listadoCentros.OrderBy(x => x.Codigo);
                 foreach (var centro in centros)
                 {
-                    // The contribution account code is the AT_EP one. It is an empty string when
+                    // The contribution account code is the General one. It is an empty string when
                     // the centre has no social-security configuration or no accounts.
                     var centroListado = new CentroListadoDto()
                     {
                         Id = centro.Id,
                         CodigoCentro = centro.Codigo,
                         NombreCentro = centro.Nombre,
-                        CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(Domain.Entities.Empresas.TipoCuentaCotizacionEnum.AT_EP, false, false) : string.Empty,
+                        CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(Domain.Entities.Empresas.TipoCuentaCotizacionEnum.General, false, false) : string.Empty,
                         NombreEmpresa = $"{empresa.EmpresaCodigo} - {empresa.NombreEmpresa}",
                         IdEmpresa = empresa.EmpresaId
                     };

@@ -76,21 +76,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 var recibosFiniquito = sueldosLocal.OfType<ReciboFiniquito>().ToList();
 
-                if (calculo == TipoCalculoIncluido2Enum.Nominas)
+                if (calculo == TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina)
                 {
                     if (nominasTransformadas!=null && nominasTransformadas.Count>0)
                     {
                         sueldosDto.AddRange(nominasTransformadas);    
                     }
                 }
-                else if (calculo == TipoCalculoIncluido2Enum.RecibosExtra)
+                else if (calculo == TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_PagaExtra)
                 {
                     if (recibosExtra != null && recibosExtra.Count > 0)
                     {
                         sueldos.AddRange(recibosExtra);
                     }
                 }
-                else if (calculo == TipoCalculoIncluido2Enum.Nominas_RecibosExtra)
+                else if (calculo == TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina_PagaExtra)
                 {
                     if (nominasTransformadas != null && nominasTransformadas.Count > 0)
                     {
@@ -105,7 +105,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         sueldos.AddRange(recibosExtra);
                     }
                 }
-                else if (calculo == TipoCalculoIncluido2Enum.Nominas_RecibosExtra_RecibosFiniquito)
+                else if (calculo == TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina_Carta_Finiquito)
                 {
                     // In this mode only pay slips are added. Extra-pay receipts are not added, and
                     // the severance check below also excludes this mode.
@@ -117,7 +117,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // Severance receipts are appended for any other calculation type when
                 // incluirFiniquitos is set, even in the Nominas-only mode.
-                if (incluirFiniquitos && calculo != TipoCalculoIncluido2Enum.Nominas_RecibosExtra_RecibosFiniquito)
+                if (incluirFiniquitos && calculo != TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina_Carta_Finiquito)
                 {
                     if (recibosFiniquito != null && recibosFiniquito.Count > 0)
                     {
@@ -156,7 +156,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (numeroCopias > 1)
             {
                 // Whole-set copies: slips A, B with 2 copies give A, B, A, B.
-                if (organizacionCopias == TipoOrganizacionCopiasEnum.NominaXNumeroCopias)
+                if (organizacionCopias == TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasIntercaladas)
                 {
                     var nominasDtoCopias = nominasDto.ToList();
                     nominasDto.Clear();
@@ -192,21 +192,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         private static List<NominaDto> OrdenarNominas(TipoSecuencia2Enum secuencia, List<NominaDto> nominasDto)
         {
             //Ordenar por Empresa, Centro, Apellido, SegundoApellido, Nombre
-            if (secuencia == TipoSecuencia2Enum.ApellidosNombreEmpresaCentro)
+            if (secuencia == TipoSecuencia2Enum.TipoSecuencia2Enum_Apellidos)
             {
                 nominasDto = nominasDto.OrderBy(x => x.CodigoEmpresa, new CustomSort())
                              .ThenBy(x => x.CodigoCentroTrabajo, new CustomSort())
                              .ThenBy(x => x.Apellido).ThenBy(x => x.SegundoApellido).ThenBy(x => x.NombreT).ToList();
             }
             //Ordenar por Empresa, Centro, Nº Trabajador
-            else if (secuencia == TipoSecuencia2Enum.NumeroTrabajador)
+            else if (secuencia == TipoSecuencia2Enum.TipoSecuencia2Enum_CodigoTrabajador)
             {
                 nominasDto = nominasDto.OrderBy(x => x.CodigoEmpresa, new CustomSort())
                                        .ThenBy(x => x.CodigoCentroTrabajo, new CustomSort())
                                        .ThenBy(x => x.CodigoTrabajador, new CustomSort()).ToList();
             }
             //Ordenar por Empresa, Centro, Nombre, Apellido, SegundoApellido
-            else if (secuencia == TipoSecuencia2Enum.NombreApellidosEmpresaCentro)
+            else if (secuencia == TipoSecuencia2Enum.TipoSecuencia2Enum_NombreTrabajador)
             {
                 nominasDto = nominasDto.OrderBy(x => x.CodigoEmpresa, new CustomSort())
                                        .ThenBy(x => x.CodigoCentroTrabajo, new CustomSort())

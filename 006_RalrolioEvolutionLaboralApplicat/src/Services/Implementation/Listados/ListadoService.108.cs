@@ -49,20 +49,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             DateTime fini;
             DateTime ffin;
 
-            if (tipoFechaNotificacion == TipoFechaNotificacionEnum.UltimaFechaBajaComunicada)
+            if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_QuinceDiasAntesDelVencimiento)
             {
                 // Window covers the last 15 days plus today: on the 20th it runs from the 5th at
                 // start of day to the 20th at end of day.
                 fini = DateTime.Now.AddDays(-15).StartOfDay();
                 ffin = DateTime.Now.EndOfDay();
             }
-            else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.UltimaFechaAltaComunicada)
+            else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_UnDiaAntesDelVencimiento)
             {
                 // Covers yesterday and today only.
                 fini = DateTime.Now.AddDays(-1).StartOfDay();
                 ffin = DateTime.Now.EndOfDay();
             }
-            else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.UltimaFechaBajaRetroactivaComunicada)
+            else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_MismoDiaDelVencimiento)
             {
                 fini = DateTime.Now.StartOfDay();
                 ffin = DateTime.Now.EndOfDay();
@@ -116,7 +116,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         Id = empresa.MainCentroId,
                         CodigoCentro = empresa.MainCentroCodigo,
                         NombreCentro = empresa.MainCentroNombre,
-                        CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Tarea, false, false),
+                        CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                         NombreEmpresa = empresa.EmpresaCodigo + " - " + empresa.NombreEmpresa,
                         IdEmpresa = empresa.EmpresaId,
                         ClaveAutorizadoSistemaRed = empresa.MainCentroCCC.AutorizadoSistemaRed != null
@@ -139,7 +139,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             Id = c.Id,
                             CodigoCentro = c.Codigo,
                             NombreCentro = c.Nombre,
-                            CodigoCuentaCotizacion = c.CCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Tarea, false, false),
+                            CodigoCuentaCotizacion = c.CCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                             NombreEmpresa = empresa.EmpresaCodigo + " - " + empresa.NombreEmpresa,
                             IdEmpresa = empresa.EmpresaId,
                             ClaveAutorizadoSistemaRed = empresa.MainCentroCCC.AutorizadoSistemaRed != null

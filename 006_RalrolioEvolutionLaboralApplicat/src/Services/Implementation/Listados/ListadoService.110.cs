@@ -34,21 +34,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // fifteen days on either side of now, e.g. run on 20 March it covers 5 March 00:00 to
             // 4 April end of day. DiaAntes spans the day before through the day after, and
             // HoyMasDias covers only today.
-            if (tipoFechaNotificacion == TipoFechaNotificacionEnum.QuinceDiasAntes)
+            if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_QuinceDiasAntesDelVencimiento)
             {
                 fechaInicio = DateTime.Now.AddDays(-15).StartOfDay();
                 fechaFin = DateTime.Now.AddDays(15).EndOfDay();
             }
             else
             {
-                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.DiaAntes)
+                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_UnDiaAntesDelVencimiento)
                 {
                     fechaInicio = DateTime.Now.AddDays(-1).StartOfDay();
                     fechaFin = DateTime.Now.AddDays(1).EndOfDay();
                 }
                 else
                 {
-                    if (tipoFechaNotificacion == TipoFechaNotificacionEnum.HoyMasDias)
+                    if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_MismoDiaDelVencimiento)
                     {
                         fechaInicio = DateTime.Now.StartOfDay();
                         fechaFin = DateTime.Now.EndOfDay();
@@ -149,9 +149,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     centroLaboral.Id = empresa.MainCentroId;
                     centroLaboral.CodigoCentro = empresa.MainCentroCodigo;
                     centroLaboral.NombreCentro = empresa.MainCentroNombre;
-                    // The contribution account code is always taken in the Empresa form for both
+                    // The contribution account code is always taken in the General form for both
                     // main and secondary centres.
-                    centroLaboral.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Empresa);
+                    centroLaboral.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                     centroLaboral.NombreEmpresa = empresa.EmpresaCodigo + " - " + empresaLaboral.NombreEmpresa;
                     centroLaboral.IdEmpresa = empresa.EmpresaId;
                     empresaLaboral.Centros.Add(centroLaboral);
@@ -200,7 +200,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         centroLaboral.Id = centro.Id;
                         centroLaboral.CodigoCentro = centro.Codigo;
                         centroLaboral.NombreCentro = centro.Nombre;
-                        centroLaboral.CodigoCuentaCotizacion = centro.CCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Empresa);
+                        centroLaboral.CodigoCuentaCotizacion = centro.CCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         centroLaboral.NombreEmpresa = empresa.EmpresaCodigo + " - " + empresaLaboral.NombreEmpresa;
                         centroLaboral.IdEmpresa = empresa.EmpresaId;
                         empresaLaboral.Centros.Add(centroLaboral);

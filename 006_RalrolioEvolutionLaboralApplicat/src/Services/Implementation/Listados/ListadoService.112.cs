@@ -39,20 +39,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Every window runs from the start of its first day to the end of its last, so an
                 // expiry at any time of day inside it counts. Windows other than the monthly one
                 // are relative to the server's local clock at call time.
-                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.QuinceDias)
+                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_QuinceDiasAntesDelVencimiento)
                 {
                     // Sixteen calendar days in all: if today is the 20th, the window is from the
                     // 5th at the start of day to the 20th at the end of day.
                     fechaInicio = DateTime.Now.AddDays(-15).StartOfDay();
                     fechaFin = DateTime.Now.EndOfDay();
                 }
-                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.DiaAnterior)
+                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_UnDiaAntesDelVencimiento)
                 {
                     // Covers yesterday and today, not yesterday alone.
                     fechaInicio = DateTime.Now.AddDays(-1).StartOfDay();
                     fechaFin = DateTime.Now.EndOfDay();
                 }
-                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.Hoy)
+                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_MismoDiaDelVencimiento)
                 {
                     fechaInicio = DateTime.Now.StartOfDay();
                     fechaFin = DateTime.Now.EndOfDay();

@@ -36,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // Every window runs from the start of its first day to the end of its last day, so
                 // whole days are compared, never instants.
-                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.Notificacion)
+                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_QuinceDiasAntesDelVencimiento)
                 {
                     // Notification takes fifteen days either side of today: run on the 20th, the
                     // window is from the 5th at 00:00 to the 35th day counted the same way, 31
@@ -44,13 +44,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     fechaInicio = DateTime.Now.AddDays(-15).StartOfDay();
                     fechaFin = DateTime.Now.AddDays(15).EndOfDay();
                 }
-                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.Inconsistencias)
+                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_UnDiaAntesDelVencimiento)
                 {
                     // Inconsistencies take yesterday, today and tomorrow.
                     fechaInicio = DateTime.Now.AddDays(-1).StartOfDay();
                     fechaFin = DateTime.Now.AddDays(1).EndOfDay();
                 }
-                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.Alta)
+                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_MismoDiaDelVencimiento)
                 {
                     fechaInicio = DateTime.Now.StartOfDay();
                     fechaFin = DateTime.Now.EndOfDay();

@@ -61,9 +61,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     if (tipoImporte == TipoImportePagasEnum.TipoImportePagasEnum_PagasExtraNominasFiniquitos
                         || tipoImporte == TipoImportePagasEnum.TipoImportePagasEnum_PagasExtra)
                     {
-                        // Only extra pays marked NoDistribuir are forecast as separate payments;
+                        // Only extra pays marked AbonarEnSuPeriodo are forecast as separate payments;
                         // the other extra-pay entries are skipped here.
-                        var datosCalculoPagasExtra = item.DatosCalculoNomina.ImportesPagaExtra.Where(x => x.TipoDistribucion == Domain.Entities.Empresas.Convenios.DistribucionPagasExtra.NoDistribuir).ToList();
+                        var datosCalculoPagasExtra = item.DatosCalculoNomina.ImportesPagaExtra.Where(x => x.TipoDistribucion == Domain.Entities.Empresas.Convenios.DistribucionPagasExtra.AbonarEnSuPeriodo).ToList();
 
                         foreach (var itemPaga in datosCalculoPagasExtra)
                         {

@@ -107,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // With Todas, every debt of the selected employees is loaded with no period filter, so
             // the periodo argument has no effect on which rows appear.
-            if (tipoDesgloseDeudaEnum == TipoDesgloseDeudaEnum.Todas) {
+            if (tipoDesgloseDeudaEnum == TipoDesgloseDeudaEnum.Historico) {
                 listTemp.AddRange(RepositoryFactory.GetAll<DeudaBase>()
                     .Where(x => x.Trabajador != null && idsTrabajadores.Contains(x.Trabajador.Id))
                     .ToList());
@@ -183,17 +183,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         public List<TrabajadorListadoDto> OrderByTipoSecuencia(List<TrabajadorListadoDto> list, TipoSecuencia1Enum tipoSecuencia) {
             List<TrabajadorListadoDto> ListToPrint = new List<TrabajadorListadoDto>();
 
-            if (tipoSecuencia == TipoSecuencia1Enum.PorNif) {
+            if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NIF) {
                 ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.NifCif).ToList();
-            } else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigo) {
+            } else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador) {
                 // Employee codes use CustomSort like company codes, while NIF and names use the
                 // default string order.
                 ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.CodigoTrabajador, new CustomSort()).ToList();
-            } else if (tipoSecuencia == TipoSecuencia1Enum.PorNifCifYCodigo) {
+            } else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) {
                 ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.CodigoTrabajador, new CustomSort()).ThenBy(z => z.NifCif).ToList();
-            } else if (tipoSecuencia == TipoSecuencia1Enum.PorNombre) {
+            } else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos) {
                 ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(a => a.Apellido).ThenBy(b => b.SegundoApellido).ThenBy(y => y.NombreTrabajador).ToList();
-            } else if (tipoSecuencia == TipoSecuencia1Enum.PorFechaAlta) {
+            } else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador) {
                 // PorFechaAlta sorts by employee name after the company; no hire date is used as a
                 // key.
                 ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.NombreTrabajador).ToList();

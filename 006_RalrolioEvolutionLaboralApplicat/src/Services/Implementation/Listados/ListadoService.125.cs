@@ -112,7 +112,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // three-month period with 75 days earned gives 90 / 75 = 1.2. Otherwise the
                     // calendar days from the first day of the start month to the end of the final
                     // month are used, so a partial first or last month still counts in full.
-                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.DiasTarifasMensuales
+                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual
                         ? (periodoInicial.TotalMonths(periodoFinal) * 30) / diasDevengadosTotal //30 días * Meses de nómina / Total de días devengados
                         : periodoInicial.StartOfMonth().TotalDays(periodoFinal.EndOfMonth().EndOfMonth()) / diasDevengadosTotal; //Días del periodo de nómina / Total de días devengados
                 }
@@ -136,7 +136,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // matches the receipt, taking the monthly-rate or daily-rate figure by the
                     // payslip's calculation type. For example, 30 days for that entry over 15 days
                     // earned gives a factor of 2.
-                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.DiasTarifasMensuales
+                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual
                         ? pagaExtra.DiasPagaExtraTarifasMensuales / diasDevengados
                         : pagaExtra.DiasPagaExtraTarifasDiarias / diasDevengados;
                 }

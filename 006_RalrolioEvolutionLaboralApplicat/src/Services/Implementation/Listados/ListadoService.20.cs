@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // Mensualizado payrolls use a 360-day year. Other payrolls use the day
                         // count that TotalDays returns between the start and end of PeriodoDesde's
                         // year.
-                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensualizado) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
+                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
                         // Share of a full-time worker-year. For example, 180 days out of 360 at
                         // coefficient 50 gives 180/360 × 50 / 100 = 0.25.
                         datosTrabajadorSociedad.ValorIS = (((datosTrabajadorSociedad.DiasTrabajados) / diasTotalesAnho) * (decimal)datosTrabajadorSociedad.CoeficienteTiempoParcial) / 100;
@@ -251,7 +251,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         tipoCalculo = ((Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Sueldo)nomina).Ficha.GetTipoCalculo();
                         // Recomputed per payslip because the calculation type comes from this
                         // payslip's Ficha.
-                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensualizado) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
+                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
                         // ValorIS adds this payslip's share to the running value. For example, two
                         // payslips of 30 days each at 360 and coefficient 100 add 30/360 each, for
                         // a total of about 0.1667.

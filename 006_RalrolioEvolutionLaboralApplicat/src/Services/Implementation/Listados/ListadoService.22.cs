@@ -27,21 +27,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     {
       for (var j = dictionaryListado.Values.Count, i = 0; i < j; i++)
       {
-        if (selectedTipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador)
+        if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
         {
           // Worker codes are compared with CustomSort, not the default string order, so codes
           // order by that comparer's rules.
           dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.CodigoTrabajador, new CustomSort()).ToList();
         }
-        else if (selectedTipoSecuencia == TipoSecuencia1Enum.PorNif)
+        else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
         {
           dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.NifCif).ToList();
         }
-        else if (selectedTipoSecuencia == TipoSecuencia1Enum.PorNIfCodigoTrabajador)
+        else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
         {
           dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.CodigoTrabajador, new CustomSort()).ThenBy(y => y.NifCif).ToList();
         }
-        else if (selectedTipoSecuencia == TipoSecuencia1Enum.PorApellidos)
+        else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos)
         {
           // Orders by first surname, then second surname, then given name. Equal values keep their
           // input order, because LINQ OrderBy is a stable sort.
@@ -79,14 +79,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
       {
         // Example of a record-keyed label: worker code 12 with record 3 gives "12.3-" followed by
         // the full name. This applies when the sequence is neither PorNombre nor PorNif.
-        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.PorNombre
+        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
           ? trabajador.NombreCompleto
-          : selectedTipoSecuencia == TipoSecuencia1Enum.PorNif
+          : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
           ? trabajador.NifCif + "-" + trabajador.NombreCompleto
           : trabajador.CodigoTrabajador + "." + Ficha + "-" + trabajador.NombreCompleto;
         // PorNIfCodigoTrabajador overrides the label chosen above, adding the NIF between the
         // code.record part and the name.
-        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.PorNIfCodigoTrabajador) ?
+        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ?
           trabajador.CodigoTrabajador + "." + Ficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                 : keyForFileSave;
                 
@@ -96,13 +96,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         trabajador = trabajadores.FirstOrDefault(x => x.Id == AtrasosByEmpresaAndTrabajador.Key);
         // Without records, the worker Id takes the place of the record number in the default
         // label.
-        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.PorNombre
+        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
           ? trabajador.NombreCompleto
-          : selectedTipoSecuencia == TipoSecuencia1Enum.PorNif
+          : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
           ? trabajador.NifCif + "-" + trabajador.NombreCompleto
           : trabajador.CodigoTrabajador + "." + AtrasosByEmpresaAndTrabajador.Key + "-" + trabajador.NombreCompleto;
         // In this branch the combined label has no Id or record part, only code, NIF and name.
-        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.PorNIfCodigoTrabajador) ?
+        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ?
           trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
           : keyForFileSave;
       }
@@ -113,7 +113,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         trabajador.CodigoTrabajador, trabajador.NifCif);
       // Every mode copies the company's pay items into the worker row first, so the calculations
       // below fill the same set of concepts.
-      if (importeDiasHoras == TipoImportesDiasEnum.Importes)
+      if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
       {
         foreach (var item in listado.ListaCSEmpresa)
         {
@@ -125,7 +125,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         }
         CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin: fechaFin);
       }
-      else if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+      else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
       {
         foreach (var item in listado.ListaCSEmpresa)
         {
@@ -136,7 +136,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         CalcularDiasHorasAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin,
           incluirAtrasoCalculado, incluirAtrasoDevengado);
       }
-      else if (importeDiasHoras == TipoImportesDiasEnum.Both)
+      else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
       {
         foreach (var item in listado.ListaCSEmpresa)
         {

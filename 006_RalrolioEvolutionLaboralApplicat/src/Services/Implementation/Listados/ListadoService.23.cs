@@ -41,31 +41,31 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // Any sequence other than the two name forms falls through to "code.ficha-name".
                 // For example, code 15, ficha 2 and name N give "15.2-N".
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajador ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasNif ? trabajador.NifCif + "-" + trabajador.NombreCompleto
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : trabajador.CodigoTrabajador + "." + numeroFichaTrabajador + "-" + trabajador.NombreCompleto;
                 // This runs after the first expression and overrides it only for the code-plus-NIF
                 // sequence. For example, code 15, ficha 2, NIF X and name N give "15.2-X-N". Every
                 // other sequence keeps the value set above.
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasCodigoMasNif ? trabajador.CodigoTrabajador + "." + numeroFichaTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numeroFichaTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
             }
             else
             {
                 // Outside ficha mode the group key fills the slot after the code. For example, key
                 // 7 gives "15.7-N".
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajador ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasNif ? trabajador.NifCif + "-" + trabajador.NombreCompleto
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : trabajador.CodigoTrabajador + "." + AtrasosByEmpresaAndTrabajador.Key + "-" + trabajador.NombreCompleto;
                 // Unlike the ficha branch, the code-plus-NIF form carries no number after the
                 // code: "15-X-N".
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasCodigoMasNif ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
             }
 
             // This row is built only to obtain the CodigoNomina used to find an existing row. It
             // is not added to the listing here.
             var trabajadorConDatosNomina = new ListadoTrabajadoresDetalleNominaDto(nombreTrabajadorMasCodigoYZonaPersonal, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
-            if (importeDiasHoras == TipoImportesDiasEnum.Importes)
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // A missing row is built with its figures already filled in. An existing row is
                 // accumulated into instead, so a worker who shows up in several groups under the
@@ -79,7 +79,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     CalcularDatosAtrasosResumenNomina(dictionaryListado[clave].Trabajadores.Where(x => x.CodigoNomina == trabajadorConDatosNomina.CodigoNomina).FirstOrDefault(),
                         AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin, datosAtraso);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 // Same matching rule as for amounts, but only days and hours are added to an
                 // existing row.
@@ -92,7 +92,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     CalcularDiasHorasAtrasosResumenNomina(dictionaryListado[clave].Trabajadores.Where(x => x.CodigoNomina == trabajadorConDatosNomina.CodigoNomina).FirstOrDefault(),
                         AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin, incluirAtrasoCalculado, incluirAtrasoDevengado);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Ambos)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 // For Ambos, an existing row receives amounts first and then days and hours, both
                 // on the same instance. Any TipoImportesDiasEnum value other than the three
@@ -127,24 +127,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             if (listadoPorFichas)
             {
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajador ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasNif ? trabajador.NifCif + "-" + trabajador.NombreCompleto
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : trabajador.CodigoTrabajador + "." + numeroFichaTrabajador + "-" + trabajador.NombreCompleto;
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasCodigoMasNif ? trabajador.CodigoTrabajador + "." + numeroFichaTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numeroFichaTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
             }
             else
             {
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajador ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasNif ? trabajador.NifCif + "-" + trabajador.NombreCompleto
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
-                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.NombreTrabajadorMasCodigoMasNif ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
+                nombreTrabajadorMasCodigoYZonaPersonal = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajadorMasCodigoYZonaPersonal;
             }
 
             // The row starts at 0, and the arrears calculations below fill it in.
             var trabajadorConDatosNomina = new ListadoTrabajadoresDetalleNominaDto(nombreTrabajadorMasCodigoYZonaPersonal, trabajador.Apellido, trabajador.SegundoApellido, 0,
                 trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
-            if (importeDiasHoras == TipoImportesDiasEnum.Importes)
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // The company's concepts are copied into new ConceptoDetalleNomina objects, so
                 // later changes to the worker's list do not alter the company entries. Each copy
@@ -159,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // works on the worker's own copies.
                 CalcularDatosAtrasosResumenNomina(trabajadorConDatosNomina, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin, datosAtraso);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 foreach (var cs in listado.ListaCSEmpresa)
                 {
@@ -171,7 +171,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // instead.
                 CalcularDiasHorasAtrasosResumenNomina(trabajadorConDatosNomina, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin, incluirAtrasoCalculado, incluirAtrasoDevengado);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Ambos)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 foreach (var cs in listado.ListaCSEmpresa)
                 {

@@ -50,12 +50,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Label formats: Empresa gives "code.card-name", Trabajador gives "NifCif-name",
                 // and any other value gives just the name. For example, code 12, card 3 and name
                 // "Ana Ruiz" under Empresa give "12.3-Ana Ruiz".
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Empresa
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador
                     ? trabajador.CodigoTrabajador + "." + ficha + "-" + trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
                 // Ambos overrides the label set just above with "code.card-NifCif-name". The first
                 // assignment only matters for the other sequence values.
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Ambos
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                     ? trabajador.CodigoTrabajador + "." + ficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : nombreAMostrar;
             }
@@ -66,17 +66,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajador = trabajadores.Where(tr => tr.NifCif == AtrasosByEmpresaAndTrabajador.Key.ToString(CultureInfo.CurrentCulture)).FirstOrDefault();
                 // This label is like the card-mode one but without the ".card" part, for example
                 // "12-Ana Ruiz" under Empresa.
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Empresa
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador
                     ? trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Ambos
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                  ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                  : nombreAMostrar;
             }
             // The new row starts at 0 and carries the label and identifiers of the matched worker.
             // Any later figures are accumulated onto it.
             var trabajadoreAtrasoCalculado = new ListadoTrabajadoresDetalleNominaDto(nombreAMostrar, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
-            if (importeDiasHoras == TipoImportesDiasEnum.Importes)
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // A worker already in this listing entry is found by comparing its NifCif with the
                 // text of the integer key, so arrears merge into that existing row instead of
@@ -92,7 +92,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     dictionaryListado[clave].Trabajadores.Add(trabajadorAtrasoCalculado);
                 }
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 if (dictionaryListado[clave].Trabajadores.Where(t => t.NifCif == AtrasosByEmpresaAndTrabajador.Key.ToString()).FirstOrDefault() != null)
                     CalcularDiasHorasAtrasosResumenNomina(dictionaryListado[clave].Trabajadores.Where(t => t.NifCif == AtrasosByEmpresaAndTrabajador.Key.ToString()).FirstOrDefault(), AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin, incluirAtrasoCalculado, incluirAtrasoDevengado);
@@ -102,7 +102,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     dictionaryListado[clave].Trabajadores.Add(trabajadorAtrasoCalculado);
                 }
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.DiasHoras)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 if (dictionaryListado[clave].Trabajadores.Where(t => t.NifCif == AtrasosByEmpresaAndTrabajador.Key.ToString()).FirstOrDefault() != null)
                 {
@@ -143,10 +143,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 int ficha = (pagaByEmpresaAndTrabajador.Value.FirstOrDefault() != null && pagaByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha != null) ? pagaByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.Numero : 0;
                 // Under Empresa the number after the dot comes from the dictionary key, while
                 // Ambos below uses the card number.
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Empresa
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador
                     ? trabajador.CodigoTrabajador + "." + pagaByEmpresaAndTrabajador.Key + "-" + trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Ambos
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                     ? trabajador.CodigoTrabajador + "." + ficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : nombreAMostrar;
             }
@@ -154,16 +154,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // Outside card mode the key is compared as current-culture text against NifCif.
                 trabajador = trabajadores.Where(tr => tr.NifCif == pagaByEmpresaAndTrabajador.Key.ToString(CultureInfo.CurrentCulture)).FirstOrDefault();
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Empresa
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador
                     ? trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
-                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.Ambos
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.NombreCompleto;
+                nombreAMostrar = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                  ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                  : nombreAMostrar;
             }
             var trabajadoreAtrasoCalculado = new ListadoTrabajadoresDetalleNominaDto(nombreAMostrar, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
-            if (importeDiasHoras == TipoImportesDiasEnum.Importes)
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // Every company-level contribution concept is copied into the worker's row with
                 // the listing's current amount. This happens before the receipt figures are
@@ -176,7 +176,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 }
                 CalcularDatosPagasResumenNomina(trabajadoreAtrasoCalculado, pagaByEmpresaAndTrabajador.Value, fechaInicio, fechaFin);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 foreach (var cs in listado.ListaCSEmpresa)
                 {
@@ -186,7 +186,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 }
                 CalcularDiasHorasPagasResumenNomina(trabajadoreAtrasoCalculado, pagaByEmpresaAndTrabajador.Value, fechaInicio, fechaFin);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.DiasHoras)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 foreach (var cs in listado.ListaCSEmpresa)
                 {

@@ -23,11 +23,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 int numFicha = finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault() != null && finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha != null ? finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha.Numero : 0;
                 // Default label is code.file-name, e.g. worker code 15 with file 2 gives "15.2-"
                 // followed by the full name.
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Nombre ? trabajador.NombreCompleto :
-                  selectedTipoSecuencia == TipoSecuencia1Enum.NifNombre ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NombreCompleto;
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
+                  selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NombreCompleto;
                 // The Trabajador sequence overrides the label above with code.file-NIF-name, e.g.
                 // "15.2-" then the NIF, "-" and the full name.
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
             }
             else
             {
@@ -35,17 +35,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajador = trabajadores.Where(t => t.Id == finiquitosByEmpresaAndTrabajador.Key).FirstOrDefault();
                 // Without a file number the default label is code-name, e.g. "15-" followed by the
                 // full name.
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Nombre ? trabajador.NombreCompleto :
-                  selectedTipoSecuencia == TipoSecuencia1Enum.NifNombre ? trabajador.NifCif + "-" + trabajador.NombreCompleto :
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
+                  selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto :
                     trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
                 // The Trabajador sequence overrides the label above with code-NIF-name.
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
             }
 
             // Builds the row from the matched worker's data; amounts are filled in below according
             // to the chosen mode.
             var trabajadorResumenNomina = new ListadoTrabajadoresDetalleNominaDto(nombreTSecuencia1, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
-            if (importeDiasHoras == TipoImportesDiasEnum.Importes) // Obtenemos conceptos
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes) // Obtenemos conceptos
             {
                 // New concept objects are created so each worker row gets its own list, seeded
                 // with the company's name, amount and code.
@@ -59,7 +59,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Settlement amounts are accumulated only within fechaInicio and fechaFin.
                 CalcularDatosFiniquitoResumenNomina(trabajadorResumenNomina, finiquitosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.DiasHoras)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 // For settlements, days and hours mode only copies the company concepts; nothing
                 // is calculated from the settlements.
@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     trabajadorResumenNomina.ListaCSTrabajador.Add(newDetalleNom);
                 }
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Todos)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 foreach (var cdnEm in listado.ListaCSEmpresa)
                 {
@@ -96,10 +96,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajador = trabajadores.Where(t => t.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault()?.Sueldo?.Trabajador?.Id).FirstOrDefault();
                 // File number is 0 when the group has no payslip or the first one has no Ficha.
                 int numFicha = nominasByEmpresaAndTrabajador.Value.FirstOrDefault() != null && nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha != null ? nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha.Numero : 0;
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Nombre ? trabajador.NombreCompleto :
-                  selectedTipoSecuencia == TipoSecuencia1Enum.NifNombre ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NombreCompleto;
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
+                  selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NombreCompleto;
                 // The Trabajador sequence overrides the label above with code.file-NIF-name.
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
                 // In file mode the group key is kept and replaces the row's IdTrabajador below.
                 idTrabajador = nominasByEmpresaAndTrabajador.Key;
             }
@@ -107,11 +107,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // Grouped by worker, so the key is matched directly against the worker Id.
                 trabajador = trabajadores.Where(t => t.Id == nominasByEmpresaAndTrabajador.Key).FirstOrDefault();
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Nombre ? trabajador.NombreCompleto :
-                  selectedTipoSecuencia == TipoSecuencia1Enum.NifNombre ? trabajador.NifCif + "-" + trabajador.NombreCompleto :
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
+                  selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto :
                     trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
                 // The Trabajador sequence overrides the label above with code-NIF-name.
-                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
+                nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTSecuencia1;
             }
 
             var trabajadorResumenNomina = new ListadoTrabajadoresDetalleNominaDto(nombreTSecuencia1, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
@@ -121,7 +121,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajadorResumenNomina.IdTrabajador = (int)idTrabajador;
             }
            
-            if (importeDiasHoras == TipoImportesDiasEnum.Importes) // Obtenemos conceptos
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes) // Obtenemos conceptos
             {
                 // New concept objects are created so each worker row gets its own list, seeded
                 // with the company's name, amount and code.
@@ -135,7 +135,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Amounts are summed from the payslips without the date range.
                 CalcularDatosResumenNominaTrabajador(trabajadorResumenNomina, nominasByEmpresaAndTrabajador.Value.ToList());
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.DiasHoras)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 foreach (var cdnEm in listado.ListaCSEmpresa)
                 {
@@ -147,7 +147,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Days and hours use fechaInicio and fechaFin to bound the period.
                 CalcularDiasHorasResumenNomina(trabajadorResumenNomina, nominasByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.Todos)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 foreach (var cdnEm in listado.ListaCSEmpresa)
                 {

@@ -239,10 +239,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // reads back the same tarifa number. The name is looked up in the limits
                         // for the régimen of the first record's work centre. If that régimen has
                         // no entry for the tarifa, Nombrenodo stays unset.
-                        if (GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.Tarifa == int.Parse(sueldosByAgrupacion.Key)).FirstOrDefault() != null)
+                        if (GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.GrupoCotizacion == int.Parse(sueldosByAgrupacion.Key)).FirstOrDefault() != null)
                         {
                             string nombre =
-                                GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.Tarifa == int.Parse(sueldosByAgrupacion.Key))
+                                GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.GrupoCotizacion == int.Parse(sueldosByAgrupacion.Key))
                                     .FirstOrDefault().ToString();
                             nodoAgrupacionByCategoria.Nombrenodo = nombre;
                         }

@@ -91,7 +91,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             // The contribution account code is asked for the whole calendar month,
                             // from its first to its last day.
                             dtoCentro.CodigoCuentaCotizacion =
-                                centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Ninguno, periodo.StartOfMonth(), periodo.EndOfMonth(), false);
+                                centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, periodo.StartOfMonth(), periodo.EndOfMonth(), false);
                             dtoCentro.IdEmpresa = empresa.EmpresaId;
 
                             var tieneTrabajadores =

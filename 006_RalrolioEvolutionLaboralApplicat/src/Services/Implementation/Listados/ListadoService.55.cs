@@ -225,19 +225,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // The label has to match the one used when the row was
                                         // first built, because the existing worker row is looked
                                         // up with Equals on a new DTO built from it.
-                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nombre)
+                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                             trabajador = trabajadorListado.NombreCompleto;
-                                        else if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigo)
+                                        else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                                             trabajador = trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                         else
                                             trabajador = trabajadorListado.CodigoTrabajador + "." + nFicha + "-" + trabajadorListado.NombreCompleto;
 
                                         // NifCodigoNombre goes through the last else first and is
                                         // then overwritten here.
-                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigoNombre)
+                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                                             trabajador = trabajadorListado.CodigoTrabajador + "." + nFicha + "-" + trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                         var tra = new ListadoTrabajadoresDetalleNominaDto(trabajador, trabajadorListado.Apellido, trabajadorListado.SegundoApellido, 0, trabajadorListado.Id, trabajadorListado.CodigoTrabajador, trabajadorListado.NifCif);
-                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteBrutoYNeto)
+                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
                                             // If no existing row equals tra, trabajadorDe is null
                                             // and is still passed on.
@@ -245,13 +245,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                                             CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, liquidacionesByFicha.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteDetalleYNeto)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                         {
                                             // In ImporteDetalleYNeto mode the record is skipped
                                             // and no amounts are added.
                                             continue;
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.FichaContrato)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
                                             var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
 
@@ -265,28 +265,28 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     //Generar El nombre del trabajador. En función de la ordenación elegida: Apellidos,Nombre / Nif,Apellidos + Nombre/Código
                                     var trabajadorListado = trabajadores.Where(x => x.Equals(trabajadorBttasos.Key)).FirstOrDefault();
                                     string trabajador;
-                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nombre)
+                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                         trabajador = trabajadorListado.NombreCompleto;
-                                    else if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigo)
+                                    else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                                         trabajador = trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                     else
                                         trabajador = trabajadorListado.CodigoTrabajador + "-" + trabajadorListado.NombreCompleto;
 
-                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigoNombre)
+                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                                         trabajador = trabajadorListado.CodigoTrabajador + "-" + trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                     var tra = new ListadoTrabajadoresDetalleNominaDto(trabajador, trabajadorListado.Apellido, trabajadorListado.SegundoApellido, 0, trabajadorListado.Id, trabajadorListado.CodigoTrabajador, trabajadorListado.NifCif);
-                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteBrutoYNeto)
+                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                     {
                                         var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
 
                                         CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, trabajadorBttasos.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteDetalleYNeto)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                     {
                                         // This continue moves on to the next worker.
                                         continue;
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.FichaContrato)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                     {
                                         var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
 

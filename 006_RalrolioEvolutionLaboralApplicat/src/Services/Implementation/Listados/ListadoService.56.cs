@@ -37,8 +37,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 int idFicha = liquidacionesByFicha.Value.FirstOrDefault() != null && liquidacionesByFicha.Value.FirstOrDefault().Sueldo.Ficha != null ? liquidacionesByFicha.Value.FirstOrDefault().Sueldo.Ficha.Numero : 0;
                 // Sort key by ordering: name only, tax ID then name, or otherwise code.record then
                 // name, e.g. code 12, record 3, name "Ana" gives "12.3-Ana".
-                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.NombreCompleto
-                    : SelectedTipoSecuencia == TipoSecuencia1Enum.NifTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
+                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : trabajador.CodigoTrabajador + "." + idFicha + "-" + trabajador.NombreCompleto;
 
                 // When listing by record, the group key replaces the employee Id as the row's
@@ -47,17 +47,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // The record ordering overrides the key set above and adds the tax ID, e.g.
                 // "12.3-X123-Ana".
-                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TrabajadorFicha ? trabajador.CodigoTrabajador + "." + idFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : ordenacionSaida;
+                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + idFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : ordenacionSaida;
             }
             else
             {
                 trabajador = trabajadores.Where(x => x.Id == liquidacionesByFicha.Value.FirstOrDefault().Sueldo.Trabajador.Id).FirstOrDefault();
                 // Same keys as in the record listing but without the record number, e.g. "12-Ana".
-                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.Trabajador ? trabajador.NombreCompleto
-                    : SelectedTipoSecuencia == TipoSecuencia1Enum.NifTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
+                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
 
-                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TrabajadorFicha ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : ordenacionSaida;
+                ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : ordenacionSaida;
             }
 
             // The row starts with the employee Id; the value passed as 0 is left to the DTO.
@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajadorDetalleNomina.IdTrabajador = (int)idTrabajador;
             }
 
-            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // Each company pay item is copied into a new object so rows never share the
                 // company's list; sharing it left only the last employee shown.
@@ -86,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Totals this group's settlements within fechaInicio to fechaFin into the row.
                 CalcularDatosLiquidacionesDetalleNomina(trabajadorDetalleNomina, liquidacionesByFicha.Value.ToList(), fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos, datosLiquidacion);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Horas)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 //hace falta clonar la lista ya que cuando haya más de un trabajador solo aparece el ultimo por hacer referencia a la misma lista de empresa
                 foreach (ConceptoDetalleNomina conceptoEmpresa in listado.ListaCSEmpresa)

@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
         /// <summary>
         /// Adds back-pay settlements (atrasos) onto a worker's payroll-detail lines that must
-        /// already exist. Every line looked up by NombreCS or CodigoConcepto is dereferenced
+        /// already exist. Every line looked up by NombreCS or CodigoCS is dereferenced
         /// straight after FirstOrDefault, so a missing line throws NullReferenceException.
         /// fechaInicio and fechaFin are not read here.
         /// </summary>
@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 var codigoConcepto = codigo;
 
                 var conceptos = atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Codigo == codigoConcepto).ToList();
-                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoConcepto == codigoConcepto).FirstOrDefault().Importe +=
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe +=
                     conceptos.Select(x => x.Devengo).Sum();
             }
 
@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 var codigoConcepto = codigo;
 
                 var conceptos = atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Codigo == codigoConcepto).ToList();
-                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoConcepto == codigoConcepto).FirstOrDefault().Importe +=
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe +=
                     conceptos.Select(x => x.Deduccion).Sum();
             }
 

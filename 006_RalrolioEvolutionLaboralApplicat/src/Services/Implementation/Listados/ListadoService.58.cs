@@ -246,24 +246,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        // The description depends on the sequence type: name only,
 				                        // NIF and name, or by default worker code, record number
 				                        // and name.
-				                        var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NombreOrdenadofichaAscendente) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoFichaAscendente) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NombreCompleto;
+				                        var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NombreCompleto;
 				                        // The NIF-ordered listing overrides the earlier choice
 				                        // with code, record number, NIF and name, for example
 				                        // "45.2-12345678Z-Name".
-				                        descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoListado) ? trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
+				                        descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ? trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
 				                        ListadoTrabajadoresDetalleNominaDto total = new ListadoTrabajadoresDetalleNominaDto(descripcion, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
-				                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesDias)
+				                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
 				                        {
 				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
-				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesHoras)
+				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
 				                        {
 				                            // With hours-only amounts, arrears add nothing to an
 				                            // existing group, so the calculation for this record
 				                            // is skipped.
 				                            continue;
 				                        }
-				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ambos)
+				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
 				                        {
 				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
@@ -276,15 +276,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                    TrabajadorListadoDto trabajador = trabajadores.Where(t => t.Id.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault();
 				                    // Same description rules as the per-record branch, but without
 				                    // the record number, for example "45-Name".
-				                    var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NombreOrdenadofichaAscendente) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoFichaAscendente) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
-				                    descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoListado) ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
+				                    var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
+				                    descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
 				                    ListadoTrabajadoresDetalleNominaDto total = new ListadoTrabajadoresDetalleNominaDto(descripcion, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
-				                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesDias)
+				                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
 				                    {
 				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                    }
-				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesHoras)
+				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
 				                    {
 
 				                        // With hours-only amounts, arrears add nothing to an
@@ -292,7 +292,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        // skipped.
 				                        continue;
 				                    }
-				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ambos)
+				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
 				                    {
 
 				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);

@@ -36,16 +36,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // the first arrear has no record. The group key is kept separately in ficha.
                 fichaTrabajador = atrasosByFicha.Value.FirstOrDefault()?.Ficha != null ? atrasosByFicha.Value.FirstOrDefault().Ficha.Numero : 0;
 
-                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.SECUENCIA_TRABAJADOR
+                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                 ? trabajador.NombreCompleto
-                : SelectedTipoSecuencia == TipoSecuencia1Enum.DNI_TRABAJADOR_FICHA_NOMBRE
+                : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                 ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                 : trabajador.CodigoTrabajador + "." + fichaTrabajador + "-" + trabajador.NombreCompleto;
                 ficha = atrasosByFicha.Key;
                 // This second pass overrides the label only for
                 // CODIGO_TRABAJADOR_DNI_FICHA_NOMBRE; any other ordering keeps the label chosen
                 // above. For example, code 12 and record 3 give "12.3-" + tax ID + "-" + name.
-                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.CODIGO_TRABAJADOR_DNI_FICHA_NOMBRE
+                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                     ? trabajador.CodigoTrabajador + "." + fichaTrabajador + "-" + trabajador.NifCif + "-" +
                       trabajador.NombreCompleto
                     : nombreYCodigo;
@@ -53,14 +53,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             else
             {
                 trabajador = trabajadores.Where(e => e.Id == atrasosByFicha.Value.FirstOrDefault().Ficha.Id).FirstOrDefault();
-                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.SECUENCIA_TRABAJADOR
+                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                     ? trabajador.NombreCompleto
-                    : SelectedTipoSecuencia == TipoSecuencia1Enum.DNI_NOMBRE
+                    : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                         ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                         : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
                 // Only CODIGO_DNI_NOMBRE overrides the label set just above, so the two
                 // assignments must stay in this order.
-                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.CODIGO_DNI_NOMBRE
+                nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                     ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                     : nombreYCodigo;
             }
@@ -77,7 +77,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // The worker line gets its own copies of the company's pay concepts before its arrears
             // are filled in. With UnDecimalTruncado or no format chosen, the line is returned with
             // no concepts and no arrears.
-            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.DosDecimalesRedondeadoHaciaArriba)
+            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 foreach (var conceptoEmpresa in listado.ListaCSEmpresa)
                 {
@@ -88,11 +88,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 //Se rellenan los atrasos de este trabajador
                 CalcularDatosDetalleAtrasoTrabajador(trabajadorDetalle, atrasosByFicha.Value.ToList(), codigosConceptosDevengos, codigosConceptosDescuentos, soloAtrasos, listado, isBonus);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.UnDecimalTruncado)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
 
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.SinDecimales)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 foreach (var conceptoEmpresa in listado.ListaCSEmpresa)
                 {

@@ -157,7 +157,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 // When the contribution account has no labour regime, the
                                 // placeholder value is used so the GrupoTarifaFactory.Limites
                                 // lookup below still gets a key.
-                                var regimen = ficha.CCC.RegimenLaboral != null ? (RegimenEnum)ficha.CCC.RegimenLaboral.Value : RegimenEnum.InsertarAguiSeleccione;
+                                var regimen = ficha.CCC.RegimenLaboral != null ? (RegimenEnum)ficha.CCC.RegimenLaboral.Value : RegimenEnum.General;
 
                                 // IdsFichasReferidas carries every record of the worker, including
                                 // ones filtered out by centre or date, while IdFichaReferida is
@@ -197,9 +197,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     ComparacionConSalariosTotalesDelEjercicioAnterior = ficha.ComparacionConSalariosTotalesDelEjercicioAnterior,
                                     TipoContrato = ficha.TipoContrato,
                                     Contrato = ficha.Contrato,
-                                    CCC = ficha.CCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Principal, false, false),
+                                    CCC = ficha.CCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                                     Regimen = regimen,
-                                    GrupoTarifa = ficha.GrupoTarifa != null && GrupoTarifaFactory.Limites[regimen].Where(x => x.Grupo == ficha.GrupoTarifa).FirstOrDefault() != null ? GrupoTarifaFactory.Limites[regimen].Where(x => x.Grupo == ficha.GrupoTarifa).FirstOrDefault().ToString() : null,
+                                    GrupoTarifa = ficha.GrupoTarifa != null && GrupoTarifaFactory.Limites[regimen].Where(x => x.GrupoCotizacion == ficha.GrupoTarifa).FirstOrDefault() != null ? GrupoTarifaFactory.Limites[regimen].Where(x => x.GrupoCotizacion == ficha.GrupoTarifa).FirstOrDefault().ToString() : null,
                                     FirmaEmpresa = i.Firma,
                                     ContratoTiempoParcial = ficha.ContratoTiempoParcial,
                                     ClavePercpcionIRPF = ficha.ClavePercepcionIRPF,

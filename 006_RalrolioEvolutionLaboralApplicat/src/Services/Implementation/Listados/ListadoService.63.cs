@@ -51,9 +51,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // This is the record number printed in the label, 0 when the first receipt has no
                 // record. For example, code 15 and record 2 give "15.2-".
                 int ficha2 = (pagasByFicha.Value.FirstOrDefault() != null && pagasByFicha.Value.FirstOrDefault().Ficha != null) ? pagasByFicha.Value.FirstOrDefault().Ficha.Numero : 0;
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.NombreApellidos
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                                      ? infoTrabajador.NombreCompleto
-                                     : SelectedTipoSecuencia == TipoSecuencia1Enum.DNI
+                                     : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                                            ? infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                            : infoTrabajador.CodigoTrabajador + "." + ficha2 + "-" + infoTrabajador.NombreCompleto;
                 // Only the per-record listing sets this, so only that listing has its row id
@@ -62,21 +62,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // The code option overrides the earlier label and adds the tax ID. For example,
                 // code 15, record 2, ID 12345678Z and name Ana Ruiz give "15.2-12345678Z-Ana
                 // Ruiz". The name and ID options keep the label built above.
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.CodigoTrabajador
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                                      ? infoTrabajador.CodigoTrabajador + "." + ficha2 + "-" + infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                      : (nombreFiltrado);
             }
             else
             {
                 infoTrabajador = trabajadores.Where(x => x.Id == pagasByFicha.Key).FirstOrDefault();
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.NombreApellidos
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                                       ? infoTrabajador.NombreCompleto
-                                      : SelectedTipoSecuencia == TipoSecuencia1Enum.DNI
+                                      : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                                             ? infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                             : infoTrabajador.CodigoTrabajador + "-" + infoTrabajador.NombreCompleto;
                 // Same override as in the per-record branch, without the record number:
                 // "15-12345678Z-Ana Ruiz".
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.CodigoTrabajador
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                                      ? infoTrabajador.CodigoTrabajador + "-" + infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                      : (nombreFiltrado);
             }
@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             // Only these two amounts options fill concepts and totals. Any other value, or null,
             // returns the row with just its label and identity fields.
-            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesMasDiasMasHoras)
+            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 foreach (ConceptoDetalleNomina cs in listado.ListaCSEmpresa)
                 {
@@ -110,7 +110,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 CalcularDatosDetallePagaTrabajador(resultadoFiltradoTrabajador, pagasByFicha.Value.ToList(),
                     codigosConceptosDevengos, codigosConceptosDeducciones);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesHoras)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // Same steps as the branch above. The two options build the row the same way.
                 foreach (ConceptoDetalleNomina cs in listado.ListaCSEmpresa)

@@ -35,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // FirstOrDefault returns null when the row has no line for this code, and setting
                 // Importe then throws; each code passed in must already exist in
                 // ListaCSTrabajador. A code absent from all payments yields a sum of zero.
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe = conceptosSalariales.Select(x => x.Devengo).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe = conceptosSalariales.Select(x => x.Devengo).Sum();
             }
 
             foreach (var codigoConcepto in codigosDeducciones)
@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 conceptosSalariales = pagas.SelectMany(x => x.ConceptosSalariales).Where(c => c.Codigo == codigoConcepto).ToList();
 
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe = conceptosSalariales.Select(x => x.Deduccion).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe = conceptosSalariales.Select(x => x.Deduccion).Sum();
 
             }
 

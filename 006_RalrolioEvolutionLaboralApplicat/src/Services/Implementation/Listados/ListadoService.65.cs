@@ -337,14 +337,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // gives "NIF-name". Any other choice gives
                                         // "code.record-name", e.g. worker 42 with record 3 gives
                                         // "42.3-name".
-                                        var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabetico ?
+                                        var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ?
                                                             filtroTrabajadro.NombreCompleto :
-                                                          SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoNifCif ?
+                                                          SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ?
                                                             $"{filtroTrabajadro.NifCif}-{filtroTrabajadro.NombreCompleto}" :
                                                           $"{filtroTrabajadro.CodigoTrabajador}.{numeroFicha}-{filtroTrabajadro.NombreCompleto}";
                                         // The code-plus-NIF sequence overrides the label above,
                                         // e.g. "42.3-NIF-name".
-                                        empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoCodigoTrabajadorNifCif ?
+                                        empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ?
                                                             $"{filtroTrabajadro.CodigoTrabajador}.{numeroFicha}-{filtroTrabajadro.NifCif}-{filtroTrabajadro.NombreCompleto}" :
                                                             empleado;
 
@@ -353,7 +353,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // row was first added, or no row is found. Both None and
                                         // Hours update the row found. Importes skips it, and any
                                         // other value, including null, does nothing.
-                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ninguno)
+                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
                                             var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
                                                                                                     .Where(e => e.Empleado.Trim() == empleado.Trim())
@@ -362,13 +362,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                                                  fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
 
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                         {
                                             // In amounts mode, rows that are already listed are
                                             // left unchanged.
                                             continue;
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Horas)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
                                             var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
                                                                                                     .Where(e => e.Empleado.Trim() == empleado.Trim())
@@ -389,12 +389,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     // Without records the label has no record number. The default
                                     // form is "code-name", e.g. "42-name", and the NIF variants
                                     // follow the same pattern.
-                                    var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabetico ?
+                                    var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ?
                                                     filtroTrabajadro.NombreCompleto :
-                                                    SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoNifCif ?
+                                                    SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ?
                                                     filtroTrabajadro.NifCif + "-" + filtroTrabajadro.NombreCompleto :
                                                     filtroTrabajadro.CodigoTrabajador + "-" + filtroTrabajadro.NombreCompleto;
-                                    empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoCodigoTrabajadorNifCif ?
+                                    empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ?
                                                     filtroTrabajadro.CodigoTrabajador + "-" + filtroTrabajadro.NifCif + "-" +
                                                     filtroTrabajadro.NombreCompleto :
                                                     empleado;
@@ -403,7 +403,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                                     // Same rule as the record branch: None and Hours update the
                                     // matching row, Importes skips, and other values do nothing.
-                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ninguno)
+                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                     {
                                         var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
                                                                                                 .Where(e => e.Empleado.Trim() == empleado.Trim())
@@ -412,11 +412,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         CalcularDatosFiniquitoDetalleNomina(filaAnterior, finqutisoByEmpresaAndTrabajador.Value, fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
 
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                     {
                                         continue;
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Horas)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                     {
 
                                         var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores

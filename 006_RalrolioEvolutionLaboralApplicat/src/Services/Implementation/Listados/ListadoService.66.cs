@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Every code in the list must already have a row in ListaCSTrabajador;
                 // FirstOrDefault returns null otherwise and the += throws NullReferenceException.
                 // Amounts add to what earlier receipts left in the row.
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe += lstConceptosActual.Select(x => x.Devengo).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe += lstConceptosActual.Select(x => x.Devengo).Sum();
             }
             foreach (var codigoConcepto in codigosConceptosDeducciones)
             {
@@ -37,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // Deduction codes take the Deduccion side of each concept, accruals the Devengo
                 // side, so a code in both arrays adds both amounts to the same row.
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe += lstConceptosActual.Select(x => x.Deduccion).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe += lstConceptosActual.Select(x => x.Deduccion).Sum();
             }
             #endregion
 

@@ -28,16 +28,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // "15.0-Name".
                 int numeroFicha = primerFiniquito != null && primerFiniquito.Ficha != null ? primerFiniquito.Ficha.Numero : 0;
 
-                if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nombre)
+                if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                     nombre = trabajador.NombreCompleto;
-                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nif)
+                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                     nombre = trabajador.NifCif + "-" + trabajador.NombreCompleto;
                 else
                     nombre = trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto;
 
                 // Overrides the fallback above, so CodigoNif gets code, file number, tax ID and
                 // name; a null choice or any other value keeps the code-and-file-number form.
-                if (SelectedTipoSecuencia == TipoSecuencia1Enum.CodigoNif)
+                if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     nombre = trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto;
 
                 // Grouped by file, the key is the file id rather than the worker id.
@@ -49,14 +49,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // leaves this null.
                 trabajador = trabajadores.FirstOrDefault(t => t.Id == finiquitosByFicha.Key);
 
-                if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nombre)
+                if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                     nombre = trabajador.NombreCompleto;
-                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nif)
+                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                     nombre = trabajador.NifCif + "-" + trabajador.NombreCompleto;
                 else
                     nombre = trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
 
-                if (SelectedTipoSecuencia == TipoSecuencia1Enum.CodigoNif)
+                if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     nombre = trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto;
             }
 
@@ -68,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 detalle.IdTrabajador = idFicha.Value;
             }
 
-            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // Each row gets its own copies of the company contribution concepts, so changing
                 // one row's concept leaves the listing's list untouched.
@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // contributions alone, and any other mode leaves both lists empty.
                 CalcularDatosDetalleFiniquitoTrabajador(detalle, finiquitosByFicha.Value.ToList(), codigosDevengos, codigosDeducciones);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Horas)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 foreach (ConceptoDetalleNomina concepto in listado.ListaCSEmpresa)
                 {

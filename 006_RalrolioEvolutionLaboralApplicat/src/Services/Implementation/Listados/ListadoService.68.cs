@@ -35,14 +35,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // FirstOrDefault returns null for a missing row, and setting Importe on it then
                 // throws NullReferenceException.
                 var devengos = finiquitos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Codigo == codigoConcepto).ToList();
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe += devengos.Select(x => x.Devengo).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe += devengos.Select(x => x.Devengo).Sum();
             }
             foreach (var codigoConcepto in codigosDeducciones)
             {
                 // Deduction codes read the Deduccion field, while earnings codes read Devengo. A
                 // code listed in both arrays is added twice, once with each field.
                 var deducciones = finiquitos.SelectMany(x => x.ConceptosSalariales).Where(y => y.Codigo == codigoConcepto).ToList();
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe += deducciones.Select(x => x.Deduccion).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe += deducciones.Select(x => x.Deduccion).Sum();
             }
 
             // Gross, deductions, social security and net are overwritten with '=', while the other

@@ -208,11 +208,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // Label by sort order. For example, with code 12 and record 3: No_Ordenar gives
                 // only the name, DNI_CIF gives "NIF-name", and any other order gives "12.3-name".
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.No_Ordenar ? trabajador.NombreCompleto :
-                             (SelectedTipoSecuencia == TipoSecuencia1Enum.DNI_CIF ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto);
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
+                             (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto);
                 // Codigo_DNI_CIF overrides the label above with code, record and NIF, for example
                 // "12.3-NIF-name".
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.Codigo_DNI_CIF ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
 
                 // The row id is set to the record key only when listing by records; otherwise it
                 // stays as the worker id given to the constructor.
@@ -223,8 +223,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.IdTrabajador).FirstOrDefault();
                 // The same labels without the record number, for example "12-name" or
                 // "12-NIF-name".
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.No_Ordenar ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.DNI_CIF ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto);
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.Codigo_DNI_CIF ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto);
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
             }
              
 
@@ -234,7 +234,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajadorDetalleNomina.IdTrabajador = id;
             }
 
-            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // New concept objects are made for each row so that filling one worker's amounts
                 // does not change the listing's template or any other row.
@@ -247,7 +247,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 CalcularDatosDetalleNominaTrabajador(trabajadorDetalleNomina, nominasByFicha.Value.ToList(),
                     codigosDevengos, codigosDeducciones);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.DiasHoras)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 foreach (var concepto in listado.ListaCSEmpresa)
                 {
@@ -258,7 +258,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 CalcularDiasHorasDetalleNomina(listado, trabajadorDetalleNomina, trabajador,
                     nominasByFicha.Value.ToList(), fechaInicio, fechaFin, listadoPorFichas);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TodosAMano)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
 
                 foreach (var concepto in listado.ListaCSEmpresa)

@@ -354,15 +354,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Every sequence sorts first by company code using CustomSort. This keeps each
             // company's rows together for the totals step. Any tipoSecuencia not listed here sorts
             // by company code only.
-            if (tipoSecuencia == TipoSecuencia1Enum.SegundoApellidoNombre)
+            if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NIF)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.NifTrabajador).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.CodigoTrabajador)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.CodigoTrabajador, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.CodigoTrabajadorNif)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.CodigoTrabajador, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(z => z.NifTrabajador).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.CuentaSegundoApellidoNombre)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.Apellido).ThenBy(z => z.SegundoApellido).ThenBy(y => y.NombreTrabajador).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.Nombre)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.NombreTrabajador).ToList();
             else
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ToList();

@@ -32,8 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // settlements are added to its totals and the net is recalculated over the sum.
             if (dictionaryListado.ContainsKey(clave))
             {
-                if (importeDiasHoras == TipoImportesDiasEnum.Horas ||
-                    importeDiasHoras == TipoImportesDiasEnum.HorasDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes ||
+                    importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     AddDevengosDeduccionesCuadroConceptosSalarialesLiquidaciones(dictionaryListado[clave],
                         liquidacionesByFicha.Value.ToList(), incluirLiquidacionDevengada, datosLiquidaciones);
@@ -42,8 +42,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                if (importeDiasHoras == TipoImportesDiasEnum.Horas ||
-                    importeDiasHoras == TipoImportesDiasEnum.HorasDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes ||
+                    importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // The worker is matched by record id; if no worker has that id, t stays null
                     // and the label and centre steps below fail.
@@ -67,12 +67,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     var liquidacionDto = new ListadoCuadroConceptosSalarialesNominaDto(t);
                     liquidacionDto.Ejercicio = periodo;
-                    if (tipoSecuencia == TipoSecuencia1Enum.PorNif)
+                    if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                         liquidacionDto.NombreTrabajador = string.Format("{0} - {1}", t.NifCif, t.NombreCompleto);
-                    else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                         liquidacionDto.NombreTrabajador = string.Format("{0} - {1}", t.CodigoTrabajador,
                             t.NombreCompleto);
-                    else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoCodigo)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     {
                         if (TrabajadoresPorFichas)
                         {

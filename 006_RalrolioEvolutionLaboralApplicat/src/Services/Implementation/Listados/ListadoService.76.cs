@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (dictionaryListado.ContainsKey(clave))
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // Whether accrued arrears are included is passed through unchanged. The
                     // arrears data is used alongside the receipts.
@@ -42,7 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             else
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // Look up the worker in the company given by the group key, using the first
                     // receipt's record. A match on either Id or IdTrabajador is accepted, so the
@@ -81,15 +81,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // The label depends on the chosen ordering. DniNif gives "NIF - name",
                     // CodigoLaboral gives "code - name", and CodigoExtendido gives "code - NIF -
                     // name". Any other ordering leaves the label as the constructor set it.
-                    if (tipoSecuencia == TipoSecuencia1Enum.DniNif)
+                    if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.NifCif, trabajador.NombreCompleto);
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoLaboral)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                     {
                         // For arrears, the record number is not added under CodigoLaboral, even in
                         // per-record mode.
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.CodigoTrabajador, trabajador.NombreCompleto);
                     }
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoExtendido)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     {
                         if (TrabajadoresPorFichas)
                         {
@@ -129,7 +129,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (dictionaryListado.ContainsKey(clave))
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     AddDevengosDeduccionesCuadroConceptosSalarialesPagaExtra(dictionaryListado[clave], nominasByEmpresaAndTrabajador.Value.ToList());
                     CalcularTotalNetoListado((ListadoCuadroConceptosSalarialesNominaDto)dictionaryListado[clave]);
@@ -138,7 +138,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             else
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // The worker is resolved from the first receipt's record, accepting a match on
                     // Id or on IdTrabajador. The group must not be empty.
@@ -165,11 +165,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     var listado = new ListadoCuadroConceptosSalarialesNominaDto(trabajador);
                     listado.Ejercicio = periodo;
-                    if (tipoSecuencia == TipoSecuencia1Enum.DniNif)
+                    if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                     {
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.NifCif, trabajador.NombreCompleto);
                     }
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoLaboral)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                     {
                         // Unlike arrears, the extra-pay label adds the record number under
                         // CodigoLaboral as well: "code.number - name".
@@ -181,7 +181,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         else
                             listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.CodigoTrabajador, trabajador.NombreCompleto);
                     }
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoExtendido)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     {
                         if (TrabajadoresPorFichas)
                         {
@@ -220,7 +220,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (dictionaryListado.ContainsKey(clave))
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     AddDevengosDeduccionesCuadroConceptosSalarialesFiniquito(dictionaryListado[clave], nominasByEmpresaAndTrabajador.Value.ToList());
                     CalcularTotalNetoListado((ListadoCuadroConceptosSalarialesNominaDto)dictionaryListado[clave]);
@@ -229,7 +229,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             else
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // Building the severance summary, including worker lookup and label, is
                     // delegated. The result is stored under the key only in the amounts modes.

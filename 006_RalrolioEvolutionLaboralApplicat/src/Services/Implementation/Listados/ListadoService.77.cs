@@ -47,11 +47,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             var listado = new ListadoCuadroConceptosSalarialesNominaDto(trabajador);
             listado.Ejercicio = periodo;
 
-            if (tipoSecuencia == TipoSecuencia1Enum.PorDNI)
+            if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
             {
                 listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.NifCif, trabajador.NombreCompleto);
             }
-            else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
             {
                 if (TrabajadoresPorFichas) {
                     // Record number comes from the first settlement; 1 is used when the list is
@@ -63,7 +63,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 else
                     listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.CodigoTrabajador, trabajador.NombreCompleto);
             }
-            else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador_DNI)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
             {
                 if (TrabajadoresPorFichas) {
                     var numFicha = nominasByEmpresaAndTrabajador.Value != null && nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault() != null && nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha != null ? nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.Numero : 1;
@@ -117,11 +117,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // centre when there is one.
             listado.Centro_Id = trabajador.IdCentro;
 
-            if (tipoSecuencia == TipoSecuencia1Enum.PorDNI)
+            if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
             {
                 listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.NifCif, trabajador.NombreCompleto);
             }
-            else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
             {
                 if (TrabajadoresPorFichas) {
                     // Fallback record number is 1 when the list is null, empty or the first
@@ -132,7 +132,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 else
                     listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.CodigoTrabajador, trabajador.NombreCompleto);
             }
-            else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador_DNI)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
             {
                 if (TrabajadoresPorFichas) {
                     var numFicha = nominasByEmpresaAndTrabajador.Value != null && nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault() != null && nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha != null ? nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.Numero : 1;
@@ -152,18 +152,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Any other value of importeDiasHoras leaves the row with identity fields only, no
             // amounts and no total.
-            if (importeDiasHoras == TipoImportesDiasEnum.Importes)
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 CreacionBasesYOtrosCSTrabajador(listado);
                 AddDevengosDeduccionesCuadroConceptosSalarialesNomina(listado, nominasByEmpresaAndTrabajador.Value.ToList());
                 CalcularTotalNetoListado(listado);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.DiasHoras)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 // Days and hours only: no bases are created and no net total is computed.
                 AddDiasHorasCuadroConceptosSalariales(listado, nominasByEmpresaAndTrabajador.Value.ToList(), periodo);
             }
-            else if (importeDiasHoras == TipoImportesDiasEnum.ImportesDiasHoras)
+            else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 CreacionBasesYOtrosCSTrabajador(listado);
                 AddDevengosDeduccionesCuadroConceptosSalarialesNomina(listado, nominasByEmpresaAndTrabajador.Value.ToList());

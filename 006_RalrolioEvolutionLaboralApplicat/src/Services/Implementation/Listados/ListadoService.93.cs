@@ -88,7 +88,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
       var ret = nominas.ProjectedAsCollection<Atraso, NominaDto>(TypeAdapter).ToList();
 
-      if (tipoImpresion == TipoImpresionReciboAtrasoEnum.Refundir)
+      if (tipoImpresion == TipoImpresionReciboAtrasoEnum.UnicoRecibo)
       {
         // The flag is set on every slip before the merge call.
         ret.ForEach(x => x.RefundirNominas = true);

@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             var nominasAtrasos = atrasos.ProjectedAsCollection<Atraso, NominaDto>(TypeAdapter).ToList();
             // Merging is flagged on every payslip before the call, so all of them are eligible to
             // be combined.
-            if (tipoImpresion == TipoImpresionReciboAtrasoEnum.RefundirRecibos)
+            if (tipoImpresion == TipoImpresionReciboAtrasoEnum.UnicoRecibo)
             {
                 nominasAtrasos.ForEach(x => x.RefundirNominas = true);
                 nominasAtrasos = NominasService.RefundirNominas(nominasAtrasos, false, "", false);

@@ -51,12 +51,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 default:
                     resultado = resultado.OrderBy(x => x.Empresa.Codigo).ThenBy(x => x.CodigoCentro).ThenBy(x => x.Trabajador.CodigoTrabajador).ToList();
                     break;
-                case TipoSecuencia2Enum.CodigoNombre:
+                case TipoSecuencia2Enum.TipoSecuencia2Enum_Apellidos:
                     // Surnames are sorted second surname first, then first surname, then given
                     // name, within company and centre.
                     resultado = resultado.OrderBy(x => x.Empresa.Codigo).ThenBy(x => x.CodigoCentro).ThenBy(x => ((Persona)x.Trabajador).SegundoApellido).ThenBy(x => ((Persona)x.Trabajador).Apellido).ThenBy(x => ((Persona)x.Trabajador).Nombre).ToList();
                     break;
-                case TipoSecuencia2Enum.Departamento:
+                case TipoSecuencia2Enum.TipoSecuencia2Enum_DepartamentoTrabajador:
                     // Only the first department of the record counts; records with no department
                     // or a department with no code sort as an empty code, before any real code,
                     // and ties fall back to worker code.
@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // With zero, one or a negative count the list is returned once, unrepeated.
             if (numeroCopias > 1)
             {
-                if (organizacionCopias == TipoOrganizacionCopiasEnum.Secuencia)
+                if (organizacionCopias == TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasIntercaladas)
                 {
                     // The sorted list is copied before clearing so the copy can be added back;
                     // with 3 copies of A, B the result is A, B, A, B, A, B.

@@ -60,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         Id = centro.Id,
                         CodigoCentro = centro.Codigo,
                         NombreCentro = centro.Nombre,
-                        CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.CuentaPrincipal, false, false) : string.Empty,
+                        CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false) : string.Empty,
                         NombreEmpresa = empresa.CodigoEmpresa + " - " + empresa.NombreEmpresa,
                         IdEmpresa = empresa.IdEmpresa
                     };

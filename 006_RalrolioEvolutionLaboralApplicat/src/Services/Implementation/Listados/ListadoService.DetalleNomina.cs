@@ -328,15 +328,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // sequence. Every option other than name-only or NIF-name
                                         // falls back to a code form, e.g. worker code 45, record 2
                                         // and name "Pérez Ana" give "45.2-Pérez Ana".
-                                        string Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.Apellido_Nombre)
+                                        string Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                           ? trabajador.NombreCompleto
-                                          : SelectedTipoSecuencia == TipoSecuencia1Enum.NIF_Apellido_Nombre
+                                          : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                                               ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                                               : trabajador.CodigoTrabajador + "." + idFicha + "-" + trabajador.NombreCompleto;
 
                                         // The code-NIF-name option overrides the name computed
                                         // above, e.g. "45.2-12345678Z-Pérez Ana".
-                                        Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.Codigo_NIF_Apellido_Nombre)
+                                        Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                                            ? trabajador.CodigoTrabajador + "." + idFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                                            : Nombre;
 
@@ -345,7 +345,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // In amounts mode, the existing row is found by id, code
                                         // and NIF, so the display name format does not affect the
                                         // match.
-                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
                                             // This may be null when the worker has no row yet
                                             // under this key. The null is passed on unchanged.
@@ -356,14 +356,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                            codigosConceptosDevengos,
                                            codigosConceptosDescuentos);
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.DiasHoras)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                         {
                                             // Bonuses carry no day or hour values, so days/hours
                                             // mode adds nothing for them.
                                             continue;
 
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ambos)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
                                             // In "both" mode, the match also requires the display
                                             // name. It only finds the row if that row was created
@@ -389,13 +389,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     // worker's receipts. The name here has no record number.
                                     var trabajador = trabajadores.Where(t => t.Id == ((ReciboPagaExtra)pagasByEmpresaAndTrabajador.Value.FirstOrDefault()).Trabajador.Id).FirstOrDefault();
 
-                                    string Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.Apellido_Nombre)
+                                    string Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                             ? trabajador.NombreCompleto
-                                            : SelectedTipoSecuencia == TipoSecuencia1Enum.NIF_Apellido_Nombre
+                                            : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                                                 ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                                                 : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
 
-                                    Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.Codigo_NIF_Apellido_Nombre)
+                                    Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                                        ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                                        : Nombre;
 
@@ -405,7 +405,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                           trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
 
-                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                     {
                                         ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NifCif == trabajador.NifCif).FirstOrDefault();
                                         CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, pagasByEmpresaAndTrabajador.Value.ToList(),
@@ -415,11 +415,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                        codigosConceptosDescuentos);
 
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.DiasHoras)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                     {
                                         continue;
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ambos)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                     {
                                         ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreCompleto == Nombre).FirstOrDefault();
                                         CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, pagasByEmpresaAndTrabajador.Value.ToList(),

@@ -53,13 +53,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // The sheet number is read from the first settlement; an empty group or one
                 // without a sheet gives 0, so the key then reads as code.0-name.
                 var numeroFicha = liquidacionesByFicha.Value.FirstOrDefault() != null && liquidacionesByFicha.Value.FirstOrDefault().Ficha != null ? liquidacionesByFicha.Value.FirstOrDefault().Ficha.Numero : 0;
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Alfabetico
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                     ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NifCod
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                         ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto;
                 // Otro replaces whatever the first expression chose, adding the NIF between code
                 // and name so rows sort by code, then sheet, then NIF.
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Otro ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
             }
             else
             {
@@ -68,11 +68,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajador =
                     trabajadores.Where(x => x.Id.ToString().PadLeft(11, '0') + x.Nif + x.NumSS + listado.Ficha == clave).FirstOrDefault();
 
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Alfabetico
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                     ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NifCod
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                         ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Otro ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
             }
 
             var detalle = new ListadoTrabajadoresDetalleNominaDto(
@@ -81,7 +81,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Concepts are copied before CalcularDatosLiquidacionResumenNomina because that method
             // indexes into this list by position.
-            if (importeDiasHoras == TipoImportesDiasEnum.Importe)
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 foreach (var trabajadorListadoDto in listado.ListaCSEmpresa)
                 {
@@ -97,11 +97,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                 {
                 }
                 else
-                    if (importeDiasHoras == TipoImportesDiasEnum.Horas)
+                    if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                     {
                         foreach (var trabajadorListadoDto in listado.ListaCSEmpresa)
                         {
@@ -141,11 +141,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Sheet number comes from the first arrear's sheet, falling back to 0 when the
                 // list is empty or has no sheet.
                 var numeroFicha = AtrasosByEmpresaAndTrabajador.Value.FirstOrDefault() != null && AtrasosByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha != null ? AtrasosByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.Numero : 0;
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Alfabetico
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                     ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NifCod
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                         ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto;
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Otro ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
             }
             else
             {
@@ -154,18 +154,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // id plus NIF plus social security number only.
                 trabajador = trabajadores.Where(x => x.Id.ToString().PadLeft(11, '0') + x.Nif + x.NumSS == clave).FirstOrDefault();
 
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Alfabetico
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                     ? trabajador.NombreCompleto
-                    : selectedTipoSecuencia == TipoSecuencia1Enum.NifCod
+                    : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                         ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
-                key = selectedTipoSecuencia == TipoSecuencia1Enum.Otro ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
+                key = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : key;
             }
 
             var detalle = new ListadoTrabajadoresDetalleNominaDto(
                 key,
                 trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
-            if (importeDiasHoras == TipoImportesDiasEnum.Importe)
+            if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // Arrears are added into the row already stored under clave for this employee, not
                 // into the freshly built detalle, which is discarded; the row must already exist
@@ -176,12 +176,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // Day mode adds nothing for arrears, and any mode other than amounts or hours also
                 // leaves the row unchanged.
-                if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                 {
                     return;
                 }
                 else
-                    if (importeDiasHoras == TipoImportesDiasEnum.Horas)
+                    if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     CalcularDatosLiquidacionResumenNomina(dictionaryListado[clave].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id).FirstOrDefault(), AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin, datosLiquidacion);
                 }
