@@ -39,7 +39,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     foreach (var trabajador in resultTrab)
                     {
                         // A worker with several matching payrolls is still added once.
-                        if (idTrabajadoresConNominaSueldo.Any(d => d == trabajador.TrabajadorId))
+                        if (idTrabajadoresConNominaSueldo.Any(d => d == trabajador.Id))
                         {
                             result.Add(trabajador);
                         }

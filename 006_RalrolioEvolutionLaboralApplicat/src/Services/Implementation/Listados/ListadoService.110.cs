@@ -30,10 +30,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             DateTime fechaInicio;
             DateTime fechaFin;
 
-            // Each mode gives an inclusive window covering whole days. QuinceDiasAntes spans
+            // Each mode gives an inclusive window covering whole days. QuinceDiasAntesDelVencimiento spans
             // fifteen days on either side of now, e.g. run on 20 March it covers 5 March 00:00 to
-            // 4 April end of day. DiaAntes spans the day before through the day after, and
-            // HoyMasDias covers only today.
+            // 4 April end of day. UnDiaAntesDelVencimiento spans the day before through the day after, and
+            // MismoDiaDelVencimiento covers only today.
             if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_QuinceDiasAntesDelVencimiento)
             {
                 fechaInicio = DateTime.Now.AddDays(-15).StartOfDay();

@@ -194,8 +194,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             } else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos) {
                 ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(a => a.Apellido).ThenBy(b => b.SegundoApellido).ThenBy(y => y.NombreTrabajador).ToList();
             } else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador) {
-                // PorFechaAlta sorts by employee name after the company; no hire date is used as a
-                // key.
+                // NombreTrabajador sorts by employee name after the company.
                 ListToPrint = list.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.NombreTrabajador).ToList();
             } else {
                 // Unknown sequences keep only the company grouping. OrderBy is stable, so

@@ -30,14 +30,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // is left out. Ordering by start date hands the calculation the payslips in
                 // chronological order.
                 nominas = RepositoryFactory.GetAll<Nomina>()
-                    .Where(x => empresaLaboralsId.Contains(x.Sueldo.EmpresaLaboral.Id) && x.Sueldo.FechaInicio >= PeriodoDesde && x.Sueldo.FechaFin <= PeriodoHasta
-                        && trabajadoresId.Any(y => y == x.Sueldo.Trabajador.Id)).OrderBy(x => x.Sueldo.FechaInicio).ToList();
+                    .Where(x => empresaLaboralsId.Contains(x.EmpresaLaboral.Id) && x.FechaInicio >= PeriodoDesde && x.FechaFin <= PeriodoHasta
+                        && trabajadoresId.Any(y => y == x.Trabajador.Id)).OrderBy(x => x.FechaInicio).ToList();
             }
             else
             {
                 nominas = RepositoryFactory.GetAll<Nomina>()
-                    .Where(x => x.Sueldo.EmpresaLaboral.Id == idEmpresa && x.Sueldo.FechaInicio >= PeriodoDesde && x.Sueldo.FechaFin <= PeriodoHasta
-                        && trabajadoresId.Any(y => y == x.Sueldo.Trabajador.Id)).OrderBy(x => x.Sueldo.FechaInicio).ToList();
+                    .Where(x => x.EmpresaLaboral.Id == idEmpresa && x.FechaInicio >= PeriodoDesde && x.FechaFin <= PeriodoHasta
+                        && trabajadoresId.Any(y => y == x.Trabajador.Id)).OrderBy(x => x.FechaInicio).ToList();
             }
 
             Dictionary<int, DatosTrabajadorSociedadDto> datosTrabajadorSociedadDtos;
@@ -76,8 +76,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // This query filters on idEmpresa alone, whatever empresaLaboralsId holds.
                 nominas = RepositoryFactory.GetAll<Nomina>()
-                    .Where(x => x.Sueldo.EmpresaLaboral.Id == idEmpresa && x.Sueldo.FechaInicio >= PeriodoInicial && x.Sueldo.FechaFin <= PeriodoFinal
-                        && trabajadoresId.Any(y => y == x.Sueldo.Trabajador.Id)).OrderBy(x => x.Sueldo.FechaInicio).ToList();
+                    .Where(x => x.EmpresaLaboral.Id == idEmpresa && x.FechaInicio >= PeriodoInicial && x.FechaFin <= PeriodoFinal
+                        && trabajadoresId.Any(y => y == x.Trabajador.Id)).OrderBy(x => x.FechaInicio).ToList();
 
                 // Overwrites both out variables with the prior-year results.
                 CalcularDatosImpuestoSociedades(PeriodoInicial, PeriodoFinal, TrabajadoresSelected, TipoListado, nominas, out datosTrabajadorSociedadDtos, out fijosNoFijos);

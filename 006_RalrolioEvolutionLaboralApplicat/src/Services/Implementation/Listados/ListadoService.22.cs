@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
           : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
           ? trabajador.NifCif + "-" + trabajador.NombreCompleto
           : trabajador.CodigoTrabajador + "." + Ficha + "-" + trabajador.NombreCompleto;
-        // PorNIfCodigoTrabajador overrides the label chosen above, adding the NIF between the
+        // CodigoTrabajador_NifTrabajador overrides the label chosen above, adding the NIF between the
         // code.record part and the name.
         keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ?
           trabajador.CodigoTrabajador + "." + Ficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto

@@ -17,10 +17,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (listadoPorFichas)
             {
                 // Grouped by personnel file, so the worker is taken from the first settlement's
-                // Sueldo.Trabajador rather than from the group key.
-                trabajador = trabajadores.Where(t => t.Id == finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault()?.Sueldo?.Trabajador?.Id).FirstOrDefault();
+                // Trabajador rather than from the group key.
+                trabajador = trabajadores.Where(t => t.Id == finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault()?.Trabajador?.Id).FirstOrDefault();
                 // File number is 0 when the group has no settlement or the first one has no Ficha.
-                int numFicha = finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault() != null && finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha != null ? finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha.Numero : 0;
+                int numFicha = finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault() != null && finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha != null ? finiquitosByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.Numero : 0;
                 // Default label is code.file-name, e.g. worker code 15 with file 2 gives "15.2-"
                 // followed by the full name.
                 nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
@@ -92,10 +92,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (listadoPorFichas)
             {
                 // Grouped by personnel file, so the worker is taken from the first payslip's
-                // Sueldo.Trabajador rather than from the group key.
-                trabajador = trabajadores.Where(t => t.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault()?.Sueldo?.Trabajador?.Id).FirstOrDefault();
+                // Trabajador rather than from the group key.
+                trabajador = trabajadores.Where(t => t.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault()?.Trabajador?.Id).FirstOrDefault();
                 // File number is 0 when the group has no payslip or the first one has no Ficha.
-                int numFicha = nominasByEmpresaAndTrabajador.Value.FirstOrDefault() != null && nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha != null ? nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Sueldo.Ficha.Numero : 0;
+                int numFicha = nominasByEmpresaAndTrabajador.Value.FirstOrDefault() != null && nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha != null ? nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.Numero : 0;
                 nombreTSecuencia1 = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
                   selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numFicha + "-" + trabajador.NombreCompleto;
                 // The Trabajador sequence overrides the label above with code.file-NIF-name.

@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 foreach (var sueldosByCentro in sueldosByCentros)
                 {
                     CentroListadoDto centro =
-                        centros.Where(x => x.Codigo == sueldosByCentro.Key && x.IdEmpresaLaboral == sueldosByEmpresaLaboral.Key.Id).FirstOrDefault();
+                        centros.Where(x => x.CodigoCentro == sueldosByCentro.Key && x.IdEmpresa == sueldosByEmpresaLaboral.Key.Id).FirstOrDefault();
 
                     var listadoDesgregacionSexoDto = new ListadoDesgregacionSexoDto();
 

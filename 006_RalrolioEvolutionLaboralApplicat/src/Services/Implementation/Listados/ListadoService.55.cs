@@ -232,7 +232,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         else
                                             trabajador = trabajadorListado.CodigoTrabajador + "." + nFicha + "-" + trabajadorListado.NombreCompleto;
 
-                                        // NifCodigoNombre goes through the last else first and is
+                                        // CodigoTrabajador_NifTrabajador goes through the last else first and is
                                         // then overwritten here.
                                         if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                                             trabajador = trabajadorListado.CodigoTrabajador + "." + nFicha + "-" + trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
@@ -247,7 +247,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         }
                                         else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                         {
-                                            // In ImporteDetalleYNeto mode the record is skipped
+                                            // In DiasHoras mode the record is skipped
                                             // and no amounts are added.
                                             continue;
                                         }

@@ -30,11 +30,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             if (listadoPorFichas)
             {
-                trabajador = trabajadores.Where(x => x.Id == liquidacionesByFicha.Value.FirstOrDefault().Sueldo.Trabajador.Id).FirstOrDefault();
+                trabajador = trabajadores.Where(x => x.Id == liquidacionesByFicha.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
 
                 // Record number used in the sort key; 0 when the first settlement has no record
                 // attached.
-                int idFicha = liquidacionesByFicha.Value.FirstOrDefault() != null && liquidacionesByFicha.Value.FirstOrDefault().Sueldo.Ficha != null ? liquidacionesByFicha.Value.FirstOrDefault().Sueldo.Ficha.Numero : 0;
+                int idFicha = liquidacionesByFicha.Value.FirstOrDefault() != null && liquidacionesByFicha.Value.FirstOrDefault().Ficha != null ? liquidacionesByFicha.Value.FirstOrDefault().Ficha.Numero : 0;
                 // Sort key by ordering: name only, tax ID then name, or otherwise code.record then
                 // name, e.g. code 12, record 3, name "Ana" gives "12.3-Ana".
                 ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
@@ -51,7 +51,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                trabajador = trabajadores.Where(x => x.Id == liquidacionesByFicha.Value.FirstOrDefault().Sueldo.Trabajador.Id).FirstOrDefault();
+                trabajador = trabajadores.Where(x => x.Id == liquidacionesByFicha.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
                 // Same keys as in the record listing but without the record number, e.g. "12-Ana".
                 ordenacionSaida = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
                     : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto

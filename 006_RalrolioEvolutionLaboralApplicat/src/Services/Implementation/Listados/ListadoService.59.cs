@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 : trabajador.CodigoTrabajador + "." + fichaTrabajador + "-" + trabajador.NombreCompleto;
                 ficha = atrasosByFicha.Key;
                 // This second pass overrides the label only for
-                // CODIGO_TRABAJADOR_DNI_FICHA_NOMBRE; any other ordering keeps the label chosen
+                // CodigoTrabajador_NifTrabajador; any other ordering keeps the label chosen
                 // above. For example, code 12 and record 3 give "12.3-" + tax ID + "-" + name.
                 nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                     ? trabajador.CodigoTrabajador + "." + fichaTrabajador + "-" + trabajador.NifCif + "-" +
@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                         ? trabajador.NifCif + "-" + trabajador.NombreCompleto
                         : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
-                // Only CODIGO_DNI_NOMBRE overrides the label set just above, so the two
+                // Only CodigoTrabajador_NifTrabajador overrides the label set just above, so the two
                 // assignments must stay in this order.
                 nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                     ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
 
             // The worker line gets its own copies of the company's pay concepts before its arrears
-            // are filled in. With UnDecimalTruncado or no format chosen, the line is returned with
+            // are filled in. With DiasHoras or no format chosen, the line is returned with
             // no concepts and no arrears.
             if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {

@@ -35,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 else
                     nombre = trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto;
 
-                // Overrides the fallback above, so CodigoNif gets code, file number, tax ID and
+                // Overrides the fallback above, so CodigoTrabajador_NifTrabajador gets code, file number, tax ID and
                 // name; a null choice or any other value keeps the code-and-file-number form.
                 if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     nombre = trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto;

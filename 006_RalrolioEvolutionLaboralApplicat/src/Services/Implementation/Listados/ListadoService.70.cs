@@ -206,11 +206,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // no record uses 0. The cast throws if the first payroll is not a Sueldo.
                 var numeroFicha = nominasByFicha.Value.FirstOrDefault() != null && ((Sueldo)nominasByFicha.Value.FirstOrDefault()).Ficha != null ? ((Sueldo)nominasByFicha.Value.FirstOrDefault()).Ficha.Numero : 0;
 
-                // Label by sort order. For example, with code 12 and record 3: No_Ordenar gives
-                // only the name, DNI_CIF gives "NIF-name", and any other order gives "12.3-name".
+                // Label by sort order. For example, with code 12 and record 3: NombreTrabajador gives
+                // only the name, NifNombreTrabajador gives "NIF-name", and any other order gives "12.3-name".
                 nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
                              (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto);
-                // Codigo_DNI_CIF overrides the label above with code, record and NIF, for example
+                // CodigoTrabajador_NifTrabajador overrides the label above with code, record and NIF, for example
                 // "12.3-NIF-name".
                 nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
 

@@ -47,10 +47,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 {
                     // The worker is matched by record id; if no worker has that id, t stays null
                     // and the label and centre steps below fail.
-                    var t = trabajadores.Where(x => x.IdFicha == liquidacionesByFicha.Key).FirstOrDefault();
+                    var t = trabajadores.Where(x => x.IdFichaReferida == liquidacionesByFicha.Key).FirstOrDefault();
                     if (TrabajadoresPorFichas)
                     {
-                        t = trabajadores.Where(x => x.IdFicha == liquidacionesByFicha.Key).FirstOrDefault();
+                        t = trabajadores.Where(x => x.IdFichaReferida == liquidacionesByFicha.Key).FirstOrDefault();
 
                         Liquidacion liquidacion = liquidacionesByFicha.Value.FirstOrDefault();
                         // The work centre is copied from the first settlement's record only when

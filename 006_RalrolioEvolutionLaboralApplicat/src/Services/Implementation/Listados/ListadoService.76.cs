@@ -78,14 +78,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     var listado = new ListadoCuadroConceptosSalarialesNominaDto(trabajador);
                     listado.Ejercicio = periodo;
 
-                    // The label depends on the chosen ordering. DniNif gives "NIF - name",
-                    // CodigoLaboral gives "code - name", and CodigoExtendido gives "code - NIF -
+                    // The label depends on the chosen ordering. NifNombreTrabajador gives "NIF - name",
+                    // CodigoTrabajador gives "code - name", and CodigoTrabajador_NifTrabajador gives "code - NIF -
                     // name". Any other ordering leaves the label as the constructor set it.
                     if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.NifCif, trabajador.NombreCompleto);
                     else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                     {
-                        // For arrears, the record number is not added under CodigoLaboral, even in
+                        // For arrears, the record number is not added under CodigoTrabajador, even in
                         // per-record mode.
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.CodigoTrabajador, trabajador.NombreCompleto);
                     }
@@ -172,7 +172,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                     {
                         // Unlike arrears, the extra-pay label adds the record number under
-                        // CodigoLaboral as well: "code.number - name".
+                        // CodigoTrabajador as well: "code.number - name".
                         if (TrabajadoresPorFichas)
                         {
                             int numero = (nominasByEmpresaAndTrabajador.Value != null && nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault() != null && nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault().Ficha != null) ? nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault().Ficha.Numero : 1;

@@ -46,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             switch (secuencia)
             {
-                // Any secuencia other than CodigoNombre or Departamento falls back to company,
+                // Any secuencia other than Apellidos or Departamento falls back to company,
                 // centre and worker code.
                 default:
                     resultado = resultado.OrderBy(x => x.Empresa.Codigo).ThenBy(x => x.CodigoCentro).ThenBy(x => x.Trabajador.CodigoTrabajador).ToList();

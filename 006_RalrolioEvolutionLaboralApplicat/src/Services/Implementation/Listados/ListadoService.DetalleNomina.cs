@@ -62,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // though the branch below allows for a null empresa. The center is matched on
                     // both company id and center code, because center codes can repeat across
                     // companies.
-                    var centro = Centros.Where(ct => ct.IdEmpresa == empresa.Id && ct.Codigo == pagasByCentro.Key).FirstOrDefault();
+                    var centro = Centros.Where(ct => ct.IdEmpresa == empresa.Id && ct.CodigoCentro == pagasByCentro.Key).FirstOrDefault();
 
                     ListadoDetalleNominaDto detalleCentro = new ListadoDetalleNominaDto();
 
