@@ -150,8 +150,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<Sueldo, bool> filtroSueldos = x => x.Empresa != null &&
                                                     x.Empresa.Id == empresaId &&
-                                                    x.Fecha.Month == periodo.Month &&
-                                                    x.Fecha.Year == periodo.Year;
+                                                    x.FechaInicio.Month == periodo.Month &&
+                                                    x.FechaInicio.Year == periodo.Year;
 
             // The second filter repeats every condition of the first and adds the centre. It
             // replaces the first filter rather than being combined with it.
@@ -159,9 +159,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 filtroSueldos = x => x.Empresa != null &&
                                      x.Empresa.Id == empresaId &&
-                                     x.Fecha.Month == periodo.Month &&
-                                     x.Fecha.Year == periodo.Year &&
-                                     x.CentroTrabajo.Id == centroId;
+                                     x.FechaInicio.Month == periodo.Month &&
+                                     x.FechaInicio.Year == periodo.Year &&
+                                     x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
             // Where takes a Func, so the filter and the Sum both run in memory over all Sueldo
@@ -184,19 +184,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<Nomina, bool> filtroCtc1 = x => x.Empresa != null &&
                                                  x.Empresa.Id == empresaId &&
-                                                 x.Periodo.Month == periodo.Month &&
-                                                 x.Periodo.Year == periodo.Year;
+                                                 x.FechaInicio.Month == periodo.Month &&
+                                                 x.FechaInicio.Year == periodo.Year;
 
 
             if (centroId != null)
             {
-                // The centre filter reads x.CentroTrabajo.Id without a null check. A record with
+                // The centre filter reads the work centre without a null check. A record with
                 // no work centre throws here instead of being skipped.
                 filtroCtc1 = x => x.Empresa != null &&
                                   x.Empresa.Id == empresaId &&
-                                  x.Periodo.Month == periodo.Month &&
-                                  x.Periodo.Year == periodo.Year &&
-                                  x.CentroTrabajo.Id == centroId;
+                                  x.FechaInicio.Month == periodo.Month &&
+                                  x.FechaInicio.Year == periodo.Year &&
+                                  x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
             // Func filters, unlike Expression filters, run in memory, so Where here is LINQ to
@@ -213,16 +213,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<ReciboPagaExtra, bool> filtroCtc1Extra = x => x.Empresa != null &&
                                                                x.Empresa.Id == empresaId &&
-                                                               x.Fecha.Month == periodo.Month &&
-                                                               x.Fecha.Year == periodo.Year;
+                                                               x.FechaInicio.Month == periodo.Month &&
+                                                               x.FechaInicio.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroCtc1Extra = x => x.Empresa != null &&
                                        x.Empresa.Id == empresaId &&
-                                       x.Fecha.Month == periodo.Month &&
-                                       x.Fecha.Year == periodo.Year &&
-                                       x.CentroTrabajo.Id == centroId;
+                                       x.FechaInicio.Month == periodo.Month &&
+                                       x.FechaInicio.Year == periodo.Year &&
+                                       x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
 
@@ -239,16 +239,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<ReciboFiniquito, bool> filtroCtc1Recibos = x => x.Empresa != null &&
                                                                  x.Empresa.Id == empresaId &&
-                                                                 x.Fecha.Month == periodo.Month &&
-                                                                 x.Fecha.Year == periodo.Year;
+                                                                 x.FechaInicio.Month == periodo.Month &&
+                                                                 x.FechaInicio.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroCtc1Recibos = x => x.Empresa != null &&
                                          x.Empresa.Id == empresaId &&
-                                         x.Fecha.Month == periodo.Month &&
-                                         x.Fecha.Year == periodo.Year &&
-                                         x.CentroTrabajo.Id == centroId;
+                                         x.FechaInicio.Month == periodo.Month &&
+                                         x.FechaInicio.Year == periodo.Year &&
+                                         x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
             var recibosFiniquito = RepositoryFactory.GetAll<ReciboFiniquito>().Where(filtroCtc1Recibos).ToList();
@@ -265,16 +265,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<DatosAtraso, bool> filtroAtraso = x => x.Empresa != null &&
                                                         x.Empresa.Id == empresaId &&
-                                                        x.Fecha.Month == periodo.Month &&
-                                                        x.Fecha.Year == periodo.Year;
+                                                        x.PeriodoDevengo.Month == periodo.Month &&
+                                                        x.PeriodoDevengo.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroAtraso = x => x.Empresa != null &&
                                     x.Empresa.Id == empresaId &&
-                                    x.Fecha.Month == periodo.Month &&
-                                    x.Fecha.Year == periodo.Year &&
-                                    x.CentroTrabajo.Id == centroId;
+                                    x.PeriodoDevengo.Month == periodo.Month &&
+                                    x.PeriodoDevengo.Year == periodo.Year &&
+                                    x.Centro.Id == centroId;
             }
 
             // Arrears are stored as child collections of DatosAtraso. The header's date and centre
@@ -288,16 +288,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<Bonus, bool> filtroBonus = x => x.Empresa != null &&
                                                  x.Empresa.Id == empresaId &&
-                                                 x.Fecha.Month == periodo.Month &&
-                                                 x.Fecha.Year == periodo.Year;
+                                                 x.PeriodoDevengo.Month == periodo.Month &&
+                                                 x.PeriodoDevengo.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroBonus = x => x.Empresa != null &&
                                    x.Empresa.Id == empresaId &&
-                                   x.Fecha.Month == periodo.Month &&
-                                   x.Fecha.Year == periodo.Year &&
-                                   x.CentroTrabajo.Id == centroId;
+                                   x.PeriodoDevengo.Month == periodo.Month &&
+                                   x.PeriodoDevengo.Year == periodo.Year &&
+                                   x.Centro.Id == centroId;
             }
 
             // The same list variable is reused for bonus arrears. It is reassigned, not appended,
@@ -313,16 +313,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<DatosLiquidacion, bool> filtroLiquidacion = x => x.Empresa != null &&
                                                                   x.Empresa.Id == empresaId &&
-                                                                  x.Fecha.Month == periodo.Month &&
-                                                                  x.Fecha.Year == periodo.Year;
+                                                                  x.PeriodoDevengo.Month == periodo.Month &&
+                                                                  x.PeriodoDevengo.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroLiquidacion = x => x.Empresa != null &&
                                          x.Empresa.Id == empresaId &&
-                                         x.Fecha.Month == periodo.Month &&
-                                         x.Fecha.Year == periodo.Year &&
-                                         x.CentroTrabajo.Id == centroId;
+                                         x.PeriodoDevengo.Month == periodo.Month &&
+                                         x.PeriodoDevengo.Year == periodo.Year &&
+                                         x.Centro.Id == centroId;
             }
 
             // Settlements are flattened from DatosLiquidacion headers in the same way as arrears.

@@ -54,19 +54,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 {
                     t.Id,
                     t.CodigoTrabajador,
-                    t.NombreTrabajador,
+                    NombreTrabajador = t.Nombre + " " + t.Apellido + " " + t.SegundoApellido,
                     t.Nombre,
                     t.Apellido,
                     t.SegundoApellido,
                     t.FechaNacimiento,
                     t.NifCif,
                     t.NAF,
-                    t.IdEmpresaLaboral,
-                    t.IdEmpresa,
-                    t.CodigoEmpresa,
-                    t.NombreEmpresa,
-                    t.CifEmpresa,
-                    t.PoblacionCentro,
+                    IdEmpresaLaboral = t.Empresa.Id,
+                    IdEmpresa = t.Empresa.Empresa.Id,
+                    CodigoEmpresa = t.Empresa.Empresa.Codigo,
+                    NombreEmpresa = t.Empresa.Empresa.NombreEmpresa,
+                    CifEmpresa = t.Empresa.Empresa.NifCif,
+                    PoblacionCentro = t.Empresa.Empresa.DomicilioFiscal != null && t.Empresa.Empresa.DomicilioFiscal.Poblacion != null ? t.Empresa.Empresa.DomicilioFiscal.Poblacion.Nombre : string.Empty,
                     Fichas = t.Fichas.Select(f => new
                     {
                         IdCentro = f.DatosIdentificacion.CentroTrabajo.Id,
@@ -75,17 +75,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         PoblacionTrabajador = (f.DatosIdentificacion.Domicilio != null && f.DatosIdentificacion.Domicilio.Poblacion != null) ? f.DatosIdentificacion.Domicilio.Poblacion.Nombre : null,
                         Numero = f.NumeroFicha,
                         Id = f.Id,
-                        DomicilioCentro = f.DatosIdentificacion.CentroTrabajo.Domicilio,
-                        RepresentanteCentro = f.DatosIdentificacion.CentroTrabajo.Representante,
+                        DomicilioCentro = f.DatosIdentificacion.CentroTrabajo.Domicilios.FirstOrDefault(d => d.DomicilioSocial.Id == "SOC"),
+                        RepresentanteCentro = f.DatosIdentificacion.CentroTrabajo.Representantes.FirstOrDefault(r => r.FirmaIrpf),
                         FechaBaja = f.DatosContrato.FechaBaja,
                         FechaAlta = f.DatosContrato.FechaAlta,
-                        CalcularFiniquitoDeFechaBaja = f.DatosContrato.CalcularFiniquitoDeFechaBaja,
-                        ComparacionConSalariosTotalesDelEjercicioAnterior = f.DatosContrato.ComparacionConSalariosTotalesDelEjercicioAnterior,
+                        CalcularFiniquitoDeFechaBaja = f.DatosContrato.DatosBaja.CalcularFiniquitoDeFechaBaja,
+                        ComparacionConSalariosTotalesDelEjercicioAnterior = f.ComparacionConSalariosTotalesDelEjercicioAnterior,
                         Variaciones = f.Variaciones,
-                        ClavePercepcionIRPF = f.DatosContrato.ClavePercepcionIRPF,
-                        Email = t.Email,
-                        TrabajadorNoResidente = t.TrabajadorNoResidente,
-                        TiempoParcial = f.DatosContrato.TiempoParcial
+                        ClavePercepcionIRPF = f.DatosIrpf != null ? f.DatosIrpf.ClavePercepcionIrpf : null,
+                        Email = f.DatosIdentificacion.Domicilio.Email,
+                        TrabajadorNoResidente = f.DatosIrpf != null ? f.DatosIrpf.TrabajadorNoResidente : false,
+                        TiempoParcial = f.DatosContrato.ContratoTiempoParcial
                     })
                 }).ToList();
 
