@@ -79,25 +79,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         totalTrabajador.NombreEmpresa = t.NombreEmpresa;
                         item.NombreEmpresa = t.NombreEmpresa;
 
-                        // Every group below is summed the same way. A concept is matched by IdCS;
+                        // Every group below is summed the same way. A concept is matched by NombreCS;
                         // the first time it appears it is cloned, and after that it is added with
                         // SumarConcepto. Cloning keeps the sums off the detail row's own concepts.
                         // The same concept is added to both the centre subtotal and the company
                         // total.
                         foreach (var concepto in t.ConceptosSalarialesNomina) {
-                            if (totalTrabajador.ConceptosSalarialesNomina.Any(x => x.IdCS == concepto.IdCS)) {
+                            if (totalTrabajador.ConceptosSalarialesNomina.Any(x => x.NombreCS == concepto.NombreCS)) {
                                 totalTrabajador
                                     .ConceptosSalarialesNomina
-                                    .Where(x => x.IdCS == concepto.IdCS)
+                                    .Where(x => x.NombreCS == concepto.NombreCS)
                                     .FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else totalTrabajador.ConceptosSalarialesNomina.Add(concepto.Clone());
 
-                            if (item.ConceptosSalarialesNomina.Any(x => x.IdCS == concepto.IdCS)) {
+                            if (item.ConceptosSalarialesNomina.Any(x => x.NombreCS == concepto.NombreCS)) {
                                 item
                                     .ConceptosSalarialesNomina
-                                    .Where(x => x.IdCS == concepto.IdCS)
+                                    .Where(x => x.NombreCS == concepto.NombreCS)
                                     .FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
@@ -105,18 +105,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         }
 
                         foreach (var concepto in t.CSDescuentos) {
-                            if (totalTrabajador.CSDescuentos.Any(x => x.IdCS == concepto.IdCS)) {
+                            if (totalTrabajador.CSDescuentos.Any(x => x.NombreCS == concepto.NombreCS)) {
                                 totalTrabajador
                                     .CSDescuentos
-                                    .Where(x => x.IdCS == concepto.IdCS)
+                                    .Where(x => x.NombreCS == concepto.NombreCS)
                                     .FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else totalTrabajador.CSDescuentos.Add(concepto.Clone());
 
-                            if (item.CSDescuentos.Any(x => x.IdCS == concepto.IdCS)) {
+                            if (item.CSDescuentos.Any(x => x.NombreCS == concepto.NombreCS)) {
                                 item.CSDescuentos
-                                    .Where(x => x.IdCS == concepto.IdCS)
+                                    .Where(x => x.NombreCS == concepto.NombreCS)
                                     .FirstOrDefault()
                                 .SumarConcepto(concepto);
                             }
@@ -124,70 +124,70 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         }
 
                         foreach (var concepto in t.TotalNeto) {
-                            if (totalTrabajador.TotalNeto.Any(x=>x.IdCS==concepto.IdCS)) {
-                                totalTrabajador.TotalNeto.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (totalTrabajador.TotalNeto.Any(x=>x.NombreCS==concepto.NombreCS)) {
+                                totalTrabajador.TotalNeto.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else totalTrabajador.TotalNeto.Add(concepto.Clone());
 
-                            if (item.TotalNeto.Any(x => x.IdCS == concepto.IdCS)) {
-                                item.TotalNeto.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (item.TotalNeto.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                item.TotalNeto.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else item.TotalNeto.Add(concepto.Clone());
                         }
 
                         foreach (var concepto in t.CSBases) {
-                            if (totalTrabajador.CSBases.Any(x => x.IdCS == concepto.IdCS)) {
-                                totalTrabajador.CSBases.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (totalTrabajador.CSBases.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                totalTrabajador.CSBases.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else totalTrabajador.CSBases.Add(concepto.Clone());
 
-                            if (item.CSBases.Any(x => x.IdCS == concepto.IdCS)) {
-                                item.CSBases.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (item.CSBases.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                item.CSBases.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else item.CSBases.Add(concepto.Clone());
                         }
 
                         foreach (var concepto in t.TotalCosteEmpresa) {
-                            if (totalTrabajador.TotalCosteEmpresa.Any(x => x.IdCS == concepto.IdCS)) {
-                                totalTrabajador.TotalCosteEmpresa.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (totalTrabajador.TotalCosteEmpresa.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                totalTrabajador.TotalCosteEmpresa.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else totalTrabajador.TotalCosteEmpresa.Add(concepto.Clone());
 
-                            if (item.TotalCosteEmpresa.Any(x => x.IdCS == concepto.IdCS)) {
-                                item.TotalCosteEmpresa.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (item.TotalCosteEmpresa.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                item.TotalCosteEmpresa.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else item.TotalCosteEmpresa.Add(concepto.Clone());
                         }
 
                         foreach (var concepto in t.OtrosCS) {
-                            if (totalTrabajador.OtrosCS.Any(x => x.IdCS == concepto.IdCS)) {
-                                totalTrabajador.OtrosCS.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (totalTrabajador.OtrosCS.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                totalTrabajador.OtrosCS.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else totalTrabajador.OtrosCS.Add(concepto.Clone());
 
-                            if (item.OtrosCS.Any(x => x.IdCS == concepto.IdCS)) {
-                                item.OtrosCS.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (item.OtrosCS.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                item.OtrosCS.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else item.OtrosCS.Add(concepto.Clone());
                         }
 
                         foreach (var concepto in t.DiasYHoras) {
-                            if (totalTrabajador.DiasYHoras.Any(x => x.IdCS == concepto.IdCS)) {
-                                totalTrabajador.DiasYHoras.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (totalTrabajador.DiasYHoras.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                totalTrabajador.DiasYHoras.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else totalTrabajador.DiasYHoras.Add(concepto.Clone());
 
-                            if (item.DiasYHoras.Any(x => x.IdCS == concepto.IdCS)) {
-                                item.DiasYHoras.Where(x => x.IdCS == concepto.IdCS).FirstOrDefault()
+                            if (item.DiasYHoras.Any(x => x.NombreCS == concepto.NombreCS)) {
+                                item.DiasYHoras.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault()
                                     .SumarConcepto(concepto);
                             }
                             else item.DiasYHoras.Add(concepto.Clone());
@@ -196,7 +196,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     // Replaces the summed "Formación Continua" base with the yearly bonuses
                     // recorded in the centre's Variaciones. The concept is found by display name,
-                    // not by IdCS, so renaming it turns this adjustment off. A centre with no such
+                    // so renaming it turns this adjustment off. A centre with no such
                     // base, or with no Centro found, keeps the plain sum.
                     if (incluirNomina) {
                         try {
