@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
@@ -133,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // a single warning line is produced without amount or IBAN.
                 if (datosCCCPagos == null || datosCCCPagos.Count() == 0 || (utilizarCuentaBancoCentroTrabajador && ficha.DatosParametros.FormasPago.CuentaPagoCentro == null))
                 {
-                    var tedto = CrearTrabajadorPagoSueldo(trabajador);
+                    var tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                     tedto.CuentaPagoCentro =
                         ficha.DatosParametros.FormasPago.CuentaPagoCentro != null ?
                         ficha.DatosParametros.FormasPago.CuentaPagoCentro.ProjectedAs<CuentaBancoDto>() :
@@ -183,7 +184,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 if (importe > 0)
                 {
-                    var tedto = CrearTrabajadorPagoSueldo(trabajador);
+                    var tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                     tedto.IBAN = !string.IsNullOrEmpty(ccc.CodigoIban)
                         ? ccc.CodigoIban
                         : ResourceProviderFactory.TranslateLabel("TrabajadorSinCuentasAsociadas");
@@ -224,7 +225,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 if (importe > 0)
                 {
-                    var tedto = CrearTrabajadorPagoSueldo(trabajador);
+                    var tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                     tedto.IBAN = !string.IsNullOrEmpty(ccc.CodigoIban)
                         ? ccc.CodigoIban
                         : ResourceProviderFactory.TranslateLabel("TrabajadorSinCuentasAsociadas");
@@ -268,7 +269,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     tedto = result.Where(x => (!string.IsNullOrEmpty(cuenta.CodigoIban) && x.IBAN == cuenta.CodigoIban)).FirstOrDefault();
                     if (tedto == null)
                     {
-                        tedto = CrearTrabajadorPagoSueldo(trabajador);
+                        tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                         tedto.IBAN = !string.IsNullOrEmpty(cuenta.CodigoIban)
                             ? cuenta.CodigoIban
                             : ResourceProviderFactory.TranslateLabel("TrabajadorSinCuentasAsociadas");

@@ -112,6 +112,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
 		}
 
+		private const string SEPARADORLINEA = "\r\n";
+
 		public string GetXMLTransferenciasNorma34SEPA(DateTime fechaPago, IList<TrabajadorListadoDto> transferencias, CuentaBancoDto bancoOrigen, MetodoPagoNorma34SEPAEnum SelectedMetodoPago, string conceptoTransferencia)
 		{
 			string nifCifEmpresa = string.Empty, nombreEmpresa = string.Empty;
@@ -296,7 +298,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 			return result;
 		}
 
-		private static Func<ConceptoDetalleNomina, bool> iso = ( cdn ) => cdn.ProductoNomina.CWConcepto != 1050 &&
-																		  cdn.ProductoNomina.CWConcepto != 1060;
+		private static Func<ConceptoDetalleNomina, bool> iso = ( cdn ) => cdn.CodigoCS != "1050" &&
+																		  cdn.CodigoCS != "1060";
     }
 }

@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             foreach (var empresaLaboral in empresasLaboral)
             {
                 // Recuperamos de los sueldos, los sueldos que nos interesan
-                var sueldosAuxiliar = sueldos.Where(y => y.Ficha.DatosIdentificacion.CentroTrabajo.EmpresaLaboral.Id == empresaLaboral.Id).ToList();
+                var sueldosAuxiliar = sueldos.Where(y => y.EmpresaLaboral.Id == empresaLaboral.Id).ToList();
 
                 // Recuperamos el registro retributivo del año de la empresa seleccionada
                 var registroRetributivoDto = this.CrearRegistroRetributivo(periodoInicialAuxiliar, periodoFinalAuxiliar, trabajadores, empresaLaboral, tipoListado, sueldosAuxiliar, incluirPagaExtra, incluirDetalleTrabajador, detalladoPorConcepto, mostrarGraficasRetribucionesMedias, dirigidoA);
@@ -129,10 +129,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // The exclusion list depends on whether extra pay is included, so concepts tied to
             // extra pay are filtered consistently with the retrieved data.
-            IList<string> codigosAExcluirRegistroRetributivo = this.GetCodigosAExcluirRegistroRetributivo(incluirPagaExtra);
+            IList<string> codigosAExcluirRegistroRetributivo = GetCodigosAExcluirRegistroRetributivo(incluirPagaExtra);
 
             // Por cada trabajador que hemos seleccionado y que pertenece a los centros seleccionados
-            foreach (var trabajador in trabajadores.Where(y => y.Centros.Any(x => x.Id == empresaLaboral.Id)))
+            foreach (var trabajador in trabajadores.Where(y => y.IdEmpresaLaboral == empresaLaboral.Id))
             {
                 // Obtenemos los sueldos en función del tipo de retribución
                 int? tipoConceptoPagaExtra = null;
@@ -180,7 +180,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             // against the whole month-aligned range and the worker's summed
                             // accrued days, which may still be zero when the retry loop ended on
                             // tipoConceptoPagaExtra reaching 0.
-                            factorAnualizado = this.GetFactorAnualizado(sueldo, periodoInicial, periodoFinal, diasDevengados);
+                            factorAnualizado = GetFactorAnualizado(sueldo, periodoInicial, periodoFinal, diasDevengados);
                         }
 
                         // Recuperamos la tarifa
@@ -223,8 +223,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 // Looks up the concept by code in the worker's collective
                                 // agreement; when it is absent the concept is reported as plain
                                 // salary with the payslip's own description.
-                                var conceptoSalarialConvenio = sueldo.Ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.Where(y => y.CodigoConcepto == conceptoSalarial.Codigo).FirstOrDefault();
-                                var conceptoSalarialTrabajador = sueldo.Ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Where(x => x.CodigoConcepto == conceptoSalarial.Codigo).FirstOrDefault();
+                                var conceptoSalarialConvenio = sueldo.Ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.Where(y => y.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
+                                var conceptoSalarialTrabajador = sueldo.Ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Where(x => x.ConceptoSalarialMaestro.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
 
                                 decimal coeficienteMultiplicador = 1;
 
@@ -320,7 +320,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Aggregates and fills the register from the collected concepts, so it must run after
             // every worker has been processed.
-            this.RellenarRegistroRetributivo(registroRetributivoDto);
+            RellenarRegistroRetributivo(registroRetributivoDto);
 
             return registroRetributivoDto;
         }

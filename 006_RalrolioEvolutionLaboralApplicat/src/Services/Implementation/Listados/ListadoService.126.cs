@@ -25,8 +25,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (tipoRetribucion == TipoRetribucionEnum.Anualizado)
             {
                 // anualizado
-                var sueldosFichaActiva = sueldos.Where(x => x.Ficha.Id.Equals(trabajador.FichaId)
-                    && (!trabajador.PeriodoContrato.FechaFinal.HasValue || x.Devengo.Anio.Equals(((DateTime)trabajador.PeriodoContrato.FechaFinal).Year)));
+                var sueldosFichaActiva = sueldos.Where(x => x.Ficha.Id.Equals(trabajador.IdFichaReferida)
+                    && (!trabajador.FechaBaja.HasValue || x.FechaInicio.Year.Equals(((DateTime)trabajador.FechaBaja).Year)));
                 var fichasId = sueldosFichaActiva.Select(x=>x.Ficha.Id);
 
                 if (!numeroFicha.HasValue)
@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else if (tipoRetribucion == TipoRetribucionEnum.Efectivo)
             {
-                sueldosResult = sueldos.Where(x => x.Ficha.Id == trabajador.FichaId).ToList();
+                sueldosResult = sueldos.Where(x => x.Ficha.Id == trabajador.IdFichaReferida).ToList();
             }
 
             // This is null for any pay type other than Anualizado or Efectivo.

@@ -84,10 +84,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // If the agreement has more than one concept with the same code, only the
                         // first one decides the classification and exclusion.
                         conceptoConvenio = sueldo.Ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales
-                                                            .Where(x => x.CodigoConcepto == conceptoSalarial.Codigo).FirstOrDefault();
+                                                            .Where(x => x.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
 
                         conceptoTrabajador = sueldo.Ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador
-                                                           .Where(x => x.CodigoConcepto == conceptoSalarial.Codigo).FirstOrDefault();
+                                                           .Where(x => x.ConceptoSalarialMaestro.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
 
                         // se calcula el coeficiente de tiempo de desvinculación
                         coeficienteDesvinculacion = 1;
@@ -146,10 +146,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             continue;
 
                         conceptoConvenio = sueldo.Ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales
-                                                            .Where(x => x.CodigoConcepto == conceptoSalarial.Codigo).FirstOrDefault();
+                                                            .Where(x => x.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
 
                         conceptoTrabajador = sueldo.Ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador
-                                                           .Where(x => x.CodigoConcepto == conceptoSalarial.Codigo).FirstOrDefault();
+                                                           .Where(x => x.ConceptoSalarialMaestro.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
 
                         // se calcula el coeficiente de tiempo de desvinculación
                         coeficienteDesvinculacion = 1;

@@ -46,10 +46,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // the switch, because the lookups below call FirstOrDefault and then write to
                     // the result. Without a row that result is null and the write throws a
                     // NullReferenceException.
-                    if (!listado.ConceptosSalarialesNomina.Any(x => x.NombreCS == concepto.Concepto.Descripcion))
+                    if (!listado.ConceptosSalarialesNomina.Any(x => x.NombreCS == concepto.Descripcion))
                     {
                         var conceptoDto = new ListadoCSCuadroDto();
-                        conceptoDto.NombreCS = concepto.Concepto.Descripcion;
+                        conceptoDto.NombreCS = concepto.Descripcion;
                         listado.ConceptosSalarialesNomina.Add(conceptoDto);
                     }
 
@@ -64,62 +64,62 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // hold whatever totals earlier months have built up.
                         case 1:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Enero += concepto.Devengo;
                             break;
                         case 2:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Febrero += concepto.Devengo;
                             break;
                         case 3:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Marzo += concepto.Devengo;
                             break;
                         case 4:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Abril += concepto.Devengo;
                             break;
                         case 5:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Mayo += concepto.Devengo;
                             break;
                         case 6:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Junio += concepto.Devengo;
                             break;
                         case 7:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Julio += concepto.Devengo;
                             break;
                         case 8:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Agosto += concepto.Devengo;
                             break;
                         case 9:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Septiembre += concepto.Devengo;
                             break;
                         case 10:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Octubre += concepto.Devengo;
                             break;
                         case 11:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Noviembre += concepto.Devengo;
                             break;
                         case 12:
                             listado.ConceptosSalarialesNomina.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Diciembre += concepto.Devengo;
                             break;
                     }
@@ -134,10 +134,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 {
                     // As with earnings, the deduction row must exist before the switch below
                     // writes to it, or FirstOrDefault returns null.
-                    if (!listado.CSDescuentos.Any(x => x.NombreCS == concepto.Concepto.Descripcion))
+                    if (!listado.CSDescuentos.Any(x => x.NombreCS == concepto.Descripcion))
                     {
                         var conceptoDto = new ListadoCSCuadroDto();
-                        conceptoDto.NombreCS = concepto.Concepto.Descripcion;
+                        conceptoDto.NombreCS = concepto.Descripcion;
                         listado.CSDescuentos.Add(conceptoDto);
                     }
 
@@ -150,62 +150,62 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // in January give Enero = 25 for that row.
                         case 1:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Enero += concepto.Deduccion;
                             break;
                         case 2:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Febrero += concepto.Deduccion;
                             break;
                         case 3:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Marzo += concepto.Deduccion;
                             break;
                         case 4:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Abril += concepto.Deduccion;
                             break;
                         case 5:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Mayo += concepto.Deduccion;
                             break;
                         case 6:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Junio += concepto.Deduccion;
                             break;
                         case 7:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Julio += concepto.Deduccion;
                             break;
                         case 8:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Agosto += concepto.Deduccion;
                             break;
                         case 9:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Septiembre += concepto.Deduccion;
                             break;
                         case 10:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Octubre += concepto.Deduccion;
                             break;
                         case 11:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Noviembre += concepto.Deduccion;
                             break;
                         case 12:
                             listado.CSDescuentos.Where(
-                                x => x.NombreCS == concepto.Concepto.Descripcion)
+                                x => x.NombreCS == concepto.Descripcion)
                                 .FirstOrDefault().Diciembre += concepto.Deduccion;
                             break;
                     }

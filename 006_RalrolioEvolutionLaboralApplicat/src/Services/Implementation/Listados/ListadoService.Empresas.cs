@@ -8,6 +8,8 @@ using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
@@ -34,6 +36,30 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         public IList<EmpresaLaboralListadoDto> GetEmpresasCentros(ConvenioListDto convenio)
         {
             return GetEmpresasCentros(centro => convenio == null || centro.Convenios.Any(c => c.Codigo == convenio.Codigo && c.Anyo == convenio.Anyo), null, null);
+        }
+
+        /// <summary>
+        /// The companies and centres with arrears data accrued in the range, of the given revision
+        /// or of any.
+        /// </summary>
+        private IList<EmpresaLaboralListadoDto> GetEmpresasCentrosConAtrasos(DateTime fechaInicio, DateTime fechaFin, int? revision)
+        {
+            var idsCentros = RepositoryFactory.GetAll<DatosAtraso>()
+                .Where(x => x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin && (!revision.HasValue || x.Revision == revision.Value))
+                .Select(x => x.Centro.Id).Distinct().ToList();
+            return GetEmpresasCentros(centro => idsCentros.Contains(centro.Id), null, null);
+        }
+
+        /// <summary>
+        /// The companies and centres with bonus payments accrued in the range, of the given number
+        /// or of any.
+        /// </summary>
+        private IList<EmpresaLaboralListadoDto> GetEmpresasCentrosConBonus(DateTime fechaInicio, DateTime fechaFin, int? numero)
+        {
+            var idsCentros = RepositoryFactory.GetAll<Bonus>()
+                .Where(x => x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin && (!numero.HasValue || x.Numero == numero.Value))
+                .Select(x => x.Centro.Id).Distinct().ToList();
+            return GetEmpresasCentros(centro => idsCentros.Contains(centro.Id), null, null);
         }
 
         private IList<EmpresaLaboralListadoDto> GetEmpresasCentros(Func<Centro, bool> incluirCentro, TipoCuentaBanco? tipoCuentaBanco, int? empresaId)
