@@ -32,10 +32,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     fechaPrimerVencimiento = f.DatosContrato.FechaPrimerVencimientoContrato
                 })
                 .ToList();
-            // An extension is open when FechaVencimiento is null. Its expiry is FechaInicio plus
+            // An extension is open when Vencimiento is null. Its expiry is Inicio plus
             // the gap up to FechaPrimerVencimiento. For an open extension, .Value throws if
-            // FechaPrimerVencimiento or FechaInicio is null.
-            var numV = result.Where(x => x.historicoProrrogas.Where(y => (y.FechaVencimiento == null) && (y.FechaInicio + x.fechaPrimerVencimiento.Value.Subtract(y.FechaInicio.Value) >= fechaInicio && y.FechaInicio + x.fechaPrimerVencimiento.Value.Subtract(y.FechaInicio.Value) <= fechaFin)).Count() != 0).Count();
+            // FechaPrimerVencimiento or Inicio is null.
+            var numV = result.Where(x => x.historicoProrrogas.Where(y => (y.Vencimiento == null) && (y.Inicio + x.fechaPrimerVencimiento.Value.Subtract(y.Inicio.Value) >= fechaInicio && y.Inicio + x.fechaPrimerVencimiento.Value.Subtract(y.Inicio.Value) <= fechaFin)).Count() != 0).Count();
 
             return numV;
         }

@@ -65,7 +65,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // This test does not depend on the current payslip. If no worker has
                 // SelectorListado set, every payslip is skipped and only the six zeroed groups are
                 // returned.
-                if (TrabajadoresSelected.Where((Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorListadoDto a) => (a.SelectorListado == true)).ToList().Count > 0)
+                if (TrabajadoresSelected.Where((Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorListadoDto a) => (a.IsSelected == true)).ToList().Count > 0)
                 {
                     // Only fichas with a contract and a FechaAlta are kept, ordered by FechaAlta.
                     // Neighbouring fichas are located in this ordered list.
@@ -178,12 +178,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 grupoClave = "FijoH";
                                 // The helper runs before the original ficha is added to fichas, so
                                 // it sees the set without the current one.
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                             else
                             {
                                 grupoClave = "NoFijoH";
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                         }
                         else
@@ -191,12 +191,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             if (datosTrabajadorSociedad.TipoContrato == "Fijo")
                             {
                                 grupoClave = "FijoM";
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                             else
                             {
                                 grupoClave = "NoFijoM";
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                         }
                         // Added after the helper call, so this Ficha's later payslips take the

@@ -25,7 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     /// </summary>
     private static void OrdenarListado(TipoSecuencia1Enum selectedTipoSecuencia, Dictionary<string, ListadoDetalleNominaDto> dictionaryListado)
     {
-      for (var j = dictionaryListado.Values.Count, i = 0; i < j; i++)
+      for (int j = dictionaryListado.Values.Count, i = 0; i < j; i++)
       {
         if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
         {
@@ -123,7 +123,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
           var nuevoItemCS = new ConceptoDetalleNomina(itemCS.NombreCS, itemCS.Importe, itemCS.CodigoCS);
           trabajadorDetallePorEmpresa.ListaCSTrabajador.Add(nuevoItemCS);
         }
-        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin: fechaFin);
+        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin);
       }
       else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
       {
@@ -144,14 +144,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
           var nuevoItemCS = new ConceptoDetalleNomina(itemCS.NombreCS, itemCS.Importe, itemCS.CodigoCS);
           trabajadorDetallePorEmpresa.ListaCSTrabajador.Add(nuevoItemCS);
         }
-        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin: fechaFin);
+        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin);
         // In Both mode the days/hours go onto the row already stored under clave for this worker,
         // not onto the new row. The amounts still go onto the new row. A clave missing from the
         // dictionary throws KeyNotFoundException.
         var trabajadoresDetalleBoth = dictionaryListado[clave].Trabajadores;
         // The stored row is matched by Id and by the code of the first entry's worker. The first
         // entry and its Trabajador must therefore be non-null here.
-        CalcularDiasHorasAtrasosResumenNomina(trabajadoresDetalleBoth.Where(x => x.Id == AtrasosByEmpresaAndTrabajador.Key && x.CodigoTrabajador == AtrasosByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.Codigo).FirstOrDefault(),
+        CalcularDiasHorasAtrasosResumenNomina(trabajadoresDetalleBoth.Where(x => x.IdTrabajador == AtrasosByEmpresaAndTrabajador.Key && x.CodigoTrabajador == AtrasosByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.CodigoTrabajador).FirstOrDefault(),
           AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin,
           incluirAtrasoCalculado, incluirAtrasoDevengado);
       }

@@ -32,8 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 return datosLiquidacionCalculada.SelectMany(d => d.Liquidaciones)
                                .Where(x => x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin &&
                                                                                                         (trabajadoresId.Contains(x.Trabajador.Id)) &&
-                                                                                                          x.Trabajador.Ficha != null && (x.Trabajador.Ficha.DatosIdentificacion != null &&
-                         x.Trabajador.Ficha.DatosIdentificacion.CentroTrabajo != null))
+                                                                                                          x.Ficha != null && (x.Ficha.DatosIdentificacion != null &&
+                         x.Ficha.DatosIdentificacion.CentroTrabajo != null))
                                .OrderBy(x => x.FechaInicio).ToList();
             }
             else if (IncluirLiquidacionDevengado)

@@ -54,8 +54,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // Earnings and deductions are added before the contribution bases for each
                 // settlement; the arrears, severance and bonus-pay overloads keep the same order.
-                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(liquidacion, listadoDetalleNominaDto, id);
-                CalcularBasesNominaDetalleTrabajador(liquidacion, listadoDetalleNominaDto, id);
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador<Liquidacion>(liquidacion, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador<Liquidacion>(liquidacion, listadoDetalleNominaDto, id);
             }
         }
 
@@ -80,8 +80,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         {
             foreach (var atraso in atrasos.Value.ToList())
             {
-                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(atraso, listadoDetalleNominaDto, id);
-                CalcularBasesNominaDetalleTrabajador(atraso, listadoDetalleNominaDto, id);
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador<Atraso>(atraso, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador<Atraso>(atraso, listadoDetalleNominaDto, id);
             }
         }
 
@@ -93,8 +93,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         {
             foreach (var finiquito in finiquitos.Value.ToList())
             {
-                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(finiquito, listadoDetalleNominaDto, id);
-                CalcularBasesNominaDetalleTrabajador(finiquito, listadoDetalleNominaDto, id);
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador<ReciboFiniquito>(finiquito, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador<ReciboFiniquito>(finiquito, listadoDetalleNominaDto, id);
             }
         }
 
@@ -105,8 +105,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         {
             foreach (var paga in pagas.Value.ToList())
             {
-                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(paga, listadoDetalleNominaDto, id);
-                CalcularBasesNominaDetalleTrabajador(paga, listadoDetalleNominaDto, id);
+                CalcularDevengosDeduccionesDepartamentosDetalleTrabajador<ReciboPagaExtra>(paga, listadoDetalleNominaDto, id);
+                CalcularBasesNominaDetalleTrabajador<ReciboPagaExtra>(paga, listadoDetalleNominaDto, id);
             }
         }
 
@@ -123,8 +123,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 foreach (var nomina in nominasKeyValue.Value.ToList())
                 {
-                    CalcularDevengosDeduccionesDepartamentosDetalleTrabajador(nomina, listadoDetalleNominaDto, idDepartamento);
-                    CalcularBasesNominaDetalleTrabajador(nomina, listadoDetalleNominaDto, idDepartamento);
+                    CalcularDevengosDeduccionesDepartamentosDetalleTrabajador<Nomina>(nomina, listadoDetalleNominaDto, idDepartamento);
+                    CalcularBasesNominaDetalleTrabajador<Nomina>(nomina, listadoDetalleNominaDto, idDepartamento);
                 }
             }
         }

@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // The employer is found through the centre of the first settlement, not through
                 // the dictionary key. When no employer DTO owns that centre, empresa stays null
                 // and the centre's own employer data is used further down.
-                var empresa = empresas.Where(x => x.Centros.Any(y => y.Id == atrasosByËmpresa.Value.FirstOrDefault().Centro.Id)).FirstOrDefault();
+                var empresa = empresas.Where(x => x.Centros.Any(y => y.Id == atrasosByËmpresa.Value.FirstOrDefault().Ficha.DatosIdentificacion.CentroTrabajo.Id)).FirstOrDefault();
                 // Settlements are grouped by centre code, and CustomSort orders the codes. The
                 // dictionary keeps that order while it is only built and read, so centres come out
                 // in that sequence.
@@ -38,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 {
                     // Only the first settlement of the group decides the centre. If no
                     // CentroListadoDto matches, centro is null and the next line throws.
-                    var centro = Centros.Where(x => x.Id == liquidacionesByCentro.Value.FirstOrDefault().Centro.Id).FirstOrDefault();
+                    var centro = Centros.Where(x => x.Id == liquidacionesByCentro.Value.FirstOrDefault().Ficha.DatosIdentificacion.CentroTrabajo.Id).FirstOrDefault();
 
                     var detalle = new ListadoDetalleNominaDto();
                     detalle.NombreCentro = centro.ToString();
@@ -68,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // Id removed by keeping the first. The list is empty when none of the
                     // inclusion flags is set, so no concept rows are generated.
                     List<TrabajadorListadoDto> trabajadoresDistinct =
-                        trabajadores.Where(t => t.Empresa.Id == idEmpresa && t.IdCentroPrincipal == centro.Id && (IncluirNomina || IncluirPagaExtra || IncluirFiniquito || IncluirAtrasoDevengado || IncluirAtrasoCalculado || incluirbonusCalculado || incluirBonusDevengado || incluirLiquidacionCalculada || incluirLiquidacionDevengada)).GroupBy(t => t.Id).Select(t => t.First()).ToList();
+                        trabajadores.Where(t => t.Empresa.Id == idEmpresa && t.IdCentro == centro.Id && (IncluirNomina || IncluirPagaExtra || IncluirFiniquito || IncluirAtrasoDevengado || IncluirAtrasoCalculado || incluirbonusCalculado || incluirBonusDevengado || incluirLiquidacionCalculada || incluirLiquidacionDevengada)).GroupBy(t => t.Id).Select(t => t.First()).ToList();
                     //Generar el nombre de las fila en la página 1. En función del tipo de conceptos devengo o descuento
                     string[] codigosDevengos = GetCodigosConceptosDevengosDetalleNomina(trabajadoresDistinct, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, PeriodoInicial, PeriodoFinal, incluirbonusCalculado, incluirBonusDevengado, incluirLiquidacionCalculada, incluirLiquidacionDevengada);
                     // The code arrays and the description arrays come from the same filters. They
@@ -209,8 +209,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     // settlements are split by Ficha.Id and handled in ascending
                                     // id order. A settlement with a null Ficha throws at this
                                     // point.
-                                    Dictionary<int, List<Liquidacion>> liquidacionesByFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
-                                    foreach (var liquidacionesByFicha in liquidacionesByFicha)
+                                    Dictionary<int, List<Liquidacion>> liquidacionesPorFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
+                                    foreach (var liquidacionesByFicha in liquidacionesPorFicha)
                                     {
                                         // The worker is matched through Equals against the
                                         // Trabajador entity of the settlement. If no
@@ -318,8 +318,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                             if (listadoPorFichas)
                             {
-                                Dictionary<int, List<Liquidacion>> liquidacionesByFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
-                                foreach (var liquidacionesByFicha in liquidacionesByFicha)
+                                Dictionary<int, List<Liquidacion>> liquidacionesPorFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
+                                foreach (var liquidacionesByFicha in liquidacionesPorFicha)
                                 {
                                     // The rows are added to detalle, which is the object
                                     // registered under idCentroKey below.

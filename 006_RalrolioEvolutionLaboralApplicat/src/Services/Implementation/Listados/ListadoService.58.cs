@@ -24,7 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 	        // and the access throws.
 	        foreach(KeyValuePair<int, List<Atraso>> atrasosByËmpresa in dictionaryAtrasosGroupByEmpresaId.OrderBy(x=> x.Value.FirstOrDefault().Empresa.Codigo))
 	        {	        	
-	        	EmpresaLaboralListadoDto empresa = empresas.Where(x => x.Codigo == int.Parse(atrasosByËmpresa.Key.ToString())).FirstOrDefault();
+	        	EmpresaLaboralListadoDto empresa = empresas.Where(x => x.Id == atrasosByËmpresa.Key).FirstOrDefault();
 	        	
 	        	// Centres are ordered with CustomSort rather than plain string order. The
 	        	// resulting dictionary keeps that insertion order for the loop below.
@@ -32,9 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 	        	
 				foreach(KeyValuePair<string, List<Atraso>> atrasosByCentro in atrasosGroupByCentro)
 				{	
-                	// The centre key must parse as an integer, or int.Parse throws. A matching
-                	// centre must also exist, because centro is dereferenced just below.
-                	CentroListadoDto centro = Centros.Where(x => x.CodigoNºCtroTrabajo == int.Parse(atrasosByCentro.Key)).FirstOrDefault();
+                	// A matching centre must exist, because centro is dereferenced just below.
+                	CentroListadoDto centro = Centros.Where(x => x.CodigoCentro == atrasosByCentro.Key).FirstOrDefault();
                     ListadoDetalleNominaDto listaTotalAtrasos = new ListadoDetalleNominaDto();
                     listaTotalAtrasos.NombreCentro = centro.ToString();
                     listaTotalAtrasos.Periodo = PeriodoInicial.ToString("MM-yyyy") + " a " + PeriodoFinal.ToString("MM-yyyy");
@@ -254,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        ListadoTrabajadoresDetalleNominaDto total = new ListadoTrabajadoresDetalleNominaDto(descripcion, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 				                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
 				                        {
-				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
 				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
 				                        {
@@ -265,7 +264,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        }
 				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
 				                        {
-				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
 				                    }
 
@@ -282,7 +281,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
 				                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
 				                    {
-				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                    }
 				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
 				                    {
@@ -295,7 +294,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
 				                    {
 
-				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 
 				                    }
 

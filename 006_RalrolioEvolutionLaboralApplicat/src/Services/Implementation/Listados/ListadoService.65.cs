@@ -72,7 +72,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // Both codes are left-padded to three digits so differently padded codes still
                     // match, e.g. "7" and "007". Codes of three or more characters are compared as
                     // they are.
-                    var centro = Centros.Where(c => c.Codigo.PadLeft(3, '0') == finiquitosByCentro.Key.PadLeft(3, '0')).FirstOrDefault();
+                    var centro = Centros.Where(c => c.CodigoCentro.PadLeft(3, '0') == finiquitosByCentro.Key.PadLeft(3, '0')).FirstOrDefault();
                     var ListaCSEmpresa = new ListadoDetalleNominaDto();
                     ListaCSEmpresa.NombreCentro = centro.ToString();
                     ListaCSEmpresa.Periodo = PeriodoInicial.ToString("MM-yyyy") + " a " +
@@ -99,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // A worker may appear more than once in the input. Grouping by Id keeps only
                     // the first occurrence, so the concept lookups below see each worker once.
                     var filtroTrabajadoresGroupByCentro =
-                        trabajadores.Where(tr => tr.EmpresaId == empresaId && tr.CentroId == centro.Id)
+                        trabajadores.Where(tr => tr.IdEmpresa == empresaId && tr.IdCentro == centro.Id)
                                     .GroupBy(t => t.Id)
                                     .Select(t => t.First())
                                     .ToList();
@@ -356,7 +356,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
                                             var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                    .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                    .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                     .FirstOrDefault();
                                             CalcularDatosFiniquitoDetalleNomina(filaAnterior, finqutisoByFicha.Value,
                                                                  fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
@@ -371,7 +371,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
                                             var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                    .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                    .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                     .FirstOrDefault();
                                             // In hours mode the whole worker's receipts are
                                             // passed, not only this record's.
@@ -406,7 +406,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                     {
                                         var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                 .FirstOrDefault();
 
                                         CalcularDatosFiniquitoDetalleNomina(filaAnterior, finqutisoByEmpresaAndTrabajador.Value, fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
@@ -420,7 +420,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     {
 
                                         var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                 .FirstOrDefault();
                                         CalcularDatosFiniquitoDetalleNomina(filaAnterior, finqutisoByEmpresaAndTrabajador.Value, fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
                                     }

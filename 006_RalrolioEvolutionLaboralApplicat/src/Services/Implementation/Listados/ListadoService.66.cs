@@ -46,10 +46,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             #region Totales
 
             // Total bruto
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe += finiquitos.GetDevengos<ReciboFiniquito>();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetDevengos(finiquitos);
 
             // Total deduciones
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += finiquitos.GetDeducciones<ReciboFiniquito>();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetDeducciones(finiquitos);
             // Concept 400 counts only when its deduction is positive, while 410, 411 and 412 count
             // whatever their sign, so negative values there lower the total.
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += finiquitos.SelectMany(x => x.ConceptosSalariales)
@@ -104,25 +104,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             #region Coste Empresa
             
             // Seg. Social Empresa
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Seg. Social Empresa").FirstOrDefault().Importe += finiquitos.GetSegSocialEmpresa(RepositoryFactory).Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Seg. Social Empresa").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa(finiquitos, RepositoryFactory).Sum();
 
             // Coste FLC Construcción
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Coste FLC Construcción").FirstOrDefault().Importe += finiquitos.GetCosteFLCConstruccion().Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Coste FLC Construcción").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetCosteFLCConstruccion(finiquitos).Sum();
            
             // Bonif. y Reducc. de la Seg. Social
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Bonif. y Reducc. de la Seg. Social").FirstOrDefault().Importe += finiquitos.GetBonifReduccSegSocial().Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Bonif. y Reducc. de la Seg. Social").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetBonifReduccSegSocial(finiquitos).Sum();
  
             // Bonif. Garantía Juvenil
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Bonif. Garantía Juvenil").FirstOrDefault().Importe += finiquitos.GetBonifGarantiaJuvenil().Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Bonif. Garantía Juvenil").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetBonifGarantiaJuvenil(finiquitos).Sum();
 
             // Reduccion SEA
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Reduccion SEA").FirstOrDefault().Importe += finiquitos.GetReduccionSEA().Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Reduccion SEA").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetReduccionSEA(finiquitos).Sum();
 
             // Coste TC1
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Coste TC1").FirstOrDefault().Importe += finiquitos.GetCosteTC1(RepositoryFactory, false);
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Coste TC1").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetCosteTC1(finiquitos, RepositoryFactory, false);
 
             // Total Coste Empresa
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL COSTE EMPRESA").FirstOrDefault().Importe += finiquitos.GetTotalCosteEmpresa(RepositoryFactory);
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL COSTE EMPRESA").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetTotalCosteEmpresa(finiquitos, RepositoryFactory);
 
             #endregion
 

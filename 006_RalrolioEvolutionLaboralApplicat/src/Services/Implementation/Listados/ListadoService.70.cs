@@ -201,7 +201,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // The worker is found from the first payroll of the group. An empty group or a
                 // worker missing from the list gives null, and the label lines below then throw.
-                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.IdTrabajador).FirstOrDefault();
+                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.Trabajador.Id).FirstOrDefault();
                 // The record number goes into the label; a group with no payroll or a payroll with
                 // no record uses 0. The cast throws if the first payroll is not a Sueldo.
                 var numeroFicha = nominasByFicha.Value.FirstOrDefault() != null && ((Sueldo)nominasByFicha.Value.FirstOrDefault()).Ficha != null ? ((Sueldo)nominasByFicha.Value.FirstOrDefault()).Ficha.Numero : 0;
@@ -220,7 +220,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.IdTrabajador).FirstOrDefault();
+                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.Trabajador.Id).FirstOrDefault();
                 // The same labels without the record number, for example "12-name" or
                 // "12-NIF-name".
                 nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto);

@@ -372,7 +372,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Totals are inserted before empty lines are removed. The totals step receives
             // incluirNomina and imprimirSoloTotales and may return a different list than
             // cuadroListado.
-            IList<ListadoCuadroConceptosSalarialesNominaDto> nuevoListado = AnyadirTotalEmpresaCuadroConceptos(cuadroListado, periodo, tipoSecuencia, incluirNomina, imprimirSoloTotales);
+            IList<ListadoCuadroConceptosSalarialesNominaDto> nuevoListado = AnyadirTotalEmpresaCuadroConceptos(cuadroListado.ToList(), periodo, tipoSecuencia, incluirNomina, imprimirSoloTotales);
 
             // This loop also covers any total rows added by the previous step.
             foreach (var item in nuevoListado)

@@ -369,7 +369,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                             // name. It only finds the row if that row was created
                                             // with the same name format, including the record
                                             // number in per-record mode.
-                                            ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreCompleto == Nombre).FirstOrDefault();
+                                            ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreTrabajador == Nombre).FirstOrDefault();
                                             CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, finiqutisoByFicha.Value.ToList(),
                                             fechaInicio,
                                             fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
@@ -421,7 +421,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     }
                                     else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                     {
-                                        ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreCompleto == Nombre).FirstOrDefault();
+                                        ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreTrabajador == Nombre).FirstOrDefault();
                                         CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, pagasByEmpresaAndTrabajador.Value.ToList(),
                                         fechaInicio,
                                         fechaFin,
