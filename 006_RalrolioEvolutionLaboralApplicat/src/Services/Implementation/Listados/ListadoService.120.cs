@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                list = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Empresa.Id == empresa.IdEmpresaOriginal && x.FechaInicio <= fechaHasta && x.FechaFin >= fechaDesde && x.TipoLiquidacion != (int)TipoLiquidacion.Atraso).ToList();
+                list = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Empresa.Id == empresa.IdEmpresaOriginal && x.FechaInicio <= fechaHasta && x.FechaFin >= fechaDesde && x.TipoLiquidacion != TipoLiquidacionEnum.L03).ToList();
             }
 
             if (list != null)
@@ -38,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 var tramosList = list.ToList();
                 // One form is written per contribution account code; slices with a null account
                 // code still form their own group and file.
-                var tramoGrouped = tramosList.GroupBy(x => x.CCC);
+                var tramoGrouped = tramosList.GroupBy(x => x.Sueldo.NumeroAfiliacionSeguridadSocialEmpresa);
                 var tramosGroupedByTipoRecargo = tramoGrouped.ToList();
 
                 foreach (var listado in tramosGroupedByTipoRecargo)
@@ -53,15 +53,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // not in use when removed.
                     var resourceLocation = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "FPHIB.pdf");
 
-                    // This is a static iTextSharp flag, so setting it affects every PdfReader in
-                    // the process and lets the template be stamped even if it carries
-                    // owner-password restrictions.
-                    PdfReader.unethicalreading = true;
                     var reader = new PdfReader(resourceLocation);
 
                     using (var stamper = new PdfStamper(reader, new FileStream(filePdf, FileMode.Create)))
                     {
-                        stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                         var form = stamper.AcroFields;
                         var listadoTramos = listado.ToList();
                         // Every group holds at least one slice, so FirstOrDefault never returns
