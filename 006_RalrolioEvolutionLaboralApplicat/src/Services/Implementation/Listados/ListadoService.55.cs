@@ -68,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // Id removed by keeping the first. The list is empty when none of the
                     // inclusion flags is set, so no concept rows are generated.
                     List<TrabajadorListadoDto> trabajadoresDistinct =
-                        trabajadores.Where(t => t.Empresa.Id == idEmpresa && t.IdCentro == centro.Id && (IncluirNomina || IncluirPagaExtra || IncluirFiniquito || IncluirAtrasoDevengado || IncluirAtrasoCalculado || incluirbonusCalculado || incluirBonusDevengado || incluirLiquidacionCalculada || incluirLiquidacionDevengada)).GroupBy(t => t.Id).Select(t => t.First()).ToList();
+                        trabajadores.Where(t => t.IdEmpresaLaboral == idEmpresa && t.IdCentro == centro.Id && (IncluirNomina || IncluirPagaExtra || IncluirFiniquito || IncluirAtrasoDevengado || IncluirAtrasoCalculado || incluirbonusCalculado || incluirBonusDevengado || incluirLiquidacionCalculada || incluirLiquidacionDevengada)).GroupBy(t => t.Id).Select(t => t.First()).ToList();
                     //Generar el nombre de las fila en la página 1. En función del tipo de conceptos devengo o descuento
                     string[] codigosDevengos = GetCodigosConceptosDevengosDetalleNomina(trabajadoresDistinct, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, PeriodoInicial, PeriodoFinal, incluirbonusCalculado, incluirBonusDevengado, incluirLiquidacionCalculada, incluirLiquidacionDevengada);
                     // The code arrays and the description arrays come from the same filters. They

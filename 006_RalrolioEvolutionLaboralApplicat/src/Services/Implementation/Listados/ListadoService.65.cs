@@ -99,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // A worker may appear more than once in the input. Grouping by Id keeps only
                     // the first occurrence, so the concept lookups below see each worker once.
                     var filtroTrabajadoresGroupByCentro =
-                        trabajadores.Where(tr => tr.IdEmpresa == empresaId && tr.IdCentro == centro.Id)
+                        trabajadores.Where(tr => tr.IdEmpresaLaboral == empresaId && tr.IdCentro == centro.Id)
                                     .GroupBy(t => t.Id)
                                     .Select(t => t.First())
                                     .ToList();

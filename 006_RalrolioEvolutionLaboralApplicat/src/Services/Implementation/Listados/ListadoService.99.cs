@@ -78,7 +78,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 NAF = trabajadorViewModel.NAF,
                 Ccc =
                     fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.CentroTrabajo == null ||
-                    fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial == null ? String.Empty : fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General),
+                    fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial == null ? String.Empty : fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(Domain.Entities.Empresas.TipoCuentaCotizacionEnum.General),
                 Regimen =
                     fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.CentroTrabajo == null ||
                     fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial == null ||
