@@ -51,11 +51,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // or left on or after periodoInicial, the start of the whole range, not the month
                 // being built. So it is still queried in months after it left, and those rows only
                 // appear if some count is nonzero.
-                List<Empresa> listEmpresas = RepositoryFactory.GetAll<EmpresaLaboral>()
+                var listEmpresas = RepositoryFactory.GetAll<EmpresaLaboral>()
                     .Where(x => (!x.FechaBaja.HasValue || (x.FechaBaja.HasValue && x.FechaBaja >= periodoInicial)))
                     .Select(x => x.Empresa).ToList();
 
-                foreach (Empresa empresa in listEmpresas) {
+                foreach (var empresa in listEmpresas) {
                     DateTime periodoFecha = new DateTime(anyo, mes, 1).StartOfDay();
 
                     GestionDespachoDto gestionDespachoDto = new GestionDespachoDto();
@@ -122,16 +122,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 listTemp = listTemp.Where(delegate (DeudaBase deuda) {
                     if (deuda is Anticipo) {
                         // Advances are kept only when they fall inside the month. With imprimirNif
-                        // set, both PeriodoInicio and PeriodoFin must lie within the month, so an
+                        // set, both FechaInicio and FechaFin must lie within the month, so an
                         // advance spanning two months is dropped. Without it, only the grant date
                         // is tested.
-                        return ((imprimirNif && deuda.PeriodoInicio >= periodoInicial && deuda.PeriodoInicio <= periodoFinal && deuda.PeriodoFin >= periodoInicial && deuda.PeriodoFin <= periodoFinal) ||
+                        return ((imprimirNif && deuda.FechaInicio >= periodoInicial && deuda.FechaInicio <= periodoFinal && deuda.FechaFin >= periodoInicial && deuda.FechaFin <= periodoFinal) ||
                                     (!imprimirNif && deuda.FechaConcesion >= periodoInicial && deuda.FechaConcesion <= periodoFinal));
                     } else if (deuda is Embargo) {
                         // Garnishments follow the same two rules as advances, except that without
                         // imprimirNif the date tested is FechaPago6Meses instead of
                         // FechaConcesion.
-                        return ((imprimirNif && deuda.PeriodoInicio >= periodoInicial && deuda.PeriodoInicio <= periodoFinal && deuda.PeriodoFin >= periodoInicial && deuda.PeriodoFin <= periodoFinal) ||
+                        return ((imprimirNif && deuda.FechaInicio >= periodoInicial && deuda.FechaInicio <= periodoFinal && deuda.FechaFin >= periodoInicial && deuda.FechaFin <= periodoFinal) ||
                                     (!imprimirNif && ((Embargo)deuda).FechaPago6Meses >= periodoInicial && ((Embargo)deuda).FechaPago6Meses <= periodoFinal));
                     } else if (deuda is Prestamo) {
                         // Loans ignore imprimirNif and are kept only when the grant date falls
