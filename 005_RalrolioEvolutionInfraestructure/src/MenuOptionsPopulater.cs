@@ -3,6 +3,7 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using Ralrolio.Core.Infraestructure.CrossCuting.Messages;
 using Ralrolio.Core.Infraestructure.CrossCutting.Modules;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
+using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -12,7 +13,7 @@ using System.Linq.Expressions;
 
 namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
 {
-    internal class MenuOptionsPopulater : IMenuOptionsPopulater
+    internal class MenuOptionsPopulater : IMenuOptionsPopulater, IPopulater
     {
         public void Populate<TContext>(TContext context) where TContext : DbContext
         {

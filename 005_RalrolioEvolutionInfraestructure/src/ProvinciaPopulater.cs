@@ -5,7 +5,6 @@ using System.ComponentModel.Design;
 using System.Data.Entity;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
-using Ralrolio.Core.Domain.Populaters;
 using Ralrolio.Evolution.Domain.Factories.Maestros;
 
 using Ralrolio.Evolution.Domain.Entities.Maestros;

@@ -19,7 +19,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
             }
             PublisherInicioViewMessage.Send("Rellenando usuarios ...");
 
-            RalrolioUser user2 = RalrolioUserFactory.CreateUser(null)
+            RalrolioUser user2 = RalrolioUserFactory.CreateUser()
                 .WithIdioma("es-ES")
                 .WithTema("DXStyle")
                 .WithHashedPassword("<HASHED_PASSWORD_USER02>")
@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
             // First throws if no role is named exactly "Admin", so this depends on the names
             // RolePopulater uses.
             user2.AssignRole(context.Set<RalrolioRole>().First(x => x.Name == "Admin"));
-            RalrolioUser user3 = RalrolioUserFactory.CreateUser(null)
+            RalrolioUser user3 = RalrolioUserFactory.CreateUser()
                 .WithIdioma("es-ES")
                 .WithTema("DXStyle")
                 .WithHashedPassword("<HASHED_PASSWORD_USER03>")

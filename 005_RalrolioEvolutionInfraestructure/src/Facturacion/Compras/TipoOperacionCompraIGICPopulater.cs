@@ -1,9 +1,7 @@
 using System.Data.Entity;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
-using Ralrolio.Core.Resources.Resx;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Domain.Entities.Facturacion.Compras;
-using Ralrolio.Evolution.Resources.Resx;
 
 namespace Ralrolio.Evolution.Infraestructure.Data.Populaters.Facturacion.Compras
 {
