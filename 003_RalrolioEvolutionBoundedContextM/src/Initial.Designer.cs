@@ -4,7 +4,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations {
     using System.Data.Entity.Migrations.Infrastructure;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
     public sealed partial class Initial : IMigrationMetadata {
         private readonly ResourceManager Resources = new ResourceManager(typeof(Initial));
         

@@ -4,7 +4,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
     using System.Data.Entity.Migrations;
     using System.Data.Entity.Migrations.Infrastructure;
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("EntityFramework.Migrations", "6.1.2-31219")]
     public sealed partial class Version_1_0_30 : DbMigration, IMigrationMetadata
     {
         public override void Up()
@@ -391,13 +390,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             AddColumn("dbo.AcumuladoIRPFs", "AtrasosActualDescuentoSegSocial", c => c.Decimal(precision: 18, scale: 4));
             AddColumn("dbo.DatosAfiliacions", "CoeficienteTiempoParcialInicial", c => c.Int(nullable: false));
             DropColumn("dbo.MovimientoAfiliacions", "Ficha_Id");
-        }
-        
-        public override void Down()
-        {
-            AddColumn("dbo.MovimientoAfiliacions", "Ficha_Id", c => c.Int());
-            DropColumn("dbo.DatosAfiliacions", "CoeficienteTiempoParcialInicial");
-            DropColumn("dbo.AcumuladoIRPFs", "AtrasosActualDescuentoSegSocial");
         }
     }
 }

@@ -3,7 +3,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
     using System.CodeDom.Compiler;
     using System.Data.Entity.Migrations;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
     public sealed partial class Version_1_0_30 : DbMigration, System.Data.Entity.Migrations.Infrastructure.IMigrationMetadata
     {
         private readonly System.Resources.ResourceManager Resources = new System.Resources.ResourceManager(typeof(Version_1_0_30));

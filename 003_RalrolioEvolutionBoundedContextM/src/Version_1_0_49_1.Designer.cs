@@ -5,7 +5,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
     using System.Data.Entity.Migrations.Infrastructure;
     using System.Resources;
     
-    [GeneratedCode("EntityFramework.Migrations", "6.1.2-31219")]
     public sealed partial class Version_1_0_49_1 : IMigrationMetadata
     {
         private readonly ResourceManager Resources = new ResourceManager(typeof(Version_1_0_49_1));

@@ -21,7 +21,7 @@ namespace Ralrolio.Evolution.BoundedContext.Utilities
         /// GO is a batch separator for client tools, not T-SQL, so this script must be run by a
         /// tool that splits on GO.
         /// </summary>
-        public static string DropIfExistAndCreateForeignKey(string table, string column, string foreignKeyName, string foreignTable, string foreignColumn, bool deleteCascade)
+        public static string DropIfExistAndCreateForeignKey(string table, string column, string foreignKeyName, string foreignTable, string foreignColumn, bool deleteCascade = false)
         {
              return
              @"BEGIN TRAN t1
