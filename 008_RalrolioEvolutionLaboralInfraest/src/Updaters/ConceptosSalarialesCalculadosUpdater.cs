@@ -1,13 +1,9 @@
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Evolution.Infraestructure.Data.Repositories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.Repositories.Seleccion;
 using System;
 using System.Linq;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.Entity;
-using Ralrolio.Evolution.Laboral.Domain.Expecificators.Maestros;
 using System.Collections.Generic;
 using System.Data.Entity.SqlServer;
 using Ralrolio.Core.Application;

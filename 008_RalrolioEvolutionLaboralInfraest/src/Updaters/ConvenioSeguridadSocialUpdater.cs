@@ -1,7 +1,5 @@
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.FormacionBonificada;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.SQLServer;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,7 +1,6 @@
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 {
     using Ralrolio.Core.Domain.Entities;
-    using Ralrolio.Core.Domain.Entities.Maestros;
     using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
     using Ralrolio.Core.Infraestructure.Data.Populaters;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;

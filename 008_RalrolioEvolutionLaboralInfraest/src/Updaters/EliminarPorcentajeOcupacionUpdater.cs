@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.Seeds;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 {

@@ -1,8 +1,6 @@
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 {
-    using Ralrolio.Core.Domain.Entities.Maestros;
     using Ralrolio.Core.Infraestructure.Data.Populaters;
-    using Ralrolio.Evolution.Infraestructure.Data.Utils;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using EntityFramework.Utilities.Seeder;
     using System;

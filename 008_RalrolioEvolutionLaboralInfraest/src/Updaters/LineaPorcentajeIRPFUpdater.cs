@@ -1,4 +1,3 @@
-using Ralrolio.Core.Domain.Exceptions.Models;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;

@@ -1,7 +1,6 @@
 using Ralrolio.Core.Infraestructure.Data.Populaters;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using System;
-using Ralrolio.Core.Application.Repositories;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application;

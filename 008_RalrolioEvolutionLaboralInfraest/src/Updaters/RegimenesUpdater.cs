@@ -9,7 +9,6 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;    
     using System.Data;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Validations;
     using System.Linq.Expressions;    
 
     /// <summary>

@@ -1,11 +1,8 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using Ralrolio.Core.Infraestructure.Data.Entities;
-using Ralrolio.Core.Infraestructure.Data.Extensions;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
-using Ralrolio.Evolution.Domain.Entities.General.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using System.Data.Entity;
