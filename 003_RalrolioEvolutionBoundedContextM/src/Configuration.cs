@@ -58,6 +58,14 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         }
         
         /// <summary>
+        /// The seed of a database created from the model rather than by the migrations.
+        /// </summary>
+        internal void SeedCreatedDatabase(RalrolioUnitOfWork context)
+        {
+            Seed(context);
+        }
+
+        /// <summary>
         /// When seeders is null, it discovers them and runs RequiredData first, so this can be
         /// called without going through Seed.
         /// </summary>

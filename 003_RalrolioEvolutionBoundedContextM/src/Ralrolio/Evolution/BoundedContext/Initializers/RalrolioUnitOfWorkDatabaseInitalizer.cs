@@ -17,6 +17,13 @@ namespace Ralrolio.Evolution.BoundedContext.Initializers
 
         public override void InitializeDatabase ( RalrolioUnitOfWork context )
         {
+            // The migrations carry SQL Server's SQL: on another server the setting
+            // DatabaseInitializer "Model" creates the schema from the current model instead.
+            if ( ConfigurationManager.AppSettings [ "DatabaseInitializer" ] == RalrolioUnitOfWorkModelDatabaseInitializer.Setting )
+            {
+                new RalrolioUnitOfWorkModelDatabaseInitializer ().InitializeDatabase ( context );
+                return;
+            }
             #region poblamiento
             string modoPoblamiento = ConfigurationManager.AppSettings [ "PopulationMode" ];
             // In Update mode an existing database is dropped and rebuilt from the migrations
