@@ -1,6 +1,5 @@
 #region Using
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
-using Ralrolio.Evolution.BoundedContext.Migrations;
 using System.Configuration;
 #endregion
 
@@ -26,7 +25,7 @@ namespace Ralrolio.Evolution.BoundedContext.Initializers
                 context.Database.Delete ();
             }
 
-            var configuration = new Configuration ();
+            var configuration = new Ralrolio.Evolution.BoundedContext.Migrations.Configuration ();
             if ( context.Database.Exists () )
             {
                 configuration.NewMethod ( context , null );
