@@ -6,29 +6,18 @@ using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Specification;
-using Ralrolio.Core.Infraestructure.Reports;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Application.Dto.Common;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Dto.Mensajeria;
-using Ralrolio.Evolution.Application.Dto.Parametros;
-using Ralrolio.Evolution.Domain.Entities.Common;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Parametros;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Mensajeria;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Seguridad;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using FileHelpers;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Parametros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Reports;
 using DevExpress.XtraReports.UI;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -81,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             string result = "D";
 
             if (naturaleza == NaturalezaEnum.Dineraria) result = "D";
-            else if (naturaleza == NaturalezaEnum.Especie) result = "E";
+            else if (naturaleza == NaturalezaEnum.EnEspecie) result = "E";
 
             return result;
         }

@@ -5,14 +5,10 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Ralrolio.Core.Application.Helpers;
-using Ralrolio.Core.Application.Result;
-using Ralrolio.Core.Application.Services;
-using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
-using Ralrolio.Evolution.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Application.Exceptions.Declaraciones;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
@@ -249,13 +245,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // This is a static iTextSharp flag, so it stays set for every PdfReader in the
                 // process. It is needed so that templates with owner-password restrictions can
                 // still be stamped.
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
 
                 PdfReader pdfReader = new PdfReader(pdfTemplate);
 
                 using (PdfStamper pdfStamper = new PdfStamper(pdfReader, new FileStream(archivo, FileMode.Create)))
                 {
-                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     AcroFields pdfFormFields = pdfStamper.AcroFields;
 
@@ -379,13 +375,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", miTemplate);
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             PdfReader pdfReader = new PdfReader(pdfTemplate);
 
             using (PdfStamper pdfStamper = new PdfStamper(pdfReader, new FileStream(archivo, FileMode.Create)))
             {
-                pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 AcroFields pdfFormFields = pdfStamper.AcroFields;
 

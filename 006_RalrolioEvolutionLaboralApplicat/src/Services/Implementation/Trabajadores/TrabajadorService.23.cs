@@ -1,53 +1,23 @@
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Infraestructure.CrossCutting.Log;
 using Ralrolio.Evolution.Application.Services.Interfaces;
-using Ralrolio.Evolution.Laboral.Application.Dto.Documentacion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.RegistroDocumental;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Certificados;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Documentacion;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.RegistroDocumental;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Reports.Documentos;
-using Ralrolio.Evolution.Reports.Documentos.Afiliacion;
-using Ralrolio.Evolution.Reports.Excel;
-using Ralrolio.Evolution.Reports.Icaro;
-using Ralrolio.Evolution.Reports.Statistcs;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Evolution.Domain.Entities.Certificados;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Importaciones;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.ConfiguracionesMasivas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Vacaciones;
-using Ralrolio.Evolution.Domain.Entities.Core;
-using Ralrolio.Evolution.Application.Services.Interfaces.Core;
-using Ralrolio.Core.Infraestructure.Services;
-using Ralrolio.Evolution.Domain.Enums;
-using Ralrolio.Evolution.Laboral.Domain.Entities.EPA;
-using Ralrolio.Evolution.Laboral.Domain.Entities.EnlacesExternos;
-using Ralrolio.Evolution.Laboral.Application.Dto.EnlacesExternos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Registros;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Variaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.SistemaNotificaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.SistemaNotificaciones;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Application.Dto.Base;
 
@@ -116,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                     {
                                         if (variacion.Mes == periodo.Month &&
                                             variacion.Anyo == periodo.Year &&
-                                            variacion.Tipo == TipoDiaYHoraEnum.ERE)
+                                            variacion.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo)
                                         {
                                             esERE = true;
                                             break;
@@ -217,7 +187,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                 // Only partial ERE days (0 < Cantidad < 100) feed the hour budget;
                                 // full-suspension days are classified directly later and are not
                                 // converted into equivalents.
-                                var dias = vdiu.Where(x => x.Tipo == TipoDiaYHoraEnum.ERE).SelectMany(v => v.Dias).Where(x => x.Cantidad < 100 && x.Cantidad > 0).ToList();
+                                var dias = vdiu.Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).SelectMany(v => v.Dias).Where(x => x.Cantidad < 100 && x.Cantidad > 0).ToList();
                                 var diasNoAcreditacion = vdiu.Where(x => x.Tipo == TipoDiaYHoraEnum.ATEC_IT).SelectMany(v => v.Dias).ToList();
 
                                 // Falls back to 1 hour so the division into whole days never
@@ -301,7 +271,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                             case TipoDiaYHoraEnum.AccidenteNoLaboral:
                                                                 codigoActividad = CodigoActividadEnum.Regulacion;
                                                                 break;
-                                                            case TipoDiaYHoraEnum.ERE:
+                                                            case TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo:
                                                                 // A dossier starting on or after 1 July 2020, or the
                                                                 // convertirReduccionASuspension flag, switches
                                                                 // partial reductions from per-day Regulacion to
@@ -348,14 +318,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                                     codigoActividad = CodigoActividadEnum.Regulacion;
                                                                 break;
                                                             case TipoDiaYHoraEnum.AtencionFamiliar:
-                                                            case TipoDiaYHoraEnum.PermisoRetribuido:
+                                                            case TipoDiaYHoraEnum.DiasPermisoRetribuido:
                                                                 codigoActividad = CodigoActividadEnum.Trabajado;
                                                                 break;
                                                             case TipoDiaYHoraEnum.Vacacion:
                                                             case TipoDiaYHoraEnum.CesacionActividad:
                                                             case TipoDiaYHoraEnum.Huelga:
-                                                            case TipoDiaYHoraEnum.PermisoNoRetribuido:
-                                                            case TipoDiaYHoraEnum.Sancion:
+                                                            case TipoDiaYHoraEnum.DiasPermisoNoRetribuido:
+                                                            case TipoDiaYHoraEnum.DiasSancion:
                                                             case TipoDiaYHoraEnum.Excedencia:
                                                             case TipoDiaYHoraEnum.CierrePatronal:
                                                                 codigoActividad = CodigoActividadEnum.Inactividad;
