@@ -6,6 +6,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Facturacion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;

@@ -14,6 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+    using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
     using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;

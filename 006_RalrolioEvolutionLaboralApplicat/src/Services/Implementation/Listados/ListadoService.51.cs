@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;

@@ -8,6 +8,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Clientes;
 using Ralrolio.Evolution.Application.Dto.Listados;
 using Ralrolio.Evolution.Application.Services.Interfaces.Clientes;
+using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;

@@ -129,7 +129,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         /// </summary>
         public IList<TrabajadorListadoDto> GetTrabajadoresProfesionales(IList<EmpresaLaboralListadoDto> empresasLaborales, DateTime SelectedFechaInicio, DateTime SelectedFechaFin)
         {
-            var idsEmpresas = empresasLaborales.Select(GetIdEmpresaOriginal).ToList();
+            var idsEmpresas = empresasLaborales.Select(x => x.IdEmpresaOriginal).ToList();
             var facturas = RepositoryFactory.GetAll<FacturaProfesional>()
                 .Where(x => idsEmpresas.Contains(x.Empresa.Id) && x.FechaLiquidacion >= SelectedFechaInicio && x.FechaLiquidacion <= SelectedFechaFin)
                 .ToList();
