@@ -53,7 +53,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
                 embargoDto.Descripcion,
                 embargoDto.DNI,
                 embargoDto.Expediente,
-                embargoDto.DescontarPagaExtra);
+                embargoDto.DescontarPagaExtra,
+                // The garnishment screen holds no remittance references (diets, salaries).
+                null,
+                null);
 
 
             return factory;

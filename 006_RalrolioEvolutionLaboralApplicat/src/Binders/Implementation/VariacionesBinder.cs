@@ -87,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
         /// Calls Create for new DTOs and Get for stored ones. Throws when no binder accepts the DTO
         /// type.
         /// </summary>
-        internal Domain.Entities.Trabajadores.Variaciones.VariacionBase GetVariacionFromDto(Application.Dto.Trabajadores.Variaciones.VariacionBaseDto dto)
+        public Domain.Entities.Trabajadores.Variaciones.VariacionBase GetVariacionFromDto(Application.Dto.Trabajadores.Variaciones.VariacionBaseDto dto)
         {
             if (dto == null)
             {

@@ -1,5 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
+using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas

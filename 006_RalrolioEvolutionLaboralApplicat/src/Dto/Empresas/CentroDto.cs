@@ -6,10 +6,11 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Application.Dto.Bancos;
-using Ralrolio.Evolution.Application.Dto.Clientes;
+using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 {

@@ -193,7 +193,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
         { 
             get
             {
-                return tipoDiasVacaciones == TipoDiasVacaciones.Laborables;
+                return tipoDiasVacaciones == TipoDiasVacaciones.DiasLaborables;
             }
         }
         public DateTime? FechaTopeDisfruteVacaciones 
@@ -407,7 +407,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
             // Math.Round on decimal rounds half to even, so 30 / 1.4 = 21.43 gives 21, and 22.5
             // gives 22. With Laborables, or a coefficient of 0 or less, the days are used as
             // entered.
-            if (tipoDiasVacaciones == TipoDiasVacaciones.Naturales && coeficiente > 0)
+            if (tipoDiasVacaciones == TipoDiasVacaciones.DiasNaturales && coeficiente > 0)
                 diasVacacions = Convert.ToInt32(Math.Round(((decimal)DiasVacaciones / coeficiente), 0));
             
 

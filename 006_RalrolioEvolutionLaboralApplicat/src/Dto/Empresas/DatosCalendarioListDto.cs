@@ -128,7 +128,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 
         public override string ToString()
         {
-            return "{0} - {1}".Format(Calendario, Ejercicio);
+            return string.Format("{0} - {1}", Calendario, Ejercicio);
         }
 
         #endregion

@@ -1,6 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Bancos;
-using Ralrolio.Evolution.Application.Dto.Clientes;
+using Ralrolio.Evolution.Application.Dto;
 using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados

@@ -169,7 +169,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
                         trabajador.Valor = concepto.Valor;
                         // Each row adds only to the bucket that matches its TipoConcepto. A row of
                         // any other type adds nothing to these three sums.
-                        trabajador.SalarioBase += concepto.TipoConcepto == TipoConceptoRegistroRetributivoEnum.SalarioBase ? concepto.Retribucion : 0;
+                        trabajador.SalarioBase += concepto.TipoConcepto == TipoConceptoRegistroRetributivoEnum.Salario ? concepto.Retribucion : 0;
                         trabajador.ComplementoSalarial += concepto.TipoConcepto == TipoConceptoRegistroRetributivoEnum.ComplementoSalarial ? concepto.Retribucion : 0;
                         trabajador.ComplementoNoSalarial += concepto.TipoConcepto == TipoConceptoRegistroRetributivoEnum.ComplementoNoSalarial ? concepto.Retribucion : 0;
                         // The overtime bases are added up for every row, whatever its concept

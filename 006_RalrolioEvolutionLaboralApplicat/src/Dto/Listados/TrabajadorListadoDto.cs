@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados {
@@ -753,5 +754,32 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados {
       var dto = (TrabajadorListadoDto)obj;
       return new CustomSort().Compare(CodigoTrabajador, dto.CodigoTrabajador);
     }
+
+    /// <summary>
+    /// Remittance row: the amounts paid by kind (the row's Importe is their sum, set by the
+    /// remittance service), the garnishment references, and how and to whom it is paid.
+    /// </summary>
+    public decimal ImporteNominas { get; set; }
+    public decimal ImportePagasExtra { get; set; }
+    public decimal ImporteFiniquitosLiquidacion { get; set; }
+    public decimal ImporteFiniquitosNomina { get; set; }
+    public decimal ImporteAnticipos { get; set; }
+    public decimal ImporteBonus { get; set; }
+    public decimal ImporteAtrasos { get; set; }
+    public decimal ImporteEmbargos { get; set; }
+    public decimal ImporteEmbargosDietas { get; set; }
+    public decimal ImporteEmbargosSalarios { get; set; }
+    public string ReferenciaEmbargo { get; set; }
+    public string ReferenciaDietas { get; set; }
+    public string ReferenciaSueldos { get; set; }
+    public string ConceptoRemesa { get; set; }
+    public MetodoPagoEnum MetodoPago { get; set; }
+    public string MetodoPagoCabecera { get; set; }
+    public string MetodoPagoLinea { get; set; }
+    public CuentaBancoDto CuentaPagoRemesaDto { get; set; }
+    public string Titular { get; set; }
+    public string NumeroTarjeta { get; set; }
+    public string Token { get; set; }
+    public DateTime? FechaCaducidadTarjeta { get; set; }
   }
 }

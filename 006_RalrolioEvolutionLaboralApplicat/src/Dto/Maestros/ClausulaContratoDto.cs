@@ -79,5 +79,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         {
             return string.Format("{0} - {1}", Numero, Titulo);
         }
+
+        /// <summary>
+        /// A new DTO with the same values, identity included, and no change handlers.
+        /// </summary>
+        public ClausulaContratoDto Clone()
+        {
+            return new ClausulaContratoDto
+            {
+                Id = Id,
+                Numero = Numero,
+                Titulo = Titulo,
+                Descripcion = Descripcion,
+                IsApplied = IsApplied,
+                EsMaestra = EsMaestra
+            };
+        }
     }
 }

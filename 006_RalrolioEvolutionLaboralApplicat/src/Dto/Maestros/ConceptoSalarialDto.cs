@@ -16,9 +16,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
     using Core.Domain.Entities;
     using Core.Infraestructure.Utils;
     using Ralrolio.Evolution.Application.Dto.Maestros;
-    using Evolution.Domain.Maestros;
-    using Evolution.Domain.Maestros.Conceptos;
-    using Evolution.Domain.Maestros.Nominas;
     using Core.Presentation.Helpers;
 
     #endregion

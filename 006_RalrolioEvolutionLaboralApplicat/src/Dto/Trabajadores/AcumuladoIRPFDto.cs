@@ -170,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         /// </summary>
         public decimal? TotalPercepcionesDinerarias {
             get {
-                return (Retribuciones.Safe() + PagasExtraPercepcionesDinerarias.Safe() + ILTPercepcionesDinerarias.Safe() + AtrasosActualPercepcionesDinerarias.Safe() + AtrasosAnterior_1PercepcionesDinerarias.Safe() + AtrasosAnterior_2PercepcionesDinerarias.Safe() + AtrasosAnterior_3PercepcionesDinerarias.Safe()).SafeEmpty();
+                return ((decimal?)(Retribuciones.Safe() + PagasExtraPercepcionesDinerarias.Safe() + ILTPercepcionesDinerarias.Safe() + AtrasosActualPercepcionesDinerarias.Safe() + AtrasosAnterior_1PercepcionesDinerarias.Safe() + AtrasosAnterior_2PercepcionesDinerarias.Safe() + AtrasosAnterior_3PercepcionesDinerarias.Safe())).SafeEmpty();
             }
             // The assigned value is discarded. Assigning anything only raises the change
             // notification, which makes the screen reread the sum.
@@ -186,7 +186,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         {
             get
             {
-                return (Retenciones.Safe() + PagasExtraRetencionesDinerarias.Safe() + ILTRetencionesDinerarias.Safe() + AtrasosActualRetencionesDinerarias.Safe() + AtrasosAnterior_1RetencionesDinerarias.Safe() + AtrasosAnterior_2RetencionesDinerarias.Safe() + AtrasosAnterior_3RetencionesDinerarias.Safe()).SafeEmpty();
+                return ((decimal?)(Retenciones.Safe() + PagasExtraRetencionesDinerarias.Safe() + ILTRetencionesDinerarias.Safe() + AtrasosActualRetencionesDinerarias.Safe() + AtrasosAnterior_1RetencionesDinerarias.Safe() + AtrasosAnterior_2RetencionesDinerarias.Safe() + AtrasosAnterior_3RetencionesDinerarias.Safe())).SafeEmpty();
             }
             set
             {
@@ -203,7 +203,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         {
             get
             {
-                return (ValoracionEnEspecie.Safe() + ILTValoracionPercepcionesEnEspecie.Safe() + AtrasosActualValoracionEnEspecie.Safe() + AtrasosAnterior_1ValoracionEnEspecie.Safe() + AtrasosAnterior_2ValoracionEnEspecie.Safe() + AtrasosAnterior_3ValoracionEnEspecie.Safe()).SafeEmpty();
+                return ((decimal?)(ValoracionEnEspecie.Safe() + ILTValoracionPercepcionesEnEspecie.Safe() + AtrasosActualValoracionEnEspecie.Safe() + AtrasosAnterior_1ValoracionEnEspecie.Safe() + AtrasosAnterior_2ValoracionEnEspecie.Safe() + AtrasosAnterior_3ValoracionEnEspecie.Safe())).SafeEmpty();
             }
             set
             {
@@ -219,7 +219,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         {
             get
             {
-                return (IngresoACuentaEnEspecie.Safe() + ILTIngresosACuenta.Safe() + AtrasosActualIngresoACuenta.Safe() + AtrasosAnterior_1IngresoACuenta.Safe() + AtrasosAnterior_2IngresoACuenta.Safe() + AtrasosAnterior_3IngresoACuenta.Safe()).SafeEmpty();
+                return ((decimal?)(IngresoACuentaEnEspecie.Safe() + ILTIngresosACuenta.Safe() + AtrasosActualIngresoACuenta.Safe() + AtrasosAnterior_1IngresoACuenta.Safe() + AtrasosAnterior_2IngresoACuenta.Safe() + AtrasosAnterior_3IngresoACuenta.Safe())).SafeEmpty();
             }
             set
             {
@@ -235,7 +235,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         {
             get
             {
-                return (IngresoRepercutidoEnEspecie.Safe() + ILTIngresosACuentaRepercutidos.Safe()).SafeEmpty();
+                return ((decimal?)(IngresoRepercutidoEnEspecie.Safe() + ILTIngresosACuentaRepercutidos.Safe())).SafeEmpty();
             }
             set
             {
@@ -252,7 +252,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         {
             get
             {
-                return (DescuentosSeguridadSocial.Safe() + AtrasosActualDescuentoSegSocial.Safe() + atrasosAnterior_1DescuentoSegSocial.Safe() + atrasosAnterior_2DescuentoSegSocial.Safe() + atrasosAnterior_3DescuentoSegSocial.Safe()).SafeEmpty();
+                return ((decimal?)(DescuentosSeguridadSocial.Safe() + AtrasosActualDescuentoSegSocial.Safe() + atrasosAnterior_1DescuentoSegSocial.Safe() + atrasosAnterior_2DescuentoSegSocial.Safe() + atrasosAnterior_3DescuentoSegSocial.Safe())).SafeEmpty();
             }
             set
             {

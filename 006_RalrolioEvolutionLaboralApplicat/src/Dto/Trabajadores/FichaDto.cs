@@ -7,7 +7,7 @@ using System.Windows;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Evolution.Application.Dto.Clientes;
+using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;

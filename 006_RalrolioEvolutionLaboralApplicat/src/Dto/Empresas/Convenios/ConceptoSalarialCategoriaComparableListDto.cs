@@ -6,7 +6,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using FluentValidation.Attributes;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios {

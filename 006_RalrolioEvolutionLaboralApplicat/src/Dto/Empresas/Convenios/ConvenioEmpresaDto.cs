@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         {
             if (e.Action == NotifyCollectionChangedAction.Remove)
             {
-                HasChanges = true;
+                SetHasChanges(true);
             }
         }
 

@@ -139,7 +139,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
 
         public override string ToString()
         {
-            return "{0} - {1} - {2}".Format(TipoGarantiaSituacion, TipoImporte, NumeroItPrimerTramoGarantizado);
+            return string.Format("{0} - {1} - {2}", TipoGarantiaSituacion, TipoImporte, NumeroItPrimerTramoGarantizado);
         }
 
         /// <summary>

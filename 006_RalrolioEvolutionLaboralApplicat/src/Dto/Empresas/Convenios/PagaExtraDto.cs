@@ -257,7 +257,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         { 
             get 
             {
-                var isDescuentaPorPorcentajeInformado = TipoDescuentoIt == TipoDescuentoIt.DescuentaPorcentajeInformado;
+                var isDescuentaPorPorcentajeInformado = TipoDescuentoIt == TipoDescuentoIt.DescuentaPorPorcentajeInformado;
                 // Reading this property has a side effect. Whenever the IT discount type is not
                 // DescuentaPorcentajeInformado, the stored percentage is cleared to null.
                 if(!isDescuentaPorPorcentajeInformado) PorcentajeDescuentoIT = null;

@@ -38,6 +38,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE
         /// </summary>
         [System.ComponentModel.Description("Periodo de observación")]
         [Core.Infraestructure.Utils.DataAnnotations.Value("5")]
-        PeriodoObservacion
+        PeriodoObservacion,
+
+        /// <summary>
+        /// En blanco: contingencia no informada
+        /// </summary>
+        [System.ComponentModel.Description("No informada")]
+        [Core.Infraestructure.Utils.DataAnnotations.Value("")]
+        NULL
     }
 }

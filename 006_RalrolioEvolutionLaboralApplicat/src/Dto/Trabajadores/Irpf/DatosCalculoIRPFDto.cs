@@ -221,6 +221,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
         protected DatosCalculoIRPFDto datosCalculoAnterior { get; set; }
 
+        /// <summary>
+        /// RENCEME: rendimientos obtenidos en Ceuta o Melilla.
+        /// </summary>
+        protected virtual void SetRENCEME(FichaDto ficha)
+        {
+            RENCEME = ficha.DatosIrpf.RendimientosCeutaMelilla;
+        }
+
         public virtual void CargaTrabajador(
             TrabajadorDto trabajador,
             FichaDto ficha,
@@ -429,7 +437,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             RETRIB = datosParaCalculoIRPF.Retribuciones;
             COTIZACIONES = datosParaCalculoIRPF.Cotizaciones;
             PRESVIV = datosParaCalculoIRPF.PrestamoViviendaHabitual;
-            RENCEME = ficha.DatosIrpf.RendimientosCeutaMelilla;
+            SetRENCEME(ficha);
 
             // Regularización
             REGULARIZACION = datosParaCalculoIRPF.RetribucionesAnteriores > 0 && CausasRegularizacion != null && CausasRegularizacion.Where(c => c.IsApplied).Count() > 0;

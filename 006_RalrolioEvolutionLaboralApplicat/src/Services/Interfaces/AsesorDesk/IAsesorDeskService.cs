@@ -4,7 +4,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
@@ -118,5 +117,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk
         /// Writes back the variable salary-item changes read from the portal for the given period.
         /// </summary>
         void SaveVariacionesConceptosSalariales(IList<TrabajadorVariacionConceptoSalarialAsesorDeskDto> trabajadoresWithConceptosVariables, DateTime periodo);
+
+        bool CanUpDocumentoLaboral(string cifEmpresa, bool enviarPorPortalAsesor);
+
+        bool IsActivaEmpresaPortalAsesor(string cifEmpresa);
     }
 }

@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.Asientos;
+using Ralrolio.Evolution.Domain.Entities.Asientos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables
 {
@@ -33,5 +34,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosCon
         /// </summary>
         IList<int> GenerarFicheroAsientos(string ruta, IList<HistoricoAsientoContableDto> historico,
                                               bool IncluirAtrasoCalculado, bool IncluirFiniquito, bool IncluirNomina, bool IncluirPagaExtra);
+
+        IList<string> CentrosSinActividadEconomica(IList<EmpresaEnlaceContableDto> parametrizaciones);
+
+        IList<string> CentrosSinActividadEconomicaHistorico(IList<HistoricoAsientoContableDto> empresas);
+
+        DatosFicheroAsientoContableDto GenerarDatosFicheroAsientos(IList<Ralrolio.Evolution.Application.Dto.Asientos.HistoricoAsientoContableDto> historico, bool IncluirAtrasoCalculado, bool IncluirFiniquito, bool IncluirNomina, bool IncluirPagaExtra);
+
+        IList<PlantillaEnlaceContableListDto> GetAllDisenyosListDto();
+
+        string GetExtensionFicheroEnlaceContable(TipoEnlaceContableEnum tipo);
+
+        IList<TipoEnlaceContableEnum> GetTiposEnlaceContables(IList<HistoricoAsientoContableDto> historico, IList<EmpresaEnlaceContable> empresasEnlaceContable = null);
     }
 }

@@ -3,6 +3,7 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.Asientos;
 using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Core.Application.Dto.Base;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables
 {
@@ -16,5 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosCon
         /// its current description is not reported as a duplicate.
         /// </summary>
         bool ExisteMismaDescripcionPlantilla(int id, string descripcion);
+
+        void SetDisenyoContableEstandar(BaseDto dto);
     }
 }

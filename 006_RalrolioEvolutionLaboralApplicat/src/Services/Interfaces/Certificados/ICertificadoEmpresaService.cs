@@ -8,8 +8,11 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
+using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
 using System;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados
 {
@@ -66,5 +69,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificado
         void GenerarProcedimientoEREXml(ProcedimientoEREDto procedimientoERE, string ruta);
         HORAS LeerEsquemaHorasComplementarias(string rutaFicheroRecibido);
         void GenerarExcelTrabajadoresERTEMedidasExtraordinarias(List<TrabajadorListadoDto> trabajadores, List<EmpresaLaboralListadoDto> empresas, DateTime PeriodoInicial, DateTime? PeriodoInicioSuspension, AmbitoGeograficoEREEnum SelectedAmbitoGeografico, AutoridadLaboral SelectedAutoridadLaboral, string NumeroERE, TipoERTE SelectedTipoERTE, string ruta, ProvinciaDto provincia);
+
+        VariacionDiaYHoraDto FindVariacionExpedienteRegulacion(int fichaId, DateTime periodo);
+
+        Tuple<string, DateTime?> GetCCCFechaAlta(int idTrabajador, int idFicha);
+
+        string GetCodigoSeguridadSocial(int idCentro);
+
+        Tuple<bool, decimal> GetCoeficienteTiempoParcial(int idTrabajador, DateTime day);
+
+        DomicilioDto GetDomicilioFiscalDto(int idEmpresa);
+
+        global::ERE_TYPE GetERE_TYPE(ProcedimientoEREDto procedimientoERE);
+
+        Dictionary<string, Ralrolio.Evolution.Laboral.Domain.XML.Certificados.COMUNICACION_UNICATYPE> GetPeriodosActividadFijosDiscontinuos_ERE(EmpresaListDto empresa, IList<TrabajadorListadoCalendarioDto> trabajadoresSelected, DateTime periodo, TipoActividadEnum tipoActividad, string numeroERE);
+
+        RepresentanteDto GetRepresentanteDto(int idCentro, DateTime? periodoInicial);
     }
 }

@@ -3,6 +3,7 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using System;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados
 {
@@ -13,5 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificado
         /// periodoInicial, and returns the resulting messages.
         /// </summary>
         IList<string> GenerarTA2S(string rutaCompleta, List<TrabajadorListadoDto> trabajadores, List<EmpresaLaboralListadoDto> empresas, DateTime periodoInicial);
+
+        IList<DatosTA2SDto> GetDatosTA2S(List<TrabajadorListadoDto> trabajadores, DateTime periodoInicial );
     }
 }

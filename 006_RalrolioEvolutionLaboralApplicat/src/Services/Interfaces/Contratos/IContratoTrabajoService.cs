@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos
 {
@@ -46,5 +47,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos
 
         string GenerarHorasComplementariasPDF(ContratoTrabajoDto contratoTrabajoDto, string p1, string p2, string p3, string p4,
             int p5, TipoComunicacionContratoEnum tipoComunicacionContratoEnum);
+
+        IList<TrabajadorProrrogaDto> GetDatosProrrogaFromTrabajadores(IList<TrabajadorListadoDto> trabajadores);
+
+        FileDto GetFirmaEmpresa(string cifEmpresa);
     }
 }

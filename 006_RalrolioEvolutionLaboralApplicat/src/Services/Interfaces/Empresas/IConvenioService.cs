@@ -127,5 +127,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas
         void CopiarDatosCSCategoriaConvenio(Ficha ficha, Categoria categoria, bool mantenerImportesMayorCuantia, bool mantenerDatosTrabajadoresNoInformadosCategoria, bool actualizarDatosNoInformadosTrabajador);
         void CopiarPagasExtraCategoriaDelConvenio(Ficha ficha, Categoria categoria, bool mantenerImportesMayorCuantia, bool mantenerDatosTrabajadoresNoInformadosCategoria, bool actualizarDatosNoInformadosTrabajador);
         void CopiarDatosAntiguedadCategoriaConvenio(Ficha ficha);
+
+        void BorrarCategorias(IList<Categoria> categorias);
+
+        bool ConvenioExistenteTieneCodiboWebExterno(ConvenioWebListDto convenioServidor);
+
+        ConvenioEmpresaDto GetConvenioEmpresa(int id);
+
+        IList<ConvenioEmpresaListDto> GetConveniosListDtoByCentroId(int id);
+
+        int GetCountConveniosByNumberSS(ConvenioWebListDto convenioServidor);
     }
 }

@@ -11,6 +11,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Core.Application.Dto;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.ClockIn;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas {
 	/// <summary>
@@ -407,5 +409,43 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas {
 		/// <param name="nifCif">Nif/Cif</param>
 		/// <returns>La firma de la empresa</returns>
 		FileDto GetFirmaEmpresa(string nifCif);
+
+		bool AplicaParticularidadEnCentro(int idCentro, int particularidad);
+
+		bool ExistCCCByCentro(int idCentro, TipoCuentaCotizacionEnum tipoCuenta);
+
+		IList<EmpresaLaboralListadoDto> FiltrarEmpresasGeroa(IList<EmpresaLaboralListadoDto> result);
+
+		IList<LineaCodigoCNAEListDto> GetAllLineasCodigoCnae2025();
+
+		EmpresaLaboralDto GetByListDto(EmpresaLaboralListDto empresaLaboralListDto);
+
+		IList<CentroCosteDto> GetCentrosCoste(int empresaLaboralId);
+
+		DatosCalendarioDto GetDatosCalendario(int datosCalendarioId);
+
+		DomicilioDto GetDomicilioFiscalEmpresa(int empresaID);
+
+		IList<EmpresaLaboralListDto> GetEmpresaLaboralListCnae2025(int idEmpresaLaboral);
+
+		IList<FormatoNombreDocumentosDto> GetFormatosNombre();
+
+		string GetNIFByCCC(string ccc);
+
+		IList<ParametroClockInDto> GetParametrizacionClockIn();
+
+		RepresentanteDto GetRepresentanteCentro(int idCentro);
+
+		IList<RepresentanteDto> GetRepresetantesByNif(string nifcif, int? idToExclude = null);
+
+		IList<TrabajadorClockInDto> GetTrabajadoresClockIn(DateTime Periodo, EmpresaListDto EmpresaSelected);
+
+		EmpresaLaboralList2Dto GetempresaLaboralListDto(int empresaLaboralId);
+
+		EmpresaLaboralList2Dto GetempresaLaboralListDto(EmpresaSelectableDto empresa);
+
+		IList<ParametroClockInDto> GuardarParametrizacionClockIn(IList<ParametroClockInDto> parametrizaciones);
+
+		void SaveVariacionesClockIn(List<TrabajadorClockInDto> list, DateTime periodo);
 	}
 }

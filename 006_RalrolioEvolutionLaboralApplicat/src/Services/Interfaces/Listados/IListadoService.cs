@@ -1,7 +1,7 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Application.Dto.Bancos;
-using Ralrolio.Evolution.Application.Dto.Clientes;
+using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
@@ -26,6 +26,7 @@ using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Xml.Serialization;
+using Ralrolio.Evolution.Laboral.Application.Dto.OpenBudget;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados
 {
@@ -235,5 +236,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados
         /// the detailed per-concept view with charts unless they opt out.
         /// </summary>
         IList<RegistroRetributivoDto> GetRegistroRetributivo(DateTime periodoInicial, DateTime periodoFinal, IList<EmpresaLaboralListadoDto> empresasLaboral, IList<TrabajadorListadoDto> trabajadores, TipoRetribucionEnum tipoListado, bool incluirPagaExtra, bool incluirBonusCalculado, bool incluirBonusDevengado, bool incluirAtrasoCalculado, bool incluirAtrasoDevengado, bool incluirDetalleTrabajador = false, bool detalladoPorConcepto = true, bool mostrarGraficasRetribucionesMedias = true, DirigidoAEnum? dirigidoA = null);
+
+        void DeleteHRInfinity(IList<HRInfinityDto> selecteds);
+
+        string GetCodigoHR(string codigoEmpresa, string codigoCentroTrabajo);
+
+        IList<DatosModeloFPHIBDto> GetDatosModeloFPHIB(EmpresaLaboralListadoDto empresa, DateTime fechaDesde, DateTime fechaHasta, bool incluirAtrasos);
+
+        IList<HRInfinityDto> GetHRInfinity();
+
+        IList<OpenBudgetDto> GetRegistrosOpenBudget(DateTime periodoInicial, DateTime periodoFinal, IList<EmpresaLaboralListadoDto> empresasLaboral, IList<TrabajadorListadoDto> trabajadores, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, bool incluirLiquidacionDevengado, bool incluirLiquidacionCalculado, bool incluirBonusCalculado, bool incluirBonusDevengado);
+
+        void RellenarCifRepresentante(IList<TrabajadorListadoDto> trabajadores);
+
+        void SaveHRInfinity(IList<HRInfinityDto> selecteds);
     }
 }

@@ -39,6 +39,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros
 
         IList<ClausulaAsignadaContratoDto> GetAllClausulasAsignadasContratoes();
 
-        ObservableCollection<Empresas.ContratoCentroDto> getContratos(int p);
+        ObservableCollection<Dto.Empresas.ContratoCentroDto> getContratos(int p);
+
+        ObservableCollection<ContratoCentroDto> GetContratos(int x);
     }
 }

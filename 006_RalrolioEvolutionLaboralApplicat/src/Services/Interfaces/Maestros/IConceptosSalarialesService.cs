@@ -31,5 +31,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros
         IList<ConceptoSalarialDto> GetConceptosSalarialesMaestrosNoFijos();
 
         IList<ConceptoSalarialDto> GetConceptosSalarialesMaestroListDtoForBonus();
+
+        IList<ConceptoSalarialDto> GetConceptosSalarialesMaestrosPlanPensionListDto();
+
+        IList<SubClavePercepcionIrpfDto> GetSubclavesNoResidentes();
     }
 }

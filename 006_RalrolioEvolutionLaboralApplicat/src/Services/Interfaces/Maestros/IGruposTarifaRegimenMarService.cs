@@ -18,5 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros
         /// maritime-regime rate group.
         /// </summary>
         IList<ZonaGrupoRegimenMarDto> CreateZonasGrupoRegimenMar(GrupoCotizacionEnum grupoCotizacion);
+
+        void BeforeDelete(int entityId);
     }
 }

@@ -15,5 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros
         /// the results are limited to the period from periodoInicial to periodoFinal.
         /// </summary>
         IList<ListadoDetalleNominaDto> GetDatosListado(IList<TrabajadorListadoDto> listaTrabajadores, IEnumerable<CentroListadoDto> enumerable, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, PlantillaListadoDeCalculosDto plantilla, bool imprimirNifTrabajador, DateTime periodoInicial, DateTime periodoFinal, ModoSalidaEnum modoSalida, TipoSecuencia1Enum tipoSecuencia, bool trabajadoresPorFichas, bool imprimirTotalCentros, bool incluirLiquidacionCalculado, bool incluirLiquidacionDevengado, bool incluirBonusCalculado, bool incluirBonusDevengado);
+
+        IList<string> GetPropertyPathsTrabajador();
     }
 }

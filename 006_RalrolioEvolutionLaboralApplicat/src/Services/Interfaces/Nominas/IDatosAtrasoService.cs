@@ -44,5 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas
             bool descontarAtrasosAnteriores, bool tratarImportesNegativos, PorcentajeIRPFAtrasoEnum porcentajeIRPFAtraso);
 
         IList<DatosAtrasoDto> GetDatosAtrasoListado(List<TrabajadorListadoDto> trabajadores, DateTime periodoInicial, DateTime periodoFinal);
+
+        DatosAtrasoDto SaveOrUpdateAtrasosAutomaticos(TrabajadorListadoDto trabajador, DateTime fechaDevengo, int revision, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime fechaControl, MotivoAtrasoEnum motivo, CriterioDeCalculoEnum criterioCalculo, ObservableCollection<ConceptoSalarialDto> conceptosIncluirExculir, bool abonarConceptosSalarialesNoExistentesConAnterioridad, bool descontarAtrasosAnteriores, bool noIncluirImportesNegativos, PorcentajeIRPFAtrasoEnum porcentajeIRPFAtraso, decimal? recargo, bool calcularBonificaciones, bool calcularPrestacion, bool cotizacionACargoEmpresa);
     }
 }

@@ -14,6 +14,7 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas;
+using Ralrolio.Evolution.Application.Dto.Configuracion;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas
 {
@@ -123,5 +124,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas
 		bool HasNominasEnElPeriodo(int fichaId, DateTime periodo);
 		int GetNumeroNominas(Empresa empresa, DateTime periodo);
 		int GetNumeroFiniquitos(Empresa empresa, DateTime periodo);
+
+		IList<NominaDto> GetAtrasos(int trabajadorId, int fichaId, DateTime fechaInicio, DateTime fechaFin);
+
+		IList<NominaDto> GetBonuses(int trabajadorId, int fichaId, DateTime fechaInicio, DateTime fechaFin);
+
+		DatosReciboPagaExtraDto GetDatosReciboPagaExtra(int id);
+
+		PreferenciaDto GetPreferenciaEmpresa(int idEmpresa);
+
+		IList<NominaDto> GetSueldosFicheroDeAtraso(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin, bool refundir = false);
+
+		IList<NominaDto> GetSueldosFicheroDeBonus(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin, bool refundir = false);
+
+		IList<NominaDto> GetSueldosFicheroDeFiniquito(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin);
+
+		void GetTrabajadoresGrupoFiscal(string nifTrabajador, int empresaLaboralId, IList<int> idsTrabajadores);
+
+		IList<NominaDto> ObtenerNominasDelPeriodoDelTrabajador(int idTrabajador, DateTime fechaInicio, DateTime fechaFin);
+
+		bool TieneMasDeUnaFichaActivaMismoMes(int idTrabajador, DateTime inicio, DateTime fin);
 	}
 }

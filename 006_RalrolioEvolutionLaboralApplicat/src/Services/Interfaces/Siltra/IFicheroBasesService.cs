@@ -8,6 +8,7 @@ using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 {
@@ -76,5 +77,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 		/// </summary>
 		Dictionary<EstadoTramo, int> ObtenerContador(ObservableCollection<TrabajadorBasesDto> trabajadores);
 		EmpresaLaboral ObtenerEmpresaPorCcc(string ccc);
+
+		AutorizadoSistemaRedDto GetAutorizadoSistemaRed(int autorizadoSistemaRedId);
+
+		Dictionary<string, string> GetCCC_CodigoEmpresaByAutorizado(int autorizadoRedId);
 	}
 }

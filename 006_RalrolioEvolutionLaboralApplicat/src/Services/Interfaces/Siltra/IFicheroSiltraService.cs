@@ -25,5 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
         string GetNombreDePersonaPorNAF(string NAF);
 
         string GetCodigoEmpresaPorCcc(string ccc);
+
+        string ObtenerNombreEmpresaPorCcc(string ccc);
     }
 }

@@ -10,5 +10,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
     public interface ILecturaFicheroCalculosService : ILecturaFicheroSiltraService
     {
         void LeerFicheroCalculos(int autorizadoSistemaRedId, string filename, out ObservableCollection<FicheroCalculoDetalleConceptosDto> conceptos, out ObservableCollection<FicheroCalculoDetalleTrabajadorDto> trabajadores);
+
+        ObservableCollection<FicheroCalculoDetalleConceptosDto> ObtenerConceptosFicheroCalculos(int autorizadoSistemaRedId, string filename);
+
+        ObservableCollection<FicheroCalculoDetalleTrabajadorDto> ObtenerTrabajadoresFicheroCalculos(int autorizadoSistemaRedId, string filename);
     }
 }

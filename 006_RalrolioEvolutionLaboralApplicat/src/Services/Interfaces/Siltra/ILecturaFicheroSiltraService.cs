@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
+using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 {
@@ -15,5 +16,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
         /// A null authorised-user id is allowed by the signature.
         /// </summary>
         ObservableCollection<Dto> ObtenerFicheros<Dto>(int? autorizadoSistemaRedId, string startElementName) where Dto : BaseDto;
+
+        string ComponerPeriodo(string periodoDesde, string periodoHasta);
+
+        IList<FicheroSiltraLecturaDto> GetFicherosSiltraLectura();
     }
 }

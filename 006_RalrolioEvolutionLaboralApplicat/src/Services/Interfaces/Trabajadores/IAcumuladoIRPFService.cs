@@ -60,5 +60,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         ListadosAcumuladosIRPFTrabajadorDto CreateListadoAcumuladosIRPFTrabajadorNewByEmpresa(int p1, string p2, ObservableCollection<AcumuladoIRPFDto> observableCollection, TipoPeriodoDto SelectedPeriodo);
 
         ListadosAcumuladosIRPFTrabajadorDto CreateListadoAcumuladosIRPFTrabajadorNewByTrabajador(int p, TrabajadorDto SelectedItem, ObservableCollection<AcumuladoIRPFDto> observableCollection, TipoPeriodoDto SelectedPeriodo);
+
+        IList<ListadosAcumuladosIRPFTrabajadorDto> GetListadoDatosAcumuladoIRPF(TrabajadorListDto trabajador, int ejercicio, TipoPeriodoDto periodo);
+
+        string GetTrabajadoresSinAcumulados(int idEmpresaLaboral, int idCentro, int ejercicio, int mesIni = 1, int mesFin = 12);
     }
 }

@@ -14,6 +14,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores
 {
@@ -122,5 +123,23 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         /// </summary>
         string ValidateFicheroTelematico(string path, DeclaracionDto declarado);
         void PresentationFicheroTelematico(string path, DeclaracionDto declarado);
+
+        Dictionary<string, CertificadoRetencionesNoResidentesDto> DictionaryCertificadosNoResidentes(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, int ejercicio);
+
+        Dictionary<string, CertificadoRetencionesDto> DictionaryCertificadosRetenciones(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, int ejercicio);
+
+        Modelo111Dto GetModelo111Dto(string tipoModelo, string cifEmpresa, int ejercicio, string codigoPeriodo);
+
+        Modelo190Dto GetModelo190Dto(string tipoModelo, string cifEmpresa, int ejercicio, string codigoPeriodo);
+
+        Modelo216Dto GetModelo216Dto(string tipoModelo, string cifEmpresa, int ejercicio, string codigoPeriodo);
+
+        Modelo296AEATDto GetModelo296Dto(string tipoModelo, string cifEmpresa, int ejercicio, string codigoPeriodo);
+
+        TDto GetModelo345Calculado<TDto>(string nifCifEmpresa, int ejercicio, bool incluirEmpleadosHogar = false) where TDto : Modelo345Dto, new();
+
+        TDto GetModelo345Declarado<TDto>(string nifCifEmpresa, int ejercicio) where TDto : Modelo345Dto, new();
+
+        IList<Modelo111VizcayaDto> GetModelos111Vizcaya(Modelo190VizcayaDto modelo);
     }
 }

@@ -6,6 +6,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DocumentosINSS;
 using System;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores
 {
@@ -26,5 +27,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         /// </summary>
         void CrearDocumentoINSS(VariacionPeriodoITDto variacionIT, FDIDto DocumentoINSS, int trabajadorId, int fichaId);
         IList<FDIListDto> GetDocumentosINSS(DateTime periodo, int idAutorizadoSistemaRed);
+
+        FichaDto GetFicha(int fichaId);
+
+        void SaveFDIEnviados(IList<FDIDto> documentos);
     }
 }

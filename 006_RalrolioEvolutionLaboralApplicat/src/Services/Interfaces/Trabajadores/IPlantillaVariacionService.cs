@@ -6,6 +6,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariale
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DiaYHora;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores
 {
@@ -51,5 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         /// rests with the implementation.
         /// </summary>
         string IntroducirVariacionPeriodoIT(string codigoEmpresa, string codigoTrabajador, int numeroFicha, int anyo, int mes, TipoSituacionPeriodoEnum tipoSituacionPeriodoEnum, string fechaInicio, string fechaBaja, string fechaAlta, string recaida, string sinPrestacion, string pagoDirecto, string hospitalizacion, string porcentajeIT);
+
+        string IntroducirVariacionDiaHora(string codigoEmpresa, string codigoTrabajador, int numeroFicha, int anyo, int mes, TipoDiaYHoraEnum tipo, IList<DiaVariacionDto> dias);
     }
 }

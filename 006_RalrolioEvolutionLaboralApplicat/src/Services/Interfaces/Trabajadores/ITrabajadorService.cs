@@ -4,7 +4,7 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Application.Dto.Clientes;
+using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
@@ -25,6 +25,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DiaYHora;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Interoperability;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores
 {
@@ -300,6 +302,30 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         List<CondicionCalculoTrabajador> GetCondicionesCalculoTrabajador();
         ClavePercepcionIrpf GetDefaultClavePercepcionIrpf();
         void ActualizarDescripcionFicha(string trabajador, string empresa, Ficha ficha);
+
+        void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list);
+
+        bool CambioDeGrupoDeTarifaConNominasCalculadas(FichaDto ficha);
+
+        IList<CategoriaProfesionalArtistaDto> GetCategoriasProfesionalArtista();
+
+        IList<ConceptoSalarialConvenioDto> GetConceptosSalarialesDeConvenioById(int convenioEmpresaId);
+
+        TrabajadorDto GetTrabajadorByCodigoEmpresaYTrabajador(string codigoEmpresa, string codigoTrabajador);
+
+        IList<TrabajadorDto> GetTrabajadoresByNaf(string naf, int? idToExclude = default(int?));
+
+        IList<TrabajadorDto> GetTrabajadoresByNifCif(string nifCif, int? idToExclude = default(int?));
+
+        IList<VariacionPeriodoITListadoDto> GetVariacionesFromDatosFicheroINSS(Dto.Siltra.FIE.FicheroINSSEmpresaDto datosFichero, bool forzarProceso = false);
+
+        VariacionDiaYHora IntroducirVariacionDiaHora(int trabajadorId, int anyo, int mes, TipoDiaYHoraEnum tipo, IList<DiaVariacionDto> dias, int numeroFicha);
+
+        HRInfinity SaveHRInfinityModificacion(Ficha ficha, Trabajador trabajador, TipoMedidaEnum tipoMedida, SubTipoMedidaEnum? subTipo, HRInfinity hrInfinity);
+
+        bool TrabajadorNoResidente(int idFicha);
+
+        void UpdateIdentificadorLlamamiento(int fichaId, string identificador);
     }
 
     /// <summary>

@@ -173,7 +173,7 @@ public class DatosIncapacidadTemporal_20240611Dto
                 // Applies whatever the contingency is.
                 case ProcesoPeculiaridadPagoCotizacionEnum.SubsidioSSDesdeDiaDeBaja:
                     return TipoSituacionPeriodoEnum.SituacionCIG;
-                // Contingency is checked before the waiting-period indicator. NoTieneCarencia
+                // Contingency is checked before the waiting-period indicator. NoSeAcreditaCarencia
                 // therefore only matters for contingencies other than the four named here.
                 case ProcesoPeculiaridadPagoCotizacionEnum.SubsidioSSDesdeDiaSiguienteDeBaja:
                     {
@@ -189,7 +189,7 @@ public class DatosIncapacidadTemporal_20240611Dto
 
                         if (this.IndicadorCarencia.HasValue)
                         {
-                            if (this.IndicadorCarencia.Value == IndicadorCarenciaEnum.NoTieneCarencia)
+                            if (this.IndicadorCarencia.Value == IndicadorCarenciaEnum.NoSeAcreditaCarencia)
                             {
                                 return TipoSituacionPeriodoEnum.SituacionCIGEnfermedadSinPrestacion;
                             }

@@ -1,5 +1,6 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros
 {
@@ -12,5 +13,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.Lect
         FicheroRLC LeerFichero(string path);
         bool UpDocumentoLaboralRLCAsesorDesk(string path, bool isManual = false);
         ReportBase CreateReport(string path);
+
+        EmpresaLaboralListadoDto ObtenerEmpresaPorCcc(string cccProvinciaNumero);
     }
 }
