@@ -3,45 +3,25 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Lists;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Extensions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Application.Dto.Bancos;
-using Ralrolio.Evolution.Application.Dto.Canales;
 using Ralrolio.Evolution.Application.Services.Implementation;
-using Ralrolio.Evolution.Domain.Entities.Personas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Pagos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Contrato;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.DatosPersonales;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Ficha;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Ficha.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Criteria;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribucion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones.Horarios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones.Incidencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones.Incidencias.SituacionEspecial;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones.Percepciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones.PlanesRetribucion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones.RelacionesIncidenciasDatosFichaTrabajador;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Retribuciones.TramosRetribucion;
-using Chart = Ralrolio.Core.Application.Dto.Charts.Chart;
 #endregion
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
@@ -154,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // a single warning line is produced without amount or IBAN.
                 if (datosCCCPagos == null || datosCCCPagos.Count() == 0 || (utilizarCuentaBancoCentroTrabajador && ficha.DatosParametros.FormasPago.CuentaPagoCentro == null))
                 {
-                    var tedto = CrearTrabajadorPagoSueldo(trabajador);
+                    var tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                     tedto.CuentaPagoCentro =
                         ficha.DatosParametros.FormasPago.CuentaPagoCentro != null ?
                         ficha.DatosParametros.FormasPago.CuentaPagoCentro.ProjectedAs<CuentaBancoDto>() :
@@ -204,7 +184,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 if (importe > 0)
                 {
-                    var tedto = CrearTrabajadorPagoSueldo(trabajador);
+                    var tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                     tedto.IBAN = !string.IsNullOrEmpty(ccc.CodigoIban)
                         ? ccc.CodigoIban
                         : ResourceProviderFactory.TranslateLabel("TrabajadorSinCuentasAsociadas");
@@ -245,7 +225,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 if (importe > 0)
                 {
-                    var tedto = CrearTrabajadorPagoSueldo(trabajador);
+                    var tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                     tedto.IBAN = !string.IsNullOrEmpty(ccc.CodigoIban)
                         ? ccc.CodigoIban
                         : ResourceProviderFactory.TranslateLabel("TrabajadorSinCuentasAsociadas");
@@ -289,7 +269,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     tedto = result.Where(x => (!string.IsNullOrEmpty(cuenta.CodigoIban) && x.IBAN == cuenta.CodigoIban)).FirstOrDefault();
                     if (tedto == null)
                     {
-                        tedto = CrearTrabajadorPagoSueldo(trabajador);
+                        tedto = CrearTrabajadorPagoSueldo(trabajador, null);
                         tedto.IBAN = !string.IsNullOrEmpty(cuenta.CodigoIban)
                             ? cuenta.CodigoIban
                             : ResourceProviderFactory.TranslateLabel("TrabajadorSinCuentasAsociadas");

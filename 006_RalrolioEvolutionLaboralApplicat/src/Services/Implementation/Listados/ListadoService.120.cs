@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Application.Services.Interfaces.Definiciones;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
@@ -18,9 +16,8 @@ using iTextSharp.text.pdf;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-    public class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
+    public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
-        public IRepositoryFactory RepositoryFactory { get; set; }
 
         public string CrearFicheroModeloFPHIB(EmpresaLaboralListadoDto empresa, DateTime fechaDesde, DateTime fechaHasta, decimal? tipoRecargo, bool incluirAtrasos, string rutaDirectoryFPHIB)
         {
@@ -33,7 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                list = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Empresa.Id == empresa.IdEmpresaOriginal && x.FechaInicio <= fechaHasta && x.FechaFin >= fechaDesde && x.TipoLiquidacion != (int)TipoLiquidacion.Atraso).ToList();
+                list = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Empresa.Id == empresa.IdEmpresaOriginal && x.FechaInicio <= fechaHasta && x.FechaFin >= fechaDesde && x.TipoLiquidacion != TipoLiquidacionEnum.L03).ToList();
             }
 
             if (list != null)
@@ -41,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 var tramosList = list.ToList();
                 // One form is written per contribution account code; slices with a null account
                 // code still form their own group and file.
-                var tramoGrouped = tramosList.GroupBy(x => x.CCC);
+                var tramoGrouped = tramosList.GroupBy(x => x.Sueldo.NumeroAfiliacionSeguridadSocialEmpresa);
                 var tramosGroupedByTipoRecargo = tramoGrouped.ToList();
 
                 foreach (var listado in tramosGroupedByTipoRecargo)
@@ -56,15 +53,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // not in use when removed.
                     var resourceLocation = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "FPHIB.pdf");
 
-                    // This is a static iTextSharp flag, so setting it affects every PdfReader in
-                    // the process and lets the template be stamped even if it carries
-                    // owner-password restrictions.
-                    PdfReader.unethicalreading = true;
                     var reader = new PdfReader(resourceLocation);
 
                     using (var stamper = new PdfStamper(reader, new FileStream(filePdf, FileMode.Create)))
                     {
-                        stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                         var form = stamper.AcroFields;
                         var listadoTramos = listado.ToList();
                         // Every group holds at least one slice, so FirstOrDefault never returns

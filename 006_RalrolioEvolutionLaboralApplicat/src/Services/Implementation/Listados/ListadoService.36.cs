@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Client;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.UnitOfWork;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
@@ -14,21 +12,14 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Bonus;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Finiquitos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Liquidaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Rangos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
@@ -139,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 foreach (var sueldosByCentro in sueldosByCentros)
                 {
                     CentroListadoDto centro =
-                        centros.Where(x => x.Codigo == sueldosByCentro.Key && x.IdEmpresaLaboral == sueldosByEmpresaLaboral.Key.Id).FirstOrDefault();
+                        centros.Where(x => x.CodigoCentro == sueldosByCentro.Key && x.IdEmpresa == sueldosByEmpresaLaboral.Key.Id).FirstOrDefault();
 
                     var listadoDesgregacionSexoDto = new ListadoDesgregacionSexoDto();
 
@@ -248,10 +239,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // reads back the same tarifa number. The name is looked up in the limits
                         // for the régimen of the first record's work centre. If that régimen has
                         // no entry for the tarifa, Nombrenodo stays unset.
-                        if (GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.Tarifa == int.Parse(sueldosByAgrupacion.Key)).FirstOrDefault() != null)
+                        if (GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.GrupoCotizacion == int.Parse(sueldosByAgrupacion.Key)).FirstOrDefault() != null)
                         {
                             string nombre =
-                                GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.Tarifa == int.Parse(sueldosByAgrupacion.Key))
+                                GrupoTarifaFactory.Limites[codigoRegimenLaboral].Where(x => x.GrupoCotizacion == int.Parse(sueldosByAgrupacion.Key))
                                     .FirstOrDefault().ToString();
                             nodoAgrupacionByCategoria.Nombrenodo = nombre;
                         }

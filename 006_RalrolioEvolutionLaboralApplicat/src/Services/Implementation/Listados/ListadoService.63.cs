@@ -5,49 +5,18 @@ using System.Linq;
 using System.ServiceModel;
 using System.Xml.Linq;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Dto.Exceptions.Base;
-using Ralrolio.Core.Domain.Dto;
-using Ralrolio.Core.Domain.Entities.Criteria;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils.Dictionaries;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils.Enum;
-using Ralrolio.Core.Infraestructure.Mvp.Messages;
-using Ralrolio.Core.Infraestructure.Utils.Files;
-using Ralrolio.Evolution.Application.Dto.Generico;
-using Ralrolio.Evolution.Application.Services.Interfaces.Criterios;
-using Ralrolio.Evolution.Application.Services.Laboral.Interfaces;
-using Ralrolio.Evolution.Domain.Dto.Criterio;
-using Ralrolio.Evolution.Domain.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Cierres;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Generico;
-using Ralrolio.Evolution.Laboral.Application.Dto.Importaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.Justificantes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.Auxiliar.TablasSalariales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Variables;
-using Ralrolio.Evolution.Laboral.Application.Messages.Importaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas.Calculos;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Generico;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Commands.Importaciones.Enums;
-using Ralrolio.Evolution.Laboral.Domain.Dto.Criterio;
-using Ralrolio.Evolution.Laboral.Domain.Dto.Nominas.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Dto.Nominas.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Auxiliar.TablasSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Enums.InterpretacionesContratos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nomina;
-using Ralrolio.Evolution.Laboral.Domain.Extensions;
-using Evolution = Ralrolio.Evolution.Laboral.Domain.Extensions.Evolution;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
@@ -82,9 +51,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // This is the record number printed in the label, 0 when the first receipt has no
                 // record. For example, code 15 and record 2 give "15.2-".
                 int ficha2 = (pagasByFicha.Value.FirstOrDefault() != null && pagasByFicha.Value.FirstOrDefault().Ficha != null) ? pagasByFicha.Value.FirstOrDefault().Ficha.Numero : 0;
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.NombreApellidos
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                                      ? infoTrabajador.NombreCompleto
-                                     : SelectedTipoSecuencia == TipoSecuencia1Enum.DNI
+                                     : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                                            ? infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                            : infoTrabajador.CodigoTrabajador + "." + ficha2 + "-" + infoTrabajador.NombreCompleto;
                 // Only the per-record listing sets this, so only that listing has its row id
@@ -93,21 +62,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // The code option overrides the earlier label and adds the tax ID. For example,
                 // code 15, record 2, ID 12345678Z and name Ana Ruiz give "15.2-12345678Z-Ana
                 // Ruiz". The name and ID options keep the label built above.
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.CodigoTrabajador
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                                      ? infoTrabajador.CodigoTrabajador + "." + ficha2 + "-" + infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                      : (nombreFiltrado);
             }
             else
             {
                 infoTrabajador = trabajadores.Where(x => x.Id == pagasByFicha.Key).FirstOrDefault();
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.NombreApellidos
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                                       ? infoTrabajador.NombreCompleto
-                                      : SelectedTipoSecuencia == TipoSecuencia1Enum.DNI
+                                      : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
                                             ? infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                             : infoTrabajador.CodigoTrabajador + "-" + infoTrabajador.NombreCompleto;
                 // Same override as in the per-record branch, without the record number:
                 // "15-12345678Z-Ana Ruiz".
-                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.CodigoTrabajador
+                nombreFiltrado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador
                                      ? infoTrabajador.CodigoTrabajador + "-" + infoTrabajador.NifCif + "-" + infoTrabajador.NombreCompleto
                                      : (nombreFiltrado);
             }
@@ -124,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             // Only these two amounts options fill concepts and totals. Any other value, or null,
             // returns the row with just its label and identity fields.
-            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesMasDiasMasHoras)
+            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
                 foreach (ConceptoDetalleNomina cs in listado.ListaCSEmpresa)
                 {
@@ -141,7 +110,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 CalcularDatosDetallePagaTrabajador(resultadoFiltradoTrabajador, pagasByFicha.Value.ToList(),
                     codigosConceptosDevengos, codigosConceptosDeducciones);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesHoras)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // Same steps as the branch above. The two options build the row the same way.
                 foreach (ConceptoDetalleNomina cs in listado.ListaCSEmpresa)

@@ -9,63 +9,19 @@
 #region using derective
 
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Reports.EvolutionReports;
-using Ralrolio.Core.Application.Dto.Reports.EvolutionReports.GraficosListados;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Specification;
-using Ralrolio.Core.Domain.Entities.Specification.Helpers;
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Domain.TransactionManagement;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.Helpers;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Dto.Utilidades.Exportacion;
-using Ralrolio.Evolution.Domain.DomainServices.Bases;
-using Ralrolio.Evolution.Domain.DomainServices.Bases.Especifications;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Calendarios;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Convenios;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Costes;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Fichas;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Organizaciones;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Semanas;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Domain.Enums;
-using Ralrolio.Evolution.Domain.Enums.Maestros.Empresas;
-using Ralrolio.Evolution.Domain.Enums.Maestros.Fichas;
-using Ralrolio.Evolution.Domain.Enums.Nominas;
-using Ralrolio.Evolution.Domain.Enums.Utilidades.Exportacion;
-using Ralrolio.Evolution.Infraestructure.PersistenceModel.EvolutionReports;
-using Ralrolio.Evolution.Laboral.Application.Dto.Exportaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Concretas.BonusExtraordinario;
-using Ralrolio.Evolution.Laboral.Domain.Concretas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.BonusExtraordinario;
-using Ralrolio.Evolution.Laboral.Domain.Entities.FormacionBonificada;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Incapacidad;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Liquidaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.NoRemunerados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Regulacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Secundarios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Secundarios.Bonificaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Secundarios.EstadosSueldo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.SeguridadSocial;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Sistema;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Comunes;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Sistema;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
-using Ralrolio.Evolution.Reports.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -73,15 +29,9 @@ using System.IO;
 using System.IO.Compression;
 using System.Linq;
 using System.Linq.Expressions;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Excedencia;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Regulacion;
 using DevExpress.XtraReports.UI;
-using ServiceReference1;
 using File = System.IO.File;
 
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Formaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Naturalezas;
 
 #endregion
 
@@ -122,7 +72,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // Both codes are left-padded to three digits so differently padded codes still
                     // match, e.g. "7" and "007". Codes of three or more characters are compared as
                     // they are.
-                    var centro = Centros.Where(c => c.Codigo.PadLeft(3, '0') == finiquitosByCentro.Key.PadLeft(3, '0')).FirstOrDefault();
+                    var centro = Centros.Where(c => c.CodigoCentro.PadLeft(3, '0') == finiquitosByCentro.Key.PadLeft(3, '0')).FirstOrDefault();
                     var ListaCSEmpresa = new ListadoDetalleNominaDto();
                     ListaCSEmpresa.NombreCentro = centro.ToString();
                     ListaCSEmpresa.Periodo = PeriodoInicial.ToString("MM-yyyy") + " a " +
@@ -149,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // A worker may appear more than once in the input. Grouping by Id keeps only
                     // the first occurrence, so the concept lookups below see each worker once.
                     var filtroTrabajadoresGroupByCentro =
-                        trabajadores.Where(tr => tr.EmpresaId == empresaId && tr.CentroId == centro.Id)
+                        trabajadores.Where(tr => tr.IdEmpresaLaboral == empresaId && tr.IdCentro == centro.Id)
                                     .GroupBy(t => t.Id)
                                     .Select(t => t.First())
                                     .ToList();
@@ -387,14 +337,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // gives "NIF-name". Any other choice gives
                                         // "code.record-name", e.g. worker 42 with record 3 gives
                                         // "42.3-name".
-                                        var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabetico ?
+                                        var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ?
                                                             filtroTrabajadro.NombreCompleto :
-                                                          SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoNifCif ?
+                                                          SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ?
                                                             $"{filtroTrabajadro.NifCif}-{filtroTrabajadro.NombreCompleto}" :
                                                           $"{filtroTrabajadro.CodigoTrabajador}.{numeroFicha}-{filtroTrabajadro.NombreCompleto}";
                                         // The code-plus-NIF sequence overrides the label above,
                                         // e.g. "42.3-NIF-name".
-                                        empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoCodigoTrabajadorNifCif ?
+                                        empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ?
                                                             $"{filtroTrabajadro.CodigoTrabajador}.{numeroFicha}-{filtroTrabajadro.NifCif}-{filtroTrabajadro.NombreCompleto}" :
                                                             empleado;
 
@@ -403,25 +353,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // row was first added, or no row is found. Both None and
                                         // Hours update the row found. Importes skips it, and any
                                         // other value, including null, does nothing.
-                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ninguno)
+                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
                                             var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                    .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                    .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                     .FirstOrDefault();
                                             CalcularDatosFiniquitoDetalleNomina(filaAnterior, finqutisoByFicha.Value,
                                                                  fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
 
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                         {
                                             // In amounts mode, rows that are already listed are
                                             // left unchanged.
                                             continue;
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Horas)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
                                             var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                    .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                    .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                     .FirstOrDefault();
                                             // In hours mode the whole worker's receipts are
                                             // passed, not only this record's.
@@ -439,12 +389,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     // Without records the label has no record number. The default
                                     // form is "code-name", e.g. "42-name", and the NIF variants
                                     // follow the same pattern.
-                                    var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabetico ?
+                                    var empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ?
                                                     filtroTrabajadro.NombreCompleto :
-                                                    SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoNifCif ?
+                                                    SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ?
                                                     filtroTrabajadro.NifCif + "-" + filtroTrabajadro.NombreCompleto :
                                                     filtroTrabajadro.CodigoTrabajador + "-" + filtroTrabajadro.NombreCompleto;
-                                    empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.OrdenAlfabeticoCodigoTrabajadorNifCif ?
+                                    empleado = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ?
                                                     filtroTrabajadro.CodigoTrabajador + "-" + filtroTrabajadro.NifCif + "-" +
                                                     filtroTrabajadro.NombreCompleto :
                                                     empleado;
@@ -453,24 +403,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                                     // Same rule as the record branch: None and Hours update the
                                     // matching row, Importes skips, and other values do nothing.
-                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ninguno)
+                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                     {
                                         var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                 .FirstOrDefault();
 
                                         CalcularDatosFiniquitoDetalleNomina(filaAnterior, finqutisoByEmpresaAndTrabajador.Value, fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
 
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                     {
                                         continue;
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Horas)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                     {
 
                                         var filaAnterior = dictionaryListado[idEmpresaCentro].Trabajadores
-                                                                                                .Where(e => e.Empleado.Trim() == empleado.Trim())
+                                                                                                .Where(e => e.NombreTrabajador.Trim() == empleado.Trim())
                                                                                                 .FirstOrDefault();
                                         CalcularDatosFiniquitoDetalleNomina(filaAnterior, finqutisoByEmpresaAndTrabajador.Value, fechaInicio, fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
                                     }

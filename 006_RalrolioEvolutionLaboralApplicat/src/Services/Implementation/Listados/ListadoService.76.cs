@@ -1,43 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
-using Ralrolio.Core.Domain.Entities.UnitOfWork;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresa;
-using Ralrolio.Evolution.Laboral.Application.Dto.Conceptos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Interfaces.Repositories.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Utils.Accesos;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Domain.Utils.Conversiones;
-using Ralrolio.Evolution.Laboral.Domain.Utils.Especificos;
-using Ralrolio.Core.Infraestructure.CrossCutting.Specification;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Conceptos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Dtos.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Dtos.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.EmpresaCentros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fichas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.LectoraFichajes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Procesos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.TablasSistema;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Otros;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Comunes;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
-using Ralrolio.Core.Domain.Utils.Sequences;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Utils.Avisos;
-using Ralrolio.Evolution.Domain.Utils.Calculos;
-using Ralrolio.Evolution.Reports;
-using Ralrolio.Evolution.Reports.Rentas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
@@ -56,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (dictionaryListado.ContainsKey(clave))
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // Whether accrued arrears are included is passed through unchanged. The
                     // arrears data is used alongside the receipts.
@@ -69,7 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             else
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // Look up the worker in the company given by the group key, using the first
                     // receipt's record. A match on either Id or IdTrabajador is accepted, so the
@@ -105,18 +78,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     var listado = new ListadoCuadroConceptosSalarialesNominaDto(trabajador);
                     listado.Ejercicio = periodo;
 
-                    // The label depends on the chosen ordering. DniNif gives "NIF - name",
-                    // CodigoLaboral gives "code - name", and CodigoExtendido gives "code - NIF -
+                    // The label depends on the chosen ordering. NifNombreTrabajador gives "NIF - name",
+                    // CodigoTrabajador gives "code - name", and CodigoTrabajador_NifTrabajador gives "code - NIF -
                     // name". Any other ordering leaves the label as the constructor set it.
-                    if (tipoSecuencia == TipoSecuencia1Enum.DniNif)
+                    if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.NifCif, trabajador.NombreCompleto);
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoLaboral)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                     {
-                        // For arrears, the record number is not added under CodigoLaboral, even in
+                        // For arrears, the record number is not added under CodigoTrabajador, even in
                         // per-record mode.
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.CodigoTrabajador, trabajador.NombreCompleto);
                     }
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoExtendido)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     {
                         if (TrabajadoresPorFichas)
                         {
@@ -156,7 +129,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (dictionaryListado.ContainsKey(clave))
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     AddDevengosDeduccionesCuadroConceptosSalarialesPagaExtra(dictionaryListado[clave], nominasByEmpresaAndTrabajador.Value.ToList());
                     CalcularTotalNetoListado((ListadoCuadroConceptosSalarialesNominaDto)dictionaryListado[clave]);
@@ -165,7 +138,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             else
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // The worker is resolved from the first receipt's record, accepting a match on
                     // Id or on IdTrabajador. The group must not be empty.
@@ -192,14 +165,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     var listado = new ListadoCuadroConceptosSalarialesNominaDto(trabajador);
                     listado.Ejercicio = periodo;
-                    if (tipoSecuencia == TipoSecuencia1Enum.DniNif)
+                    if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                     {
                         listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.NifCif, trabajador.NombreCompleto);
                     }
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoLaboral)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                     {
                         // Unlike arrears, the extra-pay label adds the record number under
-                        // CodigoLaboral as well: "code.number - name".
+                        // CodigoTrabajador as well: "code.number - name".
                         if (TrabajadoresPorFichas)
                         {
                             int numero = (nominasByEmpresaAndTrabajador.Value != null && nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault() != null && nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault().Ficha != null) ? nominasByEmpresaAndTrabajador.Value.ToList().FirstOrDefault().Ficha.Numero : 1;
@@ -208,7 +181,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         else
                             listado.NombreTrabajador = string.Format("{0} - {1}", trabajador.CodigoTrabajador, trabajador.NombreCompleto);
                     }
-                    else if (tipoSecuencia == TipoSecuencia1Enum.CodigoExtendido)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     {
                         if (TrabajadoresPorFichas)
                         {
@@ -247,7 +220,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (dictionaryListado.ContainsKey(clave))
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     AddDevengosDeduccionesCuadroConceptosSalarialesFiniquito(dictionaryListado[clave], nominasByEmpresaAndTrabajador.Value.ToList());
                     CalcularTotalNetoListado((ListadoCuadroConceptosSalarialesNominaDto)dictionaryListado[clave]);
@@ -256,7 +229,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             else
             {
                 //Solo si se calculan importes, no horas ni días
-                if (importeDiasHoras == TipoImportesDiasEnum.Importes || importeDiasHoras == TipoImportesDiasEnum.HorasEDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // Building the severance summary, including worker lookup and label, is
                     // delegated. The result is stored under the key only in the amounts modes.
