@@ -38,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             /// </summary>
             /// <param name="trabajadores">El conjunto de trabajadores de el que se desean obtener las prórrogas.</param>
             /// <returns>Una lista de pŕrrogas con los datos de los trabajadores.</returns>
-            private IList<TrabajadorProrrogaDto> GetDatosProrrogaFromTrabajadores(IList<TrabajadorListadoDto> trabajadores)
+            public IList<TrabajadorProrrogaDto> GetDatosProrrogaFromTrabajadores(IList<TrabajadorListadoDto> trabajadores)
             {
                 // Builds one TrabajadorProrrogaDto per Ficha that is found, not one per input
                 // worker. Input entries whose IdFichaReferida matches no Ficha are dropped

@@ -4,7 +4,6 @@ using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Modelos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Modelos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;

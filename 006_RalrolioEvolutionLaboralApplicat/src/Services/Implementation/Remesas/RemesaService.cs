@@ -14,7 +14,6 @@ using System.Data;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Remesas;
 using Ralrolio.Core.Infraestructure.Utils;
-using DevExpress.XtraPrinting.Native;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using System.ComponentModel.DataAnnotations;

@@ -248,7 +248,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// Expects values from ObtenerPeriodo: "01/06/2023" and "15/06/2023" give "01 -
         /// 15/06/2023".
         /// </summary>
-        protected string ComponerPeriodo(string periodoDesde, string periodoHasta)
+        public string ComponerPeriodo(string periodoDesde, string periodoHasta)
         {
             string result = null;
 

@@ -31,9 +31,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsesorDesk
         /// One activo value applies to every company in the list. Activating some companies and
         /// deactivating others takes two calls.
         /// </summary>
-        public string AltaBajaEmpresas(IList<EmpresaLaboralAsesorDeskListDto> empresas, bool activo)
+        public void AltaBajaEmpresas(IList<EmpresaLaboralAsesorDeskListDto> empresas, bool activo)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.AltaBajaEmpresas(empresas, activo));
+            Invoke<IAsesorDeskService>(p => p.AltaBajaEmpresas(empresas, activo));
         }
 
         public bool AsesorDeskIsActive()
@@ -46,14 +46,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsesorDesk
             return Invoke<IAsesorDeskService, bool>(p => p.CanUpDocumentoLaboral(cifEmpresa, enviarPorPortalAsesor));
         }
 
-        public DatosAsesoriaAsesorDeskDto GetDatosAsesoria()
+        public DatosAsesoriaAsesorDesk GetDatosAsesoria()
         {
-            return Invoke<IAsesorDeskService, DatosAsesoriaAsesorDeskDto>(p => p.GetDatosAsesoria());
+            return Invoke<IAsesorDeskService, DatosAsesoriaAsesorDesk>(p => p.GetDatosAsesoria());
         }
 
-        public IList<string> GetEmpresasActivas()
+        public IList<EmpresaLaboralAsesorDeskList> GetEmpresasActivas(string codPrograma = "LAB")
         {
-            return Invoke<IAsesorDeskService, IList<string>>(p => p.GetEmpresasActivas());
+            return Invoke<IAsesorDeskService, IList<EmpresaLaboralAsesorDeskList>>(p => p.GetEmpresasActivas(codPrograma));
         }
 
         public IList<EmpresaLaboralAsesorDeskListDto> GetEmpresasLaboralAsesorDesk()
@@ -66,9 +66,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsesorDesk
             return Invoke<IAsesorDeskService, IList<TrabajadorVariacionConceptoSalarialAsesorDeskDto>>(p => p.GetTrabajadoresWithConceptosSalarialesVariablesAsesorDesk(empresaLaboral, centro, convenio, periodo));
         }
 
-        public bool IsActivaEmpresaAsesorDesk(string cifEmpresa)
+        public bool IsActivaEmpresaAsesorDesk(string cifEmpresa, string codPrograma = "LAB")
         {
-            return Invoke<IAsesorDeskService, bool>(p => p.IsActivaEmpresaAsesorDesk(cifEmpresa));
+            return Invoke<IAsesorDeskService, bool>(p => p.IsActivaEmpresaAsesorDesk(cifEmpresa, codPrograma));
         }
 
         public bool IsActivaEmpresaPortalAsesor(string cifEmpresa)
@@ -76,59 +76,68 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsesorDesk
             return Invoke<IAsesorDeskService, bool>(p => p.IsActivaEmpresaPortalAsesor(cifEmpresa));
         }
 
-        public string SaveOrUpdateCentro(string cifEmpresa, string codigoCentro, string nombreCentro, bool activo)
+        public bool SaveOrUpdateCentro(string cifEmpresa, string codigoCentro, string nombreCentro, bool activo, bool showOnlyMessagesError = false)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.SaveOrUpdateCentro(cifEmpresa, codigoCentro, nombreCentro, activo));
+            return Invoke<IAsesorDeskService, bool>(p => p.SaveOrUpdateCentro(cifEmpresa, codigoCentro, nombreCentro, activo, showOnlyMessagesError));
         }
 
-        public string SaveOrUpdateConceptos(string cifEmpresa, string codigoConvenio, IList<ConceptoSalarialConvenio> conceptos)
+        public void SaveOrUpdateConceptos(string cifEmpresa, string codigoConvenio, IList<ConceptoSalarialConvenio> conceptos, bool showOnlyMessagesError = false)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.SaveOrUpdateConceptos(cifEmpresa, codigoConvenio, conceptos));
+            Invoke<IAsesorDeskService>(p => p.SaveOrUpdateConceptos(cifEmpresa, codigoConvenio, conceptos, showOnlyMessagesError));
         }
 
-        public string SaveOrUpdateConvenio(string cifEmpresa, string codigoConvenio, string nombreConvenio, string anyoConvenio, bool activo)
+        public bool SaveOrUpdateConvenio(string cifEmpresa, string codigoConvenio, string nombreConvenio, string anyoConvenio, bool activo, bool showOnlyMessagesError = false)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.SaveOrUpdateConvenio(cifEmpresa, codigoConvenio, nombreConvenio, anyoConvenio, activo));
+            return Invoke<IAsesorDeskService, bool>(p => p.SaveOrUpdateConvenio(cifEmpresa, codigoConvenio, nombreConvenio, anyoConvenio, activo, showOnlyMessagesError));
         }
 
-        public string SaveOrUpdateEmpresa(EmpresaLaboral empresaLaboral)
+        public bool SaveOrUpdateEmpresa(EmpresaLaboral empresaLaboral, bool showOnlyMessagesError = false)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.SaveOrUpdateEmpresa(empresaLaboral));
+            return Invoke<IAsesorDeskService, bool>(p => p.SaveOrUpdateEmpresa(empresaLaboral, showOnlyMessagesError));
         }
 
-        public string SaveOrUpdateTrabajador(Trabajador trabajador)
+        public void SaveOrUpdateTrabajador(Trabajador trabajador, bool showOnlyMessgesError = false)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.SaveOrUpdateTrabajador(trabajador));
+            Invoke<IAsesorDeskService>(p => p.SaveOrUpdateTrabajador(trabajador, showOnlyMessgesError));
         }
 
         /// <summary>
         /// The period is a single argument for the whole list. Every variation sent in one call is
         /// saved under that same period.
         /// </summary>
-        public string SaveVariacionesConceptosSalariales(IList<TrabajadorVariacionConceptoSalarialAsesorDeskDto> trabajadoresWithConceptosVariables, DateTime periodo)
+        public void SaveVariacionesConceptosSalariales(IList<TrabajadorVariacionConceptoSalarialAsesorDeskDto> trabajadoresWithConceptosVariables, DateTime periodo)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.SaveVariacionesConceptosSalariales(trabajadoresWithConceptosVariables, periodo));
+            Invoke<IAsesorDeskService>(p => p.SaveVariacionesConceptosSalariales(trabajadoresWithConceptosVariables, periodo));
         }
 
-        /// <summary>
-        /// Every optional argument is forwarded explicitly, so the server receives exactly what the
-        /// caller passed. Callers going through IAsesorDeskService use that interface's defaults,
-        /// not the ones declared here.
-        /// </summary>
-        public string UpDocumentoLaboral(string cifEmpresa, string titulo, DateTime periodo, string fileName, string extension, byte[] fileBytes, TipoDocumentoAsesorDeskEnum tipoDocumentoEnum, string periodoString = null, int? idTrabajador = null, string nifTrabajador = null, string codigoCentro = null, bool showOnlyMessagesError = false)
+        public bool UpDocumentoLaboral(string cifEmpresa, string titulo, DateTime periodo, string filePath, TipoDocumentoAsesorDeskEnum tipoDocumentoEnum, string periodoString = null, int? idTrabajador = null, string codigoCentro = null, bool showOnlyMessagesError = false)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.UpDocumentoLaboral(cifEmpresa, titulo, periodo, fileName, extension, fileBytes, tipoDocumentoEnum, periodoString, idTrabajador, nifTrabajador, codigoCentro, showOnlyMessagesError));
+            return Invoke<IAsesorDeskService, bool>(p => p.UpDocumentoLaboral(cifEmpresa, titulo, periodo, filePath, tipoDocumentoEnum, periodoString, idTrabajador, codigoCentro, showOnlyMessagesError));
         }
 
-        /// <summary>
-        /// Several arguments share a type: six strings, two decimals and two byte arrays. The file
-        /// names come zip first, pdf second, while the byte arrays come pdf first, zip second. Pair
-        /// them by name and keep the order identical to the interface, because a swapped pair still
-        /// compiles.
-        /// </summary>
-        public string UpDocumentosLaboralNominas(string cifEmpresa, string codigoCentro, string titulo, DateTime periodo, decimal liquidoTotal, decimal segurosSociales, bool showOnlyMessagesError, string result, string fileNameZip, string fileNamePdf, byte[] fileBytesPdf, byte[] fileBytesZip)
+        public bool UpDocumentosLaboralNominas(string cifEmpresa, string codigoEmpresa, string codigoCentro, string titulo, DateTime periodo, string fileName, string pathRoot, IList<string> filesPaths, decimal liquidoTotal, decimal segurosSociales, bool showOnlyMessgesError = false)
         {
-            return Invoke<IAsesorDeskService, string>(p => p.UpDocumentosLaboralNominas(cifEmpresa, codigoCentro, titulo, periodo, liquidoTotal, segurosSociales, showOnlyMessagesError, result, fileNameZip, fileNamePdf, fileBytesPdf, fileBytesZip));
+            return Invoke<IAsesorDeskService, bool>(p => p.UpDocumentosLaboralNominas(cifEmpresa, codigoEmpresa, codigoCentro, titulo, periodo, fileName, pathRoot, filesPaths, liquidoTotal, segurosSociales, showOnlyMessgesError));
+        }
+
+        public string CIFAsesoria
+        {
+            get { return Invoke<IAsesorDeskService, string>(p => p.CIFAsesoria); }
+        }
+
+        public bool UpDocumentoLaboralNominasToEmpresaAndTrabajador(DateTime periodo, string cifEmpresa, int idEmpresa, string codigoEmpresa, string codigoCentro, int idCentro, IList<TrabajadorListadoDto> trabajadores)
+        {
+            return Invoke<IAsesorDeskService, bool>(p => p.UpDocumentoLaboralNominasToEmpresaAndTrabajador(periodo, cifEmpresa, idEmpresa, codigoEmpresa, codigoCentro, idCentro, trabajadores));
+        }
+
+        public bool UpDocumentoLaboralTrabajador(DateTime periodo, string cifEmpresa, string codigoEmpresa, string codigoCentro, TrabajadorListadoDto trabajador, IList<string> filesPaths, TipoDocumentoAsesorDeskEnum tipoDocumentoEnum)
+        {
+            return Invoke<IAsesorDeskService, bool>(p => p.UpDocumentoLaboralTrabajador(periodo, cifEmpresa, codigoEmpresa, codigoCentro, trabajador, filesPaths, tipoDocumentoEnum));
+        }
+
+        public bool AltaBajaEmpresa(EmpresaLaboral empresaLaboral, bool activo, bool showOnlyMessagesError = false)
+        {
+            return Invoke<IAsesorDeskService, bool>(p => p.AltaBajaEmpresa(empresaLaboral, activo, showOnlyMessagesError));
         }
     }
 }

@@ -99,6 +99,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsientosContab
         public IList<EmpresaEnlaceContableDto> GuardarParametrizacionEnlacesContables(IList<EmpresaEnlaceContableDto> parametrizaciones)
         {
             return Invoke<IAsientoContableLaboralService, IList<EmpresaEnlaceContableDto>>(p => p.GuardarParametrizacionEnlacesContables(parametrizaciones));
-        }        
+        }
+
+        public IList<int> GenerarFicheroAsientos(string ruta, IList<HistoricoAsientoContableDto> historico, bool IncluirAtrasoCalculado, bool IncluirFiniquito, bool IncluirNomina, bool IncluirPagaExtra)
+        {
+            return Invoke<IAsientoContableLaboralService, IList<int>>(p => p.GenerarFicheroAsientos(ruta, historico, IncluirAtrasoCalculado, IncluirFiniquito, IncluirNomina, IncluirPagaExtra));
+        }
     }
 }

@@ -10,6 +10,9 @@ using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
 using Ralrolio.Evolution.WCF.Client;
 using System;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
+using Ralrolio.Evolution.Application.Dto.Auxiliar;
+using Ralrolio.Evolution.Application.Dto.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Certificados
 {
@@ -100,6 +103,95 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Certificados
         }
         #endregion
 
+        public void GenerarCertificadoEmpresaXml(IList<CertificadoEmpresaDto> datosList, string ruta)
+        {
+            Invoke<ICertificadoEmpresaService>(p => p.GenerarCertificadoEmpresaXml(datosList, ruta));
+        }
+
+        public Respuesta_Certificado_empresa LeerRespuestaCertificadoEmpresaXml(string rutaFicheroRecibido)
+        {
+            return Invoke<ICertificadoEmpresaService, Respuesta_Certificado_empresa>(p => p.LeerRespuestaCertificadoEmpresaXml(rutaFicheroRecibido));
+        }
+
+        public IList<string> ProcesarRespuestaCertificadoEmpresaXml(RESPUESTA_CERTIFICADO_EMPRESA_TYPECuenta_cotizacion respuestaCertificadoEmpresa)
+        {
+            return Invoke<ICertificadoEmpresaService, IList<string>>(p => p.ProcesarRespuestaCertificadoEmpresaXml(respuestaCertificadoEmpresa));
+        }
+
+        public string GenerarSolicitudPrestacionDesempleoRegulacionEmpleo(CertificadoEmpresaDto datos, string ruta, int year)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarSolicitudPrestacionDesempleoRegulacionEmpleo(datos, ruta, year));
+        }
+
+        public string GenerarSolicitudPrestacionIncapacidadTemporal(CertificadoEmpresaDto datos, string ruta)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarSolicitudPrestacionIncapacidadTemporal(datos, ruta));
+        }
+
+        public string GenerarSolicitudRiesgoEmbarazo(CertificadoEmpresaDto datos, string ruta)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarSolicitudRiesgoEmbarazo(datos, ruta));
+        }
+
+        public string GenerarSolicitudMaternidadPaternidad(CertificadoEmpresaDto datos, string ruta)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarSolicitudMaternidadPaternidad(datos, ruta));
+        }
+
+        public string GenerarAcuerdoEmpresaTrabajadorMaternidadPaternidad(CertificadoEmpresaDto datos, string ruta)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarAcuerdoEmpresaTrabajadorMaternidadPaternidad(datos, ruta));
+        }
+
+        public string GenerarJubilacion(CertificadoEmpresaDto datos, string ruta)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarJubilacion(datos, ruta));
+        }
+
+        public string GenerarJubilacionAnticipada(CertificadoEmpresaDto datos, string ruta)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarJubilacionAnticipada(datos, ruta));
+        }
+
+        public string GenerarJubilacionParcial(CertificadoEmpresaDto datos, string ruta)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.GenerarJubilacionParcial(datos, ruta));
+        }
+
+        public IList<LineaResultadoCalculoDto> GenerarPeriodosActividadFijosDiscontinuos_ERE(string path, EmpresaListDto Empresa, IList<TrabajadorListadoCalendarioDto> trabajadores, DateTime periodo, TipoActividadEnum tipoActividad, string NumeroERE)
+        {
+            return Invoke<ICertificadoEmpresaService, IList<LineaResultadoCalculoDto>>(p => p.GenerarPeriodosActividadFijosDiscontinuos_ERE(path, Empresa, trabajadores, periodo, tipoActividad, NumeroERE));
+        }
+
+        public void ImprimirExcelCovid(List<TrabajadorListadoDto> list1, List<CentroListadoDto> list2, CausasERETemporalEnum causasERETemporalEnum, string p1, AmbitoGeograficoEREEnum ambitoGeograficoEREEnum, TipoMedidaEREEnum tipoMedidaEREEnum, DateTime? dateTime, DateTime? nullable, IList<EmpresaLaboralListadoDto> empresas, string ruta, DateTime periodo, TipoModeloCertificadoEmpresaEnum? tipoCertificado)
+        {
+            Invoke<ICertificadoEmpresaService>(p => p.ImprimirExcelCovid(list1, list2, causasERETemporalEnum, p1, ambitoGeograficoEREEnum, tipoMedidaEREEnum, dateTime, nullable, empresas, ruta, periodo, tipoCertificado));
+        }
+
+        public void ImprimirExcelBajaOrFinCOVID(TipoModeloCertificadoEmpresaEnum certificado, List<TrabajadorListadoDto> trabajadores, List<CentroListadoDto> centros, List<EmpresaLaboralListadoDto> empresas, DateTime periodo, string ruta, string identificacion, string telefono, string correo)
+        {
+            Invoke<ICertificadoEmpresaService>(p => p.ImprimirExcelBajaOrFinCOVID(certificado, trabajadores, centros, empresas, periodo, ruta, identificacion, telefono, correo));
+        }
+
+        public string ValidarProcedimientoEREXml(string ficheroXML)
+        {
+            return Invoke<ICertificadoEmpresaService, string>(p => p.ValidarProcedimientoEREXml(ficheroXML));
+        }
+
+        public void GenerarProcedimientoEREXml(ProcedimientoEREDto procedimientoERE, string ruta)
+        {
+            Invoke<ICertificadoEmpresaService>(p => p.GenerarProcedimientoEREXml(procedimientoERE, ruta));
+        }
+
+        public HORAS LeerEsquemaHorasComplementarias(string rutaFicheroRecibido)
+        {
+            return Invoke<ICertificadoEmpresaService, HORAS>(p => p.LeerEsquemaHorasComplementarias(rutaFicheroRecibido));
+        }
+
+        public void GenerarExcelTrabajadoresERTEMedidasExtraordinarias(List<TrabajadorListadoDto> trabajadores, List<EmpresaLaboralListadoDto> empresas, DateTime PeriodoInicial, DateTime? PeriodoInicioSuspension, AmbitoGeograficoEREEnum SelectedAmbitoGeografico, AutoridadLaboral SelectedAutoridadLaboral, string NumeroERE, TipoERTE SelectedTipoERTE, string ruta, ProvinciaDto provincia)
+        {
+            Invoke<ICertificadoEmpresaService>(p => p.GenerarExcelTrabajadoresERTEMedidasExtraordinarias(trabajadores, empresas, PeriodoInicial, PeriodoInicioSuspension, SelectedAmbitoGeografico, SelectedAutoridadLaboral, NumeroERE, SelectedTipoERTE, ruta, provincia));
+        }
     }
 
     /// <summary>
@@ -121,6 +213,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Certificados
         public IList<DatosTA2SDto> GetDatosTA2S(List<TrabajadorListadoDto> trabajadores, DateTime periodoInicial )
         {
             return Invoke<IModelosTAService, IList<DatosTA2SDto>>(p => p.GetDatosTA2S(trabajadores,periodoInicial));
+        }
+
+        public IList<string> GenerarTA2S(string rutaCompleta, List<TrabajadorListadoDto> trabajadores, List<EmpresaLaboralListadoDto> empresas, DateTime periodoInicial)
+        {
+            return Invoke<IModelosTAService, IList<string>>(p => p.GenerarTA2S(rutaCompleta, trabajadores, empresas, periodoInicial));
         }
 
 

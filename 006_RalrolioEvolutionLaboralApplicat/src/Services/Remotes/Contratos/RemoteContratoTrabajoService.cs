@@ -75,5 +75,40 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Contratos
             return Invoke<IContratoTrabajoService, DATOS_CONTRATOTYPE>(p => p.GetDatosContrato(numRegistroContrato, datos));
         }
         #endregion
+
+        public string GenerarContratoTrabajoPdf(ContratoTrabajoDto datos, string ruta, string codigoEmpresa, string codigoCentro, string codigoTrabajador, int numeroFicha,TipoComunicacionContratoEnum tipoComunicacion, string copiaBasica = "")
+        {
+            return Invoke<IContratoTrabajoService, string>(p => p.GenerarContratoTrabajoPdf(datos, ruta, codigoEmpresa, codigoCentro, codigoTrabajador, numeroFicha, tipoComunicacion, copiaBasica));
+        }
+
+        public string GenerarContratoTrabajoXml(IList<ContratoTrabajoDto> datosList, string pathContratos)
+        {
+            return Invoke<IContratoTrabajoService, string>(p => p.GenerarContratoTrabajoXml(datosList, pathContratos));
+        }
+
+        public string ValidarContratoTrabajoXml(string ruta, IList<ContratoTrabajoDto> datosList)
+        {
+            return Invoke<IContratoTrabajoService, string>(p => p.ValidarContratoTrabajoXml(ruta, datosList));
+        }
+
+        public string GenerarAmpliacioDisminucionJornada(IEnumerable<TrabajadorListadoDto> trabajadores, string directorio)
+        {
+            return Invoke<IContratoTrabajoService, string>(p => p.GenerarAmpliacioDisminucionJornada(trabajadores, directorio));
+        }
+
+        public string GenerarNotificacionProrrogaPdf(List<TrabajadorListadoDto> trabajadores, string rutaCompleta)
+        {
+            return Invoke<IContratoTrabajoService, string>(p => p.GenerarNotificacionProrrogaPdf(trabajadores, rutaCompleta));
+        }
+
+        public void GenerarNotificacionProrrogaXML(List<TrabajadorListadoDto> trabajadores, string rutaCompleta)
+        {
+            Invoke<IContratoTrabajoService>(p => p.GenerarNotificacionProrrogaXML(trabajadores, rutaCompleta));
+        }
+
+        public string GenerarHorasComplementariasPDF(ContratoTrabajoDto contratoTrabajoDto, string p1, string p2, string p3, string p4, int p5, TipoComunicacionContratoEnum tipoComunicacionContratoEnum)
+        {
+            return Invoke<IContratoTrabajoService, string>(p => p.GenerarHorasComplementariasPDF(contratoTrabajoDto, p1, p2, p3, p4, p5, tipoComunicacionContratoEnum));
+        }
     }
 }

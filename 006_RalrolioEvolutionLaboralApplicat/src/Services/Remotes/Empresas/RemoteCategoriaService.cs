@@ -33,9 +33,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<ICategoriaService, CategoriaDto>(p => p.CloneDto(dto));
         }
 
-        public IList<CategoriaDto> GetCategoriasByConvenioId(int convenioId)
+        public IEnumerable<CategoriaDto> GetCategoriasByConvenioId(int convenioId)
         {
-            return Invoke<ICategoriaService, IList<CategoriaDto>>(p => p.GetCategoriasByConvenioId(convenioId));
+            return Invoke<ICategoriaService, IEnumerable<CategoriaDto>>(p => p.GetCategoriasByConvenioId(convenioId));
         }
         /// <summary>
         /// categoriaMaestra is sent whole, and which sibling categories match is decided remotely.

@@ -62,15 +62,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             Invoke<IConvenioService>(p => p.ActualizarDatosJornadaHabitualTrabajador(categoriaConvenioCentro,ficha,actualizarDatosJornadaHabitualTrabajador,mantenerDatosTrabajadorNoInformadosCategoria));
         }
 
-        /// <summary>
-        /// The proxy does not check that fechaAltaFichaDuplicada is paired with duplicarFicha. A
-        /// null date, or a date sent while duplicarFicha is false, is forwarded as given.
-        /// </summary>
-        public ResultadoCalculoDto AsignacionConvenioYCategorias(ConvenioListDto convenioAAsignar, bool duplicarFicha, DateTime? fechaAltaFichaDuplicada, IList<TrabajadorListDto> trabajadores, bool mantenerImportesMayorCuantia, bool mantenerDatosTrabajadoresNoInformadosCategoria, bool actualizarDatosNoInformadosTrabajador)
+        public ResultadoCalculoDto AsignacionConvenioYCategorias(EmpresaLaboralListDto empresa, CentroListDto centro, ConvenioDto convenioAAsignar, CategoriaDto categoriaAAsignar, bool duplicarFicha, System.DateTime? fechaAltaFichaDuplicada, IList<TrabajadorListDto> trabajadores, bool mantenerImportesMayorCuantia, bool mantenerDatosTrabajadoresNoInformadosCategoria, bool actualizarDatosNoInformadosTrabajador)
         {
-            // The result is whatever Invoke yields for this lambda. This layer neither builds nor
-            // inspects the ResultadoCalculoDto.
-            return Invoke<IConvenioService, ResultadoCalculoDto>(p => p.AsignacionConvenioYCategorias(convenioAAsignar, duplicarFicha, fechaAltaFichaDuplicada, trabajadores, mantenerImportesMayorCuantia,mantenerDatosTrabajadoresNoInformadosCategoria,actualizarDatosNoInformadosTrabajador));
+            return Invoke<IConvenioService, ResultadoCalculoDto>(p => p.AsignacionConvenioYCategorias(empresa, centro, convenioAAsignar, categoriaAAsignar, duplicarFicha, fechaAltaFichaDuplicada, trabajadores, mantenerImportesMayorCuantia, mantenerDatosTrabajadoresNoInformadosCategoria, actualizarDatosNoInformadosTrabajador));
         }
 
         /// <summary>
@@ -141,9 +135,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
         /// Unlike the explicit EntityFromDto at the end of this class, this conversion is forwarded
         /// through Invoke like every other member.
         /// </summary>
-        public ConvenioEmpresa EntityFromDtoConvenioEmpresa(ConvenioEmpresaListDto convenioDto)
+        public ConvenioEmpresa EntityFromDtoConvenioEmpresa(ConvenioEmpresaDto convenioDto)
         {
-            return Invoke<IConvenioService,ConvenioEmpresa>(p=>p.EntityFromDtoConvenioEmpresa(convenioDto));
+            return Invoke<IConvenioService, ConvenioEmpresa>(p => p.EntityFromDtoConvenioEmpresa(convenioDto));
         }
 
         public bool ExisteConvenio(ConvenioWebListDto convenioServidor)
@@ -192,9 +186,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IConvenioService, IList<ConvenioListDto>>(p=>p.GetAllExcept(convenio));
         }
 
-        public IList<DateTime> GetAnyosCategoriasConvenioActualizable(CentroListDto centroListDto, ConvenioMaestro convenioMaestro)
+        public IList<int> GetAnyosCategoriasConvenioActualizable(CentroListDto centroListDto, ConvenioMaestro convenioMaestro)
         {
-            return Invoke<IConvenioService, IList<DateTime>>(p=>p.GetAnyosCategoriasConvenioActualizable(centroListDto, convenioMaestro));
+            return Invoke<IConvenioService, IList<int>>(p => p.GetAnyosCategoriasConvenioActualizable(centroListDto, convenioMaestro));
         }
 
         public CategoriaDto GetCategoria(int id)
@@ -202,14 +196,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IConvenioService, CategoriaDto>(p=>p.GetCategoria(id));
         }
 
-        public IList<CategoriaConvenioRelacionDto> GetCategoriaConvenioRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        public IList<CategoriaConvenioRelacionDto> GetCategoriaConvenioRelacion(ConvenioWebListDto convenioServidor)
         {
-            return Invoke<IConvenioService, IList<CategoriaConvenioRelacionDto>>(p=>p.GetCategoriaConvenioRelacion(convenioServidor, convenioMaestro));
+            return Invoke<IConvenioService, IList<CategoriaConvenioRelacionDto>>(p => p.GetCategoriaConvenioRelacion(convenioServidor));
         }
 
-        public IList<CategoriaListDto> GetCategoriasMaestrasRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        public IList<CategoriaListDto> GetCategoriasMaestrasRelacion(ConvenioWebListDto convenioServidor)
         {
-            return Invoke<IConvenioService, IList<CategoriaListDto>>(p=>p.GetCategoriasMaestrasRelacion(convenioServidor, convenioMaestro));
+            return Invoke<IConvenioService, IList<CategoriaListDto>>(p => p.GetCategoriasMaestrasRelacion(convenioServidor));
         }
 
         public Dictionary<ClaveCalculoConceptoSalarial, string> GetClavesCalculoConceptoSalarial()
@@ -247,9 +241,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IConvenioService, IList<ConceptoSalarialWebConvenioRelacionDto>>(p => p.GetConceptosSalarialConvenioRelacion(convenioWebList));
         }
 
-        public IList<ConceptoSalarialConvenioRelacionDto> GetConceptosSalarialConvenioRelacionClienteWeb(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        public IList<ConceptoSalarialConvenioRelacionDto> GetConceptosSalarialConvenioRelacionClienteWeb(ConvenioWebListDto convenioServidor)
         {
-            return Invoke<IConvenioService, IList<ConceptoSalarialConvenioRelacionDto>>(p=>p.GetConceptosSalarialConvenioRelacionClienteWeb(convenioServidor, convenioMaestro));
+            return Invoke<IConvenioService, IList<ConceptoSalarialConvenioRelacionDto>>(p => p.GetConceptosSalarialConvenioRelacionClienteWeb(convenioServidor));
         }
 
         public IList<ConceptoSalarialConvenioDto> GetConceptosSalarialesDeConvenioMaestro(int idConvenioMaestro)
@@ -257,13 +251,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IConvenioService, IList<ConceptoSalarialConvenioDto>>(p=>p.GetConceptosSalarialesDeConvenioMaestro(idConvenioMaestro));
         }
 
-        /// <summary>
-        /// Both parameters default to null, so a call with no arguments forwards two nulls rather
-        /// than omitting them.
-        /// </summary>
-        public IList<ConceptoSalarialListDto> GetConceptosSalarialesMaestroList(ConvenioWebListDto convenioServidor = null, ConvenioMaestroDto convenioMaestro = null)
+        public IList<ConceptoSalarialListDto> GetConceptosSalarialesMaestroList(ConvenioWebListDto convenioServidor = null)
         {
-            return Invoke<IConvenioService, IList<ConceptoSalarialListDto>>(p=>p.GetConceptosSalarialesMaestroList(convenioServidor, convenioMaestro));
+            return Invoke<IConvenioService, IList<ConceptoSalarialListDto>>(p => p.GetConceptosSalarialesMaestroList(convenioServidor));
         }
 
         public IList<ConceptoSalarialDto> GetConceptosSalarialesMaestros()
@@ -306,13 +296,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IConvenioService, IList<ConvenioEmpresaDto>>(p=>p.GetConveniosByCentroId(id));
         }
 
-        /// <summary>
-        /// actualizarConvenioExistente and EliminarYCrear are adjacent bool arguments, so their
-        /// order must match the interface. A missing convenioMaestro is forwarded as null.
-        /// </summary>
-        public ConvenioMaestroDto GetConvenioServerDownloader(ConvenioWebListDto convenioServidor, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente, bool EliminarYCrear, ConvenioMaestroDto convenioMaestro = null)
+        public ConvenioMaestroDto GetConvenioServerDownloader(ConvenioWebListDto convenioServidor, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente)
         {
-            return Invoke<IConvenioService, ConvenioMaestroDto>(p=>p.GetConvenioServerDownloader(convenioServidor, conceptosRelacion, categoriasRelacion, actualizarConvenioExistente, EliminarYCrear, convenioMaestro));
+            return Invoke<IConvenioService, ConvenioMaestroDto>(p => p.GetConvenioServerDownloader(convenioServidor, conceptosRelacion, categoriasRelacion, actualizarConvenioExistente));
         }
 
         public ConvenioMaestroDto GetconvenioSiguiente(ConvenioMaestroDto SelectedItem)
@@ -441,5 +427,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return base.EntityFromDto(dto);
         }
         #endregion
+
+
+        public void BorrarCateegorias(IList<Categoria> categorias)
+        {
+            Invoke<IConvenioService>(p => p.BorrarCateegorias(categorias));
+        }
     }
 }

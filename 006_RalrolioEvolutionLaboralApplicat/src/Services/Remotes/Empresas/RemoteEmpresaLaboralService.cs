@@ -122,9 +122,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IEmpresaLaboralService, IList<EpigrafeDto>>(p => p.GetActividadesEconomicas());
         }
 
-        public IList<LineaCodigoCNAEListDto> GetActividadesEconomicasCNAE()
+        public IList<LineaCodigoCNAEDto> GetActividadesEconomicasCNAE()
         {
-            return Invoke<IEmpresaLaboralService, IList<LineaCodigoCNAEListDto>>(p => p.GetActividadesEconomicasCNAE());
+            return Invoke<IEmpresaLaboralService, IList<LineaCodigoCNAEDto>>(p => p.GetActividadesEconomicasCNAE());
         }
 
         public IList<AdministracionHaciendaSummaryDto> GetAdministracionesHacienda()
@@ -177,9 +177,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IEmpresaLaboralService, DatosCalendarioDto>(p => p.GetCalendarioDeCentro(idCentro, ejercicio));
         }
 
-        public IList<CalendarioDto> GetCalendarios(IList<DatosCalendarioListDto> datosCalendarios)
+        public IList<CalendarioDto> GetCalendarios()
         {
-            return Invoke<IEmpresaLaboralService, IList<CalendarioDto>>(p => p.GetCalendarios(datosCalendarios));
+            return Invoke<IEmpresaLaboralService, IList<CalendarioDto>>(p => p.GetCalendarios());
         }
 
         public IList<DatosCalendarioDto> GetCalendariosDeCentro(int idCentro)
@@ -252,9 +252,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
             return Invoke<IEmpresaLaboralService, EmpresaDto>(p => p.GetEmpresaComun(id));
         }
 
-        public EmpresaLaboralDto GetEmpresaLaboralAndMainCentroByEmpresaId(int idEmpresa)
+        public Tuple<EmpresaLaboralDto, CentroDto> GetEmpresaLaboralAndMainCentroByEmpresaId(int idEmpresa)
         {
-            return Invoke<IEmpresaLaboralService, EmpresaLaboralDto>(p => p.GetEmpresaLaboralAndMainCentroByEmpresaId(idEmpresa));
+            return Invoke<IEmpresaLaboralService, Tuple<EmpresaLaboralDto, CentroDto>>(p => p.GetEmpresaLaboralAndMainCentroByEmpresaId(idEmpresa));
         }
 
         public EmpresaLaboralDto GetEmpresaLaboralAnterior(EmpresaLaboralDto actual)
@@ -549,6 +549,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
         public IList<CentroCosteDto> GetCentrosCoste(int empresaLaboralId)
         {
             return Invoke<IEmpresaLaboralService, IList<CentroCosteDto>>(p => p.GetCentrosCoste(empresaLaboralId));
+        }
+
+
+        public bool CentroDeFichaTieneCCCFormacion(int idCentro)
+        {
+            return Invoke<IEmpresaLaboralService, bool>(p => p.CentroDeFichaTieneCCCFormacion(idCentro));
+        }
+
+        public string GetCesionDatos(EmpresaLaboralDto empresa)
+        {
+            return Invoke<IEmpresaLaboralService, string>(p => p.GetCesionDatos(empresa));
+        }
+
+        public IList<ERARDto> GetERARs()
+        {
+            return Invoke<IEmpresaService<EmpresaLaboralDto, EmpresaLaboralListDto>, IList<ERARDto>>(p => p.GetERARs());
         }
     }
 }

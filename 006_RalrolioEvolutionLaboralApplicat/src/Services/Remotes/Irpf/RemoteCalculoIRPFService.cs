@@ -11,6 +11,8 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.WCF.Client;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Irpf
 {
@@ -49,9 +51,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Irpf
         /// <summary>
         /// When omitted, calculoFiniquito is forwarded as null and recalculoPagas as false.
         /// </summary>
-        public DatosIRPFDto CalculateIRPFAutomatico(Core.Application.Dto.Base.BaseDto trabajador, DateTime periodo, CalculoFiniquitosDto calculoFiniquito = null, bool recalculoPagas = false)
+        public void CalculateIRPFAutomatico(BaseDto trabajador, DateTime periodo, CalculoFiniquitos calculoFiniquito = null, bool recalculoPagas = false)
         {
-            return Invoke<ICalculoIRPFService, DatosIRPFDto>(p => p.CalculateIRPFAutomatico(trabajador, periodo, calculoFiniquito, recalculoPagas));
+            Invoke<ICalculoIRPFService>(p => p.CalculateIRPFAutomatico(trabajador, periodo, calculoFiniquito, recalculoPagas));
         }        
 
         /// <summary>
@@ -63,13 +65,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Irpf
             Invoke<ICalculoIRPFService>(p => p.Delete(datosCalculoIrpfs));
         }
 
-        /// <summary>
-        /// buscarHistorico defaults to true here, unlike guardarHistorico above, so callers get it
-        /// unless they pass false.
-        /// </summary>
-        public DatosCalculoIRPFDto GetDatosCalculoIRPFAnterior(int mes, int anyo, int trabajadorId, int fichaId, bool buscarHistorico = true)
+        public DatosCalculoIRPFDto GetDatosCalculoIRPFAnterior(int mes, int anyo, int trabajadorId, int fichaId)
         {
-            return Invoke<ICalculoIRPFService, DatosCalculoIRPFDto>(p => p.GetDatosCalculoIRPFAnterior(mes, anyo, trabajadorId, fichaId, buscarHistorico));
+            return Invoke<ICalculoIRPFService, DatosCalculoIRPFDto>(p => p.GetDatosCalculoIRPFAnterior(mes, anyo, trabajadorId, fichaId));
         }
 
         public EmpresaDto GetEmpresaDeTrabajador(int idTrabajador)
@@ -82,9 +80,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Irpf
             return Invoke<ICalculoIRPFService, FichaDto>(p => p.GetFicha(idFicha));            
         }
 
-        public bool GetSiCalculoAutomaticoIRPF(TrabajadorCentroListDto centro)
+        public bool GetSiCalculoAutomaticoIRPF(TrabajadorCentroDto centro)
         {
-            return Invoke<ICalculoIRPFService, bool>(p => p.GetSiCalculoAutomaticoIRPF(centro));            
+            return Invoke<ICalculoIRPFService, bool>(p => p.GetSiCalculoAutomaticoIRPF(centro));
         }
 
         public bool ImporteIrpfYaCalculado(int mes, int anyo, int fichaId)
@@ -102,13 +100,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Irpf
             return Invoke<ICalculoIRPFService, bool>(p => p.TieneDatosCalculoIRPFMesActual(mes, anyo, trabajadorId, fichaId));
         }
 
-        /// <summary>
-        /// This method takes ejercicio rather than anyo and also needs the worker's NIF and company
-        /// id.
-        /// </summary>
-        public bool TieneRetribucionesAnteriores(int mes, int ejercicio, int trabajadorId, string nifTrabajador, int empresaLaboralId)
+        public bool TieneRetribucionesAnteriores(int mes, int ejercicio, int trabajadorId)
         {
-            return Invoke<ICalculoIRPFService, bool>(p => p.TieneRetribucionesAnteriores(mes, ejercicio, trabajadorId, nifTrabajador, empresaLaboralId));
+            return Invoke<ICalculoIRPFService, bool>(p => p.TieneRetribucionesAnteriores(mes, ejercicio, trabajadorId));
         }
     }    
 }

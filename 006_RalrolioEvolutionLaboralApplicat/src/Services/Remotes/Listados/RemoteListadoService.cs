@@ -26,6 +26,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.WCF.Client;
+using Ralrolio.Evolution.Application.Dto.Bancos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
 {
@@ -86,15 +87,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, TrabajadorFinContratoDto>(p => p.GenerarFinContrato(trabajadorId, fichaId));
         }
 
-        /// <summary>
-        /// mayoresDeValue is forwarded whatever mayoresDe is set to, so any pairing of that flag
-        /// with its value is left to the service. The twelve bools are positional, so a reordering
-        /// here compiles without error.
-        /// </summary>
-        public IList<AvisosVencimientosListadoDto> GetAvisosVencimientos(CentroListadoDto centro, DateTime periodo,
-            bool vencimientosContrato, bool vencimientosBonificaciones, bool finSuspensionBonificaciones, bool cambiosCategoria, bool cambiosAntiguedad, bool cumpleanios, bool mayoresDe, int mayoresDeValue, bool fechaCaducidadConvenio, bool fechaRevisionConvenio, bool finPeriodoPrueba, bool fechaCaducidadNIF)
+        public IList<AvisosVencimientosListadoDto> GetAvisosVencimientos(CentroListadoDto centro, DateTime periodo, bool vencimientosContrato, bool vencimientosBonificaciones, bool finSuspensionBonificaciones, bool cambiosCategoria, bool cambiosAntiguedad, bool cumpleanios, bool mayoresDe, int mayoresDeValue, bool fechaCaducidadConvenio, bool fechaRevisionConvenio)
         {
-            return Invoke<IListadoService, IList<AvisosVencimientosListadoDto>>(p => p.GetAvisosVencimientos(centro, periodo, vencimientosContrato, vencimientosBonificaciones, finSuspensionBonificaciones, cambiosCategoria, cambiosAntiguedad, cumpleanios, mayoresDe, mayoresDeValue, fechaCaducidadConvenio, fechaRevisionConvenio, finPeriodoPrueba, fechaCaducidadNIF));
+            return Invoke<IListadoService, IList<AvisosVencimientosListadoDto>>(p => p.GetAvisosVencimientos(centro, periodo, vencimientosContrato, vencimientosBonificaciones, finSuspensionBonificaciones, cambiosCategoria, cambiosAntiguedad, cumpleanios, mayoresDe, mayoresDeValue, fechaCaducidadConvenio, fechaRevisionConvenio));
         }
 
         public IList<CausaRegularizacionImporteIrpfCalculadoDto> GetCausasRegularizacion()
@@ -102,26 +97,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, IList<CausaRegularizacionImporteIrpfCalculadoDto>>(p => p.GetCausasRegularizacion());
         }
 
-        /// <summary>
-        /// Defaults declared on this class apply only to callers whose static type is
-        /// RemoteListadoService. Callers typed as IListadoService get the interface's defaults,
-        /// because C# fills optional values in at the call site. Both optional arguments are always
-        /// forwarded explicitly, so the service never applies a default of its own.
-        /// </summary>
-        public string[] GetCodigosConceptosDescuentosDetalleNomina(List<TrabajadorListadoDto> trabajadores, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, DateTime periodoIni, DateTime periodoFin, bool incluirBonusCalculado, bool incluirBonusDevengado, bool incluirLiquidacionCalculada, bool incluirLiquidacionDevengada, SueldosListas sueldosListas = null, List<ConceptoSalarialNomina> conceptosDevengos = null)
+        public string[] GetCodigosConceptosDescuentosDetalleNomina(List<TrabajadorListadoDto> trabajadores, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, DateTime periodoIni, DateTime periodoFin, bool incluirBonusCalculado, bool incluirBonusDevengado, bool incluirLiquidacionCalculada, bool incluirLiquidacionDevengada)
         {
-            return Invoke<IListadoService, string[]>(p => p.GetCodigosConceptosDescuentosDetalleNomina(trabajadores, incluirNomina, incluirPagaExtra, incluirFiniquito, incluirAtrasoDevengado, incluirAtrasoCalculado, periodoIni, periodoFin, incluirBonusCalculado, incluirBonusDevengado, incluirLiquidacionCalculada, incluirLiquidacionDevengada, sueldosListas, conceptosDevengos));
-
+            return Invoke<IListadoService, string[]>(p => p.GetCodigosConceptosDescuentosDetalleNomina(trabajadores, incluirNomina, incluirPagaExtra, incluirFiniquito, incluirAtrasoDevengado, incluirAtrasoCalculado, periodoIni, periodoFin, incluirBonusCalculado, incluirBonusDevengado, incluirLiquidacionCalculada, incluirLiquidacionDevengada));
         }
 
-        /// <summary>
-        /// Takes the same parameters as GetCodigosConceptosDescuentosDetalleNomina and differs only
-        /// in the operation it invokes. The same call-site default rule applies to sueldosListas
-        /// and conceptosDevengos.
-        /// </summary>
-        public string[] GetCodigosConceptosDevengosDetalleNomina(List<TrabajadorListadoDto> trabajadores, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, DateTime periodoIni, DateTime periodoFin, bool incluirBonusCalculado, bool incluirBonusDevengado, bool incluirLiquidacionCalculada, bool incluirLiquidacionDevengada, SueldosListas sueldosListas = null, List<ConceptoSalarialNomina> conceptosDevengos = null)
+        public string[] GetCodigosConceptosDevengosDetalleNomina(List<TrabajadorListadoDto> trabajadores, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, DateTime periodoIni, DateTime periodoFin, bool incluirBonusCalculado, bool incluirBonusDevengado, bool incluirLiquidacionCalculada, bool incluirLiquidacionDevengada)
         {
-            return Invoke<IListadoService, string[]>(p => p.GetCodigosConceptosDevengosDetalleNomina(trabajadores, incluirNomina, incluirPagaExtra, incluirFiniquito, incluirAtrasoDevengado, incluirAtrasoCalculado, periodoIni, periodoFin, incluirBonusCalculado, incluirBonusDevengado, incluirLiquidacionCalculada, incluirLiquidacionDevengada, sueldosListas, conceptosDevengos));
+            return Invoke<IListadoService, string[]>(p => p.GetCodigosConceptosDevengosDetalleNomina(trabajadores, incluirNomina, incluirPagaExtra, incluirFiniquito, incluirAtrasoDevengado, incluirAtrasoCalculado, periodoIni, periodoFin, incluirBonusCalculado, incluirBonusDevengado, incluirLiquidacionCalculada, incluirLiquidacionDevengada));
         }
 
         public IList<DatosCalculoNominaDto> GetCondicionDeCalculo(TrabajadorListadoDto trabajador, DateTime periodo)
@@ -151,34 +134,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, IList<ListadoCuadroConceptosSalarialesNominaDto>>(p => p.GetCuadroConceptoSalarialTotalesDos(list, pa, tipoImportesDiasEnum, incluirNomina, incluirPagaExtra, incluirFiniquito, incluirAtrasoDevengado, incluirAtrasoCalculado, tipoSecuencia1Enum, TrabajadoresPorFichas, imprimirSoloTotales, IncluirLiquidacionDevengado, IncluirLiquidacionCalculado, IncluirBonusCalculado, IncluirBonusDevengado));
         }
 
-        /// <summary>
-        /// Liquidacion flags are Calculado then Devengado in this method, the reverse of
-        /// GetCuadroConceptoSalarialTotalesDos. SelectedTipoDatosListado may be null and is
-        /// forwarded unchanged.
-        /// </summary>
-        public IList<ListadoDetalleNominaDto> GetDatosCategorias(IEnumerable<EmpresaLaboralListadoDto> empresa, IEnumerable<TrabajadorListadoDto> trabajadores, bool IncluirNomina, bool IncluirPagaExtra, bool IncluirFiniquito, bool IncluirAtrasoDevengado, bool IncluirAtrasoCalculado, TipoDatosListadoEnum? SelectedTipoDatosListado, DateTime PeriodoInicial, DateTime dateTime, bool IncluirLiquidacionCalculado, bool IncluirLiquidacionDevengado, bool IncluirBonusCalculado, bool IncluirBonusDevengado, TipoSecuencia1Enum SelectedTipoSecuencia, bool TrabajadoresPorFichas, bool totalEmpresaPorTrabajador)
+        public IList<ListadoDetalleNominaDto> GetDatosCategorias(IEnumerable<EmpresaLaboralListadoDto> empresa, IEnumerable<TrabajadorListadoDto> trabajadores, bool IncluirNomina, bool IncluirPagaExtra, bool IncluirFiniquito, bool IncluirAtrasoDevengado, bool IncluirAtrasoCalculado, TipoDatosListadoEnum? SelectedTipoDatosListado, DateTime PeriodoInicial, DateTime dateTime, bool IncluirLiquidacionCalculado, bool IncluirLiquidacionDevengado, bool IncluirBonusCalculado, bool IncluirBonusDevengado, TipoSecuencia1Enum SelectedTipoSecuencia)
         {
-            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosCategorias(empresa, trabajadores, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, SelectedTipoDatosListado, PeriodoInicial, dateTime, IncluirLiquidacionCalculado, IncluirLiquidacionDevengado, IncluirBonusCalculado, IncluirBonusDevengado, SelectedTipoSecuencia, TrabajadoresPorFichas, totalEmpresaPorTrabajador));
+            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosCategorias(empresa, trabajadores, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, SelectedTipoDatosListado, PeriodoInicial, dateTime, IncluirLiquidacionCalculado, IncluirLiquidacionDevengado, IncluirBonusCalculado, IncluirBonusDevengado, SelectedTipoSecuencia));
         }
 
-        public IList<ListadoDetalleNominaDto> GetDatosDepartamentos(IEnumerable<EmpresaLaboralListadoDto> enumerable1, IEnumerable<TrabajadorListadoDto> enumerable2, bool IncluirNomina, bool IncluirPagaExtra, bool IncluirFiniquito, bool IncluirAtrasoDevengado, bool IncluirAtrasoCalculado, TipoDatosListadoEnum? SelectedTipoDatosListado, DateTime PeriodoInicial, DateTime PeriodoFinal, bool IncluirLiquidacionCalculado, bool IncluirLiquidacionDevengado, bool IncluirBonusCalculado, bool IncluirBonusDevengado, TipoSecuencia1Enum SelectedTipoSecuencia, bool TrabajadoresPorFichas, bool totalEmpresaPorTrabajador)
+        public IList<ListadoDetalleNominaDto> GetDatosDepartamentos(IEnumerable<EmpresaLaboralListadoDto> enumerable1, IEnumerable<TrabajadorListadoDto> enumerable2, bool IncluirNomina, bool IncluirPagaExtra, bool IncluirFiniquito, bool IncluirAtrasoDevengado, bool IncluirAtrasoCalculado, TipoDatosListadoEnum? SelectedTipoDatosListado, DateTime PeriodoInicial, DateTime PeriodoFinal, bool IncluirLiquidacionCalculado, bool IncluirLiquidacionDevengado, bool IncluirBonusCalculado, bool IncluirBonusDevengado, TipoSecuencia1Enum SelectedTipoSecuencia)
         {
-            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosDepartamentos(enumerable1, enumerable2, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, SelectedTipoDatosListado, PeriodoInicial, PeriodoFinal, IncluirLiquidacionCalculado, IncluirLiquidacionDevengado, IncluirBonusCalculado, IncluirBonusDevengado, SelectedTipoSecuencia, TrabajadoresPorFichas, totalEmpresaPorTrabajador));
+            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosDepartamentos(enumerable1, enumerable2, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, SelectedTipoDatosListado, PeriodoInicial, PeriodoFinal, IncluirLiquidacionCalculado, IncluirLiquidacionDevengado, IncluirBonusCalculado, IncluirBonusDevengado, SelectedTipoSecuencia));
         }
 
-        /// <summary>
-        /// Liquidacion flags are Devengado then Calculado here. Both enum selectors are nullable,
-        /// and a null one is forwarded rather than replaced.
-        /// </summary>
-        public IList<ListadoDetalleNominaDto> GetDatosDetalleNominaDinamico(IEnumerable<EmpresaLaboralListadoDto> empresas, IEnumerable<CentroListadoDto> Centros,
-            IEnumerable<TrabajadorListadoDto> trabajadores, bool IncluirNomina, bool IncluirPagaExtra, bool IncluirFiniquito,
-            bool IncluirAtrasoDevengado, bool IncluirAtrasoCalculado, TipoImportesDiasEnum? SelectedImportesDiasHoras,
-            TipoSecuencia1Enum? SelectedTipoSecuencia,
-            DateTime PeriodoInicial, DateTime PeriodoFinal, bool listadoPorFichas, bool imprimirSoloTotales,
-            bool IncluirLiquidacionDevengado, bool IncluirLiquidacionCalculado, bool IncluirBonusCalculado,
-            bool IncluirBonusDevengado)
+        public IList<ListadoDetalleNominaDto> GetDatosDetalleNominaDinamico(IEnumerable<EmpresaLaboralListadoDto> empresas, IEnumerable<CentroListadoDto> Centros, IEnumerable<TrabajadorListadoDto> trabajadores, bool IncluirNomina, bool IncluirPagaExtra, bool IncluirFiniquito, bool IncluirAtrasoDevengado, bool IncluirAtrasoCalculado, TipoImportesDiasEnum? SelectedImportesDiasHoras, bool ImprimirNIFTrabajador, TipoSecuencia1Enum? SelectedTipoSecuencia, DateTime PeriodoInicial, DateTime PeriodoFinal, bool listadoPorFichas, bool imprimirSoloTotales, bool IncluirLiquidacionDevengado, bool IncluirLiquidacionCalculado, bool IncluirBonusCalculado, bool IncluirBonusDevengado)
         {
-            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosDetalleNominaDinamico(empresas, Centros, trabajadores, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, SelectedImportesDiasHoras, SelectedTipoSecuencia, PeriodoInicial, PeriodoFinal, listadoPorFichas, imprimirSoloTotales, IncluirLiquidacionDevengado, IncluirLiquidacionCalculado, IncluirBonusCalculado, IncluirBonusDevengado));
+            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosDetalleNominaDinamico(empresas, Centros, trabajadores, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, SelectedImportesDiasHoras, ImprimirNIFTrabajador, SelectedTipoSecuencia, PeriodoInicial, PeriodoFinal, listadoPorFichas, imprimirSoloTotales, IncluirLiquidacionDevengado, IncluirLiquidacionCalculado, IncluirBonusCalculado, IncluirBonusDevengado));
         }
 
         public IList<ListadoDesgregacionSexoDto> GetDatosListadoDesgregacionPorSexo(IEnumerable<CentroListadoDto> centros, IEnumerable<TrabajadorListadoDto> trabajadores,
@@ -221,22 +189,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, IList<NominaDto>>(p => p.GetDatosReciboBonus(trabajadores, periodo, tipoImpresion, numero, numeroCopias));
         }
 
-        /// <summary>
-        /// fechaRecibo may be null, and null is forwarded rather than replaced by periodo.
-        /// </summary>
-        public IList<NominaDto> GetDatosReciboFiniquitos(IList<TrabajadorListadoDto> trabajadores, DateTime periodo, TipoSecuencia2Enum secuencia, TipoOrganizacionCopiasEnum organizacionCopias, int numeroCopias, DateTime? fechaRecibo)
+        public IList<NominaDto> GetDatosReciboFiniquitos(IList<TrabajadorListadoDto> trabajadores, DateTime periodo, TipoSecuencia2Enum secuencia, TipoOrganizacionCopiasEnum organizacionCopias, int numeroCopias)
         {
-            return Invoke<IListadoService, IList<NominaDto>>(p => p.GetDatosReciboFiniquitos(trabajadores, periodo, secuencia, organizacionCopias, numeroCopias, fechaRecibo));
+            return Invoke<IListadoService, IList<NominaDto>>(p => p.GetDatosReciboFiniquitos(trabajadores, periodo, secuencia, organizacionCopias, numeroCopias));
         }
 
-        /// <summary>
-        /// The lambda parameter is named p, so no method parameter here may also be named p,
-        /// because C# rejects that clash inside the lambda. p1 to p5 are forwarded by position, so
-        /// their order must match the interface member.
-        /// </summary>
-        public IList<ListadoDetalleNominaDto> GetDatosResumenNominaDinamico(IList<TrabajadorListadoDto> listaTrabajadores, IEnumerable<CentroListadoDto> enumerable, bool p1, bool p2, bool p3, bool p4, bool p5, TipoImportesDiasEnum tipoImportesDiasEnum, DateTime dateTime1, DateTime dateTime2, ModoSalidaEnum modoSalidaEnum, TipoSecuencia1Enum selectedTipoSecuencia, bool listadoPorFichas, bool imprimirSoloTotales, bool IncluirLiquidacionCalculado, bool IncluirLiquidacionDevengado, bool IncluirBonusCalculado, bool IncluirBonusDevengado)
+        public IList<ListadoDetalleNominaDto> GetDatosResumenNominaDinamico(IList<TrabajadorListadoDto> listaTrabajadores, IEnumerable<CentroListadoDto> enumerable, bool p1, bool p2, bool p3, bool p4, bool p5, TipoImportesDiasEnum tipoImportesDiasEnum, bool p6, DateTime dateTime1, DateTime dateTime2, ModoSalidaEnum modoSalidaEnum, TipoSecuencia1Enum selectedTipoSecuencia, bool listadoPorFichas, bool imprimirSoloTotales, bool IncluirLiquidacionCalculado, bool IncluirLiquidacionDevengado, bool IncluirBonusCalculado, bool IncluirBonusDevengado)
         {
-            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosResumenNominaDinamico(listaTrabajadores, enumerable, p1, p2, p3, p4, p5, tipoImportesDiasEnum, dateTime1, dateTime2, modoSalidaEnum, selectedTipoSecuencia, listadoPorFichas, imprimirSoloTotales, IncluirLiquidacionCalculado, IncluirLiquidacionDevengado, IncluirBonusCalculado, IncluirBonusDevengado));
+            return Invoke<IListadoService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosResumenNominaDinamico(listaTrabajadores, enumerable, p1, p2, p3, p4, p5, tipoImportesDiasEnum, p6, dateTime1, dateTime2, modoSalidaEnum, selectedTipoSecuencia, listadoPorFichas, imprimirSoloTotales, IncluirLiquidacionCalculado, IncluirLiquidacionDevengado, IncluirBonusCalculado, IncluirBonusDevengado));
         }
 
         /// <summary>
@@ -269,13 +229,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, string>(p => p.GetEmailEmpresa(IdEmpresa));
         }
 
-        /// <summary>
-        /// idTrabajador is a string here, while the other lookups take int ids. It is forwarded as
-        /// given.
-        /// </summary>
-        public string GetEmailTrabajador(string idTrabajador)
+        public string GetEmailTrabajador(int IdFicha)
         {
-            return Invoke<IListadoService, string>(p => p.GetEmailTrabajador(idTrabajador));
+            return Invoke<IListadoService, string>(p => p.GetEmailTrabajador(IdFicha));
         }
 
         /// <summary>
@@ -416,10 +372,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, decimal>(p => p.GetLiquidoTotalSueldos(empresaId, periodo, centroId));
         }
 
-        public IList<ListadoDiasYHorasDto> GetListadoDiasYHoras(IList<TrabajadorListadoDto> trabajadoresCentro,
-            DateTime periodoInicial, DateTime periodoFinal, TipoListadoDiasYHorasEnum selectedTipoListadoDiasYHoras, TipoSecuencia1Enum secuencia)
+        public IList<ListadoDiasYHorasDto> GetListadoDiasYHoras(IList<TrabajadorListadoDto> trabajadoresCentro, DateTime periodoInicial, DateTime periodoFinal, TipoListadoDiasYHorasEnum selectedTipoListadoDiasYHoras)
         {
-            return Invoke<IListadoService, IList<ListadoDiasYHorasDto>>(p => p.GetListadoDiasYHoras(trabajadoresCentro, periodoInicial, periodoFinal, selectedTipoListadoDiasYHoras, secuencia));
+            return Invoke<IListadoService, IList<ListadoDiasYHorasDto>>(p => p.GetListadoDiasYHoras(trabajadoresCentro, periodoInicial, periodoFinal, selectedTipoListadoDiasYHoras));
         }
 
         public IList<DepartamentoTrabajadorListDto> GetListDepartamentosTrabajadores(IList<int> idTrabajadores, DateTime periodoIni, DateTime periodoFin)
@@ -432,22 +387,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, IList<Modelo145Dto>>(p => p.GetModelos145(trabajadores));
         }
 
-        /// <summary>
-        /// variCondContrato defaults to false on this class only. Callers typed as IListadoService
-        /// get the interface's default.
-        /// </summary>
-        public MovimientoPersonalDto GetMovimientoPersonal(EmpresaLaboralListadoDto empresa, CentroListadoDto centro, DateTime periodo, bool altas, bool bajas, bool excedencias, bool variCondContrato = false)
+        public MovimientoPersonalDto GetMovimientoPersonal(EmpresaLaboralListadoDto empresa, CentroListadoDto centro, DateTime periodo, bool altas, bool bajas, bool excedencias)
         {
-            return Invoke<IListadoService, MovimientoPersonalDto>(p => p.GetMovimientoPersonal(empresa, centro, periodo, altas, bajas, excedencias, variCondContrato));
+            return Invoke<IListadoService, MovimientoPersonalDto>(p => p.GetMovimientoPersonal(empresa, centro, periodo, altas, bajas, excedencias));
         }
 
-        /// <summary>
-        /// empresaLaboralsId is forwarded alongside idEmpresa without reconciling the two.
-        /// ExcluirTrabajadoresSinBasesCotizacion is the last positional bool.
-        /// </summary>
-        public DatosTrabajadorImpuestoSociedadesDto GetNominasByEmpresaIDAndPeriodos(int idEmpresa, DateTime PeriodoDesde, DateTime PeriodoHasta, IList<TrabajadorListadoDto> TrabajadoresSelected, TipoListadoDeSociedadesEnum TipoListado, string NombreEmpresa, string nifEmpresa, IList<int> empresaLaboralsId, bool ExcluirTrabajadoresSinBasesCotizacion)
+        public DatosTrabajadorImpuestoSociedadesDto GetNominasByEmpresaIDAndPeriodos(int idEmpresa, DateTime PeriodoDesde, DateTime PeriodoHasta, IList<TrabajadorListadoDto> TrabajadoresSelected, TipoListadoDeSociedadesEnum TipoListado, string NombreEmpresa, string nifEmpresa, IList<int> empresaLaboralsId)
         {
-            return Invoke<IListadoService, DatosTrabajadorImpuestoSociedadesDto>(p => p.GetNominasByEmpresaIDAndPeriodos(idEmpresa, PeriodoDesde, PeriodoHasta, TrabajadoresSelected, TipoListado, NombreEmpresa, nifEmpresa, empresaLaboralsId, ExcluirTrabajadoresSinBasesCotizacion));
+            return Invoke<IListadoService, DatosTrabajadorImpuestoSociedadesDto>(p => p.GetNominasByEmpresaIDAndPeriodos(idEmpresa, PeriodoDesde, PeriodoHasta, TrabajadoresSelected, TipoListado, NombreEmpresa, nifEmpresa, empresaLaboralsId));
         }
 
         public IList<PorcentajeIRPFListadoDto> GetPorcentajeIRPF(IList<TrabajadorListadoDto> trabajadores, int ejercicio)
@@ -455,14 +402,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, IList<PorcentajeIRPFListadoDto>>(p => p.GetPorcentajeIRPF(trabajadores, ejercicio));
         }
 
-        /// <summary>
-        /// revisionAtrasos, numeroBonus and fechaRecibo may be null, and textoEspecial is sent as
-        /// given. All fourteen arguments are positional, so their order must track the interface
-        /// member.
-        /// </summary>
-        public IList<NominaDto> GetReciboNominaDtoFromSueldos(IList<TrabajadorListadoDto> trabajadores, DateTime periodoInicial, DateTime periodoFinal, TipoCalculoIncluido2Enum calculo, TipoSecuencia2Enum secuencia, TipoOrganizacionCopiasEnum organizacionCopias, int numeroCopias, bool incluirFiniquitos, TipoImpresionAtrasosEnum tipoImpresionAtrasos, int? revisionAtrasos, string textoEspecial, TipoImpresionBonusEnum tipoImpresionBonus, int? numeroBonus, DateTime? fechaRecibo)
+        public IList<NominaDto> GetReciboNominaDtoFromSueldos(IList<TrabajadorListadoDto> trabajadores, DateTime periodoInicial, DateTime periodoFinal, TipoCalculoIncluido2Enum calculo, TipoSecuencia2Enum secuencia, TipoOrganizacionCopiasEnum organizacionCopias, int numeroCopias, bool incluirFiniquitos, TipoImpresionAtrasosEnum tipoImpresionAtrasos, int? revisionAtrasos, string textoEspecial, TipoImpresionBonusEnum tipoImpresionBonus, int? numeroBonus)
         {
-            return Invoke<IListadoService, IList<NominaDto>>(p => p.GetReciboNominaDtoFromSueldos(trabajadores, periodoInicial, periodoFinal, calculo, secuencia, organizacionCopias, numeroCopias, incluirFiniquitos, tipoImpresionAtrasos, revisionAtrasos, textoEspecial, tipoImpresionBonus, numeroBonus, fechaRecibo));
+            return Invoke<IListadoService, IList<NominaDto>>(p => p.GetReciboNominaDtoFromSueldos(trabajadores, periodoInicial, periodoFinal, calculo, secuencia, organizacionCopias, numeroCopias, incluirFiniquitos, tipoImpresionAtrasos, revisionAtrasos, textoEspecial, tipoImpresionBonus, numeroBonus));
         }
 
         /// <summary>
@@ -492,13 +434,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, IList<IList<RegistroResumenHorasJornadaDto>>>(p => p.GetRegistrosResumenHorasJornada(trabajadores, periodo, fichaId));
         }
 
-        /// <summary>
-        /// Same shape as GetRegistrosResumenHorasJornada but takes TrabajadorListadoDto. Because
-        /// the member names differ, no overload binding can mix the two.
-        /// </summary>
-        public IList<IList<RegistroResumenHorasJornadaDto>> GetRegistrosResumenHorasJornadaEncapsulado(IList<TrabajadorListadoDto> trabajadores, DateTime periodo, int fichaId = 0)
+        public IList<IList<RegistroResumenHorasJornadaDto>> GetRegistrosResumenHorasJornadaEncapsulado(IList<TrabajadorListadoDto> trabajadores, DateTime periodo)
         {
-            return Invoke<IListadoService, IList<IList<RegistroResumenHorasJornadaDto>>>(p => p.GetRegistrosResumenHorasJornadaEncapsulado(trabajadores, periodo, fichaId));
+            return Invoke<IListadoService, IList<IList<RegistroResumenHorasJornadaDto>>>(p => p.GetRegistrosResumenHorasJornadaEncapsulado(trabajadores, periodo));
         }
 
         /// <summary>
@@ -598,13 +536,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, IList<TrabajadorListadoDto>>(p => p.GetTrabajadoresConBonus(centros, periodo, numero, mostrarTrabajadoresEnBaja));
         }
 
-        /// <summary>
-        /// The six flags are positional bools, and the order is checked only by the interface
-        /// signature.
-        /// </summary>
-        public IList<TrabajadorListadoDto> GetTrabajadoresConCalculos(IList<CentroListadoDto> centros, DateTime fechaInicio, DateTime fechaFin, bool borrarCalculosNominasPagasFiniquitos, bool borrarCalculosAcumuladosIRPFTrabajadoresProfesionales, bool borrarVariacionesTrabajadores, bool borrarCalculosAtrasos, bool borrarCalculosLiquidacionesComplementarias, bool borrarCalculosBonus)
+        public IList<TrabajadorListadoDto> GetTrabajadoresConCalculos(IList<CentroListadoDto> centros, DateTime fechaInicio, DateTime fechaFin)
         {
-            return Invoke<IListadoService, IList<TrabajadorListadoDto>>(p => p.GetTrabajadoresConCalculos(centros, fechaInicio, fechaFin, borrarCalculosNominasPagasFiniquitos, borrarCalculosAcumuladosIRPFTrabajadoresProfesionales, borrarVariacionesTrabajadores, borrarCalculosAtrasos, borrarCalculosLiquidacionesComplementarias, borrarCalculosBonus));
+            return Invoke<IListadoService, IList<TrabajadorListadoDto>>(p => p.GetTrabajadoresConCalculos(centros, fechaInicio, fechaFin));
         }
 
         public IList<TrabajadorListadoDto> GetTrabajadoresConFechaBaja(CentroListadoDto centro, TipoFechaNotificacionEnum tipoFechaNotificacion, DateTime periodo)
@@ -677,18 +611,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
             return Invoke<IListadoService, TrabajadorListDto>(p => p.GetTrabajadorList(idTrabajador));
         }
 
-        /// <summary>
-        /// The four check flags are positional bools, and swapping them compiles silently.
-        /// </summary>
-        public IList<VariacionesListadoDto> GetVariaciones(IList<TrabajadorListadoDto> trabajadores, DateTime periodoIni, DateTime periodoFin,
-            bool diasHorasCheck, bool conceptosSalarialesVariablesCheck, bool periodosItCheck, bool salariosTramitacionCheck)
+        public IList<VariacionesListadoDto> GetVariaciones(IList<TrabajadorListadoDto> trabajadores, DateTime periodoIni, DateTime periodoFin)
         {
-            return Invoke<IListadoService, IList<VariacionesListadoDto>>(p => p.GetVariaciones(trabajadores, periodoIni, periodoFin, diasHorasCheck, conceptosSalarialesVariablesCheck, periodosItCheck, salariosTramitacionCheck));
+            return Invoke<IListadoService, IList<VariacionesListadoDto>>(p => p.GetVariaciones(trabajadores, periodoIni, periodoFin));
         }
 
-        public ListadoHorasExtraDto ObtenerListadoHorasExtra(IList<TrabajadorListadoDto> trabajadores, DateTime periodoIni, DateTime periodoFin, bool agruparPorConcepto)
+        public ListadoHorasExtraDto ObtenerListadoHorasExtra(IList<TrabajadorListadoDto> trabajadores, DateTime periodoIni, DateTime periodoFin)
         {
-            return Invoke<IListadoService, ListadoHorasExtraDto>(p => p.ObtenerListadoHorasExtra(trabajadores, periodoIni, periodoFin, agruparPorConcepto));
+            return Invoke<IListadoService, ListadoHorasExtraDto>(p => p.ObtenerListadoHorasExtra(trabajadores, periodoIni, periodoFin));
         }
 
         /// <summary>
@@ -731,6 +661,46 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
         public string GetCodigoHR(string codigoEmpresa, string codigoCentroTrabajo)
         {
             return Invoke<IListadoService, string>(p => p.GetCodigoHR(codigoEmpresa, codigoCentroTrabajo));
+        }
+
+        public IList<TrabajadorListadoDto> GetTrabajadoresConNominasSEPA(IList<CentroListadoDto> centros, DateTime periodo, bool nominasDelPeriodo, bool pagasExtra, bool embargosJudiciales, bool finiquitosImportesNominas, bool finiquitosImportesLiquidacion, bool atrasos, bool utilizarCuentaBancoCentroTrabajador, bool bonus, bool anticipos, bool visualizarTrabajadoresConFechaDeBaja)
+        {
+            return Invoke<IListadoService, IList<TrabajadorListadoDto>>(p => p.GetTrabajadoresConNominasSEPA(centros, periodo, nominasDelPeriodo, pagasExtra, embargosJudiciales, finiquitosImportesNominas, finiquitosImportesLiquidacion, atrasos, utilizarCuentaBancoCentroTrabajador, bonus, anticipos, visualizarTrabajadoresConFechaDeBaja));
+        }
+
+        public IList<CuentaBancoDto> GetCuentasBancoEmpresa(EmpresaDto empresa)
+        {
+            return Invoke<IListadoService, IList<CuentaBancoDto>>(p => p.GetCuentasBancoEmpresa(empresa));
+        }
+
+        public void GuardarHistoricoTransferenciasNorma34SEPA(DateTime fechaPago, DateTime periodo, IList<TrabajadorListadoDto> transferencias, CuentaBancoDto bancoOrigen, bool nominasDelPeriodo, bool pagasExtra, bool embargosJudiciales, bool finiquitosImportesNominas, bool finiquitosImportesLiquidacion, bool atrasos, bool bonus, bool anticipos)
+        {
+            Invoke<IListadoService>(p => p.GuardarHistoricoTransferenciasNorma34SEPA(fechaPago, periodo, transferencias, bancoOrigen, nominasDelPeriodo, pagasExtra, embargosJudiciales, finiquitosImportesNominas, finiquitosImportesLiquidacion, atrasos, bonus, anticipos));
+        }
+
+        public string GetRutaNorma34SEPA()
+        {
+            return Invoke<IListadoService, string>(p => p.GetRutaNorma34SEPA());
+        }
+
+        public string GetXMLTransferenciasNorma34SEPA(DateTime fechaPago, IList<TrabajadorListadoDto> transferencias, CuentaBancoDto bancoOrigen, MetodoPagoNorma34SEPAEnum selectedMetodoPago, string conceptoTransferencia)
+        {
+            return Invoke<IListadoService, string>(p => p.GetXMLTransferenciasNorma34SEPA(fechaPago, transferencias, bancoOrigen, selectedMetodoPago, conceptoTransferencia));
+        }
+
+        public string GetBICFromCodigoEntidad(string codigoEntidad)
+        {
+            return Invoke<IListadoService, string>(p => p.GetBICFromCodigoEntidad(codigoEntidad));
+        }
+
+        public string CrearFicheroModeloFPHIB(EmpresaLaboralListadoDto empresa, DateTime fechaDesde, DateTime fechaHasta, decimal? tipoRecargo, bool incluirAtrasos, string rutaFPHIB)
+        {
+            return Invoke<IListadoService, string>(p => p.CrearFicheroModeloFPHIB(empresa, fechaDesde, fechaHasta, tipoRecargo, incluirAtrasos, rutaFPHIB));
+        }
+
+        public bool GenerarFicheroGestionDespacho(int ejercicio, string rutaFichero)
+        {
+            return Invoke<IListadoService, bool>(p => p.GenerarFicheroGestionDespacho(ejercicio, rutaFichero));
         }
     }
 }

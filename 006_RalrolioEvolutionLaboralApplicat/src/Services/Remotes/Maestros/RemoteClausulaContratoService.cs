@@ -23,16 +23,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Maestros
         {
         }
 
-        /// <summary>
-        /// The four flags are all bool and are passed by position. Keep their order in the Invoke
-        /// call the same as in the contract, because a swap still compiles.
-        /// </summary>
-        public void AsignarClausulasMasivas(IList<CentroListadoDto> observableCollection1, IList<ContratoListDto> observableCollection2, IList<ClausulaContratoListDto> observableCollection3, bool ConservarClausulasEspecificasCentros, bool ActualizarClausulasTrabajadores,
-            bool NoModificarClausulasMaestras, bool MantenerClausulasExistentes)
+        public void AsignarClausulasMasivas(IList<CentroListadoDto> observableCollection1, IList<ContratoListDto> observableCollection2, IList<ClausulaContratoListDto> observableCollection3, bool ConservarClausulasEspecificasCentros, bool ActualizarClausulasTrabajadores, bool NoModificarClausulasMaestras)
         {
-            // The lambda captures the arguments and forwards them as they are. No list is checked
-            // here for null or emptiness.
-            Invoke(p => p.AsignarClausulasMasivas(observableCollection1, observableCollection2, observableCollection3, ConservarClausulasEspecificasCentros, ActualizarClausulasTrabajadores, NoModificarClausulasMaestras, MantenerClausulasExistentes));
+            Invoke<IClausulaContratoService>(p => p.AsignarClausulasMasivas(observableCollection1, observableCollection2, observableCollection3, ConservarClausulasEspecificasCentros, ActualizarClausulasTrabajadores, NoModificarClausulasMaestras));
         }
 
         public void BorrarClausulasAsociadas(IList<ClausulaContratoTrabajadorDto> maestrasTrabajadores, IList<ClausulaContratoCentroDto> maestrasCentro, IList<ClausulaAsignadaContratoDto> maestrasAsignadasAContratos)
@@ -77,6 +70,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Maestros
         public ClausulaContratoCentroDto NewClausulaContratoCentro()
         {
             return Invoke(p => p.NewClausulaContratoCentro());
+        }
+
+        public ObservableCollection<Dto.Empresas.ContratoCentroDto> getContratos(int p)
+        {
+            return Invoke<IClausulaContratoService, ObservableCollection<Dto.Empresas.ContratoCentroDto>>(p => p.getContratos(p));
         }
     }
 }

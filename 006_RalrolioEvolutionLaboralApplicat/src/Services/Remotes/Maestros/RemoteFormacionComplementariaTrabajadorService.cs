@@ -36,11 +36,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Maestros
 			Invoke<IFormacionComplementariaTrabajadorService>(p => p.AsignarFormacionTrabajadores(trabajadores, fechaFormacion, formacion));
 		}
 
-		public System.Collections.Generic.IList<Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.FormacionComplementariaTrabajadorDto> GetFormacionesListado(System.Collections.Generic.List<Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorListadoDto> list, System.Nullable<System.DateTime> nullable1, System.Nullable<System.DateTime> nullable2, Ralrolio.Evolution.Laboral.Application.Dto.Maestros.FormacionComplementariaDto formacionComplementariaDto, bool p1, bool p2)
+		public IList<FormacionComplementariaTrabajadorDto> GetFormacionesListado(List<TrabajadorListadoDto> list, DateTime? fechaInicio, DateTime? fechaFin, FormacionComplementariaDto formacionComplementariaDto, Boolean isPdf, Boolean isLongitud120)
 		{
-			// p1 and p2 are both bool and positional, so swapping them still compiles; keep the
-			// contract's order. Null dates are passed through as they are.
-			return Invoke<IFormacionComplementariaTrabajadorService, IList<FormacionComplementariaTrabajadorDto>>(p => p.GetFormacionesListado(list, nullable1, nullable2, formacionComplementariaDto, p1, p2));
+		    return Invoke<IFormacionComplementariaTrabajadorService, IList<FormacionComplementariaTrabajadorDto>>(p => p.GetFormacionesListado(list, fechaInicio, fechaFin, formacionComplementariaDto, isPdf, isLongitud120));
 		}
 
 		public System.Collections.ObjectModel.ObservableCollection<Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.FormacionComplementariaTrabajadorDto> GetFormacionesTrabajador(int trabajadorId)

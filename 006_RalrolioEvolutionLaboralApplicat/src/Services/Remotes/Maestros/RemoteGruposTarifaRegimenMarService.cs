@@ -74,5 +74,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Maestros
         {
             return Invoke(p => p.GetZonasPesca());
         }
+
+        public void BeforeDelete(int entityId)
+        {
+            Invoke<IGruposTarifaRegimenMarService>(p => p.BeforeDelete(entityId));
+        }
     }
 }

@@ -7,6 +7,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using System;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Maestros
 {
@@ -21,15 +22,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Maestros
         {
         }
 
-        public IList<ListadoDetalleNominaDto> GetDatosListado(IList<TrabajadorListadoDto> listaTrabajadores, IEnumerable<CentroListadoDto> enumerable, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, PlantillaListadoDeCalculosDto plantilla, bool imprimirNifTrabajador, System.DateTime periodoInicial, System.DateTime periodoFinal, ModoSalidaEnum modoSalida, 
-            TipoSecuencia1Enum tipoSecuencia, bool trabajadoresPorFichas, bool imprimirTotalCentros, bool incluirLiquidacionCalculado, bool incluirLiquidacionDevengado, bool incluirBonusCalculado, bool incluirBonusDevengado, bool listadoPorCentro)
+        public IList<ListadoDetalleNominaDto> GetDatosListado(IList<TrabajadorListadoDto> listaTrabajadores, IEnumerable<CentroListadoDto> enumerable, bool incluirNomina, bool incluirPagaExtra, bool incluirFiniquito, bool incluirAtrasoDevengado, bool incluirAtrasoCalculado, PlantillaListadoDeCalculosDto plantilla, bool imprimirNifTrabajador, DateTime periodoInicial, DateTime periodoFinal, ModoSalidaEnum modoSalida, TipoSecuencia1Enum tipoSecuencia, bool trabajadoresPorFichas, bool imprimirTotalCentros, bool incluirLiquidacionCalculado, bool incluirLiquidacionDevengado, bool incluirBonusCalculado, bool incluirBonusDevengado)
         {
-            // Twenty arguments, mostly bools, are passed positionally. The order must match the
-            // interface exactly, because a swapped pair of bools compiles unnoticed. The centres
-            // enumerable is passed as given, not converted to a list here.
-            return Invoke<IPlantillaListadoDeCalculosService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosListado(listaTrabajadores, enumerable, incluirNomina, 
-                    incluirPagaExtra, incluirFiniquito, incluirAtrasoDevengado, incluirAtrasoCalculado, plantilla, imprimirNifTrabajador, periodoInicial, periodoFinal, 
-                    modoSalida, tipoSecuencia, trabajadoresPorFichas, imprimirTotalCentros, incluirLiquidacionCalculado, incluirLiquidacionDevengado, incluirBonusCalculado, incluirBonusDevengado, listadoPorCentro));
+            return Invoke<IPlantillaListadoDeCalculosService, IList<ListadoDetalleNominaDto>>(p => p.GetDatosListado(listaTrabajadores, enumerable, incluirNomina, incluirPagaExtra, incluirFiniquito, incluirAtrasoDevengado, incluirAtrasoCalculado, plantilla, imprimirNifTrabajador, periodoInicial, periodoFinal, modoSalida, tipoSecuencia, trabajadoresPorFichas, imprimirTotalCentros, incluirLiquidacionCalculado, incluirLiquidacionDevengado, incluirBonusCalculado, incluirBonusDevengado));
         }
 
         public IList<string> GetPropertyPathsTrabajador()

@@ -23,13 +23,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.NetContrata
         {
         }
 
-        /// <summary>
-        /// Arguments pass through unchanged, so any optional one left out reaches the service as
-        /// null.
-        /// </summary>
-        public DATOS Execute(string serialCertificado, AFIDto afi = null, FDIDto fdi = null, OpcionesNetContrataEnum? opcion = null, string fileXmlPath = null, TrabajadorDto trabajador = null, FichaDto ficha = null, CentroDto centro = null, ConsultaAutorizadoNetContrataDto consultaAutorizado = null, CertificadoEmpresaDto certificadoEmpresa = null)
+        public RespuestaNetContrata Execute(string cifAsesoria, string serialCertificado, AFIDto afi = null, FDIDto fdi = null, OpcionesNetContrataEnum? opcion = null, string fileXmlPath = null, TrabajadorDto trabajador = null, FichaDto ficha = null, CentroDto centro = null, ConsultaAutorizadoNetContrataDto consultaAutorizado = null, CertificadoEmpresaDto certificadoEmpresa = null)
         {
-            return Invoke<INetContrataService, DATOS>(p => p.Execute(serialCertificado, afi, fdi, opcion, fileXmlPath, trabajador, ficha, centro, consultaAutorizado, certificadoEmpresa));
+            return Invoke<INetContrataService, RespuestaNetContrata>(p => p.Execute(cifAsesoria, serialCertificado, afi, fdi, opcion, fileXmlPath, trabajador, ficha, centro, consultaAutorizado, certificadoEmpresa));
         }
 
         public OpcionesNetContrataEnum? GetOpcion(ContratoTrabajoDto contrato)
@@ -42,9 +38,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.NetContrata
         /// The caller's T is forwarded as the same type argument, and the class constraint matches
         /// the interface's.
         /// </summary>
-        public T GetRespuestaNetContrata<T>(string responseFromServer) where T : class
+        public RespuestaNetContrata GetRespuestaNetContrata<T>(string responseFromServer) where T : RespuestaNetContrata
         {
-            return Invoke<INetContrataService, T>(p => p.GetRespuestaNetContrata<T>(responseFromServer));
+            return Invoke<INetContrataService, RespuestaNetContrata>(p => p.GetRespuestaNetContrata<T>(responseFromServer));
         }
     }
 }

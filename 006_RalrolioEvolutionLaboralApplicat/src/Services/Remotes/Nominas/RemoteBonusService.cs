@@ -22,9 +22,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
         {
         }
 
-        public BonusDto CalcularBonus(BonusDto datosBonus)
+        public void CalcularBonus(BonusDto datosBonus)
         {
-            return Invoke(p => p.CalcularBonus(datosBonus));
+            Invoke<IBonusService>(p => p.CalcularBonus(datosBonus));
         }
 
         /// <summary>
@@ -41,16 +41,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
             Invoke(p => p.EliminarAtrasos(bonus));
         }
 
-        public IList<BonusDto> GetBonus(IList<TrabajadorListadoDto> trabajadores, DateTime fechaDevengo, int numeroBonus, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime fechaControl, ModoGeneracionBonus modo, MotivoAtrasoEnum motivo, ConceptoSalarialDto conceptoBonus)
+        public IEnumerable<BonusDto> GetBonus(IList<TrabajadorListadoDto> trabajadores, DateTime fechaDevengo, int numeroBonus, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime fechaControl, ModoGeneracionBonus modo, MotivoAtrasoEnum motivo, ConceptoSalarialDto conceptoBonus)
         {
-            // Four DateTime arguments sit side by side, so the compiler would not catch a swapped
-            // pair; keep the order of the interface signature.
-            return Invoke(p => p.GetBonus(trabajadores, fechaDevengo, numeroBonus, fechaDistribucionDesde, fechaDistribucionHasta, fechaControl, modo, motivo, conceptoBonus));
+            return Invoke<IBonusService, IEnumerable<BonusDto>>(p => p.GetBonus(trabajadores, fechaDevengo, numeroBonus, fechaDistribucionDesde, fechaDistribucionHasta, fechaControl, modo, motivo, conceptoBonus));
         }
 
-        public IList<BonusDto> GetBonus(IList<TrabajadorListadoDto> trabajadores, DateTime periodoInicial, DateTime periodoFinal)
+        public IEnumerable<BonusDto> GetBonus(IList<TrabajadorListadoDto> trabajadores, DateTime periodoInicial, DateTime periodoFinal)
         {
-            return Invoke(p => p.GetBonus(trabajadores, periodoInicial, periodoFinal));
+            return Invoke<IBonusService, IEnumerable<BonusDto>>(p => p.GetBonus(trabajadores, periodoInicial, periodoFinal));
         }
 
         public IList<BonusListadoDto> GetBonusListado(IList<BonusDto> bonuses)

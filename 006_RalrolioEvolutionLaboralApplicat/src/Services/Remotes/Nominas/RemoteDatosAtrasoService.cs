@@ -14,7 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
     /// Back-pay proxy. The generic base gets the entity, detail DTO and list DTO types, plus
     /// IDatosAtrasoService as the contract to invoke.
     /// </summary>
-    public class RemoteDatosAtrasoService : RemoteComplementariaService<DatosAtraso, DatosAtrasoDto, DatosAtrasoListDto, IDatosAtrasoService>, IDatosAtrasoService
+    public class RemoteDatosAtrasoService : RemoteComplementariaService<DatosAtraso, DatosAtrasoDto, DatosAtrasoDto, IDatosAtrasoService>, IDatosAtrasoService
     {
         public RemoteDatosAtrasoService(IConfigurationProvider configurationProvider)
             : base(configurationProvider)
@@ -44,13 +44,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
             Invoke<IDatosAtrasoService>(p => p.EliminarDatosAtrasos(fichaId));
         }
 
-        /// <summary>
-        /// Arguments are forwarded by position in the contract's order. Several adjacent bool and
-        /// DateTime parameters share a type, so a swapped pair still compiles.
-        /// </summary>
-        public IList<DatosAtrasoDto> GetAtrasosAutomaticos(IList<TrabajadorListadoDto> trabajadores, DateTime fechaDevengo, int revision, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime fechaControl, MotivoAtrasoEnum motivo, CriterioDeCalculoEnum criterioCalculo, ObservableCollection<ConceptoSalarialDto> conceptosIncluirExculir, bool abonarConceptosSalarialesNoExistentesConAnterioridad, bool descontarAtrasosAnteriores, bool noIncluirImportesNegativos, PorcentajeIRPFAtrasoEnum porcentajeIRPFAtraso, decimal? recargo, bool calcularBonificaciones, bool calcularPrestacion, bool cotizacionACargoEmpresa)
-       {
-           return Invoke<IDatosAtrasoService, IList<DatosAtrasoDto>>(p => p.GetAtrasosAutomaticos(trabajadores, fechaDevengo, revision, fechaDistribucionDesde, fechaDistribucionHasta, fechaControl, motivo, criterioCalculo, conceptosIncluirExculir, abonarConceptosSalarialesNoExistentesConAnterioridad, descontarAtrasosAnteriores, noIncluirImportesNegativos, porcentajeIRPFAtraso, recargo, calcularBonificaciones, calcularPrestacion, cotizacionACargoEmpresa));
+        public IEnumerable<DatosAtrasoDto> GetAtrasosAutomaticos(IList<TrabajadorListadoDto> trabajadores, DateTime fechaDevengo, int revision, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime fechaControl, MotivoAtrasoEnum motivo, CriterioDeCalculoEnum criterioCalculo, ObservableCollection<ConceptoSalarialDto> conceptosIncluirExculir, bool abonarConceptosSalarialesNoExistentesConAnterioridad, bool descontarAtrasosAnteriores, bool tratarImportesNegativos, PorcentajeIRPFAtrasoEnum porcentajeIRPFAtraso)
+        {
+            return Invoke<IDatosAtrasoService, IEnumerable<DatosAtrasoDto>>(p => p.GetAtrasosAutomaticos(trabajadores, fechaDevengo, revision, fechaDistribucionDesde, fechaDistribucionHasta, fechaControl, motivo, criterioCalculo, conceptosIncluirExculir, abonarConceptosSalarialesNoExistentesConAnterioridad, descontarAtrasosAnteriores, tratarImportesNegativos, porcentajeIRPFAtraso));
         }
 
         public IList<AtrasoDto> GetAtrasosManuales(DatosAtrasoDto datosAtraso)
@@ -87,11 +83,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
 
         /// <summary>
         /// Explicit implementation: GetAll can be called only through an
-        /// IBaseService&lt;DatosAtrasoDto, DatosAtrasoListDto&gt; reference, not through the class.
+        /// IBaseService&lt;DatosAtrasoDto, DatosAtrasoDto&gt; reference, not through the class.
         /// </summary>
-        IList<DatosAtrasoListDto> Ralrolio.Core.Application.Interfaces.IBaseService<DatosAtrasoDto, DatosAtrasoListDto>.GetAll()
+        IList<DatosAtrasoDto> Ralrolio.Core.Application.Interfaces.IBaseService<DatosAtrasoDto, DatosAtrasoDto>.GetAll()
         {
-            return Invoke<IDatosAtrasoService, IList<DatosAtrasoListDto>>(p => p.GetAll());
+            return Invoke<IDatosAtrasoService, IList<DatosAtrasoDto>>(p => p.GetAll());
         }
         #endregion
     }

@@ -45,9 +45,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
             Invoke<IDatosLiquidacionService>(p => p.EliminarLiquidaciones(datoLiquidacion, liquidacionDto));
         }
 
-        public IList<DatosLiquidacionDto> GetDatosLiquidaciones(IList<TrabajadorListadoDto> trabajadores, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime periodoDevengo, bool cotizacionACargoEmpresa)
+        public IEnumerable<DatosLiquidacionDto> GetDatosLiquidaciones(IList<TrabajadorListadoDto> trabajadores, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime periodoDevengo)
         {
-            return Invoke<IDatosLiquidacionService, IList<DatosLiquidacionDto>>(p => p.GetDatosLiquidaciones(trabajadores, fechaDistribucionDesde, fechaDistribucionHasta, periodoDevengo, cotizacionACargoEmpresa));
+            return Invoke<IDatosLiquidacionService, IEnumerable<DatosLiquidacionDto>>(p => p.GetDatosLiquidaciones(trabajadores, fechaDistribucionDesde, fechaDistribucionHasta, periodoDevengo));
         }
     }
 }

@@ -22,6 +22,7 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.WCF.Client;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
 {
@@ -60,28 +61,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
         /// interface's defaults are used, so keep both sets matching. shouldThrowException defaults
         /// to false here but to true on CrearNomina and SimularNomina.
         /// </summary>
-        public IList<CalculoNominaDto> CalcularNominas(IEnumerable<BaseDto> trabajadores,
-            DateTime fechaInicio, DateTime fechaFin, bool recalcular, bool recalcularPagaExtra = true,
-            bool guardar = true, bool shouldThrowException = false,
-            decimal? importeExentoEjercicioSimuladoIrpfRD349 = null,
-            CalculoFiniquitosDto calculoFiniquito = null, bool simulacionIRPF = false,
-            IList<Nomina> nominasSimuladas = null, bool mantenerPorcentajeIrpf = false)
+        public IEnumerable<CalculoNominaDto> CalcularNominas(IEnumerable<BaseDto> trabajadores, DateTime fechaInicio, DateTime fechaFin, bool recalcular, bool recalcularPagaExtra = true, bool guardar = true, bool shouldThrowException = false, decimal? importeExentoEjercicioSimuladoIrpfRD349 = null, CalculoFiniquitos calculoFiniquito = null, bool simulacionIRPF = false, IList<Nomina> nominasSimuladas = null, bool mantenerPorcentajeIrpf = false)
         {
-            return Invoke(p => p.CalcularNominas(trabajadores, fechaInicio, fechaFin, recalcular, recalcularPagaExtra,
-                guardar, shouldThrowException, importeExentoEjercicioSimuladoIrpfRD349, calculoFiniquito,
-                simulacionIRPF, nominasSimuladas, mantenerPorcentajeIrpf));
+            return Invoke<INominasService, IEnumerable<CalculoNominaDto>>(p => p.CalcularNominas(trabajadores, fechaInicio, fechaFin, recalcular, recalcularPagaExtra, guardar, shouldThrowException, importeExentoEjercicioSimuladoIrpfRD349, calculoFiniquito, simulacionIRPF, nominasSimuladas, mantenerPorcentajeIrpf));
         }
 
-        public IList<CalculoNominaDto> CalcularNominasSalariosTramitacion(TrabajadorDto trabajador, FichaDto ficha)
+        public IEnumerable<CalculoNominaDto> CalcularNominasSalariosTramitacion(TrabajadorDto trabajador, FichaDto ficha)
         {
-            return Invoke(p => p.CalcularNominasSalariosTramitacion(trabajador, ficha));
+            return Invoke<INominasService, IEnumerable<CalculoNominaDto>>(p => p.CalcularNominasSalariosTramitacion(trabajador, ficha));
         }
 
-        public IList<CalculoNominaDto> CalularHistoricoPagas(IEnumerable<BaseDto> trabajadores,
-            DateTime fechaInicio, DateTime fechaFin)
+        public IEnumerable<CalculoNominaDto> CalularHistoricoPagas(IEnumerable<BaseDto> trabajadores, DateTime fechaInicio, DateTime fechaFin)
         {
-            return
-                Invoke(p => p.CalularHistoricoPagas(trabajadores, fechaInicio, fechaFin));
+            return Invoke<INominasService, IEnumerable<CalculoNominaDto>>(p => p.CalularHistoricoPagas(trabajadores, fechaInicio, fechaFin));
         }
 
         public IList<NominaDto> GetSueldosFicheroDeAtraso(TrabajadorListadoDto trabajador, DateTime fechaInicio,
@@ -106,20 +98,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
         /// Overload taking the worker DTO; the next one takes only its id. A null first argument
         /// resolves here, since int cannot be null.
         /// </summary>
-        public NominaDto CrearNomina(TrabajadorDto trabajador, DateTime fechaInicio, DateTime fechaFin,
-            CalculoFiniquitosDto calculoFiniquito = null,
-            bool guardar = true, bool shouldThrowException = true, bool calcularPagas = true, bool mantenerPorcentajeIRPFCalculado = false)
+        public NominaDto CrearNomina(TrabajadorDto trabajador, DateTime fechaInicio, DateTime fechaFin, CalculoFiniquitos calculoFiniquito = null, bool guardar = true, bool shouldThrowException = true, bool calcularPagas = true, bool mantenerPorcentajeIRPFCalculado = false)
         {
-            return Invoke(p => p.CrearNomina(trabajador, fechaInicio, fechaFin, calculoFiniquito, guardar,
-                shouldThrowException, calcularPagas, mantenerPorcentajeIRPFCalculado));
+            return Invoke<INominasService, NominaDto>(p => p.CrearNomina(trabajador, fechaInicio, fechaFin, calculoFiniquito, guardar, shouldThrowException, calcularPagas, mantenerPorcentajeIRPFCalculado));
         }
 
-        public NominaDto CrearNomina(int trabajadorId, DateTime fechaInicio, DateTime fechaFin,
-            CalculoFiniquitosDto calculoFiniquito = null,
-            bool guardar = true, bool shouldThrowException = true, bool calcularPagas = true, bool mantenerPorcentajeIRPFCalculado = false)
+        public NominaDto CrearNomina(int trabajadorId, DateTime fechaInicio, DateTime fechaFin, CalculoFiniquitos calculoFiniquito = null, bool guardar = true, bool shouldThrowException = true, bool calcularPagas = true, bool mantenerPorcentajeIRPFCalculado = false)
         {
-            return Invoke(p => p.CrearNomina(trabajadorId, fechaInicio, fechaFin, calculoFiniquito, guardar,
-                shouldThrowException, calcularPagas, mantenerPorcentajeIRPFCalculado));
+            return Invoke<INominasService, NominaDto>(p => p.CrearNomina(trabajadorId, fechaInicio, fechaFin, calculoFiniquito, guardar, shouldThrowException, calcularPagas, mantenerPorcentajeIRPFCalculado));
         }
 
         public void EliminarDatosFiniquito(int id)
@@ -163,9 +149,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
         /// Two adjacent bool flags follow the period, and more come after calculoFiniquito.
         /// Positional calls are easy to get out of order, so prefer named arguments.
         /// </summary>
-        public DatosParaCalculoIRPF GetDatosCalculoIRPF(TrabajadorDto trabajadorDto, DateTime periodo, bool comparacionConSalariosTotalesDelEjercicioAnterior = false, CalculoFiniquitosDto calculoFiniquito = null, bool shouldThrowException = true, bool recalculoPagas = false, bool  calculoEjercioAnterior = false)
+        public DatosParaCalculoIRPF GetDatosCalculoIRPF(TrabajadorDto trabajadorDto, DateTime periodo, bool comparacionConSalariosTotalesDelEjercicioAnterior = false, CalculoFiniquitos calculoFiniquito = null, bool shouldThrowException = true, bool recalculoPagas = false, bool calculoEjercioAnterior = false)
         {
-            return Invoke(p => p.GetDatosCalculoIRPF(trabajadorDto, periodo, comparacionConSalariosTotalesDelEjercicioAnterior, calculoFiniquito, shouldThrowException, recalculoPagas, calculoEjercioAnterior));
+            return Invoke<INominasService, DatosParaCalculoIRPF>(p => p.GetDatosCalculoIRPF(trabajadorDto, periodo, comparacionConSalariosTotalesDelEjercicioAnterior, calculoFiniquito, shouldThrowException, recalculoPagas, calculoEjercioAnterior));
         }
 
         public DatosCalculoNominaDto GetDatosCalculoNominaFromNomina(int? idNomina)
@@ -229,13 +215,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
             Invoke(p => p.GetTrabajadoresGrupoFiscal(nifTrabajador, empresaLaboralId, idsTrabajadores));
         }
 
-        /// <summary>
-        /// The ficha id comes before the period here, while SaveTramosDeNomina takes the period
-        /// first; both carry an int revision that callers must keep in step.
-        /// </summary>
-        public IList<TramoDto> GetTramos(int fichaId, DateTime periodo, int revision)
+        public IList<TramoDto> GetTramos(int fichaId, DateTime periodo)
         {
-            return Invoke(p => p.GetTramos(fichaId, periodo, revision));
+            return Invoke<INominasService, IList<TramoDto>>(p => p.GetTramos(fichaId, periodo));
         }
 
         public IList<TramoListadoDto> GetTramosDeCentro(EmpresaListDto empresa, CentroListDto centro, DateTime periodo)
@@ -248,10 +230,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
             return Invoke(p => p.HasNominasEnElPeriodo(fichaId, periodo));
         }
 
-        public CalculoFiniquitosDto ObtenerCalculoFiniquitos(int trabajadorId, DateTime fechaInicio, DateTime fechaFin,
-            bool mantenerPorcentajeIRPFCalculado = false, bool recalculoPagasExtra = true)
+        public CalculoFiniquitos ObtenerCalculoFiniquitos(int trabajadorId, DateTime fechaInicio, DateTime fechaFin, bool mantenerPorcentajeIRPFCalculado = false, bool recalculoPagasExtra=true)
         {
-            return Invoke(p => p.ObtenerCalculoFiniquitos(trabajadorId, fechaInicio, fechaFin, mantenerPorcentajeIRPFCalculado, recalculoPagasExtra));
+            return Invoke<INominasService, CalculoFiniquitos>(p => p.ObtenerCalculoFiniquitos(trabajadorId, fechaInicio, fechaFin, mantenerPorcentajeIRPFCalculado, recalculoPagasExtra));
         }
 
         public IList<NominaDto> ObtenerLiquidacionesDelPeriodo(DateTime periodoDevengo, int fichaId)
@@ -264,40 +245,37 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
         /// dates is a worker id; an int before them is a ficha id. Swapping the order still
         /// compiles, against the other overload.
         /// </summary>
-        public IList<NominaDto> ObtenerNominasDelPeriodo(DateTime fechaInicio, DateTime fechaFin, int trabajadorId)
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(DateTime fechaInicio, DateTime fechaFin, int trabajadorId)
         {
-            return Invoke(p => p.ObtenerNominasDelPeriodo(fechaInicio, fechaFin, trabajadorId));
+            return Invoke<INominasService, IEnumerable<NominaDto>>(p => p.ObtenerNominasDelPeriodo(fechaInicio, fechaFin, trabajadorId));
         }
 
         /// <summary>
         /// A null literal as the first argument is ambiguous between the TrabajadorDto, FichaDto
         /// and Ficha overloads and will not compile; cast it to the intended type.
         /// </summary>
-        public IList<NominaDto> ObtenerNominasDelPeriodo(TrabajadorDto trabajador, DateTime fechaInicio,
-            DateTime fechaFin)
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(TrabajadorDto trabajador, DateTime fechaInicio, DateTime fechaFin)
         {
-            return Invoke(p => p.ObtenerNominasDelPeriodo(trabajador, fechaInicio,
-                fechaFin));
+            return Invoke<INominasService, IEnumerable<NominaDto>>(p => p.ObtenerNominasDelPeriodo(trabajador, fechaInicio, fechaFin));
         }
 
-        public IList<NominaDto> ObtenerNominasDelPeriodo(FichaDto ficha, DateTime fechaInicio,
-            DateTime fechaFin)
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(FichaDto ficha, DateTime fechaInicio, DateTime fechaFin)
         {
-            return Invoke(p => p.ObtenerNominasDelPeriodo(ficha, fechaInicio, fechaFin));
+            return Invoke<INominasService, IEnumerable<NominaDto>>(p => p.ObtenerNominasDelPeriodo(ficha, fechaInicio, fechaFin));
         }
 
-        public IList<NominaDto> ObtenerNominasDelPeriodo(int fichaId, DateTime fechaIni, DateTime fechaFin)
+        public IEnumerable<NominaDto> ObtenerNominasDelPeriodo(int fichaId, DateTime fechaIni, DateTime fechaFin)
         {
-            return Invoke(p => p.ObtenerNominasDelPeriodo(fichaId, fechaIni, fechaFin));
+            return Invoke<INominasService, IEnumerable<NominaDto>>(p => p.ObtenerNominasDelPeriodo(fichaId, fechaIni, fechaFin));
         }
 
         /// <summary>
         /// Returns domain entities, unlike the DTO-returning ObtenerNominasDelPeriodo overloads
         /// with the same arguments.
         /// </summary>
-        public IList<Nomina> ObtenerNominasEntityDelPeriodo(DateTime fechaInicio, DateTime fechaFin, int trabajadorId)
+        public IEnumerable<Nomina> ObtenerNominasEntityDelPeriodo(DateTime fechaInicio, DateTime fechaFin, int trabajadorId)
         {
-            return Invoke(p => p.ObtenerNominasEntityDelPeriodo(fechaInicio, fechaFin, trabajadorId));
+            return Invoke<INominasService, IEnumerable<Nomina>>(p => p.ObtenerNominasEntityDelPeriodo(fechaInicio, fechaFin, trabajadorId));
         }
 
         public NominaDto ObtenerReciboPagaExtra(BaseDto dto)
@@ -319,11 +297,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
         /// The options are nullable and forwarded unchanged, but the two amounts that follow are
         /// plain decimals and must always be supplied; mesesTrabajados is the only optional one.
         /// </summary>
-        public CalculoFiniquitosDto ReCalcularImporteIndemnizacion(CalculoFiniquitosDto calculoFiniquito,
-            FechasCalculoParaIndemnizacion? fechaCalculoParaIndemnizacion,  int? importeMaximoIndemnizacion,
-            FormasCalculoIndemnizacion? formaCalculoIndeminizacion,  DiasPorAnyo? diasXAnyo, int? numDiasXAnyo, decimal? porcentajeXAnyoTrabajado, decimal salarioBrutoAnualConPagasExtra, decimal importeVacacionesNoDisfrutadas, int? mesesTrabajados = null)
+        public CalculoFiniquitos ReCalcularImporteIndemnizacion(CalculoFiniquitos calculoFiniquito, FechasCalculoParaIndemnizacion? fechaCalculoParaIndemnizacion, int? importeMaximoIndemnizacion, FormasCalculoIndemnizacion? formaCalculoIndeminizacion, DiasPorAnyo? diasXAnyo, int? numDiasXAnyo, decimal ? porcentajeXAnyoTrabajado, decimal salarioBrutoAnualConPagasExtra, decimal importeVacacionesNoDisfrutadas, int? mesesTrabajados = null)
         {
-            return Invoke(p => p.ReCalcularImporteIndemnizacion(calculoFiniquito, fechaCalculoParaIndemnizacion, importeMaximoIndemnizacion, formaCalculoIndeminizacion, diasXAnyo, numDiasXAnyo, porcentajeXAnyoTrabajado, salarioBrutoAnualConPagasExtra, importeVacacionesNoDisfrutadas, mesesTrabajados));
+            return Invoke<INominasService, CalculoFiniquitos>(p => p.ReCalcularImporteIndemnizacion(calculoFiniquito, fechaCalculoParaIndemnizacion, importeMaximoIndemnizacion, formaCalculoIndeminizacion, diasXAnyo, numDiasXAnyo, porcentajeXAnyoTrabajado, salarioBrutoAnualConPagasExtra, importeVacacionesNoDisfrutadas, mesesTrabajados));
         }
 
         public NominaDto RectificarCalculo(NominaDto nomina, DatosCalculoNominaDto datosCalculoNomina,
@@ -348,13 +324,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
             Invoke(p => p.SaveNomina(nomina));
         }
 
-        /// <summary>
-        /// The period comes before the ficha id here, the reverse of GetTramos, so positional calls
-        /// copied between the two will not compile.
-        /// </summary>
-        public void SaveTramosDeNomina(IList<TramoDto> tramos, DateTime periodo, int fichaId, int revisionAtrasos)
+        public void SaveTramosDeNomina(IList<TramoDto> tramos, DateTime periodo, int fichaId)
         {
-            Invoke(p => p.SaveTramosDeNomina(tramos, periodo, fichaId, revisionAtrasos));
+            Invoke<INominasService>(p => p.SaveTramosDeNomina(tramos, periodo, fichaId));
         }
 
         /// <summary>
@@ -370,14 +342,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
         /// Mirrors CalcularNominas in parameter order, without its recalcular, guardar and
         /// mantenerPorcentajeIrpf flags.
         /// </summary>
-        public IList<CalculoNominaDto> SimularNominas(IEnumerable<BaseDto> trabajadores,
-            DateTime fechaInicio, DateTime fechaFin, bool shouldThrowException = false,
-            decimal? importeExentoEjercicioSimuladoIrpfRD349 = null,
-            CalculoFiniquitosDto calculoFiniquito = null, bool simulacionIRPF = false,
-            IList<Nomina> nominasSimuladas = null)
+        public IEnumerable<CalculoNominaDto> SimularNominas(IEnumerable<BaseDto> trabajadores, DateTime fechaInicio, DateTime fechaFin, bool shouldThrowException = false, decimal? importeExentoEjercicioSimuladoIrpfRD349 = null, CalculoFiniquitos calculoFiniquito = null, bool simulacionIRPF = false, IList<Nomina> nominasSimuladas = null)
         {
-            return Invoke(p => p.SimularNominas(trabajadores, fechaInicio, fechaFin, shouldThrowException,
-                importeExentoEjercicioSimuladoIrpfRD349, calculoFiniquito, simulacionIRPF, nominasSimuladas));
+            return Invoke<INominasService, IEnumerable<CalculoNominaDto>>(p => p.SimularNominas(trabajadores, fechaInicio, fechaFin, shouldThrowException, importeExentoEjercicioSimuladoIrpfRD349, calculoFiniquito, simulacionIRPF, nominasSimuladas));
         }
 
         public PreferenciaDto GetPreferenciaEmpresa(int idEmpresa)
@@ -430,5 +397,35 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
             return Invoke(p => p.GetBonuses(trabajadorId, fichaId, fechaInicio, fechaFin));
         }
         #endregion
+
+        public void CrearFicherosSueldos(DateTime SelectedPeriodo, int empresaId)
+        {
+            Invoke<INominasService>(p => p.CrearFicherosSueldos(SelectedPeriodo, empresaId));
+        }
+
+        public IList<string> CrearFicherosSueldos(DateTime periodo, int empresaId, int centroId, string path)
+        {
+            return Invoke<INominasService, IList<string>>(p => p.CrearFicherosSueldos(periodo, empresaId, centroId, path));
+        }
+
+        public string CrearFicheroDeFiniquito(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin, string path)
+        {
+            return Invoke<INominasService, string>(p => p.CrearFicheroDeFiniquito(trabajador, fechaInicio, fechaFin, path));
+        }
+
+        public string CrearFicheroDeAtraso(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin, string path)
+        {
+            return Invoke<INominasService, string>(p => p.CrearFicheroDeAtraso(trabajador, fechaInicio, fechaFin, path));
+        }
+
+        public string CrearFicheroDeBonus(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin, string path)
+        {
+            return Invoke<INominasService, string>(p => p.CrearFicheroDeBonus(trabajador, fechaInicio, fechaFin, path));
+        }
+
+        public ReciboPagaExtra GetReciboPagaExtra(int id)
+        {
+            return Invoke<INominasService, ReciboPagaExtra>(p => p.GetReciboPagaExtra(id));
+        }
     }
 }

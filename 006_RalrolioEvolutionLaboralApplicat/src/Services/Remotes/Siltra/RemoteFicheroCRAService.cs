@@ -26,13 +26,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra
 
         #region Methods
 
-        /// <summary>
-        /// The lambda calls the same interface member, so a change to the server signature must be
-        /// copied here.
-        /// </summary>
-        public ResultadoFicheroCRADto CalculateFicheroCRA(IList<TrabajadorListadoDto> trabajadores, DateTime periodo, TipoActuacionDto tipoActuacion)
+        public ResultadoFicheroCRADto CalculateFicheroCRA(IList<TrabajadorListadoDto> trabajadores, System.DateTime periodo, TipoActuacionDto tipoActuacion, string winSuitVersion, AutorizadoSistemaRedDto autorizado)
         {
-            return Invoke<IFicheroCRAService, ResultadoFicheroCRADto>(p => p.CalculateFicheroCRA(trabajadores, periodo, tipoActuacion));
+            return Invoke<IFicheroCRAService, ResultadoFicheroCRADto>(p => p.CalculateFicheroCRA(trabajadores, periodo, tipoActuacion, winSuitVersion, autorizado));
         }
 
         public IList<RegimenDto> GetRegimenes()

@@ -28,9 +28,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra
         /// The selected file is sent and the result is the returned FicheroRespuestaSiltraListDto.
         /// Use the return value; the argument is not the result.
         /// </summary>
-        public FicheroRespuestaSiltraListDto GetBasesCuotasDCLRLC(FicheroRespuestaSiltraListDto selectedFichero)
+        public void GetBasesCuotasDCLRLC(FicheroRespuestaSiltraListDto selectedFichero)
         {
-            return Invoke<IFicheroSiltraService, FicheroRespuestaSiltraListDto>(p => p.GetBasesCuotasDCLRLC(selectedFichero));
+            Invoke<IFicheroSiltraService>(p => p.GetBasesCuotasDCLRLC(selectedFichero));
         }
 
         public string GetCodigoEmpresaPorCcc(string ccc)
@@ -47,5 +47,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra
             return Invoke<IFicheroSiltraService, string>(p => p.ObtenerNombreEmpresaPorCcc(ccc));
         }
         #endregion
+
+        public void EjecutarSiltraApp(int autorizadoSistemaRedId)
+        {
+            Invoke<IFicheroSiltraService>(p => p.EjecutarSiltraApp(autorizadoSistemaRedId));
+        }
     }
 }

@@ -3,6 +3,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.WCF.Client;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra
 {
@@ -31,5 +32,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra
         }
 
         #endregion
+
+        public string GenerarFicheroComunicacionDatosBancarios(IList<CentroComunicacionDatosBancariosDto> centros, AutorizadoSistemaRedDto autorizado, TipoComunicacionDatosBancariosEnum tipoComunicacion, string directorio)
+        {
+            return Invoke<ISiltraService, string>(p => p.GenerarFicheroComunicacionDatosBancarios(centros, autorizado, tipoComunicacion, directorio));
+        }
     }
 }

@@ -75,98 +75,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
                                                                   ejercicio, mesIni, mesFin));
         }
 
-        /// <summary>
-        /// All inclusion flags default to true, so a call that names none of them asks for every
-        /// block. They are all bool, so swapping two in this signature or in the forwarded call
-        /// still compiles. Their order must match IAcumuladoIRPFService position by position. Named
-        /// arguments are the safer way to switch off only a few.
-        /// </summary>
-        public IList<ListadosAcumuladosIRPFTrabajadorDto> GetDatosAcumuladoIRPFNew(
-            string nombreEmpresa, string nombreCentro, string nombreTRabajador,
-            int idTrabajador, int idCentro, int Ejercicio, TipoPeriodoDto SelectedPeriodo,
-            bool ConRetencionIRPFIRPF = true,
-            bool ConRetencionIRPFRetribucionesOrdinarias = true,
-            bool ConRetencionIRPFPagasExtra = true,
-            bool ConRetencionIRPFOtrasRetribuciones = true,
-            bool ConRetencionIRPFILT = true,
-            bool ConRetencionIRPFIndemnizacion = true,
-            bool ConRetencionIRPFAtrasosActual = true,
-            bool ConRetencionIRPFAtrasosAnterior_1 = true,
-            bool ConRetencionIRPFAtrasosAnterior_2 = true,
-            bool ConRetencionIRPFAtrasosAnterior_3 =
-            true,
-            bool ConRetencionIRPFAtrasosAnterior_4 = true,
-            bool SinRetencionIRPFYOtrosDietasGastosViajes = true,
-            bool SinRetencionIRPFYOtrosIndemnizacionDespido = true,
-            bool SinRetencionIRPFYOtrosAportacionEmpresaRD4392007 = true,
-            bool SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil = true,
-            bool SinRetencionIRPFYOtrosEducacionCentrosAutorizados = true,
-            bool SinRetencionIRPFYOtrosOtrasRetribucionesImporte = true,
-            bool SinRetencionIRPFYOtrosEnEspecie = true,
-            bool SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones = true,
-            bool SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc = true,
-            bool SinRetencionIRPFYOtrosDerechosPasivosMutualidad = true,
-            bool SinRetencionIRPFYOtrosDescuentosPrestamos = true,
-            bool SinRetencionIRPFYOtrosDescuentosEmbargos = true,
-            bool CesionDerechosDeImagenDinerarias = true,
-            bool CesionDerechosDeImagenEnEspecie = true,
-            bool PremiosDinerarias = true,
-            bool PremiosEnEspecie = true,
-            bool AtrasoEjericioActualDineraria = true,
-            bool AtrasoEjericioActualEnEspecie = true,
-            bool AtrasoEjericioAnteriorDineraria_1 = true,
-            bool AtrasoEjericioAnteriorEnEspecie_1 = true,
-            bool AtrasoEjericioAnteriorDineraria_2 = true,
-            bool AtrasoEjericioAnteriorEnEspecie_2 = true,
-            bool AtrasoEjericioAnteriorDineraria_3 = true,
-            bool AtrasoEjericioAnteriorEnEspecie_3 = true,
-            bool AtrasoEjericioAnteriorDineraria_4 = true,
-            bool AtrasoEjericioAnteriorEnEspecie_4 = true,
-            bool IncluirPagasExtras = true,
-            string cultureCode = "")
+        public IList<ListadosAcumuladosIRPFTrabajadorDto> GetDatosAcumuladoIRPFNew(string nombreEmpresa, string nombreCentro, string nombreTRabajador, int idTrabajador, int idCentro, int Ejercicio, bool ConRetencionIRPFIRPF, bool ConRetencionIRPFRetribucionesOrdinarias, bool ConRetencionIRPFPagasExtra, bool ConRetencionIRPFOtrasRetribuciones, bool ConRetencionIRPFILT, bool ConRetencionIRPFIndemnizacion, bool ConRetencionIRPFAtrasosActual, bool ConRetencionIRPFAtrasosAnterior_1, bool ConRetencionIRPFAtrasosAnterior_2, bool ConRetencionIRPFAtrasosAnterior_3, bool ConRetencionIRPFAtrasosAnterior_4, bool SinRetencionIRPFYOtrosDietasGastosViajes, bool SinRetencionIRPFYOtrosIndemnizacionDespido, bool SinRetencionIRPFYOtrosAportacionEmpresaRD4392007, bool SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil, bool SinRetencionIRPFYOtrosEducacionCentrosAutorizados, bool SinRetencionIRPFYOtrosOtrasRetribucionesImporte, bool SinRetencionIRPFYOtrosEnEspecie, bool SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones, bool SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc, bool SinRetencionIRPFYOtrosDerechosPasivosMutualidad, bool SinRetencionIRPFYOtrosDescuentosPrestamos, bool SinRetencionIRPFYOtrosDescuentosEmbargos, bool CesionDerechosDeImagenDinerarias, bool CesionDerechosDeImagenEnEspecie, bool PremiosDinerarias, bool PremiosEnEspecie, bool AtrasoEjericioActualDineraria, bool AtrasoEjericioActualEnEspecie, bool AtrasoEjericioAnteriorDineraria, bool AtrasoEjericioAnteriorEnEspecie, bool AtrasoEjericioAnteriorAlAnteriorDineraria, bool AtrasoEjericioAnteriorAlAnteriorEnEspecie, bool IncluirPagasExtras, TipoPeriodoDto SelectedPeriodo)
         {
-            // Arguments are forwarded positionally in declaration order. A mix-up between two
-            // neighbouring bools would send the wrong selection without any error.
-            return Invoke((IAcumuladoIRPFService p) => p.GetDatosAcumuladoIRPFNew(
-                                        nombreEmpresa, nombreCentro, nombreTRabajador,
-                                        idTrabajador, idCentro, Ejercicio, SelectedPeriodo,
-                                        ConRetencionIRPFIRPF,
-                                        ConRetencionIRPFRetribucionesOrdinarias,
-                                        ConRetencionIRPFPagasExtra,
-                                        ConRetencionIRPFOtrasRetribuciones,
-                                        ConRetencionIRPFILT,
-                                        ConRetencionIRPFIndemnizacion,
-                                        ConRetencionIRPFAtrasosActual,
-                                        ConRetencionIRPFAtrasosAnterior_1,
-                                        ConRetencionIRPFAtrasosAnterior_2,
-                                        ConRetencionIRPFAtrasosAnterior_3,
-                                        ConRetencionIRPFAtrasosAnterior_4,
-                                        SinRetencionIRPFYOtrosDietasGastosViajes,
-                                        SinRetencionIRPFYOtrosIndemnizacionDespido,
-                                        SinRetencionIRPFYOtrosAportacionEmpresaRD4392007,
-                                        SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil,
-                                        SinRetencionIRPFYOtrosEducacionCentrosAutorizados,
-                                        SinRetencionIRPFYOtrosOtrasRetribucionesImporte,
-                                        SinRetencionIRPFYOtrosEnEspecie,
-                                        SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones,
-                                        SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc,
-                                        SinRetencionIRPFYOtrosDerechosPasivosMutualidad,
-                                        SinRetencionIRPFYOtrosDescuentosPrestamos,
-                                        SinRetencionIRPFYOtrosDescuentosEmbargos,
-                                        CesionDerechosDeImagenDinerarias,
-                                        CesionDerechosDeImagenEnEspecie,
-                                        PremiosDinerarias,
-                                        PremiosEnEspecie,
-                                        AtrasoEjericioActualDineraria,
-                                        AtrasoEjericioActualEnEspecie,
-                                        AtrasoEjericioAnteriorDineraria_1,
-                                        AtrasoEjericioAnteriorEnEspecie_1,
-                                        AtrasoEjericioAnteriorDineraria_2,
-                                        AtrasoEjericioAnteriorEnEspecie_2,
-                                        AtrasoEjericioAnteriorDineraria_3,
-                                        AtrasoEjericioAnteriorEnEspecie_3,
-                                        AtrasoEjericioAnteriorDineraria_4,
-                                        AtrasoEjericioAnteriorEnEspecie_4, IncluirPagasExtras, cultureCode));
+            return Invoke<IAcumuladoIRPFService, IList<ListadosAcumuladosIRPFTrabajadorDto>>(p => p.GetDatosAcumuladoIRPFNew(nombreEmpresa, nombreCentro, nombreTRabajador, idTrabajador, idCentro, Ejercicio, ConRetencionIRPFIRPF, ConRetencionIRPFRetribucionesOrdinarias, ConRetencionIRPFPagasExtra, ConRetencionIRPFOtrasRetribuciones, ConRetencionIRPFILT, ConRetencionIRPFIndemnizacion, ConRetencionIRPFAtrasosActual, ConRetencionIRPFAtrasosAnterior_1, ConRetencionIRPFAtrasosAnterior_2, ConRetencionIRPFAtrasosAnterior_3, ConRetencionIRPFAtrasosAnterior_4, SinRetencionIRPFYOtrosDietasGastosViajes, SinRetencionIRPFYOtrosIndemnizacionDespido, SinRetencionIRPFYOtrosAportacionEmpresaRD4392007, SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil, SinRetencionIRPFYOtrosEducacionCentrosAutorizados, SinRetencionIRPFYOtrosOtrasRetribucionesImporte, SinRetencionIRPFYOtrosEnEspecie, SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones, SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc, SinRetencionIRPFYOtrosDerechosPasivosMutualidad, SinRetencionIRPFYOtrosDescuentosPrestamos, SinRetencionIRPFYOtrosDescuentosEmbargos, CesionDerechosDeImagenDinerarias, CesionDerechosDeImagenEnEspecie, PremiosDinerarias, PremiosEnEspecie, AtrasoEjericioActualDineraria, AtrasoEjericioActualEnEspecie, AtrasoEjericioAnteriorDineraria, AtrasoEjericioAnteriorEnEspecie, AtrasoEjericioAnteriorAlAnteriorDineraria, AtrasoEjericioAnteriorAlAnteriorEnEspecie, IncluirPagasExtras, SelectedPeriodo));
         }
 
         public IList<ListadosAcumuladosIRPFTrabajadorDto> GetListadoDatosAcumuladoIRPF(TrabajadorListDto trabajador, int ejercicio, TipoPeriodoDto periodo)
@@ -199,6 +110,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         public bool SaveDatosAcumuladoIRPF(DatosAcumuladoIRPFDto datos)
         {
             return Invoke((IAcumuladoIRPFService p) => p.SaveDatosAcumuladoIRPF(datos));
+        }
+
+        public IList<ListadoAcumuladosIRPFTrabajadorDto> GetDatosAcumuladoIRPF(int IdTrabajador, int idCentro, int ejercicio, bool ConRetencionIRPFIRPF, bool ConRetencionIRPFRetribucionesOrdinarias, bool ConRetencionIRPFPagasExtra, bool ConRetencionIRPFOtrasRetribuciones, bool ConRetencionIRPFILT, bool ConRetencionIRPFIndemnizacion, bool ConRetencionIRPFAtrasosActual, bool ConRetencionIRPFAtrasosAnterior_1, bool ConRetencionIRPFAtrasosAnterior_2, bool ConRetencionIRPFAtrasosAnterior_3, bool ConRetencionIRPFAtrasosAnterior_4, bool SinRetencionIRPFYOtrosDietasGastosViajes, bool SinRetencionIRPFYOtrosIndemnizacionDespido, bool SinRetencionIRPFYOtrosAportacionEmpresaRD4392007, bool SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil, bool SinRetencionIRPFYOtrosEducacionCentrosAutorizados, bool SinRetencionIRPFYOtrosOtrasRetribucionesImporte, bool SinRetencionIRPFYOtrosEnEspecie, bool SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones, bool SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc, bool SinRetencionIRPFYOtrosDerechosPasivosMutualidad, bool SinRetencionIRPFYOtrosDescuentosPrestamos, bool SinRetencionIRPFYOtrosDescuentosEmbargos, bool CesionDerechosDeImagenDinerarias, bool CesionDerechosDeImagenEnEspecie, bool PremiosDinerarias, bool PremiosEnEspecie)
+        {
+            return Invoke<IAcumuladoIRPFService, IList<ListadoAcumuladosIRPFTrabajadorDto>>(p => p.GetDatosAcumuladoIRPF(IdTrabajador, idCentro, ejercicio, ConRetencionIRPFIRPF, ConRetencionIRPFRetribucionesOrdinarias, ConRetencionIRPFPagasExtra, ConRetencionIRPFOtrasRetribuciones, ConRetencionIRPFILT, ConRetencionIRPFIndemnizacion, ConRetencionIRPFAtrasosActual, ConRetencionIRPFAtrasosAnterior_1, ConRetencionIRPFAtrasosAnterior_2, ConRetencionIRPFAtrasosAnterior_3, ConRetencionIRPFAtrasosAnterior_4, SinRetencionIRPFYOtrosDietasGastosViajes, SinRetencionIRPFYOtrosIndemnizacionDespido, SinRetencionIRPFYOtrosAportacionEmpresaRD4392007, SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil, SinRetencionIRPFYOtrosEducacionCentrosAutorizados, SinRetencionIRPFYOtrosOtrasRetribucionesImporte, SinRetencionIRPFYOtrosEnEspecie, SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones, SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc, SinRetencionIRPFYOtrosDerechosPasivosMutualidad, SinRetencionIRPFYOtrosDescuentosPrestamos, SinRetencionIRPFYOtrosDescuentosEmbargos, CesionDerechosDeImagenDinerarias, CesionDerechosDeImagenEnEspecie, PremiosDinerarias, PremiosEnEspecie));
+        }
+
+        public ListadosAcumuladosIRPFTrabajadorDto CreateListadoAcumuladosIRPFTrabajadorNew(int ejercicio, string nombreEmpresa, string nombreCentro, string nombreTRabajador, IList<Domain.Entities.Trabajadores.AcumuladoIRPF> acumulados , int numeroFicha, bool ConRetencionIRPFIRPF, bool ConRetencionIRPFRetribucionesOrdinarias, bool ConRetencionIRPFPagasExtra, bool ConRetencionIRPFOtrasRetribuciones, bool ConRetencionIRPFILT, bool ConRetencionIRPFIndemnizacion, bool ConRetencionIRPFAtrasosActual, bool ConRetencionIRPFAtrasosAnterior_1, bool ConRetencionIRPFAtrasosAnterior_2, bool ConRetencionIRPFAtrasosAnterior_3, bool ConRetencionIRPFAtrasosAnterior_4, bool SinRetencionIRPFYOtrosDietasGastosViajes, bool SinRetencionIRPFYOtrosIndemnizacionDespido, bool SinRetencionIRPFYOtrosAportacionEmpresaRD4392007, bool SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil, bool SinRetencionIRPFYOtrosEducacionCentrosAutorizados, bool SinRetencionIRPFYOtrosOtrasRetribucionesImporte, bool SinRetencionIRPFYOtrosEnEspecie, bool SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones, bool SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc, bool SinRetencionIRPFYOtrosDerechosPasivosMutualidad, bool SinRetencionIRPFYOtrosDescuentosPrestamos, bool SinRetencionIRPFYOtrosDescuentosEmbargos, bool CesionDerechosDeImagenDinerarias, bool CesionDerechosDeImagenEnEspecie, bool PremiosDinerarias, bool PremiosEnEspecie, bool AtrasoEjericioActualDineraria, bool AtrasoEjericioActualEnEspecie, bool AtrasoEjericioAnteriorDineraria, bool AtrasoEjericioAnteriorEnEspecie, bool AtrasoEjericioAnteriorAlAnteriorDineraria, bool AtrasoEjericioAnteriorAlAnteriorEnEspecie, bool IncluirPagasExtras, TipoPeriodoDto SelectedPeriodo)
+        {
+            return Invoke<IAcumuladoIRPFService, ListadosAcumuladosIRPFTrabajadorDto>(p => p.CreateListadoAcumuladosIRPFTrabajadorNew(ejercicio, nombreEmpresa, nombreCentro, nombreTRabajador, acumulados, numeroFicha, ConRetencionIRPFIRPF, ConRetencionIRPFRetribucionesOrdinarias, ConRetencionIRPFPagasExtra, ConRetencionIRPFOtrasRetribuciones, ConRetencionIRPFILT, ConRetencionIRPFIndemnizacion, ConRetencionIRPFAtrasosActual, ConRetencionIRPFAtrasosAnterior_1, ConRetencionIRPFAtrasosAnterior_2, ConRetencionIRPFAtrasosAnterior_3, ConRetencionIRPFAtrasosAnterior_4, SinRetencionIRPFYOtrosDietasGastosViajes, SinRetencionIRPFYOtrosIndemnizacionDespido, SinRetencionIRPFYOtrosAportacionEmpresaRD4392007, SinRetencionIRPFYOtrosPrimerCicloEducacionInfantil, SinRetencionIRPFYOtrosEducacionCentrosAutorizados, SinRetencionIRPFYOtrosOtrasRetribucionesImporte, SinRetencionIRPFYOtrosEnEspecie, SinRetencionIRPFYOtrosAportacionEmpresaPlanesPensiones, SinRetencionIRPFYOtrosAportaconEmpresaMutuaPreSoc, SinRetencionIRPFYOtrosDerechosPasivosMutualidad, SinRetencionIRPFYOtrosDescuentosPrestamos, SinRetencionIRPFYOtrosDescuentosEmbargos, CesionDerechosDeImagenDinerarias, CesionDerechosDeImagenEnEspecie, PremiosDinerarias, PremiosEnEspecie, AtrasoEjericioActualDineraria, AtrasoEjericioActualEnEspecie, AtrasoEjericioAnteriorDineraria, AtrasoEjericioAnteriorEnEspecie, AtrasoEjericioAnteriorAlAnteriorDineraria, AtrasoEjericioAnteriorAlAnteriorEnEspecie, IncluirPagasExtras, SelectedPeriodo));
         }
     }
 }

@@ -22,44 +22,44 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         /// Each list needs its own remote call. Filling every list on the report form therefore
         /// costs eight calls, one per method here.
         /// </summary>
-        public IList<ActividadFisicaDto> GetAllActividadesFisicas()
+        public IEnumerable<ActividadFisicaDto> GetAllActividadesFisicas()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllActividadesFisicas());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<ActividadFisicaDto>>(p => p.GetAllActividadesFisicas());
         }
 
-        public IList<AgenteMaterialDto> GetAllAgentesMateriales()
+        public IEnumerable<AgenteMaterialDto> GetAllAgentesMateriales()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllAgentesMateriales());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<AgenteMaterialDto>>(p => p.GetAllAgentesMateriales());
         }
 
-        public IList<ComoSeHaLesionadoDto> GetAllComoSeHaLesionado()
+        public IEnumerable<ComoSeHaLesionadoDto> GetAllComoSeHaLesionado()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllComoSeHaLesionado());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<ComoSeHaLesionadoDto>>(p => p.GetAllComoSeHaLesionado());
         }
 
-        public IList<DesviacionDto> GetAllDesviaciones()
+        public IEnumerable<DesviacionDto> GetAllDesviaciones()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllDesviaciones());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<DesviacionDto>>(p => p.GetAllDesviaciones());
         }
 
-        public IList<LesionDto> GetAllLesiones()
+        public IEnumerable<LesionDto> GetAllLesiones()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllLesiones());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<LesionDto>>(p => p.GetAllLesiones());
         }
 
-        public IList<LugarAccidenteDto> GetAllLugarAccidente()
+        public IEnumerable<LugarAccidenteDto> GetAllLugarAccidente()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllLugarAccidente());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<LugarAccidenteDto>>(p => p.GetAllLugarAccidente());
         }
 
-        public IList<ParteDelCuerpoDto> GetAllPartesDelCuerpo()
+        public IEnumerable<ParteDelCuerpoDto> GetAllPartesDelCuerpo()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllPartesDelCuerpo());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<ParteDelCuerpoDto>>(p => p.GetAllPartesDelCuerpo());
         }
 
-        public IList<TipoTrabajoDto> GetAllTiposTrabajo()
+        public IEnumerable<TipoTrabajoDto> GetAllTiposTrabajo()
         {
-            return Invoke((IDatosParteAccidenteService p) => p.GetAllTiposTrabajo());
+            return Invoke<IDatosParteAccidenteService, IEnumerable<TipoTrabajoDto>>(p => p.GetAllTiposTrabajo());
         }
 
         #endregion

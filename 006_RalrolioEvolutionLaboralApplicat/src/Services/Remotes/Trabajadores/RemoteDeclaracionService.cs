@@ -79,9 +79,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         /// the caller's own Modelo111Dto subtype. The other generic Modelo methods below follow the
         /// same pattern.
         /// </summary>
-        public IList<TDto> GetModelo111Calculado<TDto>(string nifCifEmpresa, int ejercicio, Type tipoPeriodo) where TDto : Modelo111Dto, new()
+        public IList<TDto> GetModelo111Calculado<TDto, TEntity>(string nifCifEmpresa, int ejercicio, Type tipoPeriodo) where TDto : Modelo111Dto, new() where TEntity : Modelo111, new()
         {
-            return Invoke(p => p.GetModelo111Calculado<TDto>(nifCifEmpresa, ejercicio, tipoPeriodo));
+            return Invoke<IDeclaracionService, IList<TDto>>(p => p.GetModelo111Calculado<TDto, TEntity>(nifCifEmpresa, ejercicio, tipoPeriodo));
         }
 
         /// <summary>
@@ -89,42 +89,42 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         /// of the reference. This null applies only when calling through RemoteDeclaracionService.
         /// A call through IDeclaracionService uses that interface's default instead.
         /// </summary>
-        public IList<TDto> GetModelo111Declarado<TDto>(EmpresaLaboralDto empresaLaboral, int ejercicio, Type tipoPeriodo, IList<TDto> modelosCalculadosDto, TipoPeriodoDto periodo = null) where TDto : Modelo111Dto, new()
+        public IList<TDto> GetModelo111Declarado<TDto, TEntity>(EmpresaLaboralDto empresaLaboral, int ejercicio, Type tipoPeriodo, IList<TDto> modelosCalculadosDto, TipoPeriodoDto periodo = null) where TDto : Modelo111Dto, new() where TEntity : Modelo111, new()
         {
-            return Invoke(p => p.GetModelo111Declarado<TDto>(empresaLaboral, ejercicio, tipoPeriodo, modelosCalculadosDto, periodo));
+            return Invoke<IDeclaracionService, IList<TDto>>(p => p.GetModelo111Declarado<TDto, TEntity>(empresaLaboral, ejercicio, tipoPeriodo, modelosCalculadosDto, periodo));
         }
 
         /// <summary>
         /// The false default for incluirEmpleadosHogar follows the same call-site rule.
         /// </summary>
-        public TDto GetModelo190Calculado<TDto>(string nifCifEmpresa, int ejercicio, bool incluirEmpleadosHogar = false) where TDto : Modelo190Dto, new()
+        public TDto GetModelo190Calculado<TDto, TEntity>(string nifCifEmpresa, int ejercicio, bool incluirEmpleadosHogar = false) where TDto : Modelo190Dto, new() where TEntity : Modelo190, new()
         {
-            return Invoke(p => p.GetModelo190Calculado<TDto>(nifCifEmpresa, ejercicio, incluirEmpleadosHogar));
+            return Invoke<IDeclaracionService, TDto>(p => p.GetModelo190Calculado<TDto, TEntity>(nifCifEmpresa, ejercicio, incluirEmpleadosHogar));
         }
 
-        public TDto GetModelo190Declarado<TDto>(string nifCifEmpresa, int ejercicio) where TDto : Modelo190Dto, new()
+        public TDto GetModelo190Declarado<TDto, TEntity>(string nifCifEmpresa, int ejercicio) where TDto : Modelo190Dto, new() where TEntity : Modelo190, new()
         {
-            return Invoke(p => p.GetModelo190Declarado<TDto>(nifCifEmpresa, ejercicio));
+            return Invoke<IDeclaracionService, TDto>(p => p.GetModelo190Declarado<TDto, TEntity>(nifCifEmpresa, ejercicio));
         }
 
-        public IList<TDto> GetModelo216Calculado<TDto>(string nifCifEmpresa, int ejercicio, Type tipoPeriodo) where TDto : Modelo216Dto, new()
+        public IList<TDto> GetModelo216Calculado<TDto, TEntity>(string nifCifEmpresa, int ejercicio, Type tipoPeriodo) where TDto : Modelo216Dto, new() where TEntity : Modelo216, new()
         {
-            return Invoke(p => p.GetModelo216Calculado<TDto>(nifCifEmpresa, ejercicio, tipoPeriodo));
+            return Invoke<IDeclaracionService, IList<TDto>>(p => p.GetModelo216Calculado<TDto, TEntity>(nifCifEmpresa, ejercicio, tipoPeriodo));
         }
 
-        public IList<TDto> GetModelo216Declarado<TDto>(EmpresaLaboralDto empresaLaboral, int ejercicio, Type tipoPeriodo, IList<TDto> modelos216Calculados, TipoPeriodoDto periodo = null) where TDto : Modelo216Dto, new()
+        public IList<TDto> GetModelo216Declarado<TDto, TEntity>(EmpresaLaboralDto empresaLaboral, int ejercicio, Type tipoPeriodo, IList<TDto> modelos216Calculados, TipoPeriodoDto periodo = null) where TDto : Modelo216Dto, new() where TEntity : Modelo216, new()
         {
-            return Invoke(p => p.GetModelo216Declarado<TDto>(empresaLaboral, ejercicio, tipoPeriodo, modelos216Calculados, periodo));
+            return Invoke<IDeclaracionService, IList<TDto>>(p => p.GetModelo216Declarado<TDto, TEntity>(empresaLaboral, ejercicio, tipoPeriodo, modelos216Calculados, periodo));
         }
 
-        public TDto GetModelo296Calculado<TDto>(string nifCifEmpresa, int ejercicio, bool incluirEmpleadosHogar = false) where TDto : Modelo296Dto, new()
+        public TDto GetModelo296Calculado<TDto, TEntity>(string nifCifEmpresa, int ejercicio, bool incluirEmpleadosHogar = false) where TDto : Modelo296Dto, new() where TEntity : Modelo296, new()
         {
-            return Invoke(p => p.GetModelo296Calculado<TDto>(nifCifEmpresa, ejercicio, incluirEmpleadosHogar));
+            return Invoke<IDeclaracionService, TDto>(p => p.GetModelo296Calculado<TDto, TEntity>(nifCifEmpresa, ejercicio, incluirEmpleadosHogar));
         }
 
-        public TDto GetModelo296Declarado<TDto>(string nifCifEmpresa, int ejercicio) where TDto : Modelo296Dto, new()
+        public TDto GetModelo296Declarado<TDto, TEntity>(string nifCifEmpresa, int ejercicio) where TDto : Modelo296Dto, new() where TEntity : Modelo296, new()
         {
-            return Invoke(p => p.GetModelo296Declarado<TDto>(nifCifEmpresa, ejercicio));
+            return Invoke<IDeclaracionService, TDto>(p => p.GetModelo296Declarado<TDto, TEntity>(nifCifEmpresa, ejercicio));
         }
 
         public TDto GetModelo345Calculado<TDto>(string nifCifEmpresa, int ejercicio, bool incluirEmpleadosHogar = false) where TDto : Modelo345Dto, new()
@@ -195,5 +195,54 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return Invoke(p => p.DictionaryCertificadosRetenciones(trabajadoresSeleccionados, ejercicio));
         }
 
+        public string ImprimirModelo111(Modelo111Dto modeloDeclarado, string directorio)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ImprimirModelo111(modeloDeclarado, directorio));
+        }
+
+        public string ImprimirModelo216(Modelo216Dto ModeloDeclarado, string directorio)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ImprimirModelo216(ModeloDeclarado, directorio));
+        }
+
+        public string ImprimirModelo190(Modelo190Dto Modelo, string directorio)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ImprimirModelo190(Modelo, directorio));
+        }
+
+        public string ImprimirModelo296(Modelo296Dto Modelo, string directorio)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ImprimirModelo296(Modelo, directorio));
+        }
+
+        public string ImprimirCertificadoRetenciones(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, string rutaFichero, int ejercicio)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ImprimirCertificadoRetenciones(trabajadoresSeleccionados, rutaFichero, ejercicio));
+        }
+
+        public string ImprimirCertificadoRetencionesNoResidentes(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, string rutaFichero, int ejercicio)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ImprimirCertificadoRetencionesNoResidentes(trabajadoresSeleccionados, rutaFichero, ejercicio));
+        }
+
+        public string ImprimirModelo145(IList<TrabajadorListadoDto> trabajadoresSelected, string directorio, string rutaFicheroAsesorDesk=null)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ImprimirModelo145(trabajadoresSelected, directorio, rutaFicheroAsesorDesk));
+        }
+
+        public void UpDocumentoLaboralDeclaracionAsesorDesk(string filePath)
+        {
+            Invoke<IDeclaracionService>(p => p.UpDocumentoLaboralDeclaracionAsesorDesk(filePath));
+        }
+
+        public string ValidateFicheroTelematico(string path, DeclaracionDto declarado)
+        {
+            return Invoke<IDeclaracionService, string>(p => p.ValidateFicheroTelematico(path, declarado));
+        }
+
+        public void PresentationFicheroTelematico(string path, DeclaracionDto declarado)
+        {
+            Invoke<IDeclaracionService>(p => p.PresentationFicheroTelematico(path, declarado));
+        }
     }
 }

@@ -5,6 +5,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Docume
 using Ralrolio.Evolution.WCF.Client;
 using System;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
 {
@@ -20,9 +22,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         /// Ralrolio.Evolution.Laboral.Application namespace, so moving this class to another
         /// namespace can break the reference.
         /// </summary>
-        public FDIDto CrearDocumentoINSS(Dto.Trabajadores.Variaciones.VariacionPeriodoITDto variacionIT, FDIDto DocumentoINSS, int trabajadorId, int fichaId)
+        public void CrearDocumentoINSS(VariacionPeriodoITDto variacionIT, FDIDto DocumentoINSS, int trabajadorId, int fichaId)
         {
-            return Invoke(p => p.CrearDocumentoINSS(variacionIT, DocumentoINSS, trabajadorId, fichaId));
+            Invoke<IDocumentosINSSService>(p => p.CrearDocumentoINSS(variacionIT, DocumentoINSS, trabajadorId, fichaId));
         }
 
         public IList<FDIListDto> GetDocumentosINSS(DateTime periodo, int idAutorizadoSistemaRed)
@@ -40,13 +42,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         }
 
         /// <summary>
-        /// This is an explicit implementation, reachable only through an IDocumentosINSSService
-        /// reference. It calls the base class's conversion directly, not through Invoke.
+        /// It calls the base class's conversion directly, not through Invoke.
         /// </summary>
-        FDI IDocumentosINSSService.EntityFromDto(FDIDto dto)
+        public override FDI EntityFromDto(FDIDto dto)
         {
             return 
                 base.EntityFromDto(dto);
+        }
+
+        public string CrearFicheroDocumentoINSS(IList<FDIDto> movimientosDto, string winSuitVersion, AutorizadoSistemaRedDto autorizado)
+        {
+            return Invoke<IDocumentosINSSService, string>(p => p.CrearFicheroDocumentoINSS(movimientosDto, winSuitVersion, autorizado));
         }
     }
 }

@@ -6,6 +6,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.WCF.Client;
 using System;
 using System.Collections.Generic;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
 {
@@ -21,14 +22,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         {
         }
 
-        /// <summary>
-        /// This overload sends the whole Trabajador and Ficha, while the one below sends only their
-        /// keys. Keep both argument lists in step with the interface, because swapping two
-        /// DateTime? or decimal? arguments would still compile.
-        /// </summary>
-        public AFIDto CrearMovimientoAfiliacion(Trabajador trabajador, Ficha ficha, TipoMovimientoAfiliacionEnum tipoMovimientoAFI, DateTime? periodo, T41Enum? tipoInactividad, TipoSituacionAdicionalEnum? tipoSituacionAcional, DateTime? fechaNotificacionSentenciaSalariosTramitacion, decimal? diasVacacionesNoDisfrutadas, string codigoConvenioColectivo, TipoEREEnum? tipoERE, DateTime? fechaProrrogaERE, TipoAltaBajaEnum? tipoAltaBajaEnum, decimal? importePPE, T100Enum? entidadGestoraPPE) {
-            return Invoke<IMovimientoAfiliacionService, AFIDto>(
-                p => p.CrearMovimientoAfiliacion(trabajador, ficha, tipoMovimientoAFI, periodo, tipoInactividad, tipoSituacionAcional, fechaNotificacionSentenciaSalariosTramitacion, diasVacacionesNoDisfrutadas, codigoConvenioColectivo, tipoERE, fechaProrrogaERE, tipoAltaBajaEnum, importePPE, entidadGestoraPPE));
+        public AFIDto CrearMovimientoAfiliacion(int trabajadorId, int fichaId, TipoMovimientoAfiliacionEnum tipoMovimientoAFI, DateTime? periodo, T41Enum? tipoInactividad, TipoSituacionAdicionalEnum? tipoSituacionAcional, DateTime? fechaNotificacionSentenciaSalariosTramitacion, decimal? diasVacacionesNoDisfrutadas, string codigoConvenioColectivo, TipoEREEnum? tipoERE, DateTime? fechaProrrogaERE)
+        {
+            return Invoke<IMovimientoAfiliacionService, AFIDto>(p => p.CrearMovimientoAfiliacion(trabajadorId, fichaId, tipoMovimientoAFI, periodo, tipoInactividad, tipoSituacionAcional, fechaNotificacionSentenciaSalariosTramitacion, diasVacacionesNoDisfrutadas, codigoConvenioColectivo, tipoERE, fechaProrrogaERE));
         }
 
         /// <summary>
@@ -55,6 +51,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         public IList<AFIListDto> GetMovimientosAfiliacion(DateTime periodo, int idAutorizadoSistemaRed) {
             return Invoke<IMovimientoAfiliacionService, IList<AFIListDto>>(
                 p => p.GetMovimientosAfiliacion(periodo, idAutorizadoSistemaRed));
+        }
+
+        public string CrearFicheroMovimientoAfiliacion(IList<AFIDto> movimientosDto, string winSuitVersion, AutorizadoSistemaRedDto autorizado)
+        {
+            return Invoke<IMovimientoAfiliacionService, string>(p => p.CrearFicheroMovimientoAfiliacion(movimientosDto, winSuitVersion, autorizado));
         }
     }
 }

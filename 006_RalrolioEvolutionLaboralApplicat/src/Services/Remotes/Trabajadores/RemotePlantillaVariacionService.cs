@@ -36,15 +36,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return Invoke<IPlantillaVariacionService, IList<ConceptoSalarialDto>>(p => p.GetConceptosSalarialesMaestros());
         }
 
-        /// <summary>
-        /// The defaults DEFINITIVA and null apply only to calls made through a
-        /// RemotePlantillaVariacionService reference. Calls made through IPlantillaVariacionService
-        /// use that interface's defaults, because C# fixes optional values at compile time from the
-        /// static type.
-        /// </summary>
-        public string IntroducirVariacion(string codigoEmpresa, string codigoTrabajador, int numeroFicha, string codigoConcepto, decimal importe, int anyo, int mes, 
-            TipoConceptoSalarialEnum tipo = TipoConceptoSalarialEnum.DEFINITIVA, ClaveCalculoConceptoSalarial? clave = null) {
-            return Invoke<IPlantillaVariacionService, string>(p => p.IntroducirVariacion(codigoEmpresa, codigoTrabajador, numeroFicha, codigoConcepto, importe, anyo, mes, tipo, clave));
+        public string IntroducirVariacion(string codigoEmpresa, string codigoTrabajador, int numeroFicha, string codigoConcepto, decimal importe, int anyo, int mes, ClaveCalculoConceptoSalarial clave)
+        {
+            return Invoke<IPlantillaVariacionService, string>(p => p.IntroducirVariacion(codigoEmpresa, codigoTrabajador, numeroFicha, codigoConcepto, importe, anyo, mes, clave));
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
+using FicheroINSSEmpresaDto = Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE.FicheroINSSEmpresaDto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
@@ -99,11 +99,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             this.Invoke(p => p.AgregarIncidenciasFicherosINSS(list));
         }
 
-        /// <summary>
-        /// When the caller omits empresaId, null is forwarded as is.
-        /// </summary>
-        public string ArreglarAcumuladosAltero(int anyo, int? empresaId = default(int?)) {
-            return this.Invoke(p => p.ArreglarAcumuladosAltero(anyo, empresaId));
+        public string ArreglarAcumuladosAltero(int anyo)
+        {
+            return Invoke<ITrabajadorService, string>(p => p.ArreglarAcumuladosAltero(anyo));
         }
 
         public IList<TrabajadorListDto> BuscarTrabajadores(bool incluirTrabajadores, bool incluirProfesionales, string NIF, string NAF, string Codigo, string Nombre, string Telefono, TipoSexo? Sexo, TipoEstadoCivil? EstadoCivil, ContratoConTiposDto Contrato, bool ContratoTiempoParcial, LimiteGrupoTarifaDto Tarifa, TipoNivelFormativo? NivelFormativo, DateTime? AltaDesde, DateTime? AltaHasta, DateTime? BajaDesde, DateTime? BajaHasta) {
@@ -258,13 +256,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return this.Invoke(p => p.GetAllTitulacionAcademica());
         }
 
-        /// <summary>
-        /// Obtiene todos los trabajadores de la empresa
-        /// </summary>
-        public IList<TrabajadorListDto> GetAllTrabajadoresListShort(int? empresaLaboralId, int? trabajadorId = default(int?)) {
-            // When trabajadorId is omitted, null is forwarded. empresaLaboralId is nullable as
-            // well.
-            return this.Invoke(p => p.GetAllTrabajadoresListShort(empresaLaboralId, trabajadorId));
+        public IList<TrabajadorListDto> GetAllTrabajadoresListShort(int? empresaLaboralId)
+        {
+            return Invoke<ITrabajadorService, IList<TrabajadorListDto>>(p => p.GetAllTrabajadoresListShort(empresaLaboralId));
         }
 
         public BonificacionDto GetBonificacion(int Codigo) {
@@ -291,8 +285,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return this.Invoke(p => p.GetCentroDeFicha(idFicha));
         }
 
-        public IList<TrabajadorCentroListDto> GetCentros(int empresaId) {
-            return this.Invoke(p => p.GetCentros(empresaId));
+        public IList<TrabajadorCentroDto> GetCentros(int empresaId)
+        {
+            return Invoke<ITrabajadorService, IList<TrabajadorCentroDto>>(p => p.GetCentros(empresaId));
         }
 
         public Dictionary<ClaveCalculoConceptoSalarial, string> GetClavesCalculoConceptoSalarial() {
@@ -358,12 +353,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         }
 
 
-        /// <summary>
-        /// Coge los datos del fichero que se va a importar
-        /// </summary>
-        /// <param name="lines">Líneas del fichero</param>
-        public IList<IncidenciaImportacionDto> GetDataFileImportacionIncidencias(List<string> lines) {
-            return this.Invoke(p => p.GetDataFileImportacionIncidencias(lines));
+        public IList<IncidenciaImportacionDto> GetDataFileImportacionIncidencias(ref List<string> lines)
+        {
+            List<string> linesRemoto = lines;
+            IList<IncidenciaImportacionDto> resultado = Invoke<ITrabajadorService, IList<IncidenciaImportacionDto>>(p => p.GetDataFileImportacionIncidencias(ref linesRemoto));
+            lines = linesRemoto;
+            return resultado;
         }
         public DatosCalculoIRPFDto GetDatosCalculoIRPFDeFicha(int idFicha, int ejercicio, int mes) {
             // ejercicio and mes are adjacent ints, so keep their order when forwarding.
@@ -480,15 +475,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return this.Invoke(p => p.GetIRPFUsadoEnTrabajador(trabajadorId, fechaInicio, fechaFin));
         }
 
-        public IList<TrabajadorListDto> GetListTrabajadorListDto(int empresaId, int? trabajadorId = default(int?)) {
-            return this.Invoke(p => p.GetListTrabajadorListDto(empresaId, trabajadorId));
+        public IList<TrabajadorListDto> GetListTrabajadorListDto(int empresaId)
+        {
+            return Invoke<ITrabajadorService, IList<TrabajadorListDto>>(p => p.GetListTrabajadorListDto(empresaId));
         }
 
-        /// <summary>
-        /// Without a duplicated code, the null default is forwarded.
-        /// </summary>
-        public string GetNextCodigoTrabajador(int idEmpresaLaboral, string codigoTrabajadorDuplicado = null) {
-            return this.Invoke(p => p.GetNextCodigoTrabajador(idEmpresaLaboral, codigoTrabajadorDuplicado));
+        public string GetNextCodigoTrabajador(int idEmpresaLaboral)
+        {
+            return Invoke<ITrabajadorService, string>(p => p.GetNextCodigoTrabajador(idEmpresaLaboral));
         }
 
         /// <summary>
@@ -627,8 +621,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return this.Invoke(p => p.GetTrabajadorAnterior(actual));
         }
 
-        public TrabajadorDto GetTrabajadorByCode(int empresaId, string code) {
-            return this.Invoke(p => p.GetTrabajadorByCode(empresaId, code));
+        public TrabajadorDto GetTrabajadorByCode(EmpresaDto empresa, string code)
+        {
+            return Invoke<ITrabajadorService, TrabajadorDto>(p => p.GetTrabajadorByCode(empresa, code));
         }
 
         public TrabajadorDto GetTrabajadorByCodigoEmpresaYTrabajador(string codigoEmpresa, string codigoTrabajador) {
@@ -657,14 +652,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return this.Invoke(p => p.GetTrabajadoresByNaf(naf, idToExclude));
         }
 
-        /// <summary>
-        /// System.Collections.ObjectModel is not imported, so ObservableCollection is written with
-        /// its namespace. The return type must match the interface member this implements, so it
-        /// cannot be narrowed or widened here alone.
-        /// </summary>
-        public System.Collections.ObjectModel.ObservableCollection<TrabajadorListDto> GetTrabajadoresAsignacionConveniosCategoria(int empresaLaboralId, int centroId, bool loadConvenio = true) {
-            // loadConvenio defaults to true for callers typed as this class.
-            return this.Invoke(p => p.GetTrabajadoresAsignacionConveniosCategoria(empresaLaboralId, centroId, loadConvenio));
+        public System.Collections.ObjectModel.ObservableCollection<TrabajadorListDto> GetTrabajadoresAsignacionConveniosCategoria(int empresaLaboralId, int centroId)
+        {
+            return Invoke<ITrabajadorService, System.Collections.ObjectModel.ObservableCollection<TrabajadorListDto>>(p => p.GetTrabajadoresAsignacionConveniosCategoria(empresaLaboralId, centroId));
         }
 
         public IList<TrabajadorListDto> GetTrabajadoresBusqueda(int empresaLaboralId, int centroId, int ejercicio, string busqueda = null) {
@@ -676,8 +666,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             return this.Invoke(p => p.GetTrabajadoresByConvenio(convenio));
         }
 
-        public IList<TrabajadorListDto> GetTrabajadoresByEmpresa(EmpresaSelectableDto empresa) {
-            return this.Invoke(p => p.GetTrabajadoresByEmpresa(empresa));
+        public IList<TrabajadorListDto> GetTrabajadoresByEmpresa(EmpresaDto empresa)
+        {
+            return Invoke<ITrabajadorService, IList<TrabajadorListDto>>(p => p.GetTrabajadoresByEmpresa(empresa));
         }
 
         public IList<TrabajadorListDto> GetTrabajadoresByEmpresa(EmpresaDto empresa, DateTime periodo, TipoModeloCertificadoEmpresaEnum? modeloCertificadoEmpresa) {
@@ -799,26 +790,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
         /// <summary>
         /// Importa las variaciones del fichero de incidencias marcados
         /// </summary>
-        public bool ImportFileImportacionIncidencias(List<IncidenciaImportacionDto> incidenciasSelected) {
-            return this.Invoke(p => p.ImportFileImportacionIncidencias(incidenciasSelected));
+        public void ImportFileImportacionIncidencias(List<IncidenciaImportacionDto> incidenciasSelected)
+        {
+            Invoke<ITrabajadorService>(p => p.ImportFileImportacionIncidencias(incidenciasSelected));
         }
 
-        /// <summary>
-        /// C# takes optional argument values from the static type at the call site. A caller typed
-        /// as ITrabajadorService gets the interface's defaults, and they arrive here explicitly.
-        /// The defaults written here (ficha 0, Devengo, CantidadMensual) apply only when the
-        /// caller's variable is typed as RemoteTrabajadorService. All nine values are then passed
-        /// on explicitly, and anyo and mes are adjacent ints, so keep their order.
-        /// </summary>
-        public VariacionConceptoSalarialTrabajador IntroducirVariacion(int idTrabajador, ConceptoSalarialConvenioDto concepto, PagaExtraTrabajadorDto pagaExtra, decimal importe, int anyo, int mes, int numeroFicha = 0, TipoConceptoSalarialEnum tipo = TipoConceptoSalarialEnum.Devengo, ClaveCalculoConceptoSalarial? clave = ClaveCalculoConceptoSalarial.CantidadMensual) {
-            return this.Invoke(p => p.IntroducirVariacion(idTrabajador, concepto, pagaExtra, importe, anyo, mes, numeroFicha, tipo, clave));
+        public Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionConceptoSalarialTrabajador IntroducirVariacion(int idTrabajador, ConceptoSalarialConvenioDto concepto, decimal importe, int anyo, int mes, ClaveCalculoConceptoSalarial clave = ClaveCalculoConceptoSalarial.Fijo, int numeroFicha=0)
+        {
+            return Invoke<ITrabajadorService, Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionConceptoSalarialTrabajador>(p => p.IntroducirVariacion(idTrabajador, concepto, importe, anyo, mes, clave, numeroFicha));
         }
 
-        /// <summary>
-        /// When parametro05 is omitted, false is forwarded.
-        /// </summary>
-        public string ModificarBaja(int idTrabajador, DateTime fechaBaja, DatosBajaDto baja, bool parametro05 = false) {
-            return this.Invoke(p => p.ModificarBaja(idTrabajador, fechaBaja, baja, parametro05));
+        public string ModificarBaja(int idTrabajador, DateTime fechaBaja, DatosBajaDto baja)
+        {
+            return Invoke<ITrabajadorService, string>(p => p.ModificarBaja(idTrabajador, fechaBaja, baja));
         }
 
         /// <summary>
@@ -891,8 +875,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             this.Invoke(p => p.SetAntiguedad(idFicha, nuevaAntiguedad, clave, conceptosAsociados));
         }
 
-        public void UpdateIdentificadorContrato(int fichaId, string identificador) {
-            this.Invoke(p => p.UpdateIdentificadorContrato(fichaId, identificador));
+        public void UpdateIdentificadorContrato(int fichaId, string identificador, string fechaComunicacion)
+        {
+            Invoke<ITrabajadorService>(p => p.UpdateIdentificadorContrato(fichaId, identificador, fechaComunicacion));
         }
 
         public void UpdateIdentificadorLlamamiento(int fichaId, string identificador) {
@@ -930,5 +915,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
 
         #endregion
         #endregion
+
+        public IList<TrabajadorListDto> GetTrabajadoresAtrasos(int empresaId, int centroId, int ejercicio, string busqueda = null)
+        {
+            return Invoke<ITrabajadorService, IList<TrabajadorListDto>>(p => p.GetTrabajadoresAtrasos(empresaId, centroId, ejercicio, busqueda));
+        }
     }
 }

@@ -16,22 +16,26 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Traspaso
     {
         public RemoteImportLaboralService(IConfigurationProvider configurationProvider) : base(configurationProvider) { }
 
-        /// <summary>
-        /// Sends all five tables in one remote call. The Traspasar methods below send one table
-        /// each.
-        /// </summary>
-        public void EjecutarTraspaso(DataTable empresas, DataTable trabajadores, DataTable convenios, DataTable acumulados, DataTable datosEconomicosTrabajadores)
+        public void EjecutarTraspaso(ref DataTable empresas, ref DataTable trabajadores, ref DataTable convenios)
         {
-            Invoke<IImportEmpresaLaboralService>(p => p.EjecutarTraspaso(empresas, trabajadores, convenios, acumulados, datosEconomicosTrabajadores));
+            DataTable empresasRemoto = empresas;
+            DataTable trabajadoresRemoto = trabajadores;
+            DataTable conveniosRemoto = convenios;
+            Invoke<IImportEmpresaLaboralService>(p => p.EjecutarTraspaso(ref empresasRemoto, ref trabajadoresRemoto, ref conveniosRemoto));
+            empresas = empresasRemoto;
+            trabajadores = trabajadoresRemoto;
+            convenios = conveniosRemoto;
         }
 
         public void TraspasarEmpresas(DataTable empresas)
         {
             Invoke<IImportEmpresaLaboralService>(p => p.TraspasarEmpresas(empresas));
         }
-        public void TraspasarTrabajadores(DataTable trabajadores)
+        public void TraspasarTrabajadores(ref DataTable trabajadores)
         {
-            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarTrabajadores(trabajadores));
+            DataTable trabajadoresRemoto = trabajadores;
+            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarTrabajadores(ref trabajadoresRemoto));
+            trabajadores = trabajadoresRemoto;
         }
 
         public void TraspasarDatosEconomicos(DataTable datosEconomicos)

@@ -4,6 +4,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.FicherosSolicitud
 {
@@ -17,23 +18,49 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Fichero
         {
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion, DateTime periodoDeDevengo, IList<EmpresaSolicitudCalculosDto> empresas)
+        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion, DateTime periodoDeDevengo, IList<EmpresaSolicitudCalculosDto> empresas)
         {
-            // periodoDeDevengo is passed separately from fechaInicio and fechaFin, and nothing
-            // here ties it to that range.
-            return Invoke<IFicheroSolicitudCalculosService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, fechaInicio, fechaFin, liquidacion, periodoDeDevengo, empresas));
+            return Invoke<IFicheroSolicitudCalculosService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, periodoDeDevengo, empresas));
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta)
+        public string GenerarFichero(int autorizadoSistemaRedId, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta)
         {
-            // Each lambda calls the contract overload with the same signature. An empty or null
-            // ficherosRespuesta list is forwarded as it is.
-            return Invoke<IFicheroSolicitudCalculosService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, ficherosRespuesta));
+            return Invoke<IFicheroSolicitudCalculosService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, ficherosRespuesta));
         }
 
-        public IList<EmpresaSolicitudCalculosDto> ObtenerEmpresas(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion)
+        public IEnumerable<EmpresaSolicitudCalculosDto> ObtenerEmpresas(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion)
         {
-            return Invoke<IFicheroSolicitudCalculosService, IList<EmpresaSolicitudCalculosDto>>(p => p.ObtenerEmpresas(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion));
+            return Invoke<IFicheroSolicitudCalculosService, IEnumerable<EmpresaSolicitudCalculosDto>>(p => p.ObtenerEmpresas(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion));
+        }
+
+        public IList<AutorizadoSistemaRedDto> GetAutorizadosSistemaRed()
+        {
+            return Invoke<IFicheroSiltraService, IList<AutorizadoSistemaRedDto>>(p => p.GetAutorizadosSistemaRed());
+        }
+
+        public void EjecutarSiltraApp(int autorizadoSistemaRedId)
+        {
+            Invoke<IFicheroSiltraService>(p => p.EjecutarSiltraApp(autorizadoSistemaRedId));
+        }
+
+        public void GetBasesCuotasDCLRLC(FicheroRespuestaSiltraListDto selectedFichero)
+        {
+            Invoke<IFicheroSiltraService>(p => p.GetBasesCuotasDCLRLC(selectedFichero));
+        }
+
+        public string GetNombreDePersonaPorNAF(string NAF)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetNombreDePersonaPorNAF(NAF));
+        }
+
+        public string GetCodigoEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetCodigoEmpresaPorCcc(ccc));
+        }
+
+        public string ObtenerNombreEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.ObtenerNombreEmpresaPorCcc(ccc));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.FicherosSolicitud
 {
@@ -14,11 +15,39 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Fichero
         {
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
+        public string GenerarFichero(int autorizadoSistemaRedId, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
         {
-            // ficherosRespuesta and solicitudRecepcionRNT reach the remote call unchanged and
-            // unchecked.
-            return Invoke<IFicheroSolicitudConfirmacionService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, ficherosRespuesta, solicitudRecepcionRNT));
+            return Invoke<IFicheroSolicitudConfirmacionService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, ficherosRespuesta, solicitudRecepcionRNT));
+        }
+
+        public IList<AutorizadoSistemaRedDto> GetAutorizadosSistemaRed()
+        {
+            return Invoke<IFicheroSiltraService, IList<AutorizadoSistemaRedDto>>(p => p.GetAutorizadosSistemaRed());
+        }
+
+        public void EjecutarSiltraApp(int autorizadoSistemaRedId)
+        {
+            Invoke<IFicheroSiltraService>(p => p.EjecutarSiltraApp(autorizadoSistemaRedId));
+        }
+
+        public void GetBasesCuotasDCLRLC(FicheroRespuestaSiltraListDto selectedFichero)
+        {
+            Invoke<IFicheroSiltraService>(p => p.GetBasesCuotasDCLRLC(selectedFichero));
+        }
+
+        public string GetNombreDePersonaPorNAF(string NAF)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetNombreDePersonaPorNAF(NAF));
+        }
+
+        public string GetCodigoEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetCodigoEmpresaPorCcc(ccc));
+        }
+
+        public string ObtenerNombreEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.ObtenerNombreEmpresaPorCcc(ccc));
         }
     }
 }

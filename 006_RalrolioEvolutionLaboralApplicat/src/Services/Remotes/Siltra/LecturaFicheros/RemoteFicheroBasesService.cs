@@ -10,6 +10,7 @@ using Ralrolio.Evolution.WCF.Client;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.LecturaFicheros
@@ -30,35 +31,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
             Invoke<IFicheroBasesService>(p => p.ConfirmarFicherosRNTBorrador(ficheros));
         }
 
-        /// <summary>
-        /// Overloaded by GetRutaSiltra(EmpresaSelectableDto) below. Both overloads go to
-        /// IFicheroBasesService.
-        /// </summary>
-        public string GetRutaSiltra(int idAutorizado)
+        public string GetRutaSiltra(EmpresaDto empresa)
         {
-            return Invoke<IFicheroBasesService, string>(p => p.GetRutaSiltra(idAutorizado));
+            return Invoke<IFicheroBasesService, string>(p => p.GetRutaSiltra(empresa));
         }
         #endregion
 
-        /// <summary>
-        /// Arguments are passed by position, and several bools sit next to each other. Swapping two
-        /// of them still compiles but sends the flags to the wrong parameters. liquidacion2 may be
-        /// null.
-        /// </summary>
-        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna,
-            DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion,
-            bool indicadorRectificacion,
-            bool solicitudRecepcionRNT, bool rectificacionFueraPlazo,
-            string numeroLiquidacion, IList<EmpresaBasesDto> empresas,
-            IList<TrabajadorBasesDto> trabajadores, IList<EmpresaSolicitudBorradorDto> empresasBorrador,
-            bool IncluirTrabajadoresPracticas, string fullFileName, TipoLiquidacionEnum liquidacion1, TipoLiquidacionEnum? liquidacion2)
+        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion, bool indicadorRectificacion, bool solicitudRecepcionRNT, IList<EmpresaBasesDto> empresas, IList<TrabajadorBasesDto> trabajadores, out IList<EmpresaSolicitudBorradorDto> empresasBorrador)
         {
-            return Invoke<IFicheroBasesService, string>(p => p.GenerarFichero(
-                  autorizadoSistemaRedId,  referenciaExterna,  fechaInicio,  fechaFin,  liquidacion,
-                  indicadorRectificacion,  solicitudRecepcionRNT,  rectificacionFueraPlazo,
-                 numeroLiquidacion,  empresas, trabajadores,  empresasBorrador,
-                  IncluirTrabajadoresPracticas,  fullFileName,  liquidacion1,  liquidacion2));           
-
+            IList<EmpresaSolicitudBorradorDto> empresasBorradorRemoto = default(IList<EmpresaSolicitudBorradorDto>);
+            string resultado = Invoke<IFicheroBasesService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, indicadorRectificacion, solicitudRecepcionRNT, empresas, trabajadores, out empresasBorradorRemoto));
+            empresasBorrador = empresasBorradorRemoto;
+            return resultado;
         }
 
         public Dictionary<string, string> GetCCC_CodigoEmpresaByAutorizado(int autorizadoRedId)
@@ -66,18 +50,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
             return Invoke<IFicheroBasesService, Dictionary<string, string>>(p => p.GetCCC_CodigoEmpresaByAutorizado(autorizadoRedId));
         }
 
-        /// <summary>
-        /// The result maps each EstadoTramo to an int count. regimen may be null and is forwarded
-        /// as given.
-        /// </summary>
-        public Dictionary<EstadoTramo, int> GetContador(IList<int> idsEmpresas, int autorizadoSistemaRedId,
-                            DateTime fechaInicio, DateTime fechaFin,
-                            TipoLiquidacionFiltroEnum liquidacion, RegimenEnum? regimen,
-                            bool incluirTrabajadoresPracticas)
+        public Dictionary<EstadoTramo, int> GetContador(IList<int> idsEmpresas, int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion, RegimenEnum? regimen)
         {
-            return Invoke<IFicheroBasesService, Dictionary<EstadoTramo, int>>(p => p.
-                    GetContador(idsEmpresas, autorizadoSistemaRedId, fechaInicio, fechaFin,
-                     liquidacion, regimen, incluirTrabajadoresPracticas));
+            return Invoke<IFicheroBasesService, Dictionary<EstadoTramo, int>>(p => p.GetContador(idsEmpresas, autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen));
         }
 
         /// <summary>
@@ -93,9 +68,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
             return Invoke<IFicheroBasesService, IList<string>>(p => p.GetFicherosRNTBorradorConfirmados(ficheros));
         }
 
-        public decimal? GetImporteCalculado(FicheroRespuestaSiltraListDto fichero)
+        public void GetImporteCalculado(FicheroRespuestaSiltraListDto fichero)
         {
-            return Invoke<IFicheroBasesService, decimal?>(p => p.GetImporteCalculado(fichero));
+            Invoke<IFicheroBasesService>(p => p.GetImporteCalculado(fichero));
         }
 
         public string GetNombreEmpresaByCCC(string ccc)
@@ -127,25 +102,54 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
         /// Same name as ILecturaFicheroRLCService.ObtenerEmpresaPorCcc, but this call goes to
         /// IFicheroBasesService.
         /// </summary>
-        public EmpresaLaboralListadoDto ObtenerEmpresaPorCcc(string ccc)
+        public EmpresaLaboral ObtenerEmpresaPorCcc(string ccc)
         {
-            return Invoke<IFicheroBasesService, EmpresaLaboralListadoDto>(p => p.ObtenerEmpresaPorCcc(ccc));
+            return Invoke<IFicheroBasesService, EmpresaLaboral>(p => p.ObtenerEmpresaPorCcc(ccc));
         }
 
-        /// <summary>
-        /// The last five bools are adjacent and keep the server's order. Swapping any two compiles
-        /// without warning.
-        /// </summary>
-        public ResultadoEmpresasTrabajadoresDto ObtenerEmpresasyTrabajadores(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin,
-            TipoLiquidacionFiltroEnum liquidacion, RegimenEnum? regimen, bool incluirTrabajadoresPracticas, bool empresasSinTramos,
-            bool tramosPendientes, bool tramosEnviados, bool tramosAceptados, bool tramosRechazados)
+        public void ObtenerEmpresasyTrabajadores(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion, RegimenEnum? regimen, bool empresasSinTramos, bool tramosPendientes, bool tramosEnviados, bool tramosAceptados, bool tramosRechazados, out ObservableCollection<EmpresaBasesDto> empresas, out ObservableCollection<TrabajadorBasesDto> trabajadores, out Dictionary<EstadoTramo, int> contador)
         {
-            return Invoke<IFicheroBasesService, ResultadoEmpresasTrabajadoresDto>(p => p.ObtenerEmpresasyTrabajadores(autorizadoSistemaRedId, fechaInicio, fechaFin,
-             liquidacion, regimen, incluirTrabajadoresPracticas, empresasSinTramos, tramosPendientes, tramosEnviados, tramosAceptados, tramosRechazados));
+            ObservableCollection<EmpresaBasesDto> empresasRemoto = default(ObservableCollection<EmpresaBasesDto>);
+            ObservableCollection<TrabajadorBasesDto> trabajadoresRemoto = default(ObservableCollection<TrabajadorBasesDto>);
+            Dictionary<EstadoTramo, int> contadorRemoto = default(Dictionary<EstadoTramo, int>);
+            Invoke<IFicheroBasesService>(p => p.ObtenerEmpresasyTrabajadores(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, empresasSinTramos, tramosPendientes, tramosEnviados, tramosAceptados, tramosRechazados, out empresasRemoto, out trabajadoresRemoto, out contadorRemoto));
+            empresas = empresasRemoto;
+            trabajadores = trabajadoresRemoto;
+            contador = contadorRemoto;
         }
         public AutorizadoSistemaRedDto GetAutorizadoSistemaRed(int autorizadoSistemaRedId)
         {
             return Invoke<IFicheroBasesService, AutorizadoSistemaRedDto>(p => p.GetAutorizadoSistemaRed(autorizadoSistemaRedId));
+        }
+
+        public IList<AutorizadoSistemaRedDto> GetAutorizadosSistemaRed()
+        {
+            return Invoke<IFicheroSiltraService, IList<AutorizadoSistemaRedDto>>(p => p.GetAutorizadosSistemaRed());
+        }
+
+        public void EjecutarSiltraApp(int autorizadoSistemaRedId)
+        {
+            Invoke<IFicheroSiltraService>(p => p.EjecutarSiltraApp(autorizadoSistemaRedId));
+        }
+
+        public void GetBasesCuotasDCLRLC(FicheroRespuestaSiltraListDto selectedFichero)
+        {
+            Invoke<IFicheroSiltraService>(p => p.GetBasesCuotasDCLRLC(selectedFichero));
+        }
+
+        public string GetNombreDePersonaPorNAF(string NAF)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetNombreDePersonaPorNAF(NAF));
+        }
+
+        public string GetCodigoEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetCodigoEmpresaPorCcc(ccc));
+        }
+
+        public string ObtenerNombreEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.ObtenerNombreEmpresaPorCcc(ccc));
         }
     }
 }

@@ -2,6 +2,9 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.WCF.Client;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using System;
+using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.LecturaFicheros
 {
@@ -16,11 +19,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
         }
         #region ILecturaFicheroINSSEmpresaService
 
-        public FicheroINSSEmpresaDto LeerDatosDeFichero(FicheroRespuestaDto ficheroDto)
+        public FicheroINSSEmpresaDto LeerDatosDeFichero(string fichero)
         {
-            return Invoke<ILecturaFicheroINSSEmpresaService, FicheroINSSEmpresaDto>(p => p.LeerDatosDeFichero(ficheroDto));
+            return Invoke<ILecturaFicheroINSSEmpresaService, FicheroINSSEmpresaDto>(p => p.LeerDatosDeFichero(fichero));
         }
 
         #endregion ILecturaFicheroINSSEmpresaService
+
+        public IList<FicheroRespuestaDto> ObtenerFicheros(AutorizadoSistemaRedDto autorizado, DateTime? periodo)
+        {
+            return Invoke<ILecturaFicheroINSSEmpresaService, IList<FicheroRespuestaDto>>(p => p.ObtenerFicheros(autorizado, periodo));
+        }
     }
 }

@@ -1,7 +1,9 @@
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros;
+using Ralrolio.Evolution.Reports;
 using Ralrolio.Evolution.WCF.Client;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.LecturaFicheros
 {
@@ -22,5 +24,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
         }
 
         #endregion ILecturaFicheroRLCService
+
+        public FicheroRLC LeerFichero(string path)
+        {
+            return Invoke<ILecturaFicheroRLCService, FicheroRLC>(p => p.LeerFichero(path));
+        }
+
+        public bool UpDocumentoLaboralRLCAsesorDesk(string path, bool isManual = false)
+        {
+            return Invoke<ILecturaFicheroRLCService, bool>(p => p.UpDocumentoLaboralRLCAsesorDesk(path, isManual));
+        }
+
+        public ReportBase CreateReport(string path)
+        {
+            return Invoke<ILecturaFicheroRLCService, ReportBase>(p => p.CreateReport(path));
+        }
     }
 }

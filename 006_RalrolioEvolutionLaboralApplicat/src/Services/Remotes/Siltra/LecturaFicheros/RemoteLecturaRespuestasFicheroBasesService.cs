@@ -4,6 +4,9 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 using System;
 using System.Collections.ObjectModel;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.LecturaFicheros
 {
@@ -17,32 +20,69 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
         {
         }
 
-        /// <summary>
-        /// Returns the entity produced by the remote call. Nothing here checks nombreFichero before
-        /// sending it.
-        /// </summary>
-        public FicheroSiltraLectura MarcarFicheroComoLeido(string nombreFichero)
+        public bool MarcarFicheroComoLeido(string fichero)
         {
-            return Invoke<ILecturaRespuestasFicheroBasesService, FicheroSiltraLectura>(p => p.MarcarFicheroComoLeido(nombreFichero));
+            return Invoke<ILecturaRespuestasFicheroBasesService, bool>(p => p.MarcarFicheroComoLeido(fichero));
         }
 
-        /// <summary>
-        /// ccc defaults to null and is forwarded as it is, so callers that omit it send null to the
-        /// remote ObtenerDetalles.
-        /// </summary>
-        public ObservableCollection<FicheroRespuestaDetalleDto> ObtenerDetalles(AutorizadoSistemaRedDto autorizadoSistemaRed, string fichero, string ccc = null)
+        public ObservableCollection<FicheroRespuestaDetalleDto> ObtenerDetalles(int? autorizadoSistemaRedId, string fichero, string ccc = null)
         {
-            return Invoke<ILecturaRespuestasFicheroBasesService, ObservableCollection<FicheroRespuestaDetalleDto>>(p => p.ObtenerDetalles(autorizadoSistemaRed, fichero, ccc));
+            return Invoke<ILecturaRespuestasFicheroBasesService, ObservableCollection<FicheroRespuestaDetalleDto>>(p => p.ObtenerDetalles(autorizadoSistemaRedId, fichero, ccc));
         }
 
-        public ObservableCollection<FicheroRespuestaEmpresaDto> ObtenerEmpresas(AutorizadoSistemaRedDto autorizadoSistemaRed, string fichero, DateTime fechaPeriodo)
+        public ObservableCollection<FicheroRespuestaEmpresaDto> ObtenerEmpresas(int? autorizadoSistemaRedId, string fichero, DateTime fechaPeriodo)
         {
-            return Invoke<ILecturaRespuestasFicheroBasesService, ObservableCollection<FicheroRespuestaEmpresaDto>>(p => p.ObtenerEmpresas(autorizadoSistemaRed, fichero, fechaPeriodo));
+            return Invoke<ILecturaRespuestasFicheroBasesService, ObservableCollection<FicheroRespuestaEmpresaDto>>(p => p.ObtenerEmpresas(autorizadoSistemaRedId, fichero, fechaPeriodo));
         }
 
         public string ObtenerNombreEmpresaPorCCC(string ccc)
         {
             return Invoke<ILecturaRespuestasFicheroBasesService, string>(p => p.ObtenerNombreEmpresaPorCCC(ccc));
+        }
+
+        public ObservableCollection<Dto> ObtenerFicheros<Dto>(int? autorizadoSistemaRedId, string startElementName) where Dto : BaseDto
+        {
+            return Invoke<ILecturaFicheroSiltraService, ObservableCollection<Dto>>(p => p.ObtenerFicheros<Dto>(autorizadoSistemaRedId, startElementName));
+        }
+
+        public string ComponerPeriodo(string periodoDesde, string periodoHasta)
+        {
+            return Invoke<ILecturaFicheroSiltraService, string>(p => p.ComponerPeriodo(periodoDesde, periodoHasta));
+        }
+
+        public IList<FicheroSiltraLecturaDto> GetFicherosSiltraLectura()
+        {
+            return Invoke<ILecturaFicheroSiltraService, IList<FicheroSiltraLecturaDto>>(p => p.GetFicherosSiltraLectura());
+        }
+
+        public IList<AutorizadoSistemaRedDto> GetAutorizadosSistemaRed()
+        {
+            return Invoke<IFicheroSiltraService, IList<AutorizadoSistemaRedDto>>(p => p.GetAutorizadosSistemaRed());
+        }
+
+        public void EjecutarSiltraApp(int autorizadoSistemaRedId)
+        {
+            Invoke<IFicheroSiltraService>(p => p.EjecutarSiltraApp(autorizadoSistemaRedId));
+        }
+
+        public void GetBasesCuotasDCLRLC(FicheroRespuestaSiltraListDto selectedFichero)
+        {
+            Invoke<IFicheroSiltraService>(p => p.GetBasesCuotasDCLRLC(selectedFichero));
+        }
+
+        public string GetNombreDePersonaPorNAF(string NAF)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetNombreDePersonaPorNAF(NAF));
+        }
+
+        public string GetCodigoEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.GetCodigoEmpresaPorCcc(ccc));
+        }
+
+        public string ObtenerNombreEmpresaPorCcc(string ccc)
+        {
+            return Invoke<IFicheroSiltraService, string>(p => p.ObtenerNombreEmpresaPorCcc(ccc));
         }
     }
 }
