@@ -413,6 +413,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
             return result;
         }
 
+        /// <summary>
+        /// The adviser portal is asesorDESK under its other name.
+        /// </summary>
+        public bool IsActivaEmpresaPortalAsesor(string cifEmpresa)
+        {
+            return IsActivaEmpresaAsesorDesk(cifEmpresa);
+        }
+
         public void AltaBajaEmpresas(IList<EmpresaLaboralAsesorDeskListDto> empresas, bool activo)
         {
             bool mensaje = true;

@@ -3,6 +3,7 @@ using FluentValidation;
 using Unity;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
@@ -51,6 +52,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
         /// the other parts of this partial class; it is assigned once in the constructor.
         /// </summary>
         private IEmpresaLaboralService EmpresaLaboralService { get; set; }
+
+        /// <summary>
+        /// The signature image of the company, as the company service keeps it.
+        /// </summary>
+        public FileDto GetFirmaEmpresa(string cifEmpresa)
+        {
+            return EmpresaLaboralService.GetFirmaEmpresa(cifEmpresa);
+        }
 
         /// <summary>
         /// Like the company service, this is set only by the constructor and keeps the worker

@@ -1,4 +1,6 @@
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -24,6 +26,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             : base(repositoryFactory, typeAdapter) { }
 
         #region Public methods
+
+        public AutorizadoSistemaRedDto GetAutorizadoSistemaRed(int autorizadoSistemaRedId)
+        {
+            return repositoryFactory.GetById<AutorizadoSistemaRed>(autorizadoSistemaRedId).ProjectedAs<AutorizadoSistemaRedDto>();
+        }
 
         /// <summary>
         /// Fills the company and worker lists for the period and settlement filter, either without

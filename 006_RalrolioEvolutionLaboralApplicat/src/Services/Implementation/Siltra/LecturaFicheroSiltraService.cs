@@ -4,12 +4,15 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Xml;
 using AutoMapper;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Evolution.Application.Helper;
@@ -283,6 +286,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The files already read, with the moment each one was read.
+        /// </summary>
+        public IList<FicheroSiltraLecturaDto> GetFicherosSiltraLectura()
+        {
+            return repositoryFactory.GetAll<FicheroSiltraLectura>().ProjectedAsCollection<FicheroSiltraLectura, FicheroSiltraLecturaDto>();
         }
 
         protected string ObtenerCccDesdeCtaCot(CtaCot ctaCot)

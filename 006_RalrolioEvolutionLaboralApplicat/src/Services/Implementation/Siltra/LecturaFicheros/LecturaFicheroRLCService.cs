@@ -1,7 +1,9 @@
 using System;
 using System.IO;
 using System.Linq;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk;
@@ -49,6 +51,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra.
         }
 
         #endregion
+
+        /// <summary>
+        /// The company of the file's contribution account, as a listing DTO.
+        /// </summary>
+        EmpresaLaboralListadoDto ILecturaFicheroRLCService.ObtenerEmpresaPorCcc(string cccProvinciaNumero)
+        {
+            return ObtenerEmpresaPorCcc(cccProvinciaNumero).ProjectedAs<EmpresaLaboralListadoDto>();
+        }
 
         #region DOCUMENTOS LABORALES
 
