@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Repository.Query;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;

@@ -9,7 +9,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
     using Ralrolio.Core.Application.Interfaces;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Domain.Entities;
-    using Ralrolio.Core.Domain.LinqSpecs;
     using Ralrolio.Core.Infraestructure.CrossCutting;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using Ralrolio.Core.Infraestructure.Validation;
@@ -20,11 +19,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios.LiquidacionValores;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-    using Ralrolio.Evolution.Laboral.Domain.LinqSpecs.Empresas;
 
     using System;
     using System.Collections.Generic;

@@ -1,5 +1,4 @@
 using AutoMapper;
-using Microsoft.Practices.Unity;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
@@ -7,15 +6,12 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Core.Infraestructure.Data.EntityFramework;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.ValueObject.Enumerations.EnumMaestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ExtraSalariales;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

@@ -5,15 +5,11 @@ using AutoMapper;
 using Ralrolio.Core.Domain.Specification;
 using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.EntidadesBase;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Basics;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.LgtBank.UnitOfWork;
-using Ralrolio.Evolution.Laboral.Domain.Services;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

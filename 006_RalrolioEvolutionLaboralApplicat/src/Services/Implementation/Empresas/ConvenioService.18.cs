@@ -4,23 +4,14 @@ using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Domain.DataInterfaces;
-using Ralrolio.Core.Domain.DataQueries;
-using Ralrolio.Core.Domain.DataSpecifications;
-using Ralrolio.Core.Domain.DataSpecifications.Joins;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.HelperClasses;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Entities.Administracion.Parametros;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Gestiones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.ConvenioAdministracionCampo;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Maestros;
 
 
 

@@ -3,16 +3,13 @@ using System.Linq;
 using AutoMapper;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Infraestructure.Data.Specifications;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities;
-using Ralrolio.Evolution.Domain.Entities.Base;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Parametros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Domain;
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas

@@ -2,28 +2,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain.Specification;
-using Ralrolio.Core.Domain.Specification.ValueObject;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.SituacionProfesional;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Convenios.Validations;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.ConConvenios;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.ConEmpresasLaboral;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.ConIdCategoria;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.ConMaestros;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.Query.Documentos.Empresas;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Application.Base;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.CodigosIgualAlDeleteId;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.Query.Documentos.Maestros;
-using Ralrolio.Core.Domain.Services;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

@@ -1,30 +1,19 @@
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Mapper;
-using Ralrolio.Core.Application.Utils;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.ServiceAgents.ServiceCalifica;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios.Combinations;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajador;
-using Ralrolio.Evolution.ServiceAgents.ServiceCalifica;
-using Ralrolio.Evolution.GeneradorQuipu;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {
-    public class ConvenioService : BaseService<ConvenioMaestro, ConvenioMaestroDto, ConvenioListDto>, IConvenioService
+    public partial class ConvenioService : BaseService<ConvenioMaestro, ConvenioMaestroDto, ConvenioListDto>, IConvenioService
     {
 
         private void FillConceptoSalarialCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva, ConvenioEmpresa convenioNuevo)

@@ -4,21 +4,12 @@ using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Core.Domain.Common;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Interfaces;
-using Ralrolio.Core.Domain.Interfaces.Repository;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Utils.Timer;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services;
 using Ralrolio.Evolution.Application.Services.Implementation.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Queries.Maestros;
-using Ralrolio.Evolution.Domain.Queries.Seguridad;
-using Ralrolio.Evolution.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros;
@@ -26,15 +17,8 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Enum;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Empresas.Convenios.Excel;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Empresas.TiposCuenta;
-using Ralrolio.Evolution.Laboral.Domain.Queries.GestionODT;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Maestros;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas

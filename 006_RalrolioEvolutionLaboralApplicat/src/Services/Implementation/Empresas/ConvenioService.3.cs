@@ -1,37 +1,19 @@
 using System;
 using System.Linq;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.EntityServices;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Core.Application.Filters;
-using Ralrolio.Core.Application.Parameters;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Validation.Exceptions;
-using Ralrolio.Evolution.Application.AutoMapper;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Application.Repositories;
 using Ralrolio.Evolution.Application.Resources;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Domain.Entities.Calendarios;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Parametrizacion;
-using Ralrolio.Evolution.Domain.Entities.Referencias;
-using Ralrolio.Evolution.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Application.AutoMapper;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using AutoMapper;
-using Ralrolio.Evolution.Application.Dto.Empresas.ContratosCentrosTrabajo;
 using Ralrolio.Evolution.Application.Dto.Auxiliar;
 using System.Data;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.TiposDatos;
-using Ralrolio.Evolution.Application.Dto.Auxiliar.Calculadora;
-using Ralrolio.Evolution.Application.Dto.Trabajadores.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

@@ -1,14 +1,10 @@
 using System;
 using System.Linq;
-using Ralrolio.Core.Domain.Repositories.Interfaces;
 using System.Linq.Expressions;
 using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tablas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.GruposColectivos;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Interfaces;
 using Ralrolio.Core.Infraestructure.Data.Repositories;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Infraestructure.Utils;

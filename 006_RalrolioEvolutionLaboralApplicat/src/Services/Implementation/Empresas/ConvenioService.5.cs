@@ -3,21 +3,17 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Domain.Enums;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Resources;
-using Ralrolio.Core.Domain.Entities.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Evolution.Domain.Entities.Core.Calendar;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

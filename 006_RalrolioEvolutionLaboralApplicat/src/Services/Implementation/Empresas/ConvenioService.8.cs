@@ -2,17 +2,14 @@ using System.Collections.Generic;
 using System.Linq;
 using AutoMapper;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Domain.Criteria;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Enumerations;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Criteria.Builder;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas

@@ -4,25 +4,12 @@ using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios.Filtros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios.Lists;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain;
-using Ralrolio.Evolution.Laboral.Domain.DomainServices;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Calendarios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios.Dtos.Lists;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.WorkFlow.InicioProcedimientos;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Calendarios;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
-using Microsoft.Practices.Unity;
-using Ralrolio.Core.Infraestructure.Data.Comun.UnitOfWork;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
-using Ralrolio.Core.Infraestructure.Data.Calendario;
-using Ralrolio.Core.Infraestructure.Data.Comun;
-using Ralrolio.Core.Infraestructure.Data.EntityValueFixer;
-using Ralrolio.Core.Infraestructure.Data.Utils;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 
 

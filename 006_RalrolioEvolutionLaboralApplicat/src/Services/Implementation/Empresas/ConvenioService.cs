@@ -9,24 +9,18 @@ using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain.Specification;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Presentation.Enums;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Utils;
 
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.GestionSolicitudes.Partes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Seguridad;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Empresas.Seguridad;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Wizard;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros.Wizard;
 
 #endregion
 

@@ -15,20 +15,18 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Infraestructure.Validation.BusinessRules;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Application.Dto.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System;
 using Ralrolio.Core.Infraestructure.Utils;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {
-	public class EmpresaLaboralService : ConcreteEmpresaService<EmpresaLaboral, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
+	public partial class EmpresaLaboralService : ConcreteEmpresaService<EmpresaLaboral, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
 	{
         public IList<ZonaMaritimaDto> GetZonasMaritimas(int? regimenId)
         {

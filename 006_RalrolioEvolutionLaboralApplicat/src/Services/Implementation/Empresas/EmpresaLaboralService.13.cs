@@ -2,14 +2,10 @@ using System.Collections;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Evolution.Application.Dto.Bancos;
-using Ralrolio.Evolution.Application.Services.Implementation.Base;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
-using Ralrolio.Evolution.Application.Services.Interfaces.Contryes;
-using Ralrolio.Evolution.Application.Services.Interfaces.Fecha;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using AutoMapper;
@@ -20,7 +16,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Core.Domain.Entities;
 using System.Data.Entity;
-using Ralrolio.Core.Application.Helpers.Queryable;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

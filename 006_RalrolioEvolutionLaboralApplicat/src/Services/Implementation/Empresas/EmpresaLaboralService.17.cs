@@ -4,20 +4,16 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Domain.Utils;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
-using Ralrolio.Evolution.Exceptions;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Services.Exceptions.Resources;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories;
-using Ralrolio.Evolution.Services.Exceptions;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas

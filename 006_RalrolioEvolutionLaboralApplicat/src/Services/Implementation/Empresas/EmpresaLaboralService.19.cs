@@ -1,33 +1,19 @@
 using System;
-using Ralrolio.Core.Application.Enums;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Epsv;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Entities.Transversales.DatosMaestros;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empleados.Maestros.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.TiposAutonomos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Finiquitos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.TiposAutonomos;
 using FluentValidation.Results;
 using System.Linq;
-using Ralrolio.Evolution.Application.Utils.StoredProcedures.Convenios.Calendarios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.ProcesoSelectivo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.GestionDocumental;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.ProcesoSelectivo;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

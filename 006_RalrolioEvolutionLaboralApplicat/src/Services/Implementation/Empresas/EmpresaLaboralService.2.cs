@@ -3,12 +3,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
     using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
     using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
-    using Ralrolio.Evolution.Areas.Maestros.Application.Dto.Empresas;
-    using Ralrolio.Evolution.Areas.Maestros.Domain.Entities.Empresas;
-    using Ralrolio.Evolution.Areas.Maestros.Domain.Entities.Empresas.Convenios;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Personas;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
@@ -21,7 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
     using Dto.Maestros;
     using EMPRESA = Ralrolio.Evolution.Domain.Entities.Empresas.Empresa;
 
-    public class EmpresaLaboralService : ConcreteEmpresaService<EmpresaLaboral, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
+    public partial class EmpresaLaboralService : ConcreteEmpresaService<EmpresaLaboral, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
     {
         private IList<EmpresaLaboralListDto> BuildEmpresaList(int idEmpresaLaboral = 0)
         {

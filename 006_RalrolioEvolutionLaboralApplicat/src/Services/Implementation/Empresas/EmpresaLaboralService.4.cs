@@ -3,7 +3,6 @@ using System.Linq;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Specifications.Utils;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -30,11 +29,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
     /// </summary>
     public partial class EmpresaLaboralService : ConcreteEmpresaService<Company, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
     {
-        private Ralrolio.Evolution.Application.Services.Interfaces.Maestros.IEmpresaService EmpresaService { get; set; }
-        private IRalrolioUserService RalrolioUserService { get {return SolutionTenantServiceLocator.Default.GetService<IRalrolioUserService>();} }
-        private IAsesorDeskService AsesorDeskService { get {return SolutionTenantServiceLocator.Default.GetService<IAsesorDeskService>();} }
-        private IConveniosCloner ConveniosCloner { get; set; }
-
 
         /// <summary>
         /// Crea o actualiza una entidad a partir de un DTO desacoplado.

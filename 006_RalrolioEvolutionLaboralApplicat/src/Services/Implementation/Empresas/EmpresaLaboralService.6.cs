@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.DtoFilters;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -15,23 +14,10 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 
-using Ralrolio.Evolution.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Application.Services.Interfaces.Empresas.Convenios;
-using Ralrolio.Evolution.Application.Services.Interfaces.LOPD;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Priv;
 
-using Microsoft.Practices.Unity;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Application;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Empleado;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Empleado;
-using Ralrolio.Evolution.Application.Services.Interfaces.Empresas.Empleados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas.Empleados;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
-using Ralrolio.Evolution.Application.Dto.Empresa.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Contratos;
-using Ralrolio.Core.Application.Dto.Evolution;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Contratos;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Convenio = Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios.Convenio;
 

@@ -5,36 +5,24 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Specifications;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Domain.Specifications.Maestros;
-using Ralrolio.Evolution.Application.Dto.Comunicacion;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Dto.Organizacion;
-using Ralrolio.Evolution.Infraestructure.Data.Services.Interfaces.Maestros;
-using Ralrolio.Evolution.Infraestructure.Reports;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Midas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Midas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Preventa;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Nominas;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
-using Microsoft.Practices.Unity;
-using Ralrolio.Evolution.Application.Modular;
-using Ralrolio.Evolution.Laboral.Application.Modular;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

@@ -25,20 +25,14 @@ using System.Linq.Expressions;
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {
     using Dto.Empresas;
-    using Ralrolio.Core.Domain.Specifications.Builder;
-    using Microsoft.Practices.Unity;
     using DateExtensions = Ralrolio.Core.Infraestructure.Utils.DateExtensions;
     using CNAE= Domain.Entities.Empresas;
     using Domain.Entities.Empresas.Convenios;
     using Trabajadores;
     using Dto.Empresas.Convenios;
     using Services.Interfaces.Empresas;
-    using Ralrolio.Evolution.Domain.Entities.Auth;
-    using Ralrolio.Evolution.Domain.Entities.Empresas.Anexo;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Documentos.Anexo;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Helpers;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Documentos.Anexo;
     public partial class EmpresaLaboralService : ConcreteEmpresaService<EmpresaLaboral, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
     {
         /// <summary>

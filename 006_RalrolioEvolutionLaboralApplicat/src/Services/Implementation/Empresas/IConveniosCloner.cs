@@ -1,14 +1,6 @@
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Business.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Empresas.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Service.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Empresas.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Empresas.Convenios;
 using AutoMapper;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas

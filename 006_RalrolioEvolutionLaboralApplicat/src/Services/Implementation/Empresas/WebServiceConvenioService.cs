@@ -5,7 +5,6 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
-using Ralrolio.Core.Infraestructure.Data.Querying;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;

@@ -9,12 +9,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Core.Application.Dto.Base;
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Mail;
-    using Ralrolio.Evolution.Laboral.Application.Constants;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Evolution;
     using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-    using Ralrolio.Evolution.Laboral.Application.Enumerations.Evolution;
-    using Ralrolio.Evolution.Laboral.Application.Exceptions.Seguridad;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Authorization.Interfaces;
-using Ralrolio.Core.Application.Collections;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Application;

@@ -8,7 +8,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Infraestructure.Validation;
     using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Base;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;

@@ -4,13 +4,11 @@ using System.Linq;
 
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Specification;
-using Ralrolio.Core.Domain.Query;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Application.Dto.Total;
 
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
@@ -20,7 +18,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Application.Validation;
 using Ralrolio.Core.Infraestructure.Validation;
 using AutoMapper;
 

@@ -3,9 +3,7 @@ using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Application.Dto.Maestros;
-using Ralrolio.Evolution.Application.Services.Implementation.PartesTrabajo.CalculoHoras;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.PartesTrabajo.Odata;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros

@@ -3,29 +3,18 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Utils.FileExportUtils;
-using Ralrolio.Evolution.Application.Dto.SharedMaestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Filters.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Exceptions;
-using Ralrolio.Evolution.Laboral.Application.MagnesExtensions;
-using Ralrolio.Evolution.Laboral.Application.Resources;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-using Ralrolio.Evolution.WCF.Client.Laboral.Siltra;
-using Ralrolio.Evolution.WCF.Client.Laboral.SiltraClaveOnline;
-using Microsoft.Practices.ObjectBuilder2;
-using Ralrolio.Evolution.DomainCrossed;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -36,8 +25,6 @@ using Parallel = System.Threading.Tasks.Parallel;
 using TrabajadorPlanPension = Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorPlanPension;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.Excel;
-using ClosedXML.Excel;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {

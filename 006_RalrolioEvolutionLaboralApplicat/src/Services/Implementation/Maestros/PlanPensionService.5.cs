@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Models;
 using Ralrolio.Evolution.Application.Services.Implementation.Configuracion;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
-using Ralrolio.Evolution.Application.Services.Interfaces.Globales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Graficas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Globales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
@@ -20,7 +16,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-using ClosedXML.Excel;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {

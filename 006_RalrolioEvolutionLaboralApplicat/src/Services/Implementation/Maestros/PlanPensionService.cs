@@ -7,18 +7,14 @@
  using Ralrolio.Core.Domain;
  using Ralrolio.Core.Domain.Entities;
  using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
- using Ralrolio.Evolution.Laboral.Application.Dto.Configuracion;
  using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
  using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
  using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
  using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros;
  using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
- using Ralrolio.Evolution.Laboral.Domain.Entities.Configuracion;
  using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
  using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
  using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
- using Ralrolio.Evolution.Laboral.Domain.Enumerations.Configuracion;
- using Ralrolio.Evolution.Laboral.Domain.Factories.Configuracion;
  using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
  using Ralrolio.Core.Application;
  using Ralrolio.Core.Domain.Entities;
@@ -28,7 +24,6 @@
  using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Validation;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
@@ -41,7 +36,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
-    public class PlanPensionService : BaseService<PlanPension, PlanPensionDto>, IPlanPensionService
+    public partial class PlanPensionService : BaseService<PlanPension, PlanPensionDto>, IPlanPensionService
     {
         public PlanPensionService(IPreferenciaService preferenciaService, IRepositoryFactory repositoryFactory, ITypeAdapter typeAdapter, IAuthorizationManager authorizationManager, IEntityDuplicateChecker duplicateChecker)
             : base(repositoryFactory, typeAdapter, authorizationManager, duplicateChecker)

@@ -3,32 +3,21 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Validation;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Filters;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces;
-using Ralrolio.Evolution.Laboral.Infraestructure.Validation.Messages.Maestros;
-using Ralrolio.Core.Domain.Entities.QueryObjects;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Tasks = System.Threading.Tasks;
-using Ralrolio.Evolution.Laboral.Domain.Enums.TrabajadoresEnums;
-using Ralrolio.Core.Infraestructure.CrossCutting.Log;
 using Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
-using Ralrolio.Evolution.Laboral.App.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Infraestructure.Validation.Base;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Extensions.PlantillaCalculos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {

@@ -11,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros

@@ -8,7 +8,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Query.Filters.Maestros;
 using System.Collections.Generic;
 using System.Linq;
 

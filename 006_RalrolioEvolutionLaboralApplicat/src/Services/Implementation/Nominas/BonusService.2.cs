@@ -21,7 +21,7 @@ using Ralrolio.Evolution.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
-    public class BonusService : ComplementariaService<Bonus, BonusDto>, IBonusService
+    public partial class BonusService : ComplementariaService<Bonus, BonusDto>, IBonusService
     {
         #region Public Methods
         public override Bonus EntityFromDto(BonusDto dto)

@@ -1,5 +1,4 @@
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Domain.Extensions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;

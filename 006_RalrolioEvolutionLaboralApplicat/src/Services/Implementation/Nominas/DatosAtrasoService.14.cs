@@ -6,7 +6,6 @@ using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Core.Infraestructure.CrossCutting.Injections;
 
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;

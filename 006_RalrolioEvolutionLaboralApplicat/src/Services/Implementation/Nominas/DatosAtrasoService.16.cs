@@ -12,7 +12,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Core.Infraestructure.Excel;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;

@@ -1,25 +1,17 @@
 using System;
 using System.Collections.Generic;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Evolution.Domain.Common.Entities;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Exceptions;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.GestionLaboral;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Enums;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Trabajadores;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Application.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Exceptions;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
-    public class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService
+    public partial class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService
     {
         private const int MENSALIDAD_PRORRATEADA_ID = 1487;
 

@@ -15,7 +15,7 @@ using Concepto = Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Concepto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
-    public class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService
+    public partial class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService
     {
         public override DatosAtraso EntityFromDto(DatosAtrasoDto dto)
         {

@@ -15,7 +15,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
-    public class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService, ITransientDependency
+    public partial class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService, ITransientDependency
     {
         #region Miembros de IDatosAtrasoService
 

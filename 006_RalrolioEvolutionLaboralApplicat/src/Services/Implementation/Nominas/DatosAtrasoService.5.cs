@@ -1,24 +1,13 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using Ralrolio.Core.Application.Configurations;
-using Ralrolio.Core.Domain.UnitOfWork;
-using Ralrolio.Core.Infraestructure.Data.Query;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Application.Dto.EmpresaPagadoraPAyD;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Adapters;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.EmpresaPagadoraPAyD;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Tiempos;
-using Ralrolio.Evolution.Laboral.Domain.RepositoryContracts;
-using Ralrolio.Evolution.Laboral.Domain.RepositoryContracts.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.RepositoryContracts.Tiempos;
 using AutoMapper;
 
 

@@ -1,19 +1,10 @@
 using System.Collections.Generic;
-using Ralrolio.Core.Application.DataTransferObjects;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Domain.Entities.EvolutionTypes;
-using Ralrolio.Core.Domain.EvolutionComparer;
-using Ralrolio.Evolution.Application.Dto.Comunes;
 using Ralrolio.Evolution.Application.Services.Implementation;
-using Ralrolio.Evolution.Application.Services.Interfaces.Comunes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Laborales;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Organismo;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.EvolutionComparer.ComparerLogic.Logic;
 using Ficha = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Ficha;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas

@@ -1,11 +1,7 @@
 #region Using Directives
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Extension;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.UnitOfWork;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.EntityMapper;
-using Ralrolio.Core.Infraestructure.CrossCutting.Mapping.AutoMapper;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
@@ -16,41 +12,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Web;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Dto.Search;
-using Ralrolio.Evolution.Laboral.Application.Dto.Procesos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Procesos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Core.Application.Dto.Search.Microcaptura;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Core.Application.Extensions;
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Application.Results;
-using Ralrolio.Evolution.Laboral.Application.Dto.Filters;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Catalogos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Comunicados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Facturacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Filters;
-using Ralrolio.Evolution.Laboral.Domain.Entities.FiniquitosMisec;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Incidencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Protocolo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Savia;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Solicitudes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Support;
-using Ralrolio.Evolution.Laboral.Domain.Entities.WS.Csv;
-using Ralrolio.Evolution.Laboral.Domain.Filters;
-using Ralrolio.Evolution.Laboral.Domain.Importacion;
-using Ralrolio.Evolution.Laboral.Domain.Report;
 using FluentValidation;
-using Ralrolio.Core.Application.Dto.Search.Filter;
-using Ralrolio.Core.Application.Enums;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Automotions;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Comisiones;
-using Ralrolio.Core.Application.Dto.Features;
 #endregion
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas

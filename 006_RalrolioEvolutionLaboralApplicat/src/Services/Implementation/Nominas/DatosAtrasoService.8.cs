@@ -4,9 +4,7 @@ using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Dto = Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Entities = Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Core.Application.Dto.ApiResponse;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Evolution.Laboral.Application.Query;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas

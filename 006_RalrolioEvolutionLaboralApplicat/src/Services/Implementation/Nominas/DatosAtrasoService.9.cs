@@ -11,35 +11,22 @@ using System.ServiceModel.DomainServices.Server;
 #endif
     using FluentValidation;
 #if !SILVERLIGHT
-    using FluentValidation.Attributes;
 #endif
 using Ralrolio.Core.Application.Interfaces;
-    using Ralrolio.Core.Application.Services.Implementation;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-    using Ralrolio.Core.Infraestructure.Data.Repository.Interfaces;
     using Ralrolio.Core.Infraestructure.Validation;
     using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-    using Ralrolio.Evolution.Laboral.Application.Interfaces;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
     using Domain.Entities.Empresas.Convenios;
     using Domain.Entities.Trabajadores.ConceptosSalariales;
     using Domain.Factories.Nominas;
-    using Domain.Strategies.Trabajadores.BaseCotizacion.Atrasos;
     using Domain.Calculos;
     using Ralrolio.Core.Infraestructure.Utils;
     using System.Linq;
     using Domain.Entities.Contratos;
-    using Domain.Calculos.SueldosSalarios.Segunda;
-    using Domain.Enumerations;
-    using Domain.Strategies.Trabajadores.Cotizacion;
-    using Domain.Strategies.Trabajadores.Cotizacion.Atrasos;
-    using Domain.Calculos.Cotizacion;
-    using Domain.Validations.Nominas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Calculos;
-    using Domain.Strategies.Trabajadores.Cotizacion.SuplidosIT;
 
     public partial class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService
     {

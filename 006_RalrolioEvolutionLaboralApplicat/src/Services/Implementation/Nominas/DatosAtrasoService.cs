@@ -10,10 +10,8 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Domain.Specifications.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Exceptions;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -23,13 +21,8 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Datasets;
 using System.Xml.Serialization;
-using Ralrolio.Core.Exceptions.Validation;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Excedencias;
 
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Complementarios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.DocumentosOficiales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 
 

@@ -6,26 +6,16 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Services.Implementation;
-using Ralrolio.Core.Domain.Specifications;
-using Ralrolio.Core.Domain.Workflows;
-using Ralrolio.Core.Infraestructure.CrossCutting.Security.Authorization;
 using Ralrolio.Core.Infraestructure.Data.Repositories;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
-using Ralrolio.Evolution.Laboral.Application.Dto.Fichajes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Application.UseCases.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fichajes;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Nominas;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Services.Implementation.Base;
 using Ralrolio.Evolution.Domain.Entities.Configuracion;
-using Microsoft.Practices.ObjectBuilder2;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {

@@ -9,7 +9,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Reports;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas

@@ -2,17 +2,12 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Enums;
-using Ralrolio.Evolution.Domain.ValueObjects.Email;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Extensions;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using DevExpress.XtraReports.UI;
-using Microsoft.Practices.ObjectBuilder2;
 using Ralrolio.Evolution.Reports;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
@@ -20,10 +15,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
-using Ralrolio.Evolution.Domain.Entities.General;
-using Ralrolio.Evolution.Domain.ValueObjects;
-using Ralrolio.Core.Domain.ValueObjects;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {

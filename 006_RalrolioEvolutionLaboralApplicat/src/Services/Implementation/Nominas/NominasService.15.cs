@@ -2,28 +2,18 @@ using System;
 using System.Linq;
 using Ralrolio.Core.Application;
 using System.Collections.Generic;
-using Ralrolio.Evolution.Laboral.Application.Dto.Compile;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Personas;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Laborales;
-using Ralrolio.Evolution.Laboral.Application.MapExpressions;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using System.Linq.Expressions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Resources;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Laborales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Core.Infraestructure.Utils;
 using FileHelpers;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Laborales;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Evolution.Laboral.Domain.Services.Implementation;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {

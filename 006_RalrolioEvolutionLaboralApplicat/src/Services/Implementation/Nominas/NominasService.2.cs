@@ -8,24 +8,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 	using Ralrolio.Core.Application.Dto.Base;
 	using Ralrolio.Core.Application;
 	using Ralrolio.Core.Infraestructure.Utils;
-	using Ralrolio.Core.Infraestructure.CrossCutting.Encryption;
 	using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 	using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 	using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-	using Ralrolio.Evolution.Laboral.Domain.Exceptions.Vacaciones;
-	using Ralrolio.Evolution.Laboral.Domain.Entities.Vacaciones;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 	using Ralrolio.Evolution.Laboral.Domain.Exceptions.Trabajadores;
-	using Ralrolio.Evolution.Application.Dto.Ficheros.Nominas;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 	using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
-	using Ralrolio.Evolution.Domain.Entities.Cuentas;
 	using Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas;
-	using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.LiquidacionEmpresa;
-	using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.LiquidacionSeguridadSocial;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-	using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.FichaTrabajador;
 
 	public partial class NominasService : BaseService<Nomina, NominaDto>,INominasService {
 		#region Calculo de nominas

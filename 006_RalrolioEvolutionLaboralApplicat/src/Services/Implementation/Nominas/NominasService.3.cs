@@ -3,7 +3,6 @@ using System.Linq;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Application;
-using Microsoft.Practices.Unity;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -12,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Repositories;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {

@@ -13,7 +13,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Core.Domain;
 using System;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Domain.Types.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas

@@ -7,7 +7,6 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Unity.Dependency;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using AutoMapper;

@@ -6,7 +6,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Application.Dto.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas

@@ -1,24 +1,14 @@
 using System.Linq;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Domain.Full;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Validation.Exceptions;
-using Ralrolio.Evolution.Laboral.Application.Dto.CocepsPreDefinidos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.PagasExtra;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas.NominasServiceDelegates;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ubicacion;
-using Ao.CalendarManagement.ApplicationServices.Implementation;
-using Ao.Flying.Core;
 using AutoMapper;
-using EntityFiltering.Application.Dto;
-using EntityFiltering.Domain.FilterElements;
-using Magnum.Collections;
 using Criterion = NHibernate.Criterion.Criterion;
 using Geografia = Ralrolio.Evolution.Laboral.Domain.Entities.Ubicacion.Geografia;
 using MetodosRegularizacionCalculoDto = Ralrolio.Evolution.Laboral.Application.Dto.Nominas.MetodosRegularizacionCalculoDto;
@@ -26,13 +16,8 @@ using Ralrolio.Core.Domain.Entities;
 using System.Linq.Expressions;
 using System.Data.Entity.Infrastructure;
 using AutoMapper.QueryableExtensions.Impl;
-using Ralrolio.Evolution.Laboral.Domain.Entities.InformacionJornada.Horarios.JuegoYTrajes;
-using Ralrolio.Core.Domain.Entities.Authentications;
 
 using BaseObject = Ralrolio.Core.Domain.Entities.BaseObject;
-using EntityFiltering.Presentation.ViewModel;
-using EntityFiltering.Application.Filters;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas.Filters;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas

@@ -7,11 +7,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Application.Authorization.Interfaces;
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Core.Application.Extensions;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Domain.Entities;
-    using Ralrolio.Core.Domain.Security;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Log;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
