@@ -16,8 +16,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 {
     public partial class ConvenioService : BaseService<ConvenioMaestro, ConvenioMaestroDto, ConvenioListDto>, IConvenioService
     {
-        private IConveniosCloner ConveniosCloner { get; set; }
-
         #region Comparaciones
 
         /// <summary>

@@ -20,14 +20,10 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Entities = Ralrolio.Evolution.Application.Dto.Entities;
 using Domain = Ralrolio.Evolution.Domain.Entities;
 using LaboralDomain = Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Domain.Factories.Bancos;
-using Convenios = Ralrolio.Evolution.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Domain.Factories.Clientes;
-using Empresas = Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
-using Convenio = Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Convenio;
 using Dto = Ralrolio.Evolution.Laboral.Application.Dto;
 
 #endregion

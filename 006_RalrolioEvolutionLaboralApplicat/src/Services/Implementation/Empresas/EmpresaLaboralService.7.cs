@@ -21,7 +21,6 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
 using Caliburn.Micro;
-using ContactoPuntual = Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.ContactoPuntual;
 using Departamento = Ralrolio.Evolution.Domain.Entities.Clientes.Departamento;
 using DepartamentoDto = Ralrolio.Evolution.Application.Dto.Clientes.DepartamentoDto;
 using SubClavePercepcionIrpf = Ralrolio.Evolution.Domain.Entities.Maestros.SubClavePercepcionIrpf;

@@ -25,7 +25,6 @@ using System.Linq.Expressions;
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {
     using Dto.Empresas;
-    using DateExtensions = Ralrolio.Core.Infraestructure.Utils.DateExtensions;
     using CNAE= Domain.Entities.Empresas;
     using Domain.Entities.Empresas.Convenios;
     using Trabajadores;

@@ -17,7 +17,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Nomina = Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Nomina;
-using NominaCabeceraCotizacionSegSocialDto = Ralrolio.Evolution.Laboral.Application.Dto.Nominas.NominaCabeceraCotizacionSegSocialDto;
 using FichaListDto = Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.FichaListDto;
 using TrabajadorListDto = Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrabajadorListDto;
 

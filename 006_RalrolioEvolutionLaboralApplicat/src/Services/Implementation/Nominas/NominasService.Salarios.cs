@@ -14,7 +14,7 @@ using Ralrolio.Core.Application.Dto.Base;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
-    using Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas.NominasServiceDelegates;
+    using static Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas.NominasServiceDelegates;
 
     public partial class NominasService
     {
