@@ -34,12 +34,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
             if (dto.ConvenioSeguridadSocial != null)
             {
-                entity.WithConvenioSeguridadSocial((ConvenioSeguridadSocial)dto.ConvenioSeguridadSocial.ProjectedAs(typeof(ConvenioSeguridadSocial)));
+                entity.WithConvenioSeguridadSocial(dto.ConvenioSeguridadSocial.ProjectedAs<ConvenioSeguridadSocial>());
             }
 
             if (dto.Documento != null)
             {
-                entity.WithDocumento((Core.Domain.Entities.File)dto.Documento.ProjectedAs(typeof(Core.Domain.Entities.File)));
+                entity.WithDocumento(dto.Documento.ProjectedAs<Core.Domain.Entities.File>());
             }
 
 

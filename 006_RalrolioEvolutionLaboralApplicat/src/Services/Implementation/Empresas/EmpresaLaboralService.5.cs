@@ -156,7 +156,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             if (centroDto.ConfiguracionIrpf == null)
                 centroDto.ConfiguracionIrpf = new ConfiguracionIrpfDto();
 
-            centro.AssignConfiguracionIrpf((ConfiguracionIrpf)centroDto.ConfiguracionIrpf.ProjectedAs(typeof(ConfiguracionIrpf), RepositoryFactory));
+            centro.AssignConfiguracionIrpf(centroDto.ConfiguracionIrpf.ProjectedAs<ConfiguracionIrpf>(TypeAdapter));
 
             // Only a new centre is saved here, before the agreements loop, so each agreement saved
             // below points to a persisted centre.

@@ -204,7 +204,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             {
                 // The social security agreement is projected from its dto into an entity rather
                 // than loaded from the repository.
-                convenio.WithConvenioSeguridadSocial((ConvenioSeguridadSocial)dto.ConvenioSeguridadSocial.ProjectedAs(typeof(ConvenioSeguridadSocial)));
+                convenio.WithConvenioSeguridadSocial(dto.ConvenioSeguridadSocial.ProjectedAs<ConvenioSeguridadSocial>());
             }
 
             FillConvenioEmpresa(convenio, dto);

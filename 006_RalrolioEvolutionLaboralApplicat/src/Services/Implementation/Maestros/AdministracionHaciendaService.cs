@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -148,12 +149,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         protected override string CrudPermission
         {
-            get { return Permissions.CrudAdministracionesHacienda.ToString(); }
+            get { return PermisosMaestros.CrudAdministracionesHacienda.ToString(); }
         }
 
         protected override string ReadPermission
         {
-            get { return Permissions.AccesoAdministracionesHacienda.ToString(); }
+            get { return PermisosMaestros.AccesoAdministracionesHacienda.ToString(); }
         }
     }
 }

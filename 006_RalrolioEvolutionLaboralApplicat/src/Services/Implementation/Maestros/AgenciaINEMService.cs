@@ -10,6 +10,7 @@ using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -73,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
             // Via is projected from the DTO instead of being loaded by Id, as the other two links
             // are.
-            agenciaINEM.Via = (TipoVia)agenciaINEMDto.Via.ProjectedAs(typeof(TipoVia), TypeAdapter);
+            agenciaINEM.Via = agenciaINEMDto.Via.ProjectedAs<TipoVia>(TypeAdapter);
         }
 
         private void FillPoblacion(AgenciaINEM agenciaINEM, AgenciaINEMDto agenciaINEMDto)
@@ -117,12 +118,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         protected override string CrudPermission
         {
-            get { return Permissions.CrudAgenciasINEM.ToString(); }
+            get { return PermisosMaestros.CrudAgenciasINEM.ToString(); }
         }
 
         protected override string ReadPermission
         {
-            get { return Permissions.AccesoAgenciasINEM.ToString(); }
+            get { return PermisosMaestros.AccesoAgenciasINEM.ToString(); }
         }
     }
 }

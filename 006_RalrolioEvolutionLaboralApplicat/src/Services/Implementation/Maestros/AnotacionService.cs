@@ -16,6 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
     using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Validation.Maestros;
     using Ralrolio.Core.Application;
+    using Ralrolio.Evolution.Domain.Entities.Authorization;
 
     public class AnotacionService : BaseService<Anotacion, AnotacionDto>, IAnotacionService
     {
@@ -100,11 +101,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         #endregion
 
         #region CrudPermission
-        protected override string CrudPermission { get { return Autorizacion.CrudAnotacion.ToString(); } }
+        protected override string CrudPermission { get { return PermisosMaestros.CrudAnotacion.ToString(); } }
         #endregion
 
         #region ReadPermission
-        protected override string ReadPermission { get { return Autorizacion.AccesoAnotacion.ToString(); } }
+        protected override string ReadPermission { get { return PermisosMaestros.AccesoAnotacion.ToString(); } }
         #endregion
         
         /// <summary>

@@ -16,6 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
     using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Validation.Maestros;
     using Ralrolio.Core.Application;
+    using Ralrolio.Evolution.Domain.Entities.Authorization;
 
     public class BonificacionService : BaseService<Bonificacion, BonificacionDto>, IBonificacionService
     {
@@ -109,7 +110,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 // and 5 give 6. Gaps are not reused.
                 int Maximo = bonificacion.LineasBonificacion.Any() ? bonificacion.LineasBonificacion.Max(x => x.Linea) : 0;
                 // The new line takes the parent's Codigo, so it belongs to that bonus.
-                return BonificacionFactory.CreateBonificacionLinea(codigo:bonificacion.Codigo, linea:Maximo+1).ProjectedAs<BonificacionLineaDto>();
+                return BonificacionFactory.CreateBonificacionLinea(codigo:bonificacion.Codigo, numeroLinea:Maximo+1).ProjectedAs<BonificacionLineaDto>();
         }
         #endregion
         
@@ -124,11 +125,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         #endregion
         
         #region CrudPermission
-        protected override string CrudPermission { get { return Autorizacion.CrudBonificacionesSeguridadSocial.ToString(); } }
+        protected override string CrudPermission { get { return PermisosMaestros.CrudBonificacionesSeguridadSocial.ToString(); } }
         #endregion
 
         #region ReadPermission
-        protected override string ReadPermission { get { return Autorizacion.AccesoBonificacionesSeguridadSocial.ToString(); } }
+        protected override string ReadPermission { get { return PermisosMaestros.AccesoBonificacionesSeguridadSocial.ToString(); } }
         #endregion
     }
 }

@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -19,8 +20,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
     /// </summary>
     public class ClasificacionCNOService : BaseService<ClasificacionCNO, ClasificacionCNODto>, IClasificacionCNOService
     {
-        protected override string CrudPermission => Permissions.CrudCodigosCNO.ToString();
-        protected override string ReadPermission => Permissions.AccesoCodigosCNO.ToString();
+        protected override string CrudPermission => PermisosMaestros.CrudCodigosCNO.ToString();
+        protected override string ReadPermission => PermisosMaestros.AccesoCodigosCNO.ToString();
 
         public ClasificacionCNOService(IRepositoryFactory repositoryFactory,
             ITypeAdapter typeAdapter,

@@ -25,6 +25,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Core.Infraestructure.Validation;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -169,12 +170,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         /// </summary>
         protected override string CrudPermission
         {
-            get { return AuthorizationConstants.Permissions.CrudClausulas.ToString(); }
+            get { return PermisosMaestros.CrudClausulas.ToString(); }
         }
 
         protected override string ReadPermission
         {
-            get { return AuthorizationConstants.Permissions.AccesoClausulas.ToString(); }
+            get { return PermisosMaestros.AccesoClausulas.ToString(); }
         }
 
         /// <summary>

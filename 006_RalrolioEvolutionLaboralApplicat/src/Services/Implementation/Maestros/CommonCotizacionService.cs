@@ -8,6 +8,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -43,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
             // The training contribution is copied only when the scheme is set and is not
             // EmpleadoHogar. Otherwise the copy keeps whatever the factory and property copy left.
-            if (toClone.Regimen!=null && toClone.Regimen.Value != RegimenEnum.EmpleadoHogar)
+            if (toClone.Regimen!=null && toClone.Regimen.Value != RegimenEnum.EmpleadosHogar)
             {
                 entity.CotizacionFormacion = CotizacionFactory.CreateCotizacionFormacion();
                 // This copies from the source's CotizacionFormacion, which is assumed present for
@@ -94,8 +95,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             return this.cotizacionService.GetRegimenes();
         }
 
-        protected override string CrudPermission => Permissions.CrudPorcentajesCotizacion.ToString();
-        protected override string ReadPermission => Permissions.AccesoPorcentajesCotizacion.ToString();
+        protected override string CrudPermission => PermisosMaestros.CrudPorcentajesCotizacion.ToString();
+        protected override string ReadPermission => PermisosMaestros.AccesoPorcentajesCotizacion.ToString();
 
         public BaseCotizacionDto GetCotizacion(int id)
         {

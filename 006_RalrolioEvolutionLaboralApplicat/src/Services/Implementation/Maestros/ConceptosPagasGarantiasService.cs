@@ -9,6 +9,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
     /// <summary>
@@ -136,12 +137,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         protected override string CrudPermission
         {
-            get { return PermisosConcedidos.CrudConceptosPagasGarantias.ToString(); }
+            get { return PermisosMaestros.CrudConceptosPagasGarantias.ToString(); }
         }
 
         protected override string ReadPermission
         {
-            get { return PermisosConcedidos.AccesoConceptosPagasGarantias.ToString(); }
+            get { return PermisosMaestros.AccesoConceptosPagasGarantias.ToString(); }
         }
     }
 } 

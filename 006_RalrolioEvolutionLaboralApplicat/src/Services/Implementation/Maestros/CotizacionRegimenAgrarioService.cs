@@ -8,6 +8,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -59,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 // New entities are created with the year, start month and agrarian regime taken
                 // from the DTO; an existing entity keeps the regime it was stored with until
                 // FillRegimen runs.
-                cotizacionSS = CotizacionFactory.CreateCotizacionRegimenAgrario(regimenGeneralDtoObject.Ejercicio, regimenGeneralDtoObject.MesInicioAplicacion, RegimenFactory.CreateRegimen(RegimenEnum.RegimenAgrario));
+                cotizacionSS = CotizacionFactory.CreateCotizacionRegimenAgrario(regimenGeneralDtoObject.Ejercicio, regimenGeneralDtoObject.MesInicioAplicacion, RegimenFactory.CreateRegimen(RegimenEnum.Agrario));
             }
             else
             {
@@ -89,12 +90,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
        
         protected override string CrudPermission
         {
-            get { return Permissions.CrudPorcentajesCotizacion.ToString(); }
+            get { return PermisosMaestros.CrudPorcentajesCotizacion.ToString(); }
         }
 
         protected override string ReadPermission
         {
-            get { return Permissions.AccesoPorcentajesCotizacion.ToString(); }
+            get { return PermisosMaestros.AccesoPorcentajesCotizacion.ToString(); }
         }
 
         /// <summary>

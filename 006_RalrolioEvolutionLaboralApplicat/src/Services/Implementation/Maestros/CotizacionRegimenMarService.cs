@@ -55,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             if (regimenGeneralDtoObject.IsNew)
             {
                 cot = CotizacionFactory.CreateCotizacionRegimenMar(regimenGeneralDtoObject.Ejercicio,
-                    regimenGeneralDtoObject.MesInicioAplicacion, RegimenFactory.CreateRegimen(RegimenEnum.RGM, null));
+                    regimenGeneralDtoObject.MesInicioAplicacion, RegimenFactory.CreateRegimen(RegimenEnum.Mar, null));
             }
             else
             {

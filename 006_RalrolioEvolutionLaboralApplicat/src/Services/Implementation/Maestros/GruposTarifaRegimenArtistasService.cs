@@ -8,6 +8,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -128,12 +129,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         protected override string CrudPermission
         {
-            get { return Core.CorePermissions.CrudGruposTarifa.ToString(); }
+            get { return PermisosMaestros.CrudGruposTarifa.ToString(); }
         }
 
         protected override string ReadPermission
         {
-            get { return Core.CorePermissions.AccesoGruposTarifa.ToString(); }
+            get { return PermisosMaestros.AccesoGruposTarifa.ToString(); }
         }
 
         public IList<LimiteGrupoTarifaDto> GetLimites(int idGrupoTarifa)

@@ -9,6 +9,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -344,7 +345,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             get
             {
-                return FuncionalidadesMaestros.CrudGruposTarifa.ToString();
+                return PermisosMaestros.CrudGruposTarifa.ToString();
             }
         }
 
@@ -352,7 +353,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             get
             {
-                return FuncionalidadesMaestros.AccesoGruposTarifa.ToString();
+                return PermisosMaestros.AccesoGruposTarifa.ToString();
             }
         }
     }

@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         public override MutuaAccidente EntityFromDto(MutuaAccidenteDto mutuaAccidenteDto)
         {
-            return (MutuaAccidente) mutuaAccidenteDto.ProjectedAs(typeof (MutuaAccidente));
+            return mutuaAccidenteDto.ProjectedAs<MutuaAccidente>();
         }
 
         public override MutuaAccidenteDto NewDto()

@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -147,12 +148,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         protected override string CrudPermission
         {
-            get { return PermisosConcedidos.CrudTablaOcupaciones.ToString(); }
+            get { return PermisosMaestros.CrudTablaOcupaciones.ToString(); }
         }
 
         protected override string ReadPermission
         {
-            get { return PermisosConcedidos.AccesoTablaOcupaciones.ToString(); }
+            get { return PermisosMaestros.AccesoTablaOcupaciones.ToString(); }
         }
     }
 } 

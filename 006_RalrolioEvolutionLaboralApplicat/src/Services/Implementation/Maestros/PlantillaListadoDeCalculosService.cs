@@ -12,6 +12,7 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 using ValidationException = Ralrolio.Core.Domain.Exceptions.ValidationException;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
@@ -186,7 +187,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 	            {
 	                // Create, edit and delete are controlled by the CRUD access type for this
 	                // module.
-	                return ModuleAccessType.CrudPlantillaListadoDeCalculos.ToString();
+	                return PermisosMaestros.CrudPlantillaListadoDeCalculos.ToString();
 	            }
 	        }
 
@@ -196,7 +197,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 	            {
 	                // Reading is controlled by a separate access type, so a user may view
 	                // templates without being able to edit them.
-	                return ModuleAccessType.AccesoPlantillaListadoDeCalculos.ToString();
+	                return PermisosMaestros.AccesoPlantillaListadoDeCalculos.ToString();
 	            }
 	        }
 
