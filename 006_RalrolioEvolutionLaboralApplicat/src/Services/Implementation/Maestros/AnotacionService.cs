@@ -17,6 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
     using Ralrolio.Evolution.Laboral.Domain.Validation.Maestros;
     using Ralrolio.Core.Application;
     using Ralrolio.Evolution.Domain.Entities.Authorization;
+    using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
     public class AnotacionService : BaseService<Anotacion, AnotacionDto>, IAnotacionService
     {

@@ -114,6 +114,35 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         }
 
         /// <summary>
+        /// The pay records of the given centres and workers in the period: payslips and
+        /// settlements by their own dates, arrears and bonuses by their own dates when calculated
+        /// or by the accrual period of their parent when accrued.
+        /// </summary>
+        private IList<Sueldo> GetSueldos(bool incluirNominas, bool incluirFiniquito, bool incluirAtrasosDevengados, bool incluirAtrasosCalculados,
+            bool incluirBonusDevengados, bool incluirBonusCalculados, HashSet<int> centrosIds, HashSet<int> trabajadoresIds, DateTime fechaInicio, DateTime fechaFin)
+        {
+            var centros = centrosIds.ToList();
+            var trabajadores = trabajadoresIds.ToList();
+            var sueldos = new List<Sueldo>();
+
+            if (incluirNominas)
+                sueldos.AddRange(RepositoryFactory.GetAll<Nomina>().Where(x => x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin));
+            if (incluirFiniquito)
+                sueldos.AddRange(RepositoryFactory.GetAll<ReciboFiniquito>().Where(x => x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin));
+            if (incluirAtrasosCalculados)
+                sueldos.AddRange(RepositoryFactory.GetAll<DatosAtraso>().SelectMany(x => x.Atrasos).Where(x => x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin));
+            if (incluirAtrasosDevengados)
+                sueldos.AddRange(RepositoryFactory.GetAll<DatosAtraso>().Where(x => x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin).SelectMany(x => x.Atrasos));
+            if (incluirBonusCalculados)
+                sueldos.AddRange(RepositoryFactory.GetAll<Bonus>().SelectMany(x => x.Atrasos).Where(x => x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin));
+            if (incluirBonusDevengados)
+                sueldos.AddRange(RepositoryFactory.GetAll<Bonus>().Where(x => x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin).SelectMany(x => x.Atrasos));
+
+            return sueldos.Where(x => x.Trabajador != null && trabajadores.Contains(x.Trabajador.Id) && x.Ficha != null && x.Ficha.DatosIdentificacion != null &&
+                                      x.Ficha.DatosIdentificacion.CentroTrabajo != null && centros.Contains(x.Ficha.DatosIdentificacion.CentroTrabajo.Id)).ToList();
+        }
+
+        /// <summary>
         /// Reduces each group to one row named "Total" holding the summed company and employee
         /// contributions. The copied header is kept and the detail rows are dropped.
         /// </summary>

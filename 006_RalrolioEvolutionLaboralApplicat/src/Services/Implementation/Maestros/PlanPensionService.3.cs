@@ -10,6 +10,10 @@ using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.DomainCrossed;
+using Ralrolio.Evolution.Matriculas.Application.WebServices;
+using Ralrolio.Evolution.Matriculas.Application.WebServices.Implementation;
+using Ralrolio.Evolution.Matriculas.DomainCrossed;
 using Ralrolio.Core.Application.Interfaces;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros

@@ -132,7 +132,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             planes.AddRange(RepositoryFactory.GetAll<EmpresaLaboral>().Where(x => idsEmpresas.Contains(x.Id)).SelectMany(x => x.MainCentro.PlanesPensionEmpresa));
             // Only plans managed by GEROA are kept. They are grouped by company plan code plus
             // sector code, so plans sharing that pair across centres produce one form row.
-            foreach (var keyValue in planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.GEROA_PENTSIOAK_FPA)
+            foreach (var keyValue in planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.GEROAPENTSIOAKEPSVEMPLEOPREFERENTE)
                                            .GroupBy(x => x.CodigoEmpresaPlan.Safe() + x.CodigoSector.Safe()).ToDictionary(x => x.Key, x => x.ToList()))
             {
                 string codigoCuentaCotizacion = string.Empty;
@@ -147,25 +147,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     // The percentages come from the first company plan's plan, even when the group
                     // holds several.
                     PlanPension plan = keyValue.Value.FirstOrDefault().PlanPension;
-                    decimal aportacionEmpresa = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.EMPRESA, sueldos, plan);
-                    decimal aportacionTrabajadores = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.TRABAJADOR, sueldos, plan);
+                    decimal aportacionEmpresa = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.Empresa, sueldos, plan);
+                    decimal aportacionTrabajadores = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.Trabajador, sueldos, plan);
                     // When several company plans share the code pair, the contribution account
                     // comes from the main centre. Otherwise it comes from the centre owning the
                     // single plan, falling back to the main centre.
                     if (keyValue.Value.Count > 1)
                     {
-                        codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.SEGURIDAD_SOCIAL);
+                        codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                     }
                     else
                     {
                         Centro centro = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).Centros.FirstOrDefault(x => x.PlanesPensionEmpresa.Any(planEmpresa => planEmpresa.Id == keyValue.Value[0].Id));
                         if (centro == null)
                         {
-                            codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.SEGURIDAD_SOCIAL);
+                            codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         }
                         else
                         {
-                            codigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.SEGURIDAD_SOCIAL);
+                            codigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         }
                     }
 

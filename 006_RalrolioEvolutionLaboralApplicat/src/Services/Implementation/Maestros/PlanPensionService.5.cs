@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 {
                     if (conceptos.Contains(concepto.Codigo))
                     {
-                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Patronal)
+                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Empresa)
                         {
                             importe += concepto.Importe;
                         }
@@ -62,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     {
                         if (conceptos.Contains(concepto.Codigo))
                         {
-                            if (tipoAportacion == TipoAportacionPlanPensionEnum.Patronal)
+                            if (tipoAportacion == TipoAportacionPlanPensionEnum.Empresa)
                             {
                                 importe += concepto.Importe;
                             }
@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 {
                     if (conceptos.Contains(concepto.Codigo))
                     {
-                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Patronal)
+                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Empresa)
                         {
                             importe += concepto.Importe;
                         }
@@ -170,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             // Plans without a PlanPension, or with another managing entity, are dropped. Plans
             // sharing company-plan code plus sector code become one record. For example, "A1" and
             // "03" give the key "A103".
-            Dictionary<string, List<PlanPensionEmpresa>> agrupados = planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.Geroa).GroupBy(x => x.CodigoEmpresaPlan.Safe() + x.CodigoSector.Safe()).ToDictionary(x => x.Key, x => x.ToList());
+            Dictionary<string, List<PlanPensionEmpresa>> agrupados = planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.GEROAPENTSIOAKEPSVEMPLEOPREFERENTE).GroupBy(x => x.CodigoEmpresaPlan.Safe() + x.CodigoSector.Safe()).ToDictionary(x => x.Key, x => x.ToList());
 
             foreach (KeyValuePair<string, List<PlanPensionEmpresa>> plan in agrupados)
             {
@@ -207,8 +207,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     // Group-wide personal and employer totals are computed over all salaries
                     // before the per-worker records are built. They are passed to the totals
                     // record.
-                    decimal aportacionGeroa = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Personal, sueldos, planGeroa);
-                    decimal aportacionGeroaPatronal = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Patronal, sueldos, planGeroa);
+                    decimal aportacionGeroa = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Trabajador, sueldos, planGeroa);
+                    decimal aportacionGeroaPatronal = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Empresa, sueldos, planGeroa);
                     string codigoCuenta = GetCodigoCuentaCotizacion(idEmpresaLaboral, plan);
 
                     // One worker and one contribution entry are added per worker, in the same

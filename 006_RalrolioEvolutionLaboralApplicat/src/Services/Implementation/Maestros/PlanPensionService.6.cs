@@ -129,7 +129,7 @@ public partial class PlanPensionService :
             // character becomes the letter, so "12345678Z" gives "  12345678" and "Z". Any other
             // document keeps its full value left-aligned in 10 characters, with no separate
             // letter. A NIF with no letter throws at Last().
-            if (t.TipoDocumento.Value == TipoDocumentoNifEnum.Nif)
+            if (t.TipoDocumento.Value == TipoDocumentoNifEnum.NIF)
             {
                 aportacion.NifCifSinLetra = new string(t.NifCif.ToString().Where(x => char.IsDigit(x)).ToArray());
                 aportacion.NifCifSinLetra = aportacion.NifCifSinLetra.PadLeft(10);
@@ -154,7 +154,7 @@ public partial class PlanPensionService :
             var trabajador = new TrabajadorGeroraDto();
 
             trabajador.NifCifSinLetra = new string(t.NifCif.ToString().Where(x => char.IsDigit(x)).ToArray());
-            if(t.TipoDocumento.Value == TipoDocumentoNifEnum.Nif)
+            if(t.TipoDocumento.Value == TipoDocumentoNifEnum.NIF)
             {
                 trabajador.NifCifSinLetra = trabajador.NifCifSinLetra.PadLeft(10);
                 trabajador.LetraNifCif = t.NifCif.ToString().Where(x => !char.IsDigit(x)).Last().ToString();

@@ -147,8 +147,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         public void FillConceptoSalarial(ConceptoSalarialPlanPension entity, ConceptoSalarialPlanPensionDto dto)
         {
             entity = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(entity, dto, false);
-            entity.ConceptoSalarial = CopyReference(entity, dto, "ConceptoSalarial");
-            entity.Formula = CopyReference(entity, dto, "Formula");
+            entity.ConceptoSalarial = CopyReference<ConceptoSalarialPlanPension, ConceptoSalarialPlanPensionDto, ConceptoSalarial>(entity, dto, "ConceptoSalarial");
+            entity.Formula = CopyReference<ConceptoSalarialPlanPension, ConceptoSalarialPlanPensionDto, Formula>(entity, dto, "Formula");
 
             // Associated concepts are matched against the DTO through FillConceptoAsociado.
             EntitiesFromDtos(entity.ConceptosAsociados, dto.ConceptosAsociados, CreateConceptoSalarialPlanPension, entity.AddConceptoAsociado, FillConceptoAsociado);
@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         private void FillConceptoAsociado(ConceptoSalarialPlanPension entity, ConceptoSalarialPlanPensionDto dto)
         {
             entity = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(entity, dto, false);
-            entity.ConceptoSalarial = CopyReference(entity, dto, "ConceptoSalarial");
+            entity.ConceptoSalarial = CopyReference<ConceptoSalarialPlanPension, ConceptoSalarialPlanPensionDto, ConceptoSalarial>(entity, dto, "ConceptoSalarial");
         }
 
         public IList<PlanPensionEmpresaDto> GetPlanesCentro(int centroId)

@@ -263,8 +263,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     {
                         // Sums only amounts whose column matches a template column. A worker
                         // concept with any other column name is left out of the centre total.
-                        if (trabajadorDtoTotal.ListaCSTrabajador.Where(x => x.Columna == conceptoNomina.Columna).FirstOrDefault() != null)
-                            trabajadorDtoTotal.ListaCSTrabajador.Where(x => x.Columna == conceptoNomina.Columna).FirstOrDefault().Importe += conceptoNomina.Importe;
+                        if (trabajadorDtoTotal.ListaCSTrabajador.Where(x => x.NombreCS == conceptoNomina.NombreCS).FirstOrDefault() != null)
+                            trabajadorDtoTotal.ListaCSTrabajador.Where(x => x.NombreCS == conceptoNomina.NombreCS).FirstOrDefault().Importe += conceptoNomina.Importe;
                     }
                 }
 

@@ -83,9 +83,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                         {
                             // Only concepts that match a template column name are accumulated; a
                             // centre total concept with any other name is ignored.
-                            if (listadoEmpty.Trabajadores[0].ListaCSTrabajador.Any(x => x.NombreConcepto == concepto.NombreConcepto))
+                            if (listadoEmpty.Trabajadores[0].ListaCSTrabajador.Any(x => x.NombreCS == concepto.NombreCS))
                             {
-                                listadoEmpty.Trabajadores[0].ListaCSTrabajador.Where(x => x.NombreConcepto == concepto.NombreConcepto).FirstOrDefault().Importe += concepto.Importe;
+                                listadoEmpty.Trabajadores[0].ListaCSTrabajador.Where(x => x.NombreCS == concepto.NombreCS).FirstOrDefault().Importe += concepto.Importe;
                             }
                         }
                     }
@@ -132,22 +132,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             {
                 // When listing by file, the worker is matched on both worker id and file id of the
                 // first salary record, so the same person can produce one row per file.
-                trabajador = trabajadores.Where(x => x.Id == sueldosByTrabajador.Value.FirstOrDefault().Trabajador.Id && x.Ficha_Id == sueldosByTrabajador.Value.FirstOrDefault().Ficha.Id).FirstOrDefault();
+                trabajador = trabajadores.Where(x => x.Id == sueldosByTrabajador.Value.FirstOrDefault().Trabajador.Id && x.IdFichaReferida == sueldosByTrabajador.Value.FirstOrDefault().Ficha.Id).FirstOrDefault();
                 var ficha = sueldosByTrabajador.Value.FirstOrDefault() != null && sueldosByTrabajador.Value.FirstOrDefault().Ficha != null ? sueldosByTrabajador.Value.FirstOrDefault().Ficha.Numero : 0;
                 // Name format examples: Nif gives "NIF-Name", the default gives "Code.File-Name",
                 // and NumeroCodigo gives "Code.File-NIF-Name" via the override on the next line.
-                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.NombreCompleto ? trabajador.NombreCompleto
-                    : (tipoSecuencia == TipoSecuencia1Enum.Nif ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + ficha + "-" + trabajador.NombreCompleto);
-                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.NumeroCodigo ? trabajador.CodigoTrabajador + "." + ficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
+                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + ficha + "-" + trabajador.NombreCompleto);
+                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + ficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
                 sueldoId = sueldosByTrabajador.Key;
 
             }
             else
             {
                 trabajador = trabajadores.Where(x => x.Id == sueldosByTrabajador.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
-                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.NombreCompleto ? trabajador.NombreCompleto
-                    : (tipoSecuencia == TipoSecuencia1Enum.Nif ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto);
-                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.NumeroCodigo ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
+                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto
+                    : (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto);
+                nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
             }
 
             var trabajadorListado = new ListadoTrabajadoresDetalleNominaDto(nombreTrabajador.Safe());
@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
                 foreach (var it in sueldosByTrabajador.Value.ToList())
                 {
-                    conceptoNomina.Importe += formula.Execute(null, null, false, false, false, false, it);
+                    conceptoNomina.Importe += formula.Execute(null, false, false, false, false, it);
                 }
 
                 trabajadorListado.ListaCSTrabajador.Add(conceptoNomina);
@@ -183,13 +183,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
             for (int i = 0; i < value; i++)
             {
-                if (selectedTipoSecuencia == TipoSecuencia1Enum.Codigo)
+                if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                     dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.ToList().OrderBy(x => x.CodigoTrabajador, new CustomSort()).ToList();
-                else if (selectedTipoSecuencia == TipoSecuencia1Enum.Nif)
+                else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                     dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.ToList().OrderBy(x => x.NifCif).ToList();
-                else if (selectedTipoSecuencia == TipoSecuencia1Enum.NumeroCodigo)
+                else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.ToList().OrderBy(x => x.CodigoTrabajador, new CustomSort()).ThenBy(y => y.NifCif).ToList();
-                else if(selectedTipoSecuencia == TipoSecuencia1Enum.Apellidos)
+                else if(selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos)
                     dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.ToList().OrderBy(x => x.Apellido).ThenBy(x => x.SegundoApellido).ThenBy(x => x.NombreTrabajador).ToList();
                 else
                     dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.ToList().OrderBy(x => x.NombreTrabajador).ToList();

@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             // Year and Diputacion are set through the factory. The property copy below runs after
             // this step, so the factory is the only place that sets the year and Diputacion for
             // the copy.
-            var clon = PorcentajeIRPFFactory.CreatePorcentajeIRPF(anyoMaximo, original.Diputacion);
+            var clon = PorcentajeIRPFFactory.CreatePorcentajeIRPF(anyoMaximo, original.MesInicioAplicacion, original.Diputacion);
             clon = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(clon, original, true);
 
             // The child collections are rebuilt one entry at a time, so the copy owns new child
@@ -164,7 +164,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             // New DTOs get a fresh entity stamped with the latest year on record. Existing ones
             // are reloaded by Id, and the DTO values are then copied over the stored values.
             var entity = dto.IsNew
-                ? PorcentajeIRPFFactory.CreatePorcentajeIRPF(GetCurrentAnyo())
+                ? PorcentajeIRPFFactory.CreatePorcentajeIRPF(GetCurrentAnyo(), 1)
                 : RepositoryFactory.GetById<PorcentajeIRPF>(dto.Id);
 
             // Scalar values are copied first. Diputacion and the two child collections are then
@@ -185,7 +185,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             // The blank DTO carries the latest year on record, or the current UTC year when no
             // tables are stored yet.
-            return PorcentajeIRPFFactory.CreatePorcentajeIRPF(GetCurrentAnyo()).ProjectedAs<PorcentajeIRPFDto>(TypeAdapter);
+            return PorcentajeIRPFFactory.CreatePorcentajeIRPF(GetCurrentAnyo(), 1).ProjectedAs<PorcentajeIRPFDto>(TypeAdapter);
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
             if (dto.IsNew)
             {
-                puestoTrabajo = PuestoTrabajoFactory.CreatePuestoTrabajo(dto.Codigo, dto.Descripcion, dto.Valor);
+                puestoTrabajo = PuestoTrabajoFactory.CreatePuestoTrabajo(dto.Codigo, dto.Descripcion, dto.Valor, string.Empty);
             }
             else
             {
