@@ -4,17 +4,13 @@ using System.Globalization;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Domain.Atributes;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Utils.Threading;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Ausencias;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Ausencias;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -70,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // A month can hold several nóminas, and all of them are processed. The match is on
                 // the year and month of Sueldo.FechaInicio.
-                IList<Nomina> nominasMes = this.RepositoryFactory.GetAll<Nomina>().Where(n => n.Sueldo.FechaInicio.Month == mes && n.Sueldo.FechaInicio.Year == anyo).ToList();
+                IList<Nomina> nominasMes = this.RepositoryFactory.GetAll<Nomina>().Where(n => n.FechaInicio.Month == mes && n.FechaInicio.Year == anyo).ToList();
                 foreach (Nomina no in nominasMes)
                 {
                     try

@@ -1,47 +1,11 @@
 using Ralrolio.Core.Application;
-using Ralrolio.Evolution.Application.Interfaces;
 using Ralrolio.Evolution.Application.Services;
-using Ralrolio.Evolution.Domain.Entities.Configuration;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Entities.Generic;
-using Ralrolio.Evolution.Domain.Entities.Generic.Poblaciones;
-using Ralrolio.Evolution.Domain.Entities.Generic.Provincias;
-using Ralrolio.Evolution.Domain.Enums.Configuracion;
-using Ralrolio.Evolution.Domain.Enums.Domicilios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Informes.Exportaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.Laborales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Fichas.DatosIdentificacion;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Fichas.Variaciones.Atrasos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Fichas.Variaciones.DiasYHoras;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Fichas.Variaciones.IprfsYSS;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Fichas.Variaciones.Ssss;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Informes;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Informes.Personalizados;
-using Ralrolio.Evolution.Laboral.Application.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Reports.Informes;
-using Ralrolio.Evolution.Laboral.Application.Reports.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Configuracion.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Configuracion.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Fichas.Variaciones.Atrasos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Fichas.Variaciones.IprfsYSS;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Fichas.Variaciones.Ssss;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DiasYHoras;
-using Ralrolio.Evolution.Laboral.Domain.Enums.AtrasosCobrosYPagos;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Ficheros;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Mutuas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Ficheros;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Fichero.Exportaciones;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Seguridad_Social;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Variaciones.Atrasos;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores.Variaciones.IprfsYSS;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Variaciones;
 using AutoMapper;
 using FluentValidation;
 using FluentValidation.Results;
@@ -70,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Registered days are summed over every file the worker has, not only ultimaFicha,
                 // so the denominator is the worker's total days in the range across all files.
-                dias += ficha.DiasAltaEnElPeriodo(fechaInicio, fechaFin, ficha.GetTipoCalculo(fechaInicio));
+                dias += ficha.DiasAltaEnElPeriodo(fechaInicio, fechaFin, ficha.GetTipoCalculo());
 
                 // ToList makes a copy, so the variations of each file are only filtered once
                 // before the loop over them.
