@@ -143,7 +143,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         centroListadoTmp.Id = empresa.MainCentroId;
                         centroListadoTmp.CodigoCentro = empresa.MainCentroCodigo;
                         centroListadoTmp.NombreCentro = empresa.MainCentroNombre;
-                        centroListadoTmp.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(header: false);
+                        centroListadoTmp.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         centroListadoTmp.PeriodoInicial = xaplazar.PeriodoInicial;
                         centroListadoTmp.PeriodoFinal = xaplazar.PeriodoFinal;
                         centroListadoTmp.IsLockedCalculoNominas = xaplazar.BloqueoCalculoNominas;
@@ -164,7 +164,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         centroListadoTmp.Id = empresa.MainCentroId;
                         centroListadoTmp.CodigoCentro = empresa.MainCentroCodigo;
                         centroListadoTmp.NombreCentro = empresa.MainCentroNombre;
-                        centroListadoTmp.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(header: false);
+                        centroListadoTmp.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         centroListadoTmp.PeriodoInicial = periodoInicial;
                         centroListadoTmp.PeriodoFinal = periodoFinal;
                         empresaTmp.Centros.Add(centroListadoTmp);
@@ -178,7 +178,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     centroListadoTmp.Id = empresa.MainCentroId;
                     centroListadoTmp.CodigoCentro = empresa.MainCentroCodigo;
                     centroListadoTmp.NombreCentro = empresa.MainCentroNombre;
-                    centroListadoTmp.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(header: false);
+                    centroListadoTmp.CodigoCuentaCotizacion = empresa.MainCentroCCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                     centroListadoTmp.PeriodoInicial = periodoInicial;
                     centroListadoTmp.PeriodoFinal = periodoFinal;
                     empresaTmp.Centros.Add(centroListadoTmp);
@@ -200,7 +200,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                             centroListadoTmp.Id = centro.Id;
                             centroListadoTmp.CodigoCentro = centro.Codigo;
                             centroListadoTmp.NombreCentro = centro.Nombre;
-                            centroListadoTmp.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(header: false);
+                            centroListadoTmp.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                             centroListadoTmp.PeriodoInicial = xaplazar.PeriodoInicial;
                             centroListadoTmp.PeriodoFinal = xaplazar.PeriodoFinal;
                             centroListadoTmp.IsLockedCalculoNominas = xaplazar.BloqueoCalculoNominas;
@@ -215,7 +215,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                             centroListadoTmp.Id = centro.Id;
                             centroListadoTmp.CodigoCentro = centro.Codigo;
                             centroListadoTmp.NombreCentro = centro.Nombre;
-                            centroListadoTmp.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(header: false);
+                            centroListadoTmp.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                             centroListadoTmp.PeriodoInicial = periodoInicial;
                             centroListadoTmp.PeriodoFinal = periodoFinal;
                             empresaTmp.Centros.Add(centroListadoTmp);
@@ -227,7 +227,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         centroListadoTmp.Id = centro.Id;
                         centroListadoTmp.CodigoCentro = centro.Codigo;
                         centroListadoTmp.NombreCentro = centro.Nombre;
-                        centroListadoTmp.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(header: false);
+                        centroListadoTmp.CodigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         centroListadoTmp.PeriodoInicial = periodoInicial;
                         centroListadoTmp.PeriodoFinal = periodoFinal;
                         empresaTmp.Centros.Add(centroListadoTmp);

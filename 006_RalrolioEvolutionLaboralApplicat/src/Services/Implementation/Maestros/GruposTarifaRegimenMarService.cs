@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Authorization;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {

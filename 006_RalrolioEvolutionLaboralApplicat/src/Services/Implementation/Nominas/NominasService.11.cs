@@ -9,6 +9,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
     using Evolution.Laboral.Domain.Entities.Nominas;
     using Evolution.Laboral.Domain.Entities.Trabajadores;
     using Evolution.Laboral.Domain.Exceptions.Trabajadores;
+    using Evolution.Laboral.Domain.Exceptions.Nominas;
     using Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
     using System;
     using System.Collections.Generic;
@@ -39,10 +40,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 cotizacion.DiasIT = nomina.DiasCotizadosIT;
                 // Leave days are summed per leave type. A payslip with no period of that type
                 // gives 0.
-                cotizacion.DiasEnfermedad = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.BajaMedica).Select(y => y.DiasBaja).ToList().Sum();
-                cotizacion.DiasAccidente = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.BajaMedicaAccidente).Select(y => y.DiasBaja).ToList().Sum();
-                cotizacion.DiasMaternidad = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.BajaMaternidad).Select(y => y.DiasBaja).ToList().Sum();
-                cotizacion.DiasRiesgoEmbarazo = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.BajaRiesgoEmbarazo).Select(y => y.DiasBaja).ToList().Sum();
+                cotizacion.DiasEnfermedad = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral).Select(y => y.DiasBaja).ToList().Sum();
+                cotizacion.DiasAccidente = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.AccidenteLaboral).Select(y => y.DiasBaja).ToList().Sum();
+                cotizacion.DiasMaternidad = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.MaternidadPaternidad).Select(y => y.DiasBaja).ToList().Sum();
+                cotizacion.DiasRiesgoEmbarazo = nomina.DatosCalculoNomina.ImportesPeriodoIT.Where(x => x.Tipo == TipoSituacionPeriodoEnum.RiesgoDuranteElEmbarazo).Select(y => y.DiasBaja).ToList().Sum();
                 cotizacion.DiasRegularizacionEmpleoParcial = nomina.DatosCalculoNomina.DiasEreParcial;
                 cotizacion.DiasRegularizacionEmpleoTotal = nomina.DatosCalculoNomina.DiasEreTotal;
                 cotizacion.BaseSeguridadSocial = nomina.BCC;
@@ -81,11 +82,43 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return cotizacionesNominas.OrderByDescending(r => r.Periodo).ToList();
         }
 
+        /// <summary>
+        /// One line per payslip of the employee record, newest period first: the payslip's and
+        /// its separate extra-pay receipts' gross and net apart, and their social-security, IRPF
+        /// and other deductions as the payslip concepts classify them.
+        /// </summary>
+        public IList<SueldoTrabajadorListadoDto> GetListadoSueldos(int idFicha)
+        {
+            var sueldos = new List<SueldoTrabajadorListadoDto>();
+
+            foreach (Nomina nomina in RepositoryFactory.GetAll<Nomina>().Where(x => x.Ficha.Id == idFicha).OrderByDescending(x => x.FechaInicio).ToList())
+            {
+                var recibos = nomina.RecibosPagaExtra ?? new List<ReciboPagaExtra>();
+                var conceptos = nomina.ConceptosSalariales.Concat(recibos.SelectMany(x => x.Conceptos.OfType<ConceptoSalarialNomina>())).ToList();
+                var descuentosSS = conceptos.Where(x => x.EsContingenciaComun || x.EsDesempleo || x.EsFormacionProfesional || x.EsFuerzaMayorOEstructural || x.EsNoEstructural).Sum(x => x.Deduccion);
+                var descuentosIRPF = conceptos.Where(x => x.EsIrpf).Sum(x => x.Deduccion);
+
+                sueldos.Add(new SueldoTrabajadorListadoDto
+                {
+                    Periodo = nomina.FechaInicio.ToString("MM/yyyy"),
+                    BrutoNomina = nomina.TotalDevengos,
+                    BrutoPagaExtra = recibos.Sum(x => x.TotalDevengos),
+                    DescuentosSS = descuentosSS,
+                    DescuentosIRPF = descuentosIRPF,
+                    DescuentosOtros = nomina.TotalDeducciones + recibos.Sum(x => x.TotalDeducciones) - descuentosSS - descuentosIRPF,
+                    NetoNomina = nomina.LiquidoPercibir,
+                    NetoPagaExtra = recibos.Sum(x => x.LiquidoPercibir)
+                });
+            }
+
+            return sueldos;
+        }
+
         private Nomina CalcularNomina(Trabajador trabajador, DateTime fechaInicio, DateTime fechaFin, bool guardar = true, bool shouldThrowException = true, decimal? importeExentoEjercicioSimuladoIrpfRD349 = null, CalculoFiniquitos calculoFiniquito = null, bool simulacionIRPF = false, bool recalcularPagaExtra = true, IList<Nomina> nominasSimuladas=null, bool mantenerPorcentajeIRPF=false)
         {
                 Nomina nomina = this.CalculoNominaService.CalcularNomina(trabajador, fechaInicio,
                      fechaFin, calculoFiniquito, guardar, shouldThrowException, importeExentoEjercicioSimuladoIrpfRD349,
-                     simulacionIRPF, recalcularPagaExtra, nominasSimuladas, ignorarValidacionFichaActiva: true, mantenerPorcentajeIrpf: mantenerPorcentajeIRPF);
+                     simulacionIRPF, recalcularPagaExtra, nominasSimuladas, mantenerPorcentajeIrpf: mantenerPorcentajeIRPF);
 
                 if (nomina == null)
                 {
@@ -114,7 +147,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             {
                 nomina = this.CalculoNominaService.CalcularNomina(trabajador, fechaInicio,
                     fechaFin, calculoFiniquito, guardar, shouldThrowException,
-                    recalcularPagaExtra: recalcularPagaExtra, ignorarValidacionFichaActiva: true, mantenerPorcentajeIrpf: mantenenerPorcentajeIRPF);
+                    recalcularPagaExtra: recalcularPagaExtra, mantenerPorcentajeIrpf: mantenenerPorcentajeIRPF);
             }
             catch (TrabajadorTieneMasDeUnaFichaActivaException ex)
             {
@@ -195,7 +228,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // value the caller passed.
                 var nomina = this.CalculoNominaService.CalcularNomina(trabajador, currentFechaInicio.StartOfDay(),
                     currentFechaFin.EndOfDay(), calculoFiniquito, guardar, shouldThrowException, importeExentoEjercicioSimuladoIrpfRD349,
-                    simulacionIRPF, recalcularPagaExtra, nominasSimuladas, ignorarValidacionFichaActiva: true, mantenerPorcentajeIrpf: false);
+                    simulacionIRPF, recalcularPagaExtra, nominasSimuladas, mantenerPorcentajeIrpf: false);
 
                 // A null result is dropped, so the list can hold fewer payslips than contracts.
                 if (nomina != null)

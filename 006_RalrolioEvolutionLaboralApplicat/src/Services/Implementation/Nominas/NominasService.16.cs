@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -20,6 +21,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
 using Ralrolio.Evolution.Application.Services;
 using NominaEntity = Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Nomina;
@@ -172,6 +174,99 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             resultado = RepositoryFactory.GetAllMatching<ReciboFiniquito>(NominaSpecification.GetFiniquitosByDateAndEmpresa(empresa, periodoDesde, periodoHasta)).Count();
 
             return resultado;
+        }
+
+        /// <summary>
+        /// Calculates the payslips of the given workers for the period, one result line per
+        /// payslip. A worker whose centre has the payroll locked, or who already has payslips
+        /// when no recalculation is asked for, is left uncalculated; a worker with several active
+        /// records gets one payslip per record. Without guardar the payslips are only simulated
+        /// and travel in NominaSimulada. Errors become result lines unless shouldThrowException.
+        /// </summary>
+        public IEnumerable<CalculoNominaDto> CalcularNominas(IEnumerable<BaseDto> trabajadores, DateTime fechaInicio, DateTime fechaFin, bool recalcular, bool recalcularPagaExtra = true,
+            bool guardar = true, bool shouldThrowException = false, decimal? importeExentoEjercicioSimuladoIrpfRD349 = null, Domain.Calculos.CalculoFiniquitos calculoFiniquito = null,
+            bool simulacionIRPF = false, IList<NominaEntity> nominasSimuladas = null, bool mantenerPorcentajeIrpf = false)
+        {
+            if (trabajadores == null)
+            {
+                throw new ArgumentNullException("trabajadores");
+            }
+
+            var calculos = new List<CalculoNominaDto>();
+            var trabajadoresIds = trabajadores.Select(x => x.Id).ToList();
+
+            foreach (var trabajador in RepositoryFactory.GetAll<Trabajador>().Where(x => trabajadoresIds.Contains(x.Id)).ToList())
+            {
+                var ficha = trabajador.FichaActiva(fechaInicio, fechaFin, false);
+                if (guardar && ficha != null && BloqueoDeProcesosService.EstaProcesoCalculoNominaBloqueado(ficha.DatosIdentificacion.CentroTrabajo.Id, fechaInicio))
+                {
+                    var calculo = CrearCalculoConResultado(trabajador, fechaInicio, fechaFin, null);
+                    calculo.Resultado = ResultadoCalculoNomina.BloqueoCalculoNomina;
+                    calculos.Add(calculo);
+                }
+                else if (guardar && !recalcular && HasNominasEnElPeriodo(trabajador, fechaInicio, fechaFin))
+                {
+                    var calculo = CrearCalculoConResultado(trabajador, fechaInicio, fechaFin, null);
+                    calculo.Resultado = ResultadoCalculoNomina.NoCalculado;
+                    calculos.Add(calculo);
+                }
+                else
+                {
+                    try
+                    {
+                        IList<NominaEntity> nominas;
+                        try
+                        {
+                            nominas = new List<NominaEntity> { CalcularNomina(trabajador, fechaInicio, fechaFin, guardar, shouldThrowException, importeExentoEjercicioSimuladoIrpfRD349,
+                                                                              calculoFiniquito, simulacionIRPF, recalcularPagaExtra, nominasSimuladas, mantenerPorcentajeIrpf) };
+                        }
+                        catch (TrabajadorTieneMasDeUnaFichaActivaException ex)
+                        {
+                            nominas = CrearNominasParaUnPeriodo(ex, trabajador, fechaInicio, fechaFin, guardar, shouldThrowException, importeExentoEjercicioSimuladoIrpfRD349,
+                                                                calculoFiniquito, simulacionIRPF, recalcularPagaExtra, nominasSimuladas, mantenerPorcentajeIrpf);
+                        }
+
+                        foreach (var nomina in nominas)
+                        {
+                            var calculo = CrearCalculoConResultado(trabajador, nomina.FechaInicio, nomina.FechaFin, null);
+                            if (guardar)
+                                calculo.Nomina = nomina.ProjectedAs<NominaListDto>(TypeAdapter);
+                            else
+                                calculo.NominaSimulada = nomina.ProjectedAs<NominaDto>(TypeAdapter);
+                            calculos.Add(calculo);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        if (shouldThrowException)
+                            throw;
+                        calculos.Add(CrearCalculoConResultadoError(trabajador, fechaInicio, fechaFin, ex.Message));
+                    }
+                }
+
+                if (OnNominaCalculada != null)
+                    OnNominaCalculada(trabajador.NombreCompleto, !calculos.Last().HasError);
+            }
+
+            return calculos;
+        }
+
+        /// <summary>
+        /// The back-pay payslips of the record's processing-wage period, as the domain calculates
+        /// them, one result line each.
+        /// </summary>
+        public IEnumerable<CalculoNominaDto> CalcularNominasSalariosTramitacion(TrabajadorDto trabajador, FichaDto ficha)
+        {
+            var trabajadorEntity = RepositoryFactory.GetById<Trabajador>(trabajador.Id);
+
+            return CalculoNominaService.CalcularNominasSalarioTramitacion(trabajadorEntity, RepositoryFactory.GetById<Ficha>(ficha.Id))
+                .Select(resultado => new CalculoNominaDto
+                {
+                    Trabajador = trabajadorEntity.ProjectedAs<TrabajadorInformeCalculoNominasDto>(this.TypeAdapter),
+                    Nomina = resultado.Nomina == null ? null : resultado.Nomina.ProjectedAs<NominaListDto>(this.TypeAdapter),
+                    Resultado = resultado.Calculado ? ResultadoCalculoNomina.Calculado : ResultadoCalculoNomina.Error,
+                    MensajeError = resultado.MensajeError
+                }).ToList();
         }
 
         #region Métodos Privados

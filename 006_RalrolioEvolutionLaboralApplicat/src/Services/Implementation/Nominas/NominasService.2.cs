@@ -14,6 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 	using Ralrolio.Evolution.Laboral.Domain.Exceptions.Trabajadores;
+	using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 	using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 	using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 	using Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas;
@@ -92,8 +93,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 				}
 				// Progress is reported once per worker, after all their payslips, even if some
 				// produced errors.
-				if (uvr != null) {
-					uvr($"Historico calculado de {trabajador.NombreCompleto}", true);
+				if (OnNominaCalculada != null) {
+					OnNominaCalculada($"Historico calculado de {trabajador.NombreCompleto}", true);
 				}
 			}
 			return calculoNominas;

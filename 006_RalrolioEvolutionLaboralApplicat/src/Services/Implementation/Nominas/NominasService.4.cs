@@ -19,7 +19,31 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
     public partial class NominasService : BaseService<Nomina, NominaDto>, INominasService
     {
+        public IList<NominaListDto> GetNominas(int? idEmpresa, int? idCentro, DateTime periodoDesde, DateTime periodoHasta)
+        {
+            return ObtenerNominas(idEmpresa, idCentro, periodoDesde, periodoHasta).ProjectedAsCollection<Nomina, NominaListDto>(TypeAdapter);
+        }
+
         public void EliminarNominas(int? idEmpresa,int? idCentro,DateTime periodoDesde, DateTime periodoHasta)
+        {
+            IList<Nomina> nominas = ObtenerNominas(idEmpresa, idCentro, periodoDesde, periodoHasta);
+
+            if(nominas != null)
+            { 
+                foreach (var no in nominas)
+                {
+                    // Each deletion goes through CalculoNominaService one payslip at a time, after
+                    // the whole list has been loaded.
+                    CalculoNominaService.EliminarNomina(no, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// The payslips overlapping the period, of the company (and of the centre, when it names
+        /// one) or of every company when none is given.
+        /// </summary>
+        private IList<Nomina> ObtenerNominas(int? idEmpresa, int? idCentro, DateTime periodoDesde, DateTime periodoHasta)
         {
             IList<Nomina> nominas;
 
@@ -61,19 +85,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             else
             {
                 // Without a company the centre argument is ignored and every payslip overlapping
-                // the period is deleted.
+                // the period is taken.
                 nominas = RepositoryFactory.GetAll<Nomina>().Where(n => n.FechaInicio <= periodoHasta && n.FechaFin >= periodoDesde).ToList();
             }
 
-            if(nominas != null)
-            { 
-                foreach (var no in nominas)
-                {
-                    // Each deletion goes through CalculoNominaService one payslip at a time, after
-                    // the whole list has been loaded.
-                    CalculoNominaService.EliminarNomina(no, true);
-                }
-            }
+            return nominas;
         }
 
         public IEnumerable<Nomina> ObtenerNominasEntityDelPeriodo(DateTime fechaInicio, DateTime fechaFin, int trabajadorId)

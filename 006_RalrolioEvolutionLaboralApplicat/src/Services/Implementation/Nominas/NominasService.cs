@@ -21,6 +21,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
     using Ralrolio.Evolution.Laboral.Domain.Calculos;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+    using Ralrolio.Core.Application.Dto;
 
     [HandleServiceExceptions]
     public partial class NominasService : BaseService<Nomina, NominaDto>, INominasService, IDbContextScoped
