@@ -9,7 +9,6 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Evolution.Laboral.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
@@ -17,6 +16,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

@@ -21,6 +21,7 @@ using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
+using Ralrolio.Core.Application.Dto;
 
 #endregion
 
@@ -108,7 +109,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 );
             var entities = RepositoryFactory.GetAllMatching(spec).ToList();
             var dbValues = entities != null ? entities : new List<ConvenioSeguridadSocial>();
-            var result = dbValues.ProjectedAsCollection(TypeAdapter);
+            var result = dbValues.ProjectedAsCollection<ConvenioSeguridadSocial, ConvenioSeguridadSocialDto>(TypeAdapter);
             return result;
         }
 

@@ -34,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             var conf = RepositoryFactory.GetAll<Centro>().Where(cen => cen.Id == idCentro).Select(cen => cen.ConfiguracionSeguridadSocial).FirstOrDefault();
 
             if (conf != null && conf.CuentasCotizacion != null)
-                cuentaCotizacion = conf.CuentasCotizacion.OrderByDescending(x => x.FechaDesde).Where(x => x.Tipo == TipoCuentaCotizacionEnum.principal).FirstOrDefault();
+                cuentaCotizacion = conf.CuentasCotizacion.OrderByDescending(x => x.FechaDesde).Where(x => x.Tipo == TipoCuentaCotizacionEnum.General).FirstOrDefault();
 
             if (cuentaCotizacion != null)
                 cc = cuentaCotizacion.Codigo;

@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 foreach (var centro in empresa.Centros)
                 {
 
-                    var empresaListDto = this.CrearListDto(empresa.Empresa); ;
+                    var empresaListDto = CrearListDto(empresa.Empresa); ;
                     empresaListDto.Id = empresa.Id;
                     empresaListDto.EmpresaId = empresa.Empresa.Id;
                     empresaListDto.IdDatosLaborales = empresa.Id;
@@ -86,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 }
 
 
-                var empresaListDtoMainCentro = this.CrearListDto(empresa.Empresa); ;
+                var empresaListDtoMainCentro = CrearListDto(empresa.Empresa); ;
                 empresaListDtoMainCentro.Id = empresa.Id;
                 empresaListDtoMainCentro.EmpresaId = empresa.Empresa.Id;
                 empresaListDtoMainCentro.IdDatosLaborales = empresa.Id;

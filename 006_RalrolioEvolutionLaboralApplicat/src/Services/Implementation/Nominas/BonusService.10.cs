@@ -19,6 +19,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using FluentValidation;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {

@@ -68,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 concepto = NominasFactory.CrearConceptoSalarialNomina(((int)ConceptosNominaEnum.BonusPositivo).ToString(),
                                                                       ((ConceptosNominaEnum)ConceptosNominaEnum.BonusPositivo).ToString(),
                                                                       1, bruto, 
-                                                                      bruto, 0);
+                                                                      bruto, 0, false, false);
             else
             {
                 // The agreement's own concept takes precedence so its code and description match
@@ -76,9 +76,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 var conceptoConvenio = ((Convenio)((Sueldo)nominaOriginal).Ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.FirstOrDefault(x => x.Codigo == bonus.Concepto.Codigo);
                 if (conceptoConvenio != null)
                     concepto = NominasFactory.CrearConceptoSalarialNomina(conceptoConvenio.Codigo.ToString(), conceptoConvenio.Descripcion,
-                                                                          1, bruto, bruto, 0);
+                                                                          1, bruto, bruto, 0, false, false);
                 else
-                    concepto = NominasFactory.CrearConceptoSalarialNomina(bonus.Concepto.Codigo.ToString(), bonus.Concepto.Descripcion, 1, bruto, bruto, 0);
+                    concepto = NominasFactory.CrearConceptoSalarialNomina(bonus.Concepto.Codigo.ToString(), bonus.Concepto.Descripcion, 1, bruto, bruto, 0, false, false);
             }
 
             atraso.Calculo.Conceptos = new List<Concepto>();

@@ -155,7 +155,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                         var tramoABorrar = nomina.Tramos.Where(x => x.FechaInicio.Between(tramo.FechaInicio, tramo.FechaFin)).FirstOrDefault();
                         if (tramoABorrar != null)
                         {
-                            tramoABorrar.Romper(tramo.FechaInicio.AddDays(1).StartOfDay());
+                            tramoABorrar.Romper(tramo.FechaInicio.AddDays(1).StartOfDay(), calculoSimulado);
                         }
                     }
                 }
@@ -189,7 +189,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 dtoCC = (atraso.BCCAlta + bccIT) * concepto400.Cantidad / 100;
                 dtoCC = dtoCC.Redondear();
                 var concepto = NominasFactory.CrearConceptoSalarialNomina(concepto400.Codigo, concepto400.Descripcion, concepto400.Cantidad,
-                                                                          atraso.BCCAlta + bccIT, 0, dtoCC, true);
+                                                                          atraso.BCCAlta + bccIT, 0, dtoCC, true, false);
 
                 // The rebate line is added to the back-pay calculation as well as returned, so
                 // each call adds one more line.
@@ -217,7 +217,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     var importe = (atraso.BCPAlta + bcpIT) * concepto.Cantidad / 100;
                     importe = importe.Redondear();
                     var conceptoAplicar = NominasFactory.CrearConceptoSalarialNomina(concepto.Codigo, concepto.Descripcion, concepto.Cantidad,
-                                                                                     atraso.BCPAlta + bcpIT, 0, importe, true);
+                                                                                     atraso.BCPAlta + bcpIT, 0, importe, true, false);
 
                     atraso.Calculo.Conceptos.Add(conceptoAplicar);
                     dtoCP += importe;

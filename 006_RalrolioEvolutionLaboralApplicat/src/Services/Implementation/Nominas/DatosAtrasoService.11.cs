@@ -12,6 +12,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
@@ -131,17 +132,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // payslips are passed in. This way the recalculation reflects only this payslip's
                 // period under the new criteria.
                 var calculoSueldo = CalculoNominasService.CrearCalculoNomina(nominaCalculada.Trabajador, nominaCalculada.FechaInicio, nominaCalculada.FechaFin, nominaCalculada.Ficha, nominaCalculada.Ficha.DatosIdentificacion.CentroTrabajo,
-                    esGeneracionAutomaticaPagasExtras: false, esGeneracionAutomaticaLiquidosPeriodificados: false, esConceptoFiniquito: false,
-                    calculoFiniquitos: null, obtenerAntiguedadAlFinalPeriodoCotizacion: false, mostrarDatosCalculosForzados: false, mostrarTablasDebug: false,
-                    recibosPagasExtrasExistentes: null, nominasExistentes: null, conceptosIncluirExcluirCalculo: conceptostoIncludeExclude,
-                    criterioCalculo: criterioCalculo, abonarConceptosSalarialesNoExistentesConAnterioridad: abonarConceptosSalarialesNoExistentesConAnterioridad,
-                    fechaDevengo: datosAtrasoDto.PeriodoDevengo, fechaCompensacionDesde: datosAtrasoDto.FechaCompensacionDesde, fechaCompensacionHasta: datosAtrasoDto.FechaCompensacionHasta
+                    false, false, false, calculoFiniquito: null,
+                    pagasExtrasCalculadas: null, nominasSimuladas: null, conceptosIncluidosExcluidos: conceptostoIncludeExclude,
+                    criterioCalculoAtraso: criterioCalculo, abonarConceptosSalarialesNoExistentesConAnterioridad: abonarConceptosSalarialesNoExistentesConAnterioridad,
+                    periodoDevengoAtraso: datosAtrasoDto.PeriodoDevengo, fechaInicioAtraso: datosAtrasoDto.FechaCompensacionDesde, fechaFinAtraso: datosAtrasoDto.FechaCompensacionHasta
                 );
-                calculoSueldo.GenerarNomina(mostrarCalculosForzados: false);
+                calculoSueldo.GenerarNomina(false);
 
                 // The comparison set is every payslip in the period for the same employee, so
                 // earlier back-pay can be discounted when descontarAtrasosAnteriores is set.
-                AtrasoDto atrasoAutomaticoDto=CalcularAtrasoAutomatico(calculoSueldo, nominasCalculadas.Where(x=>x.Ficha.Trabajador.Id==nominaCalculada.Ficha.Trabajador.Id).ToList(), nominaCalculada, datosAtrasoDto, descontarAtrasosAnteriores, tratarImportesNegativos);
+                AtrasoDto atrasoAutomaticoDto=CalcularAtrasoAutomatico(calculoSueldo, nominasCalculadas.Where(x=>x.Trabajador.Id==nominaCalculada.Trabajador.Id).ToList(), nominaCalculada, datosAtrasoDto, descontarAtrasosAnteriores, tratarImportesNegativos);
 
                 // A null result means the payslip gives no back-pay, and no line is added for it.
                 if(atrasoAutomaticoDto!=null)

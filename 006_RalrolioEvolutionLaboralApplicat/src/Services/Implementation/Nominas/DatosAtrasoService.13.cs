@@ -15,6 +15,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 
 using AutoMapper;
+using Ralrolio.Core.Application.Dto;
 
 #endregion
 

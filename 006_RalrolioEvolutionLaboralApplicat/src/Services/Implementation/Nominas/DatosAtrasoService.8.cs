@@ -12,7 +12,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
     /// <summary>
     /// Datos atraso implementation class
     /// </summary>
-    public partial class DatosAtrasoService : ComplementariaService<Domain.Entities.Nominas.DatosAtraso, Dto.DatosAtrasoDto>, IDatosAtrasoService
+    public partial class DatosAtrasoService : ComplementariaService<Domain.Entities.Nominas.DatosAtraso, Dto.Nominas.DatosAtrasoDto>, IDatosAtrasoService
     {
         /// <summary>
         /// Devuelve si hay que aplicar el cálculo de base IT en el datosAtraso
@@ -22,7 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         /// </summary>
         /// <param name="datosAtraso"></param>
         /// <returns></returns>
-        private bool AplicaCalculoBaseIT(Dto.DatosAtrasoDto datosAtraso, Nomina nomina, IList<Tramo> tramosAtrasosAnteriores, Domain.Calculos.CalculoNominaBase calculo)
+        private bool AplicaCalculoBaseIT(Dto.Nominas.DatosAtrasoDto datosAtraso, Nomina nomina, IList<Tramo> tramosAtrasosAnteriores, Domain.Calculos.CalculoNominaBase calculo)
         {
             // The recalculation applies only when an open sick-leave variation starts before the
             // end of the payslip and one of three conditions holds: the same leave appears in this
@@ -78,7 +78,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         /// computed as a back-pay settlement. It expects atraso.Calculo to be set already and the
         /// contract data to have FechaAlta and Tarifa; .Value throws when either is null.
         /// </summary>
-        private static void RellenarDatosCalculo(Dto.DatosAtrasoDto datosAtraso, Dto.AtrasoDto atraso, Nomina nomina)
+        private static void RellenarDatosCalculo(Dto.Nominas.DatosAtrasoDto datosAtraso, Dto.Nominas.AtrasoDto atraso, Nomina nomina)
         {
             atraso.Calculo.BrutoCotizableAtraso = atraso.BrutoCotizableAtraso;
             atraso.Calculo.ImporteProrrataAtraso = atraso.ImporteProrrataAtraso;

@@ -27,6 +27,7 @@ using Ralrolio.Core.Application.Interfaces;
     using Ralrolio.Core.Infraestructure.Utils;
     using System.Linq;
     using Domain.Entities.Contratos;
+    using Ralrolio.Core.Application.Dto;
 
     public partial class DatosAtrasoService : ComplementariaService<DatosAtraso, DatosAtrasoDto>, IDatosAtrasoService
     {
