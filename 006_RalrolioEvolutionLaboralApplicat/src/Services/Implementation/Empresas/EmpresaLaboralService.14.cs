@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 Modelo345Anual = result.Modelo345Anual,
                 Empresa = result.Empresa.ProjectedAs<Evolution.Application.Dto.Empresas.EmpresaDto>(),                
                 IBAN_MainCentro = result.CuentasBanco
-                                        .Where(c => c.Principal && (c.TipoCuenta == Domain.Entities.Bancos.TipoCuentaBanco.ABONOS || c.TipoCuenta == Domain.Entities.Bancos.TipoCuentaBanco.TODAS))
+                                        .Where(c => c.Principal && (c.TipoCuenta == Evolution.Domain.Entities.Bancos.TipoCuentaBanco.PagoNominas || c.TipoCuenta == Evolution.Domain.Entities.Bancos.TipoCuentaBanco.Todas))
                                         .Select(c => c.IBAN).FirstOrDefault(),
                 Representante_MainCentro = result.Representantes.FirstOrDefault(),
                 RegularizacionRetencion = result.RegularizacionRetencion

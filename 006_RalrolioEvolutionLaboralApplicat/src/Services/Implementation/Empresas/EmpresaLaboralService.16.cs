@@ -167,8 +167,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 }
             }
 
-            // Lets iTextSharp open a template that is protected only by an owner password.
-            PdfReader.unethicalreading = true;
             PdfReader pdfReader = new PdfReader(plantilla);
 
             // Disposing the stamper writes the filled form and closes the output file stream.

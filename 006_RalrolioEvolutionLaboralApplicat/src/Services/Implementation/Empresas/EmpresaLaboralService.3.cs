@@ -19,6 +19,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
+using Ralrolio.Evolution.Domain.Factories;
 using Empresa = Ralrolio.Evolution.Domain.Entities.Empresas.Empresa;
 using Persona = Ralrolio.Evolution.Domain.Entities.Empresas.Persona;
 using ConceptosPagasGarantias = Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.ConceptosPagasGarantias;

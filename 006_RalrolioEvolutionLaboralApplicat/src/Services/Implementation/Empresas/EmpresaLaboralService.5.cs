@@ -24,6 +24,7 @@ using Domain = Ralrolio.Evolution.Domain.Entities;
 using LaboralDomain = Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Domain.Factories.Bancos;
 using Ralrolio.Evolution.Domain.Factories.Clientes;
+using Ralrolio.Evolution.Domain.Factories;
 using Dto = Ralrolio.Evolution.Laboral.Application.Dto;
 
 #endregion
@@ -54,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     CreateCondicionesCalculoEmpresa(),
                     false,
                     RepositoryFactory.GetSingleMatching<Regimen>(EmpresaLaboralSpecification.GetRegimenGeneral()),
-                    RepositoryFactory.GetSingleMatching<Domain.Maestros.Pais>(EmpresaLaboralSpecification.GetEspanya()),
+                    RepositoryFactory.GetSingleMatching<Pais>(EmpresaLaboralSpecification.GetEspanya()),
                     RepositoryFactory.GetSingleMatching<ConceptosPagasGarantias>(ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo(2)),
                     RepositoryFactory.GetSingleMatching<PeriodoPresentacionIrpf>(EmpresaLaboralSpecification.GetPeriodoTrimestral()),
                     RepositoryFactory.GetSingleMatching<FormatoPresentacionIrpf>(EmpresaLaboralSpecification.GetFormatoPresentacionIrpfTelematico()),

@@ -21,8 +21,8 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
 using Caliburn.Micro;
-using Departamento = Ralrolio.Evolution.Domain.Entities.Clientes.Departamento;
-using DepartamentoDto = Ralrolio.Evolution.Application.Dto.Clientes.DepartamentoDto;
+using Departamento = Ralrolio.Evolution.Domain.Entities.Departamento;
+using DepartamentoDto = Ralrolio.Evolution.Application.Dto.DepartamentoDto;
 using SubClavePercepcionIrpf = Ralrolio.Evolution.Domain.Entities.Maestros.SubClavePercepcionIrpf;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
