@@ -14,6 +14,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros;
+using Ralrolio.Core.Application;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

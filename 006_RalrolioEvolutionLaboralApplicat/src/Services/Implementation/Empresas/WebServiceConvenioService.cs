@@ -31,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// </summary>
         public WebServiceConvenioService(EFUnitWork unitOfWork)
         {
-            this.RepositoryFactory=new EFRepositoryFactory(unitOfWork);
+            this.RepositoryFactory=new Ralrolio.Core.Infraestructure.Data.Repositories.RepositoryFactory(unitOfWork);
             this.TypeAdapter = ContainerBootstrapper.Resolve<ITypeAdapter>();
         }
      
