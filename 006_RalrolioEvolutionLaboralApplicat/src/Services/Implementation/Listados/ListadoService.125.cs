@@ -1,38 +1,18 @@
-using Ralrolio.Core.Application.Querying;
-using Ralrolio.Core.Application.Querying.Sorting.SortingDefinitions;
-using Ralrolio.Core.Domain.Aggregates.AggregateRoots;
-using Ralrolio.Core.Domain.Context;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Listados.ListadosElectronicos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Listados.Validation;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados.ListadosElectronicos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Calendarios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ccc;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Elementos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Registro;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Vacaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Participacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Rlt;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tarifas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Utils.ListadosElectronicos;
-using Ralrolio.Evolution.Laboral.Utils.ListadosElectronicos.Common;
-using Microsoft.Practices.Unity;
 using System;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Jornadas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
@@ -132,7 +112,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // three-month period with 75 days earned gives 90 / 75 = 1.2. Otherwise the
                     // calendar days from the first day of the start month to the end of the final
                     // month are used, so a partial first or last month still counts in full.
-                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.DiasTarifasMensuales
+                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual
                         ? (periodoInicial.TotalMonths(periodoFinal) * 30) / diasDevengadosTotal //30 días * Meses de nómina / Total de días devengados
                         : periodoInicial.StartOfMonth().TotalDays(periodoFinal.EndOfMonth().EndOfMonth()) / diasDevengadosTotal; //Días del periodo de nómina / Total de días devengados
                 }
@@ -156,7 +136,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // matches the receipt, taking the monthly-rate or daily-rate figure by the
                     // payslip's calculation type. For example, 30 days for that entry over 15 days
                     // earned gives a factor of 2.
-                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.DiasTarifasMensuales
+                    factorAnualizado = sueldo.Ficha.GetTipoCalculo() == Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual
                         ? pagaExtra.DiasPagaExtraTarifasMensuales / diasDevengados
                         : pagaExtra.DiasPagaExtraTarifasDiarias / diasDevengados;
                 }

@@ -65,7 +65,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // This test does not depend on the current payslip. If no worker has
                 // SelectorListado set, every payslip is skipped and only the six zeroed groups are
                 // returned.
-                if (TrabajadoresSelected.Where((Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorListadoDto a) => (a.SelectorListado == true)).ToList().Count > 0)
+                if (TrabajadoresSelected.Where((Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorListadoDto a) => (a.IsSelected == true)).ToList().Count > 0)
                 {
                     // Only fichas with a contract and a FechaAlta are kept, ordered by FechaAlta.
                     // Neighbouring fichas are located in this ordered list.
@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // Mensualizado payrolls use a 360-day year. Other payrolls use the day
                         // count that TotalDays returns between the start and end of PeriodoDesde's
                         // year.
-                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensualizado) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
+                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
                         // Share of a full-time worker-year. For example, 180 days out of 360 at
                         // coefficient 50 gives 180/360 × 50 / 100 = 0.25.
                         datosTrabajadorSociedad.ValorIS = (((datosTrabajadorSociedad.DiasTrabajados) / diasTotalesAnho) * (decimal)datosTrabajadorSociedad.CoeficienteTiempoParcial) / 100;
@@ -178,12 +178,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 grupoClave = "FijoH";
                                 // The helper runs before the original ficha is added to fichas, so
                                 // it sees the set without the current one.
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                             else
                             {
                                 grupoClave = "NoFijoH";
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                         }
                         else
@@ -191,12 +191,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             if (datosTrabajadorSociedad.TipoContrato == "Fijo")
                             {
                                 grupoClave = "FijoM";
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                             else
                             {
                                 grupoClave = "NoFijoM";
-                                this.AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
+                                AnyadirNominaTotalesListadoSociedades(PeriodoDesde, PeriodoHasta, diccionarioFijos, nomina, datosTrabajadorSociedad, fichaPosterior, fichaAnterior, grupoClave, fichaOriginal, fichas, estaTrabajando, sueldosTrabajadores);
                             }
                         }
                         // Added after the helper call, so this Ficha's later payslips take the
@@ -251,7 +251,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         tipoCalculo = ((Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Sueldo)nomina).Ficha.GetTipoCalculo();
                         // Recomputed per payslip because the calculation type comes from this
                         // payslip's Ficha.
-                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensualizado) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
+                        diasTotalesAnho = (tipoCalculo == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) ? 360 : Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.TotalDays(Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.StartOfYear(PeriodoDesde), Ralrolio.Core.Infraestructure.Utils.DateTimeExtensions.EndOfYear(PeriodoDesde));
                         // ValorIS adds this payslip's share to the running value. For example, two
                         // payslips of 30 days each at 360 and coefficient 100 add 30/360 each, for
                         // a total of about 0.1667.

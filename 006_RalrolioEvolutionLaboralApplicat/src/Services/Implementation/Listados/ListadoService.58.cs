@@ -2,9 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Ralrolio.Core.Application.Validation;
-using Ralrolio.Core.Application.Validation.Rules;
-using Ralrolio.Core.Domain.Entities.Query;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -13,8 +10,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Domain.Repository;
-using Ralrolio.Evolution.Laboral.Domain.Repository.Query.Listados;
 using System.Collections.Concurrent;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 
@@ -29,7 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 	        // and the access throws.
 	        foreach(KeyValuePair<int, List<Atraso>> atrasosByËmpresa in dictionaryAtrasosGroupByEmpresaId.OrderBy(x=> x.Value.FirstOrDefault().Empresa.Codigo))
 	        {	        	
-	        	EmpresaLaboralListadoDto empresa = empresas.Where(x => x.Codigo == int.Parse(atrasosByËmpresa.Key.ToString())).FirstOrDefault();
+	        	EmpresaLaboralListadoDto empresa = empresas.Where(x => x.Id == atrasosByËmpresa.Key).FirstOrDefault();
 	        	
 	        	// Centres are ordered with CustomSort rather than plain string order. The
 	        	// resulting dictionary keeps that insertion order for the loop below.
@@ -37,9 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 	        	
 				foreach(KeyValuePair<string, List<Atraso>> atrasosByCentro in atrasosGroupByCentro)
 				{	
-                	// The centre key must parse as an integer, or int.Parse throws. A matching
-                	// centre must also exist, because centro is dereferenced just below.
-                	CentroListadoDto centro = Centros.Where(x => x.CodigoNºCtroTrabajo == int.Parse(atrasosByCentro.Key)).FirstOrDefault();
+                	// A matching centre must exist, because centro is dereferenced just below.
+                	CentroListadoDto centro = Centros.Where(x => x.CodigoCentro == atrasosByCentro.Key).FirstOrDefault();
                     ListadoDetalleNominaDto listaTotalAtrasos = new ListadoDetalleNominaDto();
                     listaTotalAtrasos.NombreCentro = centro.ToString();
                     listaTotalAtrasos.Periodo = PeriodoInicial.ToString("MM-yyyy") + " a " + PeriodoFinal.ToString("MM-yyyy");
@@ -251,26 +245,26 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        // The description depends on the sequence type: name only,
 				                        // NIF and name, or by default worker code, record number
 				                        // and name.
-				                        var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NombreOrdenadofichaAscendente) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoFichaAscendente) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NombreCompleto;
+				                        var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NombreCompleto;
 				                        // The NIF-ordered listing overrides the earlier choice
 				                        // with code, record number, NIF and name, for example
 				                        // "45.2-12345678Z-Name".
-				                        descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoListado) ? trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
+				                        descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ? trabajador.CodigoTrabajador + "." + numeroficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
 				                        ListadoTrabajadoresDetalleNominaDto total = new ListadoTrabajadoresDetalleNominaDto(descripcion, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
-				                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesDias)
+				                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
 				                        {
-				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
-				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesHoras)
+				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
 				                        {
 				                            // With hours-only amounts, arrears add nothing to an
 				                            // existing group, so the calculation for this record
 				                            // is skipped.
 				                            continue;
 				                        }
-				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ambos)
+				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
 				                        {
-				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
 				                    }
 
@@ -281,15 +275,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                    TrabajadorListadoDto trabajador = trabajadores.Where(t => t.Id.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault();
 				                    // Same description rules as the per-record branch, but without
 				                    // the record number, for example "45-Name".
-				                    var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NombreOrdenadofichaAscendente) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoFichaAscendente) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
-				                    descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.NifOrdenadoListado) ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
+				                    var descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador) ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador) ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto;
+				                    descripcion = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : descripcion;
 				                    ListadoTrabajadoresDetalleNominaDto total = new ListadoTrabajadoresDetalleNominaDto(descripcion, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
-				                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesDias)
+				                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
 				                    {
-				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                    }
-				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImportesHoras)
+				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
 				                    {
 
 				                        // With hours-only amounts, arrears add nothing to an
@@ -297,10 +291,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        // skipped.
 				                        continue;
 				                    }
-				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Ambos)
+				                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
 				                    {
 
-				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdFicha.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                        CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), pagasByEmpresaAndTrabajador.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 
 				                    }
 

@@ -201,18 +201,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // The worker is found from the first payroll of the group. An empty group or a
                 // worker missing from the list gives null, and the label lines below then throw.
-                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.IdTrabajador).FirstOrDefault();
+                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.Trabajador.Id).FirstOrDefault();
                 // The record number goes into the label; a group with no payroll or a payroll with
                 // no record uses 0. The cast throws if the first payroll is not a Sueldo.
                 var numeroFicha = nominasByFicha.Value.FirstOrDefault() != null && ((Sueldo)nominasByFicha.Value.FirstOrDefault()).Ficha != null ? ((Sueldo)nominasByFicha.Value.FirstOrDefault()).Ficha.Numero : 0;
 
-                // Label by sort order. For example, with code 12 and record 3: No_Ordenar gives
-                // only the name, DNI_CIF gives "NIF-name", and any other order gives "12.3-name".
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.No_Ordenar ? trabajador.NombreCompleto :
-                             (SelectedTipoSecuencia == TipoSecuencia1Enum.DNI_CIF ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto);
-                // Codigo_DNI_CIF overrides the label above with code, record and NIF, for example
+                // Label by sort order. For example, with code 12 and record 3: NombreTrabajador gives
+                // only the name, NifNombreTrabajador gives "NIF-name", and any other order gives "12.3-name".
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto :
+                             (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NombreCompleto);
+                // CodigoTrabajador_NifTrabajador overrides the label above with code, record and NIF, for example
                 // "12.3-NIF-name".
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.Codigo_DNI_CIF ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "." + numeroFicha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
 
                 // The row id is set to the record key only when listing by records; otherwise it
                 // stays as the worker id given to the constructor.
@@ -220,11 +220,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.IdTrabajador).FirstOrDefault();
+                trabajador = trabajadores.Where(t => t.Id == nominasByFicha.Value.FirstOrDefault()?.Trabajador.Id).FirstOrDefault();
                 // The same labels without the record number, for example "12-name" or
                 // "12-NIF-name".
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.No_Ordenar ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.DNI_CIF ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto);
-                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.Codigo_DNI_CIF ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador ? trabajador.NombreCompleto : (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador ? trabajador.NifCif + "-" + trabajador.NombreCompleto : trabajador.CodigoTrabajador + "-" + trabajador.NombreCompleto);
+                nombreTrabajador = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
             }
              
 
@@ -234,7 +234,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 trabajadorDetalleNomina.IdTrabajador = id;
             }
 
-            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.Importes)
+            if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
             {
                 // New concept objects are made for each row so that filling one worker's amounts
                 // does not change the listing's template or any other row.
@@ -247,7 +247,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 CalcularDatosDetalleNominaTrabajador(trabajadorDetalleNomina, nominasByFicha.Value.ToList(),
                     codigosDevengos, codigosDeducciones);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.DiasHoras)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
             {
                 foreach (var concepto in listado.ListaCSEmpresa)
                 {
@@ -258,7 +258,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 CalcularDiasHorasDetalleNomina(listado, trabajadorDetalleNomina, trabajador,
                     nominasByFicha.Value.ToList(), fechaInicio, fechaFin, listadoPorFichas);
             }
-            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TodosAMano)
+            else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
             {
 
                 foreach (var concepto in listado.ListaCSEmpresa)

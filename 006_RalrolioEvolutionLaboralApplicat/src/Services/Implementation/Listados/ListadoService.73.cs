@@ -1,22 +1,11 @@
-using Ralrolio.Core.Application.Dto.PaginatedResults;
 using Ralrolio.Core.Application.Helpers;
-using Ralrolio.Core.Application.Services.Base;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.Repositories.Base;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Application.Services.Interfaces.Consultas;
-using Ralrolio.Evolution.Domain.Enums.Core.Listados;
-using Ralrolio.Evolution.Domain.Exceptions;
-using Ralrolio.Evolution.Laboral.Application.Dto.BaseTiempo;
-using Ralrolio.Evolution.Laboral.Application.Dto.Laboral;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nomina;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajador;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Visita;
 using Ralrolio.Evolution.Laboral.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
@@ -24,11 +13,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Reports;
-using Ralrolio.Evolution.Laboral.Domain.Shared.Enums;
-using Ralrolio.Evolution.Reports.Domain.Interfaces.Repositories.Report;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Native;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -369,15 +354,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Every sequence sorts first by company code using CustomSort. This keeps each
             // company's rows together for the totals step. Any tipoSecuencia not listed here sorts
             // by company code only.
-            if (tipoSecuencia == TipoSecuencia1Enum.SegundoApellidoNombre)
+            if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NIF)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.NifTrabajador).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.CodigoTrabajador)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.CodigoTrabajador, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.CodigoTrabajadorNif)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.CodigoTrabajador, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(z => z.NifTrabajador).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.CuentaSegundoApellidoNombre)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.Apellido).ThenBy(z => z.SegundoApellido).ThenBy(y => y.NombreTrabajador).ToList();
-            else if (tipoSecuencia == TipoSecuencia1Enum.Nombre)
+            else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ThenBy(y => y.NombreTrabajador).ToList();
             else
                 cuadroListado = diccionarioDevuelto.Values.OrderBy(x => x.CodigoEmpresa, new Ralrolio.Core.Infraestructure.Utils.CustomSort()).ToList();
@@ -387,7 +372,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Totals are inserted before empty lines are removed. The totals step receives
             // incluirNomina and imprimirSoloTotales and may return a different list than
             // cuadroListado.
-            IList<ListadoCuadroConceptosSalarialesNominaDto> nuevoListado = AnyadirTotalEmpresaCuadroConceptos(cuadroListado, periodo, tipoSecuencia, incluirNomina, imprimirSoloTotales);
+            IList<ListadoCuadroConceptosSalarialesNominaDto> nuevoListado = AnyadirTotalEmpresaCuadroConceptos(cuadroListado.ToList(), periodo, tipoSecuencia, incluirNomina, imprimirSoloTotales);
 
             // This loop also covers any total rows added by the previous step.
             foreach (var item in nuevoListado)
