@@ -234,5 +234,30 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Certificados
         /// Image of the company's signature, kept apart from the text in Firma.
         /// </summary>
         public FileDto FirmaEmpresa { get; set; }
+
+        /// <summary>
+        /// Province of the worker, for the certificate.
+        /// </summary>
+        public string ProvinciaTrabajador { get; set; }
+
+        /// <summary>
+        /// Address of the company, for the certificate.
+        /// </summary>
+        public string DomicilioEmpresa { get; set; }
+
+        /// <summary>
+        /// Province of the company, for the certificate.
+        /// </summary>
+        public string ProvinciaEmpresa { get; set; }
+
+        /// <summary>
+        /// Telephone of the company, for the certificate.
+        /// </summary>
+        public string TelefonoEmpresa { get; set; }
+
+        /// <summary>
+        /// Dismissal or termination compensation of the year.
+        /// </summary>
+        public decimal IndemnizacionDespido { get; set; }
     }
 }

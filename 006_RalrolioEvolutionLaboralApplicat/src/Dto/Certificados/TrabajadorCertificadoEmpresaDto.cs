@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq.Expressions;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Certificados
 {
@@ -789,5 +790,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Certificados
                 return lista;
             }
         }
+
+        /// <summary>
+        /// End of the benefit; the certificate prefers it to FechaFinSuspension.
+        /// </summary>
+        public DateTime? FechaFinPrestacion { get; set; }
+
+        /// <summary>
+        /// Actual daily salary of the worker.
+        /// </summary>
+        public decimal SalarioRealTrabajadorDia { get; set; }
+
+        /// <summary>
+        /// Social-security regime of the worker's centre.
+        /// </summary>
+        public RegimenDto RegimenSeguridadSocial { get; set; }
+
+        /// <summary>
+        /// Holiday periods paid with the L13 settlement, with their bases.
+        /// </summary>
+        public IList<TramoDto> TramosVacacionesL13 { get; set; }
     }
 }

@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Contratos
 {
@@ -229,5 +230,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Contratos
 
         public string Fax { get; set; }
         #endregion
+
+        /// <summary>
+        /// Worker collective (fixed-discontinuous, permanent...) printed on the contract.
+        /// </summary>
+        public T61Enum? ColectivoTrabajador { get; set; }
+
+        /// <summary>
+        /// Seniority date printed on the contract.
+        /// </summary>
+        public DateTime? FechaAntiguedad { get; set; }
+
+        /// <summary>
+        /// Work or service that justifies the contract.
+        /// </summary>
+        public string NombreObraJustificacionContrato { get; set; }
+
+        /// <summary>
+        /// Register number of the contract of a call-up of a fixed-discontinuous worker.
+        /// </summary>
+        public string NumeroRegistroContratoTrabajadorLlamamiento { get; set; }
     }
 }

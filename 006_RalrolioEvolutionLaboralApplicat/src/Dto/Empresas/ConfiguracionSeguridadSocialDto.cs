@@ -193,5 +193,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
                     || (CodigosCnae != null && CodigosCnae.Any(x => x.HasChangesWithAggregates));
             }
         }
+
+        /// <summary>
+        /// The code of the newest contribution account of the kind given; without one, that of the
+        /// newest General account, unless forzarTipoEspecifico, which then gives an empty code (as the
+        /// domain configuration does).
+        /// </summary>
+        public string GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum tipo, bool forzarTipoEspecifico = false)
+        {
+            if (CuentasCotizacion == null || CuentasCotizacion.Count == 0)
+                return string.Empty;
+
+            var cuentaCotizacion = CuentasCotizacion.OrderByDescending(x => x.FechaDesde).FirstOrDefault(x => x.Tipo == tipo);
+            if (cuentaCotizacion == null && !forzarTipoEspecifico)
+                cuentaCotizacion = CuentasCotizacion.OrderByDescending(x => x.FechaDesde).FirstOrDefault(x => x.Tipo == TipoCuentaCotizacionEnum.General);
+
+            return cuentaCotizacion != null ? cuentaCotizacion.Codigo : string.Empty;
+        }
     }
 }

@@ -276,5 +276,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             // Central", because string.Format renders null as empty.
             return string.Format("{0} - {1}", CodigoCentro, NombreCentro);
         }
+
+        /// <summary>
+        /// Language of the centre's documents (culture code).
+        /// </summary>
+        public string Idioma { get; set; }
     }
 }

@@ -483,5 +483,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             }
         }
 
+
+        /// <summary>
+        /// Language of the company's documents, that of its main centre.
+        /// </summary>
+        public string Idioma { get; set; }
     }
 }

@@ -157,5 +157,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         {
             return string.Format("{0} - {1}", Codigo, Descripcion);
         }
+
+        /// <summary>
+        /// True when the bonus is a percentage (kind code "P") rather than an amount.
+        /// </summary>
+        public bool IsPorcentaje
+        {
+            get { return PorcentajeImporte != null && PorcentajeImporte.Codigo == "P"; }
+        }
     }
 }

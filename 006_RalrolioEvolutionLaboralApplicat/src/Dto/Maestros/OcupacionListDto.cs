@@ -2,6 +2,7 @@ using System.Collections.ObjectModel;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
 {
@@ -20,6 +21,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         public override string ToString()
         {
             return string.Format("{0} - {1}", Codigo, Descripcion);
+        }
+
+        /// <summary>
+        /// Year of the newest percentages of the occupation (0 without any).
+        /// </summary>
+        public int AnyoUltimoEjercicio
+        {
+            get { return PorcentajesOcupacion == null ? 0 : PorcentajesOcupacion.Select(x => x.Anyo).DefaultIfEmpty().Max(); }
+        }
+
+        /// <summary>
+        /// Year of the percentages before the newest ones (0 without them).
+        /// </summary>
+        public int AnyoPenultimoEjercicio
+        {
+            get { return PorcentajesOcupacion == null ? 0 : PorcentajesOcupacion.Select(x => x.Anyo).Distinct().OrderByDescending(x => x).Skip(1).FirstOrDefault(); }
         }
     }
 }

@@ -342,5 +342,35 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
 
         #endregion
 
+
+        /// <summary>
+        /// The company pays the worker's contributions too (option of the arrears).
+        /// </summary>
+        public bool CotizacionACargoEmpresa { get; set; }
+
+        /// <summary>
+        /// Bases and amounts of the arrears calculation that the complementary payslip adds.
+        /// </summary>
+        public decimal BCCITPagoDirecto { get; set; }
+
+        public decimal BCPITPagoDirecto { get; set; }
+
+        public decimal BrutoCotizableAtrasosAnterioresCC { get; set; }
+
+        public decimal ExcesoBCCTramo1 { get; set; }
+
+        public decimal ExcesoBCCTramo2 { get; set; }
+
+        public decimal ExcesoBCCTramo3 { get; set; }
+
+        public decimal ExcesoBCCTramo1OtrosAtrasos { get; set; }
+
+        public decimal ExcesoBCCTramo2OtrosAtrasos { get; set; }
+
+        public decimal ExcesoBCCTramo3OtrosAtrasos { get; set; }
+
+        public decimal PrestacionAccidenteAtraso { get; set; }
+
+        public decimal PrestacionEnfermedadAtraso { get; set; }
     }
 }

@@ -319,5 +319,60 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
             // new value.
             set { ficha = value; }
         }
+
+        /// <summary>
+        /// Options of the arrears calculation; changing one recalculates the arrears on the screen.
+        /// </summary>
+        private bool calcularBonificaciones;
+
+        public bool CalcularBonificaciones
+        {
+            get { return calcularBonificaciones; }
+            set
+            {
+                if (Equals(value, calcularBonificaciones)) return;
+                calcularBonificaciones = value;
+                NotifyOfPropertyChange(() => CalcularBonificaciones);
+            }
+        }
+
+        private bool calcularPrestacion;
+
+        public bool CalcularPrestacion
+        {
+            get { return calcularPrestacion; }
+            set
+            {
+                if (Equals(value, calcularPrestacion)) return;
+                calcularPrestacion = value;
+                NotifyOfPropertyChange(() => CalcularPrestacion);
+            }
+        }
+
+        private bool cotizacionACargoEmpresa;
+
+        public bool CotizacionACargoEmpresa
+        {
+            get { return cotizacionACargoEmpresa; }
+            set
+            {
+                if (Equals(value, cotizacionACargoEmpresa)) return;
+                cotizacionACargoEmpresa = value;
+                NotifyOfPropertyChange(() => CotizacionACargoEmpresa);
+            }
+        }
+
+        private bool descontarAtrasosAnteriores;
+
+        public bool DescontarAtrasosAnteriores
+        {
+            get { return descontarAtrasosAnteriores; }
+            set
+            {
+                if (Equals(value, descontarAtrasosAnteriores)) return;
+                descontarAtrasosAnteriores = value;
+                NotifyOfPropertyChange(() => DescontarAtrasosAnteriores);
+            }
+        }
     }
 }

@@ -11,6 +11,8 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
 {
@@ -2544,5 +2546,60 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
         }
 
         public string DescripcionConceptoAtrasosConvenio { get; set;}
+
+        /// <summary>
+        /// Month the payslip accrues; the printed files go under its year and month.
+        /// </summary>
+        public DateTime FechaDevengo { get; set; }
+
+        /// <summary>
+        /// Start of the contract, for the settlement letter.
+        /// </summary>
+        public DateTime? FechaAlta { get; set; }
+
+        /// <summary>
+        /// Cause of the leave, for the settlement letter.
+        /// </summary>
+        public string CausaBaja { get; set; }
+
+        /// <summary>
+        /// Description of the contract, for the settlement letter.
+        /// </summary>
+        public string DescripcionContrato { get; set; }
+
+        /// <summary>
+        /// Kind of contract, for the settlement letter.
+        /// </summary>
+        public ModalidadContratoEnum? ModalidadContrato { get; set; }
+
+        /// <summary>
+        /// Whether the settlement letter is printed with the settlement.
+        /// </summary>
+        public bool ImprimirCartaDeFiniquitos { get; set; }
+
+        /// <summary>
+        /// Culture of the printed documents.
+        /// </summary>
+        public string CultureCode { get; set; }
+
+        /// <summary>
+        /// Company name used in the folder of the printed files.
+        /// </summary>
+        public string NombreEmpresaFichero { get; set; }
+
+        /// <summary>
+        /// Format of the printed file names.
+        /// </summary>
+        public FormatoNombreDocumentosDto Formato { get; set; }
+
+        /// <summary>
+        /// Format of the payslip file names.
+        /// </summary>
+        public FormatoNombreDocumentosDto FormatoNombreDocumentosNomina { get; set; }
+
+        /// <summary>
+        /// Contribution account of the payslip.
+        /// </summary>
+        public string NumeroAfiliacionSeguridadSocialEmpresa { get; set; }
     }
 }

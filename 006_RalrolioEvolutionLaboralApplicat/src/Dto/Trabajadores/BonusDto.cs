@@ -262,5 +262,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             }
         }
         #endregion
+
+        public void SetId(int id)
+        {
+            Id = id;
+        }
     }
 }

@@ -216,6 +216,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             }
         }
 
+        /// <summary>
+        /// True for a contract of the internship (prácticas) modality.
+        /// </summary>
+        public bool EsContratoPracticas
+        {
+            get
+            {
+                return (this.contrato != null && this.contrato.Modalidad != null &&
+                       this.contrato.Modalidad.Value == ModalidadContratoEnum.Practicas);
+            }
+        }
+
         public int? DuracionContratoMeses
         {
             get { return this.duracionContratoMeses; }

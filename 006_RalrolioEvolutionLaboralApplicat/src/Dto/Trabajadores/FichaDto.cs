@@ -629,5 +629,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         }
 
         #endregion
+
+        /// <summary>
+        /// True when the worker's calculation condition "43" (unpaid internship) is applied, as the
+        /// domain's particularity reads it: the first condition with that code, null counting as not.
+        /// </summary>
+        public bool EsTrabajadorPracticasNoRemuneradas()
+        {
+            if (DatosParametros == null || DatosParametros.IndicadoresCalculo == null || DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador == null)
+                return false;
+
+            var condicion = DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador
+                .FirstOrDefault(x => x.CondicionCalculo != null && x.CondicionCalculo.Codigo == "43");
+            return condicion != null && (condicion.IsApplied ?? false);
+        }
     }
 }

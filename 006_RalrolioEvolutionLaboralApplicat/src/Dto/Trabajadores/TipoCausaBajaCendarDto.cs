@@ -19,5 +19,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         {
             return string.Format("{0} - {1}", Codigo, Value.GetTranslatedValue(false));
         }
+
+        /// <summary>
+        /// The translated text of the cause.
+        /// </summary>
+        public string Descripcion
+        {
+            get { return Value.GetTranslatedValue(false); }
+        }
     }
 }

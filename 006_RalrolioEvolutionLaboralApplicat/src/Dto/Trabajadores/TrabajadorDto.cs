@@ -599,5 +599,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         }
 
         #endregion
+
+        /// <summary>
+        /// Language of the worker's documents (culture code).
+        /// </summary>
+        private string idioma;
+
+        public string Idioma
+        {
+            get { return idioma; }
+            set
+            {
+                if (Equals(value, idioma)) return;
+                idioma = value;
+                NotifyOfPropertyChange(() => Idioma);
+            }
+        }
     }
 }

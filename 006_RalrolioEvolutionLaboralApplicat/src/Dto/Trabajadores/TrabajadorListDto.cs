@@ -552,6 +552,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             set { this.nifCifEmpresa = value; }
         }
 
+        /// <summary>
+        /// True when the worker is registered at some moment of the period, both ends included
+        /// (an open end does not limit); with no period at all, as ActivoEnDichaFecha on today.
+        /// </summary>
+        public Boolean ActivoEnDichoPeriodo(Nullable<DateTime> desde = null, Nullable<DateTime> hasta = null)
+        {
+            if (!desde.HasValue && !hasta.HasValue)
+                return ActivoEnDichaFecha(null);
+
+            return this.FechaAlta.HasValue
+                && (!hasta.HasValue || this.FechaAlta.Value <= hasta.Value.EndOfDay())
+                && (!desde.HasValue || !this.FechaBaja.HasValue || desde.Value.StartOfDay() <= this.FechaBaja.Value);
+        }
+
         public Boolean ActivoEnDichaFecha(Nullable<DateTime> PeriodoAMostrar)
         {
             if (PeriodoAMostrar.HasValue)

@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using System.Collections.Generic;
+using System;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
 {
@@ -401,6 +402,48 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         public override string ToString()
         {
             return string.Format("{0} - {1}", Codigo, Descripcion);
+        }
+
+        /// <summary>
+        /// Start of the category's validity, as in the domain category.
+        /// </summary>
+        private DateTime fechaInicio;
+
+        public DateTime FechaInicio
+        {
+            get { return fechaInicio; }
+            set
+            {
+                if (Equals(value, fechaInicio)) return;
+                fechaInicio = value;
+                NotifyOfPropertyChange(() => FechaInicio);
+            }
+        }
+
+        private decimal? valorHoraFestiva;
+
+        public decimal? ValorHoraFestiva
+        {
+            get { return valorHoraFestiva; }
+            set
+            {
+                if (Equals(value, valorHoraFestiva)) return;
+                valorHoraFestiva = value;
+                NotifyOfPropertyChange(() => ValorHoraFestiva);
+            }
+        }
+
+        private decimal? valorHoraFestivaNocturna;
+
+        public decimal? ValorHoraFestivaNocturna
+        {
+            get { return valorHoraFestivaNocturna; }
+            set
+            {
+                if (Equals(value, valorHoraFestivaNocturna)) return;
+                valorHoraFestivaNocturna = value;
+                NotifyOfPropertyChange(() => ValorHoraFestivaNocturna);
+            }
         }
     }
 }

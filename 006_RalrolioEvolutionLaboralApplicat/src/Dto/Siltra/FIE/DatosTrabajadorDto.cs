@@ -77,5 +77,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE {
                 return str;
             }
         }
+
+        /// <summary>
+        /// Set when the worker was read in the layout of 11 June 2024, whose grid shows it.
+        /// </summary>
+        public bool Visible20240611 { get; set; }
     }
 }

@@ -3,6 +3,7 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
 using Ralrolio.Core.Domain;
 using AutoMapper;
+using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE
 {
@@ -24,5 +25,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE
 
         public EtiquetaFinProcesoDto EtiquetaFinProceso { get; set; }
 
+
+        /// <summary>
+        /// The workers of every company block, in file order.
+        /// </summary>
+        public IList<DatosTrabajadorDto> DatosTrabajadores
+        {
+            get { return DatosINSSEmpresa == null ? new List<DatosTrabajadorDto>() : DatosINSSEmpresa.Where(x => x.DatosTrabajadores != null).SelectMany(x => x.DatosTrabajadores).ToList(); }
+        }
     }
 }

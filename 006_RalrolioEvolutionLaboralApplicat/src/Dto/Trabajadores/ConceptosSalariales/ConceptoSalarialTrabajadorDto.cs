@@ -1400,5 +1400,23 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalar
             // tied to the UI thread.
             DisplayMessagesHelper.ShowMessageBox(title, message);
         }
+
+        /// <summary>
+        /// Mileage override of the worker (null follows the centre); like the other overrides it marks
+        /// the concept as having special conditions.
+        /// </summary>
+        private bool? kilometraje;
+
+        public bool? Kilometraje
+        {
+            get { return kilometraje; }
+            set
+            {
+                if (value == kilometraje) return;
+                kilometraje = value;
+                NotifyOfPropertyChange("Kilometraje");
+                CondicionesEspeciales = true;
+            }
+        }
     }
 }

@@ -47,5 +47,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagasExtra
                 this.NotifyOfPropertyChange(() => this.Importe);
             }
         }
+
+        /// <summary>
+        /// Id of the extra pay (flattened from PagaExtra by the mapping).
+        /// </summary>
+        public int PagaExtraId { get; set; }
     }
 }

@@ -554,5 +554,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones {
                 return base.AggregatesHasChanges || (this.DocumentosINSS != null && this.DocumentosINSS.Any(x => x.HasChangesWithAggregates));
             }
         }
+
+        /// <summary>
+        /// True when the property has a validation message.
+        /// </summary>
+        public bool HasError(string propertyName)
+        {
+            return !string.IsNullOrEmpty(this[propertyName]);
+        }
     }
 }

@@ -40,6 +40,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.Do
 
         public string Reservado { get; set; }
 
+        /// <summary>
+        /// Daily regulatory base (contribution base over the days paid in the month); only for the
+        /// screen, it is not part of the record.
+        /// </summary>
+        public decimal? ImporteBaseReguladora { get; set; }
+
+        /// <summary>
+        /// Set once the economic data has been computed from the payslips, so it is not computed
+        /// again; only for the screen and the service.
+        /// </summary>
+        public bool IsLoaded { get; set; }
+
         public override string ToString()
         {
             return CabeceraSegmentoDEC
