@@ -5,16 +5,13 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Facturacion;
-using Ralrolio.Evolution.Domain.Entities.Security;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Core;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Reports;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -154,8 +151,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<Sueldo, bool> filtroSueldos = x => x.Empresa != null &&
                                                     x.Empresa.Id == empresaId &&
-                                                    x.Fecha.Month == periodo.Month &&
-                                                    x.Fecha.Year == periodo.Year;
+                                                    x.FechaInicio.Month == periodo.Month &&
+                                                    x.FechaInicio.Year == periodo.Year;
 
             // The second filter repeats every condition of the first and adds the centre. It
             // replaces the first filter rather than being combined with it.
@@ -163,9 +160,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 filtroSueldos = x => x.Empresa != null &&
                                      x.Empresa.Id == empresaId &&
-                                     x.Fecha.Month == periodo.Month &&
-                                     x.Fecha.Year == periodo.Year &&
-                                     x.CentroTrabajo.Id == centroId;
+                                     x.FechaInicio.Month == periodo.Month &&
+                                     x.FechaInicio.Year == periodo.Year &&
+                                     x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
             // Where takes a Func, so the filter and the Sum both run in memory over all Sueldo
@@ -188,19 +185,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<Nomina, bool> filtroCtc1 = x => x.Empresa != null &&
                                                  x.Empresa.Id == empresaId &&
-                                                 x.Periodo.Month == periodo.Month &&
-                                                 x.Periodo.Year == periodo.Year;
+                                                 x.FechaInicio.Month == periodo.Month &&
+                                                 x.FechaInicio.Year == periodo.Year;
 
 
             if (centroId != null)
             {
-                // The centre filter reads x.CentroTrabajo.Id without a null check. A record with
+                // The centre filter reads the work centre without a null check. A record with
                 // no work centre throws here instead of being skipped.
                 filtroCtc1 = x => x.Empresa != null &&
                                   x.Empresa.Id == empresaId &&
-                                  x.Periodo.Month == periodo.Month &&
-                                  x.Periodo.Year == periodo.Year &&
-                                  x.CentroTrabajo.Id == centroId;
+                                  x.FechaInicio.Month == periodo.Month &&
+                                  x.FechaInicio.Year == periodo.Year &&
+                                  x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
             // Func filters, unlike Expression filters, run in memory, so Where here is LINQ to
@@ -217,16 +214,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<ReciboPagaExtra, bool> filtroCtc1Extra = x => x.Empresa != null &&
                                                                x.Empresa.Id == empresaId &&
-                                                               x.Fecha.Month == periodo.Month &&
-                                                               x.Fecha.Year == periodo.Year;
+                                                               x.FechaInicio.Month == periodo.Month &&
+                                                               x.FechaInicio.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroCtc1Extra = x => x.Empresa != null &&
                                        x.Empresa.Id == empresaId &&
-                                       x.Fecha.Month == periodo.Month &&
-                                       x.Fecha.Year == periodo.Year &&
-                                       x.CentroTrabajo.Id == centroId;
+                                       x.FechaInicio.Month == periodo.Month &&
+                                       x.FechaInicio.Year == periodo.Year &&
+                                       x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
 
@@ -243,16 +240,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<ReciboFiniquito, bool> filtroCtc1Recibos = x => x.Empresa != null &&
                                                                  x.Empresa.Id == empresaId &&
-                                                                 x.Fecha.Month == periodo.Month &&
-                                                                 x.Fecha.Year == periodo.Year;
+                                                                 x.FechaInicio.Month == periodo.Month &&
+                                                                 x.FechaInicio.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroCtc1Recibos = x => x.Empresa != null &&
                                          x.Empresa.Id == empresaId &&
-                                         x.Fecha.Month == periodo.Month &&
-                                         x.Fecha.Year == periodo.Year &&
-                                         x.CentroTrabajo.Id == centroId;
+                                         x.FechaInicio.Month == periodo.Month &&
+                                         x.FechaInicio.Year == periodo.Year &&
+                                         x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
             var recibosFiniquito = RepositoryFactory.GetAll<ReciboFiniquito>().Where(filtroCtc1Recibos).ToList();
@@ -269,16 +266,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<DatosAtraso, bool> filtroAtraso = x => x.Empresa != null &&
                                                         x.Empresa.Id == empresaId &&
-                                                        x.Fecha.Month == periodo.Month &&
-                                                        x.Fecha.Year == periodo.Year;
+                                                        x.PeriodoDevengo.Month == periodo.Month &&
+                                                        x.PeriodoDevengo.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroAtraso = x => x.Empresa != null &&
                                     x.Empresa.Id == empresaId &&
-                                    x.Fecha.Month == periodo.Month &&
-                                    x.Fecha.Year == periodo.Year &&
-                                    x.CentroTrabajo.Id == centroId;
+                                    x.PeriodoDevengo.Month == periodo.Month &&
+                                    x.PeriodoDevengo.Year == periodo.Year &&
+                                    x.Centro.Id == centroId;
             }
 
             // Arrears are stored as child collections of DatosAtraso. The header's date and centre
@@ -292,16 +289,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<Bonus, bool> filtroBonus = x => x.Empresa != null &&
                                                  x.Empresa.Id == empresaId &&
-                                                 x.Fecha.Month == periodo.Month &&
-                                                 x.Fecha.Year == periodo.Year;
+                                                 x.PeriodoDevengo.Month == periodo.Month &&
+                                                 x.PeriodoDevengo.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroBonus = x => x.Empresa != null &&
                                    x.Empresa.Id == empresaId &&
-                                   x.Fecha.Month == periodo.Month &&
-                                   x.Fecha.Year == periodo.Year &&
-                                   x.CentroTrabajo.Id == centroId;
+                                   x.PeriodoDevengo.Month == periodo.Month &&
+                                   x.PeriodoDevengo.Year == periodo.Year &&
+                                   x.Centro.Id == centroId;
             }
 
             // The same list variable is reused for bonus arrears. It is reassigned, not appended,
@@ -317,16 +314,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             Func<DatosLiquidacion, bool> filtroLiquidacion = x => x.Empresa != null &&
                                                                   x.Empresa.Id == empresaId &&
-                                                                  x.Fecha.Month == periodo.Month &&
-                                                                  x.Fecha.Year == periodo.Year;
+                                                                  x.PeriodoDevengo.Month == periodo.Month &&
+                                                                  x.PeriodoDevengo.Year == periodo.Year;
 
             if (centroId != null)
             {
                 filtroLiquidacion = x => x.Empresa != null &&
                                          x.Empresa.Id == empresaId &&
-                                         x.Fecha.Month == periodo.Month &&
-                                         x.Fecha.Year == periodo.Year &&
-                                         x.CentroTrabajo.Id == centroId;
+                                         x.PeriodoDevengo.Month == periodo.Month &&
+                                         x.PeriodoDevengo.Year == periodo.Year &&
+                                         x.Centro.Id == centroId;
             }
 
             // Settlements are flattened from DatosLiquidacion headers in the same way as arrears.

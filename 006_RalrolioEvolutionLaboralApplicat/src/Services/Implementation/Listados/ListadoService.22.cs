@@ -1,37 +1,17 @@
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
-  using Ralrolio.Core.Application.Services.Base;
   using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
   using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-  using Ralrolio.Core.Infraestructure.CrossCutting.Config.Base;
-  using Ralrolio.Core.Infraestructure.Validation.Base;
-  using Evolution.Infraestructure.CrossCutting.Security;
-  using Ralrolio.Core.Infraestructure.CrossCutting.Mapping;
-  using Ralrolio.Evolution.Laboral.Domain.Entities.ConceptosSalariales;
   using Ralrolio.Evolution.Laboral.Domain.Entities.Listados;
-  using Ralrolio.Evolution.Laboral.Domain.Repositories.Listados;
-  using Ralrolio.Evolution.Domain.Repositories.Configuracion;
-  using Ralrolio.Evolution.Domain.Repositories.Hr;
-  using Ralrolio.Evolution.Domain.Specification;
-  using Ralrolio.Core.Infraestructure.Validation.Specification;
   using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
   using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
   using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-  using Ralrolio.Core.Infraestructure.Util.DateTimeUtils;
-  using Ralrolio.Evolution.Laboral.Domain.Enums.ConceptosSalariales;
-  using Ralrolio.Evolution.Laboral.Domain.Repositories.Nominas;
-  using Ralrolio.Evolution.Laboral.Domain.Repositories.ConceptosSalariales;
-  using Ralrolio.Evolution.Laboral.Domain.Specification;
   using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-  using Ralrolio.Evolution.Laboral.Domain.Base.Enum;
   using System;
   using System.Collections.Generic;
   using System.Linq;
   using System.Linq.Expressions;
-  using Ralrolio.Core.Infraestructure.Config;
   using Ralrolio.Core.Infraestructure.Data;
-  using Ralrolio.Evolution.Laboral.Domain.Enums.Sistema;
-  using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Vacaciones;
   using Ralrolio.Core.Infraestructure.Utils;
 
 
@@ -45,23 +25,23 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     /// </summary>
     private static void OrdenarListado(TipoSecuencia1Enum selectedTipoSecuencia, Dictionary<string, ListadoDetalleNominaDto> dictionaryListado)
     {
-      for (var j = dictionaryListado.Values.Count, i = 0; i < j; i++)
+      for (int j = dictionaryListado.Values.Count, i = 0; i < j; i++)
       {
-        if (selectedTipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador)
+        if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
         {
           // Worker codes are compared with CustomSort, not the default string order, so codes
           // order by that comparer's rules.
           dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.CodigoTrabajador, new CustomSort()).ToList();
         }
-        else if (selectedTipoSecuencia == TipoSecuencia1Enum.PorNif)
+        else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
         {
           dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.NifCif).ToList();
         }
-        else if (selectedTipoSecuencia == TipoSecuencia1Enum.PorNIfCodigoTrabajador)
+        else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
         {
           dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.CodigoTrabajador, new CustomSort()).ThenBy(y => y.NifCif).ToList();
         }
-        else if (selectedTipoSecuencia == TipoSecuencia1Enum.PorApellidos)
+        else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos)
         {
           // Orders by first surname, then second surname, then given name. Equal values keep their
           // input order, because LINQ OrderBy is a stable sort.
@@ -99,14 +79,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
       {
         // Example of a record-keyed label: worker code 12 with record 3 gives "12.3-" followed by
         // the full name. This applies when the sequence is neither PorNombre nor PorNif.
-        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.PorNombre
+        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
           ? trabajador.NombreCompleto
-          : selectedTipoSecuencia == TipoSecuencia1Enum.PorNif
+          : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
           ? trabajador.NifCif + "-" + trabajador.NombreCompleto
           : trabajador.CodigoTrabajador + "." + Ficha + "-" + trabajador.NombreCompleto;
-        // PorNIfCodigoTrabajador overrides the label chosen above, adding the NIF between the
+        // CodigoTrabajador_NifTrabajador overrides the label chosen above, adding the NIF between the
         // code.record part and the name.
-        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.PorNIfCodigoTrabajador) ?
+        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ?
           trabajador.CodigoTrabajador + "." + Ficha + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
                 : keyForFileSave;
                 
@@ -116,13 +96,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         trabajador = trabajadores.FirstOrDefault(x => x.Id == AtrasosByEmpresaAndTrabajador.Key);
         // Without records, the worker Id takes the place of the record number in the default
         // label.
-        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.PorNombre
+        keyForFileSave = selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
           ? trabajador.NombreCompleto
-          : selectedTipoSecuencia == TipoSecuencia1Enum.PorNif
+          : selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
           ? trabajador.NifCif + "-" + trabajador.NombreCompleto
           : trabajador.CodigoTrabajador + "." + AtrasosByEmpresaAndTrabajador.Key + "-" + trabajador.NombreCompleto;
         // In this branch the combined label has no Id or record part, only code, NIF and name.
-        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.PorNIfCodigoTrabajador) ?
+        keyForFileSave = (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador) ?
           trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto
           : keyForFileSave;
       }
@@ -133,7 +113,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         trabajador.CodigoTrabajador, trabajador.NifCif);
       // Every mode copies the company's pay items into the worker row first, so the calculations
       // below fill the same set of concepts.
-      if (importeDiasHoras == TipoImportesDiasEnum.Importes)
+      if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
       {
         foreach (var item in listado.ListaCSEmpresa)
         {
@@ -143,9 +123,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
           var nuevoItemCS = new ConceptoDetalleNomina(itemCS.NombreCS, itemCS.Importe, itemCS.CodigoCS);
           trabajadorDetallePorEmpresa.ListaCSTrabajador.Add(nuevoItemCS);
         }
-        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin: fechaFin);
+        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin);
       }
-      else if (importeDiasHoras == TipoImportesDiasEnum.Dias)
+      else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
       {
         foreach (var item in listado.ListaCSEmpresa)
         {
@@ -156,7 +136,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         CalcularDiasHorasAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin,
           incluirAtrasoCalculado, incluirAtrasoDevengado);
       }
-      else if (importeDiasHoras == TipoImportesDiasEnum.Both)
+      else if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
       {
         foreach (var item in listado.ListaCSEmpresa)
         {
@@ -164,14 +144,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
           var nuevoItemCS = new ConceptoDetalleNomina(itemCS.NombreCS, itemCS.Importe, itemCS.CodigoCS);
           trabajadorDetallePorEmpresa.ListaCSTrabajador.Add(nuevoItemCS);
         }
-        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin: fechaFin);
+        CalcularDatosAtrasosResumenNomina(trabajadorDetallePorEmpresa, AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin);
         // In Both mode the days/hours go onto the row already stored under clave for this worker,
         // not onto the new row. The amounts still go onto the new row. A clave missing from the
         // dictionary throws KeyNotFoundException.
         var trabajadoresDetalleBoth = dictionaryListado[clave].Trabajadores;
         // The stored row is matched by Id and by the code of the first entry's worker. The first
         // entry and its Trabajador must therefore be non-null here.
-        CalcularDiasHorasAtrasosResumenNomina(trabajadoresDetalleBoth.Where(x => x.Id == AtrasosByEmpresaAndTrabajador.Key && x.CodigoTrabajador == AtrasosByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.Codigo).FirstOrDefault(),
+        CalcularDiasHorasAtrasosResumenNomina(trabajadoresDetalleBoth.Where(x => x.IdTrabajador == AtrasosByEmpresaAndTrabajador.Key && x.CodigoTrabajador == AtrasosByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.CodigoTrabajador).FirstOrDefault(),
           AtrasosByEmpresaAndTrabajador.Value.ToList(), fechaInicio, fechaFin,
           incluirAtrasoCalculado, incluirAtrasoDevengado);
       }

@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // The employer is found through the centre of the first settlement, not through
                 // the dictionary key. When no employer DTO owns that centre, empresa stays null
                 // and the centre's own employer data is used further down.
-                var empresa = empresas.Where(x => x.Centros.Any(y => y.Id == atrasosByËmpresa.Value.FirstOrDefault().Centro.Id)).FirstOrDefault();
+                var empresa = empresas.Where(x => x.Centros.Any(y => y.Id == atrasosByËmpresa.Value.FirstOrDefault().Ficha.DatosIdentificacion.CentroTrabajo.Id)).FirstOrDefault();
                 // Settlements are grouped by centre code, and CustomSort orders the codes. The
                 // dictionary keeps that order while it is only built and read, so centres come out
                 // in that sequence.
@@ -38,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 {
                     // Only the first settlement of the group decides the centre. If no
                     // CentroListadoDto matches, centro is null and the next line throws.
-                    var centro = Centros.Where(x => x.Id == liquidacionesByCentro.Value.FirstOrDefault().Centro.Id).FirstOrDefault();
+                    var centro = Centros.Where(x => x.Id == liquidacionesByCentro.Value.FirstOrDefault().Ficha.DatosIdentificacion.CentroTrabajo.Id).FirstOrDefault();
 
                     var detalle = new ListadoDetalleNominaDto();
                     detalle.NombreCentro = centro.ToString();
@@ -68,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // Id removed by keeping the first. The list is empty when none of the
                     // inclusion flags is set, so no concept rows are generated.
                     List<TrabajadorListadoDto> trabajadoresDistinct =
-                        trabajadores.Where(t => t.Empresa.Id == idEmpresa && t.IdCentroPrincipal == centro.Id && (IncluirNomina || IncluirPagaExtra || IncluirFiniquito || IncluirAtrasoDevengado || IncluirAtrasoCalculado || incluirbonusCalculado || incluirBonusDevengado || incluirLiquidacionCalculada || incluirLiquidacionDevengada)).GroupBy(t => t.Id).Select(t => t.First()).ToList();
+                        trabajadores.Where(t => t.IdEmpresaLaboral == idEmpresa && t.IdCentro == centro.Id && (IncluirNomina || IncluirPagaExtra || IncluirFiniquito || IncluirAtrasoDevengado || IncluirAtrasoCalculado || incluirbonusCalculado || incluirBonusDevengado || incluirLiquidacionCalculada || incluirLiquidacionDevengada)).GroupBy(t => t.Id).Select(t => t.First()).ToList();
                     //Generar el nombre de las fila en la página 1. En función del tipo de conceptos devengo o descuento
                     string[] codigosDevengos = GetCodigosConceptosDevengosDetalleNomina(trabajadoresDistinct, IncluirNomina, IncluirPagaExtra, IncluirFiniquito, IncluirAtrasoDevengado, IncluirAtrasoCalculado, PeriodoInicial, PeriodoFinal, incluirbonusCalculado, incluirBonusDevengado, incluirLiquidacionCalculada, incluirLiquidacionDevengada);
                     // The code arrays and the description arrays come from the same filters. They
@@ -209,8 +209,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     // settlements are split by Ficha.Id and handled in ascending
                                     // id order. A settlement with a null Ficha throws at this
                                     // point.
-                                    Dictionary<int, List<Liquidacion>> liquidacionesByFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
-                                    foreach (var liquidacionesByFicha in liquidacionesByFicha)
+                                    Dictionary<int, List<Liquidacion>> liquidacionesPorFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
+                                    foreach (var liquidacionesByFicha in liquidacionesPorFicha)
                                     {
                                         // The worker is matched through Equals against the
                                         // Trabajador entity of the settlement. If no
@@ -225,19 +225,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // The label has to match the one used when the row was
                                         // first built, because the existing worker row is looked
                                         // up with Equals on a new DTO built from it.
-                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nombre)
+                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                             trabajador = trabajadorListado.NombreCompleto;
-                                        else if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigo)
+                                        else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                                             trabajador = trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                         else
                                             trabajador = trabajadorListado.CodigoTrabajador + "." + nFicha + "-" + trabajadorListado.NombreCompleto;
 
-                                        // NifCodigoNombre goes through the last else first and is
+                                        // CodigoTrabajador_NifTrabajador goes through the last else first and is
                                         // then overwritten here.
-                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigoNombre)
+                                        if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                                             trabajador = trabajadorListado.CodigoTrabajador + "." + nFicha + "-" + trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                         var tra = new ListadoTrabajadoresDetalleNominaDto(trabajador, trabajadorListado.Apellido, trabajadorListado.SegundoApellido, 0, trabajadorListado.Id, trabajadorListado.CodigoTrabajador, trabajadorListado.NifCif);
-                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteBrutoYNeto)
+                                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
                                             // If no existing row equals tra, trabajadorDe is null
                                             // and is still passed on.
@@ -245,13 +245,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                                             CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, liquidacionesByFicha.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteDetalleYNeto)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                         {
-                                            // In ImporteDetalleYNeto mode the record is skipped
+                                            // In DiasHoras mode the record is skipped
                                             // and no amounts are added.
                                             continue;
                                         }
-                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.FichaContrato)
+                                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
                                             var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
 
@@ -265,28 +265,28 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     //Generar El nombre del trabajador. En función de la ordenación elegida: Apellidos,Nombre / Nif,Apellidos + Nombre/Código
                                     var trabajadorListado = trabajadores.Where(x => x.Equals(trabajadorBttasos.Key)).FirstOrDefault();
                                     string trabajador;
-                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.Nombre)
+                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                         trabajador = trabajadorListado.NombreCompleto;
-                                    else if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigo)
+                                    else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                                         trabajador = trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                     else
                                         trabajador = trabajadorListado.CodigoTrabajador + "-" + trabajadorListado.NombreCompleto;
 
-                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.NifCodigoNombre)
+                                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                                         trabajador = trabajadorListado.CodigoTrabajador + "-" + trabajadorListado.NifCif + "-" + trabajadorListado.NombreCompleto;
                                     var tra = new ListadoTrabajadoresDetalleNominaDto(trabajador, trabajadorListado.Apellido, trabajadorListado.SegundoApellido, 0, trabajadorListado.Id, trabajadorListado.CodigoTrabajador, trabajadorListado.NifCif);
-                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteBrutoYNeto)
+                                    if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                     {
                                         var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
 
                                         CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, trabajadorBttasos.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.ImporteDetalleYNeto)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
                                     {
                                         // This continue moves on to the next worker.
                                         continue;
                                     }
-                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.FichaContrato)
+                                    else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                     {
                                         var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
 
@@ -318,8 +318,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                             if (listadoPorFichas)
                             {
-                                Dictionary<int, List<Liquidacion>> liquidacionesByFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
-                                foreach (var liquidacionesByFicha in liquidacionesByFicha)
+                                Dictionary<int, List<Liquidacion>> liquidacionesPorFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
+                                foreach (var liquidacionesByFicha in liquidacionesPorFicha)
                                 {
                                     // The rows are added to detalle, which is the object
                                     // registered under idCentroKey below.

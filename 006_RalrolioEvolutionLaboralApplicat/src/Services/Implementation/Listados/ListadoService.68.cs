@@ -1,45 +1,14 @@
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Specifications;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Services;
-using Ralrolio.Core.Infraestructure.CrossCutting.Types;
-using Ralrolio.Core.Infraestructure.CrossCutting.Unity.Contexts;
-using Ralrolio.Evolution.Domain.Services;
-using Ralrolio.Evolution.Laboral.Application.Dto.Ausencias;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Estructuras;
-using Ralrolio.Evolution.Laboral.Application.Dto.Filters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Requests;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Calculadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Business.Calculators;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Evolution.Laboral.Domain.Constants;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ausencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Creditos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empleados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Estructuras;
-using Ralrolio.Evolution.Laboral.Domain.Entities.JornadaLaboral;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Retenciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Services;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Ausencias;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Empleados;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.JornadaLaboral;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores;
-using Ralrolio.Evolution.Reports.Dto.Listados;
-using Ralrolio.Evolution.Reports.Dto.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -66,14 +35,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // FirstOrDefault returns null for a missing row, and setting Importe on it then
                 // throws NullReferenceException.
                 var devengos = finiquitos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Codigo == codigoConcepto).ToList();
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe += devengos.Select(x => x.Devengo).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe += devengos.Select(x => x.Devengo).Sum();
             }
             foreach (var codigoConcepto in codigosDeducciones)
             {
                 // Deduction codes read the Deduccion field, while earnings codes read Devengo. A
                 // code listed in both arrays is added twice, once with each field.
                 var deducciones = finiquitos.SelectMany(x => x.ConceptosSalariales).Where(y => y.Codigo == codigoConcepto).ToList();
-                trabajadorListado.ListaCSTrabajador.Where(x => x.Codigo == codigoConcepto).FirstOrDefault().Importe += deducciones.Select(x => x.Deduccion).Sum();
+                trabajadorListado.ListaCSTrabajador.Where(x => x.CodigoCS == codigoConcepto).FirstOrDefault().Importe += deducciones.Select(x => x.Deduccion).Sum();
             }
 
             // Gross, deductions, social security and net are overwritten with '=', while the other

@@ -2,44 +2,17 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Core.Infraestructure.CrossCutting.DynamicReportDto;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using System.Collections;
-using Ralrolio.Core.Domain.Messages;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Domain.Entities.Base;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Domain.Enums.Eventos;
-using Ralrolio.Evolution.Domain.Enums.ListadoVacaciones;
-using Ralrolio.Evolution.Domain.Services.Incidencias;
-using Ralrolio.Evolution.Domain.Services.Tablas;
-using Ralrolio.Evolution.Domain.Services.Tablas.Implementation;
-using Ralrolio.Evolution.Laboral.Application.Dto.Configuracion;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Mapper;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Listados;
-using Ralrolio.Evolution.Domain.Entities.Convenios;
-using Ralrolio.Evolution.Domain.Entities.Tablas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Conceptos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Services.Premiaciones;
-using Ralrolio.Evolution.Laboral.Domain.Services.Solicitudes;
-using Ralrolio.Evolution.Laboral.Domain.Services.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services.Trabajadores.Ausencias;
-using Ralrolio.Core.Infraestructure.CrossCutting.Events;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Evoluciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Ausencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Tareas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Tareas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
@@ -59,8 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // settlements are added to its totals and the net is recalculated over the sum.
             if (dictionaryListado.ContainsKey(clave))
             {
-                if (importeDiasHoras == TipoImportesDiasEnum.Horas ||
-                    importeDiasHoras == TipoImportesDiasEnum.HorasDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes ||
+                    importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     AddDevengosDeduccionesCuadroConceptosSalarialesLiquidaciones(dictionaryListado[clave],
                         liquidacionesByFicha.Value.ToList(), incluirLiquidacionDevengada, datosLiquidaciones);
@@ -69,15 +42,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                if (importeDiasHoras == TipoImportesDiasEnum.Horas ||
-                    importeDiasHoras == TipoImportesDiasEnum.HorasDias)
+                if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes ||
+                    importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
                     // The worker is matched by record id; if no worker has that id, t stays null
                     // and the label and centre steps below fail.
-                    var t = trabajadores.Where(x => x.IdFicha == liquidacionesByFicha.Key).FirstOrDefault();
+                    var t = trabajadores.Where(x => x.IdFichaReferida == liquidacionesByFicha.Key).FirstOrDefault();
                     if (TrabajadoresPorFichas)
                     {
-                        t = trabajadores.Where(x => x.IdFicha == liquidacionesByFicha.Key).FirstOrDefault();
+                        t = trabajadores.Where(x => x.IdFichaReferida == liquidacionesByFicha.Key).FirstOrDefault();
 
                         Liquidacion liquidacion = liquidacionesByFicha.Value.FirstOrDefault();
                         // The work centre is copied from the first settlement's record only when
@@ -94,12 +67,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     var liquidacionDto = new ListadoCuadroConceptosSalarialesNominaDto(t);
                     liquidacionDto.Ejercicio = periodo;
-                    if (tipoSecuencia == TipoSecuencia1Enum.PorNif)
+                    if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
                         liquidacionDto.NombreTrabajador = string.Format("{0} - {1}", t.NifCif, t.NombreCompleto);
-                    else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoTrabajador)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
                         liquidacionDto.NombreTrabajador = string.Format("{0} - {1}", t.CodigoTrabajador,
                             t.NombreCompleto);
-                    else if (tipoSecuencia == TipoSecuencia1Enum.PorCodigoCodigo)
+                    else if (tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
                     {
                         if (TrabajadoresPorFichas)
                         {
