@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using Ralrolio.Core.Application;
+using EntityFramework.Utilities.Seeder;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;

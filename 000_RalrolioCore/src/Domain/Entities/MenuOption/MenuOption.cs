@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel.DataAnnotations.Schema;
 
 namespace Ralrolio.Core.Domain.Entities.MenuOption
 {
@@ -24,6 +25,7 @@ namespace Ralrolio.Core.Domain.Entities.MenuOption
 
         public virtual MenuOption Father { get; set; }
 
+        [ForeignKey("Father")]
         public int? Father_Id { get; set; }
 
         public string AccesoPermission { get; set; }

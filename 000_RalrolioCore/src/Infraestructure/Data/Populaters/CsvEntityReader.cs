@@ -6,13 +6,14 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using EntityFramework.Utilities.Seeder;
 
 namespace Ralrolio.Core.Infraestructure.Data.Populaters
 {
     /// <summary>
     /// Reads entities from a CSV text: the first line names the columns (separated by ',' or ';',
-    /// values may be quoted); a column fills the property of its name, or goes through its custom
-    /// mapping when it has one. Values are read in the invariant culture; an empty value leaves
+    /// values may be quoted); a column fills the property of its name, then goes through its
+    /// custom mapping when it has one. Values are read in the invariant culture; an empty value leaves
     /// the property as it is.
     /// </summary>
     public static class CsvEntityReader
@@ -35,9 +36,9 @@ namespace Ralrolio.Core.Infraestructure.Data.Populaters
                     var entity = (T)Activator.CreateInstance(typeof(T), true);
                     for (int i = 0; i < columns.Length && i < values.Length; i++)
                     {
+                        SetProperty(entity, columns[i], values[i]);
                         CsvColumnMapping<T> mapping;
                         if (mappingsByColumn.TryGetValue(columns[i], out mapping)) mapping.Execute(entity, values[i]);
-                        else SetProperty(entity, columns[i], values[i]);
                     }
                     entities.Add(entity);
                 }

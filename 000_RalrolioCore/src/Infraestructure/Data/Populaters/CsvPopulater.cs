@@ -2,6 +2,7 @@ using System.Data.Entity;
 using System.IO;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
+using EntityFramework.Utilities.Seeder;
 
 namespace Ralrolio.Core.Infraestructure.Data.Populaters
 {

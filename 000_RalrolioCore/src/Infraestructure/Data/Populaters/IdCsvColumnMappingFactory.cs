@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.Reflection;
+using EntityFramework.Utilities.Seeder;
 
 namespace Ralrolio.Core.Infraestructure.Data.Populaters
 {
