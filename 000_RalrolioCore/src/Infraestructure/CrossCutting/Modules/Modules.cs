@@ -41,8 +41,25 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Modules
 
         private static IEnumerable<Type> Types(Assembly assembly)
         {
-            try { return assembly.GetTypes(); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
+            try { return assembly.GetTypes().Where(Loads); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null && Loads(t)); }
+        }
+
+        /// <summary>
+        /// Whether the type can be laid out here: one with a field of a library this platform
+        /// lacks (WPF's, under Mono) can't, and is left out.
+        /// </summary>
+        private static bool Loads(Type type)
+        {
+            try
+            {
+                typeof(Modules).IsAssignableFrom(type);
+                return true;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
         }
     }
 }

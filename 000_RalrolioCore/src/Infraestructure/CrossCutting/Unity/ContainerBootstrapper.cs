@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.Entity;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
@@ -20,7 +21,7 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
     /// name against its interfaces and base classes (so <c>Resolve&lt;Base&gt;("ClassName")</c>
     /// works). A Remote* class serves an interface only when no local class does, unless
     /// <see cref="InitHelper.ShouldUseRemoteServices"/>: then the local class only serves where no
-    /// Remote* one does.
+    /// Remote* one does. <see cref="InitializeDatabase"/> readies the database.
     /// </summary>
     public static class ContainerBootstrapper
     {
@@ -62,13 +63,35 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
                 Container.RegisterType(baseType, type, type.Name, new TransientLifetimeManager());
         }
 
+        /// <summary>
+        /// Gives the application's unit of work the one concrete class that initializes its
+        /// database, and initializes it: the start and the tests call this once, before the first
+        /// service reaches the database.
+        /// </summary>
+        public static void InitializeDatabase()
+        {
+            List<Type> types = Modules.Modules.AllClasses.ToList();
+            Type unitOfWork = UnitOfWorkType(types);
+            Type initializerOfUnitOfWork = typeof(IDatabaseInitializer<>).MakeGenericType(unitOfWork);
+            Type initializer = types.Single(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters && initializerOfUnitOfWork.IsAssignableFrom(t));
+            typeof(Database).GetMethod(nameof(Database.SetInitializer)).MakeGenericMethod(unitOfWork)
+                .Invoke(null, new[] { Activator.CreateInstance(initializer) });
+            using (EFUnitWork context = Resolve<EFUnitWork>())
+                context.Database.Initialize(false);
+        }
+
+        private static Type UnitOfWorkType(IEnumerable<Type> types)
+        {
+            return types.FirstOrDefault(t => typeof(EFUnitWork).IsAssignableFrom(t) && t != typeof(EFUnitWork));
+        }
+
         private static IUnityContainer CreateContainer()
         {
             var unity = new UnityContainer();
             List<Type> types = Modules.Modules.AllClasses.ToList();
 
             // The data context of a resolve is shared by every repository and service it builds.
-            Type unitOfWork = types.FirstOrDefault(t => typeof(EFUnitWork).IsAssignableFrom(t) && t != typeof(EFUnitWork));
+            Type unitOfWork = UnitOfWorkType(types);
             if (unitOfWork != null) unity.RegisterType(typeof(EFUnitWork), unitOfWork, new PerResolveLifetimeManager());
             unity.RegisterType(typeof(IRepositoryFactory), typeof(RepositoryFactory), new TransientLifetimeManager());
             unity.RegisterType(typeof(IRepositoryFactoryWithTypeId<>), typeof(RepositoryFactoryWithTypeId<>), new TransientLifetimeManager());

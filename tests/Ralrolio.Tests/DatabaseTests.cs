@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Data.Entity;
+using System.Linq;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Maestros;
+using Ralrolio.Evolution.Application.Services.Interfaces;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    public class DatabaseTests
+    {
+        [Fact]
+        public void NewDatabaseIsCreatedSeededAndGivesBackTheLabourMenu()
+        {
+            Database.Delete("name=Ralrolio");
+
+            ContainerBootstrapper.InitializeDatabase();
+            IList<MenuOptionDto> menu = ContainerBootstrapper.Resolve<IMenuProvider>().GetMenuOptionsWithChildrens();
+
+            MenuOptionDto laboral = Assert.Single(menu, m => m.Name == "Laboral");
+            MenuOptionDto listados = Assert.Single(laboral.Childrens, m => m.Name == "ListadosMayus");
+            MenuOptionDto avisos = Assert.Single(listados.Childrens, m => m.Name == "ListadoAvisosVencimientos");
+            Assert.Equal("ListadoAvisosVencimientosViewModel", avisos.Action);
+            Assert.Equal("AcessoListadoAvisosVencimientos", avisos.AccesoPermission);
+        }
+    }
+}
