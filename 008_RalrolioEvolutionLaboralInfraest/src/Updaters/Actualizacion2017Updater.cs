@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Data.Entity;
-using Ralrolio.Evolution.Infraestructure.Data.Context;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Evolution.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
@@ -11,13 +10,11 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.Context;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using System.Data.Entity.Migrations;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 {

@@ -1,5 +1,3 @@
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Domain.UnitOfWork;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;

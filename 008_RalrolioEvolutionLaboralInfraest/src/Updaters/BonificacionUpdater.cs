@@ -1,14 +1,9 @@
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCuting;
-using Ralrolio.Core.Infraestructure.CrossCuting.Logger.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCuting.Messages;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
-using Ralrolio.Core.Infraestructure.Data.Resources;
 using Ralrolio.Evolution.Domain.Entities.Authentication;
 using Ralrolio.Evolution.Infraestructure.Data;
-using Ralrolio.Evolution.Laboral.Application.DTOs;
-using Ralrolio.Evolution.Laboral.Application.Services.Maestros.Interfaces;
-using Ralrolio.Evolution.Laboral.Application.Utilities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using System;
 using System.Data.Entity;

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
-using Ralrolio.Evolution.Laboral.Domain.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.Entity;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;

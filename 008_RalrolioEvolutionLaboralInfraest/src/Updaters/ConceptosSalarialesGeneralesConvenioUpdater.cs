@@ -1,7 +1,6 @@
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain.Specification;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
-using Ralrolio.Core.Infraestructure.Data.Services;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;

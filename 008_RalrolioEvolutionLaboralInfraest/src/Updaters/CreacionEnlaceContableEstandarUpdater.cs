@@ -1,8 +1,5 @@
-using Ralrolio.Core.Infraestructure.Data.Context.Core;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
-using Ralrolio.Evolution.Laboral.Domain.Comunidad;
 using System;
-using System.Data.Entity;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 {
@@ -18,14 +15,6 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             {
                 return new DateTime(2025, 12, 2, 10, 0, 0);
             }
-        }
-        /// <summary>
-        /// Any DbContext is accepted; the standard accounting-link setup is delegated to
-        /// CrearEstandar.
-        /// </summary>
-        public void Update<TContext>(TContext context) where TContext : DbContext
-        {
-            this.CrearEstandar(context);
         }
     }
 }

@@ -1,5 +1,4 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Maestros;
 
 using Ralrolio.Core.Infraestructure.Data.Populaters;
 

@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.Data.Populaters;
-using Ralrolio.Evolution.Application.Repositories.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application;
 using EntityFramework.Utilities.Seeder;

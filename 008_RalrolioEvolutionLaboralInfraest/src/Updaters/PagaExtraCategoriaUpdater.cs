@@ -6,7 +6,6 @@ using System.Transactions;
 using System.Data.Entity;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Core.Infraestructure.Data.Repositories;
-using Ralrolio.Core.Infraestructure.Data.Repositories.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 
 

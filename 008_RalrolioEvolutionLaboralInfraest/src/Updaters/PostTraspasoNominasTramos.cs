@@ -5,7 +5,6 @@ using System.Linq;
 using System.Data.Entity;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Core.Infraestructure.Data.Repositories;
-using Ralrolio.Core.Infraestructure.Data.Repositories.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;

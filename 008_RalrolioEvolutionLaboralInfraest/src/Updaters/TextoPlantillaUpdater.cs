@@ -1,12 +1,6 @@
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
-using Ralrolio.Evolution.Domain.Entities.Documental;
-using Ralrolio.Evolution.Laboral.Application.ApplicationServices.GestionDocumental;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ContratosYModificaciones.DatosContratoYModificaciones;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.TiposIdentificacion;
-using Ralrolio.Evolution.Laboral.Infraestructure.Data.TiposIdentificacion.GestionDocumental.Entidades;
-using Ralrolio.Evolution.Application.ApplicationServices.Comunication;
 using System;
 using System.Data.Entity;
 using System.Data.Entity.Migrations;

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
-using Ralrolio.Evolution.Domain.Common;
-using Microsoft.Practices.Unity;
+using Unity;
 using System.Data.Entity;
 using System.Data.Entity.Migrations;
 using Ralrolio.Evolution.Domain.Factories.Maestros;

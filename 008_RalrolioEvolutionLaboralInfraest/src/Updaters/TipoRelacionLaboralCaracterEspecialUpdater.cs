@@ -3,7 +3,6 @@ using System.Linq;
 using System.Transactions;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Core.Infraestructure.Data.Repositories;
-using Ralrolio.Core.Infraestructure.Data.Repositories.Populaters;
 using System.Data.Entity;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;

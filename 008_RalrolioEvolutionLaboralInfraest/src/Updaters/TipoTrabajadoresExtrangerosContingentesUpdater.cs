@@ -1,6 +1,5 @@
 using System.Data.Entity;
 using System.Data.Entity.Migrations;
-using Ralrolio.Core.Infraestructure.Data.Entities;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;

@@ -17,7 +17,6 @@ using Ralrolio.Evolution.Domain.Factories.Bancos;
 using Ralrolio.Evolution.Infraestructure.Data.Populaters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.DependencyInjection;
 using Ralrolio.Evolution.Laboral.Application.Services.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
@@ -32,7 +31,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.DevelopmentData
 {
