@@ -1,5 +1,6 @@
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using System;
@@ -21,7 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 			var atrasos = context.Set<Atraso>();
 			// Records that already hold either indemnity item are skipped, so running this again
 			// adds no duplicates. A record with one of the two items gets neither added.
-			var list = atrasos.Where(x => x.Tramos.Any(y => y.PrestacionINSSAccidente >= 0 || y.PrestacionINSSEnfermedad >= 0) && !x.Conceptos.Any(z => z.Codigo == ((int)ClaveCalculoConcepto.IndemnizacionAccidenteINSS).ToString() || z.Codigo == ((int)ClaveCalculoConcepto.IndemnizacionEnfermedadINSS).ToString())).ToList();
+			var list = atrasos.Where(x => x.Tramos.Any(y => y.PrestacionINSSAccidente >= 0 || y.PrestacionINSSEnfermedad >= 0) && !x.Conceptos.Any(z => z.Codigo == ((int)ConceptosNominaEnum.IndemnizacionAccidenteINSS).ToString() || z.Codigo == ((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS).ToString())).ToList();
 			if (list != null)
 			{
 				foreach (var item in list)
@@ -37,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 					if (importeAccidenteINSS.HasValue && importeAccidenteINSS.Value > decimal.Zero)
 					{
 						var concepto = NominasFactory.CrearConceptoSalarialNomina(
-							((int)ClaveCalculoConcepto.IndemnizacionAccidenteINSS).ToString(),
+							((int)ConceptosNominaEnum.IndemnizacionAccidenteINSS).ToString(),
 							"INDEM. ACCIDENTE INSS",
 							1,
 							importeAccidenteINSS.Value,
@@ -54,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 					if (importeEnfermedadINSS.HasValue && importeEnfermedadINSS.Value > decimal.Zero)
 					{
 						var concepto = NominasFactory.CrearConceptoSalarialNomina(
-							((int)ClaveCalculoConcepto.IndemnizacionEnfermedadINSS).ToString(),
+							((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS).ToString(),
 							"INDEM. ENFERMEDAD INSS",
 							1,
 							importeEnfermedadINSS.Value,

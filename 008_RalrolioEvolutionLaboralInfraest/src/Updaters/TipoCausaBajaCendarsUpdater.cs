@@ -24,10 +24,10 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             where TContext : DbContext
         {
             // Looks up by Codigo, so a row already present is never duplicated on repeated runs.
-            var tipoCausaBajaCendar = context.Set<TipoCausaBajaCendar>().Where(x => x.Codigo == (int)TipoCausaBajaCendarEnum.FallecimientoTrabajador).FirstOrDefault();
+            var tipoCausaBajaCendar = context.Set<TipoCausaBajaCendar>().Where(x => x.Codigo == (int)TipoCausaBajaCendarEnum.BajaPorFallecimiento).FirstOrDefault();
             if (tipoCausaBajaCendar == null)
             {
-                var nuevotipoCausaBajaCendar = TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar(TipoCausaBajaCendarEnum.FallecimientoTrabajador);
+                var nuevotipoCausaBajaCendar = TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar(TipoCausaBajaCendarEnum.BajaPorFallecimiento);
                 // The add is only staged here; it reaches the database when the caller saves the
                 // context.
                 context.Set<TipoCausaBajaCendar>().AddOrUpdate(nuevotipoCausaBajaCendar);

@@ -33,8 +33,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
 
     /// <summary>
-    /// Only Pendiente is numbered; Enviado, Conforme and Erroneo take 1, 2 and 3 by position, so
-    /// the order of the members is part of the stored value.
+    /// Only Pendiente is numbered; Enviado, Conforme, Erroneo and Expirado take 1 to 4 by
+    /// position, so the order of the members is part of the stored value. Error is Erroneo.
     /// </summary>
     [DataContract]
     public enum EstadoEnum
@@ -42,7 +42,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] Pendiente = 0,
         [EnumMember] Enviado,
         [EnumMember] Conforme,
-        [EnumMember] Erroneo
+        [EnumMember] Erroneo,
+        [EnumMember] Expirado,
+        Error = Erroneo
     }
 
     /// <summary>
