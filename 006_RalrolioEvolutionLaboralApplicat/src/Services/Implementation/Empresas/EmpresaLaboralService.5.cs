@@ -6,16 +6,13 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
-using Ralrolio.Evolution.Application.Exceptions.Aplicaciones;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
-using Ralrolio.Evolution.Application.Services.Interfaces.Aplicaciones;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Aplicaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
@@ -23,17 +20,11 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Empresas.Convenios;
-using Entities = Ralrolio.Evolution.Application.Dto.Entities;
 using Domain = Ralrolio.Evolution.Domain.Entities;
 using LaboralDomain = Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Domain.Factories.Bancos;
-using Convenios = Ralrolio.Evolution.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Domain.Specifications.Bancos;
 using Ralrolio.Evolution.Domain.Factories.Clientes;
-using Ralrolio.Evolution.Reports.Reports.Maestros.TrabajadoresMultiempresa;
-using Empresas = Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
-using Convenio = Ralrolio.Evolution.Laboral.Application.Dto.Maestros.Convenio;
+using Ralrolio.Evolution.Domain.Factories;
 using Dto = Ralrolio.Evolution.Laboral.Application.Dto;
 
 #endregion
@@ -64,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     CreateCondicionesCalculoEmpresa(),
                     false,
                     RepositoryFactory.GetSingleMatching<Regimen>(EmpresaLaboralSpecification.GetRegimenGeneral()),
-                    RepositoryFactory.GetSingleMatching<Domain.Maestros.Pais>(EmpresaLaboralSpecification.GetEspanya()),
+                    RepositoryFactory.GetSingleMatching<Pais>(EmpresaLaboralSpecification.GetEspanya()),
                     RepositoryFactory.GetSingleMatching<ConceptosPagasGarantias>(ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo(2)),
                     RepositoryFactory.GetSingleMatching<PeriodoPresentacionIrpf>(EmpresaLaboralSpecification.GetPeriodoTrimestral()),
                     RepositoryFactory.GetSingleMatching<FormatoPresentacionIrpf>(EmpresaLaboralSpecification.GetFormatoPresentacionIrpfTelematico()),
@@ -166,7 +157,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             if (centroDto.ConfiguracionIrpf == null)
                 centroDto.ConfiguracionIrpf = new ConfiguracionIrpfDto();
 
-            centro.AssignConfiguracionIrpf((ConfiguracionIrpf)centroDto.ConfiguracionIrpf.ProjectedAs(typeof(ConfiguracionIrpf), RepositoryFactory));
+            centro.AssignConfiguracionIrpf(centroDto.ConfiguracionIrpf.ProjectedAs<ConfiguracionIrpf>(TypeAdapter));
 
             // Only a new centre is saved here, before the agreements loop, so each agreement saved
             // below points to a persisted centre.

@@ -9,18 +9,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
     using Ralrolio.Core.Application.Dto;
     using Ralrolio.Core.Application.Dto.Base;
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Mail;
-    using Ralrolio.Evolution.Laboral.Application.Constants;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Evolution;
     using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-    using Ralrolio.Evolution.Laboral.Application.Enumerations.Evolution;
-    using Ralrolio.Evolution.Laboral.Application.Exceptions.Seguridad;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Validation.Maestros;
     using Ralrolio.Core.Application;
+    using Ralrolio.Evolution.Domain.Entities.Authorization;
+    using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
     public class AnotacionService : BaseService<Anotacion, AnotacionDto>, IAnotacionService
     {
@@ -105,11 +102,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         #endregion
 
         #region CrudPermission
-        protected override string CrudPermission { get { return Autorizacion.CrudAnotacion.ToString(); } }
+        protected override string CrudPermission { get { return PermisosMaestros.CrudAnotacion.ToString(); } }
         #endregion
 
         #region ReadPermission
-        protected override string ReadPermission { get { return Autorizacion.AccesoAnotacion.ToString(); } }
+        protected override string ReadPermission { get { return PermisosMaestros.AccesoAnotacion.ToString(); } }
         #endregion
         
         /// <summary>

@@ -9,6 +9,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Specifications.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -344,7 +346,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             get
             {
-                return FuncionalidadesMaestros.CrudGruposTarifa.ToString();
+                return PermisosMaestros.CrudGruposTarifa.ToString();
             }
         }
 
@@ -352,7 +354,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             get
             {
-                return FuncionalidadesMaestros.AccesoGruposTarifa.ToString();
+                return PermisosMaestros.AccesoGruposTarifa.ToString();
             }
         }
     }

@@ -2,16 +2,13 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Dto.Parts;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Domain.Specification;
 using Ralrolio.Core.Infraestructure.Data;
-using Ralrolio.Core.Infraestructure.Pagination;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Parts;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
@@ -48,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         public override MutuaAccidente EntityFromDto(MutuaAccidenteDto mutuaAccidenteDto)
         {
-            return (MutuaAccidente) mutuaAccidenteDto.ProjectedAs(typeof (MutuaAccidente));
+            return mutuaAccidenteDto.ProjectedAs<MutuaAccidente>();
         }
 
         public override MutuaAccidenteDto NewDto()

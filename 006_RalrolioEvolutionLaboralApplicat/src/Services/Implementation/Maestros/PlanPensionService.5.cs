@@ -3,13 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Models;
 using Ralrolio.Evolution.Application.Services.Implementation.Configuracion;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
-using Ralrolio.Evolution.Application.Services.Interfaces.Globales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Graficas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Globales;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
@@ -20,7 +16,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-using ClosedXML.Excel;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -48,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 {
                     if (conceptos.Contains(concepto.Codigo))
                     {
-                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Patronal)
+                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Empresa)
                         {
                             importe += concepto.Importe;
                         }
@@ -67,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     {
                         if (conceptos.Contains(concepto.Codigo))
                         {
-                            if (tipoAportacion == TipoAportacionPlanPensionEnum.Patronal)
+                            if (tipoAportacion == TipoAportacionPlanPensionEnum.Empresa)
                             {
                                 importe += concepto.Importe;
                             }
@@ -85,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 {
                     if (conceptos.Contains(concepto.Codigo))
                     {
-                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Patronal)
+                        if (tipoAportacion == TipoAportacionPlanPensionEnum.Empresa)
                         {
                             importe += concepto.Importe;
                         }
@@ -175,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             // Plans without a PlanPension, or with another managing entity, are dropped. Plans
             // sharing company-plan code plus sector code become one record. For example, "A1" and
             // "03" give the key "A103".
-            Dictionary<string, List<PlanPensionEmpresa>> agrupados = planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.Geroa).GroupBy(x => x.CodigoEmpresaPlan.Safe() + x.CodigoSector.Safe()).ToDictionary(x => x.Key, x => x.ToList());
+            Dictionary<string, List<PlanPensionEmpresa>> agrupados = planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.GEROAPENTSIOAKEPSVEMPLEOPREFERENTE).GroupBy(x => x.CodigoEmpresaPlan.Safe() + x.CodigoSector.Safe()).ToDictionary(x => x.Key, x => x.ToList());
 
             foreach (KeyValuePair<string, List<PlanPensionEmpresa>> plan in agrupados)
             {
@@ -212,8 +207,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     // Group-wide personal and employer totals are computed over all salaries
                     // before the per-worker records are built. They are passed to the totals
                     // record.
-                    decimal aportacionGeroa = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Personal, sueldos, planGeroa);
-                    decimal aportacionGeroaPatronal = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Patronal, sueldos, planGeroa);
+                    decimal aportacionGeroa = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Trabajador, sueldos, planGeroa);
+                    decimal aportacionGeroaPatronal = GetAportacionGeroa(plan.Value, TipoAportacionPlanPensionEnum.Empresa, sueldos, planGeroa);
                     string codigoCuenta = GetCodigoCuentaCotizacion(idEmpresaLaboral, plan);
 
                     // One worker and one contribution entry are added per worker, in the same

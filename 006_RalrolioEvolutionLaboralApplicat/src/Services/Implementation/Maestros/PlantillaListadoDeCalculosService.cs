@@ -9,15 +9,10 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using System.Linq;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Evolution.Laboral.Application.Dto.Comun;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Helpers.EvalHelper;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.DetallesNominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.DetallesNominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Idiomas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
+using Ralrolio.Evolution.Domain.Entities.Authorization;
 using ValidationException = Ralrolio.Core.Domain.Exceptions.ValidationException;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
@@ -192,7 +187,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 	            {
 	                // Create, edit and delete are controlled by the CRUD access type for this
 	                // module.
-	                return ModuleAccessType.CrudPlantillaListadoDeCalculos.ToString();
+	                return PermisosMaestros.CrudPlantillaListadoDeCalculos.ToString();
 	            }
 	        }
 
@@ -202,7 +197,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 	            {
 	                // Reading is controlled by a separate access type, so a user may view
 	                // templates without being able to edit them.
-	                return ModuleAccessType.AccesoPlantillaListadoDeCalculos.ToString();
+	                return PermisosMaestros.AccesoPlantillaListadoDeCalculos.ToString();
 	            }
 	        }
 

@@ -1,18 +1,11 @@
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Base;
-using Ralrolio.Evolution.Laboral.Application.AutoMapper;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Dto;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.SimulacionEstimacionRemuneracion;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.SimulacionEstimacionRemuneracion.Dto;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ausencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Configuracion.GruposTipos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -75,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 concepto = NominasFactory.CrearConceptoSalarialNomina(((int)ConceptosNominaEnum.BonusPositivo).ToString(),
                                                                       ((ConceptosNominaEnum)ConceptosNominaEnum.BonusPositivo).ToString(),
                                                                       1, bruto, 
-                                                                      bruto, 0);
+                                                                      bruto, 0, false, false);
             else
             {
                 // The agreement's own concept takes precedence so its code and description match
@@ -83,9 +76,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 var conceptoConvenio = ((Convenio)((Sueldo)nominaOriginal).Ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.FirstOrDefault(x => x.Codigo == bonus.Concepto.Codigo);
                 if (conceptoConvenio != null)
                     concepto = NominasFactory.CrearConceptoSalarialNomina(conceptoConvenio.Codigo.ToString(), conceptoConvenio.Descripcion,
-                                                                          1, bruto, bruto, 0);
+                                                                          1, bruto, bruto, 0, false, false);
                 else
-                    concepto = NominasFactory.CrearConceptoSalarialNomina(bonus.Concepto.Codigo.ToString(), bonus.Concepto.Descripcion, 1, bruto, bruto, 0);
+                    concepto = NominasFactory.CrearConceptoSalarialNomina(bonus.Concepto.Codigo.ToString(), bonus.Concepto.Descripcion, 1, bruto, bruto, 0, false, false);
             }
 
             atraso.Calculo.Conceptos = new List<Concepto>();

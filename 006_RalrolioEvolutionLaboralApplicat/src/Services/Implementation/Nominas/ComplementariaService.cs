@@ -5,7 +5,6 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Domain.Constantes;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
@@ -16,7 +15,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Repositories.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -157,7 +155,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                         var tramoABorrar = nomina.Tramos.Where(x => x.FechaInicio.Between(tramo.FechaInicio, tramo.FechaFin)).FirstOrDefault();
                         if (tramoABorrar != null)
                         {
-                            tramoABorrar.Romper(tramo.FechaInicio.AddDays(1).StartOfDay());
+                            tramoABorrar.Romper(tramo.FechaInicio.AddDays(1).StartOfDay(), calculoSimulado);
                         }
                     }
                 }
@@ -191,7 +189,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 dtoCC = (atraso.BCCAlta + bccIT) * concepto400.Cantidad / 100;
                 dtoCC = dtoCC.Redondear();
                 var concepto = NominasFactory.CrearConceptoSalarialNomina(concepto400.Codigo, concepto400.Descripcion, concepto400.Cantidad,
-                                                                          atraso.BCCAlta + bccIT, 0, dtoCC, true);
+                                                                          atraso.BCCAlta + bccIT, 0, dtoCC, true, false);
 
                 // The rebate line is added to the back-pay calculation as well as returned, so
                 // each call adds one more line.
@@ -219,7 +217,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     var importe = (atraso.BCPAlta + bcpIT) * concepto.Cantidad / 100;
                     importe = importe.Redondear();
                     var conceptoAplicar = NominasFactory.CrearConceptoSalarialNomina(concepto.Codigo, concepto.Descripcion, concepto.Cantidad,
-                                                                                     atraso.BCPAlta + bcpIT, 0, importe, true);
+                                                                                     atraso.BCPAlta + bcpIT, 0, importe, true, false);
 
                     atraso.Calculo.Conceptos.Add(conceptoAplicar);
                     dtoCP += importe;
