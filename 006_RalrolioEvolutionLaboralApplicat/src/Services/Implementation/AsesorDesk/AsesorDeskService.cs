@@ -31,6 +31,7 @@ using Ralrolio.Evolution.Application.Helpers;
 using System;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorDesk
 {

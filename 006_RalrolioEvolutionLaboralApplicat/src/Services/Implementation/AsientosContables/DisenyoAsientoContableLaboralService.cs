@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Application.Dto.Asientos;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsientosContables
 {

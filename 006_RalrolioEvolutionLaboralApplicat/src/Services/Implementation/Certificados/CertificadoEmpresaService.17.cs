@@ -19,6 +19,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
+using Ralrolio.Core.Presentation.Helpers;
 
 
 using Excel = Microsoft.Office.Interop.Excel;

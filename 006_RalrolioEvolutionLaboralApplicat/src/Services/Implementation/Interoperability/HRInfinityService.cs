@@ -19,6 +19,7 @@ using Ralrolio.Core.Domain;
 using System.Configuration;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Newtonsoft.Json;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interoperability
 {

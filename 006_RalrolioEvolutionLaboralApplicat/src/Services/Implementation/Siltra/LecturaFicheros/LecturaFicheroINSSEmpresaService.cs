@@ -20,6 +20,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 
 
 using FileHelpers;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra.LecturaFicheros
 {
