@@ -97,10 +97,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     if (ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.FechaInicioExpedienteRegulacion == null).FirstOrDefault() != null)
                     {
                         // Only reached when some day-and-hour variation has no regulation start
-                        // date; this takes the first suspension or reduction variation and uses
-                        // its own start date when present. A ficha with none of those kinds would
+                        // date; this takes the first workforce-regulation days variation and uses
+                        // its own start date when present. A ficha with no such variation would
                         // make this null.
-                        var fichaVariacionRegularizada = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.TipoVariacion == TipoVariacionEnum.SuspensionTemporal || x.TipoVariacion == TipoVariacionEnum.ReduccionSalarial || x.TipoVariacion == TipoVariacionEnum.ReduccionJornada).FirstOrDefault();
+                        var fichaVariacionRegularizada = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).FirstOrDefault();
                         if (fichaVariacionRegularizada.FechaInicioExpedienteRegulacion.HasValue)
                             xlRange.Cells[i, 10] = fichaVariacionRegularizada.FechaInicioExpedienteRegulacion.Value;
                         else xlRange.Cells[i, 10] = fechaInicialSuspension;

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
@@ -7,10 +8,14 @@ using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using System;
 using System.Collections.Generic;
@@ -257,7 +262,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 centro = RepositoryFactory.GetById<Centro>(rCentroTrabajo.Value);
 
             // The representative used is the first one with neither a start date nor an end date.
-            Representante rp = centro.Representantes.Where(x => (x.FechaInic == null) && (x.FechaFin == null)).FirstOrDefault();
+            Representante rp = centro.Representantes.Where(x => (x.Desde == null) && (x.Hasta == null)).FirstOrDefault();
 
 
             // The email on the company sheet comes from the company entity's tax address, loaded
@@ -310,7 +315,71 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             xlRangeEmpresa[7, 2] = representante != null ? representante.NifCif : string.Empty;
         }
 
+        #endregion
 
+        #region Datos de los listados
+
+        /// <summary>
+        /// The workforce-regulation variation of the record in the month of the period.
+        /// </summary>
+        public VariacionDiaYHoraDto FindVariacionExpedienteRegulacion(int fichaId, DateTime periodo)
+        {
+            var ficha = RepositoryFactory.GetById<Ficha>(fichaId);
+            var variacion = ficha.Variaciones.OfType<VariacionDiaYHora>()
+                .Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo && x.FechaPeriodo == periodo.StartOfMonth()).FirstOrDefault();
+            return variacion != null ? variacion.ProjectedAs<VariacionDiaYHoraDto>() : null;
+        }
+
+        /// <summary>
+        /// The contribution account of the record, prefixed by the regime code of its centre, and
+        /// the start of the chain of consecutive records it belongs to.
+        /// </summary>
+        public Tuple<string, DateTime?> GetCCCFechaAlta(int idTrabajador, int idFicha)
+        {
+            var trabajador = RepositoryFactory.GetById<Trabajador>(idTrabajador);
+            var ficha = trabajador.Fichas.FirstOrDefault(x => x.Id == idFicha);
+            var centro = ficha.DatosIdentificacion.CentroTrabajo;
+            string cuentaCotizacion = GetCodigoSeguridadSocial(centro.Id).Safe() + centro.GetCodigoCuentaCotizacion(trabajador, ficha);
+            return new Tuple<string, DateTime?>(cuentaCotizacion, trabajador.FechaAltaOriginalFicha(ficha));
+        }
+
+        /// <summary>
+        /// The regime code of the centre; null when it has no regime.
+        /// </summary>
+        public string GetCodigoSeguridadSocial(int idCentro)
+        {
+            var centro = RepositoryFactory.GetById<Centro>(idCentro);
+            return centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.RegimenLaboral != null
+                ? centro.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial : null;
+        }
+
+        /// <summary>
+        /// The part-time coefficient of the record in force on the day; false when the worker has
+        /// no record that day.
+        /// </summary>
+        public Tuple<bool, decimal> GetCoeficienteTiempoParcial(int idTrabajador, DateTime day)
+        {
+            var ficha = RepositoryFactory.GetById<Trabajador>(idTrabajador).GetFichaDelPeriodo(day.StartOfDay(), day.EndOfDay());
+            return ficha != null ? new Tuple<bool, decimal>(true, ficha.DatosContrato.CoeficienteTiempoParcial.GetValueOrDefault(0)) : new Tuple<bool, decimal>(false, 0);
+        }
+
+        public DomicilioDto GetDomicilioFiscalDto(int idEmpresa)
+        {
+            return RepositoryFactory.GetById<Evolution.Domain.Entities.Empresas.Empresa>(idEmpresa).DomicilioFiscal.ProjectedAs<DomicilioDto>();
+        }
+
+        /// <summary>
+        /// The representative of the centre: the first one, or with a period the first one whose
+        /// dates, where it has them, enclose it.
+        /// </summary>
+        public RepresentanteDto GetRepresentanteDto(int idCentro, DateTime? periodoInicial)
+        {
+            var representantes = RepositoryFactory.GetById<Centro>(idCentro).Representantes;
+            var representante = periodoInicial.HasValue
+                ? representantes.FirstOrDefault(x => (x.Desde == null || x.Desde <= periodoInicial) && (x.Hasta == null || x.Hasta >= periodoInicial))
+                : representantes.FirstOrDefault();
+            return representante != null ? representante.ProjectedAs<RepresentanteDto>() : null;
+        }
 
         #endregion
     }

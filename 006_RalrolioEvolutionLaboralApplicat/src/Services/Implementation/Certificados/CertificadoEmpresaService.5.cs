@@ -419,6 +419,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             XmlSerializer xmlser = new XmlSerializer(typeof(ERE_TYPE));
             TextWriter objser = new StreamWriter(ruta_salida, false, System.Text.Encoding.GetEncoding("ISO-8859-1"));
 
+            ERE_TYPE erE_Type = GetERE_TYPE(procedimientoERE);
+
+            xmlser.Serialize(objser, erE_Type);
+            objser.Close();
+        }
+
+        /// <summary>
+        /// The workforce-reduction procedure as the XML document carries it.
+        /// </summary>
+        public ERE_TYPE GetERE_TYPE(ProcedimientoEREDto procedimientoERE)
+        {
             ERE_TYPE erE_Type = new ERE_TYPE();
 
             // TipoEnvio is written as the enum's value attribute, not its name.
@@ -427,8 +438,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             erE_Type.Datos_Procedimiento = GetDatosProcedimientoERE(procedimientoERE);
             erE_Type.Datos_Centro_Trabajo_Afectado = GetDatosCentroTrabajoAfectado(procedimientoERE);
 
-            xmlser.Serialize(objser, erE_Type);
-            objser.Close();
+            return erE_Type;
         }
 
         #endregion

@@ -198,6 +198,35 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // folder path by plain string formatting, not by Path.Combine.
             if (!path.EndsWith("\\")) path += "\\";
 
+            Dictionary<string, COMUNICACION_UNICATYPE> listadoComunicaciones = GetPeriodosActividadFijosDiscontinuos_ERE(empresa, trabajadoresSelected, periodo, tipoActividad, numeroERE);
+
+            if (listadoComunicaciones.Count > 0)
+            {
+                foreach (KeyValuePair<string, COMUNICACION_UNICATYPE> item in listadoComunicaciones)
+                {
+                    // Each name is made unique by the contribution account and a timestamp down to
+                    // the second. The "hh" format is the 12-hour clock with no AM/PM marker, so
+                    // two runs twelve hours apart on the same day, for the same account, give the
+                    // same name, and the second overwrites the first.
+                    string nameExportPath = string.Format("{0}{1}_{2}_{3}{4}", path, "PerActTrabERE", item.Key, DateTime.Now.ToString("ddMMyyyyhhmmss"), ".xml");
+
+                    XmlSerializer serializer = new XmlSerializer(typeof(COMUNICACION_UNICATYPE));
+                    TextWriter textWriter = new StreamWriter(nameExportPath);
+                    serializer.Serialize(textWriter, item.Value);
+                    textWriter.Close();
+                    // Each summary line holds the company NIF, the CCC key, the written file path,
+                    // and the serialized communication itself.
+                    lstResultados.Add(new LineaResultadoCalculoDto() { Columna01 = item.Value.Datos_Empresa.CIF_NIF, Columna02 = item.Key, Columna03 = nameExportPath, ObjetoExtra = item.Value });
+                }
+            }
+            return lstResultados;
+        }
+
+        /// <summary>
+        /// One communication of activity periods per contribution account of the selected workers.
+        /// </summary>
+        public Dictionary<string, COMUNICACION_UNICATYPE> GetPeriodosActividadFijosDiscontinuos_ERE(EmpresaListDto empresa, IList<Laboral.Application.Dto.Listados.TrabajadorListadoCalendarioDto> trabajadoresSelected, DateTime periodo, TipoActividadEnum tipoActividad, string numeroERE)
+        {
             Dictionary<string, COMUNICACION_UNICATYPE> listadoComunicaciones = new Dictionary<string, COMUNICACION_UNICATYPE>();
 
             IList<IGrouping<string, Laboral.Application.Dto.Listados.TrabajadorListadoCalendarioDto>> byCCC = trabajadoresSelected.GroupBy(x => x.CCC).ToList();
@@ -236,26 +265,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 comunicacionUnica.Datos_Trabajador = datosTrabajadores.ToArray();
             }
 
-            if (listadoComunicaciones.Count > 0)
-            {
-                foreach (KeyValuePair<string, COMUNICACION_UNICATYPE> item in listadoComunicaciones)
-                {
-                    // Each name is made unique by the contribution account and a timestamp down to
-                    // the second. The "hh" format is the 12-hour clock with no AM/PM marker, so
-                    // two runs twelve hours apart on the same day, for the same account, give the
-                    // same name, and the second overwrites the first.
-                    string nameExportPath = string.Format("{0}{1}_{2}_{3}{4}", path, "PerActTrabERE", item.Key, DateTime.Now.ToString("ddMMyyyyhhmmss"), ".xml");
-
-                    XmlSerializer serializer = new XmlSerializer(typeof(COMUNICACION_UNICATYPE));
-                    TextWriter textWriter = new StreamWriter(nameExportPath);
-                    serializer.Serialize(textWriter, item.Value);
-                    textWriter.Close();
-                    // Each summary line holds the company NIF, the CCC key, the written file path,
-                    // and the serialized communication itself.
-                    lstResultados.Add(new LineaResultadoCalculoDto() { Columna01 = item.Value.Datos_Empresa.CIF_NIF, Columna02 = item.Key, Columna03 = nameExportPath, ObjetoExtra = item.Value });
-                }
-            }
-            return lstResultados;
+            return listadoComunicaciones;
         }
 
         private REPRESENTANTETYPE GetDatosRepresentante(Laboral.Application.Dto.Listados.TrabajadorListadoCalendarioDto trabajador)
