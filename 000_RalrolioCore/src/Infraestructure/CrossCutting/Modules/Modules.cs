@@ -21,9 +21,13 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Modules
             get
             {
                 LoadAssemblies();
-                return AppDomain.CurrentDomain.GetAssemblies()
+                List<Type> types = AppDomain.CurrentDomain.GetAssemblies()
                     .Where(a => !a.IsDynamic && a.GetName().Name.StartsWith(AssemblyPrefix, StringComparison.Ordinal))
                     .SelectMany(Types).ToList();
+                // A type that can't be laid out may only show it once a type built on it has been
+                // looked at, so every type is looked at before any is kept.
+                types.ForEach(t => Loads(t));
+                return types.Where(Loads).ToList();
             }
         }
 
@@ -41,8 +45,8 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Modules
 
         private static IEnumerable<Type> Types(Assembly assembly)
         {
-            try { return assembly.GetTypes().Where(Loads); }
-            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null && Loads(t)); }
+            try { return assembly.GetTypes(); }
+            catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null); }
         }
 
         /// <summary>
@@ -53,10 +57,14 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Modules
         {
             try
             {
-                typeof(Modules).IsAssignableFrom(type);
+                typeof(Data.EFUnitWork).IsAssignableFrom(type);
                 return true;
             }
             catch (TypeLoadException)
+            {
+                return false;
+            }
+            catch (FileNotFoundException)
             {
                 return false;
             }
