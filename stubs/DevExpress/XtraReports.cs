@@ -42,9 +42,56 @@ namespace DevExpress.XtraReports.UI
 
     public class XRWatermark : XtraPrinting.Drawing.Watermark { }
 
-    public class Band { }
+    /// <summary>A value of the control's property bound to a data member of the row (or of the report's parameters).</summary>
+    public class XRBinding
+    {
+        public XRBinding(string propertyName, object dataSource, string dataMember)
+        {
+            PropertyName = propertyName;
+            DataSource = dataSource;
+            DataMember = dataMember;
+        }
+
+        public string PropertyName { get; private set; }
+        public object DataSource { get; private set; }
+        public string DataMember { get; private set; }
+    }
+
+    public class XRBindingCollection : Collection<XRBinding>
+    {
+        public XRBinding Add(string propertyName, object dataSource, string dataMember)
+        {
+            var binding = new XRBinding(propertyName, dataSource, dataMember);
+            Add(binding);
+            return binding;
+        }
+    }
+
+    public class XRControl
+    {
+        public string Name { get; set; }
+        public string Text { get; set; }
+        public XRBindingCollection DataBindings { get; } = new XRBindingCollection();
+    }
+
+    public class XRLabel : XRControl { }
+
+    public class XRControlCollection : Collection<XRControl>
+    {
+        public void AddRange(IEnumerable<XRControl> controls)
+        {
+            foreach (XRControl control in controls) Add(control);
+        }
+    }
+
+    public class Band
+    {
+        public XRControlCollection Controls { get; } = new XRControlCollection();
+    }
 
     public class DetailBand : Band { }
+
+    public class ReportHeaderBand : Band { }
 
     /// <summary>
     /// Holds bands, data source, parameters and watermark. CreateDocument draws nothing: it gives one
