@@ -79,7 +79,16 @@ namespace Ralrolio.Core.Application
         public virtual IList<TListDto> GetAll()
         {
             Demand(ReadPermission);
-            return RepositoryFactory.GetAll<TEntity>().ProjectedAsCollection<TEntity, TListDto>(TypeAdapter);
+            return GetAll(RelatedProperties);
+        }
+
+        /// <summary>
+        /// Every stored entity, loaded with the given navigation paths (none when null), as list DTOs.
+        /// </summary>
+        protected virtual IList<TListDto> GetAll(IList<Expression<Func<TEntity, object>>> relatedProperties)
+        {
+            Expression<Func<TEntity, object>>[] includes = relatedProperties == null ? new Expression<Func<TEntity, object>>[0] : relatedProperties.ToArray();
+            return RepositoryFactory.GetAll<TEntity>(includes).ProjectedAsCollection<TEntity, TListDto>(TypeAdapter);
         }
 
         public virtual int GetFirstId()
@@ -99,6 +108,11 @@ namespace Ralrolio.Core.Application
             TEntity original = GetEntityById(entityId);
             return CreateEntity().CopyPropertyValuesFromDto(original, cloning: true).ProjectedAs<TDto>(TypeAdapter);
         }
+
+        /// <summary>
+        /// The entity stored by the last save of this service.
+        /// </summary>
+        protected TEntity Entity { get; private set; }
 
         public virtual TDto SaveOrUpdate(TDto dtoObject)
         {
@@ -131,6 +145,25 @@ namespace Ralrolio.Core.Application
         }
 
         /// <summary>
+        /// <paramref name="entity"/> (of any type) with the values of <paramref name="dto"/>; the Id is
+        /// not copied when <paramref name="isNew"/>.
+        /// </summary>
+        protected T EntityFromDto<T, TD>(T entity, TD dto, bool isNew)
+        {
+            return DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(entity, dto, isNew: isNew);
+        }
+
+        /// <summary>
+        /// Refuses the operation when the user lacks <paramref name="permission"/>.
+        /// </summary>
+        /// <param name="operation">The operation that needs it, for the message.</param>
+        /// <exception cref="UnauthorizedException">The user lacks the permission.</exception>
+        protected void CheckPermission(string permission, string operation)
+        {
+            Demand(permission, operation);
+        }
+
+        /// <summary>
         /// Whether the entity may be stored; by default its own validation.
         /// </summary>
         protected virtual bool Validate(TEntity entity)
@@ -157,6 +190,7 @@ namespace Ralrolio.Core.Application
             }
             if (checkDuplicates) CheckDuplicateEntity(entity);
             RepositoryFactory.SaveOrUpdate(entity);
+            Entity = entity;
             return entity;
         }
 
@@ -273,10 +307,10 @@ namespace Ralrolio.Core.Application
             return (TEntity)Activator.CreateInstance(typeof(TEntity), true);
         }
 
-        private void Demand(string permission)
+        private void Demand(string permission, string operation = null)
         {
             if (permission != null && AuthorizationManager != null && !AuthorizationManager.HasPermission(permission))
-                throw new UnauthorizedException(permission);
+                throw new UnauthorizedException(operation == null ? permission : permission + " (" + operation + ")");
         }
 
         private void Synchronize<TChild, TChildDto, TParent>(IList<TChild> entities, IList<TChildDto> dtos, Func<TChild, TParent> add,

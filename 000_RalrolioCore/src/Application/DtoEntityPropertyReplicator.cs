@@ -49,10 +49,6 @@ namespace Ralrolio.Core.Application
         }
 
         /// <summary>
-        /// Copies one entity's values into another that keeps its own identity (see
-        /// <see cref="CopyPropertyValuesFromDto{TTarget,TSource}"/> with cloning).
-        /// </summary>
-        /// <summary>
         /// Adds to the copy's collection (through <paramref name="add"/>) a copy of each entity of
         /// <paramref name="source"/> made by <paramref name="create"/>; the copies are new
         /// entities when <paramref name="isNew"/>, and <paramref name="cloneEntityPropertiesDelegate"/>
@@ -70,9 +66,14 @@ namespace Ralrolio.Core.Application
             }
         }
 
-        public static TTarget CopyPropertyValuesEntityFromEntity<TTarget, TSource>(this TTarget target, TSource source)
+        /// <summary>
+        /// Copies one entity's (or DTO's) values into another (see
+        /// <see cref="CopyPropertyValuesFromDto{TTarget,TSource}"/>): as a copy that keeps its own
+        /// identity unless <paramref name="cloning"/> is false, when the Id is copied too.
+        /// </summary>
+        public static TTarget CopyPropertyValuesEntityFromEntity<TTarget, TSource>(this TTarget target, TSource source, bool cloning = true)
         {
-            return target.CopyPropertyValuesFromDto(source, cloning: true);
+            return target.CopyPropertyValuesFromDto(source, cloning: cloning);
         }
 
         private static bool IsValue(Type type)

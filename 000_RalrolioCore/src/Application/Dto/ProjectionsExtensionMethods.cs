@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +17,14 @@ namespace Ralrolio.Core.Application.Dto
         public static TProjection ProjectedAs<TProjection>(this object item, ITypeAdapter typeAdapter = null)
         {
             return (typeAdapter ?? DefaultTypeAdapter).Adapt<TProjection>(item);
+        }
+
+        /// <summary>
+        /// The projection of the item as <paramref name="projectionType"/>, a type known only at run time.
+        /// </summary>
+        public static object ProjectedAs(this object item, Type projectionType, ITypeAdapter typeAdapter = null)
+        {
+            return typeof(ITypeAdapter).GetMethod("Adapt").MakeGenericMethod(projectionType).Invoke(typeAdapter ?? DefaultTypeAdapter, new[] { item });
         }
 
         public static List<TProjection> ProjectedAsCollection<TSource, TProjection>(this IEnumerable<TSource> items, ITypeAdapter typeAdapter = null)

@@ -55,6 +55,23 @@ namespace Ralrolio.Core.Infraestructure.Utils
         }
 
         /// <summary>
+        /// Whether a member of <typeparamref name="TEnum"/> carries <paramref name="value"/> as its [Value].
+        /// </summary>
+        public static bool ExistValueAttribute<TEnum>(this string value) where TEnum : struct, Enum
+        {
+            return GetEnumValues<TEnum>().Any(member => ((Enum)(object)member).GetValueAttribute() == value);
+        }
+
+        /// <summary>
+        /// The member of <typeparamref name="TEnum"/> whose [Value] is <paramref name="value"/>.
+        /// </summary>
+        /// <exception cref="InvalidOperationException">No member carries that value.</exception>
+        public static TEnum GetEnumByValueAttribute<TEnum>(this string value) where TEnum : struct, Enum
+        {
+            return GetEnumValues<TEnum>().First(member => ((Enum)(object)member).GetValueAttribute() == value);
+        }
+
+        /// <summary>
         /// The member's [Value] as <typeparamref name="T"/>, or its number when it has none.
         /// </summary>
         public static T GetValue<T>(this Enum value)

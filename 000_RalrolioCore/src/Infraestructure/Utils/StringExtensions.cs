@@ -39,6 +39,15 @@ namespace Ralrolio.Core.Infraestructure.Utils
         }
 
         /// <summary>
+        /// The string with the <paramref name="length"/> characters from <paramref name="startIndex"/>
+        /// replaced by <paramref name="replacement"/>.
+        /// </summary>
+        public static string ReplaceSubstring(this string value, string replacement, int startIndex, int length)
+        {
+            return value.Remove(startIndex, length).Insert(startIndex, replacement);
+        }
+
+        /// <summary>
         /// Exactly <paramref name="length"/> characters: cut to length, padded on the left.
         /// </summary>
         public static string SubstringPadLeftSafe(this string value, int length, char paddingChar = ' ')

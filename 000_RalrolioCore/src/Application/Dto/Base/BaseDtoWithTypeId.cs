@@ -64,6 +64,18 @@ namespace Ralrolio.Core.Application.Dto.Base
         }
 
         /// <summary>
+        /// The name of the entity the DTO stands for: its type name without the Dto ending.
+        /// </summary>
+        public virtual string EntityName
+        {
+            get
+            {
+                string name = GetType().Name;
+                return name.EndsWith("Dto", StringComparison.Ordinal) ? name.Substring(0, name.Length - 3) : name;
+            }
+        }
+
+        /// <summary>
         /// The text that names this object in messages to the user (e.g. before deleting it);
         /// <see cref="object.ToString"/> unless a DTO says more.
         /// </summary>
@@ -125,6 +137,35 @@ namespace Ralrolio.Core.Application.Dto.Base
             error = string.Join(Environment.NewLine, messages);
         }
 
+        /// <summary>
+        /// Adds to <paramref name="validationResults"/> the data-annotation errors of
+        /// <paramref name="dto"/>; DTOs with rules of their own extend it.
+        /// </summary>
+        public virtual void Validate(BaseDtoWithTypeId<int> dto, List<ValidationResult> validationResults)
+        {
+            Validator.TryValidateObject(dto, new ValidationContext(dto, null, null), validationResults, true);
+        }
+
+        /// <summary>
+        /// Validates this DTO and those of ToValidate: the messages of each property that has
+        /// errors, by property name (the DTO's own errors under the empty name).
+        /// </summary>
+        public Dictionary<string, List<string>> GetValidate()
+        {
+            var result = new Dictionary<string, List<string>>();
+            foreach (BaseDtoWithTypeId<int> dto in ToValidate.Where(d => d != null).Distinct())
+            {
+                var results = new List<ValidationResult>();
+                dto.Validate(dto, results);
+                foreach (ValidationResult validation in results)
+                    foreach (string member in validation.MemberNames.DefaultIfEmpty(string.Empty))
+                        Messages(result, member).Add(validation.ErrorMessage);
+                foreach (KeyValuePair<string, IList<string>> custom in dto.customErrors)
+                    Messages(result, custom.Key).AddRange(custom.Value);
+            }
+            return result;
+        }
+
         public void AddError(string propertyName, string message)
         {
             IList<string> messages;
@@ -143,7 +184,7 @@ namespace Ralrolio.Core.Application.Dto.Base
             if (customErrors.Remove(propertyName)) NotifyOfPropertyChange(propertyName);
         }
 
-        public void NotifyOfPropertyChange(string propertyName)
+        public virtual void NotifyOfPropertyChange(string propertyName)
         {
             if (trackChanges) HasChanges = true;
             if (!isNotifying) return;
@@ -160,7 +201,7 @@ namespace Ralrolio.Core.Application.Dto.Base
         /// <summary>
         /// Handler for the CollectionChanged of a child collection: the DTO changed.
         /// </summary>
-        public void NotifyCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        public virtual void NotifyCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (trackChanges) HasChanges = true;
         }
@@ -200,10 +241,19 @@ namespace Ralrolio.Core.Application.Dto.Base
             HasChanges = hasChanges;
         }
 
+        private static List<string> Messages(Dictionary<string, List<string>> messages, string propertyName)
+        {
+            List<string> list;
+            if (!messages.TryGetValue(propertyName, out list)) messages[propertyName] = list = new List<string>();
+            return list;
+        }
+
         private IEnumerable<string> OwnErrors()
         {
             var results = new List<ValidationResult>();
-            Validator.TryValidateObject(this, new ValidationContext(this, null, null), results, true);
+            var self = this as BaseDtoWithTypeId<int>;
+            if (self != null) Validate(self, results);
+            else Validator.TryValidateObject(this, new ValidationContext(this, null, null), results, true);
             return results.Select(r => r.ErrorMessage).Concat(customErrors.Values.SelectMany(m => m));
         }
 
