@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Specifications
 		/// <returns>
 		/// The specification created.
 		/// </returns>
-		public static ISpecification<Trabajador> GetTrabajadoresByNifCif(string nifCif, int? idToExclude) {
+		public static ISpecification<Trabajador> GetTrabajadoresByNifCif(string nifCif, int? idToExclude = null) {
 			// Both null and empty are rejected here, and both raise ArgumentNullException.
 			if (string.IsNullOrEmpty(nifCif)) {
 				throw new ArgumentNullException("nifCif");
