@@ -11,6 +11,9 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         Casado = 2,
         Viudo = 3,
         Divorciado = 4,
-        Religioso = 5
+        Religioso = 5,
+        Separado = 6,
+        RelacionMarital = 7,
+        SituacionLegalDesconocida = 8,
     }
 }

@@ -11,10 +11,24 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
     {
         [EnumMember]
         General = 0,
+        [System.ComponentModel.Description("General")]
+        Principal = General,
+        [System.ComponentModel.Description("General")]
+        PrincipalGeneral = General,
+        [System.ComponentModel.Description("General")]
+        RegimenGeneral = General,
+        [System.ComponentModel.Description("General")]
+        Cotizacion = General,
+        [System.ComponentModel.Description("General")]
+        Empresa = General,
+        [System.ComponentModel.Description("General")]
+        Normal = General,
         [EnumMember]
         Directivos = 1,
         [EnumMember]
         Formacion = 2,
+        [System.ComponentModel.Description("Formacion")]
+        ProgramaFormacion = Formacion,
         [EnumMember]
         ColegiosConcertados = 3,
         [EnumMember]

@@ -10,7 +10,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
     {
         [EnumMember]
         DiasNaturales = 0,
+        [System.ComponentModel.Description("DiasNaturales")]
+        Naturales = DiasNaturales,
         [EnumMember]
-        DiasLaborables = 1
+        DiasLaborables = 1,
+        [System.ComponentModel.Description("DiasLaborables")]
+        Laborables = DiasLaborables,
     }
 }

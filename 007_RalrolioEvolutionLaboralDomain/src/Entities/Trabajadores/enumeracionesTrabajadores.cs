@@ -57,6 +57,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] DesdeFechaAlta = 0,
 
         [EnumMember] DesdeFechaAntiguedad = 1,
+        [System.ComponentModel.Description("DesdeFechaAntiguedad")]
+        fechaAntiguedad = DesdeFechaAntiguedad,
     }
 
     /// <summary>
@@ -90,7 +92,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
     public enum ModoGeneracionBonus
     {
         [EnumMember] BonusProrrateado = 1,
-        [EnumMember] BonusMinimizado = 2
+        [System.ComponentModel.Description("BonusProrrateado")]
+        Prorrateado = BonusProrrateado,
+        [EnumMember] BonusMinimizado = 2,
+        [System.ComponentModel.Description("BonusMinimizado")]
+        Minimizado = BonusMinimizado,
     }
 
     /// <summary>
@@ -100,8 +106,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
     public enum RazonDuplicacionEnum
     {
         [EnumMember] NuevaContratacion = 0,
+        [System.ComponentModel.Description("NuevaContratacion")]
+        Alta = NuevaContratacion,
 
-        [EnumMember] VariacionCondicionesContrato = 1
+        [EnumMember] VariacionCondicionesContrato = 1,
+        [System.ComponentModel.Description("VariacionCondicionesContrato")]
+        DuplicacionVariacionCondicionesContrato = VariacionCondicionesContrato,
+        [System.ComponentModel.Description("VariacionCondicionesContrato")]
+        Cambio = VariacionCondicionesContrato,
+        [EnumMember] PasoAFijo = 2,
+        [EnumMember] DuplicadoPorError = 3,
+        [EnumMember] Vencimientos = 4,
+        [EnumMember] EmpresaTransferida = 5,
+        [EnumMember] RenovacionMismoContrato = 6,
     }
 
     /// <summary>

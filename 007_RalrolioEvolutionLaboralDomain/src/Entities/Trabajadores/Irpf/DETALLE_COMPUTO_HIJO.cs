@@ -10,8 +10,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
     {
         [EnumMember]
         POR_ENTERO,
+        [System.ComponentModel.Description("POR_ENTERO")]
+        Entero = POR_ENTERO,
+        [System.ComponentModel.Description("POR_ENTERO")]
+        TODO = POR_ENTERO,
 
         [EnumMember]
-        POR_MITAD
+        POR_MITAD,
+        [System.ComponentModel.Description("POR_MITAD")]
+        MITAD = POR_MITAD,
     }
 }

@@ -13,9 +13,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
 
         [EnumMember]
         Pensionista,
+        [System.ComponentModel.Description("Pensionista")]
+        PENSIONISTA = Pensionista,
 
         [EnumMember]
         Desempleado,
+        [System.ComponentModel.Description("Desempleado")]
+        DESEMPLEADO = Desempleado,
 
         [EnumMember]
         OtrasSituaciones

@@ -10,6 +10,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
     {
         [EnumMember]
         General,
+        [System.ComponentModel.Description("General")]
+        GENERAL = General,
 
         [EnumMember]
         INFERIORANO,
