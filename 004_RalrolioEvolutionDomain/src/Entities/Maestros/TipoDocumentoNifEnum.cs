@@ -16,8 +16,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         [Description("1")]
         [DataMember]
         NIF = 1,
-        [System.ComponentModel.Description("NIF")]
-        DNI = NIF,
 
         /// <summary>
         /// Unlike its siblings, this member has no summary comment.
@@ -25,8 +23,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         [DataMember]
         [Description("2")]
         Otros = 2,
-        [System.ComponentModel.Description("Otros")]
-        Otro = Otros,
 
         /// <summary>
         /// NIE
@@ -34,8 +30,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         [DataMember]
         [Description("6")]
         NIE = 6,
-        [System.ComponentModel.Description("NIE")]
-        TarjetaResidente = NIE,
 
         /// <summary>
         /// SIN_NIF

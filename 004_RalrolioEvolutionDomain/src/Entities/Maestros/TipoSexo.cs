@@ -10,10 +10,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
     {
         [EnumMember]
         Hombre = 1,
-        [System.ComponentModel.Description("Hombre")]
-        Varon = Hombre,
-        [System.ComponentModel.Description("Hombre")]
-        VARON = Hombre,
         [EnumMember]
         Mujer = 2,
         [EnumMember] Desconocido = 0,

@@ -15,14 +15,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         ConceptosCalculados = 3,
         [EnumMember]
         Bases = 4,
-        [System.ComponentModel.Description("Bases")]
-        B = Bases,
         [EnumMember]
         PagasExtra = 5,
-        [System.ComponentModel.Description("PagasExtra")]
-        P = PagasExtra,
-        [System.ComponentModel.Description("PagasExtra")]
-        PAGA_EXTRA = PagasExtra,
         [EnumMember] E = 6,
     }
 
@@ -119,12 +113,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         DiasAbstencion = 2,
         [EnumMember]
         DiasHuelgaParcial = 3,
-        [System.ComponentModel.Description("DiasHuelgaParcial")]
-        HuelgaParcial = DiasHuelgaParcial,
         [EnumMember]
         DiasHuelgaTotal = 4,
-        [System.ComponentModel.Description("DiasHuelgaTotal")]
-        HuelgaTotal = DiasHuelgaTotal,
         [EnumMember]
         DiasDevengadosLargo = 5,
         [EnumMember]
@@ -133,26 +123,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         DiasTrabajadosLunesASabado = 7,
         [EnumMember]
         DiasVacacionesDisfrutadasPeriodo = 8,
-        [System.ComponentModel.Description("DiasVacacionesDisfrutadasPeriodo")]
-        VacacionesDisfrutadas = DiasVacacionesDisfrutadasPeriodo,
-        [System.ComponentModel.Description("DiasVacacionesDisfrutadasPeriodo")]
-        VacacionesPeriodo = DiasVacacionesDisfrutadasPeriodo,
         [EnumMember]
         DiasVacacionesNoDisfrutadas = 9,
-        [System.ComponentModel.Description("DiasVacacionesNoDisfrutadas")]
-        VacacionesNoDisfrutadas = DiasVacacionesNoDisfrutadas,
         [EnumMember]
         DiasAsuntosPropios = 10,
-        [System.ComponentModel.Description("DiasAsuntosPropios")]
-        AsuntosPropios = DiasAsuntosPropios,
         [EnumMember]
         DiasExpedienteRegulacionEmpleo = 11,
         [EnumMember]
         DiasPermisoNoRetribuido = 12,
         [EnumMember]
         DiasPagaExtra = 13,
-        [System.ComponentModel.Description("DiasPagaExtra")]
-        PagaExtra = DiasPagaExtra,
         [EnumMember]
         HorasDevengadas = 14,
         [EnumMember]
@@ -167,16 +147,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         HorasExtraEstructuralesTipo2 = 19,
         [EnumMember]
         HorasNocturnas = 20,
-        [System.ComponentModel.Description("HorasNocturnas")]
-        Horas_Nocturnas = HorasNocturnas,
         [EnumMember]
         HorasFormacionPresencial = 21,
         [EnumMember]
         HorasFormacionADistancia = 22,
         [EnumMember]
         HorasComplementarias = 23,
-        [System.ComponentModel.Description("HorasComplementarias")]
-        Horas_Complementarias = HorasComplementarias,
         /// <summary>
         /// This member is a text entry in the payroll, not a count of days or hours.
         /// </summary>
@@ -190,10 +166,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         DiasInactividad = 27,
         [EnumMember]
         DiasPermisoRetribuido = 28,
-        [System.ComponentModel.Description("DiasPermisoRetribuido")]
-        PermisoRetribuido = DiasPermisoRetribuido,
-        [System.ComponentModel.Description("DiasPermisoRetribuido")]
-        PermisosRetribuidos = DiasPermisoRetribuido,
         [EnumMember]
         HorasFestivas = 29,
         [EnumMember]
