@@ -9,6 +9,11 @@ namespace Ralrolio.Evolution.Domain.Factories.Declaraciones
     /// </summary>
     public static class DeclaracionFactory
     {
+        public static EstadoDeclaracion CreateEstadoDeclaracion()
+        {
+            return new EstadoDeclaracion();
+        }
+
         public static TEntity CreateModelo<TEntity>(TipoPeriodo periodo) where TEntity : Declaracion
         {
             var modelo = (TEntity)Activator.CreateInstance(typeof(TEntity), true);

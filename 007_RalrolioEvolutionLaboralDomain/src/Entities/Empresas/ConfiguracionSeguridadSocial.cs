@@ -317,7 +317,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         /// <param name="forzarTipoEspecifico">Con este parametro podemos indicar si queremos que exista o no una cuenta de cotizacion General</param>
         /// <param name="rellenarPordefecto">If true we are going to fill de empty value with the first of the list</param>
         /// <returns>el codigo de la cuenta de cotizacion de la lista</returns>
-        public string GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum tipo, bool forzarTipoEspecifico = false, bool rellenarPordefecto = false)
+        public string GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum tipo = TipoCuentaCotizacionEnum.General, bool forzarTipoEspecifico = false, bool rellenarPordefecto = false)
         {
             // Obtenemos la cuenta de cotizacion del emisor
             string codigoCuentaCotizacion = string.Empty;

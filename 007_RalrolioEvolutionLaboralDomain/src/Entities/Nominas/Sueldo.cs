@@ -125,6 +125,39 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
         public string Ciudad { get; set; }
 
+        /// <summary>
+        /// The worker's address, postcode, town and province when the payslip was made.
+        /// </summary>
+        public string DomicilioTrabajador { get; set; }
+
+        public string CodigoPostalTrabajador { get; set; }
+
+        public string LocalidadTrabajador { get; set; }
+
+        public string ProvinciaTrabajador { get; set; }
+
+        /// <summary>
+        /// The seniority date of the contract when the payslip was made.
+        /// </summary>
+        public DateTime? Antiguedad { get; set; }
+
+        /// <summary>
+        /// The contract's start date, kept only when the payslip prints it.
+        /// </summary>
+        public DateTime? Alta { get; set; }
+
+        /// <summary>
+        /// Id of the worker's workplace, or null without one.
+        /// </summary>
+        public int? IdCentro
+        {
+            get
+            {
+                return Ficha != null && Ficha.DatosIdentificacion != null && Ficha.DatosIdentificacion.CentroTrabajo != null
+                    ? Ficha.DatosIdentificacion.CentroTrabajo.Id : (int?)null;
+            }
+        }
+
         public string Provincia { get; set; }
 
         public string NumeroAfiliacionSeguridadSocialEmpresa { get; set; }
@@ -395,6 +428,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
             {
                 this.Matricula = ficha.DatosIdentificacion.NumeroMatricula;
 
+                Domicilio domicilio = ficha.DatosIdentificacion.Domicilio;
+                if (domicilio != null)
+                {
+                    this.DomicilioTrabajador = domicilio.ComponerDireccion();
+                    this.CodigoPostalTrabajador = domicilio.CodigoPostal;
+                    this.LocalidadTrabajador = domicilio.Poblacion != null ? domicilio.Poblacion.Nombre : string.Empty;
+                    this.ProvinciaTrabajador = domicilio.Provincia != null ? domicilio.Provincia.Nombre : string.Empty;
+                }
+
                 if (ficha.DatosIdentificacion.CategoriaConvenio != null)
                 {
                     // Category is only set when the collective agreement category exists;
@@ -409,6 +451,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
             if (ficha.DatosContrato != null)
             {
+                this.Antiguedad = ficha.DatosContrato.FechaAntiguedad;
+                this.Alta = imprimirFechaAlta ? ficha.DatosContrato.FechaAlta : null;
+
                 // Tarifa.Value throws when the contract has no rate. A fractional rate is rounded
                 // to the nearest integer, with halves to even, by Convert.ToInt32.
                 this.Tarifa = Convert.ToInt32(ficha.DatosContrato.Tarifa.Value);

@@ -311,6 +311,38 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         /// The default DateTime is rejected as a start date. If there is no contract data yet, it
         /// is created on demand, and the same is done in WithFechaAntiguedad.
         /// </summary>
+        /// <summary>
+        /// The file is valid from the contract's start date to its end date (none while open).
+        /// </summary>
+        public DateTime? FechaInicio
+        {
+            get { return DatosContrato != null ? DatosContrato.FechaAlta : null; }
+        }
+
+        public DateTime? FechaFin
+        {
+            get { return DatosContrato != null ? DatosContrato.FechaBaja : null; }
+        }
+
+        public DateTime? FechaVigenciaDesde
+        {
+            get { return FechaInicio; }
+        }
+
+        public DateTime? FechaVigenciaHasta
+        {
+            get { return FechaFin; }
+        }
+
+        /// <summary>
+        /// Whether the contract of the file is in force some day between the two dates: started
+        /// by the end of the period and not ended before its start.
+        /// </summary>
+        public bool EstaActiva(DateTime fechaInicio, DateTime fechaFin)
+        {
+            return FechaInicio.HasValue && FechaInicio.Value <= fechaFin && (!FechaFin.HasValue || FechaFin.Value >= fechaInicio);
+        }
+
         public Ficha WithFechaAlta(DateTime fechaAlta)
         {
             if (fechaAlta == default(DateTime))

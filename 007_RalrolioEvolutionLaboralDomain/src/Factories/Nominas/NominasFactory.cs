@@ -326,7 +326,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Nominas
         }
 
         public static Concepto CrearAportacionEmpresa(
-            string codigo, string descripcion, decimal basecalculo, decimal porcentaje, decimal aportacion, bool isPorcentaje, bool isHoraExtra, TipoConceptoEnum tipo)
+            string codigo, string descripcion, decimal basecalculo, decimal porcentaje, decimal aportacion, bool isPorcentaje, bool isHoraExtra = false,
+            TipoConceptoEnum tipo = TipoConceptoEnum.PorcentajeBCC)
         {
             // Code and description are required. An empty string is rejected the same as null.
             if (string.IsNullOrEmpty(codigo))

@@ -21,6 +21,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Siltra
         /// </summary>
         public static FicheroBases CreateFicheroBases(AutorizadoSistemaRed autorizado, DateTime periodoDesde,
             DateTime periodoHasta, TipoLiquidacionEnum tipoLiquidacion, TipoLiquidacionEnum? tipoLiquidacion2,
+            bool indicadorRectificacion, bool solicitudRecepcionRNT, IList<Tramo> tramos)
+        {
+            return CreateFicheroBases(autorizado, periodoDesde, periodoHasta, tipoLiquidacion, tipoLiquidacion2, indicadorRectificacion,
+                solicitudRecepcionRNT, null, tramos);
+        }
+
+        public static FicheroBases CreateFicheroBases(AutorizadoSistemaRed autorizado, DateTime periodoDesde,
+            DateTime periodoHasta, TipoLiquidacionEnum tipoLiquidacion, TipoLiquidacionEnum? tipoLiquidacion2,
             bool indicadorRectificacion, bool solicitudRecepcionRNT, RectificacionFueraPlazo rectificacionFueraPlazo,
             IList<Tramo> tramos)
         {

@@ -38,6 +38,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Siltra
         }
 
         /// <summary>
+        /// As above, each company accepting (or not) the bases of the month before.
+        /// </summary>
+        public static FicheroSolicitudBorrador CreateFicheroSolicitudBorrador(AutorizadoSistemaRed autorizado, DateTime periodoDesde,
+            DateTime periodoHasta, TipoLiquidacionEnum tipoLiquidacion, bool solicitudRecepcionRNT, bool aceptarBasesMesAnterior,
+            IList<EmpresaSolicitudBorrador> empresas)
+        {
+            return CreateFicheroSolicitudBorrador(autorizado, periodoDesde, periodoHasta, tipoLiquidacion, solicitudRecepcionRNT, empresas)
+                .WithAceptarBasesMesAnterior(aceptarBasesMesAnterior);
+        }
+
+        /// <summary>
         /// Builds an empty company entry for callers to fill and add to a draft request.
         /// </summary>
         public static EmpresaSolicitudBorrador CreateEmpresaSolicitudBorrador()

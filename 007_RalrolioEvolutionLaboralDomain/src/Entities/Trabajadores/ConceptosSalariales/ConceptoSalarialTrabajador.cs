@@ -22,6 +22,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         [DomainSignature]
         public virtual ConceptoSalarial ConceptoSalarialMaestro { get; set; }
 
+        /// <summary>
+        /// The master salary concept the worker's concept applies, and its id.
+        /// </summary>
+        public ConceptoSalarial ConceptoSalarial
+        {
+            get { return ConceptoSalarialMaestro; }
+        }
+
+        public int? IdConceptoSalarial
+        {
+            get { return ConceptoSalarialMaestro != null ? ConceptoSalarialMaestro.Id : (int?)null; }
+        }
+
         [Clonable]
         [DomainSignature]
         public ClaveCalculoConceptoSalarial? ClaveCalculo { get; set; }

@@ -36,6 +36,21 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
         { }
 
         public int Ejercicio { get; set; }
+
+        /// <summary>
+        /// The fixed amounts apply to the salaries of one fiscal year, their Ejercicio, which is
+        /// both the first and the last year of their period.
+        /// </summary>
+        public int AnyoPeriodoFiscalSalarios
+        {
+            get { return Ejercicio; }
+        }
+
+        public int AnyoFinPeriodoFiscalSalarios
+        {
+            get { return Ejercicio; }
+        }
+
         public decimal RetribucionBrutaAnual { get; set; }
         public decimal ReduccionesArticulo182 { get; set; }
         public decimal ReduccionesArticulo183 { get; set; }
