@@ -13,16 +13,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         Indefinido=0,
-        [System.ComponentModel.Description("Indefinido")]
-        Fijo = Indefinido,
 
         /// <summary>
         /// Zero is Indefinido, so an unset field reads as a permanent contract.
         /// </summary>
         [EnumMember]
         DuracionDeterminada=1,
-        [System.ComponentModel.Description("DuracionDeterminada")]
-        DeDuracionDeterminada = DuracionDeterminada,
 
         /// <summary>
         /// Distinct from DuracionDeterminada and carries its own number.

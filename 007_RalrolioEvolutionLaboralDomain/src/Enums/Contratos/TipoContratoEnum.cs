@@ -9,16 +9,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
     public enum TipoContratoEnum
     {
         TipoContratoEnum_Indefinido = 1,     
-        [System.ComponentModel.Description("TipoContratoEnum_Indefinido")]
-        Indefinido = TipoContratoEnum_Indefinido,
         TipoContratoEnum_Temporal = 2,       
-        [System.ComponentModel.Description("TipoContratoEnum_Temporal")]
-        Temporal = TipoContratoEnum_Temporal,
         TipoContratoEnum_Formacion = 3,      
-        [System.ComponentModel.Description("TipoContratoEnum_Formacion")]
-        Formacion = TipoContratoEnum_Formacion,
         TipoContratoEnum_Practicas = 4,      
-        [System.ComponentModel.Description("TipoContratoEnum_Practicas")]
-        Practicas = TipoContratoEnum_Practicas,
     }
 }
