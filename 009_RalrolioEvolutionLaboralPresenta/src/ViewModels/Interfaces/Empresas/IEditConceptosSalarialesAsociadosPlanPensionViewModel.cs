@@ -1,7 +1,6 @@
 using System.Collections.ObjectModel;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.PlanesPension;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas
 {

@@ -1,16 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Ralrolio.Core.Application.Dto.Admin.Entities;
-using Ralrolio.Core.Domain.Joins.Admin.Roles;
 using Ralrolio.Core.Presentation;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Tablas;
-using Ralrolio.Evolution.Domain.Entities.Maestros.ValoresTablas;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Presentation.WPF.ProcessWindows;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Interfaces.Admin;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Modales
 {

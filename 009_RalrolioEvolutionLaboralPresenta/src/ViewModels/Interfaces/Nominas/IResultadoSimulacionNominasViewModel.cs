@@ -1,21 +1,13 @@
-using Ralrolio.Core.Application.Dto.Admin;
-using Ralrolio.Core.Application.Dto.Admin.Entities;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Autorizaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Siltra.DetallePagoUnicoSiltra;
-using Ralrolio.Evolution.Presentation.WPF.ProcessWindows;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Interfaces.Admin;
 using DevExpress.Xpf.LayoutControl;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas

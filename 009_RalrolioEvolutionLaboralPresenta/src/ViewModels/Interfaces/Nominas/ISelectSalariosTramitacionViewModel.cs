@@ -1,8 +1,5 @@
 using Ralrolio.Core.Presentation;
-using Ralrolio.Evolution.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Presentation.WPF.ProcessWindows;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Interfaces.Admin;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas
 {

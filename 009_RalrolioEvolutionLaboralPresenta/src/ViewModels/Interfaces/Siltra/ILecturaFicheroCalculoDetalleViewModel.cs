@@ -3,11 +3,6 @@ using Caliburn.Micro;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Admin;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Interfaces.Admin;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
-using Ralrolio.Core.Application.Dto.Admin.Entities.Contenedores;
-using Ralrolio.Core.Domain.Joins.Admin.Roles;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Siltra

@@ -1,17 +1,9 @@
-using Ralrolio.Core.Application.Dto.Admin.Entities;
-using Ralrolio.Core.Domain.Joins.Admin.Roles;
-using Ralrolio.Evolution.Domain.Entities.Maestros.Tablas;
-using Ralrolio.Evolution.Domain.Entities.Maestros.ValoresTablas;
-using Ralrolio.Evolution.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Bajas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Presentation.WPF.ProcessWindows;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Interfaces.Admin;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores
 {

@@ -7,7 +7,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Trabajadores.Variaciones;
 using Caliburn.Micro;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Deudas

@@ -1,12 +1,8 @@
 using System.Windows;
-using Ralrolio.Evolution.Application.Dto.Admin.Entities;
 using Ralrolio.Evolution.Application.Dto.Maestros;
-using Ralrolio.Evolution.Application.Dto.Siltra.Autorizaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.Autorizaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Trabajadores.Variaciones;
 using Caliburn.Micro;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Variaciones

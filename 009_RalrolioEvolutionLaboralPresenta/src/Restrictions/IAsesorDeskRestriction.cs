@@ -1,0 +1,6 @@
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Restrictions
+{
+    public interface IAsesorDeskRestriction
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Irpf
+{
+    public interface IModelo216AlavaViewModel
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using Caliburn.Micro;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas
+{
+    public interface IResultadoCalculoNominasViewModel : IScreen
+    {
+    }
+}
