@@ -1,0 +1,66 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using DevExpress.Xpf.Grid;
+using Microsoft.Win32;
+using Ralrolio.Core.Presentation;
+
+namespace Ralrolio.Evolution.Presentation.WPF.ViewModels
+{
+    /// <summary>
+    /// A screen whose toolbar starts empty: each button calls one of the virtual actions below,
+    /// which do nothing until a screen overrides them.
+    /// </summary>
+    public abstract class ToolbarEmptyViewModel : DXDockingScreen
+    {
+        public new virtual void Save()
+        {
+        }
+
+        public virtual void ExportData()
+        {
+        }
+
+        public virtual void ExportExcel()
+        {
+        }
+
+        public virtual void ExportPDF()
+        {
+        }
+
+        public virtual void ExportPDF(TableView table)
+        {
+        }
+
+        public virtual void ExportTXT()
+        {
+        }
+
+        public virtual void SendMail()
+        {
+        }
+
+        public virtual void DeleteItems()
+        {
+        }
+
+        /// <summary>
+        /// The files the user picks (several allowed), each full path with its file name; empty
+        /// when the dialog is cancelled.
+        /// </summary>
+        public virtual Dictionary<string, string> GetPathsFilesOpenFileDialog(string filter = null)
+        {
+            var dialog = new OpenFileDialog { Multiselect = true };
+            if (!string.IsNullOrEmpty(filter))
+            {
+                dialog.Filter = filter;
+            }
+            if (dialog.ShowDialog() != true)
+            {
+                return new Dictionary<string, string>();
+            }
+            return dialog.FileNames.ToDictionary(f => f, Path.GetFileName);
+        }
+    }
+}
