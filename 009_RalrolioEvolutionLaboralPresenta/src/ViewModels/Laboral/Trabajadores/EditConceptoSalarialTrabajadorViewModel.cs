@@ -11,7 +11,8 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System.Collections.Generic;
 using System.Linq;
 

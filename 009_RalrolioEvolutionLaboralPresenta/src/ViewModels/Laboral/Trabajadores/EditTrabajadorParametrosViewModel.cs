@@ -17,7 +17,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajad
 using Ralrolio.Evolution.Presentation.WPF.ViewModels;
 using Caliburn.Micro;
 using DevExpress.Xpf.Grid;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores
 {

@@ -16,7 +16,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresas.Mo
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -25,7 +25,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresas;
 using Ralrolio.Evolution.Reports;
 using Caliburn.Micro;
 using DevExpress.Xpf.Grid;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using IScreen = Caliburn.Micro.IScreen;
 using EmpresaDto = Ralrolio.Evolution.Application.Dto.Empresas.EmpresaDto;
 

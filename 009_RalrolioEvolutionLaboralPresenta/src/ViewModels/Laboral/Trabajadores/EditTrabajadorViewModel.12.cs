@@ -48,7 +48,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajad
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestros;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Bajas.Trabajadores;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores
 {

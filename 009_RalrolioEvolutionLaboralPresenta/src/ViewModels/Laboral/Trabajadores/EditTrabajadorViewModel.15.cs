@@ -35,7 +35,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresas.Mo
 using Ralrolio.Evolution.Presentation.Helpers;
 using Caliburn.Micro;
 using DevExpress.Xpf.Core;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using PresentationControls.InvokeHelper;
 using System;
 using System.Collections.Generic;

@@ -49,7 +49,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajad
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Deudas;
 using Ralrolio.Evolution.Presentation.WPF.Helper;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using static Ralrolio.Core.Infraestructure.CrossCutting.Unity.ContainerBootstrapper;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores

@@ -21,7 +21,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Pa
 using Ralrolio.Evolution.Reports;
 using Caliburn.Micro;
 using DevExpress.XtraPrinting;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores
 {

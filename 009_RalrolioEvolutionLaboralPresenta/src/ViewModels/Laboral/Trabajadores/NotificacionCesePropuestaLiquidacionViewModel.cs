@@ -17,10 +17,12 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 using Ralrolio.Evolution.Reports;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores
@@ -270,7 +272,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         }
                     }
 
-                    reportData.DataSource = new s();
+                    reportData.DataSource = new object();
                 }
                 // This runs for every worker, including those for whom no payslip was found.
                 report.CreateDocument();

@@ -23,7 +23,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajad
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Modales;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores
 {

@@ -21,7 +21,8 @@ using DevExpress.Xpf.Bars;
 using DevExpress.Xpf.Core;
 using DevExpress.XtraPrinting;
 
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 using System;
 using System.Collections.Generic;

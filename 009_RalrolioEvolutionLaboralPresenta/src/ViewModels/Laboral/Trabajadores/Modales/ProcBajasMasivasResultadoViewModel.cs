@@ -14,7 +14,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajad
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Modales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores.Edit;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -244,7 +245,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Resolved by the type's name, with currentItem overridden by the worker. The as-cast
             // yields null if that registration is not an EditTrabajadorViewModel.
             return ContainerBootstrapper.Container.Resolve<DXDockingScreen>(typeof(EditTrabajadorViewModel).Name,
-                        new Microsoft.Practices.Unity.ParameterOverride("currentItem", detailDto)) as EditTrabajadorViewModel;
+                        new ParameterOverride("currentItem", detailDto)) as EditTrabajadorViewModel;
         }
         #endregion                
     }

@@ -2,7 +2,7 @@ using System;
 using Caliburn.Micro;
 using Ralrolio.Core.Presentation.Views.Controls;
 
-namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Modales
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas
 {
     public interface ISelectDateRangeViewModel : IScreen
     {
