@@ -7,7 +7,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Presentation.WPF.ViewModels;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Base;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -20,7 +19,6 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.DtoValidationRules.Traspaso;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using ClosedXML.Excel;
 

@@ -1,6 +1,5 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Extensions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.BaseViewModel;

@@ -13,8 +13,6 @@ using Ralrolio.Evolution.Domain.Entities.Maestros;
 using System.Threading.Tasks;
 using Ralrolio.Core.Presentation.Helpers;
 using Caliburn.Micro;
-using Ralrolio.Core.Application.Dto.Exceptions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Helpers;
 using Ralrolio.Evolution.Presentation.WPF.ViewModels;
 using Ralrolio.Core.Infraestructure.Utils;
 using DevExpress.Xpf.Grid;

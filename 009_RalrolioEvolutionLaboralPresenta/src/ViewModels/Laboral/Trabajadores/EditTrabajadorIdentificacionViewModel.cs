@@ -13,8 +13,6 @@ using System.Threading.Tasks;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Infraestructure.Utils;
 using Caliburn.Micro;
-using Ralrolio.Core.Application.Dto.Exceptions;
-using Ralrolio.Core.Infraestructure.CrossCutting.Helpers;
 using Ralrolio.Evolution.Presentation.WPF.ViewModels;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores

@@ -1,13 +1,10 @@
 using System.Collections.Generic;
 using System.Linq.Expressions;
-using Ralrolio.Core.Application.Dto.Exceptions;
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Infraestructure.CrossCutting.Helpers;
 using Ralrolio.Core.Presentation.BaseViewModel;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
 using Caliburn.Micro;
-using Ralrolio.Evolution.Application.Dto.Documents;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;

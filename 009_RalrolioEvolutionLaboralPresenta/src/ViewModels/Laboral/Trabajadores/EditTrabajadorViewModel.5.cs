@@ -10,8 +10,6 @@ using Ralrolio.Core.Presentation.Messages.Operations;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagosDelegados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.PagosDelegados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Business.Messages;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;

@@ -96,7 +96,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             if ( AllList == null)
             {
                 if ( SelectedEmpresa == null)
-                    AllList = TrabajadorService.GetAllTrabajadoresListShort().ToList();
+                    AllList = TrabajadorService.GetAllTrabajadoresListShort(null).ToList();
                 else
                     AllList = TrabajadorService.GetAllTrabajadoresListShort(SelectedEmpresa.Id).ToList();
             }

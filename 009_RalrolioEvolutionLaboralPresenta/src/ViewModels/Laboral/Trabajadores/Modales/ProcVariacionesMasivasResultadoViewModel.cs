@@ -1,17 +1,13 @@
-using Ralrolio.Core.Domain.Reporting;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Reporting;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Properties;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Modales;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores.Edit;
 using Caliburn.Micro;
 using System;
 using System.Collections.Generic;

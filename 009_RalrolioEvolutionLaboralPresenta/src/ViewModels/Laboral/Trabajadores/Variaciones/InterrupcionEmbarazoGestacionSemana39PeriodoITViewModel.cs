@@ -2,22 +2,12 @@ using System;
 
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Laboral.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Domain.Entities.General;
-using Ralrolio.Evolution.Application.Query;
 using Ralrolio.Evolution.Application.Services;
-using Ralrolio.Evolution.Application.Dto.General;
-using Ralrolio.Evolution.Presentation.WPF._ViewModelCommon;
 using Caliburn.Micro;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nomina.Aportaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nomina;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Enums;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Situaciones;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Framework.Common;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Variaciones
 {

@@ -20,8 +20,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using DevExpress.Xpf.Core;
-using DevExpress.Xpf.Ribbon.Customization;
-using Ralrolio.Core.Application.Dto.Attributes;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Variaciones
