@@ -107,20 +107,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             ItemsList = new ObservableCollection<TrabajadorListDto>(lvm.ItemsList);
         }
 
-        public void MostrarTrabajadoresConBonificacion(bool value)
-        {
-            ListViewModelProviderByEmpresaCentro lvm = ((ListViewModelProviderByEmpresaCentro)ListViewModel);
-            lvm.MostrarTrabajadoresConBonificacion = value;
-            ItemsList = new ObservableCollection<TrabajadorListDto>(lvm.ItemsList);
-        }
-
-        public void MostrarTrabajadoresConDepartamento(bool value)
-        {
-            ListViewModelProviderByEmpresaCentro lvm = ((ListViewModelProviderByEmpresaCentro)ListViewModel);
-            lvm.MostrarTrabajadoresConDepartamento = value;
-            ItemsList = new ObservableCollection<TrabajadorListDto>(lvm.ItemsList);
-        }
-
         public void SeleccionarEmpresa(EmpresaSelectableDto empresaSelected)
         {
             ListViewModelProviderByEmpresaCentro lvm = ((ListViewModelProviderByEmpresaCentro)ListViewModel);
