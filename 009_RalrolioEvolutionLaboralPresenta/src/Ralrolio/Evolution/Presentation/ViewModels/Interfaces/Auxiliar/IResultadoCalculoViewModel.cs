@@ -1,0 +1,6 @@
+namespace Ralrolio.Evolution.Presentation.ViewModels.Interfaces.Auxiliar
+{
+    public interface IResultadoCalculoViewModel
+    {
+    }
+}
