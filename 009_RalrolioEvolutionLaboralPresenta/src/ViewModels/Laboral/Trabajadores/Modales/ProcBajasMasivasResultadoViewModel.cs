@@ -1,20 +1,17 @@
-using Ralrolio.Core.Domain.Reporting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Reporting;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Properties;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Modales;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores.Edit;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -244,7 +241,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Resolved by the type's name, with currentItem overridden by the worker. The as-cast
             // yields null if that registration is not an EditTrabajadorViewModel.
             return ContainerBootstrapper.Container.Resolve<DXDockingScreen>(typeof(EditTrabajadorViewModel).Name,
-                        new Microsoft.Practices.Unity.ParameterOverride("currentItem", detailDto)) as EditTrabajadorViewModel;
+                        new ParameterOverride("currentItem", detailDto)) as EditTrabajadorViewModel;
         }
         #endregion                
     }
