@@ -1,0 +1,89 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Caliburn.Micro;
+using Ralrolio.Core.Application.Authorization.Interfaces;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Core.Presentation;
+using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Application.Dto.Maestros;
+using Ralrolio.Evolution.Application.Services.Interfaces;
+using Unity;
+
+namespace Ralrolio.Evolution.Presentation.ViewModels
+{
+    /// <summary>
+    /// The main window: the application menu and the open screens as document tabs, one active.
+    /// </summary>
+    public class ShellViewModel : DevExpressConductorOneActive<IScreen>
+    {
+        private readonly IMenuProvider menuProvider;
+        private readonly IAuthorizationManager authorizationManager;
+        private IList<MenuOptionDto> menuOptions;
+
+        public ShellViewModel(IMenuProvider menuProvider, IAuthorizationManager authorizationManager)
+        {
+            this.menuProvider = menuProvider;
+            this.authorizationManager = authorizationManager;
+            DisplayName = "Ralrolio Evolution";
+        }
+
+        public IList<MenuOptionDto> MenuOptions
+        {
+            get => menuOptions;
+            private set
+            {
+                menuOptions = value;
+                NotifyOfPropertyChange(nameof(MenuOptions));
+            }
+        }
+
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            MenuOptions = menuProvider.GetMenuOptionsWithChildrens();
+            EnableByPermission(MenuOptions);
+        }
+
+        /// <summary>
+        /// An entry is open to the user who holds its access permission; one without it is open
+        /// to all.
+        /// </summary>
+        private void EnableByPermission(IEnumerable<MenuOptionDto> options)
+        {
+            foreach (MenuOptionDto option in options ?? Enumerable.Empty<MenuOptionDto>())
+            {
+                option.IsEnabled = string.IsNullOrEmpty(option.AccesoPermission) || authorizationManager.HasPermission(option.AccesoPermission);
+                EnableByPermission(option.Childrens);
+            }
+        }
+
+        /// <summary>
+        /// Shows the screen registered under the entry's Action: the open tab of that screen, or a
+        /// new one when the restricters let it open. Entries that name no screen open nothing.
+        /// </summary>
+        public void OpenMenuOption(MenuOptionDto option)
+        {
+            if (option == null || !option.IsEnabled || !ContainerBootstrapper.Container.IsRegistered<DXDockingScreen>(option.Action))
+                return;
+            IScreen screen = GetScreenByKey(option.Action);
+            if (screen == null)
+            {
+                var newScreen = ContainerBootstrapper.Container.Resolve<DXDockingScreen>(option.Action);
+                if (!ContainerBootstrapper.Resolve<IRestrictersChecker>().CheckRestrictions(newScreen, true).CanOpenViewModel)
+                    return;
+                newScreen.SetCloseAction(CloseAction);
+                screen = newScreen;
+            }
+            ActivateItem(screen);
+        }
+
+        /// <summary>
+        /// The window closes when every open screen lets its tab close.
+        /// </summary>
+        public override void CanClose(Action<bool> callback)
+        {
+            callback(Items.OfType<DXDockingScreen>().All(screen => screen.CanCloseTab(true)));
+        }
+    }
+}
