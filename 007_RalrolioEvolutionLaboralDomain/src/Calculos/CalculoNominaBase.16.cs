@@ -1,22 +1,15 @@
-using Ralrolio.Evolution.Laboral.Domain.Business.Factories;
 using Ralrolio.Evolution.Laboral.Domain.Business.Implementations;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Atrasos;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.LiquidacionAtrasos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Presupuestos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Ficha;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ValoresPosibles;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Core.Domain.Extensions;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using System;
@@ -148,7 +141,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             var variacionesIT = Variaciones.OfType<VariacionPeriodoIT>().ToList();
             // Applies only to normal payslips that have at least one IT period or an ERE day
             // variation; otherwise the particularity is not consulted.
-            if (TipoCalculoNomina == TipoCalculoNominaEnum.Normal && (variacionesIT.Count > 0
+            if (TipoCalculoNomina == TipoCalculoNominaEnum.Mensual && (variacionesIT.Count > 0
                                                                        || VariacionDiasExpedienteRegulacion != null))
             {
                 return particularidadesCalculator.Aplica(ParticularidadesEnum.TrabajadorMensualCalculoDevengoDiasNaturalesMenosDiasIT);
@@ -158,7 +151,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
         public bool AplicaTrabajadorMensualCalculoDevengoDiasActivosMensoDiasEREAjustado()
         {
-            return TipoCalculoNomina == TipoCalculoNominaEnum.Normal && VariacionDiasExpedienteRegulacion != null
+            return TipoCalculoNomina == TipoCalculoNominaEnum.Mensual && VariacionDiasExpedienteRegulacion != null
                 && particularidadesCalculator.Aplica(ParticularidadesEnum.TrabajadorMensualCalculoDevengoDiasActivosMensoDiasEREAjustado);
         }
 

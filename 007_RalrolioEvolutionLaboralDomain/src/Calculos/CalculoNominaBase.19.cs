@@ -1,17 +1,14 @@
 using System;
 using System.Linq;
 using Ralrolio.Core.Domain.Exceptions;
-using Ralrolio.Evolution.Enums;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Lineas;
-using Ralrolio.Evolution.Enums.Laboral;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Localizations;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {
@@ -83,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // Restar los planes de pensiones que sean computables según Art 147.2 de la LGSS para el cálculo de las contingencias profesionales.
                 // Además, estos planes de pensiones deben reducir el importe de las contingencias profesionales
                 var conceptosContigenciasComunesConIncidenciaPlanesPension = ConceptosSalariales.Where(x => x.ContigenciasComunesTrabajadorOrCentro && !x.EsDescuentoTrabajadorOrCentro && x.ConceptoSalarialMaestro.PlanPensiones &&
-                    PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == ETipoAportacionPlanPension.Aportacion && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo)));
+                    PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo)));
 
                 decimal importeBCCITPPE = 0;
                 foreach (var concepto in conceptosContigenciasComunesConIncidenciaPlanesPension)

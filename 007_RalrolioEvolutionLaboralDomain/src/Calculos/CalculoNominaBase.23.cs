@@ -1,4 +1,3 @@
-using Ralrolio.Core.Infraestructure.Context;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -7,10 +6,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.DatosBancarios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Microsoft.Practices.Unity;
 using System;
 using System.Linq;
 
@@ -206,7 +203,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     {
                         if (Ficha.RazonDuplicacion != null)
                         {
-                            if (Ficha.RazonDuplicacion.Value == RazonDuplicacion.CambioDeDistribucion)
+                            if (Ficha.RazonDuplicacion.Value == RazonDuplicacionEnum.VariacionCondicionesContrato)
                             {
                                 // On a file duplicated for a change of distribution, the accrual
                                 // starts no earlier than the end of the day before the file's
@@ -249,7 +246,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                             resultadotemp -= aux;
 
 
-                            if (result.TipoDistribucion == DistribucionPagasExtra.AlPrincipio)
+                            if (result.TipoDistribucion == DistribucionPagasExtra.AbonarMesAMes)
                             {
                                 // When the distribution is at the start, the total paid now is
                                 // reduced by what was already prorated.

@@ -1,11 +1,8 @@
-using Ralrolio.Core.Application.Services.Validacion.Interfaces;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Domain.Exceptions;
-using Ralrolio.Core.Domain.ValueObjects;
 using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -17,6 +14,7 @@ using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 {
@@ -172,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                             x.ContigenciasComunesTrabajadorOrCentro
                                                             && !x.EsDescuentoTrabajadorOrCentro
                                                             && x.ConceptoSalarialMaestro.PlanPensiones
-                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
+                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
                                                             );
                 decimal totalConceptosPlanPension = decimal.Zero;
                 foreach (ConceptoSalarialTrabajador concepto in conceptosRetribucionEspecie)
@@ -203,7 +201,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                             x.ContigenciasComunesTrabajadorOrCentro
                                                             && !x.EsDescuentoTrabajadorOrCentro
                                                             && x.ConceptoSalarialMaestro.PlanPensiones
-                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
+                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
                                                             );
                 decimal bcc = CalcularImporteConceptosSalariales(conceptosPPE);
                 // conceptosPPE is a deferred query, so it is enumerated again here and
@@ -219,7 +217,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importe = bcc;
                     return importe;
                 }
-                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContigenciasComunes.HasValue && x.ContigenciasComunes.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.Codigo)));
+                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContigenciasComunes.HasValue && x.ContigenciasComunes.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.Codigo)));
                 importe = bcc + CalcularImporteConceptosAdicionales(conceptosVariaciones);
             }
             return importe;
@@ -238,7 +236,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                             x.ContingenciasProfesionalesTrabajadorOrCentro
                                                             && !x.EsDescuentoTrabajadorOrCentro
                                                             && x.ConceptoSalarialMaestro.PlanPensiones
-                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
+                                                            && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.ConceptoSalarialMaestro.Codigo))
                                                             );
                 decimal bcc = CalcularImporteConceptosSalariales(conceptosPPE);
                 foreach (ConceptoSalarialTrabajador concepto in conceptosPPE)
@@ -251,7 +249,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     importe = bcc;
                     return importe;
                 }
-                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContingenciasProfesionales.HasValue && x.ContingenciasProfesionales.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoPlanPensionEnum.ADICIONAL && z.ConceptoSalarial.Codigo == x.Codigo)));
+                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContingenciasProfesionales.HasValue && x.ContingenciasProfesionales.Value && x.PlanPensiones && PlanesPension.Any(y => y.PlanPensionEmpresa.CalcularReduccionPPESS && y.PlanPensionEmpresa.PlanPension.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && z.ConceptoSalarial.Codigo == x.Codigo)));
                 importe = bcc + CalcularImporteConceptosAdicionales(conceptosVariaciones);
             }
             return importe;
@@ -298,7 +296,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                 // it, so a simulation that stays null is retried on each pass.
                                 if (NominaSimuladaConVariaciones == null)
                                 {
-                                    CalcularNominaSimuladaConVariaciones(this, pTieneVariacionesAnterioresDelMes: true, pCalcularLineasNomina: true, pEsCalculoBases: true);
+                                    CalcularNominaSimuladaConVariaciones(this);
                                 }
                                 if (NominaSimuladaConVariaciones != null)
                                 {

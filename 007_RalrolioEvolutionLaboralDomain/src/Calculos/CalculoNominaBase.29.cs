@@ -5,31 +5,19 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-using Ralrolio.Evolution.Laboral.Domain.Entities.BasesCotizacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Bonificaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.EstadisticaMercadoTrabajo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.EstadisticaMercadoTrabajo.ContratosNoRecibidos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PartesAcumulados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Bonificaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores.PartesAcumulados;
-using Ralrolio.Evolution.Laboral.Domain.ValueObjects;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Laboral.Domain.ValueObjects;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.AlertasRapel;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Calculos
@@ -102,11 +90,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // in this count.
             decimal numeroDiasDevengados = DiasCalculoNominaHelper
                 .ObtenerNumeroDiasDevengadosConDistribucionJornadaYHoras(
-                    fechaDesde: desde,
-                    fechaHasta: hasta,
-                    datosCalendario: drngCal,
+                    fechaInicio: desde,
+                    fechaFin: hasta,
+                    calendario: drngCal,
                     datosContrato: Ficha.DatosContrato,
-                    diasFestivosEnConvenio: new System.Collections.Generic.List<DayOfWeek>());
+                    diasExcluir: new System.Collections.Generic.List<DayOfWeek>());
 
             if (this.AplicaAbonarProporcionDiasDescansoSemanal())
             {
@@ -121,15 +109,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
         public virtual decimal ObtenerDiasPagaSegunLaTarifa(PagaExtra pagaExtra)
         {
-            // Only daily and monthly rate types are supported; any other rate type throws. The
-            // chosen value is read with .Value, so it must be set for that rate type.
+            // Only daily and monthly rate types are supported; any other rate type throws.
             if (TipoCalculoNomina == TipoCalculoNominaEnum.Diario)
             {
-                return pagaExtra.DiasPagaExtraTarifasDiarias.Value;
+                return pagaExtra.DiasPagaExtraTarifasDiarias;
             }
             else if (TipoCalculoNomina == TipoCalculoNominaEnum.Mensual)
             {
-                return pagaExtra.DiasPagaExtraTarifasMensuales.Value;
+                return pagaExtra.DiasPagaExtraTarifasMensuales;
             }
             else
             {
@@ -223,7 +210,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                                                                               x.BrutoNetoTrabajador.Value == BrutoNetoTrabajador.NM)
                                                                                    .FirstOrDefault();
 
-                ConceptoSalarialTrabajador complemento = TrabajadorFactory.CreateConceptoSalarialTrabajador().CopiarCaracteristicas(conceptoExistente, soloConceptoSalarial: true);
+                ConceptoSalarialTrabajador complemento = TrabajadorFactory.CreateConceptoSalarialTrabajador().CopiarCaracteristicas(conceptoExistente);
                 complemento.BrutoNetoTrabajador = null;
 
                 if (conceptosAsociadosANeto == null) conceptosAsociadosANeto = new List<ConceptoSalarialTrabajador>();
@@ -445,7 +432,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // The simulation is handed the earlier no-variations result, so
             // CalcularNominaSimuladaSinVariaciones should run first.
             calculoParcialConVariaciones.NominaSimuladaSinVariaciones = calculo.NominaSimuladaSinVariaciones;
-            calculoParcialConVariaciones.GenerarNomina(shouldSaveResults: false);
+            calculoParcialConVariaciones.GenerarNomina();
 
             calculo.NominaSimuladaConVariaciones = calculoParcialConVariaciones;
             if (!aplicaReduccionSalarios)

@@ -1,41 +1,18 @@
-using Ralrolio.Core.Domain.Services;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Domain.Entities.EstructuraSalarial;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Business.BasesCotizaciones;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Business.Messages;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Bases;
-using Ralrolio.Evolution.Laboral.Domain.Calculos.Descuentos.Reducciones;
 using Ralrolio.Evolution.Laboral.Domain.Calculos.Particularidades;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.CentrosTrabajo;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Equipos.PlanesPension;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Estructura;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fichas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Fichas.GeneracionDias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Incapacidades;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Descuentos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Retenciones.Irpf;
-using Ralrolio.Evolution.Laboral.Domain.Entities.MaximosGastosManutencion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Reguladores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ReglasNegocio;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Exceptions.Fichas;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas.Descuentos;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas.Reducciones;
-using Ralrolio.Evolution.Laboral.Domain.LogicasEspecificas.Equipos.IncapacidadTemporal;
 using Caliburn.Micro;
 using System;
 using System.Collections.Concurrent;
@@ -64,7 +41,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // has any days.
                 bool resultado = true;
                 if (Ficha.DatosContrato.ContratoTiempoParcial &&
-                    FechaInicio.TotalDays(FechaFin) == FechaInicio.DaysInMonth()
+                    FechaInicio.TotalDays(FechaFin) == DateTime.DaysInMonth(FechaInicio.Year, FechaInicio.Month)
                     && variaciones != null)
                 {
                     resultado = !variaciones.OfType<VariacionPeriodoIT>().ToList().Any(x =>
@@ -225,9 +202,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             if (Ficha != null && Ficha.DatosIdentificacion != null)
             {
-                // FirstOrDefault is dereferenced directly, so the centre must have the agrarian
-                // employment condition configured, or this throws.
-                var condicionDeRegimenAgrario = Centro.CondicionesCalculo.FirstOrDefault(x => x.CondicionCalculo.Codigo == (int)CondicionCalculoEnum.BonificacionFomentoDelEmpleoAgrario)
+                // FirstOrDefault is dereferenced directly, so the centre must have condition 43
+                // (print the free-text job post on the payslip) configured, or this throws.
+                var condicionDeRegimenAgrario = Centro.CondicionesCalculo.FirstOrDefault(x => x.CondicionCalculo.Codigo == 43)
                                                  .IsApplied;
 
                 Nomina.PuestoTrabajo = Ficha.DatosIdentificacion.GetPuestoTrabajo(condicionDeRegimenAgrario);

@@ -3,22 +3,17 @@ using Ralrolio.Core.Infraestructure.CrossCutting;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Infraestructure.Validation.Rules;
-using Ralrolio.Evolution.Domain.Entities.Administracion;
 using Ralrolio.Evolution.Laboral.Domain.Business;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Quinquenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Factories.Base;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Respositories;
 using Ralrolio.Evolution.Laboral.Domain.Validation;
 using System;
 using System.Collections.Generic;
@@ -331,7 +326,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                     if (AplicaTrabajadorPracticas()) {
                         this.AnyadirBonificacionReduccionPracticas(Nomina
                               , Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault()
-                              , Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBaseContingenciasComunesTrabajador).ToString()).FirstOrDefault());
+                              , Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()).FirstOrDefault());
                     }
                 }
 

@@ -16,7 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return decimal.Zero;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return decimal.Zero;
@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return decimal.Zero;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return decimal.Zero;
@@ -134,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return result;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return result;
@@ -158,7 +158,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                 if ((this.PeriodosCalculo == null)) {
                     return result;
                 }
-                Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
+                Ralrolio.Evolution.Laboral.Domain.Calculos.PeriodoCalculoNomina periodoajustado = System.Linq.Enumerable.FirstOrDefault(this.PeriodosCalculo, (x) => 
                         (x.AjustadoA30Dias == true));
                 if ((periodoajustado == null)) {
                     return result;
@@ -176,10 +176,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             get;
             private set;
         }
-        
-        public decimal DiasAbsentismo { get; set; }
-        
-        public decimal DiasPermisoNoRetribuido { get; set; }
         
         public decimal DiasPermisoRetribuido {
             get {
@@ -244,7 +240,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             get {
                 // The 30-day adjustment days are subtracted only in an ordinary pay run where the
                 // whole active period was spent on sick leave.
-                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Ordinaria) 
+                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) 
                             && (this.DiasBajaDevengados == this.DiasActivos))) {
                     // For example, 10 sick-leave days with 1 holiday falling on a Saturday, 2
                     // Saturdays and 2 Sundays give 10 - 1 - 2 + 1 - 2 + 0 = 6, minus any
@@ -296,7 +292,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
         /// </summary>
         public decimal DiasLunesASabadoDeBaja {
             get {
-                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Ordinaria) 
+                if (((this.TipoCalculoNomina == Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.TipoCalculoNominaEnum.Mensual) 
                             && (this.DiasBajaDevengados == this.DiasActivos))) {
                     return ((((this.DiasBajaDevengados - this.FestivosDeBaja) 
                                     - this.DomingosDeBaja) 
@@ -326,16 +322,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
         }
         
         public int DiasDescanso { get; set; }
-        
-        private decimal SabadosDeBaja { get; set; }
-        
-        private decimal SabadosFestivosDeBaja { get; set; }
-        
-        public decimal FestivosDeBaja { get; set; }
-        
-        public decimal DomingosDeBaja { get; set; }
-        
-        public decimal DomingosFestivosDeBaja { get; set; }
         
         /// <summary>
         /// Weeks are derived from accrued days divided by 7 and then rounded with Redondear. For
@@ -537,31 +523,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             }
         }
         
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasDevengados {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasCotizados {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasLunesAViernes {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasLunesASabado {
-            get;
-            set;
-        }
-        
-        private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionAbsentismo {
-            get;
-            set;
-        }
-        
         private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionAsuntosPropios {
             get;
             set;
@@ -648,11 +609,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
             set;
         }
 
-        public Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionDiasExpedienteRegulacion {
-            get;
-            set;
-        }
-        
         private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora VariacionPermisoNoRetribuido {
             get;
             set;

@@ -340,7 +340,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
         {
             // Only prorated distribution has a pending amount. Any other distribution is treated
             // as a programming error.
-            if (this.DistribucionPagaExtra != Entities.Empresas.Convenios.DistribucionPagasExtra.Prorrateada)
+            if (this.DistribucionPagaExtra != Entities.Empresas.Convenios.DistribucionPagasExtra.AbonarMesAMes)
             {
                 throw new InvalidOperationException(ResourceProviderFactory.TranslateLabel("NoCalcularImportePendienteXNoPagaExtraNoDistribuida"));
             }
@@ -662,7 +662,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
         {
             // This applies only to prorated distribution outside yearly amounts and outside
             // back-pay runs.
-            if (result.TipoDistribucion == DistribucionPagasExtra.Prorrateada && !esImporteAnual)
+            if (result.TipoDistribucion == DistribucionPagasExtra.AbonarMesAMes && !esImporteAnual)
             {
                 if (!calculoNomina.CriterioCalculoAtraso.HasValue)
                 {
@@ -682,7 +682,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                         {
                             if (calculoNomina.Ficha.RazonDuplicacion.HasValue)
                             {
-                                if (calculoNomina.Ficha.RazonDuplicacion.Value == RazonDuplicacionFicha.AltaTrabajador)
+                                if (calculoNomina.Ficha.RazonDuplicacion.Value == RazonDuplicacionEnum.NuevaContratacion)
                                 {
                                     if (inicioPaga < calculoNomina.Ficha.DatosContrato.FechaAntiguedad.Value.AddDays(-1).EndOfDay())
                                     {
@@ -711,7 +711,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
 
                         // Verificamos si el cese se produce en el mes del cobro de la paga o en el mes de fin del periodo de la paga
                         if (esCalculoFiniquito
-                          && (result.TipoProrrateo == TipoProrarrateo.SinDefinir || result.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                          && (result.TipoProrrateo == TipoProrarrateo.Anual || result.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                           && calculoNomina.FechaInicio > finPaga
                           && calculoNomina.Ficha.DatosContrato.FechaBaja > inicioCobroPaga)
                         {
@@ -1145,7 +1145,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             {
                 if (finPagaOtraFicha < calculoNomina.Ficha.DatosContrato.FechaBaja.Value)
                 {
-                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                     {
                         bool mantenerFechasOriginales = esCalculoFiniquito && inicioCobroPaga.Month == calculoNomina.Ficha.DatosContrato.FechaBaja.Value.Month && inicioCobroPaga.Year == calculoNomina.Ficha.DatosContrato.FechaBaja.Value.Year && inicioCobroPaga > calculoNomina.Ficha.DatosContrato.FechaBaja.Value;
                         if (!mantenerFechasOriginales && inicioCobroPaga.Year == finPaga.Year)
@@ -1205,7 +1205,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             {
                 if (calculoNomina.Ficha.DatosContrato.FechaBaja.Value < finPaga
                     || (esCalculoFiniquito && inicioCobroPaga > finPaga && finPagaOtraFicha < calculoNomina.Ficha.DatosContrato.FechaBaja.Value
-                        && (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)))
+                        && (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)))
                 {
                     finPaga = calculoNomina.Ficha.DatosContrato.FechaBaja.Value.EndOfDay();
                 }
@@ -1418,7 +1418,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
         public decimal ObtenerDiasCotizadosParaLaPaga(CalculoNominaBase calculoNomina, bool esProrrata = false)
         {
             var diasCotizadosCalc = calculoNomina.DiasActivosPagaExtra;
-            if (this.DistribucionPagaExtra == DistribucionPagasExtra.Prorrateada)
+            if (this.DistribucionPagaExtra == DistribucionPagasExtra.AbonarMesAMes)
             {
                 decimal diasCot;
                 if (calculoNomina.HasDiasPagaExtra(this.PagaExtra, out diasCot))
@@ -1433,7 +1433,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             {
                 // In a monthly payroll, a whole February of absence deducts the actual
                 // contribution days, so a 28-day month is not set against 30 days.
-                if (diasDescontados == calculoNomina.FechaInicio.DaysInMonth()) // Caso raiz 113803, trabajador rd, de baja entera en febrero
+                if (diasDescontados == DateTime.DaysInMonth(calculoNomina.FechaInicio.Year, calculoNomina.FechaInicio.Month)) // Caso raiz 113803, trabajador rd, de baja entera en febrero
                 {
                     if (calculoNomina.FechaInicio.Month == 2)
                     {
@@ -1503,7 +1503,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                 // yearly bonuses forward one more year.
                 if (inicioCobroPaga.Month < calculo.FechaFin.Month && (inicioCobroPaga.Year - finPaga.Year >= 2))
                 {
-                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                    if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                     {
                         fechaInicio = fechaInicio.AddYears(1);
                     }
@@ -1520,7 +1520,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             // para la prorrata. Ese periodo tendria que incluir la ficha 2 y no la ficha 1. Para ello hacemos finPaga  hasta 1 año mas
             if (esCalculoFiniquito && calculo.FechaFin > finPaga)
             {
-                if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.SinDefinir || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
+                if (this.PagaExtra.TipoProrrateo == TipoProrarrateo.Anual || this.PagaExtra.TipoProrrateo == TipoProrarrateo.AnualMesEntero)
                 {
                     if (calculo.FechaInicio.Between(fechaInicio.AddYears(1), fechaFinMesAnterior.AddYears(1)))
                     {
@@ -1687,7 +1687,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                     // Variations are matched to the bonus on the second and third digits of the
                     // code. A failure while matching is reported as a variation without an
                     // association.
-                    variacion = calculoNomina.ConceptosSalarialesEspeciales.FirstOrDefault(x => x.Tipo == Enums.TipoVariacionConceptoSalarialTrabajadorEnum.Concepto
+                    variacion = calculoNomina.ConceptosSalarialesEspeciales.FirstOrDefault(x => x.Tipo == TipoConceptoSalarialEnum.Concepto
                                                                                                                     && x.Concepto.IsConceptoProrrata
                                                                                                                     && x.Concepto.Codigo.ToString().SubstringSafe(1, 2) == this.PagaExtra.Codigo.ToString().SubstringSafe(1, 2));
                 }

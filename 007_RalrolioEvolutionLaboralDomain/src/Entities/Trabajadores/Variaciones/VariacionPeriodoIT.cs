@@ -528,6 +528,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         /// aplica la variación tanto a nómina como a cotización
         /// </summary>
         /// <param name="calculo"></param>
+        public override InternalValidationResult Validar()
+        {
+            throw new NotSupportedException();
+        }
+
         public override void Aplicar(CalculoNominaBase calculo)
         {
             // The type-specific calculator runs before the period is added, so the period is
@@ -796,6 +801,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
             return
                 (this.PagoDirecto.HasValue && this.PagoDirecto.Value) || (this.SinPrestacion.HasValue && this.SinPrestacion.Value) || calculo.EsCalculoNominaRegimenAgrario
                 || calculo.EsCalculoRegimenArtistas || calculo.EsCalculoRegimenMarZonaGrupo || calculo.EsCalculoRegimenEmpleadosHogar;
+        }
+
+        /// <summary>
+        /// An IT period is never an active period, so its segments come only from GenerarTramos.
+        /// </summary>
+        public override Tramo ModificarTramo(PeriodoCalculoNomina periodo, CalculoNominaBase calculo, Tramo tramo)
+        {
+            throw new NotSupportedException();
         }
 
         /// <summary>
@@ -1092,7 +1105,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
 
                     diasindemnizacion75 = calculo.GetDiasEreParcialTrabajado(diasindemnizacion75, inicio, fin, null);
 
-                    var diasReales = periodo.FechaInicio.TotalDays(periodo.FechaFin);
+                    decimal diasReales = periodo.FechaInicio.TotalDays(periodo.FechaFin);
                     diasReales = calculo.GetDiasEreParcialTrabajado(diasReales, periodo.FechaInicio, periodo.FechaFin, null);
                                         
                     if (diasindemnizacion75 > default(decimal))
@@ -1270,12 +1283,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                         if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH1 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.LimiteGrupoTarifa.MinimoHora
                             || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0)
                         {
-                            baseHorasMes = (baseH1 / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).Truncate();
+                            baseHorasMes = (baseH1 / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
                         }
                         if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > 0 && DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH3 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()
                                         || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0)
                         {
-                            baseHorasMes = (baseH3 / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).Truncate();
+                            baseHorasMes = (baseH3 / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).TruncateDecimal();
                         }
                     }
                     else
