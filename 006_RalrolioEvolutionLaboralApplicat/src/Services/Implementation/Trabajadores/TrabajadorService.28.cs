@@ -8,18 +8,11 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.TrabajadorSsArchivo;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Evolution.Laboral.Domain.Business.Services;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Archivos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Archivos.RemesaSsArchivo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Archivos.SolicitudSsArchivo;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Archivos.TrabajadorSsArchivo;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Tablas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
@@ -222,7 +215,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 if (ficha.DatosIdentificacion != null && ficha.DatosIdentificacion.CentroTrabajo != null
                     && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial != null
                     && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null
-                    && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.GENERAL
+                    && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.General
                     && ficha.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador == null)
                 {
                     // The default is set only for the GENERAL regime and only when no type is
