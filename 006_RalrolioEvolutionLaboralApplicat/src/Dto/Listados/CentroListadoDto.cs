@@ -1,6 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Bancos;
-using Ralrolio.Evolution.Application.Dto.Clientes;
+using Ralrolio.Evolution.Application.Dto;
 using System.Collections.Generic;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
@@ -276,5 +276,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             // Central", because string.Format renders null as empty.
             return string.Format("{0} - {1}", CodigoCentro, NombreCentro);
         }
+
+        /// <summary>
+        /// Language of the centre's documents (culture code).
+        /// </summary>
+        public string Idioma { get; set; }
     }
 }

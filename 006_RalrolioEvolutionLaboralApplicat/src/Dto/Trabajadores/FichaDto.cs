@@ -7,7 +7,7 @@ using System.Windows;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Validation.DataAnnotations;
-using Ralrolio.Evolution.Application.Dto.Clientes;
+using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
@@ -629,5 +629,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         }
 
         #endregion
+
+        /// <summary>
+        /// True when the worker's calculation condition "43" (unpaid internship) is applied, as the
+        /// domain's particularity reads it: the first condition with that code, null counting as not.
+        /// </summary>
+        public bool EsTrabajadorPracticasNoRemuneradas()
+        {
+            if (DatosParametros == null || DatosParametros.IndicadoresCalculo == null || DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador == null)
+                return false;
+
+            var condicion = DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador
+                .FirstOrDefault(x => x.CondicionCalculo != null && x.CondicionCalculo.Codigo == "43");
+            return condicion != null && (condicion.IsApplied ?? false);
+        }
     }
 }

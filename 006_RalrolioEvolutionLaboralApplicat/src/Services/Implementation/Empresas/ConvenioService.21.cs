@@ -2,35 +2,21 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repositories.Interfaces;
-using Ralrolio.Evolution.Laboral.Application.Dto.Buscadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Mapper;
-using Ralrolio.Evolution.Laboral.Application.Dto.Configuracion;
-using Ralrolio.Evolution.Laboral.Application.Dto.Convenios;
-using Ralrolio.Core.Application.Events.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using AutoMapper;
-using Ralrolio.Core.Domain.Entities.Enum;
-using Ralrolio.Evolution.Laboral.Application.Events.General;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Application.Events;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Events.EmpresaLaboral;
-using Ralrolio.Core.Domain.Entities.Filtros;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Evolution.Laboral.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Repositories;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {

@@ -4,13 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.RepositoryFactory;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
-using Ralrolio.Evolution.Domain.Authorization;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -37,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             var conf = RepositoryFactory.GetAll<Centro>().Where(cen => cen.Id == idCentro).Select(cen => cen.ConfiguracionSeguridadSocial).FirstOrDefault();
 
             if (conf != null && conf.CuentasCotizacion != null)
-                cuentaCotizacion = conf.CuentasCotizacion.OrderByDescending(x => x.FechaDesde).Where(x => x.Tipo == TipoCuentaCotizacionEnum.principal).FirstOrDefault();
+                cuentaCotizacion = conf.CuentasCotizacion.OrderByDescending(x => x.FechaDesde).Where(x => x.Tipo == TipoCuentaCotizacionEnum.General).FirstOrDefault();
 
             if (cuentaCotizacion != null)
                 cc = cuentaCotizacion.Codigo;

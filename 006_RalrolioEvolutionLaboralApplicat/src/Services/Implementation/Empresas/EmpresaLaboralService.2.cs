@@ -3,12 +3,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
     using Ralrolio.Evolution.Application.Services.Implementation.Empresas;
     using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
-    using Ralrolio.Evolution.Areas.Maestros.Application.Dto.Empresas;
-    using Ralrolio.Evolution.Areas.Maestros.Domain.Entities.Empresas;
-    using Ralrolio.Evolution.Areas.Maestros.Domain.Entities.Empresas.Convenios;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Personas;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
@@ -21,7 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
     using Dto.Maestros;
     using EMPRESA = Ralrolio.Evolution.Domain.Entities.Empresas.Empresa;
 
-    public class EmpresaLaboralService : ConcreteEmpresaService<EmpresaLaboral, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
+    public partial class EmpresaLaboralService : ConcreteEmpresaService<EmpresaLaboral, EmpresaLaboralDto, EmpresaLaboralListDto>, IEmpresaLaboralService
     {
         private IList<EmpresaLaboralListDto> BuildEmpresaList(int idEmpresaLaboral = 0)
         {
@@ -61,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 foreach (var centro in empresa.Centros)
                 {
 
-                    var empresaListDto = this.CrearListDto(empresa.Empresa); ;
+                    var empresaListDto = CrearListDto(empresa.Empresa); ;
                     empresaListDto.Id = empresa.Id;
                     empresaListDto.EmpresaId = empresa.Empresa.Id;
                     empresaListDto.IdDatosLaborales = empresa.Id;
@@ -90,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 }
 
 
-                var empresaListDtoMainCentro = this.CrearListDto(empresa.Empresa); ;
+                var empresaListDtoMainCentro = CrearListDto(empresa.Empresa); ;
                 empresaListDtoMainCentro.Id = empresa.Id;
                 empresaListDtoMainCentro.EmpresaId = empresa.Empresa.Id;
                 empresaListDtoMainCentro.IdDatosLaborales = empresa.Id;

@@ -5,7 +5,6 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Data;
-using Ralrolio.Core.Infraestructure.Data.Querying;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
@@ -32,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// </summary>
         public WebServiceConvenioService(EFUnitWork unitOfWork)
         {
-            this.RepositoryFactory=new EFRepositoryFactory(unitOfWork);
+            this.RepositoryFactory=new Ralrolio.Core.Infraestructure.Data.Repositories.RepositoryFactory(unitOfWork);
             this.TypeAdapter = ContainerBootstrapper.Resolve<ITypeAdapter>();
         }
      

@@ -1,9 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Search;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.Filter;
-using Ralrolio.Core.Infraestructure.Data.Query;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
@@ -13,9 +10,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Centros;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
-using Evoluzion.Core.Infraestructure.Data.CommonSearches;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -44,20 +39,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Every window runs from the start of its first day to the end of its last, so an
                 // expiry at any time of day inside it counts. Windows other than the monthly one
                 // are relative to the server's local clock at call time.
-                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.QuinceDias)
+                if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_QuinceDiasAntesDelVencimiento)
                 {
                     // Sixteen calendar days in all: if today is the 20th, the window is from the
                     // 5th at the start of day to the 20th at the end of day.
                     fechaInicio = DateTime.Now.AddDays(-15).StartOfDay();
                     fechaFin = DateTime.Now.EndOfDay();
                 }
-                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.DiaAnterior)
+                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_UnDiaAntesDelVencimiento)
                 {
                     // Covers yesterday and today, not yesterday alone.
                     fechaInicio = DateTime.Now.AddDays(-1).StartOfDay();
                     fechaFin = DateTime.Now.EndOfDay();
                 }
-                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.Hoy)
+                else if (tipoFechaNotificacion == TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_MismoDiaDelVencimiento)
                 {
                     fechaInicio = DateTime.Now.StartOfDay();
                     fechaFin = DateTime.Now.EndOfDay();

@@ -14,22 +14,15 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Utilities;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.EventsAndMessages.UI;
-using Ralrolio.Evolution.Domain.Permission;
-using Ralrolio.Evolution.Domain.Functionality;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
-using Ralrolio.Evolution.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Evolution.Domain.Enums.Settings;
 using Ralrolio.Evolution.Domain.Entities.Configuracion;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Clientes;
 #endregion
 
 #endregion
@@ -118,6 +111,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 			return c;
 
 		}
+
+		private const string SEPARADORLINEA = "\r\n";
 
 		public string GetXMLTransferenciasNorma34SEPA(DateTime fechaPago, IList<TrabajadorListadoDto> transferencias, CuentaBancoDto bancoOrigen, MetodoPagoNorma34SEPAEnum SelectedMetodoPago, string conceptoTransferencia)
 		{
@@ -303,7 +298,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 			return result;
 		}
 
-		private static Func<ConceptoDetalleNomina, bool> iso = ( cdn ) => cdn.ProductoNomina.CWConcepto != 1050 &&
-																		  cdn.ProductoNomina.CWConcepto != 1060;
+		private static Func<ConceptoDetalleNomina, bool> iso = ( cdn ) => cdn.CodigoCS != "1050" &&
+																		  cdn.CodigoCS != "1060";
     }
 }

@@ -5,33 +5,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using System.Linq;
 
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Core.Application.Dto.Sorting;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Utils;
     using Ralrolio.Core.Infraestructure.Data;
-    using Ralrolio.Core.Infraestructure.Data.Linq;
     using Ralrolio.Core.Domain;
     using Ralrolio.Core.Application.Dto;
-    using Ralrolio.Core.Application.Dto.Common;
-    using Ralrolio.Core.Application.Dto.Filters;
     using Ralrolio.Core.Infraestructure.Utils;
-    using Ralrolio.Evolution.Domain.Entities.Local;
-    using Ralrolio.Evolution.Laboral.Application.Dto.InformesRem;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Registro;
-    using Ralrolio.Evolution.Laboral.Application.Queries.Dto.Output;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Domain.Entities.Clientes;
-    using Ralrolio.Evolution.Domain.Enums.Empresas;
-    using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.InformesRem;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Calendarios;
-    using Ralrolio.Evolution.Laboral.Domain.Repositories.Filters;
     using Ralrolio.Evolution.Laboral.Domain.Enums;
 
     /// <summary>
@@ -59,17 +46,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             switch (secuencia)
             {
-                // Any secuencia other than CodigoNombre or Departamento falls back to company,
+                // Any secuencia other than Apellidos or Departamento falls back to company,
                 // centre and worker code.
                 default:
                     resultado = resultado.OrderBy(x => x.Empresa.Codigo).ThenBy(x => x.CodigoCentro).ThenBy(x => x.Trabajador.CodigoTrabajador).ToList();
                     break;
-                case TipoSecuencia2Enum.CodigoNombre:
+                case TipoSecuencia2Enum.TipoSecuencia2Enum_Apellidos:
                     // Surnames are sorted second surname first, then first surname, then given
                     // name, within company and centre.
                     resultado = resultado.OrderBy(x => x.Empresa.Codigo).ThenBy(x => x.CodigoCentro).ThenBy(x => ((Persona)x.Trabajador).SegundoApellido).ThenBy(x => ((Persona)x.Trabajador).Apellido).ThenBy(x => ((Persona)x.Trabajador).Nombre).ToList();
                     break;
-                case TipoSecuencia2Enum.Departamento:
+                case TipoSecuencia2Enum.TipoSecuencia2Enum_DepartamentoTrabajador:
                     // Only the first department of the record counts; records with no department
                     // or a department with no code sort as an empty code, before any real code,
                     // and ties fall back to worker code.
@@ -79,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // With zero, one or a negative count the list is returned once, unrepeated.
             if (numeroCopias > 1)
             {
-                if (organizacionCopias == TipoOrganizacionCopiasEnum.Secuencia)
+                if (organizacionCopias == TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasIntercaladas)
                 {
                     // The sorted list is copied before clearing so the copy can be added back;
                     // with 3 copies of A, B the result is A, B, A, B, A, B.

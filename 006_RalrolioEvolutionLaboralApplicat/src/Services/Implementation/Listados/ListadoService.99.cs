@@ -2,40 +2,20 @@ using System;
 using System.Data;
 using System.Linq;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Domain.Specifications;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Specifications.SeguridadSocial.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Incidencias;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Prl;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Ficheros;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Arguments.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Arguments.SeguridadSocial.EntidadesColaboradoras;
-using Ralrolio.Evolution.Laboral.Application.Services.Arguments.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.SeguridadSocial.EntidadesColaboradoras;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Ficheros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Incidencias;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Prl;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Referencias;
-using Ralrolio.Evolution.Laboral.Domain.Entities.SeguridadSocial.BaseCotizacion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Archivos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Ficheros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajo;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Listado;
-using Ralrolio.Evolution.Laboral.Infraestructure.Reports;
-using TipoFichero = Ralrolio.Evolution.Laboral.Application.Dto.Contratos.TipoFichero;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listados
 {
@@ -98,7 +78,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 NAF = trabajadorViewModel.NAF,
                 Ccc =
                     fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.CentroTrabajo == null ||
-                    fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial == null ? String.Empty : fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(),
+                    fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial == null ? String.Empty : fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(Domain.Entities.Empresas.TipoCuentaCotizacionEnum.General),
                 Regimen =
                     fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.CentroTrabajo == null ||
                     fichaModel.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial == null ||

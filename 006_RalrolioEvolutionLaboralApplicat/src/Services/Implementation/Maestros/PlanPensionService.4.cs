@@ -3,29 +3,18 @@ using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repositories;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Utils.FileExportUtils;
-using Ralrolio.Evolution.Application.Dto.SharedMaestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Filters.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Exceptions;
-using Ralrolio.Evolution.Laboral.Application.MagnesExtensions;
-using Ralrolio.Evolution.Laboral.Application.Resources;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-using Ralrolio.Evolution.WCF.Client.Laboral.Siltra;
-using Ralrolio.Evolution.WCF.Client.Laboral.SiltraClaveOnline;
-using Microsoft.Practices.ObjectBuilder2;
-using Ralrolio.Evolution.DomainCrossed;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations.Schema;
@@ -36,8 +25,6 @@ using Parallel = System.Threading.Tasks.Parallel;
 using TrabajadorPlanPension = Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorPlanPension;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nominas.Excel;
-using ClosedXML.Excel;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
 {
@@ -145,7 +132,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             planes.AddRange(RepositoryFactory.GetAll<EmpresaLaboral>().Where(x => idsEmpresas.Contains(x.Id)).SelectMany(x => x.MainCentro.PlanesPensionEmpresa));
             // Only plans managed by GEROA are kept. They are grouped by company plan code plus
             // sector code, so plans sharing that pair across centres produce one form row.
-            foreach (var keyValue in planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.GEROA_PENTSIOAK_FPA)
+            foreach (var keyValue in planes.Where(x => x.PlanPension != null && x.PlanPension.EntidadGestora == T100Enum.GEROAPENTSIOAKEPSVEMPLEOPREFERENTE)
                                            .GroupBy(x => x.CodigoEmpresaPlan.Safe() + x.CodigoSector.Safe()).ToDictionary(x => x.Key, x => x.ToList()))
             {
                 string codigoCuentaCotizacion = string.Empty;
@@ -160,25 +147,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     // The percentages come from the first company plan's plan, even when the group
                     // holds several.
                     PlanPension plan = keyValue.Value.FirstOrDefault().PlanPension;
-                    decimal aportacionEmpresa = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.EMPRESA, sueldos, plan);
-                    decimal aportacionTrabajadores = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.TRABAJADOR, sueldos, plan);
+                    decimal aportacionEmpresa = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.Empresa, sueldos, plan);
+                    decimal aportacionTrabajadores = GetAportacionGeroa(keyValue.Value, TipoAportacionPlanPensionEnum.Trabajador, sueldos, plan);
                     // When several company plans share the code pair, the contribution account
                     // comes from the main centre. Otherwise it comes from the centre owning the
                     // single plan, falling back to the main centre.
                     if (keyValue.Value.Count > 1)
                     {
-                        codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.SEGURIDAD_SOCIAL);
+                        codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                     }
                     else
                     {
                         Centro centro = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).Centros.FirstOrDefault(x => x.PlanesPensionEmpresa.Any(planEmpresa => planEmpresa.Id == keyValue.Value[0].Id));
                         if (centro == null)
                         {
-                            codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.SEGURIDAD_SOCIAL);
+                            codigoCuentaCotizacion = RepositoryFactory.GetById<EmpresaLaboral>(idEmpresa).MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         }
                         else
                         {
-                            codigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.SEGURIDAD_SOCIAL);
+                            codigoCuentaCotizacion = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
                         }
                     }
 

@@ -1,36 +1,25 @@
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.UnitOfWorkAndRepos.Criteria.Sorting;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Infraestructure.CrossCutting.Exceptions;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Enumerations.Locale;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Queries.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Common;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores.Variables;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores.Variables.Retribucion;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos.Datos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Identificacion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Evolucion;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Specifications.Trabajadores.Contratos.Datos;
 using FluentValidation;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Core.Application.Dto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {

@@ -1,49 +1,20 @@
 using System;
 using System.Collections.Generic;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Validation.Exceptions;
-using Ralrolio.Core.Infraestructure.Validation.ValidationAttributes;
-using Ralrolio.Evolution.Laboral.Application.Dto.CocepsPreDefinidos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Reports;
-using EntityFiltering.Application.Dto;
-using EntityFiltering.Domain.FilterElements;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Application.Dto.InformacionJornada.Horarios;
-using Ralrolio.Evolution.Laboral.Application.Dto.InformacionJornada.Horarios.JuegoHorarios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Application.Dto.UserConfConceptos;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.UserConfConceptos.Filters;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.InformacionJornadaLaboral.Horarios.JuegoHorarios;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Atributos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Atributos.TiposAtributos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.BaseEntities;
-using Ralrolio.Evolution.Laboral.Domain.Entities.CodigosPreDefinidos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.PagasExtra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Ubicacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.UserConfConceptos;
-using Ralrolio.Evolution.Laboral.Reports;
 using FileHelpers;
-using Magnum.Collections;
-using NHibernate.Criterion;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.InformacionJornadaLaboral;
-using Ralrolio.Evolution.Laboral.Domain.Entities.InformacionJornadaLaboral.HorarioCalendario;
-using Magnum.Calendar;
-using Ralrolio.Evolution.Laboral.Domain.Entities.InformacionJornada.Horarios.JuegoYTrajes;
 using Ralrolio.Core.Application.Dto;                
-using Ao.CalendarManagement.ApplicationServices.Implementation;
-using Ao.Flying.Core;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.TiposSituacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Bases;
 using Ralrolio.Core.Application.Dto.Base;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
-    using Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas.NominasServiceDelegates;
+    using static Ralrolio.Evolution.Laboral.Application.Services.Delegates.Nominas.NominasServiceDelegates;
 
     public partial class NominasService
     {
