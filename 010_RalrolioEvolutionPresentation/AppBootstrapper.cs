@@ -14,7 +14,8 @@ namespace Ralrolio.Evolution.Presentation
     /// <summary>
     /// The start: the core container set-up registers every part's services; the screens add
     /// what only the desktop has (windows, notifications, restricters) and the screens by class
-    /// name, which the menu's Action values name; then the shell is shown.
+    /// name, which the menu's Action values name; then the database is readied and the shell is
+    /// shown.
     /// </summary>
     public class AppBootstrapper : BootstrapperBase
     {
@@ -41,6 +42,7 @@ namespace Ralrolio.Evolution.Presentation
 
         protected override void OnStartup(object sender, StartupEventArgs e)
         {
+            ContainerBootstrapper.InitializeDatabase();
             DisplayRootViewFor<ShellViewModel>();
         }
     }
