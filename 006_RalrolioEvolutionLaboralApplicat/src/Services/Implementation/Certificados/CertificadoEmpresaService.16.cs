@@ -5,22 +5,16 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
-using Ralrolio.Core.Domain.Exceptions.Business;
-using Ralrolio.Core.Domain.Specifications;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Data.Contracts;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Base;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Negociados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
@@ -103,10 +97,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     if (ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.FechaInicioExpedienteRegulacion == null).FirstOrDefault() != null)
                     {
                         // Only reached when some day-and-hour variation has no regulation start
-                        // date; this takes the first suspension or reduction variation and uses
-                        // its own start date when present. A ficha with none of those kinds would
+                        // date; this takes the first workforce-regulation days variation and uses
+                        // its own start date when present. A ficha with no such variation would
                         // make this null.
-                        var fichaVariacionRegularizada = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.TipoVariacion == TipoVariacionEnum.SuspensionTemporal || x.TipoVariacion == TipoVariacionEnum.ReduccionSalarial || x.TipoVariacion == TipoVariacionEnum.ReduccionJornada).FirstOrDefault();
+                        var fichaVariacionRegularizada = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).FirstOrDefault();
                         if (fichaVariacionRegularizada.FechaInicioExpedienteRegulacion.HasValue)
                             xlRange.Cells[i, 10] = fichaVariacionRegularizada.FechaInicioExpedienteRegulacion.Value;
                         else xlRange.Cells[i, 10] = fechaInicialSuspension;

@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.Enums.ERE;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
-using Ralrolio.Evolution.SeguridadSocial.Domain.XML.Certificados;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,7 +33,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // Identifiers are cut to nine characters and then left-padded with zeros, so a shorter
             // NIF such as "1234567Z" becomes "01234567Z".
             empresa.CIFNIF = empresaLaboral.Empresa.NifCif.SubstringSafe(0, 9).Safe().PadLeft(9, '0');
-            string codAccesoCuentaCotizacion = empresaLaboral.MainCentro.ConfiguracionSeguridadSocial != null && empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.PrincipalGeneral, false, false) : string.Empty;
+            string codAccesoCuentaCotizacion = empresaLaboral.MainCentro.ConfiguracionSeguridadSocial != null && empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false) : string.Empty;
             string regimenLaboralCCC = empresaLaboral.MainCentro.ConfiguracionSeguridadSocial != null ? empresaLaboral.MainCentro.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial : string.Empty;
             // This CCC is also 15 characters, four for the regime and eleven for the account, and
             // both parts are left-padded with zeros. When the main centre has no social security
@@ -90,7 +89,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                 DATOS_CENTRO_TRABAJO_TYPE datosCentroTrabajoAfectado = new DATOS_CENTRO_TRABAJO_TYPE();
                 datosCentroTrabajoAfectado.CIFNIF = procedimientoERE.EmpresaLaboral.NifCif.SubstringSafe(0, 9).Safe().PadLeft(9, '0');
-                string codAccesoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.PrincipalGeneral, false, false) : string.Empty;
+                string codAccesoCuentaCotizacion = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CuentasCotizacion != null ? centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false) : string.Empty;
                 string regimenLaboralCCC = centro.ConfiguracionSeguridadSocial != null ? centro.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial : string.Empty;
                 datosCentroTrabajoAfectado.CCC = regimenLaboralCCC.SubstringPadLeftSafe(4, '0') + codAccesoCuentaCotizacion.SubstringPadLeftSafe(11, '0');
 
@@ -199,6 +198,35 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // folder path by plain string formatting, not by Path.Combine.
             if (!path.EndsWith("\\")) path += "\\";
 
+            Dictionary<string, COMUNICACION_UNICATYPE> listadoComunicaciones = GetPeriodosActividadFijosDiscontinuos_ERE(empresa, trabajadoresSelected, periodo, tipoActividad, numeroERE);
+
+            if (listadoComunicaciones.Count > 0)
+            {
+                foreach (KeyValuePair<string, COMUNICACION_UNICATYPE> item in listadoComunicaciones)
+                {
+                    // Each name is made unique by the contribution account and a timestamp down to
+                    // the second. The "hh" format is the 12-hour clock with no AM/PM marker, so
+                    // two runs twelve hours apart on the same day, for the same account, give the
+                    // same name, and the second overwrites the first.
+                    string nameExportPath = string.Format("{0}{1}_{2}_{3}{4}", path, "PerActTrabERE", item.Key, DateTime.Now.ToString("ddMMyyyyhhmmss"), ".xml");
+
+                    XmlSerializer serializer = new XmlSerializer(typeof(COMUNICACION_UNICATYPE));
+                    TextWriter textWriter = new StreamWriter(nameExportPath);
+                    serializer.Serialize(textWriter, item.Value);
+                    textWriter.Close();
+                    // Each summary line holds the company NIF, the CCC key, the written file path,
+                    // and the serialized communication itself.
+                    lstResultados.Add(new LineaResultadoCalculoDto() { Columna01 = item.Value.Datos_Empresa.CIF_NIF, Columna02 = item.Key, Columna03 = nameExportPath, ObjetoExtra = item.Value });
+                }
+            }
+            return lstResultados;
+        }
+
+        /// <summary>
+        /// One communication of activity periods per contribution account of the selected workers.
+        /// </summary>
+        public Dictionary<string, COMUNICACION_UNICATYPE> GetPeriodosActividadFijosDiscontinuos_ERE(EmpresaListDto empresa, IList<Laboral.Application.Dto.Listados.TrabajadorListadoCalendarioDto> trabajadoresSelected, DateTime periodo, TipoActividadEnum tipoActividad, string numeroERE)
+        {
             Dictionary<string, COMUNICACION_UNICATYPE> listadoComunicaciones = new Dictionary<string, COMUNICACION_UNICATYPE>();
 
             IList<IGrouping<string, Laboral.Application.Dto.Listados.TrabajadorListadoCalendarioDto>> byCCC = trabajadoresSelected.GroupBy(x => x.CCC).ToList();
@@ -237,26 +265,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 comunicacionUnica.Datos_Trabajador = datosTrabajadores.ToArray();
             }
 
-            if (listadoComunicaciones.Count > 0)
-            {
-                foreach (KeyValuePair<string, COMUNICACION_UNICATYPE> item in listadoComunicaciones)
-                {
-                    // Each name is made unique by the contribution account and a timestamp down to
-                    // the second. The "hh" format is the 12-hour clock with no AM/PM marker, so
-                    // two runs twelve hours apart on the same day, for the same account, give the
-                    // same name, and the second overwrites the first.
-                    string nameExportPath = string.Format("{0}{1}_{2}_{3}{4}", path, "PerActTrabERE", item.Key, DateTime.Now.ToString("ddMMyyyyhhmmss"), ".xml");
-
-                    XmlSerializer serializer = new XmlSerializer(typeof(COMUNICACION_UNICATYPE));
-                    TextWriter textWriter = new StreamWriter(nameExportPath);
-                    serializer.Serialize(textWriter, item.Value);
-                    textWriter.Close();
-                    // Each summary line holds the company NIF, the CCC key, the written file path,
-                    // and the serialized communication itself.
-                    lstResultados.Add(new LineaResultadoCalculoDto() { Columna01 = item.Value.Datos_Empresa.CIF_NIF, Columna02 = item.Key, Columna03 = nameExportPath, ObjetoExtra = item.Value });
-                }
-            }
-            return lstResultados;
+            return listadoComunicaciones;
         }
 
         private REPRESENTANTETYPE GetDatosRepresentante(Laboral.Application.Dto.Listados.TrabajadorListadoCalendarioDto trabajador)

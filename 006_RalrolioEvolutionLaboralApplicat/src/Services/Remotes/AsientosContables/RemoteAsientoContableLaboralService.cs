@@ -2,10 +2,7 @@ using System.Collections.Generic;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using System.Linq.Expressions;
 using System.Collections.ObjectModel;
-using Ralrolio.Core.Infraestructure.CrossCutting.Logger;
 using Ralrolio.Evolution.Application.Dto.Asientos;
-using Ralrolio.Evolution.Configuration;
-using Ralrolio.Evolution.Domain.Common;
 using Ralrolio.Evolution.Domain.Entities.Asientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsientosContables;
 using Ralrolio.Evolution.WCF.Client;
@@ -102,6 +99,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.AsientosContab
         public IList<EmpresaEnlaceContableDto> GuardarParametrizacionEnlacesContables(IList<EmpresaEnlaceContableDto> parametrizaciones)
         {
             return Invoke<IAsientoContableLaboralService, IList<EmpresaEnlaceContableDto>>(p => p.GuardarParametrizacionEnlacesContables(parametrizaciones));
-        }        
+        }
+
+        public IList<int> GenerarFicheroAsientos(string ruta, IList<HistoricoAsientoContableDto> historico, bool IncluirAtrasoCalculado, bool IncluirFiniquito, bool IncluirNomina, bool IncluirPagaExtra)
+        {
+            return Invoke<IAsientoContableLaboralService, IList<int>>(p => p.GenerarFicheroAsientos(ruta, historico, IncluirAtrasoCalculado, IncluirFiniquito, IncluirNomina, IncluirPagaExtra));
+        }
     }
 }
