@@ -31,12 +31,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         [EnumMember]
         Interinidad=6,
+        [System.ComponentModel.Description("Interinidad")]
+        De_interinidad = Interinidad,
 
         [EnumMember]
         Practicas =7,
 
         [EnumMember]
         FormacionAprendizaje =8,
+        [System.ComponentModel.Description("FormacionAprendizaje")]
+        ContratoFormacionAprendizaje = FormacionAprendizaje,
 
         [EnumMember]
         Relevo =9,
@@ -60,7 +64,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// Last member; any new kind takes the next free number.
         /// </summary>
         [EnumMember]
-        DeportistasProfesionales =14
-        
+        DeportistasProfesionales =14,
+        [EnumMember] Indefinido_construccion_obra = 15,
     }
 }

@@ -13,12 +13,22 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         CotizacionMensual = 0,
+        [System.ComponentModel.Description("CotizacionMensual")]
+        PorMes = CotizacionMensual,
+        [System.ComponentModel.Description("CotizacionMensual")]
+        Mensual = CotizacionMensual,
 
         /// <summary>
         /// Cotización por Jornadas Reales
         /// </summary>
         [EnumMember]
-        CotizacionPorJornadasReales=1
+        CotizacionPorJornadasReales=1,
+        [System.ComponentModel.Description("CotizacionPorJornadasReales")]
+        Por_jornadas_Reales = CotizacionPorJornadasReales,
+        [System.ComponentModel.Description("CotizacionPorJornadasReales")]
+        PorJornadasReales = CotizacionPorJornadasReales,
+        [System.ComponentModel.Description("CotizacionPorJornadasReales")]
+        REALES = CotizacionPorJornadasReales,
        
     }
 }

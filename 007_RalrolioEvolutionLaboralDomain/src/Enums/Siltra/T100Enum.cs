@@ -355,6 +355,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [Value("00178")]
         [Description("GEROA PENTSIOAK EPSV DE EMPLEO PREFERENTE")]
         GEROAPENTSIOAKEPSVEMPLEOPREFERENTE = 78,
+        [System.ComponentModel.Description("GEROAPENTSIOAKEPSVEMPLEOPREFERENTE")]
+        _05_CA_G = GEROAPENTSIOAKEPSVEMPLEOPREFERENTE,
         [EnumMember]
         [Value("00199")]
         [Description("ENTIDAD DE PREVISIÓN SOCIAL VOLUNTARIA GARAIZ PREVISIÓN DE EMPLEO")]

@@ -201,7 +201,7 @@ namespace Ralrolio.Core.Application.Dto.Base
         /// <summary>
         /// Handler for the CollectionChanged of a child collection: the DTO changed.
         /// </summary>
-        public virtual void NotifyCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
+        protected virtual void NotifyCollectionChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             if (trackChanges) HasChanges = true;
         }

@@ -17,6 +17,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// "Paga extra se abona prorrateada mes a mes"
         /// </summary>
         [EnumMember]
-        AbonarMesAMes = 1
+        AbonarMesAMes = 1,
+        [System.ComponentModel.Description("AbonarMesAMes")]
+        Prorrateada = AbonarMesAMes,
+        [System.ComponentModel.Description("AbonarMesAMes")]
+        Prorrateo = AbonarMesAMes,
     }
 }

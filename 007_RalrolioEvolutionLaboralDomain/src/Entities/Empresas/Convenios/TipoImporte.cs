@@ -46,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// El porcentaje tiene asociado el tipo de importe BRUTO NÓMINA
         /// </summary>
         [EnumMember]
-        ImporteBrutoNomina = 6
-
+        ImporteBrutoNomina = 6,
+        [EnumMember] ACuentaPaga = 7,
     }
 }

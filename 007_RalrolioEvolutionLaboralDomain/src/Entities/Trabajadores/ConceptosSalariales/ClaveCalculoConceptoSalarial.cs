@@ -116,6 +116,33 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         EX,
 
         [EnumMember]
-        QW
+        QW,
+        // Keys from 100 on are named by the agreement, worker-concept and payslip DTOs; no
+        // calculation of this version sets or reads them.
+        [EnumMember] PorcentajeSumaConceptos = 100,
+        [EnumMember] SumaConceptos = 101,
+        [EnumMember] Media = 102,
+        [EnumMember] Suma = 103,
+        [EnumMember] PorValor = 104,
+        [EnumMember] ValorAdicional = 105,
+        [EnumMember] PORCENTAJE_CONCEPTOS_INCLUIDOS = 106,
+        [EnumMember] PORCENTAJE_CONCEPTOS_SALARIALES_INCLUIDOS = 107,
+        [EnumMember] ConceptoIRPF = 108,
+        [EnumMember] ConceptoQuePervive = 109,
+        [EnumMember] FormulaAplicadaAUnidades = 110,
+        [EnumMember] ComplementoSalarialBase1 = 111,
+        [EnumMember] ComplementoPorMejoraDeSalarioBase = 112,
+        [EnumMember] ComplementoPorMejoraDeSalarioConvenioEspecifico = 113,
+        [EnumMember] ComplementoPorMejoraDeSalarioConvenioIntegrador = 114,
+        [EnumMember] PagoSubrrogado = 115,
+        [EnumMember] Pensium = 116,
+        [EnumMember] PermisosRetribuidosLegales = 117,
+        [EnumMember] ComplementoPorProduccionPorAntiguedadPromedioMedia = 118,
+        [EnumMember] RetLabSobreIndemnizacionesPorDespido = 119,
+        [EnumMember] RetLabSobreDesplazamientos = 120,
+        [EnumMember] RetLabSobrePlusDesarraigo = 121,
+        [EnumMember] RetLabSobrePlusTransporte = 122,
+        [EnumMember] RetLabSobreReduccionPerjudiciales = 123,
+        [EnumMember] RetLabSobrePrestacionesPorMaternidad = 124,
     }
 }

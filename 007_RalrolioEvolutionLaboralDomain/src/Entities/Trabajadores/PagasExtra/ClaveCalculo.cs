@@ -39,6 +39,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra
         N,
 
         [EnumMember]
-        A
+        A,
+        [EnumMember] SumaMensualProrrata = 10,
+        [EnumMember] ImporteFijo = 11,
     }
 }
