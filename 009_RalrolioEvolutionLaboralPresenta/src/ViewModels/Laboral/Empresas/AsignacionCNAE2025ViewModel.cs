@@ -2,7 +2,6 @@ using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.BaseViewModel.List;
-using Ralrolio.Core.Presentation.Facade.Caliburn.Services;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Application.Dto.Auxiliar;

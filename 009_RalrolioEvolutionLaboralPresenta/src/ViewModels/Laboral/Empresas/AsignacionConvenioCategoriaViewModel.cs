@@ -4,7 +4,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.BaseViewModel;
-using Ralrolio.Core.Presentation.Converter;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;

@@ -12,7 +12,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas
 using Caliburn.Micro;
 using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -18,7 +18,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas
 using Caliburn.Micro;
 using DevExpress.Data;
 using DevExpress.Xpf.Grid;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

@@ -10,8 +10,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 
     using Ralrolio.Core.Application.Dto.Base;
     using Ralrolio.Core.Application.Interfaces;
-    using Ralrolio.Core.Application.Logic.Dependency;
-    using Ralrolio.Core.Domain.Models.Users;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
     using Ralrolio.Core.Presentation.BaseViewModel;
@@ -33,7 +31,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
     using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
     using Helpers;
 
-    using Microsoft.Practices.ObjectBuilder2;
     
     using Resources;
 
@@ -238,7 +235,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             if (this.SelectedCentro.Representantes.Where(x => x.FirmaSeguridadSocial).Count() > 1)
             {
                 RepresentanteDto representante = (RepresentanteDto)changed;
-                this.SelectedCentro.Representantes.Where(x => x != representante).ForEach(x => { x.FirmaSeguridadSocial = false; });
+                this.SelectedCentro.Representantes.Where(x => x != representante).ToList().ForEach(x => { x.FirmaSeguridadSocial = false; });
             }
         }
 
@@ -249,7 +246,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             if (this.SelectedCentro.Representantes.Where(x => x.FirmaIrpf).Count() > 1)
             {
                 RepresentanteDto representante = (RepresentanteDto)changed;
-                this.SelectedCentro.Representantes.Where(x => x != representante).ForEach(x => { x.FirmaIrpf = false; });
+                this.SelectedCentro.Representantes.Where(x => x != representante).ToList().ForEach(x => { x.FirmaIrpf = false; });
             }
         }
 

@@ -2,40 +2,23 @@
 
 using System.Collections.ObjectModel;
 using System.Windows.Controls;
-using Ralrolio.Core.Application.Services.DelegatePolicies;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.BaseViewModel;
 using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Core.Presentation.Restricters;
-using Ralrolio.Core.Presentation.Settings;
-using Ralrolio.Core.WPFUtils;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Base.Emitter;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas;
 using Ralrolio.Evolution.Presentation.ViewModels.Empresas;
 using Caliburn.Micro;
 using DevExpress.Xpf.Bars;
-using DevExpress.Xpo.Metadata.Helpers;
-using Microsoft.Practices.Unity.Utility;
 
 
-using Ralrolio.Core.WPFUtils.MenuActions;
 using DevExpress.Data;
 using DevExpress.Xpf.Grid;
-using DevExpress.Xpf.Grid.LookUp;
-using DevExpress.Xpf.Grid.TreeList;
-using DevExpress.Xpf.Grid.TreeList.Internal;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empleados;
 using System.Threading.Tasks;
-using DevExpress.Mvvm.Native;
-using Ralrolio.Evolution.Dto.Comun.Filters;
-using Ralrolio.Evolution.Dto.Comun.Enums;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empleados;
-using Ralrolio.Core.Application.ExportImport.Dto.FileFormat;
-using DevExpress.Xpf.Grid.Native;
-using Ralrolio.Core.Domain.Conditions;
 
 #endregion
 

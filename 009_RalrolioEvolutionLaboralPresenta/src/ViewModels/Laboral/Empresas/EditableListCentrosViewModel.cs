@@ -360,7 +360,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         {
             // The tutorial screen is resolved from the Unity container, registered under the view
             // model's type name.
-            var Video = Microsoft.Practices.Unity.UnityContainerExtensions.Resolve<DXDockingScreen>(Ralrolio.Core.Infraestructure.CrossCutting.Unity.ContainerBootstrapper.Container, typeof(VideoTutorialViewModel).Name) as VideoTutorialViewModel;
+            var Video = Unity.UnityContainerExtensions.Resolve<DXDockingScreen>(Ralrolio.Core.Infraestructure.CrossCutting.Unity.ContainerBootstrapper.Container, typeof(VideoTutorialViewModel).Name) as VideoTutorialViewModel;
             Video.DisplayName = title;
             Video.AbrirLink();
         }

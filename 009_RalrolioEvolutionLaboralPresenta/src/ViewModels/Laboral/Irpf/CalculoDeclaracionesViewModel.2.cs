@@ -3,23 +3,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf {
 
     using Ralrolio.Core.Application.Authorization;
     using Ralrolio.Core.Application.Dto.Base;
-    using Ralrolio.Core.Application.Dto.Session;
     using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
     using Ralrolio.Core.Presentation;
     using Ralrolio.Core.Presentation.Restricters;
     using Ralrolio.Evolution.Application.Authorization;
     using Ralrolio.Evolution.Application.Dto.Declaraciones;
     using Ralrolio.Evolution.Application.Dto.Empresas;
-    using Ralrolio.Evolution.Application.Dto.Trabajadores;
-    using Ralrolio.Evolution.Application.Dto.Trabajo;
     using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
-    using Ralrolio.Evolution.Application.Services.Interfaces.Trabajadores;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Declaraciones;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Declaraciones.Modelo306;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Declaraciones.Modelo345;
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Irpf;
     using Caliburn.Micro;
     using System;

@@ -2,7 +2,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 {
     using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
     using Ralrolio.Core.Presentation;
-    using Ralrolio.Evolution.Application.Contracts.Services.Declaraciones;
     using Ralrolio.Evolution.Application.Dto.Declaraciones;
     using Ralrolio.Evolution.Application.Dto.Empresas;
     using Ralrolio.Evolution.Domain.Entities.Declaraciones;

@@ -1,27 +1,17 @@
 using System.Threading.Tasks;
-using Ralrolio.Core.Application.ApplicationServices.Interfaces.Membership;
-using Ralrolio.Core.Domain.Membership;
 using Ralrolio.Core.Infraestructure.CrossCutting;
-using Ralrolio.Core.Infraestructure.File.Interfaces;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Services.Eventos;
-using Ralrolio.Evolution.Domain.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Expedientes.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Expedientes;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Expedientes.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Service;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Irpf;
 using Caliburn.Micro;
 using DevExpress.Mvvm;
-using DevExpress.Mvvm.Native;
 using SelectionChangedEventArgs = System.Windows.Controls.SelectionChangedEventArgs;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf

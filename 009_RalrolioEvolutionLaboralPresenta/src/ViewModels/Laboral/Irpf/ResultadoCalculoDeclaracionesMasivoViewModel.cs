@@ -4,18 +4,14 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System.IO;
 using Ralrolio.Core.Presentation.Helpers;
 using DevExpress.Utils;
 using DevExpress.Xpf.Docking;
 using System.Threading.Tasks;
 
-using Ralrolio.Evolution.Application.Dto.Siltra.Rates;
-using Ralrolio.Evolution.Application.Dto.Siltra.Invoices;
-using Ralrolio.Evolution.Application.Dto.Siltra.InvoicesExtra;
-using Ralrolio.Evolution.Application.Dto.Siltra.InvoicesIndebts;
-using Ralrolio.Evolution.Application.Dto.Siltra.CCC;
 using Ralrolio.Evolution.Presentation.WPF.View_Model.Processing;
 using Ralrolio.Core.Presentation;
 using Caliburn.Micro;
@@ -31,8 +27,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Commands;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.Irpf;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Irpf;
-using Ralrolio.Evolution.Laboral.Reports.Reports;
-using Ralrolio.Evolution.Reports.Reports.Irpf.CE;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 {

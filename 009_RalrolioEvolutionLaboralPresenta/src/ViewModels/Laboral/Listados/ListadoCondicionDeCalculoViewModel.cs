@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Ralrolio.Core.Domain.Enumerators;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation;
@@ -18,7 +17,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Listados
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 using Ralrolio.Evolution.Reports;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados
 {

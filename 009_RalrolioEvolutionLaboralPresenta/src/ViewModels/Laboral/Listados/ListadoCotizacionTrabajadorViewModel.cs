@@ -20,13 +20,13 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Listados
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Listados;
 using Ralrolio.Evolution.Reports;
-using Ralrolio.Evolution.Reports.Designers;
 using Caliburn.Micro;
 using DevExpress.Xpf.Core;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

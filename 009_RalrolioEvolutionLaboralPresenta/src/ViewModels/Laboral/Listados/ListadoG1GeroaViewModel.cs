@@ -1,5 +1,4 @@
 using Ralrolio.Core.Infraestructure.CrossCutting;
-using Ralrolio.Core.Infraestructure.File;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Presentation;
@@ -22,7 +21,7 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,16 +1,11 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using Caliburn.Micro;
-using DevExpress.Xpo;
-using Ralrolio.Code.Domain.Entities.Base;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
-using Ralrolio.Core.Presentation.DXExtensions;
 using Ralrolio.Core.Presentation.BaseViewModel;
-using Ralrolio.Core.Presentation.BaseViewModel.ActionBar.Edit;
 using Ralrolio.Core.Presentation.Messages;
-using Ralrolio.Core.Presentation.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;

@@ -1,13 +1,11 @@
 using Ralrolio.Core.Presentation.Restricters;
 using Caliburn.Micro;
 
-using Ralrolio.Code.Domain.Entities.Base;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.BaseViewModel;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
-using Ralrolio.Core.Presentation.Help.Interfaces;
 using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;

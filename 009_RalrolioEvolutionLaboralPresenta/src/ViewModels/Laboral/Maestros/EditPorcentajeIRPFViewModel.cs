@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using Caliburn.Micro;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.LayoutControl;
-using DevExpress.Xpo;
 
-using Ralrolio.Code.Domain.Entities.Base;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;

@@ -2,7 +2,6 @@ using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Presentation.BaseViewModel.List;
 using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Core.Presentation.Restricters;
-using Ralrolio.Core.Presentation.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Maestros;

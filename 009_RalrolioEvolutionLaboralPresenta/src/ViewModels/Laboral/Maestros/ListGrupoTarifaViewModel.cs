@@ -13,8 +13,8 @@ using Ralrolio.Core.Presentation.Messages.Operations;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
-using Ralrolio.Code.Domain.Entities.Base;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestros
 {

@@ -1,12 +1,10 @@
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Aggregates.Maestros;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Maestros;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.BaseViewModel.List;
 using Ralrolio.Core.Presentation.Messages;
-using Ralrolio.Core.Presentation.Services;
 using System.Windows;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Restricters;

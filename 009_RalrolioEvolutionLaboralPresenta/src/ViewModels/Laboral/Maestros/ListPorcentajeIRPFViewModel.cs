@@ -1,5 +1,4 @@
 using Ralrolio.Core.Presentation.BaseViewModel.List;
-using Ralrolio.Core.Presentation.Interfaces;
 using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;

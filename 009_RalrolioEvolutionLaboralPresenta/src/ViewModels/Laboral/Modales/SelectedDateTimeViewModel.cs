@@ -1,10 +1,6 @@
-using Ralrolio.Evolution.Laboral.Application.CrossCutting.Interface.TypeConversion;
-using Ralrolio.Evolution.Laboral.Application.PresentationServices.Laboral;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Laboral;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Modales;
-using Ralrolio.Core.Infraestructure.Notification;
 using Ralrolio.Core.Presentation;
-using Ralrolio.Evolution.DomainCrossed.FacadeModels.CoreLogic;
 using Ralrolio.Evolution.Presentation.WPF;
 using Ralrolio.Evolution.Presentation.WPF.Integration;
 using Ralrolio.Evolution.Presentation.WPF.ViewModels.Legajos;
@@ -12,7 +8,6 @@ using Ralrolio.Evolution.Presentation.WPF.Views.Laboral;
 using Caliburn.Micro;
 using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.LayoutControl;
-using DevExpress.Xpf.Editors.Validation;
 using System;
 using System.Windows;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Modales;

@@ -16,29 +16,20 @@ using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
 using Ralrolio.Evolution.Presentation.Helpers;
-using System.ServiceModel;
 using Ralrolio.Core.Presentation.Messages.Operations;
 using System.Collections.ObjectModel;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
-using Ralrolio.Core.Presentation.Exceptions;
-using Ralrolio.Evolution.Laboral.Application.Dto.Laboral;
 using DevExpress.Xpf.Core;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Laboral.Application.Messages.Operations;
-using DevExpress.Xpo.Metadata.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Core.Domain.Exceptions;
 using DevExpress.Data.Filtering;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.TablasPropias;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using System.Threading.Tasks;
 using DevExpress.Xpf.Grid;
 using System.Windows;
-using Ralrolio.Core.Infraestructure.Framework;
 using Ralrolio.Evolution.Presentation.ViewModels.Base;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Restricciones;
-using Caliburn.Micro.Unity;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
 {

@@ -3,10 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
 
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
+using Unity.Injection;
 
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
@@ -14,21 +15,14 @@ using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Error;
 using Ralrolio.Core.Presentation.Messages.Operations;
 using Ralrolio.Core.Presentation.Restricters;
-using Ralrolio.Core.Presentation.Validation;
 
 using Ralrolio.Evolution.Application.Services.Interfaces;
-using Ralrolio.Evolution.Laboral.Application.Dto.Conceptos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Conceptos;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Nominas.ValueObjects;
-using Ralrolio.Evolution.Laboral.Domain.SemanasCotizacion.ValueObjects;
-using Ralrolio.Evolution.Laboral.Domain.Trabajadores.ValueObjects;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;

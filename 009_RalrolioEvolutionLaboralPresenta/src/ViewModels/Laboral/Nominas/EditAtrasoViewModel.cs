@@ -6,17 +6,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
     using System.Windows;
     using System.Windows.Controls;
 
-    using Ralrolio.Core.Application.Dto.Interfaces;
-    using Ralrolio.Core.Application.Dto.Service;
-    using Ralrolio.Core.Application.Exceptions;
     using Ralrolio.Core.Application.Interfaces;
     using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
-    using Ralrolio.Core.Infraestructure.Extensions;
     using Ralrolio.Core.Infraestructure.Utils;
-    using Ralrolio.Core.Infraestructure.Utils.ExceptionHelpers;
     using Ralrolio.Core.Presentation.BaseViewModel.Edit;
     using Ralrolio.Core.Presentation.Error;
-    using DevExpress.Export;
     using DevExpress.Xpf.Core;
     using DevExpress.Xpf.Editors;
     using DevExpress.Xpf.Grid;
@@ -25,11 +19,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
     using Ralrolio.Core.Presentation.Messages.Operations;
     using Ralrolio.Evolution.Application.Authorization;
     using Ralrolio.Evolution.Application.Dto.Empresas;
-    using Ralrolio.Evolution.Application.Dto.Laborales;
-    using Ralrolio.Evolution.Application.Dto.Nominas;
-    using Ralrolio.Evolution.Application.Dto.Trabajadores;
     using Ralrolio.Evolution.Application.Services.Interfaces;
-    using Ralrolio.Evolution.Application.Services.Interfaces.Empleados;
     using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
     using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
@@ -44,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
 
     using Caliburn.Micro;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
     using Ralrolio.Core.Presentation.Restricters;
 
     [EditPermissionRestriction("CrudAtrasos")]

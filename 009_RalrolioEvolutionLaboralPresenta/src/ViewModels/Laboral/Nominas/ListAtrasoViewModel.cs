@@ -1,13 +1,9 @@
 using System.Windows;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Infraestructure.CrossCutting.Interfaces;
-using Ralrolio.Core.Infraestructure.Utils.Extensions;
-using Ralrolio.Core.Presentation.Attributes;
 using Ralrolio.Core.Presentation.BaseViewModel.List;
 using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Core.Presentation.Restricters;
-using Ralrolio.Core.Presentation.ViewModels.Interfaces.Dialog;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas;

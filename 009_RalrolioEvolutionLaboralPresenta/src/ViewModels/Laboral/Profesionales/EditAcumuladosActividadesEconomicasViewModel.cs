@@ -1,6 +1,5 @@
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
-using Ralrolio.Core.Presentation.State;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;

@@ -1,4 +1,3 @@
-using Microsoft.Practices.ObjectBuilder2;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -21,13 +20,12 @@ using Ralrolio.Core.Presentation.Restricters;
 
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 using System.Security.Cryptography;
-using Microsoft.Practices.Unity;
-using Ralrolio.Core.Presentation.Windows;
+using Unity;
+using Unity.Resolution;
 
 using Caliburn.Micro;
 using Ralrolio.Evolution.Application.Dto.Auxiliar;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
-using Ralrolio.Core.Application.ExportImport;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
 using System.Resources;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -41,10 +39,8 @@ using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Remesas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels;
-using Ralrolio.Evolution.Application.Dto.Principal;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas.Partials;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
-using Ralrolio.Evolution.Application.Dto.TiposLocales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas

@@ -1,10 +1,8 @@
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
-using Ralrolio.Core.Infraestructure.File;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Infraestructure.Utils.ResourceProviders.Interfaces;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages;
@@ -15,12 +13,8 @@ using Ralrolio.Core.Presentation.ViewModels;
 using Ralrolio.Evolution.Application.Dto.Auxiliar;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
-using Ralrolio.Evolution.Application.Dtos.Common;
-using Ralrolio.Evolution.Application.Services.Interfaces.Common;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
-using Ralrolio.Evolution.Domain.Common.Enums;
 using Ralrolio.Evolution.Domain.Entities.Configuracion;
-using Ralrolio.Evolution.Domain.Enums.Common;
 using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
@@ -30,7 +24,6 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Remesas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Remesas;
-using Ralrolio.Evolution.Laboral.Reports.Laboral;
 using Ralrolio.Evolution.Reports;
 using Ralrolio.Evolution.Presentation.Resources;
 using Caliburn.Micro;
@@ -38,7 +31,8 @@ using DevExpress.Xpf.Core;
 using DevExpress.Xpf.Grid;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -891,7 +885,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
 
                     // PDF sends the rendered bank-transfer report; any other file type sends the
                     // generated SEPA XML file.
-                    if (selectedTipoFichero== TipoFicheroEnum.PDF)
+                    if (selectedTipoFichero== TipoFicheroEnum.TipoFichero_ListadoTransferencia)
                     {
                         this.RunWithLoading<Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto>((Func<Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto>)(() => resultadoEnvioEmail = SendMailResultado()));
                     }

@@ -30,7 +30,8 @@ using Caliburn.Micro;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.Parameters;
 using DevExpress.XtraReports.UI;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using Resources = Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra

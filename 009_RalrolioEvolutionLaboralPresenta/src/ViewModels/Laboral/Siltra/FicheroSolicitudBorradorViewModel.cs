@@ -1,5 +1,4 @@
 using System.Windows;
-using Ralrolio.Core.Presentation.Extensions.ViewModels;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;

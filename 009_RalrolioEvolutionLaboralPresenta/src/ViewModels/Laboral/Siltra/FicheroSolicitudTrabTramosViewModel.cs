@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Ralrolio.Core.Presentation.Extensions.ViewModels;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
 using DevExpress.Xpf.Grid;
-using Ralrolio.Core.Presentation.Extensions.ViewModels;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Views.Controls;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;

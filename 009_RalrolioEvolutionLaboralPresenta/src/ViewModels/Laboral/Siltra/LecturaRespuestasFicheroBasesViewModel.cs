@@ -1,10 +1,5 @@
-using Ralrolio.Core.Application.Dto.Reports;
-using Ralrolio.Core.Infraestructure.Utils.Extensions;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
-using Ralrolio.Core.Infraestructure.Utils.XML;
-using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.Common;
-using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.Excepciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
@@ -20,7 +15,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Core.Infraestructure.File.ExcelEvolution;
 using DevExpress.Xpf.Core;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using DevExpress.Xpf.Grid;
@@ -34,9 +28,8 @@ using Ralrolio.Core.Presentation.Restricters;
 using System.Collections;
 using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Reports.Reports.Siltra;
 using Ralrolio.Evolution.Presentation.Views.Controls;
-using Microsoft.Practices.Unity;
+using Unity;
 using GridView = Ralrolio.Core.Presentation.Views.Controls.GridView;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra

@@ -25,7 +25,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadore
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Traspaso;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation.Restricters;
 

@@ -1,11 +1,8 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Helpers;
-using Ralrolio.Core.Presentation.Validation;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.TablasMaestras;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.MaestroConvenios;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas.Modales;

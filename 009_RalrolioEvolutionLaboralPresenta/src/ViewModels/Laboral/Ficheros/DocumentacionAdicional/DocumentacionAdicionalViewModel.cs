@@ -1,4 +1,3 @@
-using Ralrolio.Core.Domain.Models.Entities;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;

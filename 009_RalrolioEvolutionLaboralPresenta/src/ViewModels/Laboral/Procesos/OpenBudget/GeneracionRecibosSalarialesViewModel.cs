@@ -17,7 +17,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
     using Ralrolio.Core.Application.Dto.Base;
     using Ralrolio.Core.Presentation.Helpers;
     using Ralrolio.Core.Presentation.Restricters;
-    using Ralrolio.Evolution.Application.Entities;
     using Ralrolio.Evolution.Application.Services.Interfaces;
     using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -31,7 +30,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
     using Ralrolio.Evolution.Presentation.WPF.ViewModels.Parciales.Comunes;
     using Ralrolio.Evolution.Reports;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Resolution;
 
     [AccessPermissionRestriction("AccesoGeneracionRecibosSalariales")]
     public class GeneracionRecibosSalarialesViewModel : FiltroGridEmpresaCentroGridTrabajadorViewModel,

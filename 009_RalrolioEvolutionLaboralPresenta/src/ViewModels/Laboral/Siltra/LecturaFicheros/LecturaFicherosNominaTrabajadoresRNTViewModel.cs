@@ -1,12 +1,9 @@
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Restricters;
-using Ralrolio.Core.Reflection.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.MantenimientoEmpresa;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
-using Ralrolio.Evolution.Laboral.Domain.Sac.Personas;
 using Ralrolio.Evolution.Laboral.Domain.Siltra;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Siltra;
 using DevExpress.Xpf.Core;
