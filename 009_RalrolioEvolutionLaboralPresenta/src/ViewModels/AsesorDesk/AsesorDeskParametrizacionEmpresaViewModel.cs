@@ -15,7 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.AsesorDesk
     /// </summary>
     [EditPermissionRestriction("CrudAsesorDeskParametrizacionEmpresas")]
     [AccessPermissionRestriction("AccesoAsesorDeskParametrizacionEmpresas")]
-    public class AsesorDeskParametrizacionEmpresaViewModel : BaseEditViewModel<ParametrizacionAsesorDeskDto>, IAsesorDeskParametrizacionGenericaViewModel
+    public class AsesorDeskParametrizacionEmpresaViewModel : BaseEditViewModel<ParametrizacionAsesorDeskDto, ParametrizacionAsesorDeskDto>, IAsesorDeskParametrizacionGenericaViewModel
     {
         private IParametrizacionAsesorDeskService ParametrizacionService { get; set; }
 

@@ -15,7 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.AsesorDesk
     /// </summary>
     [EditPermissionRestriction("CrudAsesorDeskParametrizacionGenerica")]
     [AccessPermissionRestriction("AccesoAsesorDeskParametrizacionGenerica")]
-    public class AsesorDeskParametrizacionGenericaViewModel : BaseEditViewModel<ParametrizacionAsesorDeskDto>, IAsesorDeskParametrizacionGenericaViewModel, IAsesorDeskRestriction
+    public class AsesorDeskParametrizacionGenericaViewModel : BaseEditViewModel<ParametrizacionAsesorDeskDto, ParametrizacionAsesorDeskDto>, IAsesorDeskParametrizacionGenericaViewModel, IAsesorDeskRestriction
     {
         private IParametrizacionAsesorDeskService ParametrizacionService { get; set; }
 

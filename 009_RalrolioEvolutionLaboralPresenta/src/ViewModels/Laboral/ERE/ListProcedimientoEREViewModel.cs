@@ -20,7 +20,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.ERE
     [EditPermissionRestriction("CrudProcedimientosERE")]
     [AccessPermissionRestriction("AccesoProcedimientosERE")]
     public class ListProcedimientoEREViewModel :
-        BaseListMasterDetailViewModel<ProcedimientoEREDto, ProcedimientoEREDto, EditProcedimientoEREViewModel>, IProcedimientoEREViewModel
+        BaseListMasterDetailViewModel<ProcedimientoEREDto, ProcedimientoEREDto, EditProcedimientoEREViewModel>, IProcedimientoEREViewModel, IEditPermissionRestriction
     {
         /// <summary>
         /// The ERE service is handed to the base list as its data source; the window manager and

@@ -18,7 +18,6 @@ using DevExpress.Xpf.Bars;
 using DevExpress.Data;
 using DevExpress.Xpf.Grid;
 using System.Threading.Tasks;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empleados;
 
 #endregion
 

@@ -12,7 +12,6 @@ using DevExpress.Utils;
 using DevExpress.Xpf.Docking;
 using System.Threading.Tasks;
 
-using Ralrolio.Evolution.Presentation.WPF.View_Model.Processing;
 using Ralrolio.Core.Presentation;
 using Caliburn.Micro;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
@@ -24,8 +23,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Commands;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.Irpf;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Irpf;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf

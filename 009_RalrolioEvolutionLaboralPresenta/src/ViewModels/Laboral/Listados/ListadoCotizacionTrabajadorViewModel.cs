@@ -15,7 +15,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Utils;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Listados;

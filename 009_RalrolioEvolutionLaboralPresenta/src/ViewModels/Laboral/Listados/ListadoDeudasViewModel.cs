@@ -9,7 +9,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Combos;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 using Caliburn.Micro;

@@ -17,7 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
     /// </summary>
     [AccessPermissionRestriction("AccesoFormatoNombreDocumentos")]
     [EditPermissionRestriction("CrudFormatoNombreDocumentos")]
-    public class ListFormatoNombreDocumentosViewModel : BaseListMasterDetailViewModel<FormatoNombreDocumentosDto, EditFormatoNombreDocumentosViewModel>, IListFormatoNombreDocumentosViewModel
+    public class ListFormatoNombreDocumentosViewModel : BaseListMasterDetailViewModel<FormatoNombreDocumentosDto, EditFormatoNombreDocumentosViewModel>, IListFormatoNombreDocumentosViewModel, IEditPermissionRestriction
     {
         private IFormatoNombreDocumentosService FormatoNombreDocumentos { get; set; }
 

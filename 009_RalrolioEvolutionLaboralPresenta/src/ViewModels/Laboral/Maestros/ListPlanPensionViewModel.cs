@@ -18,7 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
     /// </summary>
     [AccessPermissionRestriction("AccesoPlanPension")]
     [EditPermissionRestriction("CrudPlanPension")]
-    public class ListPlanPensionViewModel : BaseListMasterDetailViewModel<PlanPensionDto, EditPlanPensionViewModel>, IListPlanPensionViewModel
+    public class ListPlanPensionViewModel : BaseListMasterDetailViewModel<PlanPensionDto, EditPlanPensionViewModel>, IListPlanPensionViewModel, IEditPermissionRestriction
     {
         private IPlanPensionService PlanPensionService { get; set; }
 

@@ -1,10 +1,5 @@
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Laboral;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Modales;
 using Ralrolio.Core.Presentation;
-using Ralrolio.Evolution.Presentation.WPF;
-using Ralrolio.Evolution.Presentation.WPF.Integration;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Legajos;
-using Ralrolio.Evolution.Presentation.WPF.Views.Laboral;
 using Caliburn.Micro;
 using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.LayoutControl;

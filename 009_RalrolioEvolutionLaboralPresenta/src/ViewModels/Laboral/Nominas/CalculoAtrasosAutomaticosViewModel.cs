@@ -29,7 +29,6 @@ using System.Threading.Tasks;
 using DevExpress.Xpf.Grid;
 using System.Windows;
 using Ralrolio.Evolution.Presentation.ViewModels.Base;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Restricciones;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
 {

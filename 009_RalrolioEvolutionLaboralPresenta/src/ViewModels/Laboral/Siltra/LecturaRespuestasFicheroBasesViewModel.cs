@@ -3,7 +3,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.Excepciones;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Siltra;
 using Caliburn.Micro;
 using System;

@@ -21,12 +21,10 @@ using System.Windows;
 using DevExpress.Xpf.Editors;
 using System;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Utils.BusinessModel;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Modales;
 using Ralrolio.Core.Presentation.BaseViewModel;
 using System.Threading.Tasks;
 using System.ComponentModel;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Edit;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresas.Modales
 {
