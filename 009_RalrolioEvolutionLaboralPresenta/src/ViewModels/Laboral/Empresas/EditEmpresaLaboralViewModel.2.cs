@@ -143,7 +143,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                 }
             }
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // Disposing the stamper writes and closes the output file. The path is therefore
             // returned only after the PDF is complete.

@@ -252,13 +252,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 
             // The template is extracted to a temporary file once per export and deleted at the
             // end.
-            string archivo = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "G1-Geroa.pdf", null);
+            string archivo = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "G1-Geroa.pdf");
 
             foreach (var dato in PlanPensionService.GetDatosG1Geroa(empresas, periodo, incluirAportaciones))
             {
                 // Lets iTextSharp open the form template even if it carries an owner password;
                 // without it the reader refuses the file for stamping.
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
 
                 // A fresh reader on the untouched template is needed for each company, because a
                 // PdfStamper consumes the reader it is given.
@@ -272,28 +272,28 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 // the merged document afterwards.
                 using (PdfStamper stamper = new PdfStamper(pdfReader, new FileStream(nuevoArchivo, FileMode.Create)))
                 {
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     AcroFields acroFields = stamper.AcroFields;
 
-                    PdfHelper.SetField(campo, acroFields, "NSeguridadSocial", dato.CodigoCuentaCotizacion);
-                    PdfHelper.SetField(campo, acroFields, "Domicilio", dato.DomicilioFiscal.ToString());
-                    PdfHelper.SetField(campo, acroFields, "Poblacion", dato.Poblacion);
-                    PdfHelper.SetField(campo, acroFields, "CodigoPostal", dato.CodigoPostal.Safe());
-                    PdfHelper.SetField(campo, acroFields, "RazonSocial", dato.RazonSocial);
-                    PdfHelper.SetField(campo, acroFields, "CodigoEmpresa", dato.CodigoEmpresaPlan);
-                    PdfHelper.SetField(campo, acroFields, "Mes", periodo.Month.ToString());
-                    PdfHelper.SetField(campo, acroFields, "Año", periodo.Year.ToString());
-                    PdfHelper.SetField(campo, acroFields, "NIF", dato.NifCif);
-                    PdfHelper.SetField(campo, acroFields, "SectorActividad", dato.CodigoSector);
-                    PdfHelper.SetField(campo, acroFields, "AportacionTrabajadores", dato.AportacionTrabajadores.ToString("n2"));
-                    PdfHelper.SetField(campo, acroFields, "AportacionEmpresa", dato.AportacionEmpresa.ToString("n2"));
+                    PdfHelper.SetField(acroFields, "NSeguridadSocial", "NSeguridadSocial" + campo, dato.CodigoCuentaCotizacion);
+                    PdfHelper.SetField(acroFields, "Domicilio", "Domicilio" + campo, dato.DomicilioFiscal.ToString());
+                    PdfHelper.SetField(acroFields, "Poblacion", "Poblacion" + campo, dato.Poblacion);
+                    PdfHelper.SetField(acroFields, "CodigoPostal", "CodigoPostal" + campo, dato.CodigoPostal.Safe());
+                    PdfHelper.SetField(acroFields, "RazonSocial", "RazonSocial" + campo, dato.RazonSocial);
+                    PdfHelper.SetField(acroFields, "CodigoEmpresa", "CodigoEmpresa" + campo, dato.CodigoEmpresaPlan);
+                    PdfHelper.SetField(acroFields, "Mes", "Mes" + campo, periodo.Month.ToString());
+                    PdfHelper.SetField(acroFields, "Año", "Año" + campo, periodo.Year.ToString());
+                    PdfHelper.SetField(acroFields, "NIF", "NIF" + campo, dato.NifCif);
+                    PdfHelper.SetField(acroFields, "SectorActividad", "SectorActividad" + campo, dato.CodigoSector);
+                    PdfHelper.SetField(acroFields, "AportacionTrabajadores", "AportacionTrabajadores" + campo, dato.AportacionTrabajadores.ToString("n2"));
+                    PdfHelper.SetField(acroFields, "AportacionEmpresa", "AportacionEmpresa" + campo, dato.AportacionEmpresa.ToString("n2"));
 
                     // The total is truncated, not rounded, to two decimals. For example, 10.005 +
                     // 5.009 = 15.014 becomes 15.01. A sum of 10.009 + 0.0 gives 10.00, not 10.01.
                     decimal aportacion = Math.Truncate((dato.AportacionTrabajadores + dato.AportacionEmpresa) * 100) / 100;
 
-                    PdfHelper.SetField(campo, acroFields, "Total", aportacion.ToString("N2"));
+                    PdfHelper.SetField(acroFields, "Total", "Total" + campo, aportacion.ToString("N2"));
 
                     if (dato.FirmaEmpresa != null)
                     {
@@ -339,7 +339,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 
                         }
 
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
 
                         copy.FreeReader(pdfReaderFirmaEmpresa);
                         doc.Close();

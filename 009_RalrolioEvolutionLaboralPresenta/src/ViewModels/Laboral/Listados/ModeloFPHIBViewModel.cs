@@ -324,20 +324,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                     string rutaNombreFichero = Path.Combine(rutaDirectoryFPHIB, nombreFichero);
 
                     //Creamos el fichero pdf
-                    string cultureCodeReport = ResourceProviderFactory.GetCultureCodeReport(empresa.Idioma);
-                    // The form template is copied to a temporary file in the company's report
-                    // culture and removed after stamping.
+                    // The form template is copied to a temporary file and removed after stamping.
                     var destinoPath = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports",
-                        "FPHIB.pdf",
-                        cultureCodeReport);
+                        "FPHIB.pdf");
 
-                    PdfReader.unethicalreading = true;
+                    PdfReader.AllowOpenWithFullPermissions = true;
                     var pdfReader = new PdfReader(destinoPath);
                     // FileMode.Create overwrites an existing file, so running the same period
                     // again replaces the earlier PDF.
                     using (var pdfStamper = new PdfStamper(pdfReader, new FileStream(rutaNombreFichero, FileMode.Create)))
                     {
-                        pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                         var form = pdfStamper.AcroFields;
 
                         form.SetField("Empresa", dato.RazonSocial);

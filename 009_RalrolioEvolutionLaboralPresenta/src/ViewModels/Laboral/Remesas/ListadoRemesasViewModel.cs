@@ -560,7 +560,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                     try
                     {
                         // The report language comes from the company's language setting.
-                        report = CreateReportEmpresaCentroTrabajador(empresa,null,null,Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.GetCultureCodeReport(empresa.Idioma));
+                        report = CreateReportEmpresaCentroTrabajador(empresa,null,null,Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.GetCultureCodeReport(empresa.Idioma, null, null));
                         if (report.Pages.Count == 0 || report.DataSource == null)
                         {
                             resultadoCalculo.AnyadirLinea(new LineaResultadoCalculoDto(empresa.CodigoEmpresa + " - " + empresa.NombreEmpresa, Resources.Labels.InformeSinDatos));
@@ -607,7 +607,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                     {
                         // This call is not wrapped, so a centre with no data raises
                         // ReportEmptyException and stops the remaining sends.
-                        var report = CreateReportEmpresaCentroTrabajador(empresa, centro,null, Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.GetCultureCodeReport(empresa.Idioma, centro.Idioma));
+                        var report = CreateReportEmpresaCentroTrabajador(empresa, centro,null, Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.GetCultureCodeReport(empresa.Idioma, centro.Idioma, null));
                         if (report.Pages.Count == 0 || report.DataSource == null)
                         {
                             resultadoCalculo.AnyadirLinea(new LineaResultadoCalculoDto(empresa.CodigoEmpresa + " - " + empresa.NombreEmpresa, Resources.Labels.InformeSinDatos));
