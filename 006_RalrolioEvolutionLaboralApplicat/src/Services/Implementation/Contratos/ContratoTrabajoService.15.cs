@@ -12,46 +12,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
     using System.Data;
     using System.Linq;
     using Ralrolio.Core.Application.Dto;
-    using Ralrolio.Core.Connection.PayrollService;
-    using Ralrolio.Core.Connection.SistemaIdentificacionRemota;
-    using Ralrolio.Core.Connection.WcfSignServices;
-    using Ralrolio.Core.Connection.WSCertificado;
     using Ralrolio.Core.Domain.Entities;
-    using Ralrolio.Core.Domain.Entities.Exceptions;
-    using Ralrolio.Core.Domain.Repositories;
     using Ralrolio.Core.Infraestructure.CrossCutting.Logging;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Resources;
-    using Ralrolio.Core.Infraestructure.Data.Files;
     using Ralrolio.Core.Infraestructure.Utils;
-    using Ralrolio.Core.Infraestructure.Utils.Compression;
     using Ralrolio.Evolution.Application.Dto.Maestros;
     using Ralrolio.Evolution.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Domain.Entities.Maestros;
-    using Ralrolio.Evolution.Domain.Entities.Usuarios;
-    using Ralrolio.Evolution.Infraestructure.Data.Utils;
-    using Ralrolio.Evolution.Infraestructure.Repository.AEAT.Trades;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Base;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Comunicacion;
-    using Ralrolio.Evolution.Laboral.Application.Dto.Contrataciones;
     using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Cartas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-    using Ralrolio.Evolution.Laboral.Domain.Entities.Tablas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
     using Ficha = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Ficha;
-    using LoteComunicacionesContratos = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteComunicacionesContratos;
-    using LoteContrataciones = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteContrataciones;
-    using LoteDepositoResolucion = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteDepositoResolucion;
-    using LoteDepositoTextoAcuerdo = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteDepositoTextoAcuerdo;
-    using LoteErrorFacturacion = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteErrorFacturacion;
-    using LoteModificacionesContratos = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteModificacionesContratos;
-    using LoteMostrarListadosTrabajadores = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteMostrarListadosTrabajadores;
-    using LoteProrrogaContratos = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteProrrogaContratos;
-    using LoteTransformaciones = Ralrolio.Evolution.Laboral.Domain.Entities.Contratos.LoteTransformaciones;
 
     #endregion
 
@@ -64,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             /// </summary>
             /// <param name="trabajadores">El conjunto de trabajadores de el que se desean obtener las prórrogas.</param>
             /// <returns>Una lista de pŕrrogas con los datos de los trabajadores.</returns>
-            private IList<TrabajadorProrrogaDto> GetDatosProrrogaFromTrabajadores(IList<TrabajadorListadoDto> trabajadores)
+            public IList<TrabajadorProrrogaDto> GetDatosProrrogaFromTrabajadores(IList<TrabajadorListadoDto> trabajadores)
             {
                 // Builds one TrabajadorProrrogaDto per Ficha that is found, not one per input
                 // worker. Input entries whose IdFichaReferida matches no Ficha are dropped

@@ -1,21 +1,15 @@
 using AutoMapper;
 using FluentValidation;
-using Microsoft.Practices.Unity;
+using Unity;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Infraestructure.Common.Exceptions;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.CrossCutting.Log;
-using Ralrolio.Core.Application.Services.Implementation;
-using Ralrolio.Core.Application.Services.Interfaces;
-using Ralrolio.Core.Application.Services.Results;
-using Ralrolio.Evolution.Infraestructure.Reports.Flexible;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
@@ -58,6 +52,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
         /// the other parts of this partial class; it is assigned once in the constructor.
         /// </summary>
         private IEmpresaLaboralService EmpresaLaboralService { get; set; }
+
+        /// <summary>
+        /// The signature image of the company, as the company service keeps it.
+        /// </summary>
+        public FileDto GetFirmaEmpresa(string cifEmpresa)
+        {
+            return EmpresaLaboralService.GetFirmaEmpresa(cifEmpresa);
+        }
 
         /// <summary>
         /// Like the company service, this is set only by the constructor and keeps the worker

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
-using Ralrolio.Core.Application.Services;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
@@ -13,12 +12,7 @@ using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
 using AutoMapper;
 using Ralrolio.Evolution.Application.Dto;
-using Ralrolio.Evolution.Domain.Entities.Geografia;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Entities.Modulos;
-using Ralrolio.Evolution.Domain.Entities.Servicios;
-using Ralrolio.Evolution.Domain.Entities.Sistema;
-using Ralrolio.Evolution.Laboral.Application.Clients;
 using Ralrolio.Evolution.Laboral.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Impresos;
@@ -29,7 +23,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Core.Application.Service.Mapping.Fluent;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Impresos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
@@ -51,13 +44,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
         /// <summary>
         /// Repository Factory inyectado
         /// </summary>
-        [Microsoft.Practices.Unity.Dependency]
+        [Unity.Dependency]
         public IRepositoryFactory RepositoryFactory { get; set; }
 
         /// <summary>
         /// Type Adapter inyectado
         /// </summary>
-        [Microsoft.Practices.Unity.Dependency]
+        [Unity.Dependency]
         public ITypeAdapter TypeAdapter { get; set; }
 
         public IList<EmpresaLaboralListadoDto> GetEmpresas(FormaPagoFLCEnum? formaPago)
@@ -332,11 +325,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
                 // Each of the four account types becomes its own entry when its code is not empty.
                 // The same CCC can therefore show up several times, which callers resolve with
                 // Distinct.
-                if (!(string.IsNullOrEmpty(main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false))))
+                if (!(string.IsNullOrEmpty(main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false))))
                 {
                     flcs.Add(new InfoCCCDeCentrosDto
                     {
-                        CCC = main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false),
+                        CCC = main.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                         Centro = main.Codigo + " " + main.Nombre,
                         IdCentro = main.MainCentroId,
                         Tipo = "CCC Principal",
@@ -399,11 +392,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
             {
                 if (centro.ConfiguracionSeguridadSocial != null && (centro.FLCPagoAnual || centro.FLCPagoMensual || centro.FLCPagoSemestral || centro.FLC1FundacionLaboralConstruccionAsturias))
                 {
-                    if (!string.IsNullOrEmpty(centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false)))
+                    if (!string.IsNullOrEmpty(centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false)))
                     {
                         flcs.Add(new InfoCCCDeCentrosDto
                         {
-                            CCC = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.RegimenGeneral, false, false),
+                            CCC = centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                             Centro = centro.Codigo + " " + centro.Nombre,
                             IdCentro = centro.Id,
                             Tipo = "CCC Principal",

@@ -7,7 +7,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Personas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
@@ -15,10 +14,7 @@ using System.Data;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Remesas;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Domain.Helpers;
-using DevExpress.XtraPrinting.Native;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Imports;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using System.ComponentModel.DataAnnotations;
 using Ralrolio.Evolution.Application.Dto;
@@ -30,24 +26,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
     public partial class RemesaService : BaseService<Remesa, RemesaDto>, IRemesaService
     {
         private IListadoService ListadoService { get; set; }
-
-        #region Helpers
-
-        CalculoImportesCostesNominaHelper calculoImportesCostesNominaHelper;
-        private CalculoImportesCostesNominaHelper CalculoImportesCostesNominaHelper
-        {
-            get
-            {
-                // The helper is created on first use and reused for the life of the service.
-                if (calculoImportesCostesNominaHelper == null)
-                {
-                    calculoImportesCostesNominaHelper = new CalculoImportesCostesNominaHelper();
-                }
-                return calculoImportesCostesNominaHelper;
-            }
-        }
-
-        #endregion
 
         /// <summary>
         /// Constructor.

@@ -2,12 +2,9 @@ using System.Linq.Expressions;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
 using Ralrolio.Evolution.WCF.Client;
-using Microsoft.Practices.Unity;
 using System.Data;
 using Ralrolio.Evolution.Application;
-using Ralrolio.Evolution.Configuration;
 using System.ServiceModel.Channels;
-using Ralrolio.Core.Infraestructure.CrossCutting.Unity.Extensions;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Traspaso
 {
@@ -19,22 +16,26 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Traspaso
     {
         public RemoteImportLaboralService(IConfigurationProvider configurationProvider) : base(configurationProvider) { }
 
-        /// <summary>
-        /// Sends all five tables in one remote call. The Traspasar methods below send one table
-        /// each.
-        /// </summary>
-        public void EjecutarTraspaso(DataTable empresas, DataTable trabajadores, DataTable convenios, DataTable acumulados, DataTable datosEconomicosTrabajadores)
+        public void EjecutarTraspaso(ref DataTable empresas, ref DataTable trabajadores, ref DataTable convenios)
         {
-            Invoke<IImportEmpresaLaboralService>(p => p.EjecutarTraspaso(empresas, trabajadores, convenios, acumulados, datosEconomicosTrabajadores));
+            DataTable empresasRemoto = empresas;
+            DataTable trabajadoresRemoto = trabajadores;
+            DataTable conveniosRemoto = convenios;
+            Invoke<IImportEmpresaLaboralService>(p => p.EjecutarTraspaso(ref empresasRemoto, ref trabajadoresRemoto, ref conveniosRemoto));
+            empresas = empresasRemoto;
+            trabajadores = trabajadoresRemoto;
+            convenios = conveniosRemoto;
         }
 
         public void TraspasarEmpresas(DataTable empresas)
         {
             Invoke<IImportEmpresaLaboralService>(p => p.TraspasarEmpresas(empresas));
         }
-        public void TraspasarTrabajadores(DataTable trabajadores)
+        public void TraspasarTrabajadores(ref DataTable trabajadores)
         {
-            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarTrabajadores(trabajadores));
+            DataTable trabajadoresRemoto = trabajadores;
+            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarTrabajadores(ref trabajadoresRemoto));
+            trabajadores = trabajadoresRemoto;
         }
 
         public void TraspasarDatosEconomicos(DataTable datosEconomicos)
