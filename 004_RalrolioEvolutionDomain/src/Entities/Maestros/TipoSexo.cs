@@ -12,5 +12,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         Hombre = 1,
         [EnumMember]
         Mujer = 2,
+        [EnumMember] Desconocido = 0,
     }
 }

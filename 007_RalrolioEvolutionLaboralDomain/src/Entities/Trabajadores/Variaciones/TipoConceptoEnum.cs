@@ -17,6 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         Bases = 4,
         [EnumMember]
         PagasExtra = 5,
+        [EnumMember] E = 6,
     }
 
     [DataContract]
