@@ -1,5 +1,6 @@
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation.BaseViewModel;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Restricters;
@@ -354,15 +355,15 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
         {
             var empresasCount = this.Empresas == null ? 0 : this.Empresas.Count();
             var empresasSelectedCount = this.Empresas == null ? 0 : this.Empresas.Where(e => e.IsSelected).Count();
-            LabelSeleccioneEmpresas = ResourceProviders.ResourceProviderFactory.TranslateLabel("SeleccioneEmpresas") + " (" + empresasSelectedCount + "/" + empresasCount + ")";
+            LabelSeleccioneEmpresas = ResourceProviderFactory.TranslateLabel("SeleccioneEmpresas") + " (" + empresasSelectedCount + "/" + empresasCount + ")";
 
             var contratosCount = this.Contratos == null ? 0 : this.Contratos.Count();
             var contratosSelectedCount = this.Contratos == null ? 0 : this.Contratos.Where(c => c.IsSelected).Count();
-            LabelSeleccioneContratos = ResourceProviders.ResourceProviderFactory.TranslateLabel("SeleccioneContratos") + " (" + contratosSelectedCount + "/" + contratosCount + ")";
+            LabelSeleccioneContratos = ResourceProviderFactory.TranslateLabel("SeleccioneContratos") + " (" + contratosSelectedCount + "/" + contratosCount + ")";
 
             var clausulasCount = this.Clausulas == null ? 0 : this.Clausulas.Count();
             var clausulasSelectedCount = this.Clausulas == null ? 0 : this.Clausulas.Where(c => c.IsSelected).Count();
-            LabelSeleccioneClausulas = ResourceProviders.ResourceProviderFactory.TranslateLabel("SeleccioneClausulas") + " (" + clausulasSelectedCount + "/" + clausulasCount + ")";
+            LabelSeleccioneClausulas = ResourceProviderFactory.TranslateLabel("SeleccioneClausulas") + " (" + clausulasSelectedCount + "/" + clausulasCount + ")";
         }
 
         public void ClickSave()

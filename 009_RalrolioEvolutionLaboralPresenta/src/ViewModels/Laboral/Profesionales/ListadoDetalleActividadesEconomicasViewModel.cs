@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesi
         #region Properties
         protected override void Initialize()
         {
-            LoadingContenido = Resources.Cargando;
+            LoadingContenido = Ralrolio.Evolution.Presentation.Resources.Labels.Cargando;
             TipoCargaTrabajadores = TipoCargaTrabajadores.Profesionales;
             MostrarCentro = false;
             IsDetailButtonVisible = false;

@@ -732,9 +732,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
             if (idEmpresaLaboral != null)
             {
                 EmpresaLaboralDto empresaLaboraDto = EmpresaLaboralService.GetById(idEmpresaLaboral.Value);
-                // The worker is looked up by the id of the company's Empresa together with the
-                // worker code shown in the row.
-                TrabajadorDto trabajador = TrabajadorService.GetTrabajadorByCode(empresaLaboraDto.Empresa.Id, selectedResultado.CodigoTrabajador);
+                // The worker is looked up by the company's Empresa together with the worker code
+                // shown in the row.
+                TrabajadorDto trabajador = TrabajadorService.GetTrabajadorByCode(empresaLaboraDto.Empresa, selectedResultado.CodigoTrabajador);
                 var dxScreen =
                     Conductor.GetScreenByKey(
                         "EditTrabajadorViewModel");
