@@ -2,21 +2,15 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
-using Ralrolio.Core.Presentation.Interfaces;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Core.Presentation.Restrictors;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Application.Repositories.Dynamics;
-using Ralrolio.Evolution.Application.Service.Trabajadores;
-using Ralrolio.Evolution.Domain.Entities.Trabajos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Exporters;
-using Ralrolio.Evolution.Laboral.Application.Services.Exports.Empresas;
 using Ralrolio.Evolution.Laboral.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -31,7 +25,7 @@ using DevExpress.Xpf.Docking;
 using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -45,10 +39,7 @@ using System.Windows.Controls;
 using System.Windows.Forms;
 using Caliburn.Micro;
 using Ralrolio.Core.Presentation.Messages;
-using Ralrolio.Evolution.Application.Dto.DynamicsCrm;
-using Ralrolio.Evolution.Application.Services.Trabajadores;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
-using Ralrolio.Evolution.Laboral.Application.Process;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Extensions;
@@ -152,7 +143,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                 }
             }
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // Disposing the stamper writes and closes the output file. The path is therefore
             // returned only after the PDF is complete.

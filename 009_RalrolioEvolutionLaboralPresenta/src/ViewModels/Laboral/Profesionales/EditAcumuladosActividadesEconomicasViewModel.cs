@@ -1,6 +1,5 @@
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
-using Ralrolio.Core.Presentation.State;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
@@ -11,10 +10,8 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Acumulados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Profesionales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Irpf;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Tables;
 using Caliburn.Micro;
 using DevExpress.Xpf.Grid;
 using DevExpress.XtraPrinting;
