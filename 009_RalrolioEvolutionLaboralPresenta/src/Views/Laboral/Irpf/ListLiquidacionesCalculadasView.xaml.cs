@@ -1,4 +1,3 @@
-using Ralrolio.Evolution.Presentation.ViewModels;
 using DevExpress.Xpf.Editors;
 using System.Windows;
 using System.Windows.Input;

@@ -8,7 +8,7 @@ using DevExpress.Xpf.Editors;
 using DevExpress.Xpf.Grid;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation.Messages;
-using Microsoft.Practices.Unity;
+using Unity;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 
