@@ -3,6 +3,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;
+using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
 using System;
 using System.Collections.Generic;
 using System.IO;

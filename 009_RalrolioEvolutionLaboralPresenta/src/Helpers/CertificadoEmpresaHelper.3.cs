@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Helpers;
 using ClosedXML.Excel;
-using Ralrolio.Evolution.Laboral.Reports;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -21,8 +20,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
     public partial class CertificadoEmpresaHelper
     {
-        private ICertificadoEmpresaService CertificadoEmpresaService;
-
         public void ImprimirExcelBajaOrFinCOVID(TipoModeloCertificadoEmpresaEnum certificado, List<TrabajadorListadoDto> trabajadores, List<CentroListadoDto> centros, List<EmpresaLaboralListadoDto> empresas, DateTime periodo, string ruta, string identificacion, string telefono, string correo)
         {
             if (certificado == TipoModeloCertificadoEmpresaEnum.BajaERTECOVID)
@@ -246,13 +243,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // has no value.
             if (datos.Empresa.Regimen.Value == RegimenEnum.SEA)
             {
-                tmpFilename = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Solicitud_Prestacion_Desempleo_SEA.pdf", cultureCode);
+                tmpFilename = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Solicitud_Prestacion_Desempleo_SEA.pdf");
 
                 GenerarSolicitudPrestacionDesempleoRegimenSEA(datos, year, completePath, tmpFilename);
             }
             else
             {
-                tmpFilename = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Solicitud_Prestacion_Desempleo.pdf", cultureCode);
+                tmpFilename = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Solicitud_Prestacion_Desempleo.pdf");
 
                 GenerarSolicitudPrestacionDesempleoRegimenGeneral(datos, year, completePath, tmpFilename);
             }

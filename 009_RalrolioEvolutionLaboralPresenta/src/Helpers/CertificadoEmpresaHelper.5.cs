@@ -45,61 +45,61 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 var targetFinal = PdfHelper.GetTempFilePath("CE_Solicitud_Prestacion_Desempleo_SEA" + n + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
 
                 PdfReader reader = new PdfReader(pathTemp);
 
                 using (PdfStamper stamper = new PdfStamper(reader, new FileStream(targetFinal, FileMode.Create)))
                 {
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     AcroFields form = stamper.AcroFields;
 
-                    PdfHelper.SetField(n, form, "ddña", datos.Representante.NombreCompleto.Safe());
-                    PdfHelper.SetField(n, form, "cargo", datos.Representante.Cargo.Safe());
-                    PdfHelper.SetField(n, form, "nombrerazonsocial", datos.Empresa.Nombre.Safe());
-                    PdfHelper.SetField(n, form, "CCC", datos.Empresa.CCC.Safe());
-                    PdfHelper.SetField(n, form, "domsocial", datos.Empresa.DomicilioCentroFormattted.Safe());
-                    PdfHelper.SetField(n, form, "localidad", datos.Empresa.LocalidadCentro.Safe());
-                    PdfHelper.SetField(n, form, "CP", datos.Empresa.CodigoPostalCentro.Safe());
-                    PdfHelper.SetField(n, form, "provincia", datos.Empresa.ProvinciaCentro.Safe());
+                    PdfHelper.SetField(form, "ddña", "ddña" + n, datos.Representante.NombreCompleto.Safe());
+                    PdfHelper.SetField(form, "cargo", "cargo" + n, datos.Representante.Cargo.Safe());
+                    PdfHelper.SetField(form, "nombrerazonsocial", "nombrerazonsocial" + n, datos.Empresa.Nombre.Safe());
+                    PdfHelper.SetField(form, "CCC", "CCC" + n, datos.Empresa.CCC.Safe());
+                    PdfHelper.SetField(form, "domsocial", "domsocial" + n, datos.Empresa.DomicilioCentroFormattted.Safe());
+                    PdfHelper.SetField(form, "localidad", "localidad" + n, datos.Empresa.LocalidadCentro.Safe());
+                    PdfHelper.SetField(form, "CP", "CP" + n, datos.Empresa.CodigoPostalCentro.Safe());
+                    PdfHelper.SetField(form, "provincia", "provincia" + n, datos.Empresa.ProvinciaCentro.Safe());
 
-                    PdfHelper.SetField(n, form, "CNAE", datos.Empresa.CodigoCNAE.Safe());
-                    PdfHelper.SetField(n, form, "denominacionCNAE", datos.Empresa.DescripcionCNAE.Safe());
+                    PdfHelper.SetField(form, "CNAE", "CNAE" + n, datos.Empresa.CodigoCNAE.Safe());
+                    PdfHelper.SetField(form, "denominacionCNAE", "denominacionCNAE" + n, datos.Empresa.DescripcionCNAE.Safe());
 
                     // The centre address fields are filled only when the address or locality
                     // differs from the main one; otherwise they keep the template's contents.
                     if (datos.Empresa.DomicilioCentroFormattted != datos.Empresa.DomicilioIfEsDistintoPrincipal || datos.Empresa.LocalidadIfEsDistintoPrincipal != datos.Empresa.LocalidadCentro)
                     {
-                        PdfHelper.SetField(n, form, "domlocalidadcentro", datos.Empresa.DomicilioIfEsDistintoPrincipal);
-                        PdfHelper.SetField(n, form, "domlocalidadcentro2", datos.Empresa.LocalidadIfEsDistintoPrincipal);
+                        PdfHelper.SetField(form, "domlocalidadcentro", "domlocalidadcentro" + n, datos.Empresa.DomicilioIfEsDistintoPrincipal);
+                        PdfHelper.SetField(form, "domlocalidadcentro2", "domlocalidadcentro2" + n, datos.Empresa.LocalidadIfEsDistintoPrincipal);
                     }
 
-                    PdfHelper.SetField(n, form, "nombreapellidos", datos.Trabajador.NombreCompleto.Safe());
-                    PdfHelper.SetField(n, form, "DNI", datos.Trabajador.NIF.Safe());
-                    PdfHelper.SetField(n, form, "NASS", datos.Trabajador.NAF.Safe());
+                    PdfHelper.SetField(form, "nombreapellidos", "nombreapellidos" + n, datos.Trabajador.NombreCompleto.Safe());
+                    PdfHelper.SetField(form, "DNI", "DNI" + n, datos.Trabajador.NIF.Safe());
+                    PdfHelper.SetField(form, "NASS", "NASS" + n, datos.Trabajador.NAF.Safe());
 
-                    PdfHelper.SetField(n, form, "Grupo_Cotizacion", datos.Trabajador.GrupoCotizacion.Safe().ToString());
-                    PdfHelper.SetField(n, form, "contrato", datos.Trabajador.CodigoContrato.HasValue ? datos.Trabajador.CodigoContrato.Value.ToString().Safe() : string.Empty);
-                    PdfHelper.SetField(n, form, "duracion", datos.Trabajador.DuracionContrato.Safe());
-                    PdfHelper.SetField(n, form, "categoriaprofesional", datos.Trabajador.CodigoCNO != null ? datos.Trabajador.CodigoCNO.Codigo.Safe() : string.Empty);
-                    PdfHelper.SetField(n, form, "denominacioncategoria", datos.Trabajador.CodigoCNO != null ? datos.Trabajador.CodigoCNO.Descripcion.Safe() : string.Empty);
+                    PdfHelper.SetField(form, "Grupo_Cotizacion", "Grupo_Cotizacion" + n, datos.Trabajador.GrupoCotizacion.Safe().ToString());
+                    PdfHelper.SetField(form, "contrato", "contrato" + n, datos.Trabajador.CodigoContrato.HasValue ? datos.Trabajador.CodigoContrato.Value.ToString().Safe() : string.Empty);
+                    PdfHelper.SetField(form, "duracion", "duracion" + n, datos.Trabajador.DuracionContrato.Safe());
+                    PdfHelper.SetField(form, "categoriaprofesional", "categoriaprofesional" + n, datos.Trabajador.CodigoCNO != null ? datos.Trabajador.CodigoCNO.Codigo.Safe() : string.Empty);
+                    PdfHelper.SetField(form, "denominacioncategoria", "denominacioncategoria" + n, datos.Trabajador.CodigoCNO != null ? datos.Trabajador.CodigoCNO.Descripcion.Safe() : string.Empty);
 
-                    PdfHelper.SetField(n, form, "fechaalta", datos.Trabajador.FechaAlta.HasValue ? datos.Trabajador.FechaAlta.Value.ToString("dd/MM/yyyy") : string.Empty);
-                    PdfHelper.SetField(n, form, "suspension", datos.Trabajador.CodigoCausaSuspension.Safe());
-                    PdfHelper.SetField(n, form, "causasuspension", datos.Trabajador.DescripcionCausaSituacionDesempleo.Safe());
-                    PdfHelper.SetField(n, form, "fechasuspension", datos.Trabajador.FechaSuspension.HasValue ? datos.Trabajador.FechaSuspension.Value.ToString("dd/MM/yyyy") : string.Empty);
-                    PdfHelper.SetField(n, form, "fechafinsuspension", datos.Trabajador.FechaFinSuspension.HasValue ? datos.Trabajador.FechaFinSuspension.Value.ToString("dd/MM/yyyy") : string.Empty);
+                    PdfHelper.SetField(form, "fechaalta", "fechaalta" + n, datos.Trabajador.FechaAlta.HasValue ? datos.Trabajador.FechaAlta.Value.ToString("dd/MM/yyyy") : string.Empty);
+                    PdfHelper.SetField(form, "suspension", "suspension" + n, datos.Trabajador.CodigoCausaSuspension.Safe());
+                    PdfHelper.SetField(form, "causasuspension", "causasuspension" + n, datos.Trabajador.DescripcionCausaSituacionDesempleo.Safe());
+                    PdfHelper.SetField(form, "fechasuspension", "fechasuspension" + n, datos.Trabajador.FechaSuspension.HasValue ? datos.Trabajador.FechaSuspension.Value.ToString("dd/MM/yyyy") : string.Empty);
+                    PdfHelper.SetField(form, "fechafinsuspension", "fechafinsuspension" + n, datos.Trabajador.FechaFinSuspension.HasValue ? datos.Trabajador.FechaFinSuspension.Value.ToString("dd/MM/yyyy") : string.Empty);
 
                     // Appends the year of the suspension date, for example "123/2020". It is left
                     // off when there is no ERE number or no suspension date.
-                    PdfHelper.SetField(n, form, "numeroERE", datos.Trabajador.NumeroERE.Safe() + (String.IsNullOrEmpty(datos.Trabajador.NumeroERE.Safe()) || !datos.Trabajador.FechaSuspension.HasValue ? String.Empty : "/" + datos.Trabajador.FechaSuspension.Value.Year.ToString()));
+                    PdfHelper.SetField(form, "numeroERE", "numeroERE" + n, datos.Trabajador.NumeroERE.Safe() + (String.IsNullOrEmpty(datos.Trabajador.NumeroERE.Safe()) || !datos.Trabajador.FechaSuspension.HasValue ? String.Empty : "/" + datos.Trabajador.FechaSuspension.Value.Year.ToString()));
 
-                    PdfHelper.SetField(n, form, "redjornadaERE", datos.Trabajador.ReduccionJornadaERE.HasValue ? datos.Trabajador.ReduccionJornadaERE.Value.Redondear().ToString("n2") : string.Empty);
-                    PdfHelper.SetField(n, form, "redjornadacuidadohijos", datos.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima.HasValue ? datos.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima.Value.Redondear().ToString("n2") : string.Empty);
-                    PdfHelper.SetField(n, form, "diastramitacion", datos.Trabajador.SalarioTramitacionDias.HasValue ? datos.Trabajador.SalarioTramitacionDias.Value.ToString() : string.Empty);
-                    PdfHelper.SetField(n, form, "desde", datos.Trabajador.SalarioTramitacionFechaDesde.HasValue ? datos.Trabajador.SalarioTramitacionFechaDesde.Value.ToString("dd/MM/yyyy") : string.Empty);
-                    PdfHelper.SetField(n, form, "hasta", datos.Trabajador.SalarioTramitacionFechaHasta.HasValue ? datos.Trabajador.SalarioTramitacionFechaHasta.Value.ToString("dd/MM/yyyy") : string.Empty);
+                    PdfHelper.SetField(form, "redjornadaERE", "redjornadaERE" + n, datos.Trabajador.ReduccionJornadaERE.HasValue ? datos.Trabajador.ReduccionJornadaERE.Value.Redondear().ToString("n2") : string.Empty);
+                    PdfHelper.SetField(form, "redjornadacuidadohijos", "redjornadacuidadohijos" + n, datos.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima.HasValue ? datos.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima.Value.Redondear().ToString("n2") : string.Empty);
+                    PdfHelper.SetField(form, "diastramitacion", "diastramitacion" + n, datos.Trabajador.SalarioTramitacionDias.HasValue ? datos.Trabajador.SalarioTramitacionDias.Value.ToString() : string.Empty);
+                    PdfHelper.SetField(form, "desde", "desde" + n, datos.Trabajador.SalarioTramitacionFechaDesde.HasValue ? datos.Trabajador.SalarioTramitacionFechaDesde.Value.ToString("dd/MM/yyyy") : string.Empty);
+                    PdfHelper.SetField(form, "hasta", "hasta" + n, datos.Trabajador.SalarioTramitacionFechaHasta.HasValue ? datos.Trabajador.SalarioTramitacionFechaHasta.Value.ToString("dd/MM/yyyy") : string.Empty);
 
                     if (datos.Trabajador.LineasBaseCotizacion != null)
                     {
@@ -120,21 +120,21 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             var controlNameDiaCotizadoSEA = "5" + indexItem.ToString();
                             var controlNameBaseCalculo = "6" + indexItem.ToString();
 
-                            PdfHelper.SetField(n, form, controlNameAnyo, model.PeriodoBaseCotizacion.Value.Year.ToString());
-                            PdfHelper.SetField(n, form, controlNameMes, model.PeriodoBaseCotizacion.Value.Month.ToString());
-                            PdfHelper.SetField(n, form, controlNameGrupoCotizado, datos.Trabajador.GrupoCotizacion.Safe().ToString());
+                            PdfHelper.SetField(form, controlNameAnyo, controlNameAnyo + n, model.PeriodoBaseCotizacion.Value.Year.ToString());
+                            PdfHelper.SetField(form, controlNameMes, controlNameMes + n, model.PeriodoBaseCotizacion.Value.Month.ToString());
+                            PdfHelper.SetField(form, controlNameGrupoCotizado, controlNameGrupoCotizado + n, datos.Trabajador.GrupoCotizacion.Safe().ToString());
 
                             // Only one days column is filled per row. Workers quoted by day
                             // (Jornada) use the SEA days column "5x", and all others use "4x". The
                             // holiday and total rows follow the same rule.
                             if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
-                                PdfHelper.SetField(n, form, controlNameDiaCotizado, model.Dias.HasValue ? model.Dias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, controlNameDiaCotizado, controlNameDiaCotizado + n, model.Dias.HasValue ? model.Dias.Value.Truncate().ToString() : string.Empty);
                             else
-                                PdfHelper.SetField(n, form, controlNameDiaCotizadoSEA, model.Dias.HasValue ? model.Dias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, controlNameDiaCotizadoSEA, controlNameDiaCotizadoSEA + n, model.Dias.HasValue ? model.Dias.Value.Truncate().ToString() : string.Empty);
 
                             // The total adds the rounded base, so field "69" equals the sum of the
                             // figures printed on the form rather than the rounding of the raw sum.
-                            PdfHelper.SetField(n, form, controlNameBaseCalculo, model.BaseDesempleo.HasValue ? model.BaseDesempleo.Value.Redondear().ToString() : string.Empty);
+                            PdfHelper.SetField(form, controlNameBaseCalculo, controlNameBaseCalculo + n, model.BaseDesempleo.HasValue ? model.BaseDesempleo.Value.Redondear().ToString() : string.Empty);
 
                             diasCotizados += model.Dias.HasValue ? model.Dias.Value : 0;
                             salarioBase += model.BaseDesempleo.HasValue ? model.BaseDesempleo.Value.Redondear() : 0;
@@ -149,41 +149,41 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         {
                             if (datos.Trabajador.VacacionesDias.HasValue || datos.Trabajador.VacacionesBCC.HasValue || datos.Trabajador.VacacionesBCP.HasValue)
                             {
-                                PdfHelper.SetField(n, form, "38", datos.Trabajador.GrupoCotizacion.Safe().ToString());
+                                PdfHelper.SetField(form, "38", "38" + n, datos.Trabajador.GrupoCotizacion.Safe().ToString());
                             }
                             else
                             {
-                                PdfHelper.SetField(n, form, "38", string.Empty);
+                                PdfHelper.SetField(form, "38", "38" + n, string.Empty);
                             }
 
                             if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
-                                PdfHelper.SetField(n, form, "48", datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, "48", "48" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : string.Empty);
                             else
-                                PdfHelper.SetField(n, form, "58", datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, "58", "58" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : string.Empty);
 
-                            PdfHelper.SetField(n, form, "68", datos.Trabajador.VacacionesBCP.HasValue ? datos.Trabajador.VacacionesBCP.Value.Redondear().ToString() : string.Empty);
+                            PdfHelper.SetField(form, "68", "68" + n, datos.Trabajador.VacacionesBCP.HasValue ? datos.Trabajador.VacacionesBCP.Value.Redondear().ToString() : string.Empty);
 
-                            PdfHelper.SetField(n, form, "78", string.Empty);
+                            PdfHelper.SetField(form, "78", "78" + n, string.Empty);
 
                             diasCotizados += datos.Trabajador.VacacionesDias.Safe();
                             salarioBase += datos.Trabajador.VacacionesBCP.Safe();
 
                             if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
-                                PdfHelper.SetField(n, form, "49", diasCotizados.Truncate().ToString());
+                                PdfHelper.SetField(form, "49", "49" + n, diasCotizados.Truncate().ToString());
                             else
-                                PdfHelper.SetField(n, form, "59", diasCotizados.Truncate().ToString());
+                                PdfHelper.SetField(form, "59", "59" + n, diasCotizados.Truncate().ToString());
 
-                            PdfHelper.SetField(n, form, "69", salarioBase.Redondear().ToString());
+                            PdfHelper.SetField(form, "69", "69" + n, salarioBase.Redondear().ToString());
                         }
                     }
 
-                    PdfHelper.SetField(n, form, "poblacion", datos.Empresa.LocalidadCentro != null ? datos.Empresa.LocalidadCentro : string.Empty);
+                    PdfHelper.SetField(form, "poblacion", "poblacion" + n, datos.Empresa.LocalidadCentro != null ? datos.Empresa.LocalidadCentro : string.Empty);
                     // Fecha must have a value here; the month is written out as a name in the
                     // current culture.
-                    PdfHelper.SetField(n, form, "dia", datos.Fecha.Value.ToString("dd"));
-                    PdfHelper.SetField(n, form, "mes", datos.Fecha.Value.ToString("MMMM"));
-                    PdfHelper.SetField(n, form, "a\u00f1o", datos.Fecha.Value.ToString("yy"));
-                    PdfHelper.SetField(n, form, "firma", datos.Representante.NombreCompleto.Safe());
+                    PdfHelper.SetField(form, "dia", "dia" + n, datos.Fecha.Value.ToString("dd"));
+                    PdfHelper.SetField(form, "mes", "mes" + n, datos.Fecha.Value.ToString("MMMM"));
+                    PdfHelper.SetField(form, "a\u00f1o", "a\u00f1o" + n, datos.Fecha.Value.ToString("yy"));
+                    PdfHelper.SetField(form, "firma", "firma" + n, datos.Representante.NombreCompleto.Safe());
 
                     if(datos.Empresa.Firma != null)
                     {
@@ -239,7 +239,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             reader1.Close();
                         }
 
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
                         copy.FreeReader(readerAux);
                         document.Close();
                     }
@@ -282,7 +282,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             }
             else
             {
-                return this.GetCertificadoIncapacidadTemporal(datos, targeTemporal, cultureCode);
+                return GetCertificadoIncapacidadTemporal(datos, targeTemporal, cultureCode);
             }
         }
     }

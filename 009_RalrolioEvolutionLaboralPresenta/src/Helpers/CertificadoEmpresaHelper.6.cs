@@ -26,7 +26,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // This is a static iTextSharp flag, so it stays set for every PdfReader opened later
             // in the process. With it, the template opens even if it carries owner-password
             // permission restrictions.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(plantilla);
             // FileMode.Create truncates any existing file at ficheroSalida. Disposing the stamper
             // writes the filled PDF and closes the stream, so the output is complete only after
@@ -250,7 +250,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 				, cultureCode
 			);
             // This static flag affects all later readers in the process, as in the ISM method.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(plantilla);
             using (var stamp = new PdfStamper(reader, new FileStream(ficheroSalida, FileMode.Create)))
             {

@@ -5,12 +5,8 @@ using DevExpress.Xpf.Core;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
-using DevExpress.Printing.Core;
-using DevExpress.Printing.Core.PdfExport;
 using System.IO;
 using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Control;
-using DevExpress.XtraPrinting.Export.Web;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
@@ -34,17 +30,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // and both templates must expose the same field names filled below.
             if (datos.Empresa.Regimen.Value == RegimenEnum.Mar)
             {
-                pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CESolicitudMaternidadPaternidad_ISM.pdf", cultureCode);
+                pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CESolicitudMaternidadPaternidad_ISM.pdf");
             }
             else
             {
-                pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CESolicitudMaternidadPaternidad.pdf", cultureCode);
+                pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CESolicitudMaternidadPaternidad.pdf");
             }            
 
             // This is a process-wide static flag, so it affects every PdfReader created
             // afterwards. It lets the template be opened even if it carries owner-password
             // restrictions.
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 
             iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(pdfTemplate);
 
@@ -219,9 +215,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         public string GenerarSolicitudRiesgoEmbarazo(CertificadoEmpresaDto datos, string ruta, string cultureCode = null)
         {
             var rutaD = ruta;
-            string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Riesgo_Embarazo.pdf", cultureCode);
+            string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Riesgo_Embarazo.pdf");
 
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 
             iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(pdfTemplate);
 

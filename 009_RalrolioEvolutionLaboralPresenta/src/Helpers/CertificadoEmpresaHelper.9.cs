@@ -26,11 +26,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // version of the template.
             if (datos.Empresa.Regimen.Value == RegimenEnum.ConvenioEspecial)
             {
-                rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Acuerdo_disfrute_descanso_nac_cuidado_menor_TP_ISM.pdf", cultureCode);
+                rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Acuerdo_disfrute_descanso_nac_cuidado_menor_TP_ISM.pdf");
             }
             else
             {
-                rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Acuerdo_disfrute_descanso_nac_cuidado_menor_TP.pdf", cultureCode);
+                rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Acuerdo_disfrute_descanso_nac_cuidado_menor_TP.pdf");
             }
 
 
@@ -38,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // iTextSharp refuses to open a PDF that has an owner password unless this static flag
             // is set. The flag is process-wide, so it stays set for every later PdfReader in the
             // application, not just this one.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(rutaOrigen);
             // The stamper owns the output FileStream and closes it when disposed. The reader is
             // closed only after that, because the stamper reads from it until then.
@@ -104,11 +104,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         public string GenerarJubilacion(CertificadoEmpresaDto datos, string ruta, string cultureCode = null)
         {
             var rutaFinal = ruta;
-            var rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion.pdf", cultureCode);
+            var rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion.pdf");
 
 
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(rutaOrigen);
             using (var stamper = new PdfStamper(reader, new FileStream(rutaFinal, FileMode.Create)))
             {
@@ -277,10 +277,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         public string GenerarJubilacionAnticipada(CertificadoEmpresaDto datos, string ruta, string cultureCode = null)
         {
             var rutaFinal = ruta;
-            var rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion_Anticipada_Acuerdo_Colectivo.pdf", cultureCode);
+            var rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion_Anticipada_Acuerdo_Colectivo.pdf");
 
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(rutaOrigen);
             using (var stamper = new PdfStamper(reader, new FileStream(rutaFinal, FileMode.Create)))
             {
@@ -438,17 +438,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         {
             var rutaFinal = ruta;
 
-            var rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion_Parcial.pdf", cultureCode);
+            var rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion_Parcial.pdf");
             // The ISM variant replaces the template chosen above when the company is under the
             // special agreement. Empresa and Regimen are checked for null here, but later lines
             // dereference datos.Empresa without a check.
             if (datos.Empresa != null && datos.Empresa.Regimen != null && datos.Empresa.Regimen.Value == Laboral.Domain.Entities.Maestros.RegimenEnum.ConvenioEspecial)
             {
-                rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion_Parcial_ISM.pdf", cultureCode);
+                rutaOrigen = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion_Parcial_ISM.pdf");
             }
 
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(rutaOrigen);
             using (var stamper = new PdfStamper(reader, new FileStream(rutaFinal, FileMode.Create)))
             {

@@ -1,14 +1,9 @@
 using Ralrolio.Evolution.Application.Dto.Auxiliar;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Application.Services.Interfaces.Puestos;
-using Ralrolio.Evolution.Domain.Enums.FichaEmpresa;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Configuraciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Parametros;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.PublicaRed;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using Ralrolio.Evolution.Laboral.Domain.XML.Certificados;

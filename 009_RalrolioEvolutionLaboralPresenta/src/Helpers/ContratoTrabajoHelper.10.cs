@@ -3,34 +3,26 @@
 using System;
 using System.Data;
 using System.IO;
-using Ralrolio.Core.Application.Dtos;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.DomainCrossed.Helpers;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Domain.Enums.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Helpers;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Comunicaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Trabajadores;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Contratos;
-using Ralrolio.Evolution.Presentation.Controls.Windows;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.text.xml;
 using Microsoft.Win32;
 using Enum = System.Enum;
+using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 
 #endregion
 
@@ -54,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             var edadTrabajador = (DateTime.MinValue + (datos.FechaInicioContrato.Value - datos.FechaNacimiento.Value)).Year - 1;
 
             //ARCHIVOS DE ORIGEN Y DESTINO
-            var sourceFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_Temporal.pdf", cultureCode);
+            var sourceFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_Temporal.pdf");
             // The timestamp uses "hh", a 12-hour clock with no AM/PM marker, so two runs twelve
             // hours apart in the same second would produce the same name.
             var destinationFile = PdfHelper.GetTempFilePath("Contrato" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
@@ -62,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // This is a static iTextSharp switch, so it stays on for every PdfReader the process
             // opens afterwards. It lets the stamper open a template that carries owner-password
             // restrictions.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             //AÑADIMOS LOS FICHEROS CON LAS CLAUSULAS QUE SE INDIQUEN
             var ficheroClausulas = CrearFicherosClausulas(datos, sourceFile, destinationFile);
@@ -76,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             {
                 // The same PDF version is set on the final copy as well, so the intermediate and
                 // final files stay consistent.
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 var fields = stamper.AcroFields;
 
                 // The copy-basic and pre-contract markers share one field. Any other communication
@@ -89,7 +81,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // it may be empty.
                     if (datos.FirmaCopiaBasica.HasValue && datos.FirmaCopiaBasica.Value == TipoFirmaCopiaBasicaEnum.NoApareceRepresentanteLegalEmpresa && String.IsNullOrEmpty(datos.TextoCopiaBasica))
                     {
-                        fields.SetField("RepresentanteLegal", ResourceProviders.ResourceProviderFactory.TranslateLabel("NoExisteRepresentanteLegal"));
+                        fields.SetField("RepresentanteLegal", ResourceProviderFactory.TranslateLabel("NoExisteRepresentanteLegal"));
                     }
                     else
                     {
@@ -166,7 +158,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 #region Datos del contrato
 
                 var isJaltaTo = datos.IsJaltaTo;
-                var segunConvenio = ResourceProviders.ResourceProviderFactory.TranslateLabel("SegunConvenio");
+                var segunConvenio = ResourceProviderFactory.TranslateLabel("SegunConvenio");
 
                 fields.SetField("DEN_OCUP", datos.ClausulasContrato.PuestoTrabajo.Safe());
                 fields.SetField("Texto21", datos.ClausulasContrato.Categoria != null ? datos.ClausulasContrato.Categoria.Descripcion.Safe() : string.Empty);
@@ -226,7 +218,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 {
                     // Only modality 19 shows the translated "end of work" label when there is no
                     // end date. Every other modality leaves the field blank.
-                    fields.SetField("FX_TERMINO", datos.FechaFinContrato != null ? datos.FechaFinContrato.Value.ToString("dd/MM/yyyy") : ResourceProviders.ResourceProviderFactory.TranslateLabel("FinDeObra").Safe());
+                    fields.SetField("FX_TERMINO", datos.FechaFinContrato != null ? datos.FechaFinContrato.Value.ToString("dd/MM/yyyy") : ResourceProviderFactory.TranslateLabel("FinDeObra").Safe());
                 }
                 else
                 {
@@ -239,7 +231,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // This overwrites RetribucionTotal on the caller's DTO with the "according to
                 // agreement" label. Anything the caller reads from it later sees this text, not
                 // the original value.
-                datos.ClausulasContrato.RetribucionTotal = ResourceProviders.ResourceProviderFactory.TranslateLabel("SegunConvenio");
+                datos.ClausulasContrato.RetribucionTotal = ResourceProviderFactory.TranslateLabel("SegunConvenio");
                 fields.SetField("Texto42", datos.ClausulasContrato.RetribucionTotal.Safe());
                 fields.SetField("Texto43", datos.ClausulasContrato.TipoRetribucionTotal.Safe());
 
@@ -773,7 +765,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // stamper reads from it until it is disposed.
             reader.Close();
 
-            PdfReader contrato = null;
+            PdfImportedPage contrato = null;
 
             var reader2 = new PdfReader(destinationFile);
             using (FileStream fs = new FileStream(rutaFichero, FileMode.Create))
@@ -922,7 +914,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // it. The value 21 is passed unchanged.
                 AgregarHojasClausulas(ficheroClausulas, contrato, copy, 21);
 
-                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                 // FreeReader is called before the document closes so that reader2 can then be
                 // closed and its file deleted.
                 copy.FreeReader(reader2);

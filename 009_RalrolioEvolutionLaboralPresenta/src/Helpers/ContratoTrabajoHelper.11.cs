@@ -1,35 +1,22 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Web.Services.Protocols;
-using Ralrolio.Core.Application.Services.Search;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Representantes;
-using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Sedes;
-using Ralrolio.Evolution.Laboral.Application.Mappings;
-using Ralrolio.Evolution.Laboral.Application.Services.Contratos;
-using Ralrolio.Evolution.Laboral.Application.Services.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Services.Empresas.Representantes;
-using Ralrolio.Evolution.Laboral.Application.Services.Empresas.Sedes;
-using Ralrolio.Evolution.Laboral.Application.Services.Empresas.Traspasos;
-using Ralrolio.Evolution.Laboral.Application.Services.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Services.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Sedes;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Presentation;
-using Ralrolio.Evolution.Presentation.Providers;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Ralrolio.Core.Domain.Entities;
 using AnexoTransicionDto = Ralrolio.Evolution.Laboral.Application.Dto.Contratos.AnexoTransicionDto;
+using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
@@ -43,14 +30,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // gives Year 21, so edad is 20. Both dates must have a value here, or .Value throws
             // before any file is created.
             var edad = new DateTime((datos.FechaInicioContrato.Value - datos.FechaNacimiento.Value).Ticks).Year - 1;
-            var rutaFicheroPlantilla = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_Formacion.pdf", cultureCode);
+            var rutaFicheroPlantilla = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_Formacion.pdf");
 
             var rutaFicheroTemporal = PdfHelper.GetTempFilePath("Contrato" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
             // Lets iTextSharp open the template even if it has an owner password, so its fields
             // can be stamped. This is a static flag, so it stays set for every PdfReader in the
             // process.
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 
             // The clause files must exist before stamping, because their paths are appended after
             // the form pages and deleted at the end.
@@ -62,7 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // stream.
             using (PdfStamper stamp = new PdfStamper(rdr, new FileStream(rutaFicheroTemporal, FileMode.Create)))
             {
-                stamp.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamp.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields currentFields = stamp.AcroFields;
 
                 if (tipoComunicacion == TipoComunicacionContratoEnum.Copia_Basica)
@@ -436,7 +423,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         // number after the fixed template pages 1 to 8.
                         AgregarHojasClausulas(hasClausulasContrato, page, copy, 9);
 
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
                         // The reader is freed from the copy before the document is closed, so it
                         // can be closed and its file deleted below.
                         copy.FreeReader(reader);

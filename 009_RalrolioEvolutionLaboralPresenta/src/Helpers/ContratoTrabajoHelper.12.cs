@@ -14,11 +14,10 @@ using Ralrolio.Core.Infraestructure.Utils;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Simulacion;
 using System.Linq;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Reports;
 using System.Collections;
 using DevExpress.Xpf.Printing;
+using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
@@ -38,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             Fichero =
                    PdfHelper.CreateTempFileFromResource(
                        "Ralrolio.Evolution.Laboral.Reports",
-                       "Modelo_Contrato_Practicas" + ".pdf", cultureCode);
+                       "Modelo_Contrato_Practicas" + ".pdf");
 
             // The timestamp uses "hh", a 12-hour clock with no AM/PM, so two runs twelve hours
             // apart within the same day produce the same name.
@@ -46,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             // Lets iTextSharp open the template even when it carries owner-password restrictions.
             // This is a static flag, so it changes the setting for every PdfReader in the process.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // Clause files are built from the untouched template before stamping starts. The paths
             // it returns are appended after the contract pages and deleted at the end.
@@ -55,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             PdfReader reader = new PdfReader(Fichero);
             using (PdfStamper stamper = new PdfStamper(reader, new FileStream(nuevoFichero, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields fields = stamper.AcroFields;
 
                 //Hoja 1
@@ -389,7 +388,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // starting number.
                 AgregarHojasClausulas(clausulasEHojas, page1, copy, 9);
 
-                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                copy.SetPdfVersion(PdfWriter.PdfVersion17);
 
 
                 // The reader is released from the copy before pdfFinal is closed and the temp file

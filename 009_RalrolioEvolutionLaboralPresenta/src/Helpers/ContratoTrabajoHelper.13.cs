@@ -13,17 +13,15 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
-    public class ContratoTrabajoHelper
+    public partial class ContratoTrabajoHelper
     {
-        private IContratoTrabajoService ContratoTrabajoService;
-        
         public string GenerarLlamamientoPdf(string rutaCompleta, IList<ContratoTrabajoDto> datos, string cultureCode = null)
         {
             /* Almacenamos la ruta del fichero de salida */
             string outputFileName = rutaCompleta;
 
             /* Recuperamos el fichero origen del pdf a partir del cual vamos a generar los anexos necesarios */
-            string sourceFileName = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Comunicacion_Llamamiento.pdf", cultureCode);
+            string sourceFileName = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Comunicacion_Llamamiento.pdf");
             List<string> TempFiles = new List<string>();
 
             /* Calculamos cuántos anexos necesitamos generar para poder insertar todos los datos */
@@ -48,13 +46,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // created in the same second still get different file names.
                     tempPdfFileName = PdfHelper.GetTempFilePath("Llamamiento" + DateTime.Now.ToString("ddMMyyyyhhmmssmm") + i.ToString() + ".pdf");
 
-                    PdfReader.unethicalreading = true;
+                    PdfReader.AllowOpenWithFullPermissions = true;
                     reader = new PdfReader(sourceFileName);
 
                     /* Formulario final */
                     using (PdfStamper stamper = new PdfStamper(reader, new FileStream(tempPdfFileName, FileMode.Create)))
                     {
-                        stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                         AcroFields form = stamper.AcroFields;
 
                         /* Datos generales */
@@ -148,7 +146,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             {
                 document.Open();
 
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 PdfReader reader = null;
                 PdfImportedPage page = null;
 
@@ -179,7 +177,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     }
 
                     /* Indicamos la versión del formulario */
-                    pdf.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdf.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     /* Borramos el fichero de origen del contenido */
                     pdf.FreeReader(reader);
@@ -206,7 +204,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             string outputFileName = rutaCompleta;
 
             /* Recuperamos el fichero origen del pdf a partir del cual vamos a generar los anexos necesarios */
-            string sourceFileName = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Notificacion_ProrrogaContrato.pdf", cultureCode);
+            string sourceFileName = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Notificacion_ProrrogaContrato.pdf");
             List<string> TempFiles = new List<string>();
 
             // One temporary notice is created per extension record, and the merged PDF keeps the
@@ -219,13 +217,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 
 
                 /* Reader */
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 PdfReader reader = new PdfReader(sourceFileName);
                 /* Formulario final */
                 using (PdfStamper stamper = new PdfStamper(reader, new FileStream(tempPdfFileName, FileMode.Create)))
                 {
                     // Indicamos la versión del formulario
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     AcroFields form = stamper.AcroFields;
                     
                     // Rellenamos los datos generales
@@ -321,7 +319,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             {
                 document.Open();
 
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 PdfReader reader = null;
                 PdfImportedPage page = null;
 
@@ -349,7 +347,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     }
 
                     /* Indicamos la versión del formulario */
-                    pdf.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdf.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     /* Borramos el fichero de origen del contenido */
                     pdf.FreeReader(reader);

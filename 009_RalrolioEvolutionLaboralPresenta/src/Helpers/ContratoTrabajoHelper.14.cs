@@ -12,6 +12,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
     using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
+    using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
+    using TipoContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.TipoContratoEnum;
 
     public partial class ContratoTrabajoHelper
     {
@@ -22,17 +24,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// </summary>
         public string GenerarAmpliacioDisminucionJornada(IEnumerable<TrabajadorListadoDto> trabajadores, string directorio, string cultureCode = null)
         {
-            // Template is extracted from the embedded report resources for the requested culture,
-            // so each language needs its own resource variant.
-            var fileinputPath = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Com. Dismin. Ampl. Jornada.pdf", cultureCode);
+            // Template is extracted from the embedded report resources.
+            var fileinputPath = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Com. Dismin. Ampl. Jornada.pdf");
             string fileoutputPathAux = PdfHelper.GetTempFilePath("Com. Dismin. Ampl. Jornada" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             // The merged file name carries only the date, e.g. "Com. Dismin. Ampl.
             // Jornada_20240315_.pdf", so a second run on the same day in the same directory
             // overwrites the first.
             string tempOutputname = String.Format("{0}_{1}_{2}", "Com. Dismin. Ampl. Jornada", DateTime.Now.ToString("yyyyMMdd"), ".pdf");
             string fileoutputPath = Path.Combine(directorio, tempOutputname);
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 
             var ficherosGenerados = new List<string>();
 
@@ -45,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // same name would write to the same temp file and the later one replaces the
                 // earlier.
                 fileTempPath = PdfHelper.GetTempFilePath("Com. Dismin. Ampl. Jornada" + trab.NombreTrabajador);
-                iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+                iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
                 document = new PdfReader(fileinputPath);
 
                 ComunicacionAmpliacionODisminucionDeJornada comunicacion = ContratoTrabajoService.AmpliacionDisminucionDeJornada(trab);
@@ -55,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // named fields on different pages do not share one value.
                 using (var stamper = new PdfStamper(document, new FileStream(fileTempPath, FileMode.Create)))
                 {
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     AcroFields fields = stamper.AcroFields;
 
                     // CODPROV
@@ -237,7 +238,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                                     copy.FreeReader(readerSetup);
                                     readerSetup.Close();
                                 }
-                                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                                 doc.Close();
                             }
                         }

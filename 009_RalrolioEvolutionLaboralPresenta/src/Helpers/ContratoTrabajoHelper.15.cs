@@ -3,28 +3,17 @@ using iTextSharp.text.pdf;
 using System;
 using System.IO;
 using System.Security.Cryptography;
-using Ralrolio.Core.Infraestructure.Utils.Enums;
-using Ralrolio.Evolution.Laboral.Application.Dto.Configuracion;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Application.Resources.Errores;
-using Ralrolio.Evolution.Application.Resources.InformesPLD;
-using Ralrolio.Evolution.Application.Resources.PaginaVacia;
 using Ralrolio.Evolution.Laboral.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Seguridad;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Enums.PLD;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Exceptions;
-using Ralrolio.Core.Infraestructure.Utils.Extensions;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Contratos.SituacionProfesionalContrato;
-using Ralrolio.Evolution.Laboral.Application.Dto.Contratos.ProrrogaContrato;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Contratos.SitucionReducida;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
@@ -47,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // This static flag affects every PdfReader in the process, not only the readers opened
             // here; it lets iTextSharp open the template even when it carries owner-password
             // restrictions.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             
             // The clause files are created before the template is stamped and are deleted only at
             // the end of this method. If an exception occurs in between, they and rutaFicheroAux
@@ -60,7 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // complete before rutaFicheroAux is reopened for copying below.
             using (var stamper = new PdfStamper(reader, new FileStream(rutaFicheroAux, FileMode.Create)))
             {               
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 var form = stamper.AcroFields;
 
                 
@@ -343,7 +332,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         page = writer.GetImportedPage(inputPdf, 5);
                         writer.AddPage(page);
 
-                        writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);                        
+                        writer.SetPdfVersion(PdfWriter.PdfVersion17);                        
                         // FreeReader writes out whatever is still pending from inputPdf. It has to
                         // run before document.Close, and inputPdf can be closed only after that.
                         writer.FreeReader(inputPdf);

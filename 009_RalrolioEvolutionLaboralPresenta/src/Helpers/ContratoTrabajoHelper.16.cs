@@ -11,7 +11,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
-    public class ContratoTrabajoHelper
+    public partial class ContratoTrabajoHelper
     {
         #region Contratos Trabajo
         
@@ -25,20 +25,20 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         {
             // The template is extracted to a temp file, but the reader below opens pathTemp, so
             // the caller must pass the path of that extracted template.
-            PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_TemporalArabe402.pdf", null);
+            PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_TemporalArabe402.pdf");
             // The timestamp uses "hh" (12-hour clock), so two runs twelve hours apart in the same
             // second would give the same name; FileMode.Create then overwrites.
             var outputPath = PdfHelper.GetTempFilePath("ContratoArabe" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
             // This lets iTextSharp open a template that has owner permissions set; without it the
             // reader throws on restricted PDFs.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pathTemp);
             // The stamper must be disposed before the filled file is reopened below, otherwise the
             // output is incomplete or still locked.
             using (PdfStamper stamper = new PdfStamper(reader, new System.IO.FileStream(outputPath, System.IO.FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 var form = stamper.AcroFields;
 
                 //Datos representante empresa - apartado A            
@@ -195,7 +195,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         page = writer.GetImportedPage(readerPantallas, 3);
                         writer.AddPage(page);
 
-                        writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                         // The reader is released from the writer before the document closes, so
                         // the reader can then be closed and the temp file deleted.

@@ -1,10 +1,7 @@
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Evolution.Domain.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
-using Ralrolio.Evolution.Laboral.Application.Dto.Sistematizaciones;
 using Ralrolio.Evolution.Laboral.Domain;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
-using Ralrolio.Evolution.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

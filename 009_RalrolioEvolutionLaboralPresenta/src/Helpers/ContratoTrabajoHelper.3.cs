@@ -1,13 +1,10 @@
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Services.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
-using DevExpress.Xpo;
-using GemBox.Spreadsheet;
 using System.Xml;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers

@@ -3,7 +3,6 @@ using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
 using System.Xml.Serialization;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.File;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
 
 

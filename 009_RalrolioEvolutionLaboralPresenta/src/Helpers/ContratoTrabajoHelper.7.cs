@@ -2,17 +2,13 @@ using System.IO;
 using System.Windows;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementations.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Core;
 using Ralrolio.Evolution.Laboral.Domain.Enums;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
-using Ralrolio.Evolution.Laboral.Domain.Queries.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.XML.Contratos;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
-using Microsoft.Practices.Unity;
-using Ralrolio.Core.Infraestructure.File;
+using Unity;
 using System.Xml.Serialization;
 using System;
 

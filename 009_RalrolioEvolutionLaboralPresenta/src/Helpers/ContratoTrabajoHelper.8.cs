@@ -7,7 +7,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.ObjectBuilder2;
 using System;
 using System.Collections.Generic;
 
@@ -17,6 +16,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using System.IO;
 using Ralrolio.Evolution.Application.Helpers;
+using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
@@ -24,17 +24,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
     {
         private bool ContratoIndefinidoPdf(ContratoTrabajoDto datos, string rutaFichero, TipoComunicacionContratoEnum tipoComunicacion, string cultureCode = null)
         {
-            // The blank template is copied out of the embedded resources for the given culture.
+            // The blank template is copied out of the embedded resources.
             // The stamper then writes the filled result to a second temp file, and that file is
             // later copied page by page into rutaFichero.
-            var pathpdf = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_Indefinido.pdf", cultureCode);
+            var pathpdf = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo_Contrato_Indefinido.pdf");
             var filename = "Contrato";
             PdfReader reader;
             // This intermediate filled file is deleted once the final document has been written.
             var pathpdf2 = PdfHelper.GetTempFilePath(filename + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
             // This lets iTextSharp open the template even when it carries owner-password
             // restrictions. Without it, stamping such a file throws.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // The clause files are built before the form is stamped and are appended after the
             // modality page. They are deleted at the end.
@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             reader = new PdfReader(pathpdf);
             using (var stamper = new PdfStamper(reader, new FileStream(pathpdf2, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 var form = stamper.AcroFields;
 
                 // Subtracting the birth ticks from the start date gives a DateTime counted from
@@ -734,7 +734,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                         // Agregamos las páginas de clausulas
                         AgregarHojasClausulas(ficherosClausulas, page, copy, 20);
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
                         // The reader is released from the copy before the document closes and
                         // before the reader itself is closed below.
                         copy.FreeReader(reader);

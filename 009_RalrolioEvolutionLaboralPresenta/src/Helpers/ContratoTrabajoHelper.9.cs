@@ -4,28 +4,14 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Web.Configuration;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.DataAccessCommon.Specifications.Filters;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Application.ViewModelsCommon;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Domain.Document;
-using Ralrolio.Evolution.DomainCrossed.Domain.DocumentCrossed;
-using Ralrolio.Evolution.DomainCrossed.Domain.DocumentoProduccionCrossed;
-using Ralrolio.Evolution.Laboral.Application.Dto.Direccion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
-using Ralrolio.Evolution.Laboral.Application.DataAccess.Specifications.Filters;
-using Ralrolio.Evolution.Laboral.Application.ViewModels;
-using Ralrolio.Evolution.Laboral.Application.ViewModels.Direccion;
-using Ralrolio.Evolution.Laboral.Application.ViewModels.Laboral;
-using Ralrolio.Evolution.Laboral.DataAccess.Specifications;
 using Ralrolio.Evolution.Laboral.Domain;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Ralrolio.Evolution.Laboral.Reports.ContratosTrabajo.Indefinidos;
-using Ralrolio.Evolution.Laboral.Reports.ContratosTrabajo.Temporales;
-using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraPrinting.Preview;
 using ClosedXML.Excel;
 
@@ -71,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 using (PdfStamper stamper = new PdfStamper(reader,
                     new FileStream(pathfileTemp.Replace(".pdf", cont.ToString() + ".pdf"), FileMode.Create)))
                 {
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     var form = stamper.AcroFields;
                     // Each field is renamed with the clause index appended, so the same field name
                     // does not repeat across copies once the pages are joined into one document.

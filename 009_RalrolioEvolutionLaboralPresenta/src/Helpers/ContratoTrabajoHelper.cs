@@ -98,13 +98,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // Obtengo la ruta donde se guardará el PDF
             String rutaPdf = String.Format(@"{0}\{1}.{2}_{3}.{4}_{5}{6}{7}", rutaContratos, codigoEmpresa.Trim(), codigoCentro.Trim(), codigoTrabajador.Trim(), numeroFicha, datos.CodigoContrato, "HorasComplementarias", ".pdf");
 
-            String pdfResource = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "HorasComplementarias.pdf", cultureCode);
+            String pdfResource = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "HorasComplementarias.pdf");
             String fileOut = PdfHelper.GetTempFilePath("HorasComplementarias" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
             // This is a static setting of iTextSharp. It lets the template be opened even if it
             // has owner-password restrictions, and it stays on for every later PdfReader in the
             // process.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader readerTemp = new PdfReader(pdfResource);
 
             PdfImportedPage page;
@@ -113,7 +113,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // page 1 of it to produce the final document.
             using (PdfStamper stamp = new PdfStamper(readerTemp, new FileStream(fileOut, FileMode.Create)))
             {
-                stamp.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamp.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 AcroFields fields = stamp.AcroFields;
                 // Hours and minutes are shown as entered, without padding, e.g. 12 h 5 min shows
@@ -164,7 +164,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         // pages in the template are dropped from the output.
                         page = pdfCopy.GetImportedPage(reader, 1);
                         pdfCopy.AddPage(page);
-                        pdfCopy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        pdfCopy.SetPdfVersion(PdfWriter.PdfVersion17);
                         pdfCopy.FreeReader(reader);
                         doc.Close();
                     }

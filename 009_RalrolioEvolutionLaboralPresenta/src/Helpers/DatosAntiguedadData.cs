@@ -1,29 +1,12 @@
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
-using Ralrolio.Evolution.Laboral.Application.PresentationServices.AntecedentesEmpresariales;
-using Ralrolio.Evolution.Laboral.Application.PresentationServices.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Application.PresentationServices.CuentasContables;
-using Ralrolio.Evolution.Laboral.Application.PresentationServices.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.AntecedentesEmpresariales;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Comunes;
-using Ralrolio.Evolution.Laboral.Domain.Entities.CuentasContables;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.ServiciosYEsquemas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas.Bajas;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas.Clasificaciones;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Personas.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Caliburn.Micro;
-using DevExpress.Xpo;
 using System.Collections.Generic;
-using LineaAmortizacion = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.LineaAmortizacion;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Infraestructura;
 using Ralrolio.Evolution.Laboral.Domain.Entities;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Comunes.ControlDeCostos;
-using Escenario = Ralrolio.Evolution.Laboral.Domain.Entities.Personas.Clasificaciones.Escenario;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {

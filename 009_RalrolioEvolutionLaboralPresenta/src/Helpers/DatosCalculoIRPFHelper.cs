@@ -15,7 +15,8 @@ using Ralrolio.Evolution.Reports;
 using DevExpress.XtraReports.UI;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -173,13 +174,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// </summary>
         public string GetPdf(TrabajadorDto trabajador, FichaDto ficha, DatosCalculoIRPFDto datos, string NifEmpresa, string NombreEmpresa, string CodigoEmpresa, string NifTrabajador, string NombreTrabajador, string CodigoTrabajador, string Periodo, bool abrir = true, string path = "", string cultureCode = null)
         {
-            string Template = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "InformeIRPFCompleto.pdf", cultureCode);
+            string Template = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "InformeIRPFCompleto.pdf");
             string Temp     = PdfHelper.GetTempFilePath("Temp_IRPF_" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
             string Final = string.IsNullOrEmpty(path) ? PdfHelper.GetTempFilePath("IRPF_" + DateTime.Now.ToString("ddMMyyyyhhmmss")  + "_" + trabajador.NifCif + ".pdf") : path + "\\" + "IRPF_" + DateTime.Now.ToString("ddMMyyyyhhmmss") + "_" + trabajador.NifCif + ".pdf";
 
             // This is a static flag, so it stays on for every PdfReader created later in the
             // process. It lets the template open even if it carries owner-password restrictions.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader Reader = new PdfReader(Template);
             // These formats use the current culture's separators. The integer format drops
             // decimals, so 2 prints as "2".
@@ -315,7 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 copy.AddPage(page);
                 // FreeReader releases the reader's resources held by the copy once the page has
                 // been added.
-                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                 copy.FreeReader(ReaderFinal);
                 document.Close();
             }

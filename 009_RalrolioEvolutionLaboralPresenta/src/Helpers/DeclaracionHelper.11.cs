@@ -18,8 +18,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
     public partial class DeclaracionHelper
     {
-        private IEmpresaLaboralService EmpresaLaboralService { get; }
-
         public string ImprimirModelo296AEAT(Modelo296Dto modelo, string directorio)
         {
 
@@ -27,7 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             string fullFileName = PdfHelper.GetTempFilePath("Modelo296" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
             // Lets iTextSharp open and stamp the template even if it carries owner-password
             // restrictions; the flag is static and affects every PdfReader in the process.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // The output name is built from the company NIF and the fiscal year and sits in the
             // chosen directory, so a second run for the same company and year writes over the
@@ -44,13 +42,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             }
             else
             {
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 // open the reader
                 PdfReader reader = new PdfReader(sourceFileName296);
 
                 using (PdfStamper pdfStamperTemp = new PdfStamper(reader, new FileStream(fullFileName, FileMode.Create)))
                 {
-                    pdfStamperTemp.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdfStamperTemp.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     AcroFields pdfFormFields = pdfStamperTemp.AcroFields;
                     // set form pdfFormFields
                     pdfFormFields.SetField("NIF", modelo.NifCif.Safe().ToString());
@@ -138,12 +136,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // temporary path for each iTextSharp working document. Each loop adds a new working document to list
                     string fullFileName2 = PdfHelper.GetTempFilePath("Modelo296_" + i + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
-                    PdfReader.unethicalreading = true;
+                    PdfReader.AllowOpenWithFullPermissions = true;
                     PdfReader readerTemp = new PdfReader(sourceFileName296);
 
                     using (PdfStamper pdfStamperTemp = new PdfStamper(readerTemp, new FileStream(fullFileName2, FileMode.Create)))
                     {
-                        pdfStamperTemp.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        pdfStamperTemp.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                         AcroFields pdfFormFields = pdfStamperTemp.AcroFields;
                         // Every working copy renames its fields with the page index as suffix, so
                         // the pages merged later do not carry AcroForm fields with the same name
@@ -288,7 +286,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                                 readerHoja.Close();
                             }
 
-                            copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                            copy.SetPdfVersion(PdfWriter.PdfVersion17);
                             copy.FreeReader(readerPortada);
                             document.Close();
                         }
@@ -353,7 +351,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             {
                 fullFileName = rutaFicheroAsesorDesk;
             }
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             IList<string> documentoTemporalList = new List<string>();
             var indiceActual = 0;
             // The running index is passed into CrearModelo145 together with the shared temporary
@@ -385,7 +383,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             PdfHelper.DeleteFile(documentFind);
                         }
 
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
                         document.Close();
                     }
                 }

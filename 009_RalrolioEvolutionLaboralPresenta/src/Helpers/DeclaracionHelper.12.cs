@@ -6,7 +6,6 @@ using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using iTextSharp.text.pdf;
 using System;
 using System.Diagnostics;
@@ -32,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // below. This writes the filled form to path.
             using (PdfStamper stamper = new PdfStamper(reader, new FileStream(path, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 //Renombre de campos en base a su numeración para poder asignar los valores.
                 AcroFields acroFields = stamper.AcroFields;
                 acroFields.RenameField("NifCif", "NifCif" + indice);

@@ -3,10 +3,9 @@ using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using DevExpress.Mvvm.POCO;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -32,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             // Lets PdfReader open the form even if it carries owner-password restrictions; without
             // this, iTextSharp refuses to stamp a protected form.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             IList<string> ficherosTemporales = new List<string>();
 
@@ -52,7 +51,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // The timestamp has one-second resolution and uses a 12-hour clock, so the key is
                 // what keeps the temporary file names apart within one run.
                 rutaOriginalNuevo = PdfHelper.GetTempFilePath("CertificadoRetencionesAlava" + DateTime.Now.ToString("ddMMyyyyhhmmss") + a.Key + ".pdf");
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 // A fresh reader per entry is needed because PdfStamper modifies the reader it
                 // stamps; reusing one reader would carry the fields of the previous certificate
                 // into the next.
@@ -61,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // only after this block ends.
                 using (PdfStamper stamper = new PdfStamper(readerAux, new FileStream(rutaOriginalNuevo, FileMode.Create)))//Aqui simplemente rellenamos los campos de nuestro pdf//Establecemos la version de pdf.
                 {
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     AcroFields formFields = stamper.AcroFields;
                     String nameNif = a.Key.ToString();
@@ -188,7 +187,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                                     copy.FreeReader(reader);
                                     reader.Close();
                                 }
-                                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                                 doc.Close();
                             }
                         }
@@ -224,8 +223,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             string rutaOriginal = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CertificadoRetencionesNoResidentes.pdf");
             //Ruta de acceso al fichero destino del pdf.
             string tempPdfImprimir = PdfHelper.GetTempFilePath("CertificadoRetencionesNoResidentes" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
-            PdfReader.unethicalreading = true;
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             // nameNif is declared outside the loop and reassigned for each entry before use, so it
             // always holds the current key.
             string nameNif = string.Empty;
@@ -241,14 +240,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // As in the regional form, the key is what makes the file name unique within the
                 // same second.
                 rutaOriginalNuevo = PdfHelper.GetTempFilePath("CertificadoRetencionesNoResidentes" + DateTime.Now.ToString("ddMMyyyyhhmmss") + item.Key + ".pdf");
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 readerAux = new PdfReader(rutaOriginal);
 
                 //Aqui simplemente rellenamos los campos de nuestro pdf
                 using (PdfStamper stamper = new PdfStamper(readerAux, new FileStream(rutaOriginalNuevo, FileMode.Create)))
                 {
                     //Establecemos la version de pdf.
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     //Establecemos los campos del fichero origen en una variable
                     AcroFields formFields = stamper.AcroFields;
@@ -339,7 +338,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                                     copy.FreeReader(reader);
                                     reader.Close();
                                 }
-                                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                                 doc.Close();
                             }
                         }

@@ -4,23 +4,14 @@ using iTextSharp.text.pdf;
 using System.IO;
 using System.Windows;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Dto.Contabilidades;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Domain.Dto.Contabilidades;
-using Ralrolio.Evolution.Domain.Entities.Contabilidades;
-using Ralrolio.Evolution.Laboral.Application.AppServices.Interfaces.Declaraciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Declaraciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Reports;
-using Microsoft.Practices.Unity;
+using Unity;
 using Caliburn.Micro;
 using Microsoft.Win32;
-using Ralrolio.Evolution.Presentation.ViewModels.Reports;
-using Ralrolio.Evolution.Presentation.Config;
 using Logger = Ralrolio.Core.Infraestructure.CrossCutting.Logging.Logger;
-using Ralrolio.Evolution.Business.Legal;
 
 using Ralrolio.Evolution.Presentation;
 
@@ -68,14 +59,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             // This static flag is process-wide and lets iTextSharp open templates that carry
             // owner-password restrictions; it stays set after the method returns.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(sourceFileName);
             // Disposing the stamper writes the PDF and closes the output FileStream.
             // FileMode.Create overwrites an existing declaration with the same name.
             using (var stamper = new PdfStamper(reader, new FileStream(destFileName, FileMode.Create)))
             {
 
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 var form = stamper.AcroFields;
 
@@ -186,12 +177,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             var sourceFileName = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", modelo);
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(sourceFileName);
             using (var stamper = new PdfStamper(reader, new FileStream(destFileName, FileMode.Create)))
             {
 
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 var form = stamper.AcroFields;
 

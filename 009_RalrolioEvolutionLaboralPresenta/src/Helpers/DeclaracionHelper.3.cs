@@ -4,13 +4,10 @@ using iTextSharp.text.pdf;
 using System.IO;
 using iTextSharp.text;
 using iTextSharp.text.xml.xmp;
-using Ralrolio.Evolution.Laboral.Application.Invalidaciones.API;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Application.Helpers;
-using Ralrolio.Evolution.Laboral.Application.Servicios;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AFIs;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
@@ -38,17 +35,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     nombrePdf = "Modelo745.pdf";
                 }
             }
-            string tempFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", nombrePdf, null);
+            string tempFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", nombrePdf);
 
             // This static iTextSharp flag lets the reader open owner-password-protected templates
             // for stamping. It is process-wide and stays set after this method returns.
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader pdfReader = new PdfReader(tempFile);
             // The FileStream is owned by the stamper and is closed when the stamper is disposed.
             // FileMode.Create overwrites any earlier file for the same NIF, period and year.
             using (PdfStamper stamper = new PdfStamper(pdfReader, new FileStream(path, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields fields = stamper.AcroFields;
 
                 var dto = this.EmpresaLaboralService.GetEmpresaLaboralWithoutCentros(modelo.NifCif, modelo.Ejercicio);
@@ -154,13 +151,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 return path;
             }
 
-            string tempFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo216.pdf", null);
+            string tempFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo216.pdf");
 
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader pdfReader = new PdfReader(tempFile);
             using (PdfStamper stamper = new PdfStamper(pdfReader, new FileStream(path, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields fields = stamper.AcroFields;
 
                 fields.SetField("Ejercicio", modelo.Ejercicio.ToString());
@@ -241,13 +238,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             var path = string.Format("{0}_{1}_{2}.{3}", modelo.NifCif, modelo.Periodo.Codigo, modelo.Ejercicio, "216Vizcaya.pdf");
             path = Path.Combine(directorio, path);
 
-            string tempFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo216Bizcaia.pdf", null);
+            string tempFile = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo216Bizcaia.pdf");
 
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader pdfReader = new PdfReader(tempFile);
             using (PdfStamper stamper = new PdfStamper(pdfReader, new FileStream(path, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields fields = stamper.AcroFields;
 
                 fields.SetField("Ejercicio", modelo.Ejercicio.ToString());

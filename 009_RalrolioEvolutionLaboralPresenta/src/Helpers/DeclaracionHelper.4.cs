@@ -24,15 +24,15 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             // The embedded template is copied to a temporary file because PdfReader is given a
             // path. That copy is removed once the output is saved.
-            var source = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo216Guipuzcoa.pdf", null);
+            var source = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo216Guipuzcoa.pdf");
             // This static flag lets PdfReader open a template that has an owner password with edit
             // restrictions. It applies to every reader in the process from here on, not only this
             // one.
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new iTextSharp.text.pdf.PdfReader(source);
             using (var stamper = new iTextSharp.text.pdf.PdfStamper(reader, new FileStream(filename, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PdfVersion17);
                 var formdata = stamper.AcroFields;
 
                 formdata.SetField("Ejercicio", modelo.Ejercicio.ToString());

@@ -15,11 +15,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         {
             // The blank form is unpacked from the embedded resource to a temp file, so every page
             // below can reopen an untouched copy.
-            var tempoPdf = Evolution.Application.Helpers.PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo190.pdf", null);
+            var tempoPdf = Evolution.Application.Helpers.PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo190.pdf");
             var tempFile = Evolution.Application.Helpers.PdfHelper.GetTempFilePath("Modelo190" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
             // This flag lets iTextSharp open the template even if it carries owner-password
             // restrictions. It is a static setting shared by every PdfReader in the process.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // The saved name follows the pattern "<NifCif>_-0A_<Ejercicio>.190.pdf". It is used
             // both for the downloaded copy and for the merged result.
@@ -37,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 return nombreArchivo;
             }
             //Relleno los campos del formulario
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             // This reader fills only the cover page. Its output goes to tempFile, and page 1 of
             // that file becomes the first page of the result.
             PdfReader pdfReader = new PdfReader(tempoPdf);
@@ -46,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             {
                 // Each stamped file is written as PDF 1.7, the same version set on the final copy
                 // below.
-                pdfStamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PDF_VERSION_1_7);
+                pdfStamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PdfVersion17);
 
                 AcroFields pdfFormFields = pdfStamper.AcroFields;
 
@@ -175,13 +175,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // own file.
                 var tempFormFiller = Evolution.Application.Helpers.PdfHelper.GetTempFilePath("Modelo190_" + j1.ToString() + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 // The template is reopened for each page, so RenameField always finds the original
                 // unsuffixed names.
                 var pdfReader2 = new PdfReader(tempoPdf);
                 using (var pdfStamper = new PdfStamper(pdfReader2, new FileStream(tempFormFiller, FileMode.Create)))
                 {
-                    pdfStamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PDF_VERSION_1_7);
+                    pdfStamper.Writer.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PdfVersion17);
                     AcroFields pdfFormFields = pdfStamper.AcroFields;
 
                     #region Confecciono repetidos
@@ -415,7 +415,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             partialReader.Close();
                         }
                         // The merged document is marked PDF 1.7, the same as the stamped parts.
-                        pdfCopy.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PDF_VERSION_1_7);
+                        pdfCopy.SetPdfVersion(iTextSharp.text.pdf.PdfWriter.PdfVersion17);
                         // FreeReader writes out what is still pending from the cover reader before
                         // it is closed below.
                         pdfCopy.FreeReader(pdfReader3);

@@ -3,17 +3,11 @@ using System.Linq;
 using System.IO;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Core.Infraestructure.CrossCutting.Unity.Attributes;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using System;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Application.Services.Interfaces.Discapacidad;
-using Ralrolio.Evolution.Application.Services.Interfaces.Declaraciones;
 using Microsoft.Win32;
-using Ralrolio.Core.Presentation.Builders;
-using Ralrolio.Evolution.Application.Util;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
-using Ralrolio.Evolution.Application.Services.Interfaces.Parametros;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
 
@@ -39,14 +33,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             // VERSION 0A
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             // The name follows {NifCif}_-0A_{Ejercicio}.190Navarra.pdf. For example, Ejercicio
             // 2023 gives "..._-0A_2023.190Navarra.pdf". A file with the same name in the folder is
             // overwritten.
             string pdfDestinoFinalNombre = string.Format("{0}_{1}_{2}.{3}", modelo.NifCif, "-0A", modelo.Ejercicio, "190Navarra.pdf");
 
             pdfDestinoFinalNombre = System.IO.Path.Combine(directorio, pdfDestinoFinalNombre);
-            PdfReader.unethicalreading = true;            
+            PdfReader.AllowOpenWithFullPermissions = true;            
             PdfReader reader = new PdfReader(origenPDF);
 
 
@@ -54,7 +48,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // merge.
             using (var stamper = new PdfStamper(reader, new FileStream(pdfTemporalDestino, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 AcroFields pdfFormFields = stamper.AcroFields;
 
@@ -148,14 +142,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Creamos archivo temporal para rellenar
                 string PDFpara3DatosIndv = PdfHelper.GetTempFilePath("Modelo190_" + (i).ToString() + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 // Each sheet starts from a fresh copy of the template, so fields filled on one
                 // sheet never carry over to the next.
                 PdfReader reader1 = new PdfReader(origenPDF);
 
                 using (var stamper1 = new PdfStamper(reader1, new FileStream(PDFpara3DatosIndv, FileMode.Create)))
                 {
-                    stamper1.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper1.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                     AcroFields pdfFormFields1 = stamper1.AcroFields;
 
@@ -343,7 +337,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             importedMemo.Close();
                         }                        
 
-                        copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        copy.SetPdfVersion(PdfWriter.PdfVersion17);
                         // The cover reader is released from the copy before the document is
                         // closed.
                         copy.FreeReader(reader2);

@@ -5,7 +5,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
     using Ralrolio.Evolution.Application.Dto.Declaraciones;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
     using Ralrolio.Evolution.Laboral.Domain.Entities;
-    using Ralrolio.Core.Infraestructure.File.Entities;
     using iTextSharp.text;
     using iTextSharp.text.pdf;
     using System;
@@ -15,16 +14,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
     using System.Windows;
     using System.Collections.ObjectModel;
     using Ralrolio.Core.Infraestructure.Utils;
-    using DevExpress.Mvvm.Native;
 
     #endregion
 
     /// <summary>
     /// Helper to manage all the PDF foms functionality.
     /// </summary>
-    public class DeclaracionHelper
+    public partial class DeclaracionHelper
     {
-        IEmpresaLaboralService EmpresaLaboralService { get; }
         /// <summary>
         /// Imprime la declaración informativa del modelo 190 de Guipuzcoa.
         /// </summary>
@@ -40,20 +37,20 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             // Lets iTextSharp open the template even if it has an owner password, so its fields
             // can be stamped. The flag is static and affects every PdfReader in the process.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             // The result is "{NifCif}_-0A_{Ejercicio}.190Guipuzcoa.pdf". The last format slot
             // follows a literal dot, so the extension reads ".190Guipuzcoa.pdf".
             string nombreFinal = string.Format("{0}_{1}_{2}.{3}", modelo.NifCif, "-0A", modelo.Ejercicio, "190Guipuzcoa.pdf");
             nombreFinal = Path.Combine(directorio, nombreFinal);
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             PdfReader origenReader = new PdfReader(origen);
             using (var fs = new FileStream(destino_temp, FileMode.Create))
             using (var stamper = new PdfStamper(origenReader, fs))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 var form = stamper.AcroFields;
                 // Complementaria and Sustitutiva are only set when true. Otherwise the template's
                 // default for those checkboxes is left as it is.
@@ -151,14 +148,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // made in the same second still get distinct temp files.
                 var destino_temp2 = PdfHelper.GetTempFilePath("Modelo190_" + i.ToString() + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 // Each sheet needs a fresh reader because a PdfStamper consumes the reader it was
                 // given.
                 PdfReader origenReader2 = new PdfReader(origen);
                 using (var fs = new FileStream(destino_temp2, FileMode.Create))
                 using (var stamper = new PdfStamper(origenReader2, fs))
                 {
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     var form = stamper.AcroFields;
 
                     // The renamed field must be filled under its new name. Setting the original
@@ -344,7 +341,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     origenReader3.Close();
                 }
 
-                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                 // FreeReader writes out what remains of the summary reader before the document
                 // closes. The reader itself is closed afterwards.
                 copy.FreeReader(origenReaderToMerge);

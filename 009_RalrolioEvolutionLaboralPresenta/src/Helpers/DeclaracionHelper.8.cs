@@ -1,22 +1,14 @@
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
-    using Ralrolio.Core.Domain.Masters;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Core.Presentation;
     using Ralrolio.Evolution.Application.Dto.Declaraciones;
     using Ralrolio.Evolution.Application.Dto.Empresas;
     using Ralrolio.Evolution.Application.Helpers;
-    using Ralrolio.Evolution.Application.Services.Base;
-    using Ralrolio.Evolution.Domain.Masters;
     using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
     using Ralrolio.Evolution.Laboral.Domain;
-    using Ralrolio.Evolution.Laboral.Domain.Empresas;
-    using Ralrolio.Evolution.Laboral.Domain.Trabajadores;
-    using Ralrolio.Evolution.Laboral.Domain.Varios;
     using Ralrolio.Evolution.Laboral.Presentation.WPF;
     using Ralrolio.Evolution.Reports;
-    using Ralrolio.Evolution.Presentation.Presenters;
     using ClosedXML.Excel;
-    using DevExpress.Xpo;
     using iTextSharp.text;
     using iTextSharp.text.pdf;
     using System;
@@ -42,12 +34,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
         /// in the temp folder.
         /// </summary>
         private string ImprimirModelo190Vizcaya(Modelo190VizcayaDto modelo, string directorio) {
-            string rutaPlantillapdf = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo190Bizkaia.pdf", null);
+            string rutaPlantillapdf = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Modelo190Bizkaia.pdf");
             string rutaPdfRelleno = PdfHelper.GetTempFilePath(("Modelo190" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf"));
             // Allows iTextSharp to open a PDF that has an owner password; otherwise the reader
             // throws on a restricted template. The flag is static, so setting it again before each
             // reader has no further effect once it is true.
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             // Output name is NIF, the fixed "-0A" tag and the fiscal year joined by underscores,
             // followed by the template name. For example, NIF "X" and year <Ejercicio> give
             // "X_-0A_<Ejercicio>.Modelo190Bizkaia.pdf". An existing file with that name is
@@ -58,7 +50,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
                         modelo.Ejercicio,
                         "Modelo190Bizkaia.pdf"});
             rutaPdfRellenoFinal = System.IO.Path.Combine(directorio, rutaPdfRellenoFinal);
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(rutaPlantillapdf);
             // VARIABLES
             int numeroRegistrosPorPagina;
@@ -70,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
             // Disposing the stamper writes and closes the filled cover copy. That must finish
             // before reader2 reopens the file to extract page 1.
             using (PdfStamper stamper = new PdfStamper(reader, new FileStream(@rutaPdfRelleno, FileMode.Create))) {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields form = stamper.AcroFields;
                 form.SetField("Ejercicio", modelo.Ejercicio.ToString());
                 if (modelo.Complementaria) {
@@ -259,12 +251,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
                 // its own file within one run.
                 string rutaPdfRellenoTemp = PdfHelper.GetTempFilePath(("Modelo190_" + c 
                                 + (DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf")));
-                iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+                iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
                 // Each page reopens the original template, so every payee page starts from
                 // unfilled fields with the template's original names.
                 iTextSharp.text.pdf.PdfReader readerPagina = new iTextSharp.text.pdf.PdfReader(rutaPlantillapdf);
                 using (PdfStamper stamper = new PdfStamper(readerPagina, new FileStream(@rutaPdfRellenoTemp, FileMode.Create))) {
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     AcroFields form = stamper.AcroFields;
                     // Every page-level field is renamed with the page suffix before it is set. All
                     // payee pages come from the same template and carry identical field names, and
@@ -600,7 +592,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
                             // Each page reader is closed right after its page has been imported.
                             readerTemp.Close();
                         }
-                        pdfCopy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        pdfCopy.SetPdfVersion(PdfWriter.PdfVersion17);
                         // The cover reader is released from the copy before the document is
                         // closed, and then closed separately.
                         pdfCopy.FreeReader(reader2);

@@ -3,7 +3,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Properties;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

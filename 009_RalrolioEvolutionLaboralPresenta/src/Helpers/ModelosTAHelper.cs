@@ -1,30 +1,18 @@
-using Ralrolio.Core.Application.Services.Configuracion;
-using Ralrolio.Core.Application.Services.File;
-using Ralrolio.Core.Application.Services.Implementations.File;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Evoluciones.Empresa;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementations.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Evoluciones.Empresa;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Properties;
-using Ralrolio.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Reports;
 using iTextSharp.text.pdf;
-using Microsoft.Practices.Unity;
+using Unity;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows;
-using Ralrolio.Core.Application.Dto.Interfaces;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Laboral.Application.Dto.Listados.Pendientes;
-using WS_Report_AccesoSMSOut;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
@@ -78,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     // This is a static flag, so it affects every PdfReader in the process. It lets
                     // iTextSharp open and stamp PDFs that carry owner-password restrictions.
-                    PdfReader.unethicalreading = true;
+                    PdfReader.AllowOpenWithFullPermissions = true;
                     PdfReader reader = new PdfReader(tempFile);
                     // Disposing the stamper writes the filled form and closes the output
                     // FileStream. The reader is closed only after that, because the stamper reads

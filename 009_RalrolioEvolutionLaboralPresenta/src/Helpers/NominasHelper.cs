@@ -14,7 +14,8 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
 using Ralrolio.Evolution.Reports;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
@@ -333,32 +334,32 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             switch (tipoReciboNomina)
             {
                 case TipoReciboNominaEnum.Normal:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.Confidencial:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.Oficial:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.OficialSinLiquido:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     // This layout is told to hide the net pay through a report parameter, which
                     // must exist in the "ReciboNominaOficial2" report.
                     result.Parameters["LiquidoVisibility"].Value = "false";
                     break;
                 case TipoReciboNominaEnum.OficialSinLiquidoRetencionConcepto:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.Euskera:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.OficialConFirma:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2JaltaTo", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2JaltaTo", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 // Any type not listed falls back to the normal receipt layout.
                 default:
-                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode.Safe()));
+                    result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
             }
             result.DataSource = sueldos;
@@ -378,7 +379,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             string textoFiniquito = nominaDto.TextoCartaFiniquito.Safe();
 
             ReportBase report = null;
-            report = ContainerBootstrapper.Container.Resolve<ReportBase>("CartaFiniquito", new Microsoft.Practices.Unity.ParameterOverride("cultureCode", cultureCode));
+            report = ContainerBootstrapper.Container.Resolve<ReportBase>("CartaFiniquito", new ParameterOverride("cultureCode", cultureCode));
             report.Parameters["Titulo"].Value = ResourceProviderFactory.TranslateLabel("CartaFiniquito", cultureCode);
             report.Parameters["EmpresaNombre"].Value = nominaDto.NombreEmpresa.Safe();
             report.Parameters["EmpresaNifCif"].Value = nominaDto.NifCifEmpresa.Safe();

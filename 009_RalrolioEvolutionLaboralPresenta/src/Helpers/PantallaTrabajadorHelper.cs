@@ -6,7 +6,8 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers

@@ -16,7 +16,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
     using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
     using Ralrolio.Evolution.Reports;
     using Caliburn.Micro;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Resolution;
 
     /// <summary>
     /// Builds, previews and exports payroll receipts, settlement letters and notices by merging the

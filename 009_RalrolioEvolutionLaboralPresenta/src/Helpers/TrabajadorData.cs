@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Caliburn.Micro;
-using GemBox.Spreadsheet;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto.Maestros;
@@ -14,11 +13,10 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
-using Ralrolio.Core.Infraestructure.Utils.Resources;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using System.Collections.ObjectModel;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
