@@ -21,7 +21,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 			string plantilla = global::Ralrolio.Evolution.Application.Helpers.PdfHelper.CreateTempFileFromResource(
 				"Ralrolio.Evolution.Laboral.Reports" // assemblyName
 				, "CE_Incapacidad_Temporal_ISM.pdf"
-				, cultureCode
 			);
             // This is a static iTextSharp flag, so it stays set for every PdfReader opened later
             // in the process. With it, the template opens even if it carries owner-password
@@ -247,7 +246,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 			string plantilla = global::Ralrolio.Evolution.Application.Helpers.PdfHelper.CreateTempFileFromResource(
 				"Ralrolio.Evolution.Laboral.Reports" // assemblyName
 				, "CE_Incapacidad_Temporal_SEA.pdf"
-				, cultureCode
 			);
             // This static flag affects all later readers in the process, as in the ISM method.
             PdfReader.AllowOpenWithFullPermissions = true;

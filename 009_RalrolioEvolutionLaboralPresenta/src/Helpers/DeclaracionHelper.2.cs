@@ -11,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Unity;
 using Caliburn.Micro;
 using Microsoft.Win32;
-using Logger = Ralrolio.Core.Infraestructure.CrossCutting.Logging.Logger;
 
 using Ralrolio.Evolution.Presentation;
 
