@@ -28,11 +28,10 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Core.Presentation.Helpers;
 using System;
-using Ralrolio.Core.Infraestructure.Utils.Enums;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorDesk
 {
@@ -413,6 +412,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
             EmpresaLaboralAsesorDeskList empresa = GetEmpresasActivas(codPrograma).Where(x => x.NIFCIF.ToUpper() == cifEmpresa.ToUpper()).FirstOrDefault();
             result = empresa != null;
             return result;
+        }
+
+        /// <summary>
+        /// The adviser portal is asesorDESK under its other name.
+        /// </summary>
+        public bool IsActivaEmpresaPortalAsesor(string cifEmpresa)
+        {
+            return IsActivaEmpresaAsesorDesk(cifEmpresa);
         }
 
         public void AltaBajaEmpresas(IList<EmpresaLaboralAsesorDeskListDto> empresas, bool activo)

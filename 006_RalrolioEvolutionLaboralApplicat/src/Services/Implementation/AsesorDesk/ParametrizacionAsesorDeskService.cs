@@ -4,7 +4,6 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Application.Dto.AsesorDesk;
-using Ralrolio.Evolution.Application.Dto.Maestros.ConceptosSalariales;
 using Ralrolio.Evolution.Domain.Entities.AsesorDesk;
 using Ralrolio.Evolution.Domain.Factories.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
@@ -13,7 +12,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Domain.Entities.ReglasCalculo;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorDesk

@@ -2,28 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Application;
-using Ralrolio.Core.Application.Dto.Specifications.Filters;
-using Ralrolio.Core.Application.Dto.Specifications.Ordering;
-using Ralrolio.Core.Application.Exceptions;
-using Ralrolio.Core.Domain.Repository;
-using Ralrolio.Evolution.Application.Dto.Eventos;
-using Ralrolio.Evolution.Application.Services.Interfaces.Eventos;
-using Ralrolio.Evolution.Domain.Entities.Eventos;
-using Ralrolio.Evolution.Domain.Entities.Traspasos;
 using Ralrolio.Evolution.Application.Dto.Asientos;
-using Ralrolio.Evolution.Application.Services.Implementation.Plantillas;
-using Ralrolio.Evolution.Application.Services.Implementation.Integracion;
-using Ralrolio.Evolution.Application.Services.Interfaces.Plantillas;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Eventos;
-using Ralrolio.Evolution.Laboral.Application.Builders;
-using Ralrolio.Evolution.Application.Dto.Enumeradores;
 using Ralrolio.Evolution.Application.Services.Interfaces.Asientos;
 using Ralrolio.Evolution.Domain;
-using Ralrolio.Evolution.Application.Dto.ConfiguracionContable;
-using Ralrolio.Evolution.Application.Services.Interfaces.ConfiguracionContable;
-using Ralrolio.Evolution.Application.Dto.PlantillaContable;
-using Ralrolio.Evolution.Application.Services.Interfaces.PlantillaContable;
-using Ralrolio.Core.Infraestructure.Resources;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
@@ -31,26 +12,16 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Avisos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.RetribucionesDescuentos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Centros;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cuadrante;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Config.Application.Services.Implementation.GestionConfig;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
-using Ralrolio.Core.Application.Dto.Specifications.Projections;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Cuadrante.Calendario.Absentismo;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
-using Ralrolio.Evolution.Application.Dto.Reports;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 {
     public partial class RemesaService : BaseService<Remesa, RemesaDto>, IRemesaService
     {
-        private IListadoService ListadoService { get; set; }
-
         #region Listados
 
         public IList<TrabajadorListadoDto> GetTrabajadoresNoPagados(DateTime periodo, EmpresaLaboralListadoDto empresa, Evolution.Application.Dto.Bancos.CuentaBancoDto cuenta, bool nominasDelPeriodo, bool pagasExtra,

@@ -1,4 +1,6 @@
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -10,12 +12,12 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 {
@@ -25,6 +27,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             : base(repositoryFactory, typeAdapter) { }
 
         #region Public methods
+
+        public AutorizadoSistemaRedDto GetAutorizadoSistemaRed(int autorizadoSistemaRedId)
+        {
+            return repositoryFactory.GetById<AutorizadoSistemaRed>(autorizadoSistemaRedId).ProjectedAs<AutorizadoSistemaRedDto>();
+        }
 
         /// <summary>
         /// Fills the company and worker lists for the period and settlement filter, either without

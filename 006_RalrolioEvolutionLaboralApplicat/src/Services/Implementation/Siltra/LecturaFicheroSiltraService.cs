@@ -4,23 +4,17 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Xml;
 using AutoMapper;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.CrossCutting.Logging.Interface;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Repository;
-using Ralrolio.Evolution.Application.Dto.General.Archivos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos.DCL;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos.RLC;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos.RNT;
-using Ralrolio.Evolution.Laboral.Domain.Events.Siltra;
-using Ralrolio.Evolution.Laboral.Domain.Services;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
-using Ralrolio.Evolution.Utils;
 using Ralrolio.Evolution.Application.Helper;
 using Ralrolio.Core.Infraestructure.Validation;
 
@@ -257,7 +251,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// Expects values from ObtenerPeriodo: "01/06/2023" and "15/06/2023" give "01 -
         /// 15/06/2023".
         /// </summary>
-        protected string ComponerPeriodo(string periodoDesde, string periodoHasta)
+        public string ComponerPeriodo(string periodoDesde, string periodoHasta)
         {
             string result = null;
 
@@ -292,6 +286,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// The files already read, with the moment each one was read.
+        /// </summary>
+        public IList<FicheroSiltraLecturaDto> GetFicherosSiltraLectura()
+        {
+            return repositoryFactory.GetAll<FicheroSiltraLectura>().ProjectedAsCollection<FicheroSiltraLectura, FicheroSiltraLecturaDto>();
         }
 
         protected string ObtenerCccDesdeCtaCot(CtaCot ctaCot)

@@ -8,8 +8,6 @@ using System.Windows;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
-using Ralrolio.Core.Infraestructure.Exceptions;
-using Ralrolio.Core.Infraestructure.Exceptions.Data;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 
