@@ -1,6 +1,5 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Core.Domain.Extensions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.BaseViewModel;
@@ -16,7 +15,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
 using Caliburn.Micro;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
