@@ -21,12 +21,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 			string plantilla = global::Ralrolio.Evolution.Application.Helpers.PdfHelper.CreateTempFileFromResource(
 				"Ralrolio.Evolution.Laboral.Reports" // assemblyName
 				, "CE_Incapacidad_Temporal_ISM.pdf"
-				, cultureCode
 			);
             // This is a static iTextSharp flag, so it stays set for every PdfReader opened later
             // in the process. With it, the template opens even if it carries owner-password
             // permission restrictions.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(plantilla);
             // FileMode.Create truncates any existing file at ficheroSalida. Disposing the stamper
             // writes the filled PDF and closes the stream, so the output is complete only after
@@ -247,10 +246,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 			string plantilla = global::Ralrolio.Evolution.Application.Helpers.PdfHelper.CreateTempFileFromResource(
 				"Ralrolio.Evolution.Laboral.Reports" // assemblyName
 				, "CE_Incapacidad_Temporal_SEA.pdf"
-				, cultureCode
 			);
             // This static flag affects all later readers in the process, as in the ISM method.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var reader = new PdfReader(plantilla);
             using (var stamp = new PdfStamper(reader, new FileStream(ficheroSalida, FileMode.Create)))
             {
