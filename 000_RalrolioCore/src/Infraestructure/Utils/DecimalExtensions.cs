@@ -35,6 +35,14 @@ namespace Ralrolio.Core.Infraestructure.Utils
         }
 
         /// <summary>
+        /// <see cref="TruncateDecimal"/> under the name most callers use.
+        /// </summary>
+        public static decimal Truncate(this decimal value, int decimales = 0)
+        {
+            return value.TruncateDecimal(decimales);
+        }
+
+        /// <summary>
         /// The amount, or zero for null.
         /// </summary>
         public static decimal Safe(this decimal? value)

@@ -30,6 +30,22 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// §: Navarra
         /// </summary>
         [EnumMember]
-        NA=3
+        NA=3,
+
+        /// <summary>
+        /// Álava under its Basque name
+        /// </summary>
+        Araba = VI,
+
+        /// <summary>
+        /// Navarra under the name the IRPF screens use
+        /// </summary>
+        Navarra = NA,
+
+        [EnumMember]
+        Gipuzkoa = 4,
+
+        [EnumMember]
+        Bizkaia = 5
     }
 }

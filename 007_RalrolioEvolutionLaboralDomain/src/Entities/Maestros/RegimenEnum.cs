@@ -33,6 +33,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// Highest value; keep it stable when adding schemes.
         /// </summary>
         [EnumMember]
-        EmpleadosHogar=5
+        EmpleadosHogar=5,
+        SistemaEspecialEmpleadosHogar = EmpleadosHogar
     }
 }

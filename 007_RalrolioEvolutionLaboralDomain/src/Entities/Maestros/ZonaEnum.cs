@@ -15,7 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Norte = 0,
 
         /// <summary>
-        /// Values run from 0 to 3 and are stored by number.
+        /// Values run from 0 to 5 and are stored by number.
         /// </summary>
         [EnumMember]
         Sur = 1,
@@ -24,6 +24,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Este = 2,
 
         [EnumMember]
-        Oeste = 3
+        Oeste = 3,
+        [EnumMember]
+        Sureste = 4,
+        [EnumMember]
+        Suroeste = 5
     }
 }

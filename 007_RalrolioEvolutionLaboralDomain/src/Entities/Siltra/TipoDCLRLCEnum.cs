@@ -24,6 +24,21 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
         /// E4. Errores por cumplimiento plazos
         /// </summary>
         [EnumMember]
-        E4
+        E4,
+        /// <summary>
+        /// Cuota a liquidar: Total
+        /// </summary>
+        [EnumMember]
+        Totales,
+        /// <summary>
+        /// Cuota a liquidar: Exonerada
+        /// </summary>
+        [EnumMember]
+        ParcialExonerada,
+        /// <summary>
+        /// Cuota a liquidar: No exonerada
+        /// </summary>
+        [EnumMember]
+        ParcialNoExonerada
     }
 }

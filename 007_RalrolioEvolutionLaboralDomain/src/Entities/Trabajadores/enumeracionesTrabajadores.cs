@@ -310,7 +310,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         [EnumMember] ExtincionMotivoInherenteConstruccion = 34,
 
-        [EnumMember] ExtincionServicioHogar = 35
+        [EnumMember] ExtincionServicioHogar = 35,
+        [EnumMember] MotivoMenor = 36,
+        [EnumMember] MotivoERTETotal = 37
     }
 
 

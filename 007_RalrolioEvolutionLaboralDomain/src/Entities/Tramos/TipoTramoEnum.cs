@@ -48,6 +48,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         [EnumMember]
         AccidentePagoDirecto = 22,
         [EnumMember]
-        EnfermedadINSS75 = 23
+        EnfermedadINSS75 = 23,
+        [EnumMember]
+        TIEMPO_PARCIAL = 24,
+        [EnumMember]
+        TIEMPO_PARCIAL_CON_AGEM = 25,
+        [EnumMember]
+        TRABAJADOR_INACTIVO_DE_FIJOS_DISCONTINUOS = 26
     }
 }

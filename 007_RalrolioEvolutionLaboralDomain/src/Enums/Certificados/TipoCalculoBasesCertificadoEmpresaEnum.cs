@@ -13,5 +13,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         TipoDiasPeriodo_Dias = 0,
         [EnumMember]
         TipoDiasPeriodo_Periodo = 1,
+        [EnumMember]
+        BasesMaximas = 2,
     }
 }

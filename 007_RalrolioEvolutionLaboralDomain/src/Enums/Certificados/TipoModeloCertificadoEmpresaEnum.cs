@@ -36,5 +36,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         TipoModeloCertificadoEmpresa_BajaERTECOVID19 = 11,
         [EnumMember]
         TipoModeloCertificadoEmpresa_ListadoTrabajadoresERTEPrevioMedidasExtraordinarias = 12,
+        [EnumMember]
+        IngresoAntiguosEmpresario = 13,
+        [EnumMember]
+        FrancoArnistiaIngresoAntiguosEmpresario = 14,
+        [EnumMember]
+        SalidaEmpresaVolunatiaEmpleado = 15,
+        [EnumMember]
+        SalidaFinalizacionContratoObra = 16,
+        [EnumMember]
+        SalidaDespidoImprocedenteNulo = 17,
+        [EnumMember]
+        SalidaPrejubiladosProcesosJuridico = 18,
     }
 }

@@ -16,5 +16,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         M = 3, //(jornada mensual - fija discontinua)
         [EnumMember]
         S = 4, //(jornada semanal – fija discontinua)
+        // Limits of the part-time working day the contract screen chooses from (ContratoTrabajoDto).
+        [EnumMember]
+        Jornada1826 = 5,
+        [EnumMember]
+        JornadaInferior50PorCiento = 6,
+        [EnumMember]
+        JornadaSuperior50PorCientoInferior75PorCiento = 7,
+        [EnumMember]
+        JornadaSuperior75PorCiento = 8,
     }
 }

@@ -40,5 +40,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.ERE
         [Value("C")]
         [EnumMember]
         Concursal = 5,
+        [Description("Autorización laboral")]
+        [EnumMember]
+        AutorizacionLaboral = 6,
+        [Description("Resolución judicial")]
+        [EnumMember]
+        ResolJudicial = 7,
     }
 }

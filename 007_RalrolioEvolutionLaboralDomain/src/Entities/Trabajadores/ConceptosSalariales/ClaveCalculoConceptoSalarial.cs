@@ -144,5 +144,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         [EnumMember] RetLabSobrePlusTransporte = 122,
         [EnumMember] RetLabSobreReduccionPerjudiciales = 123,
         [EnumMember] RetLabSobrePrestacionesPorMaternidad = 124,
+        [EnumMember] HorasExtras = 125,
+        [EnumMember] HorasComplementarias = 126,
+        [EnumMember] ImporteConceptoAutomatico = 127,
+        [EnumMember] HorasExtrasFijas = 128,
+        [EnumMember] PPE = 129,
+        // The fixed-amount key F, under the name the worker service gives its default.
+        Fijo = F,
     }
 }

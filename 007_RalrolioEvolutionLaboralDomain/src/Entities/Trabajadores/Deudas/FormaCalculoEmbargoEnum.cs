@@ -22,6 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
         Porcentaje,
 
         [EnumMember]
-        AutomaticoDiario
+        AutomaticoDiario,
+        Automatico = AutomaticoMensual
     }
 }

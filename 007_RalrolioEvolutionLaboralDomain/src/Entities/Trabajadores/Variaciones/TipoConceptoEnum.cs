@@ -18,6 +18,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember]
         PagasExtra = 5,
         [EnumMember] E = 6,
+        B = Bases,
+        P = PagasExtra,
     }
 
     [DataContract]
@@ -174,6 +176,41 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         HorasFestivasNocturnas = 31,
         [EnumMember]
         HorasComplementariasFestivasNocturnas = 32,
+        // Kinds named by the day-and-hour variation DTO, its binder and the import and listing DTOs.
+        [EnumMember] Absentismo = 100,
+        [EnumMember] BajaAccidenteTrabajo = 101,
+        [EnumMember] BajaEnfermedadProfesional = 102,
+        [EnumMember] BajaExpedienteRegulacion = 103,
+        [EnumMember] BajaIncapacidadTemporal = 104,
+        [EnumMember] BajaMaternidad = 105,
+        [EnumMember] BajaPorEnfermedad = 106,
+        [EnumMember] DescanzoVacaciones = 107,
+        [EnumMember] DiasLibresCompensatoriosConsumidos = 108,
+        [EnumMember] DiasLibresCompensatoriosGenerados = 109,
+        [EnumMember] DiasLibresCompensatoriosInterrupcionJornada = 110,
+        [EnumMember] DiasLibresCompensatoriosPendientes = 111,
+        [EnumMember] Festivos = 112,
+        [EnumMember] Guardias = 113,
+        [EnumMember] HorasAusentismo = 114,
+        [EnumMember] IncapacidadTemporalInvalidez = 115,
+        [EnumMember] Indefinido = 116,
+        [EnumMember] JornadaReal = 117,
+        [EnumMember] MaternidadPaternidad = 118,
+        [EnumMember] PagoDelegado = 119,
+        [EnumMember] PagoVacaciones = 120,
+        [EnumMember] PermisoRetribuidoEstatuto = 121,
+        [EnumMember] RealEstudios = 122,
+        [EnumMember] RegulacionEmpleoPorFuerzaMayor = 123,
+        [EnumMember] ResolucionExpedienteRegulacion = 124,
+        [EnumMember] ResolucionExpedienteRegulacionSalidaTrabajador = 125,
+        [EnumMember] SMI = 126,
+        [EnumMember] TotalHorasMesConvenio = 127,
+        [EnumMember] TotalHorasTrabajador = 128,
+        [EnumMember] Vacaciones = 129,
+        [EnumMember] VariacionesLaborales = 130,
+        PagaExtra = DiasPagaExtra,
+        VacacionesPeriodo = DiasVacacionesDisfrutadasPeriodo,
+        PermisoRetribuido = DiasPermisoRetribuido,
     }
 
     [DataContract]
@@ -207,6 +244,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember]
         InterrupcionEmbarazo = 5,
         [EnumMember]
-        GestacionSemana39 = 6
+        GestacionSemana39 = 6,
+        [EnumMember]
+        IT_PAGO_DIRECTO = 7,
+        [EnumMember]
+        IT_SIN_PRESTACION = 8,
+        AccidenteTrabajo = AccidenteLaboral
     }
 }
