@@ -1,4 +1,5 @@
 using Ralrolio.Core.Application.Helpers;
+using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Newtonsoft.Json;
 using RestSharp;
 using System;
@@ -61,6 +62,40 @@ namespace Ralrolio.Evolution.Application.Helpers
                 return result.Content;
             else
                 return null;
+        }
+
+        /// <summary>
+        /// Sends <paramref name="body"/> (none when null) as JSON to <paramref name="path"/> of the
+        /// NetContrata gateway (the setting NetContrataUrl; without it, this machine) and reads the
+        /// JSON reply as <typeparamref name="TResp"/>. As in <see cref="Execute{T}"/>, the client
+        /// certificate goes with the call when <paramref name="conCertificado"/>, and null values are
+        /// left out of the body when <paramref name="nullValueHandlingIgnore"/>; with
+        /// <paramref name="guardarRespuesta"/> the reply is kept in a file named after
+        /// <paramref name="nombre"/> (see <see cref="WriteResponse(string, string)"/>).
+        /// </summary>
+        public static TResp SendRequest<TResp, TReq>(TReq body, string path, Method method, bool conCertificado, bool nullValueHandlingIgnore, bool guardarRespuesta, string nombre)
+        {
+            var client = new RestClient(ConfigManager.GetValue("NetContrataUrl") ?? "http://localhost:8736/");
+            if (conCertificado)
+            {
+                ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+                string certificate = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "user.pfx");
+                if (File.Exists(certificate))
+                    client.ClientCertificates = new X509CertificateCollection { new X509Certificate2(certificate, "<certificate-password>") };
+            }
+
+            var request = new RestRequest(path, method);
+            if (body != null)
+                request.AddJsonBody(nullValueHandlingIgnore
+                    ? JsonConvert.SerializeObject(body, new JsonSerializerSettings { NullValueHandling = NullValueHandling.Ignore })
+                    : JsonConvert.SerializeObject(body));
+
+            var result = client.ExecuteAsync(request).Result;
+            if (result == null || string.IsNullOrEmpty(result.Content))
+                return default(TResp);
+            if (guardarRespuesta)
+                WriteResponse(nombre + ".json", result.Content);
+            return JsonConvert.DeserializeObject<TResp>(result.Content);
         }
 
         /// <summary>

@@ -235,5 +235,26 @@ namespace Ralrolio.Evolution.Application.Helpers
 
             return filePath;
         }
+
+        /// <summary>
+        /// Writes the PDF a reply carries in two base64 parts (the second may be empty) to
+        /// <paramref name="filePath"/>: both parts become one PDF. Returns the path, or null when
+        /// the reply carries no PDF.
+        /// </summary>
+        public static string CreateFileFromPdfBase64(string pdf1, string pdf2, string filePath)
+        {
+            if (string.IsNullOrEmpty(pdf1) || string.IsNullOrEmpty(pdf2))
+            {
+                string pdf = string.IsNullOrEmpty(pdf1) ? pdf2 : pdf1;
+                return string.IsNullOrEmpty(pdf) ? null : CreateFileFromBase64String(pdf, filePath);
+            }
+            var partes = new System.Collections.Generic.List<string>
+            {
+                CreateFileFromBase64String(pdf1, GetTempFilePath(Guid.NewGuid() + ".pdf")),
+                CreateFileFromBase64String(pdf2, GetTempFilePath(Guid.NewGuid() + ".pdf"))
+            };
+            UnirPdfs(filePath, partes, true, false);
+            return filePath;
+        }
     }
 }

@@ -60,5 +60,13 @@ namespace Ralrolio.Core.Infraestructure.Utils
         {
             return string.Join(Environment.NewLine, items.Select(i => i.Safe()));
         }
+
+        /// <summary>
+        /// Adds every item to the list, in order.
+        /// </summary>
+        public static void AddRange<T>(this IList<T> list, IEnumerable<T> items)
+        {
+            foreach (T item in items.ToList()) list.Add(item);
+        }
     }
 }

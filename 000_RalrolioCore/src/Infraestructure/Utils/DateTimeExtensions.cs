@@ -152,5 +152,21 @@ namespace Ralrolio.Core.Infraestructure.Utils
         {
             return date.HasValue ? date.Value.ToShortDateString() : string.Empty;
         }
+
+        /// <summary>
+        /// An hour as the Social Security files write it: HHmm.
+        /// </summary>
+        public static string ValorHoraSiltra(this DateTime date)
+        {
+            return date.ToString("HHmm", CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// A date as the tax agency's files write it: ddMMyyyy, or eight zeros for none.
+        /// </summary>
+        public static string ValorAEAT(this DateTime? date)
+        {
+            return date.HasValue ? date.Value.ToString("ddMMyyyy", CultureInfo.InvariantCulture) : "00000000";
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identification;
 
 namespace Ralrolio.Core.Infraestructure.Utils
 {
@@ -177,6 +178,106 @@ namespace Ralrolio.Core.Infraestructure.Utils
         public static string ObtenerValorDeEntero(this decimal? value)
         {
             return (value ?? 0m).ObtenerValorDeEntero();
+        }
+
+        /// <summary>
+        /// The text without any space.
+        /// </summary>
+        public static string RemoveEspacios(this string value)
+        {
+            return value == null ? null : value.Replace(" ", string.Empty);
+        }
+
+        /// <summary>
+        /// The feminine ordinal of the number the text starts with ("2" and "2ª" give "2ª"); a
+        /// text that starts with no digit is returned as it is.
+        /// </summary>
+        public static string GetOrdinal(this string value)
+        {
+            string numero = new string(value.Safe().Trim().TakeWhile(char.IsDigit).ToArray());
+            return numero.Length == 0 ? value : numero + "ª";
+        }
+
+        /// <summary>
+        /// A full name split into name and surnames: "Apellido1 Apellido2, Nombre", or else
+        /// "Nombre Apellido1 Apellido2" (the last two words are the surnames, the name may have
+        /// several words). Parts the text lacks are left empty.
+        /// </summary>
+        public static void SplitNombreCompleto(this string nombreCompleto, ref string nombre, ref string apellido, ref string segundoApellido)
+        {
+            string texto = nombreCompleto.Safe().Trim();
+            string[] apellidos;
+            int coma = texto.IndexOf(',');
+            if (coma >= 0)
+            {
+                nombre = texto.Substring(coma + 1).Trim();
+                apellidos = texto.Substring(0, coma).Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            }
+            else
+            {
+                string[] palabras = texto.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                int enNombre = palabras.Length <= 1 ? palabras.Length : Math.Max(1, palabras.Length - 2);
+                nombre = string.Join(" ", palabras.Take(enNombre));
+                apellidos = palabras.Skip(enNombre).ToArray();
+            }
+            apellido = apellidos.Length > 0 ? apellidos[0] : string.Empty;
+            segundoApellido = apellidos.Length > 1 ? string.Join(" ", apellidos.Skip(1)) : string.Empty;
+        }
+
+        /// <summary>
+        /// One part of the split full name (see above): 0 the name, 1 the first surname, 2 the
+        /// second; the three texts given are the starting values of the parts.
+        /// </summary>
+        public static string SplitNombreCompleto(this string nombreCompleto, string nombre, string apellido, string segundoApellido, int index)
+        {
+            nombreCompleto.SplitNombreCompleto(ref nombre, ref apellido, ref segundoApellido);
+            return index == 0 ? nombre : index == 1 ? apellido : segundoApellido;
+        }
+
+        /// <summary>
+        /// An amount as the Social Security files give it: with its decimal separator when it has
+        /// one, else with two implied places ("1250" gives 12.50). Empty gives zero.
+        /// </summary>
+        public static decimal ToDecimalSiltra(this string value)
+        {
+            string texto = value.Safe().Trim();
+            if (texto.Length == 0) return 0m;
+            if (texto.Contains(",") || texto.Contains("."))
+                return decimal.Parse(texto.Replace(',', '.'), NumberStyles.Number, CultureInfo.InvariantCulture);
+            return decimal.Parse(texto, NumberStyles.Integer, CultureInfo.InvariantCulture) / 100m;
+        }
+
+        /// <summary>
+        /// "J" (legal person) for a company tax code, else "F" (natural person).
+        /// </summary>
+        public static string GetPersonaFisicaJuridica(this string nifCif)
+        {
+            return nifCif.ValidateCIF() ? "J" : "F";
+        }
+
+        /// <summary>
+        /// The member of <typeparamref name="TEnum"/> whose number the text holds.
+        /// </summary>
+        public static TEnum GetEnumByIntValue<TEnum>(this string value) where TEnum : struct, Enum
+        {
+            return (TEnum)Enum.ToObject(typeof(TEnum), int.Parse(value.Trim(), CultureInfo.InvariantCulture));
+        }
+
+        /// <summary>
+        /// The member of <typeparamref name="TEnum"/> whose name the text is.
+        /// </summary>
+        public static TEnum GetEnumByEnumToString<TEnum>(this string value) where TEnum : struct, Enum
+        {
+            return (TEnum)Enum.Parse(typeof(TEnum), value.Trim());
+        }
+
+        /// <summary>
+        /// The member of <typeparamref name="TEnum"/> whose [Description] is the text.
+        /// </summary>
+        /// <exception cref="InvalidOperationException">No member carries that description.</exception>
+        public static TEnum GetEnumByDescriptionAttribute<TEnum>(this string value) where TEnum : struct, Enum
+        {
+            return EnumExtensions.GetEnumValues<TEnum>().First(member => ((Enum)(object)member).GetDescription() == value);
         }
     }
 }

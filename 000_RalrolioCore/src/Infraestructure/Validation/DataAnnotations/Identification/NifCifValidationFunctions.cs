@@ -23,13 +23,13 @@ namespace Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identificatio
             return NifLetters[(int)(number % 23)].ToString();
         }
 
-        public static bool ValidateNIF(string nif)
+        public static bool ValidateNIF(this string nif)
         {
             string value = Normalize(nif);
             return Regex.IsMatch(value, "^[0-9]{8}[A-Z]$") && CalculateNifCharacter(value.Substring(0, 8)) == value.Substring(8);
         }
 
-        public static bool ValidateNIE(string nie)
+        public static bool ValidateNIE(this string nie)
         {
             string value = Normalize(nie);
             if (!Regex.IsMatch(value, "^[XYZ][0-9]{7}[A-Z]$")) return false;
@@ -37,7 +37,7 @@ namespace Ralrolio.Core.Infraestructure.Validation.DataAnnotations.Identificatio
             return CalculateNifCharacter(number) == value.Substring(8);
         }
 
-        public static bool ValidateCIF(string cif)
+        public static bool ValidateCIF(this string cif)
         {
             string value = Normalize(cif);
             if (!Regex.IsMatch(value, "^[ABCDEFGHJNPQRSUVW][0-9]{7}[0-9A-J]$")) return false;
