@@ -39,7 +39,29 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
         Causa10,
 
         [EnumMember]
-        Causa11
+        Causa11,
+        [System.ComponentModel.Description("Causa1")]
+        CambioRetribuciones = Causa1,
+        [System.ComponentModel.Description("Causa2")]
+        CambioDatos = Causa2,
+        [System.ComponentModel.Description("Causa3")]
+        PagoPensionCompensadoraConyuge = Causa3,
+        [System.ComponentModel.Description("Causa4")]
+        PagoAnualidadesAlimentos = Causa4,
+        [System.ComponentModel.Description("Causa5")]
+        CambioSituacionFamiliar = Causa5,
+        [System.ComponentModel.Description("Causa6")]
+        PerdidaResidenciaCeutaMelilla = Causa6,
+        [System.ComponentModel.Description("Causa7")]
+        AdquisicionResidenciaCeutaMelilla = Causa7,
+        [System.ComponentModel.Description("Causa8")]
+        ComienzoRealizarTrabajosFueraCeutaMelilla = Causa8,
+        [System.ComponentModel.Description("Causa9")]
+        PrestamoViviendaHabitualPagosHistoricos = Causa9,
+        [System.ComponentModel.Description("Causa10")]
+        SustitucionPrestamoViviendaHabitualPorOtroDistinto = Causa10,
+        [System.ComponentModel.Description("Causa11")]
+        PrestamoViviendaHabitualPagosPosteriores = Causa11,
     }
 
 }

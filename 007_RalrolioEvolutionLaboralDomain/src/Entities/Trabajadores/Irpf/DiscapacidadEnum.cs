@@ -26,5 +26,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
         SuperiorIgual65,
         [System.ComponentModel.Description("SuperiorIgual65")]
         Mayor65 = SuperiorIgual65,
+        [System.ComponentModel.Description("SuperiorIgual65")]
+        IgualO91Int = SuperiorIgual65,
     }
 }

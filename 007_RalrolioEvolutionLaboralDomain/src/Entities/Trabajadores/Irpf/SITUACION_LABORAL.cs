@@ -22,6 +22,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
         DESEMPLEADO = Desempleado,
 
         [EnumMember]
-        OtrasSituaciones
+        OtrasSituaciones,
+        [System.ComponentModel.Description("TrabajadorActivo")]
+        NODESEMPLEADO = TrabajadorActivo,
+        [System.ComponentModel.Description("Desempleado")]
+        SITUACION_LABORAL_PARO_COBRO_PRESTACION = Desempleado,
+        [System.ComponentModel.Description("OtrasSituaciones")]
+        OTRAS = OtrasSituaciones,
+        [EnumMember]
+        SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO = 4
     }
 }

@@ -18,6 +18,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
         Desempleado = 3,
 
         [EnumMember]
-        OtrasSituaciones = 4
+        OtrasSituaciones = 4,
+        [System.ComponentModel.Description("TrabajadorActivo")]
+        NoDesempleado = TrabajadorActivo,
+        [System.ComponentModel.Description("Desempleado")]
+        DesempleadoDisfrutaPrestacion = Desempleado,
+        [System.ComponentModel.Description("OtrasSituaciones")]
+        Otros = OtrasSituaciones,
+        [EnumMember]
+        AeropuertoIngresadoDespuesJunio2012 = 5
     }
 }
