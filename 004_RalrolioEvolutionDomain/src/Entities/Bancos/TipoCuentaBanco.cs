@@ -13,6 +13,10 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         /// <summary>
         /// The account for every use (work and payroll): the same as Todas.
         /// </summary>
-        TrabajoYNomina = Todas
+        TrabajoYNomina = Todas,
+        /// <summary>
+        /// The account remittances pay from: the payroll one.
+        /// </summary>
+        Pagos = PagoNominas
     }
 }

@@ -35,5 +35,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Discontinuo=2,
         [System.ComponentModel.Description("Discontinuo")]
         Discontinua = Discontinuo,
+        /// <summary>
+        /// Jornadas reales (days actually worked)
+        /// </summary>
+        [EnumMember]
+        JornadaReal = 3,
     }
 }

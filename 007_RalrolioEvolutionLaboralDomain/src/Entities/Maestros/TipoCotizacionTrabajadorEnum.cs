@@ -29,6 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         PorJornadasReales = CotizacionPorJornadasReales,
         [System.ComponentModel.Description("CotizacionPorJornadasReales")]
         REALES = CotizacionPorJornadasReales,
-       
+        [System.ComponentModel.Description("CotizacionPorJornadasReales")]
+        CoeficienteReductor = CotizacionPorJornadasReales,
     }
 }

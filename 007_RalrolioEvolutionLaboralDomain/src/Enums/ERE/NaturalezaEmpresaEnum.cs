@@ -27,8 +27,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.ERE
         [Value("3")]
         [EnumMember]
         OtrasEntidadesSectorPublico = 2,
-        [Description("Privada")]
-        [Value("1")]
-        Mercantil = Privada,
     }
 }

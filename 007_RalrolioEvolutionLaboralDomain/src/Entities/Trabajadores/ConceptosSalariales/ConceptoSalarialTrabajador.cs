@@ -50,6 +50,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         public decimal? ImporteReducido { get; set; }
 
         /// <summary>
+        /// Codes of the company, centre and agreement the item was set up under.
+        /// </summary>
+        public string CodigoEmpresa { get; set; }
+        public string CodigoCentro { get; set; }
+        public string CodigoConvenio { get; set; }
+
+        /// <summary>
         /// Copied with the amounts only when CopiarCaracteristicas is asked to copy amounts and
         /// key.
         /// </summary>

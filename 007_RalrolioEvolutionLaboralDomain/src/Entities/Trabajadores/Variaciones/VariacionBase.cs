@@ -29,6 +29,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         }
         public DateTime FechaCreacion { get; set; }
 
+        /// <summary>
+        /// Whether the variation covers <paramref name="fecha"/>: by default, the day falls in its
+        /// month.
+        /// </summary>
+        public virtual bool AplicarEntreLosDias(DateTime fecha)
+        {
+            return fecha.Year == Anyo && fecha.Month == Mes;
+        }
+
         public string Descripcion { get; set; }
 
         public override InternalValidationResult Validate()

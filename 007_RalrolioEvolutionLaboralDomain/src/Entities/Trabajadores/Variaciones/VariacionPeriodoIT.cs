@@ -63,6 +63,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         public DateTime? FechaBajaInicial { get; set; }
 
         /// <summary>
+        /// The leave covers the days from its FechaBaja to its FechaAlta (open while it has none).
+        /// </summary>
+        public override bool AplicarEntreLosDias(DateTime fecha)
+        {
+            return fecha.Date >= FechaBaja.Date && (!FechaAlta.HasValue || fecha.Date <= FechaAlta.Value.Date);
+        }
+
+        /// <summary>
         /// indica si crea la prestación a cargo de la empresa o no
         /// </summary>
         public bool? SinPrestacion { get; set; }
