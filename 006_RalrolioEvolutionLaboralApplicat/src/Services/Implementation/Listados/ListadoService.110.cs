@@ -4,7 +4,6 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Services.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;

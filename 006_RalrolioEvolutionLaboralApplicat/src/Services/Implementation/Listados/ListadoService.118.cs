@@ -8,6 +8,7 @@ using System.Linq;
 
 #region CoreApplication
 using Ralrolio.Evolution.Application.Dto.Bancos;
+using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Clientes;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
 using Ralrolio.Evolution.Application.Dto.Empresas;
@@ -18,6 +19,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
+using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;

@@ -51,7 +51,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     {
                         // A department counts on a day when it started on or before that date and
                         // either has no end date or ends on or after it.
-                        foreach (var dep in ficha.Departamentos.Where(d => d.FechaAlta.Date <= dia.Date && (!d.FechaBaja.HasValue || d.FechaBaja.Value.Date >= dia.Date)))
+                        foreach (var dep in ficha.Departamentos.Where(d => (!d.FechaInicio.HasValue || d.FechaInicio.Value.Date <= dia.Date) && (!d.FechaFin.HasValue || d.FechaFin.Value.Date >= dia.Date)))
                         {
                             var departamento = new DepartamentoTrabajadorListDto
                             {

@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.AplicacionesRalrolio;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
@@ -169,7 +168,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // example, a loan of 300 is listed as 150. The halving happens on the DTOs after
             // projection, so the loaded entities keep their amounts.
             if (tipoDesgloseDeudaEnum == TipoDesgloseDeudaEnum.DividirAnticipos)
-                listaDto.ForEach(x => x.Importe = x.Importe / 2);
+                listaDto.ForEach(x => x.ImporteTotal = x.ImporteTotal / 2);
 
             return listaDto;
         }

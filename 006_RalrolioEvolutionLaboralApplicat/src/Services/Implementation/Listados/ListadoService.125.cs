@@ -123,9 +123,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // A missing day count is read through Safe, so the check below can rule it out
                 // along with zero and negative counts.
                 var diasDevengados = reciboPagaExtra.NumeroDias.Safe();
-                // The extra pay is looked up by id in the agreement tied to the receipt's record.
+                // The extra pay is looked up by code in the agreement tied to the receipt's record.
                 // If no entry matches, the result is null and that case is handled below.
-                var pagaExtra = reciboPagaExtra.Ficha.DatosIdentificacion.ConvenioColectivo.PagasExtra.Where(x => x.Id == reciboPagaExtra.IdPagaExtra).FirstOrDefault();
+                var pagaExtra = reciboPagaExtra.Ficha.DatosIdentificacion.ConvenioColectivo.PagasExtra.Where(x => x.Codigo == reciboPagaExtra.CodigoPagaExtra).FirstOrDefault();
 
                 // If no days were earned or the agreement has no extra-pay entry with this id, the
                 // factor stays at 1, so the receipt is taken as it stands and never divided by

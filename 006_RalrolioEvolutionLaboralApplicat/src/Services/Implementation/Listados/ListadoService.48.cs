@@ -1,5 +1,6 @@
 using System;
 using System.Data.SqlClient;
+using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Clientes;
 using Ralrolio.Evolution.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;

@@ -4,7 +4,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;

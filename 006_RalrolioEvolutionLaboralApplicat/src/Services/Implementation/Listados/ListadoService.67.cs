@@ -23,7 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 var primerFiniquito = finiquitosByFicha.Value.FirstOrDefault();
                 // The lookup matches on the file's worker, so an empty group or a file with no
                 // worker yields null, and reading its name below then throws.
-                trabajador = trabajadores.FirstOrDefault(t => primerFiniquito != null && primerFiniquito.Ficha != null && primerFiniquito.Ficha.Trabajador != null && t.Id == primerFiniquito.Ficha.Trabajador.Id);
+                trabajador = trabajadores.FirstOrDefault(t => primerFiniquito != null && primerFiniquito.Ficha != null && primerFiniquito.Trabajador != null && t.Id == primerFiniquito.Trabajador.Id);
                 // With no first settlement or no file, the label carries file number 0, as in
                 // "15.0-Name".
                 int numeroFicha = primerFiniquito != null && primerFiniquito.Ficha != null ? primerFiniquito.Ficha.Numero : 0;

@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         CodigoCentro = f.DatosIdentificacion.CentroTrabajo.Codigo,
                         NombreCentro = f.DatosIdentificacion.CentroTrabajo.Nombre,
                         PoblacionTrabajador = (f.DatosIdentificacion.Domicilio != null && f.DatosIdentificacion.Domicilio.Poblacion != null) ? f.DatosIdentificacion.Domicilio.Poblacion.Nombre : null,
-                        Numero = f.NumeroFicha,
+                        Numero = f.Numero,
                         Id = f.Id,
                         DomicilioCentro = f.DatosIdentificacion.CentroTrabajo.Domicilios.FirstOrDefault(d => d.DomicilioSocial.Id == "SOC"),
                         RepresentanteCentro = f.DatosIdentificacion.CentroTrabajo.Representantes.FirstOrDefault(r => r.FirmaIrpf),

@@ -4,6 +4,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     using System.Linq;
     using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
     using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
+    using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
     using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -28,14 +29,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             {
                 // A Ficha shared by several payslips is visited once per payslip, so its time
                 // records appear that many times in the totals.
-                variaciones = nominas.Select(n => n.Ficha).SelectMany(m => m.Variaciones).Where(m => m.PeriodoIncluido(PeriodoInicial, PeriodoFinal)).ToList();
+                variaciones = nominas.Select(n => n.Ficha).SelectMany(m => m.Variaciones).Where(m => m.FechaPeriodo <= PeriodoFinal && m.FechaPeriodo.EndOfMonth() >= PeriodoInicial).ToList();
                 // Only day-and-hour records are used below. The other record types are kept in
                 // variaciones but not summed here.
                 variacionesDiaYHora = variaciones.OfType<VariacionDiaYHora>().ToList();
             }
             else
             {
-                variaciones = nominas.Select(n => n.Ficha).SelectMany(m => m.Variaciones).Where(m => m.PeriodoIncluido(PeriodoInicial, PeriodoFinal)).ToList();
+                variaciones = nominas.Select(n => n.Ficha).SelectMany(m => m.Variaciones).Where(m => m.FechaPeriodo <= PeriodoFinal && m.FechaPeriodo.EndOfMonth() >= PeriodoInicial).ToList();
                 variacionesDiaYHora = variaciones.OfType<VariacionDiaYHora>().ToList();
             }
             
@@ -115,12 +116,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 if (detalleTrabajador.ListaCSTrabajador.Any(w => w.NombreCS == diasLV.NombreCS))
                 {
                     var detalleNominaEmpresa = detalleTrabajador.ListaCSTrabajador.Where(w => w.NombreCS == diasLV.NombreCS).FirstOrDefault();
-                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.DiasLaborablesL_V).ToList().Sum();
+                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.DatosCalculoNomina.DiasLunesAViernes).ToList().Sum();
                 }
                 else
                 {
                     ConceptoDetalleNomina detalleNomina = new ConceptoDetalleNomina("Días trabajados L-V", 0, "diasYHoras");
-                    detalleNomina.Importe = nominas.Select(n => n.DiasLaborablesL_V).ToList().Sum();
+                    detalleNomina.Importe = nominas.Select(n => n.DatosCalculoNomina.DiasLunesAViernes).ToList().Sum();
                     detalleTrabajador.ListaCSTrabajador.Add(detalleNomina);
                 }
 
@@ -131,12 +132,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 if (detalleTrabajador.ListaCSTrabajador.Any(w => w.NombreCS == diasLS.NombreCS))
                 {
                     var detalleNominaEmpresa = detalleTrabajador.ListaCSTrabajador.Where(w => w.NombreCS == diasLS.NombreCS).FirstOrDefault();
-                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.DiasLaborablesL_S).ToList().Sum();
+                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.DatosCalculoNomina.DiasLunesASabado).ToList().Sum();
                 }
                 else
                 {
                     ConceptoDetalleNomina detalleNomina = new ConceptoDetalleNomina("Días trabajados L-S", 0, "diasYHoras");
-                    detalleNomina.Importe = nominas.Select(n => n.DiasLaborablesL_S).ToList().Sum();
+                    detalleNomina.Importe = nominas.Select(n => n.DatosCalculoNomina.DiasLunesASabado).ToList().Sum();
                     detalleTrabajador.ListaCSTrabajador.Add(detalleNomina);
                 }
 
@@ -362,12 +363,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     var detalleNominaEmpresa = detalleTrabajador.ListaCSTrabajador.Where(w => w.NombreCS == horasCotizadas.NombreCS).FirstOrDefault();
                     // Adds the hours of every payslip to the running total. For example, an
                     // existing 160 plus payslips with 168 and 152 hours gives 480.
-                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.HorasCotizadas).ToList().Sum();
+                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.DatosCalculoNomina.HorasCotizadas).ToList().Sum();
                 }
                 else
                 {
                     ConceptoDetalleNomina detalleNomina = new ConceptoDetalleNomina("Horas cotizadas", 0, "diasYHoras");
-                    detalleNomina.Importe = nominas.Select(n => n.HorasCotizadas).ToList().Sum();
+                    detalleNomina.Importe = nominas.Select(n => n.DatosCalculoNomina.HorasCotizadas).ToList().Sum();
                     detalleTrabajador.ListaCSTrabajador.Add(detalleNomina);
                 }
 
@@ -378,12 +379,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 if (detalleTrabajador.ListaCSTrabajador.Any(w => w.NombreCS == horasDevengadas.NombreCS))
                 {
                     var detalleNominaEmpresa = detalleTrabajador.ListaCSTrabajador.Where(w => w.NombreCS == horasDevengadas.NombreCS).FirstOrDefault();
-                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.HorasDevengadas).ToList().Sum();
+                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.DatosCalculoNomina.HorasDevengadas).ToList().Sum();
                 }
                 else
                 {
                     ConceptoDetalleNomina detalleNomina = new ConceptoDetalleNomina("Horas devengadas", 0, "diasYHoras");
-                    detalleNomina.Importe = nominas.Select(n => n.HorasDevengadas).ToList().Sum();
+                    detalleNomina.Importe = nominas.Select(n => n.DatosCalculoNomina.HorasDevengadas).ToList().Sum();
                     detalleTrabajador.ListaCSTrabajador.Add(detalleNomina);
                 }
 
@@ -551,14 +552,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     var detalleNominaEmpresa = detalleTrabajador.ListaCSTrabajador.Where(w => w.NombreCS == numeroSemanas.NombreCS).FirstOrDefault();
                     // Adds the weeks of every payslip to the running total. For example, an
                     // existing 4 plus payslips with 5 and 4 weeks gives 13.
-                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.NumeroSemanas).ToList().Sum();
+                    detalleNominaEmpresa.Importe = detalleNominaEmpresa.Importe + nominas.Select(n => n.DatosCalculoNomina.NumSemanas).ToList().Sum();
                 }
                 else
                 {
                     ConceptoDetalleNomina detalleNomina = new ConceptoDetalleNomina("Número semanas", 0, "diasYHoras");
                     // As with the other rows, an empty payslip list gives 0 weeks, and the row is
                     // still added.
-                    detalleNomina.Importe = nominas.Select(n => n.NumeroSemanas).ToList().Sum();
+                    detalleNomina.Importe = nominas.Select(n => n.DatosCalculoNomina.NumSemanas).ToList().Sum();
                     detalleTrabajador.ListaCSTrabajador.Add(detalleNomina);
                 }
             

@@ -44,18 +44,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 //Solo si se calculan importes, no horas ni días
                 if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
-                    // Look up the worker in the company given by the group key, using the first
-                    // receipt's record. A match on either Id or IdTrabajador is accepted, so the
-                    // worker is found whether the list holds one row per worker or one per
-                    // employment record. The group must hold at least one receipt.
-                    var trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Key && (x.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.FkTrabajador || x.IdTrabajador == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.FkTrabajador)).FirstOrDefault();
+                    // Look up the worker in the company of the first receipt, by that receipt's
+                    // worker: the list's Id is the worker's id whether it holds one row per worker
+                    // or one per employment record. The group must hold at least one receipt.
+                    var trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Empresa.Codigo && x.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
 
                     if (TrabajadoresPorFichas)
                     {
-                        // In per-record mode this replaces the earlier lookup and matches on
-                        // IdTrabajador only, so every record of a worker resolves to that worker's
-                        // list entry.
-                        trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Key && x.IdTrabajador == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.FkTrabajador).FirstOrDefault();
+                        // In per-record mode this repeats the lookup, so every record of a worker
+                        // resolves to that worker's list entry.
+                        trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Empresa.Codigo && x.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
 
 
                         Atraso nominaAtraso = nominasByEmpresaAndTrabajador.Value.FirstOrDefault();
@@ -140,15 +138,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 //Solo si se calculan importes, no horas ni días
                 if (importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes || importeDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                 {
-                    // The worker is resolved from the first receipt's record, accepting a match on
-                    // Id or on IdTrabajador. The group must not be empty.
-                    var trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Key && (x.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.FkTrabajador || x.IdTrabajador == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.FkTrabajador)).FirstOrDefault();
+                    // The worker is resolved from the first receipt's company and worker. The group
+                    // must not be empty.
+                    var trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Empresa.Codigo && x.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
                     
                     if (TrabajadoresPorFichas)
                     {
-                        // In per-record mode, only IdTrabajador is matched, and the result
-                        // overrides the previous lookup.
-                        trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Key && x.IdTrabajador == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Ficha.FkTrabajador).FirstOrDefault();
+                        // In per-record mode the lookup is repeated, and the result overrides the
+                        // previous one.
+                        trabajador = trabajadores.Where(x => x.CodigoEmpresa == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Empresa.Codigo && x.Id == nominasByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
 
                         ReciboPagaExtra nominaPaga = nominasByEmpresaAndTrabajador.Value.FirstOrDefault();
 

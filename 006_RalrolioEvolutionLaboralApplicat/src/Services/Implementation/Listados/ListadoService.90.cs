@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -66,9 +67,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // lowest-numbered record holding a listed variation.
                 foreach (var ficha in fichasConVariaciones)
                 {
-                    // A variation overlaps when it starts by periodoFin and either has no end or
-                    // ends on or after periodoIni.
-                    var variacionesenElPeriodo = ficha.Variaciones.Where(x => x.FechaInicio <= periodoFin && (x.FechaFin == null || x.FechaFin >= periodoIni)).ProjectedAsCollection<VariacionBase, VariacionBaseDto>(TypeAdapter);
+                    // A variation overlaps when its month starts by periodoFin and ends on or after
+                    // periodoIni.
+                    var variacionesenElPeriodo = ficha.Variaciones.Where(x => x.FechaPeriodo <= periodoFin && x.FechaPeriodo.EndOfMonth() >= periodoIni).ProjectedAsCollection<VariacionBase, VariacionBaseDto>(TypeAdapter);
 
                     foreach (var variacion in variacionesenElPeriodo)
                     {

@@ -75,21 +75,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     else
                     {
                         var variacionDiaYhoras = ficha.Variaciones.OfType<VariacionDiaYHoraDto>().Where(v => v.Dias != null && v.Dias.Count>0).ToList();
-                        var variacionesPeriodosIt = ficha.Variaciones.OfType<VariacionPeriodoITDto>().Where(it => it.PeriodosIT != null && it.PeriodosIT.Count>0).ToList();
-                        var datoscalendario = ficha.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(dc => dc.IdCalendarioLaboral == ficha.DatosContrato.IdCalendarioLaboral).FirstOrDefault();
+                        var variacionesPeriodosIt = ficha.Variaciones.OfType<VariacionPeriodoITDto>().ToList();
+                        var datoscalendario = ficha.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(dc => dc.Ejercicio == dia.Year).FirstOrDefault();
                         
                         // Repeats the contract-date check from the selection above and also
-                        // requires the contract's calendar to be set up on the work centre;
+                        // requires the centre's calendar for the day's year to be set up;
                         // without a calendar the day is recorded with no hours.
                         if (ficha.DatosContrato.FechaAlta <= dia && (ficha.DatosContrato.FechaBaja == null || dia <= ficha.DatosContrato.FechaBaja) && datoscalendario!=null)
                         {
                            
                             decimal horasDevengadasDia = ficha.DatosContrato.ObtenerNumHorasDevengadosConDistribucionJornadaPorDia(dia, datoscalendario);
 
-                            // Any sick-leave period covering the day, open-ended when FechaBaja is
+                            // Any sick-leave period covering the day, open-ended when FechaAlta is
                             // null, zeroes the accrued hours before the day variations are
                             // applied.
-                            if (variacionesPeriodosIt != null && variacionesPeriodosIt.Count>0 && variacionesPeriodosIt.Any(it => dia >= it.FechaAlta && (it.FechaBaja==null || dia <= it.FechaBaja )))
+                            if (variacionesPeriodosIt != null && variacionesPeriodosIt.Count>0 && variacionesPeriodosIt.Any(it => dia >= it.FechaBaja && (it.FechaAlta==null || dia <= it.FechaAlta )))
                                 horasDevengadasDia = 0;
 
                             if (variacionDiaYhoras != null   && variacionDiaYhoras.Count > 0)
