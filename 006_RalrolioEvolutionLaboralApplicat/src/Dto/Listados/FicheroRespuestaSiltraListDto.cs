@@ -110,18 +110,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
     {
       get
       {
-        // Any code other than these six, including null or empty, reads as Confeccionada, so
-        // Confeccionada cannot tell a real L00 from an unrecognised or missing type; the match is
+        // Any code other than these six, including null or empty, reads as L00, so
+        // L00 cannot tell a real L00 from an unrecognised or missing type; the match is
         // exact and case-sensitive.
         switch (this.Tipo)
         {
-          case "L00" : return TipoLiquidacionEnum.Confeccionada;
-          case "L02" : return TipoLiquidacionEnum.Resolucion;
-          case "L03" : return TipoLiquidacionEnum.Delegada;
-          case "L13" : return TipoLiquidacionEnum.Calculada;
-          case "L90" : return TipoLiquidacionEnum.Alta;
-          case "L91" : return TipoLiquidacionEnum.Administracion;
-          default: return TipoLiquidacionEnum.Confeccionada;
+          case "L00" : return TipoLiquidacionEnum.L00;
+          case "L02" : return TipoLiquidacionEnum.L02;
+          case "L03" : return TipoLiquidacionEnum.L03;
+          case "L13" : return TipoLiquidacionEnum.L13;
+          case "L90" : return TipoLiquidacionEnum.L90;
+          case "L91" : return TipoLiquidacionEnum.L91;
+          default: return TipoLiquidacionEnum.L00;
           
         }
       }

@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         {
             get
             {
-                return (this.Regimen != null && this.Regimen.GrupoCotizacion.HasValue && this.Regimen.GrupoCotizacion.Value == GrupoCotizacionEnum.A);
+                return (this.Regimen != null && this.Regimen.GrupoCotizacion.HasValue && this.Regimen.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIA);
             }
         }
 
@@ -170,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         {
             get
             {
-                return (this.Regimen != null && this.Regimen.GrupoCotizacion.HasValue && this.Regimen.GrupoCotizacion.Value == GrupoCotizacionEnum.B);
+                return (this.Regimen != null && this.Regimen.GrupoCotizacion.HasValue && this.Regimen.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIB);
             }
         }
 
@@ -178,7 +178,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         {
             get
             {
-                return (this.Regimen != null && this.Regimen.GrupoCotizacion.HasValue && this.Regimen.GrupoCotizacion.Value == GrupoCotizacionEnum.C);
+                return (this.Regimen != null && this.Regimen.GrupoCotizacion.HasValue && this.Regimen.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIII);
             }
         }
 

@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
 
         /// <summary>
         /// Replaces every "[NAME]" token in Expresion, where NAME is the enum member name, then
-        /// appends "_" and numeroFicha. Example: Expresion "[CODIGO_EMPRESA]-[CODIGO_TRABAJADOR]"
+        /// appends "_" and numeroFicha. Example: Expresion "[CodEmpresa]-[CodTrabajador]"
         /// with codigoEmpresa "12", codigoTrabajador "7" and numeroFicha "3" gives "12-7_3".
         /// </summary>
         public string GetNombreDocumento(string numeroFicha,string codigoCentro, string codigoEmpresa, string nombreEmpresa, string codigoCuentaCotizacion, string nombreTrabajador, string nifNie, string codigoTrabajador, string naf, string anyo, string mes, string dia,
@@ -88,7 +88,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
             {
                 switch (enumeracion)
                 {
-                    case EnumFormatoNombre.CODIGO_CENTRO:
+                    case EnumFormatoNombre.CodCentro:
                         {
                             // Matching is ordinal and case sensitive. A null value removes the
                             // token from the text.
@@ -97,34 +97,34 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
                         break;
 
 
-                    case EnumFormatoNombre.CODIGO_EMPRESA:
+                    case EnumFormatoNombre.CodEmpresa:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", codigoEmpresa);
                         }
                         break;
-                    case EnumFormatoNombre.NOMBRE_EMPRESA:
+                    case EnumFormatoNombre.NombreEmpresa:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", nombreEmpresa);
                         }
                         break;
 
-                    case EnumFormatoNombre.CODIGO_CUENTA_COTIZACION:
+                    case EnumFormatoNombre.CodigoCuentaCotizacion:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", codigoCuentaCotizacion);
                         }
                         break;
-                    case EnumFormatoNombre.NOMBRE_TRABAJADOR:
+                    case EnumFormatoNombre.NombreTrabajador:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", nombreTrabajador);
                         }
                         break;
 
-                    case EnumFormatoNombre.NIF_NIE:
+                    case EnumFormatoNombre.NifTrabajador:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", nifNie);
                         }
                         break;
-                    case EnumFormatoNombre.CODIGO_TRABAJADOR:
+                    case EnumFormatoNombre.CodTrabajador:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", codigoTrabajador);
                         }
@@ -136,22 +136,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", naf.Safe().Replace("/", ""));
                         }
                         break;
-                    case EnumFormatoNombre.ANYO:
+                    case EnumFormatoNombre.Anyo:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", anyo);
                         }
                         break;
-                    case EnumFormatoNombre.MES:
+                    case EnumFormatoNombre.Mes:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", mes);
                         }
                         break;
-                    case EnumFormatoNombre.DIA:
+                    case EnumFormatoNombre.Dia:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", dia);
                         }
                         break;
-                    case EnumFormatoNombre.FECHA_ALTA:
+                    case EnumFormatoNombre.FechaAlta:
                         {
                             expresionFinal = expresionFinal.Replace("[" + enumeracion + "]", fechaAlta);
                         }

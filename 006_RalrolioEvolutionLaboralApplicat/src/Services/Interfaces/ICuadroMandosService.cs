@@ -5,6 +5,7 @@ using Ralrolio.Evolution.Application.Dto.Security;
 using DevExpress.Xpf.Charts;
 using System;
 using System.Collections.Generic;
+using Estadistica = Ralrolio.Evolution.Application.Dto.Auxiliar.EstadisticaDto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces
 {

@@ -1,3 +1,4 @@
+using Ralrolio.Evolution.Reports;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
