@@ -17,7 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
     {
         private ObservableCollection<CuentaCotizacionDto> cuentasCotizacion;
         private MutuaAccidenteDto mutuaAccidente;
-        private ObservableCollection<LineaCodigoCNAEDto> codigosCnae;
+        private ObservableCollection<ConfiguracionSeguridadSocialCnaeDto> codigosCnae;
         private AgenciaInemSummaryDto oficinaInem;
         private RegimenDto regimenLaboral;
         private bool incluirPlanRed;
@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
             }
         }
 
-        public ObservableCollection<LineaCodigoCNAEDto> CodigosCnae
+        public ObservableCollection<ConfiguracionSeguridadSocialCnaeDto> CodigosCnae
         {
             get { return this.codigosCnae; }
             set
