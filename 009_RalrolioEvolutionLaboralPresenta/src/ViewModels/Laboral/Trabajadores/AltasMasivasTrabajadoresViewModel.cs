@@ -187,7 +187,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
                         if (i % 250 == 0)
                         {
-                            ImportService.TraspasarTrabajadores(rangedTable);
+                            ImportService.TraspasarTrabajadores(ref rangedTable);
                             rangedTable.Clear();
                         }
                     }
@@ -196,7 +196,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     // exact multiple of 250, nothing is left over.
                     if (rangedTable.Rows.Count > 0)
                     {
-                        ImportService.TraspasarTrabajadores(rangedTable);
+                        ImportService.TraspasarTrabajadores(ref rangedTable);
                     }
                 });
 
@@ -234,7 +234,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 DataTable tempTable = RunWithLoading(() =>
                                                         ExcelManager.
                                                             ReadExcelToDataTable(rutaTrabajadores,
-                                                                                 tiposTraspasoExcel:
+                                                                                 tipoTraspaso:
                                                                                      TiposTraspasoExcelEnum.Empresa));
 
                 // The previous import is discarded. The new table keeps the sheet's columns but

@@ -1,16 +1,12 @@
-using Ralrolio.Core.Domain.Reporting;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Reporting;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Properties;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Modales;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores.Edit;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores.Modales;
 using Caliburn.Micro;
 using DevExpress.Xpf.Core;

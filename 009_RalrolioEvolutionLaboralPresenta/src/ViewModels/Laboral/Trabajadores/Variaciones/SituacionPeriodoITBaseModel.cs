@@ -186,6 +186,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             this.Variacion = incidenciaSeleccionada;
         }
 
+        /// <summary>
+        /// An IT period is not bound to the month shown, so a change of period is always accepted.
+        /// </summary>
+        public virtual bool CambiarPeriodo(int anyo, MesesDelAnyo mes)
+        {
+            return true;
+        }
+
         private void FechaBajaChanged(object variacionChanged)
         {
 

@@ -1,6 +1,8 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using DevExpress.Xpf.Grid;
 using Microsoft.Win32;
 using Ralrolio.Core.Presentation;
@@ -13,6 +15,21 @@ namespace Ralrolio.Evolution.Presentation.WPF.ViewModels
     /// </summary>
     public abstract class ToolbarEmptyViewModel : DXDockingScreen
     {
+        private bool isLoadingDecoratorVisible;
+
+        /// <summary>
+        /// Shows the view's loading decorator while a long task of the screen runs.
+        /// </summary>
+        public bool IsLoadingDecoratorVisible
+        {
+            get { return isLoadingDecoratorVisible; }
+            set
+            {
+                isLoadingDecoratorVisible = value;
+                NotifyOfPropertyChange(() => IsLoadingDecoratorVisible);
+            }
+        }
+
         public new virtual void Save()
         {
         }
@@ -23,6 +40,15 @@ namespace Ralrolio.Evolution.Presentation.WPF.ViewModels
 
         public virtual void ExportExcel()
         {
+        }
+
+        /// <summary>
+        /// The import button: the lines read with problems and a summary; nothing until a screen
+        /// overrides it.
+        /// </summary>
+        public virtual Task<Tuple<List<string>, string>> ImportData()
+        {
+            return Task.FromResult<Tuple<List<string>, string>>(null);
         }
 
         public virtual void ExportPDF()
