@@ -9,10 +9,8 @@ using DevExpress.XtraPrinting;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Dto.Auxiliar;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Infrastructure;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Listados;
 using Ralrolio.Evolution.Presentation.ViewModels.Interfaces.Auxiliar;
-using Ralrolio.Evolution.Presentation.Infrastructure;
 using System.Windows.Controls;
 using Ralrolio.Evolution.Presentation.Resources;
 
