@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Printing;
 using DevExpress.XtraPrinting;
@@ -12,6 +13,46 @@ namespace Ralrolio.Core.Presentation
     /// </summary>
     public partial class DXDockingScreen
     {
+        /// <summary>
+        /// The name the screen's report is registered under in the container.
+        /// </summary>
+        public string ReportName { get; private set; }
+
+        /// <summary>
+        /// The culture of the report and its texts; null for the program's own.
+        /// </summary>
+        public string CultureCode { get; set; }
+
+        /// <summary>
+        /// The title of the document the screen prints and mails.
+        /// </summary>
+        public string Tittle { get; set; }
+
+        protected void SetReportName(string reportName) {
+            ReportName = reportName;
+        }
+
+        /// <summary>
+        /// The rows the grid shows after its filter, in its order.
+        /// </summary>
+        public IList<T> GetItemsFiltered<T>(GridControl grid) {
+            return grid.DataController.GetAllFilteredAndSortedRows().OfType<T>().ToList();
+        }
+
+        /// <summary>
+        /// Subject of the mail that sends the document of a company (and centre, worker).
+        /// </summary>
+        public string GetSubjectEmail(string nif, string centro = null, string trabajador = null) {
+            return string.Join(" - ", new[] { Tittle ?? DisplayName, nif, centro, trabajador }.Where(x => !string.IsNullOrEmpty(x)));
+        }
+
+        /// <summary>
+        /// Body of the mail that sends the document of a company (and centre, worker).
+        /// </summary>
+        public string GetBodyEmail(string nif, string nombre, string centro = null, string trabajador = null) {
+            return string.Join(" - ", new[] { nombre, nif, centro, trabajador }.Where(x => !string.IsNullOrEmpty(x))) + ": " + (Tittle ?? DisplayName);
+        }
+
         /// <summary>
         /// The grid the toolbar prints and exports; null when the screen has none.
         /// </summary>

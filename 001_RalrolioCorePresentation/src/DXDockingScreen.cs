@@ -92,6 +92,13 @@ namespace Ralrolio.Core.Presentation
         /// </summary>
         public IList<ContextMenuOption> VideoItems { get; set; }
 
+        /// <summary>
+        /// Fills VideoItems; a screen with tutorials of its own declares its entries.
+        /// </summary>
+        protected virtual void InitializeVideoItems() {
+            VideoItems = new List<ContextMenuOption>();
+        }
+
         public virtual bool IsVideoTutorialViewModel => false;
 
         public virtual void OpenVideoTutorial(string title) {

@@ -7,6 +7,11 @@ namespace Ralrolio.Core.Presentation.Menu
     {
         public string Title { get; set; }
 
+        /// <summary>
+        /// What the screen does when the option is chosen (compared by the screen's handler).
+        /// </summary>
+        public string Action { get; set; }
+
         public override string ToString()
         {
             return Title;
