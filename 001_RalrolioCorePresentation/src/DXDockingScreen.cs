@@ -105,6 +105,15 @@ namespace Ralrolio.Core.Presentation
         }
 
         /// <summary>
+        /// The address of the tutorial video of a screen title, under the appSetting VideoTutorialesUrl;
+        /// null when no address is set.
+        /// </summary>
+        public Uri SeleccionarVideo(string titulo) {
+            var url = System.Configuration.ConfigurationManager.AppSettings["VideoTutorialesUrl"];
+            return string.IsNullOrEmpty(url) || string.IsNullOrEmpty(titulo) ? null : new Uri(new Uri(url), Uri.EscapeDataString(titulo));
+        }
+
+        /// <summary>
         /// The option chosen from the toolbar's affiliation (AFI) menu.
         /// </summary>
         public virtual void GenerarAfi(string opcion) {

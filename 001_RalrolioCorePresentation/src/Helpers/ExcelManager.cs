@@ -177,5 +177,17 @@ namespace Ralrolio.Core.Presentation.Helpers
             excel.Dispose();
             return dt;
         }
+
+        /// <summary>
+        /// Writes the table to a new workbook at path, in one sheet of the given name, headers first.
+        /// </summary>
+        public static void ExportToExcel(DataTable table, string path, string sheetName)
+        {
+            using (var workbook = new ClosedXML.Excel.XLWorkbook())
+            {
+                workbook.Worksheets.Add(table, sheetName);
+                workbook.SaveAs(path);
+            }
+        }
     }
 }
