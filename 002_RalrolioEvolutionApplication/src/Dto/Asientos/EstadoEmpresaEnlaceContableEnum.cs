@@ -3,6 +3,8 @@ namespace Ralrolio.Evolution.Application.Dto.Asientos
     public enum EstadoEmpresaEnlaceContableEnum
     {
         P,
-        C
+        C,
+        PendienteDeVolcado = P,
+        Volcado = C,
     }
 }

@@ -11,6 +11,8 @@ namespace Ralrolio.Evolution.Domain.Entities.AplicacionesRalrolio
         GED,
         RYP,
         SYD,
-        XXX
+        XXX,
+        Contabilidad = CONT,
+        Nominas = LAB,
     }
 }

@@ -13,6 +13,12 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         /// <summary>
         /// The account for every use (work and payroll): the same as Todas.
         /// </summary>
-        TrabajoYNomina = Todas
+        TrabajoYNomina = Todas,
+        EmisionTransferencias = PagoNominas,
+        Cobro = 4,
+        CuentaCorriente = 5,
+        CuentaAhorro = 6,
+        BancoEmpresa = 7,
+        Concepto = 8,
     }
 }

@@ -28,5 +28,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Empresas
         Navarra,
         [System.ComponentModel.Description("Navarra")]
         NAVARRA_N50014 = Navarra,
+        IAN = Navarra,
+        None = 5,
     }
 }

@@ -51,6 +51,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk
         /// </summary>
         [Value("Registro retributivo")]
         [EnumMember]
-        RegistroRetributivo = 11
+        RegistroRetributivo = 11,
+        [EnumMember]
+        Calculos = 12,
+        [EnumMember]
+        Factura = 13,
+        Finiquito = Finiquitos,
+        [EnumMember]
+        ModeloIRPF = 14,
     }
 }

@@ -32,6 +32,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         [EnumMember]
         ColegiosConcertados = 3,
         [EnumMember]
-        PracticasNoRemuneradas = 4
+        PracticasNoRemuneradas = 4,
+        [EnumMember]
+        AtrasadaConGestiona = 5,
+        [EnumMember]
+        A = 6,
+        [EnumMember]
+        Contingencias = 7,
+        Contingencia = Contingencias,
+        [EnumMember]
+        FormacionProfesionalRegimenGeneral = 8,
+        [EnumMember]
+        FormacionProfesionalRegimenespecial_delMar = 9,
     }
 }

@@ -22,6 +22,20 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Interoperability
 		[EnumMember]
 		DatosPersonales = 6,
 		[EnumMember]
-		CentroCoste = 7
+		CentroCoste = 7,
+		[EnumMember]
+		IncapacidadTemporal = 8,
+		[EnumMember]
+		Maternidad = 9,
+		[EnumMember]
+		Paternidad = 10,
+		[EnumMember]
+		RiesgoLactancia = 11,
+		[EnumMember]
+		RiesgoEmbarazo = 12,
+		[EnumMember]
+		ConciliacionFamiliar = 13,
+		[EnumMember]
+		OtrosPermisosAusencias = 14,
 	}
 }

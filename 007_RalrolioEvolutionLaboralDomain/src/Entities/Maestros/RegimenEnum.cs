@@ -34,6 +34,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         EmpleadosHogar=5,
-        SistemaEspecialEmpleadosHogar = EmpleadosHogar
+        SistemaEspecialEmpleadosHogar = EmpleadosHogar,
+        EspecialAgrarios = Agrario,
+        Rea = Agrario,
+        RegimenEspecialAgrario = Agrario,
+        SEA = Agrario,
+        MAR = Mar,
+        [EnumMember]
+        MarInscripcionTemporal = 6,
+        [EnumMember]
+        EspecialManipulacionAltasEnergeticas = 7,
+        EMPLEADOS_HOGAR = EmpleadosHogar,
+        Taurino = Taurinos,
     }
 }

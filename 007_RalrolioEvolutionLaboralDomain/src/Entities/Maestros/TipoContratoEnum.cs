@@ -24,6 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// Distinct from DuracionDeterminada and carries its own number.
         /// </summary>
         [EnumMember]
-        Temporal=2
+        Temporal=2,
+        TemporalYFijoDiscontinuo = Temporal
     }
 }

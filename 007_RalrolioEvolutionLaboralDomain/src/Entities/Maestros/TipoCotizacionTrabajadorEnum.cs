@@ -29,6 +29,20 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         PorJornadasReales = CotizacionPorJornadasReales,
         [System.ComponentModel.Description("CotizacionPorJornadasReales")]
         REALES = CotizacionPorJornadasReales,
+        PorJornada = CotizacionPorJornadasReales,
+        JornadaReal = CotizacionPorJornadasReales,
+        [EnumMember]
+        PorDias = 2,
+        [EnumMember]
+        Laboral = 3,
+        [EnumMember]
+        NO_EXENTO = 4,
+        [EnumMember]
+        EXENTO = 5,
+        [EnumMember]
+        PrestacionesEconomicasDesempleoMeses = 6,
+        [EnumMember]
+        PrestacionesEconomicasDesempleoJornadas = 7,
        
     }
 }

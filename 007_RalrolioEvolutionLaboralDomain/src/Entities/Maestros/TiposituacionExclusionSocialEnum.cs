@@ -174,5 +174,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         [EnumMember]
         [Value("O")]
         ExcSocialEmpIns12MAntesIndfinidoRDL1_2023,
+        VictimaViolenciaGenero = Victimadeviolenciadegenero,
+        [EnumMember]
+        Preso = 23,
     }
 }

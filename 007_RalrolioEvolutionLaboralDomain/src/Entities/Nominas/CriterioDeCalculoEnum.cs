@@ -37,6 +37,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         /// hand.
         /// </summary>
         [EnumMember]
-        AtrasoManual=4
+        AtrasoManual=4,
+        [EnumMember]
+        Ajuste = 5,
+        [EnumMember]
+        Importe = 6,
+        [EnumMember]
+        Precio = 7,
+        [EnumMember]
+        RevisionSalarial = 8,
     }
 }

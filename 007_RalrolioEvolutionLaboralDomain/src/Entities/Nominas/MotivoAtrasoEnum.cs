@@ -42,6 +42,24 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         /// Simulacion
         /// </summary>
         [EnumMember]
-        Simulacion=6
+        Simulacion=6,
+        [EnumMember]
+        ImporteSinHormaSalarial = 7,
+        [EnumMember]
+        RegularizacionCoeficientes = 8,
+        [EnumMember]
+        RegularizacionCoeficientesGestionada = 9,
+        [EnumMember]
+        REGAERectificativa = 10,
+        [EnumMember]
+        FALTANODECLARADA = 11,
+        [EnumMember]
+        Adelanto = 12,
+        [EnumMember]
+        Atraso = 13,
+        [EnumMember]
+        Impagados = 14,
+        [EnumMember]
+        PresentacionMensualNominas = 15,
     }
 }

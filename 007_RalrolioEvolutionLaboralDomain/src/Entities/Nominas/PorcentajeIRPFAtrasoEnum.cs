@@ -15,6 +15,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         PorcentajeIRPFEjercicioAnterior =0,
 
         [EnumMember]
-        PorcentajeIRPFEjercicioActual =1
+        PorcentajeIRPFEjercicioActual =1,
+        Antiguo = PorcentajeIRPFEjercicioAnterior,
+        Nuevo = PorcentajeIRPFEjercicioActual,
+        [EnumMember]
+        No = 2,
+        [EnumMember]
+        Si = 3,
     }
 }

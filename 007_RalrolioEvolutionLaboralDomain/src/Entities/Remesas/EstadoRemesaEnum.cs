@@ -12,6 +12,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Remesas
         Pendiente = 0,
 
         [EnumMember]
-        Bloqueado
+        Bloqueado,
+        SinTramitar = Pendiente,
+        [EnumMember]
+        Pagada = 2,
+        [EnumMember]
+        Confirmada = 3,
+        Pagado = Pagada,
     }
 }

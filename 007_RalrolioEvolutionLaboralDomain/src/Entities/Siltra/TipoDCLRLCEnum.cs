@@ -39,6 +39,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
         /// Cuota a liquidar: No exonerada
         /// </summary>
         [EnumMember]
-        ParcialNoExonerada
+        ParcialNoExonerada,
+        [EnumMember]
+        TC2 = 6,
+        [EnumMember]
+        TC1 = 7,
     }
 }

@@ -82,7 +82,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] CHK=1,
         [EnumMember] Tarjeta=2,
         [EnumMember] Efectivo=3,
-        [EnumMember] CHKTalonario=4
+        [EnumMember] CHKTalonario=4,
+        Transferencia = TRF,
+        Cheque = CHK,
+        [EnumMember]
+        SEPA = 5,
+        [EnumMember]
+        AdeudoSepa = 6,
+        [EnumMember]
+        Universal = 7,
+        [EnumMember]
+        Otro = 8,
     }
 
     /// <summary>
@@ -232,7 +242,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         BajaPorPaseInactividadFijosDiscontinuos = 94, 
 
         [EnumMember]
-        OtrasCausasDeBaja = 99
+        OtrasCausasDeBaja = 99,
+        [EnumMember]
+        CesionDeTrabajadoresSolicitada = 100,
     }
 
     /// <summary>
@@ -312,7 +324,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         [EnumMember] ExtincionServicioHogar = 35,
         [EnumMember] MotivoMenor = 36,
-        [EnumMember] MotivoERTETotal = 37
+        [EnumMember] MotivoERTETotal = 37,
+        ReducciondelProcesoColectivodeERE = ReduccionTemporalJornadaAutorizadaERE,
+        [EnumMember]
+        ReducciondeJornadardelabrador = 38,
+        [EnumMember]
+        SuspensiondecontratodeMutuoAcuerdo = 39,
     }
 
 

@@ -16,5 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         Conforme = 2,
         [EnumMember]
         Erroneo = 3,
+        [EnumMember]
+        SUS = 4,
     }
 }

@@ -22,6 +22,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         [EnumMember]
         L91 = 5,
         [EnumMember]
-        L01 = 6
+        L01 = 6,
+        [EnumMember]
+        Control = 7,
     }
 }

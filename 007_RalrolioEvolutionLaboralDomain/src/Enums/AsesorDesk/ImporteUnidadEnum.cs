@@ -11,6 +11,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.AsesorDesk
         [EnumMember]
         Importe = 0,
         [EnumMember]
-        Unidad = 1
+        Unidad = 1,
+        [EnumMember]
+        Porcentaje = 2,
     }
 }

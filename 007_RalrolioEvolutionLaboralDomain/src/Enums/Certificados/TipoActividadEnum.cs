@@ -13,7 +13,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         [EnumMember]
         ERE = 1,
         [EnumMember]
-        EREMecanismoRED = 2
+        EREMecanismoRED = 2,
+        [EnumMember]
+        Frutas_hortalizas_transformadas = 3,
 
     }
 }

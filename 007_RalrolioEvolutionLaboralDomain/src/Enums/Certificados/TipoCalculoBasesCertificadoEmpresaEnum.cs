@@ -15,5 +15,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         TipoDiasPeriodo_Periodo = 1,
         [EnumMember]
         BasesMaximas = 2,
+        [EnumMember]
+        base6 = 3,
+        [EnumMember]
+        Ultimo6Meses = 4,
+        [EnumMember]
+        NominaMensual = 5,
+        [EnumMember]
+        CalculoAutomatico = 6,
     }
 }

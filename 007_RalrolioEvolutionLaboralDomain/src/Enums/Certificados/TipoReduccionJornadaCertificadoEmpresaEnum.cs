@@ -15,6 +15,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         TipoReduccionJornadaCertificadoEmpresa_CuidadoHijosFamilaVictima = 2,
 
         [EnumMember]
-        TipoReduccionJornadaCertificadoEmpresa_ERE_CuidadoHijosFamilaVictima = 3
+        TipoReduccionJornadaCertificadoEmpresa_ERE_CuidadoHijosFamilaVictima = 3,
+        Erte = TipoReduccionJornadaCertificadoEmpresa_ERE,
+        OtraCausa = TipoReduccionJornadaCertificadoEmpresa_CuidadoHijosFamilaVictima,
+        ErteYOTRACausa = TipoReduccionJornadaCertificadoEmpresa_ERE_CuidadoHijosFamilaVictima,
     }
 }

@@ -13,5 +13,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
 
 		[EnumMember]
 		DuracionInferior1anio = 2,
+		[EnumMember]
+		IndefinidoOrdinario = 3,
 	}
 }

@@ -15,5 +15,37 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         TipoEnvioMailEnum_Centro = 1,
         [EnumMember]
         TipoEnvioMailEnum_Trabajador = 2,
+        Empresa = TipoEnvioMailEnum_Empresa,
+        EMP = TipoEnvioMailEnum_Empresa,
+        Centro = TipoEnvioMailEnum_Centro,
+        CEN = TipoEnvioMailEnum_Centro,
+        [EnumMember]
+        ACC = 3,
+        [EnumMember]
+        Global = 4,
+        [EnumMember]
+        Laboral = 5,
+        [EnumMember]
+        PdfConNombreEmpresa = 6,
+        [EnumMember]
+        PdfPorPersona = 7,
+        [EnumMember]
+        PdfPrincipal = 8,
+        [EnumMember]
+        PorCodigoCentroTrabajo = 9,
+        [EnumMember]
+        PorCodigoConvenio = 10,
+        [EnumMember]
+        PorCodigoCuentaCotizacion = 11,
+        [EnumMember]
+        Privado = 12,
+        [EnumMember]
+        ReciboNominaPorCentro = 13,
+        [EnumMember]
+        ReciboNominaPorEmpresa = 14,
+        [EnumMember]
+        SoloTrabajadoresConMail = 15,
+        [EnumMember]
+        Todos = 16,
     }
 }

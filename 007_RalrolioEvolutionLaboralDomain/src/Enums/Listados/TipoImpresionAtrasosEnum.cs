@@ -12,5 +12,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         NoIncluirAtrasos = 1,
         [EnumMember]
         IncluirEnReciboNomina = 2,
+        MostrarSumadoAlSueldo = IncluirEnReciboNomina,
+        [EnumMember]
+        MostrarSumadoAlFinalSeparado = 3,
     }
 }

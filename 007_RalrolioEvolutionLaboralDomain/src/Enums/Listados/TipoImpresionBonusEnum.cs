@@ -17,6 +17,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         /// Incluir los conceptos en las nominas
         /// </summary>
         [EnumMember]
-        IncluirEnReciboNomina
+        IncluirEnReciboNomina,
+        MostrarSumadoAlSueldo = IncluirEnReciboNomina,
+        [EnumMember]
+        MostrarSumadoAlFinalSeparado = 3,
     }
 }

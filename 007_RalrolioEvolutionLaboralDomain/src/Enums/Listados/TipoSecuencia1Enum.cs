@@ -31,6 +31,36 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         TipoSecuencia1Enum_NAF,
 
         [EnumMember]
-        TipoSecuencia1Enum_NIF
+        TipoSecuencia1Enum_NIF,
+        NAF = TipoSecuencia1Enum_NAF,
+        PorNIF = TipoSecuencia1Enum_NIF,
+        NumeroTrabajador = TipoSecuencia1Enum_CodigoTrabajador,
+        PorApellidos = TipoSecuencia1Enum_Apellidos,
+        [EnumMember]
+        AltaSeguridadSocialNIF = 8,
+        [EnumMember]
+        ApellidoNombre = 9,
+        [EnumMember]
+        ApellidosNombre = 10,
+        [EnumMember]
+        EmpresaCentroCodigo = 11,
+        [EnumMember]
+        EmpresaCentroNAF = 12,
+        [EnumMember]
+        EmpresaCentroNIF = 13,
+        [EnumMember]
+        NifPasaporte = 14,
+        [EnumMember]
+        NumeroSNNumeroCentroTrabajador = 15,
+        [EnumMember]
+        NumeroTrabajadorActual = 16,
+        [EnumMember]
+        NumeroTrabajadorSN = 17,
+        [EnumMember]
+        Oneroso = 18,
+        [EnumMember]
+        PfsGestion = 19,
+        [EnumMember]
+        PorEmpresa = 20,
     }
 }

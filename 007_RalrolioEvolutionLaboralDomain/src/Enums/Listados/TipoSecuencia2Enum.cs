@@ -19,7 +19,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         TipoSecuencia2Enum_Apellidos,
 
         [EnumMember]
-        TipoSecuencia2Enum_DepartamentoTrabajador
+        TipoSecuencia2Enum_DepartamentoTrabajador,
+        Numero = TipoSecuencia2Enum_CodigoTrabajador,
 
     }
 }

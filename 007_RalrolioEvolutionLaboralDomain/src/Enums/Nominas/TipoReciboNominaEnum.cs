@@ -67,5 +67,21 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Nominas
         ReciboOficialJaltaTo,
         [System.ComponentModel.Description("ReciboOficialJaltaTo")]
         Oficial2JaltaTo = ReciboOficialJaltaTo,
+        [EnumMember]
+        Modelo1 = 8,
+        [EnumMember]
+        Modelo2 = 9,
+        [EnumMember]
+        Modelo4 = 10,
+        [EnumMember]
+        Modelo5 = 11,
+        [EnumMember]
+        Modelo6 = 12,
+        [EnumMember]
+        Modelo7 = 13,
+        [EnumMember]
+        RECIBOSALARIOSBILINGUE = 14,
+        [EnumMember]
+        RECIBOSALARIOSMARTIN = 15,
     }
 }

@@ -430,7 +430,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [EnumMember]
         [Value("00285")]
         [Description("ETORKIZUNA EPSV DE EMPLEO")]
-        ETORKIZUMAEPSV = 94
+        ETORKIZUMAEPSV = 94,
+        Caixa = VIDACAIXASADESEGUROSYREASEGUROS,
     }
 
 

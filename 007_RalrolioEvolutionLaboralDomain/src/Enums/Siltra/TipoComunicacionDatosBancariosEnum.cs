@@ -16,6 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         TipoComunicacionDatosBancariosEnum_Baja,
         [System.ComponentModel.Description("TipoComunicacionDatosBancariosEnum_Baja")]
         BAJA = TipoComunicacionDatosBancariosEnum_Baja,
+        Alta = TipoComunicacionDatosBancariosEnum_AltaModificacion,
     }
 
     

@@ -20,5 +20,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.ComunicacionDatosBancarios {
         [System.Xml.Serialization.XmlEnumAttribute("2")]
         [EnumMember]
         Item2,
+        Alta = Item1,
+        ModificacionIban = Item2,
     }
 }

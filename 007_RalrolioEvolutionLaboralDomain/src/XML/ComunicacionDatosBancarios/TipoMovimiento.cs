@@ -22,5 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.ComunicacionDatosBancarios {
         /// <remarks/>
         [EnumMember]
         A,
+        [EnumMember]
+        URSDatosBancarios = 3,
     }
 }

@@ -750,6 +750,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata {
         
         [System.Runtime.Serialization.EnumMemberAttribute()]
         DescargaCertificadoCese=203,
+        
+        ConsultaCCCAsignadosAutorizado = ConsultaCCCsAsignadosAutorizacion,
+        
+        ConsultaUsuarioSecundarioAutorizado = ConsultaUsuariosSecundarios,
+        
+        AltaAutorizado = 204,
+        
+        ConsultaCCCEmpresaReceptoraNotificacionesElectronicas = 205,
+        
+        ConsultaNAFAsignadosAutorizado = 206,
     }
     
     [System.CodeDom.Compiler.GeneratedCodeAttribute("xsd", "4.0.30319.33440")]

@@ -90,7 +90,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos
         [EnumMember] Aspa = 1,
         [EnumMember] Calculadora = 2,
         [EnumMember] Euro = 3,
-        [EnumMember] Warning = 4
+        [EnumMember] Warning = 4,
+        Ninguno = Correcto,
+        Error = Aspa,
+        Aviso = Warning,
+        [EnumMember]
+        AvisoPersonalizado = 5,
 
     }
 
@@ -119,5 +124,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos
         [EnumMember] SolicitudTrabajadores,
         [EnumMember] SolicitudConfirmacionDCL,
         [EnumMember] SolicitudBorrador,
+        Calculos = SolicitudCalculo,
+        Confirmacion = SolicitudConfirmacionDCL,
+        Borrador = SolicitudBorrador,
+        [EnumMember]
+        Desconocido = 6,
+        [EnumMember]
+        Tramos = 7,
     }
 }

@@ -25,6 +25,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         BH,
 
         [EnumMember]
-        NH
+        NH,
+        Bruto = BM,
+        Neto = NM,
     }
 }

@@ -151,5 +151,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         [EnumMember] PPE = 129,
         // The fixed-amount key F, under the name the worker service gives its default.
         Fijo = F,
+        [EnumMember]
+        Ninguno = 130,
+        [EnumMember]
+        ConceptoSalarial = 131,
+        [EnumMember]
+        FormulasVacaciones = 132,
+        [EnumMember]
+        Normalizar = 133,
     }
 }

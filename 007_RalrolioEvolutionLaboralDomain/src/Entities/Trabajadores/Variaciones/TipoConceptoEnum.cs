@@ -249,6 +249,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         IT_PAGO_DIRECTO = 7,
         [EnumMember]
         IT_SIN_PRESTACION = 8,
-        AccidenteTrabajo = AccidenteLaboral
+        AccidenteTrabajo = AccidenteLaboral,
+        IT = EnfermedadComunOAccidenteNoLaboral,
+        IAT = AccidenteLaboral,
+        ECRL_RiesgoEmbarazo = RiesgoDuranteElEmbarazo,
+        [EnumMember]
+        ITLargaDuracion = 9,
+        [EnumMember]
+        PeriodoDescanso = 10,
+        [EnumMember]
+        ITCOVID = 11,
+        [EnumMember]
+        IATCOVID = 12,
     }
 }

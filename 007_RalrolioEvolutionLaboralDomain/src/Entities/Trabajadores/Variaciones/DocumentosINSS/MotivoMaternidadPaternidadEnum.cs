@@ -16,6 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Do
         [EnumMember]
         Acogimiento = 5,
         [EnumMember]
-        OpcionAFavorOtroProgenitor = 6
+        OpcionAFavorOtroProgenitor = 6,
+        MaternidadReal = NacimientoHijo,
     }
 }
