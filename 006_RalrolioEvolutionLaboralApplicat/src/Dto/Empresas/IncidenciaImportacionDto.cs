@@ -165,9 +165,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
         public IncidenciaImportacionITDto(EmpresaListDto empresa, TrabajadorListDto trabajador)
             : base(empresa, trabajador)
         {
-            // AccidenteLaboral is the default only for this constructor; Hospitalizacion starts
+            // AccidenteTrabajo is the default only for this constructor; Hospitalizacion starts
             // false either way.
-            Tipo = TipoSituacionPeriodoEnum.AccidenteLaboral;
+            Tipo = TipoSituacionPeriodoEnum.AccidenteTrabajo;
         }
 
         public IncidenciaImportacionITDto(EmpresaListDto empresa, TrabajadorListDto trabajador, TipoSituacionPeriodoEnum tipo)
