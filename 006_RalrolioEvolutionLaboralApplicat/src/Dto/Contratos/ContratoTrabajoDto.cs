@@ -19,6 +19,7 @@ using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 using TipoCodigoEtCoTeEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.TipoCodigoEtCoTeEnum;
 using TipoColectivoEdadFormacionEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.TipoColectivoEdadFormacionEnum;
+using JornadaContratoEnum = Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.JornadaContratoEnum;
 using TipoContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.TipoContratoEnum;
 using TipoDocumentoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.TipoDocumentoEnum;
 using TipoIndicadorDiscapacidadEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.TipoIndicadorDiscapacidadEnum;
@@ -2057,6 +2058,46 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Contratos
                     NotifyOfPropertyChange("ClausulasAdicionales");
                 }
             }
+        }
+
+        /// <summary>
+        /// Further data the Contrat@ files and the printed contract forms carry.
+        /// </summary>
+        public bool IND_ERE { get; set; }
+        public bool IsJaltaTo { get; set; }
+        public bool FormacionDual { get; set; }
+        public bool IndicadorIncorporacionActividad { get; set; }
+        public bool IndicadorEmpleadorAutonomo { get; set; }
+        public bool IndicativoPlanTransformacionRecuperacionResiliencia { get; set; }
+        public bool PosesionCertCapacidadIntelectLimite { get; set; }
+        public decimal CoeficienteParcialidad { get; set; }
+        public string TrabajosFijosDiscontinuosString { get; set; }
+        public string DuracionActividad { get; set; }
+        public string ActividadCiclicaIntermitente { get; set; }
+        public string DomiSocialCentroTrabajoFormatted { get; set; }
+        public string NombreFichero { get; set; }
+        public TxReaDec? TipoRealDecreto { get; set; }
+        public TxOrdMinEnum? OrdenMinisterial { get; set; }
+        public JornadaContratoEnum? JornadaContratoEnum { get; set; }
+        public TipoModalidadContratoExclusionSocial450_550Enum? ModalidadContratoExclusionSocial450_550 { get; set; }
+        public DateTime? FechaInicioPeriodo1 { get; set; }
+        public DateTime? FechaFinPeriodo1 { get; set; }
+        public DateTime? FechaInicioPeriodo2 { get; set; }
+        public DateTime? FechaFinPeriodo2 { get; set; }
+        public DateTime? FechaInicioPeriodo3 { get; set; }
+        public DateTime? FechaFinPeriodo3 { get; set; }
+        public DateTime? FechaInicioPeriodo4 { get; set; }
+        public DateTime? FechaFinPeriodo4 { get; set; }
+
+        /// <summary>
+        /// The texts of the additional clauses, one page each: the additional clauses written for
+        /// the contract, or none.
+        /// </summary>
+        public IList<string> GenerarClausulasPdf()
+        {
+            var clausulas = new List<string>();
+            if (!string.IsNullOrWhiteSpace(ClausulasAdicionales)) clausulas.Add(ClausulasAdicionales);
+            return clausulas;
         }
 
         #endregion

@@ -66,6 +66,32 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Contratos
         /// <summary>
         /// Envío telemático de la comunicación.
         /// </summary>
-        EnvioTelematico
+        EnvioTelematico,
+        /// <summary>
+        /// Further kinds the contract services and helpers name; spelling variants stand for the
+        /// same value.
+        /// </summary>
+        Precontrato,
+        PreContrato,
+        Precontratacion,
+        PrecontratoContratoOferta,
+        PreciContratoInicio,
+        Comunicacion,
+        ComunicacionContrato,
+        Comunicacioncopiabasica,
+        Contratacion,
+        ContratoInicio,
+        Inicial,
+        Copia,
+        Copia_Basica = CopiaBasica,
+        Copiabasica = CopiaBasica,
+        EmisionAltaTrabajoGratuitoConCopiaBasica,
+        HorasComplemetarias = HorasComplementarias,
+        AltaGenerandoContrato,
+        AltaSinGenerarContrato,
+        Anterior_sistema_registro,
+        CambioPrevisto,
+        ConversionEnDefinitivo,
+        Trabajador
     }
 }

@@ -781,5 +781,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados {
     public string NumeroTarjeta { get; set; }
     public string Token { get; set; }
     public DateTime? FechaCaducidadTarjeta { get; set; }
+    public string Idioma { get; set; }
+    public string Nacionalidad { get; set; }
+    /// <summary>
+    /// The worker's pension plans, each with its managing entity and concepts.
+    /// </summary>
+    public IList<Maestros.PlanPensionDto> PlanesPension { get; set; } = new List<Maestros.PlanPensionDto>();
+    /// <summary>
+    /// Period of a fixed-discontinuous worker's call to work, and whether it is the incorporation
+    /// to the activity.
+    /// </summary>
+    public DateTime? FechaInicio { get; set; }
+    public DateTime? FechaFin { get; set; }
+    public bool IndicadorIncorporacionActividad { get; set; }
   }
 }

@@ -20,13 +20,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
 
         public string Nombre { get; set; }
 
-        public IList<ConvenioEmpresaListDto> Convenios { get; set; }
+        public IList<ConvenioEmpresaDto> Convenios { get; set; }
 
         public IList<CuentaBancoDto> CuentasBanco { get; set; }
 
         public IList<DatosCalendarioDto> DatosCalendarios { get; set; }
 
-        public ConfiguracionSeguridadSocialDto ConfiguracionSeguridadSocial { get; set; }
+        public TrabajadorConfiguracionSeguridadSocialDto ConfiguracionSeguridadSocial { get; set; }
 
         public override string ToString()
         {

@@ -714,5 +714,36 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 }
             }
         }
+
+        /// <summary>
+        /// Further columns of the workers list, which it can sort by.
+        /// </summary>
+        public Nullable<DateTime> FechaInicioContrato { get; set; }
+        public String CodigoPostal { get; set; }
+        public Nullable<Decimal> PorcentajeMinusvalia { get; set; }
+        public String MotivoCambioFicha { get; set; }
+        public Nullable<DateTime> FechaCaducidadNIF { get; set; }
+        public String NumeroTarjeta { get; set; }
+        public String TokenTarjeta { get; set; }
+        public String Pasaporte { get; set; }
+        public String CIN { get; set; }
+        public String TarjetaSanitaria { get; set; }
+        public String Valoracion { get; set; }
+        public String AgenciaColocacion { get; set; }
+        public String BusVenida { get; set; }
+        public String BusVuelta { get; set; }
+        public String Observaciones { get; set; }
+        public String TipoDocumento { get; set; }
+        public String CodigoContable { get; set; }
+        public String CentroCoste { get; set; }
+        public String LugarNacimiento { get; set; }
+        public String NombrePadre { get; set; }
+        public String NombreMadre { get; set; }
+        public String SituacionFamiliar { get; set; }
+        public String Discapacidad { get; set; }
+        public String Provincia { get; set; }
+        public Nullable<Int32> NumHijos { get; set; }
+        public String TipoCotizacionTrabajador { get; set; }
+        public Nullable<DateTime> FechaCaducidadTarjeta { get; set; }
     }
 }
