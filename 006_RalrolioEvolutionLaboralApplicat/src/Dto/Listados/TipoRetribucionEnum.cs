@@ -17,6 +17,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
         /// Efectivo
         /// </summary>
         [Description("Efectivo")]
-        Efectivo = 1
+        Efectivo = 1,
+
+        /// <summary>
+        /// Each amount scaled to the full working day (reduced salaries and part time), as the
+        /// pay register's multiplier does.
+        /// </summary>
+        Segun = 2
     }
 }

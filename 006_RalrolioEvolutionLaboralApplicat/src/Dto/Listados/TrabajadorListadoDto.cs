@@ -794,5 +794,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados {
     public DateTime? FechaInicio { get; set; }
     public DateTime? FechaFin { get; set; }
     public bool IndicadorIncorporacionActividad { get; set; }
+    /// <summary>
+    /// NIF/CIF of the signing representative of the worker's centre.
+    /// </summary>
+    public string CifRepresentante { get; set; }
   }
 }

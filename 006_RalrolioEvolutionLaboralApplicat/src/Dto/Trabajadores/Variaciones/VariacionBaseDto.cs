@@ -70,5 +70,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones
                 this.NotifyOfPropertyChange(() => this.Descripcion);
             }
         }
+
+        /// <summary>
+        /// The date of the variation; the kinds that have one keep it.
+        /// </summary>
+        public virtual DateTime Fecha { get; set; }
+
+        /// <summary>
+        /// Whether the variation's days take in fecha; by default, whether it is its date.
+        /// </summary>
+        public virtual bool AplicarEntreLosDias(DateTime fecha)
+        {
+            return Fecha.Date == fecha.Date;
+        }
     }
 }

@@ -164,10 +164,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones
             set { totalHoras = value; }
         }
 
-        public DateTime Fecha
+        public override DateTime Fecha
         {
             get { return fecha; }
             set { fecha = value; }
+        }
+
+        /// <summary>
+        /// Whether one of its days, or else its date, is fecha.
+        /// </summary>
+        public override bool AplicarEntreLosDias(DateTime fecha)
+        {
+            return (Dias != null && Dias.Any(d => d.Fecha.Date == fecha.Date)) || base.AplicarEntreLosDias(fecha);
         }
 
         public TipoDiaYHoraEnum Tipo
