@@ -15,6 +15,34 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 {
     public partial class ListadoService : IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
+        /// <summary>
+        /// Returns the payslips of the given workers that lie wholly inside [fechaInicio, fechaFin]
+        /// and whose record's work centre is in centrosID. A payslip that starts before fechaInicio
+        /// or ends after fechaFin is left out, even if it overlaps the range.
+        /// </summary>
+        private IEnumerable<Sueldo> GetNominasByTrabajadoresPeriodo(List<int> centrosID, IEnumerable<TrabajadorListadoDto> trabajadores, DateTime fechaInicio, DateTime fechaFin)
+        {
+            // The ids are copied into a list so the query filter tests membership against a fixed
+            // set.
+            var trabajadoresId = trabajadores.Select(x => x.Id).ToList();
+
+            // The first ToList runs the query against the store, so the OrderBy by FechaInicio is
+            // done in memory on the loaded payslips.
+            var nominas = RepositoryFactory
+                .GetAll<Nomina>()
+                .Where(x => (x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin
+                                                          && trabajadoresId.Any(y => y == x.Trabajador.Id)
+                                                          && x.Ficha != null
+                                                          && x.Ficha.DatosIdentificacion != null
+                                                          && (x.Ficha.DatosIdentificacion.CentroTrabajo != null
+                                                              && centrosID.Contains(x.Ficha.DatosIdentificacion.CentroTrabajo.Id) ? true : false)))
+                .ToList()
+                .OrderBy(x => x.FechaInicio)
+                .ToList();
+
+            return nominas;
+        }
+
         private IEnumerable<Sueldo> GetFiniquitosByTrabajadoresPeriodo(List<int> centrosID,
             IEnumerable<TrabajadorListadoDto> trabajadores, DateTime fechaInicio, DateTime fechaFin)
         {

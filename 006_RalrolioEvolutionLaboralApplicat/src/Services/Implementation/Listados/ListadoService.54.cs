@@ -23,6 +23,44 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     public partial class ListadoService :  IListadoService, ITransientDependency, ILifetimeDependency, IDbContextScoped
     {
 
+        /// <summary>
+        /// Sorts each company's worker list in place, according to the chosen sequence. Each pass
+        /// builds a fresh ordered list and assigns it back to the company entry. The dictionary's keys
+        /// and its order of companies stay unchanged.
+        /// </summary>
+        private static void OrdenarListado(TipoSecuencia1Enum selectedTipoSecuencia, Dictionary<string, ListadoDetalleNominaDto> dictionaryListado)
+        {
+            for (int j = dictionaryListado.Values.Count, i = 0; i < j; i++)
+            {
+                if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador)
+                {
+                    // Worker codes are compared with CustomSort, not the default string order, so codes
+                    // order by that comparer's rules.
+                    dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.CodigoTrabajador, new CustomSort()).ToList();
+                }
+                else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
+                {
+                    dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.NifCif).ToList();
+                }
+                else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador)
+                {
+                    dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.CodigoTrabajador, new CustomSort()).ThenBy(y => y.NifCif).ToList();
+                }
+                else if (selectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos)
+                {
+                    // Orders by first surname, then second surname, then given name. Equal values keep their
+                    // input order, because LINQ OrderBy is a stable sort.
+                    dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.Apellido).ThenBy(x => x.SegundoApellido).ThenBy(x => x.NombreTrabajador).ToList();
+                }
+                else
+                {
+                    // Every sequence not handled above, including PorNombre, falls back to ordering by given
+                    // name.
+                    dictionaryListado.Values.ToList()[i].Trabajadores = dictionaryListado.Values.ToList()[i].Trabajadores.OrderBy(x => x.NombreTrabajador).ToList();
+                }
+            }
+        }
+
         /***************************************************************   LISTADO DINÁMICO DETALLE NOMINA ***************************************************************************/
 
         public IList<ListadoDetalleNominaDto> GetDatosDetalleNominaDinamico(IEnumerable<EmpresaLaboralListadoDto> empresas, IEnumerable<CentroListadoDto> Centros, IEnumerable<TrabajadorListadoDto> trabajadores, Boolean IncluirNomina, Boolean IncluirPagaExtra, Boolean IncluirFiniquito, Boolean IncluirAtrasoDevengado, Boolean IncluirAtrasoCalculado, TipoImportesDiasEnum? SelectedImportesDiasHoras, Boolean ImprimirNIFTrabajador, TipoSecuencia1Enum? SelectedTipoSecuencia, DateTime PeriodoInicial, DateTime PeriodoFinal, Boolean listadoPorFichas, bool imprimirSoloTotales, bool IncluirLiquidacionDevengado, bool IncluirLiquidacionCalculado, bool IncluirBonusDevengado, bool IncluirBonusCalculado)
