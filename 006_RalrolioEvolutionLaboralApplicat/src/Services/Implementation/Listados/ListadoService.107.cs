@@ -85,10 +85,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     {
                         VariacionDiaYHora variacionDiaYHora = variacion as VariacionDiaYHora;
                         if (variacionDiaYHora != null
-                            && (variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraOrdinariasSufridas
-                            || variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraEstructuralesSufridas
-                            || variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraOrdinarias
-                            || variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraEstructurales))
+                            && (variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraNormalesTipo1
+                            || variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraNormalesTipo2
+                            || variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraEstructuralesTipo1
+                            || variacionDiaYHora.Tipo == TipoDiaYHoraEnum.HorasExtraEstructuralesTipo2))
                         {
                             horasExtra = horasExtra + variacionDiaYHora.TotalHoras;
                         }
