@@ -11,6 +11,7 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DiaYHora;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -158,6 +159,26 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // with the month padded to two digits, for example 03/2024.
             srv.IntroducirVariacion(infoTrabajador.Id, conceptoSalarialDto,importe, anyo, mes, clave,numeroFicha);                      
             return string.Format("Nueva variación: concepto {0} en ficha {1} ({2}/{3})", codigoConcepto, numeroFicha, mes.ToString("00"), anyo);  
+        }
+
+        /// <summary>
+        /// Records a day-and-hour variation for one file, the employee matched by code within the
+        /// company like IntroducirVariacion.
+        /// </summary>
+        public string IntroducirVariacionDiaHora(string codigoEmpresa, string codigoTrabajador, int numeroFicha, int anyo, int mes, TipoDiaYHoraEnum tipo, IList<DiaVariacionDto> dias)
+        {
+            var srv = ContainerBootstrapper.Container.Resolve<ITrabajadorService>();
+            var infoTrabajador =
+                    RepositoryFactory.GetAll<Domain.Entities.Trabajadores.Trabajador>()
+                        .Where(t => t.CodigoTrabajador.Equals(codigoTrabajador) && t.Empresa.Empresa.Codigo.Equals(codigoEmpresa))
+                        .Select(t => new { Id = t.Id }).FirstOrDefault();
+            if (infoTrabajador == null) return "El trabajador no existe";
+            var ficha = RepositoryFactory.GetAll<Domain.Entities.Trabajadores.Trabajador>()
+                        .Where(t => t.Id.Equals(infoTrabajador.Id))
+                        .SelectMany(t => t.Fichas.Where(f => f.Numero == numeroFicha)).FirstOrDefault();
+            if (ficha == null) return string.Format("La ficha {0} no existe", numeroFicha);
+            srv.IntroducirVariacionDiaHora(infoTrabajador.Id, anyo, mes, tipo, dias, numeroFicha);
+            return string.Format("Nueva variación: {0} en ficha {1} ({2}/{3})", tipo, numeroFicha, mes.ToString("00"), anyo);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using Ralrolio.Core.Application;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;

@@ -17,6 +17,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
@@ -24,11 +25,6 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 #endregion
 
 
-#region Using directives
-
-using Contrato = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Contratos.ContratoBase;
-
-#endregion
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores {
   public partial class TrabajadorService : BaseService<Trabajador, TrabajadorDto, TrabajadorListDto>, ITrabajadorService {

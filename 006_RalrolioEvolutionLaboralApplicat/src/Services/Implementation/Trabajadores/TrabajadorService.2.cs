@@ -18,6 +18,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Core.Infraestructure.Utils.Threading;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores

@@ -182,7 +182,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                 // Uses the first active calendar of the month's year for the
                                 // ficha's work centre; without one no days are coded for that
                                 // ficha.
-                                var datoCalendario = itemFica.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(x => x.AnyoCalendario == fechaDesde.Year && !x.BajaDatosCalendario).FirstOrDefault();
+                                var datoCalendario = itemFica.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(x => x.Ejercicio == fechaDesde.Year && !x.BajaDatosCalendario).FirstOrDefault();
 
                                 // Only partial ERE days (0 < Cantidad < 100) feed the hour budget;
                                 // full-suspension days are classified directly later and are not

@@ -238,7 +238,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         // CentroTrabajo for null. Any worker condition that has a centre code
                         // needs the record to have a work centre.
                         CondicionCalculoEmpresa condCalculoEmpresa =
-                            ficha.DatosIdentificacion.CentroTrabajo.CondicionesCalculo.FirstOrDefault(c => c.Codigo == condicionCalculo.CondicionCalculo.CodigoCondicionCalculoCentro);
+                            ficha.DatosIdentificacion.CentroTrabajo.CondicionesCalculo.FirstOrDefault(c => c.CondicionCalculo.Codigo == condicionCalculo.CondicionCalculo.CodigoCondicionCalculoCentro);
                         
                         if (condCalculoEmpresa == null)
                         {

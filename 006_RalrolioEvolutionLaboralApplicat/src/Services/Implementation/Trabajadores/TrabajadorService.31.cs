@@ -25,8 +25,8 @@ using ClavePercepcionIrpfDto = Ralrolio.Evolution.Application.Dto.Maestros.Clave
 using ConceptoSalarial = Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.ConceptoSalarial;
 using ConceptoSalarialTrabajadorDto =
     Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales.ConceptoSalarialTrabajadorDto;
-using Departamento = Ralrolio.Evolution.Domain.Entities.Clientes.Departamento;
-using DepartamentoDto = Ralrolio.Evolution.Application.Dto.Clientes.DepartamentoDto;
+using Departamento = Ralrolio.Evolution.Domain.Entities.Departamento;
+using DepartamentoDto = Ralrolio.Evolution.Application.Dto.DepartamentoDto;
 using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.ModalidadContratoEnum;
 using SubClavePercepcionIrpf = Ralrolio.Evolution.Domain.Entities.Maestros.SubClavePercepcionIrpf;
 using SubClavePercepcionIrpfDto = Ralrolio.Evolution.Application.Dto.Maestros.SubClavePercepcionIrpfDto;

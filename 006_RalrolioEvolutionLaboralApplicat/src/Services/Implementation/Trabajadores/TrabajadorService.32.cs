@@ -17,7 +17,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
-using Ralrolio.Evolution.Domain.Factories.Clientes;
+using Ralrolio.Evolution.Application.Dto;
+using Ralrolio.Evolution.Domain.Factories;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores

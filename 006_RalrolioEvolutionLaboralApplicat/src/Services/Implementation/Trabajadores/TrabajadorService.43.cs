@@ -37,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // If the worker has no matching concept, the change is built with ImporteInformado 0
             // and a null ImporteReducido.
             var conceptoTrabajador = ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador
-                                                                   .Where(x => x.ConceptoSalarial == conceptoDto)
+                                                                   .Where(x => x.ConceptoSalarial == conceptoSalarial)
                                                                    .FirstOrDefault();
             var incidencia = new IncidenciaImportacionDto(empresa, trabajador);
 
@@ -51,7 +51,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                                         .ToList()
                                                                         .OfType<VariacionConceptoSalarialTrabajador>()
                                                                         .Where(x => x.AplicarEntreLosDias(fechaVariacion) &&
-                                                                                    (x.Concepto == conceptoDto))
+                                                                                    (x.Concepto == conceptoSalarial))
                                                                         .FirstOrDefault();
 
             if (variacionAConceptoSalarialTrabajador != null)
@@ -95,7 +95,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             var incidencia = new IncidenciaImportacionDiaYHoraDto(empresa, trabajador, incidenciaDiaYHora.Tipo);
 
             incidencia.Variacion = new VariacionDiaYHoraDto(fechaVariacion.Year, fechaVariacion.Month, incidencia.Tipo,
-                                                             fechaVariacion.StartOfDay(), unidades);
+                                                             fechaVariacion.StartOfDay(), unidades, null);
 
             // para Unificaciones de incidencia
             var variacionIT = ficha.Variaciones.Where(x => x is VariacionPeriodoIT)
@@ -218,6 +218,37 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             }
 
             return incidencias;
+        }
+
+        /// <summary>
+        /// One record for day-and-hour records that cover the same day: the first, carrying the days
+        /// and totals of all.
+        /// </summary>
+        private static IncidenciaImportacionDiaYHoraDto CrearIncidenciaDiaYHoraDuplicada(IList<IncidenciaImportacionDiaYHoraDto> incidencias)
+        {
+            var incidencia = incidencias.First();
+            var variaciones = incidencias.Select(x => (VariacionDiaYHoraDto)x.Variacion).ToList();
+            var variacion = variaciones.First();
+            variacion.Dias = variaciones.Where(v => v.Dias != null).SelectMany(v => v.Dias).ToList();
+            variacion.TotalDias = variaciones.Sum(v => v.TotalDias);
+            variacion.TotalHoras = variaciones.Sum(v => v.TotalHoras);
+            variacion.ActualizarDescripcion();
+            return incidencia;
+        }
+
+        /// <summary>
+        /// One record for a group of concept records: the first, with the units and the amount to pay
+        /// of all.
+        /// </summary>
+        private static IncidenciaImportacionDto CrearIncidenciaConceptoDuplicada(IList<IncidenciaImportacionDto> incidencias)
+        {
+            var incidencia = incidencias.First();
+            var variaciones = incidencias.Select(x => (VariacionConceptoSalarialTrabajadorDto)x.Variacion).ToList();
+            var variacion = variaciones.First();
+            variacion.Unidades = variaciones.Sum(v => v.Unidades);
+            variacion.ImporteAPagar = variaciones.Sum(v => v.ImporteAPagar);
+            variacion.ActualizarDescripcion();
+            return incidencia;
         }
         #endregion
     }

@@ -247,7 +247,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 DatosCalendario dCalendario =
                         centro.DatosCalendarios.Where(
                             item => item.Calendario.Id == fichaTemp.DatosIdentificacion.CalendarioLaboral.Id &&
-                                    item.Anyo == fichaTemp.DatosIdentificacion.AnioCalendarioLaboral).
+                                    item.Ejercicio == fichaTemp.DatosIdentificacion.AnioCalendarioLaboral).
                             FirstOrDefault();
                 if (dCalendario != null || fichaDto.DatosIdentificacion.CategoriaConvenio != null)
                 {
@@ -332,7 +332,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             List<Ficha> listFichas = InternalGetFichasByConvenio(oldConvenio.Codigo).ToList();
             foreach (Ficha ficha in listFichas)
             {
-                ficha.DatosIdentificacion.ConvenioColectivo = ficha.DatosIdentificacion.CentroTrabajo.Convenios.Where(c => c.Convenio.Codigo.Equals(newConvenio.Codigo)).First();
+                ficha.DatosIdentificacion.ConvenioColectivo = ficha.DatosIdentificacion.CentroTrabajo.Convenios.Where(c => c.Codigo.Equals(newConvenio.Codigo)).First();
                 RepositoryFactory.SaveOrUpdate(ficha);
             }
         }

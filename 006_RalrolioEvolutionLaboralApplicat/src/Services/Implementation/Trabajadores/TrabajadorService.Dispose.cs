@@ -10,7 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ERE;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
-using Ralrolio.Evolution.Domain.Entities.Clientes;
+using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using System.Collections.Generic;
 using System.Linq;

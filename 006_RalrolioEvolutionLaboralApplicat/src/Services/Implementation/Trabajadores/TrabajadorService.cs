@@ -46,6 +46,15 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Caliburn.Micro;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.ERE;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE.FIE_20240611;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Interoperability;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Interoperability;
+using TrabajadorDto = Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrabajadorDto;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
@@ -148,6 +157,143 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 }
 
                 return eventAggregator;
+            }
+        }
+
+        public bool TrabajadorNoResidente(int idFicha)
+        {
+            var ficha = RepositoryFactory.GetById<Ficha>(idFicha);
+            return ficha != null && ficha.DatosIrpf != null && ficha.DatosIrpf.TrabajadorNoResidente;
+        }
+
+        public void UpdateIdentificadorLlamamiento(int fichaId, string identificador)
+        {
+            // Igual que UpdateIdentificadorContrato, con el número de registro del llamamiento.
+            var ficha = RepositoryFactory.GetById<Ficha>(fichaId);
+            ficha.DatosContrato.DatosContratoAfiliacion.NumeroRegistroLlamamiento = identificador.Replace("-", "").Replace(" ", "").Trim();
+            RepositoryFactory.SaveOrUpdate(ficha.DatosContrato.DatosContratoAfiliacion);
+        }
+
+        public IList<TrabajadorDto> GetTrabajadoresByNaf(string naf, int? idToExclude = default(int?))
+        {
+            return RepositoryFactory.GetAll<Trabajador>().Where(t => t.NAF == naf && (!idToExclude.HasValue || t.Id != idToExclude.Value))
+                .ToList().ProjectedAsCollection<Trabajador, TrabajadorDto>(TypeAdapter);
+        }
+
+        public IList<TrabajadorDto> GetTrabajadoresByNifCif(string nifCif, int? idToExclude = default(int?))
+        {
+            return RepositoryFactory.GetAll<Trabajador>().Where(t => t.NifCif == nifCif && (!idToExclude.HasValue || t.Id != idToExclude.Value))
+                .ToList().ProjectedAsCollection<Trabajador, TrabajadorDto>(TypeAdapter);
+        }
+
+        public TrabajadorDto GetTrabajadorByCodigoEmpresaYTrabajador(string codigoEmpresa, string codigoTrabajador)
+        {
+            int idTrabajador = GetIdTrabajadorByCodes(codigoEmpresa, codigoTrabajador);
+            return idTrabajador == 0 ? null : GetById(idTrabajador);
+        }
+
+        public IList<ConceptoSalarialConvenioDto> GetConceptosSalarialesDeConvenioById(int convenioEmpresaId)
+        {
+            var convenio = RepositoryFactory.GetById<ConvenioEmpresa>(convenioEmpresaId);
+            return convenio == null ? new List<ConceptoSalarialConvenioDto>() : GetConceptosSalarialesDeConvenioByEntity(convenio);
+        }
+
+        public IList<CategoriaProfesionalArtistaDto> GetCategoriasProfesionalArtista()
+        {
+            return RepositoryFactory.GetAll<CategoriaProfesionalArtista>().ToList()
+                .ProjectedAsCollection<CategoriaProfesionalArtista, CategoriaProfesionalArtistaDto>(TypeAdapter);
+        }
+
+        /// <summary>
+        /// True when the stored ficha has a different tarifa from the one being edited and already
+        /// has calculated payrolls.
+        /// </summary>
+        public bool CambioDeGrupoDeTarifaConNominasCalculadas(FichaDto ficha)
+        {
+            var fichaGuardada = RepositoryFactory.GetById<Ficha>(ficha.Id);
+            if (fichaGuardada == null || fichaGuardada.DatosContrato.Tarifa == ficha.DatosContrato.Tarifa) return false;
+            return RepositoryFactory.GetAll<Nomina>().Any(n => n.Ficha.Id == ficha.Id);
+        }
+
+        public HRInfinity SaveHRInfinityModificacion(Ficha ficha, Trabajador trabajador, TipoMedidaEnum tipoMedida, SubTipoMedidaEnum? subTipo, HRInfinity hrInfinity)
+        {
+            if (hrInfinity == null) hrInfinity = HRInfinityFactory.CreateHRInfinity(trabajador, ficha, tipoMedida, subTipo);
+            hrInfinity.TipoMedida = tipoMedida;
+            hrInfinity.SubtipoMedida = subTipo;
+            RepositoryFactory.SaveOrUpdate(hrInfinity);
+            return hrInfinity;
+        }
+
+        /// <summary>
+        /// Records one day-and-hour variation through GenerarVariacion and returns the stored entity,
+        /// found again like IntroducirVariacion does.
+        /// </summary>
+        public VariacionDiaYHora IntroducirVariacionDiaHora(int trabajadorId, int anyo, int mes, TipoDiaYHoraEnum tipo, IList<DiaVariacionDto> dias, int numeroFicha)
+        {
+            var variacionDto = new VariacionDiaYHoraDto { Anyo = anyo, Mes = mes, Tipo = tipo, Fecha = DateTime.Now, Dias = dias };
+            variacionDto.ActualizarDescripcion();
+            GenerarVariacion(trabajadorId, new List<VariacionBaseDto> { variacionDto }, numeroFicha);
+            return RepositoryFactory.GetAll<VariacionDiaYHora>()
+                .Where(v => v.Tipo == tipo && v.Mes == mes && v.Anyo == anyo && v.Descripcion == variacionDto.Descripcion)
+                .OrderByDescending(v => v.Id).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The IT periods of an INSS company file (FIE) that are not yet recorded as a variation of
+        /// a worker with that NAF; forzarProceso lists them all.
+        /// </summary>
+        public IList<VariacionPeriodoITListadoDto> GetVariacionesFromDatosFicheroINSS(FicheroINSSEmpresaDto datosFichero, bool forzarProceso = false)
+        {
+            var result = new List<VariacionPeriodoITListadoDto>();
+            foreach (var empresa in datosFichero.DatosINSSEmpresa)
+            {
+                foreach (var trabajador in empresa.DatosTrabajadores ?? new List<DatosTrabajadorDto>())
+                {
+                    foreach (var it in trabajador.DatosIncapacidadesTemporales)
+                    {
+                        var datos = new DatosIncapacidadTemporal_20240611Dto
+                        {
+                            CabeceraSegmento = it.CabeceraSegmento, EntidadResponsable = it.EntidadResponsable, FechaBajaIT = it.FechaBajaIT,
+                            IndicadorRecaida = it.IndicadorRecaida, FechaProcesoInicial = it.FechaProcesoInicial, FechaProcesoAnterior = it.FechaProcesoAnterior,
+                            DiasAcumulados = it.DiasAcumulados, FechaProcesoITInexistente = it.FechaProcesoITInexistente, CausaITProcesoInexistente = it.CausaITProcesoInexistente,
+                            Contingencia = it.Contingencia, IndicadorCarencia = it.IndicadorCarencia, TipoProceso = it.TipoProceso, DuracionEstimada = it.DuracionEstimada,
+                            FechaFinPagoDelegado = it.FechaFinPagoDelegado, CausaFinPagoDelegado = it.CausaFinPagoDelegado, FechaFinIT = it.FechaFinIT, CausaFinIT = it.CausaFinIT,
+                            ParteBajaAnulado = it.ParteBajaAnulado, ModalidadPago = it.ModalidadPago, Reservado = it.Reservado
+                        };
+                        var listado = datos.CrearVariacionITListado20240611(empresa, trabajador);
+                        if (forzarProceso || !RepositoryFactory.GetAll<Trabajador>().Where(t => t.NAF == listado.NAF).SelectMany(t => t.Fichas)
+                                .SelectMany(f => f.Variaciones).OfType<VariacionPeriodoIT>().Any(v => v.FechaBaja == datos.FechaBajaIT))
+                            result.Add(listado);
+                    }
+                }
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Records each chosen IT period of an INSS file as a variation of the last ficha of the
+        /// worker with its NAF; periods of unknown workers are skipped.
+        /// </summary>
+        public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
+        {
+            foreach (var item in list)
+            {
+                var trabajador = RepositoryFactory.GetAll<Trabajador>().FirstOrDefault(t => t.NAF == item.NAF);
+                var ficha = trabajador == null ? null : trabajador.Fichas.OrderByDescending(f => f.Numero).FirstOrDefault();
+                if (ficha == null) continue;
+                var datos = item.DatosIncapacidadTemporal;
+                var variacionDto = new VariacionPeriodoITDto
+                {
+                    Anyo = datos.FechaBajaIT.Year,
+                    Mes = datos.FechaBajaIT.Month,
+                    Tipo = datos.GetTipoSituacionPeriodo(),
+                    FechaBaja = datos.FechaBajaIT,
+                    FechaAlta = datos.FechaFinIT,
+                    FechaBajaInicial = datos.FechaProcesoInicial,
+                    Recaida = datos.IndicadorRecaida == "S",
+                    ParteAccidente = new DatosParteAccidenteDto()
+                };
+                GenerarVariacion(trabajador.Id, new List<VariacionBaseDto> { variacionDto }, ficha.Numero);
             }
         }
     }
