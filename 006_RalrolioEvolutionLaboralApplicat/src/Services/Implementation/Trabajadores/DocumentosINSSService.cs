@@ -11,6 +11,7 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DocumentosINSS;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
@@ -509,12 +510,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 if (sw != null)
                     sw.Close();
 
-                // Every document is set to Presentado and saved even when writing threw, so after
+                // Every document is set to Enviado and saved even when writing threw, so after
                 // an I/O error the documents are marked as submitted without a file. A failure
                 // while saving here replaces the original exception.
                 foreach (var documentoINSS in documentos)
                 {                    
-                    documentoINSS.Estado = EstadoEnum.Presentado;
+                    documentoINSS.Estado = EstadoEnum.Enviado;
                     var fdi = this.EntityFromDto(documentoINSS);
                     RepositoryFactory.SaveOrUpdate(fdi);
                 }
@@ -1309,5 +1310,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             return fecha;
         }
-    }       
+
+        public FichaDto GetFicha(int fichaId)
+        {
+            return RepositoryFactory.GetById<Ficha>(fichaId).ProjectedAs<FichaDto>(TypeAdapter);
+        }
+
+        /// <summary>
+        /// Records the documents as sent, as CrearFicheroDocumentoINSS does once the file is written.
+        /// </summary>
+        public void SaveFDIEnviados(IList<FDIDto> documentos)
+        {
+            foreach (var documentoINSS in documentos)
+            {
+                documentoINSS.Estado = EstadoEnum.Enviado;
+                RepositoryFactory.SaveOrUpdate(this.EntityFromDto(documentoINSS));
+            }
+        }
+    }
 }

@@ -201,7 +201,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                 {
                                     // Days inside an IT period are skipped when building the
                                     // reduced-hour budget.
-                                    var variacionPeaIt = vdp.Where(x => x.Dias.Any(d => d.Fecha.Date == dia.Fecha.Date)).FirstOrDefault();
+                                    var variacionPeaIt = vdp.Where(x => x.FechaBaja.Date <= dia.Fecha.Date && (!x.FechaAlta.HasValue || x.FechaAlta.Value.Date >= dia.Fecha.Date)).FirstOrDefault();
                                     var horasJornadaDia = GetHorasJornadaTrabajo(itemFica, dia);
                                     if (horasJornadaDia > 0)
                                         horasJornadaDia = (horasJornadaDia * dia.Cantidad) / 100;
@@ -238,7 +238,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                         //IT
                                         if (vdp != null && vdp.Count > 0)
                                         {
-                                            var variacionPeaIt = vdp.Where(v => v.Dias.Any(d => d.Fecha.Date == date.Date)).FirstOrDefault();
+                                            var variacionPeaIt = vdp.Where(v => v.FechaBaja.Date <= date.Date && (!v.FechaAlta.HasValue || v.FechaAlta.Value.Date >= date.Date)).FirstOrDefault();
 
                                             if (variacionPeaIt != null)
                                             {
@@ -304,7 +304,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                                             // IT period covers it, matching the exclusions used
                                                                             // when horasIt was accumulated.
                                                                             if (!vdiu.Any(v => v.Tipo == TipoDiaYHoraEnum.ATEC_IT && v.Dias.Any(d => d.Fecha.Date == date.Date)))
-                                                                                descartado = vdp.ToList().Any(v => v.Dias.Any(d => d.Fecha.Date == date.Date));
+                                                                                descartado = vdp.ToList().Any(v => v.FechaBaja.Date <= date.Date && (!v.FechaAlta.HasValue || v.FechaAlta.Value.Date >= date.Date));
                                                                         }
 
                                                                         if (!descartado)

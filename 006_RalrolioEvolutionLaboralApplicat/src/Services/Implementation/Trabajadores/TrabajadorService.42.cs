@@ -193,10 +193,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             else//Sin Id -> nueva
                             {
                                 var variacionConcepto = incidencia.Variacion as VariacionConceptoSalarialTrabajadorDto;
-                                // This match dereferences ConceptoDer on both sides, so a DTO with
-                                // Concepto set but ConceptoDer null throws here.
+                                // The same concept in the same month and year is the change replaced.
                                 if(variacionConcepto.Concepto != null)
-                                    variacionToDelete = ficha.Variaciones.OfType<VariacionConceptoSalarialTrabajador>().Where(x => x.Bag.Concepto.Id == variacionConcepto.Concepto.Id && x.Bag.ConceptoDer.Id == variacionConcepto.ConceptoDer.Id && x.Bag.FechaDevengo == variacionConcepto.FechaDevengo).FirstOrDefault();  
+                                    variacionToDelete = ficha.Variaciones.OfType<VariacionConceptoSalarialTrabajador>().Where(x => x.Concepto.Id == variacionConcepto.Concepto.Id && x.Mes == variacionConcepto.Mes && x.Anyo == variacionConcepto.Anyo).FirstOrDefault();  
                             }
                         }
                         else if (incidencia.Variacion is VariacionPeriodoITDto)
@@ -208,10 +207,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             else
                             {
                                 var variacionPeriodo = incidencia.Variacion as VariacionPeriodoITDto;
-                                // Sick-leave periods are matched on the IT key plus the exact
-                                // start and end dates. An overlapping but different range is not
-                                // treated as the same period.
-                                variacionToDelete = ficha.Variaciones.OfType<VariacionPeriodoIT>().Where(x => x.ClaveIT.Id == variacionPeriodo.ClaveIT.Id && x.Periodo.FechaDesde == variacionPeriodo.Periodo.FechaDesde && x.Periodo.FechaHasta == variacionPeriodo.Periodo.FechaHasta).FirstOrDefault();
+                                // Sick-leave periods are matched on the exact leave and return
+                                // dates. An overlapping but different range is not treated as the
+                                // same period.
+                                variacionToDelete = ficha.Variaciones.OfType<VariacionPeriodoIT>().Where(x => x.FechaBaja == variacionPeriodo.FechaBaja && x.FechaAlta == variacionPeriodo.FechaAlta).FirstOrDefault();
                             }
                         }
                         else if (incidencia.Variacion is VariacionDiaYHoraDto)
@@ -227,7 +226,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             else
                             {
                                 var variacionPeriodo = incidencia.Variacion as VariacionDiaYHoraDto;
-                                variacionToDelete = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Motivo.Id == variacionPeriodo.Motivo.Id && x.Periodo.FechaDesde == variacionPeriodo.Periodo.FechaDesde && x.Periodo.FechaHasta == variacionPeriodo.Periodo.FechaHasta).FirstOrDefault();
+                                variacionToDelete = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == variacionPeriodo.Tipo && x.Mes == variacionPeriodo.Mes && x.Anyo == variacionPeriodo.Anyo).FirstOrDefault();
                                 if(variacionToDelete != null)RepositoryFactory.DeleteRange((variacionToDelete as VariacionDiaYHora).Dias);
                             }
                         }
