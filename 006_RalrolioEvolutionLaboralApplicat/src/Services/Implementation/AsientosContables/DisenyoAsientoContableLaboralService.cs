@@ -4,6 +4,7 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Application.Dto.Asientos;
@@ -380,6 +381,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Asiento
 
             return descIguales.Contains(descipcion);
          }
+
+        /// <summary>
+        /// The given template becomes the only standard one.
+        /// </summary>
+        public void SetDisenyoContableEstandar(BaseDto dto)
+        {
+            foreach (var plantilla in RepositoryFactory.GetAll<PlantillaEnlaceContable>().Where(x => x.ConfiguracionEstandar || x.Id == dto.Id).ToList())
+            {
+                plantilla.ConfiguracionEstandar = plantilla.Id == dto.Id;
+                RepositoryFactory.SaveOrUpdate(plantilla);
+            }
+        }
 
         /// <summary>
         /// Only concepts marked EsMaestro are used to resolve names.

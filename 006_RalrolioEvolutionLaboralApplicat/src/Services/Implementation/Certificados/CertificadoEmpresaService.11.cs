@@ -25,10 +25,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             string result = ruta;
 
             string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Riesgo_Embarazo.pdf");
-            // unethicalreading is a static iTextSharp flag, so setting it here affects every
+            // AllowOpenWithFullPermissions is a static iTextSharp flag, so setting it here affects every
             // PdfReader in the process. It lets the reader open the template even if the template
             // carries owner-password restrictions.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pdfTemplate);
             // The output file at ruta is created or truncated before any field is set. Disposing
             // the stamper writes the filled PDF and closes that FileStream, so the reader is
@@ -180,7 +180,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             else
                 pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Acuerdo_disfrute_descanso_nac_cuidado_menor_TP.pdf");
 
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pdfTemplate);
             using (PdfStamper stamper = new PdfStamper(reader, new FileStream(result, FileMode.Create)))
             {
@@ -240,7 +240,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             string result = ruta;
 
             string pdfTemplate = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Jubilacion.pdf");
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pdfTemplate);
             using (PdfStamper stamper = new PdfStamper(reader, new FileStream(result, FileMode.Create)))
             {

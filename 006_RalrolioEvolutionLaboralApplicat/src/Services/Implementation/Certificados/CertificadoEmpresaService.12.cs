@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // This lets iTextSharp open the template even if it carries owner-password
             // restrictions. It is a static flag, so it stays set for every PdfReader in the
             // process.
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(tempDataXMLPath);
             // FileMode.Create truncates an existing file at ruta. Disposing the stamper writes the
             // finished PDF and closes this stream. It must happen before the reader is closed and
@@ -193,7 +193,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             string pdfPath = ruta;
 
             string tempDataXMLPath = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", $"CE_Jubilacion_Parcial.pdf");
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             iTextSharp.text.pdf.PdfReader reader = new iTextSharp.text.pdf.PdfReader(tempDataXMLPath);
             using (iTextSharp.text.pdf.PdfStamper pdfStamp = new iTextSharp.text.pdf.PdfStamper(reader, new FileStream(pdfPath, FileMode.Create)))
             {

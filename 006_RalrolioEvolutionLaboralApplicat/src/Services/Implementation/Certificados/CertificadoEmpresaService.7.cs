@@ -177,7 +177,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
         /// </summary>
         private static void GenerarSolicitudPrestacionDesempleoRegimenGeneral(CertificadoEmpresaDto datos, int year, string ficheroSalida, string pathTemp)
         {
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             PdfReader reader = new PdfReader(pathTemp);
 

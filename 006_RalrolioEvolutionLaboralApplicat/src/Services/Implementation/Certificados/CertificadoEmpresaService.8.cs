@@ -22,7 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
         /// </summary>
         private static void GenerarSolicitudPrestacionDesempleoRegimenSEA(CertificadoEmpresaDto datos, Int32 year, String ficheroSalida, String pathTemp)
         {
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pathTemp);
             // The stamper owns the output stream and closes it when disposed. The file is only
             // complete after this using block ends.
@@ -197,7 +197,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
         private String GetCertificadoIncapacidadTemporalISM(CertificadoEmpresaDto datos, String ficheroSalida)
         {
             var pathTemp = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Incapacidad_Temporal_ISM.pdf");
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(pathTemp);
             using (PdfStamper stamper = new PdfStamper(reader, new FileStream(ficheroSalida, FileMode.Create)))
             {

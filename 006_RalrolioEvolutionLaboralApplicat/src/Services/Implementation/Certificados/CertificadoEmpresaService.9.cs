@@ -27,7 +27,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // This is a process-wide static flag on PdfReader, so setting it here also affects
             // every other reader in the process. It lets the template be opened even if it carries
             // owner-password restrictions.
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             iTextSharp.text.pdf.PdfReader resultadoExcel = new PdfReader(nuevoFichero);
             // FileMode.Create overwrites an existing output file. The stream is owned by the
             // stamper, and disposing the stamper writes the filled PDF and closes the stream.
@@ -185,7 +185,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
         private string GetCertificadoIncapacidadTemporalJubiladosParciales(CertificadoEmpresaDto datos, string ficheroSalida)
         {
             string nuevoFichero = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Incapacidad_Temporal_Jubilados_Parciales.pdf");
-            iTextSharp.text.pdf.PdfReader.unethicalreading = true;
+            iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
             iTextSharp.text.pdf.PdfReader resultadoExcel = new PdfReader(nuevoFichero);
             using (PdfStamper stamper = new PdfStamper(resultadoExcel,
                        new FileStream(ficheroSalida, FileMode.Create)))

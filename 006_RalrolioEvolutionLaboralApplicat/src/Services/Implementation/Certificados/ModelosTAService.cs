@@ -85,7 +85,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 					string generatedFileNamePath = Path.Combine(Path.GetDirectoryName(rutaCompleta), generatedFileName);
 
 					// Abrimos la plantilla
-					PdfReader.unethicalreading = true;
+					PdfReader.AllowOpenWithFullPermissions = true;
 					PdfReader reader = new PdfReader(reportFullPath);
 					// Disposing the stamper writes the filled form and closes the output
 					// FileStream. The reader must stay open until then, which is why it is closed

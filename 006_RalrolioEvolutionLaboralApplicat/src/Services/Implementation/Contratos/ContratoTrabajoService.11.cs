@@ -51,13 +51,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
         // Set before the template is opened, so that a template with owner restrictions can still
         // be stamped. This is a static setting and stays on for every later PdfReader in the
         // process.
-        PdfReader.unethicalreading = true;
+        PdfReader.AllowOpenWithFullPermissions = true;
 
         PdfReader reader = new PdfReader(rutaModeloPdf);
         using (PdfStamper stamper = new PdfStamper(reader, new FileStream(fichSinFirma, FileMode.Create)))
         {
 
-            stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+            stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
             AcroFields fields = stamper.AcroFields;
             var fecha = datos.FechaInicioContrato.Value;
             // Subtracting the birth ticks from the start date leaves the time elapsed since year 1
@@ -755,7 +755,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     page = pdfCpy.GetImportedPage(pdfReader2, 18);
                     pdfCpy.AddPage(page);
 
-                    pdfCpy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdfCpy.SetPdfVersion(PdfWriter.VERSION_1_7);
                     // The imported reader's resources are flushed before the document closes.
                     pdfCpy.FreeReader(pdfReader2);                   
 

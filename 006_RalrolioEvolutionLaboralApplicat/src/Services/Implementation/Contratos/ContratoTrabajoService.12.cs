@@ -50,13 +50,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             // This is a static iTextSharp switch, so it stays on for every later PdfReader in the
             // process. It lets the template open even when its permissions would block form
             // filling.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             var readerModelo = new PdfReader(nombreModelo);
             // The stamper owns the FileStream and closes it when it is disposed. The temp file has
             // to be complete before it is reopened for the page copy below.
             using (var stamper = new PdfStamper(readerModelo, new FileStream(nombreTemporal, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
                 var formEmplazamiento = stamper.AcroFields;
 
                 // The heading field is filled only for these two communication types. For any
@@ -976,7 +976,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
                 // The version is set before the document closes, because that is when the PDF
                 // header and trailer get written.
-                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                copy.SetPdfVersion(PdfWriter.VERSION_1_7);
                 // Releases the source reader's cached objects before the copy is closed.
                 copy.FreeReader(textoEmplazamiento);
                 document.Close();

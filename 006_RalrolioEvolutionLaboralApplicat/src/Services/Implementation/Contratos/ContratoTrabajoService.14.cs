@@ -32,12 +32,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
             // Lets iTextSharp open the template even if it has an owner password that would
             // otherwise block changes.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             PdfReader reader = new PdfReader(plantillaOrigen);
             PdfStamper stamper = new PdfStamper(reader, new FileStream(plantillaDestino, FileMode.Create));
             try
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
                 AcroFields campos = stamper.AcroFields;
 
                 // The header mark depends on the communication type. Trabajador and any other type
@@ -377,7 +377,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         page = writer.GetImportedPage(reader2, 10);
                         writer.AddPage(page);
 
-                        writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        writer.SetPdfVersion(PdfWriter.VERSION_1_7);
                         // Releases this reader's resources from the copier before the document is
                         // closed. reader2 is still closed separately afterwards.
                         writer.FreeReader(reader2);

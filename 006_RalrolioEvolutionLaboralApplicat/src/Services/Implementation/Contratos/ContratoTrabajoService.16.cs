@@ -53,11 +53,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
                 // Lets iTextSharp open the template even if it carries owner-password
                 // restrictions; it is a static flag, so it affects every PdfReader in the process.
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 var pdfReader = new PdfReader(templatePdf);
                 using (var pdfStamper = new PdfStamper(pdfReader, new FileStream(tempName, FileMode.Create)))
                 {
-                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    pdfStamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
                     var pdfFormFields = pdfStamper.AcroFields;
 
                     // TipoContrato is read with .Value, so a missing contract type throws before
@@ -164,7 +164,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 {
                     using (PdfCopy pdf = new PdfCopy(document, outputStream))
                     {
-                        PdfReader.unethicalreading = true;
+                        PdfReader.AllowOpenWithFullPermissions = true;
                         PdfReader reader = null;
                         PdfImportedPage page = null;
                         var cont = 0;

@@ -32,14 +32,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                                                        DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
             // Lets PdfReader open the template even if it carries an owner password. Without this
             // flag, iTextSharp refuses to stamp such a file.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             // The final name holds only the day stamp (yyyyMMdd) and ends in "_.pdf". A second run
             // on the same day in the same folder overwrites the first file, because it is opened
             // with FileMode.Create.
             var directorioPath =
                 string.Format("{0}_{1}_{2}", "Com. Dismin. Ampl. Jornada", DateTime.Now.ToString("yyyyMMdd"), ".pdf");
             directorioPath = Path.Combine(directorio, directorioPath);
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
             IList<string> idPdfToMerge = new List<string>();
             // Each worker gets one stamped copy of the template in its own temp file. The copies
             // are merged afterwards.
@@ -48,7 +48,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 var archivoTemporal = string.Empty;
                 PdfReader reader = null;
                 archivoTemporal = PdfHelper.GetTempFilePath("Com. Dismin. Ampl. Jornada" + trabajador.NombreTrabajador);
-                PdfReader.unethicalreading = true;
+                PdfReader.AllowOpenWithFullPermissions = true;
                 // Each worker needs a fresh reader, because a PdfStamper takes over its reader and
                 // the reader cannot be stamped a second time.
                 reader = new PdfReader(file);
@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 {
                     #region Rellena los campos del Anexo
 
-                    stamper.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
                     var pdfFormFields = stamper.AcroFields;
 
                     // The second argument carries the worker Id so every page's field has its own
@@ -192,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                                     oPdfReader.Close();
                                 }
 
-                                copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                                copy.SetPdfVersion(PdfWriter.VERSION_1_7);
                                 document.Close();
                             }
                         }

@@ -56,13 +56,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             string clonefilepath = PdfHelper.GetTempFilePath("HorasComplementarias" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
             // Lets the reader open the embedded template even if it carries an owner password.
-            PdfReader.unethicalreading = true;
+            PdfReader.AllowOpenWithFullPermissions = true;
 
             PdfReader reader = new PdfReader(resourcePlantillaPdfTemp);
 
             using (PdfStamper st = new PdfStamper(reader, new FileStream(clonefilepath, FileMode.Create)))
             {
-                st.Writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                st.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
 
                 AcroFields af = st.AcroFields;
 
@@ -101,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         document.Open();
                         page = writer.GetImportedPage(reader2, 1);
                         writer.AddPage(page);
-                        writer.SetPdfVersion(PdfWriter.PDF_VERSION_1_7);
+                        writer.SetPdfVersion(PdfWriter.VERSION_1_7);
                         writer.FreeReader(reader2);
                         document.Close();
                     }

@@ -431,5 +431,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.ERE
             }
             return result;
         }
+
+        /// <summary>
+        /// The procedure with only the selected rows of an already built worker list.
+        /// </summary>
+        public ProcedimientoEREDto GetProcedimientosWithOnlySelects(ProcedimientoEREDto item, IList<TrabajadorListEREDto> TrabajadoresList)
+        {
+            ProcedimientoEREDto result = new ProcedimientoEREDto();
+            result = result.CopyPropertyValuesFromDto(item, false);
+            result.EmpresaLaboral = item.EmpresaLaboral;
+            result.Trabajadores = new System.Collections.ObjectModel.ObservableCollection<TrabajadorListEREDto>(TrabajadoresList.Where(x => x.IsSelected));
+            return result;
+        }
     }
 }

@@ -1,5 +1,6 @@
 #region Using Directives
 
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto.Base;

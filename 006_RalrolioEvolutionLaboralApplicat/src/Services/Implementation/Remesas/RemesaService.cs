@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
