@@ -64,13 +64,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
                                                                               el.MainCentro.FLCPagoAnual ||
                                                                               el.MainCentro.FLC1FundacionLaboralConstruccionAsturias) &&
                                                                               (!formaPago.HasValue ||
-                                                                               (formaPago.Value == FormaPagoFLCEnum.Mensual && el.MainCentro.FLCPagoMensual) ||
-                                                                               (formaPago.Value == FormaPagoFLCEnum.Semestral && el.MainCentro.FLCPagoSemestral)) ||
+                                                                               (formaPago.Value == FormaPagoFLCEnum.PagoFLCMensual && el.MainCentro.FLCPagoMensual) ||
+                                                                               (formaPago.Value == FormaPagoFLCEnum.PagoFLCSemestral && el.MainCentro.FLCPagoSemestral)) ||
                                                                                el.Centros.Any(x => x.FLCPagoMensual || x.FLCPagoSemestral || x.FLCPagoAnual ||
                                                                                   (x.FLC1FundacionLaboralConstruccionAsturias &&
                                                                                    (!formaPago.HasValue ||
-                                                                                    (formaPago.Value == FormaPagoFLCEnum.Mensual && el.MainCentro.FLCPagoMensual) ||
-                                                                                    (formaPago.Value == FormaPagoFLCEnum.Semestral && el.MainCentro.FLCPagoSemestral)))))
+                                                                                    (formaPago.Value == FormaPagoFLCEnum.PagoFLCMensual && el.MainCentro.FLCPagoMensual) ||
+                                                                                    (formaPago.Value == FormaPagoFLCEnum.PagoFLCSemestral && el.MainCentro.FLCPagoSemestral)))))
                 .Select(el => new { empresa = el.Empresa, empresaLaboralId = el.Id }).ToList();
 
             foreach (var x in data)
@@ -108,7 +108,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
             {
                 IdEmpresa = idEmpresa,
                 CCC = cccs != null && cccs.Count != 0 ? cccs.FirstOrDefault().CCC : string.Empty,
-                FormaPago = FormaPagoFLCEnum.Mensual,
+                FormaPago = FormaPagoFLCEnum.PagoFLCMensual,
                 PeriodoLiquidacionDesde = new DateTime(DateTime.Now.Year, DateTime.Now.Month, 1),
                 PeriodoLiquidacionHasta = new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.DaysInMonth(DateTime.Now.Year,DateTime.Now.Month), 23, 59, 59)
             };
@@ -255,11 +255,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
                 // Monthly wins when both flags are set. Any CCC that is not monthly, annual ones
                 // included, is saved as semestral.
                 if (centroFLCPagoMensual)
-                    formaPago = FormaPagoFLCEnum.Mensual;
+                    formaPago = FormaPagoFLCEnum.PagoFLCMensual;
                 else if (centroFLCPagoSemestral)
-                    formaPago = FormaPagoFLCEnum.Semestral;
+                    formaPago = FormaPagoFLCEnum.PagoFLCSemestral;
                 else
-                    formaPago = FormaPagoFLCEnum.Semestral;
+                    formaPago = FormaPagoFLCEnum.PagoFLCSemestral;
 
                 // The FLC rate comes from the general scheme bases read for the first month of the
                 // whole range.

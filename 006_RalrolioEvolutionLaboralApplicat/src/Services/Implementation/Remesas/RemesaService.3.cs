@@ -127,7 +127,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             }
 
             //El metodo de pago del trabajador es el mismo que el que se está gestionando
-            if (metodoPagoTrabajador == MetodoPagoEnum.Transferencia && metodoPago == MetodoPagoEnum.Transferencia)
+            if (metodoPagoTrabajador == MetodoPagoEnum.TRF && metodoPago == MetodoPagoEnum.TRF)
             {
                 //Se comprueba que el trabajador tiene cuentas bancarias IBAN asociadas
                 IList<DatosCCCPago> listDatosCCCPago = ficha.DatosParametros.FormasPago.DatosCCCPago.Where(d => (d.Importe == 0 || (d.ImporteFijo > 0) || d.Excesos)).ToList();

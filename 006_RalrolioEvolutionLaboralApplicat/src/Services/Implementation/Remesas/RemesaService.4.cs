@@ -241,7 +241,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                             trabajadorDictionaryDeudas.ReferenciaDietas = (descuentodeuda.Deuda as Embargo).ReferenciaDietas.Safe();
                             trabajadorDictionaryDeudas.ReferenciaSueldos = (descuentodeuda.Deuda as Embargo).ReferenciaSueldos.Safe();
 
-                            if (string.IsNullOrEmpty((descuentodeuda.Deuda as Embargo).CodigoIBAN) && (metodoPago == MetodoPagoEnum.Transferencia || metodoPago == MetodoPagoEnum.SEPA))
+                            if (string.IsNullOrEmpty((descuentodeuda.Deuda as Embargo).CodigoIBAN) && (metodoPago == MetodoPagoEnum.TRF || metodoPago == MetodoPagoEnum.SEPA))
                             {
                                 trabajadorDictionaryDeudas.Aviso = "Deuda sin código IBAN";
                                 // The first discount of a debt without an IBAN, paid by transfer

@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 // An unset payment method on the ficha counts as transfer.
                 var metPago = ficha.DatosParametros.FormasPago.FormaDePago.HasValue
                                   ? ficha.DatosParametros.FormasPago.FormaDePago.Value
-                                  : MetodoPagoEnum.Transferencia;
+                                  : MetodoPagoEnum.TRF;
 
                 // Allocation only runs when this returns null.
                 var newAnticipo = CreateTrabajadorWithErrors(utilizarCuentaBancoCentroTrabajador,
@@ -173,7 +173,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             // Cheque and cash payments are split across the worker's accounts: fixed amounts
             // first, then percentages, then the excess account. Every other method gets one row
             // with the full amounts.
-            if (metodoPago == MetodoPagoEnum.Cheque || metodoPago == MetodoPagoEnum.Efectivo)
+            if (metodoPago == MetodoPagoEnum.CHK || metodoPago == MetodoPagoEnum.Efectivo)
             {
                 var cuentasTrabajadorImporteFijo =
                     datosCCCPagos.Where(x => x.ImporteFijo.HasValue).ToList();
@@ -452,7 +452,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                                    && importes.Importe != 0
                                    && !string.IsNullOrEmpty(ficha.DatosParametros.FormasPago.TokenTarjeta)
                                    && !string.IsNullOrEmpty(ficha.DatosParametros.FormasPago.NumeroTarjeta))
-                                  || metodoPago == MetodoPagoEnum.Transferencia
+                                  || metodoPago == MetodoPagoEnum.TRF
                                   || metodoPago == MetodoPagoEnum.AdeudoSepa;
 
                 result.Add(nuevo);

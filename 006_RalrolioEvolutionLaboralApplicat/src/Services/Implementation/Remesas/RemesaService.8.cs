@@ -47,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             if (isXML)
             {
                 // For XML output only transfer and universal payment methods are kept.
-                remesas = remesas.Where(x => x.MetodoPago == MetodoPagoEnum.Transferencia || x.MetodoPago == MetodoPagoEnum.Universal).ToList();
+                remesas = remesas.Where(x => x.MetodoPago == MetodoPagoEnum.TRF || x.MetodoPago == MetodoPagoEnum.Universal).ToList();
             }
 
             if (remesas != null)
