@@ -60,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // rather than returning null.
             if (String.IsNullOrEmpty(rutaFicheroRecibido) || !File.Exists(rutaFicheroRecibido))
             {
-                throw new FileNotFoundException("ArchivoNoEncontrado".TranslateLabelWithColon(), rutaFicheroRecibido);
+                throw new FileNotFoundException(ResourceProviderFactory.TranslateLabelWithColon("ArchivoNoEncontrado"), rutaFicheroRecibido);
             }
 
             var xmlContent = String.Empty;
@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         {
             if (String.IsNullOrEmpty(rutaFicheroRecibido) || !File.Exists(rutaFicheroRecibido))
             {
-                throw new FileNotFoundException("ArchivoNoEncontrado".TranslateLabelWithColon(), rutaFicheroRecibido);
+                throw new FileNotFoundException(ResourceProviderFactory.TranslateLabelWithColon("ArchivoNoEncontrado"), rutaFicheroRecibido);
             }
 
             var xmlContent = String.Empty;

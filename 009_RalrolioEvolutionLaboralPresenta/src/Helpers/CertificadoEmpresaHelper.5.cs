@@ -128,9 +128,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             // (Jornada) use the SEA days column "5x", and all others use "4x". The
                             // holiday and total rows follow the same rule.
                             if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
-                                PdfHelper.SetField(form, controlNameDiaCotizado, controlNameDiaCotizado + n, model.Dias.HasValue ? model.Dias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, controlNameDiaCotizado, controlNameDiaCotizado + n, model.Dias.HasValue ? model.Dias.Value.TruncateDecimal().ToString() : string.Empty);
                             else
-                                PdfHelper.SetField(form, controlNameDiaCotizadoSEA, controlNameDiaCotizadoSEA + n, model.Dias.HasValue ? model.Dias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, controlNameDiaCotizadoSEA, controlNameDiaCotizadoSEA + n, model.Dias.HasValue ? model.Dias.Value.TruncateDecimal().ToString() : string.Empty);
 
                             // The total adds the rounded base, so field "69" equals the sum of the
                             // figures printed on the form rather than the rounding of the raw sum.
@@ -157,9 +157,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             }
 
                             if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
-                                PdfHelper.SetField(form, "48", "48" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, "48", "48" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.TruncateDecimal().ToString() : string.Empty);
                             else
-                                PdfHelper.SetField(form, "58", "58" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : string.Empty);
+                                PdfHelper.SetField(form, "58", "58" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.TruncateDecimal().ToString() : string.Empty);
 
                             PdfHelper.SetField(form, "68", "68" + n, datos.Trabajador.VacacionesBCP.HasValue ? datos.Trabajador.VacacionesBCP.Value.Redondear().ToString() : string.Empty);
 
@@ -169,9 +169,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             salarioBase += datos.Trabajador.VacacionesBCP.Safe();
 
                             if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
-                                PdfHelper.SetField(form, "49", "49" + n, diasCotizados.Truncate().ToString());
+                                PdfHelper.SetField(form, "49", "49" + n, diasCotizados.TruncateDecimal().ToString());
                             else
-                                PdfHelper.SetField(form, "59", "59" + n, diasCotizados.Truncate().ToString());
+                                PdfHelper.SetField(form, "59", "59" + n, diasCotizados.TruncateDecimal().ToString());
 
                             PdfHelper.SetField(form, "69", "69" + n, salarioBase.Redondear().ToString());
                         }

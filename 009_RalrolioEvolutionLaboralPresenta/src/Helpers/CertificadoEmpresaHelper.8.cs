@@ -156,7 +156,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     {
                         fields.SetField("4. Año", añoFinal.Year.ToString());
                         fields.SetField("4. Mes", añoFinal.Month.ToString());
-                        fields.SetField("4. Num_dias", (windowBaseSegundaColumnaCertificadoEmpresa.Dias != null) ? windowBaseSegundaColumnaCertificadoEmpresa.Dias.Value.Truncate().ToString() : string.Empty);
+                        fields.SetField("4. Num_dias", (windowBaseSegundaColumnaCertificadoEmpresa.Dias != null) ? windowBaseSegundaColumnaCertificadoEmpresa.Dias.Value.TruncateDecimal().ToString() : string.Empty);
                         fields.SetField("4. Bas_com", (windowBaseSegundaColumnaCertificadoEmpresa.BCC != null) ? windowBaseSegundaColumnaCertificadoEmpresa.BCC.Value.Redondear().ToString() : string.Empty);
                         fields.SetField("4. Bas_pro", (windowBaseSegundaColumnaCertificadoEmpresa.BaseDesempleo != null) ? windowBaseSegundaColumnaCertificadoEmpresa.BaseDesempleo.Value.Redondear().ToString() : string.Empty);
                         fields.SetField("4. Hor_ext", (windowBaseSegundaColumnaCertificadoEmpresa.BaseHorasExtras != null) ? windowBaseSegundaColumnaCertificadoEmpresa.BaseHorasExtras.Value.Redondear().ToString() : string.Empty);
@@ -164,7 +164,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     }
                     fields.SetField("2.1 año", añoBCC.Year.ToString());
                     fields.SetField("2.1 mes", añoBCC.Month.ToString());
-                    fields.SetField("2.1 Numero", (windowBasePrimeraColumnaCertifiacdoEmpresa.Dias != null) ? windowBasePrimeraColumnaCertifiacdoEmpresa.Dias.Value.Truncate().ToString() : string.Empty);
+                    fields.SetField("2.1 Numero", (windowBasePrimeraColumnaCertifiacdoEmpresa.Dias != null) ? windowBasePrimeraColumnaCertifiacdoEmpresa.Dias.Value.TruncateDecimal().ToString() : string.Empty);
                     fields.SetField("2. Bas_com", (windowBasePrimeraColumnaCertifiacdoEmpresa.BCC != null) ? windowBasePrimeraColumnaCertifiacdoEmpresa.BCC.Value.Redondear().ToString() : string.Empty);
                     fields.SetField("2. Bas_com_pro", (windowBasePrimeraColumnaCertifiacdoEmpresa.BaseDesempleo != null) ? windowBasePrimeraColumnaCertifiacdoEmpresa.BaseDesempleo.Value.Redondear().ToString() : string.Empty);
                     fields.SetField("2.1 Hor_ext", (windowBasePrimeraColumnaCertifiacdoEmpresa.BaseHorasExtras != null) ? windowBasePrimeraColumnaCertifiacdoEmpresa.BaseHorasExtras.Value.Redondear().ToString() : string.Empty);
@@ -268,7 +268,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 if (datos.Trabajador.LineasBaseCotizacion != null && datos.Trabajador.LineasBaseCotizacion.Count > 0 && !datos.Trabajador.TiempoParcialContrato && datos.Empresa.Regimen.Value != RegimenEnum.Asimilados)
                 {
                     fields.SetField("3. Bas_com", datos.Trabajador.LineasBaseCotizacion[0].BaseDesempleo != null ? datos.Trabajador.LineasBaseCotizacion[0].BaseDesempleo.Value.Redondear().ToString() : string.Empty);
-                    fields.SetField("3. Num", datos.Trabajador.LineasBaseCotizacion[0].Dias != null ? datos.Trabajador.LineasBaseCotizacion[0].Dias.Value.Truncate().ToString() : string.Empty);
+                    fields.SetField("3. Num", datos.Trabajador.LineasBaseCotizacion[0].Dias != null ? datos.Trabajador.LineasBaseCotizacion[0].Dias.Value.TruncateDecimal().ToString() : string.Empty);
                     fields.SetField("3. Obs", datos.Trabajador.LineasBaseCotizacion[0].Observaciones.Safe());
                 }
 
@@ -329,7 +329,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             
                             fields.SetField(campoAño, item.PeriodoBaseCotizacion.Value.Year.ToString());
                             fields.SetField(campoMes, item.PeriodoBaseCotizacion.Value.Month.ToString());
-                            fields.SetField(campoDia, item.Dias != null ? item.Dias.Value.Truncate().ToString() : string.Empty);
+                            fields.SetField(campoDia, item.Dias != null ? item.Dias.Value.TruncateDecimal().ToString() : string.Empty);
                             fields.SetField(campoBaseDesempleo, item.BaseDesempleo != null ? item.BaseDesempleo.Value.Redondear().ToString() : string.Empty);
                             fields.SetField(campoUsado, item.Observaciones.Safe());
                             

@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     //Este caso es para los contratos 402 y 502 con régimen 0163 o 0613, máximo 120 días, empezados a partir del 02/01/2025
                     if (datos.Regimen != null &&
                         (datos.Regimen.CodigoSeguridadSocial == "0163" || datos.Regimen.CodigoSeguridadSocial == "0613") &&
-                        diferenciaFechasEnDias <= 120 && datos.FechaInicioContrato.StartOfDay() >= new DateTime(2025,01,02).StartOfDay())
+                        diferenciaFechasEnDias <= 120 && datos.FechaInicioContrato?.StartOfDay() >= new DateTime(2025,01,02).StartOfDay())
                     {
                         dgct.IND_CONVENIO_COLECTIVO = datos.OtrosDatosContrato402o502 ? "E" : "F";
                     }
@@ -125,7 +125,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     if (datos.Regimen != null &&
                         (datos.Regimen.CodigoSeguridadSocial == "0163" || datos.Regimen.CodigoSeguridadSocial == "0613") &&
-                        diferenciaFechasEnDias <= 120 && datos.FechaInicioContrato.StartOfDay() >= new DateTime(2025, 01, 02).StartOfDay())
+                        diferenciaFechasEnDias <= 120 && datos.FechaInicioContrato?.StartOfDay() >= new DateTime(2025, 01, 02).StartOfDay())
                     {
                         dgct.IND_CONVENIO_COLECTIVO = datos.OtrosDatosContrato402o502 ? "E" : "F";
                     }
