@@ -14,6 +14,12 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         /// The account for every use (work and payroll): the same as Todas.
         /// </summary>
         TrabajoYNomina = Todas,
+        EmisionTransferencias = PagoNominas,
+        Cobro = 4,
+        CuentaCorriente = 5,
+        CuentaAhorro = 6,
+        BancoEmpresa = 7,
+        Concepto = 8,
         /// <summary>
         /// The account remittances pay from: the payroll one.
         /// </summary>
