@@ -122,7 +122,9 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
                 
                 RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoVideoTutoriales.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.AyudaOnLine.ToString(),GroupPermissions.VideoTutoriales.ToString()),
                 
-                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoModelosTA.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Consultas.ToString(),GroupPermissions.ModelosTA.ToString())           
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoModelosTA.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Consultas.ToString(),GroupPermissions.ModelosTA.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoPlantillaListadoDeCalculos.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Informes.ToString(),GroupPermissions.GestionListadosLaboral.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.CrudPlantillaListadoDeCalculos.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Informes.ToString(),GroupPermissions.GestionListadosLaboral.ToString())           
             };
         #endregion
     }

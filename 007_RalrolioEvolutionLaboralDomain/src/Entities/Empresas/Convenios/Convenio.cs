@@ -132,6 +132,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         [DataMember]
         public TipoDiaVacaciones? TipoDiaVacaciones { get; set; }
 
+        /// <summary>
+        /// Concepto de las aportaciones a mutualidades de previsión social.
+        /// </summary>
+        [DataMember]
+        public virtual ConceptoSalarialConvenio ConceptoAportacionesMutualidadesPrevisionSocial { get; set; }
+
+        /// <summary>
+        /// Concepto de las detracciones por derechos pasivos o mutualidades.
+        /// </summary>
+        [DataMember]
+        public virtual ConceptoSalarialConvenio ConceptoDetraccionesDerechosPasivosMutualidades { get; set; }
+
         [ExplicitExpansion]
         [DataMember]
         public virtual IList<ConceptoSalarialConvenio> ConceptosSalariales { get; protected set; }
@@ -190,6 +202,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         {
             CheckNotNewAggregateAssignation(formulaImporteBrutoTeoricoAnual);
             FormulaImporteBrutoTeoricoAnual = formulaImporteBrutoTeoricoAnual;
+            return this;
+        }
+
+        public Convenio WithConceptoAportacionesMutualidadesPrevisionSocial(ConceptoSalarialConvenio concepto)
+        {
+            ConceptoAportacionesMutualidadesPrevisionSocial = concepto;
+            return this;
+        }
+
+        public Convenio WithConceptoDetraccionesDerechosPasivosMutualidades(ConceptoSalarialConvenio concepto)
+        {
+            ConceptoDetraccionesDerechosPasivosMutualidades = concepto;
             return this;
         }
 

@@ -159,5 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         FormulasVacaciones = 132,
         [EnumMember]
         Normalizar = 133,
+        // Calculation key 22, under the name the listings give it.
+        ImporteHorasComplementarias_22 = L,
     }
 }
