@@ -83,7 +83,7 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
     /// Alava variant of form 111.
     /// </summary>
     [MapFrom(typeof(Modelo111Alava))]
-    public class Modelo111AlavaDto : Modelo111Dto
+    public class Modelo111AlavaDto : Modelo111ForalDto
     {
     }
 
@@ -99,7 +99,7 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
     /// Vizcaya variant of form 111.
     /// </summary>
     [MapFrom(typeof(Modelo111Vizcaya))]
-    public class Modelo111VizcayaDto : Modelo111Dto
+    public class Modelo111VizcayaDto : Modelo111ForalDto
     {
     }
 

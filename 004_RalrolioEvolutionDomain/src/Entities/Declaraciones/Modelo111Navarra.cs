@@ -22,7 +22,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Declaraciones
         }
     }
     
-    public class Modelo111Alava : Modelo111
+    public class Modelo111Alava : Modelo111Foral
     {
         public Modelo111Alava()
         {
@@ -36,7 +36,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Declaraciones
 
         }
     }
-    public class Modelo111Vizcaya : Modelo111
+    public class Modelo111Vizcaya : Modelo111Foral
     {
         public Modelo111Vizcaya()
         {
