@@ -28,5 +28,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
         Mayor65 = SuperiorIgual65,
         [System.ComponentModel.Description("SuperiorIgual65")]
         IgualO91Int = SuperiorIgual65,
+        [System.ComponentModel.Description("SuperiorIgual65")]
+        DiscapacidadGradoIgualOSuperior66 = SuperiorIgual65,
+        [System.ComponentModel.Description("Superior33Inferior65")]
+        DiscapacidadGradoSuperior33e_Inferior66 = Superior33Inferior65,
+        [System.ComponentModel.Description("SinDiscapacidad")]
+        NoContemplada = SinDiscapacidad,
     }
 }
