@@ -25,6 +25,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         Temporal=2,
-        TemporalYFijoDiscontinuo = Temporal
+        TemporalYFijoDiscontinuo = Temporal,
+        [System.ComponentModel.Description("DuracionDeterminada")]
+        DeDuracionDeterminada = DuracionDeterminada
     }
 }

@@ -45,5 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         PrestacionesEconomicasDesempleoJornadas = 7,
         [System.ComponentModel.Description("CotizacionPorJornadasReales")]
         CoeficienteReductor = CotizacionPorJornadasReales,
+        [System.ComponentModel.Description("CotizacionMensual")]
+        Normal = CotizacionMensual,
     }
 }

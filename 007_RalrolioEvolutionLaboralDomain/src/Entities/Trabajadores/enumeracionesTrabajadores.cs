@@ -44,7 +44,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] Conforme,
         [EnumMember] Erroneo,
         [EnumMember] Expirado,
-        Error = Erroneo
+        Error = Erroneo,
+        ENVIADO = Enviado
     }
 
     /// <summary>

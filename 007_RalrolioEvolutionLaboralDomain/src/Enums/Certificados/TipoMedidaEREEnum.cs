@@ -10,6 +10,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
     public enum TipoMedidaEREEnum
     {
         [EnumMember]
-        Suspension = 0
+        Suspension = 0,
+        [System.ComponentModel.Description("Suspension")]
+        SuspensionContratos = Suspension
     }
 }

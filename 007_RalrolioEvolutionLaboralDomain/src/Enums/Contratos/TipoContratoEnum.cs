@@ -12,5 +12,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         TipoContratoEnum_Temporal = 2,       
         TipoContratoEnum_Formacion = 3,      
         TipoContratoEnum_Practicas = 4,      
+        Indefinido = TipoContratoEnum_Indefinido,
     }
 }
