@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -35,8 +36,8 @@ namespace Ralrolio.Core.Presentation
         /// <summary>
         /// The rows the grid shows after its filter, in its order.
         /// </summary>
-        public IList<T> GetItemsFiltered<T>(GridControl grid) {
-            return grid.DataController.GetAllFilteredAndSortedRows().OfType<T>().ToList();
+        public ObservableCollection<T> GetItemsFiltered<T>(GridControl grid) {
+            return new ObservableCollection<T>(grid.DataController.GetAllFilteredAndSortedRows().OfType<T>());
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace Ralrolio.Evolution.Application.Dto.Auxiliar
         /// <summary>
         /// Fills only the first five columns; Columna06 stays null.
         /// </summary>
-        public LineaResultadoCalculoDto(string c1, string c2, string c3, string c4, string c5)
+        public LineaResultadoCalculoDto(string c1, string c2, string c3 = null, string c4 = null, string c5 = null)
         {
             ColorLinea = "#FFFFFF";
             Columna01 = c1;

@@ -20,5 +20,6 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         ClaveI_01,
         Clave25_03,
         ClaveL_26,
+        Otros = 14,
     }
 }

@@ -62,6 +62,8 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
         AccesoResultadosTraspaso,
         AccesoSoporte,
         AccesoVideoTutoriales,
-        AccesoModelosTA
+        AccesoModelosTA,
+        AccesoPlantillaListadoDeCalculos = 58,
+        CrudPlantillaListadoDeCalculos = 59,
     }
 }

@@ -20,5 +20,10 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         CuentaAhorro = 6,
         BancoEmpresa = 7,
         Concepto = 8,
+        Sepa = 9,
+        SepaHaber = 10,
+        Cccc = 11,
+        Cc = 12,
+        Pagos = 13,
     }
 }

@@ -44,5 +44,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         FormacionProfesionalRegimenGeneral = 8,
         [EnumMember]
         FormacionProfesionalRegimenespecial_delMar = 9,
+        [EnumMember]
+        Relacionada = 10,
+        [EnumMember]
+        Definitiva = 11,
     }
 }

@@ -30,7 +30,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// 4. GRUPO III
         /// </summary>
         [EnumMember]
-        GrupoIII=3
+        GrupoIII=3,
+        [EnumMember]
+        Ninguno = 4,
+        [EnumMember]
+        RegimenMaritimoGeneral = 5,
+        [EnumMember]
+        Pesca = 6,
+        [EnumMember]
+        Mar = 7,
 
     }
 }

@@ -46,5 +46,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         EspecialManipulacionAltasEnergeticas = 7,
         EMPLEADOS_HOGAR = EmpleadosHogar,
         Taurino = Taurinos,
+        Empleado = General,
     }
 }

@@ -42,5 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra
         A,
         [EnumMember] SumaMensualProrrata = 10,
         [EnumMember] ImporteFijo = 11,
+        [EnumMember]
+        Ninguno = 12,
     }
 }
