@@ -20,9 +20,10 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         CuentaAhorro = 6,
         BancoEmpresa = 7,
         Concepto = 8,
-        /// <summary>
-        /// The account remittances pay from: the payroll one.
-        /// </summary>
-        Pagos = PagoNominas
+        Sepa = 9,
+        SepaHaber = 10,
+        Cccc = 11,
+        Cc = 12,
+        Pagos = 13,
     }
 }
