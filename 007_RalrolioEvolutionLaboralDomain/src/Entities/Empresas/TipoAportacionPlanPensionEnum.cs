@@ -15,6 +15,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
 
         [Description("Trabajador")]
         [EnumMember]
-        Trabajador = 1
+        Trabajador = 1,
+        [Description("Empresa")]
+        AportacionEmpresarial = Empresa
     }
 }

@@ -47,5 +47,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         CoeficienteReductor = CotizacionPorJornadasReales,
         [System.ComponentModel.Description("CotizacionMensual")]
         Normal = CotizacionMensual,
+        [System.ComponentModel.Description("CotizacionPorJornadasReales")]
+        Jornada = CotizacionPorJornadasReales,
+        Dia = PorDias,
     }
 }

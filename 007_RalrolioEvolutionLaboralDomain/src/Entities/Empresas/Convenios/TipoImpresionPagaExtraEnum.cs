@@ -31,5 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados = 2,
         [System.ComponentModel.Description("ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados")]
         ImprimirPagaExtraDesglosadaEnConceptosAsociadosEnNominaSeparada = ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados,
+        [EnumMember]
+        ConceptoTodas = 3,
     }
 }

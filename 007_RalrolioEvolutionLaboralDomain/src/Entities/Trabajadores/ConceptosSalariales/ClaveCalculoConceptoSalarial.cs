@@ -161,5 +161,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         Normalizar = 133,
         // Calculation key 22, under the name the listings give it.
         ImporteHorasComplementarias_22 = L,
+        // No key, under the other names the screens and the worker service give it.
+        SinClave = Ninguno,
+        Niguno = Ninguno,
     }
 }

@@ -10,5 +10,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Do
         [EnumMember]
         EstatutoTrabajadores = 2,
         SI = EstatutoBasicoEmpleadoPublico,
+        Si = EstatutoBasicoEmpleadoPublico,
     }
 }
