@@ -2,10 +2,10 @@ namespace Ralrolio.Evolution.Laboral.DomainCrossed
 {
     /// <summary>
     /// Codes of the special tax on fuels that a payroll bonification may carry (its Codigo is the
-    /// member's name).
+    /// member's number).
     /// </summary>
     public enum CodigoImpuestoEspecialCarburantesEnum
     {
-        Importe41
+        Importe41 = 41
     }
 }

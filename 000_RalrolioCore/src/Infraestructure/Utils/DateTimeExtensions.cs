@@ -71,6 +71,22 @@ namespace Ralrolio.Core.Infraestructure.Utils
         }
 
         /// <summary>
+        /// The first day of the year held as a number.
+        /// </summary>
+        public static DateTime StartOfYear(this int year)
+        {
+            return new DateTime(year, 1, 1);
+        }
+
+        /// <summary>
+        /// The end of the last day of the year held as a number.
+        /// </summary>
+        public static DateTime EndOfYear(this int year)
+        {
+            return new DateTime(year, 12, 31).EndOfDay();
+        }
+
+        /// <summary>
         /// True when the date lies in the range, both ends included.
         /// </summary>
         public static bool Between(this DateTime date, DateTime desde, DateTime hasta)

@@ -109,6 +109,14 @@ namespace Ralrolio.Core.Infraestructure.Utils
         }
 
         /// <summary>
+        /// As above for an amount that may be missing (then empty); two implied places unless told.
+        /// </summary>
+        public static string ValorSiltra(this decimal? value, int decimales = 2)
+        {
+            return value.HasValue ? value.Value.ValorSiltra(decimales) : string.Empty;
+        }
+
+        /// <summary>
         /// S for yes, N for no, as the Social Security files write flags.
         /// </summary>
         public static string ValorSiltra(this bool value)

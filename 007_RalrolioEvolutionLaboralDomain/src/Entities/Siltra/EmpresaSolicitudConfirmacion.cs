@@ -28,14 +28,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
         /// <summary>
         /// These return object, so chaining needs a cast back to EmpresaSolicitudConfirmacion.
         /// </summary>
-        public object WithPeriodoDesde(DateTime periodoDesde)
+        public EmpresaSolicitudConfirmacion WithPeriodoDesde(DateTime periodoDesde)
         {
             this.PeriodoDesde = periodoDesde;
 
             return this;
         }
 
-        public object WithPeriodoHasta(DateTime periodoHasta)
+        public EmpresaSolicitudConfirmacion WithPeriodoHasta(DateTime periodoHasta)
         {
             this.PeriodoHasta = periodoHasta;
 
