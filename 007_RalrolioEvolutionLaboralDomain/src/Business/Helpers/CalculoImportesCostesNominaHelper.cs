@@ -276,18 +276,32 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
         /// </summary>
         public decimal GetRecargo(Sueldo sueldo, IRepositoryFactory repositoryFactory)
         {
-            decimal? porcentaje = null;
+            return Recargo(sueldo, PorcentajeRecargo(sueldo, repositoryFactory));
+        }
+
+        /// <summary>
+        /// The surcharge rate of the arrears or liquidations (0.20 for 20 %): the one kept with the
+        /// data of the first that has one; zero when none has.
+        /// </summary>
+        public decimal GetPorcentajeRecargo<T>(IList<T> sueldos, IRepositoryFactory repositoryFactory) where T : Sueldo
+        {
+            decimal? porcentaje = sueldos.Select(x => PorcentajeRecargo(x, repositoryFactory)).FirstOrDefault(x => x.HasValue);
+            return porcentaje.HasValue ? porcentaje.Value / 100 : decimal.Zero;
+        }
+
+        private static decimal? PorcentajeRecargo(Sueldo sueldo, IRepositoryFactory repositoryFactory)
+        {
             if (sueldo is Atraso)
             {
                 var datos = repositoryFactory.GetAll<DatosAtraso>().FirstOrDefault(x => x.Atrasos.Any(a => a.Id == sueldo.Id));
-                porcentaje = datos != null ? datos.Recargo : null;
+                return datos != null ? datos.Recargo : null;
             }
-            else if (sueldo is Liquidacion)
+            if (sueldo is Liquidacion)
             {
                 var datos = repositoryFactory.GetAll<DatosLiquidacion>().FirstOrDefault(x => x.Liquidaciones.Any(l => l.Id == sueldo.Id));
-                porcentaje = datos != null ? datos.Recargo : null;
+                return datos != null ? datos.Recargo : null;
             }
-            return Recargo(sueldo, porcentaje);
+            return null;
         }
 
         public decimal GetRecargo(IEnumerable<Atraso> atrasos, IList<DatosAtraso> datosAtraso, IRepositoryFactory repositoryFactory)
@@ -448,6 +462,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
         public decimal GetCosteTC1<T>(IEnumerable<T> sueldos, IRepositoryFactory repositoryFactory, bool redondear) where T : Sueldo
         {
             return Sumar(sueldos, x => Redondear(GetCosteTC1(x, repositoryFactory), redondear));
+        }
+
+        /// <summary>
+        /// The contribution document's total of the payslips, each rounded.
+        /// </summary>
+        public decimal GetCosteTC1Total<T>(IList<T> sueldos, IRepositoryFactory repositoryFactory) where T : Sueldo
+        {
+            return GetCosteTC1(sueldos, repositoryFactory, true);
         }
 
         /// <summary>
