@@ -809,6 +809,14 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data
 
             try
             {
+                modelBuilder.Entity<TransferenciaSEPA>();
+            }
+            catch (Exception)
+            {
+            }
+
+            try
+            {
                 modelBuilder.Entity<TrabajadorRemesa>();
             }
             catch (Exception)
