@@ -161,8 +161,8 @@ public class DatosIncapacidadTemporal_20240611Dto
     /// <summary>
     /// Classifies the sick-leave period. The payment/contribution peculiarity decides first. When
     /// it is absent, or has a value not handled in the switch, the contingency decides: non-work
-    /// accident or NULL gives CIG, work accident or occupational disease gives Variacion, and
-    /// anything else gives CIG.
+    /// accident or NULL gives EnfermedadComunOAccidenteNoLaboral, work accident or occupational
+    /// disease gives AccidenteLaboral, and anything else gives EnfermedadComunOAccidenteNoLaboral.
     /// </summary>
     internal TipoSituacionPeriodoEnum GetTipoSituacionPeriodo()
     {
@@ -172,49 +172,49 @@ public class DatosIncapacidadTemporal_20240611Dto
             {
                 // Applies whatever the contingency is.
                 case ProcesoPeculiaridadPagoCotizacionEnum.SubsidioSSDesdeDiaDeBaja:
-                    return TipoSituacionPeriodoEnum.SituacionCIG;
+                    return TipoSituacionPeriodoEnum.IT_PAGO_DIRECTO;
                 // Contingency is checked before the waiting-period indicator. NoSeAcreditaCarencia
                 // therefore only matters for contingencies other than the four named here.
                 case ProcesoPeculiaridadPagoCotizacionEnum.SubsidioSSDesdeDiaSiguienteDeBaja:
                     {
                         if (this.Contingencia == ContingenciaEnum.AccidenteNoLaboral || this.Contingencia == ContingenciaEnum.NULL)
                         {
-                            return TipoSituacionPeriodoEnum.SituacionCIGEnfermedad;
+                            return TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral;
                         }
 
                         if (this.Contingencia == ContingenciaEnum.AccidenteTrabajo || this.Contingencia == ContingenciaEnum.EnfermedadProfesional)
                         {
-                            return TipoSituacionPeriodoEnum.Variacion;
+                            return TipoSituacionPeriodoEnum.AccidenteLaboral;
                         }
 
                         if (this.IndicadorCarencia.HasValue)
                         {
                             if (this.IndicadorCarencia.Value == IndicadorCarenciaEnum.NoSeAcreditaCarencia)
                             {
-                                return TipoSituacionPeriodoEnum.SituacionCIGEnfermedadSinPrestacion;
+                                return TipoSituacionPeriodoEnum.IT_SIN_PRESTACION;
                             }
                         }
 
-                        return TipoSituacionPeriodoEnum.SituacionCIGEnfermedad;
+                        return TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral;
                     }
 
-                // Always a variation, whatever the contingency.
+                // Always common illness, whatever the contingency.
                 case ProcesoPeculiaridadPagoCotizacionEnum.ProcesoITDerivadoEnfermedadComún:
-                    return TipoSituacionPeriodoEnum.Variacion;
+                    return TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral;
             }
         }
 
         if (this.Contingencia == ContingenciaEnum.AccidenteNoLaboral || this.Contingencia == ContingenciaEnum.NULL)
         {
-            return TipoSituacionPeriodoEnum.CIG;
+            return TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral;
         }
 
         if (this.Contingencia == ContingenciaEnum.AccidenteTrabajo || this.Contingencia == ContingenciaEnum.EnfermedadProfesional)
         {
-            return TipoSituacionPeriodoEnum.Variacion;
+            return TipoSituacionPeriodoEnum.AccidenteLaboral;
         }
 
-        return TipoSituacionPeriodoEnum.CIG;
+        return TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral;
     }
 
     /// <summary>
