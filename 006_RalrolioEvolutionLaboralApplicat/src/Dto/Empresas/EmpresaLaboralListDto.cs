@@ -67,5 +67,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 
         public string DomicilioSocial { get; set; }
         public int EmpresaId { get; set; }
+
+        private bool isSelected;
+        /// <summary>
+        /// The tick of the row in a selection grid.
+        /// </summary>
+        public bool IsSelected
+        {
+            get { return isSelected; }
+            set
+            {
+                if (value == isSelected) return;
+                isSelected = value;
+                NotifyOfPropertyChange(() => IsSelected);
+            }
+        }
+
+        /// <summary>
+        /// The CNAE-2025 line chosen for the centre, to be assigned to it.
+        /// </summary>
+        public Ralrolio.Evolution.Application.Dto.Maestros.LineaCodigoCNAEListDto CodigoCnae2025 { get; set; }
     }
 }

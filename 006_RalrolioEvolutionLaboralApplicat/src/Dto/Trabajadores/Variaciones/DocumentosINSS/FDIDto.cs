@@ -33,11 +33,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.Do
                 DatosTrabajador = new DatosTrabajadorFDIDto();
 
             if (variacion != null && variacion.Tipo == TipoSituacionPeriodoEnum.MaternidadPaternidad)
-                Accion = AccionINSSEnum.BajaMaternidadPaternidad;
+                Accion = AccionINSSEnum.ACM;
             else if (variacion != null && variacion.Tipo == TipoSituacionPeriodoEnum.RiesgoDuranteElEmbarazo)
-                Accion = AccionINSSEnum.BajaRiesgoEmbarazo;
+                Accion = AccionINSSEnum.ARE;
             else
-                Accion = AccionINSSEnum.IncapacidadTemporal;
+                Accion = AccionINSSEnum.PB;
         }
     }
 }
