@@ -92,9 +92,25 @@ namespace Ralrolio.Core.Presentation
         /// </summary>
         public IList<ContextMenuOption> VideoItems { get; set; }
 
+        /// <summary>
+        /// Fills VideoItems; a screen with tutorials of its own declares its entries.
+        /// </summary>
+        protected virtual void InitializeVideoItems() {
+            VideoItems = new List<ContextMenuOption>();
+        }
+
         public virtual bool IsVideoTutorialViewModel => false;
 
         public virtual void OpenVideoTutorial(string title) {
+        }
+
+        /// <summary>
+        /// The address of the tutorial video of a screen title, under the appSetting VideoTutorialesUrl;
+        /// null when no address is set.
+        /// </summary>
+        public Uri SeleccionarVideo(string titulo) {
+            var url = System.Configuration.ConfigurationManager.AppSettings["VideoTutorialesUrl"];
+            return string.IsNullOrEmpty(url) || string.IsNullOrEmpty(titulo) ? null : new Uri(new Uri(url), Uri.EscapeDataString(titulo));
         }
 
         /// <summary>
