@@ -97,7 +97,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Certificados
 
                 // The date is cleared before the IsEnabled notification, so a field that becomes
                 // disabled is already empty.
-                if (value == NaturalezaEmpresaEnum.Mercantil) FechaInformeAAPP = null;
+                if (value == NaturalezaEmpresaEnum.Privada) FechaInformeAAPP = null;
 
                 NotifyOfPropertyChange(() => FechaInformeAAPPIsEnabled);
                 // This is raised even when the date did not change, because whether it is required

@@ -102,6 +102,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
             }
         }
 
+        /// <summary>
+        /// Date from which the variation applies, and the row version of its record: how a saved
+        /// variation is found again.
+        /// </summary>
+        public DateTime? FechaVigencia { get; set; }
+        public byte[] RowVersion { get; set; }
+
         public string TextoEspecialTc2
         {
             get { return this.textoEspecialTc2; }

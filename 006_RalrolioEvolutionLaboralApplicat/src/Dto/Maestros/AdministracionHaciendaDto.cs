@@ -63,6 +63,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         public string Domicilio { get; set; }
 
         /// <summary>
+        /// Street type of the address.
+        /// </summary>
+        public TipoViaDto Via { get; set; }
+
+        /// <summary>
         /// Length alone allows 0 to 10 characters; PhoneValidator applies its own check too. Fax
         /// carries the same pair.
         /// </summary>

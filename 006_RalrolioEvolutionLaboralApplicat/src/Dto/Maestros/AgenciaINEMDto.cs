@@ -54,6 +54,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
       }
     }
 
+    /// <summary>
+    /// Street type of the address.
+    /// </summary>
+    public TipoViaDto Via { get; set; }
+
     private string domicilio;
 
     [StringLength(25)]
