@@ -122,21 +122,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     if (deuda is Anticipo) {
                         // Advances are kept only when they fall inside the month. With imprimirNif
                         // set, both FechaInicio and FechaFin must lie within the month, so an
-                        // advance spanning two months is dropped. Without it, only the grant date
-                        // is tested.
+                        // advance spanning two months is dropped. Without it, only the start (grant)
+                        // date is tested.
                         return ((imprimirNif && deuda.FechaInicio >= periodoInicial && deuda.FechaInicio <= periodoFinal && deuda.FechaFin >= periodoInicial && deuda.FechaFin <= periodoFinal) ||
-                                    (!imprimirNif && deuda.FechaConcesion >= periodoInicial && deuda.FechaConcesion <= periodoFinal));
+                                    (!imprimirNif && deuda.FechaInicio >= periodoInicial && deuda.FechaInicio <= periodoFinal));
                     } else if (deuda is Embargo) {
-                        // Garnishments follow the same two rules as advances, except that without
-                        // imprimirNif the date tested is FechaPago6Meses instead of
-                        // FechaConcesion.
+                        // Garnishments follow the same two rules as advances.
                         return ((imprimirNif && deuda.FechaInicio >= periodoInicial && deuda.FechaInicio <= periodoFinal && deuda.FechaFin >= periodoInicial && deuda.FechaFin <= periodoFinal) ||
-                                    (!imprimirNif && ((Embargo)deuda).FechaPago6Meses >= periodoInicial && ((Embargo)deuda).FechaPago6Meses <= periodoFinal));
+                                    (!imprimirNif && deuda.FechaInicio >= periodoInicial && deuda.FechaInicio <= periodoFinal));
                     } else if (deuda is Prestamo) {
-                        // Loans ignore imprimirNif and are kept only when the grant date falls
+                        // Loans ignore imprimirNif and are kept only when the start (grant) date falls
                         // inside the month. Any other DeudaBase subtype falls through and is
                         // dropped.
-                        return (deuda.FechaConcesion >= periodoInicial && deuda.FechaConcesion <= periodoFinal);
+                        return (deuda.FechaInicio >= periodoInicial && deuda.FechaInicio <= periodoFinal);
                     }
                     return false;
                 }).ToList();
