@@ -23,6 +23,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {

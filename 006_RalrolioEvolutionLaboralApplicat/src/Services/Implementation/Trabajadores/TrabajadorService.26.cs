@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Trabajador = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Trabajador;
 using System.Collections.Generic;
 using System;
+using Ralrolio.Core.Presentation.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores
 {
