@@ -20,5 +20,9 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         CuentaAhorro = 6,
         BancoEmpresa = 7,
         Concepto = 8,
+        /// <summary>
+        /// The account remittances pay from: the payroll one.
+        /// </summary>
+        Pagos = PagoNominas
     }
 }
