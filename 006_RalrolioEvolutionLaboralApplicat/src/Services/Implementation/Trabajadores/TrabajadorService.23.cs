@@ -179,10 +179,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
                                 var vdp = itemFica.Variaciones.ToList().OfType<VariacionPeriodoIT>().Where(x => x.Mes == periodo.Month && x.Anyo == periodo.Year).ToList();
 
-                                // Uses the first active calendar of the month's year for the
-                                // ficha's work centre; without one no days are coded for that
-                                // ficha.
-                                var datoCalendario = itemFica.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(x => x.Ejercicio == fechaDesde.Year && !x.BajaDatosCalendario).FirstOrDefault();
+                                // Uses the calendar of the month's year for the ficha's work
+                                // centre; without one no days are coded for that ficha.
+                                var datoCalendario = itemFica.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(x => x.Ejercicio == fechaDesde.Year).FirstOrDefault();
 
                                 // Only partial ERE days (0 < Cantidad < 100) feed the hour budget;
                                 // full-suspension days are classified directly later and are not

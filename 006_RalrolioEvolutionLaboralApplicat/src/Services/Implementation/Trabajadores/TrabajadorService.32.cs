@@ -41,8 +41,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                                 x => x.Fichas.Select(y => y.DatosContrato),
                                                                 x => x.Fichas.Select(y => y.DatosContrato.Bonificaciones),
                                                                 x => x.Fichas.Select(y => y.DatosIdentificacion.CentroTrabajo),
-                                                                x => x.Fichas.Select(y => y.DatosIrpf.ClavePercepcionIrpf),
-                                                                x => x.Fichas.Select(y => y.DatosIrpf.ClavePercepcionIrpf.PrestacionDontenidaIrpf));
+                                                                x => x.Fichas.Select(y => y.DatosIrpf.ClavePercepcionIrpf));
 
 
             
@@ -50,10 +49,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             foreach (var trabajador in trabajadores)
             {
                 // A worker is added once per matching ficha, so a worker with two fichas under
-                // this agreement appears twice in the result. Each ficha's DatosContrato and its
-                // ConvenioMaestro must be non-null or this throws, and ConvenioMaestro is not in
-                // the include list above.
-                foreach (var ficha in trabajador.Fichas.Where(ficha => ficha.DatosContrato.ConvenioMaestro.Codigo == convenio.Codigo))
+                // this agreement appears twice in the result. Each ficha's collective agreement
+                // must be non-null or this throws, as in the specification above.
+                foreach (var ficha in trabajador.Fichas.Where(ficha => ficha.DatosIdentificacion.ConvenioColectivo.Codigo == convenio.Codigo))
                 {
                     // Projects the whole worker, not the ficha, so duplicates are identical DTOs.
                     trabajadoresDto.Add(trabajador.ProjectedAs<TrabajadorListDto>(TypeAdapter));

@@ -113,21 +113,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // Search order is the collective agreement's concepts, then the concept list passed
             // in, then the work centre's day-and-hour types, then its sick-leave types. The first
             // match wins, and null is returned when nothing matches.
-            Entity conceptoSalarial = ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.FirstOrDefault(x => x.CodigoDeExtension == codAppExt);
+            Entity conceptoSalarial = ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.FirstOrDefault(x => x.CodAppExt == codAppExt);
             if (conceptoSalarial != null)
                 return conceptoSalarial;
 
             // si es para id tipo incidencia no viene informado, por eso hay que buscar en distintos sitios en funcion del id que tenga
-            conceptoSalarial = conceptosSalariales.FirstOrDefault(x => x.GetCodigoDeExtension() == codAppExt);
+            conceptoSalarial = conceptosSalariales.FirstOrDefault(x => x.CodAppExt == codAppExt);
             // A hit in the list passed in still returns the agreement's own entry with that code.
             if (conceptoSalarial != null)
-                return ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.FirstOrDefault(x => x.CodigoDeExtension == codAppExt);
+                return ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.FirstOrDefault(x => x.CodAppExt == codAppExt);
 
-            var variacionDiaYHora = ficha.DatosIdentificacion.CentroTrabajo.IncidenciasImportacionDiaYHora.FirstOrDefault(x => x.CodigoAppExterna == codAppExt);
+            var variacionDiaYHora = ficha.DatosIdentificacion.CentroTrabajo.IncidenciasImportacionDiaYHora.FirstOrDefault(x => x.CodAppExt == codAppExt);
             if (variacionDiaYHora != null)
                 return variacionDiaYHora;
 
-            var variacionIT = ficha.DatosIdentificacion.CentroTrabajo.IncidenciasImportacionIT.FirstOrDefault(x => x.CodigoAppExterna == codAppExt);
+            var variacionIT = ficha.DatosIdentificacion.CentroTrabajo.IncidenciasImportacionIT.FirstOrDefault(x => x.CodAppExt == codAppExt);
             if (variacionIT != null)
                 return variacionIT;
 

@@ -97,13 +97,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             if (conceptos == null)
                 return 0;
 
-            // Only employer-contribution concepts whose ConceptoEnum matches are considered. If
+            // Only employer-contribution concepts whose code is the concept number are considered. If
             // none matches, the rate is 0.
             var concepto =
                 conceptos.Where(
                     c =>
                         c is ConceptoAportacionEmpresa &&
-                        ((ConceptoAportacionEmpresa)c).ConceptoEnum == conceptoEnum).FirstOrDefault();
+                        ((ConceptoAportacionEmpresa)c).Codigo == ((int)conceptoEnum).ToString()).FirstOrDefault();
 
             if (concepto == null)
                 return 0;

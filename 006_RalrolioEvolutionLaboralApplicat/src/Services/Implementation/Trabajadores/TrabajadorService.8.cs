@@ -242,12 +242,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             if (fichaTemp.DatosContrato != null)
             {
-                // This looks up the centre's calendar for the card's labour calendar and year. It
-                // reads CalendarioLaboral.Id without a null check.
+                // This looks up the centre's calendar for the year the card starts (this year
+                // without a start date); a centre holds one calendar per year.
                 DatosCalendario dCalendario =
                         centro.DatosCalendarios.Where(
-                            item => item.Calendario.Id == fichaTemp.DatosIdentificacion.CalendarioLaboral.Id &&
-                                    item.Ejercicio == fichaTemp.DatosIdentificacion.AnioCalendarioLaboral).
+                            item => item.Ejercicio == (fichaTemp.DatosContrato.FechaAlta ?? DateTime.Today).Year).
                             FirstOrDefault();
                 if (dCalendario != null || fichaDto.DatosIdentificacion.CategoriaConvenio != null)
                 {
