@@ -108,7 +108,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
                 // Loads the stored address and overlays the DTO values on it, so edits made in the
                 // DTO carry into the copy.
-                var clone = this.RepositoryFactory.GetById<Domicilio>(item.Id);
+                var clone = this.RepositoryFactory.GetById<Ralrolio.Evolution.Domain.Entities.Empresas.Domicilio>(item.Id);
                 clone = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(clone, item, true);
                 result.Add(clone.ProjectedAs<DomicilioDto>(this.TypeAdapter));
             });

@@ -648,5 +648,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             var contratos = new ObservableCollection<ContratoCentroDto>(centro.Contratos.ProjectedAsCollection<ContratoCentro, ContratoCentroDto>(TypeAdapter).ToList());
             return contratos;
         }
+
+        public ObservableCollection<ContratoCentroDto> GetContratos(int x)
+        {
+            return getContratos(x);
+        }
     }
 }

@@ -206,5 +206,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             return result;
         }
 
+        /// <summary>
+        /// The master concepts marked PlanPensiones, with Id, Codigo and DescripcionReducida.
+        /// </summary>
+        public IList<ConceptoSalarialDto> GetConceptosSalarialesMaestrosPlanPensionListDto()
+        {
+            return RepositoryFactory.GetAllMatching<ConceptoSalarial>(ConceptoSalarialSpecification.ConceptosSalarialesMaestro()).Where(x => x.PlanPensiones).ToList()
+                .Distinct(new ConceptoSalarialComparer()).Select(x => new ConceptoSalarialDto { Id = x.Id, Codigo = x.Codigo, DescripcionReducida = x.DescripcionReducida }).ToList();
+        }
+
+        public IList<SubClavePercepcionIrpfDto> GetSubclavesNoResidentes()
+        {
+            return RepositoryFactory.GetAll<SubClavePercepcionIrpf>().Where(sr => sr.TrabajadorNoResidente)
+                                        .ProjectedAsCollection<SubClavePercepcionIrpf, SubClavePercepcionIrpfDto>(TypeAdapter);
+        }
     }
 }

@@ -6,7 +6,6 @@ using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -218,6 +217,32 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
             // This is also the value returned when all codes from 1 to 9998 are already taken.
             return result;
+        }
+
+        /// <summary>
+        /// The paths a template column can read from the worker (ColumnaPlantilla.PropertyPath): its
+        /// plain properties and, one level down, those of the entities and collections it holds.
+        /// </summary>
+        public IList<string> GetPropertyPathsTrabajador()
+        {
+            var result = new List<string>();
+            AddPropertyPaths(typeof(Trabajador), string.Empty, 1, result);
+            return result;
+        }
+
+        private static void AddPropertyPaths(Type type, string prefix, int depth, IList<string> result)
+        {
+            foreach (var property in type.GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0))
+            {
+                var propertyType = property.PropertyType;
+                if (propertyType != typeof(string) && typeof(System.Collections.IEnumerable).IsAssignableFrom(propertyType))
+                    propertyType = propertyType.IsGenericType ? propertyType.GetGenericArguments()[0] : typeof(object);
+                var valueType = Nullable.GetUnderlyingType(propertyType) ?? propertyType;
+                if (valueType.IsPrimitive || valueType.IsEnum || valueType == typeof(string) || valueType == typeof(decimal) || valueType == typeof(DateTime))
+                    result.Add(prefix + property.Name);
+                else if (depth > 0 && typeof(Ralrolio.Core.Domain.Entities.Entity).IsAssignableFrom(valueType))
+                    AddPropertyPaths(valueType, prefix + property.Name + ".", depth - 1, result);
+            }
         }
     }
 }
