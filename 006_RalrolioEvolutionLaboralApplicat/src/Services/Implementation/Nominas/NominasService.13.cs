@@ -9,6 +9,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Reports;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
@@ -111,6 +112,47 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 			return resultado;
 		}
 
+
+        /// <summary>
+        /// The worker's arrears of the record accrued between fechaInicio and fechaFin with a
+        /// positive net amount, as CrearFicheroDeAtraso prints them.
+        /// </summary>
+        public IList<NominaDto> GetAtrasos(int trabajadorId, int fichaId, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return RepositoryFactory.GetAll<DatosAtraso>()
+                .Where(a => a.Ficha.Id == fichaId && a.Trabajador.Id == trabajadorId && a.PeriodoDevengo >= fechaInicio && a.PeriodoDevengo <= fechaFin)
+                .SelectMany(x => x.Atrasos).ToList().Where(x => x.LiquidoPercibir > 0).ProjectedAsCollection<Atraso, NominaDto>(TypeAdapter);
+        }
+
+        public IList<NominaDto> GetBonuses(int trabajadorId, int fichaId, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return RepositoryFactory.GetAll<Bonus>()
+                .Where(a => a.Ficha.Id == fichaId && a.Trabajador.Id == trabajadorId && a.PeriodoDevengo >= fechaInicio && a.PeriodoDevengo <= fechaFin)
+                .SelectMany(x => x.Atrasos).ToList().ProjectedAsCollection<Atraso, NominaDto>(TypeAdapter);
+        }
+
+        public IList<NominaDto> GetSueldosFicheroDeAtraso(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin, bool refundir = false)
+        {
+            var atrasos = GetAtrasos(trabajador.Id, trabajador.IdFichaReferida, fechaInicio, fechaFin);
+            return refundir && atrasos.Count > 0 ? RefundirNominas(atrasos, true, string.Empty, true) : atrasos;
+        }
+
+        public IList<NominaDto> GetSueldosFicheroDeBonus(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin, bool refundir = false)
+        {
+            var bonus = GetBonuses(trabajador.Id, trabajador.IdFichaReferida, fechaInicio, fechaFin);
+            return refundir && bonus.Count > 0 ? RefundirNominas(bonus, true, string.Empty, true) : bonus;
+        }
+
+        /// <summary>
+        /// The settlements of the worker's record whose period overlaps the range, as
+        /// CrearFicheroDeFiniquito prints them.
+        /// </summary>
+        public IList<NominaDto> GetSueldosFicheroDeFiniquito(TrabajadorListadoDto trabajador, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return RepositoryFactory.GetAll<ReciboFiniquito>()
+                .Where(a => a.Ficha.Id == trabajador.IdFichaReferida && a.Trabajador.Id == trabajador.Id && a.FechaFin >= fechaInicio && a.FechaInicio <= fechaFin)
+                .ToList().ProjectedAsCollection<ReciboFiniquito, NominaDto>(TypeAdapter);
+        }
 
         /// <summary>
         /// Each DTO is rendered as its own payslip report, and the pages are added in list order.

@@ -154,5 +154,40 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             resumen.Deudas = nomina.Descuentos.ProjectedAsCollection<Domain.Entities.Trabajadores.Deudas.DescuentoDeuda, DescuentoDeudaDto>();
             return resumen;
         }
+
+        public IList<NominaDto> ObtenerNominasDelPeriodoDelTrabajador(int idTrabajador, DateTime fechaInicio, DateTime fechaFin)
+        {
+            return ObtenerNominasDelPeriodo(fechaInicio, fechaFin, idTrabajador).ToList();
+        }
+
+        public bool TieneMasDeUnaFichaActivaMismoMes(int idTrabajador, DateTime inicio, DateTime fin)
+        {
+            return RepositoryFactory.GetById<Trabajador>(idTrabajador).TieneMasDeUnaFichaActivaMismoMes(inicio, fin);
+        }
+
+        public Ralrolio.Evolution.Application.Dto.Configuracion.PreferenciaDto GetPreferenciaEmpresa(int idEmpresa)
+        {
+            return PreferenciaService.GetPreferenciasDeEmpresa(idEmpresa);
+        }
+
+        public DatosReciboPagaExtraDto GetDatosReciboPagaExtra(int id)
+        {
+            return GetReciboPagaExtra(id).ProjectedAs<DatosReciboPagaExtraDto>(TypeAdapter);
+        }
+
+        /// <summary>
+        /// Adds to idsTrabajadores the workers with this NIF in the company or in the companies of
+        /// its fiscal group (same CodigoGrupoFiscal).
+        /// </summary>
+        public void GetTrabajadoresGrupoFiscal(string nifTrabajador, int empresaLaboralId, IList<int> idsTrabajadores)
+        {
+            var codigoGrupoFiscal = RepositoryFactory.GetById<EmpresaLaboral>(empresaLaboralId).CodigoGrupoFiscal;
+            var ids = RepositoryFactory.GetAll<Trabajador>()
+                .Where(t => t.NifCif == nifTrabajador && (t.Empresa.Id == empresaLaboralId
+                            || (codigoGrupoFiscal != null && codigoGrupoFiscal != "" && t.Empresa.CodigoGrupoFiscal == codigoGrupoFiscal)))
+                .Select(t => t.Id).ToList();
+            foreach (var id in ids.Where(id => !idsTrabajadores.Contains(id)))
+                idsTrabajadores.Add(id);
+        }
     }
 }
