@@ -101,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 {
                     // Matching is by condition type id, so each type is expected to appear at most
                     // once per centre; DTO types not present on the entity are ignored.
-                    CondicionCalculoEmpresa condicionCalculoEmpresa = entity.CondicionesCalculo.Where(cc => cc.TipoCondicionCalculoEmpresa.Id == condicionCalculoDto.TipoCondicionCalculoEmpresa.Id).FirstOrDefault();
+                    CondicionCalculoEmpresa condicionCalculoEmpresa = entity.CondicionesCalculo.Where(cc => cc.CondicionCalculo.Id == condicionCalculoDto.CondicionCalculo.Id).FirstOrDefault();
                     if (condicionCalculoEmpresa != null)
                         condicionCalculoEmpresa.IsApplied = condicionCalculoDto.IsApplied;
 
