@@ -135,7 +135,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
             }
         }
 
-        public bool UpDocumentoLaboral(string cifEmpresa, string titulo, DateTime periodo, string filePath, TipoDocumentoAsesorDeskEnum tipoDocumentoEnum, string periodoString = null,
+        public bool UpDocumentoLaboral(string cifEmpresa, string titulo, DateTime periodo, string filePath, Domain.Entities.AsesorDesk.TipoDocumentoAsesorDeskEnum tipoDocumentoEnum, string periodoString = null,
             int? idTrabajador = null, string codigoCentro = null, bool showOnlyMessagesError = false)
         {
             byte[] file = System.IO.File.ReadAllBytes(filePath);
@@ -215,7 +215,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
                 foreach (TrabajadorListadoDto t in trabajadores)
                 {
                     bool succededNominaA3Trabajador = UpDocumentoLaboralTrabajador(periodo, cifEmpresa, codigoEmpresa, 
-                        codigoCentro, t, filesPaths, TipoDocumentoAsesorDeskEnum.Nominas);
+                        codigoCentro, t, filesPaths, Domain.Entities.AsesorDesk.TipoDocumentoAsesorDeskEnum.Nominas);
                     succededsNominasTrabajadoresA3.Add(succededNominaA3Trabajador);
                 }
                 // Every worker's upload runs even after a failure. The overall result is true only
@@ -233,7 +233,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
         /// code, centre, worker code and record number. For example, 2024_3_B123_01_C1_77_2 picks
         /// every file whose path contains that text.
         /// </summary>
-        public bool UpDocumentoLaboralTrabajador(DateTime periodo, string cifEmpresa, string codigoEmpresa, string codigoCentro, TrabajadorListadoDto trabajador, IList<string> filesPaths, TipoDocumentoAsesorDeskEnum tipoDocumentoEnum)
+        public bool UpDocumentoLaboralTrabajador(DateTime periodo, string cifEmpresa, string codigoEmpresa, string codigoCentro, TrabajadorListadoDto trabajador, IList<string> filesPaths, Domain.Entities.AsesorDesk.TipoDocumentoAsesorDeskEnum tipoDocumentoEnum)
         {
             bool succeded = false;
             string fileNameTrabajador = $"{periodo.Year}_{periodo.Month}_{cifEmpresa}_{codigoEmpresa}_{codigoCentro}_{trabajador.CodigoTrabajador}_{trabajador.NumeroFicha}";
@@ -420,6 +420,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
         public bool IsActivaEmpresaPortalAsesor(string cifEmpresa)
         {
             return IsActivaEmpresaAsesorDesk(cifEmpresa);
+        }
+
+        /// <summary>
+        /// A document can go up when asesorDESK is active and the company is active on the chosen portal.
+        /// </summary>
+        public bool CanUpDocumentoLaboral(string cifEmpresa, bool enviarPorPortalAsesor)
+        {
+            return AsesorDeskIsActive() && (enviarPorPortalAsesor ? IsActivaEmpresaPortalAsesor(cifEmpresa) : IsActivaEmpresaAsesorDesk(cifEmpresa));
         }
 
         public void AltaBajaEmpresas(IList<EmpresaLaboralAsesorDeskListDto> empresas, bool activo)
