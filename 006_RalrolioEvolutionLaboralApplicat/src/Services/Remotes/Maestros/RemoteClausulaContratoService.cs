@@ -74,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Maestros
 
         public ObservableCollection<Dto.Empresas.ContratoCentroDto> getContratos(int p)
         {
-            return Invoke<IClausulaContratoService, ObservableCollection<Dto.Empresas.ContratoCentroDto>>(p => p.getContratos(p));
+            return Invoke<IClausulaContratoService, ObservableCollection<Dto.Empresas.ContratoCentroDto>>(s => s.getContratos(p));
         }
     }
 }
