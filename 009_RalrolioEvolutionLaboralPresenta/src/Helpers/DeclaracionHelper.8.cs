@@ -78,7 +78,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
                 // for the legal representative's NIF and for the signature image, so it must not
                 // be null.
                 EmpresaLaboralDto empresaLaboral = EmpresaLaboralService.GetEmpresaLaboralWithoutCentros(modelo.NifCif, modelo.Ejercicio);
-                PersonaDto representanteLegal = empresaLaboral.Representante_MainCentro;
+                var representanteLegal = empresaLaboral.Representante_MainCentro;
                 // A missing legal representative leaves NIF2 empty instead of failing.
                 form.SetField("NIF2", representanteLegal != null ? representanteLegal.NifCif.Safe() : string.Empty);
                 form.SetField("ApellidosNombre", modelo.NombrePersonaContacto.Safe());

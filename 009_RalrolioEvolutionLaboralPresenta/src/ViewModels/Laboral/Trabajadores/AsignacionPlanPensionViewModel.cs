@@ -375,7 +375,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 		{
 			if (EmpresaSelected != null && CentroSelected != null)
 			{
-				var trabajadoresAll = TrabajadorService.GetTrabajadoresAsignacionConveniosCategoria(EmpresaSelected.Id, CentroSelected.Id, false);
+				var trabajadoresAll = TrabajadorService.GetTrabajadoresAsignacionConveniosCategoria(EmpresaSelected.Id, CentroSelected.Id);
 				// Unless employees with a leaving date are requested, only those active in the
 				// period or with no leaving date are kept.
 				if (!MostrarTrabajadoresBaja && trabajadoresAll != null && trabajadoresAll.Count > 0)

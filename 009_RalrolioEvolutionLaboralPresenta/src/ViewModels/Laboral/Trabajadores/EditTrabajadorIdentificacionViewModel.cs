@@ -24,11 +24,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
     public class EditTrabajadorIdentificacionViewModel : ToolbarEmptyViewModel, IEditTrabajadorIdentificacionViewModel
     {
         private FichaDto selectedFicha;
-        private IList<TrabajadorCentroListDto> centros;
+        private IList<TrabajadorCentroDto> centros;
         private IList<CategoriaListDto> categoriasList;
         private IList<CodigoCNODto> codigosCnoList;
 
-        public EditTrabajadorIdentificacionViewModel(LocationData locationData, ITrabajadorService trabajadorService, FichaDto ficha, IList<TrabajadorCentroListDto> centros, IList<CategoriaListDto> categorias)
+        public EditTrabajadorIdentificacionViewModel(LocationData locationData, ITrabajadorService trabajadorService, FichaDto ficha, IList<TrabajadorCentroDto> centros, IList<CategoriaListDto> categorias)
         {
             DisplayName = Labels.Identificacion;
 
@@ -85,14 +85,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             get { return EnumExtensions.GetTranslatedValues<TipoSexo>(false); }
         }
 
-        public IList<TrabajadorCentroListDto> Centros
+        public IList<TrabajadorCentroDto> Centros
         {
             get
             {
                 // A null list is replaced by an empty one, so bindings never receive null.
                 if (centros == null)
                 {
-                    centros = new List<TrabajadorCentroListDto>();
+                    centros = new List<TrabajadorCentroDto>();
                 }
                 return centros;
             }

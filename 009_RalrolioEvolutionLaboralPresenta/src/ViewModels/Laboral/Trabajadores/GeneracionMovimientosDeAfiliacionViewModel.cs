@@ -574,7 +574,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     tipoMovAfiliacion,
                     PeriodoInicial,
                     null, null, null, null,
-                    ConvenioSeguridadSocial.Codigo);
+                    ConvenioSeguridadSocial.Codigo, null, null);
                 }
             }
             else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.ERE_PARCIAL_TEMPORAL_ESTIM)

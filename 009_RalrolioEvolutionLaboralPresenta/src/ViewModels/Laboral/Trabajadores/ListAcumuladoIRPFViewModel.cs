@@ -85,7 +85,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {    
                 // The service returns text only on failure. A null or empty result is treated as
                 // success. The splash screen locks the whole window while the call runs.
-                RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(SelectedEjercicio, SelectedEmpresa.Id);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
+                RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(SelectedEjercicio);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
 
                 if (!string.IsNullOrEmpty(resultado))
                 {
@@ -106,9 +106,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {
                 if (DisplayMessagesHelper.ShowMessageConfirmation(string.Format("¿Desea generar los acumulados de {0}?", year)))
                 {
-                    // Passes null instead of a company id, unlike ArreglarAcumuladosEmpresa, which
-                    // passes the selected company.
-                    RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(year, null);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
+                    RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(year);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
 
                     if (!string.IsNullOrEmpty(resultado))
                     {

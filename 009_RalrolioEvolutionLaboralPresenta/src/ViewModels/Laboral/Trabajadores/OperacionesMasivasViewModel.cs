@@ -270,7 +270,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             ficha.DatosContrato.FechaBaja = DateTimeExtensions.EndOfDay(System.DateTime.Now);
             ficha.DatosContrato.FechaAlta = DateTime.MinValue;
 
-            ficha.DatosContrato.DatosBaja = new DatosBajaDto(true);
+            ficha.DatosContrato.DatosBaja = new DatosBajaDto();
 
             var popupViewModel = CrearViewModelPopupBajas(ficha);
 

@@ -160,7 +160,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 // The service returns its warnings separated by '\n', and each piece becomes a
                 // row. An empty reply still splits into one empty element, so every worker gets at
                 // least one row. "a\nb" gives two rows.
-                string[] avisos = TrabajadorService.ModificarBaja(trabajador.Id, FechaBaja, Baja, Parametro05).Split('\n');
+                string[] avisos = TrabajadorService.ModificarBaja(trabajador.Id, FechaBaja, Baja).Split('\n');
                 foreach (var aviso in avisos)
                 {
                     // Each row copies the worker's identity, so any warning row opens the same

@@ -74,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         }
 
         public ObservableCollection<VariacionBaseDto> Variaciones { get; set; }
-        protected TrabajadorCentroListDto Centro { get; set; }
+        protected TrabajadorCentroDto Centro { get; set; }
         public DatosContratoDto DatosContrato { get; private set; }
         public FichaDto Ficha { get; private set; }
         public DatosIdentificacionDto DatosIdentificacion { get; private set; }

@@ -556,11 +556,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                                 break;
                         }
 
-                        fdi = this.DocumentosINSSService.CrearDocumentoINSS(this.Variacion, this.DocumentoINSS, this.Trabajador.Id, this.Ficha.Id);
-                        // ActualizarDocumentoINSS fills the current notice in place and returns
-                        // that same instance. The setter therefore sees no change and does not
-                        // re-enter TipoParteSeleccionado.
-                        this.DocumentoINSS = this.ActualizarDocumentoINSS(fdi);
+                        // The service fills the current notice in place, so the DocumentoINSS
+                        // setter is not re-entered.
+                        this.DocumentosINSSService.CrearDocumentoINSS(this.Variacion, this.DocumentoINSS, this.Trabajador.Id, this.Ficha.Id);
                     }
 
                     this.NotifyOfPropertyChange("TipoParteSeleccionado");
@@ -1014,8 +1012,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         {
             if (this.DocumentoINSS != null)
             {
-                FDIDto fdi = this.DocumentosINSSService.CrearDocumentoINSS(this.Variacion, this.DocumentoINSS, this.Trabajador.Id, this.Ficha.Id);
-                this.DocumentoINSS = this.ActualizarDocumentoINSS(fdi);
+                this.DocumentosINSSService.CrearDocumentoINSS(this.Variacion, this.DocumentoINSS, this.Trabajador.Id, this.Ficha.Id);
             }       
         }
 
