@@ -214,7 +214,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             }
 
             // Printing is turned off for this results dialog.
-            ResultadoCalculoViewModel listDialog = new ResultadoCalculoViewModel(resultadoGeneracion) { isVisibleImprimir = false };
+            ResultadoCalculoViewModel listDialog = new ResultadoCalculoViewModel(resultadoGeneracion) { IsVisibleImprimir = false };
 
             IWindowManager windowManager = ContainerBootstrapper.Resolve<IWindowManager>();
             // The dialog is shown on the UI dispatcher and blocks until the user closes it.
