@@ -420,27 +420,27 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 var stream = adjunto();
                 if (stream == null)
                 {
-                    resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("InformeSinDatos")));
+                    resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("InformeSinDatos"), null, null, null));
                 }
                 else if (string.IsNullOrEmpty(email))
                 {
-                    resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("EmailNoConfigurado")));
+                    resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("EmailNoConfigurado"), null, null, null));
                 }
                 else
                 {
                     stream.Seek(0, SeekOrigin.Begin);
                     var smtp = MailHelper.GetSmtpClient(preferencia.SmptClient, preferencia.Puerto, preferencia.UserEmail, preferencia.PasswordEmail, preferencia.SSL);
                     MailHelper.Send(smtp, email, preferencia.From, preferencia.Cc, preferencia.Bcc, subject, body, new Dictionary<string, MemoryStream> { { subject + extension, stream } });
-                    resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("Enviado")));
+                    resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("Enviado"), null, null, null));
                 }
             }
             catch (ReportEmptyException)
             {
-                resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("InformeSinDatos")));
+                resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ResourceProviderFactory.TranslateLabel("InformeSinDatos"), null, null, null));
             }
             catch (Exception ex)
             {
-                resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ex.Message));
+                resultado.AnyadirLinea(new LineaResultadoCalculoDto(destinatario, ex.Message, null, null, null));
             }
         }
     }
