@@ -223,7 +223,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
                 }
 
                 //Ejecutamos el traspaso con los datatables cargados
-                ImportService.EjecutarTraspaso(dtEmpresas, dtTrabajadores, dtConvenios, dtAcumulados, dtDatosEconomicosTrabajadores);
+                ImportService.EjecutarTraspaso(ref dtEmpresas, ref dtTrabajadores, ref dtConvenios);
 
                 // Success is reported twice, as a notification and in a message box with an empty
                 // title.
