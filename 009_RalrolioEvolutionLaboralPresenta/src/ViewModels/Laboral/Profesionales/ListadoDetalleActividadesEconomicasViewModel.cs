@@ -47,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesi
         {
             LoadingContenido = Ralrolio.Evolution.Presentation.Resources.Labels.Cargando;
             TipoCargaTrabajadores = TipoCargaTrabajadores.Profesionales;
-            MostrarCentro = false;
+            MostrarCentros = false;
             IsDetailButtonVisible = false;
             NotifyOfPropertyChange(() => TrabajadorOrProfesional);
             // By default the range is the current month, from its first day to its end.

@@ -21,7 +21,6 @@ using System.Windows;
 using DevExpress.Xpf.Editors;
 using System;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Modales;
 using Ralrolio.Core.Presentation.BaseViewModel;
 using System.Threading.Tasks;
 using System.ComponentModel;

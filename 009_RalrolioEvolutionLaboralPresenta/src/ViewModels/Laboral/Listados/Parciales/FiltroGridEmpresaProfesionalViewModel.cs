@@ -22,5 +22,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             get { return isDetailButtonVisible; }
             set { isDetailButtonVisible = value; NotifyOfPropertyChange(() => IsDetailButtonVisible); }
         }
+
+        /// <summary>
+        /// Caption of the people grid: professionals or workers, after TipoCargaTrabajadores.
+        /// </summary>
+        public string TrabajadorOrProfesional
+        {
+            get { return TipoCargaTrabajadores == TipoCargaTrabajadores.Profesionales ? Resources.Labels.Profesional : Resources.Labels.Trabajador; }
+        }
     }
 }
