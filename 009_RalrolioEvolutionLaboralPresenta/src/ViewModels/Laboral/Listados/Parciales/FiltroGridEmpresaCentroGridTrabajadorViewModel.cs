@@ -203,6 +203,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 var empresas = Empresas.Where(e => e.Centros != null && e.Centros.Any(centros.Contains)).ToList();
                 return ListadoService.GetTrabajadoresProfesionales(empresas, PeriodoInicial, PeriodoFinal ?? PeriodoInicial.EndOfMonth());
             }
+            if (TipoCargaTrabajadores == TipoCargaTrabajadores.TrabajadoresCalculoFiniquito)
+            {
+                return ListadoService.GetTrabajadoresConFiniquito(centros, PeriodoInicial);
+            }
+            if (TipoCargaTrabajadores == TipoCargaTrabajadores.TrabajadoresEnAlta)
+            {
+                return ListadoService.GetTrabajadores(centros, PeriodoInicial, false);
+            }
             if (PeriodoFinal.HasValue)
             {
                 return ListadoService.GetTrabajadores(centros, PeriodoInicial, PeriodoFinal.Value);

@@ -6,6 +6,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
     public enum TipoCargaTrabajadores
     {
         Trabajadores,
-        Profesionales
+        Profesionales,
+        /// <summary>Only the workers still in service (no leave date).</summary>
+        TrabajadoresEnAlta,
+        /// <summary>The workers with a settlement in the period.</summary>
+        TrabajadoresCalculoFiniquito
     }
 }
