@@ -39,5 +39,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas
 
 
         IList<BonusListadoDto> GetBonusListado(IList<BonusDto> bonuses);
+
+        /// <summary>
+        /// The listing of the bonuses of the given workers within a period, or of the bonuses
+        /// with the given ids.
+        /// </summary>
+        IList<BonusListadoDto> GetBonusListado(IList<TrabajadorListadoDto> trabajadores, DateTime periodoInicial, DateTime periodoFinal);
+
+        IList<BonusListadoDto> GetBonusListado(IList<int> bonusIds);
     }
 }
