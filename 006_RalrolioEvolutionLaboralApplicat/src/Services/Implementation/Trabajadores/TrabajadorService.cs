@@ -176,13 +176,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
         public IList<TrabajadorDto> GetTrabajadoresByNaf(string naf, int? idToExclude = default(int?))
         {
-            return RepositoryFactory.GetAll<Trabajador>().Where(t => t.NAF == naf && (!idToExclude.HasValue || t.Id != idToExclude.Value))
+            int idExcluido = idToExclude ?? 0;
+            return RepositoryFactory.GetAll<Trabajador>().Where(t => t.NAF == naf && t.Id != idExcluido)
                 .ToList().ProjectedAsCollection<Trabajador, TrabajadorDto>(TypeAdapter);
         }
 
         public IList<TrabajadorDto> GetTrabajadoresByNifCif(string nifCif, int? idToExclude = default(int?))
         {
-            return RepositoryFactory.GetAll<Trabajador>().Where(t => t.NifCif == nifCif && (!idToExclude.HasValue || t.Id != idToExclude.Value))
+            int idExcluido = idToExclude ?? 0;
+            return RepositoryFactory.GetAll<Trabajador>().Where(t => t.NifCif == nifCif && t.Id != idExcluido)
                 .ToList().ProjectedAsCollection<Trabajador, TrabajadorDto>(TypeAdapter);
         }
 
