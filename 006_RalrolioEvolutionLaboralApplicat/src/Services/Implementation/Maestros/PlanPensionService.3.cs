@@ -11,9 +11,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.DomainCrossed;
-using Ralrolio.Evolution.Matriculas.Application.WebServices;
-using Ralrolio.Evolution.Matriculas.Application.WebServices.Implementation;
-using Ralrolio.Evolution.Matriculas.DomainCrossed;
 using Ralrolio.Core.Application.Interfaces;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros
@@ -50,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
                 TrabajadorPlanPension trabajadorPlan = GetTrabajadorListadoPlanPension(plan, trabajador, agruparFicha);
 
-                var bonificacion = sueldo.Bonificaciones.Where(x => x.Codigo == CodigoImpuestoEspecialCarburantesEnum.Importe41.ToString())
+                var bonificacion = sueldo.Bonificaciones.Where(x => x.Codigo == (int)CodigoImpuestoEspecialCarburantesEnum.Importe41)
                     .FirstOrDefault();
                 if (bonificacion != null)
                 {
