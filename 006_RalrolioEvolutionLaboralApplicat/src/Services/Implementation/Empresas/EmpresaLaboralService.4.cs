@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
                 // First throws if the centre has no agreement whose base code matches the old
                 // code; the specification is expected to return only centres that do.
-                centro.Convenios.Remove(centro.Convenios.First(x => x.ConvenioBase.Codigo == oldConvenio.Codigo));
+                centro.Convenios.Remove(centro.Convenios.First(x => x.Codigo == oldConvenio.Codigo));
 
                 centro.AddConvenio(convenioEmpresa);
 

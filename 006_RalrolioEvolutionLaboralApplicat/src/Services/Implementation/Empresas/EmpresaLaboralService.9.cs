@@ -35,13 +35,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 				// Copiar su TrabajadoresBonificacionFormacionContinua en caso de existir
 				if (variacionDto.TrabajadoresBonificacionFormacionContinua != null)
 				{
-                    Variacion variacion = entity.Variaciones.Where(v => v.FechaVigencia == variacionDto.FechaVigencia).FirstOrDefault();
+                    Variacion variacion = entity.Variaciones.Where(v => v.Anyo == variacionDto.Anyo && v.Mes == variacionDto.Mes).FirstOrDefault();
                     if (variacion == null)
                     {
-                        // Fallback when no variation has the same FechaVigencia: match on
-                        // RowVersion instead. If neither matches, variacion is null and the next
+                        // Fallback when no variation has the same year and month: match on
+                        // the Id instead. If neither matches, variacion is null and the next
                         // line throws NullReferenceException.
-                        variacion = entity.Variaciones.Where(v => v.RowVersion == variacionDto.RowVersion).FirstOrDefault();
+                        variacion = entity.Variaciones.Where(v => v.Id == variacionDto.Id).FirstOrDefault();
                     }
 
 					if (variacion.TrabajadoresBonificacionFormacionContinua == null) variacion.TrabajadoresBonificacionFormacionContinua =
