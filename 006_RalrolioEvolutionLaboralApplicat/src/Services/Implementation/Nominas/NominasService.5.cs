@@ -143,14 +143,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // Each settlement type has its own payslip search. Atraso and Atrasos match the
                 // month of the segment's own start date. Normal and Vacaciones match the requested
                 // period. Any other type leaves sueldo null and fails below.
-                if (tramoNuevo.TipoLiquidacion == Domain.Entities.Tramos.TipoLiquidacionEnum.Atraso)
+                if (tramoNuevo.TipoLiquidacion == Domain.Entities.Tramos.TipoLiquidacionEnum.L03)
                 {
                     var fechaIniAtraso = tramoNuevo.FechaInicio.StartOfMonth();
                     var fechaFinAtraso = tramoNuevo.FechaInicio.EndOfMonth();
                     sueldo = RepositoryFactory.GetAll<Atraso>().Where(n => n.Ficha.Id == fichaId && n.FechaInicio <= fechaFinAtraso && n.FechaFin >= fechaIniAtraso).FirstOrDefault();
                 }
-                else if (tramoNuevo.TipoLiquidacion == TipoLiquidacionEnum.Normal || 
-                        tramoNuevo.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones)
+                else if (tramoNuevo.TipoLiquidacion == TipoLiquidacionEnum.L00 || 
+                        tramoNuevo.TipoLiquidacion == TipoLiquidacionEnum.L13)
                 {
                     // This query is over Nomina, so it can return any subtype that overlaps the
                     // month; only the first match is used.
