@@ -63,7 +63,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
         AccesoSoporte,
         AccesoVideoTutoriales,
         AccesoModelosTA,
-        AccesoPlantillaListadoDeCalculos = 58,
-        CrudPlantillaListadoDeCalculos = 59,
+        AccesoPlantillaListadoDeCalculos,
+        CrudPlantillaListadoDeCalculos
     }
 }
