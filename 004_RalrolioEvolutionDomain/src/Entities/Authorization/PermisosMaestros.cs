@@ -63,7 +63,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
         AccesoSoporte,
         AccesoVideoTutoriales,
         AccesoModelosTA,
-        AccesoPlantillaListadoDeCalculos,
-        CrudPlantillaListadoDeCalculos
+        AccesoPlantillaListadoDeCalculos = 58,
+        CrudPlantillaListadoDeCalculos = 59,
     }
 }

@@ -24,9 +24,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         SepaHaber = 10,
         Cccc = 11,
         Cc = 12,
-        /// <summary>
-        /// The account remittances pay from: the payroll one.
-        /// </summary>
-        Pagos = PagoNominas
+        Pagos = 13,
     }
 }
