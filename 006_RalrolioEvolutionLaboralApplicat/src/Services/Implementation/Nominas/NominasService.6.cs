@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                         s.Ficha.Id == fichaId &&
                                         s.FechaInicio <= fechaFin &&
                                         s.FechaFin >= fechaInicio &&
-                                        s.TipoLiquidacion == TipoLiquidacionEnum.L00
+                                        s.TipoLiquidacion == TipoLiquidacionEnum.Standard
                                         ).SelectMany(n => n.Tramos).ToList();
 
             // Payable payslips are chosen by their delivery date alone, not their period, so they
