@@ -132,22 +132,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // The split only happens when the real payroll has a non-work accident period but no
             // common-illness period, and the simulated run does have one. It also applies when
             // both are partial types inside an AT/EP period.
-            if ((!nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.InicioLaboralEnfermedadComnINSS) &&
+            if ((!nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.EnfermedadINSS) &&
                  nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.InicioLaboralAccidenteNoLaboralINSS) &&
-                 calculoSimulado.Nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.InicioLaboralEnfermedadComnINSS)) ||
-                (!nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.InicioLaboralAtEpINSS &&
-                                         x.TipoTramoParcial.HasValue && x.TipoTramoParcial.Value == TipoTramoEnum.InicioLaboralEnfermedadComnINSS) &&
-                 nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.InicioLaboralAtEpINSS &&
+                 calculoSimulado.Nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.EnfermedadINSS)) ||
+                (!nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.AccidenteLaboral &&
+                                         x.TipoTramoParcial.HasValue && x.TipoTramoParcial.Value == TipoTramoEnum.EnfermedadINSS) &&
+                 nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.AccidenteLaboral &&
                                         x.TipoTramoParcial.HasValue && x.TipoTramoParcial.Value == TipoTramoEnum.InicioLaboralAccidenteNoLaboralINSS) &&
-                 calculoSimulado.Nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.InicioLaboralAtEpINSS &&
-                                                        x.TipoTramoParcial.HasValue && x.TipoTramoParcial.Value == TipoTramoEnum.InicioLaboralEnfermedadComnINSS)))
+                 calculoSimulado.Nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.AccidenteLaboral &&
+                                                        x.TipoTramoParcial.HasValue && x.TipoTramoParcial.Value == TipoTramoEnum.EnfermedadINSS)))
             {
                 cambiosEnTramos = true;
                 foreach (var tramo in calculoSimulado.Nomina.Tramos)
                 {
-                    if (tramo.TipoTramo == TipoTramoEnum.InicioLaboralEnfermedadComnINSS ||
-                       (tramo.TipoTramo == TipoTramoEnum.InicioLaboralAtEpINSS && tramo.TipoTramoParcial.HasValue &&
-                        tramo.TipoTramoParcial.Value == TipoTramoEnum.InicioLaboralEnfermedadComnINSS))
+                    if (tramo.TipoTramo == TipoTramoEnum.EnfermedadINSS ||
+                       (tramo.TipoTramo == TipoTramoEnum.AccidenteLaboral && tramo.TipoTramoParcial.HasValue &&
+                        tramo.TipoTramoParcial.Value == TipoTramoEnum.EnfermedadINSS))
                     {
                         // Only the first real period whose start falls inside the simulated period
                         // is split, at the day after the simulated start. If there is no such
