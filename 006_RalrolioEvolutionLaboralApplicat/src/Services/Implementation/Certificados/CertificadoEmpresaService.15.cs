@@ -67,7 +67,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             {
                 // FirstOrDefault is dereferenced straight away, so every certificate's worker must
                 // be present in trabajadores.
-                var trabajador = trabajadores.Where(x => x.TrabajadorId == certificado.Trabajador.Id).FirstOrDefault();
+                var trabajador = trabajadores.Where(x => x.Id == certificado.Trabajador.Id).FirstOrDefault();
 
                 xlRange.Cells[i, 1] = trabajador.NifCif;
                 xlRange.Cells[i, 2] = trabajador.Nombre;

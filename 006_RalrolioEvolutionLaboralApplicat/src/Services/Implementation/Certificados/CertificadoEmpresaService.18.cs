@@ -39,14 +39,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
             var entity = RepositoryFactory.GetById<Trabajador>(t.Id);
 
-            var ficha = entity.Fichas.Where(x => x.Numero == t.NFicha).FirstOrDefault();
+            var ficha = entity.Fichas.Where(x => x.Numero == t.NumeroFicha).FirstOrDefault();
             // The result is not read anywhere in this method.
             var relacion = entity.GetFichasConsecutivas();
 
             // The hire date comes from the start of the chain of consecutive records for this
             // record number, not from this record alone, so column 9 can predate the record in
             // use.
-            var fechaAlta = entity.FechaAltaOriginalFicha(entity.Fichas.Where(x => x.Numero == t.NFicha).FirstOrDefault());
+            var fechaAlta = entity.FechaAltaOriginalFicha(entity.Fichas.Where(x => x.Numero == t.NumeroFicha).FirstOrDefault());
 
             // When the centre has no social-security configuration or regime, the regime code
             // prefix is left empty and only the account code is written.

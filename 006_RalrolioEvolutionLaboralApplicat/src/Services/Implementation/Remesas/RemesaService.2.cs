@@ -123,7 +123,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 IBAN = string.Empty,
                 BIC = string.Empty,
                 Titular = string.Empty,
-                TipoLiquidacion = nomina != null && ((Sueldo)nomina).TipoLiquidacion.HasValue ? ((Sueldo)nomina).TipoLiquidacion.Value : TipoLiquidacionEnum.Normal,
+                TipoLiquidacion = nomina != null && ((Sueldo)nomina).TipoLiquidacion.HasValue ? ((Sueldo)nomina).TipoLiquidacion.Value : TipoLiquidacionEnum.L00,
                 CuentaPagoCentro = nomina != null && ((Sueldo)nomina).Ficha.DatosParametros.FormasPago.CuentaPagoCentro != null ? ((Sueldo)nomina).Ficha.DatosParametros.FormasPago.CuentaPagoCentro.ProjectedAs<Evolution.Application.Dto.Bancos.CuentaBancoDto>() : (CuentaBancoDto)null,
                 IsSelectable = false,
                 FechaAlta = trabajador.FechaAlta,

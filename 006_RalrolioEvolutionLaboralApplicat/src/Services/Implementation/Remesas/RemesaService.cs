@@ -246,7 +246,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             {
                 // Each worker entry gets notifying and tracking turned on explicitly, and entries
                 // without a Trabajador are skipped.
-                entityDto.Trabajadores.Where(x => x.Trabajador != null).ForEach(x =>
+                entityDto.Trabajadores.Where(x => x.Trabajador != null).ToList().ForEach(x =>
                 {
                     x.Trabajador.IsNotifying = true;
                     x.TrackChanges = true;
