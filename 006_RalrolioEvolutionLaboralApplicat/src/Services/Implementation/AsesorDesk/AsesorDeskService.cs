@@ -626,8 +626,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
                         // existing variation nor add a zero one.
                         if (variacionAsesorDeskDto.Valor != null)
                         {
-                            TipoConceptoSalarialEnum TipoConceptoSalarialEnum = TipoConceptoSalarialEnum.ConceptoSalarial;
-                            ClaveCalculoConceptoSalarial claveCalculoConceptoSalarial = ClaveCalculoConceptoSalarial.FijoPorMes;
+                            TipoConceptoSalarialEnum TipoConceptoSalarialEnum = TipoConceptoSalarialEnum.Concepto;
+                            ClaveCalculoConceptoSalarial claveCalculoConceptoSalarial = ClaveCalculoConceptoSalarial.F;
                             decimal valor = 0;
                             decimal importeInformado = variacionAsesorDeskDto.Valor.Safe();
                             // Importe reducido is the reported value scaled by the record's salary
@@ -645,8 +645,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
                                 IEnumerable<ConceptoSalarialTrabajador> conceptosSalarialesTrabajador = ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador
                                     .Where(x => x.ConceptoSalarialMaestro.Codigo == variacionAsesorDeskDto.Concepto.Codigo);
                                 ConceptoSalarialTrabajador concepto = conceptosSalarialesTrabajador.FirstOrDefault();
-                                TipoConceptoSalarialEnum = TipoConceptoSalarialEnum.ConceptoSalario;
-                                claveCalculoConceptoSalarial = ClaveCalculoConceptoSalarial.ConstanteCuadroPagos;
+                                TipoConceptoSalarialEnum = TipoConceptoSalarialEnum.Concepto;
+                                claveCalculoConceptoSalarial = ClaveCalculoConceptoSalarial.J;
                                 valor = variacionAsesorDeskDto.Valor.Safe();
                                 importeInformado = concepto != null ? concepto.ImporteInformado : 0;
                                 importeReducido = concepto != null ? concepto.ImporteReducido : null;

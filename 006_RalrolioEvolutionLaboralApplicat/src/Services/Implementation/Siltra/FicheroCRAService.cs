@@ -651,7 +651,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             // For a fixed amount, the exempt part is Cantidad times the daily amount, for example
             // 10 × 25 = 250. Otherwise it is days earned times the daily amount. That only applies
             // to payslips, so other receipt types get 0 exempt.
-            if (conceptoSalarial.ClaveCalculo.HasValue && conceptoSalarial.ClaveCalculo.Value == ClaveCalculoConceptoSalarial.ImporteFijo)
+            if (conceptoSalarial.ClaveCalculo.HasValue && conceptoSalarial.ClaveCalculo.Value == ClaveCalculoConceptoSalarial.F)
                 devengofinal = conceptoSalarial.Cantidad * devengoDiarioExcluido;
             else
             {
