@@ -24,6 +24,9 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         SepaHaber = 10,
         Cccc = 11,
         Cc = 12,
-        Pagos = 13,
+        /// <summary>
+        /// The account remittances pay from: the payroll one.
+        /// </summary>
+        Pagos = PagoNominas
     }
 }
