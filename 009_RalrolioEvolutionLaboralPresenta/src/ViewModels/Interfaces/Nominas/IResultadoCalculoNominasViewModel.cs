@@ -4,5 +4,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nomi
 {
     public interface IResultadoCalculoNominasViewModel : IScreen
     {
+        bool MostrarResultados { get; set; }
     }
 }

@@ -117,6 +117,12 @@ namespace Ralrolio.Evolution.Presentation.Resources {
             }
         }
         
+        public static string NoHayEmpresaSeleccionada {
+            get {
+                return ResourceManager.GetString("NoHayEmpresaSeleccionada", resourceCulture);
+            }
+        }
+        
         public static string Operaciones {
             get {
                 return ResourceManager.GetString("Operaciones", resourceCulture);
