@@ -23,7 +23,6 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modales;
-using Ralrolio.Evolution.Presentation.Converters;
 using Caliburn.Micro;
 using DevExpress.Xpf.Core;
 using DevExpress.XtraPrinting.Preview;

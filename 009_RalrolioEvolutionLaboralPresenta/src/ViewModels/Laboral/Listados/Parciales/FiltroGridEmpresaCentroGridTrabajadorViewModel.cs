@@ -343,6 +343,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
         }
 
         /// <summary>
+        /// Writes the report as a PDF at the path given.
+        /// </summary>
+        public virtual void ExportPDF(ReportBase informe, string ruta)
+        {
+            informe.ExportPDF(ruta);
+        }
+
+        /// <summary>
         /// Writes the report as Excel in the folder, in the mode given.
         /// </summary>
         public virtual void ExportExcel(ReportBase informe, string ruta, XlsxExportMode exportMode)
