@@ -43,6 +43,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         PrestacionesEconomicasDesempleoMeses = 6,
         [EnumMember]
         PrestacionesEconomicasDesempleoJornadas = 7,
-       
+        [System.ComponentModel.Description("CotizacionPorJornadasReales")]
+        CoeficienteReductor = CotizacionPorJornadasReales,
+        [System.ComponentModel.Description("CotizacionMensual")]
+        Normal = CotizacionMensual,
     }
 }
