@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas;
-using Ralrolio.Evolution.Presentation.Validaciones;
 using Caliburn.Micro;
 using Unity;
 using Unity.Resolution;
