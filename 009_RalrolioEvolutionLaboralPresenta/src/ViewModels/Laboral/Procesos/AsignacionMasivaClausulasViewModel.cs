@@ -130,6 +130,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
             return empresasSelected;
         }
 
+        private void RunLoadEmpresas()
+        {
+            Empresas = RunWithLoading(ObtenerEmpresas);
+        }
+
         protected virtual IList<EmpresaLaboralListadoDto> ObtenerEmpresas()
         {
             // Both filter arguments are passed as null.
@@ -402,8 +407,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
                     this.Clausulas.Where(x => x.IsSelected).ToList(),
                     ConservarClausulasEspecificasCentros,
                     ActualizarClausulasTrabajadores,
-                    NoModificarClausulasMaestras,
-                    MantenerClausulasExistentes
+                    NoModificarClausulasMaestras
                     );
 
 
