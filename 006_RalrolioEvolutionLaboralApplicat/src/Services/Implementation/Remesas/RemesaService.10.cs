@@ -23,7 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 
             // Only remittances still in progress whose period equals the given DateTime exactly
             // are loaded.
-            IList<Remesa> remesasEntity = RepositoryFactory.GetAll<Remesa>().Where(x => x.Estado == Domain.DomainCrossed.Nomina.RemesaEstado.EnProceso && x.Periodo == periodo).ToList();
+            IList<Remesa> remesasEntity = RepositoryFactory.GetAll<Remesa>().Where(x => x.Estado == EstadoRemesaEnum.Pendiente && x.Periodo == periodo).ToList();
 
             // The employer filter runs in memory on the rows already loaded.
             if (empresaLaboralId != null)

@@ -34,14 +34,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             if (empresaLaboral == null)
             {
                 remesas = RepositoryFactory.GetAll<Remesa>()
-                    .Where(x => x.Estado == BaseEntityEstadoEnum.Activo &&
+                    .Where(x => x.Estado == EstadoRemesaEnum.Pendiente &&
                                 x.Periodo == periodo &&
                                 empresasLaboralId.Any(y => y == x.EmpresaLaboralId)).ToList();
             }
             else
             {
                 remesas = RepositoryFactory.GetAll<Remesa>()
-                    .Where(x => x.Estado == BaseEntityEstadoEnum.Activo && x.Periodo == periodo && x.EmpresaLaboralId == empresaLaboral.Id).ToList();
+                    .Where(x => x.Estado == EstadoRemesaEnum.Pendiente && x.Periodo == periodo && x.EmpresaLaboralId == empresaLaboral.Id).ToList();
             }
             
             if (isXML)

@@ -249,7 +249,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 entityDto.Trabajadores.Where(x => x.Trabajador != null).ToList().ForEach(x =>
                 {
                     x.Trabajador.IsNotifying = true;
-                    x.TrackChanges = true;
+                    x.EnableTrackChanges();
                 });
             }
 
