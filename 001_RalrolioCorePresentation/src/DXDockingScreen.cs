@@ -154,10 +154,16 @@ namespace Ralrolio.Core.Presentation
         }
 
         /// <summary>
-        /// Runs the action on a worker thread and waits for it, showing the loading indicator.
+        /// Runs the action on a worker thread, showing the loading indicator; waits for it unless
+        /// wait is false, when the indicator goes once the action ends.
         /// </summary>
-        public void RunBackgroundTaskWithLoading(Action action) {
-            RunWithLoading(() => Task.Run(action).GetAwaiter().GetResult());
+        public void RunBackgroundTaskWithLoading(Action action, SplashScreenLock splashScreenLock = SplashScreenLock.LoadingContent, bool wait = true) {
+            if (wait) {
+                RunWithLoading(() => Task.Run(action).GetAwaiter().GetResult(), splashScreenLock);
+                return;
+            }
+            IsLoading = true;
+            Task.Run(action).ContinueWith(task => IsLoading = false);
         }
     }
 }
