@@ -336,7 +336,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                             else
                             {
                                 trabajadorListDto.ObservacionesCalculoIRPF +=
-                                    string.Format(ResourceProviderFactory.TranslateLabel("CalculateIRPFForzado"), ficha.Numero, ficha.DatosIrpf.PorcentajeAplicado.Value.ToString("##0.00"));
+                                    string.Format(ResourceProviderFactory.TranslateLabel("CalculateIRPFForzado"), ficha.Numero, ficha.DatosIrpf.PorcentajeAplicado.ToString("##0.00"));
                                 trabajadorListDto.IRPFCalculadoForzado = true;
                             }
 
@@ -348,7 +348,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                                 RepositoryFactory.SaveOrUpdate(irpf);
                             }
 
-                            trabajadorListDto.IRPFAnterior = porcentajeAplicadoAnterior.Safe();
+                            trabajadorListDto.IRPFAnterior = porcentajeAplicadoAnterior;
                             trabajadorListDto.IRPFCalculado = porcentajeIRPF;
                             trabajadorListDto.IRPFAplicado = irpf.PorcentajeAplicado;
                         }
@@ -698,16 +698,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             // here. When the prefix matches no foral region, the result is null.
             if (codigoPostalDomicilioSocial.StartsWith("01"))
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Vitoria).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Araba).FirstOrDefault();
             else if (codigoPostalDomicilioSocial.StartsWith("20"))
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Guipuzcoa).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Gipuzkoa).FirstOrDefault();
             else if (codigoPostalDomicilioSocial.StartsWith("48"))
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Vizcaya).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Bizkaia).FirstOrDefault();
             else if (codigoPostalDomicilioSocial.StartsWith("31"))
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Navarra).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Navarra).FirstOrDefault();
 
             return porcentajeIRPFFORAL;
         }
@@ -728,16 +728,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             var porcentajeIRPFFORAL = default(PorcentajeIRPF);
             if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Araba)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Vitoria).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Araba).FirstOrDefault();
             else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Guipuzcoa)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Guipuzcoa).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Gipuzkoa).FirstOrDefault();
             else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Vizcaya).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Bizkaia).FirstOrDefault();
             else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.IAN)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == Diputacion.Navarra).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.Navarra).FirstOrDefault();
 
             return porcentajeIRPFFORAL;
         }
