@@ -49,6 +49,16 @@ namespace Ralrolio.Core.Application
         }
 
         /// <summary>
+        /// A copy of each item: a new object of its type with its property values (references
+        /// included), so changes made to the copies do not reach the originals.
+        /// </summary>
+        public static IEnumerable<T> Clone<T>(this IEnumerable<T> items)
+        {
+            return items.Select(item => item == null ? item
+                : (T)Activator.CreateInstance(item.GetType(), true).CopyPropertyValuesFromDto(item, ignoreEmpty: false, overwriteProperty: true)).ToList();
+        }
+
+        /// <summary>
         /// Adds to the copy's collection (through <paramref name="add"/>) a copy of each entity of
         /// <paramref name="source"/> made by <paramref name="create"/>; the copies are new
         /// entities when <paramref name="isNew"/>, and <paramref name="cloneEntityPropertiesDelegate"/>

@@ -59,5 +59,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk
         Finiquito = Finiquitos,
         [EnumMember]
         ModeloIRPF = 14,
+        // The names the declaration and RLC readers give a printed tax form and a received settlement.
+        DeclaracionImpresa = ModeloIRPF,
+        [Value("Seguros Sociales")]
+        SegurosSocialesRecibido = SegurosSociales,
     }
 }
