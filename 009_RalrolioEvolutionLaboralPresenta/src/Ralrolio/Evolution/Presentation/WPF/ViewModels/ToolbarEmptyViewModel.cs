@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 using DevExpress.Xpf.Grid;
 using Microsoft.Win32;
 using Ralrolio.Core.Presentation;
+using Ralrolio.Core.Presentation.Messages.Operations;
 
 namespace Ralrolio.Evolution.Presentation.WPF.ViewModels
 {
@@ -35,6 +36,14 @@ namespace Ralrolio.Evolution.Presentation.WPF.ViewModels
         }
 
         public virtual void ExportData()
+        {
+        }
+
+        /// <summary>
+        /// A payroll calculation was made; nothing until a screen that lists calculated data
+        /// overrides it.
+        /// </summary>
+        public virtual void Handle(CalculoNominaDtoMessage message)
         {
         }
 
