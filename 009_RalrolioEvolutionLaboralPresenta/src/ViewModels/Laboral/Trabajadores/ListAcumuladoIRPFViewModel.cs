@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using Ralrolio.Core.Application.Dto.Base;
-using Ralrolio.Core.Application.Dto.Security;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -13,11 +12,9 @@ using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.BaseViewModel.List;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Restricters;
-using Ralrolio.Core.Presentation.ViewsExtensions.AdvancedGrid;
 using Ralrolio.Evolution.Application.Authorization;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Security;
-using Ralrolio.Evolution.Application.Security.Filters;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -27,7 +24,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Presentation.WPF.ViewModels.Empresas.Maestros;
 using Caliburn.Micro;
 using Unity;
 using Unity.Resolution;
@@ -85,7 +81,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {    
                 // The service returns text only on failure. A null or empty result is treated as
                 // success. The splash screen locks the whole window while the call runs.
-                RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(SelectedEjercicio, SelectedEmpresa.Id);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
+                RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(SelectedEjercicio);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
 
                 if (!string.IsNullOrEmpty(resultado))
                 {
@@ -106,9 +102,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {
                 if (DisplayMessagesHelper.ShowMessageConfirmation(string.Format("¿Desea generar los acumulados de {0}?", year)))
                 {
-                    // Passes null instead of a company id, unlike ArreglarAcumuladosEmpresa, which
-                    // passes the selected company.
-                    RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(year, null);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
+                    RunWithLoading(() => {return resultado = ((ITrabajadorService)Service).ArreglarAcumuladosAltero(year);}, DevExpress.Xpf.Core.SplashScreenLock.Full);
 
                     if (!string.IsNullOrEmpty(resultado))
                     {
