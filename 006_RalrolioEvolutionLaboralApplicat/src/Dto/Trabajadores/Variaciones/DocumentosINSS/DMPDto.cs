@@ -34,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.Do
 
         public DateTime? FechaFinPermisoCargoEmpresaPublica { get; set; }
 
-        public TipoContratoINSSEnum TipoContrato { get; set; }
+        public TipoContratoINSSEnum? TipoContrato { get; set; }
 
         public bool? IndicativoImpresion { get; set; }
 
