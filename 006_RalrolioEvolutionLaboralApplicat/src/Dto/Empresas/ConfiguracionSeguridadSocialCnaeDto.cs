@@ -14,6 +14,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
     {
         public CodigoCNAEListDto CodigoCnae { get; set; }
 
-        public LineaCodigoCNAEListDto LineaCodigoCnae { get; set; }
+        public LineaCodigoCNAEDto LineaCodigoCnae { get; set; }
     }
 }
