@@ -40,5 +40,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         JornadaReal = 3,
+        [EnumMember]
+        Ambas = 4,
+        [EnumMember]
+        Jornada = 5,
     }
 }

@@ -47,5 +47,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         EMPLEADOS_HOGAR = EmpleadosHogar,
         Taurino = Taurinos,
         Empleado = General,
+        [EnumMember]
+        EspecialAgrario = 8,
+        [EnumMember]
+        GeneralAgrario = 9,
+        [EnumMember]
+        GeneralOAgrarioNoTemporal = 10,
     }
 }

@@ -50,5 +50,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         [System.ComponentModel.Description("CotizacionPorJornadasReales")]
         Jornada = CotizacionPorJornadasReales,
         Dia = PorDias,
+        [EnumMember]
+        AgenteDeMar = 8,
+        [EnumMember]
+        POR_ARCHIVO = 9,
     }
 }

@@ -29,6 +29,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] ModificacionSustancialCondicionesTrabajo = 7,
 
         [EnumMember] JubilacionEmpresario30Dias = 8,
+        [EnumMember]
+        Normal = 9,
+        [EnumMember]
+        _360 = 10,
     }
 
 
@@ -246,6 +250,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         OtrasCausasDeBaja = 99,
         [EnumMember]
         CesionDeTrabajadoresSolicitada = 100,
+        [EnumMember]
+        CausaProcposequeELMVA = 101,
+        [EnumMember]
+        HuelgaTotalOBloqueo = 102,
     }
 
     /// <summary>

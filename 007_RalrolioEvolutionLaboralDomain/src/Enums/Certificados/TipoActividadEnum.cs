@@ -16,6 +16,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         EREMecanismoRED = 2,
         [EnumMember]
         Frutas_hortalizas_transformadas = 3,
+        [EnumMember]
+        CincoCuadrantePoliza = 4,
+        [EnumMember]
+        FrutasHortalizasAVinagres = 5,
 
     }
 }

@@ -48,5 +48,39 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         SalidaDespidoImprocedenteNulo = 17,
         [EnumMember]
         SalidaPrejubiladosProcesosJuridico = 18,
+        [EnumMember]
+        ContratosNoTemporales = 19,
+        [EnumMember]
+        ContratosTemporales = 20,
+        [EnumMember]
+        Enero = 21,
+        [EnumMember]
+        Excedencia = 22,
+        [EnumMember]
+        Febrero = 23,
+        [EnumMember]
+        Huelga = 24,
+        [EnumMember]
+        ITMenoresEmbarazadasRiesgoEmbarazo = 25,
+        [EnumMember]
+        ITMuto = 26,
+        [EnumMember]
+        IncidenciaDesdeContingenciaComun = 27,
+        [EnumMember]
+        IncidenciaMaternidad = 28,
+        [EnumMember]
+        IncidenciaPaternidad = 29,
+        [EnumMember]
+        ItpSemi = 30,
+        [EnumMember]
+        IttSemi = 31,
+        [EnumMember]
+        Laborable = 32,
+        [EnumMember]
+        MarzoAgosto = 33,
+        [EnumMember]
+        Parcial = 34,
+        [EnumMember]
+        PermisoRetribuido = 35,
     }
 }

@@ -164,5 +164,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         // No key, under the other names the screens and the worker service give it.
         SinClave = Ninguno,
         Niguno = Ninguno,
+        [EnumMember]
+        ContratacionABContexto = 134,
     }
 }

@@ -431,5 +431,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         IncrementoDietasExentas = 10021,
         [EnumMember]
         IncrementoDietasNoExentas = 10022,
+        [EnumMember]
+        CGATporLimpiezas = 10023,
+        [EnumMember]
+        CGATporTransportes = 10024,
+        [EnumMember]
+        CuotaAccidenteTrabajo = 10025,
+        [EnumMember]
+        CuotaHorasExtra = 10026,
+        [EnumMember]
+        CuotaHorasExtraEstructurales = 10027,
+        [EnumMember]
+        CuotaSSTrabajador = 10028,
+        [EnumMember]
+        TributoEntesRecaudadoresYCotizacionesSS = 10029,
     }
 }

@@ -20,6 +20,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember] E = 6,
         B = Bases,
         P = PagasExtra,
+        [EnumMember]
+        Importe = 7,
     }
 
     [DataContract]
@@ -211,6 +213,44 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         PagaExtra = DiasPagaExtra,
         VacacionesPeriodo = DiasVacacionesDisfrutadasPeriodo,
         PermisoRetribuido = DiasPermisoRetribuido,
+        [EnumMember]
+        ATEC_IT = 131,
+        [EnumMember]
+        AccidenteLaborAT = 132,
+        [EnumMember]
+        AccidenteNoLaboral = 133,
+        [EnumMember]
+        Ajuste = 134,
+        [EnumMember]
+        AtencionFamiliar = 135,
+        [EnumMember]
+        BajaIPALU = 136,
+        [EnumMember]
+        CesacionActividad = 137,
+        [EnumMember]
+        CierrePatronal = 138,
+        [EnumMember]
+        Desplazamiento = 139,
+        [EnumMember]
+        DesplazamientoPeriodo = 140,
+        [EnumMember]
+        Dieta = 141,
+        [EnumMember]
+        Disminuccion = 142,
+        [EnumMember]
+        EnfermedadComun = 143,
+        [EnumMember]
+        EnfermedadProfesional = 144,
+        [EnumMember]
+        Excedencia = 145,
+        [EnumMember]
+        Huelga = 146,
+        [EnumMember]
+        ReduccionJornadaPartoMultiple = 147,
+        [EnumMember]
+        SIT = 148,
+        [EnumMember]
+        Vacacion = 149,
     }
 
     [DataContract]
@@ -261,5 +301,29 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         ITCOVID = 11,
         [EnumMember]
         IATCOVID = 12,
+        [EnumMember]
+        Excedencia = 13,
+        [EnumMember]
+        FinAccidenteNoLaboral = 14,
+        [EnumMember]
+        ITNormal = 15,
+        [EnumMember]
+        IT_CONTINGENCIAS_COMUNES = 16,
+        [EnumMember]
+        IT_NORMAL = 17,
+        [EnumMember]
+        IT_PARCIAL = 18,
+        [EnumMember]
+        IT_REFLEJO = 19,
+        [EnumMember]
+        InicioAccidenteNoLaboral = 20,
+        [EnumMember]
+        Maternidad = 21,
+        [EnumMember]
+        Paternidad = 22,
+        [EnumMember]
+        Permiso = 23,
+        [EnumMember]
+        PermisoRetribuido = 24,
     }
 }
