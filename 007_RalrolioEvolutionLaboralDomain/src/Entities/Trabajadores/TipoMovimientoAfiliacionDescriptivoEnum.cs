@@ -96,5 +96,41 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         /// </summary>
         [EnumMember]
         EliminacionCuotasEmpresaPPE,
+        [EnumMember]
+        AltaDeTrabajadorJonada = 27,
+        [EnumMember]
+        AltaDeTrabajadorPorPrestamoDeMoDeContratAdministradoresConcursales = 28,
+        [EnumMember]
+        AnulacionDeAltaPrevia = 29,
+        [EnumMember]
+        AnulacionDeBajaPrevia = 30,
+        [EnumMember]
+        BajaDeTrabajadorPorSustitucion = 31,
+        [EnumMember]
+        CambioDeContratoDelTrabajador = 32,
+        [EnumMember]
+        CompletarAfiliacionAltaIniciativaEmpleador = 33,
+        [EnumMember]
+        ConceptosNoRetributivos = 34,
+        [EnumMember]
+        DeclaracionInicialDeRegimenEspecialTrabajadoresAutonomos = 35,
+        [EnumMember]
+        EmpresasDeTemproadesRectificacionDeCotizacion = 36,
+        [EnumMember]
+        EmpresasDeTemproadesRelacionDeTrabajadores = 37,
+        [EnumMember]
+        EmpresasDiscontinuaCotizacionEnAltaDelTrabajador = 38,
+        [EnumMember]
+        FinDeTrabajoDelTrabajadorJonada = 39,
+        [EnumMember]
+        ModificacionDeFechaRealDeAlta = 40,
+        [EnumMember]
+        SituacionEspecialDiasBaja = 41,
+        [EnumMember]
+        SituacionEspecialHorasMensuales = 42,
+        [EnumMember]
+        TraspasoDeTrabajadorYContrato = 43,
+        [EnumMember]
+        VariacionDeDatosDelTrabajador = 44,
     }
 }

@@ -25,5 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         L01 = 6,
         [EnumMember]
         Control = 7,
+        [EnumMember]
+        No = 8,
     }
 }

@@ -14,5 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
 		[EnumMember]
 		Historico = 1,
 		Mensual = Mes,
+		[EnumMember]
+		DividirAnticipos = 2,
 	}
 }

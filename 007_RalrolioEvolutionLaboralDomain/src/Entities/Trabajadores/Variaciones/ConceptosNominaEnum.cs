@@ -445,5 +445,31 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         CuotaSSTrabajador = 10028,
         [EnumMember]
         TributoEntesRecaudadoresYCotizacionesSS = 10029,
+        [EnumMember]
+        AdelantoSalarial = 10030,
+        [EnumMember]
+        ConceptoDiminutor = 10031,
+        [EnumMember]
+        DescuentoSalarialNoProrrateable = 10032,
+        [EnumMember]
+        DescuentoSalarialProrrateable = 10033,
+        [EnumMember]
+        DesvinculacionProporcional = 10034,
+        [EnumMember]
+        DevolucionDescuentoSalarialPorVacaciones = 10035,
+        [EnumMember]
+        DifIdoneoRetribComplPenRegimenEspHjsMinerData = 10036,
+        [EnumMember]
+        IncrementoFijo = 10037,
+        [EnumMember]
+        IncrementoVariable = 10038,
+        [EnumMember]
+        RegularizacionIRPF = 10039,
+        [EnumMember]
+        RegularizacionIRPFNegativa = 10040,
+        [EnumMember]
+        SISTELASolidaridad = 10041,
+        [EnumMember]
+        VacacionesNoDisfrutadasAnioAnterior = 10042,
     }
 }

@@ -22,6 +22,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         P = PagasExtra,
         [EnumMember]
         Importe = 7,
+        [EnumMember]
+        ImporteFijo = 8,
+        [EnumMember]
+        ImportePagaExtra = 9,
+        [EnumMember]
+        ImportePorDia = 10,
+        [EnumMember]
+        ImportePorHora = 11,
+        [EnumMember]
+        ImportePorcentaje = 12,
+        [EnumMember]
+        ImportePropuesto = 13,
     }
 
     [DataContract]
@@ -37,6 +49,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         BaseIRPF = 3,
         [EnumMember]
         BaseIRPEspecies = 4,
+        [EnumMember]
+        SalarioAnual = 5,
+        [EnumMember]
+        SalarioAnualB1 = 6,
+        [EnumMember]
+        SalarioAnualB2 = 7,
+        [EnumMember]
+        SalarioBase = 8,
+        [EnumMember]
+        TotalFijo = 9,
     }
 
     [DataContract]
@@ -251,6 +273,100 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         SIT = 148,
         [EnumMember]
         Vacacion = 149,
+        [EnumMember]
+        AltaFueraDe = 150,
+        [EnumMember]
+        AnticipoHoras = 151,
+        [EnumMember]
+        AnticipoHorasRecuperables = 152,
+        [EnumMember]
+        AnticipoVacaciones = 153,
+        [EnumMember]
+        AsuntosPropios = 154,
+        [EnumMember]
+        Ausencias = 155,
+        [EnumMember]
+        AusenciasHoras = 156,
+        [EnumMember]
+        CompensacionHoras = 157,
+        [EnumMember]
+        DescansosPendiente = 158,
+        [EnumMember]
+        DescansosResuelto = 159,
+        [EnumMember]
+        DescansosSolicitado = 160,
+        [EnumMember]
+        DescansosUtilizados = 161,
+        [EnumMember]
+        DiaFestivo = 162,
+        [EnumMember]
+        DiasReservaPuestoTrabajo = 163,
+        [EnumMember]
+        ExcedenciaConServicios = 164,
+        [EnumMember]
+        ExcedenciaEspecial = 165,
+        [EnumMember]
+        ExcedenciaForzosa = 166,
+        [EnumMember]
+        ExcedenciaVoluntaria = 167,
+        [EnumMember]
+        ExtraOrdinaria100 = 168,
+        [EnumMember]
+        ExtraOrdinaria50 = 169,
+        [EnumMember]
+        Fallece = 170,
+        [EnumMember]
+        FaltaInjustificada100 = 171,
+        [EnumMember]
+        FaltaInjustificada30 = 172,
+        [EnumMember]
+        FaltaJustificada = 173,
+        [EnumMember]
+        FaltaPorHoras = 174,
+        [EnumMember]
+        HoraExtraInjustificada = 175,
+        [EnumMember]
+        HoraExtraJusta = 176,
+        [EnumMember]
+        HorasAcumuladasReduccionJornada = 177,
+        [EnumMember]
+        HorasLibreDisposicion = 178,
+        [EnumMember]
+        HorasReduccionJornadaPorDerechoColectivoSindical = 179,
+        [EnumMember]
+        HorasSindicales = 180,
+        [EnumMember]
+        LibreConvenioColectivo = 181,
+        [EnumMember]
+        NoOcupaUltimoPuestoProComun = 182,
+        [EnumMember]
+        OtraEmpresa = 183,
+        [EnumMember]
+        PeriodoMenorDeUnMes = 184,
+        [EnumMember]
+        PermisoDeDia = 185,
+        [EnumMember]
+        PermisoEspecial = 186,
+        [EnumMember]
+        PermisoLactancia = 187,
+        [EnumMember]
+        PermisoTrabajadorPorHoras = 188,
+        [EnumMember]
+        PermisoTrabajadorTiempoParcial = 189,
+        [EnumMember]
+        PermisosRetribuidos = 190,
+        [EnumMember]
+        PermisosRetribuidosHoras = 191,
+        [EnumMember]
+        ReduccionJornada = 192,
+        [EnumMember]
+        ReduccionJornadaHoras = 193,
+        [EnumMember]
+        VacacionesDisfrutados = 194,
+        [EnumMember]
+        VacacionesNoDisfrutadas = 195,
+        [EnumMember]
+        VacacionesPorHoras = 196,
     }
 
     [DataContract]
@@ -325,5 +441,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         Permiso = 23,
         [EnumMember]
         PermisoRetribuido = 24,
+        [EnumMember]
+        Alta = 25,
+        [EnumMember]
+        Baja = 26,
+        [EnumMember]
+        ReduccionJornada = 27,
+        [EnumMember]
+        Vacacion = 28,
     }
 }
