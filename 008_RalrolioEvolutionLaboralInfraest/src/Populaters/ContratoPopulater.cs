@@ -81,7 +81,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 			EFBatchOperation.For(context, context.Set<JornadaContrato>()).InsertAll(
 				new List<JornadaContrato>()
 				{
-					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Completa),
+					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Completo),
 					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Parcial),
 					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Fijo),
 				}

@@ -1762,7 +1762,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 documentacionAdicional.Father = listaMenu.Single(x => x.Name == Common.Enums.Laboral.Menus.DocumentacionAdicional.ToString());
                 // Type is OptionMenu here, while its parent uses Menu. The child carries the same
                 // name and Action as its parent.
-                documentacionAdicional.Type = TypeMenuOption.OptionMenu;
+                documentacionAdicional.Type = TypeMenuOption.MenuOption;
                 documentacionAdicional.Weight = 70;
                 lstLaboralOptions.Add(documentacionAdicional);
             }

@@ -59,7 +59,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
             //9.Recorremos y actualizaos estados expirados enviaos
             foreach (HRInfinity item in context.Set<HRInfinity>()
-                    .Where(x => x.Estado == EstadoEnum.Enviado || x.Estado == EstadoEnum.Pendiente || x.Estado == EstadoEnum.Error).ToList())
+                    .Where(x => x.Estado == EstadoEnum.Enviado || x.Estado == EstadoEnum.Pendiente || x.Estado == EstadoEnum.Erroneo).ToList())
             {
                 // Any exception for one item is swallowed so the remaining items still get
                 // checked.

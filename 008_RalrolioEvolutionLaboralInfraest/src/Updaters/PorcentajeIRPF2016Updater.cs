@@ -37,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             // data, none of the three is copied.
             if (context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2016).Count() == 0)
             {
-                var porcentajeAraba = CopiarPorcentajeIRPF(context, 2015, 2016, DiputacionEnum.Araba);
+                var porcentajeAraba = CopiarPorcentajeIRPF(context, 2015, 2016, DiputacionEnum.VI);
                 var porcentajeBizkaia = CopiarPorcentajeIRPF(context, 2015, 2016, DiputacionEnum.Bizkaia);
                 var porcentajeGipuzkoa = CopiarPorcentajeIRPF(context, 2015, 2016, DiputacionEnum.Gipuzkoa);
 

@@ -207,10 +207,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // Days go to NumDiasCotizados or to NumJornadasCotizadas depending on how the
                     // worker contributes. Any other TipoCotizacionTrabajador leaves both fields
                     // null.
-                    if (certificado.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.Dia)
+                    if (certificado.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.PorDias)
                     {
                         cotizacionrea.NumDiasCotizados = item.Dias.ObtenerValorDeEntero().PadLeft(2, '0');
-                    } else if (certificado.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.Jornada)
+                    } else if (certificado.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales)
                     {
                         cotizacionrea.NumJornadasCotizadas = item.Dias.ObtenerValorDeEntero().PadLeft(2, '0');
                     }

@@ -83,7 +83,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 xlRange.Cell(increment, 8).Value = certificado.Trabajador.IBAN.Safe().RemoveAccents().Replace(".", "").SubstringSafe(4, 20);
                 // Any measure other than contract suspension is labelled as a working-hours
                 // reduction.
-                xlRange.Cell(increment, 9).Value = (tipoMedida == TipoMedidaEREEnum.SuspensionContratos) ? tipoMedida.GetTranslatedValue() : "REDUC. JORN";
+                xlRange.Cell(increment, 9).Value = (tipoMedida == TipoMedidaEREEnum.Suspension) ? tipoMedida.GetTranslatedValue() : "REDUC. JORN";
                 if (fechaInicialSuspension != null)
                 {
                     // A suspension starting before the reported month is written as the first day

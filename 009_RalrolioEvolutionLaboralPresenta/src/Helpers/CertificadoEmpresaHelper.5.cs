@@ -127,7 +127,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             // Only one days column is filled per row. Workers quoted by day
                             // (Jornada) use the SEA days column "5x", and all others use "4x". The
                             // holiday and total rows follow the same rule.
-                            if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
+                            if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales)
                                 PdfHelper.SetField(form, controlNameDiaCotizado, controlNameDiaCotizado + n, model.Dias.HasValue ? model.Dias.Value.TruncateDecimal().ToString() : string.Empty);
                             else
                                 PdfHelper.SetField(form, controlNameDiaCotizadoSEA, controlNameDiaCotizadoSEA + n, model.Dias.HasValue ? model.Dias.Value.TruncateDecimal().ToString() : string.Empty);
@@ -156,7 +156,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                                 PdfHelper.SetField(form, "38", "38" + n, string.Empty);
                             }
 
-                            if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
+                            if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales)
                                 PdfHelper.SetField(form, "48", "48" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.TruncateDecimal().ToString() : string.Empty);
                             else
                                 PdfHelper.SetField(form, "58", "58" + n, datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.TruncateDecimal().ToString() : string.Empty);
@@ -168,7 +168,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             diasCotizados += datos.Trabajador.VacacionesDias.Safe();
                             salarioBase += datos.Trabajador.VacacionesBCP.Safe();
 
-                            if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.Jornada)
+                            if (datos.Trabajador.TipoCotizacionTrabajador != TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales)
                                 PdfHelper.SetField(form, "49", "49" + n, diasCotizados.TruncateDecimal().ToString());
                             else
                                 PdfHelper.SetField(form, "59", "59" + n, diasCotizados.TruncateDecimal().ToString());
@@ -276,7 +276,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             {
                 return this.GetCertificadoIncapacidadTemporalSEA(datos, targeTemporal, cultureCode);
             }
-            else if (datos.Empresa != null && datos.Empresa.Regimen.Value == RegimenEnum.MAR)
+            else if (datos.Empresa != null && datos.Empresa.Regimen.Value == RegimenEnum.Mar)
             {
                 return this.GetCertificadoIncapacidadTemporalISM(datos, targeTemporal, cultureCode);
             }

@@ -302,8 +302,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 form.SetField("ConInd", datos.Trabajador.TipoContrato == TipoContratoEnum.Indefinido ? "Contrato indefinido" : strNo);
                 form.SetField("ConDD", datos.Trabajador.TipoContrato == TipoContratoEnum.DeDuracionDeterminada ? "Contrato de duración determinada" : strNo);
 
-                form.SetField("CotM", datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.PorMes ? "Cotización mensual" : strNo);
-                form.SetField("CotJR", datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.PorJornadasReales ? "Cotización por jornadas reales" : strNo);
+                form.SetField("CotM", datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionMensual ? "Cotización mensual" : strNo);
+                form.SetField("CotJR", datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales ? "Cotización por jornadas reales" : strNo);
                 // "n0" follows the current culture, so large counts include a group separator.
                 form.SetField("NumJR", datos.Trabajador.NumeroJornadasRealesMesAnterior.ToString("n0"));
 

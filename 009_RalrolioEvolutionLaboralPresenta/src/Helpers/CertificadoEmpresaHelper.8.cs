@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // the template holds.
                 if(datos.Trabajador.IndicadorEmpleadoPublicoEnum.HasValue)
                 {
-                    if(datos.Trabajador.IndicadorEmpleadoPublicoEnum.Value == IndicadorEmpleadoPublicoEnum.Si)
+                    if(datos.Trabajador.IndicadorEmpleadoPublicoEnum.Value == IndicadorEmpleadoPublicoEnum.EstatutoBasicoEmpleadoPublico)
                     {
                         fields.SetField("3.3 Emp_pub", "SI");
                     }

@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 stamp.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields currentFields = stamp.AcroFields;
 
-                if (tipoComunicacion == TipoComunicacionContratoEnum.Copia_Basica)
+                if (tipoComunicacion == TipoComunicacionContratoEnum.CopiaBasica)
                 {
                     // The RepresentanteLegal text is set only for a basic copy. If the worker's
                     // own representative signs and no text was entered, a translated notice fills
@@ -107,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 switch (tipoComunicacion)
                 {
                     case TipoComunicacionContratoEnum.Comunicacion:
-                    case TipoComunicacionContratoEnum.Copia_Basica:
+                    case TipoComunicacionContratoEnum.CopiaBasica:
                         break;
 
                     default:

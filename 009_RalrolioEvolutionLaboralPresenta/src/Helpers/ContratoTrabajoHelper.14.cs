@@ -316,7 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         {
                             if (cdg.JornadaContratoEnum.HasValue)
                             {
-                                if (cdg.JornadaContratoEnum.Value.Equals(JornadaContratoEnum.Discontinua))
+                                if (cdg.JornadaContratoEnum.Value.Equals(JornadaContratoEnum.Discontinuo))
                                 {
                                     GenerarContratoTrabajoArabePdf(cdg, rutaArabe, t.CodigoEmpresa, t.CodigoCentro, t.CodigoTrabajador, t.NumeroFicha, TipoComunicacionContratoEnum.Inicial, true);
 

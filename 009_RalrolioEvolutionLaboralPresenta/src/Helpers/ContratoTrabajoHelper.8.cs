@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Interinidad and Desempleados, and the cut at 30 for Especial.
                 var difSexage = edad.Year -1;
 
-                if (tipoComunicacion == TipoComunicacionContratoEnum.Copiabasica)
+                if (tipoComunicacion == TipoComunicacionContratoEnum.CopiaBasica)
                 {
                     form.SetField("COPIA BASICA/PRECONTRATO", "COPIA BÁSICA");
 
@@ -116,7 +116,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 switch (tipoComunicacion)
                 {
                     case TipoComunicacionContratoEnum.Contratacion:
-                    case TipoComunicacionContratoEnum.Copiabasica:
+                    case TipoComunicacionContratoEnum.CopiaBasica:
                         break;
                     default:                        
                         // The ID is padded on the left to 9 characters with zeros, so "1234567A"
@@ -436,7 +436,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     }
                     // "1" is written only for gender violence victims. A missing situation or any
                     // other situation gives "2".
-                    form.SetField("BOTON_INS", (EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null && datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.VictimaViolenciaGenero ? "1" : "2"); //El trabajador/a relevado/a tiene alguna de las situaciones que permiten acceder a las bonificaciones previstas en el artículo 44.2 del Real Decreto 1/2015, de 24 de julio: Víctima de violencia de género, Víctima de terrorismo o Personas en riesgo de exclusión social
+                    form.SetField("BOTON_INS", (EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null && datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero ? "1" : "2"); //El trabajador/a relevado/a tiene alguna de las situaciones que permiten acceder a las bonificaciones previstas en el artículo 44.2 del Real Decreto 1/2015, de 24 de julio: Víctima de violencia de género, Víctima de terrorismo o Personas en riesgo de exclusión social
                     form.SetField("BOTON_EX44", (EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null ? ((int)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value).ToString() : string.Empty);
 
                 }

@@ -242,9 +242,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 // Only the first three children get a computation field, and each is filled only
                 // when that many descendants exist. DESCENDIENTES must not be null.
-                Form.SetField("Hijo 1", datos.DESCENDIENTES.Count > 0 ? datos.COMHIJO1 == DETALLE_COMPUTO_HIJO.Entero ? "Entero" : "Por mitad" : string.Empty);
-                Form.SetField("Hijo 2", datos.DESCENDIENTES.Count > 1 ? datos.COMHIJO2 == DETALLE_COMPUTO_HIJO.Entero ? "Entero" : "Por mitad" : string.Empty);
-                Form.SetField("Hijo 3", datos.DESCENDIENTES.Count > 2 ? datos.COMHIJO3 == DETALLE_COMPUTO_HIJO.Entero ? "Entero" : "Por mitad" : string.Empty);
+                Form.SetField("Hijo 1", datos.DESCENDIENTES.Count > 0 ? datos.COMHIJO1 == DETALLE_COMPUTO_HIJO.POR_ENTERO ? "Entero" : "Por mitad" : string.Empty);
+                Form.SetField("Hijo 2", datos.DESCENDIENTES.Count > 1 ? datos.COMHIJO2 == DETALLE_COMPUTO_HIJO.POR_ENTERO ? "Entero" : "Por mitad" : string.Empty);
+                Form.SetField("Hijo 3", datos.DESCENDIENTES.Count > 2 ? datos.COMHIJO3 == DETALLE_COMPUTO_HIJO.POR_ENTERO ? "Entero" : "Por mitad" : string.Empty);
                 Form.SetField("A>=33% y <65% total", datos.NUMAS3365.ToString(formatoEntero));
                 Form.SetField("4 y sucesivos total", datos.NUMDESMAS3.ToString(formatoEntero));
                 Form.SetField("4 y sucesivos por entero", datos.NUMDESMASEN.ToString(formatoEntero));

@@ -241,7 +241,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         {
                             if (documento.DatosTrabajador.DatosMaternidadPaternidad.IndicadorEmpleadoPublico.HasValue)
                             {
-                                if (documento.DatosTrabajador.DatosMaternidadPaternidad.IndicadorEmpleadoPublico.Value == IndicadorEmpleadoPublicoEnum.SI)
+                                if (documento.DatosTrabajador.DatosMaternidadPaternidad.IndicadorEmpleadoPublico.Value == IndicadorEmpleadoPublicoEnum.EstatutoBasicoEmpleadoPublico)
                                 {
                                     ifd = ifd + documento.DatosTrabajador.Texto;
                                     ifd = ifd + Environment.NewLine;

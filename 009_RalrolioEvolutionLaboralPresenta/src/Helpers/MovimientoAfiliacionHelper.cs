@@ -294,7 +294,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // succeeded or threw.
                 foreach (var mov in movimientos)
                 {
-                    mov.Estado = EstadoEnum.ENVIADO;
+                    mov.Estado = EstadoEnum.Enviado;
                     MovimientoAfiliacionService.SaveOrUpdate(mov);
                 }
 

@@ -333,13 +333,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             ReportBase result;
             switch (tipoReciboNomina)
             {
-                case TipoReciboNominaEnum.Normal:
+                case TipoReciboNominaEnum.ReciboEstandar:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
-                case TipoReciboNominaEnum.Confidencial:
+                case TipoReciboNominaEnum.ReciboConfidencial:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
-                case TipoReciboNominaEnum.Oficial:
+                case TipoReciboNominaEnum.ReciboOficial1:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.OficialSinLiquido:
@@ -351,7 +351,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 case TipoReciboNominaEnum.OficialSinLiquidoRetencionConcepto:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
-                case TipoReciboNominaEnum.Euskera:
+                case TipoReciboNominaEnum.ReciboEuskeraCastellano:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.OficialConFirma:

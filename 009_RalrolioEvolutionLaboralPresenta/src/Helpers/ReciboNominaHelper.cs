@@ -42,30 +42,30 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 if (nomina != null)
                 {
                     ReportBase reportNomina;
-                    if (nomina.TipoReciboNomina == TipoReciboNominaEnum.Oficial1)
+                    if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial1)
                     {
                         reportNomina = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     }
-                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.Confidencial)
+                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboConfidencial)
                     {
                         reportNomina = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     }
-                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.Oficial2)
+                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial2)
                     {
                         reportNomina = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2", new ParameterOverride("cultureCode", cultureCode.Safe()));
                         // Only the Oficial2 template gets its LiquidoVisibility parameter set, and
                         // it is set as the string "false".
                         reportNomina.Parameters["LiquidoVisibility"].Value = "false";
                     }
-                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.Oficial3)
+                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial3)
                     {
                         reportNomina = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     }
-                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.Euskera)
+                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboEuskeraCastellano)
                     {
                         reportNomina = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     }
-                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.Oficial2JaltaTo)
+                    else if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboOficialJaltaTo)
                     {
                         reportNomina = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2JaltaTo", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     }
@@ -302,29 +302,29 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // Only the first element's type picks the template, so the whole list renders with
             // that one template. A null or empty list resolves "ReciboNomina". The report comes
             // back without CreateDocument, so the caller must render it.
-            if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Oficial1)
+            if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial1)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Confidencial)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboConfidencial)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Oficial2)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial2)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2", new ParameterOverride("cultureCode", cultureCode.Safe()));
                 // Same LiquidoVisibility setting as in the other Oficial2 branches.
                 report.Parameters["LiquidoVisibility"].Value = "false";
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Oficial3)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial3)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Euskera)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboEuskeraCastellano)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Oficial2JaltaTo)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficialJaltaTo)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2JaltaTo", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
@@ -363,11 +363,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // so the two mappings differ for unlisted types.
             switch (tipoRecibo)
             {
-                case TipoReciboNominaEnum.Oficial1:
+                case TipoReciboNominaEnum.ReciboOficial1:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
 
-                case TipoReciboNominaEnum.Confidencial:
+                case TipoReciboNominaEnum.ReciboConfidencial:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
 
@@ -375,22 +375,22 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
 
-                case TipoReciboNominaEnum.Oficial2:
+                case TipoReciboNominaEnum.ReciboOficial2:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     // Same LiquidoVisibility setting as in the other Oficial2 branches.
                     report.Parameters["LiquidoVisibility"].Value = "false";
                     break;
 
-                case TipoReciboNominaEnum.Oficial3:
+                case TipoReciboNominaEnum.ReciboOficial3:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
 
-                case TipoReciboNominaEnum.Euskera:
+                case TipoReciboNominaEnum.ReciboEuskeraCastellano:
                     // Euskera is resolved without the cultureCode override, so the container's own
                     // registration decides its culture.
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera");
                     break;
-                case TipoReciboNominaEnum.Oficial2JaltaTo:
+                case TipoReciboNominaEnum.ReciboOficialJaltaTo:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2JaltaTo", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 default:

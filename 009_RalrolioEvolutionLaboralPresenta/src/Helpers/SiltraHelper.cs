@@ -49,10 +49,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Alimentamos el tipo de acción
                 switch (tipoComunicacion)
                 {
-                    case TipoComunicacionDatosBancariosEnum.ALTA_MODIFICACION:
+                    case TipoComunicacionDatosBancariosEnum.TipoComunicacionDatosBancariosEnum_AltaModificacion:
                         accionDatosBancarios.TipoAccion = TipoAccion.Item1;
                         break;
-                    case TipoComunicacionDatosBancariosEnum.BAJA:
+                    case TipoComunicacionDatosBancariosEnum.TipoComunicacionDatosBancariosEnum_Baja:
                     // Any value other than ALTA_MODIFICACION, including unknown ones, is sent as a
                     // removal.
                     default:

@@ -4,7 +4,5 @@ namespace Ralrolio.Evolution.Application.Dto.Asientos
     {
         P,
         C,
-        PendienteDeVolcado = P,
-        Volcado = C,
     }
 }

@@ -27,23 +27,5 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         RetencionEImporte_IRPF_111_VITORIA_SIMULACION,
         DeclaracionTrimestral_IRPF_216_GIPUZKOA_SIMULACION,
         DeclaracionTrimestral_IRPF_216_VITORIA_SIMULACION,
-        // The same declarations under the names the declaration screens use.
-        Modelo111AEAT = Modelo111,
-        Modelo111NAVARRA = Modelo111Navarra,
-        Modelo111VIZCAYA = Modelo111Vizcaya,
-        Modelo111GUIPUZCOA = Modelo111Guipuzcoa,
-        Modelo111ALAVA = Modelo111Alava,
-        Modelo216AEAT = Modelo216,
-        Modelo216NAVARRA = Modelo216Navarra,
-        Modelo216VIZCAYA = Modelo216Vizcaya,
-        Modelo216GUIPUZCOA = Modelo216Guipuzcoa,
-        Modelo216ALAVA = Modelo216Alava,
-        RetencionEImporte_IRPF_111 = Modelo111,
-        RetencionEImporte_IRPF_111_GIPUZKOA = Modelo111Guipuzcoa,
-        RetencionEImporte_IRPF_111_NAVARRA = Modelo111Navarra,
-        DeclaracionTrimestral_IRPF_216 = Modelo216,
-        DeclaracionTrimestral_IRPF_216_GIPUZKOA = Modelo216Guipuzcoa,
-        DeclaracionTrimestral_IRPF_216_NAVARRA = Modelo216Navarra,
-        InformacionPerceptores_IRPF_190 = Modelo190
     }
 }

@@ -147,15 +147,15 @@ namespace Ralrolio.Evolution.Application.Dto.Maestros
                 {
                     case TipoFestivoEnum.Local:
                         return Brushes.Orange;
-                    case TipoFestivoEnum.Nacional:
+                    case TipoFestivoEnum.Estatal:
                         return Brushes.Chartreuse;
-                    case TipoFestivoEnum.Autonomico:
+                    case TipoFestivoEnum.Comunitaria:
                         return Brushes.Green;
 
                     case TipoFestivoEnum.Fiesta:
                         return Brushes.Pink;
 
-                    case TipoFestivoEnum.Vacaciones:
+                    case TipoFestivoEnum.Vacacional:
                         return Brushes.Turquoise;
                     case TipoFestivoEnum.LibreDisposicion:
                         return Brushes.Yellow;

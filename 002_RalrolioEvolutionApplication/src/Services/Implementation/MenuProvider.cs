@@ -40,7 +40,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
 
             // Only options of type OpcionMenu become roots, and each is treated as top level
             // whatever its Father value is.
-            var root = menusOptions.Where(x => x.Type == TypeMenuOption.OpcionMenu);
+            var root = menusOptions.Where(x => x.Type == TypeMenuOption.Module);
             var result = new List<MenuOptionDto>();
             foreach (var option in root)
             {

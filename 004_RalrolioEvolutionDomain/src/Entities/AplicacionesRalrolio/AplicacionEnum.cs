@@ -12,7 +12,5 @@ namespace Ralrolio.Evolution.Domain.Entities.AplicacionesRalrolio
         RYP,
         SYD,
         XXX,
-        Contabilidad = CONT,
-        Nominas = LAB,
     }
 }

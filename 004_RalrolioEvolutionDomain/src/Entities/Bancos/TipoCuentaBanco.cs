@@ -10,11 +10,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         PagoNominas,
         Todas,
 
-        /// <summary>
-        /// The account for every use (work and payroll): the same as Todas.
-        /// </summary>
-        TrabajoYNomina = Todas,
-        EmisionTransferencias = PagoNominas,
         Cobro = 4,
         CuentaCorriente = 5,
         CuentaAhorro = 6,
@@ -24,9 +19,5 @@ namespace Ralrolio.Evolution.Domain.Entities.Bancos
         SepaHaber = 10,
         Cccc = 11,
         Cc = 12,
-        /// <summary>
-        /// The account remittances pay from: the payroll one.
-        /// </summary>
-        Pagos = PagoNominas
     }
 }

@@ -17,10 +17,5 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         Lectivo,
         Fiesta,
         LibreDisposicion,
-        Nacional = Estatal,
-        NacionalIrrenunciable = Estatal,
-        Autonomico = Comunitaria,
-        Local1 = Local,
-        Vacaciones = Vacacional
     }
 }

@@ -13,6 +13,5 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         [EnumMember]
         Mujer = 2,
         [EnumMember] Desconocido = 0,
-        VARON = Hombre,
     }
 }

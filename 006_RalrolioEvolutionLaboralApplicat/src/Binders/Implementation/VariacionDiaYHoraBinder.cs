@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
 
             // The extra payment is loaded by the id the DTO carries, so a DTO of this type must
             // include PagaExtra.
-            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.PagaExtra)
+            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.DiasPagaExtra)
             {
                 var pagaExtra = repositoryFactory.GetById<PagaExtra>(dtoDiaYHora.PagaExtra.Id);
 
@@ -74,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
             }
 
             // The rest coefficient applies only to the two holiday types.
-            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.VacacionesPeriodo || dtoDiaYHora.Tipo == TipoDiaYHoraEnum.Vacaciones)
+            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.DiasVacacionesDisfrutadasPeriodo || dtoDiaYHora.Tipo == TipoDiaYHoraEnum.Vacaciones)
             {
                 variacion.CoeficienteDescanso = dtoDiaYHora.CoeficienteDescanso;                
             }
@@ -97,13 +97,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
 
             var variacion = repositoryFactory.GetById<VariacionDiaYHora>(dto.Id);
 
-            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.PagaExtra)
+            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.DiasPagaExtra)
             {
                 var pagaExtra = repositoryFactory.GetById<PagaExtra>(dtoDiaYHora.PagaExtra.Id);
                 variacion.PagaExtra = pagaExtra;
             }
 
-            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.VacacionesPeriodo || dtoDiaYHora.Tipo == TipoDiaYHoraEnum.Vacaciones)
+            if (dtoDiaYHora.Tipo == TipoDiaYHoraEnum.DiasVacacionesDisfrutadasPeriodo || dtoDiaYHora.Tipo == TipoDiaYHoraEnum.Vacaciones)
             {
                 variacion.CoeficienteDescanso = dtoDiaYHora.CoeficienteDescanso;
             }

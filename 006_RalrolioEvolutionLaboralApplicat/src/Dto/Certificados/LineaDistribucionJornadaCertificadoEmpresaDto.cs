@@ -88,7 +88,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Certificados
         {
             
             // Any enum value other than Regular is shown as "Irregular".
-            return "(" + (Tipo.HasValue ? "Tipo: " + (Tipo.Value == TipoDistribucionJornadaEnum.Regular ? "Regular" : "Irregular") : string.Empty) + " - Días: " + Dias + (Desde.HasValue ? " - Desde: " + Desde.Value.ToString("dd/MM/yyyy") : string.Empty) + (Hasta.HasValue ? " - Hasta: " + Hasta.Value.ToString("dd/MM/yyyy") : string.Empty) + ")";
+            return "(" + (Tipo.HasValue ? "Tipo: " + (Tipo.Value == TipoDistribucionJornadaEnum.TipoDistribucionJornadaEnum_Regular ? "Regular" : "Irregular") : string.Empty) + " - Días: " + Dias + (Desde.HasValue ? " - Desde: " + Desde.Value.ToString("dd/MM/yyyy") : string.Empty) + (Hasta.HasValue ? " - Hasta: " + Hasta.Value.ToString("dd/MM/yyyy") : string.Empty) + ")";
         }
 
 

@@ -113,7 +113,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Certificados
         /// </summary>
         public bool NaturalezaIsOtrasEntidadesSectorPublicoOrAdministracionPublica
         {
-            get { return Naturaleza == NaturalezaEmpresaEnum.AdministracionPublica || Naturaleza == NaturalezaEmpresaEnum.OtrasEntidadesSectorPublico; }
+            get { return Naturaleza == NaturalezaEmpresaEnum.Administracion_Publica || Naturaleza == NaturalezaEmpresaEnum.OtrasEntidadesSectorPublico; }
         }
 
         public bool? EmpresaConBeneficios

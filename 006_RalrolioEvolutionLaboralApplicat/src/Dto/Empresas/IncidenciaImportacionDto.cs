@@ -167,7 +167,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
         {
             // AccidenteTrabajo is the default only for this constructor; Hospitalizacion starts
             // false either way.
-            Tipo = TipoSituacionPeriodoEnum.AccidenteTrabajo;
+            Tipo = TipoSituacionPeriodoEnum.AccidenteLaboral;
         }
 
         public IncidenciaImportacionITDto(EmpresaListDto empresa, TrabajadorListDto trabajador, TipoSituacionPeriodoEnum tipo)

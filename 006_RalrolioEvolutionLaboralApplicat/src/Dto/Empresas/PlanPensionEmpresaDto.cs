@@ -70,12 +70,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
         }
 
         /// <summary>
-        /// True only when a plan is set and its EntidadGestora is T100Enum._05_CA_G. False when
+        /// True only when a plan is set and its EntidadGestora is T100Enum.GEROAPENTSIOAKEPSVEMPLEOPREFERENTE. False when
         /// there is no plan.
         /// </summary>
         public bool IsEntidadGestoraGeroa
         {
-            get { return PlanPension != null && PlanPension.EntidadGestora == T100Enum._05_CA_G; }
+            get { return PlanPension != null && PlanPension.EntidadGestora == T100Enum.GEROAPENTSIOAKEPSVEMPLEOPREFERENTE; }
         }
 
         public DateTime PeriodoInicial

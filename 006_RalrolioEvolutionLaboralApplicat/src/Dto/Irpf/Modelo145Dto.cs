@@ -26,9 +26,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
             this.FechaNacimiento = trabajador.FechaNacimiento;
             // The three family-situation options compare against a single enum value, so at most
             // one of them gets the mark.
-            this.SituacionFamiliarOpcion1 = trabajador.Ficha.DatosIrpf.SituacionFamiliar == SituacionFamiliar.SoltoCasado ? "X" : string.Empty;
-            this.SituacionFamiliarOpcion2 = trabajador.Ficha.DatosIrpf.SituacionFamiliar == SituacionFamiliar.MonoparentalSeparadoDivorciado ? "X" : string.Empty;
-            this.SituacionFamiliarOpcion3 = trabajador.Ficha.DatosIrpf.SituacionFamiliar == SituacionFamiliar.MonoparentalViudo ? "X" : string.Empty;
+            this.SituacionFamiliarOpcion1 = trabajador.Ficha.DatosIrpf.SituacionFamiliar == SituacionFamiliar.SolteroViudoDivorciadoSeparado ? "X" : string.Empty;
+            this.SituacionFamiliarOpcion2 = trabajador.Ficha.DatosIrpf.SituacionFamiliar == SituacionFamiliar.CasadoConyugeCargo ? "X" : string.Empty;
+            this.SituacionFamiliarOpcion3 = trabajador.Ficha.DatosIrpf.SituacionFamiliar == SituacionFamiliar.CasadoSinConyugeCargo ? "X" : string.Empty;
             this.NecesidadAyudaMovilidadReducida = trabajador.Ficha.DatosIrpf.NecesidadAyudaMovilidadReducida ? "X" : string.Empty;
             this.NifConyuge = trabajador.Ficha.DatosIrpf.NifConyuge;
             // The date is only carried when mobility is flagged and the labour situation is
@@ -181,8 +181,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
                     this.AnyoAdopcionAcogimientoDescendiente1 = item.AnyoAdopcion;
                     // Menor65 and Mayor65 fill options 1 and 2. Any other value leaves both empty.
                     // Reduced mobility is marked independently of the degree.
-                    this.DiscapacidadOpcion1Descendiente1 = item.SituacionMinusvalia == DiscapacidadEnum.Menor65 ? "X" : string.Empty;
-                    this.DiscapacidadOpcion2Descendiente1 = item.SituacionMinusvalia == DiscapacidadEnum.Mayor65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion1Descendiente1 = item.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion2Descendiente1 = item.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65 ? "X" : string.Empty;
                     this.DiscapacidadOpcion3Descendiente1 = item.MovilidadReducida ? "X" : string.Empty;
                     this.ComputoHijosDescendiente1 = item.DescendientePorEntero ? "X" : string.Empty;
                 }
@@ -191,8 +191,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
                 {
                     this.AnyoNacimientoDescendiente2 = item.AnyoNacimiento;
                     this.AnyoAdopcionAcogimientoDescendiente2 = item.AnyoAdopcion;
-                    this.DiscapacidadOpcion1Descendiente2 = item.SituacionMinusvalia == DiscapacidadEnum.Menor65 ? "X" : string.Empty;
-                    this.DiscapacidadOpcion2Descendiente2 = item.SituacionMinusvalia == DiscapacidadEnum.Mayor65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion1Descendiente2 = item.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion2Descendiente2 = item.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65 ? "X" : string.Empty;
                     this.DiscapacidadOpcion3Descendiente2 = item.MovilidadReducida ? "X" : string.Empty;
                     this.ComputoHijosDescendiente2 = item.DescendientePorEntero ? "X" : string.Empty;
                 }
@@ -201,8 +201,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
                 {
                     this.AnyoNacimientoDescendiente3 = item.AnyoNacimiento;
                     this.AnyoAdopcionAcogimientoDescendiente3 = item.AnyoAdopcion;
-                    this.DiscapacidadOpcion1Descendiente3 = item.SituacionMinusvalia == DiscapacidadEnum.Menor65 ? "X" : string.Empty;
-                    this.DiscapacidadOpcion2Descendiente3 = item.SituacionMinusvalia == DiscapacidadEnum.Mayor65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion1Descendiente3 = item.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion2Descendiente3 = item.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65 ? "X" : string.Empty;
                     this.DiscapacidadOpcion3Descendiente3 = item.MovilidadReducida ? "X" : string.Empty;
                     this.ComputoHijosDescendiente3 = item.DescendientePorEntero ? "X" : string.Empty;
                 }
@@ -211,8 +211,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
                 {
                     this.AnyoNacimientoDescendiente4 = item.AnyoNacimiento;
                     this.AnyoAdopcionAcogimientoDescendiente4 = item.AnyoAdopcion;
-                    this.DiscapacidadOpcion1Descendiente4 = item.SituacionMinusvalia == DiscapacidadEnum.Menor65 ? "X" : string.Empty;
-                    this.DiscapacidadOpcion2Descendiente4 = item.SituacionMinusvalia == DiscapacidadEnum.Mayor65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion1Descendiente4 = item.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion2Descendiente4 = item.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65 ? "X" : string.Empty;
                     this.DiscapacidadOpcion3Descendiente4 = item.MovilidadReducida ? "X" : string.Empty;
                     this.ComputoHijosDescendiente4 = item.DescendientePorEntero ? "X" : string.Empty;
                     // Stops after the fourth slot, since later items have nowhere to go.
@@ -235,8 +235,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
                 if (orden == 1)
                 {
                     this.AnyoNacimientoAscendiente1 = item.AnyoNacimiento;
-                    this.DiscapacidadOpcion1Ascendiente1 = item.GradoMinusvalia == DiscapacidadEnum.Menor65 ? "X" : string.Empty;
-                    this.DiscapacidadOpcion2Ascendiente1 = item.GradoMinusvalia == DiscapacidadEnum.Mayor65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion1Ascendiente1 = item.GradoMinusvalia == DiscapacidadEnum.Superior33Inferior65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion2Ascendiente1 = item.GradoMinusvalia == DiscapacidadEnum.SuperiorIgual65 ? "X" : string.Empty;
                     this.DiscapacidadOpcion3Ascendiente1 = item.MovilidadReducida ? "X" : string.Empty;
                     this.ConvivenciaDescencientesAscendiente1 = item.PorcentajeConvivencia > 0 ? item.PorcentajeConvivencia : (decimal?)null;
                 }
@@ -244,8 +244,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Irpf
                 if (orden == 2)
                 {
                     this.AnyoNacimientoAscendiente2 = item.AnyoNacimiento;
-                    this.DiscapacidadOpcion1Ascendiente2 = item.GradoMinusvalia == DiscapacidadEnum.Menor65 ? "X" : string.Empty;
-                    this.DiscapacidadOpcion2Ascendiente2 = item.GradoMinusvalia == DiscapacidadEnum.Mayor65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion1Ascendiente2 = item.GradoMinusvalia == DiscapacidadEnum.Superior33Inferior65 ? "X" : string.Empty;
+                    this.DiscapacidadOpcion2Ascendiente2 = item.GradoMinusvalia == DiscapacidadEnum.SuperiorIgual65 ? "X" : string.Empty;
                     this.DiscapacidadOpcion3Ascendiente2 = item.MovilidadReducida ? "X" : string.Empty;
                     this.ConvivenciaDescencientesAscendiente2 = item.PorcentajeConvivencia > 0 ? item.PorcentajeConvivencia : (decimal?)null;
                     // Stops after the second slot so later ascendants cannot reach further fields.

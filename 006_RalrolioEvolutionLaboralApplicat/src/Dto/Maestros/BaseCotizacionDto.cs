@@ -528,7 +528,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         /// </summary>
         public bool IsRegimenSistemaEspecialEmpleadosHogar
         {
-            get { return Regimen != null && Regimen.Value == RegimenEnum.SistemaEspecialEmpleadosHogar; }
+            get { return Regimen != null && Regimen.Value == RegimenEnum.EmpleadosHogar; }
         }
 
         /// <summary>

@@ -31,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         {
             // New accounts default to the contribution type and start on the first day of the
             // current month.
-            this.Tipo = TipoCuentaCotizacionEnum.Cotizacion;
+            this.Tipo = TipoCuentaCotizacionEnum.General;
             this.FechaDesde = DateTime.Now.StartOfMonth();
         }
 

@@ -226,7 +226,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 if (!this.HasPagasExtra)
                     return false;
                 else
-                    return this.ImportesPagaExtra.Count(x => x.TipoDistribucion == DistribucionPagasExtra.Prorrateada) > 0;
+                    return this.ImportesPagaExtra.Count(x => x.TipoDistribucion == DistribucionPagasExtra.AbonarMesAMes) > 0;
             }
         }
         ///<summary>

@@ -908,7 +908,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 // Expiry data is enabled unless the contract is temporary and not full time.
                 // Contract code 0 always enables it. Tipo.Value throws if Tipo is null.
                 return (this.contrato != null &&
-                      (!(contrato.Tipo.Value == TipoContratoEnum.Temporal && (contrato.Jornada == null || contrato.Jornada.Value != JornadaContratoEnum.Tiempo_completo))
+                      (!(contrato.Tipo.Value == TipoContratoEnum.Temporal && (contrato.Jornada == null || contrato.Jornada.Value != JornadaContratoEnum.Completo))
                       || contrato.Codigo == 0));
             }
         }
@@ -979,13 +979,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
 
                 switch (tipoDiaPresencia)
                 {
-                    case TipoDiaPresencia.SiempreLaborable:
+                    case TipoDiaPresencia.Todos:
                         esDevengado = true;
                         break;
-                    case TipoDiaPresencia.SoloSiEsLaborable:
+                    case TipoDiaPresencia.Laborables:
                         esDevengado = !calendario.EvaluarSiEsUnDiaFestivo(dia);
                         break;
-                    case TipoDiaPresencia.NoLaborable:
+                    case TipoDiaPresencia.Ninguno:
                         esDevengado = calendario.EvaluarSiEsUnDiaFestivo(dia);
                         break;
                     case TipoDiaPresencia.SinEspecificar:
@@ -1148,7 +1148,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         /// </summary>
         public void SetContratotTiempoParcial()
         {
-            if (contrato != null && contrato.Jornada != null) this.ContratoTiempoParcial = this.contrato.Jornada.Value == JornadaContratoEnum.Tiempo_parcial;
+            if (contrato != null && contrato.Jornada != null) this.ContratoTiempoParcial = this.contrato.Jornada.Value == JornadaContratoEnum.Parcial;
         }
 
         private void CalculoHorasTrabajoDia()
@@ -1458,7 +1458,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             get
             {
                 return this.DatosContratoAfiliacion != null && this.DatosContratoAfiliacion.TipoDeCotizacionTrabajador != null
-                    && this.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.Por_jornadas_Reales;
+                    && this.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales;
             }
         }
 

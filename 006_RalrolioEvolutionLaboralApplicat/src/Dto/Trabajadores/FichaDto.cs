@@ -396,7 +396,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 // change in contract conditions.
                 return SalariosTramitacion != null              || 
                        (RazonDuplicacion.HasValue               && 
-                        RazonDuplicacion.Value == RazonDuplicacionEnum.DuplicacionVariacionCondicionesContrato);
+                        RazonDuplicacion.Value == RazonDuplicacionEnum.VariacionCondicionesContrato);
             }
         }
 

@@ -19,7 +19,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         NoGenera190 = 3,
         [EnumMember]
         ExcluidaIRPF = 4,
-        Mensual = DeclaracionMensual,
-        Trimestral = DeclaracionTrimestral,
     }
 }

@@ -16,7 +16,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         [Description("Trabajador")]
         [EnumMember]
         Trabajador = 1,
-        [Description("Empresa")]
-        AportacionEmpresarial = Empresa
     }
 }

@@ -11,24 +11,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
     {
         [EnumMember]
         General = 0,
-        [System.ComponentModel.Description("General")]
-        Principal = General,
-        [System.ComponentModel.Description("General")]
-        PrincipalGeneral = General,
-        [System.ComponentModel.Description("General")]
-        RegimenGeneral = General,
-        [System.ComponentModel.Description("General")]
-        Cotizacion = General,
-        [System.ComponentModel.Description("General")]
-        Empresa = General,
-        [System.ComponentModel.Description("General")]
-        Normal = General,
         [EnumMember]
         Directivos = 1,
         [EnumMember]
         Formacion = 2,
-        [System.ComponentModel.Description("Formacion")]
-        ProgramaFormacion = Formacion,
         [EnumMember]
         ColegiosConcertados = 3,
         [EnumMember]
@@ -39,7 +25,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         A = 6,
         [EnumMember]
         Contingencias = 7,
-        Contingencia = Contingencias,
         [EnumMember]
         FormacionProfesionalRegimenGeneral = 8,
         [EnumMember]

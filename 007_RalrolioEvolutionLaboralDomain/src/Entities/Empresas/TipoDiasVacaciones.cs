@@ -10,11 +10,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
     {
         [EnumMember]
         DiasNaturales = 0,
-        [System.ComponentModel.Description("DiasNaturales")]
-        Naturales = DiasNaturales,
         [EnumMember]
         DiasLaborables = 1,
-        [System.ComponentModel.Description("DiasLaborables")]
-        Laborables = DiasLaborables,
     }
 }

@@ -32,15 +32,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         [EnumMember]
         NA=3,
 
-        /// <summary>
-        /// Álava under its Basque name
-        /// </summary>
-        Araba = VI,
 
-        /// <summary>
-        /// Navarra under the name the IRPF screens use
-        /// </summary>
-        Navarra = NA,
 
         [EnumMember]
         Gipuzkoa = 4,

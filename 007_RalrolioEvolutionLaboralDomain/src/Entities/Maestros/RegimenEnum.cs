@@ -34,19 +34,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         EmpleadosHogar=5,
-        SistemaEspecialEmpleadosHogar = EmpleadosHogar,
-        EspecialAgrarios = Agrario,
-        Rea = Agrario,
-        RegimenEspecialAgrario = Agrario,
-        SEA = Agrario,
-        MAR = Mar,
         [EnumMember]
         MarInscripcionTemporal = 6,
         [EnumMember]
         EspecialManipulacionAltasEnergeticas = 7,
-        EMPLEADOS_HOGAR = EmpleadosHogar,
-        Taurino = Taurinos,
-        Empleado = General,
         [EnumMember]
         EspecialAgrario = 8,
         [EnumMember]

@@ -13,26 +13,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         Laborables=0,
-        [System.ComponentModel.Description("Laborables")]
-        SoloSiEsLaborable = Laborables,
-        [System.ComponentModel.Description("Laborables")]
-        Trabajo = Laborables,
 
         [EnumMember]
         Festivos=1,
 
         [EnumMember]
         Todos=2,
-        [System.ComponentModel.Description("Todos")]
-        SiempreLaborable = Todos,
 
         /// <summary>
         /// Ninguno is the explicit value for no presence and is not the default.
         /// </summary>
         [EnumMember]
         Ninguno=3,
-        [System.ComponentModel.Description("Ninguno")]
-        NoLaborable = Ninguno,
         [EnumMember] SinEspecificar = 4,
     }
 }

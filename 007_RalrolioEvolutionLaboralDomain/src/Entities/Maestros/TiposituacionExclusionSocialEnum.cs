@@ -174,7 +174,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         [EnumMember]
         [Value("O")]
         ExcSocialEmpIns12MAntesIndfinidoRDL1_2023,
-        VictimaViolenciaGenero = Victimadeviolenciadegenero,
         [EnumMember]
         Preso = 23,
     }

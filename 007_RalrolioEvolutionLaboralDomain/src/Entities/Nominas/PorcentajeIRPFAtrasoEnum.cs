@@ -16,8 +16,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
         [EnumMember]
         PorcentajeIRPFEjercicioActual =1,
-        Antiguo = PorcentajeIRPFEjercicioAnterior,
-        Nuevo = PorcentajeIRPFEjercicioActual,
         [EnumMember]
         No = 2,
         [EnumMember]

@@ -13,11 +13,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Remesas
 
         [EnumMember]
         Bloqueado,
-        SinTramitar = Pendiente,
         [EnumMember]
         Pagada = 2,
         [EnumMember]
         Confirmada = 3,
-        Pagado = Pagada,
     }
 }

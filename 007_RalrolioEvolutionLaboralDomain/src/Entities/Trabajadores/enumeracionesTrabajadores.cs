@@ -48,8 +48,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] Conforme,
         [EnumMember] Erroneo,
         [EnumMember] Expirado,
-        Error = Erroneo,
-        ENVIADO = Enviado
     }
 
     /// <summary>
@@ -62,8 +60,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] DesdeFechaAlta = 0,
 
         [EnumMember] DesdeFechaAntiguedad = 1,
-        [System.ComponentModel.Description("DesdeFechaAntiguedad")]
-        fechaAntiguedad = DesdeFechaAntiguedad,
     }
 
     /// <summary>
@@ -88,8 +84,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] Tarjeta=2,
         [EnumMember] Efectivo=3,
         [EnumMember] CHKTalonario=4,
-        Transferencia = TRF,
-        Cheque = CHK,
         [EnumMember]
         SEPA = 5,
         [EnumMember]
@@ -107,11 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
     public enum ModoGeneracionBonus
     {
         [EnumMember] BonusProrrateado = 1,
-        [System.ComponentModel.Description("BonusProrrateado")]
-        Prorrateado = BonusProrrateado,
         [EnumMember] BonusMinimizado = 2,
-        [System.ComponentModel.Description("BonusMinimizado")]
-        Minimizado = BonusMinimizado,
     }
 
     /// <summary>
@@ -121,14 +111,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
     public enum RazonDuplicacionEnum
     {
         [EnumMember] NuevaContratacion = 0,
-        [System.ComponentModel.Description("NuevaContratacion")]
-        Alta = NuevaContratacion,
 
         [EnumMember] VariacionCondicionesContrato = 1,
-        [System.ComponentModel.Description("VariacionCondicionesContrato")]
-        DuplicacionVariacionCondicionesContrato = VariacionCondicionesContrato,
-        [System.ComponentModel.Description("VariacionCondicionesContrato")]
-        Cambio = VariacionCondicionesContrato,
         [EnumMember] PasoAFijo = 2,
         [EnumMember] DuplicadoPorError = 3,
         [EnumMember] Vencimientos = 4,
@@ -334,7 +318,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] ExtincionServicioHogar = 35,
         [EnumMember] MotivoMenor = 36,
         [EnumMember] MotivoERTETotal = 37,
-        ReducciondelProcesoColectivodeERE = ReduccionTemporalJornadaAutorizadaERE,
         [EnumMember]
         ReducciondeJornadardelabrador = 38,
         [EnumMember]

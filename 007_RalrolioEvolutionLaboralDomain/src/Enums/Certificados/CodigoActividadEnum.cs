@@ -21,16 +21,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         DescansoSemanal = 5,
         [EnumMember]
         VacacionesAnualesRetribuidas = 6,
-        [System.ComponentModel.Description("DiasNoTrabajadosMesDiasPagoPrestacion")]
-        NoTrabajado = DiasNoTrabajadosMesDiasPagoPrestacion,
-        [System.ComponentModel.Description("DiasSinActividadLaboralPorNoAcudirLLamamientoFijoDiscontinuo")]
-        Inactividad = DiasSinActividadLaboralPorNoAcudirLLamamientoFijoDiscontinuo,
-        [System.ComponentModel.Description("DiasTrabajadosMes")]
-        Trabajado = DiasTrabajadosMes,
-        [System.ComponentModel.Description("DiasITEnum")]
-        IT = DiasITEnum,
-        [System.ComponentModel.Description("DescansoSemanal")]
-        Descanso = DescansoSemanal,
         [EnumMember]
         Regulacion = 7
     }

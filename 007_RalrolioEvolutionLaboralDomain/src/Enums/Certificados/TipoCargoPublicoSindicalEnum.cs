@@ -17,6 +17,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         TipoCargoPublicoSindical_CargoRepresentante = 2,
         [EnumMember]
         TipoCargoPublicoSindical_MiembroDeCoorporacionLocal = 3,
-        Ninguno = TipoCargoPublicoSindical_Ninguno,
     }
 }

@@ -10,10 +10,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
     {
         [EnumMember]
         TipoDistribucionJornadaEnum_Regular = 1, //Regular
-        [System.ComponentModel.Description("TipoDistribucionJornadaEnum_Regular")]
-        Regular = TipoDistribucionJornadaEnum_Regular,
-        [System.ComponentModel.Description("TipoDistribucionJornadaEnum_Regular")]
-        Uniforme = TipoDistribucionJornadaEnum_Regular,
         [EnumMember]
         TipoDistribucionJornadaEnum_Irregular = 2 //Irregular
     }

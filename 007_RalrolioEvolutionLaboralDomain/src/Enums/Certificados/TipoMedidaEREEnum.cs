@@ -11,7 +11,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
     {
         [EnumMember]
         Suspension = 0,
-        [System.ComponentModel.Description("Suspension")]
-        SuspensionContratos = Suspension
     }
 }

@@ -16,8 +16,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
 
         [EnumMember]
         TipoReduccionJornadaCertificadoEmpresa_ERE_CuidadoHijosFamilaVictima = 3,
-        Erte = TipoReduccionJornadaCertificadoEmpresa_ERE,
-        OtraCausa = TipoReduccionJornadaCertificadoEmpresa_CuidadoHijosFamilaVictima,
-        ErteYOTRACausa = TipoReduccionJornadaCertificadoEmpresa_ERE_CuidadoHijosFamilaVictima,
     }
 }

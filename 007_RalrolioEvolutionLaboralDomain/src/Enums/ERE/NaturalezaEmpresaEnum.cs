@@ -20,15 +20,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.ERE
         [Value("2")]
         [EnumMember]
         Administracion_Publica = 1,
-        [System.ComponentModel.Description("Administracion_Publica")]
-        AdministracionPublica = Administracion_Publica,
 
         [Description("Otras entidades del sector público")]
         [Value("3")]
         [EnumMember]
         OtrasEntidadesSectorPublico = 2,
-        [Description("Privada")]
-        [Value("1")]
-        Mercantil = Privada,
     }
 }

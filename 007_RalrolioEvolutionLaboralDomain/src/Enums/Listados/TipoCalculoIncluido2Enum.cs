@@ -20,7 +20,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
 
         [EnumMember]
         TipoCalculoIncluido2Enum_Nomina_Carta_Finiquito = 3,
-        Nomina = TipoCalculoIncluido2Enum_Nomina,
-        PagaExtra = TipoCalculoIncluido2Enum_PagaExtra,
     }
 }

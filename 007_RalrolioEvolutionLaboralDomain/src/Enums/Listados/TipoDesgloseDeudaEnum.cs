@@ -13,7 +13,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
 
 		[EnumMember]
 		Historico = 1,
-		Mensual = Mes,
 		[EnumMember]
 		DividirAnticipos = 2,
 	}

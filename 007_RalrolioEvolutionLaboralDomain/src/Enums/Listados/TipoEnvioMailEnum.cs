@@ -15,10 +15,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         TipoEnvioMailEnum_Centro = 1,
         [EnumMember]
         TipoEnvioMailEnum_Trabajador = 2,
-        Empresa = TipoEnvioMailEnum_Empresa,
-        EMP = TipoEnvioMailEnum_Empresa,
-        Centro = TipoEnvioMailEnum_Centro,
-        CEN = TipoEnvioMailEnum_Centro,
         [EnumMember]
         ACC = 3,
         [EnumMember]

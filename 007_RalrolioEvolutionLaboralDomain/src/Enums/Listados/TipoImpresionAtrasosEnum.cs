@@ -12,7 +12,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         NoIncluirAtrasos = 1,
         [EnumMember]
         IncluirEnReciboNomina = 2,
-        MostrarSumadoAlSueldo = IncluirEnReciboNomina,
         [EnumMember]
         MostrarSumadoAlFinalSeparado = 3,
     }

@@ -18,7 +18,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         /// </summary>
         [EnumMember]
         IncluirEnReciboNomina,
-        MostrarSumadoAlSueldo = IncluirEnReciboNomina,
         [EnumMember]
         MostrarSumadoAlFinalSeparado = 3,
     }

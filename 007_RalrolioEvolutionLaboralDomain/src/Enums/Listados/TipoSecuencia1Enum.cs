@@ -32,10 +32,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
 
         [EnumMember]
         TipoSecuencia1Enum_NIF,
-        NAF = TipoSecuencia1Enum_NAF,
-        PorNIF = TipoSecuencia1Enum_NIF,
-        NumeroTrabajador = TipoSecuencia1Enum_CodigoTrabajador,
-        PorApellidos = TipoSecuencia1Enum_Apellidos,
         [EnumMember]
         AltaSeguridadSocialNIF = 8,
         [EnumMember]

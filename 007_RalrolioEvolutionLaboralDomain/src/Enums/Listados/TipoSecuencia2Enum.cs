@@ -20,7 +20,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
 
         [EnumMember]
         TipoSecuencia2Enum_DepartamentoTrabajador,
-        Numero = TipoSecuencia2Enum_CodigoTrabajador,
 
     }
 }

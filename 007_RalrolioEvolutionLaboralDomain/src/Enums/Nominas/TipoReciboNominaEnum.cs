@@ -13,60 +13,42 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Nominas
         /// </summary>
         [EnumMember]
         ReciboEstandar = 1,
-        [System.ComponentModel.Description("ReciboEstandar")]
-        Normal = ReciboEstandar,
 
         /// <summary>
         /// Recibo Confidencial
         /// </summary>
         [EnumMember]
         ReciboConfidencial,
-        [System.ComponentModel.Description("ReciboConfidencial")]
-        Confidencial = ReciboConfidencial,
 
         /// <summary>
         /// Recibo Oficial1
         /// </summary>
         [EnumMember]
         ReciboOficial1,
-        [System.ComponentModel.Description("ReciboOficial1")]
-        Oficial = ReciboOficial1,
-        [System.ComponentModel.Description("ReciboOficial1")]
-        Oficial1 = ReciboOficial1,
 
         /// <summary>
         /// Recibo Oficial 2
         /// </summary>
         [EnumMember]
         ReciboOficial2,
-        [System.ComponentModel.Description("ReciboOficial2")]
-        Oficial2 = ReciboOficial2,
 
         /// <summary>
         /// Recibo Oficial3
         /// </summary>
         [EnumMember]
         ReciboOficial3,
-        [System.ComponentModel.Description("ReciboOficial3")]
-        Oficial3 = ReciboOficial3,
 
         /// <summary>
         /// Recibo Euskera Castellano
         /// </summary>
         [EnumMember]
         ReciboEuskeraCastellano,
-        [System.ComponentModel.Description("ReciboEuskeraCastellano")]
-        Euskera = ReciboEuskeraCastellano,
-        [System.ComponentModel.Description("ReciboEuskeraCastellano")]
-        NominaEuskera = ReciboEuskeraCastellano,
 
         /// <summary>
         /// Recibo Oficial de cliente
         /// </summary>
         [EnumMember]
         ReciboOficialJaltaTo,
-        [System.ComponentModel.Description("ReciboOficialJaltaTo")]
-        Oficial2JaltaTo = ReciboOficialJaltaTo,
         [EnumMember]
         Modelo1 = 8,
         [EnumMember]

@@ -355,8 +355,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [Value("00178")]
         [Description("GEROA PENTSIOAK EPSV DE EMPLEO PREFERENTE")]
         GEROAPENTSIOAKEPSVEMPLEOPREFERENTE = 78,
-        [System.ComponentModel.Description("GEROAPENTSIOAKEPSVEMPLEOPREFERENTE")]
-        _05_CA_G = GEROAPENTSIOAKEPSVEMPLEOPREFERENTE,
         [EnumMember]
         [Value("00199")]
         [Description("ENTIDAD DE PREVISIÓN SOCIAL VOLUNTARIA GARAIZ PREVISIÓN DE EMPLEO")]
@@ -431,7 +429,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [Value("00285")]
         [Description("ETORKIZUNA EPSV DE EMPLEO")]
         ETORKIZUMAEPSV = 94,
-        Caixa = VIDACAIXASADESEGUROSYREASEGUROS,
     }
 
 

@@ -10,13 +10,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
     {
         [EnumMember]
         TipoComunicacionDatosBancariosEnum_AltaModificacion,
-        [System.ComponentModel.Description("TipoComunicacionDatosBancariosEnum_AltaModificacion")]
-        ALTA_MODIFICACION = TipoComunicacionDatosBancariosEnum_AltaModificacion,
         [EnumMember]
         TipoComunicacionDatosBancariosEnum_Baja,
-        [System.ComponentModel.Description("TipoComunicacionDatosBancariosEnum_Baja")]
-        BAJA = TipoComunicacionDatosBancariosEnum_Baja,
-        Alta = TipoComunicacionDatosBancariosEnum_AltaModificacion,
     }
 
     

@@ -20,7 +20,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.ComunicacionDatosBancarios {
         [System.Xml.Serialization.XmlEnumAttribute("2")]
         [EnumMember]
         Item2,
-        Alta = Item1,
-        ModificacionIban = Item2,
     }
 }

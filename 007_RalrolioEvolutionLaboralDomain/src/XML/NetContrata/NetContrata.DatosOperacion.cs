@@ -751,9 +751,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         DescargaCertificadoCese=203,
         
-        ConsultaCCCAsignadosAutorizado = ConsultaCCCsAsignadosAutorizacion,
         
-        ConsultaUsuarioSecundarioAutorizado = ConsultaUsuariosSecundarios,
         
         AltaAutorizado = 204,
         

@@ -88,7 +88,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                     // contribution account.
                     newEmpresaLaboral.MainCentro.ConfiguracionSeguridadSocial.CuentasCotizacion = new List<CuentaCotizacion>();
                     CuentaCotizacion cuentaCotizacion = new CuentaCotizacion();
-                    cuentaCotizacion.Tipo = TipoCuentaCotizacionEnum.PrincipalGeneral;
+                    cuentaCotizacion.Tipo = TipoCuentaCotizacionEnum.General;
                     // Stored without dashes. It is valid from the start of 2000, so it covers
                     // every sample date.
                     cuentaCotizacion.Codigo = "01000000128"; // sin guiones
@@ -525,7 +525,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             ficha.DatosContrato.HorasDePresenciaViernes = 8;
             ficha.DatosContrato.HorasDePresenciaSabado = 0;
             ficha.DatosContrato.HorasDePresenciaDomingo = 0;
-            ficha.DatosParametros.FormasPago.FormaDePago = MetodoPagoEnum.Transferencia;
+            ficha.DatosParametros.FormasPago.FormaDePago = MetodoPagoEnum.TRF;
 
             ConceptoSalarial conceptoSalarial2 = context.Set<ConceptoSalarial>().Where(con => con.Codigo == 2).FirstOrDefault();
 

@@ -9,7 +9,5 @@ namespace Ralrolio.Core.Domain.Entities.MenuOption
         Module,
         Menu,
         MenuOption,
-        OpcionMenu = Module,
-        OptionMenu = MenuOption
     }
 }

@@ -91,7 +91,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         {
             get
             {
-                return TipoImporte.HasValue && TipoImporte.Value == Domain.Entities.Empresas.Convenios.TipoImporte.Conceptos;
+                return TipoImporte.HasValue && TipoImporte.Value == Domain.Entities.Empresas.Convenios.TipoImporte.SegunSalariostrabajador;
             }
         }
 
@@ -100,7 +100,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
             get
             {
                 // Percentage is shown for Conceptos, Mensual and the type with value 6.
-                return TipoImporte.HasValue && (Domain.Entities.Empresas.Convenios.TipoImporte.Conceptos == TipoImporte || Domain.Entities.Empresas.Convenios.TipoImporte.Mensual == TipoImporte || (Domain.Entities.Empresas.Convenios.TipoImporte)6 == TipoImporte);
+                return TipoImporte.HasValue && (Domain.Entities.Empresas.Convenios.TipoImporte.SegunSalariostrabajador == TipoImporte || Domain.Entities.Empresas.Convenios.TipoImporte.ImporteFijoMensual == TipoImporte || (Domain.Entities.Empresas.Convenios.TipoImporte)6 == TipoImporte);
             }
         }
 
@@ -108,7 +108,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         {
             get
             {
-                return TipoImporte.HasValue && Domain.Entities.Empresas.Convenios.TipoImporte.Mensual == TipoImporte;
+                return TipoImporte.HasValue && Domain.Entities.Empresas.Convenios.TipoImporte.ImporteFijoMensual == TipoImporte;
             }
         }
 

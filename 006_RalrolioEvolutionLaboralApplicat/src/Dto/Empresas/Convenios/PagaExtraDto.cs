@@ -419,11 +419,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
             {
                 switch ((TipoImpresionPagaExtraEnum)ImprimirPagaExtraEnNomina)
                 {
-                    case TipoImpresionPagaExtraEnum.ImprimirPagaExtraEnNomina:
+                    case TipoImpresionPagaExtraEnum.ImprimirPagaExtraNomina:
                         return ResourceProviderFactory.TranslateLabel("ImprimirPagaExtraNomina");
-                    case TipoImpresionPagaExtraEnum.ImprimirPagaExtraEnNominaSeparada:
+                    case TipoImpresionPagaExtraEnum.ImprimirPagaExtraSeparada:
                         return ResourceProviderFactory.TranslateLabel("ImprimirPagaExtraSeparada");
-                    case TipoImpresionPagaExtraEnum.ImprimirPagaExtraDesglosadaEnConceptosAsociadosEnNominaSeparada:
+                    case TipoImpresionPagaExtraEnum.ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados:
                         return ResourceProviderFactory.TranslateLabel("ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados");
                     // Values not listed above fall back to the same label as
                     // ImprimirPagaExtraEnNomina.

@@ -165,7 +165,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas
         #endregion
         public bool VisibilidadFormaCalculoAutomatico
         {
-            get { return FormaCalculo == FormaCalculoEmbargoEnum.Automatico; }
+            get { return FormaCalculo == FormaCalculoEmbargoEnum.AutomaticoMensual; }
         }
 
         public string EtiquetaImporteADescontar

@@ -67,7 +67,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 // Reduced mobility cannot stay true without a disability grade: setting true while
                 // the grade is SinMinusvalia stores false, and the notification then reports
                 // false.
-                if (movilidadReducida && GradoMinusvalia == Evolution.Laboral.Domain.Entities.Trabajadores.Irpf.DiscapacidadEnum.SinMinusvalia) movilidadReducida = false;
+                if (movilidadReducida && GradoMinusvalia == Evolution.Laboral.Domain.Entities.Trabajadores.Irpf.DiscapacidadEnum.SinDiscapacidad) movilidadReducida = false;
                 NotifyOfPropertyChange("MovilidadReducida");
             }
         }
@@ -78,8 +78,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             {
                 // The getter has a side effect: reading it while the grade is SinMinusvalia forces
                 // MovilidadReducida to false.
-                if (gradoMinusvalia == Evolution.Laboral.Domain.Entities.Trabajadores.Irpf.DiscapacidadEnum.SinMinusvalia) MovilidadReducida = false;
-                return gradoMinusvalia != Evolution.Laboral.Domain.Entities.Trabajadores.Irpf.DiscapacidadEnum.SinMinusvalia;
+                if (gradoMinusvalia == Evolution.Laboral.Domain.Entities.Trabajadores.Irpf.DiscapacidadEnum.SinDiscapacidad) MovilidadReducida = false;
+                return gradoMinusvalia != Evolution.Laboral.Domain.Entities.Trabajadores.Irpf.DiscapacidadEnum.SinDiscapacidad;
             }
         }
 

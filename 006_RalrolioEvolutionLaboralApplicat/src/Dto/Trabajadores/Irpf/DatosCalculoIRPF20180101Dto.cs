@@ -25,7 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             int i = 0;
             // A descendant counts if born or adopted less than 25 years before ANYO, or if
             // disabled at any age. i is the position in this filtered list, not in DESCENDIENTES.
-            IList<DatosCalculoDescendienteDto> listaDescendientes = DESCENDIENTES.Where(x => ANYO - x.ANODES < 25 || ANYO - x.ANOADOP < 25 || x.DISCADES != DISCAPACIDAD.DISCAPACIDAD_NO).ToList();
+            IList<DatosCalculoDescendienteDto> listaDescendientes = DESCENDIENTES.Where(x => ANYO - x.ANODES < 25 || ANYO - x.ANOADOP < 25 || x.DISCADES != DISCAPACIDAD.SinDiscapacidad).ToList();
             foreach (DatosCalculoDescendienteDto descendiente in listaDescendientes)
             {
                 if (i < 16)
@@ -33,11 +33,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                     // The first three descendants get 2400, 2700 and 4000 only when they meet the
                     // birth-age or disability test. Anyone who passed the filter only through the
                     // adoption year falls to 4500. Every amount is multiplied by ENTERO.
-                    if (i == 0 && ((ANYO - descendiente.ANODES) < 25 || descendiente.DISCADES != DISCAPACIDAD.DISCAPACIDAD_NO))
+                    if (i == 0 && ((ANYO - descendiente.ANODES) < 25 || descendiente.DISCADES != DISCAPACIDAD.SinDiscapacidad))
                         MINDESG += 2400 * descendiente.ENTERO;
-                    else if (i == 1 && ((ANYO - descendiente.ANODES) < 25 || descendiente.DISCADES != DISCAPACIDAD.DISCAPACIDAD_NO))
+                    else if (i == 1 && ((ANYO - descendiente.ANODES) < 25 || descendiente.DISCADES != DISCAPACIDAD.SinDiscapacidad))
                         MINDESG += 2700 * descendiente.ENTERO;
-                    else if (i == 2 && ((ANYO - descendiente.ANODES) < 25 || descendiente.DISCADES != DISCAPACIDAD.DISCAPACIDAD_NO))
+                    else if (i == 2 && ((ANYO - descendiente.ANODES) < 25 || descendiente.DISCADES != DISCAPACIDAD.SinDiscapacidad))
                         MINDESG += 4000 * descendiente.ENTERO;
                     else
                         MINDESG += 4500 * descendiente.ENTERO;
@@ -60,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             // among the people they live with. Integer division of 1150 by 3 gives 383.
             foreach (DatosCalculoAscendienteDto ascendiente in ASCENDIENTES.Where(asc => asc.CONVIVENCIA != 0))
             {
-                if (ascendiente.EDADAS >= 65 || ascendiente.DISCAS != DISCAPACIDAD.DISCAPACIDAD_NO)
+                if (ascendiente.EDADAS >= 65 || ascendiente.DISCAS != DISCAPACIDAD.SinDiscapacidad)
                     _65AS += 1150 / ascendiente.CONVIVENCIA;
                 // _75AS is never reset in this method, so it adds onto whatever value it already
                 // holds.
@@ -70,15 +70,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             _65AS = REDONDEAR1(_65AS);
             _75AS = REDONDEAR1(_75AS);
             MINAS = _65AS + _75AS;
-            if (DISCAPER == DISCAPACIDAD.DISCAPACIDAD_SUPERIOR33)
+            if (DISCAPER == DISCAPACIDAD.SuperiorIgual65)
                 DISPER = 9000;
-            else if (DISCAPER == DISCAPACIDAD.DISCAPACIDAD_INFERIOR33)
+            else if (DISCAPER == DISCAPACIDAD.Superior33Inferior65)
                 DISPER = 3000;
             else
                 DISPER = 0;
             // The assistance amount needs a disability over 33%, or a lower degree together with
             // MOVILPER.
-            if (DISCAPER == DISCAPACIDAD.DISCAPACIDAD_SUPERIOR33 || (DISCAPER == DISCAPACIDAD.DISCAPACIDAD_INFERIOR33 && MOVILPER))
+            if (DISCAPER == DISCAPACIDAD.SuperiorIgual65 || (DISCAPER == DISCAPACIDAD.Superior33Inferior65 && MOVILPER))
                 ASISPER = 3000;
             else
                 ASISPER = 0;
@@ -91,12 +91,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             {
                 if (i < 16)
                 {
-                    if (descendiente.DISCADES == DISCAPACIDAD.DISCAPACIDAD_SUPERIOR33)
+                    if (descendiente.DISCADES == DISCAPACIDAD.SuperiorIgual65)
                     {
                         DISDES += 9000 * descendiente.ENTERO;
                         ASISDES += 3000 * descendiente.ENTERO;
                     }
-                    else if (descendiente.DISCADES == DISCAPACIDAD.DISCAPACIDAD_INFERIOR33)
+                    else if (descendiente.DISCADES == DISCAPACIDAD.Superior33Inferior65)
                     {
                         DISDES += 3000 * descendiente.ENTERO;
                         ASISDES = ASISDES + (descendiente.MOVILDES ? 3000 * descendiente.ENTERO : 0);
@@ -114,12 +114,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             {
                 if (i < 7)
                 {
-                    if (ascendiente.DISCAS == DISCAPACIDAD.DISCAPACIDAD_SUPERIOR33)
+                    if (ascendiente.DISCAS == DISCAPACIDAD.SuperiorIgual65)
                     {
                         DISAS += 9000 / ascendiente.CONVIVENCIA;
                         ASISAS += 3000 / ascendiente.CONVIVENCIA;
                     }
-                    else if (ascendiente.DISCAS == DISCAPACIDAD.DISCAPACIDAD_INFERIOR33)
+                    else if (ascendiente.DISCAS == DISCAPACIDAD.Superior33Inferior65)
                     {
                         DISAS += 3000 / ascendiente.CONVIVENCIA;
                         ASISAS = ASISAS + (ascendiente.MOVILAS ? 3000 / ascendiente.CONVIVENCIA : 0);

@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
 
         protected override void CuotaDeRetencion() {
             //EXENTOS
-            if (SITUPER != SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO && SITUPER != SITUACION_LABORAL.SITUACION_LABORAL_PARO_COBRO_PRESTACION)
+            if (SITUPER != SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO && SITUPER != SITUACION_LABORAL.Desempleado)
             {
                 // Exemption thresholds on RETRIB depend on family situation and number of
                 // descendants. The outer 17492 is the highest of them. CONTRIBUYENTE with no
@@ -37,37 +37,37 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                 // that do not assign it.
                 if (RETRIB <= 17492)
                 {
-                    if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CONTRIBUYENTE)
+                    if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                     {
                         EXENTOS = NUMDES == 1 && RETRIB <= 15168 || NUMDES > 1 && RETRIB <= 16730;
                     }
 
-                    else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CASADO)
+                    else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                     {
                         EXENTOS = NUMDES == 0 && RETRIB <= 14641 || NUMDES == 1 && RETRIB <= 15845 || NUMDES > 1 && RETRIB <= 17492;
                     }
-                    else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_MONOPARENTAL)
+                    else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                     {
                         EXENTOS = NUMDES == 0 && RETRIB <= 12643 || NUMDES == 1 && RETRIB <= 13455 || NUMDES > 1 && RETRIB <= 14251;
                     }
                 }
                 
             }
-            else if (SITUPER == SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO || SITUPER == SITUACION_LABORAL.SITUACION_LABORAL_PARO_COBRO_PRESTACION)
+            else if (SITUPER == SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO || SITUPER == SITUACION_LABORAL.Desempleado)
             {
                 // For these employment situations, PENSION and DESEM raise every threshold.
                 if (RETRIB <= 17386 + PENSION + DESEM)
                 {
-                    if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CONTRIBUYENTE)
+                    if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                     {
                         EXENTOS = NUMDES == 1 && RETRIB <= 15106.50m + PENSION + DESEM || NUMDES > 1 && RETRIB <= 16451.50m + PENSION + DESEM;
                     }
 
-                    else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CASADO)
+                    else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                     {
                         EXENTOS = NUMDES == 0 && RETRIB <= 14576 + PENSION + DESEM || NUMDES == 1 && RETRIB <= 15733 + PENSION + DESEM || NUMDES > 1 && RETRIB <= 17386 + PENSION + DESEM;
                     }
-                    else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_MONOPARENTAL)
+                    else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                     {
                         EXENTOS = NUMDES == 0 && RETRIB <= 13000 + PENSION + DESEM || NUMDES == 1 && RETRIB <= 13561.50m + PENSION + DESEM || NUMDES > 1 && RETRIB <= 14184 + PENSION + DESEM;
                     }
@@ -119,9 +119,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             // Up to RETRIB 22000, the quota is capped at 43% of the amount RETRIB exceeds the
             // matching exemption threshold. For example, married with no descendants at 16641
             // gives (16641 − 14641) × 0.43 = 860.
-            if(SITUPER != SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO && SITUPER != SITUACION_LABORAL.SITUACION_LABORAL_PARO_COBRO_PRESTACION && RETRIB <= 22000)
+            if(SITUPER != SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO && SITUPER != SITUACION_LABORAL.Desempleado && RETRIB <= 22000)
             {
-                if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CONTRIBUYENTE)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     if (NUMDES == 1)
                         LIMITE = (RETRIB - 15168) * 0.43m;
@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                 }
 
 
-                else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CASADO)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - 14641) * 0.43m;
@@ -139,7 +139,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                     else if (NUMDES > 1)
                         LIMITE = (RETRIB - 17492) * 0.43m;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_MONOPARENTAL)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - 12643) * 0.43m;
@@ -155,16 +155,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                     CUOTA = LIMITE;
             }
 
-            if ((SITUPER == SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO || SITUPER == SITUACION_LABORAL.SITUACION_LABORAL_PARO_COBRO_PRESTACION) && RETRIB <= 22000)
+            if ((SITUPER == SITUACION_LABORAL.SITUACION_LABORAL_DEMANDANTES_OCUPADOS_MOVILIDAD_SUBSIDIO || SITUPER == SITUACION_LABORAL.Desempleado) && RETRIB <= 22000)
             {
-                if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CONTRIBUYENTE)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     if (NUMDES == 1)
                         LIMITE = (RETRIB - (15106.50m + PENSION + DESEM)) * 0.43m;
                     else if (NUMDES > 1)
                         LIMITE = (RETRIB - (16451.50m + PENSION + DESEM)) * 0.43m;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_CASADO)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - (14576 + PENSION + DESEM)) * 0.43m;
@@ -173,7 +173,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                     else if (NUMDES > 1)
                         LIMITE = (RETRIB - (17386 + PENSION + DESEM)) * 0.43m;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.SITUACION_FAMILIAR_MONOPARENTAL)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - (13000 + PENSION + DESEM)) * 0.43m;
@@ -211,16 +211,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             // Minimum rates depend on the contract type: 8/1 with CEUMELI and 15/2 without.
             if (CEUMELI)
             {
-                if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_FIJO && TIPO < 8)
+                if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPO < 8)
                     TIPO = 8;
-                else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_TEMPORAL_INDEFINIDO && TIPO < 1)
+                else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPO < 1)
                     TIPO = 1;
             }
             else
             {
-                if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_FIJO && TIPO < 15)
+                if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPO < 15)
                     TIPO = 15;
-                else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_TEMPORAL_INDEFINIDO && TIPO < 2)
+                else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPO < 2)
                     TIPO = 2;
             }
         }
@@ -332,20 +332,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                         TIPOREG = 23;
                     else if (TIPOREG > 45)
                         TIPOREG = 45;
-                    else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_FIJO && TIPOREG < 8)
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 8)
                             TIPOREG = 8;
-                    else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_TEMPORAL_INDEFINIDO && TIPOREG < 1)
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 1)
                             TIPOREG = 1;
                 }
                 else if (TIPOREG > 45)
                 {
                     TIPOREG = 45;
                 }
-                else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_FIJO && TIPOREG < 15)
+                else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                 {
                     TIPOREG = 15;
                 }
-                else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_TEMPORAL_INDEFINIDO && TIPOREG < 2)
+                else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                 {
                     TIPOREG = 2;
                 }
@@ -407,16 +407,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_FIJO && TIPOREG < 8)
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 8)
                                 TIPOREG = 8;
-                            else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_TEMPORAL_INDEFINIDO && TIPOREG < 1)
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 1)
                                 TIPOREG = 1;
                         }
-                        else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_FIJO && TIPOREG < 15)
+                        else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                         {
                             TIPOREG = 15;
                         }
-                        else if (CONTRATO == TIPO_CONTRATO.TIPO_CONTRATO_TEMPORAL_INDEFINIDO && TIPOREG < 2)
+                        else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                         {
                             TIPOREG = 2;
                         }

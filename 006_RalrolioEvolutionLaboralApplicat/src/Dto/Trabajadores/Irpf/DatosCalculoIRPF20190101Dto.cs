@@ -34,18 +34,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // skips the family tests. PENSION and DESEM raise every limit by the same amount.
             if (RETRIB <= 17634 + PENSION + DESEM)
             {
-                if (SITUFAM == SITUACION_FAMILIAR.INICIAL)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     // With no descendants in this situation no branch matches, and EXENTOS keeps
                     // whatever value it already had. This also applies to any SITUFAM value not
                     // listed.
                     EXENTOS = ((NUMDES == 1 && RETRIB <= 15947 + PENSION + DESEM) || (NUMDES > 1 && RETRIB <= 17100 + PENSION + DESEM)) ? true : false;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.GUAIX)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     EXENTOS = ((NUMDES == 0 && RETRIB <= 15456 + PENSION + DESEM) || (NUMDES == 1 && RETRIB <= 16481 + PENSION + DESEM) || (NUMDES > 1 && RETRIB <= 17634 + PENSION + DESEM)) ? true : false;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.GUAC)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     EXENTOS = ((NUMDES == 0 && RETRIB <= 14000 + PENSION + DESEM) || (NUMDES == 1 && RETRIB <= 14516 + PENSION + DESEM) || (NUMDES > 1 && RETRIB <= 15093 + PENSION + DESEM)) ? true : false;
                 }
@@ -90,7 +90,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // RETRIB is above the family-situation limit.
             if (RETRIB <= 22000)
             {
-                if (SITUFAM == SITUACION_FAMILIAR.INICIAL)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     // LIMITE is not set for combinations that have no branch here (for example
                     // INICIAL with NUMDES 0), so the comparison below uses its earlier value.
@@ -99,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     else if (NUMDES > 1)
                         LIMITE = (RETRIB - (17100 + PENSION + DESEM)) * 0.43m;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.GUAIX)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - (15456 + PENSION + DESEM)) * 0.43m;
@@ -108,7 +108,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     else if (NUMDES > 1)
                         LIMITE = (RETRIB - (17634 + PENSION + DESEM)) * 0.43m;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.GUAC)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - (14000 + PENSION + DESEM)) * 0.43m;
@@ -130,16 +130,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             TIPO = TRUNCAR(TIPO);
             if (CEUMELI)
             {
-                if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPO < 6)
+                if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPO < 6)
                     TIPO = 6;
-                else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPO < 0.8m)
+                else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPO < 0.8m)
                     TIPO = 0.8m;
             }
             else
             {
-                if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPO < 15)
+                if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPO < 15)
                     TIPO = 15;
-                else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPO < 2)
+                else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPO < 2)
                     TIPO = 2;
             }
         }
@@ -237,20 +237,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     if (RENCEMEA && TIPOREG > 18) TIPOREG = 18;
                     else
                         if (TIPOREG > 45) TIPOREG = 45;
-                    else if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 6)
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6)
                         TIPOREG = 6;
-                    else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 0.800m)
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.800m)
                         TIPOREG = 0.800m;
                 }
                 else if (TIPOREG > 45)
                 {
                     TIPOREG = 45;
                 }
-                else if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 15)
+                else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                 {
                     TIPOREG = 15;
                 }
-                else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 2)
+                else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                 {
                     TIPOREG = 2;
                 }
@@ -309,22 +309,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 6)
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6)
                             {
                                 TIPOREG = 6;
                             }
-                            else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 0.800m)
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.800m)
                             {
                                 TIPOREG = 0.8m;
                             }
                         }
                         else
                         {
-                            if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 15)
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                             {
                                 TIPOREG = 15;
                             }
-                            else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 2)
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                             {
                                 TIPOREG = 2;
                             }

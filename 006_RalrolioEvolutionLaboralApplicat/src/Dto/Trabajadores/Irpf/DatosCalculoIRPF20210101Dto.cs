@@ -159,20 +159,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     if (RENCEMEA && TIPOREG > 18) TIPOREG = 18;
                     else
                         if (TIPOREG > 45) TIPOREG = 45;
-                    else if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 6)
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6)
                         TIPOREG = 6;
-                    else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 0.800m)
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.800m)
                         TIPOREG = 0.800m;
                 }
                 else if (TIPOREG > 45)
                 {
                     TIPOREG = 45;
                 }
-                else if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 15)
+                else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                 {
                     TIPOREG = 15;
                 }
-                else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 2)
+                else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                 {
                     TIPOREG = 2;
                 }
@@ -224,22 +224,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 6)
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6)
                             {
                                 TIPOREG = 6;
                             }
-                            else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 0.800m)
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.800m)
                             {
                                 TIPOREG = 0.8m;
                             }
                         }
                         else
                         {
-                            if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 15)
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                             {
                                 TIPOREG = 15;
                             }
-                            else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 2)
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                             {
                                 TIPOREG = 2;
                             }

@@ -126,10 +126,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                        if (TIPOREG > 47M)
                         TIPOREG = 47;
                     else
-                            if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 6)
+                            if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 6)
                         TIPOREG = 6;
                     else
-                                if (CONTRATO == TIPO_CONTRATO.TEMPORAL && (TIPOREG) < 0.8M)
+                                if (CONTRATO == TIPO_CONTRATO.ESPECIAL && (TIPOREG) < 0.8M)
                         TIPOREG = 0.8M;
                 }
                 else
@@ -139,12 +139,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         TIPOREG = 47;
                     }
                     else
-                        if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 15)
+                        if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 15)
                     {
                         TIPOREG = 15;
                     }
                     else
-                            if ((CONTRATO == TIPO_CONTRATO.TEMPORAL) && (TIPOREG) < 2)
+                            if ((CONTRATO == TIPO_CONTRATO.ESPECIAL) && (TIPOREG) < 2)
                     {
                         TIPOREG = 2;
                     }
@@ -214,24 +214,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 6)
+                            if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 6)
                             {
                                 TIPOREG = 6;
                             }
                             else
-                                if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 0.8M)
+                                if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 0.8M)
                             {
                                 TIPOREG = 0.8M;
                             }
                         }
                         else
                         {
-                            if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 15)
+                            if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 15)
                             {
                                 TIPOREG = 15;
                             }
                             else
-                                if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 2)
+                                if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 2)
                             {
                                 TIPOREG = 2;
                             }

@@ -29,13 +29,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             if (RETRIB <= 19241M + PENSION + DESEM)
             {
                 // Exenta de retención o bien la retención sea igual o superior a la cuota que le corresponda
-                if (SITUFAM == SITUACION_FAMILIAR.NoSeñalada)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     // no señalada
                     EXENTOS = (NUMDES == 1 && RETRIB <= 17270M + PENSION + DESEM)
                                         || (NUMDES > 1 && RETRIB <= 18617M + PENSION + DESEM);
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Normal)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     // normal
                     // cónyuge no satisface anualidades por alimentos a favor de hijos con independencia 
@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                                 || (NUMDES == 1 && RETRIB <= 17894M + PENSION + DESEM)
                                 || (NUMDES > 1 && RETRIB <= 19241M + PENSION + DESEM);
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Contrario)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     // contrario
                     // cónyuge no satisface anualidades por alimentos a favor de hijos con independencia 
@@ -104,18 +104,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // 16696) × 0.43 = 1420.72.
             if (RETRIB <= 35200M)
             {
-                if (SITUFAM == SITUACION_FAMILIAR.NoSeñalada)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     if (NUMDES == 1) LIMITE = (RETRIB - (17270M + PENSION + DESEM)) * 0.43M;
                     else if (NUMDES > 1) LIMITE = (RETRIB - (18617M + PENSION + DESEM)) * 0.43M;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Normal)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     if (NUMDES == 0) LIMITE = (RETRIB - (16696M + PENSION + DESEM)) * 0.43M;
                     else if (NUMDES == 1) LIMITE = (RETRIB - (17894M + PENSION + DESEM)) * 0.43M;
                     else if (NUMDES > 1) LIMITE = (RETRIB - (19241M + PENSION + DESEM)) * 0.43M;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Contrario)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     if (NUMDES == 0) LIMITE = (RETRIB - (15000M + PENSION + DESEM)) * 0.43M;
                     else if (NUMDES == 1) LIMITE = (RETRIB - (15599M + PENSION + DESEM)) * 0.43M;
@@ -197,14 +197,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 {
                     if (RENCEMEA && TIPOREG > 19M) TIPOREG = 19M;
                     else if (TIPOREG > 47M) TIPOREG = 47M;
-                    else if (CONTRATO == TIPO_CONTRATO.Fijo && TIPOREG < 6M) TIPOREG = 6M;
-                    else if (CONTRATO == TIPO_CONTRATO.Temporal && TIPOREG < 0.8M) TIPOREG = 0.8M;
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6M) TIPOREG = 6M;
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.8M) TIPOREG = 0.8M;
                 }
                 else
                 {
                     if (TIPOREG > 47M) TIPOREG = 47M;
-                    else if (CONTRATO == TIPO_CONTRATO.Fijo && TIPOREG < 15M) TIPOREG = 15M;
-                    else if (CONTRATO == TIPO_CONTRATO.Temporal && TIPOREG < 2M) TIPOREG = 2M;
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15M) TIPOREG = 15M;
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2M) TIPOREG = 2M;
                 }
 
                 // The yearly amount is the rate on pay still due plus what was already withheld.
@@ -267,13 +267,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.Fijo && TIPOREG < 6M) TIPOREG = 6M;
-                            else if (CONTRATO == TIPO_CONTRATO.Temporal && TIPOREG < 0.8M) TIPOREG = 0.8M;
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6M) TIPOREG = 6M;
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.8M) TIPOREG = 0.8M;
                         }
                         else
                         {
-                            if (CONTRATO == TIPO_CONTRATO.Fijo && TIPOREG < 15M) TIPOREG = 15M;
-                            else if (CONTRATO == TIPO_CONTRATO.Temporal && TIPOREG < 2M) TIPOREG = 2M;
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15M) TIPOREG = 15M;
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2M) TIPOREG = 2M;
                         }
                         IMPORTE = (RETRIB - PERCIBIDO) * TIPOREG / 100 + RETENIDO;
                     }

@@ -88,14 +88,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 {
                     if (RENCEMEA && TIPOREG > 19.00M) { TIPOREG = 19.00M; }
                     else if (TIPOREG > 47.00M) { TIPOREG = 47.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.temporal & TIPOREG < 0.80M) { TIPOREG = 0.80M; }
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO & TIPOREG < 0.80M) { TIPOREG = 0.80M; }
                 }
                 else
                 {
                     if (TIPOREG > 47.00M) { TIPOREG = 47.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.temporal & TIPOREG < 2.00M) { TIPOREG = 2.00M; }
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO & TIPOREG < 2.00M) { TIPOREG = 2.00M; }
                 }
 
                 IMPORTE = ((RETRIB - PERCIBIDO) * TIPOREG / 100.00M) + RETENIDO;
@@ -151,13 +151,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
-                            else if (CONTRATO == TIPO_CONTRATO.temporal && TIPOREG < 0.80M) { TIPOREG = 0.80M; }
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.80M) { TIPOREG = 0.80M; }
                         }
                         else
                         {
-                            if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
-                            else if (CONTRATO == TIPO_CONTRATO.temporal && TIPOREG < 2.00M) { TIPOREG = 2.00M; }
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2.00M) { TIPOREG = 2.00M; }
                         }
                         IMPORTE = ((RETRIB - PERCIBIDO) * TIPOREG / 100.00M) + RETENIDO;
                     }

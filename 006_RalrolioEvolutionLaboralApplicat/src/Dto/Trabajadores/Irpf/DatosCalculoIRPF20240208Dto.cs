@@ -34,19 +34,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // DESEM) no situation is exempt, so the inner tests are skipped.
             if (RETRIB <= 19262.00M + PENSION + DESEM)
             {
-                if (SITUFAM == SITUACION_FAMILIAR.Viudez)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     // For Viudez only one or more dependants can be exempt here; NUMDES 0 has no
                     // threshold.
                     EXENTOS = NUMDES == 1 && RETRIB <= 17644.00M + PENSION + DESEM || NUMDES > 1 && RETRIB <= 18694.00M + PENSION + DESEM;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Divorciado)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     EXENTOS = NUMDES == 0 && RETRIB <= 17197.00M + PENSION + DESEM ||
                             NUMDES == 1 && RETRIB <= 18130.00M + PENSION + DESEM ||
                             NUMDES > 1 && RETRIB <= 19262.00M + PENSION + DESEM;
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Soltero)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     EXENTOS = NUMDES == 0 && RETRIB <= 15876.00M + PENSION + DESEM ||
                             NUMDES == 1 && RETRIB <= 16342.00M + PENSION + DESEM ||
@@ -93,18 +93,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // DESEM, RETRIB 16876.00 gives LIMITE 1000.00 * 0.43 = 430.00.
             if (RETRIB <= 35200.00M)
             {
-                if (SITUFAM == SITUACION_FAMILIAR.Viudez)
+                if (SITUFAM == SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     if (NUMDES == 1) { LIMITE = (RETRIB - (17644.00M + PENSION + DESEM)) * 0.43M; }
                     else if (NUMDES > 1) { LIMITE = (RETRIB - (18694.00M + PENSION + DESEM)) * 0.43M; }
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Divorciado)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     if (NUMDES == 0) { LIMITE = (RETRIB - (17197.00M + PENSION + DESEM)) * 0.43M; }
                     else if (NUMDES == 1) { LIMITE = (RETRIB - (18130.00M + PENSION + DESEM)) * 0.43M; }
                     else if (NUMDES > 1) { LIMITE = (RETRIB - (19262.00M + PENSION + DESEM)) * 0.43M; }
                 }
-                else if (SITUFAM == SITUACION_FAMILIAR.Soltero)
+                else if (SITUFAM == SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     if (NUMDES == 0) { LIMITE = (RETRIB - (15876.00M + PENSION + DESEM)) * 0.43M; }
                     else if (NUMDES == 1) { LIMITE = (RETRIB - (16342.00M + PENSION + DESEM)) * 0.43M; }
@@ -202,14 +202,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 {
                     if (RENCEMEA && TIPOREG > 19.00M) { TIPOREG = 19.00M; }
                     else if (TIPOREG > 47.00M) { TIPOREG = 47.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.temporal & TIPOREG < 0.80M) { TIPOREG = 0.80M; }
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO & TIPOREG < 0.80M) { TIPOREG = 0.80M; }
                 }
                 else
                 {
                     if (TIPOREG > 47.00M) { TIPOREG = 47.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
-                    else if (CONTRATO == TIPO_CONTRATO.temporal & TIPOREG < 2.00M) { TIPOREG = 2.00M; }
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO & TIPOREG < 2.00M) { TIPOREG = 2.00M; }
                 }
 
                 // Total for the year: the new rate on the remaining pay plus what was already
@@ -267,13 +267,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
-                            else if (CONTRATO == TIPO_CONTRATO.temporal && TIPOREG < 0.80M) { TIPOREG = 0.80M; }
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 6.00M) { TIPOREG = 6.00M; }
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 0.80M) { TIPOREG = 0.80M; }
                         }
                         else
                         {
-                            if (CONTRATO == TIPO_CONTRATO.indefinido && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
-                            else if (CONTRATO == TIPO_CONTRATO.temporal && TIPOREG < 2.00M) { TIPOREG = 2.00M; }
+                            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 15.00M) { TIPOREG = 15.00M; }
+                            else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 2.00M) { TIPOREG = 2.00M; }
                         }
                         IMPORTE = ((RETRIB - PERCIBIDO) * TIPOREG / 100.00M) + RETENIDO;
                     }

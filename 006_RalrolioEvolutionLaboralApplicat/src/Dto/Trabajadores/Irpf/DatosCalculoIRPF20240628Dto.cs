@@ -141,11 +141,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         TIPOREG = 47;
                     }
-                    else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 6)
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 6)
                     {
                         TIPOREG = 6;
                     }
-                    else if (CONTRATO == TIPO_CONTRATO.TEMPORAL & TIPOREG < 0.8m)
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL & TIPOREG < 0.8m)
                     {
                         TIPOREG = (decimal)0.8;
                     }
@@ -156,11 +156,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         TIPOREG = 47;
                     }
-                    else if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 15)
+                    else if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 15)
                     {
                         TIPOREG = 15;
                     }
-                    else if (CONTRATO == TIPO_CONTRATO.TEMPORAL & TIPOREG < 2)
+                    else if (CONTRATO == TIPO_CONTRATO.ESPECIAL & TIPOREG < 2)
                     {
                         TIPOREG = 2;
                     }
@@ -226,22 +226,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 6)
+                            if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 6)
                             {
                                 TIPOREG = 6;
                             }
-                            else if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 0.8m)
+                            else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 0.8m)
                             {
                                 TIPOREG = (decimal)0.8;
                             }
                         }
                         else
                         {
-                            if (CONTRATO == TIPO_CONTRATO.INDEFINIDO && TIPOREG < 15)
+                            if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPOREG < 15)
                             {
                                 TIPOREG = 15;
                             }
-                            else if (CONTRATO == TIPO_CONTRATO.TEMPORAL && TIPOREG < 2)
+                            else if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPOREG < 2)
                             {
                                 TIPOREG = 2;
                             }

@@ -256,17 +256,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
             if (ficha.DatosIrpf.SituacionFamiliar.HasValue)
             {
-                if (ficha.DatosIrpf.SituacionFamiliar.Value == Domain.Entities.Trabajadores.Irpf.SituacionFamiliar.TributaIndividualmente)
+                if (ficha.DatosIrpf.SituacionFamiliar.Value == Domain.Entities.Trabajadores.Irpf.SituacionFamiliar.SolteroViudoDivorciadoSeparado)
                 {
-                    SITUFAM = SITUACION_FAMILIAR.SOLTERO; // Situación 0
+                    SITUFAM = SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado; // Situación 0
                 }
-                else if (ficha.DatosIrpf.SituacionFamiliar.Value == Domain.Entities.Trabajadores.Irpf.SituacionFamiliar.TributaConjuntamente)
+                else if (ficha.DatosIrpf.SituacionFamiliar.Value == Domain.Entities.Trabajadores.Irpf.SituacionFamiliar.CasadoConyugeCargo)
                 {
-                    SITUFAM = SITUACION_FAMILIAR.CASADO; // Situación 1
+                    SITUFAM = SITUACION_FAMILIAR.CasadoConyugeCargo; // Situación 1
                 }
-                else if (ficha.DatosIrpf.SituacionFamiliar.Value == Domain.Entities.Trabajadores.Irpf.SituacionFamiliar.MonoparentalMenoresHijos)
+                else if (ficha.DatosIrpf.SituacionFamiliar.Value == Domain.Entities.Trabajadores.Irpf.SituacionFamiliar.CasadoSinConyugeCargo)
                 {
-                    SITUFAM = SITUACION_FAMILIAR.MONOPARENTAL_MENORES; // Situación 2
+                    SITUFAM = SITUACION_FAMILIAR.CasadoSinConyugeCargo; // Situación 2
                 }
             }
 
@@ -278,34 +278,34 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             {
                 if (ficha.DatosIrpf.Discapacidad.HasValue && ficha.DatosIrpf.Discapacidad.Value == DiscapacidadEnum.SinDiscapacidad)
                 {
-                    DISCAPER = DISCAPACIDAD.NO;
+                    DISCAPER = DISCAPACIDAD.SinDiscapacidad;
                 }
-                else if (ficha.DatosIrpf.Discapacidad.HasValue && ficha.DatosIrpf.Discapacidad.Value == DiscapacidadEnum.Igual33Menor65)
+                else if (ficha.DatosIrpf.Discapacidad.HasValue && ficha.DatosIrpf.Discapacidad.Value == DiscapacidadEnum.Superior33Inferior65)
                 {
-                    DISCAPER = DISCAPACIDAD.DISM33;
+                    DISCAPER = DISCAPACIDAD.Superior33Inferior65;
                 }
-                else if (ficha.DatosIrpf.Discapacidad.HasValue && ficha.DatosIrpf.Discapacidad.Value == DiscapacidadEnum.IgualO91Int)
+                else if (ficha.DatosIrpf.Discapacidad.HasValue && ficha.DatosIrpf.Discapacidad.Value == DiscapacidadEnum.SuperiorIgual65)
                 {
-                    DISCAPER = DISCAPACIDAD.DISM65CONMOV;
+                    DISCAPER = DISCAPACIDAD.SuperiorIgual65;
                 }
             }
 
             MOVILPER = ficha.DatosIrpf.NecesidadAyudaMovilidadReducida;
             RESICEME = ficha.DatosIrpf.ResidenciaHabitualCeutaMelilla;
 
-            if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.Pensionista) SITUPER = SITUACION_LABORAL.PENSIONISTA;
-            else if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.DesempleadoDisfrutaPrestacion) SITUPER = SITUACION_LABORAL.DESEMPLEADO;
-            else if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.NoDesempleado) SITUPER = SITUACION_LABORAL.NODESEMPLEADO;
-            else if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.Otros) SITUPER = SITUACION_LABORAL.OTRAS;
+            if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.Pensionista) SITUPER = SITUACION_LABORAL.Pensionista;
+            else if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.Desempleado) SITUPER = SITUACION_LABORAL.Desempleado;
+            else if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.TrabajadorActivo) SITUPER = SITUACION_LABORAL.TrabajadorActivo;
+            else if (ficha.DatosIrpf.SituacionLaboral.HasValue && ficha.DatosIrpf.SituacionLaboral.Value == SituacionLaboral.OtrasSituaciones) SITUPER = SITUACION_LABORAL.OtrasSituaciones;
 
             if (ficha.DatosIrpf.SituacionLaboralGeneral)
-                CONTRATO = TIPO_CONTRATO.GENERAL;
+                CONTRATO = TIPO_CONTRATO.General;
             else if (ficha.DatosIrpf.SituacionLaboralDuracionInferiorAnyo)
-                CONTRATO = TIPO_CONTRATO.DURACION_INFERIOR_24;
+                CONTRATO = TIPO_CONTRATO.INFERIORANO;
             else if (ficha.DatosIrpf.SituacionLaboralEspecialCaracterDependiente)
-                CONTRATO = TIPO_CONTRATO.CARATER_DEPENDIENTE;
+                CONTRATO = TIPO_CONTRATO.ESPECIAL;
             else if (ficha.DatosIrpf.SituacionLaboralEsporadicaPeonadasJornales)
-                CONTRATO = TIPO_CONTRATO.ESPORADICAS;
+                CONTRATO = TIPO_CONTRATO.MANUALES;
 
             MOVIL = ficha.DatosIrpf.MovilidadGeografica;
 
@@ -322,11 +322,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 if (descendienteDto.AnyoNacimiento.HasValue)
                     datosCalculoDescendienteDto.ANODES = descendienteDto.AnyoNacimiento.Value;
                 if (descendienteDto.SituacionMinusvalia == DiscapacidadEnum.SinDiscapacidad)
-                    datosCalculoDescendienteDto.DISCADES = DISCAPACIDAD.NO;
-                else if (descendienteDto.SituacionMinusvalia == DiscapacidadEnum.Igual33Menor65)
-                    datosCalculoDescendienteDto.DISCADES = DISCAPACIDAD.DISM33;
-                else if (descendienteDto.SituacionMinusvalia == DiscapacidadEnum.IgualO91Int)
-                    datosCalculoDescendienteDto.DISCADES = DISCAPACIDAD.DISM65CONMOV;
+                    datosCalculoDescendienteDto.DISCADES = DISCAPACIDAD.SinDiscapacidad;
+                else if (descendienteDto.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65)
+                    datosCalculoDescendienteDto.DISCADES = DISCAPACIDAD.Superior33Inferior65;
+                else if (descendienteDto.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65)
+                    datosCalculoDescendienteDto.DISCADES = DISCAPACIDAD.SuperiorIgual65;
 
                 datosCalculoDescendienteDto.MOVILDES = descendienteDto.MovilidadReducida;
                 datosCalculoDescendienteDto.POR_ENTERO = descendienteDto.DescendientePorEntero;
@@ -342,7 +342,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
                 // Only children under 25, or disabled children of any age, are carried into the
                 // calculation.
-                if (datosCalculoDescendienteDto.EDADES < 25 || datosCalculoDescendienteDto.DISCADES != DISCAPACIDAD.NO)
+                if (datosCalculoDescendienteDto.EDADES < 25 || datosCalculoDescendienteDto.DISCADES != DISCAPACIDAD.SinDiscapacidad)
                     DESCENDIENTES.Add(datosCalculoDescendienteDto);
             }
 
@@ -354,18 +354,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 datosCalculoAscendienteDto.CONVIVENCIA = ascendienteDto.PorcentajeConvivencia;
                 datosCalculoAscendienteDto.ANOAS = ascendienteDto.AnyoNacimiento;
                 if (ascendienteDto.GradoMinusvalia == DiscapacidadEnum.SinDiscapacidad)
-                    datosCalculoAscendienteDto.DISCAS = DISCAPACIDAD.NO;
-                else if (ascendienteDto.GradoMinusvalia == DiscapacidadEnum.Igual33Menor65)
-                    datosCalculoAscendienteDto.DISCAS = DISCAPACIDAD.DISM33;
-                else if (ascendienteDto.GradoMinusvalia == DiscapacidadEnum.IgualO91Int)
-                    datosCalculoAscendienteDto.DISCAS = DISCAPACIDAD.DISM65CONMOV;
+                    datosCalculoAscendienteDto.DISCAS = DISCAPACIDAD.SinDiscapacidad;
+                else if (ascendienteDto.GradoMinusvalia == DiscapacidadEnum.Superior33Inferior65)
+                    datosCalculoAscendienteDto.DISCAS = DISCAPACIDAD.Superior33Inferior65;
+                else if (ascendienteDto.GradoMinusvalia == DiscapacidadEnum.SuperiorIgual65)
+                    datosCalculoAscendienteDto.DISCAS = DISCAPACIDAD.SuperiorIgual65;
 
                 datosCalculoAscendienteDto.MOVILAS = ascendienteDto.MovilidadReducida;
                 datosCalculoAscendienteDto.EDADAS = ANYO - datosCalculoAscendienteDto.ANOAS;
 
                 // Only ascendants aged 65 or more in ANYO, or disabled ones, are carried into the
                 // calculation.
-                if (datosCalculoAscendienteDto.EDADAS >= 65 || datosCalculoAscendienteDto.DISCAS != DISCAPACIDAD.NO)
+                if (datosCalculoAscendienteDto.EDADAS >= 65 || datosCalculoAscendienteDto.DISCAS != DISCAPACIDAD.SinDiscapacidad)
                     ASCENDIENTES.Add(datosCalculoAscendienteDto);
             }
 
@@ -374,47 +374,47 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             {
                 if (causa.IsApplied)
                 {
-                    if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.CambioRetribuciones)
+                    if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa1)
                     {
                         CAUSA1 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.CambioDatos)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa2)
                     {
                         CAUSA2 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.PagoPensionCompensadoraConyuge)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa3)
                     {
                         CAUSA3 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.PagoAnualidadesAlimentos)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa4)
                     {
                         CAUSA4 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.CambioSituacionFamiliar)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa5)
                     {
                         CAUSA5 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.PerdidaResidenciaCeutaMelilla)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa6)
                     {
                         CAUSA6 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.AdquisicionResidenciaCeutaMelilla)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa7)
                     {
                         CAUSA7 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.ComienzoRealizarTrabajosFueraCeutaMelilla)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa8)
                     {
                         CAUSA8 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.PrestamoViviendaHabitualPagosHistoricos)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa9)
                     {
                         CAUSA9 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.SustitucionPrestamoViviendaHabitualPorOtroDistinto)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa10)
                     {
                         CAUSA10 = true;
                     }
-                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.PrestamoViviendaHabitualPagosPosteriores)
+                    else if (causa.CausaRegularizacion == Domain.Entities.Trabajadores.Irpf.CausaRegularizacion.Causa11)
                     {
                         CAUSA11 = true;
                     }
@@ -496,14 +496,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 return "Año de nacimiento del perceptor obligatorio";
             }
 
-            if (SITUFAM == SITUACION_FAMILIAR.CASADO)
+            if (SITUFAM == SITUACION_FAMILIAR.CasadoConyugeCargo)
             {
                 if (string.IsNullOrEmpty(NIFCON))
                 {
                     return "NIF del cónyuge obligatorio";
                 }
             }
-            if (SITUFAM != SITUACION_FAMILIAR.CASADO)
+            if (SITUFAM != SITUACION_FAMILIAR.CasadoConyugeCargo)
             {
                 if (!string.IsNullOrEmpty(NIFCON))
                 {
@@ -513,7 +513,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
             if (!this.DISCAPACITADO)
             {
-                if (this.DISCAPER != DISCAPACIDAD.NO)
+                if (this.DISCAPER != DISCAPACIDAD.SinDiscapacidad)
                 {
                     return "Si el perceptor no es discapacitado no puede tener contenido Discapacidad";
                 }
@@ -522,19 +522,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     return "Si el perceptor no es discapacitado no puede tener contenido Movilidad reducida";
                 }
             }
-            if (this.MOVILPER && this.DISCAPER != DISCAPACIDAD.DISM33)
+            if (this.MOVILPER && this.DISCAPER != DISCAPACIDAD.Superior33Inferior65)
             {
                 return "Movilidad reducida incorrecta para Discapacidad del perceptor";
             }
 
-            if (SITUPER == SITUACION_LABORAL.NODESEMPLEADO)
+            if (SITUPER == SITUACION_LABORAL.TrabajadorActivo)
             {
                 if (!CONTRATO.HasValue)
                 {
                     return "Tipo de contrato obligatorio";
                 }
             }
-            if (SITUPER != SITUACION_LABORAL.NODESEMPLEADO)
+            if (SITUPER != SITUACION_LABORAL.TrabajadorActivo)
             {
                 if (CONTRATO.HasValue)
                 {
@@ -549,20 +549,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             foreach (DatosCalculoDescendienteDto descendiente in this.DESCENDIENTES)
             {
                 int? aux = descendiente.ANODES;
-                if (aux - DateTime.Now.Year > 24 && descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO)
+                if (aux - DateTime.Now.Year > 24 && descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad)
                 {
                     return "Descendientes mayores de 25 años sin discapacidad no dan derecho a mínimo";
                 }
             }
 
-            if (DESCENDIENTES.Count == 0 && SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.SOLTERO)
+            if (DESCENDIENTES.Count == 0 && SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
             {
                 return "La situación familiar “1” exige que el contribuyente tenga al menos un descendiente que dé derecho a la reducción de la tributación conjunta para familias monoparentales (menores de edad y por entero)";
             }
 
             foreach (DatosCalculoDescendienteDto descendiente in DESCENDIENTES)
             {
-                if (descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM33 && descendiente.MOVILDES)
+                if (descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.Superior33Inferior65 && descendiente.MOVILDES)
                 {
                     return "Movilidad reducida incorrecta para Discapacidad del descendiente";
                 }
@@ -570,7 +570,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
             foreach (DatosCalculoAscendienteDto ascendiente in ASCENDIENTES)
             {
-                if (DateTime.Now.Year - ascendiente.ANOAS < 65 && ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO)
+                if (DateTime.Now.Year - ascendiente.ANOAS < 65 && ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad)
                 {
                     return "Ascendientes menores de 65 años sin discapacidad no dan derecho a mínimo";
                 }
@@ -578,7 +578,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
             foreach (DatosCalculoAscendienteDto ascendiente in ASCENDIENTES)
             {
-                if (ascendiente.DISCAS != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM33 && ascendiente.MOVILAS)
+                if (ascendiente.DISCAS != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.Superior33Inferior65 && ascendiente.MOVILAS)
                 {
                     return "Movilidad reducida incorrecta para Discapacidad del ascendiente";
                 }
@@ -720,7 +720,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 return "No ha consignado el importe de las Anualidades por alimentos a favor de hijos";
             }
 
-            if (this.datosCalculoAnterior != this && REGULARIZACION && CAUSA5 && SITUFAM != SITUACION_FAMILIAR.MONOPARENTAL_MENORES)
+            if (this.datosCalculoAnterior != this && REGULARIZACION && CAUSA5 && SITUFAM != SITUACION_FAMILIAR.CasadoSinConyugeCargo)
             {
                 return
                     "Si selecciona como causa de regularización el cambio de la situación familiar “2” a la situación familiar “3”, sólo puede seleccionar situación familiar “3”";
@@ -935,13 +935,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         PorcentajeIRPFForal.MinoracionDiscapacitados.Where(
                             m => m.DesdeRendimientoAnual <= RETRIB).FirstOrDefault();
 
-                if (DISCAPER == DISCAPACIDAD.DISM33)
+                if (DISCAPER == DISCAPACIDAD.Superior33Inferior65)
                 {
                     this.TIPO = this.TIPO -
                                 (decimal)minoracionDiscapacitados.PuntosMinoracionPorPorcentajeDiscapacidad.Where(
                                     m => m.PorcentajeDiscapacidad == 33).FirstOrDefault().Puntos;
                 }
-                else if (DISCAPER == DISCAPACIDAD.DISM65CONMOV)
+                else if (DISCAPER == DISCAPACIDAD.SuperiorIgual65)
                 {
                     this.TIPO = this.TIPO -
                                 (decimal)minoracionDiscapacitados.PuntosMinoracionPorPorcentajeDiscapacidad.Where(
@@ -950,9 +950,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             }
 
             // Aplicar mínimos por contrato
-            if (CONTRATO == TIPO_CONTRATO.DURACION_INFERIOR_24 && TIPO < 2)
+            if (CONTRATO == TIPO_CONTRATO.INFERIORANO && TIPO < 2)
                 TIPO = 2;
-            if (CONTRATO == TIPO_CONTRATO.CARATER_DEPENDIENTE && TIPO < 15)
+            if (CONTRATO == TIPO_CONTRATO.ESPECIAL && TIPO < 15)
                 TIPO = 15;
 
             // A disability deduction larger than the table rate clamps to 0 rather than giving a
@@ -1029,7 +1029,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     if (descendiente.ENTERO == 1)
                         NUMDES3EN++;
                 }
-                else if ((descendiente.EDADES >= 3 && descendiente.EDADES < 25) || (descendiente.EDADES >= 25 && descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO))
+                else if ((descendiente.EDADES >= 3 && descendiente.EDADES < 25) || (descendiente.EDADES >= 25 && descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad))
                 {
                     NUMDES325++;
                     if (descendiente.ENTERO == 1)
@@ -1039,11 +1039,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
                 // Situacion hijos
                 if (j == 0 && descendiente.EDADES < 25)
-                    COMHIJO1 = descendiente.ENTERO == 1 ? DETALLE_COMPUTO_HIJO.TODO : DETALLE_COMPUTO_HIJO.MITAD;
+                    COMHIJO1 = descendiente.ENTERO == 1 ? DETALLE_COMPUTO_HIJO.POR_ENTERO : DETALLE_COMPUTO_HIJO.POR_MITAD;
                 if (j == 1 && descendiente.EDADES < 25)
-                    COMHIJO2 = descendiente.ENTERO == 1 ? DETALLE_COMPUTO_HIJO.TODO : DETALLE_COMPUTO_HIJO.MITAD;
+                    COMHIJO2 = descendiente.ENTERO == 1 ? DETALLE_COMPUTO_HIJO.POR_ENTERO : DETALLE_COMPUTO_HIJO.POR_MITAD;
                 if (j == 2 && descendiente.EDADES < 25)
-                    COMHIJO3 = descendiente.ENTERO == 1 ? DETALLE_COMPUTO_HIJO.TODO : DETALLE_COMPUTO_HIJO.MITAD;
+                    COMHIJO3 = descendiente.ENTERO == 1 ? DETALLE_COMPUTO_HIJO.POR_ENTERO : DETALLE_COMPUTO_HIJO.POR_MITAD;
 
 
                 // Only positions 3 to 12, the 4th to 13th child, are counted as beyond the third.
@@ -1062,7 +1062,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 // Disability counters consider at most the first 16 children.
                 if (j < 16)
                 {
-                    if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM33)
+                    if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.Superior33Inferior65)
                     {
                         NUMDES3365 += 1;
                         if (descendiente.ENTERO == 1)
@@ -1077,7 +1077,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                             NUMDESMOVEN += 1;
                         }
                     }
-                    if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM65CONMOV)
+                    if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SuperiorIgual65)
                     {
                         NUMDES65 += 1;
                         if (descendiente.ENTERO == 1)
@@ -1128,7 +1128,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         NUMAS75AEN += 1;
                     }
                 }
-                else if ((ascendiente.EDADAS <= 74) && (ascendiente.EDADAS > 64) || (ascendiente.EDADAS <= 64 && ascendiente.DISCAS != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO))
+                else if ((ascendiente.EDADAS <= 74) && (ascendiente.EDADAS > 64) || (ascendiente.EDADAS <= 64 && ascendiente.DISCAS != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad))
                 {
                     NUMAS65A += 1;
                     if (ascendiente.CONVIVENCIA == 1)
@@ -1138,7 +1138,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 }
                 if (j < 7)
                 {
-                    if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM33)
+                    if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.Superior33Inferior65)
                     {
                         NUMAS3365 += 1;
                         if (ascendiente.CONVIVENCIA == 1)
@@ -1161,7 +1161,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 }
                 if (j < 7)
                 {
-                    if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM65CONMOV)
+                    if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SuperiorIgual65)
                     {
                         NUMAS65 += 1;
                         if (ascendiente.CONVIVENCIA == 1)
@@ -1185,11 +1185,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
             INCREGASMOVIL = MOVIL ? 2000 : 0;
 
-            if (SITUPER == SITUACION_LABORAL.NODESEMPLEADO)
+            if (SITUPER == SITUACION_LABORAL.TrabajadorActivo)
             {
-                if (DISCAPER == DISCAPACIDAD.DISM65CONMOV || (DISCAPER == DISCAPACIDAD.DISM33 && MOVILPER))
+                if (DISCAPER == DISCAPACIDAD.SuperiorIgual65 || (DISCAPER == DISCAPACIDAD.Superior33Inferior65 && MOVILPER))
                     INCREGASDISTRA = 7750;
-                else if (DISCAPER == DISCAPACIDAD.DISM33)
+                else if (DISCAPER == DISCAPACIDAD.Superior33Inferior65)
                     INCREGASDISTRA = 3500;
                 else
                     INCREGASDISTRA = 0;
@@ -1246,7 +1246,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
         }
         protected virtual void ReduccionPensionestasDeSSOClasesPasivas()
         {
-            PENSION = SITUPER == SITUACION_LABORAL.PENSIONISTA ? 600 : 0;
+            PENSION = SITUPER == SITUACION_LABORAL.Pensionista ? 600 : 0;
         }
         protected virtual void ReduccionMasDeDosDescendientes()
         {
@@ -1256,7 +1256,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
         }
         protected virtual void ReduccionPorSerDesempleado()
         {
-            DESEM = SITUPER == SITUACION_LABORAL.DESEMPLEADO ? 1200 : 0;
+            DESEM = SITUPER == SITUACION_LABORAL.Desempleado ? 1200 : 0;
         }
         /// <summary>
         /// Builds MINPERFA as the perceptor's minimum plus the descendants, ascendants and
@@ -1281,7 +1281,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // This filter also admits children under 25 counted from the adoption year.
             var descendientesComputables =
                 DESCENDIENTES.Where(
-                    d => ANYO - d.ANODES < 25 || ANYO - d.ANOADOP < 25 || d.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO).ToList();
+                    d => ANYO - d.ANODES < 25 || ANYO - d.ANOADOP < 25 || d.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad).ToList();
 
             foreach (var descendiente in descendientesComputables)
             {
@@ -1290,16 +1290,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     // The first to third computable children add 2400, 2700 and 4000; each later
                     // one adds 4500, all times the weight. Three whole children give 9100, and a
                     // fourth brings it to 13600.
-                    if ((x == 0) && (ANYO - descendiente.ANODES < 25 || descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO))
+                    if ((x == 0) && (ANYO - descendiente.ANODES < 25 || descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad))
                         MINDESG = 2400 * descendiente.ENTERO;
                     else
                     {
-                        if ((x == 1) && (ANYO - descendiente.ANODES < 25 || descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO))
+                        if ((x == 1) && (ANYO - descendiente.ANODES < 25 || descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad))
                             MINDESG = MINDESG + 2700 * descendiente.ENTERO;
                         else
                         {
                             if ((x == 2) &&
-                                (ANYO - descendiente.ANODES < 25 || descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO))
+                                (ANYO - descendiente.ANODES < 25 || descendiente.DISCADES != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad))
                                 MINDESG = MINDESG + 4000 * descendiente.ENTERO;
                             else
                                 MINDESG = MINDESG + 4500 * descendiente.ENTERO;
@@ -1334,7 +1334,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // Otherwise each amount is divided by CONVIVENCIA: a value of 2 turns 1150 into 575.
             foreach (var ascendiente in ASCENDIENTES.Where(asc => asc.CONVIVENCIA != 0))
             {
-                if (ascendiente.EDADAS >= 65 || ascendiente.DISCAS != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.NO)
+                if (ascendiente.EDADAS >= 65 || ascendiente.DISCAS != Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SinDiscapacidad)
                 {
                     _65AS = _65AS + 1150 / ascendiente.CONVIVENCIA;
                 }
@@ -1350,16 +1350,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             MINAS = _65AS + _75AS;
 
             // Perceptor discapacitado
-            if (DISCAPER == DISCAPACIDAD.DISM65CONMOV)
+            if (DISCAPER == DISCAPACIDAD.SuperiorIgual65)
                 DISPER = 9000;
-            else if (DISCAPER == DISCAPACIDAD.DISM33)
+            else if (DISCAPER == DISCAPACIDAD.Superior33Inferior65)
                 DISPER = 3000;
             else
                 DISPER = 0;
 
             // The assistance amount of 3000 requires 65% disability, or 33% together with reduced
             // mobility.
-            if (DISCAPER == DISCAPACIDAD.DISM65CONMOV || (DISCAPER == DISCAPACIDAD.DISM33 && MOVILPER))
+            if (DISCAPER == DISCAPACIDAD.SuperiorIgual65 || (DISCAPER == DISCAPACIDAD.Superior33Inferior65 && MOVILPER))
                 ASISPER = 3000;
             else
                 ASISPER = 0;
@@ -1377,12 +1377,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             {
                 if (x < 16)
                 {
-                    if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM65CONMOV)
+                    if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SuperiorIgual65)
                     {
                         DISDES += 9000 * descendiente.ENTERO;
                         ASISDES += 3000 * descendiente.ENTERO;
                     }
-                    else if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM33)
+                    else if (descendiente.DISCADES == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.Superior33Inferior65)
                     {
                         DISDES += 3000 * descendiente.ENTERO;
                         ASISDES = ASISDES + (descendiente.MOVILDES ? 3000 * descendiente.ENTERO : 0);
@@ -1404,12 +1404,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             {
                 if (x < 7)
                 {
-                    if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM65CONMOV)
+                    if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.SuperiorIgual65)
                     {
                         DISAS += 9000 / ascendiente.CONVIVENCIA;
                         ASISAS += 3000 / ascendiente.CONVIVENCIA;
                     }
-                    else if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.DISM33)
+                    else if (ascendiente.DISCAS == Domain.Entities.Trabajadores.Irpf.DISCAPACIDAD.Superior33Inferior65)
                     {
                         DISAS += 3000 / ascendiente.CONVIVENCIA;
                         ASISAS = ASISAS + (ascendiente.MOVILAS ? 3000 / ascendiente.CONVIVENCIA : 0);
@@ -1449,19 +1449,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // Primera cuestion
             if (RETRIB <= 17138 + PENSION + DESEM)
             {
-                if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.SOLTERO)
+                if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     // In the SOLTERO situation, no children gives no exemption at all.
                     EXENTOS = (NUMDES == 1 && RETRIB <= 14266 + PENSION + DESEM) ||
                               (NUMDES > 1 && RETRIB <= 15803 + PENSION + DESEM);
                 }
-                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.CASADO)
+                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     EXENTOS = (NUMDES == 0 && RETRIB <= 13696 + PENSION + DESEM) ||
                               (NUMDES == 1 && RETRIB <= 14985 + PENSION + DESEM) ||
                               (NUMDES > 1 && RETRIB <= 17138 + PENSION + DESEM);
                 }
-                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.MONOPARENTAL_MENORES)
+                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     EXENTOS = (NUMDES == 0 && RETRIB <= 12000 + PENSION + DESEM) ||
                               (NUMDES == 1 && RETRIB <= 12607 + PENSION + DESEM) ||
@@ -1516,14 +1516,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // × 0.43 = 2465.62.
             if (RETRIB <= 22000)
             {
-                if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.SOLTERO)
+                if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.SolteroViudoDivorciadoSeparado)
                 {
                     if (NUMDES == 1)
                         LIMITE = (RETRIB - (14266 + PENSION + DESEM)) * (decimal)0.43;
                     else if (NUMDES > 1)
                         LIMITE = (RETRIB - (15803 + PENSION + DESEM)) * (decimal)0.43;
                 }
-                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.CASADO)
+                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.CasadoConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - (13696 + PENSION + DESEM)) * (decimal)0.43;
@@ -1532,7 +1532,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     else if (NUMDES > 1)
                         LIMITE = (RETRIB - (17138 + PENSION + DESEM)) * (decimal)0.43;
                 }
-                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.MONOPARENTAL_MENORES)
+                else if (SITUFAM == Domain.Entities.Trabajadores.Irpf.SITUACION_FAMILIAR.CasadoSinConyugeCargo)
                 {
                     if (NUMDES == 0)
                         LIMITE = (RETRIB - (12000 + PENSION + DESEM)) * (decimal)0.43;
@@ -1577,16 +1577,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             // Ajustes minimos de fondo
             if (CEUMELI)
             {
-                if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.CARATER_DEPENDIENTE)
+                if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.ESPECIAL)
                     TIPO = 8;
-                else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.DURACION_INFERIOR_24)
+                else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.INFERIORANO)
                     TIPO = 1;
             }
             else
             {
-                if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.CARATER_DEPENDIENTE && TIPO < 15)
+                if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.ESPECIAL && TIPO < 15)
                     TIPO = 15;
-                else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.DURACION_INFERIOR_24 && TIPO < 2)
+                else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.INFERIORANO && TIPO < 2)
                     TIPO = 2;
             }
         }
@@ -1722,8 +1722,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     else if (TIPOREG > 45) TIPOREG = 45;
                     else
                     {
-                        if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.CARATER_DEPENDIENTE && TIPOREG < 8) TIPOREG = 8;
-                        else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.DURACION_INFERIOR_24 && TIPOREG < 1) TIPOREG = 1;
+                        if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.ESPECIAL && TIPOREG < 8) TIPOREG = 8;
+                        else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.INFERIORANO && TIPOREG < 1) TIPOREG = 1;
                     }
                 }
                 else
@@ -1732,11 +1732,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         TIPOREG = 45;
                     }
-                    else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.CARATER_DEPENDIENTE && TIPOREG < 15)
+                    else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                     {
                         TIPOREG = 15;
                     }
-                    else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.DURACION_INFERIOR_24 && TIPOREG < 2)
+                    else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                     {
                         TIPOREG = 2;
                     }
@@ -1808,22 +1808,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         if (CEUMELI)
                         {
-                            if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.CARATER_DEPENDIENTE && TIPOREG < 8)
+                            if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.ESPECIAL && TIPOREG < 8)
                             {
                                 TIPOREG = 8;
                             }
-                            else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.DURACION_INFERIOR_24 && TIPOREG < 1)
+                            else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.INFERIORANO && TIPOREG < 1)
                             {
                                 TIPOREG = 1;
                             }
                         }
                         else
                         {
-                            if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.CARATER_DEPENDIENTE && TIPOREG < 15)
+                            if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.ESPECIAL && TIPOREG < 15)
                             {
                                 TIPOREG = 15;
                             }
-                            else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.DURACION_INFERIOR_24 && TIPOREG < 2)
+                            else if (CONTRATO == Domain.Entities.Trabajadores.Irpf.TIPO_CONTRATO.INFERIORANO && TIPOREG < 2)
                             {
                                 TIPOREG = 2;
                             }

@@ -94,7 +94,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 movilidadReducida = value;
                 // Reduced mobility cannot be set without a disability rating; the value is reset
                 // and the notification reports false.
-                if (movilidadReducida && SituacionMinusvalia == DiscapacidadEnum.SinValoracion)
+                if (movilidadReducida && SituacionMinusvalia == DiscapacidadEnum.SinDiscapacidad)
                     movilidadReducida = false;
                 NotifyOfPropertyChange(()=> MovilidadReducida);
             }
@@ -106,9 +106,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             {
                 // Reading this property clears MovilidadReducida as a side effect when there is no
                 // disability rating.
-                if (situacionMinusvalia == DiscapacidadEnum.SinValoracion)
+                if (situacionMinusvalia == DiscapacidadEnum.SinDiscapacidad)
                     MovilidadReducida = false;
-                return situacionMinusvalia != DiscapacidadEnum.SinValoracion;
+                return situacionMinusvalia != DiscapacidadEnum.SinDiscapacidad;
             }
         }
 

@@ -344,11 +344,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones
         {
             get
             {
-                if (this.Tipo == TipoConceptoSalarialEnum.B)
+                if (this.Tipo == TipoConceptoSalarialEnum.Bases)
                 {
                     return !this.ConceptoBase.HasValue ? string.Empty : ResourceProviderFactory.TranslateLabel("TipoConceptoBasesEnum" + ConceptoBase);
                 }
-                else if (this.Tipo == TipoConceptoSalarialEnum.P)
+                else if (this.Tipo == TipoConceptoSalarialEnum.PagasExtra)
                 {
                     return this.PagaExtra == null ? string.Empty : this.PagaExtra.ToString();
                 }

@@ -86,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones
 				case TipoDiaYHoraEnum.Festivos:
 				case TipoDiaYHoraEnum.ResolucionExpedienteRegulacionSalidaTrabajador:
 				case TipoDiaYHoraEnum.DiasLibresCompensatoriosInterrupcionJornada:
-				case TipoDiaYHoraEnum.PermisoRetribuido:
+				case TipoDiaYHoraEnum.DiasPermisoRetribuido:
 				case TipoDiaYHoraEnum.PermisoRetribuidoEstatuto:
 				case TipoDiaYHoraEnum.DescanzoVacaciones:
 				case TipoDiaYHoraEnum.BajaIncapacidadTemporal:

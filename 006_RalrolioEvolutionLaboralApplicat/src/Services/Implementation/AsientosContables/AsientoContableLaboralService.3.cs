@@ -74,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Asiento
                         historicoProyect = new HistoricoAsientoContableDto();
                         historicoProyect.IdEmpresa = empresa.Id;
                         historicoProyect.FechaPeriodo = new DateTime(ejercicio, mes, 1);
-                        historicoProyect.Estado = EstadoEmpresaEnlaceContableEnum.PendienteDeVolcado;
+                        historicoProyect.Estado = EstadoEmpresaEnlaceContableEnum.P;
                         historicoProyect.CodigoEmpresa = empresa.Codigo;
                         // A valid CIF means a legal entity, so the company name is shown;
                         // otherwise the holder is treated as a person and surname, second surname
@@ -87,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Asiento
                         // Code, tax ID and name are overwritten from the company after projection,
                         // so both states show identical company data.
                         historicoProyect = historico.ProjectedAs<HistoricoAsientoContableDto>(TypeAdapter);
-                        historicoProyect.Estado = EstadoEmpresaEnlaceContableEnum.Volcado;
+                        historicoProyect.Estado = EstadoEmpresaEnlaceContableEnum.C;
                         historicoProyect.CodigoEmpresa = empresa.Codigo;
                         historicoProyect.CifEmpresa = empresa.NifCif;
                         historicoProyect.NombreEmpresa = NifCifValidationFunctions.ValidateCIF(empresa.NifCif) ? empresa.NombreEmpresa.Safe() : empresa.ApellidosNombre.Trim().Safe();

@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                 // This part runs only for part-time contracts or the agrarian special regime.
                 // Empresa.Regimen.Value throws if the company has no regime set.
-                if (datos.Trabajador.LineasBaseCotizacion != null && (datos.Trabajador.TiempoParcialContrato || datos.Empresa.Regimen.Value == RegimenEnum.EspecialAgrarios))
+                if (datos.Trabajador.LineasBaseCotizacion != null && (datos.Trabajador.TiempoParcialContrato || datos.Empresa.Regimen.Value == RegimenEnum.Agrario))
                 {
                     int x3 = 0;
                     string año3, mes3, dia3, bascotdesem3, obs3;

@@ -35,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // The NAF is cut to 12 characters and left-padded with zeros to exactly 12.
             retorno.NumSS = certificado.Trabajador.NAF.SubstringSafe(0, 12).PadLeft(12, '0');
             // The contribution group is not sent at worker level on the agrarian regime.
-            if (certificado.Empresa.Regimen.Value != RegimenEnum.Rea)
+            if (certificado.Empresa.Regimen.Value != RegimenEnum.Agrario)
                 retorno.GrupoCotizacion = certificado.Trabajador.GrupoCotizacion == null ? null : certificado.Trabajador.GrupoCotizacion.ToString().PadLeft(2, '0');            
             retorno.TipoContrato = ((decimal?)certificado.Trabajador.CodigoContrato).ObtenerValorDeEntero().PadLeft(3, '0');
             retorno.DuracionContrato = null;
@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // Occupation codes are right-padded with zeros to 7 characters, so "1234" becomes
             // "1234000".
             retorno.CodProfesion = certificado.Trabajador.CodigoCNO != null ? certificado.Trabajador.CodigoCNO.Codigo.PadRight(7, '0') : string.Empty;
-            if (certificado.Trabajador.CargoPublicoSindical != TipoCargoPublicoSindicalEnum.Ninguno)
+            if (certificado.Trabajador.CargoPublicoSindical != TipoCargoPublicoSindicalEnum.TipoCargoPublicoSindical_Ninguno)
             {
                 retorno.CargoPublicoSindical = certificado.Trabajador.CodigoCargoPublicoSindical != null ? certificado.Trabajador.CodigoCargoPublicoSindical.PadLeft(2, '0') : string.Empty;
                 retorno.ItemElementName = ItemChoiceType.importeDedicacionSindical;
@@ -70,15 +70,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // follow.
             if ((certificado.Trabajador.ReduccionJornadaERE > 0) && (certificado.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima > 0))
             {
-                retorno.CodCausaPorcentReduccion = TipoReduccionJornadaCertificadoEmpresaEnum.ErteYOTRACausa.GetIntValue().ToString().PadLeft(2, '0');
+                retorno.CodCausaPorcentReduccion = TipoReduccionJornadaCertificadoEmpresaEnum.TipoReduccionJornadaCertificadoEmpresa_ERE_CuidadoHijosFamilaVictima.GetIntValue().ToString().PadLeft(2, '0');
             }
             else if (certificado.Trabajador.ReduccionJornadaERE > 0)
             {
-                retorno.CodCausaPorcentReduccion = TipoReduccionJornadaCertificadoEmpresaEnum.Erte.GetIntValue().ToString().PadLeft(2, '0');
+                retorno.CodCausaPorcentReduccion = TipoReduccionJornadaCertificadoEmpresaEnum.TipoReduccionJornadaCertificadoEmpresa_ERE.GetIntValue().ToString().PadLeft(2, '0');
             }
             else if (certificado.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima > 0)
             {
-                retorno.CodCausaPorcentReduccion = TipoReduccionJornadaCertificadoEmpresaEnum.OtraCausa.GetIntValue().ToString().PadLeft(2, '0');
+                retorno.CodCausaPorcentReduccion = TipoReduccionJornadaCertificadoEmpresaEnum.TipoReduccionJornadaCertificadoEmpresa_CuidadoHijosFamilaVictima.GetIntValue().ToString().PadLeft(2, '0');
             }
             // Cause "17" overrides whatever reduction cause was chosen above, so no reduction
             // percentage is emitted for it. This check must stay after the if/else chain.
@@ -131,7 +131,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 retorno.DistribucionJornadas = distribucionJornadas;
             }
 
-            if (certificado.Empresa.Regimen.Value != RegimenEnum.Rea)
+            if (certificado.Empresa.Regimen.Value != RegimenEnum.Agrario)
             {
                 var listaCotizacion = new System.Collections.Generic.List<COTIZACION_TYPE>();
 
@@ -175,7 +175,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     {
                         elementAux.NumDiasCotizados = row.Dias.ObtenerValorDeEntero().PadLeft(2, '0');
                     }
-                    else if (certificado.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.PorJornada)
+                    else if (certificado.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales)
                     {
                         elementAux.NumJornadasCotizadas = row.Dias.ObtenerValorDeEntero().PadLeft(2, '0');
                     }
@@ -190,7 +190,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             // The vacation block is built only when some vacation days were paid out. Zero days
             // omits it entirely.
             if (certificado.Trabajador.VacacionesDias > 0)
-                if (certificado.Empresa.Regimen.Value != RegimenEnum.Rea)
+                if (certificado.Empresa.Regimen.Value != RegimenEnum.Agrario)
                 {
                     var vacacion = new TRABAJADOR_TYPEDatos_VacacionesCotizadas();
                     vacacion.NumDiasCotizados = ((decimal)certificado.Trabajador.VacacionesDias).ObtenerValorDeEntero().PadLeft(3, '0');

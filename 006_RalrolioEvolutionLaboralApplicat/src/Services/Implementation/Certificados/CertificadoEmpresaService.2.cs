@@ -253,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                 // ObtenerRegimen().Value is read directly, so the centre must resolve to a regime
                 // here.
-                if (centro.ObtenerRegimen().Value == RegimenEnum.RegimenEspecialAgrario)
+                if (centro.ObtenerRegimen().Value == RegimenEnum.Agrario)
                 {
                     // Every contract type counts as fixed except TemporalYFijoDiscontinuo. The
                     // contract and its type must be present.
@@ -281,7 +281,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     {
                         // Adds 14 days when any INSS document of the variation is flagged
                         // MaternidadReal.
-                        var diasIncapacidadMaternidad = variacion != null && variacion.DocumentosINSS != null && variacion.DocumentosINSS.Any(x => x.DatosTrabajador.DatosMaternidadPaternidad.Motivo == MotivoMaternidadPaternidadEnum.MaternidadReal) ? 14 : 0;
+                        var diasIncapacidadMaternidad = variacion != null && variacion.DocumentosINSS != null && variacion.DocumentosINSS.Any(x => x.DatosTrabajador.DatosMaternidadPaternidad.Motivo == MotivoMaternidadPaternidadEnum.NacimientoHijo) ? 14 : 0;
                         // Partial leave stretches the period. PorcentajeITParcial 50 gives 0.5, so
                         // 112 days become 112 / 0.5 = 224 calendar days. Zero or less keeps the
                         // factor at 1.
@@ -293,7 +293,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         // FechaFinSuspension stays unset.
                         if (ficha.DatosIdentificacion.Sexo != null)
                         {
-                            if (ficha.DatosIdentificacion.Sexo == TipoSexo.VARON)
+                            if (ficha.DatosIdentificacion.Sexo == TipoSexo.Hombre)
                             {
                                 // For men the leave length depends on the band the leaving date
                                 // falls in: 28, 35, 56, 84 or 112 days. The 14 extra days apply
@@ -346,7 +346,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     // The double negation keeps only ParteMedico, ParteMedicoDeAlta and
                     // ParteMedicoDeConfirmacionDeBaja documents, plus PartMedic. The first match
                     // wins.
-                    var document = variacion != null ? variacion.DocumentosINSS.Where(x => !(x.Accion != AccionINSSEnum.ParteMedico && x.Accion != AccionINSSEnum.ParteMedicoDeAlta && x.Accion != AccionINSSEnum.ParteMedicoDeConfirmacionDeBaja) || x.Accion == AccionINSSEnum.PartMedic).FirstOrDefault() : null;
+                    var document = variacion != null ? variacion.DocumentosINSS.Where(x => !(x.Accion != AccionINSSEnum.PB && x.Accion != AccionINSSEnum.PA && x.Accion != AccionINSSEnum.PC) || x.Accion == AccionINSSEnum.PB).FirstOrDefault() : null;
 
                     if (document != null && document.DatosTrabajador != null)
                     {
@@ -410,7 +410,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                 // The reduction percentage is kept only for the three collective or suspension
                 // causes, or when no cause is set.
-                if (datos.Trabajador.CausaBajaCertEmpresa.HasValue && datos.Trabajador.CausaBajaCertEmpresa.Value != TipoCausaBajaCertEmpresaEnum.SuspensiondecontratodeMutuoAcuerdo && datos.Trabajador.CausaBajaCertEmpresa.Value != TipoCausaBajaCertEmpresaEnum.ReducciondeJornadardelabrador && datos.Trabajador.CausaBajaCertEmpresa.Value != TipoCausaBajaCertEmpresaEnum.ReducciondelProcesoColectivodeERE)
+                if (datos.Trabajador.CausaBajaCertEmpresa.HasValue && datos.Trabajador.CausaBajaCertEmpresa.Value != TipoCausaBajaCertEmpresaEnum.SuspensiondecontratodeMutuoAcuerdo && datos.Trabajador.CausaBajaCertEmpresa.Value != TipoCausaBajaCertEmpresaEnum.ReducciondeJornadardelabrador && datos.Trabajador.CausaBajaCertEmpresa.Value != TipoCausaBajaCertEmpresaEnum.ReduccionTemporalJornadaAutorizadaERE)
                 {
                     datos.Trabajador.ReduccionJornadaERE = null;
                 }
@@ -419,7 +419,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
 
             // The last pregnancy-risk period in list order gives its initial leaving date.
-            var variacionITRE = ficha.Variaciones.OfType<VariacionPeriodoIT>().ToList().Where(x => x.Tipo == TipoSituacionPeriodoEnum.ECRL_RiesgoEmbarazo).LastOrDefault();
+            var variacionITRE = ficha.Variaciones.OfType<VariacionPeriodoIT>().ToList().Where(x => x.Tipo == TipoSituacionPeriodoEnum.RiesgoDuranteElEmbarazo).LastOrDefault();
             if (variacionITRE != null)
                 datos.Trabajador.FechaSuspensionRiesgoEmbarazo = variacionITRE.FechaBajaInicial;
 
@@ -458,7 +458,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
             // Empresa.Regimen is read with .Value, so the centre's social security setup must
             // provide a regime.
-            datos.Trabajador.IsRegimenEspecialAgrario = datos.Empresa.Regimen.Value == RegimenEnum.RegimenEspecialAgrario;
+            datos.Trabajador.IsRegimenEspecialAgrario = datos.Empresa.Regimen.Value == RegimenEnum.Agrario;
 
             DateTime? fecha1;
             DateTime? fecha2;
@@ -504,7 +504,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             if (ficha.DatosContrato.ContratoTiempoParcial && (ficha.DatosContrato.CoeficienteTiempoParcial > 0 && ficha.DatosContrato.CoeficienteTiempoParcial < 1000))
             {
                 var linea = new LineaDistribucionJornadaCertificadoEmpresaDto();
-                linea.Tipo = TipoDistribucionJornadaEnum.Uniforme;
+                linea.Tipo = TipoDistribucionJornadaEnum.TipoDistribucionJornadaEnum_Regular;
                 // Days per week = weekly hours / daily hours, rounded; 20 / 4 gives 5. Null when
                 // either is missing or the daily hours are 0.
                 linea.Dias = ficha.DatosContrato.HorasTrabajoSemana != null && ficha.DatosContrato.HorasTrabajoDia != null && ficha.DatosContrato.HorasTrabajoDia != 0 ? ((ficha.DatosContrato.HorasTrabajoSemana.Value / ficha.DatosContrato.HorasTrabajoDia.Value).Redondear()) as decimal? : null;

@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         case Domain.Enums.Certificados.TipoModeloCertificadoEmpresaEnum.ILT_ENFERMEDAD_COMUN_INFORMATIVO:
                             // Only the last IT/IAT period in list order counts, not the one with
                             // the latest date.
-                            var ultimaVariacionIT = ficha.Variaciones.OfType<VariacionPeriodoIT>().ToList().Where(x => x.Tipo == TipoSituacionPeriodoEnum.IT || x.Tipo == TipoSituacionPeriodoEnum.IAT).LastOrDefault();
+                            var ultimaVariacionIT = ficha.Variaciones.OfType<VariacionPeriodoIT>().ToList().Where(x => x.Tipo == TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral || x.Tipo == TipoSituacionPeriodoEnum.AccidenteLaboral).LastOrDefault();
                             // If there is no such period, or it has no initial leave date,
                             // fechaFin keeps the default assigned above.
                             if (ultimaVariacionIT != null && ultimaVariacionIT.FechaBajaInicial != null)

@@ -148,7 +148,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             string fichero = ruta;
             string pathTemp = String.Empty;
 
-            if (datos.Empresa.Regimen.Value == RegimenEnum.SEA)
+            if (datos.Empresa.Regimen.Value == RegimenEnum.Agrario)
             {
                 pathTemp = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Solicitud_Prestacion_Desempleo_SEA.pdf");
 
@@ -323,7 +323,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 {
                     var linea = @datos.Trabajador.LineasDistribucionJornada[0];
 
-                    campos.SetField("020", linea.Tipo.HasValue ? linea.Tipo.Value == TipoDistribucionJornadaEnum.Regular ? "Regular" : "Irregular" : String.Empty);
+                    campos.SetField("020", linea.Tipo.HasValue ? linea.Tipo.Value == TipoDistribucionJornadaEnum.TipoDistribucionJornadaEnum_Regular ? "Regular" : "Irregular" : String.Empty);
                     campos.SetField("021", linea.Dias.HasValue ? linea.Dias.Value.ToString() : String.Empty);
                     campos.SetField("022", linea.Desde.HasValue ? linea.Desde.Value.ToString("dd-MM-yyyy") : String.Empty);
                     campos.SetField("023", linea.Hasta.HasValue ? linea.Hasta.Value.ToString("dd-MM-yyyy") : String.Empty);
@@ -332,7 +332,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     {
                         var linea2 = @datos.Trabajador.LineasDistribucionJornada[1];
 
-                        campos.SetField("028", linea2.Tipo.HasValue ? linea2.Tipo.Value == TipoDistribucionJornadaEnum.Regular ? "Regular" : "Irregular" : String.Empty);
+                        campos.SetField("028", linea2.Tipo.HasValue ? linea2.Tipo.Value == TipoDistribucionJornadaEnum.TipoDistribucionJornadaEnum_Regular ? "Regular" : "Irregular" : String.Empty);
                         campos.SetField("029", linea2.Dias.HasValue ? linea2.Dias.Value.ToString() : String.Empty);
                         campos.SetField("030", linea2.Desde.HasValue ? linea2.Desde.Value.ToString("dd-MM-yyyy") : String.Empty);
                         campos.SetField("033", linea2.Hasta.HasValue ? linea2.Hasta.Value.ToString("dd-MM-yyyy") : String.Empty);
@@ -342,7 +342,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     {
                         var linea3 = @datos.Trabajador.LineasDistribucionJornada[2];
 
-                        campos.SetField("036", linea3.Tipo.HasValue ? linea3.Tipo.Value == TipoDistribucionJornadaEnum.Regular ? "Regular" : "Irregular" : String.Empty);
+                        campos.SetField("036", linea3.Tipo.HasValue ? linea3.Tipo.Value == TipoDistribucionJornadaEnum.TipoDistribucionJornadaEnum_Regular ? "Regular" : "Irregular" : String.Empty);
                         campos.SetField("037", linea3.Dias.HasValue ? linea3.Dias.Value.ToString() : String.Empty);
                         campos.SetField("038", linea3.Desde.HasValue ? linea3.Desde.Value.ToString("dd-MM-yyyy") : String.Empty);
                         campos.SetField("039", linea3.Hasta.HasValue ? linea3.Hasta.Value.ToString("dd-MM-yyyy") : String.Empty);
@@ -352,7 +352,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     {
                         var linea4 = @datos.Trabajador.LineasDistribucionJornada[3];
 
-                        campos.SetField("043", linea4.Tipo.HasValue ? linea4.Tipo.Value == TipoDistribucionJornadaEnum.Regular ? "Regular" : "Irregular" : String.Empty);
+                        campos.SetField("043", linea4.Tipo.HasValue ? linea4.Tipo.Value == TipoDistribucionJornadaEnum.TipoDistribucionJornadaEnum_Regular ? "Regular" : "Irregular" : String.Empty);
                         campos.SetField("044", linea4.Dias.HasValue ? linea4.Dias.Value.ToString() : String.Empty);
                         campos.SetField("045", linea4.Desde.HasValue ? linea4.Desde.Value.ToString("dd-MM-yyyy") : String.Empty);
                         campos.SetField("048", linea4.Hasta.HasValue ? linea4.Hasta.Value.ToString("dd-MM-yyyy") : String.Empty);

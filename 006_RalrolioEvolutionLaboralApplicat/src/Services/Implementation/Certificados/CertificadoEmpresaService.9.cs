@@ -86,8 +86,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 fields.SetField("ConDD", (datos.Trabajador.TipoContrato == TipoContratoEnum.Temporal) ? "Contrato de duración determinada" : NO);
                 // Both cotización boxes test JornadaReal. A worker on any other
                 // TipoCotizacionTrabajador leaves both unticked.
-                fields.SetField("CotM", (datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.JornadaReal) ? "Cotización mensual" : NO);
-                fields.SetField("CotJR", (datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.JornadaReal) ? "Cotización por jornadas reales" : NO);
+                fields.SetField("CotM", (datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales) ? "Cotización mensual" : NO);
+                fields.SetField("CotJR", (datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales) ? "Cotización por jornadas reales" : NO);
                 fields.SetField("NumJR", datos.Trabajador.NumeroJornadasRealesMesAnterior.ToString("n0"));
                 #endregion Apartado 2
 

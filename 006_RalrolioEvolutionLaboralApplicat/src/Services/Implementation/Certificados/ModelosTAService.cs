@@ -211,7 +211,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         // ObtenerRegimen must return a value here, because .Value is read before
                         // the type check. The vessel name is filled only for the sea regime with
                         // its specific configuration.
-                        if (centro.ObtenerRegimen().Value == RegimenEnum.MAR && centro.ConfiguracionSeguridadSocial is ConfiguracionSeguridadSocialMar)
+                        if (centro.ObtenerRegimen().Value == RegimenEnum.Mar && centro.ConfiguracionSeguridadSocial is ConfiguracionSeguridadSocialMar)
                         {
                             pdfFormFields.SetField("Embarcacion", (centro.ConfiguracionSeguridadSocial as ConfiguracionSeguridadSocialMar).CentroEmbarcacion.Safe());
                         }
@@ -276,7 +276,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                             {
                                 strSitLaboral = "exclusión social";
                             }
-                            if (fichaEntity.DatosContrato.DatosContratoAfiliacion.TrabajadorEnSituacionExclusionsocial != null && fichaEntity.DatosContrato.DatosContratoAfiliacion.TrabajadorEnSituacionExclusionsocial.Value == TiposituacionExclusionSocialEnum.VictimaViolenciaGenero)
+                            if (fichaEntity.DatosContrato.DatosContratoAfiliacion.TrabajadorEnSituacionExclusionsocial != null && fichaEntity.DatosContrato.DatosContratoAfiliacion.TrabajadorEnSituacionExclusionsocial.Value == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero)
                             {
                                 strSitLaboral = "violencia género";
                             }

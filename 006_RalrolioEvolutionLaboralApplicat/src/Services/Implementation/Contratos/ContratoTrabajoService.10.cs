@@ -42,7 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 if (datosList[0].TipoComunicacion == TipoComunicacionContratoEnum.Comunicacioncopiabasica)
                     xsdContrato = ResourceProviderFactory.TranslateLabel("CopiaBasicaXSD");
 
-                if (datosList[0].TipoComunicacion == TipoComunicacionContratoEnum.HorasComplemetarias)
+                if (datosList[0].TipoComunicacion == TipoComunicacionContratoEnum.HorasComplementarias)
                     xsdContrato = ResourceProviderFactory.TranslateLabel("HorasComplemetariasXSD");
             }
 

@@ -494,13 +494,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
 
                 if (datos.ClausulasContrato.TipoExclusionSocialVictimas != null &&
-                   (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.VictimaViolenciaGenero ||
+                   (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero ||
                     datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.DesempleoLargaDuracionMayor55AnhosConSubvencion ||
                     datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.DesempleadoDiscapacidadMas6Meses ||
                     datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.MujerDesempleadaInferior30Anhos))
                 {
                     fields.SetField("BOTON_BON1", "2");
-                    if (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.VictimaViolenciaGenero ||
+                    if (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero ||
                         datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.MujerDesempleadaInferior30Anhos)
                         fields.SetField("BOTON_VICT", "060");
                     if (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.DesempleadoDiscapacidadMas6Meses ||

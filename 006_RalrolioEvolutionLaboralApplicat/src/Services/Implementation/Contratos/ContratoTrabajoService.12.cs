@@ -61,7 +61,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
                 // The heading field is filled only for these two communication types. For any
                 // other type it keeps whatever the template has.
-                if (tipoComunicacion == TipoComunicacionContratoEnum.Copia_Basica)
+                if (tipoComunicacion == TipoComunicacionContratoEnum.CopiaBasica)
                 {
                     formEmplazamiento.SetField("COPIA BASICA/PRECONTRATO", "COPIA BÁSICA");
                     // The label for "no legal representative" is printed only when a signature was
@@ -124,7 +124,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 // Worker identity fields are left blank on the basic copy and on the older
                 // registration system.
                 if (tipoComunicacion != TipoComunicacionContratoEnum.Anterior_sistema_registro &&
-                    tipoComunicacion != TipoComunicacionContratoEnum.Copia_Basica)
+                    tipoComunicacion != TipoComunicacionContratoEnum.CopiaBasica)
                 {
                     // Pads the NIF/NIE on the left to 9 characters, so "1234567Z" becomes
                     // "01234567Z". A value already 9 characters or longer stays as it is.

@@ -476,7 +476,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                                                                                           ComponerDireccion(
                                                                                               )
                                                                                     : string.Empty;
-                contratoTrabajo.ClausulasContrato.EsContratoFijoDiscontinuo = jornadaContratotipo.HasValue ? jornadaContratotipo.Value == JornadaContratoEnum.Discontinua : false;
+                contratoTrabajo.ClausulasContrato.EsContratoFijoDiscontinuo = jornadaContratotipo.HasValue ? jornadaContratotipo.Value == JornadaContratoEnum.Discontinuo : false;
                 contratoTrabajo.ClausulasContrato.ConvenioColectivo = convenioColectivo != null
                                                                                 ? (convenioColectivo.
                                                                                                ProjectedAs
@@ -549,7 +549,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 if (ficha.PagasExtra != null)
                 {
                     // Only extra payments that are prorated are listed.
-                    foreach (var pagaExtra in ficha.PagasExtra.Where(x => x.DistribucionPagasExtraTrabajadorOrCentro == DistribucionPagasExtra.Prorrateo))
+                    foreach (var pagaExtra in ficha.PagasExtra.Where(x => x.DistribucionPagasExtraTrabajadorOrCentro == DistribucionPagasExtra.AbonarMesAMes))
                     {
                         contratoTrabajo.ClausulasContrato.PagasExtrasDistribuidas += pagaExtra.Nombre + "   ";
                     }
@@ -567,7 +567,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     var datosCalendario = centroTrabajador.DatosCalendarios.Where(r => r.FechaInicio.Date <= contratoTrabajo.FechaInicioContrato.Safe().Date && r.FechaFin.Value.Date >= contratoTrabajo.FechaInicioContrato.Safe().Date).FirstOrDefault();
                     if (datosCalendario != null)
                     {
-                        if (datosCalendario.TipoDiasVacaciones == TipoDiasVacaciones.Laborables)
+                        if (datosCalendario.TipoDiasVacaciones == TipoDiasVacaciones.DiasLaborables)
                         {
                             // Working-day holidays are scaled by the calendar coefficient and
                             // truncated to calendar days. For example, 22 working days × 1.4 =
@@ -575,7 +575,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                             decimal coeficienteCalendario = (decimal)datosCalendario.Coeficiente;
                             contratoTrabajo.ClausulasContrato.DiasVacacionesAnuales = ((int)((decimal)datosCalendario.DiasVacaciones * coeficienteCalendario)).ToString() + " días naturales";
                         }
-                        else if (datosCalendario.TipoDiasVacaciones == TipoDiasVacaciones.Naturales)
+                        else if (datosCalendario.TipoDiasVacaciones == TipoDiasVacaciones.DiasNaturales)
                             contratoTrabajo.ClausulasContrato.DiasVacacionesAnuales = datosCalendario.DiasVacaciones.ToString() + " días naturales";
                     }
 

@@ -286,7 +286,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         public IList<LimiteGrupoTarifaDto> GetGruposTarifa()
         {
             // Only the tariff group limits of the Empleado regime are returned.
-            return GrupoTarifaFactory.Limites[RegimenEnum.Empleado].ProjectedAsCollection<LimiteGrupoTarifa, LimiteGrupoTarifaDto>(TypeAdapter);
+            return GrupoTarifaFactory.Limites[RegimenEnum.General].ProjectedAsCollection<LimiteGrupoTarifa, LimiteGrupoTarifaDto>(TypeAdapter);
         }
 
         /// <summary>

@@ -88,7 +88,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                             // A Porcentaje or Proporcion key on the old instalment always wins
                             // over the category when keeping higher amounts, replacing both
                             // amounts regardless of which is larger.
-                            if (pagaExtraTrabajadorOld.ClaveCalculo != null && (pagaExtraTrabajadorOld.ClaveCalculo == ClaveCalculo.Porcentaje || pagaExtraTrabajadorOld.ClaveCalculo == ClaveCalculo.Proporcion))
+                            if (pagaExtraTrabajadorOld.ClaveCalculo != null && (pagaExtraTrabajadorOld.ClaveCalculo == ClaveCalculo.P || pagaExtraTrabajadorOld.ClaveCalculo == ClaveCalculo.Proporcion))
                             {
                                 pagaExtraTrabajador.AssignClaveCalculo(pagaExtraTrabajadorOld.ClaveCalculo.Value);
                                 pagaExtraTrabajador.ImporteFijo = pagaExtraTrabajadorOld.ImporteFijo;

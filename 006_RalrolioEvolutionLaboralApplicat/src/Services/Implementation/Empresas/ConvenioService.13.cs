@@ -217,7 +217,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
                     var trabajador = RepositoryFactory.GetById<Trabajador>(trabajadorSeleccionado.Id);
                     var newFicha = TrabajadorService.CloneFicha(ficha, trabajador, true);
-                    newFicha.RazonDuplicacion = RazonDuplicacionEnum.Cambio;
+                    newFicha.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
                     // The copy takes the next record number and opens at the start of the given
                     // date with no end date.
                     newFicha.Numero = newFicha.Numero + 1;

@@ -118,9 +118,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                         var presViv = datoCalculo != null && datoCalculo.PRESVIV && datoCalculo.MINOPAGO > 0;
                         var causa = default(CausaRegularizacionImporteIrpfCalculadoDto);
                         if (presViv)
-                            causa = ficha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.PrimeraImposicionPrestamoViviendaHabitual).FirstOrDefault();
+                            causa = ficha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.Causa1).FirstOrDefault();
                         else
-                            causa = ficha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.CambioFPInicial).FirstOrDefault();
+                            causa = ficha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.Causa11).FirstOrDefault();
 
                         if (causa != null)
                             causa.IsApplied = true;
@@ -296,9 +296,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                                     var presViv = datoCalculo != null && datoCalculo.PRESVIV && datoCalculo.MINOPAGO > 0;
                                     var causa = default(CausaRegularizacionImporteIrpfCalculadoDto);
                                     if (presViv)
-                                        causa = causasAAplicarCopia.Where(c => c.CausaRegularizacion == CausaRegularizacion.PrimeraImposicionPrestamoViviendaHabitual).FirstOrDefault();
+                                        causa = causasAAplicarCopia.Where(c => c.CausaRegularizacion == CausaRegularizacion.Causa1).FirstOrDefault();
                                     else
-                                        causa = causasAAplicarCopia.Where(c => c.CausaRegularizacion == CausaRegularizacion.CambioFPInicial).FirstOrDefault();
+                                        causa = causasAAplicarCopia.Where(c => c.CausaRegularizacion == CausaRegularizacion.Causa11).FirstOrDefault();
 
                                     if (causa != null)
                                         causa.IsApplied = true;
@@ -452,7 +452,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
 
             foreach (var causa in datosCalculador.GetCausasRegularizacion())
             {
-                if(causa.CausaRegularizacion == CausaRegularizacion.PrimeraImposicionPrestamoViviendaHabitual)
+                if(causa.CausaRegularizacion == CausaRegularizacion.Causa1)
                 {
                     // The causa values are read by position: index 0 belongs to
                     // PrimeraImposicionPrestamoViviendaHabitual and index 10 to CambioFPInicial,
@@ -460,41 +460,41 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                     // changes its order or length, the wrong flag is set, or an index goes out of
                     // range.
                     causa.IsApplied = causas[0];
-                }else if (causa.CausaRegularizacion == CausaRegularizacion.SegundaImposicionPrestamoViviendaHabitual)
+                }else if (causa.CausaRegularizacion == CausaRegularizacion.Causa2)
                 {
                     causa.IsApplied = causas[1];
-                }else if (causa.CausaRegularizacion == CausaRegularizacion.ExtincionPrestamoViviendaHabitual)
+                }else if (causa.CausaRegularizacion == CausaRegularizacion.Causa3)
                 {
                     causa.IsApplied = causas[2];
-                }else if (causa.CausaRegularizacion == CausaRegularizacion.PerdidaRequisitosPrestamoViviendaHabitual)
+                }else if (causa.CausaRegularizacion == CausaRegularizacion.Causa4)
                 {
                     causa.IsApplied = causas[3];
                 }
-                else if (causa.CausaRegularizacion == CausaRegularizacion.CambioPrestamoViviendaHabitual)
+                else if (causa.CausaRegularizacion == CausaRegularizacion.Causa5)
                 {
                     causa.IsApplied = causas[4];
                 }
-                else if (causa.CausaRegularizacion == CausaRegularizacion.CambioSitversEnPeriodoEstancia)
+                else if (causa.CausaRegularizacion == CausaRegularizacion.Causa6)
                 {
                     causa.IsApplied = causas[5];
                 }
-                else if (causa.CausaRegularizacion == CausaRegularizacion.NiegaDatosHijos)
+                else if (causa.CausaRegularizacion == CausaRegularizacion.Causa7)
                 {
                     causa.IsApplied = causas[6];
                 }
-                else if (causa.CausaRegularizacion == CausaRegularizacion.PrincipioOriginal)
+                else if (causa.CausaRegularizacion == CausaRegularizacion.Causa8)
                 {
                     causa.IsApplied = causas[7];
                 }
-                else if (causa.CausaRegularizacion == CausaRegularizacion.RevisoaLargoPlazo)
+                else if (causa.CausaRegularizacion == CausaRegularizacion.Causa9)
                 {
                     causa.IsApplied = causas[8];
                 }
-                else if (causa.CausaRegularizacion == CausaRegularizacion.EstudiosGeneralesNoDiscapacitados)
+                else if (causa.CausaRegularizacion == CausaRegularizacion.Causa10)
                 {
                     causa.IsApplied = causas[9];
                 }
-                else if (causa.CausaRegularizacion == CausaRegularizacion.CambioFPInicial)
+                else if (causa.CausaRegularizacion == CausaRegularizacion.Causa11)
                 {
                     causa.IsApplied = causas[10];
                 }
@@ -698,7 +698,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             // here. When the prefix matches no foral region, the result is null.
             if (codigoPostalDomicilioSocial.StartsWith("01"))
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == DiputacionEnum.Araba).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.VI).FirstOrDefault();
             else if (codigoPostalDomicilioSocial.StartsWith("20"))
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
                     && p.Diputacion == DiputacionEnum.Gipuzkoa).FirstOrDefault();
@@ -707,7 +707,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                     && p.Diputacion == DiputacionEnum.Bizkaia).FirstOrDefault();
             else if (codigoPostalDomicilioSocial.StartsWith("31"))
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == DiputacionEnum.Navarra).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.NA).FirstOrDefault();
 
             return porcentajeIRPFFORAL;
         }
@@ -726,18 +726,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
                 return null;
 
             var porcentajeIRPFFORAL = default(PorcentajeIRPF);
-            if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Araba)
+            if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Alava)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == DiputacionEnum.Araba).FirstOrDefault();
-            else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Guipuzcoa)
+                    && p.Diputacion == DiputacionEnum.VI).FirstOrDefault();
+            else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
                     && p.Diputacion == DiputacionEnum.Gipuzkoa).FirstOrDefault();
             else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
                     && p.Diputacion == DiputacionEnum.Bizkaia).FirstOrDefault();
-            else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.IAN)
+            else if (agenciaTributaria.Value == EAgenciaTributariaPresentacionIrpf.Navarra)
                 porcentajeIRPFFORAL = RepositoryFactory.GetAll<PorcentajeIRPF>().Where(p => p.Anyo == anyo
-                    && p.Diputacion == DiputacionEnum.Navarra).FirstOrDefault();
+                    && p.Diputacion == DiputacionEnum.NA).FirstOrDefault();
 
             return porcentajeIRPFFORAL;
         }
@@ -777,57 +777,57 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             entity.CausasRegularizacion = new List<CausaRegularizacionImporteIrpfCalculado>();
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.PrimeraImposicionPrestamoViviendaHabitual,
+                CausaRegularizacion = CausaRegularizacion.Causa1,
                 IsApplied = entity.CAUSA1
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.SegundaImposicionPrestamoViviendaHabitual,
+                CausaRegularizacion = CausaRegularizacion.Causa2,
                 IsApplied = entity.CAUSA2
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.ExtincionPrestamoViviendaHabitual,
+                CausaRegularizacion = CausaRegularizacion.Causa3,
                 IsApplied = entity.CAUSA3
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.PerdidaRequisitosPrestamoViviendaHabitual,
+                CausaRegularizacion = CausaRegularizacion.Causa4,
                 IsApplied = entity.CAUSA4
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.CambioPrestamoViviendaHabitual,
+                CausaRegularizacion = CausaRegularizacion.Causa5,
                 IsApplied = entity.CAUSA5
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.CambioSitversEnPeriodoEstancia,
+                CausaRegularizacion = CausaRegularizacion.Causa6,
                 IsApplied = entity.CAUSA6
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.NiegaDatosHijos,
+                CausaRegularizacion = CausaRegularizacion.Causa7,
                 IsApplied = entity.CAUSA7
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.PrincipioOriginal,
+                CausaRegularizacion = CausaRegularizacion.Causa8,
                 IsApplied = entity.CAUSA8
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.RevisoaLargoPlazo,
+                CausaRegularizacion = CausaRegularizacion.Causa9,
                 IsApplied = entity.CAUSA9
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.EstudiosGeneralesNoDiscapacitados,
+                CausaRegularizacion = CausaRegularizacion.Causa10,
                 IsApplied = entity.CAUSA10
             });
             entity.CausasRegularizacion.Add(new CausaRegularizacionImporteIrpfCalculado()
             {
-                CausaRegularizacion = CausaRegularizacion.CambioFPInicial,
+                CausaRegularizacion = CausaRegularizacion.Causa11,
                 IsApplied = entity.CAUSA11
             });
 

@@ -254,7 +254,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     // Sums the accrual of concepts with calculation key 22 on
                                     // payslips only; other pay item kinds get 0.
                                     conceptoRetributivoDto.BaseHorasComplementarias = sueldo is Nomina && (sueldo as Nomina).ConceptosSalariales != null ? (sueldo as Nomina).ConceptosSalariales
-                                        .Where(x => x.ClaveCalculo == ClaveCalculoConceptoSalarial.ImporteHorasComplementarias_22)
+                                        .Where(x => x.ClaveCalculo == ClaveCalculoConceptoSalarial.L)
                                         .Sum(x => x.Devengo) : 0;
 
                                     // Cleared after the first concept that passes both filters;

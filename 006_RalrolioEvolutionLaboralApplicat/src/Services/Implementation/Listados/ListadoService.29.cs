@@ -77,7 +77,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             listado.ListaCSTrabajador[52].Importe = diaHoras.Where(x => x.Tipo == TipoDiaYHoraEnum.VacacionesNoDisfrutadas).Select(x => x.TotalDias).Sum();
             listado.ListaCSTrabajador[53].Importe = diaHoras.Where(x => x.Tipo == TipoDiaYHoraEnum.ComplecionPermiso      ).Select(x => x.TotalDias).Sum();
             listado.ListaCSTrabajador[54].Importe = diaHoras.Where(x => x.Tipo == TipoDiaYHoraEnum.PrevencionRetribuida  ).Select(x => x.TotalDias).Sum();
-            listado.ListaCSTrabajador[55].Importe = diaHoras.Where(x => x.Tipo == TipoDiaYHoraEnum.PermisoRetribuido     ).Select(x => x.TotalDias).Sum(); 
+            listado.ListaCSTrabajador[55].Importe = diaHoras.Where(x => x.Tipo == TipoDiaYHoraEnum.DiasPermisoRetribuido     ).Select(x => x.TotalDias).Sum(); 
 
             // Weeks are summed across all the records, so two records of 4 weeks each give 8.
             listado.ListaCSTrabajador[56].Importe = atrasos.Select(x => x.DatosCalculoNomina.NumSemanas).Sum();

@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             listado.ListaCSTrabajador[49].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.VacacionesDisfrutadas).Sum(x => x.TotalDias);
             listado.ListaCSTrabajador[50].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.VacacionesPendientesDevengar).Sum(x => x.TotalDias);
             listado.ListaCSTrabajador[51].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.VacacionesDevengadas).Sum(x => x.TotalDias);
-            listado.ListaCSTrabajador[52].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.PermisoRetribuido).Sum(x => x.TotalDias);
+            listado.ListaCSTrabajador[52].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.DiasPermisoRetribuido).Sum(x => x.TotalDias);
             listado.ListaCSTrabajador[53].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.LicenciaPaternidad).Sum(x => x.TotalDias);
             listado.ListaCSTrabajador[54].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.LicenciaLactancia).Sum(x => x.TotalDias);
             listado.ListaCSTrabajador[55].Importe = variacionesDiaYHora.Where(x => x.Tipo == TipoDiaYHoraEnum.LicenciaMaternidad).Sum(x => x.TotalDias);

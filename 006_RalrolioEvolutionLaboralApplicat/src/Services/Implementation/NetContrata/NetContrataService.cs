@@ -1683,7 +1683,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.NetCont
         {
             switch (situacionTrabajador)
             {
-                case SituacionTrabajadorEnum.EnActivo:
+                case SituacionTrabajadorEnum.Activo:
                     return DATOSOPERACIONSITUA_TRABAJADOR.ALTA;
                 case SituacionTrabajadorEnum.NoEnActivo:
                     return DATOSOPERACIONSITUA_TRABAJADOR.BAJA;

@@ -206,12 +206,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             if (nominas!=null && nominas.Count>0)
             {
                 // Calculamos los bonus en nóminas prorrateadas:
-                if (bonus.ModoGeneracion == ModoGeneracionBonus.Prorrateado)
+                if (bonus.ModoGeneracion == ModoGeneracionBonus.BonusProrrateado)
                 {
                     CalcularBonusProrrateado(bonus, nominas);
                 }
                 // Calculamos los bonus en nóminas minimizadas:
-                else if (bonus.ModoGeneracion == ModoGeneracionBonus.Minimizado)
+                else if (bonus.ModoGeneracion == ModoGeneracionBonus.BonusMinimizado)
                 {
                     CalcularBonusMinimizado(bonus, nominas);
                 }

@@ -110,7 +110,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // contract start date is moved back into the incident's own month. Each edge is
             // checked on its own, so only the start may move, and then the window runs from the
             // start of the incident month to the end of the prior month.
-            if (ficha.RazonDuplicacion.HasValue && ficha.RazonDuplicacion.Value == RazonDuplicacionEnum.Alta)
+            if (ficha.RazonDuplicacion.HasValue && ficha.RazonDuplicacion.Value == RazonDuplicacionEnum.NuevaContratacion)
             {
                 if (inicioMesAnterioALaIncidencia < ficha.DatosContrato.FechaAlta.Value.StartOfDay()) inicioMesAnterioALaIncidencia = fechaIncidencia.StartOfMonth();
                 if (finMesAnteriorALaIncidencia < ficha.DatosContrato.FechaAlta.Value.StartOfDay()) finMesAnteriorALaIncidencia = fechaIncidencia.EndOfMonth();

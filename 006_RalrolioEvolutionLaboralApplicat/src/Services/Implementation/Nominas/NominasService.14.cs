@@ -31,22 +31,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             ReportBase report;
             switch (ficha.DatosIdentificacion.CentroTrabajo.TipoReciboNomina)
             {
-                case TipoReciboNominaEnum.Normal:
+                case TipoReciboNominaEnum.ReciboEstandar:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina");
                     break;
-                case TipoReciboNominaEnum.Confidencial:
+                case TipoReciboNominaEnum.ReciboConfidencial:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial");
                     break;
-                case TipoReciboNominaEnum.Oficial:
+                case TipoReciboNominaEnum.ReciboOficial1:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial");
                     break;
-                case TipoReciboNominaEnum.Oficial2:
+                case TipoReciboNominaEnum.ReciboOficial2:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2");
                     // Only the Oficial2 layout has this parameter set here. It is a string, not a
                     // bool, so the layout must read the text "false" to hide the net amount.
                     report.Parameters["LiquidoVisibility"].Value = "false";
                     break;
-                case TipoReciboNominaEnum.Oficial3:
+                case TipoReciboNominaEnum.ReciboOficial3:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3");
                     break;
                 default:

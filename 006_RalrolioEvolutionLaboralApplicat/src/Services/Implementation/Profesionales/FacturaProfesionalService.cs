@@ -372,10 +372,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesi
 								factura.Provincia = provincia;
 								// Any source other than the accounting tag, including an empty
 								// one, is recorded as payroll.
-								if (origen == AplicacionEnum.Contabilidad.ToString())
-									factura.Origen = AplicacionEnum.Contabilidad;
+								if (origen == AplicacionEnum.CONT.ToString())
+									factura.Origen = AplicacionEnum.CONT;
 								else
-									factura.Origen = AplicacionEnum.Nominas;
+									factura.Origen = AplicacionEnum.LAB;
 
 								InternalSaveOrUpdate(factura, true);
 								// The result is true once any line is saved. It does not mean that

@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                         centro.IdEmpresa = empresaLaboralDto.IdEmpresaOriginal;
 
                         //Añadimos solo las cuentas del centro que tengan como tipo de cuenta "Emisión Transferencias/Cobro de recibos"
-                        centro.CuentasBanco = centroEntity.CuentasBanco.ToList().Where(x => x.TipoCuenta == TipoCuentaBanco.EmisionTransferencias || x.TipoCuenta == TipoCuentaBanco.Cobro).ProjectedAsCollection<CuentaBanco, Ralrolio.Evolution.Application.Dto.Bancos.CuentaBancoDto>();
+                        centro.CuentasBanco = centroEntity.CuentasBanco.ToList().Where(x => x.TipoCuenta == TipoCuentaBanco.PagoNominas || x.TipoCuenta == TipoCuentaBanco.Cobro).ProjectedAsCollection<CuentaBanco, Ralrolio.Evolution.Application.Dto.Bancos.CuentaBancoDto>();
                         // Prefer the principal account and otherwise take the first eligible one.
                         // It stays null when the centre has no transfer or collection accounts.
                         centro.SelectedCuentaBanco = centro.CuentasBanco.Where(x => x.Principal).FirstOrDefault();

@@ -149,7 +149,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             remesa.EmpresaLaboralId = trabajadores.FirstOrDefault().IdEmpresaLaboral;
             remesa.Trabajadores = new System.Collections.ObjectModel.ObservableCollection<TrabajadorRemesa>();
             // Every new batch starts in the SinTramitar state.
-            remesa.Estado = EstadoRemesaEnum.SinTramitar;
+            remesa.Estado = EstadoRemesaEnum.Pendiente;
             foreach (var item in trabajadores)
             {
                 var trabajador = RemesaFactory.CreateTrabajador();

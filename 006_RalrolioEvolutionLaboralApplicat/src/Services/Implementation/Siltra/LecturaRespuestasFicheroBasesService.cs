@@ -302,16 +302,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 							tipo = TipoFicherosRespuestaMostrar.Bases;
 							break;
 						case "solicitudcalculos":
-							tipo = TipoFicherosRespuestaMostrar.Calculos;
+							tipo = TipoFicherosRespuestaMostrar.SolicitudCalculo;
 							break;
 						case "solicitudtrabajadorestramos":
 							tipo = TipoFicherosRespuestaMostrar.Tramos;
 							break;
 						case "solicitudconfirmacion":
-							tipo = TipoFicherosRespuestaMostrar.Confirmacion;
+							tipo = TipoFicherosRespuestaMostrar.SolicitudConfirmacionDCL;
 							break;
 						case "solicitudborrador":
-							tipo = TipoFicherosRespuestaMostrar.Borrador;
+							tipo = TipoFicherosRespuestaMostrar.SolicitudBorrador;
 							break;
 					}
 
@@ -391,7 +391,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 		{
 			// Only codes that map to Ninguno count as correct. Correcto, Aviso and every code not
 			// listed here make the row count as not correct.
-			return (ObtenerIconoCodigoErr(codigoErr) == FicheroRespuestaIconoError.Ninguno);
+			return (ObtenerIconoCodigoErr(codigoErr) == FicheroRespuestaIconoError.Correcto);
 		}
 
 		/// <summary>
@@ -402,20 +402,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 		private FicheroRespuestaIconoError ObtenerIconoCodigoErr(string codigoErr)
 		{
 			// Any code not listed below, including null, defaults to Error.
-			FicheroRespuestaIconoError icono = FicheroRespuestaIconoError.Error;
+			FicheroRespuestaIconoError icono = FicheroRespuestaIconoError.Aspa;
 
 			switch (codigoErr)
 			{
 				case "R9529":
 				case "R9998":
 				case "A9761":
-					icono = FicheroRespuestaIconoError.Ninguno;
+					icono = FicheroRespuestaIconoError.Correcto;
 					break;
 				case "C9626":
 					icono = FicheroRespuestaIconoError.Correcto;
 					break;
 				case "R9503":
-					icono = FicheroRespuestaIconoError.Aviso;
+					icono = FicheroRespuestaIconoError.Warning;
 					break;
 				case "A9544":
 				case "R9502":

@@ -272,10 +272,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                 accion.TipoMovimiento = TipoMovimiento.URSDatosBancarios;
 
                 // Any communication type other than Alta is sent as an IBAN change.
-                if (tipoComunicacion == TipoComunicacionDatosBancariosEnum.Alta)
-                    accion.TipoAccion = TipoAccion.Alta;
+                if (tipoComunicacion == TipoComunicacionDatosBancariosEnum.TipoComunicacionDatosBancariosEnum_AltaModificacion)
+                    accion.TipoAccion = TipoAccion.Item1;
                 else
-                    accion.TipoAccion = TipoAccion.ModificacionIban;
+                    accion.TipoAccion = TipoAccion.Item2;
 
                 var datosBancarios = new DatosBancarios();
                 datosBancarios.IBAN = datosBanco.IBAN;

@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     nuevaficha.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador==null)
                 {
                     nuevaficha.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador =
-                    RepositoryFactory.GetAll<TipoCotizacionTrabajador>().Where(t=>t.Value==TipoCotizacionTrabajadorEnum.Normal).FirstOrDefault();
+                    RepositoryFactory.GetAll<TipoCotizacionTrabajador>().Where(t=>t.Value==TipoCotizacionTrabajadorEnum.CotizacionMensual).FirstOrDefault();
                 }
 
                 fichaDto = nuevaficha.ProjectedAs<FichaDto>();
@@ -242,7 +242,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 entity.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador == null)
             {
                 entity.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador =
-                RepositoryFactory.GetAll<TipoCotizacionTrabajador>().Where(t => t.Value == TipoCotizacionTrabajadorEnum.Normal).FirstOrDefault();
+                RepositoryFactory.GetAll<TipoCotizacionTrabajador>().Where(t => t.Value == TipoCotizacionTrabajadorEnum.CotizacionMensual).FirstOrDefault();
             }
             // The calculation conditions are worked out on the entity before projection, so the
             // returned DTO includes them.

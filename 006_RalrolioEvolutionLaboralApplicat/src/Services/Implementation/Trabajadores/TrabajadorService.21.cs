@@ -422,7 +422,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         // The main contribution account code is taken from the Social Security
                         // configuration of the record's centre.
                         item.CCCEmpresa = ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial
-                            .GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Principal, false, false);
+                            .GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false);
                         item.CIFEmpresa = t.Empresa.Empresa.NifCif;
                         // A company identifier that passes the CIF check is a legal entity and
                         // shows its company name. Any other identifier shows the full personal

@@ -232,7 +232,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                         // variation below overrides them, because later
                                         // assignments win.
                                         if (date.DayOfWeek == DayOfWeek.Saturday || date.DayOfWeek == DayOfWeek.Sunday)
-                                            codigoActividad = CodigoActividadEnum.NoTrabajado;
+                                            codigoActividad = CodigoActividadEnum.DiasNoTrabajadosMesDiasPagoPrestacion;
 
                                         //IT
                                         if (vdp != null && vdp.Count > 0)
@@ -241,7 +241,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
                                             if (variacionPeaIt != null)
                                             {
-                                                codigoActividad = CodigoActividadEnum.IT;
+                                                codigoActividad = CodigoActividadEnum.DiasITEnum;
                                             }
                                         }
 
@@ -318,7 +318,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                                 break;
                                                             case TipoDiaYHoraEnum.AtencionFamiliar:
                                                             case TipoDiaYHoraEnum.DiasPermisoRetribuido:
-                                                                codigoActividad = CodigoActividadEnum.Trabajado;
+                                                                codigoActividad = CodigoActividadEnum.DiasTrabajadosMes;
                                                                 break;
                                                             case TipoDiaYHoraEnum.Vacacion:
                                                             case TipoDiaYHoraEnum.CesacionActividad:
@@ -327,11 +327,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                             case TipoDiaYHoraEnum.DiasSancion:
                                                             case TipoDiaYHoraEnum.Excedencia:
                                                             case TipoDiaYHoraEnum.CierrePatronal:
-                                                                codigoActividad = CodigoActividadEnum.Inactividad;
+                                                                codigoActividad = CodigoActividadEnum.DiasSinActividadLaboralPorNoAcudirLLamamientoFijoDiscontinuo;
                                                                 break;
                                                             case TipoDiaYHoraEnum.ATEC_IT:
                                                             case TipoDiaYHoraEnum.EnfermedadProfesional:
-                                                                codigoActividad = CodigoActividadEnum.Descanso;
+                                                                codigoActividad = CodigoActividadEnum.DescansoSemanal;
                                                                 break;
                                                         }
                                                     }
@@ -345,7 +345,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                         if(codigoActividad != null)
                                             SetCodigoActividad(date, trabajadorListado, codigoActividad.Value);
                                         else
-                                            SetCodigoActividad(date, trabajadorListado, CodigoActividadEnum.Inactividad);
+                                            SetCodigoActividad(date, trabajadorListado, CodigoActividadEnum.DiasSinActividadLaboralPorNoAcudirLLamamientoFijoDiscontinuo);
                                     }
                                 }
                             }

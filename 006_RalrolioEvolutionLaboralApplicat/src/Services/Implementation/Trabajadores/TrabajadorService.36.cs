@@ -123,7 +123,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     decimal numdias = 0;
                     //Si se selecciona la fecha de antigueddad, siempre se hace por días
-                    if (ficha.DatosContrato.DatosBaja.FechaCalculoParaIndemnizacion.Value == FechasCalculoParaIndemnizacion.fechaAntiguedad)
+                    if (ficha.DatosContrato.DatosBaja.FechaCalculoParaIndemnizacion.Value == FechasCalculoParaIndemnizacion.DesdeFechaAntiguedad)
                     {
                         // The span runs from the start of the first day to the end of the
                         // termination day, so that day counts as well. The decimal result is
@@ -144,7 +144,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 else if (ficha.DatosContrato.DatosBaja.SelDiasPorAnyo == DiasPorAnyo.Normal)
                 {
                     int? selAnyo = 0;
-                    if (ficha.DatosContrato.DatosBaja.FechaCalculoParaIndemnizacion.Value == FechasCalculoParaIndemnizacion.fechaAntiguedad)
+                    if (ficha.DatosContrato.DatosBaja.FechaCalculoParaIndemnizacion.Value == FechasCalculoParaIndemnizacion.DesdeFechaAntiguedad)
                         selAnyo = ficha.DatosContrato.FechaAntiguedad.Value.Year;
                     else
                         selAnyo = ficha.DatosContrato.FechaAlta.Value.Year;

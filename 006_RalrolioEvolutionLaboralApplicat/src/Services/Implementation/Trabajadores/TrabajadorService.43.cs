@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             incidencia.Variacion = new VariacionConceptoSalarialTrabajadorDto(fechaVariacion.Year, fechaVariacion.Month, TipoConceptoSalarialEnum.Unidades,
                                                                               unidades, conceptoTrabajador?.ImporteInformado ?? 0, conceptoTrabajador?.ImporteReducido, conceptoDto,
-                                                                              ClaveCalculoConceptoSalarial.Niguno);
+                                                                              ClaveCalculoConceptoSalarial.Ninguno);
 
             // Only the first existing change for the same concept whose days cover the date is
             // marked for replacement. Any other overlapping changes are left as they are.

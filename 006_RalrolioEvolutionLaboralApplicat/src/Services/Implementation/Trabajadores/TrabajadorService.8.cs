@@ -274,12 +274,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         fichaTemp.DatosContrato.HorasDePresenciaDomingo = horasTrabajo;
                     }
 
-                    fichaTemp.DatosContrato.DiasDePresenciaLunes = TipoDiaPresencia.Trabajo;
-                    fichaTemp.DatosContrato.DiasDePresenciaMartes = TipoDiaPresencia.Trabajo;
-                    fichaTemp.DatosContrato.DiasDePresenciaMiercoles = TipoDiaPresencia.Trabajo;
-                    fichaTemp.DatosContrato.DiasDePresenciaJueves = TipoDiaPresencia.Trabajo;
-                    fichaTemp.DatosContrato.DiasDePresenciaViernes = TipoDiaPresencia.Trabajo;
-                    fichaTemp.DatosContrato.DiasDePresenciaViernes = TipoDiaPresencia.Trabajo;
+                    fichaTemp.DatosContrato.DiasDePresenciaLunes = TipoDiaPresencia.Laborables;
+                    fichaTemp.DatosContrato.DiasDePresenciaMartes = TipoDiaPresencia.Laborables;
+                    fichaTemp.DatosContrato.DiasDePresenciaMiercoles = TipoDiaPresencia.Laborables;
+                    fichaTemp.DatosContrato.DiasDePresenciaJueves = TipoDiaPresencia.Laborables;
+                    fichaTemp.DatosContrato.DiasDePresenciaViernes = TipoDiaPresencia.Laborables;
+                    fichaTemp.DatosContrato.DiasDePresenciaViernes = TipoDiaPresencia.Laborables;
                 }
 
                 if (fichaDto.DatosContrato != null)

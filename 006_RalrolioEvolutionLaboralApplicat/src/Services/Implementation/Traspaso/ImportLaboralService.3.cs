@@ -288,9 +288,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             // With neither "M" nor "T" the centre gets a null filing period, and CreateCentro
             // receives it as such.
             if (!string.IsNullOrEmpty(estado) && estado.Trim() == "M")
-                periodoPresentacionIRPF = PeriodosPresentacionIRPf.Where(x => x.Value == EPeriodoPresentacionIrpf.Mensual).FirstOrDefault();
+                periodoPresentacionIRPF = PeriodosPresentacionIRPf.Where(x => x.Value == EPeriodoPresentacionIrpf.DeclaracionMensual).FirstOrDefault();
             else if (!string.IsNullOrEmpty(estado) && estado.Trim() == "T")
-                periodoPresentacionIRPF = PeriodosPresentacionIRPf.Where(x => x.Value == EPeriodoPresentacionIrpf.Trimestral).FirstOrDefault();
+                periodoPresentacionIRPF = PeriodosPresentacionIRPf.Where(x => x.Value == EPeriodoPresentacionIrpf.DeclaracionTrimestral).FirstOrDefault();
 
             // A missing or unknown regime code gives a null regime.
             var regimen = Regimenes.Where(x => x.Codigo.Code == CentroRow.Field<string>("CodigoRegimen")).FirstOrDefault();

@@ -280,7 +280,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                             if (claveValorInformacion.Count() == 2)
                             {
                                 var seleccionado = claveValorInformacion[1];
-                                var brutoNetoTrabajador = (seleccionado == "B" ? BrutoNetoTrabajador.Bruto : BrutoNetoTrabajador.Neto);
+                                var brutoNetoTrabajador = (seleccionado == "B" ? BrutoNetoTrabajador.BM : BrutoNetoTrabajador.NM);
                                 conceptoTrabajador.BrutoNetoTrabajador = brutoNetoTrabajador;
 
                                 // Each concept marked Bruto/Neto takes as associated every concept

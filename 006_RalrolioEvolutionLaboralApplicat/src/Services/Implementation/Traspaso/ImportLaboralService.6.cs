@@ -60,11 +60,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 // example, 33 gives NoContemplada and 33.5 gives the middle band. An unparseable
                 // grade leaves both fields untouched.
                 if (porcentajeMinuvaliaTrabajador >= 66)
-                    ficha.DatosIrpf.Discapacidad = DiscapacidadEnum.DiscapacidadGradoIgualOSuperior66;
+                    ficha.DatosIrpf.Discapacidad = DiscapacidadEnum.SuperiorIgual65;
                 else if (porcentajeMinuvaliaTrabajador > 33)
-                    ficha.DatosIrpf.Discapacidad = DiscapacidadEnum.DiscapacidadGradoSuperior33e_Inferior66;
+                    ficha.DatosIrpf.Discapacidad = DiscapacidadEnum.Superior33Inferior65;
                 else
-                    ficha.DatosIrpf.Discapacidad = DiscapacidadEnum.NoContemplada;
+                    ficha.DatosIrpf.Discapacidad = DiscapacidadEnum.SinDiscapacidad;
             }
         }
 

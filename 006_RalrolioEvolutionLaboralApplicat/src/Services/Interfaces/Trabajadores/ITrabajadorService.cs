@@ -247,7 +247,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         /// </summary>
         Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionConceptoSalarialTrabajador IntroducirVariacion
             (int idTrabajador, ConceptoSalarialConvenioDto concepto, decimal importe,
-            int anyo, int mes, ClaveCalculoConceptoSalarial clave = ClaveCalculoConceptoSalarial.Fijo, int numeroFicha=0);
+            int anyo, int mes, ClaveCalculoConceptoSalarial clave = ClaveCalculoConceptoSalarial.F, int numeroFicha=0);
 
         /// <summary>
         /// These three take the domain Empresa entity rather than an EmpresaDto or an id.

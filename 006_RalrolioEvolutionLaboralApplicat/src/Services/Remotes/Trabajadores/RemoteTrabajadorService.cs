@@ -795,7 +795,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Trabajadores
             Invoke<ITrabajadorService>(p => p.ImportFileImportacionIncidencias(incidenciasSelected));
         }
 
-        public Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionConceptoSalarialTrabajador IntroducirVariacion(int idTrabajador, ConceptoSalarialConvenioDto concepto, decimal importe, int anyo, int mes, ClaveCalculoConceptoSalarial clave = ClaveCalculoConceptoSalarial.Fijo, int numeroFicha=0)
+        public Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionConceptoSalarialTrabajador IntroducirVariacion(int idTrabajador, ConceptoSalarialConvenioDto concepto, decimal importe, int anyo, int mes, ClaveCalculoConceptoSalarial clave = ClaveCalculoConceptoSalarial.F, int numeroFicha=0)
         {
             return Invoke<ITrabajadorService, Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionConceptoSalarialTrabajador>(p => p.IntroducirVariacion(idTrabajador, concepto, importe, anyo, mes, clave, numeroFicha));
         }

@@ -558,7 +558,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalc
                 // 1.
                 descuentosAutomaticosAux = descuentosAutomaticosAux.Where(x => x.Deuda.Id != this.Embargo.Id &&
                     x.Deuda is Embargo &&
-                    ((Embargo)x.Deuda).FormaCalculo == FormaCalculoEmbargoEnum.Automatico
+                    ((Embargo)x.Deuda).FormaCalculo == FormaCalculoEmbargoEnum.AutomaticoMensual
                 )
                 .ToList();
                 descuentosAutomaticos = descuentosAutomaticosAux.ToList();

@@ -18,9 +18,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// </summary>
         [EnumMember]
         AbonarMesAMes = 1,
-        [System.ComponentModel.Description("AbonarMesAMes")]
-        Prorrateada = AbonarMesAMes,
-        [System.ComponentModel.Description("AbonarMesAMes")]
-        Prorrateo = AbonarMesAMes,
     }
 }

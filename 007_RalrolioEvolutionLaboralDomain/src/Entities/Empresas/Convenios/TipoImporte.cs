@@ -13,16 +13,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// </summary>
         [EnumMember]
         SegunSalariostrabajador = 1,
-        [System.ComponentModel.Description("SegunSalariostrabajador")]
-        Conceptos = SegunSalariostrabajador,
 
         /// <summary>
         /// El porcentaje tiene asociado el tipo de importe IMPORTE FIJO MENSUAL
         /// </summary>
         [EnumMember]
         ImporteFijoMensual = 2,
-        [System.ComponentModel.Description("ImporteFijoMensual")]
-        Mensual = ImporteFijoMensual,
 
         /// <summary>
         /// El porcentaje tiene asociado el tipo de importe IMPORTE FIJO DIARIO

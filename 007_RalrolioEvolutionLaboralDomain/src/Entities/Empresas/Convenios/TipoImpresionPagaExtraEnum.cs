@@ -13,24 +13,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// </summary>
         [EnumMember]
         ImprimirPagaExtraNomina=0,
-        [System.ComponentModel.Description("ImprimirPagaExtraNomina")]
-        ImprimirPagaExtraEnNomina = ImprimirPagaExtraNomina,
 
         /// <summary>
         /// Imprimir paga extra separada que solo incluye el concepto asociado en la antigüedad
         /// </summary>
         [EnumMember]
         ImprimirPagaExtraSeparada =1,
-        [System.ComponentModel.Description("ImprimirPagaExtraSeparada")]
-        ImprimirPagaExtraEnNominaSeparada = ImprimirPagaExtraSeparada,
 
         /// <summary>
         /// Imprimir paga extra separada que incluye tambien los conceptos asociados a la antigüedad (acumulados en la antigüedad) 
         /// </summary>
         [EnumMember]
         ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados = 2,
-        [System.ComponentModel.Description("ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados")]
-        ImprimirPagaExtraDesglosadaEnConceptosAsociadosEnNominaSeparada = ImprimirPagaExtraSeparadaDesglosadaEnConceptosAsociados,
         [EnumMember]
         ConceptoTodas = 3,
     }

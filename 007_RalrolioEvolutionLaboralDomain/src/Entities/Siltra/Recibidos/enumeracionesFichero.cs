@@ -91,9 +91,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos
         [EnumMember] Calculadora = 2,
         [EnumMember] Euro = 3,
         [EnumMember] Warning = 4,
-        Ninguno = Correcto,
-        Error = Aspa,
-        Aviso = Warning,
         [EnumMember]
         AvisoPersonalizado = 5,
 
@@ -124,9 +121,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos
         [EnumMember] SolicitudTrabajadores,
         [EnumMember] SolicitudConfirmacionDCL,
         [EnumMember] SolicitudBorrador,
-        Calculos = SolicitudCalculo,
-        Confirmacion = SolicitudConfirmacionDCL,
-        Borrador = SolicitudBorrador,
         [EnumMember]
         Desconocido = 6,
         [EnumMember]

@@ -26,7 +26,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
 
         [EnumMember]
         NH,
-        Bruto = BM,
-        Neto = NM,
     }
 }

@@ -149,8 +149,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         [EnumMember] ImporteConceptoAutomatico = 127,
         [EnumMember] HorasExtrasFijas = 128,
         [EnumMember] PPE = 129,
-        // The fixed-amount key F, under the name the worker service gives its default.
-        Fijo = F,
         [EnumMember]
         Ninguno = 130,
         [EnumMember]
@@ -159,11 +157,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         FormulasVacaciones = 132,
         [EnumMember]
         Normalizar = 133,
-        // Calculation key 22, under the name the listings give it.
-        ImporteHorasComplementarias_22 = L,
-        // No key, under the other names the screens and the worker service give it.
-        SinClave = Ninguno,
-        Niguno = Ninguno,
         [EnumMember]
         ContratacionABContexto = 134,
     }

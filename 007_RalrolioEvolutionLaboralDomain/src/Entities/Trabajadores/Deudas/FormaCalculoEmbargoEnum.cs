@@ -23,6 +23,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
 
         [EnumMember]
         AutomaticoDiario,
-        Automatico = AutomaticoMensual
     }
 }

@@ -10,14 +10,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
     {
         [EnumMember]
         POR_ENTERO,
-        [System.ComponentModel.Description("POR_ENTERO")]
-        Entero = POR_ENTERO,
-        [System.ComponentModel.Description("POR_ENTERO")]
-        TODO = POR_ENTERO,
 
         [EnumMember]
         POR_MITAD,
-        [System.ComponentModel.Description("POR_MITAD")]
-        MITAD = POR_MITAD,
     }
 }

@@ -17,17 +17,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
 
         [EnumMember]
         SuperiorIgual65,
-        [System.ComponentModel.Description("SinDiscapacidad")]
-        NO = SinDiscapacidad,
-        [System.ComponentModel.Description("SinDiscapacidad")]
-        DISCAPACIDAD_NO = SinDiscapacidad,
-        [System.ComponentModel.Description("Superior33Inferior65")]
-        DISM33 = Superior33Inferior65,
-        [System.ComponentModel.Description("Superior33Inferior65")]
-        DISCAPACIDAD_INFERIOR33 = Superior33Inferior65,
-        [System.ComponentModel.Description("SuperiorIgual65")]
-        DISM65CONMOV = SuperiorIgual65,
-        [System.ComponentModel.Description("SuperiorIgual65")]
-        DISCAPACIDAD_SUPERIOR33 = SuperiorIgual65,
     }
 }

@@ -16,18 +16,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
 
         [EnumMember]
         CasadoSinConyugeCargo = 3,
-        // Other names the screens and calculations give the three situations (by their position).
-        [System.ComponentModel.Description("SolteroViudoDivorciadoSeparado")]
-        TributaIndividualmente = SolteroViudoDivorciadoSeparado,
-        [System.ComponentModel.Description("SolteroViudoDivorciadoSeparado")]
-        SoltoCasado = SolteroViudoDivorciadoSeparado,
-        [System.ComponentModel.Description("CasadoConyugeCargo")]
-        TributaConjuntamente = CasadoConyugeCargo,
-        [System.ComponentModel.Description("CasadoConyugeCargo")]
-        MonoparentalSeparadoDivorciado = CasadoConyugeCargo,
-        [System.ComponentModel.Description("CasadoSinConyugeCargo")]
-        MonoparentalMenoresHijos = CasadoSinConyugeCargo,
-        [System.ComponentModel.Description("CasadoSinConyugeCargo")]
-        MonoparentalViudo = CasadoSinConyugeCargo,
     }
 }

@@ -19,12 +19,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf
 
         [EnumMember]
         OtrasSituaciones = 4,
-        [System.ComponentModel.Description("TrabajadorActivo")]
-        NoDesempleado = TrabajadorActivo,
-        [System.ComponentModel.Description("Desempleado")]
-        DesempleadoDisfrutaPrestacion = Desempleado,
-        [System.ComponentModel.Description("OtrasSituaciones")]
-        Otros = OtrasSituaciones,
         [EnumMember]
         AeropuertoIngresadoDespuesJunio2012 = 5
     }

@@ -20,8 +20,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra
 
         [EnumMember]
         P,
-        [System.ComponentModel.Description("P")]
-        Porcentaje = P,
 
         [EnumMember]
         L,

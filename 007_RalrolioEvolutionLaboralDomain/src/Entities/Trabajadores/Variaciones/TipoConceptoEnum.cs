@@ -18,8 +18,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember]
         PagasExtra = 5,
         [EnumMember] E = 6,
-        B = Bases,
-        P = PagasExtra,
         [EnumMember]
         Importe = 7,
         [EnumMember]
@@ -232,9 +230,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember] TotalHorasTrabajador = 128,
         [EnumMember] Vacaciones = 129,
         [EnumMember] VariacionesLaborales = 130,
-        PagaExtra = DiasPagaExtra,
-        VacacionesPeriodo = DiasVacacionesDisfrutadasPeriodo,
-        PermisoRetribuido = DiasPermisoRetribuido,
         [EnumMember]
         ATEC_IT = 131,
         [EnumMember]
@@ -405,10 +400,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         IT_PAGO_DIRECTO = 7,
         [EnumMember]
         IT_SIN_PRESTACION = 8,
-        AccidenteTrabajo = AccidenteLaboral,
-        IT = EnfermedadComunOAccidenteNoLaboral,
-        IAT = AccidenteLaboral,
-        ECRL_RiesgoEmbarazo = RiesgoDuranteElEmbarazo,
         [EnumMember]
         ITLargaDuracion = 9,
         [EnumMember]

@@ -198,12 +198,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                     {
                         consultaAutorizado.CCCEmpresa = viewModel.CCCEmpresa;
 
-                        resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaCCCAsignadosAutorizado, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                        resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaCCCsAsignadosAutorizacion, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
                     }
                 }
                 else if (opcion == Labels.ConsultaUsuariosSecundarios)
                 {
-                    resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaUsuarioSecundarioAutorizado, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                    resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaUsuariosSecundarios, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
                 }
                 else if (opcion == Labels.ConsultaNAFAsignadosAutorizado)
                 {

@@ -297,7 +297,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             var cuenta = (CuentaBancoDto)changed;
             if (cuenta.Principal)
             {
-                if (cuenta.TipoCuenta == Evolution.Domain.Entities.Bancos.TipoCuentaBanco.TrabajoYNomina)
+                if (cuenta.TipoCuenta == Evolution.Domain.Entities.Bancos.TipoCuentaBanco.Todas)
                 {
                     foreach (var item in SelectedCentro.CuentasBanco.Where(cb => cb.Id != cuenta.Id).ToList())
                     {

@@ -163,7 +163,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 // when an earlier agency had one.
                 foreach (var agenciaACalcular in DeclaracionService.GetAgenciasTributariaParaCalcular(SelectedEmpresa.NifCif))
                 {
-                    if (agenciaACalcular == EAgenciaTributariaPresentacionIrpf.Estado)
+                    if (agenciaACalcular == EAgenciaTributariaPresentacionIrpf.AEAT)
                     {
                         modeloAEmpezar = Modelos111Declarados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();
                         modeloACalcular = Modelos111Calculados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();
@@ -173,12 +173,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                         modeloAEmpezar = Modelos111NavarraDeclarados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();
                         modeloACalcular = Modelos111NavarraCalculados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();
                     }
-                    else if (agenciaACalcular == EAgenciaTributariaPresentacionIrpf.Guipuzcoa)
+                    else if (agenciaACalcular == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     {
                         modeloAEmpezar = Modelos111GuipuzcoaDeclarados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();
                         modeloACalcular = Modelos111GuipuzcoaCalculados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();
                     }
-                    else if (agenciaACalcular == EAgenciaTributariaPresentacionIrpf.Vizcaya)
+                    else if (agenciaACalcular == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     {
                         modeloAEmpezar = Modelos111VizcayaDeclarados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();
                         modeloACalcular = Modelos111VizcayaCalculados.Where(m => m.Periodo.Codigo.Equals(periodo)).FirstOrDefault();

@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 if (empresaLaboral.Modelo111Trimestral)
                 {
                     LoadingText = string.Format(Resources.Labels.CalculandoModelo, "111");
-                    if (id == EAgenciaTributariaPresentacionIrpf.NORMAL)
+                    if (id == EAgenciaTributariaPresentacionIrpf.AEAT)
                     { //Normal
                         // The calculated read takes the domain period type, while the declared
                         // reads and the summaries take the DTO period type. Each call keeps its
@@ -137,14 +137,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                         // line marks the declared one. Both take their label from
                         // GetStringDeclarado for the same declaration type, so a pair is told
                         // apart only by that label and flag.
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo111AEAT, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo111AEAT, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111, GetStringDeclarado(TipoDeclaracionEnum.Modelo111, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111, GetStringDeclarado(TipoDeclaracionEnum.Modelo111, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         // Calculated is appended before declared so that each pair sits together
                         // in the grid.
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.NAVARRA_N50014)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Navarra)
                     { //Navarra
                         // This is the same sequence as the NORMAL branch, stored in the Navarra
                         // collections and reported under Modelo111NAVARRA.
@@ -185,12 +185,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111NavarraDeclarados[i] = (DeclaracionService.SaveOrUpdate(Modelos111NavarraDeclarados[i])) as Modelo111NavarraDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111NAVARRA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111NAVARRA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Navarra, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Navarra, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.GUIPUZCOA_111A)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     { //Guipuzcoa
                         // This is the same sequence for Guipuzcoa, stored in the Guipuzcoa
                         // collections and reported under Modelo111GUIPUZCOA.
@@ -228,12 +228,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111GuipuzcoaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos111GuipuzcoaDeclarados[i]) as Modelo111GuipuzcoaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111GUIPUZCOA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111GUIPUZCOA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Guipuzcoa, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Guipuzcoa, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.VIZCAYA)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     { //Vizcaya
                         // This is the same sequence for Vizcaya, reported under Modelo111VIZCAYA.
                         Modelos111VizcayaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111VizcayaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
@@ -269,12 +269,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111VizcayaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos111VizcayaDeclarados[i]) as Modelo111VizcayaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111VIZCAYA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111VIZCAYA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Vizcaya, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Vizcaya, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.ALAVA_80113)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Alava)
                     { //Alava
                         // This is the same sequence for Alava, reported under Modelo111ALAVA.
                         Modelos111AlavaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111AlavaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
@@ -310,8 +310,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111AlavaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos111AlavaDeclarados[i]) as Modelo111AlavaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111ALAVA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111ALAVA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Alava, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Alava, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
@@ -321,7 +321,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 if (empresaLaboral.Modelo216Trimestral)
                 {
                     LoadingText = string.Format(Resources.Labels.CalculandoModelo, "216");
-                    if (id == EAgenciaTributariaPresentacionIrpf.NORMAL)
+                    if (id == EAgenciaTributariaPresentacionIrpf.AEAT)
                     { //Normal
                         // This is the NORMAL model 216 quarterly calculation. Its declared read,
                         // reload and summaries use PeriodoTrimestralDto, like the 111 block.
@@ -362,12 +362,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                         }
                         // The summary code passed here is "216", and the calculated and declared
                         // pair follows the same order as in the 111 blocks.
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo216AEAT, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo216AEAT, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216, GetStringDeclarado(TipoDeclaracionEnum.Modelo216, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216, GetStringDeclarado(TipoDeclaracionEnum.Modelo216, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.NAVARRA_N50014)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Navarra)
                     { //Navarra
                         // This is the Navarra model 216 branch, with the same steps as the NORMAL
                         // 216 branch and reported under Modelo216NAVARRA.
@@ -402,12 +402,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216NavarraDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216NavarraDeclarados[i]) as Modelo216NavarraDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216NAVARRA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216NAVARRA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Navarra, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Navarra, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.GUIPUZCOA_111A)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     { //Guipuzcoa
                         // The Guipuzcoa 216 branch is selected by the same agency value as the
                         // Guipuzcoa 111 branch, so both run in one pass when both flags are on.
@@ -440,12 +440,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216GuipuzcoaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216GuipuzcoaDeclarados[i]) as Modelo216GuipuzcoaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216GUIPUZCOA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216GUIPUZCOA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Guipuzcoa, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Guipuzcoa, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.VIZCAYA)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     { //Vizcaya
                         // This is the Vizcaya model 216 branch, reported under Modelo216VIZCAYA.
                         Modelos216VizcayaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216VizcayaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
@@ -477,12 +477,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216VizcayaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216VizcayaDeclarados[i]) as Modelo216VizcayaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216VIZCAYA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216VIZCAYA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Vizcaya, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Vizcaya, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.ALAVA_80113)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Alava)
                     { //Alava
                         // This is the Alava model 216 branch, reported under Modelo216ALAVA.
                         Modelos216AlavaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216AlavaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
@@ -516,8 +516,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216AlavaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216AlavaDeclarados[i]) as Modelo216AlavaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216ALAVA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216ALAVA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Alava, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoTrimestralDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Alava, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoTrimestralDto), true, SelectedPeriodo, "");
                         trimestralesNuevas.Add(resumen);
                         trimestralesNuevas.Add(resumenD);
                     }
@@ -541,7 +541,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     // last period type processed. The quarterly summaries already appended keep
                     // their own references and are not changed.
                     LoadingText = string.Format(Resources.Labels.CalculandoModelo, "111");
-                    if (id == EAgenciaTributariaPresentacionIrpf.NORMAL)
+                    if (id == EAgenciaTributariaPresentacionIrpf.AEAT)
                     { //Normal
                         // The monthly calls pass PeriodoMensual and PeriodoMensualDto where the
                         // quarterly ones pass PeriodoTrimestral and PeriodoTrimestralDto.
@@ -582,12 +582,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                         }
                         // These summaries go to mensualesNuevas, not to the quarterly list, so
                         // they are published only through DeclaracionesMensuales.
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo111AEAT, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo111AEAT, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111, GetStringDeclarado(TipoDeclaracionEnum.Modelo111, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111, GetStringDeclarado(TipoDeclaracionEnum.Modelo111, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.NAVARRA_N50014)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Navarra)
                     { //Navarra
                         // This is the Navarra monthly 111 branch. It overwrites the Navarra 111
                         // collections filled by the quarterly pass.
@@ -621,12 +621,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111NavarraDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos111NavarraDeclarados[i]) as Modelo111NavarraDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111NAVARRA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111NAVARRA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Navarra, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Navarra, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.GUIPUZCOA_111A)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     { //Guipuzcoa
                         // This is the Guipuzcoa monthly 111 branch. It overwrites the Guipuzcoa
                         // 111 collections filled by the quarterly pass.
@@ -660,12 +660,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111GuipuzcoaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos111GuipuzcoaDeclarados[i]) as Modelo111GuipuzcoaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111GUIPUZCOA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111GUIPUZCOA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Guipuzcoa, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Guipuzcoa, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.VIZCAYA)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     { //Vizcaya
                         // This is the Vizcaya monthly 111 branch. It overwrites the Vizcaya 111
                         // collections filled by the quarterly pass.
@@ -699,12 +699,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111VizcayaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos111VizcayaDeclarados[i]) as Modelo111VizcayaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111VIZCAYA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111VIZCAYA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Vizcaya, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Vizcaya, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.ALAVA_80113)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Alava)
                     { //Alava
                         // This is the Alava monthly 111 branch. It overwrites the Alava 111
                         // collections filled by the quarterly pass.
@@ -738,8 +738,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos111AlavaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos111AlavaDeclarados[i]) as Modelo111AlavaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111ALAVA, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo111ALAVA, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Alava, Resources.Labels.Calculado), "111", string.Empty, string.Empty, string.Empty, dtos111C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo111Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo111Alava, Resources.Labels.Declarado), "111", string.Empty, string.Empty, string.Empty, dtos111D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
@@ -749,7 +749,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 if (empresaLaboral.Modelo216Mensual)
                 {
                     LoadingText = string.Format(Resources.Labels.CalculandoModelo, "216");
-                    if (id == EAgenciaTributariaPresentacionIrpf.NORMAL)
+                    if (id == EAgenciaTributariaPresentacionIrpf.AEAT)
                     { //Normal
                         // This is the NORMAL monthly 216 branch. Modelos216Calculados and
                         // Modelos216Declarados now switch from quarterly to monthly content.
@@ -782,12 +782,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216Declarados[i] = DeclaracionService.SaveOrUpdate(Modelos216Declarados[i]) as Modelo216AEATDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo216AEAT, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216AEAT, GetStringDeclarado(TipoDeclaracionEnum.Modelo216AEAT, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216, GetStringDeclarado(TipoDeclaracionEnum.Modelo216, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216, GetStringDeclarado(TipoDeclaracionEnum.Modelo216, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.NAVARRA_N50014)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Navarra)
                     { //Navarra
                         // This is the Navarra monthly 216 branch, with the same deletion, save and
                         // summary rules as the quarterly one.
@@ -820,12 +820,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216NavarraDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216NavarraDeclarados[i]) as Modelo216NavarraDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216NAVARRA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216NAVARRA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216NAVARRA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Navarra, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Navarra, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.GUIPUZCOA_111A)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                     { //Guipuzcoa
                         // This is the Guipuzcoa monthly 216 branch, reached through the same
                         // agency value as the other Guipuzcoa branches.
@@ -858,12 +858,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216GuipuzcoaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216GuipuzcoaDeclarados[i]) as Modelo216GuipuzcoaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216GUIPUZCOA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216GUIPUZCOA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216GUIPUZCOA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Guipuzcoa, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Guipuzcoa, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.VIZCAYA)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     { //Vizcaya
                         // This is the Vizcaya monthly 216 branch, with the same deletion, save and
                         // summary rules as the quarterly one.
@@ -896,12 +896,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216VizcayaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216VizcayaDeclarados[i]) as Modelo216VizcayaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216VIZCAYA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216VIZCAYA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216VIZCAYA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Vizcaya, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Vizcaya, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }
-                    else if (id == EAgenciaTributariaPresentacionIrpf.ALAVA_80113)
+                    else if (id == EAgenciaTributariaPresentacionIrpf.Alava)
                     { //Alava
                         // This is the Alava monthly 216 branch, and the last branch of the agency
                         // pass. After it, the monthly summaries gathered so far are published.
@@ -934,8 +934,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 Modelos216AlavaDeclarados[i] = DeclaracionService.SaveOrUpdate(Modelos216AlavaDeclarados[i]) as Modelo216AlavaDto;
                             }
                         }
-                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216ALAVA, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
-                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216ALAVA, GetStringDeclarado(TipoDeclaracionEnum.Modelo216ALAVA, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
+                        var resumen = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Alava, Resources.Labels.Calculado), "216", string.Empty, string.Empty, string.Empty, dtos216C, typeof(PeriodoMensualDto), false, SelectedPeriodo, "");
+                        var resumenD = DeclaracionService.GetResumen(TipoDeclaracionEnum.Modelo216Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo216Alava, Resources.Labels.Declarado), "216", string.Empty, string.Empty, string.Empty, dtos216D, typeof(PeriodoMensualDto), true, SelectedPeriodo, "");
                         mensualesNuevas.Add(resumen);
                         mensualesNuevas.Add(resumenD);
                     }

@@ -149,7 +149,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
             switch (this.SelectedTipoDeclaracion)
             {
-                case TipoDeclaracionEnum.RetencionEImporte_IRPF_111:
+                case TipoDeclaracionEnum.Modelo111:
                     if (this.SelectedDeclaracionResultado != null && this.SelectedDeclaracionResultado.Declaraciones.Count > 0)
                     {
                         try
@@ -181,16 +181,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     }
                     break;
                 case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_GIPUZKOA_SIMULACION:
-                case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_GIPUZKOA:
+                case TipoDeclaracionEnum.Modelo111Guipuzcoa:
                 case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_VITORIA_SIMULACION:
                     // Regional models have no local file step; they only open the authority's
                     // page.
                     Process.Start("https://zergabidea.gipuzkoa.eus/WAS/HACI/HGFZergaBideaWEB/login?locale=es_ES&modeloParam=111");
                     break;
-                case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_NAVARRA:
+                case TipoDeclaracionEnum.Modelo111Navarra:
                     Process.Start("https://car.navarra.es/CAR/PreLoginCert.aspx?id=1&referrer=https%3a%2f%2fhacienda.navarra.es%2fdistribuidor%2ffrmdt.aspx%3fFamilia%3dRET&serviceDescription=Distribuidor+de+aplicaciones+telem%u00e1ticas&ShowCredentials=&SkipRepInfo=");
                     break;
-                case TipoDeclaracionEnum.InformacionPerceptores_IRPF_190:
+                case TipoDeclaracionEnum.Modelo190:
                     if (this.SelectedDeclaracionResultado != null)
                     {
                         try
@@ -214,7 +214,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                         Process.Start("https://www.agenciatributaria.gob.es/AEAT.sede/procedimientoini/GI10.shtml");
                     }
                     break;
-                case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216:
+                case TipoDeclaracionEnum.Modelo216:
                     if (this.SelectedDeclaracionResultado != null)
                     {
                         try
@@ -237,8 +237,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     }
                     break;
                 case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_GIPUZKOA_SIMULACION:
-                case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_GIPUZKOA:
-                case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_NAVARRA:
+                case TipoDeclaracionEnum.Modelo216Guipuzcoa:
+                case TipoDeclaracionEnum.Modelo216Navarra:
                 case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_VITORIA_SIMULACION:
                     Process.Start("https://www.agenciatributaria.gob.es/AEAT.sede/procedimientoini/GF05.shtml");
                     break;
@@ -280,26 +280,26 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
             {
                 switch (this.SelectedTipoDeclaracion)
                 {
-                    case TipoDeclaracionEnum.RetencionEImporte_IRPF_111:
+                    case TipoDeclaracionEnum.Modelo111:
                         Process.Start("https://www.agenciatributaria.gob.es/AEAT.sede/procedimientoini/GH01.shtml");
                         break;
                     case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_GIPUZKOA_SIMULACION:
-                    case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_GIPUZKOA:
+                    case TipoDeclaracionEnum.Modelo111Guipuzcoa:
                     case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_VITORIA_SIMULACION:
                         Process.Start("https://zergabidea.gipuzkoa.eus/WAS/HACI/HGFZergaBideaWEB/login?locale=es_ES&modeloParam=111");
                         break;
-                    case TipoDeclaracionEnum.RetencionEImporte_IRPF_111_NAVARRA:
+                    case TipoDeclaracionEnum.Modelo111Navarra:
                         Process.Start("https://car.navarra.es/CAR/PreLoginCert.aspx?id=1&referrer=https%3a%2f%2fhacienda.navarra.es%2fdistribuidor%2ffrmdt.aspx%3fFamilia%3dRET&serviceDescription=Distribuidor+de+aplicaciones+telem%u00e1ticas&ShowCredentials=&SkipRepInfo=");
                         break;
-                    case TipoDeclaracionEnum.InformacionPerceptores_IRPF_190:
+                    case TipoDeclaracionEnum.Modelo190:
                         Process.Start("https://www.agenciatributaria.gob.es/AEAT.sede/procedimientoini/GI10.shtml");
                         break;
-                    case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216:
+                    case TipoDeclaracionEnum.Modelo216:
                         Process.Start("https://www.agenciatributaria.gob.es/AEAT.sede/procedimientoini/GF05.shtml");
                         break;
                     case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_GIPUZKOA_SIMULACION:
-                    case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_GIPUZKOA:
-                    case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_NAVARRA:
+                    case TipoDeclaracionEnum.Modelo216Guipuzcoa:
+                    case TipoDeclaracionEnum.Modelo216Navarra:
                     case TipoDeclaracionEnum.DeclaracionTrimestral_IRPF_216_VITORIA_SIMULACION:
                         Process.Start("https://www.agenciatributaria.gob.es/AEAT.sede/procedimientoini/GF05.shtml");
                         break;

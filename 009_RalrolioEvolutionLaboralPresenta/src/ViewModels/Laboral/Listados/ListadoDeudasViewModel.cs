@@ -115,7 +115,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             get
             {
                 // Solo se permite seleccionar fecha exacta si el tipo es != histórico
-                return TipoDesglose == TipoDesgloseDeudaEnum.Mensual;
+                return TipoDesglose == TipoDesgloseDeudaEnum.Mes;
             }
         }
 
@@ -272,12 +272,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                     // breaks by company before the worker order applies.
                     result = result.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(z => z.CodigoTrabajador, new CustomSort()).ToList();
                 }
-                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.PorNIF || SelectedTipoSecuencia == TipoSecuencia1Enum.PfsGestion)
+                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NIF || SelectedTipoSecuencia == TipoSecuencia1Enum.PfsGestion)
                 {
                     // PfsGestion is sorted the same way as PorNIF.
                     result = result.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(z => z.NifTrabajador).ToList();
                 }
-                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.PorApellidos)
+                else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_Apellidos)
                 {
                     result = result.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(z => z.Apellido).ThenBy(a => a.SegundoApellido).ThenBy(b => b.NombreTrabajador).ToList();
                 }
@@ -298,7 +298,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 
                     // ImprimirNifYCodigo is set only when the NIF column is hidden and the order
                     // is by NIF. It is never cleared here.
-                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.PorNIF)
+                    if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NIF)
                     {
                         result.ToList().ForEach(x => x.ImprimirNifYCodigo = true);
                     }
@@ -377,7 +377,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             }
 
             // Tipo Desglose
-            if (TipoDesglose == TipoDesgloseDeudaEnum.Mensual)
+            if (TipoDesglose == TipoDesgloseDeudaEnum.Mes)
             {
                 if (!SoloConImportePendiente)
                 {

@@ -244,10 +244,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             if (Validate())
             {
                 // Only the final period is unwrapped, because it was checked above. The
-                // T100Enum.Caixa value picks this plan's data, and the six include flags come
+                // T100Enum.VIDACAIXASADESEGUROSYREASEGUROS value picks this plan's data, and the six include flags come
                 // straight from the screen's checkboxes.
                 IList<ListadoTrabajadorPlanPension> result = PlanPensionService.GetListadoPlanPension(PeriodoInicial, PeriodoFinal.Value, centrosSeleccionados, tSeleccionados, SelectedTipoSecuencia, false, IncluirNomina, IncluirFiniquito, IncluirAtrasoDevengado,
-                                                                      IncluirAtrasoCalculado, IncluirBonusDevengado, IncluirBonusCalculado, true, false, T100Enum.Caixa);
+                                                                      IncluirAtrasoCalculado, IncluirBonusDevengado, IncluirBonusCalculado, true, false, T100Enum.VIDACAIXASADESEGUROSYREASEGUROS);
                 // If nothing matches, no file is written and the folder is not touched. GetRuta is
                 // only called when there are rows, so a bad folder goes unreported when the result
                 // is empty.
@@ -275,7 +275,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             {
                 listaTrabajadores = listaTrabajadores.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.CodigoCentro, new CustomSort()).ThenBy(z => z.CodigoTrabajador, new CustomSort()).ToList();
             }
-            else if (SelectedTipoSecuencia == TipoSecuencia1Enum.NumeroTrabajador
+            else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador
                     || SelectedTipoSecuencia == TipoSecuencia1Enum.NumeroTrabajadorSN)
             {
                 // NumeroTrabajador and NumeroTrabajadorSN share this order, with NifCif as the
@@ -290,7 +290,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             {
                 listaTrabajadores = listaTrabajadores.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.CodigoCentro, new CustomSort()).ThenBy(z => z.Apellido).ThenBy(a => a.SegundoApellido).ThenBy(b => b.NombreTrabajador).ToList();
             }
-            else if (SelectedTipoSecuencia == TipoSecuencia1Enum.NAF)
+            else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NAF)
             {
                 listaTrabajadores = listaTrabajadores.OrderBy(x => x.CodigoEmpresa, new CustomSort()).ThenBy(y => y.CodigoCentro, new CustomSort()).ThenBy(d => d.NAF, new CustomSort()).ThenBy(z => z.Apellido).ThenBy(a => a.SegundoApellido).ThenBy(b => b.NombreTrabajador).ToList();
             }

@@ -48,7 +48,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
                     }
                     // One blank limit is added per factory entry, with only the contribution group
                     // and description copied.
-                    var limites = GrupoTarifaFactory.CreateLimites(RegimenEnum.EMPLEADOS_HOGAR);
+                    var limites = GrupoTarifaFactory.CreateLimites(RegimenEnum.EmpleadosHogar);
                     for (int i = 0; i < limites.Count; i++)
                     {
                         SelectedItem.Limites.Add(new LimiteGrupoTarifaDto

@@ -31,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
         {
             // The discriminator must match the enum name exactly. Any other text counts as not
             // Taurino.
-            EsRegimenTaurino = discriminator == RegimenEnum.Taurino.ToString();
+            EsRegimenTaurino = discriminator == RegimenEnum.Taurinos.ToString();
 
             // The Taurino regime shows a different caption for the daily maximum column.
             TituloMaximoDia = EsRegimenTaurino ? ResourceProviderFactory.TranslateLabel("ACuentaDia") : ResourceProviderFactory.TranslateLabel("MaximoDia");
@@ -75,9 +75,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
         /// </summary>
         private RegimenEnum GetRegimen(String discriminator)
         {
-            if (discriminator == RegimenEnum.Taurino.ToString())
+            if (discriminator == RegimenEnum.Taurinos.ToString())
             {
-                return RegimenEnum.Taurino;
+                return RegimenEnum.Taurinos;
             }
             else if (discriminator == RegimenEnum.General.ToString())
             {

@@ -37,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
         { 
             get 
             {
-                return this.SelectedItem.Diputacion == DiputacionEnum.Navarra;
+                return this.SelectedItem.Diputacion == DiputacionEnum.NA;
             }
         }
 
@@ -51,9 +51,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
             { 
                 return new Dictionary<DiputacionEnum, string>()
                 { 
-                    { DiputacionEnum.Araba, Resources.Labels.IRPFForalAraba },
+                    { DiputacionEnum.VI, Resources.Labels.IRPFForalAraba },
                     { DiputacionEnum.Gipuzkoa, Resources.Labels.IRPFForalGipuzkoa },
-                    { DiputacionEnum.Navarra, Resources.Labels.IRPFForalNavarra },
+                    { DiputacionEnum.NA, Resources.Labels.IRPFForalNavarra },
                     { DiputacionEnum.Bizkaia, Resources.Labels.IRPFForalBizkaia },
                 };
             }

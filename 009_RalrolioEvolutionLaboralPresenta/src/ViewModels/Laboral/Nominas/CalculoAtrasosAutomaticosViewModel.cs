@@ -509,11 +509,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
             // year the old one.
             if (this.PeriodoDeCalculoDesde.Year >= DateTime.Now.Year)
             {
-                this.SelectedPorcentajeIRPFAplicar = PorcentajeIRPFAtrasoEnum.Nuevo;
+                this.SelectedPorcentajeIRPFAplicar = PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual;
             }
             else
             {
-                this.SelectedPorcentajeIRPFAplicar = PorcentajeIRPFAtrasoEnum.Antiguo;
+                this.SelectedPorcentajeIRPFAplicar = PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioAnterior;
             }
             // Results computed for other dates are dropped, so Refresh must be run again before
             // saving, printing or deleting.
@@ -542,7 +542,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
             SelectedMotivo = MotivoAtrasoEnum.Atraso;
             SelectedCriterioDeCalculo = CriterioDeCalculoEnum.RevisionSalarial;
             Numero = 1;
-            SelectedPorcentajeIRPFAplicar = PorcentajeIRPFAtrasoEnum.Nuevo;
+            SelectedPorcentajeIRPFAplicar = PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual;
             ConceptosIncluirExcluir = new ObservableCollection<ConceptoSalarialDto>(ConceptosSalarialesService.GetConceptosSalarialesMaestrosNoFijos());
 
             NotifyOfPropertyChange(() => PeriodoDeDevengo);

@@ -122,7 +122,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                     metodosPago = EnumExtensions.GetTranslatedValues<MetodoPagoEnum>(false);
                     // The first read of the method list also forces Transferencia. That assignment
                     // reloads companies only when the stored method differs.
-                    SelectedMetodoPago = MetodoPagoEnum.Transferencia;
+                    SelectedMetodoPago = MetodoPagoEnum.TRF;
                 }
                 return metodosPago;
             }
@@ -456,7 +456,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
 
             WindowManager = windowManager;
             this.FechaPago = DateTime.Now;
-            this.SelectedMetodoPago = MetodoPagoEnum.Transferencia;
+            this.SelectedMetodoPago = MetodoPagoEnum.TRF;
             this.MostrarChecksBaja = true;
             this.MostrarCheckTrabajadoresBaja = true;
             this.VisualizarEmpresasConFechaDeBaja = false;
@@ -494,7 +494,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
         protected override IList<EmpresaLaboralListadoDto> ObtenerEmpresas()
         {
             // Only companies and centres with accounts of type Pagos are offered.
-            return this.ListadoService.GetEmpresasCentros(TipoCuentaBanco.Pagos);
+            return this.ListadoService.GetEmpresasCentros(TipoCuentaBanco.PagoNominas);
         }
 
         protected override IList<TrabajadorListadoDto> ObtenerTrabajadores(List<CentroListadoDto> centros)

@@ -46,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
             bool confirmed = true;
             // Confirmation is asked only when the selected row is already paid; any other state,
             // or no selection, deletes without a prompt.
-            if (this.SelectedItem != null && this.SelectedItem.Estado == EstadoRemesaEnum.Pagado)
+            if (this.SelectedItem != null && this.SelectedItem.Estado == EstadoRemesaEnum.Pagada)
             {
                 confirmed = DisplayMessagesHelper.ShowMessageConfirmation(Labels.DeseaEliminarEstadoPagado, Labels.Eliminar);
             }

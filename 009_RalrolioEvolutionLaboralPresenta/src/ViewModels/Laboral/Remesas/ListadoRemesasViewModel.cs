@@ -258,7 +258,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                             // cheque show the translated method, card shows number and token,
                             // transfer and other show the IBAN. Any other value leaves both fields
                             // unset.
-                            if (tarb.MetodoPago == Domain.Entities.Trabajadores.MetodoPagoEnum.Efectivo || tarb.MetodoPago == Domain.Entities.Trabajadores.MetodoPagoEnum.Cheque)
+                            if (tarb.MetodoPago == Domain.Entities.Trabajadores.MetodoPagoEnum.Efectivo || tarb.MetodoPago == Domain.Entities.Trabajadores.MetodoPagoEnum.CHK)
                             {
                                 tarb.MetodoPagoCabecera = "Tipo de pago";
                                 tarb.MetodoPagoLinea = tarb.MetodoPago.GetTranslatedValue();
@@ -268,7 +268,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                                 tarb.MetodoPagoCabecera = "Tarjeta";
                                 tarb.MetodoPagoLinea = tarb.NumeroTarjeta + "-" + tarb.Token;
                             }
-                            else if (tarb.MetodoPago == Domain.Entities.Trabajadores.MetodoPagoEnum.Transferencia)
+                            else if (tarb.MetodoPago == Domain.Entities.Trabajadores.MetodoPagoEnum.TRF)
                             {
                                 tarb.MetodoPagoCabecera = "IBAN";
                                 tarb.MetodoPagoLinea = tarb.IBAN;
@@ -550,7 +550,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
             ResultadoCalculoDto resultadoCalculo = new ResultadoCalculoDto(Resources.Labels.Empresa);            
             PreferenciaDto preferenciaDto = this.PreferenciaService.GetPreferenciasComun();
             //Se envía email a los pagos de la empresa
-            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.Empresa)
+            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.TipoEnvioMailEnum_Empresa)
             {
                 // Distinct avoids mailing a company twice when several selected batches belong to
                 // it; it compares company instances by reference.
@@ -597,7 +597,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
             }
 
             //Se envía email a los pagos de los centros de la empresa
-            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.Centro)
+            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.TipoEnvioMailEnum_Centro)
             {
                 foreach (var empresa in Remesas.Where(x => x.IsSelected && x.EmpresaLaboral != null).Select(x => x.EmpresaLaboral).Distinct())
                 {
@@ -657,7 +657,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
             PreferenciaDto preferenciaDto = this.PreferenciaService.GetPreferenciasComun();
 
             //Se envía email a los pagos de la empresa
-            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.Empresa)
+            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.TipoEnvioMailEnum_Empresa)
             {
                 // No Distinct here, so a company with several selected batches is processed once
                 // per batch and may receive the same file several times.
@@ -705,7 +705,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
             }
 
             //Se envía email a los pagos de los centros de la empresa
-            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.Centro)
+            if (this.SelectedTipoEnvioMail == TipoEnvioMailEnum.TipoEnvioMailEnum_Centro)
             {
                 foreach (var empresa in Remesas.Where(x => x.IsSelected && x.EmpresaLaboral != null).Select(x => x.EmpresaLaboral))
                 {

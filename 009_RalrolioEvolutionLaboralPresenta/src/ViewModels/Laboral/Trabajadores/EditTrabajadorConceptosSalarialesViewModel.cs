@@ -175,7 +175,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 if (SelectedConceptoSalarialTrabajador.ClaveCalculo == ClaveCalculoConceptoSalarial.Conformidad
                     || SelectedConceptoSalarialTrabajador.ClaveCalculo == ClaveCalculoConceptoSalarial.Cuantioso)
                 {
-                    dictionary = new List<BrutoNetoTrabajador>() { BrutoNetoTrabajador.Bruto, BrutoNetoTrabajador.Neto }.GetTranslatedValues("BrutoNeto");
+                    dictionary = new List<BrutoNetoTrabajador>() { BrutoNetoTrabajador.BM, BrutoNetoTrabajador.NM }.GetTranslatedValues("BrutoNeto");
                 }
                 else if (SelectedConceptoSalarialTrabajador.ClaveCalculo == ClaveCalculoConceptoSalarial.PrecioUnitarioBasico
                   || SelectedConceptoSalarialTrabajador.ClaveCalculo == ClaveCalculoConceptoSalarial.PrecioUnitarioBasicoCoeficiente)

@@ -172,7 +172,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                                                 ImprimirmovimientoAfi(movimientoAfiliacion, lastOpResultado);
                                             }
                                         }
-                                        movimientoAfiliacion.Estado = EstadoEnum.Error;
+                                        movimientoAfiliacion.Estado = EstadoEnum.Erroneo;
                                     }
                                     // Saved once a first operation exists, whether it succeeded or
                                     // not; the state comes from printing or from the error branch.

@@ -195,7 +195,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
             // This applies to the agrarian regime with an indefinite contract that is not full-day
             // and general-regime contribution.
-            if (HasRegimenAgrario && (datosContrato.Contrato.Tipo == TipoContratoEnum.Indefinido) && (datosContrato.Contrato.Jornada != JornadaContratoEnum.Completa)
+            if (HasRegimenAgrario && (datosContrato.Contrato.Tipo == TipoContratoEnum.Indefinido) && (datosContrato.Contrato.Jornada != JornadaContratoEnum.Completo)
                 && (datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador != null) && datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.RegimenGeneral)
             {
                 //Tenemos que cambiarlo a mensual por tema de jornadas reales
@@ -211,7 +211,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 Resources.Dialogs.CambioJornadasRealesAMensual);
                 // This is null if the loaded list has no Mensual entry.
                 datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador = TrabajadorData.TiposCotizacionTrabajador
-                    .Where(t => t.Value == TipoCotizacionTrabajadorEnum.Mensual).FirstOrDefault();
+                    .Where(t => t.Value == TipoCotizacionTrabajadorEnum.CotizacionMensual).FirstOrDefault();
             }
         }
 

@@ -477,7 +477,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                             // employer-contribution concepts configured in the plan are added up;
                             // for example, concepts accruing 120 and 80 give an employer
                             // contribution of 200.
-                            aportacionEmpresarial = nominas.Where(x => x.Tramos != null && x.Tramos.Any(y => y.BCCSinPPE > 0m)).SelectMany(x => x.Conceptos.OfType<ConceptoSalarialNominaDto>()).Where(x => plan.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.AportacionEmpresarial && x.Codigo == z.CodigoConceptoSalarial)).Sum(x => x.Devengo);
+                            aportacionEmpresarial = nominas.Where(x => x.Tramos != null && x.Tramos.Any(y => y.BCCSinPPE > 0m)).SelectMany(x => x.Conceptos.OfType<ConceptoSalarialNominaDto>()).Where(x => plan.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && x.Codigo == z.CodigoConceptoSalarial)).Sum(x => x.Devengo);
                         }
 
                         // No movement is requested for an entity whose employer contribution comes

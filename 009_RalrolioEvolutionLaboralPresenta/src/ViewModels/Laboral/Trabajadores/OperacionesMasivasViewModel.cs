@@ -205,7 +205,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     {
                         if (conceptoSalarial.ClaveCalculo != null)
                         {
-                            if (conceptoSalarial.ClaveCalculo.Value == ClaveCalculoConceptoSalarial.SinClave &&  !listaConceptos.Any(x => x.ConceptoSalarialMaestro != null && x.ConceptoSalarialMaestro.Codigo == conceptoSalarial.ConceptoSalarialMaestro.Codigo))
+                            if (conceptoSalarial.ClaveCalculo.Value == ClaveCalculoConceptoSalarial.Ninguno &&  !listaConceptos.Any(x => x.ConceptoSalarialMaestro != null && x.ConceptoSalarialMaestro.Codigo == conceptoSalarial.ConceptoSalarialMaestro.Codigo))
                             {
                                 listaConceptos.Add(conceptoSalarial);
                             }

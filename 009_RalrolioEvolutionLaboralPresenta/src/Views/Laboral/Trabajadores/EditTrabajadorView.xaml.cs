@@ -83,7 +83,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores
 					this.Contratos.EditValue is Application.Dto.Maestros.ContratoConTiposDto &&
 					(this.Contratos.EditValue as Application.Dto.Maestros.ContratoConTiposDto).Tipo.Value == TipoContratoEnum.Temporal &&
 					(this.Contratos.EditValue as Application.Dto.Maestros.ContratoConTiposDto).Jornada.Value != JornadaContratoEnum.JornadaReal &&
-					TipoCotizacion.Value == TipoCotizacionTrabajadorEnum.CoeficienteReductor)
+					TipoCotizacion.Value == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales)
 				{
 					System.Windows.Application.Current.Dispatcher.Invoke(() => DXMessageBox.Show(WPF.Resources.Dialogs.NoSeleccionJornadasReales, WPF.Resources.Dialogs.CotizacionModificada, MessageBoxButton.OK));
 					// Putting the previous type back raises this handler again with that value.

@@ -33,10 +33,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Do
         ECC = 12,
         [EnumMember]
         DE = 13,
-        ParteMedico = PB,
-        ParteMedicoDeAlta = PA,
-        ParteMedicoDeConfirmacionDeBaja = PC,
-        PartMedic = PB,
 
 
     }

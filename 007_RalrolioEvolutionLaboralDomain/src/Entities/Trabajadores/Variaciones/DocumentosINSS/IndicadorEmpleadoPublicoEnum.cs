@@ -9,7 +9,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Do
         EstatutoBasicoEmpleadoPublico = 1,
         [EnumMember]
         EstatutoTrabajadores = 2,
-        SI = EstatutoBasicoEmpleadoPublico,
-        Si = EstatutoBasicoEmpleadoPublico,
     }
 }

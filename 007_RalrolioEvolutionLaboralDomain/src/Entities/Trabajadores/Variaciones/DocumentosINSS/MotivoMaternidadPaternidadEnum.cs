@@ -17,6 +17,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Do
         Acogimiento = 5,
         [EnumMember]
         OpcionAFavorOtroProgenitor = 6,
-        MaternidadReal = NacimientoHijo,
     }
 }

@@ -7,8 +7,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Do
     {
         [EnumMember]
         Activo = 1,
-        [System.ComponentModel.Description("Activo")]
-        EnActivo = Activo,
         [EnumMember]
         PerceptorPorDesempleo = 2,
     }

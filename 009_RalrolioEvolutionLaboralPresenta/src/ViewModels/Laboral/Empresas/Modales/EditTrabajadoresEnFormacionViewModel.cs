@@ -140,7 +140,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         {
             IList<TrabajadorListadoDto> trabajadoresComposite = new List<TrabajadorListadoDto>();
             IList<int> centros = new List<int>() { Centro.Id };
-            var codCuenCotizCont = this.Centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Contingencia, false);
+            var codCuenCotizCont = this.Centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.Contingencias, false);
             var codCuenCotizFpR = this.Centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.FormacionProfesionalRegimenGeneral, true);
             var codCuenCotizFpS = this.Centro.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.FormacionProfesionalRegimenespecial_delMar, true);
 

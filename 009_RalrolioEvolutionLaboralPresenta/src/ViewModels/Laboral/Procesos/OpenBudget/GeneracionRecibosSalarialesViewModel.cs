@@ -368,14 +368,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
                 // Arrears and bonus are shown summed into the salary only on payslips (tipoRecibo
                 // 0), and only when both their include flag and their fold-in flag are set. Extra
                 // pay always gets them shown separately at the end.
-                sueldos = ListadoService.GetReciboNominaDtoFromSueldos(trabajadores, PeriodoInicial, PeriodoFinal.Value, tipoRecibo == 0 ? TipoCalculoIncluido2Enum.Nomina : TipoCalculoIncluido2Enum.PagaExtra, TipoSecuencia2Enum.Numero, 0, 1, false,
+                sueldos = ListadoService.GetReciboNominaDtoFromSueldos(trabajadores, PeriodoInicial, PeriodoFinal.Value, tipoRecibo == 0 ? TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina : TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_PagaExtra, TipoSecuencia2Enum.TipoSecuencia2Enum_CodigoTrabajador, 0, 1, false,
                    this.IncluirAtrasos && this.IncluirAtrasosEnReciboNomina &&
                    tipoRecibo == 0 ?
-                   TipoImpresionAtrasosEnum.MostrarSumadoAlSueldo : TipoImpresionAtrasosEnum.MostrarSumadoAlFinalSeparado
+                   TipoImpresionAtrasosEnum.IncluirEnReciboNomina : TipoImpresionAtrasosEnum.MostrarSumadoAlFinalSeparado
                     , null, string.Empty, this.IncluirBonus &&
                     this.IncluirBonusEnReciboNomina &&
                     tipoRecibo == 0 ?
-                    TipoImpresionBonusEnum.MostrarSumadoAlSueldo : TipoImpresionBonusEnum.MostrarSumadoAlFinalSeparado, null, null);
+                    TipoImpresionBonusEnum.IncluirEnReciboNomina : TipoImpresionBonusEnum.MostrarSumadoAlFinalSeparado, null, null);
                 // No receipts means no files and no index lines for this centre and type.
                 if (sueldos == null || sueldos.Count == 0)
                 {
@@ -513,29 +513,29 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
 
             // The report layout is chosen from the receipt type of the first receipt. Any type not
             // listed falls through to the "ReciboNominaOficial" layout.
-            if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Normal)
+            if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboEstandar)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Confidencial)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboConfidencial)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Oficial2)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial2)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2", new ParameterOverride("cultureCode", cultureCode.Safe()));
                 // This layout gets its LiquidoVisibility parameter set to "false" as text.
                 report.Parameters["LiquidoVisibility"].Value = "false";
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Oficial3)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial3)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.NominaEuskera)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboEuskeraCastellano)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
-            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.Oficial2JaltaTo)
+            else if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficialJaltaTo)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2JaltaTo", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }

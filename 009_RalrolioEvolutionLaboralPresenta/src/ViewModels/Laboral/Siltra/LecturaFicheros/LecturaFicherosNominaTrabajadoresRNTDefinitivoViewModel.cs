@@ -235,7 +235,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             if (File.Exists(ruta))
             {
                 // Only EMP and CEN send mail. Any other value returns an empty message.
-                if (SelectedTipoEnvioMail == TipoEnvioMailEnum.EMP)
+                if (SelectedTipoEnvioMail == TipoEnvioMailEnum.TipoEnvioMailEnum_Empresa)
                 {
                     if (String.IsNullOrEmpty(selectedEmpresaFichero.Email))
                     {
@@ -260,7 +260,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                         }
                     }
                 }
-                else if (SelectedTipoEnvioMail == TipoEnvioMailEnum.CEN)
+                else if (SelectedTipoEnvioMail == TipoEnvioMailEnum.TipoEnvioMailEnum_Centro)
                 {
                     // The recipient is the first centre flagged IsMainCentro.
                     var selectedCentroPorcedimiento = EmpresaLaboralService.GetCentros(selectedEmpresaFichero.EmpresaLaboralId).Where(c => c.IsMainCentro).FirstOrDefault();

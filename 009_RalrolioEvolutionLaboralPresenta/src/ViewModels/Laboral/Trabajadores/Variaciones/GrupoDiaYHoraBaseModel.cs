@@ -94,7 +94,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 return DatosContrato != null &&
                     DatosContrato.DatosContratoAfiliacion != null &&
                     DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador != null &&
-                    DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.REALES;
+                    DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales;
             }
         }
 

@@ -752,7 +752,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 if (!(this.Ficha.DatosIdentificacion != null && this.Ficha.DatosIdentificacion.CentroTrabajo != null && this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial != null
                     && this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null && this.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.General))
                 {
-                    if(this.Ficha.DatosContrato.ContratoTiempoParcial || this.Ficha.DatosContrato.Contrato == null || this.Ficha.DatosContrato.Contrato.Jornada == null || this.Ficha.DatosContrato.Contrato.Jornada.Value == JornadaContratoEnum.JournadaParcial)
+                    if(this.Ficha.DatosContrato.ContratoTiempoParcial || this.Ficha.DatosContrato.Contrato == null || this.Ficha.DatosContrato.Contrato.Jornada == null || this.Ficha.DatosContrato.Contrato.Jornada.Value == JornadaContratoEnum.Parcial)
                         return Visibility.Collapsed;
                 }
 
@@ -1024,7 +1024,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         {
             if ((changed as DMPDto).IndicadorEmpleadoPublico.HasValue)
             {
-                if ((changed as DMPDto).IndicadorEmpleadoPublico.Value == IndicadorEmpleadoPublicoEnum.Si)
+                if ((changed as DMPDto).IndicadorEmpleadoPublico.Value == IndicadorEmpleadoPublicoEnum.EstatutoBasicoEmpleadoPublico)
                 {
                     this.DocumentoINSS.DatosTrabajador.Texto = (this.DocumentoINSS.DatosTrabajador.Texto == null) ? new TXTDto() : this.DocumentoINSS.DatosTrabajador.Texto;
                 }
@@ -1032,7 +1032,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
             if ((changed as DMPDto).IndicadorEmpleadoPublico.HasValue)
             {
-                if ((changed as DMPDto).IndicadorEmpleadoPublico.Value == IndicadorEmpleadoPublicoEnum.Si)
+                if ((changed as DMPDto).IndicadorEmpleadoPublico.Value == IndicadorEmpleadoPublicoEnum.EstatutoBasicoEmpleadoPublico)
                 {
                     this.EbepVisibility = Visibility.Visible;
                     return;
