@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters {
             // below looks up its type with Single. A missing value makes Single throw because
             // nothing matches, and a duplicated value makes it throw because more than one
             // matches. The six entries are the full set the calendar builders may ask for, even
-            // though only NacionalIrrenunciable and Autonomico are used here.
+            // though only Estatal and Comunitaria are used here.
             IList<TipoFestivo> tipos = new List<TipoFestivo> {
                 CalendarioFactory.CreateTipoFestivo(TipoFestivoEnum.Estatal),
                 CalendarioFactory.CreateTipoFestivo(TipoFestivoEnum.Comunitaria),
@@ -92,7 +92,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters {
         #region Calendarios por año
 
         /// <summary>
-        /// Builds the 2015 regional calendars, one per region code, each holding only Autonomico
+        /// Builds the 2015 regional calendars, one per region code, each holding only Comunitaria
         /// festivos. The national ones are added later by PopulateFestivosEstatales2015. The dates
         /// are fixed values that belong to 2015. They are not computed from the year, so passing
         /// any other year returns an empty list instead of misplaced dates. Region codes must stay
@@ -102,9 +102,9 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters {
             // This guard keeps the 2015 dates out of any other year.
             if(year != 2015)
                 return new List<Calendario>();
-            // Every entry is built with IsNational-style flag false and the Autonomico type. These
+            // Every entry is built with IsNational-style flag false and the Comunitaria type. These
             // entries are distinct from the national set that is appended afterwards. The national
-            // step adds its own eight festivos of type NacionalIrrenunciable to these same lists.
+            // step adds its own eight festivos of type Estatal to these same lists.
             IList<Calendario> calendarios = new List<Calendario> {
                 CalendarioFactory.CreateCalendario("AN", year, "ANDALUCIA",
                     new List<Festivo>
@@ -423,7 +423,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters {
         }
 
         /// <summary>
-        /// Builds the 2016 regional calendars with the same region codes as 2015 and the Autonomico
+        /// Builds the 2016 regional calendars with the same region codes as 2015 and the Comunitaria
         /// type for every entry. The national ones are added by PopulateFestivosEstatales2016. The
         /// 2016 Andalucía entry uses 29 February directly with no leap-year check. That date is
         /// valid only because 2016 is a leap year, so new DateTime(year, 2, 29) would throw
