@@ -158,7 +158,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         // This runs only when the property copy left ConceptoSalarial empty. It
                         // takes the company agreement's concept whose ConceptoSalarial has the
                         // same id, and the result is null if there is none.
-                        ConceptoSalarial conceptoSalarial = convenioEmpresa.ConceptosSalariales.Where(c => c.ConceptoSalarial.Id == concepto.ConceptoSalarial.Id).FirstOrDefault();
+                        ConceptoSalarial conceptoSalarial = convenioEmpresa.ConceptosSalariales.Where(c => c.Id == concepto.ConceptoSalarial.Id).FirstOrDefault();
 
                         conceptoCategoriaEmpresa.ConceptoSalarial = conceptoSalarial;
                     }

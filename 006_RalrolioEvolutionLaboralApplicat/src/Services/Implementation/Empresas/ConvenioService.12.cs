@@ -49,10 +49,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     }
                 }
 
-                // Only the first agreement at the workplace with a positive holiday amount
-                // supplies the instalment list; if none qualifies, instalments are left as they
-                // are.
-                var convenioEmpresa = ficha.DatosIdentificacion.CentroTrabajo.Convenios.Where(x => x.Convenio.ImporteVacaciones > 0).FirstOrDefault();
+                // The worker's agreement at the workplace supplies the instalment list; without
+                // one, instalments are left as they are.
+                var convenioEmpresa = ficha.DatosIdentificacion.CentroTrabajo.Convenios.Where(x => x.Id == ficha.DatosIdentificacion.ConvenioColectivo.Id).FirstOrDefault();
 
                 if (convenioEmpresa != null)
                 {
@@ -60,11 +59,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     {
                         bool insertarPagaExtra = true;                      
 
-                        var pagaExtraCategoria = categoriaConvenioCentro != null ? categoriaConvenioCentro.PagasExtra.Where(x => x.PagaExtra.Id == pagaExtraCentro.PagaExtra.Id).FirstOrDefault() : null;
+                        var pagaExtraCategoria = categoriaConvenioCentro != null ? categoriaConvenioCentro.PagasExtra.Where(x => x.PagaExtra.Id == pagaExtraCentro.Id).FirstOrDefault() : null;
                         var pagaExtraTrabajador = TrabajadorFactory.CreatePagaExtra(ficha, pagaExtraCentro);
-                        // Old instalment is matched by the catalogue instalment id (PagaExtra.Id),
-                        // not by the centre entry's own id as in the presence check further down.
-                        var pagaExtraTrabajadorOld = ficha.PagasExtra.Where(x => x.PagaExtraTrabajador.Id == pagaExtraCentro.PagaExtra.Id).FirstOrDefault();
+                        // The old instalment is the one made from the same agreement instalment.
+                        var pagaExtraTrabajadorOld = ficha.PagasExtra.Where(x => x.PagaExtraCentro.Id == pagaExtraCentro.Id).FirstOrDefault();
 
                         if (pagaExtraCategoria != null)
                         {
@@ -111,10 +109,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
                         if (!actualizarDatosNoInformadosTrabajador)
                         {
-                            // Here the comparison uses pagaExtraCentro.Id, while the old-record
-                            // lookup above uses pagaExtraCentro.PagaExtra.Id; changing one without
-                            // the other alters which instalments are kept.
-                            insertarPagaExtra = ficha.PagasExtra.Any(x => x.PagaExtraTrabajador.Id == pagaExtraCentro.Id);
+                            insertarPagaExtra = ficha.PagasExtra.Any(x => x.PagaExtraCentro.Id == pagaExtraCentro.Id);
                         }
 
                         if (insertarPagaExtra)

@@ -65,11 +65,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 foreach (var pagaExtraCentro in convenio.PagasExtra)
                 {
                     //Buscar si existe la extra en el trabajador
-                    var pagaExtraTrabajador = ficha.PagasExtra.Where(x => x.PagaExtra.Id == pagaExtraCentro.Id).FirstOrDefault();
+                    var pagaExtraTrabajador = ficha.PagasExtra.Where(x => x.PagaExtraCentro.Id == pagaExtraCentro.Id).FirstOrDefault();
                     bool ok = true;
                     //Buscar si existe en la categoria
                     PagaExtraCategoria pagaExtraCategoria =
-                        categoria != null ? categoria.PagasExtra.Where(x => x.PagaExtraConvenio.Id == pagaExtraCentro.Id).FirstOrDefault() : null;
+                        categoria != null ? categoria.PagasExtra.Where(x => x.PagaExtra.Id == pagaExtraCentro.Id).FirstOrDefault() : null;
                     //Crear las pagasExtra del trabajador
                     var pagaTrabajador = TrabajadorFactory.CreatePagaExtra(ficha, pagaExtraCentro);
                     //Setear en el trabajador los datos de la categoria
@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         ok = true;
                     else
                     {
-                        ok = ficha.PagasExtra.Any(x => (int)x.PagaExtra.Id == pagaExtraCentro.Id);
+                        ok = ficha.PagasExtra.Any(x => x.PagaExtraCentro.Id == pagaExtraCentro.Id);
                     }
 
                     // A paga is kept either when actualizarDatosNoInformadosTrabajador is set,
@@ -176,9 +176,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     ficha.DatosIdentificacion.ConvenioColectivo.WithPagasExtras(RepositoryFactory.GetAll<Convenio>().Where(x => x.Id == ficha.DatosIdentificacion.ConvenioColectivo.Id).SelectMany(x => x.PagasExtra).ToList());
                 }
 
-                // Only active pagas are added, and they are appended to ficha.PagasExtra without
+                // Every paga of the agreement is added, appended to ficha.PagasExtra without
                 // clearing it, so calling this twice duplicates them.
-                foreach (var pagaDelConvenio in ficha.DatosIdentificacion.ConvenioColectivo.PagasExtra.Where(x => x.Activo == true))
+                foreach (var pagaDelConvenio in ficha.DatosIdentificacion.ConvenioColectivo.PagasExtra)
                 {
                     var paga = TrabajadorFactory.CreatePagaExtra(pagaDelConvenio);
                     ficha.PagasExtra.Add(paga);

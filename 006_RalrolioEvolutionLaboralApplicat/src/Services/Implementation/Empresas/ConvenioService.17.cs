@@ -104,21 +104,5 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             }
         }
 
-        public ConvenioMaestroDto GetconvenioSiguiente(ConvenioMaestroDto actual)
-        {
-            ConvenioMaestro c;
-            c = RepositoryFactory.GetAll<ConvenioMaestro>().Where(t => t.Id > actual.Id).OrderBy(t => t.Id).FirstOrDefault();
-            if (c == null)
-            {
-                // With no higher Id, this wraps to the lowest Id below the current one, so the
-                // master list is walked as a cycle.
-                c = RepositoryFactory.GetAll<ConvenioMaestro>().Where(t => t.Id < actual.Id).OrderBy(t => t.Id).FirstOrDefault();
-            }
-            // Only the current agreement exists, so it is returned unchanged.
-            if (c == null)
-                return actual;
-            ConvenioMaestroDto t2 = GetById(c.Id);
-            return t2;
-        }
     }
 }

@@ -159,36 +159,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
     
 
-    /// <summary>
-    /// Returns an empty list when convenioServidor is null or no local version matches.
-    /// </summary>
-    public IList<CategoriaListDto> GetCategoriasMaestrasRelacion(ConvenioWebListDto convenioServidor)
-    {
-        IList<CategoriaListDto> categoriaMaestro = new List<CategoriaListDto>();
-
-        if (convenioServidor != null)
-        {
-            var conveniomaestro =
-                RepositoryFactory.GetAll<ConvenioMaestro>()
-                    .Where(
-                        x =>
-                            x.ConvenioSeguridadSocial != null &&
-                            x.ConvenioSeguridadSocial.Codigo == convenioServidor.CodigoRegistro)
-                    .OrderByDescending(x => x.Anyo)
-                    .FirstOrDefault();
-            if (conveniomaestro != null)
-            {
-                // Categories of the newest local version are reduced to one per Codigo before
-                // projection. No remote call is made here.
-                categoriaMaestro =
-                    conveniomaestro.Categorias.DistinctBy(x => x.Codigo).ProjectedAsCollection<Categoria, CategoriaListDto>();
-            }
-
-
-        }
-
-        return categoriaMaestro;
-        }
     }
 
 

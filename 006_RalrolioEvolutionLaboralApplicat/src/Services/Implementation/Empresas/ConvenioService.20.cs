@@ -13,52 +13,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
     public partial class ConvenioService : BaseService<ConvenioMaestro, ConvenioMaestroDto, ConvenioListDto>,
       IConvenioService
     {
-        /// <summary>
-        /// Returns the master agreements that are linked to any of the given workplaces. A null
-        /// list gives an empty result, and so does a list whose centres have no agreements.
-        /// </summary>
-        public IList<ConvenioListDto> GetConveniosMaestros(IList<CentroListDto> centros)
-        {
-            IList<ConvenioListDto> conveniosResult = new List<ConvenioListDto>();
-
-            if (centros != null)
-            {
-                // Only the ids are used, and duplicate ids are harmless because the filter uses
-                // Any.
-                IList<int> centrosIds = centros.Select(x => x.Id).ToList();
-
-                // All master agreements are loaded and then filtered in memory against the
-                // centres' agreements.
-                IList<ConvenioListDto> todosLosConveniosMaestros = GetAll();
-
-                // The centres' agreements are projected to the four fields used in the match, so
-                // that workplace entities and master DTOs can be compared by value rather than by
-                // reference.
-                var conveniosCentros = RepositoryFactory.GetAll<Centro>(x => x.Convenios)
-                                                        .Where(x => centrosIds.Any(y => y == x.Id))
-                                                        .SelectMany(x => x.Convenios)
-                                                        .Select(x => new
-                                                                         {
-                                                                             x.Id,
-                                                                             x.Codigo,
-                                                                             x.Anyo,
-                                                                             x.Descripcion
-                                                                         })
-                                                        .ToList();
-
-                // An entry is kept only when id, code, year and description all match. A workplace
-                // agreement whose description differs from the master, for example, excludes that
-                // master even if the id is equal. Each master appears at most once, even when
-                // several centres share it.
-                if (conveniosCentros != null)
-                    conveniosResult = todosLosConveniosMaestros.Where(x => conveniosCentros.Any(y => y.Id == x.Id &&
-                                                                                                      y.Codigo == x.Codigo &&
-                                                                                                      y.Anyo == x.Anyo &&
-                                                                                                      y.Descripcion == x.Descripcion)).ToList();
-            }
-
-            return conveniosResult;
-        }
 
         /// <summary>
         /// Builds the year-by-year comparison between a master agreement and the most recent
@@ -273,30 +227,5 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             return convenioComparableDto;
         }
 
-        /// <summary>
-        /// Picks the workplace agreement to update: the same code as the master, a different year,
-        /// and the highest such year. It returns null when the workplace has none. It assumes the
-        /// centre id exists, because Convenios is read without a null check. The Where list is
-        /// materialised before ordering.
-        /// </summary>
-        public ConvenioEmpresa GetConvenioEmpresaActualizable(CentroListDto centroListDto, ConvenioMaestro convenioMaestro)
-        {
-            return RepositoryFactory.GetById<Centro>(centroListDto.Id).Convenios.Where(
-                x => x.Codigo == convenioMaestro.Codigo && x.Anyo != convenioMaestro.Anyo).ToList().
-                OrderByDescending(x => x.Anyo).FirstOrDefault();
-        }
-
-        /// <summary>
-        /// Same year set that GetConvenioComparableDto uses to skip master years. It is empty when
-        /// there is no updatable agreement.
-        /// </summary>
-        public IList<int> GetAnyosCategoriasConvenioActualizable(CentroListDto centroListDto, ConvenioMaestro convenioMaestro)
-        {
-            ConvenioEmpresa convenioEmpresaActualizable = GetConvenioEmpresaActualizable(centroListDto, convenioMaestro);
-
-            IList<int> anyosEmpresa = convenioEmpresaActualizable != null ? convenioEmpresaActualizable.Categorias.Select(x => x.Anyo).Distinct().ToList() : new List<int>();
-
-            return anyosEmpresa;
-        }
     }
 }

@@ -141,30 +141,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             }
         }
 
-        /// <summary>
-        /// An agreement counts as stored when any master agreement has a social security agreement
-        /// whose code equals the registration code from the remote listing. Masters without one are
-        /// never matched.
-        /// </summary>
-        public bool ExisteConvenio(ConvenioWebListDto convenioServidor)
-        {
-            return RepositoryFactory.GetAll<ConvenioMaestro>().Any(x => x.ConvenioSeguridadSocial != null && x.ConvenioSeguridadSocial.Codigo == convenioServidor.CodigoRegistro);
-        }
 
 
-        /// <summary>
-        /// Fetches one agreement from the remote agreement service by its external web code and
-        /// year, opening a new client for each call.
-        /// </summary>
-        private ConvenioMaestro GetConvenioServer(ConvenioWebListDto convenio)
-        {
-               ServiceConvenioClient binding = new ServiceConvenioClient();
-                var convenioServidor = binding.GetConvenio(convenio.CodigoWebExterno, convenio.Anyo);
-                // Close is reached only when GetConvenio returns normally; if the call throws, the
-                // client is not closed here.
-                binding.Close();
-                return convenioServidor;
-        }
 
     }
 }

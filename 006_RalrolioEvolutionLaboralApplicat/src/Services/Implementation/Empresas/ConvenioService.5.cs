@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
 
         #region métodos auxiliares
-        private void FillAggregates(ConvenioMaestro entity, ConvenioMaestroDto dto)
+        private void FillAggregates<T, TDto>(T entity, TDto dto) where T : Convenio where TDto : ConvenioDto
         {
 
             if (dto.ConvenioSeguridadSocial != null)
@@ -90,18 +90,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             //es importante solo realizar asegurar la antiguedad en una actualizacion, porque cuando se crean el maestro todavia no viene con el id rellenado
             if (!dto.IsNew && (dto.ConceptosSalariales.Any(x => x.IsNew) || dto.PagasExtra.Any(x => x.IsNew)))
             {
-                InternalSaveOrUpdate(entity, true);
+                if (entity is ConvenioMaestro maestro) InternalSaveOrUpdate(maestro, true); else RepositoryFactory.SaveOrUpdate(entity);
                 // Must run after InternalSaveOrUpdate and before the categories are mapped, or
                 // category lines would keep the unsaved ids of new concepts and payments.
-                AsegurarIdsCategorias<ConvenioMaestro, ConvenioMaestroDto>(entity, dto);
+                AsegurarIdsCategorias<T, TDto>(entity, dto);
             }
-            EliminarCategorias<ConvenioMaestro, ConvenioMaestroDto>(entity, dto);
+            EliminarCategorias<T, TDto>(entity, dto);
             // Categories are mapped last, after ids are re-linked and removed categories deleted.
             EntitiesFromDtos<Categoria, CategoriaDto, Convenio>(entity.Categorias, dto.Categorias, CategoriaFactory.CreateCategoria, entity.AddCategoria, FillCategoria);
         }
 
         /// <summary>
-        /// Rewrites ids inside the category DTOs by matching CodigoExterno against the entity's
+        /// Rewrites ids inside the category DTOs by matching Codigo against the entity's
         /// concepts and extra payments. The first match wins. With no match, or with a null
         /// reference, the DTO id is left as it was.
         /// </summary>
@@ -115,7 +115,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     {
                         var conceptoEntity =
                             entity.ConceptosSalariales.Where(
-                                x => string.Equals(x.CodigoExterno, conceptoCategoriaDto.ConceptoSalarial.CodigoExterno)).FirstOrDefault();
+                                x => Equals(x.Codigo, conceptoCategoriaDto.ConceptoSalarial.Codigo)).FirstOrDefault();
                         if (conceptoEntity != null)
                         {
                             conceptoCategoriaDto.ConceptoSalarial.Id = conceptoEntity.Id;
@@ -129,7 +129,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     {
                         var pagaEntity =
                             entity.PagasExtra.Where(
-                                x => string.Equals(x.CodigoExterno, pagaCategoriaDto.PagaExtra.CodigoExterno)).FirstOrDefault();
+                                x => Equals(x.Codigo, pagaCategoriaDto.PagaExtra.Codigo)).FirstOrDefault();
                         if (pagaEntity != null)
                         {
                             pagaCategoriaDto.PagaExtra.Id = pagaEntity.Id;
@@ -151,7 +151,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                                 {
                                     var conceptoEntity =
                                         entity.ConceptosSalariales.Where(
-                                            x => string.Equals(x.CodigoExterno, conceptoCategoriaDto.CodigoExterno)).FirstOrDefault();
+                                            x => Equals(x.Codigo, conceptoCategoriaDto.Codigo)).FirstOrDefault();
                                     if (conceptoEntity != null)
                                     {
                                         conceptoCategoriaDto.Id = conceptoEntity.Id;

@@ -36,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     }
 
                     //Actualizar todos los datos de los conceptos salariales
-                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<ConceptoSalarialConvenio>(conceptoSalarialEmpresa, conceptoSalarialConvenio);
+                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(conceptoSalarialEmpresa, conceptoSalarialConvenio);
 
                     // Codigo is set explicitly after the bulk copy. The match key is then
                     // guaranteed on new entities whatever the replicator copies.
@@ -105,7 +105,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 foreach (var garantiaConvenioEmpresa in convenioEmpresa.GarantiasIt)
                 {
                     //Buscarla en las garantías del convenio maestro
-                    var garantiaItConvenio = convenio.GarantiasIt.Where(item => item.MatriculaRDG == garantiaConvenioEmpresa.MatriculaRDG).FirstOrDefault();
+                    var garantiaItConvenio = convenio.GarantiasIt.Where(item => item.TipoGarantiaSituacion == garantiaConvenioEmpresa.TipoGarantiaSituacion).FirstOrDefault();
 
                     // The replacement line list is built first and assigned at the end. Company
                     // lines can be re-added from the old collection while it is still intact,
@@ -113,8 +113,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     var listaLineas = new List<LineaGarantiaIt>();
 
                     // Only guarantees the company copy already holds are refreshed, and each one
-                    // is matched to the master by MatriculaRDG. If no master guarantee has that
-                    // MatriculaRDG, garantiaItConvenio is null at this point. The master's
+                    // is matched to the master by its situation (TipoGarantiaSituacion). If no master
+                    // guarantee has that situation, garantiaItConvenio is null at this point. The master's
                     // guarantees that the company lacks are never added here.
                     foreach (var lineaGarantiaItConvenio in garantiaItConvenio.Lineas)
                     {
@@ -125,7 +125,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         lineaGarantiaItEmpresa = CreateLineaGarantia(lineaGarantiaItConvenio, lineaGarantiaItEmpresa);
 
                         //Actualizar todos los datos de la línea de garantía
-                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<LineaGarantiaIt>(lineaGarantiaItEmpresa, lineaGarantiaItConvenio);
+                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(lineaGarantiaItEmpresa, lineaGarantiaItConvenio);
 
                         listaLineas.Add(lineaGarantiaItEmpresa);
                     }
@@ -157,7 +157,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     garantiaConvenioEmpresa.Lineas = new List<LineaGarantiaIt>(listaLineas);
 
                     //Actualizar los datos de la garantía
-                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<GarantiaIT>(garantiaConvenioEmpresa, garantiaItConvenio);
+                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(garantiaConvenioEmpresa, garantiaItConvenio);
                 }
             }
 
@@ -192,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     }
 
                     //Actualizar todos los datos de la paga extra
-                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<PagaExtra>(pagaExtraEmpresa, pagaExtraConvenio);
+                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(pagaExtraEmpresa, pagaExtraConvenio);
                     // The tariff collections are assigned by reference after the bulk copy. The
                     // company's extra payment then points at the same collections as the master's.
                     pagaExtraEmpresa.PagasTarifasDiarias = pagaExtraConvenio.PagasTarifasDiarias;
@@ -253,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         // same tariff group under another contract is a different category. If
                         // convenioEmpresa.Categorias is null, every category counts as new, and
                         // the Add below then has no list to add to.
-                        Categoria categoriaEmpresa = convenioEmpresa.Categorias != null ? convenioEmpresa.Categorias.Where(ce => ce.Contrato.ClaveContrato == categoriaConvenio.Contrato.ClaveContrato && ce.GrupoTarifa == categoriaConvenio.GrupoTarifa).FirstOrDefault() : null;
+                        Categoria categoriaEmpresa = convenioEmpresa.Categorias != null ? convenioEmpresa.Categorias.Where(ce => ce.Contrato.Codigo == categoriaConvenio.Contrato.Codigo && ce.GrupoTarifa == categoriaConvenio.GrupoTarifa).FirstOrDefault() : null;
                         if (categoriaEmpresa == null)
                         {
                             //Crear y añadir la categoria

@@ -9,7 +9,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
     /// Clones a salary agreement (Convenio) together with its document, salary items, extra pays,
     /// IT guarantees and categories, optionally moving it to another work centre or company.
     /// </summary>
-    public interface IConveniosCloner
+    public interface IConveniosCloner : Ralrolio.Core.Infraestructure.CrossCutting.Dependency.ITransientDependency, Ralrolio.Core.Infraestructure.CrossCutting.Dependency.ILifetimeDependency, Ralrolio.Core.Infraestructure.CrossCutting.Scope.IDbContextScoped
     {
         Interfaces.Empresas.ICategoriaService CategoriaService { get; set; }
 

@@ -118,6 +118,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas
         ConvenioComparableDto FillLineasAntiguedadCategoriaComparableOpcionChanged(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto);
         void SaveConvenioComparableDtoToConvenio(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto);
         IList<ConvenioListDto> GetConveniosMaestros(IList<CentroListDto> centros);
+        IList<ConvenioMaestroDto> GetConveniosMaestros(string codigoRegistro);
         void AsignarConvenioAEmpresas(ConvenioListDto convenio, System.Collections.Generic.List<EmpresaLaboralListadoDto> empresas);
         /// <summary>
         /// The flags are in the order mantener-importes, mantener-no-informados,

@@ -42,5 +42,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.PagasExtra
         [EnumMember] ImporteFijo = 11,
         [EnumMember]
         Ninguno = 12,
+        [EnumMember] Proporcion = 13,
     }
 }
