@@ -140,14 +140,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                     {
                         // When the centre has no chosen code or no line matches, the entry's line
                         // ends up as null.
-                        codigo2025.LineaCodigoCnae = codigoCnae2025.LineasCodigoCnae.Where(l => l.Codigo == empresa.CodigoCnae2025.Codigo).FirstOrDefault();
+                        codigo2025.LineaCodigoCnae = codigoCnae2025.LineasCodigoCnae.Where(l => l.Codigo == empresa.CodigoCnae2025.Codigo).Select(l => new LineaCodigoCNAEDto { Id = l.Id, Codigo = l.Codigo, Descripcion = l.Descripcion }).FirstOrDefault();
                     }
                     else
                     {
                         if (empresa.CodigoCnae2025 != null)
                         {
                             centroDto.ConfiguracionSeguridadSocial.CodigosCnae.Add(new ConfiguracionSeguridadSocialCnaeDto { CodigoCnae = codigoCnae2025, 
-                                LineaCodigoCnae = codigoCnae2025.LineasCodigoCnae.Where(l => l.Codigo == empresa.CodigoCnae2025.Codigo).FirstOrDefault() });
+                                LineaCodigoCnae = codigoCnae2025.LineasCodigoCnae.Where(l => l.Codigo == empresa.CodigoCnae2025.Codigo).Select(l => new LineaCodigoCNAEDto { Id = l.Id, Codigo = l.Codigo, Descripcion = l.Descripcion }).FirstOrDefault() });
                         }
                         else 
                         { 

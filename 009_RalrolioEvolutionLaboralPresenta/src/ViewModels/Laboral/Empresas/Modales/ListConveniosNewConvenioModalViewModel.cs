@@ -6,7 +6,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas.Modales;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresas.Global;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores.Modales;
 using Ralrolio.Evolution.Presentation.WPF;
