@@ -78,6 +78,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
             }
         }
 
+        /// <summary>
+        /// Street type of the address.
+        /// </summary>
+        public TipoViaDto Via { get; set; }
+
         public string Telefono
         {
             get { return this.telefono; }

@@ -104,6 +104,29 @@ public class EditAcumuladosActividadesEconomicasViewModel : BaseEditWithListView
     #endregion
 
     #region Properties
+    private Visibility generalPanelVisibility;
+    private bool loadingIndicatorVisible;
+
+    public Visibility GeneralPanelVisibility
+    {
+        get { return generalPanelVisibility; }
+        set
+        {
+            generalPanelVisibility = value;
+            NotifyOfPropertyChange("GeneralPanelVisibility");
+        }
+    }
+
+    public bool LoadingIndicatorVisible
+    {
+        get { return loadingIndicatorVisible; }
+        set
+        {
+            loadingIndicatorVisible = value;
+            NotifyOfPropertyChange("LoadingIndicatorVisible");
+        }
+    }
+
     public IDeclaracionService DeclaracionService { get; set; }
 
     public IEmpresaLaboralService EmpresaLaboralService { get; set; }

@@ -1,0 +1,118 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using Microsoft.Win32;
+using Ralrolio.Core.Application.Interfaces;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Core.Presentation.Menu;
+using Ralrolio.Evolution.Application.Authorization;
+using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
+using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesionales
+{
+    /// <summary>
+    /// Editable list of the professionals' invoices of the selected company, resident or
+    /// non-resident as the subclass says; invoices can also be imported from a file.
+    /// </summary>
+    public abstract class BaseEditableListFacturaProfesionalViewModel : BaseEditableListViewModel<FacturaProfesionalDto>
+    {
+        private const string ImportarTexto = "Texto";
+        private const string ImportarExcel = "Excel";
+
+        /// <summary>
+        /// Columns read from each spreadsheet row: the fields of an invoice line and its origin.
+        /// </summary>
+        private const int ColumnasExcel = 16;
+
+        protected BaseEditableListFacturaProfesionalViewModel(IFacturaProfesionalService service, IEmpresaLaboralService empresaLaboralService, IEventAggregator eventAggregator, ILayoutService layoutService,
+            IRalrolioAuthenticationProvider ralrolioAuthenticationProvider, IRalrolioUserService ralrolioUserService, ITrabajadorService trabajadorService, IPreferenciaService preferenciaService, bool residente)
+            : base(service, eventAggregator, layoutService)
+        {
+            FacturaProfesionalService = service;
+            EmpresaLaboralService = empresaLaboralService;
+            RalrolioAuthenticationProvider = ralrolioAuthenticationProvider;
+            RalrolioUserService = ralrolioUserService;
+            TrabajadorService = trabajadorService;
+            PreferenciaService = preferenciaService;
+            Residente = residente;
+        }
+
+        protected IFacturaProfesionalService FacturaProfesionalService { get; }
+
+        protected IEmpresaLaboralService EmpresaLaboralService { get; }
+
+        protected IRalrolioAuthenticationProvider RalrolioAuthenticationProvider { get; }
+
+        protected IRalrolioUserService RalrolioUserService { get; }
+
+        protected ITrabajadorService TrabajadorService { get; }
+
+        protected IPreferenciaService PreferenciaService { get; }
+
+        /// <summary>
+        /// True for the invoices of resident professionals.
+        /// </summary>
+        public bool Residente { get; }
+
+        /// <summary>
+        /// The choices of the toolbar's import button; empty where the list imports nothing.
+        /// </summary>
+        public IList<ContextMenuOption> ImportDataOptionItems { get; private set; } = new List<ContextMenuOption>();
+
+        protected void InitializeImportDataOptionItems()
+        {
+            ImportDataOptionItems = new List<ContextMenuOption>
+            {
+                new ContextMenuOption { Title = ResourceProviderFactory.TranslateLabel("ImportarFicheroTexto"), Action = ImportarTexto },
+                new ContextMenuOption { Title = ResourceProviderFactory.TranslateLabel("ImportarFicheroExcel"), Action = ImportarExcel }
+            };
+            NotifyOfPropertyChange(() => ImportDataOptionItems);
+        }
+
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            GetItems();
+        }
+
+        /// <summary>
+        /// The invoices of the selected company, of every year.
+        /// </summary>
+        public override void GetItems()
+        {
+            var empresa = RalrolioUserProvider.GetCurrentUser()?.SelectedEmpresa;
+            ItemsList = new ObservableCollection<FacturaProfesionalDto>(empresa == null
+                ? new List<FacturaProfesionalDto>()
+                : FacturaProfesionalService.GetFacturasProfesional(null, empresa.Id, null, Residente));
+        }
+
+        /// <summary>
+        /// Imports the invoice lines of the file the user picks: a text file of lines, or a
+        /// spreadsheet whose rows are read as lines.
+        /// </summary>
+        public async Task ImportDataOption(ContextMenuOption option)
+        {
+            var dialog = new OpenFileDialog();
+            if (option == null || dialog.ShowDialog() != true) return;
+
+            var excel = option.Action == ImportarExcel;
+            var lineas = excel
+                ? await ExcelManager.ReadAllLinesAsync(dialog.FileName, null, ColumnasExcel)
+                : File.ReadAllLines(dialog.FileName).ToList();
+
+            if (FacturaProfesionalService.ImportarFacturas(lineas, excel))
+            {
+                GetItems();
+            }
+        }
+    }
+}
