@@ -24,6 +24,15 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral
         }
 
         /// <summary>
+        /// The rows are loaded through GetItems so that they are tracked from the start.
+        /// </summary>
+        protected override void OnInitialize()
+        {
+            base.OnInitialize();
+            GetItems();
+        }
+
+        /// <summary>
         /// The rows are tracked so that their edits mark the screen dirty and reach the listeners.
         /// </summary>
         protected override void ItemsListChanged()

@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using Microsoft.Win32;
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Evolution.Application.Authorization;
@@ -25,8 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesi
     /// </summary>
     public abstract class BaseEditableListFacturaProfesionalViewModel : BaseEditableListViewModel<FacturaProfesionalDto>
     {
-        private const string ImportarTexto = "Texto";
-        private const string ImportarExcel = "Excel";
+        private const string ImportarFichero = "ImportarDesdeFichero";
 
         /// <summary>
         /// Columns read from each spreadsheet row: the fields of an invoice line and its origin.
@@ -72,16 +70,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesi
         {
             ImportDataOptionItems = new List<ContextMenuOption>
             {
-                new ContextMenuOption { Title = ResourceProviderFactory.TranslateLabel("ImportarFicheroTexto"), Action = ImportarTexto },
-                new ContextMenuOption { Title = ResourceProviderFactory.TranslateLabel("ImportarFicheroExcel"), Action = ImportarExcel }
+                new ContextMenuOption { Title = Resources.Labels.ImportarDesdeFichero, Action = ImportarFichero }
             };
             NotifyOfPropertyChange(() => ImportDataOptionItems);
-        }
-
-        protected override void OnInitialize()
-        {
-            base.OnInitialize();
-            GetItems();
         }
 
         /// <summary>
@@ -97,14 +88,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesi
 
         /// <summary>
         /// Imports the invoice lines of the file the user picks: a text file of lines, or a
-        /// spreadsheet whose rows are read as lines.
+        /// spreadsheet (by its extension) whose rows are read as lines.
         /// </summary>
         public async Task ImportDataOption(ContextMenuOption option)
         {
             var dialog = new OpenFileDialog();
-            if (option == null || dialog.ShowDialog() != true) return;
+            if (option == null || option.Action != ImportarFichero || dialog.ShowDialog() != true) return;
 
-            var excel = option.Action == ImportarExcel;
+            var excel = Path.GetExtension(dialog.FileName).StartsWith(".xls", System.StringComparison.OrdinalIgnoreCase);
             var lineas = excel
                 ? await ExcelManager.ReadAllLinesAsync(dialog.FileName, null, ColumnasExcel)
                 : File.ReadAllLines(dialog.FileName).ToList();
