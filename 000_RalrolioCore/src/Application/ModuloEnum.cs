@@ -8,6 +8,8 @@ namespace Ralrolio.Core.Application
         IberLey = 8,
         SuscripcionConvenios = 12,
         EvolutionLaboral_RRO,
-        EvolutionLaboral_Presupuesto
+        EvolutionLaboral_Presupuesto,
+        Laboral,
+        LOPD
     }
 }

@@ -75,6 +75,15 @@ namespace Ralrolio.Core.Presentation.Helpers
             return string.Empty;
         }
 
+        /// <summary>
+        /// Mails an error report of an unattended process; the SMTP server is the one of the configuration file
+        /// (system.net/mailSettings).
+        /// </summary>
+        public static string SendMailErrorInfo(string body, string subject, string fromUser, string toEmail)
+        {
+            return Send(new SmtpClient(), toEmail, fromUser, null, null, subject, body, null);
+        }
+
         private static void AddMail(string emails, MailAddressCollection mailAddressCollection)
         {
             if (!string.IsNullOrEmpty(emails))

@@ -141,6 +141,22 @@ namespace Ralrolio.Evolution.Application.Helpers
         }
 
         /// <summary>
+        /// Writes the content to a file of the given folder under the current directory, appending when asked.
+        /// </summary>
+        public static void WriteData(string fileName, string content, string folder, bool append)
+        {
+            var directory = Path.Combine(Directory.GetCurrentDirectory(), folder);
+            if (!Directory.Exists(directory))
+                Directory.CreateDirectory(directory);
+
+            string filePath = Path.Combine(directory, fileName);
+            if (append)
+                File.AppendAllText(filePath, content);
+            else
+                File.WriteAllText(filePath, content);
+        }
+
+        /// <summary>
         /// Guardamos la respuesta en un fichero en el directorio NetContrataResponse dentro del directorio actual.
         /// </summary>
         /// <param name="fileName">Nombre del fichero XML donde guardará la respuesta.</param>

@@ -17,6 +17,11 @@ namespace Ralrolio.Evolution.Application.Dto.Empresas
 
         public string NombreEmpresa { get; set; }
 
+        public string NombreEmpresaWithCodigo
+        {
+            get { return string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0} - {1}", Codigo, NombreEmpresa); }
+        }
+
         public string RazonSocial { get; set; }
 
         /// <summary>
