@@ -389,8 +389,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// </summary>
         public IList<ConceptoSalarialConvenioRelacionDto> GetConceptosSalarialConvenioRelacionClienteWeb(ConvenioWebListDto convenioServidor)
         {
+            return GetConceptosSalarialConvenioRelacionClienteWeb(convenioServidor, (ConvenioMaestroDto)null);
+        }
+
+        public IList<ConceptoSalarialConvenioRelacionDto> GetConceptosSalarialConvenioRelacionClienteWeb(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestroDto)
+        {
             var result = new List<ConceptoSalarialConvenioRelacionDto>();
-            var convenioMaestro = GetConvenioMaestroLocal(convenioServidor);
+            var convenioMaestro = GetConvenioMaestroLocal(convenioServidor, convenioMaestroDto);
             if (convenioMaestro == null)
                 return result;
 
@@ -413,8 +418,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// </summary>
         public IList<CategoriaConvenioRelacionDto> GetCategoriaConvenioRelacion(ConvenioWebListDto convenioServidor)
         {
+            return GetCategoriaConvenioRelacion(convenioServidor, (ConvenioMaestroDto)null);
+        }
+
+        public IList<CategoriaConvenioRelacionDto> GetCategoriaConvenioRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestroDto)
+        {
             var result = new List<CategoriaConvenioRelacionDto>();
-            var convenioMaestro = GetConvenioMaestroLocal(convenioServidor);
+            var convenioMaestro = GetConvenioMaestroLocal(convenioServidor, convenioMaestroDto);
             if (convenioMaestro == null)
                 return result;
 
@@ -431,22 +441,71 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             return result;
         }
 
+        public IList<Dto.Maestros.ConceptoSalarialListDto> GetConceptosSalarialesMaestroList(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        {
+            if (convenioMaestro == null)
+                return GetConceptosSalarialesMaestroList(convenioServidor);
+
+            // As the form without it, with the names and ids of the chosen agreement's concepts.
+            var list = GetConceptosSalarialesMaestroList();
+            var conceptos = RepositoryFactory.GetById<ConvenioMaestro>(convenioMaestro.Id).ConceptosSalariales;
+            foreach (var c in list)
+            {
+                var element = conceptos.FirstOrDefault(x => x.Codigo == c.Codigo);
+                if (element != null)
+                {
+                    c.Descripcion = element.Descripcion;
+                    c.Id = element.Id;
+                }
+            }
+            return list;
+        }
+
+        public IList<CategoriaListDto> GetCategoriasMaestrasRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        {
+            if (convenioMaestro == null || convenioServidor == null)
+                return GetCategoriasMaestrasRelacion(convenioServidor);
+            return RepositoryFactory.GetById<ConvenioMaestro>(convenioMaestro.Id).Categorias.DistinctBy(x => x.Codigo)
+                .ProjectedAsCollection<Categoria, CategoriaListDto>(TypeAdapter);
+        }
+
         /// <summary>
-        /// The newest local master agreement with the registration code of the server's one.
+        /// The download mapped onto the stored agreement the user chose: with eliminarYCrear that
+        /// agreement is deleted and the download takes its place; with actualizarConvenioExistente
+        /// the download becomes its new version.
         /// </summary>
-        private ConvenioMaestro GetConvenioMaestroLocal(ConvenioWebListDto convenioServidor)
+        public ConvenioMaestroDto GetConvenioServerDownloader(ConvenioWebListDto convenioServidor, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente, bool eliminarYCrear, ConvenioMaestroDto convenioMaestro)
+        {
+            if (convenioMaestro == null)
+                return GetConvenioServerDownloader(convenioServidor, conceptosRelacion, categoriasRelacion, actualizarConvenioExistente && !eliminarYCrear);
+
+            var convenioServer = GetConvenioServer(convenioServidor);
+            if (convenioServer == null)
+                return NewDto();
+
+            ConvenioMaestro convenioExistente = null;
+            if (eliminarYCrear)
+                Delete(convenioMaestro.Id);
+            else if (actualizarConvenioExistente)
+                convenioExistente = RepositoryFactory.GetById<ConvenioMaestro>(convenioMaestro.Id);
+            return GetConvenioMaestroFromConvenioServer(convenioServer, convenioExistente).ProjectedAs<ConvenioMaestroDto>(TypeAdapter);
+        }
+
+        /// <summary>
+        /// The stored master agreement the user chose, or else the newest local one with the
+        /// registration code of the server's one.
+        /// </summary>
+        private ConvenioMaestro GetConvenioMaestroLocal(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
         {
             if (convenioServidor == null)
                 return null;
+            if (convenioMaestro != null)
+                return RepositoryFactory.GetById<ConvenioMaestro>(convenioMaestro.Id);
             return RepositoryFactory.GetAll<ConvenioMaestro>()
                 .Where(x => x.ConvenioSeguridadSocial != null && x.ConvenioSeguridadSocial.Codigo == convenioServidor.CodigoRegistro)
                 .OrderByDescending(x => x.Anyo).FirstOrDefault();
         }
 
-        /// <summary>
-        /// A new master agreement copied from the server's: it keeps the code of the local version
-        /// when one is updated (the copy is that agreement's new version), else takes a free code.
-        /// </summary>
         private ConvenioMaestro GetConvenioMaestroFromConvenioServer(ConvenioMaestro convenioServer, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente)
         {
             ConvenioMaestro convenioExistente = null;
@@ -456,7 +515,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     .Where(x => x.ConvenioSeguridadSocial != null && x.ConvenioSeguridadSocial.Codigo == convenioServer.ConvenioSeguridadSocial.Codigo)
                     .OrderByDescending(x => x.Anyo).FirstOrDefault();
             }
+            return GetConvenioMaestroFromConvenioServer(convenioServer, convenioExistente);
+        }
 
+        /// <summary>
+        /// A new master agreement copied from the server's: it keeps the code of the stored one
+        /// being updated (the copy is that agreement's new version), else takes a free code.
+        /// </summary>
+        private ConvenioMaestro GetConvenioMaestroFromConvenioServer(ConvenioMaestro convenioServer, ConvenioMaestro convenioExistente)
+        {
             var convenioNuevo = ConveniosCloner.Clone<ConvenioMaestro>(convenioServer, ConvenioFactory.CreateConvenioEmpty());
             convenioNuevo.Codigo = convenioExistente != null ? convenioExistente.Codigo : GetCodigoConvenioFactible();
             convenioNuevo.CodigoWebExterno = convenioServer.CodigoWebExterno;

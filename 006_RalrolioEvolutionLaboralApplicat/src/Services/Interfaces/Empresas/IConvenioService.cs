@@ -138,5 +138,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas
         IList<ConvenioEmpresaListDto> GetConveniosListDtoByCentroId(int id);
 
         int GetCountConveniosByNumberSS(ConvenioWebListDto convenioServidor);
+
+        /// <summary>
+        /// The forms below take the stored master agreement the user chose for the download; with
+        /// none, they work as the forms without it (the newest with the registration code).
+        /// </summary>
+        IList<ConceptoSalarialConvenioRelacionDto> GetConceptosSalarialConvenioRelacionClienteWeb(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        IList<CategoriaConvenioRelacionDto> GetCategoriaConvenioRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        IList<ConceptoSalarialListDto> GetConceptosSalarialesMaestroList(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        IList<CategoriaListDto> GetCategoriasMaestrasRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        ConvenioMaestroDto GetConvenioServerDownloader(ConvenioWebListDto convenioServidor, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente, bool eliminarYCrear, ConvenioMaestroDto convenioMaestro);
     }
 }

@@ -433,5 +433,30 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Empresas
         {
             Invoke<IConvenioService>(p => p.BorrarCateegorias(categorias));
         }
+
+        public IList<ConceptoSalarialConvenioRelacionDto> GetConceptosSalarialConvenioRelacionClienteWeb(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        {
+            return Invoke<IConvenioService, IList<ConceptoSalarialConvenioRelacionDto>>(p => p.GetConceptosSalarialConvenioRelacionClienteWeb(convenioServidor, convenioMaestro));
+        }
+
+        public IList<CategoriaConvenioRelacionDto> GetCategoriaConvenioRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        {
+            return Invoke<IConvenioService, IList<CategoriaConvenioRelacionDto>>(p => p.GetCategoriaConvenioRelacion(convenioServidor, convenioMaestro));
+        }
+
+        public IList<ConceptoSalarialListDto> GetConceptosSalarialesMaestroList(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        {
+            return Invoke<IConvenioService, IList<ConceptoSalarialListDto>>(p => p.GetConceptosSalarialesMaestroList(convenioServidor, convenioMaestro));
+        }
+
+        public IList<CategoriaListDto> GetCategoriasMaestrasRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro)
+        {
+            return Invoke<IConvenioService, IList<CategoriaListDto>>(p => p.GetCategoriasMaestrasRelacion(convenioServidor, convenioMaestro));
+        }
+
+        public ConvenioMaestroDto GetConvenioServerDownloader(ConvenioWebListDto convenioServidor, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente, bool eliminarYCrear, ConvenioMaestroDto convenioMaestro)
+        {
+            return Invoke<IConvenioService, ConvenioMaestroDto>(p => p.GetConvenioServerDownloader(convenioServidor, conceptosRelacion, categoriasRelacion, actualizarConvenioExistente, eliminarYCrear, convenioMaestro));
+        }
     }
 }
