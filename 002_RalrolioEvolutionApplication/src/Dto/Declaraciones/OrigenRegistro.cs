@@ -21,5 +21,12 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         Clave25_03,
         ClaveL_26,
         Otros = 14,
+        PreDeclaracion,
+        Acumulado,
+        Factura,
+        Declaraciones,
+        DeclaracionComplementariaSustitutiva,
+        ConfinancieroDATEsp,
+        ConfinancieroDATEmp,
     }
 }

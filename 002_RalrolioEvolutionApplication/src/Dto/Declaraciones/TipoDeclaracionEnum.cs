@@ -27,5 +27,6 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         RetencionEImporte_IRPF_111_VITORIA_SIMULACION,
         DeclaracionTrimestral_IRPF_216_GIPUZKOA_SIMULACION,
         DeclaracionTrimestral_IRPF_216_VITORIA_SIMULACION,
+        Modelo345,
     }
 }
