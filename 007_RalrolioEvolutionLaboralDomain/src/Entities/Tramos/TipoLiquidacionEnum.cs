@@ -27,5 +27,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         Control = 7,
         [EnumMember]
         No = 8,
+        [EnumMember]
+        Standard = 9,
+        [EnumMember]
+        APagar = 10,
+        [EnumMember]
+        RegularizacionDefinitiva = 11,
+        [EnumMember]
+        EntregaACuenta = 12,
+        [EnumMember]
+        Atrasos = 13,
     }
 }

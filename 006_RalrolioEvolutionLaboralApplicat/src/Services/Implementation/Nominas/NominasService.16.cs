@@ -79,7 +79,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return nominasDto;
         }
 
-        private IEnumerable<NominaDto> ObtenerNominasDelPeriodo(
+        public IList<NominaDto> ObtenerNominasDelPeriodo(
             Ficha ficha, DateTime fechaInicio, DateTime fechaFin)
         {
             var nominas = ObtenerNominas(ficha, fechaInicio, fechaFin);

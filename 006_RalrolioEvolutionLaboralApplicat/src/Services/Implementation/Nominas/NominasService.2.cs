@@ -49,12 +49,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 					// Only agreements with at least one fixed-remuneration extra payment are
 					// reviewed; once one qualifies, every extra payment of that agreement is
 					// checked.
-					if (((Convenio)((Sueldo)nomina).Ficha.DatosIdentificacion.ConvenioColectivo).PagasExtra.Any(x => x.FormaCalculoPagaExtra == FormaCalculoPagaExtra.FijaRemuneracion)) {
+					if (((Convenio)((Sueldo)nomina).Ficha.DatosIdentificacion.ConvenioColectivo).PagasExtra.Any(x => x.FormaCalculoPagaExtra == FormaCalculoPagaExtra.ImporteFijo)) {
 						foreach (PagaExtra paga in ((Convenio)((Sueldo)nomina).Ficha.DatosIdentificacion.ConvenioColectivo).PagasExtra) {
 							// Payslips already holding an amount for this extra payment are
 							// skipped, so running the step twice over the same range does not add
 							// a record again.
-							if (!((Sueldo)nomina).DatosCalculoNomina.ImportesPagaExtra.Any(x => x.PagaExtra.Id == paga.Id)) {
+							if (!((Sueldo)nomina).DatosCalculoNomina.ImportesPagaExtra.Any(x => x.Codigo == paga.Codigo)) {
 								try {
 									// Recalculates the payslip for its own dates without saving
 									// it; the result is used only for comparison.

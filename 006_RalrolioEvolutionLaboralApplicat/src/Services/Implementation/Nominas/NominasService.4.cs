@@ -160,6 +160,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return ObtenerNominasDelPeriodo(fechaInicio, fechaFin, idTrabajador).ToList();
         }
 
+        public IList<NominaDto> ObtenerNominasDelPeriodo(DateTime periodo, int empresaId, int centroId, IList<int> trabajadoresIds)
+        {
+            return ObtenerNominas(periodo, empresaId, centroId, trabajadoresIds).ToList().ProjectedAsCollection<Nomina, NominaDto>(this.TypeAdapter);
+        }
+
+        public IList<NominaDto> ObtenerNominasDelPeriodo(DateTime periodo, int empresaId)
+        {
+            return ObtenerNominas(periodo, empresaId).ToList().ProjectedAsCollection<Nomina, NominaDto>(this.TypeAdapter);
+        }
+
         public bool TieneMasDeUnaFichaActivaMismoMes(int idTrabajador, DateTime inicio, DateTime fin)
         {
             return RepositoryFactory.GetById<Trabajador>(idTrabajador).TieneMasDeUnaFichaActivaMismoMes(inicio, fin);

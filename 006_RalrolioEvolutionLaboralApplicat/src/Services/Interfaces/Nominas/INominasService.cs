@@ -53,6 +53,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas
 		IEnumerable<NominaDto> ObtenerNominasDelPeriodo(TrabajadorDto trabajador, DateTime fechaInicio, DateTime fechaFin);
 		IEnumerable<NominaDto> ObtenerNominasDelPeriodo(FichaDto ficha, DateTime fechaInicio, DateTime fechaFin);
 		IEnumerable<NominaDto> ObtenerNominasDelPeriodo(int fichaId, DateTime fechaIni, DateTime fechaFin);
+		IList<NominaDto> ObtenerNominasDelPeriodo(Ficha ficha, DateTime fechaInicio, DateTime fechaFin);
+		IList<NominaDto> ObtenerNominasDelPeriodo(DateTime periodo, int empresaId, int centroId, IList<int> trabajadoresIds);
+		IList<NominaDto> ObtenerNominasDelPeriodo(DateTime periodo, int empresaId);
 		IList<NominaDto> ObtenerLiquidacionesDelPeriodo(DateTime periodoDevengo, int fichaId);
 		/// <summary>
 		/// Unlike CalcularNominas there is no guardar flag, and errors do not throw unless

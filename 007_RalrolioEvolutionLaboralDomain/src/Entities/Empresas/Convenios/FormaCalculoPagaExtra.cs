@@ -18,6 +18,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// Importe segun los importes prorrateados
         /// </summary>
         [EnumMember]
-        ImporteSegunImportesProrrateados = 1
+        ImporteSegunImportesProrrateados = 1,
+        /// <summary>
+        /// Importe fijo, sin depender de los salarios
+        /// </summary>
+        [EnumMember]
+        ImporteFijo = 2
     }
 }
