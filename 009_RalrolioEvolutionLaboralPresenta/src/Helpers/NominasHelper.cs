@@ -342,19 +342,19 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 case TipoReciboNominaEnum.ReciboOficial1:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
-                case TipoReciboNominaEnum.OficialSinLiquido:
+                case TipoReciboNominaEnum.ReciboOficial2:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     // This layout is told to hide the net pay through a report parameter, which
                     // must exist in the "ReciboNominaOficial2" report.
                     result.Parameters["LiquidoVisibility"].Value = "false";
                     break;
-                case TipoReciboNominaEnum.OficialSinLiquidoRetencionConcepto:
+                case TipoReciboNominaEnum.ReciboOficial3:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial3", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 case TipoReciboNominaEnum.ReciboEuskeraCastellano:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaEuskera", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
-                case TipoReciboNominaEnum.OficialConFirma:
+                case TipoReciboNominaEnum.ReciboOficialJaltaTo:
                     result = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial2JaltaTo", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
                 // Any type not listed falls back to the normal receipt layout.

@@ -24,6 +24,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
 
         public bool IncluirDetalleTrabajador { get; set; }
 
+        public string ErrorMessage { get; set; }
+
         public DateTime PeriodoInicial { get; set; }
 
         public DateTime PeriodoFinal { get; set; }

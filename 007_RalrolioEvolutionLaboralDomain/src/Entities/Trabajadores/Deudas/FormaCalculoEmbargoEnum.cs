@@ -23,5 +23,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
 
         [EnumMember]
         AutomaticoDiario,
+
+        [EnumMember]
+        SalarioBaseMasAntiguedad,
     }
 }

@@ -12,7 +12,6 @@ using Unity.Resolution;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
-using Ralrolio.Evolution.Presentation.Enums;
 using Ralrolio.Evolution.Reports;
 using Caliburn.Micro;
 using DevExpress.Xpf.Printing;
@@ -38,6 +37,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 
         private bool incluirBonusDevengado = false;
         private bool incluirBonusCalculado = true;
+
+        private bool excluirBecarios;
 
         public ListadoDatosRegistroRetributivoViewModel(
             IAsesorDeskService asesorDeskService,
@@ -112,6 +113,21 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 {
                     tipoListado = value;
                     NotifyOfPropertyChange("TipoListado");
+                }
+            }
+        }
+
+        public bool MostrarBotonBecarios { get; set; }
+
+        public bool ExcluirBecarios
+        {
+            get { return excluirBecarios; }
+            set
+            {
+                if (value != excluirBecarios)
+                {
+                    excluirBecarios = value;
+                    NotifyOfPropertyChange("ExcluirBecarios");
                 }
             }
         }

@@ -16,7 +16,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Listados;
-using Ralrolio.Evolution.Presentation.ViewModels.Helpers;
 using Ralrolio.Evolution.Reports;
 using DevExpress.Xpf.Core;
 using DevExpress.XtraPrinting;
@@ -32,7 +31,6 @@ using System.IO;
 using Caliburn.Micro;
 using System.Windows.Forms;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados
 {

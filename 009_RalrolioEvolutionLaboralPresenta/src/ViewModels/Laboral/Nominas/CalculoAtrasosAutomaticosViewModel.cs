@@ -28,7 +28,6 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using System.Threading.Tasks;
 using DevExpress.Xpf.Grid;
 using System.Windows;
-using Ralrolio.Evolution.Presentation.ViewModels.Base;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
 {

@@ -30,7 +30,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas;
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modales;
-    using Ralrolio.Evolution.Presentation.Lookups;
 
     using Caliburn.Micro;
 

@@ -28,7 +28,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
     using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Procesos.OpenBudget;
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
-    using Ralrolio.Evolution.Presentation.WPF.ViewModels.Parciales.Comunes;
     using Ralrolio.Evolution.Reports;
     using Unity;
     using Unity.Resolution;
