@@ -482,7 +482,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         // those objects.
                         foreach (var conceptoSalarialNominaDto in nominaDto.ConceptosSalariales)
                         {
-                            conceptoSalarialNominaDto.Codigo = ConceptosNominaEnum.CuotaFogasaEmpresa.GetIntValue().ToString();
+                            conceptoSalarialNominaDto.Codigo = ConceptosNominaEnum.AportacionFogasaEmpresa.GetIntValue().ToString();
                             conceptoSalarialNominaDto.Descripcion = Presentation.WPF.Resources.Labels.DeduccionOtrosDescuentosSeguridadSocialTrabajador;
                             conceptoSalarialNominaDto.Importe = 0;
                             conceptoSalarialNominaDto.Cantidad = 0;
@@ -633,7 +633,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             if (finiquitoDto.ModalidadContrato.HasValue)
             {
-                text = text.Replace("[ModalidadContrato]", finiquitoDto.ModalidadContrato.Value.GetTranslatedValue<ModalidadContratoEnum>(false));
+                text = text.Replace("[ModalidadContrato]", finiquitoDto.ModalidadContrato.Value.GetTranslatedValue(false));
             }
 
             reportTemp.Parameters["Parrafo1"].Value = text.Safe();

@@ -374,7 +374,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
                     , null, string.Empty, this.IncluirBonus &&
                     this.IncluirBonusEnReciboNomina &&
                     tipoRecibo == 0 ?
-                    TipoImpresionBonusEnum.IncluirEnReciboNomina : TipoImpresionBonusEnum.MostrarSumadoAlFinalSeparado, null, null);
+                    TipoImpresionBonusEnum.IncluirEnReciboNomina : TipoImpresionBonusEnum.MostrarSumadoAlFinalSeparado, null);
                 // No receipts means no files and no index lines for this centre and type.
                 if (sueldos == null || sueldos.Count == 0)
                 {
