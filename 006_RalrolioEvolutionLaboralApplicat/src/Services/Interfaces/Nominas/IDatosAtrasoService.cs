@@ -13,7 +13,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas
     /// Arrears are either manual, meaning calculated line by line, or automatic, meaning generated
     /// for many workers at once.
     /// </summary>
-    public interface IDatosAtrasoService : IBaseService<DatosAtrasoDto>
+    public interface IDatosAtrasoService : IBaseService<DatosAtrasoDto, DatosAtrasoListDto>
     {
         IList<AtrasoDto> GetAtrasosManuales(DatosAtrasoDto datosAtraso);
 

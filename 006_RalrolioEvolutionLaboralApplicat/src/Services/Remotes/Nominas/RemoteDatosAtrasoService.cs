@@ -14,7 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
     /// Back-pay proxy. The generic base gets the entity, detail DTO and list DTO types, plus
     /// IDatosAtrasoService as the contract to invoke.
     /// </summary>
-    public class RemoteDatosAtrasoService : RemoteComplementariaService<DatosAtraso, DatosAtrasoDto, DatosAtrasoDto, IDatosAtrasoService>, IDatosAtrasoService
+    public class RemoteDatosAtrasoService : RemoteComplementariaService<DatosAtraso, DatosAtrasoDto, DatosAtrasoListDto, IDatosAtrasoService>, IDatosAtrasoService
     {
         public RemoteDatosAtrasoService(IConfigurationProvider configurationProvider)
             : base(configurationProvider)
@@ -83,11 +83,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Nominas
 
         /// <summary>
         /// Explicit implementation: GetAll can be called only through an
-        /// IBaseService&lt;DatosAtrasoDto, DatosAtrasoDto&gt; reference, not through the class.
+        /// IBaseService&lt;DatosAtrasoDto, DatosAtrasoListDto&gt; reference, not through the class.
         /// </summary>
-        IList<DatosAtrasoDto> Ralrolio.Core.Application.Interfaces.IBaseService<DatosAtrasoDto, DatosAtrasoDto>.GetAll()
+        IList<DatosAtrasoListDto> Ralrolio.Core.Application.Interfaces.IBaseService<DatosAtrasoDto, DatosAtrasoListDto>.GetAll()
         {
-            return Invoke<IDatosAtrasoService, IList<DatosAtrasoDto>>(p => p.GetAll());
+            return Invoke<IDatosAtrasoService, IList<DatosAtrasoListDto>>(p => p.GetAll());
         }
         #endregion
     }

@@ -309,6 +309,32 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
         }
 
         /// <summary>
+        /// An amount typed on an arrears row recalculates that row.
+        /// </summary>
+        private void InitializeAtraso(AtrasoDto atraso)
+        {
+            atraso.PropertyChanged -= this.AtrasoImporteChanged;
+            atraso.PropertyChanged += this.AtrasoImporteChanged;
+        }
+
+        private void AtrasoImporteChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            switch (e.PropertyName)
+            {
+                case nameof(AtrasoDto.BrutoCotizableAtraso):
+                case nameof(AtrasoDto.ImporteProrrataAtraso):
+                case nameof(AtrasoDto.HorasExtraAtraso):
+                case nameof(AtrasoDto.HorasExtraEstructuralesAtraso):
+                case nameof(AtrasoDto.RetribucionEspecieAtraso):
+                case nameof(AtrasoDto.BrutoNoCotizableAtraso):
+                case nameof(AtrasoDto.BCCIT):
+                case nameof(AtrasoDto.BCPIT):
+                    this.CalcularAtraso(sender);
+                    break;
+            }
+        }
+
+        /// <summary>
         /// The order matters: the replaced arrears are deleted only after the base save succeeds,
         /// and only then is the recalculation requested. If the save fails, nothing is deleted and
         /// no message goes out.
