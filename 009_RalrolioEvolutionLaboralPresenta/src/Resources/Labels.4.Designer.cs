@@ -996,6 +996,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Resources {
             }
         }
         
+        public static string Calculando {
+            get {
+                return ResourceManager.GetString("Calculando", resourceCulture);
+            }
+        }
+        
         public static string CalculadoNavarra {
             get {
                 return ResourceManager.GetString("CalculadoNavarra", resourceCulture);

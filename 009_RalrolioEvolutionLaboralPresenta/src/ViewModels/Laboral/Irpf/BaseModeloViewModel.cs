@@ -50,6 +50,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
         public string Periodo { get; set; }
 
+        /// <summary>
+        /// Set once the screen has saved the declared return, so that the caller recalculates.
+        /// </summary>
+        public bool HayCambios { get; protected set; }
+
         public TDto Declarado
         {
             get { return declarado; }
@@ -150,6 +155,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
             Declarado.Estado.CD = true;
             Declarado.Estado.CD_Fecha = DateTime.Now;
             DeclaracionService.SaveOrUpdate(Declarado);
+            HayCambios = true;
         }
 
         public void Imprimir()
@@ -185,6 +191,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
             Declarado.Estado = Declarado.Estado ?? new EstadoDeclaracionDto();
             Declarado.Estado.FT = true;
             DeclaracionService.SaveOrUpdate(Declarado);
+            HayCambios = true;
             return path;
         }
 

@@ -250,12 +250,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
             foreach (var resumen in DeclaracionesTrimestrales)
             {
-                resumen.Inicializar(tiposPeTrimestrales, resumen.Modelo, resumen.ModeloStr, resumen.Nif, resumen.Nombre, resumen.PeriodoStr, resumen.Declaraciones, typeof(PeriodoTrimestralDto));
+                resumen.Inicializar(tiposPeTrimestrales, resumen.Modelo, resumen.ModeloStr, resumen.Nif, resumen.Nombre, resumen.PeriodoStr, resumen.Declaraciones, typeof(PeriodoTrimestralDto), resumen.Editable, resumen.Error);
             }
 
             foreach (var resumen in DeclaracionesMensuales)
             {
-                resumen.Inicializar(tiposPeMensuales, resumen.Modelo, resumen.ModeloStr, resumen.Nif, resumen.Nombre, resumen.PeriodoStr, resumen.Declaraciones, typeof(PeriodoMensualDto));
+                resumen.Inicializar(tiposPeMensuales, resumen.Modelo, resumen.ModeloStr, resumen.Nif, resumen.Nombre, resumen.PeriodoStr, resumen.Declaraciones, typeof(PeriodoMensualDto), resumen.Editable, resumen.Error);
             }
 
             // The rows are changed in place rather than replaced, so these notifications are what

@@ -3,6 +3,7 @@ using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
+using DTDeclaraciones = Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -38,7 +39,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
         /// </summary>
         private void RunCalcularDeclaraciones(EmpresaLaboralDto empresaLaboral)
         {
-            LoadingText = Locale.Locale.Resources.Labels.labelCalculando;
+            LoadingText = Resources.Labels.Calculando;
             // Both lists are created outside the agency loop, so summaries accumulate across
             // agencies. Example: two agencies with both quarterly flags on give 2 agencies × 2
             // models × 2 summaries = 8 quarterly rows. They are ordered by agency, then 111 before
@@ -71,12 +72,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                         // The calculated read takes the domain period type, while the declared
                         // reads and the summaries take the DTO period type. Each call keeps its
                         // own type family, and the same split is repeated in every branch.
-                        Modelos111Calculados = DeclaracionService.GetModelo111Calculado<Modelo111AEATDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos111Calculados = DeclaracionService.GetModelo111Calculado<Modelo111AEATDto, DTDeclaraciones.Modelo111AEAT>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
                         // The declared read receives the calculated list, so it must run after the
                         // calculation. The reload after deleting passes the same calculated list
                         // again, so both reads of the declared side use identical calculated
                         // input.
-                        Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111Calculados);
+                        Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto, DTDeclaraciones.Modelo111AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111Calculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         // This is copied into a base-type list because GetResumen takes
                         // DeclaracionDto items. It is built before any delete or save, so the
@@ -106,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 // below works on what the service now returns and not on objects
                                 // whose Ids were just removed. This reload runs only when at least
                                 // one Delete was issued.
-                                Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111Calculados);
+                                Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto, DTDeclaraciones.Modelo111AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111Calculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -148,8 +149,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Navarra
                         // This is the same sequence as the NORMAL branch, stored in the Navarra
                         // collections and reported under Modelo111NAVARRA.
-                        Modelos111NavarraCalculados = DeclaracionService.GetModelo111Calculado<Modelo111NavarraDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111NavarraCalculados);
+                        Modelos111NavarraCalculados = DeclaracionService.GetModelo111Calculado<Modelo111NavarraDto, DTDeclaraciones.Modelo111Navarra>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto, DTDeclaraciones.Modelo111Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111NavarraCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111NavarraDto aeat in Modelos111NavarraCalculados)
                         {
@@ -169,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 }
                                 // The reload uses the Navarra calculated list read at the start of
                                 // this branch.
-                                Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111NavarraCalculados);
+                                Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto, DTDeclaraciones.Modelo111Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111NavarraCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -194,8 +195,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Guipuzcoa
                         // This is the same sequence for Guipuzcoa, stored in the Guipuzcoa
                         // collections and reported under Modelo111GUIPUZCOA.
-                        Modelos111GuipuzcoaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111GuipuzcoaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111GuipuzcoaCalculados);
+                        Modelos111GuipuzcoaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111GuipuzcoaDto, DTDeclaraciones.Modelo111Guipuzcoa>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto, DTDeclaraciones.Modelo111Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111GuipuzcoaCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111GuipuzcoaDto aeat in Modelos111GuipuzcoaCalculados)
                         {
@@ -213,7 +214,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111GuipuzcoaCalculados);
+                                Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto, DTDeclaraciones.Modelo111Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111GuipuzcoaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -236,8 +237,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     else if (id == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     { //Vizcaya
                         // This is the same sequence for Vizcaya, reported under Modelo111VIZCAYA.
-                        Modelos111VizcayaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111VizcayaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111VizcayaCalculados);
+                        Modelos111VizcayaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111VizcayaDto, DTDeclaraciones.Modelo111Vizcaya>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto, DTDeclaraciones.Modelo111Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111VizcayaCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111VizcayaDto aeat in Modelos111VizcayaCalculados)
                         {
@@ -254,7 +255,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                     DeclaracionService.Delete(deleteId);
                                 }
                                 // The Vizcaya list is reloaded only after at least one deletion.
-                                Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111VizcayaCalculados);
+                                Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto, DTDeclaraciones.Modelo111Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111VizcayaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -277,8 +278,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     else if (id == EAgenciaTributariaPresentacionIrpf.Alava)
                     { //Alava
                         // This is the same sequence for Alava, reported under Modelo111ALAVA.
-                        Modelos111AlavaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111AlavaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111AlavaCalculados);
+                        Modelos111AlavaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111AlavaDto, DTDeclaraciones.Modelo111Alava>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto, DTDeclaraciones.Modelo111Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111AlavaCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111AlavaDto aeat in Modelos111AlavaCalculados)
                         {
@@ -296,7 +297,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 }
                                 // The reload passes the Alava calculated list, so the declared
                                 // read sees the same calculated input as before the deletions.
-                                Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111AlavaCalculados);
+                                Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto, DTDeclaraciones.Modelo111Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos111AlavaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -325,8 +326,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Normal
                         // This is the NORMAL model 216 quarterly calculation. Its declared read,
                         // reload and summaries use PeriodoTrimestralDto, like the 111 block.
-                        Modelos216Calculados = DeclaracionService.GetModelo216Calculado<Modelo216AEATDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216Calculados);
+                        Modelos216Calculados = DeclaracionService.GetModelo216Calculado<Modelo216AEATDto, DTDeclaraciones.Modelo216AEAT>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto, DTDeclaraciones.Modelo216AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216Calculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216AEATDto aeat in Modelos216Calculados)
                         {
@@ -345,7 +346,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 }
                                 // The reload runs only when something was deleted, and it passes
                                 // the same calculated list as the first read.
-                                Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216Calculados);
+                                Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto, DTDeclaraciones.Modelo216AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216Calculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -371,8 +372,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Navarra
                         // This is the Navarra model 216 branch, with the same steps as the NORMAL
                         // 216 branch and reported under Modelo216NAVARRA.
-                        Modelos216NavarraCalculados = DeclaracionService.GetModelo216Calculado<Modelo216NavarraDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216NavarraCalculados);
+                        Modelos216NavarraCalculados = DeclaracionService.GetModelo216Calculado<Modelo216NavarraDto, DTDeclaraciones.Modelo216Navarra>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto, DTDeclaraciones.Modelo216Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216NavarraCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216NavarraDto aeat in Modelos216NavarraCalculados)
                         {
@@ -389,7 +390,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216NavarraCalculados);
+                                Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto, DTDeclaraciones.Modelo216Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216NavarraCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -411,8 +412,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Guipuzcoa
                         // The Guipuzcoa 216 branch is selected by the same agency value as the
                         // Guipuzcoa 111 branch, so both run in one pass when both flags are on.
-                        Modelos216GuipuzcoaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216GuipuzcoaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216GuipuzcoaCalculados);
+                        Modelos216GuipuzcoaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216GuipuzcoaDto, DTDeclaraciones.Modelo216Guipuzcoa>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto, DTDeclaraciones.Modelo216Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216GuipuzcoaCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216GuipuzcoaDto aeat in Modelos216GuipuzcoaCalculados)
                         {
@@ -427,7 +428,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216GuipuzcoaCalculados);
+                                Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto, DTDeclaraciones.Modelo216Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216GuipuzcoaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -448,8 +449,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     else if (id == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                     { //Vizcaya
                         // This is the Vizcaya model 216 branch, reported under Modelo216VIZCAYA.
-                        Modelos216VizcayaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216VizcayaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216VizcayaCalculados);
+                        Modelos216VizcayaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216VizcayaDto, DTDeclaraciones.Modelo216Vizcaya>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto, DTDeclaraciones.Modelo216Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216VizcayaCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216VizcayaDto aeat in Modelos216VizcayaCalculados)
                         {
@@ -464,7 +465,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216VizcayaCalculados);
+                                Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto, DTDeclaraciones.Modelo216Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216VizcayaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -485,8 +486,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     else if (id == EAgenciaTributariaPresentacionIrpf.Alava)
                     { //Alava
                         // This is the Alava model 216 branch, reported under Modelo216ALAVA.
-                        Modelos216AlavaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216AlavaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
-                        Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216AlavaCalculados);
+                        Modelos216AlavaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216AlavaDto, DTDeclaraciones.Modelo216Alava>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoTrimestral));
+                        Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto, DTDeclaraciones.Modelo216Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216AlavaCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216AlavaDto aeat in Modelos216AlavaCalculados)
                         {
@@ -503,7 +504,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 }
                                 // The reload happens only when at least one Alava 216 return was
                                 // deleted.
-                                Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216AlavaCalculados);
+                                Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto, DTDeclaraciones.Modelo216Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoTrimestralDto), Modelos216AlavaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -546,8 +547,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                         // The monthly calls pass PeriodoMensual and PeriodoMensualDto where the
                         // quarterly ones pass PeriodoTrimestral and PeriodoTrimestralDto.
                         // SelectedPeriodo is the same value in both parts.
-                        Modelos111Calculados = DeclaracionService.GetModelo111Calculado<Modelo111AEATDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111Calculados);
+                        Modelos111Calculados = DeclaracionService.GetModelo111Calculado<Modelo111AEATDto, DTDeclaraciones.Modelo111AEAT>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto, DTDeclaraciones.Modelo111AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111Calculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111AEATDto aeat in Modelos111Calculados)
                         {
@@ -565,7 +566,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 }
                                 // The monthly reload passes PeriodoMensualDto, matching the first
                                 // monthly declared read, so both reads cover the same period type.
-                                Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111Calculados);
+                                Modelos111Declarados = DeclaracionService.GetModelo111Declarado<Modelo111AEATDto, DTDeclaraciones.Modelo111AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111Calculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -591,8 +592,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Navarra
                         // This is the Navarra monthly 111 branch. It overwrites the Navarra 111
                         // collections filled by the quarterly pass.
-                        Modelos111NavarraCalculados = DeclaracionService.GetModelo111Calculado<Modelo111NavarraDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111NavarraCalculados);
+                        Modelos111NavarraCalculados = DeclaracionService.GetModelo111Calculado<Modelo111NavarraDto, DTDeclaraciones.Modelo111Navarra>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto, DTDeclaraciones.Modelo111Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111NavarraCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111NavarraDto aeat in Modelos111NavarraCalculados)
                         {
@@ -608,7 +609,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111NavarraCalculados);
+                                Modelos111NavarraDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111NavarraDto, DTDeclaraciones.Modelo111Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111NavarraCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -630,8 +631,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Guipuzcoa
                         // This is the Guipuzcoa monthly 111 branch. It overwrites the Guipuzcoa
                         // 111 collections filled by the quarterly pass.
-                        Modelos111GuipuzcoaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111GuipuzcoaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111GuipuzcoaCalculados);
+                        Modelos111GuipuzcoaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111GuipuzcoaDto, DTDeclaraciones.Modelo111Guipuzcoa>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto, DTDeclaraciones.Modelo111Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111GuipuzcoaCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111GuipuzcoaDto aeat in Modelos111GuipuzcoaCalculados)
                         {
@@ -647,7 +648,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111GuipuzcoaCalculados);
+                                Modelos111GuipuzcoaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111GuipuzcoaDto, DTDeclaraciones.Modelo111Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111GuipuzcoaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -669,8 +670,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Vizcaya
                         // This is the Vizcaya monthly 111 branch. It overwrites the Vizcaya 111
                         // collections filled by the quarterly pass.
-                        Modelos111VizcayaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111VizcayaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111VizcayaCalculados);
+                        Modelos111VizcayaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111VizcayaDto, DTDeclaraciones.Modelo111Vizcaya>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto, DTDeclaraciones.Modelo111Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111VizcayaCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111VizcayaDto aeat in Modelos111VizcayaCalculados)
                         {
@@ -686,7 +687,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111VizcayaCalculados);
+                                Modelos111VizcayaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111VizcayaDto, DTDeclaraciones.Modelo111Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111VizcayaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -708,8 +709,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Alava
                         // This is the Alava monthly 111 branch. It overwrites the Alava 111
                         // collections filled by the quarterly pass.
-                        Modelos111AlavaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111AlavaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111AlavaCalculados);
+                        Modelos111AlavaCalculados = DeclaracionService.GetModelo111Calculado<Modelo111AlavaDto, DTDeclaraciones.Modelo111Alava>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto, DTDeclaraciones.Modelo111Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111AlavaCalculados);
                         List<DeclaracionDto> dtos111C = new List<DeclaracionDto>();
                         foreach (Modelo111AlavaDto aeat in Modelos111AlavaCalculados)
                         {
@@ -725,7 +726,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111AlavaCalculados);
+                                Modelos111AlavaDeclarados = DeclaracionService.GetModelo111Declarado<Modelo111AlavaDto, DTDeclaraciones.Modelo111Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos111AlavaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -753,8 +754,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Normal
                         // This is the NORMAL monthly 216 branch. Modelos216Calculados and
                         // Modelos216Declarados now switch from quarterly to monthly content.
-                        Modelos216Calculados = DeclaracionService.GetModelo216Calculado<Modelo216AEATDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216Calculados);
+                        Modelos216Calculados = DeclaracionService.GetModelo216Calculado<Modelo216AEATDto, DTDeclaraciones.Modelo216AEAT>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto, DTDeclaraciones.Modelo216AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216Calculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216AEATDto aeat in Modelos216Calculados)
                         {
@@ -769,7 +770,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216Calculados);
+                                Modelos216Declarados = DeclaracionService.GetModelo216Declarado<Modelo216AEATDto, DTDeclaraciones.Modelo216AEAT>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216Calculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -791,8 +792,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Navarra
                         // This is the Navarra monthly 216 branch, with the same deletion, save and
                         // summary rules as the quarterly one.
-                        Modelos216NavarraCalculados = DeclaracionService.GetModelo216Calculado<Modelo216NavarraDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216NavarraCalculados);
+                        Modelos216NavarraCalculados = DeclaracionService.GetModelo216Calculado<Modelo216NavarraDto, DTDeclaraciones.Modelo216Navarra>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto, DTDeclaraciones.Modelo216Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216NavarraCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216NavarraDto aeat in Modelos216NavarraCalculados)
                         {
@@ -807,7 +808,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216NavarraCalculados);
+                                Modelos216NavarraDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216NavarraDto, DTDeclaraciones.Modelo216Navarra>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216NavarraCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -829,8 +830,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Guipuzcoa
                         // This is the Guipuzcoa monthly 216 branch, reached through the same
                         // agency value as the other Guipuzcoa branches.
-                        Modelos216GuipuzcoaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216GuipuzcoaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216GuipuzcoaCalculados);
+                        Modelos216GuipuzcoaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216GuipuzcoaDto, DTDeclaraciones.Modelo216Guipuzcoa>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto, DTDeclaraciones.Modelo216Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216GuipuzcoaCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216GuipuzcoaDto aeat in Modelos216GuipuzcoaCalculados)
                         {
@@ -845,7 +846,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216GuipuzcoaCalculados);
+                                Modelos216GuipuzcoaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216GuipuzcoaDto, DTDeclaraciones.Modelo216Guipuzcoa>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216GuipuzcoaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -867,8 +868,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Vizcaya
                         // This is the Vizcaya monthly 216 branch, with the same deletion, save and
                         // summary rules as the quarterly one.
-                        Modelos216VizcayaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216VizcayaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216VizcayaCalculados);
+                        Modelos216VizcayaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216VizcayaDto, DTDeclaraciones.Modelo216Vizcaya>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto, DTDeclaraciones.Modelo216Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216VizcayaCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216VizcayaDto aeat in Modelos216VizcayaCalculados)
                         {
@@ -883,7 +884,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216VizcayaCalculados);
+                                Modelos216VizcayaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216VizcayaDto, DTDeclaraciones.Modelo216Vizcaya>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216VizcayaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios
@@ -905,8 +906,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                     { //Alava
                         // This is the Alava monthly 216 branch, and the last branch of the agency
                         // pass. After it, the monthly summaries gathered so far are published.
-                        Modelos216AlavaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216AlavaDto>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
-                        Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216AlavaCalculados);
+                        Modelos216AlavaCalculados = DeclaracionService.GetModelo216Calculado<Modelo216AlavaDto, DTDeclaraciones.Modelo216Alava>(SelectedEmpresa.NifCif, SelectedPeriodo, typeof(Evolution.Domain.Entities.Empresas.PeriodoMensual));
+                        Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto, DTDeclaraciones.Modelo216Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216AlavaCalculados);
                         List<DeclaracionDto> dtos216C = new List<DeclaracionDto>();
                         foreach (Modelo216AlavaDto aeat in Modelos216AlavaCalculados)
                         {
@@ -921,7 +922,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                                 {
                                     DeclaracionService.Delete(deleteId);
                                 }
-                                Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216AlavaCalculados);
+                                Modelos216AlavaDeclarados = DeclaracionService.GetModelo216Declarado<Modelo216AlavaDto, DTDeclaraciones.Modelo216Alava>(empresaLaboral, SelectedPeriodo, typeof(PeriodoMensualDto), Modelos216AlavaCalculados);
                             }
                         }
                         // Sobreescribo uno a uno los que los obligatorios

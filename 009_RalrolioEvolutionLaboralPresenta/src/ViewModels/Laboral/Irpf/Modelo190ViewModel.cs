@@ -211,7 +211,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
                 var message = $"Modelo 190 de {Declarado.GetNombreCompleto()} del ejercicio {Declarado.Ejercicio}";
 
-                var asesorDeskHelper = new Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.AsesorDeskHelper(AsesorDeskService);
+                var asesorDeskHelper = new Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.AsesorDeskHelper(AsesorDeskService);
 
                 // The document is dated on 1 January of the fiscal year and filed under the
                 // "Anual" period.

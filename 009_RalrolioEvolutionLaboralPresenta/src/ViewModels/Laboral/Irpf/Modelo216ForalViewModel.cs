@@ -14,7 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
     using DTDeclaraciones = Ralrolio.Evolution.Domain.Entities.Declaraciones;
 
     public class Modelo216ForalViewModel<TDto> : BaseModeloViewModel<TDto>, IModelo216AlavaViewModel
-        where TDto : Modelo216ForalDto, new()
+        where TDto : Modelo216Dto, new()
     {
         public Modelo216ForalViewModel(IEmpresaLaboralService empresaLaboralService, IDeclaracionService declaracionService, IAsesorDeskService asesorDeskService, IEventAggregator eventAggregator, TDto modeloDeclarado, TDto modeloCalculado, int ejercicio, string periodo)
             : base(declaracionService, asesorDeskService, modeloDeclarado, modeloCalculado, eventAggregator, ejercicio, periodo)
