@@ -37,9 +37,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Remesas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas.Partials;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 
@@ -71,6 +69,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
         bool finiquitosImportesNominas;
         bool finiquitosImportesLiquidacion;
         bool refundirTransferencias;
+        bool utilizarCuentaBancoCentroTrabajador;
         string concepto = string.Empty;
         bool nominasDelPeriodo = true;
 
@@ -422,6 +421,26 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
         /// <summary>
         /// Refundir los trabajadores transferencias del mismo IBAN
         /// </summary>
+        /// <summary>
+        /// Pays each worker from the account of his centre instead of the company's.
+        /// </summary>
+        public bool UtilizarCuentaBancoCentroTrabajador
+        {
+            get { return utilizarCuentaBancoCentroTrabajador; }
+            set
+            {
+                utilizarCuentaBancoCentroTrabajador = value;
+                NotifyOfPropertyChange(() => UtilizarCuentaBancoCentroTrabajador);
+            }
+        }
+
+        /// <summary>
+        /// The filter shows the payslip kinds and the payment method of the batch.
+        /// </summary>
+        public bool MostrarPagoNominas { get; set; }
+
+        public bool MostrarMetodoPago { get; set; }
+
         public bool RefundirTransferencias
         {
             get

@@ -244,7 +244,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                     foreach (var remesa in listado.Value.Where(x => x.CuentaPagoRemesaDto != null).GroupBy(x => x.CuentaPagoRemesaDto, new CuentaBancoDtoComparer()).ToList())
                     {                       
                         var listado2 = new KeyValuePair<CuentaBancoDto, List<Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorListadoDto>>(remesa.Key, remesa.ToList());
-                        Ralrolio.Evolution.Laboral.Application.Dto.Listados.ListadoTransferenciaNorma34SEPA01Dto fichaListadoPrueba = new Ralrolio.Evolution.Laboral.Application.Dto.Listados.ListadoTransferenciaNorma34SEPA01Dto(listado2,this.PeriodoInicial,listado.Key);
+                        Ralrolio.Evolution.Laboral.Application.Dto.Listados.ListadoTransferenciaNorma34SEPA01Dto fichaListadoPrueba = new Ralrolio.Evolution.Laboral.Application.Dto.Listados.ListadoTransferenciaNorma34SEPA01Dto(listado2,this.PeriodoInicial);
                         // Workers inside each section are sorted according to the sequence type
                         // chosen on screen.
                         fichaListadoPrueba.Trabajadores = ListadoService.OrderByTipoSecuencia(listado2.Value, SelectedTipoSecuencia);
@@ -786,23 +786,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                 attachments.Add(subject + extension, stream);
 
                 Ralrolio.Core.Presentation.Helpers.MailHelper.Send(
-                preferencia.RutaGmailOAuth,
-                    preferencia.SendEmailByGmail,
-                    preferencia.SendEmailByOutlook,
-                    preferencia.SmptClient,
-                    preferencia.Puerto,
-                    preferencia.UserEmail,
-                    preferencia.PasswordEmail,
-                    preferencia.SSL,
-                    email,
-                    preferencia.From,
-                    preferencia.Cc,
-                    preferencia.Bcc,
-                    subject,
-                    body,
-                    attachments,
-                    preferencia.DeliveryConfirmation,
-                    preferencia.ReadConfirmation);
+                    Ralrolio.Core.Presentation.Helpers.MailHelper.GetSmtpClient(preferencia.SmptClient, preferencia.Puerto, preferencia.UserEmail, preferencia.PasswordEmail, preferencia.SSL),
+                    email, preferencia.From, preferencia.Cc, preferencia.Bcc, subject, body, attachments);
             }
             catch (Exception)
             {
@@ -840,23 +825,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                 attachments.Add(subject + ".pdf", stream);
 
                 Ralrolio.Core.Presentation.Helpers.MailHelper.Send(
-                    preferencia.RutaGmailOAuth,
-                    preferencia.SendEmailByGmail,
-                    preferencia.SendEmailByOutlook,
-                    preferencia.SmptClient,
-                    preferencia.Puerto,
-                    preferencia.UserEmail,
-                    preferencia.PasswordEmail,
-                    preferencia.SSL,
-                    email,
-                    preferencia.From,
-                    preferencia.Cc,
-                    preferencia.Bcc,
-                    subject,
-                    body,
-                    attachments,
-                    preferencia.DeliveryConfirmation,
-                    preferencia.ReadConfirmation);
+                    Ralrolio.Core.Presentation.Helpers.MailHelper.GetSmtpClient(preferencia.SmptClient, preferencia.Puerto, preferencia.UserEmail, preferencia.PasswordEmail, preferencia.SSL),
+                    email, preferencia.From, preferencia.Cc, preferencia.Bcc, subject, body, attachments);
             }
             catch (Exception)
             {
@@ -877,7 +847,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
             {
                 // The report name is reset before sending, and nothing is sent if it ends up
                 // empty.
-                SetReportName();
+                SetReportName("ListadoTransferenciasNorma34SEPA01");
 
                 if (!string.IsNullOrEmpty(ReportName) && DisplayMessagesHelper.ShowConfirmationBox(string.Empty, Ralrolio.Evolution.Presentation.Resources.Labels.ConfrmacionEnvioEmail))
                 {

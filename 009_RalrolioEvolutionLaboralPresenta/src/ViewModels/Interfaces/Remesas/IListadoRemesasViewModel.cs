@@ -1,0 +1,6 @@
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Remesas
+{
+    public interface IListadoRemesasViewModel
+    {
+    }
+}
