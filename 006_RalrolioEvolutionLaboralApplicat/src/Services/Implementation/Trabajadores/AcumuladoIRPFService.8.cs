@@ -19,11 +19,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// </summary>
         public ListadosAcumuladosIRPFTrabajadorDto CreateListadoAcumuladosIRPFTrabajadorNewByEmpresa(int ejercicio, string nombreEmpresa, ObservableCollection<AcumuladoIRPFDto> acumulados, TipoPeriodoDto SelectedPeriodo)
         {
-            // The ids collected here are not used further in this method.
+            // As on the per-worker path, the listing is built from the stored accumulations of
+            // the ids passed; the long run of true flags is the same set that path passes.
             var idsAcumulados = acumulados.Select(x => x.Id).ToList();
-            // The collection is passed by casting to IList, so the same instances are used and no
-            // copy is made; the long run of true flags is the same set the per-worker path passes.
-            ListadosAcumuladosIRPFTrabajadorDto elemento = CreateListadoAcumuladosIRPFTrabajadorNew(ejercicio, nombreEmpresa, string.Empty, string.Empty, (IList<AcumuladoIRPFDto>)acumulados, 0, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, SelectedPeriodo);
+            var acumuladosEmpresa = RepositoryFactory.GetAll<AcumuladoIRPF>().Where((x) => idsAcumulados.Contains(x.Id)).ToList();
+            ListadosAcumuladosIRPFTrabajadorDto elemento = CreateListadoAcumuladosIRPFTrabajadorNew(ejercicio, nombreEmpresa, string.Empty, string.Empty, acumuladosEmpresa, 0, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, true, SelectedPeriodo);
             // Empty lines are removed only after the listing is fully built, so anything the
             // builder fills in is seen first.
             elemento.LimmpiarLineasVacias();
