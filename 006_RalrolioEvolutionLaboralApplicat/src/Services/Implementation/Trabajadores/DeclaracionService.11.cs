@@ -31,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 case OrigenRegistro.ConfinancieroDATEsp:
                 case OrigenRegistro.ConfinancieroDATEmp:
-                case OrigenRegistro.SistemaLaboral:
+                case OrigenRegistro.Trabajador:
                     registro.AnyoNacimiento = GetAnyoNacimiento(acumulado, ficha);
                     // Adds to the value already on the record instead of replacing it. The caller
                     // must set the starting amount, and running this method twice on the same
@@ -94,7 +94,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			// null check whenever ficha is set.
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" ||  (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count > 0)
-				H_7E = ficha.DatosIrpf.Ascendientes.Where(a => a.FechaNacimiento.Year > (ejercicio - 75) && a.PorcentajeConvivencia == 100).Count();
+				H_7E = ficha.DatosIrpf.Ascendientes.Where(a => a.AnyoNacimiento > (ejercicio - 75) && a.PorcentajeConvivencia == 100).Count();
 			return H_7E;
 		}
 		
@@ -103,7 +103,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_7 = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" ||  (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count > 0)
-				H_7 = ficha.DatosIrpf.Ascendientes.Where(a => a.FechaNacimiento.Year > (ejercicio - 75)).Count();
+				H_7 = ficha.DatosIrpf.Ascendientes.Where(a => a.AnyoNacimiento > (ejercicio - 75)).Count();
 			return H_7;
 		}
 		
@@ -112,7 +112,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_6 = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" ||  (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count > 0)
-				H_6 = ficha.DatosIrpf.Ascendientes.Where(a => a.FechaNacimiento.Year <= (ejercicio - 75)).Count();
+				H_6 = ficha.DatosIrpf.Ascendientes.Where(a => a.AnyoNacimiento <= (ejercicio - 75)).Count();
 			return H_6;
 		}	
 		
@@ -121,7 +121,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			int H_6E = 0;
 			if (ficha != null && (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "A" ||  (ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "B" && (ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "01" || ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
 			ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") && ficha.DatosIrpf.Ascendientes != null && ficha.DatosIrpf.Ascendientes.Count > 0)
-				H_6E = ficha.DatosIrpf.Ascendientes.Where(a => a.FechaNacimiento.Year <= (ejercicio - 75) && a.PorcentajeConvivencia == 100).Count();
+				H_6E = ficha.DatosIrpf.Ascendientes.Where(a => a.AnyoNacimiento <= (ejercicio - 75) && a.PorcentajeConvivencia == 100).Count();
 			return H_6E;
 		}				
 		

@@ -39,7 +39,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Only descendants counted in full are included. Partial ones are left out of this
                 // figure.
-                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.TreintaTreYTresMenosCincuenta
+                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65
                     && d.DescendientePorEntero == true).Count();
             }
 
@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 && ficha.DatosIrpf.Descendientes != null
                 && ficha.DatosIrpf.Descendientes.Count > 0)
             {
-                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.MayorIgualCincuenta
+                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65
                     && d.DescendientePorEntero == true).Count();
             }
 
@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // This is a subset of the count in GetDescendientesMinusvalia33A65Entero, further
                 // restricted to reduced mobility.
-                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.TreintaTreYTresMenosCincuenta
+                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.Superior33Inferior65
                     && d.DescendientePorEntero == true
                     && d.MovilidadReducida == true).Count();
             }
@@ -95,7 +95,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // This is a subset of the count in GetDescendientesMinusvaliaMas65Entero, further
                 // restricted to reduced mobility.
-                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.MayorIgualCincuenta
+                result = ficha.DatosIrpf.Descendientes.Where(d => d.SituacionMinusvalia == DiscapacidadEnum.SuperiorIgual65
                     && d.DescendientePorEntero == true
                     && d.MovilidadReducida == true).Count();
             }

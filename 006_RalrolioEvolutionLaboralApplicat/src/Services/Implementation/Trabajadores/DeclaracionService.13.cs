@@ -302,11 +302,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     percepcion = acumulado.AtrasosAnterior_2PercepcionesDinerarias.Safe();
                 }
-                else if (origen == OrigenRegistro.DIETAS)
+                else if (origen == OrigenRegistro.ClaveL_01)
                 {
                     percepcion = acumulado.DietasGastosViajes.Safe();
                 }
-                else if (origen == OrigenRegistro.INDEMNIZACION)
+                else if (origen == OrigenRegistro.ClaveL_05)
                 {
                     percepcion = acumulado.IndemnizacionDespido.Safe();
                 }
@@ -314,11 +314,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     percepcion = acumulado.OtrasRetribucionesImporte.Safe();
                 }
-                else if (origen == OrigenRegistro.PREMIO)
+                else if (origen == OrigenRegistro.ClaveK_01)
                 {
                     percepcion = acumulado.Premios.Safe();
                 }
-                else if (origen == OrigenRegistro.DERECHO_IMAGEN)
+                else if (origen == OrigenRegistro.ClaveI_01)
                 {
                     percepcion = acumulado.CDImagen.Safe();
                 }
@@ -358,11 +358,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     retencion = acumulado.AtrasosAnterior_2RetencionesDinerarias.Safe();
                 }
-                else if (origen == OrigenRegistro.PREMIO)
+                else if (origen == OrigenRegistro.ClaveK_01)
                 {
                     retencion = acumulado.RetenPremios.Safe();
                 }
-                else if (origen == OrigenRegistro.DERECHO_IMAGEN)
+                else if (origen == OrigenRegistro.ClaveI_01)
                 {
                     retencion = acumulado.RetenDImagen.Safe();
                 }
@@ -400,25 +400,25 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     percepcion = acumulado.AtrasosAnterior_2ValoracionEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.VALOR_RD439)
+                else if (origen == OrigenRegistro.ClaveL_25)
                 {
                     // The VALOR_RD439 origin adds the company contribution to the general value in
                     // kind. OTRAS reports only EnEspecie, so both origins include EnEspecie.
                     percepcion = acumulado.EnEspecie.Safe() + acumulado.AportacionEmpresaRD4392007.Safe();
                 }
-                else if (origen == OrigenRegistro.INFANTIL)
+                else if (origen == OrigenRegistro.ClaveL_15)
                 {
                     percepcion = acumulado.PrimerCicloEducacionInfantil.Safe();
                 }
-                else if (origen == OrigenRegistro.CENTROS_AUT)
+                else if (origen == OrigenRegistro.ClaveL_24)
                 {
                     percepcion = acumulado.EducacionCentrosAutorizados.Safe();
                 }
-                else if (origen == OrigenRegistro.PREMIO)
+                else if (origen == OrigenRegistro.ClaveK_01)
                 {
                     percepcion = acumulado.PremiosEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.DERECHO_IMAGEN)
+                else if (origen == OrigenRegistro.ClaveI_01)
                 {
                     percepcion = acumulado.CDImagenEnEspecie.Safe();
                 }
@@ -460,11 +460,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     percepcion = acumulado.AtrasosAnterior_2IngresoACuenta.Safe();
                 }
-                else if (origen == OrigenRegistro.PREMIO)
+                else if (origen == OrigenRegistro.ClaveK_01)
                 {
                     percepcion = acumulado.PremiosImgresoACuentaEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.DERECHO_IMAGEN)
+                else if (origen == OrigenRegistro.ClaveI_01)
                 {
                     percepcion = acumulado.ImgresoACuentaEnEspecie.Safe();
                 }
@@ -502,11 +502,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     percepcion = new decimal(0);//ACUMULADO_IRPF no dispone de IngresoRepercutido en atrasos
                 }
-                else if (origen == OrigenRegistro.PREMIO)
+                else if (origen == OrigenRegistro.ClaveK_01)
                 {
                     percepcion = acumulado.PremiosIngresoRepercutidoEnEspecie.Safe();
                 }
-                else if (origen == OrigenRegistro.DERECHO_IMAGEN)
+                else if (origen == OrigenRegistro.ClaveI_01)
                 {
                     percepcion = acumulado.IngresoRepercutidoCDImagenEnEspecie.Safe();
                 }

@@ -45,10 +45,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			    // Unsorted input reloads it each time the company changes.
 			    if (string.IsNullOrEmpty(empresa) || trabajador.CifEmpresa != empresa)
                 {
-					// Workers outside the foreign-staff regime prefer a stored declaration for the
-					// year and fall back to a calculated one; foreign staff always get the
-					// calculated one, called with true.
-					if (trabajador.Regimen != RegimenEnum.PersonalExtranjero)
+					// Workers outside the household-employee regime prefer a stored declaration for
+					// the year and fall back to a calculated one; household employees always get the
+					// calculated one, called with incluirEmpleadosHogar true.
+					if (trabajador.Regimen != RegimenEnum.EmpleadosHogar)
 					{
 						modelo296 = RepositoryFactory.GetAll<Modelo296>().Where(x => x.Ejercicio == ejercicio && x.NifCif == trabajador.CifEmpresa)
 							.FirstOrDefault();

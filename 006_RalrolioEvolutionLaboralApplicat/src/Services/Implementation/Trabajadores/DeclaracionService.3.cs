@@ -260,7 +260,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                               .Select(el => el.MainCentro)
                                                               .SelectMany(m => m.CuentasBanco)
                                                               .Select(c => c)
-                                                              .Where(c => (c.TipoCuenta == TipoCuenta.CuentaSepa) || (c.TipoCuenta == TipoCuenta.CredSepa))
+                                                              .Where(c => (c.TipoCuenta == TipoCuentaBanco.Sepa) || (c.TipoCuenta == TipoCuentaBanco.SepaHaber))
                                                               .ToList();
             if (cuentasIRPF != null && cuentasIRPF.Count > 0)
             {

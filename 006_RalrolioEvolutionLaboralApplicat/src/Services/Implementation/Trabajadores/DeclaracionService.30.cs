@@ -185,7 +185,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 var pdfFilePath = GetDeclaracionPdf(extension, cif, ejercicio, period, Path.GetDirectoryName(filePath));
                 // The document date is always 1 January of the return's year, whatever the period.
                 if (!string.IsNullOrEmpty(pdfFilePath) && File.Exists(pdfFilePath))
-                    AsesorDeskService.UpDocumentoLaboral(cif, descripcion, new DateTime(ejercicio, 1, 1), filePath, TipoDocumentoAsesorDeskEnum.Retenciones, string.IsNullOrEmpty(periodName) ? "Anual" : periodName, null, null, true);
+                    AsesorDeskService.UpDocumentoLaboral(cif, descripcion, new DateTime(ejercicio, 1, 1), filePath, Domain.Entities.AsesorDesk.TipoDocumentoAsesorDeskEnum.Retenciones, string.IsNullOrEmpty(periodName) ? "Anual" : periodName, null, null, true);
 
             }
         }
