@@ -33,5 +33,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         Relacionada = 10,
         [EnumMember]
         Definitiva = 11,
+        [EnumMember]
+        CCC2 = 12,
+        [EnumMember]
+        CCCTemporal = 13,
     }
 }

@@ -94,6 +94,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         public virtual CaracterContrato Caracter { get; protected set; }
 
         /// <summary>
+        /// The unemployment situation of the worker this contract of a centre is meant for.
+        /// </summary>
+        [DataMember]
+        public TipoSituacionDesempleoContratacion? ClaseContrato { get; set; }
+
+        /// <summary>
         /// </summary>
         /// <param name="porcentajes"></param>
         /// <param name="ficha"></param>

@@ -27,6 +27,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Temporal=2,
         TemporalYFijoDiscontinuo = Temporal,
         [System.ComponentModel.Description("DuracionDeterminada")]
-        DeDuracionDeterminada = DuracionDeterminada
+        DeDuracionDeterminada = DuracionDeterminada,
+        [EnumMember]
+        Formacion = 3,
     }
 }

@@ -176,5 +176,139 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         ExcSocialEmpIns12MAntesIndfinidoRDL1_2023,
         [EnumMember]
         Preso = 23,
+        [EnumMember]
+        AlbergueInmigrantes = 24,
+        [EnumMember]
+        Atendidos___Centros_Servicios_Sociales = 25,
+        [EnumMember]
+        Atendidos___Centros_Servicios_Sociales_24_meses = 26,
+        [EnumMember]
+        AutonomoVictimasTerrorismo = 27,
+        [EnumMember]
+        BONIFICACION_VICTIMA_TRATA_O_VIOLENCIA_DE_GENERO = 28,
+        [EnumMember]
+        CartaInvitacion = 29,
+        [EnumMember]
+        CursosAccionOtros = 30,
+        [EnumMember]
+        DesempleadoDiscapacidadMas6Meses = 31,
+        [EnumMember]
+        DesempleadoMenor30AnhosEuskadiConCertificado = 32,
+        [EnumMember]
+        DesempleadosenregimendeAutonomos1principal = 33,
+        [EnumMember]
+        DesempleadosenregimendeAutonomos1secundaria = 34,
+        [EnumMember]
+        DesempleadosenregimendeAutonomos2principal = 35,
+        [EnumMember]
+        DesempleadosenregimendeAutonomos2secundaria = 36,
+        [EnumMember]
+        DesempleoLargaDuracionMayor55AnhosConSubvencion = 37,
+        [EnumMember]
+        Drogodependencia = 38,
+        [EnumMember]
+        Drogodependientes_En_Rehabilitacion = 39,
+        [EnumMember]
+        EmpresaRsc = 40,
+        [EnumMember]
+        FamiliaNumerosaSinPrestaciones = 41,
+        [EnumMember]
+        Familia_monoparental_24_meses = 42,
+        [EnumMember]
+        Fomentodelestablecimientoporcuentapropiaprincipal = 43,
+        [EnumMember]
+        Fomentodelestablecimientoporcuentapropiasecundaria = 44,
+        [EnumMember]
+        FormacionEmpleo = 45,
+        [EnumMember]
+        INMIGRANTE_CON_PROTECCION_INTERNACIONAL_O_ASILO = 46,
+        [EnumMember]
+        IngresosPenitenciarios = 47,
+        [EnumMember]
+        InmigranVictimaTrata = 48,
+        [EnumMember]
+        InmigranteVictimaTrata = 49,
+        [EnumMember]
+        Inmigrantes_5_ANOSHA = 50,
+        [EnumMember]
+        Internos_Centros_Penitenciarios = 51,
+        [EnumMember]
+        JovenMenorDe30Anhos = 52,
+        [EnumMember]
+        MenoresEmancipados = 53,
+        [EnumMember]
+        MujerDesempleadaInferior30Anhos = 54,
+        [EnumMember]
+        OtraAyudaDeGarantiaDeIngresos = 55,
+        [EnumMember]
+        Otrospagosparaintegrarsesocialmenteprincipal = 56,
+        [EnumMember]
+        Otrospagosparaintegrarsesocialmentesecundaria = 57,
+        [EnumMember]
+        PARADO_LARGA_DURACION_24_MESES = 58,
+        [EnumMember]
+        PerceptorRMI = 59,
+        [EnumMember]
+        PersonerefugiadoGestionrefugiados = 60,
+        [EnumMember]
+        ReVictimaPenitenciaria = 61,
+        [EnumMember]
+        ReclustosObtentorCertifExclusionSocial = 62,
+        [EnumMember]
+        SituacionAutorizacionGiroBonificacion = 63,
+        [EnumMember]
+        SituacionExclusionSocialAcreditada = 64,
+        [EnumMember]
+        StartReinser = 65,
+        [EnumMember]
+        TIPOD_24 = 66,
+        [EnumMember]
+        TarjetaDemandante = 67,
+        [EnumMember]
+        TrabajadorParoInformadoOficina = 68,
+        [EnumMember]
+        Varon_Victima_de_violencia_doméstica_y_Trata_con_fines_de_explotación_sexual = 69,
+        [EnumMember]
+        VictimaAtentadoTerrorista = 70,
+        [EnumMember]
+        VictimaSubsidiado = 71,
+        [EnumMember]
+        VictimaTerrorismoDelitosInfraInferiorJusticia = 72,
+        [EnumMember]
+        VictimaTerrorismoDelitosInfraInferiorJusticiaViolenciaGenero = 73,
+        [EnumMember]
+        VictimaTerrorismoViolenciaGenero = 74,
+        [EnumMember]
+        VictimaTerrorismoViolenciaGrupos = 75,
+        [EnumMember]
+        VictimaTerrorismoViolenciaMenores = 76,
+        [EnumMember]
+        VictimaTerrorismoViolenciasGenero = 77,
+        [EnumMember]
+        VictimaViolencia = 78,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente16principal = 79,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente16secundaria = 80,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente7principal = 81,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente7secundaria = 82,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente7terciaria = 83,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente8principal = 84,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente8secundaria = 85,
+        [EnumMember]
+        VictimaViolenciadeGeneroSituacionindependiente8terciaria = 86,
+        [EnumMember]
+        VictimaViolenciadeGéneroPagodirectopordesempleo = 87,
+        [EnumMember]
+        Victima_de_violencia_doméstica_24_meses = 88,
+        [EnumMember]
+        Victima_del_terrorismo_24_meses = 89,
+        [EnumMember]
+        Violencia_de_genero_mas_24_meses = 90,
     }
 }

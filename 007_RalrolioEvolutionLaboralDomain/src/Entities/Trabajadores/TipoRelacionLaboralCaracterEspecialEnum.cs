@@ -176,5 +176,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         [EnumMember]
         EntrenadoresMonitoresNoBonificados = 50,
+        [EnumMember]
+        ContratoAprendizaje = 51,
+        [EnumMember]
+        ForoIntegracionSocialMinusvalidos = 52,
+        [EnumMember]
+        No_SeConoce = 53,
+        [EnumMember]
+        PersonasAdministracionConcursalArtistasAutores = 54,
+        [EnumMember]
+        TrabajadorMenor30Anioscontratoenpracticas = 55,
+        [EnumMember]
+        ViolenciaGenero = 56,
     }
 }

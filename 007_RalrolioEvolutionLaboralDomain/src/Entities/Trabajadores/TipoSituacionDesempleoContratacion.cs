@@ -165,7 +165,59 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumOrder(Order = 28)]
         [ValueAttribute("W")]
         [EnumMember]
-        ColectivoExcluidoInscripcion
+        ColectivoExcluidoInscripcion,
+        [EnumMember]
+        DerivadoContratacionIndefinidaAgenciaColocacion = 28,
+        [EnumMember]
+        DesempleadoMasDe12MesesNoSatisfaceCapitalPrima = 29,
+        [EnumMember]
+        DesempleadoMasDe1AnyoSatisfaceCapitalPrima = 30,
+        [EnumMember]
+        DesempleadoMasDe6MesesMenosDe12 = 31,
+        [EnumMember]
+        DesempleadoMayorCualquierEdadLargaDuracion = 32,
+        [EnumMember]
+        DesempleadoMenosDeUnMesYMasDe12Meses = 33,
+        [EnumMember]
+        DesempleadoRelevoPosterior01012021 = 34,
+        [EnumMember]
+        DesempleoOrinToral = 35,
+        [EnumMember]
+        EmpleoCarácterGeneral = 36,
+        [EnumMember]
+        EmpleoPorCuentaAjena45Anyos = 37,
+        [EnumMember]
+        Extutelado = 38,
+        [EnumMember]
+        Inscrito = 39,
+        [EnumMember]
+        InscritoDesempleadoServiciosPublicosEmpleo = 40,
+        [EnumMember]
+        Moratoria = 41,
+        [EnumMember]
+        MujeresSubrepresentadasSectoresProfesionalesEmpleo = 42,
+        [EnumMember]
+        MujeresSubrepresentadasSectoresProfesionalesEmpleoEmpresasInclusion = 43,
+        [EnumMember]
+        NoDesempleadoRelevoAnterior01012021 = 44,
+        [EnumMember]
+        No_Desempleado = 45,
+        [EnumMember]
+        PerceptorSubsidio = 46,
+        [EnumMember]
+        PersonaPrivacionLibertadReinsercionSocial = 47,
+        [EnumMember]
+        PersonaPrivacionLibertadReinsercionSocialPES = 48,
+        [EnumMember]
+        ProgramaREAdecã = 49,
+        [EnumMember]
+        SituacionDeDesempleoPDE = 50,
+        [EnumMember]
+        TrabajadorDesempleadoParoInferior6Meses = 51,
+        [EnumMember]
+        TrabajadorReferenciadoAgenciaColocacion = 52,
+        [EnumMember]
+        VictimasViolenciaGeneroPES = 53,
 
     }
 }

@@ -372,7 +372,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         SustituirTrabajadoresDchoReservaPuestoTrabajo = 88,
 
         [EnumMember]
-        SustitucionCoberturaTemporalDuranteProcesoSeleccion = 99
+        SustitucionCoberturaTemporalDuranteProcesoSeleccion = 99,
+        [EnumMember]
+        IncorporacionTrabajadorReservaPuestoNoDerechoConservacion = 100,
+        [EnumMember]
+        SustitucionTrabajadorPermisoEvasa = 101,
+        [EnumMember]
+        SustitucionTrabajadorRealizaFormacionPractica = 102,
+        [EnumMember]
+        TrabajadorRealizaPeriodoPruebaPuestoTrabajo = 103,
+        [EnumMember]
+        VacantePuestoTrabajoProcesoSeleccionPromocion = 104,
     }
 
     /// <summary>

@@ -82,5 +82,45 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         Parcial = 34,
         [EnumMember]
         PermisoRetribuido = 35,
+        [EnumMember]
+        BajaERTE = 36,
+        [EnumMember]
+        Completo = 37,
+        [EnumMember]
+        FIJOSDISCONTINUOSERESADECRE = 38,
+        [EnumMember]
+        ILT_ACCIDENTES_TRABAJO = 39,
+        [EnumMember]
+        ILT_AT_CON_PERIODO_OBSERVACION_RESERVA_DERECHOS = 40,
+        [EnumMember]
+        ILT_AT_COVID = 41,
+        [EnumMember]
+        ILT_COVID = 42,
+        [EnumMember]
+        ILT_ENFERMEDAD_COMUN_INFORMATIVO = 43,
+        [EnumMember]
+        ILT_GENERAL = 44,
+        [EnumMember]
+        ModeloierteReduJornadaERTE = 45,
+        [EnumMember]
+        ModeloiespecialERE = 46,
+        [EnumMember]
+        ModeloinormalERE = 47,
+        [EnumMember]
+        ModeloipcausaexternaACCIDENTE = 48,
+        [EnumMember]
+        ModeloiporigenENFERMEDAD = 49,
+        [EnumMember]
+        Modeloito = 50,
+        [EnumMember]
+        NSA_ANT65 = 51,
+        [EnumMember]
+        NSA_ENTRE65_67 = 52,
+        [EnumMember]
+        NSA_OTROS_CASOS = 53,
+        [EnumMember]
+        SAE = 54,
+        [EnumMember]
+        SolicituddeERTECovid = 55,
     }
 }

@@ -108,6 +108,48 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
 
         [Value("Y")]
         [EnumMember]
-        CausaInterinidadEnum_EjercicioCorresponsableAutonomos = 25
+        CausaInterinidadEnum_EjercicioCorresponsableAutonomos = 25,
+        [EnumMember]
+        AccidenteTrabajoEnfermedadProfesional = 26,
+        [EnumMember]
+        Ampliacion = 27,
+        [EnumMember]
+        AusenciaDerechoReservaPuesto = 28,
+        [EnumMember]
+        CambioPuestolaboral = 29,
+        [EnumMember]
+        ContratacionIndefinidaDireccion = 30,
+        [EnumMember]
+        Desempleado = 31,
+        [EnumMember]
+        EmpleadoFijoProgramacionPeriodica = 32,
+        [EnumMember]
+        IncorporacionTrabajadorReservaPuestoNoDerechoConservacion = 33,
+        [EnumMember]
+        InicioProcesoSeleccionPromocion = 34,
+        [EnumMember]
+        PersonaConExcedencia = 35,
+        [EnumMember]
+        PersonaConSuspensionContrato = 36,
+        [EnumMember]
+        PersonaEnExcedencia = 37,
+        [EnumMember]
+        PersonaFallecidaJubiladaIncapacidad = 38,
+        [EnumMember]
+        PersonaJubiladaParcialmente = 39,
+        [EnumMember]
+        PersonaPapelCaractereTemporal = 40,
+        [EnumMember]
+        PruebaSelectivaProcesoSeleccion = 41,
+        [EnumMember]
+        Sustitucion = 42,
+        [EnumMember]
+        SustitucionTrabajadorPermisoEvasa = 43,
+        [EnumMember]
+        SustitucionTrabajadorRealizaFormacionPractica = 44,
+        [EnumMember]
+        TrabajadorRealizaPeriodoPruebaPuestoTrabajo = 45,
+        [EnumMember]
+        VacantePuestoTrabajoProcesoSeleccionPromocion = 46,
     }
 }

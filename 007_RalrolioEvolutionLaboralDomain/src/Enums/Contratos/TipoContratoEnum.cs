@@ -13,5 +13,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         TipoContratoEnum_Formacion = 3,      
         TipoContratoEnum_Practicas = 4,      
         Indefinido = TipoContratoEnum_Indefinido,
+        Derecho = 5,
+        Investigacion = 6,
+        Jubilacion = 7,
+        Laboral = 8,
+        ObraLaboral = 9,
+        Sustitucion = 10,
     }
 }

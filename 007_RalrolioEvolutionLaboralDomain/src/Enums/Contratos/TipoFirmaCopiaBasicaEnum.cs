@@ -20,5 +20,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
 
 		[EnumMember]
 		TipoFirmaCopiaBasicaEnum_RehusanFirmar = 4,
+		[EnumMember]
+		Empresa = 5,
+		[EnumMember]
+		Firma = 6,
+		[EnumMember]
+		Manuscrita = 7,
 	}
 }

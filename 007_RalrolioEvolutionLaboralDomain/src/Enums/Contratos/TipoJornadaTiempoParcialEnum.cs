@@ -25,5 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         JornadaSuperior50PorCientoInferior75PorCiento = 7,
         [EnumMember]
         JornadaSuperior75PorCiento = 8,
+        [EnumMember]
+        Horas = 9,
     }
 }

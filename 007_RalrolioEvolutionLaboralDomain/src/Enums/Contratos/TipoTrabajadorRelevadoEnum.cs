@@ -14,5 +14,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         TipoTrabajadorEnum_Demandante = 1,
         [EnumMember]
         TipoTrabajadorEnum_ConContrato = 2,
+       
+        [EnumMember]
+       
+        RelevadoTrabajadorPermanente = 3,
     }
 }

@@ -18,5 +18,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Certificados {
         /// <remarks/>
         [EnumMember]
         PorcentualDedicacion,
+        [EnumMember]
+        importeDedicacionSindical = 2,
+        [EnumMember]
+        indicadorDedicacionExclusiva = 3,
     }
 }

@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                                                                   x.FechaFin >= fechaInicio &&
                                                                   x.TipoLiquidacion.HasValue
                                                                   &&
-                                                                  (x.TipoLiquidacion.Value == TipoLiquidacionEnum.Nomina || x.TipoLiquidacion.Value == TipoLiquidacionEnum.NominaRegularizacion || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
+                                                                  (x.TipoLiquidacion.Value == TipoLiquidacionEnum.L00 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.L03 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
                     .OrderByDescending(y => y.FechaInicio).ToList();
             }
             else
@@ -54,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                                                                                     x.FechaFin >= fechaInicio &&
                                                                                     x.TipoLiquidacion.HasValue
                                                                                     &&
-                                                                                    (x.TipoLiquidacion.Value == TipoLiquidacionEnum.Nomina || x.TipoLiquidacion.Value == TipoLiquidacionEnum.NominaRegularizacion || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
+                                                                                    (x.TipoLiquidacion.Value == TipoLiquidacionEnum.L00 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.L03 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
                     .OrderByDescending(y => y.FechaInicio).ToList();
             }
             // Running total of days already placed on earlier (newer) lines. It is compared with
@@ -77,22 +77,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     // The day count used for proration and accumulation comes only from payroll
                     // and regularization segments. Overtime and holiday segments add no days here.
                     var diasNormalMasDiasPartePro = tramos.Where(x =>
-                         x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03
                      ).Sum(x => x.DiasCotizados).Safe();
 
-                    if (sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.Nomina ||
-                        sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.NominaRegularizacion)
+                    if (sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.L00 ||
+                        sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.L03)
                     {
-                        if (tramos.Any(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones))
+                        if (tramos.Any(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13))
                         {
                             // Holiday totals are overwritten, not added, for each payroll that has
                             // holiday segments. Because the order is newest first, the oldest such
                             // payroll processed is the one that remains. This reads
                             // datos.Trabajador without the null check used above.
-                            datos.Trabajador.VacacionesDias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones).Sum(x => x.DiasCotizados);
-                            datos.Trabajador.VacacionesBCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones).Sum(x => x.BCC);
-                            datos.Trabajador.VacacionesBCP = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones).Sum(x => x.BCP);
+                            datos.Trabajador.VacacionesDias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13).Sum(x => x.DiasCotizados);
+                            datos.Trabajador.VacacionesBCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13).Sum(x => x.BCC);
+                            datos.Trabajador.VacacionesBCP = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13).Sum(x => x.BCP);
                         }
 
                     }
@@ -132,21 +132,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     if (diasAcumulados + diasNormalMasDiasPartePro < datos.Dias)
                     {
                         //Si todos los tramos están dentro de fecha                        
-                        linea.Dias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.DiasCotizados.Safe()) + sueldo.DatosCalculoNomina.DiasAbsentismo.Redondear()
+                        linea.Dias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.DiasCotizados.Safe()) + sueldo.DatosCalculoNomina.DiasAbsentismo.Redondear()
                          + sueldo.DatosCalculoNomina.DiasPermisoNoRetribuido.Redondear();
                         // The minimum base is added to both BCC and the unemployment base only on
                         // unprorated lines. The prorated branch leaves it out.
-                        linea.BCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) + bccHorasExtra.Safe() +
+                        linea.BCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) + bccHorasExtra.Safe() +
                                         basesMinimas;
-                        linea.BaseDesempleo = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                          x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) + bcpHorasExtra.Safe() + basesMinimas;
+                        linea.BaseDesempleo = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                          x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) + bcpHorasExtra.Safe() + basesMinimas;
                         linea.BaseHorasExtras =
-                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtra.Safe()) +
-                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
+                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtra.Safe()) +
+                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
                             bbccEstructuralesHorasExtra.Safe();
 
                         diasAcumulados = diasAcumulados + diasNormalMasDiasPartePro;
@@ -162,18 +162,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         // Divides by diasNormalMasDiasPartePro. If that value is 0 (for example an
                         // overtime-only settlement reaching this branch with no accumulated days),
                         // decimal division throws DivideByZeroException.
-                        linea.BCC = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) +
+                        linea.BCC = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) +
                                       bccHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
                                         diasImputables;
-                        linea.BaseDesempleo = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                          x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) +
+                        linea.BaseDesempleo = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                          x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) +
                                       bcpHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
                                               diasImputables;
-                        linea.BaseHorasExtras = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                                               x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtra.Safe()) +
-                                                  tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                                               x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
+                        linea.BaseHorasExtras = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                                               x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtra.Safe()) +
+                                                  tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                                               x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
                                                   bbccEstructuralesHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
                                                  diasImputables;
                         diasAcumulados = diasAcumulados + diasImputables;

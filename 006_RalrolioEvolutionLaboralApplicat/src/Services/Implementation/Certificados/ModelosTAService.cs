@@ -135,7 +135,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                         // Accident leave is matched by the month and year of its Fecha. Only the
                         // first such variation is used for the situation date.
-                        var variacion = fichaEntity.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.BajaMedicaAccidenteLaboral && x.Fecha.Year == periodoInicial.Year && x.Fecha.Month == periodoInicial.Month).FirstOrDefault();
+                        var variacion = fichaEntity.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.AccidenteLaborAT && x.Fecha.Year == periodoInicial.Year && x.Fecha.Month == periodoInicial.Month).FirstOrDefault();
                         pdfFormFields.SetField("Inactividad", fichaEntity.DatosContrato.FechaBaja.HasValue ? "Fin" : "Inicio");
                         pdfFormFields.SetField("CausaABVD", fichaEntity.DatosContrato.DatosBaja.CodigoCENDAR != null ? fichaEntity.DatosContrato.DatosBaja.CodigoCENDAR.Value.ToString() : string.Empty);
 
@@ -370,6 +370,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 		/// neither yields a value, the incoming diasVacacionesNoDisfrutadas is returned unchanged,
 		/// which is 0 from the only caller.
 		/// </summary>
+		public IList<Ralrolio.Evolution.Laboral.Application.Dto.Certificados.DatosTA2SDto> GetDatosTA2S(List<TrabajadorListadoDto> trabajadores, DateTime periodoInicial) { throw new NotImplementedException(); } //TEMP
+
 		private decimal GetDiasVacacionesNoDisfrutadas(DateTime periodoInicial, Ficha ficha, decimal diasVacacionesNoDisfrutadas)
 		{
 			var nominasFicha = this.NominasService.ObtenerNominasDelPeriodo(ficha.Id, periodoInicial.StartOfMonth(), periodoInicial.EndOfMonth()).ToList();
@@ -392,7 +394,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 				{
 					// This variation is matched on its Anyo and Mes fields, not on a date. Only
 					// the first matching VacacionesEnDinero entry counts.
-					var variacionOverview = ficha.Variaciones.OfType<VariacionDiaYHora>().ToList().Where(x => x.Anyo == periodoInicial.Year && x.Mes == periodoInicial.Month && x.Tipo == TipoDiaYHoraEnum.VacacionesEnDinero).FirstOrDefault();
+					var variacionOverview = ficha.Variaciones.OfType<VariacionDiaYHora>().ToList().Where(x => x.Anyo == periodoInicial.Year && x.Mes == periodoInicial.Month && x.Tipo == TipoDiaYHoraEnum.DiasVacacionesNoDisfrutadas).FirstOrDefault();
 					if (variacionOverview != null)
 					{
 						diasVacacionesNoDisfrutadas = variacionOverview.TotalDias;

@@ -77,7 +77,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             // For codes 300, 330 and 350, the day type is always sent whenever a part-time
             // schedule is set, whatever value the DTO holds.
             result.TIPO_JORNADA = datos.JornadaTiempoParcial != null ?
-                ((datos.CodigoContrato == 300 || datos.CodigoContrato == 330 || datos.CodigoContrato == 350) ? TipoJornadaTiempoParcialEnum.Dia.ToString() : datos.JornadaTiempoParcial.Value.ToString()) : null;
+                ((datos.CodigoContrato == 300 || datos.CodigoContrato == 330 || datos.CodigoContrato == 350) ? TipoJornadaTiempoParcialEnum.D.ToString() : datos.JornadaTiempoParcial.Value.ToString()) : null;
 
 
             // Hours and minutes are packed as four digits followed by two, so 20 h 30 min becomes
@@ -132,7 +132,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
             result.TIPO_JORNADA = datos.JornadaTiempoParcial != null ?
                 ((datos.CodigoContrato == 309 || datos.CodigoContrato == 339 || datos.CodigoContrato == 389) ?
-                    TipoJornadaTiempoParcialEnum.Dia.ToString() : datos.JornadaTiempoParcial.Value.ToString()) : null;
+                    TipoJornadaTiempoParcialEnum.D.ToString() : datos.JornadaTiempoParcial.Value.ToString()) : null;
             // Daily hours are omitted only when the code is 309, 339 or 389 and the activity
             // period flag is set. In every other case they are sent, even when they are zero.
             result.HORAS_JORNADA = ((datos.CodigoContrato == 309 || datos.CodigoContrato == 339 || datos.CodigoContrato == 389) && datos.PeriodoActividad) ?

@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
         using (PdfStamper stamper = new PdfStamper(reader, new FileStream(fichSinFirma, FileMode.Create)))
         {
 
-            stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+            stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
             AcroFields fields = stamper.AcroFields;
             var fecha = datos.FechaInicioContrato.Value;
             // Subtracting the birth ticks from the start date leaves the time elapsed since year 1
@@ -79,7 +79,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 // With a representative signature but no text, a translated notice goes in instead
                 // of an empty field. In every other case the text is cut to 90 characters so it
                 // fits the box.
-                if (datos.FirmaCopiaBasica.HasValue && datos.FirmaCopiaBasica.Value == TipoFirmaCopiaBasicaEnum.Representante && string.IsNullOrEmpty(datos.TextoCopiaBasica))
+                if (datos.FirmaCopiaBasica.HasValue && datos.FirmaCopiaBasica.Value == TipoFirmaCopiaBasicaEnum.TipoFirmaCopiaBasicaEnum_FirmadasRepresentante && string.IsNullOrEmpty(datos.TextoCopiaBasica))
                     fields.SetField("RepresentanteLegal", ResourceProviderFactory.TranslateLabel("NoExisteRepresentanteLegal"));
                 else
                     fields.SetField("RepresentanteLegal", datos.TextoCopiaBasica.Safe().SubstringSafe(0, 90));
@@ -197,7 +197,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 fields.SetField("INI_JORN_COMPLETA", datos.ClausulasContrato.InicioJornadaCompleta.Safe());
                 // For interinidad the end of the working day is overwritten on the DTO itself with
                 // the translated "FinDeObra" label, so the caller sees the change.
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Interinidad)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_SustitucionPersonaTrabajadora)
                 {
                     datos.ClausulasContrato.FinjornadaCompleta = ResourceProviderFactory.TranslateLabel("FinDeObra");
                 }
@@ -462,7 +462,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
 
             }
-            else if (datos.ModalidadContrato == ModalidadContratoEnum.ContratoRelevo)
+            else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo)
             {
                 fields.SetField("BOTON_CLA1", "39");
                 fields.SetField("NUMPAGINA_9", "4");
@@ -705,7 +705,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         page = pdfCpy.GetImportedPage(pdfReader2, 8);
                         pdfCpy.AddPage(page);
                     }
-                    else if (datos.ModalidadContrato == ModalidadContratoEnum.ContratoRelevo)
+                    else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo)
                     {
                         page = pdfCpy.GetImportedPage(pdfReader2, 9);
                         pdfCpy.AddPage(page);
@@ -755,7 +755,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     page = pdfCpy.GetImportedPage(pdfReader2, 18);
                     pdfCpy.AddPage(page);
 
-                    pdfCpy.SetPdfVersion(PdfWriter.VERSION_1_7);
+                    pdfCpy.SetPdfVersion(PdfWriter.PdfVersion17);
                     // The imported reader's resources are flushed before the document closes.
                     pdfCpy.FreeReader(pdfReader2);                   
 

@@ -12,6 +12,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
+using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 
@@ -56,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             // to be complete before it is reopened for the page copy below.
             using (var stamper = new PdfStamper(readerModelo, new FileStream(nombreTemporal, FileMode.Create)))
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 var formEmplazamiento = stamper.AcroFields;
 
                 // The heading field is filled only for these two communication types. For any
@@ -139,7 +140,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     formEmplazamiento.SetField("DC_NASS", datos.NAF.Safe().SubstringSafe(10, 2));
 
                     formEmplazamiento.SetField("DEN_NVFOR",
-                        datos.NivelFormativo.HasValue ? datos.NivelFormativo.Value.GetTranslatedValue<TipoNivelFormativo>(false) : string.Empty);
+                        datos.NivelFormativo.HasValue ? datos.NivelFormativo.Value.GetTranslatedValue(false) : string.Empty);
                     formEmplazamiento.SetField("COD_NVFOR",
                         datos.NivelFormativo.HasValue ? ((int) datos.NivelFormativo.Value).ToString() : string.Empty);
                     formEmplazamiento.SetField("DEN_NACTRA",
@@ -194,7 +195,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     domicilioyPoblacion.Length > 54 ? domicilioyPoblacion.Substring(54) : string.Empty);
                 // For this contract type a non-empty work-site address replaces the centre address
                 // in both fields. So this block has to run after the generic one.
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Contrato_Obra_servicio_determinado_oficial && datos.ModalidadContrato.HasValue &&
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio && datos.ModalidadContrato.HasValue &&
                     !string.IsNullOrEmpty(datos.ClausulasContrato.DireccionObra))
                 {
                     formEmplazamiento.SetField("Texto23",
@@ -241,7 +242,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     datos.FechaInicioContrato.HasValue ? datos.FechaInicioContrato.Value.ToString("dd/MM/yyyy") : string.Empty);
                 // For this type a missing end date prints the translated "end of work" label
                 // instead of a blank.
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Contrato_Obra_servicio_determinado_oficial && datos.ModalidadContrato.HasValue)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio && datos.ModalidadContrato.HasValue)
                 {
                     formEmplazamiento.SetField("FX_TERMINO",
                         datos.FechaFinContrato.HasValue
@@ -275,7 +276,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         : string.Empty);
                 formEmplazamiento.SetField("Texto46", datos.ClausulasContrato.ServicioPublicoEmpleo.Safe());
                 //Seccion 3
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Contrato_Obra_servicio_determinado_oficial && datos.ModalidadContrato.HasValue)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio && datos.ModalidadContrato.HasValue)
                 {
                     // Every type branch below sets BOTON_CLA1, gives its own clause page the page
                     // number 4, and ticks that page's check box. The page filled here must be the
@@ -493,7 +494,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     formEmplazamiento.SetField("BOTON_TPCON11", datos.CodigoContrato.ToString());
                     formEmplazamiento.SetField("POR_JUB", datos.PorcentajeReduccionCuotas.ToString());
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Contrato_de_relevo && datos.ModalidadContrato.HasValue)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo && datos.ModalidadContrato.HasValue)
                 {
                     formEmplazamiento.SetField("BOTON_CLA1", "79");
                     formEmplazamiento.SetField("NUMPAGINA_11", "4");
@@ -508,7 +509,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                             datos.TipoTrabajadorRelevado.HasValue
                                 ? ((int) datos.TipoTrabajadorRelevado.Value).ToString()
                                 : string.Empty);
-                        if (datos.TipoTrabajadorRelevado.Value == TipoTrabajadorRelevadoEnum.Trabajador_Demandante_de_Empleo)
+                        if (datos.TipoTrabajadorRelevado.Value == TipoTrabajadorRelevadoEnum.TipoTrabajadorEnum_Demandante)
                         {
                             formEmplazamiento.SetField("Texto7450",
                                 datos.ClausulasContrato.ServicioPublicoEmpleoDemandante.Safe());
@@ -663,7 +664,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     {
                         if (datos.FechaInicioContrato.HasValue && datos.FechaNacimiento.HasValue)
                         {
-                            if (datos.Sexo == TipoSexo.Varon)
+                            if (datos.Sexo == TipoSexo.Hombre)
                             {
                                 if (years < 45&&datos.ClausulasContrato.Bonificaciones!=null && 
                                     datos.ClausulasContrato.Bonificaciones.Contains(150) && datos.ClausulasContrato.PorcentajeMinusvalia< 65)
@@ -875,7 +876,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 importedPage = copy.GetImportedPage(textoEmplazamiento, 3);
                 copy.AddPage(importedPage);
 
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Contrato_Obra_servicio_determinado_oficial && datos.ModalidadContrato.HasValue)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio && datos.ModalidadContrato.HasValue)
                 {
                     importedPage = copy.GetImportedPage(textoEmplazamiento, 4);
                     copy.AddPage(importedPage);
@@ -917,7 +918,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     copy.AddPage(importedPage);
                 }
 
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Contrato_de_relevo && datos.ModalidadContrato.HasValue)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo && datos.ModalidadContrato.HasValue)
                 {
                     importedPage = copy.GetImportedPage(textoEmplazamiento, 11);
                     copy.AddPage(importedPage);
@@ -976,7 +977,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
                 // The version is set before the document closes, because that is when the PDF
                 // header and trailer get written.
-                copy.SetPdfVersion(PdfWriter.VERSION_1_7);
+                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                 // Releases the source reader's cached objects before the copy is closed.
                 copy.FreeReader(textoEmplazamiento);
                 document.Close();

@@ -8,6 +8,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
+using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using System;
@@ -37,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             PdfStamper stamper = new PdfStamper(reader, new FileStream(plantillaDestino, FileMode.Create));
             try
             {
-                stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                 AcroFields campos = stamper.AcroFields;
 
                 // The header mark depends on the communication type. Trabajador and any other type
@@ -255,7 +256,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     campos.SetField("BOTON_MAY", edad > 52 && datos.ClausulasContrato.SituacionDesempleado.HasValue && datos.ClausulasContrato.SituacionDesempleado.Value == TipoSituacionDesempleoContratacion.SituacionDeDesempleoPDE ? "002" : string.Empty);
 
                     // Regimen.Value is read here, so Regimen must not be null in this branch.
-                    if (edad > 52 && datos.ClausulasContrato.SituacionDesempleado.HasValue && datos.ClausulasContrato.SituacionDesempleado.Value == TipoSituacionDesempleoContratacion.SituacionDeDesempleoPDE && datos.Regimen.Value == RegimenEnum.RegimenGeneral)
+                    if (edad > 52 && datos.ClausulasContrato.SituacionDesempleado.HasValue && datos.ClausulasContrato.SituacionDesempleado.Value == TipoSituacionDesempleoContratacion.SituacionDeDesempleoPDE && datos.Regimen.Value == RegimenEnum.General)
                         campos.SetField("BOTON_MAY", "001");
                 }
                 else if (datos.ModalidadContrato.GetValueOrDefault() == ModalidadContratoEnum.ContratoMinisterioJusticiaReconectados && datos.ModalidadContrato != null)
@@ -377,7 +378,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         page = writer.GetImportedPage(reader2, 10);
                         writer.AddPage(page);
 
-                        writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                        writer.SetPdfVersion(PdfWriter.PdfVersion17);
                         // Releases this reader's resources from the copier before the document is
                         // closed. reader2 is still closed separately afterwards.
                         writer.FreeReader(reader2);

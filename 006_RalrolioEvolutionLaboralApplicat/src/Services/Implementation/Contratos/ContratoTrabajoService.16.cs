@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 var pdfReader = new PdfReader(templatePdf);
                 using (var pdfStamper = new PdfStamper(pdfReader, new FileStream(tempName, FileMode.Create)))
                 {
-                    pdfStamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     var pdfFormFields = pdfStamper.AcroFields;
 
                     // TipoContrato is read with .Value, so a missing contract type throws before

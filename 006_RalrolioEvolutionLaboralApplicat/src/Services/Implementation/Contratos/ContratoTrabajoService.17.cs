@@ -20,9 +20,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
         public ComunicacionAmpliacionODisminucionDeJornada AmpliacionDisminucionDeJornada(TrabajadorListadoDto trabajadorListado)
         {
             Domain.Entities.Trabajadores.Trabajador trabajador = RepositoryFactory.GetById<Domain.Entities.Trabajadores.Trabajador>(trabajadorListado.Id);
-            // Only the first record flagged Major is used; later lines dereference it, so a worker
-            // with no such record will throw.
-            Domain.Entities.Trabajadores.Ficha ficha = trabajador.Fichas.Where(f => f.Major).FirstOrDefault();
+            // The record the listing row refers to is used; later lines dereference it, so a worker
+            // without that record will throw.
+            Domain.Entities.Trabajadores.Ficha ficha = trabajador.Fichas.Where(f => f.Id == trabajadorListado.IdFichaReferida).FirstOrDefault();
             Domain.Entities.Trabajadores.Ficha fichaAnterior = null;
             // The previous record is looked up by number, so it exists only when the current
             // number is above 1 and a record numbered exactly one less is present; every field

@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 {
                     #region Rellena los campos del Anexo
 
-                    stamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                    stamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     var pdfFormFields = stamper.AcroFields;
 
                     // The second argument carries the worker Id so every page's field has its own
@@ -192,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                                     oPdfReader.Close();
                                 }
 
-                                copy.SetPdfVersion(PdfWriter.VERSION_1_7);
+                                copy.SetPdfVersion(PdfWriter.PdfVersion17);
                                 document.Close();
                             }
                         }

@@ -62,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         return modalidadesContrato.Where(x => x.Key == ModalidadContratoEnum.Eventual ||
                                                               x.Key == ModalidadContratoEnum.FomentoIndefinido ||
                                                               x.Key == ModalidadContratoEnum.FomentoTemporal ||
-                                                              x.Key == ModalidadContratoEnum.Indefinido ||
+                                                              x.Key == ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario ||
                                                               x.Key == ModalidadContratoEnum.IndefinidoSinEquivalente ||
                                                               x.Key == ModalidadContratoEnum.IndefinidoOtros ||
                                                               x.Key == ModalidadContratoEnum.RelevoJubilacion ||
@@ -73,10 +73,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                                                               x.Key == ModalidadContratoEnum.OrdinarioEventual ||
                                                               x.Key == ModalidadContratoEnum.OrdinarioTemporal ||
                                                               x.Key == ModalidadContratoEnum.PracticaDeculiares ||
-                                                              x.Key == ModalidadContratoEnum.Interinidad ||
-                                                              x.Key == ModalidadContratoEnum.Practicas ||
+                                                              x.Key == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_SustitucionPersonaTrabajadora ||
+                                                              x.Key == ModalidadContratoEnum.ModalidadContratoEnum_Practicas_Ordinario ||
                                                               x.Key == ModalidadContratoEnum.TiempoParcial ||
-                                                              x.Key == ModalidadContratoEnum.ObraServicio).ToDictionary(t => t.Key, t => t.Value);
+                                                              x.Key == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio).ToDictionary(t => t.Key, t => t.Value);
                     }
 
                     // Only the five IT modalities are offered for research contracts.

@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             {
                 if (codigo == 100 || codigo == 200 || codigo == 300)
                 {
-                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.Indefinido;
+                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario;
 
                     if ((codigo == 100 || codigo == 300)
                         && contratoTrabajo.ClausulasContrato != null
@@ -46,11 +46,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 }
                 else if (codigo == 130 || codigo == 230 || codigo == 330)
                 {
-                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.EventualPorCircunstanciasProduccion;
+                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Circunstancias_Produccion;
                 }
                 else if (codigo == 150 || codigo == 250 || codigo == 350)
                 {
-                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.Indefinido;
+                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario;
 
                     if (contratoTrabajo.ClausulasContrato != null
                         && contratoTrabajo.ClausulasContrato.TipoExclusionSocialVictimas != null)
@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
                     if (contratoTrabajo.ClausulasContrato != null
                         && contratoTrabajo.ClausulasContrato.PorcentajeMinusvalia >= 33)
-                        contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.TrabajadorDiscapacitado;
+                        contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_PersonasDiscapacidad;
 
                     if ((codigo == 150 || codigo == 350)
                         && contratoTrabajo.ClausulasContrato != null
@@ -107,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 }
                 else if (codigo == 402 || codigo == 502)
                 {
-                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.ObraServicio;
+                    contratoTrabajo.ModalidadContrato = ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio;
 
                     if (codigo == 402
                         && contratoTrabajo.ClausulasContrato != null

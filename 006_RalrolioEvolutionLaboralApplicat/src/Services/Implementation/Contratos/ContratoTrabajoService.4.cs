@@ -326,11 +326,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 // When the NIF is neither a valid DNI nor a NIE, TipoDocumento keeps its default.
                 if (trabajador.NifCif.ValidateNIF())
                 {
-                    contratoTrabajo.TipoDocumento = TipoDocumentoEnum.DNI;
+                    contratoTrabajo.TipoDocumento = TipoDocumentoEnum.D;
                 }
                 else if (trabajador.NifCif.ValidateNIE())
                 {
-                    contratoTrabajo.TipoDocumento = TipoDocumentoEnum.NIE;
+                    contratoTrabajo.TipoDocumento = TipoDocumentoEnum.E;
                 }
 
                 // Country of residence is always the country with code 724, whatever the worker's
@@ -364,7 +364,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 contratoTrabajo.Sexo = ficha.DatosIdentificacion.Sexo;
                 contratoTrabajo.FechaInicioContrato = ficha.DatosContrato.FechaAlta;
                 contratoTrabajo.FechaFinContrato = ficha.DatosContrato.FechaPrimerVencimientoContrato;
-                contratoTrabajo.NivelFormativo = nivelFormativo.HasValue ? nivelFormativo.Value : TipoNivelFormativo.Default;
+                contratoTrabajo.NivelFormativo = nivelFormativo.HasValue ? nivelFormativo.Value : (TipoNivelFormativo?)null;
                 contratoTrabajo.CodigoCNO = ficha.DatosIdentificacion.CodigoCNO.ProjectedAs<CodigoCNODto>(TypeAdapter);
                 contratoTrabajo.CodigoContrato = ficha.DatosContrato.Contrato != null ? ficha.DatosContrato.Contrato.Codigo : 0;
 
@@ -389,7 +389,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 if (contratoTipo.HasValue)
                 {
                     if (contratoTipo.Value == TipoContratoMaestroEnum.Temporal || contratoTipo.Value == TipoContratoMaestroEnum.Formacion)
-                        contratoTrabajo.TipoContrato = TipoContratoEnum.Temporal;
+                        contratoTrabajo.TipoContrato = TipoContratoEnum.TipoContratoEnum_Temporal;
 
                     else if (contratoTipo.Value == TipoContratoMaestroEnum.Indefinido)
                         contratoTrabajo.TipoContrato = TipoContratoEnum.Indefinido;
@@ -562,9 +562,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         contratoTrabajo.ClausulasContrato.DiasVacacionesAnuales = ficha.DatosContrato.DiasVacacionesAnuales.Value.ToString() + " días naturales";
                 else if (centroTrabajador.DatosCalendarios != null && contratoTrabajo.FechaInicioContrato != null)
                 {
-                    // FechaFin.Value is dereferenced, so a calendar period without an end date
-                    // throws here.
-                    var datosCalendario = centroTrabajador.DatosCalendarios.Where(r => r.FechaInicio.Date <= contratoTrabajo.FechaInicioContrato.Safe().Date && r.FechaFin.Value.Date >= contratoTrabajo.FechaInicioContrato.Safe().Date).FirstOrDefault();
+                    // The calendar of the year the contract starts in.
+                    var datosCalendario = centroTrabajador.DatosCalendarios.Where(r => r.Ejercicio == contratoTrabajo.FechaInicioContrato.Value.Year).FirstOrDefault();
                     if (datosCalendario != null)
                     {
                         if (datosCalendario.TipoDiasVacaciones == TipoDiasVacaciones.DiasLaborables)
@@ -757,9 +756,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         contratoTrabajo.ClausulasContrato.SituacionDesempleado == TipoSituacionDesempleoContratacion.DesempleoOrinToral ||
                         contratoTrabajo.ClausulasContrato.SituacionDesempleado == TipoSituacionDesempleoContratacion.DesempleadoRelevoPosterior01012021
                         )
-                        contratoTrabajo.TipoTrabajadorRelevado = TipoTrabajadorRelevadoEnum.Desempleado;
+                        contratoTrabajo.TipoTrabajadorRelevado = TipoTrabajadorRelevadoEnum.TipoTrabajadorEnum_Demandante;
                     else
-                        contratoTrabajo.TipoTrabajadorRelevado = TipoTrabajadorRelevadoEnum.TrabajadorActivo;
+                        contratoTrabajo.TipoTrabajadorRelevado = TipoTrabajadorRelevadoEnum.TipoTrabajadorEnum_ConContrato;
                 }
                 #endregion
                 #region Garantía Juvenil
@@ -785,7 +784,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     if (contratoTrabajo.ClausulasContrato.Bonificaciones.Contains(370) || contratoTrabajo.ClausulasContrato.Bonificaciones.Contains(344)
                         || contratoTrabajo.ClausulasContrato.Bonificaciones.Contains(409) && contratoTrabajo.GarantiaJuvenil)
                     {
-                        contratoTrabajo.TipoPorcentajeReduccionCuotas = TipoPorcentajeReduccionCuotasEnum.Cien;
+                        contratoTrabajo.TipoPorcentajeReduccionCuotas = TipoPorcentajeReduccionCuotasEnum.TipoPorcentajeReduccionCuotasEnum_100;
                         contratoTrabajo.TipoPorcentajeReduccionCuotas42013 = contratoTrabajo.TipoPorcentajeReduccionCuotas;
                     }
                     // This check runs after the 100% check and overwrites it. A contract carrying
@@ -793,7 +792,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     if (contratoTrabajo.ClausulasContrato.Bonificaciones.Contains(371) || contratoTrabajo.ClausulasContrato.Bonificaciones.Contains(343)
                             || contratoTrabajo.ClausulasContrato.Bonificaciones.Contains(408) && contratoTrabajo.GarantiaJuvenil)
                     {
-                        contratoTrabajo.TipoPorcentajeReduccionCuotas = TipoPorcentajeReduccionCuotasEnum.Setenta_cinco_por_cien;
+                        contratoTrabajo.TipoPorcentajeReduccionCuotas = TipoPorcentajeReduccionCuotasEnum.TipoPorcentajeReduccionCuotasEnum_75;
                         contratoTrabajo.TipoPorcentajeReduccionCuotas42013 = contratoTrabajo.TipoPorcentajeReduccionCuotas;
                     }
                     // This only sets the general type. The Ley 4/2013 type keeps whatever the
@@ -801,7 +800,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     // disability percentage is at least 33.
                     if (contratoTrabajo.ClausulasContrato.Bonificaciones.Contains(61) && contratoTrabajo.ClausulasContrato.PorcentajeMinusvalia >= 33)
                     {
-                        contratoTrabajo.TipoPorcentajeReduccionCuotas = TipoPorcentajeReduccionCuotasEnum.Cincuenta;
+                        contratoTrabajo.TipoPorcentajeReduccionCuotas = TipoPorcentajeReduccionCuotasEnum.TipoPorcentajeReduccionCuotasEnum_50;
                     }
                 }
                 #endregion
@@ -945,7 +944,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     // ClaseContrato equal to the worker's unemployment situation. A worker with no
                     // situation set only matches a contract whose class has the same default
                     // value.
-                    var contratoEmpresa = centroTrabajador.Contratos.Where(x => x.Contrato.Id == contratoTrabajo.CodigoContrato && x.Contrato.ClaseContrato == contratoTrabajo.ClausulasContrato.SituacionDesempleado).FirstOrDefault();
+                    var contratoEmpresa = centroTrabajador.Contratos.Where(x => x.ContratoMaestro.Id == contratoTrabajo.CodigoContrato && x.ContratoMaestro.ClaseContrato == contratoTrabajo.ClausulasContrato.SituacionDesempleado).FirstOrDefault();
                     if (contratoEmpresa != null && contratoEmpresa.ClausulasAsociadas != null)
                     {
                         foreach (var mov in contratoEmpresa.ClausulasAsociadas.OrderBy(x => x.NumeroOrden))

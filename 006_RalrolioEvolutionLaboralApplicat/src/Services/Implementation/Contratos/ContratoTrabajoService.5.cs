@@ -31,13 +31,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 case TipoContratoEnum.Indefinido:
                     ContratoIndefinidoPdf(datos, fichero, tipoComunicacion);
                     break;
-                case TipoContratoEnum.Temporal:
+                case TipoContratoEnum.TipoContratoEnum_Temporal:
                     ContratoTemporalPdf(datos, fichero, tipoComunicacion);
                     break;
-                case TipoContratoEnum.AprendizFormacion:
+                case TipoContratoEnum.TipoContratoEnum_Formacion:
                     ContratoFormacionPdf(datos, fichero, tipoComunicacion);
                     break;
-                case TipoContratoEnum.Practicas:
+                case TipoContratoEnum.TipoContratoEnum_Practicas:
                     ContratoPracticasPdf(datos, fichero, tipoComunicacion);
                     break;
             }
@@ -62,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
             using (PdfStamper st = new PdfStamper(reader, new FileStream(clonefilepath, FileMode.Create)))
             {
-                st.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                st.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
 
                 AcroFields af = st.AcroFields;
 
@@ -101,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         document.Open();
                         page = writer.GetImportedPage(reader2, 1);
                         writer.AddPage(page);
-                        writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                        writer.SetPdfVersion(PdfWriter.PdfVersion17);
                         writer.FreeReader(reader2);
                         document.Close();
                     }
