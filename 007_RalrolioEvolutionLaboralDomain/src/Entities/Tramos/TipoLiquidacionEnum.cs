@@ -27,5 +27,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         Control = 7,
         [EnumMember]
         No = 8,
+        [EnumMember]
+        HorasExtra = 9,
+        [EnumMember]
+        HorasExtraEstructurales = 10,
     }
 }

@@ -70,8 +70,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             datos.Fecha = ficha.DatosContrato != null && ficha.DatosContrato.FechaBaja.HasValue ? ficha.DatosContrato.FechaBaja.Value : DateTime.Now;
 
             var centro = this.RepositoryFactory.GetById<Domain.Entities.Empresas.Centro>(centroId);
-            // Prefers a signatory (Firmante) who is in force on the reference date.
-            Representante representante = centro.Representantes.Where(x => x.Firmante && x.EstadoRepresentanteAFecha(datos.Fecha.Value) == EstadoItemEnum.Vigente).FirstOrDefault();
+            // Prefers a Social Security signatory who is in force on the reference date.
+            Representante representante = centro.Representantes.Where(x => x.FirmaSeguridadSocial && (!x.Desde.HasValue || x.Desde.Value <= datos.Fecha.Value) && (!x.Hasta.HasValue || x.Hasta.Value >= datos.Fecha.Value)).FirstOrDefault();
 
             if ( representante == null)
             {
@@ -218,9 +218,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
             if (ficha.DatosContrato != null && ficha.DatosContrato.DatosBaja != null && ficha.DatosContrato.DatosBaja.CodigoBajaCertificadoEmpresa != null)
             {
-                // The stored leaving code is cast straight to the certificate enum, so both must
-                // keep the same numeric values.
-                datos.Trabajador.CausaBajaCertEmpresa = (TipoCausaBajaCertEmpresaEnum)ficha.DatosContrato.DatosBaja.CodigoBajaCertificadoEmpresa;
+                // The stored leaving cause's value.
+                datos.Trabajador.CausaBajaCertEmpresa = ficha.DatosContrato.DatosBaja.CodigoBajaCertificadoEmpresa.Value;
             }
             
             if (datos.CalculoBases == TipoCalculoBasesCertificadoEmpresaEnum.Ultimo6Meses)
@@ -244,9 +243,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
             if (tipoCertificado != null && tipoCertificado.Value == TipoModeloCertificadoEmpresaEnum.Modeloito && datos.PeridoViewModel != null)
             {
-                // Takes the first day-and-hour variation whose leaving date falls in the same
-                // month and year as the selected period.
-                var variacion = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.FechaBaja.Year == datos.PeridoViewModel.Value.Year && x.FechaBaja.Month == datos.PeridoViewModel.Value.Month).FirstOrDefault();
+                // Takes the first day-and-hour variation whose date falls in the same month and
+                // year as the selected period.
+                var variacion = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Fecha.Year == datos.PeridoViewModel.Value.Year && x.Fecha.Month == datos.PeridoViewModel.Value.Month).FirstOrDefault();
 
                 if (variacion != null)
                     datos.Trabajador.NumeroJornadasRealesMesAnterior = variacion.TotalDias;

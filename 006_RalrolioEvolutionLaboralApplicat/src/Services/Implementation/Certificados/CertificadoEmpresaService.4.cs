@@ -72,7 +72,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     // Overtime segments are dropped only for a worker who has a suspension date
                     // and no leave date.
                     if(datos != null && datos.Trabajador != null && (datos.Trabajador.FechaSuspension != null && ((datos.Trabajador.FechaBaja == null))))
-                        tramos = tramos.Where(x => !x.EsHorasExtraEstructural && !x.EsHorasExtra).ToList();
+                        tramos = tramos.Where(x => x.TipoLiquidacion != TipoLiquidacionEnum.HorasExtraEstructurales && x.TipoLiquidacion != TipoLiquidacionEnum.HorasExtra).ToList();
 
                     // The day count used for proration and accumulation comes only from payroll
                     // and regularization segments. Overtime and holiday segments add no days here.

@@ -139,7 +139,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             if (periodo != null)
             {
                 // Only the first matching variation is used; any later ones are ignored.
-                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.PeriodoEnum == Domain.Entities.Trabajadores.Variaciones.TipoPeriodoEnum.ExpedienteRegulacionEmpleo).FirstOrDefault();
+                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).FirstOrDefault();
                 if (variacionERE != null)
                 {
                     fechaEre = variacionERE.FechaInicioExpedienteRegulacion;
@@ -159,12 +159,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
             if (periodo != null)
             {
-                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.PeriodoEnum == Domain.Entities.Trabajadores.Variaciones.TipoPeriodoEnum.ExpedienteRegulacionEmpleo).FirstOrDefault();
+                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).FirstOrDefault();
                 if (variacionERE != null)
                 {
                     // MaxBy over Dias assumes at least one day is recorded; the count is not
                     // checked here.
-                    fechaERTE = ListExtensions.MaxBy(variacionERE.Dias, x => x.Fecha).Fecha;
+                    fechaERTE = CollectionExtensions.MaxBy(variacionERE.Dias, x => x.Fecha).Fecha;
                 }
             }
 
@@ -180,7 +180,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
             if (periodo != null)
             {
-                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.PeriodoEnum == Domain.Entities.Trabajadores.Variaciones.TipoPeriodoEnum.ExpedienteRegulacionEmpleo).FirstOrDefault();
+                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).FirstOrDefault();
                 if (variacionERE != null)
                 {
                     if (!string.IsNullOrEmpty(variacionERE.NumeroERE))
@@ -206,7 +206,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
             if (periodo != null)
             {
-                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.PeriodoEnum == Domain.Entities.Trabajadores.Variaciones.TipoPeriodoEnum.ExpedienteRegulacionEmpleo).FirstOrDefault();
+                var variacionERE = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).FirstOrDefault();
                 if (variacionERE != null)
                 {
                     if (variacionERE.Dias != null && variacionERE.Dias.Count > 0)

@@ -1,6 +1,12 @@
 using Ralrolio.Core.Domain;
 using Unity;
 using System;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using System.Collections.Generic;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -96,7 +102,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 						var trabajadorEntity = RepositoryFactory.GetById<Trabajador>(trabajador.Id);
 						var fichaEntity = RepositoryFactory.GetById<Ficha>(trabajador.IdFichaReferida);
 						var centro = fichaEntity.DatosIdentificacion.CentroTrabajo;
-						var empresaEntity = RepositoryFactory.GetById<Domain.Entities.Empresas.Empresa>(trabajadorEntity.Empresa.Id);
+						var empresaEntity = RepositoryFactory.GetById<Ralrolio.Evolution.Domain.Entities.Empresas.Empresa>(trabajadorEntity.Empresa.Id);
 
 						// Recuperamos el puntero a los campos PDF con quienes vamos a jugar
 						AcroFields pdfFormFields = stamp.AcroFields;
@@ -118,7 +124,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         // type blank while NumDoc is still filled.
                         var tipoDocIdentificativoTrabajador = trabajadorEntity.TipoDocumento != null ?
                             trabajadorEntity.TipoDocumento.Value == TipoDocumentoNifEnum.NIE ? "NIE" :
-                                trabajadorEntity.TipoDocumento.Value == TipoDocumentoNifEnum.DNI ? "DNI" : string.Empty :
+                                trabajadorEntity.TipoDocumento.Value == TipoDocumentoNifEnum.NIF ? "DNI" : string.Empty :
                         string.Empty;
 
                         pdfFormFields.SetField("TipoDocumentoIdentificativo", tipoDocIdentificativoTrabajador);
@@ -260,7 +266,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                             {
                                 strSitLaboral = "mujer subrepresentada";
                             }
-                            if (fichaEntity.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido)
+                            if (fichaEntity.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.HasValue)
                             {
                                 strSitLaboral = "incapacitado readmitido";
                             }
@@ -370,7 +376,85 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 		/// neither yields a value, the incoming diasVacacionesNoDisfrutadas is returned unchanged,
 		/// which is 0 from the only caller.
 		/// </summary>
-		public IList<Ralrolio.Evolution.Laboral.Application.Dto.Certificados.DatosTA2SDto> GetDatosTA2S(List<TrabajadorListadoDto> trabajadores, DateTime periodoInicial) { throw new NotImplementedException(); } //TEMP
+		/// <summary>
+		/// Reads, for each worker's referred record, the data of the TA.2/S form (the same data
+		/// GenerarTA2S writes), one item per worker in input order. periodoInicial selects the month
+		/// of the accident leave and of the unused holidays.
+		/// </summary>
+		public IList<DatosTA2SDto> GetDatosTA2S(List<TrabajadorListadoDto> trabajadores, DateTime periodoInicial)
+		{
+			var datos = new List<DatosTA2SDto>();
+			if (trabajadores == null)
+				return datos;
+
+			foreach (var trabajador in trabajadores)
+			{
+				var trabajadorEntity = RepositoryFactory.GetById<Trabajador>(trabajador.Id);
+				var fichaEntity = RepositoryFactory.GetById<Ficha>(trabajador.IdFichaReferida);
+				var centro = fichaEntity.DatosIdentificacion.CentroTrabajo;
+				var empresaEntity = RepositoryFactory.GetById<Ralrolio.Evolution.Domain.Entities.Empresas.Empresa>(trabajadorEntity.Empresa.Id);
+				var afiliacion = fichaEntity.DatosContrato.DatosContratoAfiliacion;
+				var convenio = fichaEntity.DatosIdentificacion.ConvenioColectivo;
+				var condicionCalculoAtraso = fichaEntity.DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador.Where(x => x.CondicionCalculo != null && x.CondicionCalculo.Codigo == "36").FirstOrDefault();
+				var variacion = fichaEntity.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.AccidenteLaborAT && x.Fecha.Year == periodoInicial.Year && x.Fecha.Month == periodoInicial.Month).FirstOrDefault();
+				var diasVacacionesNoDisfrutadas = this.GetDiasVacacionesNoDisfrutadas(periodoInicial, fichaEntity, new decimal(0));
+
+				datos.Add(new DatosTA2SDto
+				{
+					TrabajadorId = trabajador.Id,
+					FichaId = trabajador.IdFichaReferida,
+					Apellido = trabajadorEntity.Apellido,
+					SegundoApellido = trabajadorEntity.SegundoApellido,
+					Nombre = trabajadorEntity.Nombre,
+					NAF = trabajadorEntity.NAF,
+					FechaNacimiento = trabajadorEntity.FechaNacimiento,
+					PorcentajeMinusvaliaTrabajador = afiliacion.PorcentajeMinusvaliaTrabajador,
+					TipoDocumento = trabajadorEntity.TipoDocumento != null ? trabajadorEntity.TipoDocumento.Value : (TipoDocumentoNifEnum?)null,
+					NifCif = trabajadorEntity.NifCif,
+					Domicilio = fichaEntity.DatosIdentificacion.Domicilio.ComponerDireccion(),
+					Email = fichaEntity.DatosIdentificacion.Domicilio.Email,
+					Movil = fichaEntity.DatosIdentificacion.Domicilio.Movil,
+					FechaBaja = fichaEntity.DatosContrato.FechaBaja,
+					TipoCausaBajaCendar = fichaEntity.DatosContrato.DatosBaja.CodigoCENDAR != null ? fichaEntity.DatosContrato.DatosBaja.CodigoCENDAR.Value : (TipoCausaBajaCendarEnum?)null,
+					VariacionInactividad = variacion != null ? variacion.ProjectedAs<VariacionDiaYHoraDto>(TypeAdapter) : null,
+					NombreEmpresa = empresaEntity.NombreEmpresa,
+					RegimenLaboral = centro.ConfiguracionSeguridadSocial.RegimenLaboral != null ? centro.ConfiguracionSeguridadSocial.RegimenLaboral.ProjectedAs<RegimenDto>(TypeAdapter) : null,
+					CodigoCuentaCotizacion = centro.GetCodigoCuentaCotizacion(trabajadorEntity, fichaEntity),
+					DomicilioEmpresa = empresaEntity.DomicilioFiscal.ComponerDireccion(),
+					CodigoContrato = fichaEntity.DatosContrato.Contrato != null ? fichaEntity.DatosContrato.Contrato.Codigo : (int?)null,
+					FechaAlta = fichaEntity.DatosContrato.FechaAlta,
+					FechaFinVacacionesNoDisfrutadas = GetFechaFinVacaciones(fichaEntity, diasVacacionesNoDisfrutadas),
+					RazonSocial = empresaEntity.RazonSocial,
+					ExclusionCeseActividad = condicionCalculoAtraso != null && condicionCalculoAtraso.IsApplied.GetValueOrDefault(),
+					SituacionDesempleoContratacionCaracterEspecial = afiliacion.SituacionDesempleoContratacionCaracterEspecial != null ? afiliacion.SituacionDesempleoContratacionCaracterEspecial.ProjectedAs<TipoRelacionLaboralCaracterEspecialDto>(TypeAdapter) : null,
+					Tarifa = fichaEntity.DatosContrato.Tarifa,
+					CodigoOcupacion = fichaEntity.DatosContrato.CodigoOcupacion != null ? fichaEntity.DatosContrato.CodigoOcupacion.Codigo.ToString() : null,
+					CentroEmbarcacion = centro.ConfiguracionSeguridadSocial is ConfiguracionSeguridadSocialMar ? (centro.ConfiguracionSeguridadSocial as ConfiguracionSeguridadSocialMar).CentroEmbarcacion : null,
+					SituacionDesempleoContratacion = afiliacion.SituacionDesempleoContratacion,
+					MujerReincorporada = afiliacion.MujerReincorporada != null,
+					MujerSubrepresentada = afiliacion.MujerSubrepresentada,
+					IncapacitadoReadmitido = afiliacion.IncapacitadoReadmitido.HasValue,
+					PrimerTrabajadorAutonomo = afiliacion.PrimerTrabajadorAutonomo,
+					PerceptorRentaActivaInsercion = afiliacion.PerceptorRentaActivaInsercion,
+					TrabajadorEnSituacionExclusionsocial = afiliacion.TrabajadorEnSituacionExclusionsocial != null ? afiliacion.TrabajadorEnSituacionExclusionsocial.Value : (TiposituacionExclusionSocialEnum?)null,
+					TrabajadoraContratadaenlos24mesesPosterioresAlumbramiento = afiliacion.TrabajadoraContratadaenlos24mesesPosterioresAlumbramiento,
+					HorasTrabajoSemana = fichaEntity.DatosContrato.HorasTrabajoSemana,
+					HorasTrabajoDia = fichaEntity.DatosContrato.HorasTrabajoDia,
+					HorasTrabajoAnyo = convenio != null ? convenio.HorasTrabajoAnyo : (int?)null,
+					CoeficienteTiempoParcial = fichaEntity.DatosContrato.CoeficienteTiempoParcial,
+					NAFTrabajadorSustituido = afiliacion.NAFTrabajadorSustituido,
+					CausaContratoSustitucion = afiliacion.CausaContratoSustitucion,
+					CodigoConvenioSeguridadSocial = convenio != null ? convenio.Codigo : null,
+					TipoReduccionJornada = afiliacion.TipoReduccionJornada != null ? afiliacion.TipoReduccionJornada.Value : null,
+					ReduccionJornada = afiliacion.ReduccionJornada,
+					EsSistemaEspecialFrutasHortalizasConservasVegetales = trabajadorEntity.EsSistemaEspecialFrutasHortalizasConservasVegetales(fichaEntity),
+					FirmaEmpresa = empresaEntity.Firma != null ? empresaEntity.Firma.Data : null,
+				});
+			}
+
+			return datos;
+		}
+
 
 		private decimal GetDiasVacacionesNoDisfrutadas(DateTime periodoInicial, Ficha ficha, decimal diasVacacionesNoDisfrutadas)
 		{
