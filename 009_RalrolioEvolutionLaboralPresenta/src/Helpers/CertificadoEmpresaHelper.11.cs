@@ -55,10 +55,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // CNO codes are padded on the right, so the code's leading digits keep their position.
             // A missing CNO gives an empty string.
             trabajador.CodProfesion = certificado.Trabajador.CodigoCNO != null ? certificado.Trabajador.CodigoCNO.Codigo.PadRight(7, '0') : string.Empty;
-            if (certificado.Trabajador.CargoPublicoSindical != TipoCargoPublicoSindicalEnum.NoEsCargoPublicoOSindical)
+            if (certificado.Trabajador.CargoPublicoSindical != TipoCargoPublicoSindicalEnum.TipoCargoPublicoSindical_Ninguno)
             {
                 trabajador.CargoPublicoSindical = certificado.Trabajador.CodigoCargoPublicoSindical != null ? certificado.Trabajador.CodigoCargoPublicoSindical.PadLeft(2, '0') : string.Empty;
-                trabajador.ItemElementName = ItemChoiceType.PorcentualDedicacionCargoPublicoSindical;
+                trabajador.ItemElementName = ItemChoiceType.PorcentualDedicacion;
                 trabajador.Item = certificado.Trabajador.DedicacionCargoPublicoSindical.ObtenerValorDeDecimal(false).PadLeft(4, '0');
 
                 // Exactly 100 replaces the percentage element with the full-time indicator "1".
@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // four-character value.
                 if (certificado.Trabajador.DedicacionCargoPublicoSindical == TIEMPO_COMPLETO_PERCENT)
                 {
-                    trabajador.ItemElementName = ItemChoiceType.IndicadorDedicacionCargoPublicoSindicalTiempoCompleto;
+                    trabajador.ItemElementName = ItemChoiceType.DedicacionCompleta;
                     trabajador.Item = "1";
                 }
             }
@@ -90,15 +90,15 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             if (certificado.Trabajador.ReduccionJornadaERE != null && certificado.Trabajador.ReduccionJornadaERE > 0 &&
                 certificado.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima != null && certificado.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima > 0)
             {
-                trabajador.CodCausaPorcentReduccion = SystemEnumExtensions.GetIntValue(TipoReduccionJornadaCertificadoEmpresaEnum.ERE_CuidadoHijos).ToString().PadLeft(2, '0');
+                trabajador.CodCausaPorcentReduccion = SystemEnumExtensions.GetIntValue(TipoReduccionJornadaCertificadoEmpresaEnum.TipoReduccionJornadaCertificadoEmpresa_ERE_CuidadoHijosFamilaVictima).ToString().PadLeft(2, '0');
             }
             else if (certificado.Trabajador.ReduccionJornadaERE != null && certificado.Trabajador.ReduccionJornadaERE > 0)
             {
-                trabajador.CodCausaPorcentReduccion = SystemEnumExtensions.GetIntValue(TipoReduccionJornadaCertificadoEmpresaEnum.ERE).ToString().PadLeft(2, '0');
+                trabajador.CodCausaPorcentReduccion = SystemEnumExtensions.GetIntValue(TipoReduccionJornadaCertificadoEmpresaEnum.TipoReduccionJornadaCertificadoEmpresa_ERE).ToString().PadLeft(2, '0');
             }
             else if (certificado.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima != null && certificado.Trabajador.ReduccionJornadaCuidadoHijosFamilaVictima > 0)
             {
-                trabajador.CodCausaPorcentReduccion = SystemEnumExtensions.GetIntValue(TipoReduccionJornadaCertificadoEmpresaEnum.CuidadoHijo).ToString().PadLeft(2, '0');
+                trabajador.CodCausaPorcentReduccion = SystemEnumExtensions.GetIntValue(TipoReduccionJornadaCertificadoEmpresaEnum.TipoReduccionJornadaCertificadoEmpresa_CuidadoHijosFamilaVictima).ToString().PadLeft(2, '0');
             }
 
             // This must run after the reduction cause is worked out above, because it overrides

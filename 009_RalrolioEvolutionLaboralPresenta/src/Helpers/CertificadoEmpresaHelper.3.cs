@@ -22,7 +22,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
     {
         public void ImprimirExcelBajaOrFinCOVID(TipoModeloCertificadoEmpresaEnum certificado, List<TrabajadorListadoDto> trabajadores, List<CentroListadoDto> centros, List<EmpresaLaboralListadoDto> empresas, DateTime periodo, string ruta, string identificacion, string telefono, string correo)
         {
-            if (certificado == TipoModeloCertificadoEmpresaEnum.BajaERTECOVID)
+            if (certificado == TipoModeloCertificadoEmpresaEnum.TipoModeloCertificadoEmpresa_BajaERTECOVID19)
             {
                 IList<CertificadoEmpresaDto> certificados = new List<CertificadoEmpresaDto>();
                 foreach (var t in trabajadores)

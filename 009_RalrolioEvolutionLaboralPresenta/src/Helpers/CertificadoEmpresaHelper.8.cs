@@ -352,7 +352,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 if(datos.Empresa.Regimen.Value == RegimenEnum.Asimilados)
                 {
-                    fields.SetField("SEA", datos.Trabajador.TipoContrato.HasValue ? (datos.Trabajador.TipoContrato.Value == TipoContratoEnum.Fijo ? "Fijo" : "Eventual") : "");
+                    fields.SetField("SEA", datos.Trabajador.TipoContrato.HasValue ? (datos.Trabajador.TipoContrato.Value == TipoContratoEnum.Indefinido ? "Fijo" : "Eventual") : "");
                     // Under Asimilados this field is always written, zero included, unlike "3.5
                     // Num" above.
                     fields.SetField("3.5 NumJR", datos.Trabajador.NumeroJornadasRealesMesAnterior.ToString());

@@ -279,7 +279,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 xlRange.Cell(offset, 7).Value = certificado.Trabajador.IBAN.SubstringSafe(0, 4);
                 xlRange.Cell(offset, 8).Value = certificado.Trabajador.IBAN.Safe().RemoveAccents().Replace(".","").SubstringSafe(4, 20);
                 // Any measure other than suspension is written as the fixed reduction label.
-                xlRange.Cell(offset, 9).Value = tipoMedida==TipoMedidaEREEnum.SuspensionTemporal? tipoMedida.GetTranslatedValue() : "REDUC. JORN";
+                xlRange.Cell(offset, 9).Value = tipoMedida==TipoMedidaEREEnum.Suspension? tipoMedida.GetTranslatedValue() : "REDUC. JORN";
                 xlRange.Cell(offset, 10).Value = fechaFinalSuspension;
 
                 if (certificado.Trabajador.LineasBaseCotizacion != null)

@@ -79,7 +79,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // The fixed "no legal representative" text is used only when no custom text
                     // was supplied. Otherwise the custom text is used, cut to 90 characters, and
                     // it may be empty.
-                    if (datos.FirmaCopiaBasica.HasValue && datos.FirmaCopiaBasica.Value == TipoFirmaCopiaBasicaEnum.NoApareceRepresentanteLegalEmpresa && String.IsNullOrEmpty(datos.TextoCopiaBasica))
+                    if (datos.FirmaCopiaBasica.HasValue && datos.FirmaCopiaBasica.Value == TipoFirmaCopiaBasicaEnum.TipoFirmaCopiaBasicaEnum_NoExisteRepresentante && String.IsNullOrEmpty(datos.TextoCopiaBasica))
                     {
                         fields.SetField("RepresentanteLegal", ResourceProviderFactory.TranslateLabel("NoExisteRepresentanteLegal"));
                     }
@@ -172,7 +172,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 // When DireccionObra is set for modality 19, this writes the same value as the
                 // general rule above, so the result does not change.
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Num19)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio)
                 {
                     if (!String.IsNullOrEmpty(datos.ClausulasContrato.DireccionObra))
                     {
@@ -214,7 +214,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 }
                 fields.SetField("FX_INICIO", datos.FechaInicioContrato != null ? datos.FechaInicioContrato.Value.ToString("dd/MM/yyyy") : string.Empty);
 
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Num19)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio)
                 {
                     // Only modality 19 shows the translated "end of work" label when there is no
                     // end date. Every other modality leaves the field blank.
@@ -248,7 +248,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 #region Informados atributos modalidad
 
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Num20)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Circunstancias_Produccion)
                 {
                     //Atributos generales
                     fields.SetField("BOTON_CLA1", "72");
@@ -291,7 +291,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num21)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_SustitucionPersonaTrabajadora)
                 {
                     //Atributos generales
                     fields.SetField("BOTON_CLA1", "73"); fields.SetField("NUMPAGINA_5", "4");
@@ -322,13 +322,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     if (datos.CausaInterinidad.HasValue)
                     {
                         //19 Oficina de Empleo
-                        if (datos.CausaInterinidad.Value == CausaInterinidadEnum.Code06
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code14
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code09
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code15
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code07
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code08
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code18
+                        if (datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_MaternidadConBonificacion
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_Paternidad
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_RiesgoEmbarazo
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_RiesgoLactancia
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_Adopcion
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_Acogimiento
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_EjecicioCorresponsableCuidadoMenor
                             )
                         {
                             fields.SetField("BOTON_INT1", "14");
@@ -339,13 +339,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     //21 Sin seguimiento Servicio Publico Empleo
                     if (datos.CausaInterinidad.HasValue)
                     {
-                        if (datos.CausaInterinidad.Value == CausaInterinidadEnum.Code19
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code20
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code24
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code23
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code21
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code22
-                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.Code25
+                        if (datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_MaternidadConBonificacionAutonomas
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_PaternidadConBonificacionAutonomos
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_RiesgoEmbarazoAutonomos
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_RiesgoLactanciaAutonomos
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_AdopcionAutonomos
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_AcogimientoAutonomos
+                            || datos.CausaInterinidad.Value == CausaInterinidadEnum.CausaInterinidadEnum_EjercicioCorresponsableAutonomos
                             )
                         {
                             fields.SetField("BOTON_INT1", "17");
@@ -353,7 +353,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num24)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ExcluidosEmpresasInsercion)
                 {
                     //Atributos generales
                     fields.SetField("BOTON_CLA1", "76"); fields.SetField("NUMPAGINA_6", "4");
@@ -367,7 +367,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         fields.SetField("TEXTOCasilla de verificación66", "Sí");
                         // Both branches of this conditional write the modality's integer value, so
                         // the Num04 check does not change the result.
-                        fields.SetField("BOTON_MODAL9", datos.ModalidadContratoExclusionSocial.HasValue && datos.ModalidadContratoExclusionSocial == TipoModalidadContratoExclusionSocialEnum.Num04 ? ((int)datos.ModalidadContratoExclusionSocial).ToString() : (datos.ModalidadContratoExclusionSocial.HasValue ? ((int)datos.ModalidadContratoExclusionSocial.Value).ToString() : string.Empty));
+                        fields.SetField("BOTON_MODAL9", datos.ModalidadContratoExclusionSocial.HasValue && datos.ModalidadContratoExclusionSocial == TipoModalidadContratoExclusionSocialEnum.TipoModalidadContratoExclusionSocialEnum_Otros ? ((int)datos.ModalidadContratoExclusionSocial).ToString() : (datos.ModalidadContratoExclusionSocial.HasValue ? ((int)datos.ModalidadContratoExclusionSocial.Value).ToString() : string.Empty));
                     }
                     if (datos.CodigoContrato == 452 || datos.CodigoContrato == 552)
                     {
@@ -390,7 +390,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num26)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Jubilacionparcial)
                 {
                     fields.SetField("BOTON_CLA1", "78"); fields.SetField("NUMPAGINA_8", "4");
                     fields.SetField("TEXTOCasilla de verificación6911", "Sí");
@@ -399,7 +399,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // one of them runs per contract.
                     fields.SetField("POR_JUB", datos.PorcentajeReduccionCuotas.ToString());
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num27)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo)
                 {
                     fields.SetField("BOTON_CLA1", "79"); fields.SetField("NUMPAGINA_9", "4");
                     fields.SetField("TEXTOCasilla de verificación72", "Sí");
@@ -412,7 +412,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         // relieved-worker type gets the field for the prior fixed-term contract.
                         fields.SetField("BOTON_REL2", datos.TipoTrabajadorRelevado.HasValue ? ((int)datos.TipoTrabajadorRelevado.Value).ToString() : string.Empty);
 
-                        if (datos.TipoTrabajadorRelevado.Value == TipoTrabajadorRelevadoEnum.Demandante)
+                        if (datos.TipoTrabajadorRelevado.Value == TipoTrabajadorRelevadoEnum.TipoTrabajadorEnum_Demandante)
                         {
                             fields.SetField("Texto7450", datos.ClausulasContrato.ServicioPublicoEmpleoDemandante.Safe());
                         }
@@ -437,7 +437,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     fields.SetField("Texto85", datos.ClausulasContrato.NumeroContratoTrabajadorSustituido.Safe());
                     fields.SetField("Texto86", datos.ClausulasContrato.FechaRegistroContratoTrabajadorSustituido.Safe());
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num51)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_VinculadosProgramasPoliticasActivasEmpleo)
                 {
                     fields.SetField("BOTON_CLA1", "89"); fields.SetField("NUMPAGINA_10", "4");
                     fields.SetField("Textocasilla de verificación3", "Sí");
@@ -454,13 +454,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         fields.SetField("BOTON_ISOC8962", "No");
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num52)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ProgramasFondosEuropeos)
                 {
                     fields.SetField("BOTON_CLA1", "90"); fields.SetField("NUMPAGINA_11", "4");
                     fields.SetField("BOTON_ISOC89623", datos.CodigoContrato.ToString());
                     fields.SetField("Textocasilla de verificación30", "Sí");
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num53)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Artistas)
                 {
                     fields.SetField("BOTON_CLA1", "91"); fields.SetField("NUMPAGINA_12", "4");
                     fields.SetField("BOTON_TPCON100", datos.CodigoContrato.ToString());
@@ -474,7 +474,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     // Only regime 03 with codes 407/507 chooses between these options. Any special
                     // relationship other than "0800" is treated as a press auxiliary technician.
-                    if (datos.Regimen != null && datos.Regimen.Value == RegimenEnum.Num03 && (datos.CodigoContrato == 407 || datos.CodigoContrato == 507))
+                    if (datos.Regimen != null && datos.Regimen.Value == RegimenEnum.Artistas && (datos.CodigoContrato == 407 || datos.CodigoContrato == 507))
                     {
                         if (datos.ClausulasContrato.RelacionLaboralCaracterEspecial != null && datos.ClausulasContrato.RelacionLaboralCaracterEspecial.Codigo == "0800")
                         {
@@ -489,7 +489,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     }
 
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num55)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_DeportistasProfesionales)
                 {
 
                     fields.SetField("BOTON_CLA1", "93"); fields.SetField("NUMPAGINA_13", "4");
@@ -508,7 +508,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         fields.SetField("Texto36770aw", duracion.Value + " días");
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num54)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_PersonalDocenteInvestigadoresUniversidades)
                 {
                     fields.SetField("BOTON_CLA1", "92"); fields.SetField("NUMPAGINA_14", "4");
                     fields.SetField("BOTON_TPCON1006", datos.CodigoContrato.ToString());
@@ -526,7 +526,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         fields.SetField("Texto362299", duracion.Value + " días");
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num30)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ServicioHogarFamiliar)
                 {
                     //Atributos generales
                     fields.SetField("BOTON_CLA1", "82"); fields.SetField("NUMPAGINA_15", "4");
@@ -586,7 +586,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num31)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_PersonasDiscapacidad)
                 {
                     //Atributos generales
                     fields.SetField("BOTON_CLA1", "83"); fields.SetField("NUMPAGINA_16", "4");
@@ -666,7 +666,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num32)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_PersonasDiscapacidadCentrosEspeciales)
                 {
                     //Atributos generales
                     fields.SetField("BOTON_CLA1", "84"); fields.SetField("NUMPAGINA_17", "4");
@@ -687,7 +687,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     fields.SetField("Texto47", !string.IsNullOrEmpty(datos.ClausulasContrato.DiasPeriodoPrueba) ? datos.ClausulasContrato.DiasPeriodoPrueba.Safe() + " día/s" : string.Empty);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num33)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Investigadores)
                 {
                     //Atributos generales
                     fields.SetField("BOTON_CLA1", "85"); fields.SetField("NUMPAGINA_18", "4");
@@ -702,7 +702,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         fields.SetField("Texto3677", datos.ClausulasContrato.DireccionObra);
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num34)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_TrabajadoresPenados)
                 {
                     fields.SetField("BOTON_CLA1", "86"); fields.SetField("NUMPAGINA_19", "4");
                     fields.SetField("TEXTOCasilla de verificación8", "Sí");
@@ -714,7 +714,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     datos.ClausulasContrato.DireccionDomSocCentro = (datos.PoblacionCentroTrabajo != null ? "  (" + datos.PoblacionCentroTrabajo.Nombre.Safe() + ")" : string.Empty);
                     fields.SetField("Texto88", datos.ClausulasContrato.DireccionDomSocCentro.Safe());
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num35)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_MenoresJovenesCentrosMenosres)
                 {
                     fields.SetField("BOTON_CLA1", "87"); fields.SetField("NUMPAGINA_20", "4");
                     fields.SetField("TEXTOCasilla de verificación91", "Sí");
@@ -724,12 +724,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     datos.ClausulasContrato.DireccionDomSocCentro = (datos.PoblacionCentroTrabajo != null ? "  (" + datos.PoblacionCentroTrabajo.Nombre.Safe() + ")" : string.Empty);
                     fields.SetField("Texto94", datos.ClausulasContrato.DireccionDomSocCentro.Safe());
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num36)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_OtrasSituaciones)
                 {
                     fields.SetField("BOTON_CLA1", "88"); fields.SetField("NUMPAGINA_21", "4");
                     fields.SetField("TEXTOCasilla de verificación911", "Sí");
 
-                    if (datos.ClausulasContrato.RelacionLaboralCaracterEspecial != null && datos.ClausulasContrato.RelacionLaboralCaracterEspecial.Value == TipoRelacionLaboralCaracterEspecialEnum.Code00)
+                    if (datos.ClausulasContrato.RelacionLaboralCaracterEspecial != null && datos.ClausulasContrato.RelacionLaboralCaracterEspecial.Value == TipoRelacionLaboralCaracterEspecialEnum.PersonaldeAltaDireccion)
                     {
                         fields.SetField("BOTON_OTR", "2");
                     }
@@ -787,7 +787,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // NUMPAGINA_8.
                 var numeroHojaActivada = 4;
 
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Num20)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Circunstancias_Produccion)
                 {
                     //numero de hoja en el que va a hacer checkbox
                     numeroHojaActivada = 4;
@@ -795,14 +795,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num21)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_SustitucionPersonaTrabajadora)
                 {
                     numeroHojaActivada = 5;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num24)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ExcluidosEmpresasInsercion)
                 {
 
                     numeroHojaActivada = 6;
@@ -810,14 +810,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num26)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Jubilacionparcial)
                 {
                     numeroHojaActivada = 7;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num27)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo)
                 {
 
                     numeroHojaActivada = 8;
@@ -825,84 +825,84 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num51)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_VinculadosProgramasPoliticasActivasEmpleo)
                 {
                     numeroHojaActivada = 9;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num52)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ProgramasFondosEuropeos)
                 {
                     numeroHojaActivada = 10;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num53)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Artistas)
                 {
                     numeroHojaActivada = 11;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num55)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_DeportistasProfesionales)
                 {
                     numeroHojaActivada = 12;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num54)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_PersonalDocenteInvestigadoresUniversidades)
                 {
                     numeroHojaActivada = 13;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num30)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ServicioHogarFamiliar)
                 {
                     numeroHojaActivada = 14;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num31)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_PersonasDiscapacidad)
                 {
                     numeroHojaActivada = 15;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num32)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_PersonasDiscapacidadCentrosEspeciales)
                 {
                     numeroHojaActivada = 16;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num33)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Investigadores)
                 {
                     numeroHojaActivada = 17;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num34)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_TrabajadoresPenados)
                 {
                     numeroHojaActivada = 18;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num35)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_MenoresJovenesCentrosMenosres)
                 {
                     numeroHojaActivada = 19;
 
                     contrato = copy.GetImportedPage(reader2, numeroHojaActivada);
                     copy.AddPage(contrato);
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Num36)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_OtrasSituaciones)
                 {
                     numeroHojaActivada = 20;
 

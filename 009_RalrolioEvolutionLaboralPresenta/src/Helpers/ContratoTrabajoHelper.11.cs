@@ -15,7 +15,6 @@ using Ralrolio.Evolution.Presentation;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Ralrolio.Core.Domain.Entities;
-using AnexoTransicionDto = Ralrolio.Evolution.Laboral.Application.Dto.Contratos.AnexoTransicionDto;
 using ModalidadContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ModalidadContratoEnum;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
@@ -123,7 +122,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         currentFields.SetField("PRV_NASS", datos.NAF.Safe().SubstringSafe(0, 2));
                         currentFields.SetField("NUM_NASS", datos.NAF.Safe().SubstringSafe(2, 8));
                         currentFields.SetField("DC_NASS", datos.NAF.Safe().SubstringSafe(10, 2));
-                        currentFields.SetField("DEN_NVFOR", datos.NivelFormativo.HasValue ? datos.NivelFormativo.Value.GetTranslatedValue<TipoNivelFormativo>(false) : string.Empty);
+                        currentFields.SetField("DEN_NVFOR", datos.NivelFormativo.HasValue ? datos.NivelFormativo.Value.GetTranslatedValue(false) : string.Empty);
                         currentFields.SetField("COD_NVFOR", datos.NivelFormativo.HasValue ? ((int)datos.NivelFormativo.Value).ToString() : string.Empty);
                         currentFields.SetField("DEN_NACTRA", datos.Nacionalidad != null ? datos.Nacionalidad.Nombre.Safe() : string.Empty);
                         currentFields.SetField("COD_NACTRA", datos.Nacionalidad != null ? datos.Nacionalidad.Codigo.ToString() : string.Empty);
@@ -167,10 +166,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 currentFields.SetField("MIN_JORNADA", datos.JornadaTiempoParcialMinutos != 0 ? ((decimal)datos.JornadaTiempoParcialMinutos * (decimal)0.75).ToString() : "00");
                 currentFields.SetField("Texto 30",
                 datos.JornadaTiempoParcial.HasValue
-                    ? datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.Anual ? "anuales"
-                    : datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.Diaria ? "diarias"
-                    : datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.Mensual ? "mensuales"
-                    : datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.Semanal ? "semanales" : string.Empty
+                    ? datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.A ? "anuales"
+                    : datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.D ? "diarias"
+                    : datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.M ? "mensuales"
+                    : datos.JornadaTiempoParcial.Value == TipoJornadaTiempoParcialEnum.S ? "semanales" : string.Empty
                     : string.Empty
                 );
 
@@ -238,7 +237,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Practicas)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Practicas_Ordinario)
                 {
                     currentFields.SetField("BOTON_CLA1", "25");
                     currentFields.SetField("NUMPAGINA_6", "5");
@@ -403,7 +402,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             page = copy.GetImportedPage(reader, 5);
                             copy.AddPage(page);
                         }
-                        else if (datos.ModalidadContrato == ModalidadContratoEnum.Practicas)
+                        else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Practicas_Ordinario)
                         {
                             page = copy.GetImportedPage(reader, 6);
                             copy.AddPage(page);

@@ -248,7 +248,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             fields.SetField("Texto 44", "Sí");
                         }
                         break;
-                    case ModalidadContratoEnum.Practicas:
+                    case ModalidadContratoEnum.ModalidadContratoEnum_Practicas_Ordinario:
                         fields.SetField("BOTON_CLA1", "07");
                         fields.SetField("NUMPAGINA_5", "5");
                         fields.SetField("texto de verificación5", "Sí");
@@ -257,13 +257,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         if (datos.ClausulasContrato.TipoExclusionSocialVictimas != null)
                         {
                             if ((TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Protección_internacional
-                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Víctima_de_la_violencia_doméstica
-                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Víctima_de_terroismo
-                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Víctima_de_trata_de_seres_humanos
+                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimasdeviolenciadomestica
+                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimasterrorismo
+                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.VictimaTrataSeresHumanos
                                 || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimas_de_fenomenos_mundiales_asimilables
                                 || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Sin_hogar_o_en_riesgo_de_exclusión_judicial_por_vivienda
                                 || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Familias_con_todos_sus_miembros_en_paro
-                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimas_de_violencia_sobre_la_mujer
+                                || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero
                                 || (TiposituacionExclusionSocialEnum)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Víctimas_de_explotación_sexual)
                             {
                                 fields.SetField("IND_EIN44", "1");
@@ -298,7 +298,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         fields.SetField("BOTON_TPCON8", datos.CodigoContrato.ToString());
                         fields.SetField("Texto 46", !string.IsNullOrEmpty(datos.ClausulasContrato.DiasPeriodoPrueba) ? (datos.ClausulasContrato.DiasPeriodoPrueba).Safe() + " día/s" : string.Empty);
                         break;
-                    case ModalidadContratoEnum.Relevo:
+                    case ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo:
                         fields.SetField("BOTON_CLA1", "05");
                         fields.SetField("NUMPAGINA_8", "8");
                         fields.SetField("Texto de verificación 52", "Sí");
@@ -371,7 +371,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         page1 = copy.GetImportedPage(pdfFinal, 5);
                         copy.AddPage(page1);
                         break;
-                    case ModalidadContratoEnum.Practicas:
+                    case ModalidadContratoEnum.ModalidadContratoEnum_Practicas_Ordinario:
                         page1 = copy.GetImportedPage(pdfFinal, 6);
                         copy.AddPage(page1);
                         break;
@@ -379,7 +379,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         page1 = copy.GetImportedPage(pdfFinal, 7);
                         copy.AddPage(page1);
                         break;
-                    case ModalidadContratoEnum.Relevo:
+                    case ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo:
                         page1 = copy.GetImportedPage(pdfFinal, 8);
                         copy.AddPage(page1);
                         break;

@@ -21,7 +21,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
     {
 		/// <summary>
 		/// Fills the seasonal-permanent contract form into a temporary file, then copies pages 1-3,
-		/// page 4 only for ModalidadContratoEnum.Indefinido, and page 5 into rutaFichero, deleting
+		/// page 4 only for ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario, and page 5 into rutaFichero, deleting
 		/// the temporary files afterwards. FechaNacimiento and FechaInicioContrato must both have
 		/// values, or reading .Value throws before any field is written.
 		/// </summary>
@@ -262,7 +262,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 form.SetField("Texto 58", datos.ClausulasContrato.ServicioPublicoEmpleo.Safe());
                 // These four fields belong to page 4, which is copied only for Indefinido
                 // contracts. The same condition must be kept here and in the page copy below.
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Indefinido)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario)
                 {
                     form.SetField("BOTON_CLA1", "31");
                     form.SetField("NUMPAGINA_4", "4");
@@ -323,7 +323,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         page = writer.GetImportedPage(inputPdf, 3);
                         writer.AddPage(page);
 
-                        if (datos.ModalidadContrato == ModalidadContratoEnum.Indefinido)
+                        if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario)
                         {
                             page = writer.GetImportedPage(inputPdf, 4);
                             writer.AddPage(page);

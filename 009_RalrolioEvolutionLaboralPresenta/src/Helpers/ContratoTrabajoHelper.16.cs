@@ -49,7 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // With legal representative signing and no text, a translated "no legal
                     // representative" label goes in instead; any other text is cut to 90
                     // characters.
-                    if (datos.FirmaCopiaBasica.HasValue && datos.FirmaCopiaBasica.Value == TipoFirmaCopiaBasicaEnum.RepLegal && string.IsNullOrEmpty(datos.TextoCopiaBasica))
+                    if (datos.FirmaCopiaBasica.HasValue && datos.FirmaCopiaBasica.Value == TipoFirmaCopiaBasicaEnum.TipoFirmaCopiaBasicaEnum_FirmadasRepresentante && string.IsNullOrEmpty(datos.TextoCopiaBasica))
                         form.SetField("RepresentanteLegal", ResourceProviderFactory.TranslateLabel("NoExisteRepresentanteLegal"));
                     else
                         form.SetField("RepresentanteLegal", datos.TextoCopiaBasica.Safe().SubstringSafe(0, 90));
@@ -117,7 +117,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     form.SetField("NUM_NASS", datos.NAF.Safe().SubstringSafe(2, 8));
                     form.SetField("DC_NASS", datos.NAF.Safe().SubstringSafe(10, 2));
                     //Datos nivel formativo
-                    form.SetField("DEN_NVFOR", datos.NivelFormativo.HasValue ? datos.NivelFormativo.Value.GetTranslatedValue<TipoNivelFormativo>(false) : string.Empty);
+                    form.SetField("DEN_NVFOR", datos.NivelFormativo.HasValue ? datos.NivelFormativo.Value.GetTranslatedValue(false) : string.Empty);
                     form.SetField("COD_NVFOR", datos.NivelFormativo.HasValue ? ((int)datos.NivelFormativo.Value).ToString() : string.Empty);
                     //Datos nacionalidad
                     form.SetField("DEN_NACTRA", datos.Nacionalidad != null ? datos.Nacionalidad.Nombre.Safe() : string.Empty);
@@ -137,7 +137,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 form.SetField("FX_INICIO", datos.FechaInicioContrato.HasValue ? datos.FechaInicioContrato.Value.ToString("dd/MM/yyyy") : string.Empty);
                 // For work-or-service contracts with no end date, the translated "FinDeObra" label
                 // fills the end field; other modalities leave it blank.
-                if (datos.ModalidadContrato == ModalidadContratoEnum.ObraOServicio)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_ObraServicio)
                     form.SetField("FX_TERMINO", datos.FechaFinContrato.HasValue ? datos.FechaFinContrato.Value.ToString("dd/MM/yyyy") : ResourceProviderFactory.TranslateLabel("FinDeObra").Safe());
                 else
                     form.SetField("FX_TERMINO", datos.FechaFinContrato.HasValue ? datos.FechaFinContrato.Value.ToString("dd/MM/yyyy") : string.Empty);

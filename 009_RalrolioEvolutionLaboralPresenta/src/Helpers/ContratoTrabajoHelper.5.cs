@@ -178,14 +178,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             dgct.PROGRAMA_ACTIVACION_EMPLEO = datos.OtrosDatosContratoProgramaActivacionEmpleo ? "S" : null;
             // This is S only for 421 with this decree and the certificate flag set. Otherwise the
             // field is left out, never set to "N".
-            dgct.REAL_DECRETO_368_2021 = (datos.CodigoContrato == 421 && datos.TipoRealDecreto.HasValue && datos.TipoRealDecreto.Value == TxReaDec.Real_Decreto_368_2021 && datos.PosesionCertCapacidadIntelectLimite) == true ? "S" : null;
+            dgct.REAL_DECRETO_368_2021 = (datos.CodigoContrato == 421 && datos.TipoRealDecreto.HasValue && datos.TipoRealDecreto.Value == TxReaDec.RD_368_2021 && datos.PosesionCertCapacidadIntelectLimite) == true ? "S" : null;
             dgct.REAL_DECRETO_1435_1985 = (datos.TipoRealDecreto.HasValue &&
                                           (datos.TipoRealDecreto.Value == TxReaDec.Real_Decreto_1435_1985_Apartado_1 ||
                                            datos.TipoRealDecreto.Value == TxReaDec.Real_Decreto_1435_1985_Apartado_2))
                                           ? datos.TipoRealDecreto.Value.GetValueAttribute()
                                           : null;
             dgct.REAL_DECRETO_1006_1985 = datos.TipoRealDecreto.HasValue &&
-                                          datos.TipoRealDecreto.Value == TxReaDec.Real_Decreto_1006_1985
+                                          datos.TipoRealDecreto.Value == TxReaDec.RD_1006_1985
                                           ? datos.TipoRealDecreto.Value.GetValueAttribute()
                                           : null;
             dgct.LEY_ORG_UNIVERSIDADES_6_2001 = datos.TipoRealDecreto.HasValue &&
@@ -215,7 +215,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // Comparing the nullable to the enum value is false when TipoRealDecreto is null, so
             // no .Value access is needed here.
             dgct.AFECTADOS_DANA_2024 = (datos.CodigoContrato == 405 || datos.CodigoContrato == 505)
-                    && datos.TipoRealDecreto == TxReaDec.Realizacion_de_proyectos_Afectados_por_la_DANA_2024
+                    && datos.TipoRealDecreto == TxReaDec.RDL_7_2024_AfectadosDANA
                     ? datos.TipoRealDecreto.GetValueAttribute() : null;
             return dgct;
         }

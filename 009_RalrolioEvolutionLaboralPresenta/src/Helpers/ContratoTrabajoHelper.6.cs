@@ -26,7 +26,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // out.
             retorno.TIPO_JORNADA =
             datos.JornadaTiempoParcial.HasValue
-            ? ((datos.CodigoContrato == 309 || datos.CodigoContrato == 339 || datos.CodigoContrato == 389) ? TipoJornadaTiempoParcialEnum.TipoD.ToString() : datos.JornadaTiempoParcial.Value.ToString())
+            ? ((datos.CodigoContrato == 309 || datos.CodigoContrato == 339 || datos.CodigoContrato == 389) ? TipoJornadaTiempoParcialEnum.D.ToString() : datos.JornadaTiempoParcial.Value.ToString())
             : null;
             // Hours go as six digits, four for hours and two for minutes. For example, 20 h 30 min
             // becomes "002030". Codes 309, 339 and 389 with an activity period send no hours,

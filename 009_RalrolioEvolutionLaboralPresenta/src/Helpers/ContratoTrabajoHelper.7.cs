@@ -172,11 +172,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
             // nothing, yet the path is still returned, so callers cannot assume the file exists.
             if (datos.TipoContrato == TipoContratoEnum.Indefinido) { 
                 ContratoIndefinidoPdf(datos, recurso, tipoComunicacion, cultureCode);            
-            } else if (datos.TipoContrato == TipoContratoEnum.Temporal) {
+            } else if (datos.TipoContrato == TipoContratoEnum.TipoContratoEnum_Temporal) {
                 ContratoTemporalPdf(datos, recurso, tipoComunicacion, cultureCode);
-            } else if (datos.TipoContrato== TipoContratoEnum.Formacion) {
+            } else if (datos.TipoContrato== TipoContratoEnum.TipoContratoEnum_Formacion) {
                 ContratoFormacionPdf(datos, recurso, tipoComunicacion, cultureCode);
-            } else if (datos.TipoContrato == TipoContratoEnum.Practicas) {
+            } else if (datos.TipoContrato == TipoContratoEnum.TipoContratoEnum_Practicas) {
                 ContratoPracticasPdf(datos, recurso, tipoComunicacion, cultureCode);
             }
             // Returns the full path even when no branch ran; the file is only written by the

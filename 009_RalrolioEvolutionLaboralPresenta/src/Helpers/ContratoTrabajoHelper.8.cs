@@ -271,14 +271,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Every modality below sets BOTON_CLA1 and its own page-number and check fields. A
                 // modality that is not listed here gets none of them, and it also gets no detail
                 // page in the copy step.
-                if (datos.ModalidadContrato == ModalidadContratoEnum.Indefinido)
+                if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario)
                 {
                     form.SetField("BOTON_CLA1", "31");
                     form.SetField("NUMPAGINA_4", "4");
                     form.SetField("Texto  verificación 50", "Sí");
                     form.SetField("BOTON_TPCON4", datos.CodigoContrato.ToString());
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Interinidad)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_SustitucionPersonaTrabajadora)
                 {
                     form.SetField("BOTON_CLA1", "32");
                     form.SetField("NUMPAGINA_5", "4");
@@ -407,7 +407,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
                     }
                 }
-                else if (datos.ModalidadContrato == ModalidadContratoEnum.Relevo)
+                else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo)
                 {
                     form.SetField("BOTON_CLA1", "39");
                     form.SetField("NUMPAGINA_10", "4");
@@ -417,8 +417,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     // writes "2", and BOTON_EX44 stays empty.
                     if ((EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null)
                     {
-                        if (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.VictimaDeTerrorismo
-                            || datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.VictimaViolenciaDomestica
+                        if (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimasterrorismo
+                            || datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimasdeviolenciadomestica
                              || datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.PersonaEnRiesgoExclusionSocialRERISS
                               || datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.PersonaProcedenteInstitucionesPenitenciarias
                               || datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.PersonaPerceptoraRentaGarantiaCiudadaniaCAPV
@@ -641,13 +641,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         copy.AddPage(page);
 
                         /////Página de hoja detalle con la modalidad del contrato
-                        if (datos.ModalidadContrato == ModalidadContratoEnum.Indefinido)
+                        if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario)
                         {
                             // Detalle contrato indefinido
                             page = copy.GetImportedPage(reader, 5);
                             copy.AddPage(page);
                         }
-                        else if (datos.ModalidadContrato == ModalidadContratoEnum.Interinidad)
+                        else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_SustitucionPersonaTrabajadora)
                         {
                             // Detalle contrato interinidad
                             page = copy.GetImportedPage(reader, 6);
@@ -677,7 +677,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             page = copy.GetImportedPage(reader, 10);
                             copy.AddPage(page);
                         }
-                        else if (datos.ModalidadContrato == ModalidadContratoEnum.Relevo)
+                        else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_Relevo)
                         {
                             // Detalle contrato Relevo
                             page = copy.GetImportedPage(reader, 11);

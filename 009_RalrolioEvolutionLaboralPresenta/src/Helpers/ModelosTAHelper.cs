@@ -162,7 +162,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                         // The vessel field applies only to the ExtraB regime, and the same test
                         // governs Categoria further down.
-                        if (datosTA2STrabajador.RegimenLaboral != null && datosTA2STrabajador.RegimenLaboral.Value == RegimenEnum.ExtraB)
+                        if (datosTA2STrabajador.RegimenLaboral != null && datosTA2STrabajador.RegimenLaboral.Value == RegimenEnum.Mar)
                         {
                             fields.SetField("Embarcacion", datosTA2STrabajador.CentroEmbarcacion);
                         }
@@ -179,27 +179,27 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             // over everything else. Because any non-null exclusion value matches
                             // the check at 197, the plan-integral and gender-violence texts are
                             // always replaced by "exclusión social".
-                            if (situacionDemp == TipoSituacionDesempleoContratacion.Ninguna1)
+                            if (situacionDemp == TipoSituacionDesempleoContratacion.DesempleadoMenosDeUnMesYMasDe12Meses)
                             {
                                 situacion = "desempleado";
                             }
-                            if (situacionDemp == TipoSituacionDesempleoContratacion.FicticioPrestacionPorDesempleoParcial)
+                            if (situacionDemp == TipoSituacionDesempleoContratacion.PerceptorSubsidio)
                             {
                                 situacion = "subsidio";
                             }
-                            if (situacionDemp == TipoSituacionDesempleoContratacion.PcdMas55AñosPerdidaempleoprolongado)
+                            if (situacionDemp == TipoSituacionDesempleoContratacion.DesempleadoMasDe6MesesMenosDe12)
                             {
                                 situacion = "desempleado 6meses";
                             }
-                            if (situacionDemp == TipoSituacionDesempleoContratacion.ProlongadaLiberadaConvenioColectivo)
+                            if (situacionDemp == TipoSituacionDesempleoContratacion.DesempleadoMasDe1AnyoSatisfaceCapitalPrima)
                             {
                                 situacion = "desemplo 1 año";
                             }
-                            if (situacionDemp == TipoSituacionDesempleoContratacion.Reaempleadoeventual)
+                            if (situacionDemp == TipoSituacionDesempleoContratacion.ProgramaREAdecã)
                             {
                                 situacion = "desempleado REA";
                             }
-                            if (situacionDemp == TipoSituacionDesempleoContratacion.RetornoEspaña)
+                            if (situacionDemp == TipoSituacionDesempleoContratacion.DesempleadoMasDe12MesesNoSatisfaceCapitalPrima)
                             {
                                 situacion = "desempleo 1 año";
                             }
@@ -224,11 +224,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             {
                                 situacion = "renta activa";
                             }
-                            if (datosTA2STrabajador.TrabajadorEnSituacionExclusionsocial == TiposituacionExclusionSocialEnum.PlanIntegral)
+                            if (datosTA2STrabajador.TrabajadorEnSituacionExclusionsocial == TiposituacionExclusionSocialEnum.Preso)
                             {
                                 situacion = "exclusión social";
                             }
-                            if (datosTA2STrabajador.TrabajadorEnSituacionExclusionsocial == TiposituacionExclusionSocialEnum.VictimaViolenciaGenerCovid)
+                            if (datosTA2STrabajador.TrabajadorEnSituacionExclusionsocial == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero)
                             {
                                 situacion = "violencia género";
                             }
@@ -273,7 +273,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         fields.SetField("NASS_Sustituido", datosTA2STrabajador.NAFTrabajadorSustituido.Safe());
                         fields.SetField("CausaSustitucion", datosTA2STrabajador.CausaContratoSustitucion == null ? string.Empty : EnumExtensions.GetTranslatedValue(datosTA2STrabajador.CausaContratoSustitucion.Value));
 
-                        if (datosTA2STrabajador.RegimenLaboral != null && datosTA2STrabajador.RegimenLaboral.Value == RegimenEnum.ExtraB)
+                        if (datosTA2STrabajador.RegimenLaboral != null && datosTA2STrabajador.RegimenLaboral.Value == RegimenEnum.Mar)
                             fields.SetField("Categoria", $"{datosTA2STrabajador.RegimenLaboral}");
 
 
@@ -283,11 +283,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         // SituacionEspecial is written several times, and each later match
                         // overwrites the earlier one. The resulting priority runs from lowest to
                         // highest: leave cause, relay contract, reduced hours, maternity, strike.
-                        if (datosTA2STrabajador.TipoCausaBajaCendar != null && datosTA2STrabajador.TipoCausaBajaCendar == TipoCausaBajaCendarEnum.ExcedenciaPorCuidadoOtroFamiliar)
+                        if (datosTA2STrabajador.TipoCausaBajaCendar != null && datosTA2STrabajador.TipoCausaBajaCendar == TipoCausaBajaCendarEnum.BajaPorCuidadoDeFamiliares)
                         {
                             fields.SetField("SituacionEspecial", "excedencia otro familiar");
                         }
-                        else if (datosTA2STrabajador.TipoCausaBajaCendar != null && datosTA2STrabajador.TipoCausaBajaCendar == TipoCausaBajaCendarEnum.ExcedenciaPorCuidadoHijo)
+                        else if (datosTA2STrabajador.TipoCausaBajaCendar != null && datosTA2STrabajador.TipoCausaBajaCendar == TipoCausaBajaCendarEnum.BajaPorExcedenciaMaternal)
                         {
                             fields.SetField("SituacionEspecial", "excedencia cuidado hijo");
                         }

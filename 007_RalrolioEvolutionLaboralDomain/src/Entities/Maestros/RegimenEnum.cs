@@ -46,5 +46,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         GeneralOAgrarioNoTemporal = 10,
         [EnumMember]
         TrabajadorFijoDiscontinuo = 11,
+        [EnumMember]
+        AgrariosSuspensionVacacion = 12,
+        [EnumMember]
+        Asimilados = 13,
+        [EnumMember]
+        ConvenioEspecial = 14,
+        [EnumMember]
+        REGIMEN_EDIFICACION_OBRAS_ESPECTACULOS = 15,
     }
 }

@@ -310,5 +310,43 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Victima_del_terrorismo_24_meses = 89,
         [EnumMember]
         Violencia_de_genero_mas_24_meses = 90,
+        [EnumMember]
+        EnRiesgoExclusionSocial2018 = 91,
+        [EnumMember]
+        Familias_con_todos_sus_miembros_en_paro = 92,
+        [EnumMember]
+        OtraSituacioVictimaViFilomenaConvenio15 = 93,
+        [EnumMember]
+        OtraSituacioVictimaViFilomenaConvenio15Ales = 94,
+        [EnumMember]
+        OtraSituacioVictimaViFilomenaConvenio15Contec = 95,
+        [EnumMember]
+        OtrosColectivosVulnerables = 96,
+        [EnumMember]
+        PerceptorPrestacionComplementariaVivienda = 97,
+        [EnumMember]
+        PerceptorPrestacionIntegracionSocialCAPV = 98,
+        [EnumMember]
+        PersonaEnRiesgoExclusionSocialRERISS = 99,
+        [EnumMember]
+        PersonaPerceptoraRentaGarantiaCiudadaniaCAPV = 100,
+        [EnumMember]
+        PersonaProcedenteInstitucionesPenitenciarias = 101,
+        [EnumMember]
+        PersonasEnRiesgoDeExclusionSocial = 102,
+        [EnumMember]
+        Protección_internacional = 103,
+        [EnumMember]
+        Sin_hogar_o_en_riesgo_de_exclusión_judicial_por_vivienda = 104,
+        [EnumMember]
+        SituacioVictimaViFilomenaConvenio15 = 105,
+        [EnumMember]
+        SituacioVictimaViFilomenaConvenio15Ales = 106,
+        [EnumMember]
+        SituacioVictimaViFilomenaConvenio15Contec = 107,
+        [EnumMember]
+        Victimas_de_fenomenos_mundiales_asimilables = 110,
+        [EnumMember]
+        Víctimas_de_explotación_sexual = 115,
     }
 }

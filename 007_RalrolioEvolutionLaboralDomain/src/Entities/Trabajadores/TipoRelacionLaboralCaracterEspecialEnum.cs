@@ -188,5 +188,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         TrabajadorMenor30Anioscontratoenpracticas = 55,
         [EnumMember]
         ViolenciaGenero = 56,
+        [EnumMember]
+        ClaustralDesempañaCargoRetribuidoAyuntamiento = 57,
+        [EnumMember]
+        DiscapacitadosEnCentrosEspeciales = 58,
+        [EnumMember]
+        Relacion_laboral_especial_personal_de_alta_dirección = 59,
     }
 }

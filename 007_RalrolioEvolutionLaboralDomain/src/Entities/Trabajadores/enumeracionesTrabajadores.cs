@@ -238,6 +238,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         CausaProcposequeELMVA = 101,
         [EnumMember]
         HuelgaTotalOBloqueo = 102,
+        [EnumMember]
+        SuspensionFuerzaMayor = 103,
     }
 
     /// <summary>

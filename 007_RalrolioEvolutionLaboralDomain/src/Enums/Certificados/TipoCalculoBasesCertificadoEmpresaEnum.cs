@@ -23,5 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         NominaMensual = 5,
         [EnumMember]
         CalculoAutomatico = 6,
+        [EnumMember]
+        UltimoAnoPercibidoAntesSuspension = 7,
     }
 }

@@ -122,5 +122,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Certificados
         SAE = 54,
         [EnumMember]
         SolicituddeERTECovid = 55,
+        [EnumMember]
+        BajaOrdinariaEmpresa = 56,
+        [EnumMember]
+        ERTECovid = 57,
+        [EnumMember]
+        FijosDiscontinuosDesempleo = 58,
     }
 }

@@ -417,6 +417,34 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         [EnumMember]
         ContratoMinisterioJusticiaReconectados = 160,
         [EnumMember]
-        MinisteriodeJusticiapersonascondependencia = 161, 
+        MinisteriodeJusticiapersonascondependencia = 161,
+        [EnumMember]
+        Desempleados = 162,
+        [EnumMember]
+        DisminuciónjornadagenteClero = 163,
+        [EnumMember]
+        Especial = 164,
+        [EnumMember]
+        IPTA = 165,
+        [EnumMember]
+        InteresSocial = 166,
+        [EnumMember]
+        Minusvalidos = 167,
+        [EnumMember]
+        ObraConstruccion = 168,
+        [EnumMember]
+        Porobra = 169,
+        [EnumMember]
+        PracticasoRelevoCEEJM = 170,
+        [EnumMember]
+        Prueba = 171,
+        [EnumMember]
+        PuestaaDisposicion = 172,
+        [EnumMember]
+        RelacionLaboralEspecialMenoresImpartirEnsenanzaPrivados = 173,
+        [EnumMember]
+        ServicioPublicoEmpleo = 174,
+        [EnumMember]
+        TrabajadoresdefijosdiscontinuousTrabajadorspermanentesdenoeducacion = 175, 
     }
 }

@@ -17,5 +17,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         TipoFechaNotificacionEnum_MismoDiaDelVencimiento,
         [EnumMember]
         TipoFechaNotificacionEnum_SinFechaDeVencimiento,
+        [EnumMember]
+        ElDia = 4,
+        [EnumMember]
+        FechaFin = 5,
+        [EnumMember]
+        FechaInicio = 6,
+        [EnumMember]
+        IdealCT = 7,
+        [EnumMember]
+        IntervaloFechas = 8,
+        [EnumMember]
+        UltimoProcesado = 9,
     }
 }

@@ -26,5 +26,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
 		Firma = 6,
 		[EnumMember]
 		Manuscrita = 7,
+		[EnumMember]
+		NoHasyAportaReferencia = 8,
+		[EnumMember]
+		Noiremos = 9,
+		[EnumMember]
+		ParaCopiaBasicaVersionCompletaNoExisteDocumentoFirmado = 10,
+		[EnumMember]
+		RepresentantePropioTrabajador = 11,
 	}
 }

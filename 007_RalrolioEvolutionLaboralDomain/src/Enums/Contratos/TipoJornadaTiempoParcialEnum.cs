@@ -27,5 +27,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         JornadaSuperior75PorCiento = 8,
         [EnumMember]
         Horas = 9,
+        [EnumMember]
+        Fijo_Discontinuo = 10,
     }
 }

@@ -18,5 +18,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
         [EnumMember]
        
         RelevadoTrabajadorPermanente = 3,
+       
+        [EnumMember]
+       
+        Indefinido = 4,
+       
+        [EnumMember]
+       
+        TrabajadorEnEmpresaFacilitandoServicioPublicoEmpleo = 5,
     }
 }

@@ -116,6 +116,22 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
 		[Value("6")]
 		[EnumMember]
 		LeyOrganicaUniversidadesPROFESORVISITANTE2_2023
- = 10
+ = 10,
+		[EnumMember]
+		Ley_6_2001_Universidades_contratos_excepcionales_art_50_2 = 11,
+		[EnumMember]
+		Ley_Org_Sis_Universitario_2_2023_Art_54_SUBPARRAFO_D_2 = 12,
+		[EnumMember]
+		Ley_Org_Sis_Universitario_2_2023_Art_54_SUBPARRAFO_F_POSDOCTORALES = 13,
+		[EnumMember]
+		Ley_Org_Universidades_6_2001_APART_A = 14,
+		[EnumMember]
+		Ley_Org_Universidades_6_2001_art_114_1_y_115_APART_A = 15,
+		[EnumMember]
+		Ley_Org_Universidades_6_2001_art_115_APART_A_1_a_POSDOCTORALES_4_Y_5 = 16,
+		[EnumMember]
+		Real_Decreto_1435_1985_Apartado_1 = 17,
+		[EnumMember]
+		Real_Decreto_1435_1985_Apartado_2 = 18,
 	}
 }

@@ -43,5 +43,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Listados
         SoloTrabajadoresConMail = 15,
         [EnumMember]
         Todos = 16,
+        [EnumMember]
+        Base64 = 17,
+        [EnumMember]
+        CompleccionCodigo = 18,
     }
 }

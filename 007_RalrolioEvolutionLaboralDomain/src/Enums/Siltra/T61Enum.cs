@@ -68,6 +68,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [EnumMember]
         [Description("Contrato laboral no artístico de duración determinada")]
         [Value("972")]
-        ContratoLaboralNoArtisticoDuracionDeterminada
+        ContratoLaboralNoArtisticoDuracionDeterminada,
+        [EnumMember]
+        Fijo_discontinuo = 10,
+        [EnumMember]
+        Indefinido = 11,
     }
 }

@@ -28,10 +28,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
         /// datos.Dias days are covered. The last payroll that reaches the count is prorated. The
         /// lines are then merged by calendar month. The nullable bounds are compared directly in
         /// the query, so a null fechaInicio or fechaFin makes that comparison false and no payroll
-        /// matches.
+        /// matches. A given dias takes the place of datos.Dias.
         /// </summary>
-        private IList<LineaBaseCotizacionCertificadoEmpresaDto> GetBasesCotizadas(int trabajadorId, int fichaId, CertificadoEmpresaDto datos, bool refundirFichas, DateTime? fechaInicio = null, DateTime? fechaFin = null)
+        public IList<LineaBaseCotizacionCertificadoEmpresaDto> GetBasesCotizadas(int trabajadorId, int fichaId, CertificadoEmpresaDto datos, bool refundirFichas, DateTime? fechaInicio = null, DateTime? fechaFin = null, int? dias = null)
         {
+            var diasCertificado = dias ?? datos.Dias;
             var result = new List<LineaBaseCotizacionCertificadoEmpresaDto>();
             IList<Sueldo> sueldos = null;
             // When records are merged, or the certificate uses monthly payrolls, payrolls are
@@ -129,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                     // Strictly less than: a payroll that lands exactly on datos.Dias goes to the
                     // prorating branch. With a ratio of 1, that branch still ends the loop.
-                    if (diasAcumulados + diasNormalMasDiasPartePro < datos.Dias)
+                    if (diasAcumulados + diasNormalMasDiasPartePro < diasCertificado)
                     {
                         //Si todos los tramos están dentro de fecha                        
                         linea.Dias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
@@ -154,7 +155,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     else
                     {
                         //Si algún tramo está fuera
-                        var diasImputables = datos.Dias - diasAcumulados;
+                        var diasImputables = diasCertificado - diasAcumulados;
                         // Example: datos.Dias = 180, diasAcumulados = 150, payroll days = 31. That
                         // gives 30 imputable days, and each base is multiplied by 30/31.
                         linea.Dias = diasImputables;

@@ -301,6 +301,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
         }
 
         /// <summary>
+        /// The contract block of a transformation or extension, as the file writers here build it:
+        /// only the contract key is carried, whatever the contract data given.
+        /// </summary>
+        public DATOS_CONTRATOTYPE GetDatosContrato(string claveContratacion, ContratoTrabajoDto datos)
+        {
+            return GetDatosContrato(claveContratacion);
+        }
+
+        /// <summary>
         /// Builds the contract block for an extension carrying only the contract key; the person
         /// identifier and contract start date are left null so they are not written.
         /// </summary>

@@ -32,6 +32,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificado
         /// certificate type as GetDatosCertificadoEmpresa.
         /// </summary>
         IList<LineaBaseCotizacionCertificadoEmpresaDto> GetBasesCotizadas(int trabajadorId, int fichaId, CertificadoEmpresaDto datos, bool refundirFichas, TipoModeloCertificadoEmpresaEnum? tipoCertificado);
+        IList<LineaBaseCotizacionCertificadoEmpresaDto> GetBasesCotizadas(int trabajadorId, int fichaId, CertificadoEmpresaDto datos, bool refundirFichas, DateTime? fechaInicio = null, DateTime? fechaFin = null, int? dias = null);
 
         void GenerarCertificadoEmpresaXml(IList<CertificadoEmpresaDto> datosList, string ruta);
 

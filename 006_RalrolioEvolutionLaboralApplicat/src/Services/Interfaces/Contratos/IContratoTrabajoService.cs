@@ -24,6 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos
         /// </summary>
         ContratoTrabajoDto GetDatosContrato(int trabajadorId, int fichaId);
         ContratoTrabajoDto GetDatosContrato(Trabajador trabajador, Ficha ficha);
+        Ralrolio.Evolution.Laboral.Domain.XML.Contratos.DATOS_CONTRATOTYPE GetDatosContrato(string claveContratacion, ContratoTrabajoDto datos);
         /// <summary>
         /// copiaBasica defaults to an empty string, so callers may omit it for the plain contract
         /// document.

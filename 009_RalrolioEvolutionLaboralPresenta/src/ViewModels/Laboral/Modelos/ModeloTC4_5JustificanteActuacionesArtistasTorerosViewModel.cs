@@ -17,10 +17,8 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Modelos;
 using Caliburn.Micro;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers.ReportParameters;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
 using Ralrolio.Evolution.Application.Helpers;
-using Ralrolio.Evolution.Presentation.WPF.Helpers;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modelos
 {
@@ -300,6 +298,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modelos
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// Loads the companies with their centres and the workers of the selected centres for the
+        /// period; both lists are set, empty when there is nothing to show.
+        /// </summary>
+        private void LoadEmpresas()
+        {
+            Empresas = new ObservableCollection<EmpresaLaboralListadoDto>(ListadoService.GetEmpresasCentros());
+            Trabajadores = new ObservableCollection<TrabajadorListadoDto>();
+            UpdateTrabajadores();
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {
                 var tipos = base.TiposEnvioMail;
                 // The per-centre mail option is not offered for these letters.
-                tipos.Remove(TipoEnvioMailEnum.MailCentro);
+                tipos.Remove(TipoEnvioMailEnum.TipoEnvioMailEnum_Centro);
                 return tipos;
             }
         }
