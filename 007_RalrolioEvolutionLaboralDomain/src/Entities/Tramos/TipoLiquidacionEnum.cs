@@ -37,5 +37,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         EntregaACuenta = 12,
         [EnumMember]
         Atrasos = 13,
+        [EnumMember]
+        HorasExtra = 14,
+        [EnumMember]
+        HorasExtraEstructurales = 15,
     }
 }
