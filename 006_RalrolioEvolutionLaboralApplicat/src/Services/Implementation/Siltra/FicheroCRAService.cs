@@ -140,10 +140,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                                             // period, not only next month's. The filter below
                                             // narrows it to payslips linked to this settlement.
                                             var nominasMesSiguiente = sueldos.OfType<Nomina>().ToList();
-                                            // Only tramos of type GarantiaDiasNoIndemnizada count.
+                                            // Only tramos of type L13 (unused holidays) count.
                                             // If none exist, concept 36 of this settlement is not
                                             // reported at all.
-                                            var tramosMesAnterior = nominasMesSiguiente.Where(x => (x.HasReciboFiniquito && x.ReciboFiniquito.Id == sueldo.Id)).SelectMany(x => x.Tramos).Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.GarantiaDiasNoIndemnizada).ToList();
+                                            var tramosMesAnterior = nominasMesSiguiente.Where(x => (x.HasReciboFiniquito && x.ReciboFiniquito.Id == sueldo.Id)).SelectMany(x => x.Tramos).Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13).ToList();
 
                                             if (tramosMesAnterior.Count > 0)
                                             {

@@ -90,9 +90,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         public string Guardar<TFile>(TFile fichero)
             where TFile : FicheroSolicitud
         {
-            // Writing the file is delegated to the request itself; its return value is passed back
-            // unchanged.
-            string ret = fichero.Guardar();
+            // The request builds its own XML; the helper of the screen writes it to disk.
+            string ret = fichero.GenerarXML();
 
             return ret;
         }
@@ -1144,7 +1143,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             nominasDeFiniquitos = null;
             liquidaciones = null;
 
-            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.Nomina)
+            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.L00)
             {
                 nominas = repositoryFactory.GetAll<Nomina>().Where(s =>
                        (s.NumeroAfiliacionSeguridadSocialEmpresa.Equals(selectedFichero.CCC)
@@ -1154,11 +1153,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                        || ((s.FechaFin >= fechaIni) && (s.FechaFin <= fechaFin))
                        || ((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaFin)))));
             }
-            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.Extraordinaria)
+            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.L13)
             {
                 nominas = repositoryFactory.GetAll<Nomina>().Where(s =>
                        (s.NumeroAfiliacionSeguridadSocialEmpresa.Equals(selectedFichero.CCC)
-                       && (((s.TipoLiquidacion.HasValue) && (s.TipoLiquidacion.Value == TipoLiquidacionEnum.Extraordinaria))
+                       && (((s.TipoLiquidacion.HasValue) && (s.TipoLiquidacion.Value == TipoLiquidacionEnum.L13))
                        && ((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaIni))
                        || ((s.FechaInicio >= fechaIni) && (s.FechaFin <= fechaFin))
                        || ((s.FechaFin >= fechaIni) && (s.FechaFin <= fechaFin))
@@ -1166,7 +1165,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             }
             // Arrears are loaded only when a control date exists. Without one, atrasos stays null
             // and every arrears-based amount is 0.
-            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.Atrasos && fechaControl.HasValue)
+            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.L03 && fechaControl.HasValue)
             {
                 // Arrears batches are chosen by control-date month and by the year of PeriodoDesde
                 // as the fiscal year.
@@ -1204,7 +1203,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                        || (s.FechaFin >= fIni && s.FechaFin <= fFin)
                        || (s.FechaInicio <= fIni && s.FechaFin >= fFin)).AsQueryable();
             }
-            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.Finiquitos)
+            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.L13)
             {
                 finiquitos = repositoryFactory.GetAll<ReciboFiniquito>().Where(s =>
                        (s.NumeroAfiliacionSeguridadSocialEmpresa.Equals(selectedFichero.CCC)
@@ -1223,7 +1222,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                        || ((s.FechaFin >= fechaIni) && (s.FechaFin <= fechaFin))
                        || ((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaFin)))));
             }
-            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.Liquidacion)
+            if (selectedFichero.TipoLiqudacion == TipoLiquidacionEnum.L90)
             {
                 // A liquidation is taken if any of its tramos overlaps the month. The CCC check
                 // runs after ToList through CccFicheroBases, so every overlapping liquidation is

@@ -115,9 +115,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                 if (fechaFin == DateTime.MaxValue || item.PeriodoHasta > fechaFin)
                     fechaFin = item.PeriodoHasta;
 
-                // The control date is the latest one among Real liquidations only. Response files
+                // The control date is the latest one among L03 liquidations only. Response files
                 // of other types never change it.
-                if (item.TipoLiqudacion == TipoLiquidacionEnum.Real &&
+                if (item.TipoLiqudacion == TipoLiquidacionEnum.L03 &&
                     (fechaControlLiquidacion == DateTime.MaxValue || item.FechaControlLiquidacion > fechaControlLiquidacion))
                     fechaControlLiquidacion = item.FechaControlLiquidacion.Value;
 

@@ -52,10 +52,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                         .WithPeriodoHasta(f.PeriodoHasta)
                         .WithTipoLiquidacion(f.TipoLiqudacion);
 
-                    // The control date goes into the request only for special settlements that
-                    // carry one; a special settlement without a date is still included, just
-                    // without it.
-                    if (f.TipoLiqudacion == Laboral.Domain.Entities.Tramos.TipoLiquidacionEnum.Especial &&
+                    // The control date goes into the request only for L03 (arrears) settlements that
+                    // carry one; one without a date is still included, just without it.
+                    if (f.TipoLiqudacion == Laboral.Domain.Entities.Tramos.TipoLiquidacionEnum.L03 &&
                         f.FechaControlLiquidacion.HasValue) empresa.WithFechaControl(f.FechaControlLiquidacion.Value);
 
                     empresas.Add(empresa);

@@ -630,13 +630,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 				{
 					switch (liquidacion.ItemsElementName[i])
 					{
-						case ItemsChoiceType.tipoLiquidacion:
+						case ItemsChoiceType.Tipo:
 							tipo = (string)liquidacion.Items[i];
 							break;
-						case ItemsChoiceType.desde:
+						case ItemsChoiceType.PeriodoDesde:
 							periodoDesde = ((Periodo)liquidacion.Items[i]).ToString();
 							break;
-						case ItemsChoiceType.hasta:
+						case ItemsChoiceType.PeriodoHasta:
 							periodoHasta = ((Periodo)liquidacion.Items[i]).ToString();
 							break;
 					}

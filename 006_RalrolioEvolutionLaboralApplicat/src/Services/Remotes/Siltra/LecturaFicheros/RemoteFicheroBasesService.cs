@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
 
         public string GetRutaSiltra(EmpresaSelectableDto empresa)
         {
-            return Invoke<IFicheroBasesService, string>(p => p.GetRutaSiltra(empresa));
+            return Invoke<IFicheroBasesService, string>(p => p.GetRutaSiltra(new EmpresaDto { Id = empresa.Id }));
         }
 
 
