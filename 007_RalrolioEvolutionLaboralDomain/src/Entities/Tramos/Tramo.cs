@@ -73,6 +73,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
 
         public TipoLiquidacionEnum TipoLiquidacion { get; set; }
 
+        /// <summary>
+        /// The liquidation type's code as the SILTRA files give it (L00, L13 ...).
+        /// </summary>
+        public string CodigoTipoLiquidacion { get { return TipoLiquidacion.ToString(); } }
+
         public EstadoTramo Estado { get; set; }
 
         public decimal? BCC { get; set; }

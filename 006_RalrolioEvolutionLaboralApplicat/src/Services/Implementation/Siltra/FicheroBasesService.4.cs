@@ -10,7 +10,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
 using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
@@ -37,17 +36,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 
             // Only one of nominas, liquidaciones or atrazos is filled, chosen by the settlement
             // type. The other two stay null and are read as empty lists further down.
-            if (liquidacion == TipoLiquidacionFiltroEnum.TipoLiquidacion)
+            if (liquidacion == TipoLiquidacionFiltroEnum.L90)
             {
                 ObtenerLiquidaciones(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out liquidaciones);
             }
-            else if (liquidacion == TipoLiquidacionFiltroEnum.TipoAtraso)
+            else if (liquidacion == TipoLiquidacionFiltroEnum.L03)
                 ObtenerAtrasos(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out atrazos);
             else
             {
                 // Processing-wage settlements and every remaining type share the Nomina query, so
                 // both feed the same payroll comparison below.
-                if (liquidacion == TipoLiquidacionFiltroEnum.TipoSalarioTramitacion)
+                if (liquidacion == TipoLiquidacionFiltroEnum.L02)
                     ObtenerSalariosTramitacion(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out nominas);
                 else
                     ObtenerNominas(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen ,out nominas);
@@ -83,23 +82,23 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                     var lstLiquidacionesFiltradas =  new List<Liquidacion>();
                     // The type check repeats the branch above; with another type liquidaciones is
                     // still null and the list stays empty.
-                    if (liquidacion == TipoLiquidacionFiltroEnum.TipoLiquidacion && liquidaciones != null)
+                    if (liquidacion == TipoLiquidacionFiltroEnum.L90 && liquidaciones != null)
                         lstLiquidacionesFiltradas = liquidaciones.ToList();
 
                     var lstAtrasosFiltrados = new List<Atraso>();
-                    if (liquidacion == TipoLiquidacionFiltroEnum.TipoAtraso && atrazos != null)
+                    if (liquidacion == TipoLiquidacionFiltroEnum.L03 && atrazos != null)
                         lstAtrasosFiltrados = atrazos.ToList();
 
                     // Cost is workers times records, since each worker scans the whole
-                    // materialised list. Every record's Empleado must be loaded, or the Id access
+                    // materialised list. Every record's Trabajador must be loaded, or the Id access
                     // throws.
                     foreach (Trabajador trabajador in lstTrabajadoresFiltrados)
                     {
-                        if (liquidacion == TipoLiquidacionFiltroEnum.TipoLiquidacion)
+                        if (liquidacion == TipoLiquidacionFiltroEnum.L90)
                         {
                             // Only the first matching record counts; later records for the same
                             // worker are ignored.
-                            var liquidacionTrabajador =  lstLiquidacionesFiltradas.Where(n => (n.Empleado.Id == trabajador.Id))
+                            var liquidacionTrabajador =  lstLiquidacionesFiltradas.Where(n => (n.Trabajador.Id == trabajador.Id))
                                                         .FirstOrDefault();
 
                             // Only Tramos[0] is read; null or empty Tramos give a null state. The
@@ -115,11 +114,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                                 AddTrabajadoryEmpresa(trabajador, estadoTramo, ref trabajadores, ref empresas, true, fechaInicio, fechaFin);
                             }
                         }
-                        else if (liquidacion == TipoLiquidacionFiltroEnum.TipoAtraso)
+                        else if (liquidacion == TipoLiquidacionFiltroEnum.L03)
                         {
                             // Same matching rule as settlements: first arrears record by worker
-                            // id, with Empleado required.
-                            var atrasoTrabajador = lstAtrasosFiltrados.Where(n => (n.Empleado.Id == trabajador.Id))
+                            // id, with Trabajador required.
+                            var atrasoTrabajador = lstAtrasosFiltrados.Where(n => (n.Trabajador.Id == trabajador.Id))
                                                         .FirstOrDefault();
 
                             EstadoTramo? estadoTramo = atrasoTrabajador != null && atrasoTrabajador.Tramos !=null && atrasoTrabajador.Tramos.Count > 0 ? atrasoTrabajador.Tramos[0].Estado : default(EstadoTramo?);
@@ -137,7 +136,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 
                             // Payroll records cover both processing wages and the default types,
                             // depending on which query filled nominas.
-                            var nominaTrabajador = lstNominasFiltradas.Where(n => (n.Empleado.Id == trabajador.Id))
+                            var nominaTrabajador = lstNominasFiltradas.Where(n => (n.Trabajador.Id == trabajador.Id))
                                                         .FirstOrDefault();
 
                             EstadoTramo? estadoTramo = nominaTrabajador != null && nominaTrabajador.Tramos != null && nominaTrabajador.Tramos.Count > 0 ? nominaTrabajador.Tramos[0].Estado : default(EstadoTramo?);

@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             IQueryable<Liquidacion> liquidaciones = null;
             IQueryable<Atraso> atrasos = null;
             EstadoTramo? estadoTramo;
-            if (liquidacion == TipoLiquidacionFiltroEnum.Liquidacion)
+            if (liquidacion == TipoLiquidacionFiltroEnum.L90)
             {
                 ObtenerLiquidaciones(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out liquidaciones);
                 // Any runs the query once, and the foreach below enumerates it again.
@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                     }
                 }
             }
-            else if (liquidacion == TipoLiquidacionFiltroEnum.Atraso)
+            else if (liquidacion == TipoLiquidacionFiltroEnum.L03)
             {
                 ObtenerAtrasos(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out atrasos);
                 if (atrasos.Any())
@@ -82,7 +82,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             {
                 // Salarios de tramitación use their own query. Every other settlement type that is
                 // neither Liquidacion nor Atraso goes to the ordinary payroll query.
-                if (liquidacion == TipoLiquidacionFiltroEnum.SalarioTramitacion)
+                if (liquidacion == TipoLiquidacionFiltroEnum.L02)
                 {
                     ObtenerSalariosTramitacion(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out nominas);
                 }

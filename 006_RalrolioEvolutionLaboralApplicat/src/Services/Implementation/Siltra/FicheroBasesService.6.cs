@@ -114,16 +114,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 
         private void GetTiposLiquidacionBases( TipoLiquidacionFiltroEnum liquidacion, out TipoLiquidacionEnum liquidacion1, out TipoLiquidacionEnum? liquidacion2 )
         {
-            // Completa and Extraordinaria both query Normal and Extraordinaria payslips together;
+            // L00yL13 and L13 both query L00 and L13 payslips together;
             // every other filter queries a single type and leaves the second null.
-            if ( liquidacion == TipoLiquidacionFiltroEnum.Completa || liquidacion == TipoLiquidacionFiltroEnum.Extraordinaria)
+            if ( liquidacion == TipoLiquidacionFiltroEnum.L00yL13 || liquidacion == TipoLiquidacionFiltroEnum.L13)
             {
-                liquidacion1 = TipoLiquidacionEnum.Normal;
-                liquidacion2 = TipoLiquidacionEnum.Extraordinaria;
+                liquidacion1 = TipoLiquidacionEnum.L00;
+                liquidacion2 = TipoLiquidacionEnum.L13;
             }
             else
             {
-                // Any filter value other than Completa or Extraordinaria maps to the
+                // Any filter value other than L00yL13 or L13 maps to the
                 // TipoLiquidacionEnum value two below it, so reordering either enum changes which
                 // liquidation type is queried.
                 liquidacion1 = (TipoLiquidacionEnum) liquidacion - 2;

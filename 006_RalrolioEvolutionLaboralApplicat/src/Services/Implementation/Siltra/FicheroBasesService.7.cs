@@ -223,7 +223,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                 foreach (TrabajadorBasesDto trabajador in trabajadores)
                 {
                     // When a worker has several tramos, only the first match is recorded.
-                    var tramoTrabajador = fichero.Tramos.Where(t => t.TrabajadorRelRegLab.Id == trabajador.Id).
+                    var tramoTrabajador = fichero.Tramos.Where(t => t.Trabajador.Id == trabajador.Id).
                                                  FirstOrDefault();
 
                     if (tramoTrabajador != null)

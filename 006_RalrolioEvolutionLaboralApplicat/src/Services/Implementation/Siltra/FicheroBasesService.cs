@@ -80,7 +80,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         {
             var autorizadoSistemaRed = repositoryFactory.GetById<AutorizadoSistemaRed>(autorizadoSistemaRedId);
 
-            TipoLiquidacionEnum? tipoLiquidacion1, tipoLiquidacion2;
+            TipoLiquidacionEnum tipoLiquidacion1;
+            TipoLiquidacionEnum? tipoLiquidacion2;
             GetTiposLiquidacionBases(liquidacion, out tipoLiquidacion1, out tipoLiquidacion2);
 
             // The warning is shown only when at least one such company is selected; the file is
@@ -116,7 +117,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             IEnumerable<Tramo> tramosIncompletos = null;
             List<Tramo> tramosCompletos = new List<Tramo>();
 
-            if (liquidacion == TipoLiquidacionFiltroEnum.Finiquitos)
+            if (liquidacion == TipoLiquidacionFiltroEnum.L90)
             {
                 liquidaciones = repositoryFactory.GetAllMatching<Liquidacion>(NominaSpecification.GetLiquidacionesByEmpresasByTrabajadores(autorizadoSistemaRedId, fechaInicio, fechaFin, tipoLiquidacion1, tipoLiquidacion2, empresaIds, trabajadorIds)).ToList();
 
@@ -131,7 +132,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                 tramosCompletos = tramosCompletos.Where(t => t.CodigoTipoLiquidacion != "61").ToList();
                 empresasBorrador = ObtenerEmpresasBorrador(liquidacionesSolicitudBorrador);
             }
-            else if (liquidacion == TipoLiquidacionFiltroEnum.Atrasos)
+            else if (liquidacion == TipoLiquidacionFiltroEnum.L03)
             {
                 atrasos = repositoryFactory.GetAllMatching<Atraso>(NominaSpecification.GetAtrasosByEmpresasByTrabajadores(autorizadoSistemaRedId, fechaInicio, fechaFin, tipoLiquidacion1, tipoLiquidacion2, empresaIds, trabajadorIds)).ToList();
 
@@ -144,7 +145,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             }
             else
             {
-                if (liquidacion == TipoLiquidacionFiltroEnum.SalariosTramitacion)
+                if (liquidacion == TipoLiquidacionFiltroEnum.L02)
                     nominas = repositoryFactory.GetAllMatching<Nomina>(NominaSpecification.GetSalariosTramitacionByEmpresasByTrabajadores(autorizadoSistemaRedId, fechaInicio, fechaFin, tipoLiquidacion1, tipoLiquidacion2, empresaIds, trabajadorIds)).ToList();
                 else
                     nominas = repositoryFactory.GetAllMatching<Nomina>(NominaSpecification.GetNominasByEmpresasByTrabajadores(autorizadoSistemaRedId, fechaInicio, fechaFin, tipoLiquidacion1, tipoLiquidacion2, empresaIds, trabajadorIds)).ToList();
@@ -164,17 +165,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             }
 
             // This override runs after the queries on purpose: the lookups still use the pair from
-            // GetTiposLiquidacionBases, while the file is built with SueldosExtraordinarios alone.
-            if (liquidacion==TipoLiquidacionFiltroEnum.SueldosExtraordinarios) 
+            // GetTiposLiquidacionBases, while the file is built with L13 alone.
+            if (liquidacion==TipoLiquidacionFiltroEnum.L13) 
             {
-                tipoLiquidacion1 = TipoLiquidacionEnum.SueldosExtraordinarios;
+                tipoLiquidacion1 = TipoLiquidacionEnum.L13;
                 tipoLiquidacion2 = null;
             }
 
             var ficheroBases = FicheroBasesFactory.CreateFicheroBases(autorizadoSistemaRed, fechaInicio, fechaFin, tipoLiquidacion1, tipoLiquidacion2, indicadorRectificacion, solicitudRecepcionRNT, tramosCompletos);
 
-            var fichero = ficheroBases.Guardar();
-            // Segments are marked as sent and history is written only when Guardar returns a file,
+            var fichero = ficheroBases.GenerarXML();
+            // Segments are marked as sent and history is written only when GenerarXML returns the content,
             // so a failed save leaves them pending for the next run.
             if (fichero != null)
             {

@@ -53,17 +53,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra 
                     // Only one of the three query outputs is filled for a given settlement type.
                     // The loop below picks the same branch again, so it reads only the output that
                     // was set.
-                    if (liquidacion == TipoLiquidacionFiltroEnum.Empleados)
+                    if (liquidacion == TipoLiquidacionFiltroEnum.L90)
                     {
                         ObtenerLiquidaciones(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out liquidacionesDb);
                     }
-                    else if (liquidacion == TipoLiquidacionFiltroEnum.Atrasos)
+                    else if (liquidacion == TipoLiquidacionFiltroEnum.L03)
                     {
                         ObtenerAtrasos(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out atrasosdb);
                     }
                     else
                     {
-                        if (liquidacion == TipoLiquidacionFiltroEnum.Salarios_de_tramitacion)
+                        if (liquidacion == TipoLiquidacionFiltroEnum.L02)
                             ObtenerSalariosTramitacion(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out nominasDb);
                         else
                             ObtenerNominas(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, regimen, out nominasDb);
@@ -84,11 +84,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra 
                     {
                         EstadoTramo? estado = null;
 
-                        if (liquidacion == TipoLiquidacionFiltroEnum.Empleados)
+                        if (liquidacion == TipoLiquidacionFiltroEnum.L90)
                         {
                             // Only the first matching record is used. With several records for one
                             // employee, which one wins depends on the query's order.
-                            Liquidacion liquidacionDB = liquidacionesDb.Where(n => n.Sueldo.Trabajador.Id == trabajador.Id).FirstOrDefault();
+                            Liquidacion liquidacionDB = liquidacionesDb.Where(n => n.Trabajador.Id == trabajador.Id).FirstOrDefault();
 
                             // The state is taken from the first tramo only. A record that has no
                             // tramos leaves the state null.
@@ -102,9 +102,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra 
                                 AddTrabajadoryEmpresa(trabajador, estado, ref trabajadoresDto, ref empresasDto, (liquidacionDB.Tramos != null && liquidacionDB.Tramos.Count > 0), fechaInicio, fechaFin);
                             }
                         }
-                        else if (liquidacion == TipoLiquidacionFiltroEnum.Atrasos)
+                        else if (liquidacion == TipoLiquidacionFiltroEnum.L03)
                         {
-                            Atraso atrasoDB = atrasosdb.Where(n => n.Sueldo.Trabajador.Id == trabajador.Id).FirstOrDefault();
+                            Atraso atrasoDB = atrasosdb.Where(n => n.Trabajador.Id == trabajador.Id).FirstOrDefault();
 
                             estado = (atrasoDB != null && atrasoDB.Tramos != null && atrasoDB.Tramos.Count > 0) ? (EstadoTramo?)atrasoDB.Tramos[0].Estado : null;
 
@@ -115,7 +115,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra 
                         }
                         else
                         {
-                            Nomina nomina = nominas.Where(n => n.Sueldo.Trabajador.Id == trabajador.Id).FirstOrDefault();
+                            Nomina nomina = nominas.Where(n => n.Trabajador.Id == trabajador.Id).FirstOrDefault();
 
                             estado = (nomina != null && nomina.Tramos != null && nomina.Tramos.Count > 0) ? (EstadoTramo?)nomina.Tramos[0].Estado : null;
 
