@@ -107,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         {
             // This must come before the file name is built. Otherwise ObtenerPath returns null and
             // the name-uniqueness loop exits without checking for existing files.
-            DirectorioInstalacionSiltra = FicheroBasesService.GetRutaSiltra(autorizadoSistemaRedId);
+            DirectorioInstalacionSiltra = FicheroBasesService.GetAutorizadoSistemaRed(autorizadoSistemaRedId).DirectorioInstalacionSiltra;
 
             PeriodoDesde = fechaInicio;
             PeriodoHasta = fechaFin;
@@ -130,8 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // The private field is passed here, not the property. It is already filled because
             // GenerarFileName runs first, unless a file name was already set.
             var content = FicheroBasesService.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, fechaInicio, fechaFin, 
-                liquidacion, indicadorRectificacion, solicitudRecepcionRNT, rectificacionFueraPlazo, numeroLiquidacion, 
-                empresas, trabajadores, empresasBorrador, incluirTrabajadoresPracticas, FullFileName, tipo, tipo2);
+                liquidacion, indicadorRectificacion, solicitudRecepcionRNT, empresas, trabajadores, out empresasBorrador);
 
             // Tipo2 is never cleared, so a value from an earlier call stays when tipo2 is null.
             Tipo = new TipoLiquidacion(tipo);
@@ -163,18 +162,18 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
         private void GetTiposLiquidacionBases(TipoLiquidacionFiltroEnum liquidacion, out TipoLiquidacionEnum liquidacion1, out TipoLiquidacionEnum? liquidacion2)
         {
-            // OrdinariasYComplementarias and Todas produce the same pair of types.
-            if (liquidacion == TipoLiquidacionFiltroEnum.OrdinariasYComplementarias)
+            // L00yL13 and Todas produce the same pair of types.
+            if (liquidacion == TipoLiquidacionFiltroEnum.L00yL13)
             {
-                liquidacion1 = TipoLiquidacionEnum.Ordinaria;
-                liquidacion2 = TipoLiquidacionEnum.Complementaria;
+                liquidacion1 = TipoLiquidacionEnum.L00;
+                liquidacion2 = TipoLiquidacionEnum.L13;
                 return;
             }
 
             if (liquidacion == TipoLiquidacionFiltroEnum.Todas)
             {
-                liquidacion1 = TipoLiquidacionEnum.Ordinaria;
-                liquidacion2 = TipoLiquidacionEnum.Complementaria;
+                liquidacion1 = TipoLiquidacionEnum.L00;
+                liquidacion2 = TipoLiquidacionEnum.L13;
                 return;
             }
 

@@ -138,7 +138,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// <param name="fichero">Path del fichero </param>
         private void LeerTipoFicherosSolicitud(string fichero, out string referenciaExterna, out TipoFicherosRespuestaMostrar tipo)
         {
-            tipo = TipoFicherosRespuestaMostrar.NoClasificado;
+            tipo = TipoFicherosRespuestaMostrar.Desconocido;
             referenciaExterna = null;
 
             // The reader is released in the finally block, even when malformed XML makes a read
@@ -153,7 +153,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 if (reader.IsStartElement())
                 {
                     // The root name is trimmed and lowercased, so matching ignores case and
-                    // surrounding spaces. Any other root leaves the file as NoClasificado.
+                    // surrounding spaces. Any other root leaves the file as Desconocido.
                     switch (reader.Name.Trim().ToLower())
                     {
                         case "bases":
@@ -163,17 +163,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             }
                         case "solicitudcalculos":
                             {
-                                tipo = TipoFicherosRespuestaMostrar.SolicitudCalculos;
+                                tipo = TipoFicherosRespuestaMostrar.SolicitudCalculo;
                                 break;
                             }
                         case "solicitudtrabajadorestramos":
                             {
-                                tipo = TipoFicherosRespuestaMostrar.SolicitudTrabajadoresTramos;
+                                tipo = TipoFicherosRespuestaMostrar.SolicitudTrabajadores;
                                 break;
                             }
                         case "solicitudconfirmacion":
                             {
-                                tipo = TipoFicherosRespuestaMostrar.SolicitudConfirmacion;
+                                tipo = TipoFicherosRespuestaMostrar.SolicitudConfirmacionDCL;
                                 break;
                             }
                         case "solicitudborrador":
@@ -184,7 +184,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     }
                     // Only classified files are scanned further. An unclassified file always comes
                     // back with a null reference.
-                    if (tipo != TipoFicherosRespuestaMostrar.NoClasificado)
+                    if (tipo != TipoFicherosRespuestaMostrar.Desconocido)
                     {
                         // These values are read only so the scan can stop early. Only the
                         // reference is passed back to the caller.
@@ -263,13 +263,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         }
 
         /// <summary>
-        /// When the map has not been loaded, this returns NoClasificado. When the key is missing,
+        /// When the map has not been loaded, this returns Desconocido. When the key is missing,
         /// TryGetValue overwrites tipo with the enum's default value. A null reference makes
         /// TryGetValue throw.
         /// </summary>
         private TipoFicherosRespuestaMostrar ObtenerTipoRespuesta(string referenciaExterna)
         {
-            TipoFicherosRespuestaMostrar tipo = TipoFicherosRespuestaMostrar.NoClasificado;
+            TipoFicherosRespuestaMostrar tipo = TipoFicherosRespuestaMostrar.Desconocido;
             if (this.tiposFicherosSolicitud != null)
             {
                 this.tiposFicherosSolicitud.TryGetValue(referenciaExterna, out tipo);

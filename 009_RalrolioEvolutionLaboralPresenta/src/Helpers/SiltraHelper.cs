@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 accionDatosBancarios.Ccc = ccc;
 
                 // Alimentamos la comunicación como un movimiento de datos bancarios
-                accionDatosBancarios.TipoMovimiento = TipoMovimiento.datosBancarios;
+                accionDatosBancarios.TipoMovimiento = TipoMovimiento.URSDatosBancarios;
 
                 // Alimentamos el tipo de acción
                 switch (tipoComunicacion)

@@ -76,7 +76,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// Builds and saves the contribution-bases file for the selected companies and workers and
         /// returns the saved file; empresasBorrador is assigned in every branch.
         /// </summary>
-        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion, bool indicadorRectificacion, bool solicitudRecepcionRNT, IList<EmpresaBasesDto> empresas, IList<TrabajadorBasesDto> trabajadores, out IList<EmpresaSolicitudBorradorDto> empresasBorrador)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion, bool indicadorRectificacion, bool solicitudRecepcionRNT, IList<EmpresaBasesDto> empresas, IList<TrabajadorBasesDto> trabajadores, out IList<EmpresaSolicitudBorradorDto> empresasBorrador)
         {
             var autorizadoSistemaRed = repositoryFactory.GetById<AutorizadoSistemaRed>(autorizadoSistemaRedId);
 
@@ -174,6 +174,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 
             var ficheroBases = FicheroBasesFactory.CreateFicheroBases(autorizadoSistemaRed, fechaInicio, fechaFin, tipoLiquidacion1, tipoLiquidacion2, indicadorRectificacion, solicitudRecepcionRNT, tramosCompletos);
 
+            ficheroBases.ReferenciaExterna = referenciaExterna;
             var fichero = ficheroBases.GenerarXML();
             // Segments are marked as sent and history is written only when GenerarXML returns the content,
             // so a failed save leaves them pending for the next run.

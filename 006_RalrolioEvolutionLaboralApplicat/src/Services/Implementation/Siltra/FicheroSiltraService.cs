@@ -87,9 +87,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// Genera el fichero en la ruta asociada a la carpeta del autorizado a sistema red.
         /// </summary>
         /// <param name="fichero"></param>
-        public string Guardar<TFile>(TFile fichero)
+        /// <param name="referenciaExterna">the request's external reference, which the replies carry back</param>
+        public string Guardar<TFile>(TFile fichero, string referenciaExterna)
             where TFile : FicheroSolicitud
         {
+            fichero.ReferenciaExterna = referenciaExterna;
             // The request builds its own XML; the helper of the screen writes it to disk.
             string ret = fichero.GenerarXML();
 

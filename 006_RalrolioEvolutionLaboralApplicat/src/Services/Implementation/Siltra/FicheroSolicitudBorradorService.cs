@@ -63,7 +63,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             return lSolicitudes.OrderBy(e => e.CodigoEmpresaSorted).ThenBy(e => e.CodigoCuentaCotizacion);
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion,
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion,
             IList<EmpresaSolicitudBorradorDto> empresas, bool solicitudRecepcionRNT, bool aceptarBasesMesAnterior = true)
         {
             string codigoCorte = "";
@@ -90,8 +90,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             FicheroSolicitudBorrador ficheroSolicitudBorrador = FicheroSolicitudBorradorFactory.CreateFicheroSolicitudBorrador(autorizadoSistemaRed, fechaInicio,
                                                                     fechaFin, liquidacion, solicitudRecepcionRNT, aceptarBasesMesAnterior, lEmpresasSolicitud);
 
-            // The value returned when saving is passed back to the caller as the cut code.
-            codigoCorte = Guardar<FicheroSolicitudBorrador>(ficheroSolicitudBorrador);
+            // The request's XML is passed back to the caller, which writes the file.
+            codigoCorte = Guardar<FicheroSolicitudBorrador>(ficheroSolicitudBorrador, referenciaExterna);
 
             return codigoCorte;
         } 

@@ -62,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// Only entries flagged as selected go into the file. Each entry's company is reloaded by
         /// Id, so the file uses the stored entity, not the data sent back by the caller.
         /// </summary>
-        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin,
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin,
                                      TipoLiquidacionEnum liquidacion, DateTime periodoDeDevengo,
                                      IList<EmpresaSolicitudCalculosDto> empresas)
         {
@@ -82,11 +82,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             var fc = FicheroSolicitudCalculosFactory.CreateFicheroSolicitudCalculos(autorizadoSistemaRed, fechaInicio, fechaFin,
                                                                                     liquidacion, periodoDeDevengo,
                                                                                     empresasSeleccionadas);
-            result = Guardar(fc);
+            result = Guardar(fc, referenciaExterna);
             return result;
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta)
         {
             var result = "";
             var autorizadoSistemaRed =
@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             var fc = FicheroSolicitudCalculosFactory.CreateFicheroSolicitudCalculos(autorizadoSistemaRed, fechaIni, fechaFin,
                                                                                     tipoLiquidacionEnum, fechaControlLiquidacion,
                                                                                     empresas);
-            result = Guardar(fc);
+            result = Guardar(fc, referenciaExterna);
             return result;
         }
     }

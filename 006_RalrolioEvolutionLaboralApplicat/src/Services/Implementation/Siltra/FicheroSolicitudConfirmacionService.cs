@@ -33,7 +33,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// <summary>
         /// Returns whatever Guardar returns for the saved confirmation request.
         /// </summary>
-        public string GenerarFichero(int autorizadoSistemaRedId, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
         {
             IList<string> ficherosYaConfirmados = new List<string>();
             var asr = repositoryFactory.GetById<AutorizadoSistemaRed>(autorizadoSistemaRedId);
@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             // fails those drafts stay marked confirmed without a saved request.
             FicheroBasesService.ConfirmarFicherosRNTBorrador(ficherosYaConfirmados);
 
-            var res = Guardar(ficheroSolicitudConfirmacion);
+            var res = Guardar(ficheroSolicitudConfirmacion, referenciaExterna);
 
             return res;
         }

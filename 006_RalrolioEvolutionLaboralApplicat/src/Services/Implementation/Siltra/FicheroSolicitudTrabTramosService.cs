@@ -63,7 +63,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// Only selected entries are written. Each company is reloaded by Id from the repository
         /// instead of being taken from the caller's data.
         /// </summary>
-        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin,
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin,
                                      TipoLiquidacionEnum liquidacion, DateTime fechaControl,
                                      IList<EmpresaSolicitudTrabTramosDto> empresas)
         {
@@ -83,7 +83,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             var fc = FicheroSolicitudTrabTramosFactory.CreateFicheroSolicitudTrabTramos(autorizadoSistemaRed, fechaInicio, fechaFin,
                                                                                         liquidacion, fechaControl,
                                                                                         empresasSeleccionadas);
-            result = Guardar(fc);
+            result = Guardar(fc, referenciaExterna);
             return result;
         }
     }

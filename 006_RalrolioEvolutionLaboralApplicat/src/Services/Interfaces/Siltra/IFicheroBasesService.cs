@@ -43,6 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 		/// </summary>
 		string GenerarFichero(
 			int autorizadoSistemaRedId,
+			string referenciaExterna,
 			DateTime fechaInicio,
 			DateTime fechaFin,
 			TipoLiquidacionFiltroEnum liquidacion,

@@ -17,6 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 		/// </summary>
 		string GenerarFichero(
 			int autorizadoSistemaRedId,
+			string referenciaExterna,
 			DateTime fechaInicio,
 			DateTime fechaFin,
 			TipoLiquidacionEnum liquidacion,

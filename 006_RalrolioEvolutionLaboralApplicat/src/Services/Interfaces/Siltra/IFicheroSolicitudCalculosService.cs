@@ -18,6 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 		/// </summary>
 		string GenerarFichero(
 			int autorizadoSistemaRedId,
+			string referenciaExterna,
 			DateTime fechaInicio,
 			DateTime fechaFin,
 			TipoLiquidacionEnum liquidacion,
@@ -25,7 +26,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 			IList<EmpresaSolicitudCalculosDto> empresas);
 
 		string GenerarFichero(
-		   int autorizadoSistemaRedId,            
+		   int autorizadoSistemaRedId,
+		   string referenciaExterna,
 		   IList<FicheroRespuestaSiltraListDto> ficherosRespuesta);
 	}
 }

@@ -10,6 +10,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 	{
 		string GenerarFichero(
 			int autorizadoSistemaRedId,
+			string referenciaExterna,
 			IList<FicheroRespuestaSiltraListDto> ficherosRespuesta,
 			bool solicitudRecepcionRNT);
 	}

@@ -15,6 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra
 
 		string GenerarFichero(
 			int autorizadoSistemaRedId,
+			string referenciaExterna,
 			DateTime fechaInicio,
 			DateTime fechaFin,
 			TipoLiquidacionEnum liquidacion,

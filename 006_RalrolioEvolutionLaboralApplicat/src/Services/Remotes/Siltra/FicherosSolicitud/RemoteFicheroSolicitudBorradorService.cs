@@ -18,9 +18,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Fichero
         {
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion, IList<EmpresaSolicitudBorradorDto> empresas, bool solicitudRecepcionRNT, bool aceptarBasesMesAnterior = true)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion, IList<EmpresaSolicitudBorradorDto> empresas, bool solicitudRecepcionRNT, bool aceptarBasesMesAnterior = true)
         {
-            return Invoke<IFicheroSolicitudBorradorService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, empresas, solicitudRecepcionRNT, aceptarBasesMesAnterior));
+            return Invoke<IFicheroSolicitudBorradorService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, fechaInicio, fechaFin, liquidacion, empresas, solicitudRecepcionRNT, aceptarBasesMesAnterior));
         }
 
         /// <summary>

@@ -15,9 +15,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Fichero
         {
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
         {
-            return Invoke<IFicheroSolicitudConfirmacionService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, ficherosRespuesta, solicitudRecepcionRNT));
+            return Invoke<IFicheroSolicitudConfirmacionService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, ficherosRespuesta, solicitudRecepcionRNT));
         }
 
         public IList<AutorizadoSistemaRedDto> GetAutorizadosSistemaRed()

@@ -17,9 +17,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Fichero
         {
         }
 
-        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion, DateTime fechaControl, IList<EmpresaSolicitudTrabTramosDto> empresas)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion, DateTime fechaControl, IList<EmpresaSolicitudTrabTramosDto> empresas)
         {
-            return Invoke<IFicheroSolicitudTrabTramosService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, fechaControl, empresas));
+            return Invoke<IFicheroSolicitudTrabTramosService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, fechaInicio, fechaFin, liquidacion, fechaControl, empresas));
         }
 
         /// <summary>

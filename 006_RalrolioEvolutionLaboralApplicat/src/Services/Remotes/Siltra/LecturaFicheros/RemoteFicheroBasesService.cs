@@ -37,10 +37,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Siltra.Lectura
         }
         #endregion
 
-        public string GenerarFichero(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion, bool indicadorRectificacion, bool solicitudRecepcionRNT, IList<EmpresaBasesDto> empresas, IList<TrabajadorBasesDto> trabajadores, out IList<EmpresaSolicitudBorradorDto> empresasBorrador)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionFiltroEnum liquidacion, bool indicadorRectificacion, bool solicitudRecepcionRNT, IList<EmpresaBasesDto> empresas, IList<TrabajadorBasesDto> trabajadores, out IList<EmpresaSolicitudBorradorDto> empresasBorrador)
         {
             IList<EmpresaSolicitudBorradorDto> empresasBorradorRemoto = default(IList<EmpresaSolicitudBorradorDto>);
-            string resultado = Invoke<IFicheroBasesService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion, indicadorRectificacion, solicitudRecepcionRNT, empresas, trabajadores, out empresasBorradorRemoto));
+            string resultado = Invoke<IFicheroBasesService, string>(p => p.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, fechaInicio, fechaFin, liquidacion, indicadorRectificacion, solicitudRecepcionRNT, empresas, trabajadores, out empresasBorradorRemoto));
             empresasBorrador = empresasBorradorRemoto;
             return resultado;
         }

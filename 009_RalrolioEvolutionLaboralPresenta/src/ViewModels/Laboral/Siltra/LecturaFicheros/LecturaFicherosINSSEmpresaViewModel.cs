@@ -305,18 +305,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             // empty after the user is warned.
             if (SelectedFichero != null && Validate())
             {
-                datosFich = RunWithLoading(() => LecturaFicheroINSSService.LeerDatosDeFichero(SelectedFichero), SplashScreenLock.Full);
+                datosFich = RunWithLoading(() => LecturaFicheroINSSService.LeerDatosDeFichero(SelectedFichero.Fichero), SplashScreenLock.Full);
                 DatosFichero = datosFich;
                 NotifyOfPropertyChange(() => DatosFichero);
 
                 // The file is marked as read by its name alone. The grid's read time is updated
-                // only when the service returns a read timestamp.
-                FicheroSiltraLectura f = LecturaRespuestasFicheroBasesService.MarcarFicheroComoLeido(Path.GetFileName(SelectedFichero.Fichero));
-                if (f != null)
-                {
-                    if (f.Leido.HasValue)
-                        SelectedFichero.FechaHoraLectura = f.Leido.Value;
-                }
+                // only when this call records the reading (a file read before keeps its time).
+                if (LecturaRespuestasFicheroBasesService.MarcarFicheroComoLeido(Path.GetFileName(SelectedFichero.Fichero)))
+                    SelectedFichero.FechaHoraLectura = DateTime.Now;
             }
         }
 
@@ -374,7 +370,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             {
                 try
                 {
-                    ExportWysiwyg(ExportFormat.Xls, table);
+                    ExportWysiwyg(ExportFormat.Xls);
                 }
                 catch (System.Exception ex)
                 {
