@@ -62,13 +62,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
 
         /// <summary>
         /// The cast requires the service to also implement IFicheroSiltraService. The selected file
-        /// is replaced by the result, which now carries the DCL bases and contributions.
+        /// is filled in place with the DCL bases and contributions.
         /// </summary>
         protected override void SelectedFicheroChanged()
         {
             this.RunWithLoading(() =>
                                {
-                                   return selectedFichero = ((IFicheroSiltraService)this.FicheroBasesService).GetBasesCuotasDCLRLC(selectedFichero);
+                                   ((IFicheroSiltraService)this.FicheroBasesService).GetBasesCuotasDCLRLC(selectedFichero);
                                }, SplashScreenLock.Start);
         }
 
@@ -481,7 +481,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                             Autorizado = this.GetAutorizado(contenido),
                             ModalidadPago = LecturaDocumentosSiltraViewModel.GetLabel(contenido, "ModalidadPago"),
                             Lineas = GetLineasDeFichero(contenido, this.LabelDeLaColeccion),
-                            CodigoEmpresa = empresa?.CodigoEmpresa,
+                            CodigoEmpresa = empresa?.Empresa?.Codigo,
                             CuotaALiquidar = importeCuotaALiquidar
                         };
                         
@@ -490,7 +490,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                             // A file can only be selected for the advisor portal when its company
                             // was found by CCC, is active there, and has UpSegurosSociales
                             // enabled.
-                            ficheroRespuestaSiltra.IsSelectable = AsesorDeskService.IsActivaEmpresaPortalAsesor(empresa.NifCif) && empresa.ParametrizacionAsesorDesk != null && empresa.ParametrizacionAsesorDesk.UpSegurosSociales;
+                            ficheroRespuestaSiltra.IsSelectable = AsesorDeskService.IsActivaEmpresaPortalAsesor(empresa.Empresa.NifCif) && empresa.Empresa.ParametrizacionAsesorDesk != null && empresa.Empresa.ParametrizacionAsesorDesk.UpSegurosSociales;
                         }
 
                         // The amount and mismatch fields are only filled when a line with exactly
@@ -500,10 +500,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                         if (totales != null)
                         {
                             var liquidotal = ficheroRespuestaSiltra.Lineas.Where(l => l.Descripcion.Equals("LIQUIDO DE TOTALES")).FirstOrDefault();
-                            // Decimal.Parse uses the current culture, so the decimal separator in
-                            // Importe must match it.
-                            ficheroRespuestaSiltra.ImporteRLC = liquidotal == null ? 0 : Decimal.Parse(liquidotal.Importe);
-                            ficheroRespuestaSiltra.ImporteCalculadoTC1 = this.FicheroBasesService.GetImporteCalculado(ficheroRespuestaSiltra);
+                            ficheroRespuestaSiltra.ImporteRLC = liquidotal == null ? 0 : liquidotal.Importe;
+                            this.FicheroBasesService.GetImporteCalculado(ficheroRespuestaSiltra);
                             // A file counts as mismatched only when RLC and calculated totals
                             // differ by more than 0.03, so rounding of up to three cents is
                             // tolerated; a missing ImporteCalculado counts as 0. For example,
