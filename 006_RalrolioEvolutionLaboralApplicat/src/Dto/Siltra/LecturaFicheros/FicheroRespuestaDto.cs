@@ -31,6 +31,32 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros
         /// </summary>
         public DateTime? FechaHoraLectura { get; set; }
 
+        /// <summary>
+        /// Year and month of the period bounds, read from their "MM/yyyy" text; 0 when missing.
+        /// </summary>
+        public int PeriodoDesdeAnyo { get { return ParteDePeriodo(PeriodoDesde, 1); } }
+
+        public int PeriodoDesdeMes { get { return ParteDePeriodo(PeriodoDesde, 2); } }
+
+        public int PeriodoHastaAnyo { get { return ParteDePeriodo(PeriodoHasta, 1); } }
+
+        public int PeriodoHastaMes { get { return ParteDePeriodo(PeriodoHasta, 2); } }
+
+        /// <summary>
+        /// Read once its reading is recorded.
+        /// </summary>
+        public EstadoFicheroRespuesta Estado
+        {
+            get { return FechaHoraLectura.HasValue ? EstadoFicheroRespuesta.Leido : EstadoFicheroRespuesta.Pendiente; }
+        }
+
+        private static int ParteDePeriodo(string periodo, int desdeElFinal)
+        {
+            var partes = (periodo ?? string.Empty).Split('/');
+            int valor;
+            return partes.Length >= desdeElFinal && int.TryParse(partes[partes.Length - desdeElFinal], out valor) ? valor : 0;
+        }
+
         public FicheroRespuestaDto WithFichero(string fichero)
         {
             Fichero = fichero;

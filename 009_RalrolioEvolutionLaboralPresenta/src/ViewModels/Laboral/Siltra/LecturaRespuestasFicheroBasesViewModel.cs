@@ -27,7 +27,6 @@ using Ralrolio.Core.Presentation.Restricters;
 using System.Collections;
 using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Core.Domain.Entities;
-using Ralrolio.Evolution.Presentation.Views.Controls;
 using Unity;
 using GridView = Ralrolio.Core.Presentation.Views.Controls.GridView;
 
@@ -271,10 +270,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
             {
                 // Passes the authorised user matching AutorizadoSistemaRedId, or null when none is
                 // chosen.
-                EmpresasFicheroRespuesta = service.ObtenerEmpresas(AutorizadoSistemaRedId.HasValue ? AutorizadosSistemaRed.FirstOrDefault(x => x.Id == AutorizadoSistemaRedId.Value) : null, FicheroSeleccionado.Fichero, FechaPeriodo);
+                EmpresasFicheroRespuesta = service.ObtenerEmpresas(AutorizadoSistemaRedId, FicheroSeleccionado.Fichero, FechaPeriodo);
                 // Marks the file by name only, without its directory. The local read time is set
-                // only when the service returns a non-null result.
-                if (service.MarcarFicheroComoLeido(Path.GetFileName(FicheroSeleccionado.Fichero)) != null)
+                // only when this call records the reading.
+                if (service.MarcarFicheroComoLeido(Path.GetFileName(FicheroSeleccionado.Fichero)))
                     FicheroSeleccionado.FechaHoraLectura = DateTime.Now;
 
                 foreach (var empresasFicheroRespuestaDto in this.EmpresasFicheroRespuesta)
