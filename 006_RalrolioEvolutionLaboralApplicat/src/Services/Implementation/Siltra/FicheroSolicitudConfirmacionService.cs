@@ -33,7 +33,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         /// <summary>
         /// Returns whatever Guardar returns for the saved confirmation request.
         /// </summary>
-        public string GenerarFichero(int autorizadoSistemaRedId, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
+        public string GenerarFichero(int autorizadoSistemaRedId, string referenciaExterna, IList<FicheroRespuestaSiltraListDto> ficherosRespuesta, bool solicitudRecepcionRNT)
         {
             IList<string> ficherosYaConfirmados = new List<string>();
             var asr = repositoryFactory.GetById<AutorizadoSistemaRed>(autorizadoSistemaRedId);
@@ -52,10 +52,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                         .WithPeriodoHasta(f.PeriodoHasta)
                         .WithTipoLiquidacion(f.TipoLiqudacion);
 
-                    // The control date goes into the request only for special settlements that
-                    // carry one; a special settlement without a date is still included, just
-                    // without it.
-                    if (f.TipoLiqudacion == Laboral.Domain.Entities.Tramos.TipoLiquidacionEnum.Especial &&
+                    // The control date goes into the request only for L03 (arrears) settlements that
+                    // carry one; one without a date is still included, just without it.
+                    if (f.TipoLiqudacion == Laboral.Domain.Entities.Tramos.TipoLiquidacionEnum.L03 &&
                         f.FechaControlLiquidacion.HasValue) empresa.WithFechaControl(f.FechaControlLiquidacion.Value);
 
                     empresas.Add(empresa);
@@ -74,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             // fails those drafts stay marked confirmed without a saved request.
             FicheroBasesService.ConfirmarFicherosRNTBorrador(ficherosYaConfirmados);
 
-            var res = Guardar(ficheroSolicitudConfirmacion);
+            var res = Guardar(ficheroSolicitudConfirmacion, referenciaExterna);
 
             return res;
         }
