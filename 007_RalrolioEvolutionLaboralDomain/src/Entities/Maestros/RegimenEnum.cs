@@ -44,5 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         GeneralAgrario = 9,
         [EnumMember]
         GeneralOAgrarioNoTemporal = 10,
+        [EnumMember]
+        Empresarial = 11,
     }
 }

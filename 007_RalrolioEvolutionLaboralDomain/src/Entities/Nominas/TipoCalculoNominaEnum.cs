@@ -18,6 +18,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         Diario=1,
 
         [EnumMember]
-        PorHoras=2
+        PorHoras=2,
+        [EnumMember]
+        Contrato365 = 3,
     }
 }

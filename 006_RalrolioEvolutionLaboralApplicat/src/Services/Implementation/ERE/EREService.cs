@@ -400,7 +400,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.ERE
                 {
                     if (idsTrabSelected.Contains(t.Id))
                     {
-                        if (t.TipoProcedimiento == Domain.Enums.ERE.TipoProcedimientoEnum.ERE)
+                        if (t.TipoProcedimiento == Domain.Enums.ERE.TipoProcedimientoEnum.Extincion)
                         {
                             // The original DTO object is added and marked selected, so the change
                             // is also visible on item.Trabajadores.

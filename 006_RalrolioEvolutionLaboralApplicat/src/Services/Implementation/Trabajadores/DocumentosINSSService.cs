@@ -606,9 +606,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // For these accident and occupational illness contingencies, the ATEP date is the
                 // start of the initial process when one exists, and otherwise the start of this
                 // leave.
-                if (documentoINSS.DatosTrabajador.DatosIncapacidadTemporal.Contingencia == ContingenciaEnum.ATConPrestacionSegunPorcentajeBase ||
-                        documentoINSS.DatosTrabajador.DatosIncapacidadTemporal.Contingencia == ContingenciaEnum.ATConPrestacionPorEventualidadBaja ||
-                        documentoINSS.DatosTrabajador.DatosIncapacidadTemporal.Contingencia == ContingenciaEnum.EETSinPrestacionPorEventualidadBaja)
+                if (documentoINSS.DatosTrabajador.DatosIncapacidadTemporal.Contingencia == ContingenciaEnum.AccidenteTrabajo ||
+                        documentoINSS.DatosTrabajador.DatosIncapacidadTemporal.Contingencia == ContingenciaEnum.EnfermedadProfesional)
                     documentoINSS.DatosTrabajador.DatosIncapacidadTemporal.FechaATEP = variacion.FechaBajaInicial.HasValue ? variacion.FechaBajaInicial : variacion.FechaBaja;
 
                 // Confirmations always send an empty relapse flag; the other actions copy the flag
@@ -640,7 +639,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // tipoJornada is used as a number of months: 1 for a full-time contract with a
                 // working day that is set and not by shifts, and 3 otherwise, which covers
                 // part-time and shift work or a day left unset.
-                int tipoJornada = (!ficha.DatosContrato.ContratoTiempoParcial && ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.PorTurnos) ? 1 : 3;
+                int tipoJornada = (!ficha.DatosContrato.ContratoTiempoParcial && ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.Discontinuo) ? 1 : 3;
                
                 // The payslips are sorted by start date, so the sums below run from the oldest
                 // month to the newest.
@@ -663,7 +662,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         // one of the two pairs is ever filled for a given contract.
                         for (int i = 0; i < nominasAnteriores.Count(); i++)
                         {
-                            if (!ficha.DatosContrato.ContratoTiempoParcial && (ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.PorTurnos))
+                            if (!ficha.DatosContrato.ContratoTiempoParcial && (ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.Discontinuo))
                             {
                                 documentoINSS.DatosTrabajador.DatosEconomicos.DiasCotizadosMes = documentoINSS.DatosTrabajador.DatosEconomicos.DiasCotizadosMes.Safe() + Convert.ToInt32(nominasAnteriores.ToList()[i].DiasCotizados);
                                 documentoINSS.DatosTrabajador.DatosEconomicos.BaseCotizacion = documentoINSS.DatosTrabajador.DatosEconomicos.BaseCotizacion.Safe() + nominasAnteriores.ToList()[i].BCC;
@@ -687,7 +686,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         for (int i = 0; i < nominasAnteriores.Count(); i++)
                         {                            
                                                        
-                            if (!ficha.DatosContrato.ContratoTiempoParcial && (ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.PorTurnos))
+                            if (!ficha.DatosContrato.ContratoTiempoParcial && (ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.Discontinuo))
                             {
                                 documentoINSS.DatosTrabajador.DatosEconomicos.DiasCotizadosMes = documentoINSS.DatosTrabajador.DatosEconomicos.DiasCotizadosMes.Safe() + Convert.ToInt32(nominasAnteriores.ToList()[i].DiasCotizados);
                                 documentoINSS.DatosTrabajador.DatosEconomicos.BaseCotizacion = documentoINSS.DatosTrabajador.DatosEconomicos.BaseCotizacion.Safe() + nominasAnteriores.ToList()[i].BCP-nominasAnteriores.ToList()[i].DatosCalculoNomina.BaseHorasExtra;
@@ -1021,7 +1020,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 if ((documentoINSS.DatosTrabajador.BasesCotizacionMaternidadPaternidad == null || documentoINSS.DatosTrabajador.BasesCotizacionMaternidadPaternidad.Count() == 0) && fechaInicioDescanso != null)
                 {
                     //Un mes de nóminas para jornada completa no por turnos y doce meses en otro caso
-                    int tipoJornada = (!ficha.DatosContrato.ContratoTiempoParcial && ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.PorTurnos) ? 1 : 12;
+                    int tipoJornada = (!ficha.DatosContrato.ContratoTiempoParcial && ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value != JornadaContratoEnum.Discontinuo) ? 1 : 12;
 
                     var nominasAnteriores = ObtenerNominasAnterioresAlInicioDeLaBaja(trabajador, (DateTime)fechaInicioDescanso, tipoJornada).OrderBy((x) => x.FechaInicio);
                     if (nominasAnteriores.Any())
@@ -1054,9 +1053,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // Only open-ended contracts count as covered by the company. Every other contract
             // type, including an unknown one, falls into the second modality.
             if (ficha.DatosContrato.Contrato != null && ficha.DatosContrato.Contrato.Tipo != null && ficha.DatosContrato.Contrato.Tipo.Value == TipoContratoEnum.Indefinido)
-                return ModalidadContratoDRCEnum.IndefinidaOTemporalCubiertaPorEmpresa;
+                return ModalidadContratoDRCEnum.Fijo;
             else
-                return ModalidadContratoDRCEnum.ContratosSuspendidosAnticipadosAEventualesSP;
+                return ModalidadContratoDRCEnum.Eventual;
         }
 
         /// <summary>
@@ -1069,9 +1068,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // Companies that pay on real working days are reported with reduced hours; all others
             // as full time.
             if(!ficha.EsCotizacionPorJornadasReales)
-                return ModalidadCotizacionOMPEnum.JornadaCompleta;
+                return ModalidadCotizacionOMPEnum.Mensual;
             else
-                return ModalidadCotizacionOMPEnum.ConReducciónJornadaConSalarioRealReducido;
+                return ModalidadCotizacionOMPEnum.JoranadasReales;
         }
 
         /// <summary>
@@ -1087,9 +1086,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 if (ficha.DatosContrato.Contrato.Tipo.Value == TipoContratoEnum.Indefinido)
                     return ModalidadContratoOMPEnum.Indefinido;
-                else if (ficha.DatosContrato.Contrato.Tipo.Value ==TipoContratoEnum.Interinidad)
+                else if (ficha.DatosContrato.Contrato.Tipo.Value ==TipoContratoEnum.Temporal)
                     return ModalidadContratoOMPEnum.Temporal;
-                else if (ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value==JornadaContratoEnum.PorTurnos)
+                else if (ficha.DatosContrato.Contrato.Jornada != null && ficha.DatosContrato.Contrato.Jornada.Value==JornadaContratoEnum.Discontinuo)
                     return ModalidadContratoOMPEnum.FijoDisContinuo;
             }
                
@@ -1106,10 +1105,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             //El contrato puede ser de jornada completa, tiempo parcial o jornada de trabajo a la carta, controlamos todo esto
             if(ficha.DatosContrato.ContratoTiempoParcial)
                 return TipoContratoINSSEnum.TiempoParcial;
-            else if (ficha.DatosContrato.Contrato.Jornada.Value == JornadaContratoEnum.PorTurnos)
+            else if (ficha.DatosContrato.Contrato.Jornada.Value == JornadaContratoEnum.Discontinuo)
                 return TipoContratoINSSEnum.FijoDiscontinuo;
             else
-                return TipoContratoINSSEnum.Ordinario;
+                return TipoContratoINSSEnum.TiempoCompleto;
         }
 
         /// <summary>
@@ -1124,10 +1123,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         {
             // Jornada.Value is read without a check, so a full-time contract with no working day
             // set throws here.
-            if(ficha.DatosContrato.ContratoTiempoParcial || ficha.DatosContrato.Contrato.Jornada.Value==JornadaContratoEnum.PorTurnos)
-                return ModalidadContratoFDIEnum.TemporalDefinidaDeDuracionDeterminada;//Contrato de una duración concreta a Tiempo parcial o por turnos
+            if(ficha.DatosContrato.ContratoTiempoParcial || ficha.DatosContrato.Contrato.Jornada.Value==JornadaContratoEnum.Discontinuo)
+                return ModalidadContratoFDIEnum.FijoDiscontinuoTiempoParcial;//Contrato de una duración concreta a Tiempo parcial o por turnos
             else
-                return ModalidadContratoFDIEnum.TemporalDefinidaDeJornadaCompleta; //Contrato de una duración concreta de Jornada Completa
+                return ModalidadContratoFDIEnum.Resto; //Contrato de una duración concreta de Jornada Completa
         }
 
         /// <summary>

@@ -228,6 +228,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             return ficha;
         }
 
+        public void DeleteFicha(int trabajadorId, int fichaId)
+        {
+            DeleteFicha(RepositoryFactory.GetById<Trabajador>(trabajadorId), RepositoryFactory.GetById<Ficha>(fichaId));
+        }
+
 
         /// <summary>
         /// Recomputes working hours on a temporary card built from the DTO. Nothing is persisted

@@ -37,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// </summary>
         /// <param name="trabajador">Trabajador a eliminar</param>
         /// <param name="ficha">Ficha a eliminar</param>
-        private void DeleteFicha(Trabajador trabajador, Domain.Entities.Trabajadores.Ficha ficha)
+        public void DeleteFicha(Trabajador trabajador, Domain.Entities.Trabajadores.Ficha ficha)
         {
             // A null card is a no-op, but the trabajador parameter is dereferenced below without a
             // null check, so callers must always pass a worker with Empresa and Empresa.Empresa

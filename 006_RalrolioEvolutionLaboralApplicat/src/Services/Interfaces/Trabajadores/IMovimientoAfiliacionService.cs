@@ -40,6 +40,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
                                          DateTime? fechaProrrogaERE
                                     );
 
+        AFIDto CrearMovimientoAfiliacion(int trabajadorId, int fichaId, TipoMovimientoAfiliacionEnum tipoMovimientoAFI, DateTime? periodo, T41Enum? tipoInactividad, TipoSituacionAdicionalEnum? tipoSituacionAcional, DateTime? fechaNotificacionSentenciaSalariosTramitacion, decimal? diasVacacionesNoDisfrutadas, string codigoConvenioColectivo, TipoEREEnum? tipoERE, DateTime? fechaProrrogaERE, TipoAltaBajaEnum? tipoAltaBajaEnum, decimal? importePPE, T100Enum? entidadGestoraPPE);
+
         /// <summary>
         /// Takes no filter, so it returns the most recent movement across all workers, not per
         /// worker.

@@ -45,6 +45,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
         string ArreglarAcumuladosAltero(int anyo);
         FichaDto NewFicha(TrabajadorDto trabajador);
         FichaListDto DeleteFicha(TrabajadorDto trabajador, FichaListDto ficha);
+        void DeleteFicha(Trabajador trabajador, Domain.Entities.Trabajadores.Ficha ficha);
+        void DeleteFicha(int trabajadorId, int fichaId);
         FichaDto DuplicateFicha(TrabajadorDto trabajador);
         ProrrogaContratoDto NewProrroga(FichaDto ficha);
         ProrrogaContratoDto DeleteProrroga(FichaDto ficha, ProrrogaContratoDto prorroga);

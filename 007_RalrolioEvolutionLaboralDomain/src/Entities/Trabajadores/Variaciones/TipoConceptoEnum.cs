@@ -440,5 +440,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         ReduccionJornada = 27,
         [EnumMember]
         Vacacion = 28,
+        [EnumMember]
+        Mensual = 29,
+        [EnumMember]
+        PorPeriodoComputable = 30,
     }
 }

@@ -9,5 +9,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.Do
         EstatutoBasicoEmpleadoPublico = 1,
         [EnumMember]
         EstatutoTrabajadores = 2,
+        [EnumMember]
+        Usuario = 3,
     }
 }
