@@ -54,5 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         ConvenioEspecial = 14,
         [EnumMember]
         REGIMEN_EDIFICACION_OBRAS_ESPECTACULOS = 15,
+        [EnumMember]
+        Empresarial = 16,
     }
 }
