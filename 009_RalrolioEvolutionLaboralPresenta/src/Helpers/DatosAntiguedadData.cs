@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// </summary>
         public Dictionary<ClaveCalculoConceptoSalarial, string> ClavesCalculo
         {
-            get { return EnumExtensions.GetTranslatedValues(new List<ClaveCalculoConceptoSalarial> { ClaveCalculoConceptoSalarial.MontoFijo, ClaveCalculoConceptoSalarial.Porcentaje, ClaveCalculoConceptoSalarial.PorcentajeBrutoMasConceptosAfectos, ClaveCalculoConceptoSalarial.MontoPorFormula, ClaveCalculoConceptoSalarial.NoDefinido, ClaveCalculoConceptoSalarial.VabP }, "ClaveCalculoConceptoSalarial", true, " - ", false); }
+            get { return EnumExtensions.GetTranslatedValues(new List<ClaveCalculoConceptoSalarial> { ClaveCalculoConceptoSalarial.MontoFijo, ClaveCalculoConceptoSalarial.Porcentaje, ClaveCalculoConceptoSalarial.PorcentajeBrutoMasConceptosAfectos, ClaveCalculoConceptoSalarial.Formula, ClaveCalculoConceptoSalarial.Ninguno, ClaveCalculoConceptoSalarial.VabP }, "ClaveCalculoConceptoSalarial", true, " - ", false); }
         }
     }
 }

@@ -319,7 +319,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 			if (WindowManager.ShowDialog(popupViewModel) == true && popupViewModel.Guardado == true) {
 				// Non day/hour variations are always kept. Day/hour ones are kept only with days
 				// or hours above zero, a reduced-hours type, or non-empty text.
-				SelectedFicha.Variaciones = new ObservableCollection<VariacionBaseDto> (popupViewModel.Variaciones.Where(v => !(v is VariacionDiaYHoraDto) || (v as VariacionDiaYHoraDto).TotalDias > 0 || (v as VariacionDiaYHoraDto).Tipo == TipoDiaYHoraEnum.JornadaReducida || (v as VariacionDiaYHoraDto).TotalHoras > 0 || !string.IsNullOrEmpty((v as VariacionDiaYHoraDto).Texto)).ToList());
+				SelectedFicha.Variaciones = new ObservableCollection<VariacionBaseDto> (popupViewModel.Variaciones.Where(v => !(v is VariacionDiaYHoraDto) || (v as VariacionDiaYHoraDto).TotalDias > 0 || (v as VariacionDiaYHoraDto).Tipo == TipoDiaYHoraEnum.ReduccionJornada || (v as VariacionDiaYHoraDto).TotalHoras > 0 || !string.IsNullOrEmpty((v as VariacionDiaYHoraDto).Texto)).ToList());
 			}
 		}
 	}

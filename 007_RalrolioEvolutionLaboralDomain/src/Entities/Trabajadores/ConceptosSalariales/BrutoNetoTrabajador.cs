@@ -26,5 +26,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
 
         [EnumMember]
         NH,
+
+        [EnumMember]
+        Importe,
+
+        [EnumMember]
+        ImporteCotizacion,
+
+        [EnumMember]
+        Porcentaje,
+
+        [EnumMember]
+        PorcentajeCotizacion,
     }
 }

@@ -159,5 +159,41 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         Normalizar = 133,
         [EnumMember]
         ContratacionABContexto = 134,
+        [EnumMember]
+        MontoFijo = 135,
+        [EnumMember]
+        Porcentaje = 136,
+        [EnumMember]
+        PorcentajeBrutoMasConceptosAfectos = 137,
+        [EnumMember]
+        VabP = 138,
+        [EnumMember]
+        CantidadFija = 139,
+        [EnumMember]
+        PorCientoDelSalarioBase = 140,
+        [EnumMember]
+        PorCientoDelSalarioBaseDeCategoriaProfesional = 141,
+        [EnumMember]
+        PorDias = 142,
+        [EnumMember]
+        PorHoras = 143,
+        [EnumMember]
+        PorCientoPercibidoMesAnterior = 144,
+        [EnumMember]
+        PorCientoSobreConceptosNoSalariales = 145,
+        [EnumMember]
+        PorCientoSobreConceptosSalariales = 146,
+        [EnumMember]
+        Vacaciones = 147,
+        [EnumMember]
+        Importe = 148,
+        [EnumMember]
+        Conformidad = 149,
+        [EnumMember]
+        Cuantioso = 150,
+        [EnumMember]
+        PrecioUnitarioBasico = 151,
+        [EnumMember]
+        PrecioUnitarioBasicoCoeficiente = 152,
     }
 }

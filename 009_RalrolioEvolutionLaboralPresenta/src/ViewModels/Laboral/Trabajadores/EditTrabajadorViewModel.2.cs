@@ -1,56 +1,26 @@
-using Ralrolio.Core.Application.ImportExport.Interfaces;
-using Ralrolio.Core.Application.ImportExport.Services;
-using Ralrolio.Core.Infraestructure.Utils.Caching;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages;
-using Ralrolio.Core.Presentation.Messages.Argument;
 using Ralrolio.Core.Presentation.Messages.Operations;
-using Ralrolio.Core.Presentation.Properties.Langs;
-using Ralrolio.Core.Presentation.Services;
-using Ralrolio.Core.Presentation.Wizard;
-using Ralrolio.Core.Services;
-using Ralrolio.Evolution.Application.Services.Interfaces.Reports;
-using Ralrolio.Evolution.Laboral.Application.Dto.CertificadosEmpresa;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
-using Ralrolio.Evolution.Laboral.Application.Dto.Enums;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Dto.Seguridad;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagasExtra;
-using Ralrolio.Evolution.Laboral.Application.ImportExport;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementations.Seguridad.Adm;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Institucional;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores.Irpf;
-using Ralrolio.Evolution.Laboral.DataAccess.Queries.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Business.Messages;
-using Ralrolio.Evolution.Laboral.Domain.Business.Nominas.Simulador;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Empleado;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Menus.Interfaces;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Trabajadores;
-using Ralrolio.Evolution.Laboral.Reports.Certificados;
-using Ralrolio.Evolution.Laboral.Reports.Comun;
 using Ralrolio.Evolution.Presentation.Helpers;
-using Ralrolio.Evolution.Presentation.Messages;
-using Ralrolio.Evolution.Presentation.Messages.AseguradoTercero;
-using Ralrolio.Evolution.Presentation.Messages.AyudaPublica;
-using Ralrolio.Evolution.Presentation.Messages.Simulador;
-using Ralrolio.Evolution.Presentation.Views.DatosIdentificacion.AseguradosTerceros;
-using Ralrolio.Evolution.Presentation.WPF.Reports.Others;
-using Ralrolio.Evolution.Presentation.WPF.Views.AyudaPublica;
 using Caliburn.Micro;
 using DevExpress.Utils;
 using DevExpress.Xpf.Charts;
@@ -373,7 +343,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             if (datosIdentificacion != null && datosIdentificacion.CategoriaConvenio != null)
             {
                 // Loaded a second time on this thread to use as the source for the copy.
-                var categoriaConvenio = categoriaService.GetById(datosIdentificacion.CategoriaConvenio.Id);
+                var categoriaConvenio = CategoriaService.GetById(datosIdentificacion.CategoriaConvenio.Id);
 
                 // If the user declines, only the master salary items are reassigned.
                 if (DisplayMessagesHelper.ShowMessageConfirmation(ResourceProviderFactory.TranslateDialogLabel("CopiarInfoCategorias")))

@@ -289,7 +289,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     // by age alone. A child born in N-18 or earlier qualifies only with a
                     // disability status other than MenosDel33Porciento.
                     if (SelectedFicha.DatosIrpf.Descendientes == null
-                        || SelectedFicha.DatosIrpf.Descendientes.Where(d => d.AnyoNacimiento > DateTime.Now.Year - 18 || d.AnyoNacimiento <= DateTime.Now.Year - 18 && d.SituacionMinusvalia != SituacionMinusvalia.MenosDel33Porciento).Count() == 0)
+                        || SelectedFicha.DatosIrpf.Descendientes.Where(d => d.AnyoNacimiento > DateTime.Now.Year - 18 || d.AnyoNacimiento <= DateTime.Now.Year - 18 && d.SituacionMinusvalia != DiscapacidadEnum.SinDiscapacidad).Count() == 0)
                     {
                         DisplayMessagesHelper.ShowMessageBox(string.Empty, Resources.Labels.ObligatorioHijoPorEnteroSituacionFamiliar1, System.Windows.MessageBoxImage.Hand);
                         return false;

@@ -31,7 +31,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
-using static Ralrolio.Evolution.Laboral.Presentation.WPF.Events.ChangeSelectedWhenModifyRowInGridEvent;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Deudas;

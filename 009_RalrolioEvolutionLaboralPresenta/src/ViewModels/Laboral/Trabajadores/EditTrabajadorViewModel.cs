@@ -225,6 +225,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 SelectedFicha = null;
 
             base.OnSelectedItemChanged();
+            InitTrabajador();
         }
 
         public string Ejercicio
