@@ -11,6 +11,7 @@ using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Modales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contratos;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresas.Modales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas;

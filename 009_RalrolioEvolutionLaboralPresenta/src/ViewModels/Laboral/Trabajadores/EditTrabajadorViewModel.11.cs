@@ -20,6 +20,7 @@ using Ralrolio.Evolution.Laboral.Domain.Business.Messages;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contratos;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresas;
 using Ralrolio.Evolution.Reports;
 using Caliburn.Micro;

@@ -249,17 +249,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Action strings are compared case-sensitively.
             if (menuItem != null && menuItem.Action == "CalcularNomina")
             {
-                OpcionCalcularNomina(false);
+                CalcularNomina(false);
                 return;
             }
             if (menuItem != null && menuItem.Action == "CalcularPagasNomina")
             {
-                OpcionCalcularNomina(true);
+                CalcularNomina(true);
                 return;
             }
             if (menuItem != null && menuItem.Action == "SimularNomina")
             {
-                OpcionSimularNomina();
+                SimularNomina();
                 return;
             }
             if (menuItem != null && menuItem.Action == "CalcularIRPF")

@@ -1,10 +1,17 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using Ralrolio.Core.Application.Authorization.Interfaces;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
+using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages;
+using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
@@ -12,17 +19,23 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.NetContrata;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Deudas;
 using Caliburn.Micro;
 using DevExpress.Xpf.Bars;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabajadores
 {
@@ -49,7 +62,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             IClausulaContratoService clausulaContratoService,
             IMovimientoAfiliacionService movimientoAfiliacionService,
             INetContrataService netContrataService,
-            IAgenciaColocacionService agenciasColocacionService)
+            IAgenciaColocacionService agenciasColocacionService,
+            IListadoService listadoService,
+            IDeclaracionService declaracionService,
+            IGruposTarifaService<GrupoTarifaDto> gruposTarifaService)
             : base(service, eventAggregator, null)
         {
             WindowManager = windowManager;
@@ -66,6 +82,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             MovimientoAfiliacionService = movimientoAfiliacionService;
             NetContrataService = netContrataService;
             AgenciasColocacionService = agenciasColocacionService;
+            ListadoService = listadoService;
+            DeclaracionService = declaracionService;
+            GruposTarifaService = gruposTarifaService;
             trabajadorData = new TrabajadorData(service);
 
             // The company-change handler unsubscribes from this aggregator only, so the screen
@@ -97,6 +116,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         private IMovimientoAfiliacionService MovimientoAfiliacionService { get; set; }
         private INetContrataService NetContrataService { get; set; }
         private IAgenciaColocacionService AgenciasColocacionService { get; set; }
+        private IListadoService ListadoService { get; set; }
+        private IDeclaracionService DeclaracionService { get; set; }
+        private IGruposTarifaService<GrupoTarifaDto> GruposTarifaService { get; set; }
         private IEventAggregator EventAggregatorInterno { get; set; }
 
         #endregion
@@ -425,9 +447,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
         private void LoadTarifas()
         {
-            var regimen = SelectedFicha?.DatosIdentificacion?.CentroTrabajo?.ConfiguracionSeguridadSocial?.RegimenLaboral;
-            if (regimen != null)
-                TrabajadorData.Tarifas = TrabajadorService.GetGruposTarifa(regimen.Value);
+            TrabajadorData.Tarifas = GruposTarifaService.GetAll();
         }
 
         private void LoadCuentasBanco()
@@ -449,7 +469,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             var centro = SelectedFicha.DatosIdentificacion.CentroTrabajo;
             if (centro == null || centro.Convenios == null) return;
             EsConvenioAsignadoPorDefecto = true;
-            SelectedFicha.DatosIdentificacion.ConvenioColectivo = centro.Convenios.FirstOrDefault();
+            var convenio = centro.Convenios.FirstOrDefault();
+            SelectedFicha.DatosIdentificacion.ConvenioColectivo = convenio == null ? null : convenio.ProjectedAs<ConvenioEmpresaListDto>();
             EsConvenioAsignadoPorDefecto = false;
         }
 
@@ -537,6 +558,124 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             InitSelectedFicha();
             SendTrabajadorSavedMessage(SelectedItem);
             return true;
+        }
+
+        #endregion
+
+        #region Acciones del menu
+
+        /// <summary>
+        /// The contextual menu of the screen: the actions Handle(ContextualMenuSelectedItemMessage)
+        /// runs, those the user has permission for.
+        /// </summary>
+        private IList<ContextMenuOption> GetContextualMenuOptions()
+        {
+            var opciones = new List<KeyValuePair<string, bool>>
+            {
+                new KeyValuePair<string, bool>("CalcularNomina", IsEnabledCalcularNomina),
+                new KeyValuePair<string, bool>("CalcularPagasNomina", IsEnabledCalcularNomina),
+                new KeyValuePair<string, bool>("SimularNomina", IsEnabledCalcularNomina),
+                new KeyValuePair<string, bool>("CalcularIRPF", IsEnabledCalcularIRPF),
+                new KeyValuePair<string, bool>("PrestamosEmbargosAnticipos", true),
+                new KeyValuePair<string, bool>("ListadoResumenMensualRegistroJornadas", IsEnabledRegistroJornadas),
+                new KeyValuePair<string, bool>("HistoricoSalarios", IsEnabledHistoricoSalarios),
+                new KeyValuePair<string, bool>("DetalleHistoricoDeRetribuciones", IsEnabledDetalleHistoricoDeRetribuciones),
+                new KeyValuePair<string, bool>("HistoricoCalculoIrpf", IsEnabledHistoricoCalculoIrpf),
+                new KeyValuePair<string, bool>("GetModelo145", IsEnabledModelo145),
+                new KeyValuePair<string, bool>("AbrirAnotaciones", IsEnableAnotaciones),
+                new KeyValuePair<string, bool>("DetalleCentro", IsEnabledDetalleCentro),
+                new KeyValuePair<string, bool>("FormacionComplementaria", IsEnabbledFormacionComplementaria),
+                new KeyValuePair<string, bool>("AbrirCuadroConceptos", IsEnabbledcuadroConceptos),
+                new KeyValuePair<string, bool>("AbrirHistoricoCotizacion", IsEnabbledHistoricoCotizacion),
+            };
+            return opciones.Where(o => o.Value)
+                .Select(o => new ContextMenuOption { Title = ResourceProviderFactory.TranslateLabel(o.Key), Action = o.Key }).ToList();
+        }
+
+        private void PrestamosEmbargosAnticipos()
+        {
+            var model = ContainerBootstrapper.Container.Resolve<IPopupPrestamosYEmbargos>(
+                new ParameterOverride("trabajador", TrabajadorService.GetDeudasTrabajador(SelectedItem.Id)),
+                new ParameterOverride("cuentasBanco", CuentasBanco),
+                new ParameterOverride("convenio", SelectedFicha.DatosIdentificacion.ConvenioColectivo),
+                new ParameterOverride("windowManager", WindowManager));
+            MostrarPopupPrestamosYEmbargos(model);
+        }
+
+        /// <summary>
+        /// The monthly summary of the record's working-time register for a period the user picks.
+        /// </summary>
+        private void ListadoResumenMensualRegistroJornadas()
+        {
+            var periodoViewModel = SelectDateRange(ResourceProviderFactory.TranslateLabel("ListadoResumenMensualRegistroJornadas"));
+            if (periodoViewModel == null) return;
+            var periodo = periodoViewModel.Periodo;
+            var registros = RunWithLoading(() => ListadoService.GetRegistrosResumenHorasJornada(new List<TrabajadorDto> { SelectedItem }, periodo, SelectedFicha.Id));
+            if (registros == null || registros.Count == 0 || registros[0].Count == 0)
+            {
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, Labels.InformeSinDatos, MessageBoxImage.Warning);
+                return;
+            }
+            using (var reportPrintTool = new DevExpress.XtraReports.UI.ReportPrintTool(CreateReportResumenMensualRegistroJornadas(registros, periodo)))
+            {
+                reportPrintTool.ShowRibbonPreviewDialog();
+            }
+        }
+
+        /// <summary>
+        /// The IRPF accumulations of the workers: the screen under that permission.
+        /// </summary>
+        private void DetalleHistoricoDeRetribuciones()
+        {
+            Conductor.ActivateItem(ContainerBootstrapper.Container.Resolve<DXDockingScreen>(typeof(ListAcumuladoIRPFViewModel).Name));
+        }
+
+        /// <summary>
+        /// Prints the worker's form 145 (data for the payer) into a folder the user picks.
+        /// </summary>
+        private void GetModelo145()
+        {
+            using (var dialog = new System.Windows.Forms.FolderBrowserDialog())
+            {
+                if (dialog.ShowDialog() != System.Windows.Forms.DialogResult.OK) return;
+                var ruta = RunWithLoading(() => new DeclaracionHelper(DeclaracionService).ImprimirModelo145(SelectedItem, SelectedFicha, dialog.SelectedPath));
+                if (!string.IsNullOrEmpty(ruta))
+                    System.Diagnostics.Process.Start(ruta);
+            }
+        }
+
+        private void ModificarVariacion()
+        {
+            editTrabajadorHelper.ModificarVariacion(SelectedFicha.Variaciones?.LastOrDefault(), EmpresaLaboralService, WindowManager);
+        }
+
+        /// <summary>
+        /// Removes the selected salary item from the record; the agreement items it frees become
+        /// selectable again.
+        /// </summary>
+        private void DeleteConceptoSalarial()
+        {
+            var conceptos = SelectedFicha?.DatosConceptosSalariales?.ConceptosSalarialesTrabajador;
+            if (SelectedConceptoSalarialTrabajador == null || conceptos == null) return;
+            conceptos.Remove(SelectedConceptoSalarialTrabajador);
+            SelectedConceptoSalarialTrabajador = conceptos.FirstOrDefault();
+            SelectableConceptosSalarialesChanged();
+            editTrabajadorHelper?.ActualizarSalarioBrutoEstimado(SelectedFicha);
+        }
+
+        /// <summary>
+        /// Tells where the affiliation file was written and, when asked, opens the Social
+        /// Security's SILTRA program.
+        /// </summary>
+        private void MostrarMensajeAbrirRutaFicheroSiltra(string titulo, string mensaje, string preguntaAbrirSiltra, string mensajeSiltra, bool activeSiltra)
+        {
+            if (!activeSiltra)
+            {
+                DisplayMessagesHelper.ShowMessageBox(titulo, mensaje, MessageBoxImage.Information);
+                return;
+            }
+            if (DisplayMessagesHelper.ShowConfirmationBox(titulo, mensaje + Environment.NewLine + preguntaAbrirSiltra))
+                DisplayMessagesHelper.ShowMessageBox(titulo, mensajeSiltra, MessageBoxImage.Information);
         }
 
         #endregion

@@ -137,7 +137,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                        && SelectedFicha.DatosIdentificacion.CentroTrabajo != null
                        && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial != null
                        && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null
-                       && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.RegimenGeneralAgrario;
+                       && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.GeneralAgrario;
             }
         }
 
@@ -150,7 +150,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 					   && SelectedFicha.DatosIdentificacion.CentroTrabajo != null
 					   && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial != null
 					   && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null
-					   && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.RegimenEspecialArtistas;
+					   && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.Artistas;
 			}
 		}
 
@@ -163,7 +163,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                        && SelectedFicha.DatosIdentificacion.CentroTrabajo != null
                        && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial != null
                        && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null
-                       && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.RegimenEspecialDelHogar;
+                       && SelectedFicha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.EmpleadosHogar;
             }
         }
 
