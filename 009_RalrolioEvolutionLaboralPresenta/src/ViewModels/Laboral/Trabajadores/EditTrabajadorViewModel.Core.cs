@@ -510,16 +510,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             try
             {
                 if (SelectedFicha != null && SelectedFicha.HayCambios())
-                {
-                    if (!NoHaySolapeConIncidencias() || !InternalSaveFicha()) return false;
-                    ResetFichaChanges();
-                }
-                else if (!base.Save())
-                {
+                    return SaveFichaBool();
+                if (!base.Save())
                     return false;
-                }
                 if (mostrarNotificacion)
-                    DisplayMessagesHelper.ShowNotificationCustom(string.Format(Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.TranslateLabel("TrabajadorGuardado"), SelectedItem));
+                    DisplayMessagesHelper.ShowNotificationCustom(string.Format(ResourceProviderFactory.TranslateLabel("TrabajadorGuardado"), SelectedItem));
                 return true;
             }
             finally
