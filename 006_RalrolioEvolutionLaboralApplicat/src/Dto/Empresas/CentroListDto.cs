@@ -28,6 +28,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
         /// </summary>
         public string Email { get; set; }
 
+        /// <summary>
+        /// Idioma de los documentos del centro.
+        /// </summary>
+        public string Idioma { get; set; }
+
         public override string ToString()
         {
             return string.Format(CultureInfo.CurrentCulture, "{0} - {1}", Codigo, Nombre);

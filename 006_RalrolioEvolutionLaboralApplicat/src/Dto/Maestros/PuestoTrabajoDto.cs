@@ -21,6 +21,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
         /// </summary>
         private int codigo;
         private string descripcion;
+        private string funciones;
         private int valor;
                 
         /// <summary>
@@ -61,6 +62,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
                 {
                     this.descripcion = value;
                     this.NotifyOfPropertyChange(() => this.Descripcion);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Funciones del puesto: the worker's record takes them while its own are empty.
+        /// </summary>
+        public string Funciones
+        {
+            get { return this.funciones; }
+            set
+            {
+                if (value != this.funciones)
+                {
+                    this.funciones = value;
+                    this.NotifyOfPropertyChange(() => this.Funciones);
                 }
             }
         }

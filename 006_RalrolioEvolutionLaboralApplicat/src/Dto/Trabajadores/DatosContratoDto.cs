@@ -181,6 +181,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             }
         }
 
+        /// <summary>
+        /// True only when the contract and its Jornada are set and Jornada is Discontinuo (as the
+        /// entity's IsFijoDiscontinuo).
+        /// </summary>
+        public bool IsFijoDiscontinuo
+        {
+            get { return contrato != null && contrato.Jornada != null && contrato.Jornada.Value == JornadaContratoEnum.Discontinuo; }
+        }
+
         public ContratoConTiposDto Contrato
         {
             get

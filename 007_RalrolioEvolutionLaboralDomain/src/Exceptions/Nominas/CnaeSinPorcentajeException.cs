@@ -8,5 +8,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Exceptions.Nominas
         public CnaeSinPorcentajeException()
         {
         }
+
+        /// <summary>
+        /// The year and the CNAE code without a contribution percentage, for the message.
+        /// </summary>
+        public int Anyo { get; set; }
+
+        public string CodigoCnae { get; set; }
     }
 }

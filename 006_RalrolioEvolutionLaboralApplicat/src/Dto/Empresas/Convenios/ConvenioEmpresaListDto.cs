@@ -38,6 +38,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         [DataMember]
         public int? CentroId { get; set; }
 
+        /// <summary>
+        /// The Social Security agreement code the company agreement stands for.
+        /// </summary>
+        [DataMember]
+        public ConvenioSeguridadSocialDto ConvenioSeguridadSocial { get; set; }
+
         [DataMember]
         public int? ConvenioMaestroId
         {

@@ -25,6 +25,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalar
         private decimal? horaExtraEstructuralTipo1;
         private decimal? horaExtraEstructuralTipo2;
         private decimal? valorHoraNocturna;
+        private decimal? valorHoraFestiva;
+        private decimal? valorHoraFestivaNocturna;
         private decimal? valorDiaSancion;
         private decimal? valorDiaAbsentismo;
         private decimal? valorDiaHuelga;
@@ -188,6 +190,30 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalar
                     return;
                 valorHoraNocturna = value;
                 NotifyOfPropertyChange(() => ValorHoraNocturna);
+            }
+        }
+
+        public decimal? ValorHoraFestiva
+        {
+            get { return valorHoraFestiva; }
+            set
+            {
+                if (valorHoraFestiva == value)
+                    return;
+                valorHoraFestiva = value;
+                NotifyOfPropertyChange(() => ValorHoraFestiva);
+            }
+        }
+
+        public decimal? ValorHoraFestivaNocturna
+        {
+            get { return valorHoraFestivaNocturna; }
+            set
+            {
+                if (valorHoraFestivaNocturna == value)
+                    return;
+                valorHoraFestivaNocturna = value;
+                NotifyOfPropertyChange(() => ValorHoraFestivaNocturna);
             }
         }
 

@@ -1,8 +1,8 @@
 using Ralrolio.Core.Presentation;
-using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
 {
@@ -14,7 +14,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
     public class ModificarFiniquitoViewModel : DXDockingScreen
     {
         public ModificarFiniquitoViewModel(ITrabajadorService trabajadorService, INominasService nominasService, FichaDto ficha,
-            TrabajadorDto trabajador, CalculoFiniquitosDto calculoFiniquitos)
+            TrabajadorDto trabajador, CalculoFiniquitos calculoFiniquitos)
         {
             Ficha = ficha;
             Trabajador = trabajador;
@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
         /// <summary>
         /// Edited in place: the payslip calculation takes this same object.
         /// </summary>
-        public CalculoFiniquitosDto CalculoFiniquitos { get; private set; }
+        public CalculoFiniquitos CalculoFiniquitos { get; private set; }
 
         public void Accept()
         {

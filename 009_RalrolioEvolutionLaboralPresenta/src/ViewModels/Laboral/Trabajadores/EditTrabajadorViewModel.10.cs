@@ -4,6 +4,7 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
@@ -152,9 +153,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         /// date and that date falls within the period. Otherwise it returns null and leaves
         /// continuar unchanged.
         /// </summary>
-        private CalculoFiniquitosDto MostrarModificacionFiniquito(DateTime fechaInicio, DateTime fechaFin, ref bool continuar, bool mantenerPorcentajeIRPFCalculado, bool recalcularPagas = true)
+        private CalculoFiniquitos MostrarModificacionFiniquito(DateTime fechaInicio, DateTime fechaFin, ref bool continuar, bool mantenerPorcentajeIRPFCalculado, bool recalcularPagas = true)
         {
-            CalculoFiniquitosDto calculoFiniquitos = null;
+            CalculoFiniquitos calculoFiniquitos = null;
             // Recoger la ficha activa del trabajador en el periodo
             var ficha = RunWithLoading(() => TrabajadorService.GetFichaActivaByTrabajador(SelectedItem.Id, fechaInicio, fechaFin));
 

@@ -115,7 +115,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {
                 // Falls back to the company stored on the record when none was chosen in the
                 // combo.
-                SelectedItem.Empresa = EmpresaLaboralService.GetempresaLaboralListDto(SelectedItem.EmpresaId);
+                SelectedItem.Empresa = EmpresaLaboralService.GetById(SelectedItem.EmpresaId);
             }
 
             EmpresaLaboralDto empresaLaboralDto = RunWithLoading(() => EmpresaLaboralService.GetById(SelectedItem.Empresa.Id));

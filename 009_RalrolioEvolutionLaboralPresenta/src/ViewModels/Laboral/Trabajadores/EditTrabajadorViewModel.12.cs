@@ -393,7 +393,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             if (SelectedItem.Empresa == null)
             {
                 // The company is loaded once and stored on the worker, so later calls reuse it.
-                SelectedItem.Empresa = EmpresaLaboralService.GetempresaLaboralListDto(SelectedItem.EmpresaId);
+                SelectedItem.Empresa = EmpresaLaboralService.GetById(SelectedItem.EmpresaId);
             }
 
             var empresa = EmpresaLaboralService.GetById(selectedItem.Empresa.Id);

@@ -197,10 +197,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // it had.
             if (SelectedFicha.DatosIdentificacion.CentroTrabajo != null)
             {
-                TrabajadorCentroListDto centro = Centros.Where(x => x.Id == SelectedFicha.DatosIdentificacion.CentroTrabajo.Id).FirstOrDefault();
+                TrabajadorCentroDto centro = Centros.Where(x => x.Id == SelectedFicha.DatosIdentificacion.CentroTrabajo.Id).FirstOrDefault();
                 if (centro != null)
                 {
-                    SelectedFicha.DatosIdentificacion.CentroTrabajo.Convenios = new System.Collections.ObjectModel.ObservableCollection<Evolution.Laboral.Application.Dto.Empresas.Convenios.ConvenioEmpresaListDto>(centro.Convenios);
+                    SelectedFicha.DatosIdentificacion.CentroTrabajo.Convenios = new System.Collections.ObjectModel.ObservableCollection<Evolution.Laboral.Application.Dto.Empresas.Convenios.ConvenioEmpresaDto>(centro.Convenios);
                 }
             }
         }

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
@@ -315,7 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {
                 // Looks the agreement up in the record's own work centre list, not in
                 // selectedCentro, so convenio can be null.
-                ConvenioEmpresaListDto convenio = SelectedFicha.DatosIdentificacion.CentroTrabajo.Convenios.Where(x => x.Id == SelectedFicha.DatosIdentificacion.ConvenioColectivo.Id).FirstOrDefault();
+                ConvenioEmpresaListDto convenio = SelectedFicha.DatosIdentificacion.CentroTrabajo.Convenios.Where(x => x.Id == SelectedFicha.DatosIdentificacion.ConvenioColectivo.Id).FirstOrDefault()?.ProjectedAs<ConvenioEmpresaListDto>();
                 // Cleared while the agreement is replaced and restored after the property
                 // notification.
                 notificarConvenio = false;

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
@@ -108,7 +109,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         // counts as not found.
                         ConvenioEmpresaListDto convenioActual = SelectedFicha.DatosIdentificacion.CentroTrabajo.Convenios
                             .Where(c => c.Codigo.Equals(codigoConvenioActual) && c.Anyo == anyoConvenioActual)
-                            .FirstOrDefault();
+                            .FirstOrDefault()?.ProjectedAs<ConvenioEmpresaListDto>();
 
                         if (convenioActual == null)
                         {

@@ -59,14 +59,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Condition 43 takes part only in this outer test. The inner training-account check
             // below leaves 43 out because 43 needs the Prácticas account type, which is checked on
             // its own.
-            if (datosContrato.Contrato.Modalidad == ModalidadContratoEnum.ContratoFormacionAprendizaje
+            if (datosContrato.Contrato.Modalidad?.Value == ModalidadContratoEnum.ContratoFormacionAprendizaje
                     || (condicionCalculo7 != null && condicionCalculo7.IsApplied.HasValue && condicionCalculo7.IsApplied.Value)
                     || (condicionCalculo42 != null && condicionCalculo42.IsApplied.HasValue && condicionCalculo42.IsApplied.Value)
                     || (condicionCalculo43 != null && condicionCalculo43.IsApplied.HasValue && condicionCalculo43.IsApplied.Value))
             {
                 if ((SelectedFicha != null) && (SelectedFicha.DatosIdentificacion != null) && (selectedFicha.DatosIdentificacion.CentroTrabajo != null))
                 {
-                    if (datosContrato.Contrato.Modalidad == ModalidadContratoEnum.ContratoFormacionAprendizaje
+                    if (datosContrato.Contrato.Modalidad?.Value == ModalidadContratoEnum.ContratoFormacionAprendizaje
                             || (condicionCalculo7 != null && condicionCalculo7.IsApplied.HasValue && condicionCalculo7.IsApplied.Value)
                             || (condicionCalculo42 != null && condicionCalculo42.IsApplied.HasValue && condicionCalculo42.IsApplied.Value))
                     {
@@ -195,7 +195,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
             // This applies to the agrarian regime with an indefinite contract that is not full-day
             // and general-regime contribution.
-            if (HasRegimenAgrario && (datosContrato.Contrato.Tipo == TipoContratoEnum.Indefinido) && (datosContrato.Contrato.Jornada != JornadaContratoEnum.Completo)
+            if (HasRegimenAgrario && (datosContrato.Contrato.Tipo?.Value == TipoContratoEnum.Indefinido) && (datosContrato.Contrato.Jornada?.Value != JornadaContratoEnum.Completo)
                 && (datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador != null) && datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.RegimenGeneral)
             {
                 //Tenemos que cambiarlo a mensual por tema de jornadas reales
@@ -340,7 +340,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         /// </summary>
         private void RefreshSelectableBonificaciones(object obj)
         {
-            var modalidad = SelectedFicha.DatosContrato.Contrato.Modalidad.HasValue
+            var modalidad = SelectedFicha.DatosContrato.Contrato.Modalidad != null
                 ? SelectedFicha.DatosContrato.Contrato.Modalidad.Value
                 : (ModalidadContratoEnum?)null;
 

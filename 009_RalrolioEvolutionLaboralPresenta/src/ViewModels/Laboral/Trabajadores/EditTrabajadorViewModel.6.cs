@@ -302,7 +302,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // The contract's own validation runs only after the custom checks above have passed.
             SelectedFicha.Validate();
 
-            if (SelectedFicha.HasErrors)
+            if (!SelectedFicha.IsValid)
             {
                 DevExpress.Xpf.Core.DXMessageBox.Show(SelectedFicha.Error, "Error", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Exclamation);
                 return false;

@@ -8,6 +8,7 @@ using Ralrolio.Core.Presentation.Error;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages.Operations;
 using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
 using Ralrolio.Evolution.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -191,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         || (periodoViewModel.Periodo.Month != DateTime.Now.Month && CalculoIRPFService.GetSiCalculoAutomaticoIRPF(selectedFicha.DatosIdentificacion.CentroTrabajo))
                         || (modificado && CalculoIRPFService.GetSiCalculoAutomaticoIRPF(selectedFicha.DatosIdentificacion.CentroTrabajo)))
                     {
-                        CalcularIRPF(Resources.Labels.ConceptoSalarialModificadoRecalcularIRPF, periodoViewModel.Periodo, recalcularPagas: recalcularPagas);
+                        CalcularIRPF(Resources.Labels.ConceptoSalarialModificadoRecalcularIRPF, periodoViewModel.Periodo, recalculoPagas: recalcularPagas);
                     }
 
                     // IRPF accumulated totals from fechaInicio on are cleared before
@@ -217,7 +218,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
                     // The termination step can cancel the calculation by clearing continuar, which
                     // is checked again below.
-                    CalculoFiniquitosDto calculoFiniquito = MostrarModificacionFiniquito(fechaInicio, fechaFin, ref continuar, mantenerPorcentajeIRPFCalculado, recalcularPagas);
+                    CalculoFiniquitos calculoFiniquito = MostrarModificacionFiniquito(fechaInicio, fechaFin, ref continuar, mantenerPorcentajeIRPFCalculado, recalcularPagas);
 
                     if (!continuar)
                     {

@@ -185,7 +185,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                             //La primera vez que se calcula el IRPF esta variable vale falso
                             //Por lo que se calcula con la regularización de diferencias
                             //anteriores para la ficha, en el caso de que esos cálculos estén asignados a la ficha
-                            calculadoConAnterior = calculadoConAnterior || CalculoIRPFService.TieneRetribucionesAnteriores(DateTime.Now.Month, DateTime.Now.Year, SelectedItem.Id, SelectedItem.NifCif, SelectedItem.Empresa.Id);
+                            calculadoConAnterior = calculadoConAnterior || CalculoIRPFService.TieneRetribucionesAnteriores(DateTime.Now.Month, DateTime.Now.Year, SelectedItem.Id);
 
                             CalcularIRPF(!periodo.HasValue ? DateTime.Now : periodo.Value, calculadoConAnterior, recalculoPagas);
                         }
@@ -287,7 +287,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             //La primera vez que se calcula el IRPF esta variable vale falso
             //Por lo que se calcula con la regularización de diferencias
             //anteriores para la ficha, en el caso de que esos cálculos estén asignados a la ficha
-            calculadoConAnterior = calculadoConAnterior || CalculoIRPFService.TieneRetribucionesAnteriores(periodoNominaBloqueo.Month, periodoNominaBloqueo.Year, SelectedItem.Id, SelectedItem.NifCif, SelectedItem.EmpresaId);
+            calculadoConAnterior = calculadoConAnterior || CalculoIRPFService.TieneRetribucionesAnteriores(periodoNominaBloqueo.Month, periodoNominaBloqueo.Year, SelectedItem.Id);
 
                 // Here mostrarResultado is true, so the result window opens even on automatic
                 // centres.
