@@ -14,8 +14,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
     {
         /// <summary>
         /// The yearly forms (190, 296, 345) of the selected company and year, for each agency the
-        /// company files with; the 190 and 296 get their row in DeclaracionesAnuales, named as
-        /// AbrirModelo reads them ("190 Navarra Calculado").
+        /// company files with, each with its row in DeclaracionesAnuales, named as AbrirModelo
+        /// reads them ("190 Navarra Calculado").
         /// </summary>
         private void CalcularModelosAnuales(EmpresaLaboralDto empresaLaboral)
         {
@@ -27,31 +27,31 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 {
                     Modelos190Calculados = ResumenAnual(DeclaracionService.GetModelo190Calculado<Modelo190AEATDto, DTDeclaraciones.Modelo190AEAT>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo190, GetStringDeclarado(TipoDeclaracionEnum.Modelo190, Labels.Calculado), "190", anualesNuevas);
                     Modelos296Calculados = ResumenAnual(DeclaracionService.GetModelo296Calculado<Modelo296AEATDto, DTDeclaraciones.Modelo296AEAT>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo296, GetStringDeclarado(TipoDeclaracionEnum.Modelo296, Labels.Calculado), "296", anualesNuevas);
-                    Modelos345Calculados = new List<Modelo345AEATDto> { DeclaracionService.GetModelo345Calculado<Modelo345AEATDto>(nifCif, SelectedPeriodo) };
+                    Modelos345Calculados = ResumenAnual(DeclaracionService.GetModelo345Calculado<Modelo345AEATDto>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo345, GetStringDeclarado(TipoDeclaracionEnum.Modelo345, Labels.Calculado), "345", anualesNuevas);
                 }
                 else if (agencia == EAgenciaTributariaPresentacionIrpf.Navarra)
                 {
                     Modelos190NavarraCalculados = ResumenAnual(DeclaracionService.GetModelo190Calculado<Modelo190NavarraDto, DTDeclaraciones.Modelo190Navarra>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo190Navarra, GetStringDeclarado(TipoDeclaracionEnum.Modelo190Navarra, Labels.Calculado), "190", anualesNuevas);
                     Modelos296NavarraCalculados = ResumenAnual(DeclaracionService.GetModelo296Calculado<Modelo296NavarraDto, DTDeclaraciones.Modelo296Navarra>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo296, "296 Navarra " + Labels.Calculado, "296", anualesNuevas);
-                    Modelos345NavarraCalculados = new List<Modelo345NavarraDto> { DeclaracionService.GetModelo345Calculado<Modelo345NavarraDto>(nifCif, SelectedPeriodo) };
+                    Modelos345NavarraCalculados = ResumenAnual(DeclaracionService.GetModelo345Calculado<Modelo345NavarraDto>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo345, "345 Navarra " + Labels.Calculado, "345", anualesNuevas);
                 }
                 else if (agencia == EAgenciaTributariaPresentacionIrpf.Gipuzkoa)
                 {
                     Modelos190GuipuzcoaCalculados = ResumenAnual(DeclaracionService.GetModelo190Calculado<Modelo190GuipuzcoaDto, DTDeclaraciones.Modelo190Guipuzcoa>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo190Guipuzcoa, GetStringDeclarado(TipoDeclaracionEnum.Modelo190Guipuzcoa, Labels.Calculado), "190", anualesNuevas);
                     Modelos296GuipuzcoaCalculados = ResumenAnual(DeclaracionService.GetModelo296Calculado<Modelo296GuipuzcoaDto, DTDeclaraciones.Modelo296Guipuzcoa>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo296, "296 Guipuzcoa " + Labels.Calculado, "296", anualesNuevas);
-                    modelos345GuipuzcoaCalculados = new List<Modelo345GuipuzcoaDto> { DeclaracionService.GetModelo345Calculado<Modelo345GuipuzcoaDto>(nifCif, SelectedPeriodo) };
+                    Modelos345GuipuzcoaCalculados = ResumenAnual(DeclaracionService.GetModelo345Calculado<Modelo345GuipuzcoaDto>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo345, "345 Guipuzcoa " + Labels.Calculado, "345", anualesNuevas);
                 }
                 else if (agencia == EAgenciaTributariaPresentacionIrpf.Bizkaia)
                 {
                     Modelos190VizcayaCalculados = ResumenAnual(DeclaracionService.GetModelo190Calculado<Modelo190VizcayaDto, DTDeclaraciones.Modelo190Vizcaya>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo190Vizcaya, GetStringDeclarado(TipoDeclaracionEnum.Modelo190Vizcaya, Labels.Calculado), "190", anualesNuevas);
                     Modelos296VizcayaCalculados = ResumenAnual(DeclaracionService.GetModelo296Calculado<Modelo296VizcayaDto, DTDeclaraciones.Modelo296Vizcaya>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo296, "296 Vizcaya " + Labels.Calculado, "296", anualesNuevas);
-                    modelos345VizcayaCalculados = new List<Modelo345VizcayaDto> { DeclaracionService.GetModelo345Calculado<Modelo345VizcayaDto>(nifCif, SelectedPeriodo) };
+                    Modelos345VizcayaCalculados = ResumenAnual(DeclaracionService.GetModelo345Calculado<Modelo345VizcayaDto>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo345, "345 Vizcaya " + Labels.Calculado, "345", anualesNuevas);
                 }
                 else if (agencia == EAgenciaTributariaPresentacionIrpf.Alava)
                 {
                     Modelos190AlavaCalculados = ResumenAnual(DeclaracionService.GetModelo190Calculado<Modelo190AlavaDto, DTDeclaraciones.Modelo190Alava>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo190Alava, GetStringDeclarado(TipoDeclaracionEnum.Modelo190Alava, Labels.Calculado), "190", anualesNuevas);
                     Modelos296AlavaCalculados = ResumenAnual(DeclaracionService.GetModelo296Calculado<Modelo296AlavaDto, DTDeclaraciones.Modelo296Alava>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo296, "296 Alava " + Labels.Calculado, "296", anualesNuevas);
-                    modelos345AlavaCalculados = new List<Modelo345AlavaDto> { DeclaracionService.GetModelo345Calculado<Modelo345AlavaDto>(nifCif, SelectedPeriodo) };
+                    Modelos345AlavaCalculados = ResumenAnual(DeclaracionService.GetModelo345Calculado<Modelo345AlavaDto>(nifCif, SelectedPeriodo), TipoDeclaracionEnum.Modelo345, "345 Alava " + Labels.Calculado, "345", anualesNuevas);
                 }
             }
             DeclaracionesAnuales = new ObservableCollection<DeclaracionResumenDto>(anualesNuevas);
