@@ -28,8 +28,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         [EnumMember]
         No = 8,
         [EnumMember]
-        HorasExtra = 9,
+        Standard = 9,
         [EnumMember]
-        HorasExtraEstructurales = 10,
+        APagar = 10,
+        [EnumMember]
+        RegularizacionDefinitiva = 11,
+        [EnumMember]
+        EntregaACuenta = 12,
+        [EnumMember]
+        Atrasos = 13,
+        [EnumMember]
+        HorasExtra = 14,
+        [EnumMember]
+        HorasExtraEstructurales = 15,
     }
 }

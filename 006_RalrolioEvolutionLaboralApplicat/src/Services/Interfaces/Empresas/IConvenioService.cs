@@ -118,6 +118,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas
         ConvenioComparableDto FillLineasAntiguedadCategoriaComparableOpcionChanged(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto);
         void SaveConvenioComparableDtoToConvenio(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto);
         IList<ConvenioListDto> GetConveniosMaestros(IList<CentroListDto> centros);
+        IList<ConvenioMaestroDto> GetConveniosMaestros(string codigoRegistro);
         void AsignarConvenioAEmpresas(ConvenioListDto convenio, System.Collections.Generic.List<EmpresaLaboralListadoDto> empresas);
         /// <summary>
         /// The flags are in the order mantener-importes, mantener-no-informados,
@@ -137,5 +138,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas
         IList<ConvenioEmpresaListDto> GetConveniosListDtoByCentroId(int id);
 
         int GetCountConveniosByNumberSS(ConvenioWebListDto convenioServidor);
+
+        /// <summary>
+        /// The forms below take the stored master agreement the user chose for the download; with
+        /// none, they work as the forms without it (the newest with the registration code).
+        /// </summary>
+        IList<ConceptoSalarialConvenioRelacionDto> GetConceptosSalarialConvenioRelacionClienteWeb(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        IList<CategoriaConvenioRelacionDto> GetCategoriaConvenioRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        IList<ConceptoSalarialListDto> GetConceptosSalarialesMaestroList(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        IList<CategoriaListDto> GetCategoriasMaestrasRelacion(ConvenioWebListDto convenioServidor, ConvenioMaestroDto convenioMaestro);
+        ConvenioMaestroDto GetConvenioServerDownloader(ConvenioWebListDto convenioServidor, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente, bool eliminarYCrear, ConvenioMaestroDto convenioMaestro);
     }
 }
