@@ -42,7 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 if (nomina != null)
                 {
                     ReportBase reportNomina;
-                    if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial1)
+                    if (nomina.TipoReciboNomina == TipoReciboNominaEnum.ReciboEstandar)
                     {
                         reportNomina = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     }
@@ -302,7 +302,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // Only the first element's type picks the template, so the whole list renders with
             // that one template. A null or empty list resolves "ReciboNomina". The report comes
             // back without CreateDocument, so the caller must render it.
-            if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboOficial1)
+            if (sueldos == null || sueldos.Count == 0 || sueldos[0].TipoReciboNomina == TipoReciboNominaEnum.ReciboEstandar)
             {
                 report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
             }
@@ -358,12 +358,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         {
             ReportBase report;
 
-            // Red maps to "ReciboNominaOficial", and any unlisted type falls back to
+            // ReciboOficial1 maps to "ReciboNominaOficial", and any unlisted type falls back to
             // "ReciboNomina". CreateReportSimulacion falls back to "ReciboNominaOficial" instead,
             // so the two mappings differ for unlisted types.
             switch (tipoRecibo)
             {
-                case TipoReciboNominaEnum.ReciboOficial1:
+                case TipoReciboNominaEnum.ReciboEstandar:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
 
@@ -371,7 +371,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaConfidencial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
 
-                case TipoReciboNominaEnum.Red:
+                case TipoReciboNominaEnum.ReciboOficial1:
                     report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNominaOficial", new ParameterOverride("cultureCode", cultureCode.Safe()));
                     break;
 
@@ -545,9 +545,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// Fills the "CartaFiniquito" template from one payroll. A placeholder whose optional value
         /// is missing stays in the text as written. This covers [FechaInicioContrato],
         /// [FechaAntiguedad], [PoblacionEmpresa], [CausaDeBaja], [CodigoContrato] and
-        /// [ModalidadContrato].
+        /// [ModalidadContrato]. Its rows are conceptos when given, else the payroll's own concepts.
         /// </summary>
-        public ReportBase GetCartaFiniquito(NominaDto finiquitoDto, string cultureCode = "")
+        public ReportBase GetCartaFiniquito(NominaDto finiquitoDto, string cultureCode = "", IList<ConceptoSalarialNominaDto> conceptos = null)
         {
             var report = new ReportBase();
             report.CreateDocument();
@@ -647,7 +647,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             reportTemp.Parameters["firma"].Value = (finiquitoDto.FirmaEmpresa != null) ? finiquitoDto.FirmaEmpresa.Data : null;
 
             ////Ahora pasamos la lista de conceptos y la añadimos al reportTemp
-            reportTemp.DataSource = finiquitoDto.ConceptosSalarialesUnificados;
+            reportTemp.DataSource = conceptos ?? finiquitoDto.ConceptosSalarialesUnificados;
             reportTemp.CreateDocument();                  
 
             report.Pages.AddRange(reportTemp.Pages);

@@ -197,7 +197,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                                     AsesorDeskHelper asesorDeskHelper = new(AsesorDeskService);
                                     errorPCloud += asesorDeskHelper.UpDocumentoLaboralTrabajador(
                                         PeriodoInicial, empresa.NifCif, empresa.CodigoEmpresa, centro.CodigoCentro,
-                                        trabajador, new() { rutaNominaTrabajador }, TipoDocumentoAsesorDeskEnum.Finiquito);
+                                        trabajador, new List<string> { rutaNominaTrabajador }, TipoDocumentoAsesorDeskEnum.Finiquito);
                                 }
                             }
                         }
@@ -414,9 +414,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 trabajadoresSeleccionados = trabajadoresSeleccionados.Where(x => x.IdFichaReferida == trabajador.IdFichaReferida).ToList();
             }
 
-            // Sequence, copy organisation, copy count and receipt date all come from the screen's
+            // Sequence, copy organisation and copy count all come from the screen's
             // current values.
-            var reciboFiniquitoDtoCollection = ListadoService.GetDatosReciboFiniquitos(trabajadoresSeleccionados, PeriodoInicial, SelectedTipoSecuencia, SelectedTipoOrganizacionCopias, NumeroCopias, FechaRecibo);
+            var reciboFiniquitoDtoCollection = ListadoService.GetDatosReciboFiniquitos(trabajadoresSeleccionados, PeriodoInicial, SelectedTipoSecuencia, SelectedTipoOrganizacionCopias, NumeroCopias);
 
             var reciboFiniquitoHelper = new ReciboFiniquitoHelper();
 
@@ -452,7 +452,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 }
             }
 
-            report.NombreFichero = GetNombreFichero("Finiquito_", formato, empresa, centro, trabajador);
+            report.NombreFichero = GetNombreFichero("Finiquito_", ".pdf", empresa, centro, trabajador);
 
             return report;
         }
@@ -468,7 +468,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             var report = new ReportBase();
             _ = report.CreateDocument();
 
-            var reciboFiniquitoDtoCollection = ListadoService.GetDatosReciboFiniquitos(trabajadores, PeriodoInicial, SelectedTipoSecuencia, SelectedTipoOrganizacionCopias, NumeroCopias, FechaRecibo);
+            var reciboFiniquitoDtoCollection = ListadoService.GetDatosReciboFiniquitos(trabajadores, PeriodoInicial, SelectedTipoSecuencia, SelectedTipoOrganizacionCopias, NumeroCopias);
 
             var reciboFiniquitoHelper = new ReciboFiniquitoHelper();
 
