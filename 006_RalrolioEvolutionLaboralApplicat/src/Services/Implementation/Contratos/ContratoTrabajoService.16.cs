@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 var pdfReader = new PdfReader(templatePdf);
                 using (var pdfStamper = new PdfStamper(pdfReader, new FileStream(tempName, FileMode.Create)))
                 {
-                    pdfStamper.Writer.SetPdfVersion(PdfWriter.VERSION_1_7);
+                    pdfStamper.Writer.SetPdfVersion(PdfWriter.PdfVersion17);
                     var pdfFormFields = pdfStamper.AcroFields;
 
                     // TipoContrato is read with .Value, so a missing contract type throws before
@@ -298,6 +298,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             // The writer is closed only on success; if serialization throws, the file handle stays
             // open until finalization.
             textWriterPRORROGA.Close();
+        }
+
+        /// <summary>
+        /// The contract block of a transformation or extension, as the file writers here build it:
+        /// only the contract key is carried, whatever the contract data given.
+        /// </summary>
+        public DATOS_CONTRATOTYPE GetDatosContrato(string claveContratacion, ContratoTrabajoDto datos)
+        {
+            return GetDatosContrato(claveContratacion);
         }
 
         /// <summary>
