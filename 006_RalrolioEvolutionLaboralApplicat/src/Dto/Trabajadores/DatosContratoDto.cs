@@ -182,6 +182,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         }
 
         /// <summary>
+        /// The work centre's calendar and the agreement category the worker screen keeps with the
+        /// contract while it is edited (the entity takes them as arguments, not as data).
+        /// </summary>
+        public DatosCalendarioDto DatosCalendario { get; set; }
+
+        public Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios.CategoriaDto Categoria { get; set; }
+
+        /// <summary>
         /// True only when the contract and its Jornada are set and Jornada is Discontinuo (as the
         /// entity's IsFijoDiscontinuo).
         /// </summary>
