@@ -195,5 +195,23 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
         PrecioUnitarioBasico = 151,
         [EnumMember]
         PrecioUnitarioBasicoCoeficiente = 152,
+        [EnumMember]
+        SumaAportacionEmpresaProrrateo = 153,
+        [EnumMember]
+        SumaAportacionEmpresaPrimaPrejubilacion = 154,
+        [EnumMember]
+        AportacionEmpresaDesempleo = 155,
+        [EnumMember]
+        AportacionEmpresaAccidentesTrabajo = 156,
+        [EnumMember]
+        AportacionEmpresaFogasa = 157,
+        [EnumMember]
+        AportacionEmpresaProfesionalTrabajo = 158,
+        [EnumMember]
+        AportacionEmpresaCoebertura = 159,
+        [EnumMember]
+        AportacionEmpresaBonificableAvisoPrevio = 160,
+        [EnumMember]
+        AportacionEmpresaAvisoPrevio = 161,
     }
 }
