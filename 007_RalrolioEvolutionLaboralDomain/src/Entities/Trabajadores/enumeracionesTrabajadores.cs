@@ -238,6 +238,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         CausaProcposequeELMVA = 101,
         [EnumMember]
         HuelgaTotalOBloqueo = 102,
+        [EnumMember]
+        SuspensionFuerzaMayor = 103,
     }
 
     /// <summary>
@@ -372,7 +374,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         SustituirTrabajadoresDchoReservaPuestoTrabajo = 88,
 
         [EnumMember]
-        SustitucionCoberturaTemporalDuranteProcesoSeleccion = 99
+        SustitucionCoberturaTemporalDuranteProcesoSeleccion = 99,
+        [EnumMember]
+        IncorporacionTrabajadorReservaPuestoNoDerechoConservacion = 100,
+        [EnumMember]
+        SustitucionTrabajadorPermisoEvasa = 101,
+        [EnumMember]
+        SustitucionTrabajadorRealizaFormacionPractica = 102,
+        [EnumMember]
+        TrabajadorRealizaPeriodoPruebaPuestoTrabajo = 103,
+        [EnumMember]
+        VacantePuestoTrabajoProcesoSeleccionPromocion = 104,
     }
 
     /// <summary>

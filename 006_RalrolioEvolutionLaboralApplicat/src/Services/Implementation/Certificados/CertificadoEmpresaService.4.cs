@@ -28,10 +28,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
         /// datos.Dias days are covered. The last payroll that reaches the count is prorated. The
         /// lines are then merged by calendar month. The nullable bounds are compared directly in
         /// the query, so a null fechaInicio or fechaFin makes that comparison false and no payroll
-        /// matches.
+        /// matches. A given dias takes the place of datos.Dias.
         /// </summary>
-        private IList<LineaBaseCotizacionCertificadoEmpresaDto> GetBasesCotizadas(int trabajadorId, int fichaId, CertificadoEmpresaDto datos, bool refundirFichas, DateTime? fechaInicio = null, DateTime? fechaFin = null)
+        public IList<LineaBaseCotizacionCertificadoEmpresaDto> GetBasesCotizadas(int trabajadorId, int fichaId, CertificadoEmpresaDto datos, bool refundirFichas, DateTime? fechaInicio = null, DateTime? fechaFin = null, int? dias = null)
         {
+            var diasCertificado = dias ?? datos.Dias;
             var result = new List<LineaBaseCotizacionCertificadoEmpresaDto>();
             IList<Sueldo> sueldos = null;
             // When records are merged, or the certificate uses monthly payrolls, payrolls are
@@ -44,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                                                                   x.FechaFin >= fechaInicio &&
                                                                   x.TipoLiquidacion.HasValue
                                                                   &&
-                                                                  (x.TipoLiquidacion.Value == TipoLiquidacionEnum.Nomina || x.TipoLiquidacion.Value == TipoLiquidacionEnum.NominaRegularizacion || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
+                                                                  (x.TipoLiquidacion.Value == TipoLiquidacionEnum.L00 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.L03 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
                     .OrderByDescending(y => y.FechaInicio).ToList();
             }
             else
@@ -54,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                                                                                     x.FechaFin >= fechaInicio &&
                                                                                     x.TipoLiquidacion.HasValue
                                                                                     &&
-                                                                                    (x.TipoLiquidacion.Value == TipoLiquidacionEnum.Nomina || x.TipoLiquidacion.Value == TipoLiquidacionEnum.NominaRegularizacion || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
+                                                                                    (x.TipoLiquidacion.Value == TipoLiquidacionEnum.L00 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.L03 || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtra || x.TipoLiquidacion.Value == TipoLiquidacionEnum.HorasExtraEstructurales))
                     .OrderByDescending(y => y.FechaInicio).ToList();
             }
             // Running total of days already placed on earlier (newer) lines. It is compared with
@@ -72,27 +73,27 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     // Overtime segments are dropped only for a worker who has a suspension date
                     // and no leave date.
                     if(datos != null && datos.Trabajador != null && (datos.Trabajador.FechaSuspension != null && ((datos.Trabajador.FechaBaja == null))))
-                        tramos = tramos.Where(x => !x.EsHorasExtraEstructural && !x.EsHorasExtra).ToList();
+                        tramos = tramos.Where(x => x.TipoLiquidacion != TipoLiquidacionEnum.HorasExtraEstructurales && x.TipoLiquidacion != TipoLiquidacionEnum.HorasExtra).ToList();
 
                     // The day count used for proration and accumulation comes only from payroll
                     // and regularization segments. Overtime and holiday segments add no days here.
                     var diasNormalMasDiasPartePro = tramos.Where(x =>
-                         x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03
                      ).Sum(x => x.DiasCotizados).Safe();
 
-                    if (sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.Nomina ||
-                        sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.NominaRegularizacion)
+                    if (sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.L00 ||
+                        sueldo.TipoLiquidacion.Value == TipoLiquidacionEnum.L03)
                     {
-                        if (tramos.Any(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones))
+                        if (tramos.Any(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13))
                         {
                             // Holiday totals are overwritten, not added, for each payroll that has
                             // holiday segments. Because the order is newest first, the oldest such
                             // payroll processed is the one that remains. This reads
                             // datos.Trabajador without the null check used above.
-                            datos.Trabajador.VacacionesDias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones).Sum(x => x.DiasCotizados);
-                            datos.Trabajador.VacacionesBCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones).Sum(x => x.BCC);
-                            datos.Trabajador.VacacionesBCP = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Vacaciones).Sum(x => x.BCP);
+                            datos.Trabajador.VacacionesDias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13).Sum(x => x.DiasCotizados);
+                            datos.Trabajador.VacacionesBCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13).Sum(x => x.BCC);
+                            datos.Trabajador.VacacionesBCP = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L13).Sum(x => x.BCP);
                         }
 
                     }
@@ -129,24 +130,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                     // Strictly less than: a payroll that lands exactly on datos.Dias goes to the
                     // prorating branch. With a ratio of 1, that branch still ends the loop.
-                    if (diasAcumulados + diasNormalMasDiasPartePro < datos.Dias)
+                    if (diasAcumulados + diasNormalMasDiasPartePro < diasCertificado)
                     {
                         //Si todos los tramos están dentro de fecha                        
-                        linea.Dias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.DiasCotizados.Safe()) + sueldo.DatosCalculoNomina.DiasAbsentismo.Redondear()
+                        linea.Dias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.DiasCotizados.Safe()) + sueldo.DatosCalculoNomina.DiasAbsentismo.Redondear()
                          + sueldo.DatosCalculoNomina.DiasPermisoNoRetribuido.Redondear();
                         // The minimum base is added to both BCC and the unemployment base only on
                         // unprorated lines. The prorated branch leaves it out.
-                        linea.BCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) + bccHorasExtra.Safe() +
+                        linea.BCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) + bccHorasExtra.Safe() +
                                         basesMinimas;
-                        linea.BaseDesempleo = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                          x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) + bcpHorasExtra.Safe() + basesMinimas;
+                        linea.BaseDesempleo = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                          x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) + bcpHorasExtra.Safe() + basesMinimas;
                         linea.BaseHorasExtras =
-                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtra.Safe()) +
-                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
+                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtra.Safe()) +
+                            tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
                             bbccEstructuralesHorasExtra.Safe();
 
                         diasAcumulados = diasAcumulados + diasNormalMasDiasPartePro;
@@ -154,7 +155,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     else
                     {
                         //Si algún tramo está fuera
-                        var diasImputables = datos.Dias - diasAcumulados;
+                        var diasImputables = diasCertificado - diasAcumulados;
                         // Example: datos.Dias = 180, diasAcumulados = 150, payroll days = 31. That
                         // gives 30 imputable days, and each base is multiplied by 30/31.
                         linea.Dias = diasImputables;
@@ -162,18 +163,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         // Divides by diasNormalMasDiasPartePro. If that value is 0 (for example an
                         // overtime-only settlement reaching this branch with no accumulated days),
                         // decimal division throws DivideByZeroException.
-                        linea.BCC = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                         x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) +
+                        linea.BCC = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                         x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) +
                                       bccHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
                                         diasImputables;
-                        linea.BaseDesempleo = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                          x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) +
+                        linea.BaseDesempleo = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                          x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) +
                                       bcpHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
                                               diasImputables;
-                        linea.BaseHorasExtras = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                                               x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtra.Safe()) +
-                                                  tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Nomina ||
-                                                               x.TipoLiquidacion == TipoLiquidacionEnum.NominaRegularizacion).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
+                        linea.BaseHorasExtras = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                                               x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtra.Safe()) +
+                                                  tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
+                                                               x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtraEstructurales.Safe()) +
                                                   bbccEstructuralesHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
                                                  diasImputables;
                         diasAcumulados = diasAcumulados + diasImputables;

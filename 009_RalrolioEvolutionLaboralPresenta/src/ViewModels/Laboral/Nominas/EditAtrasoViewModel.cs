@@ -30,7 +30,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
     using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas;
     using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Modales;
-    using Ralrolio.Evolution.Presentation.Lookups;
 
     using Caliburn.Micro;
 
@@ -306,6 +305,32 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
             foreach (var atraso in this.SelectedItem.Atrasos)
             {
                 InitializeAtraso(atraso);
+            }
+        }
+
+        /// <summary>
+        /// An amount typed on an arrears row recalculates that row.
+        /// </summary>
+        private void InitializeAtraso(AtrasoDto atraso)
+        {
+            atraso.PropertyChanged -= this.AtrasoImporteChanged;
+            atraso.PropertyChanged += this.AtrasoImporteChanged;
+        }
+
+        private void AtrasoImporteChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)
+        {
+            switch (e.PropertyName)
+            {
+                case nameof(AtrasoDto.BrutoCotizableAtraso):
+                case nameof(AtrasoDto.ImporteProrrataAtraso):
+                case nameof(AtrasoDto.HorasExtraAtraso):
+                case nameof(AtrasoDto.HorasExtraEstructuralesAtraso):
+                case nameof(AtrasoDto.RetribucionEspecieAtraso):
+                case nameof(AtrasoDto.BrutoNoCotizableAtraso):
+                case nameof(AtrasoDto.BCCIT):
+                case nameof(AtrasoDto.BCPIT):
+                    this.CalcularAtraso(sender);
+                    break;
             }
         }
 
