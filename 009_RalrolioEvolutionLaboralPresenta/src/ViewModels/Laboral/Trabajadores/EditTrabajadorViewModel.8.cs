@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Exceptions;

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
