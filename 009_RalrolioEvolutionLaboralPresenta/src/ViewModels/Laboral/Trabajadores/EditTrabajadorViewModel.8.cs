@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
@@ -95,7 +96,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 }
 
                 var periodoViewModel = SelectDateRange(ResourceProviderFactory.TranslateDialogLabel("FechasCalculoNomina"));
-                if (periodoViewModel == null || !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, Modulos.Laboral))
+                if (periodoViewModel == null || !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, ModuloEnum.Laboral))
                 {
                     return;
                 }
@@ -337,7 +338,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     SelectDateRange(ResourceProviderFactory.TranslateDialogLabel("FechasCalculoNomina"));
 
                 if (periodoViewModel == null ||
-                    !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, Modulos.Laboral))
+                    !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, ModuloEnum.Laboral))
                 {
                     return;
                 }

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -251,7 +252,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
             // A cancelled period dialog returns null. The licence is checked for the chosen year,
             // not the current one.
-            if (periodo == null || !GestionLicenciaHelper.ComprobarLicencia(periodo.Periodo.Year, Modulos.LOPD))
+            if (periodo == null || !GestionLicenciaHelper.ComprobarLicencia(periodo.Periodo.Year, ModuloEnum.LOPD))
             {
                 CalculandoIRPF = false;
                 return;

@@ -15,6 +15,7 @@ using Ralrolio.Evolution.Application.Dto;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Evolution.Laboral.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
@@ -623,6 +624,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         private void DetalleHistoricoDeRetribuciones()
         {
             Conductor.ActivateItem(ContainerBootstrapper.Container.Resolve<DXDockingScreen>(typeof(ListAcumuladoIRPFViewModel).Name));
+        }
+
+        /// <summary>
+        /// The salary history: the screen the menu opens under the same permission.
+        /// </summary>
+        private void HistoricoSalarios()
+        {
+            Conductor.ActivateItem(ContainerBootstrapper.Container.Resolve<DXDockingScreen>(ListadosLaboralesConstantes.CreaListadoSueldoTrabajadorViewModelName()));
         }
 
         /// <summary>
