@@ -24,8 +24,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         [EnumMember]
         L01 = 6,
         [EnumMember]
-        Control = 7,
-        [EnumMember]
         No = 8,
     }
 }

@@ -69,7 +69,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
         {
             base.CambiaTipoLiquidacion();
             // The date control is shown only for the Control settlement type.
-            this.FechaControlVisible = this.TipoLiquidacion == TipoLiquidacionEnum.Control;
+            this.FechaControlVisible = this.TipoLiquidacion == TipoLiquidacionEnum.L03;
         }
 
         protected override void ActualizarLista()

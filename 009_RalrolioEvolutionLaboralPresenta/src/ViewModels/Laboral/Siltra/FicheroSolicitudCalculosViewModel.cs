@@ -90,7 +90,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
         {
             base.CambiaTipoLiquidacion();
             // The accrual period can be edited only for the Control settlement type.
-            this.PeriodoDevengoEnabled = this.TipoLiquidacion == TipoLiquidacionEnum.Control;
+            this.PeriodoDevengoEnabled = this.TipoLiquidacion == TipoLiquidacionEnum.L03;
         }
 
         protected override void ActualizarLista()
