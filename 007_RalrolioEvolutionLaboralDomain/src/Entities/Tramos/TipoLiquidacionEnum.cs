@@ -25,5 +25,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         L01 = 6,
         [EnumMember]
         No = 8,
+        [EnumMember]
+        Standard = 9,
+        [EnumMember]
+        APagar = 10,
+        [EnumMember]
+        RegularizacionDefinitiva = 11,
+        [EnumMember]
+        EntregaACuenta = 12,
+        [EnumMember]
+        Atrasos = 13,
+        [EnumMember]
+        HorasExtra = 14,
+        [EnumMember]
+        HorasExtraEstructurales = 15,
     }
 }

@@ -20,5 +20,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Contratos
 
 		[EnumMember]
 		TipoFirmaCopiaBasicaEnum_RehusanFirmar = 4,
+		[EnumMember]
+		Empresa = 5,
+		[EnumMember]
+		Firma = 6,
+		[EnumMember]
+		Manuscrita = 7,
+		[EnumMember]
+		NoHasyAportaReferencia = 8,
+		[EnumMember]
+		Noiremos = 9,
+		[EnumMember]
+		ParaCopiaBasicaVersionCompletaNoExisteDocumentoFirmado = 10,
+		[EnumMember]
+		RepresentantePropioTrabajador = 11,
 	}
 }

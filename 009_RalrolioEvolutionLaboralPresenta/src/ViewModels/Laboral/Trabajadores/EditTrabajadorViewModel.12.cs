@@ -5,10 +5,7 @@ using System.Security;
 using System.Security.Principal;
 using Ralrolio.Core.Application.Authorization;
 using Ralrolio.Core.Application.Authorization.Interfaces;
-using Ralrolio.Core.Application.Dto.DtoInterfaces;
-using Ralrolio.Core.Application.Dto.SelectList;
 using Ralrolio.Core.Application.Interfaces;
-using Ralrolio.Core.Application.Services.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
@@ -20,33 +17,22 @@ using Ralrolio.Core.Presentation.Messages.Operations;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Core.Presentation.Restrictors;
 using Ralrolio.Evolution.Laboral.Application.Dto;
-using Ralrolio.Evolution.Laboral.Application.Dto.Aders;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
-using Ralrolio.Evolution.Laboral.Application.Dto.Listados.Compensaciones.IncrementosRetroactivosPorRdl2yRdl32;
-using Ralrolio.Evolution.Laboral.Application.Dto.Listados.FiltersDto;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Ausencias;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Bajas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Cotizaciones;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Jornadas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores.Jornadas;
 using Ralrolio.Evolution.Laboral.Domain.Business.Messages;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Empresas;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Reports;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores.Jornadas;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestros;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Bajas.Trabajadores;
 using Caliburn.Micro;
 using Unity;
 using Unity.Resolution;
@@ -263,17 +249,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Action strings are compared case-sensitively.
             if (menuItem != null && menuItem.Action == "CalcularNomina")
             {
-                OpcionCalcularNomina(false);
+                CalcularNomina(false);
                 return;
             }
             if (menuItem != null && menuItem.Action == "CalcularPagasNomina")
             {
-                OpcionCalcularNomina(true);
+                CalcularNomina(true);
                 return;
             }
             if (menuItem != null && menuItem.Action == "SimularNomina")
             {
-                OpcionSimularNomina();
+                SimularNomina();
                 return;
             }
             if (menuItem != null && menuItem.Action == "CalcularIRPF")
@@ -407,7 +393,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             if (SelectedItem.Empresa == null)
             {
                 // The company is loaded once and stored on the worker, so later calls reuse it.
-                SelectedItem.Empresa = EmpresaLaboralService.GetempresaLaboralListDto(SelectedItem.EmpresaId);
+                SelectedItem.Empresa = EmpresaLaboralService.GetById(SelectedItem.EmpresaId);
             }
 
             var empresa = EmpresaLaboralService.GetById(selectedItem.Empresa.Id);

@@ -1,33 +1,27 @@
-using Ralrolio.Core.Domain.Base;
+using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
-using Ralrolio.Core.Infraestructure.File;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages.Operations;
-using Ralrolio.Core.Presentation.Metadata.DataAnnotation;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.NetContrata;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
-using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Bajas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.PagasExtra;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones.DocumentosINSS;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.NetContrata;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Business.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Business.Messages;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
-using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Bajas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.DocumentosINSS;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.XML.NetContrata;
-using Ralrolio.Evolution.Laboral.Domain.XML.NetContrata.extra;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Trabajadores;
@@ -322,7 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {
                 // Looks the agreement up in the record's own work centre list, not in
                 // selectedCentro, so convenio can be null.
-                ConvenioEmpresaListDto convenio = SelectedFicha.DatosIdentificacion.CentroTrabajo.Convenios.Where(x => x.Id == SelectedFicha.DatosIdentificacion.ConvenioColectivo.Id).FirstOrDefault();
+                ConvenioEmpresaListDto convenio = SelectedFicha.DatosIdentificacion.CentroTrabajo.Convenios.Where(x => x.Id == SelectedFicha.DatosIdentificacion.ConvenioColectivo.Id).FirstOrDefault()?.ProjectedAs<ConvenioEmpresaListDto>();
                 // Cleared while the agreement is replaced and restored after the property
                 // notification.
                 notificarConvenio = false;
