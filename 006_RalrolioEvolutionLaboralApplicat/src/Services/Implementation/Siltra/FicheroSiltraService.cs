@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         }
 
         /// <summary>
-        /// Genera el fichero en la ruta asociada a la carpeta del autorizado a sistema red.
+        /// Genera el contenido del fichero; el helper de la pantalla lo escribe en la carpeta del autorizado a sistema red.
         /// </summary>
         /// <param name="fichero"></param>
         /// <param name="referenciaExterna">the request's external reference, which the replies carry back</param>
