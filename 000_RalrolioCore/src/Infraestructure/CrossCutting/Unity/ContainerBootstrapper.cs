@@ -55,12 +55,21 @@ namespace Ralrolio.Core.Infraestructure.CrossCutting.Unity
 
         /// <summary>
         /// Registers each loaded concrete class deriving from <paramref name="baseType"/> under its
-        /// class name, a new instance for each resolve (screens, reports).
+        /// class name, a new instance for each resolve (screens, reports); against the program's own
+        /// interfaces it implements too, unnamed and under its class name (a screen resolved by its
+        /// view-model interface).
         /// </summary>
         public static void RegisterAllByName(Type baseType)
         {
             foreach (Type type in Modules.Modules.AllClasses.Where(t => baseType.IsAssignableFrom(t) && t != baseType))
+            {
                 Container.RegisterType(baseType, type, type.Name, new TransientLifetimeManager());
+                foreach (Type service in ServiceInterfaces(type).Where(i => i.Namespace.StartsWith("Ralrolio", StringComparison.Ordinal)))
+                {
+                    Container.RegisterType(service, type, null, new TransientLifetimeManager());
+                    Container.RegisterType(service, type, type.Name, new TransientLifetimeManager());
+                }
+            }
         }
 
         /// <summary>
