@@ -462,5 +462,17 @@ namespace Ralrolio.Evolution.Application.Dto.Empresas
                 this.TipoVia != null ? this.TipoVia.Descripcion : string.Empty, 
                 this.NombreVia != null ? this.NombreVia : string.Empty);
         }
+
+        /// <summary>
+        /// The street line as Domicilio.ComponerDireccion writes it: "C Mayor, 5 Esc.B 2 Pta.A".
+        /// </summary>
+        public string ComponerDireccion()
+        {
+            return string.Format(
+            "{0} {1}, {2} {3} {4} {5}", TipoVia == null ? string.Empty : TipoVia.Codigo, NombreVia,
+             Numero, string.IsNullOrEmpty(Escalera) ? string.Empty : "Esc." + Escalera, Piso,
+            string.IsNullOrEmpty(Puerta) ? string.Empty : "Pta." + Puerta
+            );
+        }
     }
 }

@@ -5,6 +5,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores {
     /// </summary>
     public enum FormaPagoTrabajador {
         TransferenciaSoporteMagnetico,
-        ListadoTransferencias
+        ListadoTransferencias,
+        RecibosPago
     }
 }

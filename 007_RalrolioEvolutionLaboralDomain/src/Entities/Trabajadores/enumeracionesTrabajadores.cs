@@ -324,6 +324,20 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         ReducciondeJornadardelabrador = 38,
         [EnumMember]
         SuspensiondecontratodeMutuoAcuerdo = 39,
+        [EnumMember]
+        ClausulasConvenioCausaObjetivaDistintasDespidoColectivo = 40,
+        [EnumMember]
+        EfectuacionPreavisoEscrito = 41,
+        [EnumMember]
+        FaltaPreaviso = 42,
+        [EnumMember]
+        IniciativadelTrabajador = 43,
+        [EnumMember]
+        Jubilacion = 44,
+        [EnumMember]
+        MuerteFalleFalleci = 45,
+        [EnumMember]
+        Otras = 46,
     }
 
 

@@ -197,7 +197,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 if (TrabajadorData.TiposCotizacionTrabajador == null)
                     LoadTiposCotizacionTrabajador();
 
-                SelectedFicha.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador = TrabajadorData.TiposCotizacionTrabajador.Where(t => t.Value == Domain.Entities.Maestros.TipoCotizacionTrabajadorEnum.RegimenGeneralAgrarioMensual).FirstOrDefault();
+                SelectedFicha.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador = TrabajadorData.TiposCotizacionTrabajador.Where(t => t.Value == Domain.Entities.Maestros.TipoCotizacionTrabajadorEnum.CotizacionMensual).FirstOrDefault();
 
                 // This overrides the agrarian monthly type set just above. The order of these two
                 // assignments decides which type wins.

@@ -397,7 +397,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Only payment by receipts hides the payment fields. Every other method shows them.
             switch (datosFormasPagoDto.FormaDePago)
             {
-                case MetodoPagoEnum.RecibosPago:
+                case FormaPagoTrabajador.RecibosPago:
                     VisibilityFormaPago = Visibility.Collapsed;
                     break;
                 default:

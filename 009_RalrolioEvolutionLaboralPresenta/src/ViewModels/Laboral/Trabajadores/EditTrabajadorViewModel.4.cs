@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 {
                     if (condicionCalculo43 != null && condicionCalculo43.IsApplied.HasValue)
                     {
-                        if (condicionCalculo43.IsApplied.Value && !EmpresaLaboralService.ExistCCCByCentro(SelectedFicha.DatosIdentificacion.CentroTrabajo.Id, TipoCuentaCotizacionEnum.Prácticas))
+                        if (condicionCalculo43.IsApplied.Value && !EmpresaLaboralService.ExistCCCByCentro(SelectedFicha.DatosIdentificacion.CentroTrabajo.Id, TipoCuentaCotizacionEnum.PracticasNoRemuneradas))
                         {
                             DisplayMessagesHelper.ShowMessageBox(
                             string.Empty,
@@ -196,7 +196,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // This applies to the agrarian regime with an indefinite contract that is not full-day
             // and general-regime contribution.
             if (HasRegimenAgrario && (datosContrato.Contrato.Tipo?.Value == TipoContratoEnum.Indefinido) && (datosContrato.Contrato.Jornada?.Value != JornadaContratoEnum.Completo)
-                && (datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador != null) && datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.RegimenGeneral)
+                && (datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador != null) && datosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador.Value == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales)
             {
                 //Tenemos que cambiarlo a mensual por tema de jornadas reales
                 if (TrabajadorData.TiposCotizacionTrabajador == null)

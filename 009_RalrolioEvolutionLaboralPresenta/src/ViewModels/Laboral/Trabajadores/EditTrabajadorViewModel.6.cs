@@ -282,7 +282,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
             if (SelectedFicha.DatosIrpf.SituacionFamiliar != null)
             {
-                if (SelectedFicha.DatosIrpf.SituacionFamiliar.Value == SituacionFamiliar.TitularFamiliaNumerosa)
+                if (SelectedFicha.DatosIrpf.SituacionFamiliar.Value == SituacionFamiliar.SolteroViudoDivorciadoSeparado)
                 {
                     // A large-family holder needs at least one qualifying descendant, and null or
                     // empty descendants fail. With current year N, a child born in N-17 qualifies

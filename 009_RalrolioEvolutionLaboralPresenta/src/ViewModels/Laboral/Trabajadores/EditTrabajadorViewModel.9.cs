@@ -343,9 +343,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
                 if (incluirCausas)
                 {
-                    // When no cause is applied, a default is proposed. NoRegularizacion is used if
+                    // When no cause is applied, a default is proposed. Causa1 is used if
                     // the earlier calculation had a housing loan and a positive MINOPAGO;
-                    // otherwise ConceptoDistintoConpraOViviendaHabitual is used. The message names
+                    // otherwise Causa11 is used. The message names
                     // the cause that will be chosen.
                     if (SelectedFicha.DatosIrpf.CausasAAplicar.Where(c => c.IsApplied).Count() == 0)
                     {
@@ -361,7 +361,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                             //y seleccionamos la que coresponda
                             if (ligadaAPagosPorCompraOViviendaHabitual)
                             {
-                                CausaRegularizacionImporteIrpfCalculadoDto causaPorCompraVivienda = SelectedFicha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.NoRegularizacion).FirstOrDefault();
+                                CausaRegularizacionImporteIrpfCalculadoDto causaPorCompraVivienda = SelectedFicha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.Causa1).FirstOrDefault();
                                 if (causaPorCompraVivienda != null)
                                 {
                                     causaPorCompraVivienda.IsApplied = true;
@@ -369,7 +369,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                             }
                             else
                             {
-                                CausaRegularizacionImporteIrpfCalculadoDto otrosConceptos = SelectedFicha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.ConceptoDistintoConpraOViviendaHabitual).FirstOrDefault();
+                                CausaRegularizacionImporteIrpfCalculadoDto otrosConceptos = SelectedFicha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.Causa11).FirstOrDefault();
                                 if (otrosConceptos != null)
                                 {
                                     otrosConceptos.IsApplied = true;
@@ -381,7 +381,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     {
                         var calculoIRPF = CalculoIRPFService.GetDatosCalculoIRPFAnterior(periodo.Month, periodo.Year, SelectedItem.Id, SelectedFicha.Id);
                         // The last cause in the list is treated as the one to replace. It is
-                        // unticked only if NoRegularizacion exists to take its place.
+                        // unticked only if Causa1 exists to take its place.
                         CausaRegularizacionImporteIrpfCalculadoDto saltoDerechosHistorico = (SelectedFicha.DatosIrpf.CausasAAplicar != null) ? SelectedFicha.DatosIrpf.CausasAAplicar.LastOrDefault() : null;
 
                         bool ligadaAPagosPorCompraOViviendaHabitual = calculoIRPF != null && calculoIRPF.PRESVIV && calculoIRPF.MINOPAGO > 0 && saltoDerechosHistorico != null && saltoDerechosHistorico.IsApplied;
@@ -389,7 +389,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         if (ligadaAPagosPorCompraOViviendaHabitual)
                         {
 
-                            CausaRegularizacionImporteIrpfCalculadoDto causaPorCompraVivienda = SelectedFicha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.NoRegularizacion).FirstOrDefault();
+                            CausaRegularizacionImporteIrpfCalculadoDto causaPorCompraVivienda = SelectedFicha.DatosIrpf.CausasAAplicar.Where(c => c.CausaRegularizacion == CausaRegularizacion.Causa1).FirstOrDefault();
                             if (causaPorCompraVivienda != null)
                             {
                                 causaPorCompraVivienda.IsApplied = true;
