@@ -44,5 +44,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         GeneralAgrario = 9,
         [EnumMember]
         GeneralOAgrarioNoTemporal = 10,
+        [EnumMember]
+        TrabajadorFijoDiscontinuo = 11,
+        [EnumMember]
+        AgrariosSuspensionVacacion = 12,
+        [EnumMember]
+        Asimilados = 13,
+        [EnumMember]
+        ConvenioEspecial = 14,
+        [EnumMember]
+        REGIMEN_EDIFICACION_OBRAS_ESPECTACULOS = 15,
+        [EnumMember]
+        Empresarial = 16,
     }
 }

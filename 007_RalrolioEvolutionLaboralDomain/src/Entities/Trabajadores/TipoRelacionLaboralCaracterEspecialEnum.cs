@@ -176,5 +176,23 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         [EnumMember]
         EntrenadoresMonitoresNoBonificados = 50,
+        [EnumMember]
+        ContratoAprendizaje = 51,
+        [EnumMember]
+        ForoIntegracionSocialMinusvalidos = 52,
+        [EnumMember]
+        No_SeConoce = 53,
+        [EnumMember]
+        PersonasAdministracionConcursalArtistasAutores = 54,
+        [EnumMember]
+        TrabajadorMenor30Anioscontratoenpracticas = 55,
+        [EnumMember]
+        ViolenciaGenero = 56,
+        [EnumMember]
+        ClaustralDesempañaCargoRetribuidoAyuntamiento = 57,
+        [EnumMember]
+        DiscapacitadosEnCentrosEspeciales = 58,
+        [EnumMember]
+        Relacion_laboral_especial_personal_de_alta_dirección = 59,
     }
 }
