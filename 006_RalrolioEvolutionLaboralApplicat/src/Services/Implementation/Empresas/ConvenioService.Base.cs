@@ -8,7 +8,6 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
-using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -88,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
         public IList<ConceptoSalarialDto> GetConceptosSalarialesMaestros()
         {
-            return GetConceptosGeneralesConvenio().ProjectedAsCollection<ConceptoSalarial, ConceptoSalarialDto>(TypeAdapter);
+            return ContainerBootstrapper.Resolve<IConceptosSalarialesService>().GetConceptosSalarialesMaestro();
         }
 
         public IList<ConceptoSalarialConvenioDto> GetConceptosSalarialesDeConvenioMaestro(int idConvenioMaestro)
@@ -132,13 +131,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             return FormulaService.GetAll();
         }
 
-        /// <summary>
-        /// Every calculation key with its label; the label is the key's translated text.
-        /// </summary>
         public Dictionary<ClaveCalculoConceptoSalarial, string> GetClavesCalculoConceptoSalarial()
         {
-            return Enum.GetValues(typeof(ClaveCalculoConceptoSalarial)).Cast<ClaveCalculoConceptoSalarial>()
-                .ToDictionary(c => c, c => ResourceProviderFactory.TranslateLabel(c.ToString()));
+            return TrabajadorService.GetClavesCalculoConceptoSalarial();
         }
 
         public IList<ConvenioEmpresaDto> GetConveniosByCentroId(int id)
@@ -549,8 +544,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
         // The members below are built in this version's pieces only from another version's design
         // (the web catalogue read from XML in ConvenioService_Extra, and the agreement comparison of
-        // ConvenioService.20-25, whose DTO members this version lacks); no screen of this version
-        // calls them.
+        // ConvenioService.20-25, whose DTO members this version lacks); the one screen that calls
+        // them, DescargarConvenioServidorWebViewModel, stays out of the build with them.
 
         public IList<ConvenioWebListDto> GetConveniosWebDownloader()
         {
