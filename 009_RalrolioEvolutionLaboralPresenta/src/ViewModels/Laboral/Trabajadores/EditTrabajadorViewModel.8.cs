@@ -1,3 +1,5 @@
+using Ralrolio.Core.Application;
+using Ralrolio.Core.Application.Helpers;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Exceptions;
@@ -94,7 +96,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 }
 
                 var periodoViewModel = SelectDateRange(ResourceProviderFactory.TranslateDialogLabel("FechasCalculoNomina"));
-                if (periodoViewModel == null || !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, Modulos.Laboral))
+                if (periodoViewModel == null || !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, ModuloEnum.Laboral))
                 {
                     return;
                 }
@@ -336,7 +338,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     SelectDateRange(ResourceProviderFactory.TranslateDialogLabel("FechasCalculoNomina"));
 
                 if (periodoViewModel == null ||
-                    !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, Modulos.Laboral))
+                    !GestionLicenciaHelper.ComprobarLicencia(periodoViewModel.Periodo.Year, ModuloEnum.Laboral))
                 {
                     return;
                 }
