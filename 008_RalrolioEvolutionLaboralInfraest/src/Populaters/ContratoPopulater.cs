@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 			EFBatchOperation.For(context, context.Set<TipoContrato>()).InsertAll(
 				new List<TipoContrato>()
 				{
-					ContratoFactory.CreateTipoContrato(TipoContratoEnum.Normal),
+					ContratoFactory.CreateTipoContrato(TipoContratoEnum.Indefinido),
 					ContratoFactory.CreateTipoContrato(TipoContratoEnum.Temporal),
 					ContratoFactory.CreateTipoContrato(TipoContratoEnum.EnPracticas),
 				}
@@ -83,7 +83,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 				{
 					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Completo),
 					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Parcial),
-					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Fijo),
+					ContratoFactory.CreateJornadaContrato(JornadaContratoEnum.Discontinuo),
 				}
 			);
 		}
@@ -102,13 +102,13 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 				{
 					ContratoFactory.CreateModalidadContrato("01", ModalidadContratoEnum.CarenciaCondiciones),
 					ContratoFactory.CreateModalidadContrato("02", ModalidadContratoEnum.PeriodoPrueba),
-					ContratoFactory.CreateModalidadContrato("03", ModalidadContratoEnum.FormacionPracticas),
-					ContratoFactory.CreateModalidadContrato("04", ModalidadContratoEnum.RelevoJubilacionParcial),
+					ContratoFactory.CreateModalidadContrato("03", ModalidadContratoEnum.Practicas),
+					ContratoFactory.CreateModalidadContrato("04", ModalidadContratoEnum.Relevo),
 					ContratoFactory.CreateModalidadContrato("05", ModalidadContratoEnum.ModalidadesReguladasEnUltimasReformasLaborales),
-					ContratoFactory.CreateModalidadContrato("06", ModalidadContratoEnum.Circunstancias),
+					ContratoFactory.CreateModalidadContrato("06", ModalidadContratoEnum.EventualCircunstanciasProduccion),
 					ContratoFactory.CreateModalidadContrato("07", ModalidadContratoEnum.OtrosSeñalados),
-					ContratoFactory.CreateModalidadContrato("08", ModalidadContratoEnum.SustitucionSus),
-					ContratoFactory.CreateModalidadContrato("09", ModalidadContratoEnum.ProyectoInvestigacion),
+					ContratoFactory.CreateModalidadContrato("08", ModalidadContratoEnum.Interinidad),
+					ContratoFactory.CreateModalidadContrato("09", ModalidadContratoEnum.PersonalInvestigador),
 					ContratoFactory.CreateModalidadContrato("10", ModalidadContratoEnum.ContratoDePromocion),
 					ContratoFactory.CreateModalidadContrato("11", ModalidadContratoEnum.TrabajoFijoDiscontinuo),
 					ContratoFactory.CreateModalidadContrato("12", ModalidadContratoEnum.GeneradoPorEmpresaMenorCincuenta),
@@ -125,7 +125,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 				new List<CaracterContrato>()
 				{
 					ContratoFactory.CreateCaracterContrato(CaracterContratoEnum.Inicial),
-					ContratoFactory.CreateCaracterContrato(CaracterContratoEnum.Conversion),
+					ContratoFactory.CreateCaracterContrato(CaracterContratoEnum.TranformacionContratoTemporal),
 					ContratoFactory.CreateCaracterContrato(CaracterContratoEnum.Prorroga),
 				}
 			);

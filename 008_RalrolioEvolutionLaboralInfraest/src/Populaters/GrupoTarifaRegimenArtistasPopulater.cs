@@ -43,37 +43,32 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 case ("1"):
                     // FirstOrDefault yields null when no Regimen with this value has been seeded
                     // yet, so Regimen must be populated before this runs.
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenValue
-                        .GeneralCuentaAjena);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenEnum.General);
                     break;
 
                 case ("2"):
                     grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value ==
-                                                                                     (int) RegimenValue.
-                                                                                         MineriaDelCarbon);
+                                                                                     (int) RegimenEnum.Artistas);
                     break;
 
                 case ("3"):
                     grupoTarifa.Regimen =
                         context.Set<Regimen>().FirstOrDefault(x =>
-                            (int?) x.Value == (int) RegimenValue.HogarDelEmpleado);
+                            (int?) x.Value == (int) RegimenEnum.Taurinos);
                     break;
 
                 // Code 9 maps to EmpleadosDeHogar while code 3 maps to HogarDelEmpleado; these are
                 // distinct regimes.
                 case ("9"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenValue
-                        .EmpleadosDeHogar);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenEnum.EmpleadosHogar);
                     break;
 
                 case ("11"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenValue
-                        .GeneralCuentaPropia);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenEnum.Agrario);
                     break;
 
                 case ("13"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenValue
-                        .ReeVigente);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?) x.Value == (int) RegimenEnum.Mar);
                     break;
             }
             return grupoTarifa;

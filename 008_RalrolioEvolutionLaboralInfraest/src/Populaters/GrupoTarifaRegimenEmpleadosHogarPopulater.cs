@@ -41,30 +41,26 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 case ("1"):
                     // Returns null rather than throwing if the Regimen table lacks this value, so
                     // the row is saved without a regime.
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .GeneralCuentaAjena); 
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.General); 
                     break;
 
                 case ("2"):
                     grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value ==
-                                                                                     (int)RegimenValue.
-                                                                                         MineriaDelCarbon);
+                                                                                     (int)RegimenEnum.Artistas);
                     break;
 
                 case ("9"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .EmpleadosDeHogar);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.EmpleadosHogar);
                     break;
 
                 case ("3"):
                     grupoTarifa.Regimen =
                        context.Set<Regimen>().FirstOrDefault(x =>
-                            (int?)x.Value == (int)RegimenValue.HogarDelEmpleado);
+                            (int?)x.Value == (int)RegimenEnum.Taurinos);
                     break;
 
                 case ("11"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .GeneralCuentaPropia); 
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.Agrario); 
                     break;
 
                 // Code 13 maps to ReeVigente here, unlike the sea-workers populater where 13 means
@@ -72,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 case ("13"):
                     grupoTarifa.Regimen =
                         context.Set<Regimen>()
-                            .FirstOrDefault(x => (int?) x.Value == (int) RegimenValue.ReeVigente);
+                            .FirstOrDefault(x => (int?) x.Value == (int) RegimenEnum.Mar);
                     break;
             }
             return grupoTarifa;

@@ -37,30 +37,26 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (o.ToString())
             {
                 case ("1"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .GeneralCuentaAjena); 
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.General); 
                     break;
 
                 case ("2"):
                     grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value ==
-                                                                                     (int)RegimenValue.
-                                                                                         MineriaDelCarbon); 
+                                                                                     (int)RegimenEnum.Artistas); 
                     break;
 
                 case ("3"):
                     grupoTarifa.Regimen =
                        context.Set<Regimen>().FirstOrDefault(x =>
-                            (int?)x.Value == (int)RegimenValue.HogarDelEmpleado);
+                            (int?)x.Value == (int)RegimenEnum.Taurinos);
                     break;
 
                 case ("9"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .EmpleadosDeHogar); 
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.EmpleadosHogar); 
                     break;
 
                 case ("11"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .GeneralCuentaPropia);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.Agrario);
                     break;
 
                 // Codes 13, 14, 15 and 16 select AgrarioCuentaAjena with Cotizable, NoCotizable,
@@ -68,27 +64,23 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 case ("13"):
                     // Filtering through x.GrupoCotizacion.Value is translated to SQL, where a
                     // Regimen without a group simply does not match instead of throwing.
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .AgrarioCuentaAjena &&
-                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacion.Cotizable)); 
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.Mar &&
+                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI)); 
                     break;
 
                 case ("14"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .AgrarioCuentaAjena &&
-                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacion.NoCotizable)); 
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.Mar &&
+                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIA)); 
                     break;
 
                 case ("15"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .AgrarioCuentaAjena &&
-                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacion.IncluidoRetiro)); 
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.Mar &&
+                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIB)); 
                     break;
 
                 case ("16"):
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenValue
-                        .AgrarioCuentaAjena &&
-                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacion.SinDerechoCobro));
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int?)x.Value == (int)RegimenEnum.Mar &&
+                        ((int?)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIII));
                     break;
             }
             return grupoTarifa;

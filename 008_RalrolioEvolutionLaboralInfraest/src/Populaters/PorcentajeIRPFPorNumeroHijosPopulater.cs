@@ -34,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 new CsvColumnMapping<Domain.Entities.Maestros.PorcentajeIRPFPorNumeroHijos>("",
                     (hijos, o) => hijos.LineaPorcentajeIrpf = PorcentajeIRPFFactory.CreateLineaPorcentajeIRPF()),
                 new CsvColumnMapping<Domain.Entities.Maestros.PorcentajeIRPFPorNumeroHijos>("",
-                    (hijos, o) => hijos.LineaPorcentajeIrpf.PorcentajeIrpf = PorcentajeIRPFFactory.CreatePorcentajeIRPF(DateTime.Now.Year)),
+                    (hijos, o) => hijos.LineaPorcentajeIrpf.PorcentajeIrpf = PorcentajeIRPFFactory.CreatePorcentajeIRPF(DateTime.Now.Year, 1)),
                 new CsvColumnMapping<Domain.Entities.Maestros.PorcentajeIRPFPorNumeroHijos>("Anyo",
                     (hijos, o) => hijos.LineaPorcentajeIrpf.PorcentajeIrpf.Anyo = int.Parse(o.ToString())),
                 new CsvColumnMapping<Domain.Entities.Maestros.PorcentajeIRPFPorNumeroHijos>("Diputacion",

@@ -15,7 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
         {
             IList<TipoContrato540> tiposContrato540 = new List<TipoContrato540>() 
                 {
-                TipoContrato540Factory.CreateTipoContrato540(TipoContrato540Enum.Temporal),
+                TipoContrato540Factory.CreateTipoContrato540(TipoContrato540Enum.DuracionDeterminadaCcotizaTipoMinimo),
                 TipoContrato540Factory.CreateTipoContrato540(TipoContrato540Enum.FijoDiscontinuo)
                 };
             // Always inserts without checking for existing rows.

@@ -21,7 +21,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             // instead of duplicating them. Two factory results with the same Value would collide
             // on that key.
             context.Set<TipoDocumentoNif>().AddOrUpdate(x => x.Value,
-                TipoDocumentoNifFactory.CreateTipoDocumentoNif(TipoDocumentoNifEnum.DNI),
+                TipoDocumentoNifFactory.CreateTipoDocumentoNif(TipoDocumentoNifEnum.NIF),
                 TipoDocumentoNifFactory.CreateTipoDocumentoNif(TipoDocumentoNifEnum.NIE),
                 TipoDocumentoNifFactory.CreateTipoDocumentoNif(TipoDocumentoNifEnum.TarjetaIndentidadDiplomatica),
                 TipoDocumentoNifFactory.CreateTipoDocumentoNif(TipoDocumentoNifEnum.Pasaporte),

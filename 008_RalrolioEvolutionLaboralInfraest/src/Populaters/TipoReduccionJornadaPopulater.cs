@@ -20,12 +20,12 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 
             IList<TipoReduccionJornada> tiposReduccionJornada = new List<TipoReduccionJornada>() {
                 TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.PorCuidadoDirecto),
-                TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.PorCuidadoDirectoDeMenorConCancer),
+                TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.Cuidadodemenorporenfermedadgrave),
                 TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.Ordinario),
                 TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.RD11_13),
                 TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.RD5_06_DiaDiario),
                 TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.PorNacimientoDeHijo),
-                TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.Lactancia),
+                TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.CorresponsabilidadLactante),
                 TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.VentajasConciliacion)
                 };
             // Always inserts without checking for existing rows, so a second run duplicates them

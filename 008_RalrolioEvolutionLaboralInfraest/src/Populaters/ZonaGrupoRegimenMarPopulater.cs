@@ -70,23 +70,23 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (regimenCode)
             {
                 case "1":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 0);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 0);
                 case "2":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 3);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 3);
                 case "3":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 4);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 4);
                 case "9":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 5);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 5);
                 case "11":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 1);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 1);
                 case "13":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 2 && x.GrupoCotizacion.Value == 0);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 0);
                 case "14":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 2 && x.GrupoCotizacion.Value == 1);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 1);
                 case "15":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 2 && x.GrupoCotizacion.Value == 2);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 2);
                 case "16":
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == 2 && x.GrupoCotizacion.Value == 3);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 3);
                 default:
                     return null;
             }

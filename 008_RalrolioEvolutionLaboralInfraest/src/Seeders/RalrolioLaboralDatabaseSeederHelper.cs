@@ -110,7 +110,6 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Seeders
             laboralSeeder.EjecutarUpdater(Prefijo, historicoUpdater, context, typeof(CalendarioUpdater), new CalendarioUpdater().UltimaActualizacion.ToString("dd/MM/yyyy hh:mm:ss"));
             laboralSeeder.EjecutarUpdater(Prefijo, historicoUpdater, context, typeof(FestivoUpdater), new FestivoUpdater().UltimaActualizacion.ToString("dd/MM/yyyy hh:mm:ss"));
             laboralSeeder.EjecutarUpdater(Prefijo, historicoUpdater, context, typeof(PlantillaVariacionMasivaPorDefectoUpdater), new PlantillaVariacionMasivaPorDefectoUpdater().UltimaActualizacion.ToString("dd/MM/yyyy hh:mm:ss"));
-            laboralSeeder.EjecutarUpdater(Prefijo, historicoUpdater, context, typeof(CreacionEnlaceContableEstandarUpdater), new CreacionEnlaceContableEstandarUpdater().UltimaActualizacion.ToString("dd/MM/yyyy hh:mm:ss"));
             laboralSeeder.EjecutarUpdater(Prefijo, historicoUpdater, context, typeof(ConvenioSeguridadSocialUpdater), new ConvenioSeguridadSocialUpdater().UltimaActualizacion.ToString("dd/MM/yyyy hh:mm:ss"));
             // Pais, Provincia and Poblacion run in this order, one after another.
             laboralSeeder.EjecutarUpdater(Prefijo, historicoUpdater, context, typeof(PaisUpdater), new PaisUpdater().UltimaActualizacion.ToString("dd/MM/yyyy hh:mm:ss"));

@@ -70,9 +70,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             if (numPorcentajes == 0)
             {
                 PorcentajeIRPF pgen = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Generalitat);
-                PorcentajeIRPF palava = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Alava);
-                PorcentajeIRPF pviz = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Vizcaya);
-                PorcentajeIRPF pgui = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Guipuzcoa);
+                PorcentajeIRPF palava = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.AL);
+                PorcentajeIRPF pviz = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Bizkaia);
+                PorcentajeIRPF pgui = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Gipuzkoa);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(pgen);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(palava);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(pviz);
@@ -82,8 +82,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             else if (numPorcentajes == 1)
             {
                 PorcentajeIRPF pgen = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Generalitat);
-                PorcentajeIRPF palava = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Alava);
-                PorcentajeIRPF pviz = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Vizcaya);
+                PorcentajeIRPF palava = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.AL);
+                PorcentajeIRPF pviz = CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.Bizkaia);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(pgen);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(palava);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(pviz);
@@ -101,9 +101,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             if (numPorcentajes == 0)
             {
                 PorcentajeIRPF pgen = CopiarPorcentajeIRPF(context, 2017, 2018, DiputacionEnum.Generalitat);
-                PorcentajeIRPF palava = CopiarPorcentajeIRPF(context, 2017, 2018, DiputacionEnum.Alava);
-                PorcentajeIRPF pviz = CopiarPorcentajeIRPF(context, 2017, 2018, DiputacionEnum.Vizcaya);
-                PorcentajeIRPF pgui = CopiarPorcentajeIRPF(context, 2017, 2018, DiputacionEnum.Guipuzcoa);
+                PorcentajeIRPF palava = CopiarPorcentajeIRPF(context, 2017, 2018, DiputacionEnum.AL);
+                PorcentajeIRPF pviz = CopiarPorcentajeIRPF(context, 2017, 2018, DiputacionEnum.Bizkaia);
+                PorcentajeIRPF pgui = CopiarPorcentajeIRPF(context, 2017, 2018, DiputacionEnum.Gipuzkoa);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(pgen);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(palava);
                 context.Set<PorcentajeIRPF>().AddOrUpdate(pviz);
@@ -171,7 +171,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         private void UpdateCalendarios(DbContext context)
         {
             int numCalendarios = context.Set<Calendario>().Where(x => x.Anyo == 2017).Count();
-            TipoFestivo noLaboral = context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.NoLaboral);
+            TipoFestivo noLaboral = context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Estatal);
             Calendario calendario;
             if (numCalendarios < 19)
             {
@@ -181,7 +181,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     IList<Festivo> festivos = new List<Festivo>();
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 2), "AÑO NUEVO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 2, 28), "DIA DE ANDALUCIA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 2, 28), "DIA DE ANDALUCIA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
@@ -202,7 +202,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 24), "FIESTA DE ARAGON", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 24), "FIESTA DE ARAGON", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
@@ -223,7 +223,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 8), "DIA DE ASTURIAS", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 8), "DIA DE ASTURIAS", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 12, 8), "INMACULADA CONCEP.", noLaboral, false));
@@ -237,7 +237,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 {
                     IList<Festivo> festivos = new List<Festivo>();
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 3, 1), "DIAS DE BALEARES", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 3, 1), "DIAS DE BALEARES", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", noLaboral, false));
@@ -257,11 +257,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     IList<Festivo> festivos = new List<Festivo>();
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 6, 24), "SAN JUAN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 11), "DIA DE CATALUÑA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 11), "DIA DE CATALUÑA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 12, 8), "INMACULADA CONCEP.", noLaboral, false));
@@ -279,7 +279,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 30), "DIA DE CANARIAS", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 30), "DIA DE CANARIAS", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -298,8 +298,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 1), "PASCUA SACRIFICIO", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 2), "DIA DE CEUTA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 1), "PASCUA SACRIFICIO", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 2), "DIA DE CEUTA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 12, 8), "INMACULADA CONCEP.", noLaboral, false));
@@ -316,7 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 24), "FIESTA COMUNIDAD", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 24), "FIESTA COMUNIDAD", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
@@ -335,8 +335,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 31), "DIA CASTILLA MANCHA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 6, 15), "CORPUS CHRISTI", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 31), "DIA CASTILLA MANCHA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 6, 15), "CORPUS CHRISTI", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -354,9 +354,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 28), "DIA CANTABRIA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 28), "DIA CANTABRIA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 15), "BIEN APARECIDA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 15), "BIEN APARECIDA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 12, 8), "INMACULADA CONCEP.", noLaboral, false));
@@ -372,10 +372,10 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 9), "DIA C. VALENCIANA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 9), "DIA C. VALENCIANA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 12, 8), "INMACULADA CONCEP.", noLaboral, false));
@@ -391,9 +391,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 25), "SANTIAGO APOSTOL", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 25), "SANTIAGO APOSTOL", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -413,7 +413,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 8), "DIA EXTREMADURA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 8), "DIA EXTREMADURA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 12, 8), "INMACULADA CONCEP.", noLaboral, false));
@@ -430,8 +430,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 17), "DIA LETRAS", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 25), "SANTIAGO APOSTOL", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 17), "DIA LETRAS", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 25), "SANTIAGO APOSTOL", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -448,9 +448,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 6, 9), "DIA LA RIOJA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 6, 9), "DIA LA RIOJA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -465,11 +465,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 {
                     IList<Festivo> festivos = new List<Festivo>();
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 3, 20), "SAN JOSE", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 3, 20), "SAN JOSE", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 2), "DIA DE MADRID", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 2), "DIA DE MADRID", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -488,7 +488,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 1), "PASCUA SACRIFICIO", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 9, 1), "PASCUA SACRIFICIO", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 12, 8), "INMACULADA CONCEP.", noLaboral, false));
@@ -505,7 +505,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 6, 9), "DIA COMUNIDAD", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 6, 9), "DIA COMUNIDAD", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -521,9 +521,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 1, 6), "EPIFANIA DEL SEÑOR", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 13), "JUEVES SANTO", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 14), "VIERNES SANTO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 4, 17), "LUNES DE PASCUA", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 5, 1), "FIESTA DEL TRABAJO", noLaboral, false));
-                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 25), "SANTIAGO APOSTOL", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == FestivoValue.SoloPublicoLaboralNoCorrespondiente), false));
+                    festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 7, 25), "SANTIAGO APOSTOL", context.Set<TipoFestivo>().FirstOrDefault(t => t.Value == TipoFestivoEnum.Comunitaria), false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 8, 15), "ASUNCION VIRGEN", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 10, 12), "FIESTA NACIONAL", noLaboral, false));
                     festivos.Add(CalendarioFactory.CreateFestivo(new DateTime(2017, 11, 1), "TODOS LOS SANTOS", noLaboral, false));
@@ -572,7 +572,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     tipotrabajador.Descripcion = "Trabajador excluido de calculo de Pagas Extras por % sobre salarios.";
                     tipotrabajador = context.Set<TipoCondicionCalculoTrabajador>().Where(c => c.Codigo.Equals("12")).FirstOrDefault();
                     tipotrabajador.Descripcion = "Incluir Pagas Extras distribuidas de Bruto/Liquido codificado en el Trabajador.";
-                    context.Set<TipoCondicionCalculoEmpresa>().Where(c => c.Codigo == TipoCondicionCalculoEmpresaValue.CalcularPagasExtrasDistribBrutoLiquidoPorCodigoTrabajador).FirstOrDefault().Descripcion = "Incluir Pagas Extras distribuidas de Bruto/Liquido codificado en el Trabajador.";
+                    context.Set<TipoCondicionCalculoEmpresa>().Where(c => c.Codigo == 12).FirstOrDefault().Descripcion = "Incluir Pagas Extras distribuidas de Bruto/Liquido codificado en el Trabajador.";
                     context.SaveChanges();
                 }
             }

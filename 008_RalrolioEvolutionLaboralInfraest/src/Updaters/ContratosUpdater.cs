@@ -5,6 +5,7 @@ using System;
 using System.Linq;
 using System.Data.Entity;
 using System.Data.Entity.Migrations;
+using ContratoEnum = Ralrolio.Evolution.Laboral.Domain.Enums.Contratos.ContratoEnum;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 {
@@ -34,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 // The placeholder contract for staff without a labour contract uses the SinTipo
                 // and SinJornada lookups.
                 var ContratoSinCodigo = ContratoFactory.CreateContrato();
-                ContratoSinCodigo.Codigo = (int)ContratoEnum.SinCodigo;
+                ContratoSinCodigo.Codigo = (int)ContratoEnum.ContratoEnum_0;
                 ContratoSinCodigo.Descripcion = "Personal sin contrato laboral";
                 ContratoSinCodigo.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.SinTipo).FirstOrDefault());
                 ContratoSinCodigo.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.SinJornada).FirstOrDefault());
@@ -86,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 ContratoInvestigador.Descripcion = "Personal investigador predoctoral en formación";
                 ContratoInvestigador.Observaciones = ContratoInvestigador.Descripcion;
                 ContratoInvestigador.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                ContratoInvestigador.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoCompleto).FirstOrDefault());
+                ContratoInvestigador.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Completo).FirstOrDefault());
                 ContratoInvestigador.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Obsoletos_13).FirstOrDefault());
                 // The caracter is cleared explicitly on creation. The block further down clears it
                 // as well on a 404 row that already exists.
@@ -159,7 +160,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             if (context.Set<Contrato>().Where(c => c.Codigo == 980).Count() == 0)
             {
                 var ContratoAdscripcion = ContratoFactory.CreateContrato();
-                ContratoAdscripcion.Codigo = (int)ContratoEnum.Codigo_980;
+                ContratoAdscripcion.Codigo = (int)ContratoEnum.ContratoEnum_980;
                 ContratoAdscripcion.Descripcion = "Jubilación especial a los 64 años";
                 ContratoAdscripcion.Observaciones = null;
                 ContratoAdscripcion.RealDecreto = null;
@@ -173,7 +174,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             if (context.Set<Contrato>().Where(c => c.Codigo == 990).Count() == 0)
             {
                 var ContratoAdscripcion = ContratoFactory.CreateContrato();
-                ContratoAdscripcion.Codigo = (int)ContratoEnum.Codigo_990;
+                ContratoAdscripcion.Codigo = (int)ContratoEnum.ContratoEnum_990;
                 ContratoAdscripcion.Descripcion = "Otros contratos";
                 ContratoAdscripcion.Observaciones = null;
                 ContratoAdscripcion.RealDecreto = null;
@@ -194,8 +195,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = true;
                 contratoTemporal.TiempoParcial = false;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoCompleto).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Completo).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Eventual).FirstOrDefault());
                 contratoTemporal.AssignCaracterContrato(context.Set<CaracterContrato>().Where(c => c.Value == CaracterContratoEnum.Interinidad).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
@@ -217,7 +218,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempoParcial = true;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
                 contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.SinJornada).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Eventual).FirstOrDefault());
                 contratoTemporal.AssignCaracterContrato(context.Set<CaracterContrato>().Where(c => c.Value == CaracterContratoEnum.Interinidad).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
@@ -238,8 +239,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = true;
                 contratoTemporal.TiempoParcial = false;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoCompleto).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Indefinido).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Completo).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Ordinario).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
 
@@ -254,7 +255,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempoParcial = true;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
                 contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.SinJornada).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Indefinido).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Ordinario).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
 
@@ -268,8 +269,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = true;
                 contratoTemporal.TiempoParcial = false;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoCompleto).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Completo).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Eventual).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
 
@@ -283,8 +284,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = false;
                 contratoTemporal.TiempoParcial = true;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoParcial).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Parcial).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Eventual).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
 
@@ -297,8 +298,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = true;
                 contratoTemporal.TiempoParcial = false;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoCompleto).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Completo).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Eventual).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
 
@@ -312,8 +313,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = false;
                 contratoTemporal.TiempoParcial = true;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoParcial).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Parcial).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Eventual).FirstOrDefault());
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
 
@@ -327,8 +328,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = false;
                 contratoTemporal.TiempoParcial = true;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Obsoletos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoParcial).FirstOrDefault());
-                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Formacion).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Parcial).FirstOrDefault());
+                contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.FormacionAprendizaje).FirstOrDefault());
                 contratoTemporal.AssignCaracterContrato(null);
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
             }
@@ -343,7 +344,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = true;
                 contratoTemporal.TiempoParcial = false;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Obsoletos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoCompleto).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Completo).FirstOrDefault());
                 contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Obsoletos_13).FirstOrDefault());
                 contratoTemporal.AssignCaracterContrato(null);
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
@@ -359,7 +360,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = true;
                 contratoTemporal.TiempoParcial = false;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoCompleto).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Completo).FirstOrDefault());
                 contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal_Labora_14).FirstOrDefault());
                 contratoTemporal.AssignCaracterContrato(null);
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
@@ -375,7 +376,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 contratoTemporal.TiempCompleto = false;
                 contratoTemporal.TiempoParcial = true;
                 contratoTemporal.AssignTipoContrato(context.Set<TipoContrato>().Where(t => t.Value == TipoContratoEnum.Meritos).FirstOrDefault());
-                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.TiempoParcial).FirstOrDefault());
+                contratoTemporal.AssignJornadaContrato(context.Set<JornadaContrato>().Where(t => t.Value == JornadaContratoEnum.Parcial).FirstOrDefault());
                 contratoTemporal.AssignModalidadContrato(context.Set<ModalidadContrato>().Where(t => t.Value == ModalidadContratoEnum.Temporal_Labora_14).FirstOrDefault());
                 contratoTemporal.AssignCaracterContrato(null);
                 context.Set<Contrato>().AddOrUpdate(contratoTemporal);
@@ -413,31 +414,31 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
             // Clears the part-time flag on these codes when it is set.
             contratos.Where(x => x.TiempoParcial && (
-                                     x.Codigo == (int)ContratoEnum.Codigo_200 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_209 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_230 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_239 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_250 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_289 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_510 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_518 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_520 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_530 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_541)).ToList().ForEach(x => x.TiempoParcial = false);
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_200 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_209 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_230 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_239 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_250 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_289 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_510 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_518 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_520 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_530 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_541)).ToList().ForEach(x => x.TiempoParcial = false);
             // Clears the full-time flag on code 420 when it is set.
-            contratos.Where(x => x.TiempCompleto && x.Codigo == (int)ContratoEnum.Codigo_420).ToList().ForEach(x => x.TiempCompleto = false);
+            contratos.Where(x => x.TiempCompleto && x.Codigo == (int)ContratoEnum.ContratoEnum_420).ToList().ForEach(x => x.TiempCompleto = false);
 
             // Sets the full-time flag on these codes when it is not set.
             contratos.Where(x => !x.TiempCompleto && (
-                                     x.Codigo == (int)ContratoEnum.Codigo_401 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_402 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_403 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_408 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_450 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_452 ||
-                                     x.Codigo == (int)ContratoEnum.Codigo_404)).ToList().ForEach(x => x.TiempCompleto = true);
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_401 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_402 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_403 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_408 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_450 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_452 ||
+                                     x.Codigo == (int)ContratoEnum.ContratoEnum_404)).ToList().ForEach(x => x.TiempCompleto = true);
             // Sets the part-time flag on code 502 when it is not set.
-            contratos.Where(x => !x.TiempoParcial && x.Codigo == (int)ContratoEnum.Codigo_502).ToList().ForEach(x => x.TiempoParcial = true);
+            contratos.Where(x => !x.TiempoParcial && x.Codigo == (int)ContratoEnum.ContratoEnum_502).ToList().ForEach(x => x.TiempoParcial = true);
         }
     }
 }

@@ -35,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         private static void ActualizarPagasExtraTrabajador<TContext>(TContext context) where TContext : DbContext
         {
             var nominas = context.Set<Nomina>()
-                .Where(x => x.Tramos.Any(y => y.TipoTramo == Domain.Entities.Tramos.TipoTramoEnum.Cotizado || y.TipoTramo == Domain.Entities.Tramos.TipoTramoEnum.CotizadoParcial))
+                .Where(x => x.Tramos.Any(y => y.TipoTramo == Domain.Entities.Tramos.TipoTramoEnum.Alta || y.TipoTramo == Domain.Entities.Tramos.TipoTramoEnum.TIEMPO_PARCIAL))
                 .ToList();
 
             if (nominas != null && nominas.Count > 0)
@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                         {
                             //Se llena el array de DiasDescuentoPagaExtra.
                             //Por cada nomina se comprueba si tiene algún tramo con dias cotizados o dias cotizados parciales y se compara con los datos de escala de la nómina
-                            if (pagaTrabajador != null && pagaTrabajador.PagaExtraCentro.DescontarEre && pagaTrabajador.PagaExtraCentro.TipoDescuentoIt != Domain.Entities.Empresas.Convenios.TipoDescuentoIt.SinDescuento
+                            if (pagaTrabajador != null && pagaTrabajador.PagaExtraCentro.DescontarEre && pagaTrabajador.PagaExtraCentro.TipoDescuentoIt != Domain.Entities.Empresas.Convenios.TipoDescuentoIt.NoDescuenta
                                 && ((Sueldo)nomina).DatosCalculoNomina.ImportesPagaExtra.Where(x => x.Codigo == pagaTrabajador.PagaExtraCentro.Codigo && x.TipoDistribucion == Domain.Entities.Empresas.Convenios.DistribucionPagasExtra.Todos).FirstOrDefault() != null)
                             {
                                 //Mes y año de la nómina
@@ -60,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                                 // Cotizado segments add DiasCotizados and every other segment adds
                                 // DiasCotizadosParcial, with null counting as 0; e.g. 20
                                 // contributed plus 5.5 partial gives 25.5.
-                                decimal diasCotizados = ((Sueldo)nomina).Tramos.Sum(x => x.TipoTramo != Domain.Entities.Tramos.TipoTramoEnum.Cotizado ? (x.DiasCotizadosParcial != null ? x.DiasCotizadosParcial.Value : (decimal)0) : (x.DiasCotizados != null ? x.DiasCotizados.Value : (decimal)0)); //Días del sueldo
+                                decimal diasCotizados = ((Sueldo)nomina).Tramos.Sum(x => x.TipoTramo != Domain.Entities.Tramos.TipoTramoEnum.Alta ? (x.DiasCotizadosParcial != null ? x.DiasCotizadosParcial.Value : (decimal)0) : (x.DiasCotizados != null ? x.DiasCotizados.Value : (decimal)0)); //Días del sueldo
                                 // An existing month row is overwritten only while DiasEre is still
                                 // 0, so a second run keeps values already stored.
                                 if (diasDescuentoPagaExtra != null && diasDescuentoPagaExtra.DiasEre == 0)

@@ -81,27 +81,27 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             switch (valor)
             {
                 case "0":
-                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)eTipoFestivoValue.Nacional);
+                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)TipoFestivoEnum.Estatal);
                     festivo.SetTipoFestivo(tipoFestivo);
                     break;
                 case "1":
-                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)eTipoFestivoValue.Auton);
+                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)TipoFestivoEnum.Comunitaria);
                     festivo.SetTipoFestivo(tipoFestivo);
                     break;
                 case "2":
-                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)eTipoFestivoValue.Local);
+                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)TipoFestivoEnum.Provincial);
                     festivo.SetTipoFestivo(tipoFestivo);
                     break;
                 case "3":
-                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)eTipoFestivoValue.Secundario);
+                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)TipoFestivoEnum.Local);
                     festivo.SetTipoFestivo(tipoFestivo);
                     break;
                 case "4":
-                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)eTipoFestivoValue.Penindependiente);
+                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)TipoFestivoEnum.Convenio);
                     festivo.SetTipoFestivo(tipoFestivo);
                     break;
                 case "5":
-                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)eTipoFestivoValue.Administrativo);
+                    tipoFestivo = context.Set<TipoFestivo>().FirstOrDefault(x => (int)x.Value == (int)TipoFestivoEnum.Centro);
                     festivo.SetTipoFestivo(tipoFestivo);
                     break;
             }

@@ -43,22 +43,22 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 case "1":
                     // FirstOrDefault yields null when the regime table has no matching row, so
                     // regimes must be loaded before this updater runs.
-                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)Domain.Enumerados.Maestros.Regimenes.General);
+                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
                     break;
                 case "2":
-                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)Domain.Enumerados.Maestros.Regimenes.EEHH);
+                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
                     break;
                 case "9":
-                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)Domain.Enumerados.Maestros.Regimenes.Agrario);
+                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
                     break;
                 case "3":
-                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)Domain.Enumerados.Maestros.Regimenes.Minero);
+                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
                     break;
                 case "11":
-                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)Domain.Enumerados.Maestros.Regimenes.AutonomosPermanentes);
+                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
                     break;
                 case "13":
-                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)Domain.Enumerados.Maestros.Regimenes.Mar);
+                    grupoTarifa.Regimen = context.Set<Domain.Entities.Maestros.Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar);
                     break;
                 // Any other code keeps whatever Regimen the item already had.
                 default:

@@ -40,33 +40,33 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             switch (o.ToString())
             {
                 case "1":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.GeneralCoNoConsanguineo);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
                     break;
                 case "2":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.ConsanguineoAscDescFamiliar);								
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);								
                     break;
                 case "3":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.ConsanguineoDontrol);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
                     break;
                 case "9":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.ConsanguineoFamiliar);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
                     break;
                 case "11":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.GeneralCoConsanguineo);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
                     break;
                 case "13":
                     // Dereferences GrupoCotizacion inside the query, so it is translated to SQL
                     // rather than run in memory.
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.AutonomoNoConsanguineo && (int)x.GrupoCotizacion.Value == 0);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 0);
                     break;
                 case "14":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.AutonomoNoConsanguineo && (int)x.GrupoCotizacion.Value == 1);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 1);
                     break;
                 case "15":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.AutonomoNoConsanguineo && (int)x.GrupoCotizacion.Value == 2);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 2);
                     break;
                 case "16":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)eRegimenValue.AutonomoNoConsanguineo && (int)x.GrupoCotizacion.Value == 3);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 3);
                     break;
             }
 

@@ -102,7 +102,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 // Payslips without calculation data or without extra-pay amounts are skipped.
                 if (nomina.DatosCalculoNomina != null && nomina.DatosCalculoNomina.ImportesPagaExtra != null && nomina.DatosCalculoNomina.ImportesPagaExtra.Count > 0)
                 {
-                    var ImportesPagaExtraPagasNormales = nomina.DatosCalculoNomina.ImportesPagaExtra.Where(x => x.TipoDistribucion == DistribucionPagasExtra.PagaOrdinaria).ToList();
+                    var ImportesPagaExtraPagasNormales = nomina.DatosCalculoNomina.ImportesPagaExtra.Where(x => x.TipoDistribucion == DistribucionPagasExtra.AbonarEnSuPeriodo).ToList();
                     if (ImportesPagaExtraPagasNormales.Count > 0)
                     {
                         foreach (var datosPaga in ImportesPagaExtraPagasNormales)

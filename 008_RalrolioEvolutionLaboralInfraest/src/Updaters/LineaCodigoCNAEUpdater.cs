@@ -27,9 +27,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             foreach (var item in Seeder.GetEntitiesFromStream<LineaCodigoCNAE>(GetStream(), CustomMappings(context))) // add custom mappings
             {
                 int codigoCnaeId = item.CodigoCnae.Id;
-                // A line counts as a duplicate only when both its Linea text and its code Id match
-                // an existing row. The same Linea under another year's code is still inserted.
-                var itemExist = context.Set<LineaCodigoCNAE>().FirstOrDefault(f => f.Linea == item.Linea && f.CodigoCnae != null && f.CodigoCnae.Id == codigoCnaeId);
+                // A line counts as a duplicate only when both its LineaId and its code Id match
+                // an existing row. The same LineaId under another year's code is still inserted.
+                var itemExist = context.Set<LineaCodigoCNAE>().FirstOrDefault(f => f.LineaId == item.LineaId && f.CodigoCnae != null && f.CodigoCnae.Id == codigoCnaeId);
                 if (itemExist == null)
                 {
                     context.Set<LineaCodigoCNAE>().AddOrUpdate(item);

@@ -315,7 +315,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             var result114_9929 = context.Set<TipoRelacionLaboralCaracterEspecial>().Where(x => x.Codigo == "9929").FirstOrDefault();
             if (result114_9929 == null)
             {
-                result114_9929 = TipoRelacionLaboralCaracterEspecialFactory.CreateTipoRelacionLaboralCaracterEspecial("9929", TipoRelacionLaboralCaracterEspecialEnum.Enum9929);
+                result114_9929 = TipoRelacionLaboralCaracterEspecialFactory.CreateTipoRelacionLaboralCaracterEspecial("9929", TipoRelacionLaboralCaracterEspecialEnum.ContratoPredectoralNoIncentivado);
                 context.Set<TipoRelacionLaboralCaracterEspecial>().Add(result114_9929);
                 context.SaveChanges();
             }

@@ -21,11 +21,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         {
             // Count is re-queried on every pass and one row is deleted per pass, so the loop stops
             // with exactly one 2016 row for Alava left; with zero or one row it never runs.
-            while (context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySeis && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Alava).Count() > 1)
+            while (context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2016 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.AL).Count() > 1)
             {
             // FirstOrDefault has no OrderBy, so which duplicate survives is up to the database's
             // row order, not a rule of this code.
-            PorcentajeIRPF unPorcentajeARestar = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySeis && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Alava).FirstOrDefault();
+            PorcentajeIRPF unPorcentajeARestar = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2016 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.AL).FirstOrDefault();
             if(unPorcentajeARestar != null)
             {
                 context.Set<PorcentajeIRPF>()
@@ -37,9 +37,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
                 // Same de-duplication for the 2017 Alava rows, done after 2016 so each year is
                 // handled on its own.
-                while (context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySiete && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Alava).Count() > 1)
+                while (context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2017 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.AL).Count() > 1)
             {
-            PorcentajeIRPF unPorcentajeARestar = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySiete && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Alava).FirstOrDefault();
+            PorcentajeIRPF unPorcentajeARestar = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2017 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.AL).FirstOrDefault();
             if (unPorcentajeARestar != null)
             {
                 context.Set<PorcentajeIRPF>()
@@ -47,8 +47,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 context.SaveChanges();
             }
             }
-            int cuandoAnyoEstaEnCursoBizkaya = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySiete && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).Count();
-            int anyoAnteriorVigente = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySeis && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).Count();
+            int cuandoAnyoEstaEnCursoBizkaya = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2017 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).Count();
+            int anyoAnteriorVigente = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2016 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).Count();
             PorcentajeIRPF porcentajeIRPFNuevo;
             // The copy is made only when 2017 has exactly one Bizkaia row and 2016 has none; with
             // two 2017 rows, or any 2016 row already present, nothing is copied.
@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             {
                 // Source year is 2017 and target year is 2016, so the newer entry is carried back
                 // to the earlier year.
-                porcentajeIRPFNuevo = CopiarPorcentajeIRPF(context, (int)Evolution.Domain.Anyo.DosMilDiesySiete, (int)Evolution.Domain.Anyo.DosMilDiesySeis, DiputacionEnum.Bizkaia);
+                porcentajeIRPFNuevo = CopiarPorcentajeIRPF(context, 2017, 2016, DiputacionEnum.Bizkaia);
                 context.Set<PorcentajeIRPF>()
                                .AddOrUpdate(porcentajeIRPFNuevo);
                 // Saved before the brackets are filled so the 2016 query further down can find the
@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
             // Brackets are filled only when the row has none, so an entry that already holds
             // brackets keeps them as they are.
-            PorcentajeIRPF porcentajeIRPFVigenteCuandoEnCurso = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySiete && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).FirstOrDefault();
+            PorcentajeIRPF porcentajeIRPFVigenteCuandoEnCurso = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2017 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).FirstOrDefault();
             if (porcentajeIRPFVigenteCuandoEnCurso != null)
             {
                 // A null collection is treated the same as an empty one, so both get the four
@@ -139,7 +139,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
             // The 2016 row may be the one copied above or one that already existed; both get the
             // same four brackets if they have none.
-            PorcentajeIRPF porcentajeIRPFVigenteAnteriorCuandoEnCurso = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == (int)Evolution.Domain.Anyo.DosMilDiesySeis && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).FirstOrDefault();
+            PorcentajeIRPF porcentajeIRPFVigenteAnteriorCuandoEnCurso = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == 2016 && c.Diputacion == Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.DiputacionEnum.Bizkaia).FirstOrDefault();
 
             if (porcentajeIRPFVigenteAnteriorCuandoEnCurso != null)
             {

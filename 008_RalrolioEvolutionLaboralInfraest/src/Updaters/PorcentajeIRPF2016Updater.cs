@@ -48,6 +48,19 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
         }
 
+        /// <summary>
+        /// Navarre's 2017 table starts as a copy of its 2016 one, when there is one and 2017 has none yet.
+        /// </summary>
+        private void ActualizacionNavarra20170124<TContext>(TContext context) where TContext : DbContext
+        {
+            if (context.Set<PorcentajeIRPF>().Any(c => c.Anyo == 2016 && c.Diputacion == DiputacionEnum.NA)
+                && !context.Set<PorcentajeIRPF>().Any(c => c.Anyo == 2017 && c.Diputacion == DiputacionEnum.NA))
+            {
+                context.Set<PorcentajeIRPF>().AddOrUpdate(CopiarPorcentajeIRPF(context, 2016, 2017, DiputacionEnum.NA));
+                context.SaveChanges();
+            }
+        }
+
         private PorcentajeIRPF CopiarPorcentajeIRPF<TContext>(TContext context, int anyoDesde, int anyoHasta, DiputacionEnum diputacion) where TContext : DbContext
         {
             PorcentajeIRPF porcentajeDesdeCopiar = context.Set<PorcentajeIRPF>().Where(c => c.Anyo == anyoDesde && c.Diputacion == diputacion).FirstOrDefault();

@@ -64,7 +64,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
                 // Sums Dias over Normal periods only, counting a null Dias as 0; the total is
                 // worked out before any period is changed.
-                decimal diasCotizadosDesdobles = nomina.Tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Normal)
+                decimal diasCotizadosDesdobles = nomina.Tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00)
                     .Sum(x => x.Dias.HasValue
                         ? x.Dias.Value
                         : 0);
@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     // the loop. For example, 30 - 28 = 2 extra days.
                     decimal diferencia = nomina.DiasCotizados - diasCotizadosDesdobles;
 
-                    if (diferencia != 0 && tramo.TipoLiquidacion == TipoLiquidacionEnum.Normal &&
+                    if (diferencia != 0 && tramo.TipoLiquidacion == TipoLiquidacionEnum.L00 &&
                         tramo.TipoTramo != TipoTramoEnum.NoCotizado)
                     {
                         // The period that takes the adjustment is the last contributing period by

@@ -11,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using EFUtils = EntityFramework.Utilities;
-using Ralrolio.Evolution.Laboral.Application.Services.Implementation.ERE;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters

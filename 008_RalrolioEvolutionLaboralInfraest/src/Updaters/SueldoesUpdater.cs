@@ -91,15 +91,15 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     {
                         // Holiday concepts are looked for among the three codes this routine may
                         // itself generate or depend on.
-                        var conceptosVacaciones = nomina.ReciboFiniquito.ConceptosSalariales.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo == ((int)ConceptosNominaEnum.PagadasPorVacacionDirectaTrabajador).ToString()
-                         || x.Codigo == ((int)ConceptosNominaEnum.CCCGeneradaPorConceptoInmediatoDevegado).ToString() || x.Codigo == ((int)ConceptosNominaEnum.ConceptoSalarialGeneradoPorIRPFDeVacaciones).ToString()).ToList();
+                        var conceptosVacaciones = nomina.ReciboFiniquito.ConceptosSalariales.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo == ((int)ConceptosNominaEnum.VacacionesNoDisfrutadas).ToString()
+                         || x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString() || x.Codigo == ((int)ConceptosNominaEnum.ConceptoSalarialGeneradoPorIRPFDeVacaciones).ToString()).ToList();
 
                         // Runs only when exactly one of those codes exists; once generated
                         // concepts are added the count rises and a later run leaves the receipt
                         // alone.
                         if (conceptosVacaciones.Count == 1)
                         {
-                           var vacaciones =  conceptosVacaciones.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.PagadasPorVacacionDirectaTrabajador).ToString());
+                           var vacaciones =  conceptosVacaciones.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.VacacionesNoDisfrutadas).ToString());
 
                            if(vacaciones != null)
                             {
@@ -139,19 +139,19 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             foreach (var aportacion in aportaciones)
             {
                 ConceptosNominaEnum? conceptoEnum = null;
-                TipoConceptoEnum tipo = TipoConceptoEnum.Aportacion;
+                TipoConceptoEnum tipo = TipoConceptoEnum.PorcentajeBCC;
 
-                if (aportacion.Codigo == ((int)ConceptosNominaEnum.ConceptoSalarialGeneradoPorAportacionDeVacaciones).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionVacacionesContingenciasComunes;
-                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.PagoPorGarantiaSalarial).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionVacacionesFondoGarantiaSalarial;
-                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.PagoPorDesempleo).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionVacacionesDesempleo;
-                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.PagoPorFormacionProfesional).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionVacacionesFormacionProfesional;
-                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.PagoPorMecanismoEquidadIntergeneracional).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionVacacionesMecanismoEquidadIntergeneracional;
+                if (aportacion.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas;
+                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas;
+                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionDesempleoEmpresaVacacionesNoDisfrutadas;
+                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionFormacionProfesionalEmpresaVacacionesNoDisfrutadas;
+                else if (aportacion.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString()) conceptoEnum = ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasMEI;
                 else if (aportacion.Codigo == ((int)ConceptosNominaEnum.CuotaIntegrableDesempleo).ToString())
                 {
                     conceptoEnum = ConceptosNominaEnum.AportacionVacacionesCuotaIntegrableDesempleo;
                     // The integrable unemployment fee is created as a Plus instead of an
                     // Aportacion.
-                    tipo = TipoConceptoEnum.Plus;
+                    tipo = TipoConceptoEnum.Remuneracion;
                 }
 
                 // Skipped when the receipt already holds that holiday code, so repeated runs add
@@ -171,18 +171,18 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         {
             // Only IRPF and the common contingencies worker fee with a positive deduction are
             // mirrored on the holiday base.
-            var conceptos = nomina.ConceptosSalariales.Where(x => x.Deduccion > 0 && (x.Codigo == ((int)ConceptosNominaEnum.CuotaObreraBaseContingenciasComunes).ToString() || x.Codigo == ((int)ConceptosNominaEnum.IRPF).ToString())).ToList();
+            var conceptos = nomina.ConceptosSalariales.Where(x => x.Deduccion > 0 && (x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString() || x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFTrabajador).ToString())).ToList();
 
             foreach (var fiscal in conceptos)
             {
                 ConceptosNominaEnum? concepto = null;
-                if (fiscal.Codigo == ((int)ConceptosNominaEnum.IRPF).ToString()) concepto = ConceptosNominaEnum.ConceptoSalarialGeneradoPorIRPFDeVacaciones;
-                else if (fiscal.Codigo == ((int)ConceptosNominaEnum.CuotaObreraBaseContingenciasComunes).ToString()) concepto = ConceptosNominaEnum.CCCGeneradaPorConceptoInmediatoDevegado;
+                if (fiscal.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFTrabajador).ToString()) concepto = ConceptosNominaEnum.ConceptoSalarialGeneradoPorIRPFDeVacaciones;
+                else if (fiscal.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()) concepto = ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas;
 
                 if (concepto != null && nomina.ReciboFiniquito.Conceptos.Any(x => x.Codigo == ((int)concepto.Value).ToString()) == false)
                 {
                     // Fiscal.Cantidad is used as the percentage; e.g. 15% on 800.00 gives 120.00.
-                    var concep = NominasFactory.CrearConceptoSalarialNomina(((int)concepto.Value).ToString(), fiscal.Descripcion + " Vacaciones", fiscal.Cantidad, baseVacaciones, 0, Math.Round(baseVacaciones * fiscal.Cantidad / 100, 2, MidpointRounding.AwayFromZero), true);
+                    var concep = NominasFactory.CrearConceptoSalarialNomina(((int)concepto.Value).ToString(), fiscal.Descripcion + " Vacaciones", fiscal.Cantidad, baseVacaciones, 0, Math.Round(baseVacaciones * fiscal.Cantidad / 100, 2, MidpointRounding.AwayFromZero), true, false);
                     nomina.ReciboFiniquito.Conceptos.Add(concep as ConceptoSalarialNomina);
                     // The receipt is recalculated after every added concept so its totals include
                     // it.

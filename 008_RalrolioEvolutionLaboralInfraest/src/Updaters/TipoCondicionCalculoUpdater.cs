@@ -269,7 +269,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
 
             // This option is created without a company-level code, so it stays unlinked.
-            condicion = new TipoCondicionCalculoTrabajador("20", "Aplicar importe de descuento en ajuste a neto");
+            condicion = new TipoCondicionCalculoTrabajador("20", "Aplicar importe de descuento en ajuste a neto", null);
             if (!dbSolicitudes.Any(x => x.Codigo == condicion.Codigo))
             {
                 dbSolicitudes.Add(condicion);
@@ -394,13 +394,13 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     }
                     if (!centro.CondicionesCalculo.Any(x => x.CondicionCalculo != null && x.CondicionCalculo.Codigo == 34))
                     {
-                        CondicionCalculoEmpresa condicionCalculoEmpresaCalculoPagasExtrasporcentajeParicial = CentroFactory.CreateCondicionCalculoEmpresa(condicionCalculoEmpresaCalculoPagasExtrasporcentajeParicial);
-                        centro.AddCondicionCalculo(condicionCalculoEmpresaCalculoPagasExtrasporcentajeParicial);
+                        CondicionCalculoEmpresa condicionCalculoEmpresaCalculoPagasExtrasporcentajeParicialCentro = CentroFactory.CreateCondicionCalculoEmpresa(condicionCalculoEmpresaCalculoPagasExtrasporcentajeParicial);
+                        centro.AddCondicionCalculo(condicionCalculoEmpresaCalculoPagasExtrasporcentajeParicialCentro);
                     }
                     if (!centro.CondicionesCalculo.Any(x => x.CondicionCalculo != null && x.CondicionCalculo.Codigo == 35))
                     {
-                        CondicionCalculoEmpresa condicionCalculoEmpresaJornadasRealesdefecto = CentroFactory.CreateCondicionCalculoEmpresa(condicionCalculoEmpresaJornadasRealesdefecto);
-                        centro.AddCondicionCalculo(condicionCalculoEmpresaJornadasRealesdefecto);
+                        CondicionCalculoEmpresa condicionCalculoEmpresaJornadasRealesdefectoCentro = CentroFactory.CreateCondicionCalculoEmpresa(condicionCalculoEmpresaJornadasRealesdefecto);
+                        centro.AddCondicionCalculo(condicionCalculoEmpresaJornadasRealesdefectoCentro);
                     }
                     if (!centro.CondicionesCalculo.Any(x => x.CondicionCalculo != null && x.CondicionCalculo.Codigo == 36))
                     {

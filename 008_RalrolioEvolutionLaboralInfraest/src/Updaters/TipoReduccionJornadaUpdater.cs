@@ -36,25 +36,25 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             // Each check queries the database, not the local set. Entities added earlier in this
             // call are not saved yet and are not visible to later checks. That is fine only
             // because the four enum values differ.
-            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == (int)TipoReduccionJornadaEnum.RJEstatutaria8))
+            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == TipoReduccionJornadaEnum.RJEstatutaria8))
             {
                 var entity = TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.RJEstatutaria8);
                 context.Set<TipoReduccionJornada>().Add(entity);
             }
 
-            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == (int)TipoReduccionJornadaEnum.FlexibilidadHoraria))
+            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == TipoReduccionJornadaEnum.FlexibilidadHoraria))
             {
                 var entity = TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.FlexibilidadHoraria);
                 context.Set<TipoReduccionJornada>().Add(entity);
             }
 
-            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == (int)TipoReduccionJornadaEnum.RJEstatutaria8PorCento))
+            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == TipoReduccionJornadaEnum.RJEstatutaria8PorCento))
             {
                 var entity = TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.RJEstatutaria8PorCento);
                 context.Set<TipoReduccionJornada>().Add(entity);
             }
 
-            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == (int)TipoReduccionJornadaEnum.RJEstatutariaExtraordianria))
+            if (!context.Set<TipoReduccionJornada>().Any(x => x.Value == TipoReduccionJornadaEnum.RJEstatutariaExtraordianria))
             {
                 var entity = TipoReduccionJornadaFactory.CreateTipoReduccionJornada(TipoReduccionJornadaEnum.RJEstatutariaExtraordianria);
                 context.Set<TipoReduccionJornada>().Add(entity);

@@ -23,9 +23,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             {
                 // AddOrUpdate without a key expression matches on the entity key. It inserts a
                 // missing row and overwrites an existing one.
-                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.D17) });
-                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.D18) });
-                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.D19) });
+                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.VictimaTrataSeresHumanos) });
+                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.VictimaTrataSeresHumanosAcreditacionDocumental) });
+                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.ExcluidoSocialEmpresaInsercion12MesesAntes) });
                 context.SaveChanges();
             }
 
@@ -33,9 +33,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             // separately from the first.
             if (context.Set<TiposituacionExclusionSocial>().Where(x => (int)x.Value == 20).Count() == 0)
             {
-                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.Y2) });
-                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.Y3) });
-                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.Y4) });
+                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.VictimaViolenciaSexual) });
+                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.ExclusionSocialRDL1_2023) });
+                context.Set<TiposituacionExclusionSocial>().AddOrUpdate(new TiposituacionExclusionSocial[] { TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.ExcSocialEmpIns12MAntesIndfinidoRDL1_2023) });
                 context.SaveChanges();
             }
         }

@@ -49,10 +49,10 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 // changes nothing, so it is repeatable. Names missing from the table are simply
                 // skipped.
                 var permissions1 = context.Set<RalrolioPermission>()
-                    .Where(x => x.Name == LaboralPermissions.AccesoAsignacionPlanPension.ToString() ||
-                                x.Name == LaboralPermissions.AccesoListadoG1Geroa.ToString() ||
-                                x.Name == LaboralPermissions.AccesoListadoPlanPension.ToString() ||
-                                x.Name == LaboralPermissions.AccesoListadoPlanPensionCAIXA.ToString()
+                    .Where(x => x.Name == RalrolioRoleConstants.AccesoAsignacionPlanPension.ToString() ||
+                                x.Name == RalrolioRoleConstants.AccesoListadoG1Geroa.ToString() ||
+                                x.Name == RalrolioRoleConstants.AccesoListadoPlanPension.ToString() ||
+                                x.Name == RalrolioRoleConstants.AccesoListadoPlanPensionCAIXA.ToString()
                     ).ToList();
 
                 foreach (var permission in permissions1)
@@ -64,8 +64,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 context.SaveChanges();
 
                 var permissions2 = context.Set<RalrolioPermission>()
-                    .Where(x => x.Name == LaboralPermissions.AccesoGeneracionFicherosOpenBudget.ToString() ||
-                                x.Name == LaboralPermissions.AccesoGeneracionRecibosSalariales
+                    .Where(x => x.Name == RalrolioRoleConstants.AccesoGeneracionFicherosOpenBudget.ToString() ||
+                                x.Name == RalrolioRoleConstants.AccesoGeneracionRecibosSalariales.ToString()
                     ).ToList();
 
                 foreach (var permission in permissions2)

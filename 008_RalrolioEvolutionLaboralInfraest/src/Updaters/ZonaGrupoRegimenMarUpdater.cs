@@ -45,16 +45,16 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             switch (zona)
             {
                 case ("0"):
-                    zonaGrupo.Zona = ZonaEnum.SQ;
+                    zonaGrupo.Zona = ZonaEnum.Galicia;
                     break;
                 case ("1"):
-                    zonaGrupo.Zona = ZonaEnum.TI;
+                    zonaGrupo.Zona = ZonaEnum.Guipuzcoa;
                     break;
                 case ("2"):
-                    zonaGrupo.Zona = ZonaEnum.EST;
+                    zonaGrupo.Zona = ZonaEnum.Vizcaya;
                     break;
                 case ("3"):
-                    zonaGrupo.Zona = ZonaEnum.AM;
+                    zonaGrupo.Zona = ZonaEnum.Cantabria;
                     break;
             }
 
@@ -70,23 +70,23 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             switch (regimenCode)
             {
                 case ("1"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGEAG);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.General);
                 case ("2"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGMAR);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Artistas);
                 case ("3"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGMIN);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Taurinos);
                 case ("9"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGREMAR);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.EmpleadosHogar);
                 case ("11"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RETA);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Agrario);
                 case ("13"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGS && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoACompleto);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoI);
                 case ("14"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGS && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoBCompleto);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIA);
                 case ("15"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGS && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoCCompleto);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIB);
                 case ("16"):
-                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.RGS && x.GrupoCotizacion.Value == GrupoCotizacionEnum.Sin);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIII);
             }
             return null;
         }

@@ -127,6 +127,12 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
         CrudAsesorDeskParametrizacionGenerica,
         CrudAsesorDeskParametrizacionEmpresas,
         CrudAsesorDeskAsignacionConceptosVariablesViewModel,
-        AccesoAsignacionConceptosVariables
+        AccesoAsignacionConceptosVariables,
+        AccesoAsignacionPlanPension = 123,
+        AccesoListadoG1Geroa = 124,
+        AccesoListadoPlanPension = 125,
+        AccesoListadoPlanPensionCAIXA = 126,
+        AccesoGeneracionFicherosOpenBudget = 127,
+        AccesoGeneracionRecibosSalariales = 128,
     }
 }

@@ -44,5 +44,11 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         [Description("M")]
         [DataMember]
         SIN_NIE = 8,
+        TarjetaIndentidadDiplomatica = 9,
+        Pasaporte = 10,
+        DocumentoIndefinido = 11,
+        C_de_SS = 12,
+        Entidad_Extranjera = 13,
+        Documento_Extranjero_DNI_o_equivalente = 14,
     }
 }

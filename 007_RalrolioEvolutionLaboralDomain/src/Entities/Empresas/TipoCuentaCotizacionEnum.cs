@@ -33,5 +33,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         Relacionada = 10,
         [EnumMember]
         Definitiva = 11,
+        Agraria = 12,
+        Mar = 13,
+        Mina = 14,
+        Provisional = 15,
     }
 }

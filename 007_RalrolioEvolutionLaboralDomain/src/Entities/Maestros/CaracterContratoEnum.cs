@@ -30,6 +30,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// T. INVESTIGACIÓN
         /// </summary>
         [EnumMember]
-        Investigacion =3
+        Investigacion =3,
+        Prorroga = 4,
+        Codificadas = 5,
+        Interinidad = 6,
     }
 }

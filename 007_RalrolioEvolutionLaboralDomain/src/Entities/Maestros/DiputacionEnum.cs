@@ -38,6 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Gipuzkoa = 4,
 
         [EnumMember]
-        Bizkaia = 5
+        Bizkaia = 5,
+        Generalitat = 6,
     }
 }

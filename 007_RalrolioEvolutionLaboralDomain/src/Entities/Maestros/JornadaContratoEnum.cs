@@ -34,5 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Ambas = 4,
         [EnumMember]
         Jornada = 5,
+        SinJornada = 6,
+        INCORRECTO_SU = 7,
     }
 }

@@ -66,5 +66,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         [EnumMember]
         DeportistasProfesionales =14,
         [EnumMember] Indefinido_construccion_obra = 15,
+        CarenciaCondiciones = 16,
+        PeriodoPrueba = 17,
+        ModalidadesReguladasEnUltimasReformasLaborales = 18,
+        OtrosSeñalados = 19,
+        ContratoDePromocion = 20,
+        TrabajoFijoDiscontinuo = 21,
+        GeneradoPorEmpresaMenorCincuenta = 22,
+        Obsoletos_13 = 23,
+        Indefinido_Labora_13 = 24,
+        Temporal_Labora_14 = 25,
     }
 }

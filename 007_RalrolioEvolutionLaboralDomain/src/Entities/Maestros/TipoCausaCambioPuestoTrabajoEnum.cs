@@ -21,6 +21,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// Values 0 to 2 are persisted, so renumbering would change stored causes.
         /// </summary>
         [EnumMember]
-        TrabajadorprocedentedeETT=2
+        TrabajadorprocedentedeETT=2,
+        TraslacionEntreDivisiones = 3,
+        PorVoluntad = 4,
+        PorNecesidadesOrganizativas = 5,
     }
 }

@@ -18,7 +18,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// DURACIÓN DETERMINADA CON PERSONAS TRABAJADORAS CON DISCAPACIDAD EN CENTROS ESPECIALES DE EMPLEO (COTIZA A TIPO MÍNIMO)
         /// </summary>
         [EnumMember]
-        DuracionDeterminadaCcotizaTipoMinimo=1
+        DuracionDeterminadaCcotizaTipoMinimo=1,
+        FijoDiscontinuo = 2,
 
     }
 }

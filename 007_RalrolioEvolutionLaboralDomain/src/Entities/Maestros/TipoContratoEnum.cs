@@ -27,6 +27,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         Temporal=2,
         TemporalYFijoDiscontinuo = Temporal,
         [System.ComponentModel.Description("DuracionDeterminada")]
-        DeDuracionDeterminada = DuracionDeterminada
+        DeDuracionDeterminada = DuracionDeterminada,
+        EnPracticas = 3,
+        Meritos = 4,
+        Obsoletos = 5,
+        SinTipo = 6,
     }
 }

@@ -35,5 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         AgenteDeMar = 8,
         [EnumMember]
         POR_ARCHIVO = 9,
+        CuentaAjena = 10,
+        CuentaPropia = 11,
     }
 }

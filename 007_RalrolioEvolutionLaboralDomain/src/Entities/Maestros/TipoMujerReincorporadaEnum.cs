@@ -29,6 +29,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         [Value("4")]
-        MujerReincorporadaDespuesExcedencia
+        MujerReincorporadaDespuesExcedencia,
+        ConEdadInferiorTreinta = 4,
+        ConEdadIgualOSuperiorTreinta = 5,
+        NoReincorporada = 6,
+        Reincorporada = 7,
     }
 }

@@ -18,6 +18,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         ETT=1,
 
         [EnumMember]
-        SubcontratacionObrasyServicios=2
+        SubcontratacionObrasyServicios=2,
+        PorSiMismaEmpresa = 3,
+        MismaETTPorRotacion = 4,
     }
 }

@@ -12,6 +12,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         TextilConfeccion =0,
 
         [EnumMember]
-        CalzadoCurtidosMarroquineria =1
+        CalzadoCurtidosMarroquineria =1,
+        SiEstaAfectado = 2,
+        NoEstaAfectado = 3,
     }
 }

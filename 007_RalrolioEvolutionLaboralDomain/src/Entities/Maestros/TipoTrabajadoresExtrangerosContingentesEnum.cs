@@ -18,7 +18,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// Comunitario
         /// </summary>
         [EnumMember]
-        TrabajadorComunitario=2
+        TrabajadorComunitario=2,
+        ContigenteAnual = 3,
+        ExcepcionMayo2011 = 4,
+        ExtranjeroNoResidenteAltaIrregular = 5,
+        ExtranjeroNoResidenteCotizacionOrdinaria = 6,
     }
     
 }

@@ -28,6 +28,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         [EnumMember]
         Sureste = 4,
         [EnumMember]
-        Suroeste = 5
+        Suroeste = 5,
+        Galicia = 6,
+        Guipuzcoa = 7,
+        Vizcaya = 8,
+        Cantabria = 9,
     }
 }

@@ -68,5 +68,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         /// Reduction on a progressive return after an IT leave; it has no filed code of its own.
         /// </summary>
         ConIntegracionOAplazamientoLaboralRP,
+        PorCuidadoDirecto = 13,
+        Ordinario = 14,
+        RD11_13 = 15,
+        RD5_06_DiaDiario = 16,
+        PorNacimientoDeHijo = 17,
+        VentajasConciliacion = 18,
+        RJEstatutaria8 = 19,
+        FlexibilidadHoraria = 20,
+        RJEstatutaria8PorCento = 21,
+        RJEstatutariaExtraordianria = 22,
     }
 }

@@ -176,5 +176,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         [EnumMember]
         EntrenadoresMonitoresNoBonificados = 50,
+        Enum9917 = 51,
+        Enum0401 = 52,
+        Enum9935 = 53,
+        Enum9936 = 54,
+        Enum9937 = 55,
+        Enum9938 = 56,
+        Enum9939 = 57,
+        Enum9999 = 58,
+        BecarioPracticasAcuerdoUniversidadEmpresa = 59,
+        BecarioPracticasAcuerdoProgramasDeEmpleoJuvenilOFormacionJuvenil = 60,
     }
 }

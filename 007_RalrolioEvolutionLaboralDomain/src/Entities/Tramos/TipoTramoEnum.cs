@@ -54,6 +54,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         [EnumMember]
         TIEMPO_PARCIAL_CON_AGEM = 25,
         [EnumMember]
-        TRABAJADOR_INACTIVO_DE_FIJOS_DISCONTINUOS = 26
+        TRABAJADOR_INACTIVO_DE_FIJOS_DISCONTINUOS = 26,
+        NoCotizado = 27,
+        PrestacionSS = 28,
+        FinIT = 29,
+        Comunes_IT = 30,
+        InicioIT = 31,
+        IT = 32,
+        ITParcial = 33,
+        IT_Parcial = 34,
     }
 }

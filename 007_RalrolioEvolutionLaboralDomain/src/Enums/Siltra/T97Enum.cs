@@ -45,6 +45,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
 
         [EnumMember]
         [Value("9"), Description("Declaración resposable inexistencia vínculo familiar")]
-        DeclaracionResponsableInexistenciaVinculoFamiliar
+        DeclaracionResponsableInexistenciaVinculoFamiliar,
+        PadreHijo = 8,
+        AbueloNieto = 9,
+        Otros = 10,
+        HermanoHermana = 11,
+        Value29 = 12,
+        Value39 = 13,
+        Value49 = 14,
+        Value59 = 15,
     }
 }

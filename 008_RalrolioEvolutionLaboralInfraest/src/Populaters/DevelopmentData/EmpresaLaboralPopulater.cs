@@ -103,7 +103,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                         newEmpresaLaboral.MainCentro.ConfiguracionSeguridadSocial.CodigosCnae.Add(codigoCNAE.LineasCodigoCnae.FirstOrDefault());
                     }
 
-                    var cuentaCorriente = CuentaBancoFactory.CreateCuentaBanco(1, context.Set<Banco>().Where(b => b.Id == 7).FirstOrDefault(), "ALLFESMMXXX", "ES3100112038293000542154", "00112038293000542154", TipoCuentaBanco.Corriente);
+                    var cuentaCorriente = CuentaBancoFactory.CreateCuentaBanco(1, context.Set<Banco>().Where(b => b.Id == 7).FirstOrDefault(), "ALLFESMMXXX", "ES3100112038293000542154", "00112038293000542154", TipoCuentaBanco.CuentaCorriente);
                     newEmpresaLaboral.MainCentro.CuentasBanco.Add(cuentaCorriente);
 
                     // Workers are later linked to these departments by code (VEN, COM, INF), so
@@ -533,7 +533,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             // 100, so 900.00 to 1999.99. For example, 123456 gives 1234.56. Each ficha gets a new
             // Random, so sample payslips differ on every run.
             ficha.DatosConceptosSalariales.AddConceptoSalarialTrabajador(TrabajadorFactory.CreateConceptoSalarialTrabajador(
-                conceptoSalarial2, ClaveCalculoConceptoSalarial.Manual, ((decimal)new Random().Next(90000, 200000)) / 100, 0, null
+                conceptoSalarial2, ClaveCalculoConceptoSalarial.M, ((decimal)new Random().Next(90000, 200000)) / 100, 0, null
                 ));
 
             // These estimates are fixed and are not derived from the random amount above. With 12
@@ -545,8 +545,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             var antiguedad = CategoriaFactory.CreateLineaAntiguedadCategoria();
             antiguedad.Importe = numCatgand;
             antiguedad.NumeroPeriodos = 10;
-            antiguedad.TipoPeriodoAntiguedad = TipoPeriodoAntiguedad.Anios;
-            antiguedad.ClaveCalculo = ClaveCalculoConceptoSalarial.Manual;
+            antiguedad.TipoPeriodoAntiguedad = TipoPeriodoAntiguedad.Anual;
+            antiguedad.ClaveCalculo = ClaveCalculoConceptoSalarial.M;
             ficha.DatosAntiguedad.Lineas.Add(antiguedad);
 
             return ficha;

@@ -18,5 +18,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// </summary>
         [EnumMember]
         AbonarMesAMes = 1,
+        Todos = 2,
     }
 }

@@ -18,6 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// Importe segun los importes prorrateados
         /// </summary>
         [EnumMember]
-        ImporteSegunImportesProrrateados = 1
+        ImporteSegunImportesProrrateados = 1,
+        ImporteFijo = 2,
     }
 }

@@ -471,5 +471,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         SISTELASolidaridad = 10041,
         [EnumMember]
         VacacionesNoDisfrutadasAnioAnterior = 10042,
+        ConceptoSalarialGeneradoPorIRPFDeVacaciones = 10043,
+        CuotaIntegrableDesempleo = 10044,
+        AportacionVacacionesCuotaIntegrableDesempleo = 10045,
     }
 }

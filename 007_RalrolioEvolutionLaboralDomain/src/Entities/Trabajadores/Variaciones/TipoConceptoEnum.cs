@@ -362,6 +362,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         VacacionesNoDisfrutadas = 195,
         [EnumMember]
         VacacionesPorHoras = 196,
+        Entrada = 197,
+        Salida = 198,
+        InicioCausaNoAsistenciaRetribuida = 199,
+        FinCausaNoAsistenciaRetribuida = 200,
     }
 
     [DataContract]
@@ -376,7 +380,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember]
         HorasExtraNocturnas = 3,
         [EnumMember]
-        HorasExtraFestivo = 4
+        HorasExtraFestivo = 4,
+        ClockIn = 5,
+        ClockOut = 6,
+        Entrada = 7,
+        Salida = 8,
+        NuevoClockIn = 9,
     }
 
     [DataContract]
@@ -440,5 +449,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         ReduccionJornada = 27,
         [EnumMember]
         Vacacion = 28,
+        FinIT = 29,
+        InicioIT = 30,
+        TrabajoParcial = 31,
     }
 }
