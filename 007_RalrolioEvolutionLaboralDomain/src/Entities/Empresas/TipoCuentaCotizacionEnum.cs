@@ -33,9 +33,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         Relacionada = 10,
         [EnumMember]
         Definitiva = 11,
-        Agraria = 12,
-        Mar = 13,
-        Mina = 14,
-        Provisional = 15,
+        [EnumMember]
+        CCC2 = 12,
+        [EnumMember]
+        CCCTemporal = 13,
+        Agraria = 14,
+        Mar = 15,
+        Mina = 16,
+        Provisional = 17,
     }
 }

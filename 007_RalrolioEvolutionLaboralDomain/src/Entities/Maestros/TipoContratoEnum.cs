@@ -28,9 +28,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         TemporalYFijoDiscontinuo = Temporal,
         [System.ComponentModel.Description("DuracionDeterminada")]
         DeDuracionDeterminada = DuracionDeterminada,
-        EnPracticas = 3,
-        Meritos = 4,
-        Obsoletos = 5,
-        SinTipo = 6,
+        [EnumMember]
+        Formacion = 3,
+        EnPracticas = 4,
+        Meritos = 5,
+        Obsoletos = 6,
+        SinTipo = 7,
     }
 }

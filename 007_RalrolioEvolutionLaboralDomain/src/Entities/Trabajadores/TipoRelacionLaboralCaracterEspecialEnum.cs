@@ -176,15 +176,33 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         [EnumMember]
         EntrenadoresMonitoresNoBonificados = 50,
-        Enum9917 = 51,
-        Enum0401 = 52,
-        Enum9935 = 53,
-        Enum9936 = 54,
-        Enum9937 = 55,
-        Enum9938 = 56,
-        Enum9939 = 57,
-        Enum9999 = 58,
-        BecarioPracticasAcuerdoUniversidadEmpresa = 59,
-        BecarioPracticasAcuerdoProgramasDeEmpleoJuvenilOFormacionJuvenil = 60,
+        [EnumMember]
+        ContratoAprendizaje = 51,
+        [EnumMember]
+        ForoIntegracionSocialMinusvalidos = 52,
+        [EnumMember]
+        No_SeConoce = 53,
+        [EnumMember]
+        PersonasAdministracionConcursalArtistasAutores = 54,
+        [EnumMember]
+        TrabajadorMenor30Anioscontratoenpracticas = 55,
+        [EnumMember]
+        ViolenciaGenero = 56,
+        [EnumMember]
+        ClaustralDesempañaCargoRetribuidoAyuntamiento = 57,
+        [EnumMember]
+        DiscapacitadosEnCentrosEspeciales = 58,
+        [EnumMember]
+        Relacion_laboral_especial_personal_de_alta_dirección = 59,
+        Enum9917 = 60,
+        Enum0401 = 61,
+        Enum9935 = 62,
+        Enum9936 = 63,
+        Enum9937 = 64,
+        Enum9938 = 65,
+        Enum9939 = 66,
+        Enum9999 = 67,
+        BecarioPracticasAcuerdoUniversidadEmpresa = 68,
+        BecarioPracticasAcuerdoProgramasDeEmpleoJuvenilOFormacionJuvenil = 69,
     }
 }

@@ -238,29 +238,31 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         CausaProcposequeELMVA = 101,
         [EnumMember]
         HuelgaTotalOBloqueo = 102,
-        AT_INICIOACT_AGRARIO = 103,
-        AT_FINALIZAGIROTEMP = 104,
-        AT_FINALIZAGIROTEMP_PUNT_PREF = 105,
-        AT_BAJAEXCEDENCIAFORZOSA = 106,
-        AT_BAJAMATERNIDADMADRECENSADO = 107,
-        AT_BAJAASISTELIBREMADRECEN = 108,
-        AT_BAJAASISTELIBRECULPADRECEN = 109,
-        AT_BAJAASISTELIBREPADRECEN = 110,
-        AT_BAJAASISTELIBREAMBIGUA_PUN = 111,
-        AT_FINCONTRATOARTISTA = 112,
-        AT_FINENFERMO_AYUDADO_PORFAMILIA = 113,
-        AT_ENFERMO_EN_PROHIBICION_VGA = 114,
-        AT_FINENFERMORECLUIDO = 115,
-        AT_HOSPITALIZADA_CES_REA = 116,
-        AT_FINLACTANCIAARTIFICIAL = 117,
-        AT_PREPARTO_ADELANTAMIENTO = 118,
-        AT_FINPLURIEMPLEO = 119,
-        AT_FINPLURIEMPLEOREDUJORNADA = 120,
-        AT_BAJAMENOR18SANPERMATER = 121,
-        AT_BAJARUPTURACAUSAMENOR18DESCON = 122,
-        AT_BAJA_JUSTIFICADA_UNIPERSONAL = 123,
-        AT_FINALIZAGIROTEMP_FIN_PLAN = 124,
-        AT_BAJAMENOR18_SANPER_CESEADM = 125,
+        [EnumMember]
+        SuspensionFuerzaMayor = 103,
+        AT_INICIOACT_AGRARIO = 104,
+        AT_FINALIZAGIROTEMP = 105,
+        AT_FINALIZAGIROTEMP_PUNT_PREF = 106,
+        AT_BAJAEXCEDENCIAFORZOSA = 107,
+        AT_BAJAMATERNIDADMADRECENSADO = 108,
+        AT_BAJAASISTELIBREMADRECEN = 109,
+        AT_BAJAASISTELIBRECULPADRECEN = 110,
+        AT_BAJAASISTELIBREPADRECEN = 111,
+        AT_BAJAASISTELIBREAMBIGUA_PUN = 112,
+        AT_FINCONTRATOARTISTA = 113,
+        AT_FINENFERMO_AYUDADO_PORFAMILIA = 114,
+        AT_ENFERMO_EN_PROHIBICION_VGA = 115,
+        AT_FINENFERMORECLUIDO = 116,
+        AT_HOSPITALIZADA_CES_REA = 117,
+        AT_FINLACTANCIAARTIFICIAL = 118,
+        AT_PREPARTO_ADELANTAMIENTO = 119,
+        AT_FINPLURIEMPLEO = 120,
+        AT_FINPLURIEMPLEOREDUJORNADA = 121,
+        AT_BAJAMENOR18SANPERMATER = 122,
+        AT_BAJARUPTURACAUSAMENOR18DESCON = 123,
+        AT_BAJA_JUSTIFICADA_UNIPERSONAL = 124,
+        AT_FINALIZAGIROTEMP_FIN_PLAN = 125,
+        AT_BAJAMENOR18_SANPER_CESEADM = 126,
     }
 
     /// <summary>
@@ -431,7 +433,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         SustituirTrabajadoresDchoReservaPuestoTrabajo = 88,
 
         [EnumMember]
-        SustitucionCoberturaTemporalDuranteProcesoSeleccion = 99
+        SustitucionCoberturaTemporalDuranteProcesoSeleccion = 99,
+        [EnumMember]
+        IncorporacionTrabajadorReservaPuestoNoDerechoConservacion = 100,
+        [EnumMember]
+        SustitucionTrabajadorPermisoEvasa = 101,
+        [EnumMember]
+        SustitucionTrabajadorRealizaFormacionPractica = 102,
+        [EnumMember]
+        TrabajadorRealizaPeriodoPruebaPuestoTrabajo = 103,
+        [EnumMember]
+        VacantePuestoTrabajoProcesoSeleccionPromocion = 104,
     }
 
     /// <summary>

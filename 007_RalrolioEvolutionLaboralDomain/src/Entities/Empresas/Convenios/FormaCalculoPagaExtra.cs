@@ -19,6 +19,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
         /// </summary>
         [EnumMember]
         ImporteSegunImportesProrrateados = 1,
-        ImporteFijo = 2,
+        /// <summary>
+        /// Importe fijo, sin depender de los salarios
+        /// </summary>
+        [EnumMember]
+        ImporteFijo = 2
     }
 }

@@ -449,8 +449,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         ReduccionJornada = 27,
         [EnumMember]
         Vacacion = 28,
-        FinIT = 29,
-        InicioIT = 30,
-        TrabajoParcial = 31,
+        [EnumMember]
+        Mensual = 29,
+        [EnumMember]
+        PorPeriodoComputable = 30,
+        FinIT = 31,
+        InicioIT = 32,
+        TrabajoParcial = 33,
     }
 }
