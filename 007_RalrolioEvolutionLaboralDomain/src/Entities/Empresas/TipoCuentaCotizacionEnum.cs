@@ -37,5 +37,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         CCC2 = 12,
         [EnumMember]
         CCCTemporal = 13,
+        Agraria = 14,
+        Mar = 15,
+        Mina = 16,
+        Provisional = 17,
     }
 }

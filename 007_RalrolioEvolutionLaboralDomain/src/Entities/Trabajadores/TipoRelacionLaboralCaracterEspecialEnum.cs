@@ -194,5 +194,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         DiscapacitadosEnCentrosEspeciales = 58,
         [EnumMember]
         Relacion_laboral_especial_personal_de_alta_dirección = 59,
+        Enum9917 = 60,
+        Enum0401 = 61,
+        Enum9935 = 62,
+        Enum9936 = 63,
+        Enum9937 = 64,
+        Enum9938 = 65,
+        Enum9939 = 66,
+        Enum9999 = 67,
+        BecarioPracticasAcuerdoUniversidadEmpresa = 68,
+        BecarioPracticasAcuerdoProgramasDeEmpleoJuvenilOFormacionJuvenil = 69,
     }
 }
