@@ -35,7 +35,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         AgenteDeMar = 8,
         [EnumMember]
         POR_ARCHIVO = 9,
+        CuentaAjena = 10,
+        CuentaPropia = 11,
         [EnumMember]
-        RegimeTrabajConvenio = 10,
+        RegimeTrabajConvenio = 12,
     }
 }

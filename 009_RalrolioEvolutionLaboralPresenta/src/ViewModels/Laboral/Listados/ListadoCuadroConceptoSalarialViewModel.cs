@@ -3,6 +3,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
+using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
@@ -79,10 +80,18 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
         {
             var report = ContainerBootstrapper.Container.Resolve<ReportBase>("ListadoCuadroConceptosSalariales",
                 new ParameterOverride("cultureCode", CultureCode));
-            report.DataSource = ListadoService.GetCuadroConceptoSalarialTotalesDos(Trabajadores.Where(t => t.IsSelected).ToList(),
-                PeriodoInicial.Year, TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, IncluirNomina, IncluirPagaExtra,
-                IncluirFiniquito, IncluirAtrasoDevengado, false, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
-                false, false, IncluirLiquidacionDevengado, false, false, IncluirBonusDevengado);
+            try
+            {
+                report.DataSource = ListadoService.GetCuadroConceptoSalarialTotalesDos(Trabajadores.Where(t => t.IsSelected).ToList(),
+                    PeriodoInicial.Year, TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, IncluirNomina, IncluirPagaExtra,
+                    IncluirFiniquito, IncluirAtrasoDevengado, false, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
+                    false, false, IncluirLiquidacionDevengado, false, false, IncluirBonusDevengado);
+            }
+            catch (ReportEmptyException)
+            {
+                // No data: a document without pages, which Print reports as such.
+                report = new ReportBase();
+            }
             report.CreateDocument();
             return report;
         }
