@@ -50,7 +50,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             // En la factoría BaseLaboralPopulater, se han registrado los servicios de negocio necesarios.
             // Se comprueba si está registrado el servicio de empresa laboral antes de resolver el resto de servicios de negocio, 
             // para no penalizar el rendimiento si el contexto no requiere registrar los servicios de negocio laborales.
-            if (!ContainerBootstrapper.IsRegistered<IEmpresaLaboralService>() || !ContainerBootstrapper.IsRegistered<IConvenioService>()) return;
+            if (!ContainerBootstrapper.IsRegistered<IEmpresaLaboralService>()) return;
 
             IConvenioService convenioService = ContainerBootstrapper.Resolve<IConvenioService>();
             IConceptosSalarialesService conceptosSalarialesService = ContainerBootstrapper.Resolve<IConceptosSalarialesService>();
