@@ -345,7 +345,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         private ClausulaContratoDto selectedClausulaMaestra;
         private IList<TipoNumeroDto> tiposNumero;
         private IList<CalificacionNumeroDto> calificacionesNumero;
-        private IList<TipoCuentaBancoDto> tiposCuenta;
+        private IList<Evolution.Domain.Entities.Bancos.TipoCuentaBanco> tiposCuenta;
         private CreditoFormacionContinuaDto selectedCreditoFormacionContinua;
         private VariacionDto selectedVariacion;
         private IList<PlanPensionDto> planesPension;       
