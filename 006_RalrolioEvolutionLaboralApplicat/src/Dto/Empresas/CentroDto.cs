@@ -368,6 +368,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
             return items != null && items.Any(x => x != null && x.HasChangesWithAggregates);
         }
 
+        /// <summary>
+        /// Tells the view that the applied calculation conditions changed.
+        /// </summary>
+        public void NotificarLabelCondicionesCalculo()
+        {
+            this.NotifyOfPropertyChange(() => this.CondicionesCalculo);
+        }
+
         public override string ToString()
         {
             return string.Format(CultureInfo.CurrentCulture, "{0} - {1}", Codigo, Nombre);

@@ -168,6 +168,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 
         #region Metodos 
 
+        /// <summary>
+        /// Copies the values the service calculated for this year's credit.
+        /// </summary>
+        public void SetCreditoFormacionContinua(decimal cuotaFormacionAnyoAnterior, int plantillaMedia, int empleadosNuevosCentros,
+            decimal credito, decimal creditoAdicional, decimal creditoPendiente)
+        {
+            CuotaFormacionAnyoAnterior = cuotaFormacionAnyoAnterior;
+            PlantillaMedia = plantillaMedia;
+            EmpleadosNuevosCentros = empleadosNuevosCentros;
+            Credito = credito;
+            CreditoAdicional = creditoAdicional;
+            CreditoPendiente = creditoPendiente;
+        }
+
         public override string ToString()
         {
             // The digit-group format prints at least one integer digit and always two decimals,

@@ -64,6 +64,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
         /// </summary>
         private ObservableCollection<CentroListDto> centros;
 
+        private ObservableCollection<CentroCosteDto> centrosCoste;
+
         /// <summary>
         /// Centro principal de la empresa por defecto
         /// </summary>
@@ -160,6 +162,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 		}
 
         [ExplicitExpansion]
+        /// <summary>
+        /// Centros de coste de la empresa
+        /// </summary>
+        public ObservableCollection<CentroCosteDto> CentrosCoste
+        {
+            get { return centrosCoste; }
+            set
+            {
+                centrosCoste = value;
+                NotifyOfPropertyChange(() => CentrosCoste);
+            }
+        }
+
         public ObservableCollection<CentroListDto> Centros
         {
             get { return centros; }

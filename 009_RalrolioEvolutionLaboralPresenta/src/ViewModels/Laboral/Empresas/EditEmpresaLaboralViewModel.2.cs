@@ -239,7 +239,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             {
                 // The value is upper-cased before the check, so lower-case IBANs are accepted. A
                 // null value leaves the validity flag unchanged.
-                e.IsValid = IBANValidatorHelper.Valida_IBAN(e.Value.ToString().ToUpper());
+                e.IsValid = Ralrolio.Core.Infraestructure.Validation.DataAnnotations.IBANIsValidAttribute.IsValidIban(e.Value.ToString().ToUpper());
                 if (!e.IsValid)
                 {
                     e.ErrorContent = Labels.IBANNoValido;

@@ -2,6 +2,7 @@ using Caliburn.Micro;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
+using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Presentation.Helpers;
 
@@ -25,6 +26,21 @@ namespace Ralrolio.Evolution.Presentation.ViewModels.Empresas
         protected ILocationAssignator LocationAssignator { get; }
 
         protected IPersonaSearcher PersonaSearcher { get; }
+
+        /// <summary>
+        /// A tax id was typed: a person's is upper-cased and its letter completed, then the others
+        /// with the same tax id are shown.
+        /// </summary>
+        protected void ProcessNifCif(object changed)
+        {
+            var persona = changed as PersonaDto;
+            if (persona != null)
+            {
+                persona.NifCifToUpper();
+                persona.AutocompleteNifLetter();
+            }
+            ShowSamePersonas(changed);
+        }
 
         /// <summary>
         /// Shows the persons and companies that share the tax ID of the changed person.
