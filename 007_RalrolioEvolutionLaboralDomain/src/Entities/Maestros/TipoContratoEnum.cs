@@ -30,5 +30,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         DeDuracionDeterminada = DuracionDeterminada,
         [EnumMember]
         Formacion = 3,
+        EnPracticas = 4,
+        Meritos = 5,
+        Obsoletos = 6,
+        SinTipo = 7,
     }
 }

@@ -362,6 +362,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         VacacionesNoDisfrutadas = 195,
         [EnumMember]
         VacacionesPorHoras = 196,
+        Entrada = 197,
+        Salida = 198,
+        InicioCausaNoAsistenciaRetribuida = 199,
+        FinCausaNoAsistenciaRetribuida = 200,
     }
 
     [DataContract]
@@ -376,7 +380,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember]
         HorasExtraNocturnas = 3,
         [EnumMember]
-        HorasExtraFestivo = 4
+        HorasExtraFestivo = 4,
+        ClockIn = 5,
+        ClockOut = 6,
+        Entrada = 7,
+        Salida = 8,
+        NuevoClockIn = 9,
     }
 
     [DataContract]
@@ -444,5 +453,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         Mensual = 29,
         [EnumMember]
         PorPeriodoComputable = 30,
+        FinIT = 31,
+        InicioIT = 32,
+        TrabajoParcial = 33,
     }
 }
