@@ -42,7 +42,6 @@ using Ralrolio.Core.Presentation.Messages;
 using Ralrolio.Evolution.Domain.Entities.Bancos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Extensions;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Interfaces.Nominas;
 using Task = System.Threading.Tasks.Task;
@@ -240,7 +239,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             {
                 // The value is upper-cased before the check, so lower-case IBANs are accepted. A
                 // null value leaves the validity flag unchanged.
-                e.IsValid = IBANValidatorHelper.Valida_IBAN(e.Value.ToString().ToUpper());
+                e.IsValid = Ralrolio.Core.Infraestructure.Validation.DataAnnotations.IBANIsValidAttribute.IsValidIban(e.Value.ToString().ToUpper());
                 if (!e.IsValid)
                 {
                     e.ErrorContent = Labels.IBANNoValido;
