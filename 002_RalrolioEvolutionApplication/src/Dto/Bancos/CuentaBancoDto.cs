@@ -12,6 +12,8 @@ namespace Ralrolio.Evolution.Application.Dto.Bancos
     [MapFrom(typeof(CuentaBanco))]
     public class CuentaBancoDto : BaseDto
     {
+        public int Orden { get; set; }
+
         public BancoDto Banco { get; set; }
 
         public string IBAN { get; set; }

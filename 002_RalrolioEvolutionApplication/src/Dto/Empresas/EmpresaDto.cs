@@ -17,6 +17,21 @@ namespace Ralrolio.Evolution.Application.Dto.Empresas
 
         public string NombreEmpresa { get; set; }
 
+        /// <summary>
+        /// Takes the general data (names, tax id, fiscal address) of another company with the same tax id.
+        /// </summary>
+        public void CopiarEmpresaDatosGenerales(EmpresaDto empresa)
+        {
+            NombreEmpresa = empresa.NombreEmpresa;
+            RazonSocial = empresa.RazonSocial;
+            EsPersonaFisica = empresa.EsPersonaFisica;
+            Nombre = empresa.Nombre;
+            Apellido = empresa.Apellido;
+            SegundoApellido = empresa.SegundoApellido;
+            NifCif = empresa.NifCif;
+            DomicilioFiscal = empresa.DomicilioFiscal;
+        }
+
         public string NombreEmpresaWithCodigo
         {
             get { return string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0} - {1}", Codigo, NombreEmpresa); }

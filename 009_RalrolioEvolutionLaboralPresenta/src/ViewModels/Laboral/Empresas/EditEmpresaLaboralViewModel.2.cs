@@ -220,7 +220,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                 // old code keep their current error state.
                 if (SelectedItem.CentrosCoste.Where(x => x != centroCoste).Any(y => y.Codigo == centroCoste.Codigo))
                 {
-                    centroCoste.AddError(nameof(CentroCosteDto.Codigo), Labels.CentroCosteCodigoRepetido, false);
+                    centroCoste.AddError(nameof(CentroCosteDto.Codigo), Labels.CentroCosteCodigoRepetido);
                 }
                 else
                 {

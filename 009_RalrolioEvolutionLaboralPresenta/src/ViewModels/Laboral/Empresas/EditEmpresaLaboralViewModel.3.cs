@@ -289,7 +289,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             if (datos.Calendario != null)
             {
                 bool accept = true;
-                DatosCalendarioListDto calendarioAnterior = this.SelectedCentro.DatosCalendario.Where(cal => cal.Calendario.Anyo == datos.Calendario.Anyo).FirstOrDefault();
+                DatosCalendarioDto calendarioAnterior = this.SelectedCentro.DatosCalendario.Where(cal => cal.Calendario.Anyo == datos.Calendario.Anyo).FirstOrDefault();
 
                 // If the centre already holds a calendar for that year with the same code, it
                 // returns without asking. A different code for the same year asks for confirmation
@@ -309,8 +309,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                     // calendarioAnterior is null, Remove finds nothing and the new one is simply
                     // added.
                     this.SelectedCentro.DatosCalendario.Remove(calendarioAnterior);
-                    DatosCalendarioListDto datosCalendario = new DatosCalendarioListDto(datos);
-                    this.SelectedCentro.DatosCalendario.Add(datosCalendario);
+                    this.SelectedCentro.DatosCalendario.Add(datos);
                 }
             }
         }
