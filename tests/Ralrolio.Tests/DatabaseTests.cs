@@ -4,6 +4,8 @@ using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Domain.Entities;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -11,7 +13,7 @@ namespace Ralrolio.Tests
     public class DatabaseTests
     {
         [Fact]
-        public void NewDatabaseIsCreatedSeededAndGivesBackTheLabourMenu()
+        public void NewDatabaseIsCreatedSeededByBothSeedersAndGivesBackTheLabourMenu()
         {
             Database.Delete("name=Ralrolio");
 
@@ -23,6 +25,9 @@ namespace Ralrolio.Tests
             MenuOptionDto avisos = Assert.Single(listados.Childrens, m => m.Name == "ListadoAvisosVencimientos");
             Assert.Equal("ListadoAvisosVencimientosViewModel", avisos.Action);
             Assert.Equal("AcessoListadoAvisosVencimientos", avisos.AccesoPermission);
+
+            using (var context = new RalrolioUnitOfWork())
+                Assert.Contains(context.Set<HistoricoUpdater>().ToList(), h => h.Updater == "Laboral_DatosCalendariosNewPhilosophyUpdater");
         }
     }
 }
