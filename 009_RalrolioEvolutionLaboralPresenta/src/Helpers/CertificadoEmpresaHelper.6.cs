@@ -300,7 +300,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // of the listed values. If it matches neither, both fields get "NO".
                 string strNo = "NO";
                 form.SetField("ConInd", datos.Trabajador.TipoContrato == TipoContratoEnum.Indefinido ? "Contrato indefinido" : strNo);
-                form.SetField("ConDD", datos.Trabajador.TipoContrato == TipoContratoEnum.DeDuracionDeterminada ? "Contrato de duración determinada" : strNo);
+                form.SetField("ConDD", datos.Trabajador.TipoContrato == TipoContratoEnum.DuracionDeterminada ? "Contrato de duración determinada" : strNo);
 
                 form.SetField("CotM", datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionMensual ? "Cotización mensual" : strNo);
                 form.SetField("CotJR", datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales ? "Cotización por jornadas reales" : strNo);

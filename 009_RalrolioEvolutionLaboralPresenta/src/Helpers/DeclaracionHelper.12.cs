@@ -159,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     var helper = new AsesorDeskHelper(AsesorDeskService);
                     // The document is dated 1 January of the year. Its period label falls back to
                     // "Anual" when no period name was found.
-                    helper.UpDocumentoLaboral(cifEmpresa, nombre, new DateTime(ejercicio, 1, 1), filePath, TipoDocumentoAsesorDeskEnum.DeclaracionImpresa, string.IsNullOrEmpty(periodo) ? "Anual" : periodo, null, null, null, true);
+                    helper.UpDocumentoLaboral(cifEmpresa, nombre, new DateTime(ejercicio, 1, 1), filePath, TipoDocumentoAsesorDeskEnum.ModeloIRPF, string.IsNullOrEmpty(periodo) ? "Anual" : periodo, null, null, null, true);
                 }
             }
         }

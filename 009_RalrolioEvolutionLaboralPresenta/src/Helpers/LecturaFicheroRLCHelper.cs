@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 var asesorDeskHelper = new AsesorDeskHelper(ContainerBootstrapper.Resolve<IAsesorDeskService>());
                 // Upload errors are only ignored for automatic uploads, so a manual request
                 // surfaces them.
-                result = asesorDeskHelper.UpDocumentoLaboral(empresaLaboralDto.NifCif, note, periodo, fullPath, TipoDocumentoAsesorDeskEnum.SegurosSocialesRecibido, ignoreErrors: !isManual);
+                result = asesorDeskHelper.UpDocumentoLaboral(empresaLaboralDto.NifCif, note, periodo, fullPath, TipoDocumentoAsesorDeskEnum.SegurosSociales, ignoreErrors: !isManual);
             }
 
             return result;

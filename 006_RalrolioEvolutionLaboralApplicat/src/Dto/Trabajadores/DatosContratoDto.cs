@@ -935,7 +935,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             {
                 // Modalidad.Value throws when the contract has no modality. EsObra guards against
                 // that case; this property does not.
-                return (this.contrato != null && contrato.Modalidad.Value == ModalidadContratoEnum.De_interinidad);
+                return (this.contrato != null && contrato.Modalidad.Value == ModalidadContratoEnum.Interinidad);
             }
         }
 

@@ -56,12 +56,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk
         Calculos = 12,
         [EnumMember]
         Factura = 13,
-        Finiquito = Finiquitos,
         [EnumMember]
         ModeloIRPF = 14,
         // The names the declaration and RLC readers give a printed tax form and a received settlement.
-        DeclaracionImpresa = ModeloIRPF,
-        [Value("Seguros Sociales")]
-        SegurosSocialesRecibido = SegurosSociales,
     }
 }

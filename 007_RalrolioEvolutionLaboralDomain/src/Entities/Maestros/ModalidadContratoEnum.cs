@@ -31,16 +31,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         [EnumMember]
         Interinidad=6,
-        [System.ComponentModel.Description("Interinidad")]
-        De_interinidad = Interinidad,
 
         [EnumMember]
         Practicas =7,
 
         [EnumMember]
         FormacionAprendizaje =8,
-        [System.ComponentModel.Description("FormacionAprendizaje")]
-        ContratoFormacionAprendizaje = FormacionAprendizaje,
 
         [EnumMember]
         Relevo =9,

@@ -25,9 +25,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         /// </summary>
         [EnumMember]
         Temporal=2,
-        TemporalYFijoDiscontinuo = Temporal,
-        [System.ComponentModel.Description("DuracionDeterminada")]
-        DeDuracionDeterminada = DuracionDeterminada,
         [EnumMember]
         Formacion = 3,
         EnPracticas = 4,

@@ -46,7 +46,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.ERE
         [Value("ESR")]
         [EnumMember]
         Extincion_Suspension_Reduccion = 6,
-        SuspensionContrato = Suspension,
-        ReduccionJornada = Reduccion,
     }
 }

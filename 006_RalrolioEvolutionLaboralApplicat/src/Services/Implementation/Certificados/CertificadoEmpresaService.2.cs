@@ -254,9 +254,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 // here.
                 if (centro.ObtenerRegimen().Value == RegimenEnum.Agrario)
                 {
-                    // Every contract type counts as fixed except TemporalYFijoDiscontinuo. The
+                    // Every contract type counts as fixed except Temporal. The
                     // contract and its type must be present.
-                    var esFijo = ficha.DatosContrato.Contrato.Tipo.Value == TipoContratoEnum.TemporalYFijoDiscontinuo ? false : true as bool?;
+                    var esFijo = ficha.DatosContrato.Contrato.Tipo.Value == TipoContratoEnum.Temporal ? false : true as bool?;
                     datos.Trabajador.EsFijo = esFijo;
                 }
 

@@ -139,10 +139,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 case TipoProcedimientoEnum.Extincion:
                     datosCalendario.FechaExtincion = trabajador.DatosCalendario.FechaExtincion.ValorSiltra();
                     break;
-                case TipoProcedimientoEnum.SuspensionContrato:
+                case TipoProcedimientoEnum.Suspension:
                     datosCalendario.Periodo_SuspReduc = GetPeriodoSuspensionReduccion(trabajador);
                     break;
-                case TipoProcedimientoEnum.ReduccionJornada:
+                case TipoProcedimientoEnum.Reduccion:
                     datosCalendario.Periodo_SuspReduc = GetPeriodoSuspensionReduccion(trabajador);
                     // The reduction percentage is left-padded with zeros to four characters.
                     datosCalendario.PorcentajeReduccion = trabajador.DatosCalendario.PorcentajeReduccion.ValorSiltra().Safe().PadLeft(4, '0');
@@ -165,7 +165,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                 // Reduction schedules are attached only for working-hour reduction. Suspension
                 // periods carry dates alone.
-                if (trabajador.TipoProcedimiento == TipoProcedimientoEnum.ReduccionJornada)
+                if (trabajador.TipoProcedimiento == TipoProcedimientoEnum.Reduccion)
                 {
                     IList<HORARIO_REDUCCIONTYPE> horarios = new List<HORARIO_REDUCCIONTYPE>();
                     foreach (HorarioReduccionDto horario in periodoSuspReduccion.HorariosReduccion)

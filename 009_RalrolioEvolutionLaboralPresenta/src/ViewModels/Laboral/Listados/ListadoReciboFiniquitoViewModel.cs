@@ -197,7 +197,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                                     AsesorDeskHelper asesorDeskHelper = new(AsesorDeskService);
                                     errorPCloud += asesorDeskHelper.UpDocumentoLaboralTrabajador(
                                         PeriodoInicial, empresa.NifCif, empresa.CodigoEmpresa, centro.CodigoCentro,
-                                        trabajador, new List<string> { rutaNominaTrabajador }, TipoDocumentoAsesorDeskEnum.Finiquito);
+                                        trabajador, new List<string> { rutaNominaTrabajador }, TipoDocumentoAsesorDeskEnum.Finiquitos);
                                 }
                             }
                         }

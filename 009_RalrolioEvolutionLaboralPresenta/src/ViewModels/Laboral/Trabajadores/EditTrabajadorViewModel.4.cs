@@ -59,14 +59,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Condition 43 takes part only in this outer test. The inner training-account check
             // below leaves 43 out because 43 needs the Prácticas account type, which is checked on
             // its own.
-            if (datosContrato.Contrato.Modalidad?.Value == ModalidadContratoEnum.ContratoFormacionAprendizaje
+            if (datosContrato.Contrato.Modalidad?.Value == ModalidadContratoEnum.FormacionAprendizaje
                     || (condicionCalculo7 != null && condicionCalculo7.IsApplied.HasValue && condicionCalculo7.IsApplied.Value)
                     || (condicionCalculo42 != null && condicionCalculo42.IsApplied.HasValue && condicionCalculo42.IsApplied.Value)
                     || (condicionCalculo43 != null && condicionCalculo43.IsApplied.HasValue && condicionCalculo43.IsApplied.Value))
             {
                 if ((SelectedFicha != null) && (SelectedFicha.DatosIdentificacion != null) && (selectedFicha.DatosIdentificacion.CentroTrabajo != null))
                 {
-                    if (datosContrato.Contrato.Modalidad?.Value == ModalidadContratoEnum.ContratoFormacionAprendizaje
+                    if (datosContrato.Contrato.Modalidad?.Value == ModalidadContratoEnum.FormacionAprendizaje
                             || (condicionCalculo7 != null && condicionCalculo7.IsApplied.HasValue && condicionCalculo7.IsApplied.Value)
                             || (condicionCalculo42 != null && condicionCalculo42.IsApplied.HasValue && condicionCalculo42.IsApplied.Value))
                     {
