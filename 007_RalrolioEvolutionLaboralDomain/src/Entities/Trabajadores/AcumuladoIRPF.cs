@@ -1,3 +1,4 @@
+using System.Linq;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
@@ -113,6 +114,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         public int? DuracionContratoMeses { get; set; }
         public int? DuracionContratoDias { get; set; }
         public bool ContratoTiempoParcial { get; set; }
+
+        /// <summary>
+        /// The start and end of the worker's file (IdFicha) the amounts were accumulated under.
+        /// </summary>
+        public System.DateTime? FechaAlta
+        {
+            get { return Trabajador?.Fichas.FirstOrDefault(f => f.Id == IdFicha)?.FechaInicio; }
+        }
+
+        public System.DateTime? FechaBaja
+        {
+            get { return Trabajador?.Fichas.FirstOrDefault(f => f.Id == IdFicha)?.FechaFin; }
+        }
 
         // funciones
         public decimal GetPercepcionesDinerariasTotalesModelo111_216()

@@ -35,20 +35,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                  ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C") &&
                 ficha.DatosIrpf.Descendientes != null && ficha.DatosIrpf.Descendientes.Count > 0)
             {
-                // An entry with a null Ejercicio applies to every year. An entry with a year set
-                // counts only when it equals the year being declared.
-                descendientesMenores3AnyosEntero = ficha.DatosIrpf.Descendientes.Where(v => v.FechaHasta == null &&
-                                                                                            v.Menores3Años &&
-                                                                                            !v.Discapacidad &&
-                                                                                            (v.Ejercicio == null || v.Ejercicio == ejercicio)).Count();
-                // Descendants with an end date are counted in a second pass and added to the
-                // first, so every matching child under three without disability is counted once,
-                // whether or not it has an end date. The filters differ only in the FechaHasta
-                // test. Example: two open entries and one closed entry give 3.
-                descendientesMenores3AnyosEntero += ficha.DatosIrpf.Descendientes.Where(v => v.FechaHasta != null &&
-                                                                                             v.Menores3Años &&
-                                                                                             !v.Discapacidad &&
-                                                                                             (v.Ejercicio == null || v.Ejercicio == ejercicio)).Count();
+                // Children under three in the year, by birth or by adoption (as in
+                // GetDescendientesMenores3Anyos), without a disability and counted in full.
+                descendientesMenores3AnyosEntero = ficha.DatosIrpf.Descendientes.Where(v => BaseAcumuladoMovimientoIRPFService.GetComputaDescendiente(v, acumulado.Trabajador, ejercicio, 1, 1, 3, acumulado.FechaAlta, acumulado.FechaBaja) &&
+                                                                                            v.SituacionMinusvalia == DiscapacidadEnum.SinDiscapacidad &&
+                                                                                            v.DescendientePorEntero).Count();
+                descendientesMenores3AnyosEntero += ficha.DatosIrpf.Descendientes.Where(v => BaseAcumuladoMovimientoIRPFService.GetComputaDescendiente(v, acumulado.Trabajador, ejercicio, 6, 7, 3, acumulado.FechaAlta, acumulado.FechaBaja) &&
+                                                                                             v.SituacionMinusvalia == DiscapacidadEnum.SinDiscapacidad &&
+                                                                                             v.DescendientePorEntero).Count();
             }
 
             return descendientesMenores3AnyosEntero;
@@ -69,8 +63,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Only the first open line that matches the year is read. If several lines match,
                 // the later ones are ignored.
-                var lineaIrpf = ficha.DatosIrpf.ImportesFijosIrpf.Where(v => v.FechaHasta == null &&
-                                                                            (v.Ejercicio == null || v.Ejercicio == ejercicio)).FirstOrDefault();
+                var lineaIrpf = ficha.DatosIrpf.ImportesFijosIrpf.Where(v => v.Ejercicio == ejercicio).FirstOrDefault();
 
                 if (lineaIrpf != null)
                 {
@@ -94,8 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             {
                 // Same line selection as the food annuities: the first open line valid for the
                 // year, else 0.
-                var lineaIrpf = ficha.DatosIrpf.ImportesFijosIrpf.Where(v => v.FechaHasta == null &&
-                                                                            (v.Ejercicio == null || v.Ejercicio == ejercicio)).FirstOrDefault();
+                var lineaIrpf = ficha.DatosIrpf.ImportesFijosIrpf.Where(v => v.Ejercicio == ejercicio).FirstOrDefault();
 
                 if (lineaIrpf != null)
                 {

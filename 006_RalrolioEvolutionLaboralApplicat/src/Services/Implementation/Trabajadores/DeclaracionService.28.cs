@@ -20,19 +20,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 	public partial class DeclaracionService : BaseService<Declaracion, DeclaracionDto>, IDeclaracionService
 	{
 		/// <summary>
-		/// Builds one withholding certificate per distinct worker NIF for the given year, fills a
-		/// copy of the embedded PDF form for each, and merges every page into rutaFichero. Returns
-		/// rutaFichero, or an empty string when no certificate could be built.
+		/// The non-resident certificates of the selected workers for the year, by perceptor NIF, totalled
+		/// from the company's stored form 296 or, when there is none, the calculated one.
 		/// </summary>
-		public string ImprimirCertificadoRetencionesNoResidentes(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, string rutaFichero, int ejercicio)
+		public Dictionary<string, CertificadoRetencionesNoResidentesDto> DictionaryCertificadosNoResidentes(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, int ejercicio)
 		{
-			var localPath = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CertificadoRetencionesNoResidentes.pdf");
-			var rutaSalida = PdfHelper.GetTempFilePath("CertificadoRetencionesNoResidentes" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 			string empresa = string.Empty;
-		    iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
-		    iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
 			Modelo296 modelo296 = null;
-            List<string> pdfMergeTempList = new List<string>();
 		    Dictionary<string, CertificadoRetencionesNoResidentesDto> certificadosMerge = new Dictionary<string, CertificadoRetencionesNoResidentesDto>();
             foreach (TrabajadorListadoDto trabajador in trabajadoresSeleccionados)
             {
@@ -146,7 +140,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 					}
 				}
             }
+			return certificadosMerge;
+		}
 
+		/// <summary>
+		/// Builds one withholding certificate per distinct worker NIF for the given year, fills a
+		/// copy of the embedded PDF form for each, and merges every page into rutaFichero. Returns
+		/// rutaFichero, or an empty string when no certificate could be built.
+		/// </summary>
+		public string ImprimirCertificadoRetencionesNoResidentes(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, string rutaFichero, int ejercicio)
+		{
+			var localPath = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CertificadoRetencionesNoResidentes.pdf");
+			var rutaSalida = PdfHelper.GetTempFilePath("CertificadoRetencionesNoResidentes" + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
+		    iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
+		    iTextSharp.text.pdf.PdfReader.AllowOpenWithFullPermissions = true;
+            List<string> pdfMergeTempList = new List<string>();
+            var certificadosMerge = DictionaryCertificadosNoResidentes(trabajadoresSeleccionados, ejercicio);
 
 			// One temporary PDF is written per certificate and the merge reads them back
 			// afterwards.
