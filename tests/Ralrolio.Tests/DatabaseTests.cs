@@ -4,6 +4,7 @@ using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.BoundedContext;
 using Ralrolio.Evolution.Domain.Entities;
 using Xunit;
@@ -28,6 +29,19 @@ namespace Ralrolio.Tests
 
             using (var context = new RalrolioUnitOfWork())
                 Assert.Contains(context.Set<HistoricoUpdater>().ToList(), h => h.Updater == "Laboral_DatosCalendariosNewPhilosophyUpdater");
+        }
+
+        [Fact]
+        public void SeededCalendarsAreReadWithTheirHolidaysThroughTheCalendarService()
+        {
+            ContainerBootstrapper.InitializeDatabase();
+
+            IList<CalendarioDto> calendarios = ContainerBootstrapper.Resolve<ICalendarioService>().GetAll();
+
+            Assert.NotEmpty(calendarios);
+            Assert.All(calendarios, c => Assert.NotEmpty(c.Festivos));
+            // each holiday carries the colour of its kind (a WPF brush, opaque)
+            Assert.All(calendarios.SelectMany(c => c.Festivos), f => Assert.Equal(255, f.GetA()));
         }
     }
 }
