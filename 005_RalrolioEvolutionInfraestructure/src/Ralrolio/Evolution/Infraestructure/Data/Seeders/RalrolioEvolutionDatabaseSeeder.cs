@@ -131,6 +131,9 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Seeders
 
             new IntervaloTiempoPopulater().Populate(context);
 
+            new PeriodoMensualPopulater().Populate(context);
+            new PeriodoTrimestralPopulater().Populate(context);
+
             new MonedaPopulater().Populate(context);
 
             new IdiomaPopulater().Populate(context);
