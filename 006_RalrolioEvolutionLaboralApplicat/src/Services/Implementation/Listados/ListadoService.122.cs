@@ -34,10 +34,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Invoices without a professional or company are excluded before grouping, because the
             // grouping key is Profesional.Id. The dictionary holds only professionals with at
-            // least one invoice in the year.
+            // least one invoice in the year. The invoices are read first: projecting each one reads its
+            // professional and company, which cannot be read while the query is still open.
             Dictionary<int, List<FacturaProfesionalDto>> facturasPorTrabajador = RepositoryFactory.GetAll<FacturaProfesional>()
                    .Where(x => x.FechaLiquidacion.Year == Ejercicio && x.Profesional != null && x.Empresa != null
                             && idsTrabajadores.Contains(x.Profesional.Id) && idsEmpresas.Contains(x.Empresa.Id))
+                   .ToList()
                    .GroupBy(x => x.Profesional.Id).ToDictionary(x => x.Key, x => x.ProjectedAsCollection<FacturaProfesional, FacturaProfesionalDto>(TypeAdapter).ToList());
             
             foreach (KeyValuePair<int, List<FacturaProfesionalDto>> kvp in facturasPorTrabajador)
