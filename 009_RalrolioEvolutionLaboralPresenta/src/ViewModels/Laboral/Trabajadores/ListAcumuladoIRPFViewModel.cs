@@ -180,7 +180,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         private void ActualizarListaTrabajadores()
         {
             if (SelectedEmpresa == null)
-                new EmpresaSelectableDto { Id = RalrolioUserProvider.GetCurrentUser().SelectedEmpresa.Id };
+                selectedEmpresa = new EmpresaSelectableDto { Id = RalrolioUserProvider.GetCurrentUser().SelectedEmpresa.Id };
 
             var empresa = selectedEmpresa;
 
