@@ -83,6 +83,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Profesionales
 
         public AplicacionEnum Origen { get; set; }
 
+        /// <summary>
+        /// The withholding rate, in percent of the base, that the invoice's withholding stands
+        /// for, to two decimals: 150 withheld on 1000 gives 15. No base gives 0.
+        /// </summary>
+        public void CalcularPorcentajeRetencion()
+        {
+            PorcentajeRetencion = BaseRetencion != 0 ? Math.Round(ImporteRetencion * 100 / BaseRetencion, 2) : 0;
+        }
+
         #region Membership
 
         /// <summary>

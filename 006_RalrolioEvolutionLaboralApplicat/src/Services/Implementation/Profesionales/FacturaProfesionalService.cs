@@ -53,6 +53,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesi
 				facturaProfesional.Profesional = RepositoryFactory.GetById<Profesional>(dto.Profesional.Id);
 
 			facturaProfesional.Profesional = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto<Profesional, ProfesionalDto>(facturaProfesional.Profesional, dto.Profesional);
+			facturaProfesional.CalcularPorcentajeRetencion();
 			return facturaProfesional;
 		}
 
@@ -366,6 +367,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesi
 								factura.Valoracion = valoracion.ToDecimal();
 								factura.IngresoACuenta = ingresoCuenta.ToDecimal();
 								factura.IngresoACuentaRepercutido = ingresoCuentaRepercutido.ToDecimal();
+								factura.CalcularPorcentajeRetencion();
 								// The line's province is always written here, even when it is
 								// null. This overrides the earlier step that only filled the
 								// province when it was missing.

@@ -4,11 +4,13 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using DevExpress.Xpf.Grid;
 using Microsoft.Win32;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Evolution.Application.Authorization;
+using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
@@ -84,6 +86,25 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesi
             ItemsList = new ObservableCollection<FacturaProfesionalDto>(empresa == null
                 ? new List<FacturaProfesionalDto>()
                 : FacturaProfesionalService.GetFacturasProfesional(null, empresa.Id, null, Residente));
+        }
+
+        /// <summary>
+        /// A new grid row is an invoice of the selected company with the service's defaults: a new
+        /// professional, resident or not as the list is, settled today.
+        /// </summary>
+        public override void NewItem(InitNewRowEventArgs args)
+        {
+            var dto = (args.Source as TableView)?.NewItemRowData.Row as FacturaProfesionalDto;
+            var empresa = RalrolioUserProvider.GetCurrentUser()?.SelectedEmpresa;
+            if (dto != null)
+            {
+                var nueva = FacturaProfesionalService.NewDto();
+                nueva.Profesional.Residente = Residente;
+                dto.Profesional = nueva.Profesional;
+                dto.FechaLiquidacion = nueva.FechaLiquidacion;
+                if (empresa != null) dto.Empresa = new EmpresaListDto { Id = empresa.Id };
+            }
+            base.NewItem(args);
         }
 
         /// <summary>
