@@ -1040,14 +1040,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         /// <summary>
         /// This returns the group's label for the workplace regime, or an empty string when it
-        /// cannot be resolved. CentroTrabajo and its Social Security configuration must not be
-        /// null.
+        /// cannot be resolved (a new record with no centre yet included). A centre's Social
+        /// Security configuration must not be null.
         /// </summary>
         public string GetTarifa()
         {
             string tarifa = string.Empty;
 
-            if (DatosIdentificacion != null && DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null)
+            if (DatosIdentificacion != null && DatosIdentificacion.CentroTrabajo != null && DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null)
             {
                 if (DatosContrato.Tarifa != null)
                 {

@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             get
             {
-                return "CrudAgenciasColocacion";
+                return "CrudFormacionComplementaria";
             }
         }
 
@@ -101,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             get
             {
-                return "AccesoAgenciasColocacion";
+                return "AccesoFormacionComplementaria";
             }
         }
         #endregion

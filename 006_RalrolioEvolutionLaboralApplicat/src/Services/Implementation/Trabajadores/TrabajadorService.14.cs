@@ -153,6 +153,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 var empresaId = EmpresaLaboralService.GetConcreteEmpresaId(empresa.Id);
 
                 trabajador = TrabajadorFactory.CreateTrabajador(empresaId, GetCondicionesCalculoTrabajador(), GetDefaultClavePercepcionIrpf(), false);
+                trabajador.Empresa = RepositoryFactory.GetById<EmpresaLaboral>(empresaId);
                 trabajador.TipoDocumento = RepositoryFactory.GetById<TipoDocumentoNif>(1);
                 trabajador.Nacionalidad = RepositoryFactory.GetSingleMatching<Pais>(PaisSpecification.GetSpain());
 

@@ -29,14 +29,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
 
         #region Metodos
         /// <summary>
-        /// Only records that are already stored can be rebuilt here. The entity is loaded by Id and
-        /// the DTO values are copied onto it, while a new DTO throws.
+        /// A new DTO gives a new record; a stored one is loaded by Id and the DTO values are
+        /// copied onto it.
         /// </summary>
         public override TraspasoResultado EntityFromDto(TraspasoResultadoDto dto)
         {
             if (dto.IsNew)
             {
-                throw new NotImplementedException();
+                return base.EntityFromDto(dto);
             }
             else
             {
