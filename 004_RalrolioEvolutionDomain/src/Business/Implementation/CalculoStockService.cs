@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -10,7 +11,7 @@ using Ralrolio.Evolution.Domain.Factories.Facturacion.Articulos;
 
 namespace Ralrolio.Evolution.Domain.Business.Implementation
 {
-  public class CalculoStockService : ICalculoStockService
+  public class CalculoStockService : ICalculoStockService, IDbContextScoped
   {
     private readonly IRepositoryFactory RepositoryFactory;
 

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -17,7 +18,7 @@ using System.Data.SqlClient;
 
 namespace Ralrolio.Evolution.Domain.Business.Implementation
 {
-	public class CuentaYSubcuentaService: ICuentaYSubcuentaService
+	public class CuentaYSubcuentaService: ICuentaYSubcuentaService, IDbContextScoped
 	{
 		private readonly IRepositoryFactory RepositoryFactory;
 		public CuentaYSubcuentaService(IRepositoryFactory repositoryFactory)

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
@@ -9,7 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     {
-    public class AnticiposBinder : IDeudaBinder
+    public class AnticiposBinder : IDeudaBinder, IDbContextScoped
         {
         public const string Name = "AnticiposBinder";
         private IRepositoryFactory repositoryFactory;

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
 
 namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     {
-    public class DeudasBinder : IDeudasBinder
+    public class DeudasBinder : IDeudasBinder, IDbContextScoped
         {
         IDeudaBinder[] binders;
 

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
@@ -9,7 +10,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     {
-    public class PrestamosBinder : IDeudaBinder
+    public class PrestamosBinder : IDeudaBinder, IDbContextScoped
         {
         public const string Name = "PrestamosBinder";
         private IRepositoryFactory repositoryFactory;

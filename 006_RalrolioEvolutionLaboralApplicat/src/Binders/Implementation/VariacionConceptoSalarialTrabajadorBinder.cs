@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto.Base;
@@ -11,7 +12,7 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 
 namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     {
-    public class VariacionConceptoSalarialTrabajadorBinder : IVariacionBinder
+    public class VariacionConceptoSalarialTrabajadorBinder : IVariacionBinder, IDbContextScoped
         {
         public const string Name = "VariacionConceptoSalarialTrabajadorBinder";
         private IRepositoryFactory repositoryFactory;

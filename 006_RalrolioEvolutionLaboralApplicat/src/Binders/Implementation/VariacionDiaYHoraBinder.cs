@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 
 using Ralrolio.Core.Application;
@@ -18,7 +19,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     /// Turns day-and-hour variation DTOs into VariacionDiaYHora entities, either building a new one
     /// or loading and refreshing a stored one.
     /// </summary>
-    public class VariacionDiaYHoraBinder : IVariacionBinder
+    public class VariacionDiaYHoraBinder : IVariacionBinder, IDbContextScoped
     {
         public const string Name = "VariacionDiayHoraBinder";
 

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain;
@@ -18,7 +19,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     /// Binder that turns a leave-period change DTO into its domain entity. Create builds a new
     /// period, and Get loads a stored one and refreshes its child records.
     /// </summary>
-    public class VariacionPeriodoITBinder : IVariacionBinder
+    public class VariacionPeriodoITBinder : IVariacionBinder, IDbContextScoped
     {
         /// <summary>
         /// Registration name of this binder.

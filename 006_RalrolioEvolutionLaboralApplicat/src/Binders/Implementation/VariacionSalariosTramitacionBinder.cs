@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Binders.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
@@ -12,7 +13,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     /// Converts a back-pay (salarios de tramitación) variation dto into its entity. Create builds a
     /// new one, while Get loads the stored one by Id and replaces its bases with the dto's.
     /// </summary>
-    public class VariacionSalariosTramitacionBinder : IVariacionBinder
+    public class VariacionSalariosTramitacionBinder : IVariacionBinder, IDbContextScoped
     {
         public const string Name = "VariacionSalariosTramitacionBinder";
         private IRepositoryFactory repositoryFactory;

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,7 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
     /// Applies the edited variation list of a record DTO to the Ficha entity. It adds new
     /// variations, updates changed ones and removes those no longer listed.
     /// </summary>
-    public class VariacionesBinder:IVariacionesBinder
+    public class VariacionesBinder : IVariacionesBinder, IDbContextScoped
     {
         private IVariacionBinder[] binders;
         public VariacionesBinder(IVariacionBinder[] binders)

@@ -1,5 +1,6 @@
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
 {
+    using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -24,7 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
     using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Specifications;
 
-    public class CalculoNominasService : ICalculoNominasService
+    public class CalculoNominasService : ICalculoNominasService, IDbContextScoped
     {
         #region Constructors and Destructors
 
