@@ -6,6 +6,7 @@ using DevExpress.Mvvm.UI;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Presentation.ViewModels;
 using Unity;
 
@@ -14,8 +15,8 @@ namespace Ralrolio.Evolution.Presentation
     /// <summary>
     /// The start: the core container set-up registers every part's services; the screens add
     /// what only the desktop has (windows, notifications, restricters) and the screens by class
-    /// name, which the menu's Action values name; then the database is readied and the shell is
-    /// shown.
+    /// name, which the menu's Action values name; then the database is readied, the seeded
+    /// administrator signed in (a stand-in for the suite's sign-in) and the shell is shown.
     /// </summary>
     public class AppBootstrapper : BootstrapperBase
     {
@@ -43,6 +44,7 @@ namespace Ralrolio.Evolution.Presentation
         protected override void OnStartup(object sender, StartupEventArgs e)
         {
             ContainerBootstrapper.InitializeDatabase();
+            ContainerBootstrapper.Resolve<RalrolioAuthenticationProvider>().SignInSeededAdministrator();
             DisplayRootViewFor<ShellViewModel>();
         }
     }

@@ -6,8 +6,10 @@ using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation;
 using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Unity;
 
 namespace Ralrolio.Evolution.Presentation.ViewModels
@@ -19,12 +21,18 @@ namespace Ralrolio.Evolution.Presentation.ViewModels
     {
         private readonly IMenuProvider menuProvider;
         private readonly IAuthorizationManager authorizationManager;
+        private readonly IEmpresaService empresaService;
+        private readonly IRalrolioAuthenticationProvider authenticationProvider;
         private IList<MenuOptionDto> menuOptions;
+        private IList<EmpresaSelectableDto> empresas;
 
-        public ShellViewModel(IMenuProvider menuProvider, IAuthorizationManager authorizationManager)
+        public ShellViewModel(IMenuProvider menuProvider, IAuthorizationManager authorizationManager, IEmpresaService empresaService,
+                              IRalrolioAuthenticationProvider authenticationProvider)
         {
             this.menuProvider = menuProvider;
             this.authorizationManager = authorizationManager;
+            this.empresaService = empresaService;
+            this.authenticationProvider = authenticationProvider;
             DisplayName = "Ralrolio Evolution";
         }
 
@@ -38,11 +46,38 @@ namespace Ralrolio.Evolution.Presentation.ViewModels
             }
         }
 
+        /// <summary>
+        /// The companies the signed-in user may open.
+        /// </summary>
+        public IList<EmpresaSelectableDto> Empresas
+        {
+            get => empresas;
+            private set
+            {
+                empresas = value;
+                NotifyOfPropertyChange(nameof(Empresas));
+            }
+        }
+
+        /// <summary>
+        /// The company the user works on: the screens read it from the signed-in user.
+        /// </summary>
+        public EmpresaSelectableDto SelectedEmpresa
+        {
+            get => authenticationProvider.GetCurrentUser()?.SelectedEmpresa;
+            set
+            {
+                authenticationProvider.SetCurrentUserSelectedEmpresa(value);
+                NotifyOfPropertyChange(nameof(SelectedEmpresa));
+            }
+        }
+
         protected override void OnInitialize()
         {
             base.OnInitialize();
             MenuOptions = menuProvider.GetMenuOptionsWithChildrens();
             EnableByPermission(MenuOptions);
+            Empresas = empresaService.GetAllEmpresas();
         }
 
         /// <summary>

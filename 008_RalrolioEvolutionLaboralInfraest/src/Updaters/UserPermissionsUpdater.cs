@@ -147,12 +147,12 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         private static void CreateUserAdminDefault<TContext>(TContext context) where TContext : DbContext
         {
             //Comprobamos que el usuario admin creado por defecto este actualizado. Si no existe, lo creamos.
-            if (!context.Set<RalrolioUser>().Any(admin => admin.HashedPassword == "AvnYMjCDSsLGbGquOsE/scMKqHlme2IUlgzn8b6bq+W="
-            && admin.Name == "useradmin" && admin.UserName == "useradmin" && admin.Surname == "useradmin" && admin.IsAdmin == true))
+            // The role name comparison ignores case through ToUpper. If no role is named
+            // ADMIN, null is passed to the factory.
+            var userAdmin = RalrolioUserFactory.CreateUserAdminDefault(context.Set<RalrolioRole>().Where(x => x.Name.ToUpper() == "ADMIN").FirstOrDefault());
+            if (!context.Set<RalrolioUser>().Any(admin => admin.HashedPassword == userAdmin.HashedPassword
+            && admin.Name == userAdmin.Name && admin.UserName == userAdmin.UserName && admin.Surname == userAdmin.Surname && admin.IsAdmin == true))
             {
-                // The role name comparison ignores case through ToUpper. If no role is named
-                // ADMIN, null is passed to the factory.
-                var userAdmin = RalrolioUserFactory.CreateUserAdminDefault(context.Set<RalrolioRole>().Where(x => x.Name.ToUpper() == "ADMIN").FirstOrDefault());
                 context.Set<RalrolioUser>().Add(userAdmin);
                 context.SaveChanges();
             }

@@ -10,7 +10,7 @@ using Ralrolio.Evolution.Domain.Entities.Authorization;
 
 namespace Ralrolio.Evolution.Application.Services.Implementation
 {
-    public class RalrolioAuthenticationProvider : AuthenticationProvider<RalrolioUser, Empresa, RalrolioUserDto, EmpresaSelectableDto, RalrolioPermission, RalrolioPermissionDto, RalrolioRole, RalrolioRoleDto>, IRalrolioAuthenticationProvider
+    public partial class RalrolioAuthenticationProvider : AuthenticationProvider<RalrolioUser, Empresa, RalrolioUserDto, EmpresaSelectableDto, RalrolioPermission, RalrolioPermissionDto, RalrolioRole, RalrolioRoleDto>, IRalrolioAuthenticationProvider
     {
         public RalrolioAuthenticationProvider(IRepositoryFactory repoFactory, ISuperAdminProvider<RalrolioUser, RalrolioRole, RalrolioPermission, Empresa> superAdminProvider)
             : base(repoFactory, superAdminProvider)
