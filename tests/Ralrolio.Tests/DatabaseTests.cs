@@ -11,14 +11,12 @@ using Xunit;
 
 namespace Ralrolio.Tests
 {
+    [Collection("Start")]
     public class DatabaseTests
     {
         [Fact]
         public void NewDatabaseIsCreatedSeededByBothSeedersAndGivesBackTheLabourMenu()
         {
-            Database.Delete("name=Ralrolio");
-
-            ContainerBootstrapper.InitializeDatabase();
             IList<MenuOptionDto> menu = ContainerBootstrapper.Resolve<IMenuProvider>().GetMenuOptionsWithChildrens();
 
             MenuOptionDto laboral = Assert.Single(menu, m => m.Name == "Laboral");

@@ -1,4 +1,6 @@
+using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestros;
@@ -7,6 +9,7 @@ using Xunit;
 
 namespace Ralrolio.Tests
 {
+    [Collection("Start")]
     public class StartTests
     {
         [Fact]
@@ -14,6 +17,16 @@ namespace Ralrolio.Tests
         {
             Assert.IsType<MenuProvider>(ContainerBootstrapper.Resolve<IMenuProvider>());
             Assert.IsType<PorcentajeIRPFService>(ContainerBootstrapper.Resolve<IPorcentajeIRPFService>());
+        }
+
+        [Fact]
+        public void TheStartSignsInTheSeededAdministratorWithItsRolesPermissions()
+        {
+            RalrolioUserDto user = StartFixture.SignIn();
+
+            Assert.Equal("useradmin", user.UserName);
+            Assert.Same(user, ContainerBootstrapper.Resolve<IRalrolioAuthenticationProvider>().GetCurrentUser());
+            Assert.True(ContainerBootstrapper.Resolve<IAuthorizationManager>().HasPermission("AcessoListadoAvisosVencimientos"));
         }
     }
 }
