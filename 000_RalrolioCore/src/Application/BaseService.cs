@@ -280,7 +280,7 @@ namespace Ralrolio.Core.Application
             Func<TChildDto, TChild> fillAction, bool atCreation = false, Func<TChildDto, TChild> addCopyActions = null, bool addAllActionsToCopy = false)
             where TChild : Entity where TChildDto : BaseDto
         {
-            Synchronize(entities, dtos, add, dto => fillAction(dto) ?? create(), (entity, dto, created) => { }, false);
+            Synchronize(entities, dtos, add, dto => (fillAction == null ? null : fillAction(dto)) ?? create(), (entity, dto, created) => { }, false);
         }
 
         /// <summary>
