@@ -99,19 +99,27 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 var ficha = acumulado.Trabajador.Fichas.FirstOrDefault(f => f.Id == acumulado.IdFicha);
                 string clave = ficha.DatosIrpf.ClavePercepcionIrpf?.Codigo;
                 string subclave = ficha.DatosIrpf.SubClavePercepcionIrpf?.Codigo;
-                var naturaleza = GetNaturaleza(acumulado);
-                foreach (var n in new[] { NaturalezaEnum.Dineraria, NaturalezaEnum.EnEspecie }.Where(n => naturaleza == n || naturaleza == NaturalezaEnum.DinerariaEnEspecie))
+                foreach (var n in GetNaturalezas(GetNaturaleza(acumulado)))
                     CalcularRegistroTipo2(ejercicio, registros, acumulado.Trabajador.NifCif + "|" + clave + "|" + subclave + "|" + n, clave, subclave, acumulado, ficha, null, null, n, OrigenRegistro.Trabajador);
             }
             foreach (var factura in facturas)
             {
                 string clave = factura.ClavePercepcionIrpf?.Codigo;
                 string subclave = factura.SubClavePercepcionIrpf?.Codigo;
-                CalcularRegistroTipo2(ejercicio, registros, factura.Profesional.NifCif + "|" + clave + "|" + subclave + "|" + factura.TipoFactura, clave, subclave, null, null, factura, factura.Profesional, factura.TipoFactura, OrigenRegistro.Profesional);
+                foreach (var n in GetNaturalezas(factura.TipoFactura))
+                    CalcularRegistroTipo2(ejercicio, registros, factura.Profesional.NifCif + "|" + clave + "|" + subclave + "|" + n, clave, subclave, null, null, factura, factura.Profesional, n, OrigenRegistro.Profesional);
             }
 
             modelo.Registros = new ObservableCollection<RegistroModeloDto>(registros.Values.Where(r => r.Percepcion != 0 || r.Retenciones != 0));
             return modelo;
+        }
+
+        /// <summary>
+        /// Cash and in kind go to records of their own: both kinds stand for the two.
+        /// </summary>
+        private static IEnumerable<NaturalezaEnum> GetNaturalezas(NaturalezaEnum naturaleza)
+        {
+            return naturaleza == NaturalezaEnum.DinerariaEnEspecie ? new[] { NaturalezaEnum.Dineraria, NaturalezaEnum.EnEspecie } : new[] { naturaleza };
         }
 
         /// <summary>
@@ -231,7 +239,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         #region Acumulados y facturas de un ejercicio
 
         /// <summary>
-        /// The payroll IRPF accumulations and the professionals' invoices of the company in the months
+        /// The payroll IRPF accumulations (the visible ones, which point at their original) and the professionals' invoices of the company in the months
         /// mesDesde to mesHasta of the year (invoices by their settlement date) that the given agency
         /// receives (the work centre's IRPF agency; the state agency when none is set), of
         /// non-residents or of residents as noResidentes says. Household employees only with
@@ -242,7 +250,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                      int mesDesde, int mesHasta, bool noResidentes, bool incluirEmpleadosHogar)
         {
             acumulados = RepositoryFactory.GetAll<AcumuladoIRPF>()
-                .Where(a => a.Trabajador.Empresa.Empresa.NifCif == nifCifEmpresa && a.Anyo == ejercicio && a.Mes >= mesDesde && a.Mes <= mesHasta)
+                .Where(a => a.Trabajador.Empresa.Empresa.NifCif == nifCifEmpresa && a.Anyo == ejercicio && a.Mes >= mesDesde && a.Mes <= mesHasta && a.IdOriginal != null)
                 .ToList()
                 .Where(a =>
                 {
