@@ -113,12 +113,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             modelo111.C_27 += Get_C27(acumuladoNomina, acumuladoFactura);
 
             //C28
-            modelo111.C_28 += modelo111.C_03 + modelo111.C_06 + modelo111.C_09 + modelo111.C_12 + modelo111.C_15
+            modelo111.C_28 = modelo111.C_03 + modelo111.C_06 + modelo111.C_09 + modelo111.C_12 + modelo111.C_15
                 + modelo111.C_18 + modelo111.C_21 + modelo111.C_24 + modelo111.C_27;
             //C29
             modelo111.C_29 = modelo111.C_29; // Campo editado manualmente
             //C30
-            modelo111.C_30 += modelo111.C_28 - modelo111.C_29;
+            modelo111.C_30 = modelo111.C_28 - modelo111.C_29;
         }
 
         private void CalcularDatosListado111(RegistroModeloDto listado111, string modulo, AcumuladoIRPF acumuladoNomina, FacturaProfesional acumuladoFactura)

@@ -87,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             //El importe total de las percepciones con derecho a deducción del apersona (C05)
             modelo216.C_05 += Get_C05(acumuladoNomina, acumuladoFactura);
             //Cálculo del importe líquido en metálico, es decir, el que está sometido a retención/ingreso a cuenta y excluido el importe de las retenciones o ingresos a cuenta practicados.
-            modelo216.C_07 += modelo216.C_03-modelo216.C_06;
+            modelo216.C_07 = modelo216.C_03-modelo216.C_06;
         }
 
         /// <summary>
