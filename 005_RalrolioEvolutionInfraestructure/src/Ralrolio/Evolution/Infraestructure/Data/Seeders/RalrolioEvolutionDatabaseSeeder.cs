@@ -41,6 +41,11 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Seeders
             // to the updater history rather than run directly.
             ralrolioDatabaseSeederHelper.EjecutarPopulate(Prefijo, updaters, context, typeof(MenuOptionsPopulater), nombreVersion);
 
+            // The periods of the periodic tax returns (months and quarters): the returns are calculated
+            // for them and no screen enters them. Once, as recorded in the updaters' history.
+            ralrolioDatabaseSeederHelper.EjecutarPopulate(Prefijo, updaters, context, typeof(PeriodoMensualPopulater), string.Empty);
+            ralrolioDatabaseSeederHelper.EjecutarPopulate(Prefijo, updaters, context, typeof(PeriodoTrimestralPopulater), string.Empty);
+
             // Demo users are only added when the PopulationMode setting equals the Development
             // name exactly; a missing setting skips them.
             if (System.Configuration.ConfigurationManager.AppSettings["PopulationMode"]
@@ -130,9 +135,6 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Seeders
             new TipoDocumentoPopulater().Populate(context);
 
             new IntervaloTiempoPopulater().Populate(context);
-
-            new PeriodoMensualPopulater().Populate(context);
-            new PeriodoTrimestralPopulater().Populate(context);
 
             new MonedaPopulater().Populate(context);
 
