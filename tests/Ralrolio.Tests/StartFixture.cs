@@ -1,11 +1,13 @@
 using System.Data.Entity;
 using System.Linq;
+using Caliburn.Micro;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Unity;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -22,6 +24,8 @@ namespace Ralrolio.Tests
         {
             Database.Delete("name=Ralrolio");
             ContainerBootstrapper.InitializeDatabase();
+            // what the start registers besides the core set-up and the services need (AppBootstrapper.Configure)
+            ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
         }
 
         /// <summary>
