@@ -9,8 +9,10 @@ using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Domain.Factories.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -113,6 +115,21 @@ namespace Ralrolio.Tests
             FacturaProfesionalDto noResidente = Assert.Single(service.GetFacturasProfesional(null, datos.EmpresaId, null, false));
             Assert.Equal(Datos.NifNoResidente, noResidente.Profesional.NifCif);
             Assert.Equal(24m, noResidente.PorcentajeRetencion);
+        }
+
+        [Fact]
+        public void TheDetailOfEconomicActivitiesListsTheProfessionalsInvoicesOfThePeriod()
+        {
+            FacturaProfesionalDto factura = ContainerBootstrapper.Resolve<IFacturaProfesionalService>().GetFacturasProfesional(null, datos.EmpresaId, null, true).Single();
+            var declaraciones = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            var profesionales = new List<TrabajadorListadoDto> { new TrabajadorListadoDto { Id = factura.Profesional.Id } };
+            var empresas = new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto { IdEmpresaOriginal = datos.EmpresaId } };
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+
+            var primerTrimestre = Assert.Single(listados.GeDtoListadoDetalleActividadesEconomicas(profesionales, Ejercicio, declaraciones.GetTiposPeriodoTrimestrales().Single(p => p.Codigo == "1T"), empresas));
+            Assert.Equal(factura.Id, Assert.Single(primerTrimestre.Facturas).Id);
+            var segundoTrimestre = Assert.Single(listados.GeDtoListadoDetalleActividadesEconomicas(profesionales, Ejercicio, declaraciones.GetTiposPeriodoTrimestrales().Single(p => p.Codigo == "2T"), empresas));
+            Assert.Empty(segundoTrimestre.Facturas);
         }
 
         [Fact]
