@@ -1,6 +1,8 @@
 using System;
 using System.Linq.Expressions;
 using Ralrolio.Core.Infraestructure.Data.Populaters;
+using EntityFramework.Utilities.Seeder;
+using Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
@@ -15,6 +17,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         protected override Expression<Func<CotizacionRegimenGeneral, object>> Identifier
         {
             get { return x => x.Ejercicio; }
+        }
+
+        public override CsvColumnMapping<CotizacionRegimenGeneral>[] CustomMappings<TContext>(TContext context)
+        {
+            return new[] { CotizacionRegimenGeneralPopulater.RegimenMapping<CotizacionRegimenGeneral>(context) };
         }
     }
 }
