@@ -38,8 +38,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Helpers
                 conceptoAAnyadirAux.Codigo = conceptoACrear.Codigo;
 
                 // When the clone has no CRA concept, it is looked up by the master's CRA Id; a
-                // master with a null CRA would throw here.
-                if (conceptoAAnyadirAux.ConceptoCRA == null)
+                // master without one leaves the clone without one.
+                if (conceptoAAnyadirAux.ConceptoCRA == null && conceptoACrear.ConceptoCRA != null)
                 {
                     conceptoAAnyadirAux.ConceptoCRA =
                         repositoryFactory.GetAll<ConceptoCRA>().Where(

@@ -6,6 +6,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
 
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Domain;
+    using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
     using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
@@ -24,7 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
     using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
     using Ralrolio.Evolution.Laboral.Domain.Specifications;
 
-    public class CalculoNominasService : ICalculoNominasService
+    public class CalculoNominasService : ICalculoNominasService, IDbContextScoped
     {
         #region Constructors and Destructors
 
