@@ -12,7 +12,8 @@ namespace Ralrolio.Core.Infraestructure.Mapping
 {
     /// <summary>
     /// The type adapter over AutoMapper: each DTO marked [MapFrom(typeof(Entity))] maps from its
-    /// entity by member name (other pairs are mapped on first use). Collections leave out the
+    /// entity by member name (other pairs are mapped on first use); the map of an entity subtype to a
+    /// DTO subtype is part of the map of their base types. Collections leave out the
     /// members marked [ExplicitExpansion] on either side; single objects carry them.
     /// </summary>
     public class AutoMapperTypeAdapter : ITypeAdapter, ILifetimeDependency
@@ -46,18 +47,26 @@ namespace Ralrolio.Core.Infraestructure.Mapping
             {
                 cfg.CreateMissingTypeMaps = true;
                 cfg.ValidateInlineMaps = false;
-                foreach (Type dto in Modules.AllClasses.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters))
+                var pairs = Modules.AllClasses.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters)
+                    .SelectMany(dto => dto.GetCustomAttributes(typeof(MapFromAttribute), false).Cast<MapFromAttribute>().Select(m => new { Source = m.SourceType, Dto = dto })).ToList();
+                foreach (var pair in pairs)
                 {
-                    foreach (MapFromAttribute mapFrom in dto.GetCustomAttributes(typeof(MapFromAttribute), false).Cast<MapFromAttribute>())
-                    {
-                        IMappingExpression map = cfg.CreateMap(mapFrom.SourceType, dto);
-                        if (!leaveOutExplicitExpansions) continue;
-                        foreach (PropertyInfo member in dto.GetProperties().Where(p => p.CanWrite && IsExplicitExpansion(p, mapFrom.SourceType)))
-                            map.ForMember(member.Name, o => o.Ignore());
-                    }
+                    IMappingExpression map = cfg.CreateMap(pair.Source, pair.Dto);
+                    // A subtype's map is part of its base type's, so a member declared as the base keeps the subtype.
+                    var basePair = pairs.Where(b => b.Source != pair.Source && b.Source.IsAssignableFrom(pair.Source) && b.Dto != pair.Dto && b.Dto.IsAssignableFrom(pair.Dto))
+                        .OrderByDescending(b => Depth(b.Dto)).FirstOrDefault();
+                    if (basePair != null) map.IncludeBase(basePair.Source, basePair.Dto);
+                    if (!leaveOutExplicitExpansions) continue;
+                    foreach (PropertyInfo member in pair.Dto.GetProperties().Where(p => p.CanWrite && IsExplicitExpansion(p, pair.Source)))
+                        map.ForMember(member.Name, o => o.Ignore());
                 }
             });
             return configuration.CreateMapper();
+        }
+
+        private static int Depth(Type type)
+        {
+            return type.BaseType == null ? 0 : 1 + Depth(type.BaseType);
         }
 
         private static bool IsExplicitExpansion(PropertyInfo dtoMember, Type entity)
