@@ -157,7 +157,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             if (centroDto.ConfiguracionIrpf == null)
                 centroDto.ConfiguracionIrpf = new ConfiguracionIrpfDto();
 
-            centro.AssignConfiguracionIrpf(centroDto.ConfiguracionIrpf.ProjectedAs<ConfiguracionIrpf>(TypeAdapter));
+            // Its references are the stored entities the DTO's point at (the projection makes copies).
+            var configuracionIrpf = centroDto.ConfiguracionIrpf.ProjectedAs<ConfiguracionIrpf>(TypeAdapter);
+            var irpfDto = centroDto.ConfiguracionIrpf;
+            if (irpfDto.ActividadEconomica != null) configuracionIrpf.AssignActividadEconomica(RepositoryFactory.GetById<Epigrafe>(irpfDto.ActividadEconomica.Id));
+            if (irpfDto.AdministracionHacienda != null) configuracionIrpf.AssignAdministracionHacienda(RepositoryFactory.GetById<AdministracionHacienda>(irpfDto.AdministracionHacienda.Id));
+            if (irpfDto.PeriodoPresentacionIrpf != null) configuracionIrpf.AssignPeriodoPresentacionIrpf(RepositoryFactory.GetById<PeriodoPresentacionIrpf>(irpfDto.PeriodoPresentacionIrpf.Id));
+            if (irpfDto.FormatoPresentacionIrpf != null) configuracionIrpf.AssignFormatoPresentacionIrpf(RepositoryFactory.GetById<FormatoPresentacionIrpf>(irpfDto.FormatoPresentacionIrpf.Id));
+            if (irpfDto.AgenciaTributariaPresentacionIrpf != null) configuracionIrpf.AssignAgenciaTributariaPresentacion(RepositoryFactory.GetById<AgenciaTributariaPresentacionIrpf>(irpfDto.AgenciaTributariaPresentacionIrpf.Id));
+            centro.AssignConfiguracionIrpf(configuracionIrpf);
 
             // Only a new centre is saved here, before the agreements loop, so each agreement saved
             // below points to a persisted centre.

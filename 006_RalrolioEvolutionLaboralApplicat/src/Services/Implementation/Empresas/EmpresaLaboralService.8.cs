@@ -214,6 +214,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 // becomes a general entity, an agrarian DTO an agrarian entity, and so on.
                 configuracionSeguridadSocial = (ConfiguracionSeguridadSocial)dto.ConfiguracionSeguridadSocial.ProjectedAs(
                     configuracionSeguridadSocialDtoEntityTypes[dto.ConfiguracionSeguridadSocial.GetType()]);
+                // Its CNAE lines and accounts come from their DTOs below, not from the projection's copies.
+                configuracionSeguridadSocial.CodigosCnae.Clear();
+                configuracionSeguridadSocial.CuentasCotizacion.Clear();
 
                 // CNAE lines and contribution accounts are rebuilt through EntitiesFromDtos with a
                 // different final flag each; both collections must be non-null on the DTO or
@@ -231,6 +234,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     RepositoryFactory.GetById<TipoEmpresario>(dto.ConfiguracionSeguridadSocial.TipoEmpresario.Id) : null);
                 configuracionSeguridadSocial.AssignFormaPago(dto.ConfiguracionSeguridadSocial.FormaPago != null ?
                     RepositoryFactory.GetById<FormaPago>(dto.ConfiguracionSeguridadSocial.FormaPago.Id) : null);
+                // The projection's regime, country, mutual and employment office are copies: the
+                // stored ones take their place.
+                if (dto.ConfiguracionSeguridadSocial.RegimenLaboral != null) configuracionSeguridadSocial.AssignRegimen(RepositoryFactory.GetById<Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.Regimen>(dto.ConfiguracionSeguridadSocial.RegimenLaboral.Id));
+                if (dto.ConfiguracionSeguridadSocial.Pais != null) configuracionSeguridadSocial.AssignPais(RepositoryFactory.GetById<Pais>(dto.ConfiguracionSeguridadSocial.Pais.Id));
+                if (dto.ConfiguracionSeguridadSocial.MutuaAccidente != null) configuracionSeguridadSocial.AssignMutuaAccidente(RepositoryFactory.GetById<Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.MutuaAccidente>(dto.ConfiguracionSeguridadSocial.MutuaAccidente.Id));
+                if (dto.ConfiguracionSeguridadSocial.OficinaInem != null) configuracionSeguridadSocial.AssignAgenciaInem(RepositoryFactory.GetById<Ralrolio.Evolution.Laboral.Domain.Entities.Maestros.AgenciaINEM>(dto.ConfiguracionSeguridadSocial.OficinaInem.Id));
 
                 // The regime-specific address is assigned only when the DTO carries one; a null
                 // address leaves whatever the projection produced.
