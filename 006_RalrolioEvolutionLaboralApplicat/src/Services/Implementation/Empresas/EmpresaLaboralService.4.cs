@@ -42,10 +42,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             {
                 //Calculamos el MainCentro de acuerdo al listado de centros resultante del SaveOrUp
                 //Únicamente puede haber un MainCentro en el SelectedCentro como resultado de la acción de Guardar el DTO del agregado de Empresa.
+                // A centre new in the form has its id only once saved: it is found by its code.
+                int selectedCentroId = !dtoObject.SelectedCentro.IsNew ? dtoObject.SelectedCentro.Id
+                    : new[] { savedDto.MainCentro }.Concat(savedDto.Centros).Where(x => x != null && x.Codigo == dtoObject.SelectedCentro.Codigo).Select(x => x.Id).FirstOrDefault();
                 int mainCentroId = dtoObject.SelectedCentro != null
-                                    && dtoObject.SelectedCentro.Id != savedDto.MainCentro.Id
-                                        ? savedDto.Centros.Any(x => x.Id == dtoObject.SelectedCentro.Id)
-                                            ? savedDto.Centros.Where(x => x.Id == dtoObject.SelectedCentro.Id).FirstOrDefault().Id
+                                    && selectedCentroId != savedDto.MainCentro.Id
+                                        ? savedDto.Centros.Any(x => x.Id == selectedCentroId)
+                                            ? savedDto.Centros.Where(x => x.Id == selectedCentroId).FirstOrDefault().Id
                                             : 0
                                         : savedDto.MainCentro.Id;
 
@@ -55,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 if (mainCentroId != 0)//Si el SelectedCentro existe en la lista de Centros y lo añadimos al SavedDto después del Save
                 {
                     var mainCentro =
-                        RepositoryFactory.GetById<Centro>(dtoObject.SelectedCentro.Id);
+                        RepositoryFactory.GetById<Centro>(selectedCentroId);
                     if (mainCentro != null)
                     {
                         var centroDto = mainCentro.ProjectedAs<CentroListDto>(TypeAdapter);
