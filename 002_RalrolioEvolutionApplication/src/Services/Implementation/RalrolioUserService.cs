@@ -210,6 +210,9 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
 
         public void CreatePermissions(Empresa empresa)
         {
+            // The company as this service's data context holds it (the caller's is another
+            // context's: as a new reference here it would be written a second time).
+            empresa = RepositoryFactory.GetById<Empresa>(empresa.Id);
             IList<RalrolioUser> users = RepositoryFactory.GetAll<RalrolioUser>().ToList();
             int userId = RalrolioAuthenticationProvider.GetCurrentUserId();
             RalrolioPermission permission;
