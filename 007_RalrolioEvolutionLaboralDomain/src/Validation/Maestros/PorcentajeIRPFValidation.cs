@@ -12,8 +12,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
             RuleFor(irpf => irpf.Anyo).GreaterThan(0);
             RuleFor(irpf => irpf.MesInicioAplicacion).GreaterThan(0);
             RuleFor(irpf => irpf.MesInicioAplicacion).LessThan(13);
-            // Diputacion must not be null or empty.
-            RuleFor(irpf => irpf.Diputacion).NotEmpty();
+            // Diputacion must be one of the provinces (the first, Almería, is 0).
+            RuleFor(irpf => irpf.Diputacion).IsInEnum();
 
             // Both nested collections are validated element by element with the foral line and
             // disability reduction validators.
