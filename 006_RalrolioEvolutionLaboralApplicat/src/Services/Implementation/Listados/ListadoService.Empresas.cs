@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             foreach (var empresa in empresasLaborales.OrderBy(x => x.EmpresaCodigo))
             {
-                if (empresasWithoutAccess.Any(x => x == empresa.Id)) continue;
+                if (empresasWithoutAccess.Any(x => x == empresa.EmpresaId)) continue;
                 var empresaLaboral = new EmpresaLaboralListadoDto
                 {
                     Id = empresa.Id,
@@ -94,6 +94,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     NifCif = empresa.NifCif,
                     FechaBaja = empresa.FechaBaja,
                     Centros = new ObservableCollection<CentroListadoDto>(),
+                    NoIncluirProyectoCreta = true,
                 };
                 var centros = new List<Centro>();
                 centros.Add(empresa.MainCentro);
@@ -116,6 +117,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         centroDto.SelectedCuentaBanco = centroDto.CuentasBanco.FirstOrDefault();
                     }
                     empresaLaboral.Centros.Add(centroDto);
+                    // The company takes the FPHIB form when a centre does, and stays out of the CRETA
+                    // project only when every centre does.
+                    empresaLaboral.FPHBIB = empresaLaboral.FPHBIB || centro.FPHIB;
+                    empresaLaboral.NoIncluirProyectoCreta = empresaLaboral.NoIncluirProyectoCreta && centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.NoIncluirProyectoCreta;
                 }
                 if (empresaLaboral.Centros.Count > 0)
                 {
