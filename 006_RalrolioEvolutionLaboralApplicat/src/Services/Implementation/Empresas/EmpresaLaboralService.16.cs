@@ -33,8 +33,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             if (anotacionesCentro != null && anotacionesCentro.Count > 0)
                 this.RepositoryFactory.DeleteRange(anotacionesCentro);
 
-            // Clear the agreement links and save the centre before its dependants are deleted, so
-            // the association rows go without deleting the agreements themselves.
+            // Clear the agreement links (both the centre's list and each agreement's centre) and save
+            // the centre before its dependants are deleted, so the association rows go without
+            // deleting the agreements themselves.
+            foreach (var convenio in centro.Convenios.Where(c => c.Centro == centro).ToList()) convenio.Centro = null;
             centro.Convenios.Clear();
             this.RepositoryFactory.SaveOrUpdate(centro);
 
