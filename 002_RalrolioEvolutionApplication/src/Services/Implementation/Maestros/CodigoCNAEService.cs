@@ -345,7 +345,8 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
                 CodigoCnaeSpecification.GetCodigosCnaeExcluding(codigosCnaeToExclude.Select(x => x.Id)),
                 relatedProperties.ToArray());
 
-            return data.ToList().ProjectedAsCollection<CodigoCNAE, CodigoCNAEListDto>(TypeAdapter);
+            // One by one, as single objects: a collection's projection leaves out the lines (an explicit expansion).
+            return data.ToList().Select(c => c.ProjectedAs<CodigoCNAEListDto>(TypeAdapter)).ToList();
         }
 
         #endregion
