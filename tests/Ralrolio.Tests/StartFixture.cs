@@ -6,6 +6,7 @@ using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Unity;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,6 +21,8 @@ namespace Ralrolio.Tests
     {
         public StartFixture()
         {
+            // The start's bootstrapper registers the event aggregator the services also use.
+            ContainerBootstrapper.Container.RegisterInstance<Caliburn.Micro.IEventAggregator>(new Caliburn.Micro.EventAggregator());
             Database.Delete("name=Ralrolio");
             ContainerBootstrapper.InitializeDatabase();
         }
