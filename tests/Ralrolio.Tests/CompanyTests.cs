@@ -1,0 +1,103 @@
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The company edit screen's save, for the tests that need a company.
+    /// </summary>
+    public static class CompanyScreen
+    {
+        /// <summary>
+        /// A company saved as the company edit screen saves a new one (NewDto and NewMainCentro, the form
+        /// filled: code, name, NIF; centre 1 with its contribution account; SaveOrUpdate), through the
+        /// screen's service (a new one when none is given). The caller signs in first.
+        /// </summary>
+        public static EmpresaLaboralDto Create(string codigo, string nombre, string nifCif, string cuentaCotizacion = "281234567840", IEmpresaLaboralService service = null)
+        {
+            service = service ?? ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            EmpresaLaboralDto dto = service.NewDto();
+            dto.SelectedCentro = service.NewMainCentro(dto);
+            dto.Empresa.Codigo = codigo;
+            dto.Empresa.NombreEmpresa = dto.Empresa.RazonSocial = nombre;
+            dto.Empresa.NifCif = nifCif;
+            dto.SelectedCentro.Codigo = "1";
+            dto.SelectedCentro.Nombre = nombre;
+            dto.SelectedCentro.ConfiguracionSeguridadSocial.CuentasCotizacion.Add(new CuentaCotizacionDto { Codigo = cuentaCotizacion });
+            return service.SaveOrUpdate(dto);
+        }
+    }
+
+    [Collection("Start")]
+    public class CompanyTests
+    {
+        [Fact]
+        public void TwoCompaniesAreCreatedOnOneEditScreenReadBackListedAndOneDeleted()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+
+            EmpresaLaboralDto a = CompanyScreen.Create("00001", "EMPRESA PRUEBA A", "A58818501", service: service);
+            EmpresaLaboralDto b = CompanyScreen.Create("00002", "EMPRESA PRUEBA B", "B12345674", service: service);
+
+            Assert.False(a.SelectedCentro.IsNew);
+            Assert.Equal(a.MainCentro.Id, a.SelectedCentro.Id);
+            Assert.Single(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas(), e => e.NifCif == "A58818501");
+
+            var list = service.GetAll();
+            EmpresaLaboralListDto itemA = Assert.Single(list, e => e.Codigo == "00001");
+            Assert.Contains(list, e => e.Codigo == "00002");
+            EmpresaLaboralDto readA = service.GetByListDto(itemA);
+            Assert.Equal("EMPRESA PRUEBA A", readA.Empresa.NombreEmpresa);
+            Assert.Equal("1", readA.SelectedCentro.Codigo);
+            var configuracion = Assert.IsType<ConfiguracionSeguridadSocialGeneralDto>(readA.SelectedCentro.ConfiguracionSeguridadSocial);
+            Assert.Equal("28123456784", Assert.Single(configuracion.CuentasCotizacion).Codigo);
+
+            service.Delete(b.Id);
+            Assert.DoesNotContain(service.GetAll(), e => e.Codigo == "00002");
+            Assert.Contains(service.GetAll(), e => e.Codigo == "00001");
+        }
+
+        [Fact]
+        public void TheListingsListTheUsersCompaniesWithTheFphibFormTheirCentresTake()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            CompanyScreen.Create("00003", "EMPRESA PRUEBA C", "B12345682", service: service);
+            EmpresaLaboralDto c = service.GetByListDto(service.GetAll().Single(e => e.Codigo == "00003"));
+            c.SelectedCentro.FPHIB = true;
+            service.SaveOrUpdate(c);
+
+            var empresa = Assert.Single(ContainerBootstrapper.Resolve<IListadoService>().GetEmpresasCentros(), e => e.CodigoEmpresa == "00003");
+            Assert.True(empresa.FPHBIB);
+            Assert.False(empresa.NoIncluirProyectoCreta);
+            Assert.Equal("1", Assert.Single(empresa.Centros).CodigoCentro);
+        }
+
+        [Fact]
+        public void AnIrpfTableIsValidForEveryProvinceFromAlmeriaOnAndNoOther()
+        {
+            Assert.True(PorcentajeIRPFFactory.CreatePorcentajeIRPF(2026, 1, DiputacionEnum.AL).Validate().IsValid);
+            Assert.False(PorcentajeIRPFFactory.CreatePorcentajeIRPF(2026, 1, (DiputacionEnum)999).Validate().IsValid);
+        }
+
+        [Fact]
+        public void TheCnae2025AssignmentHasTheSeededLinesToChooseFrom()
+        {
+            StartFixture.SignIn();
+            Assert.Contains(ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetAllLineasCodigoCnae2025(), l => l.Codigo == "6920");
+            var codigo2025 = ContainerBootstrapper.Resolve<ICodigoCNAEService>().GetAllCodigosWithLineas(new List<Ralrolio.Evolution.Application.Dto.Maestros.CodigoCNAEListDto>()).Single(c => c.Anyo == 2025);
+            Assert.Contains(codigo2025.LineasCodigoCnae, l => l.Codigo == "6920");
+        }
+    }
+}
