@@ -22,6 +22,8 @@ namespace Ralrolio.Tests
     {
         public StartFixture()
         {
+            // The start's bootstrapper registers the event aggregator the services also use.
+            ContainerBootstrapper.Container.RegisterInstance<Caliburn.Micro.IEventAggregator>(new Caliburn.Micro.EventAggregator());
             Database.Delete("name=Ralrolio");
             ContainerBootstrapper.InitializeDatabase();
             // what the start registers besides the core set-up and the services need (AppBootstrapper.Configure)
