@@ -124,7 +124,16 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
                 
                 RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoModelosTA.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Consultas.ToString(),GroupPermissions.ModelosTA.ToString()),
                 RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoPlantillaListadoDeCalculos.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Informes.ToString(),GroupPermissions.GestionListadosLaboral.ToString()),
-                RalrolioRoleFactory.CreatePermission(PermisosMaestros.CrudPlantillaListadoDeCalculos.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Informes.ToString(),GroupPermissions.GestionListadosLaboral.ToString())           
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.CrudPlantillaListadoDeCalculos.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Informes.ToString(),GroupPermissions.GestionListadosLaboral.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoPlanPension.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.CrudPlanPension.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoAgenciasColocacion.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.CrudAgenciasColocacion.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoFormacionComplementaria.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.CrudFormacionComplementaria.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoFormatoNombreDocumentos.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.CrudFormatoNombreDocumentos.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Porcentajes.ToString(),GroupPermissions.PorcentajesCotizacion.ToString()),
+                RalrolioRoleFactory.CreatePermission(PermisosMaestros.AccesoNotificacion.ToString(),ModulePermissions.Maestros.ToString(),SectionPermissions.Configuraciones.ToString(),GroupPermissions.Preferencias.ToString())           
             };
         #endregion
     }

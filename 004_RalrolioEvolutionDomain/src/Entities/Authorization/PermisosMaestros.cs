@@ -64,6 +64,15 @@ namespace Ralrolio.Evolution.Domain.Entities.Authorization
         AccesoVideoTutoriales,
         AccesoModelosTA,
         AccesoPlantillaListadoDeCalculos,
-        CrudPlantillaListadoDeCalculos
+        CrudPlantillaListadoDeCalculos,
+        AccesoPlanPension,
+        CrudPlanPension,
+        AccesoAgenciasColocacion,
+        CrudAgenciasColocacion,
+        AccesoFormacionComplementaria,
+        CrudFormacionComplementaria,
+        AccesoFormatoNombreDocumentos,
+        CrudFormatoNombreDocumentos,
+        AccesoNotificacion
     }
 }
