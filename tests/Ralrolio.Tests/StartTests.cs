@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using Mono.Cecil;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
@@ -52,6 +55,53 @@ namespace Ralrolio.Tests
             Assert.Equal("useradmin", user.UserName);
             Assert.Same(user, ContainerBootstrapper.Resolve<IRalrolioAuthenticationProvider>().GetCurrentUser());
             Assert.True(ContainerBootstrapper.Resolve<IAuthorizationManager>().HasPermission("AcessoListadoAvisosVencimientos"));
+        }
+
+        [Fact]
+        public void TheStartsSignInGivesTheAdministratorTheAccessOfEveryMenuEntryWhoseScreenIsInTheBuild()
+        {
+            StartFixture.SignIn();
+            var authorization = ContainerBootstrapper.Resolve<IAuthorizationManager>();
+            ISet<string> screens = ScreensInTheBuild();
+
+            List<MenuOptionDto> entries = Flatten(ContainerBootstrapper.Resolve<IMenuProvider>().GetMenuOptionsWithChildrens())
+                .Where(m => m.Action != null && screens.Contains(m.Action) && !string.IsNullOrEmpty(m.AccesoPermission)).ToList();
+
+            Assert.NotEmpty(entries);
+            Assert.Empty(entries.Where(m => !authorization.HasPermission(m.AccesoPermission)).Select(m => m.Action + ": " + m.AccesoPermission));
+        }
+
+        private static IEnumerable<MenuOptionDto> Flatten(IEnumerable<MenuOptionDto> options)
+        {
+            return (options ?? Enumerable.Empty<MenuOptionDto>()).SelectMany(m => new[] { m }.Concat(Flatten(m.Childrens)));
+        }
+
+        /// <summary>
+        /// The screens the start registers by name (AppBootstrapper: the concrete DXDockingScreen
+        /// classes of the loaded parts), read from the built 009 assembly's metadata: its WPF types
+        /// don't load under Mono.
+        /// </summary>
+        private static ISet<string> ScreensInTheBuild()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "Ralrolio.Tests"), "009_RalrolioEvolutionLaboralPresenta");
+            var resolver = new DefaultAssemblyResolver();
+            resolver.AddSearchDirectory(dir);
+            using (ModuleDefinition module = ModuleDefinition.ReadModule(Path.Combine(dir, "Ralrolio.Evolution.Laboral.Presentation.WPF.dll"), new ReaderParameters { AssemblyResolver = resolver }))
+                return new HashSet<string>(module.Types.Where(t => t.IsClass && !t.IsAbstract && IsScreen(t)).Select(t => t.Name));
+        }
+
+        private static bool IsScreen(TypeDefinition type)
+        {
+            try
+            {
+                for (TypeReference b = type.BaseType; b != null; b = b.Resolve()?.BaseType)
+                    if (b.GetElementType().FullName == "Ralrolio.Core.Presentation.DXDockingScreen") return true;
+            }
+            catch (AssemblyResolutionException)
+            {
+                // a WPF base type (a view): no screen
+            }
+            return false;
         }
     }
 }
