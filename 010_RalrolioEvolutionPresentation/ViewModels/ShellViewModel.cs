@@ -101,16 +101,42 @@ namespace Ralrolio.Evolution.Presentation.ViewModels
         {
             if (option == null || !option.IsEnabled || !ContainerBootstrapper.Container.IsRegistered<DXDockingScreen>(option.Action))
                 return;
-            IScreen screen = GetScreenByKey(option.Action);
+            // The video-tutorial entries share one screen: each entry has its own tab, whose title
+            // (the entry's name) picks the video.
+            string entryKey = option.Action + "/" + option.Name;
+            IScreen screen = GetScreenByKey(entryKey) ?? GetScreenByKey(option.Action);
+            if (screen is DXDockingScreen open && open.IsVideoTutorialViewModel && open.ScreenKey != entryKey)
+                screen = null;
             if (screen == null)
             {
                 var newScreen = ContainerBootstrapper.Container.Resolve<DXDockingScreen>(option.Action);
-                if (!ContainerBootstrapper.Resolve<IRestrictersChecker>().CheckRestrictions(newScreen, true).CanOpenViewModel)
+                if (!CanOpen(newScreen))
                     return;
+                if (newScreen.IsVideoTutorialViewModel)
+                {
+                    newScreen.ScreenKey = entryKey;
+                    newScreen.DisplayName = option.Name;
+                }
                 newScreen.SetCloseAction(CloseAction);
                 screen = newScreen;
             }
             ActivateItem(screen);
+        }
+
+        /// <summary>
+        /// The restricters' verdict; one that can't be reached (the licence server with nothing
+        /// listening, no licence in the preferences) refuses.
+        /// </summary>
+        private static bool CanOpen(DXDockingScreen screen)
+        {
+            try
+            {
+                return ContainerBootstrapper.Resolve<IRestrictersChecker>().CheckRestrictions(screen, true).CanOpenViewModel;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
         /// <summary>
