@@ -1,3 +1,4 @@
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Restrictions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -26,7 +27,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 {
     [AccessPermissionRestriction("AccesoDatosListadoRetributivo")]
     public class ListadoDatosRegistroRetributivoViewModel :
-        FiltroGridEmpresaCentroGridTrabajadorViewModel, IListadoDatosRegistroRetributivoViewModel
+        FiltroGridEmpresaCentroGridTrabajadorViewModel, IListadoDatosRegistroRetributivoViewModel, IRegistroRetributivoRestriction
     {
         private bool incluirDetalleTrabajador = false;
         private TipoRetribucionEnum tipoListado;

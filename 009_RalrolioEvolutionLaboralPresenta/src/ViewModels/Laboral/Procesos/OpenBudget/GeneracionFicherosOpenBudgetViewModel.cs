@@ -24,7 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
     /// Only users holding the AccesoGeneracionFicherosOpenBudget permission can open this screen.
     /// </summary>
     [AccessPermissionRestriction("AccesoGeneracionFicherosOpenBudget")]
-    public class GeneracionFicherosOpenBudgetViewModel : FiltroGridEmpresaCentroGridTrabajadorViewModel, IGeneracionFicherosOpenBudget
+    public class GeneracionFicherosOpenBudgetViewModel : FiltroGridEmpresaCentroGridTrabajadorViewModel, IGeneracionFicherosOpenBudget, IOpenBudgetRestriction
     {
         #region Propiedades
         private IWindowManager WindowManager { get; set; }

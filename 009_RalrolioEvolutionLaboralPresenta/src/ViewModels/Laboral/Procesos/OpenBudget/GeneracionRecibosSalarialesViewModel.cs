@@ -1,5 +1,6 @@
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Procesos.OpenBudget
 {
+    using Ralrolio.Evolution.Laboral.Presentation.WPF.Restrictions;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -34,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
 
     [AccessPermissionRestriction("AccesoGeneracionRecibosSalariales")]
     public class GeneracionRecibosSalarialesViewModel : FiltroGridEmpresaCentroGridTrabajadorViewModel,
-        IGeneracionRecibosSalarialesViewModel
+        IGeneracionRecibosSalarialesViewModel, IOpenBudgetRestriction
     {
         private bool incluirNomina = true;
 
