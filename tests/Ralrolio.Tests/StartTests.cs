@@ -8,6 +8,9 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Application.Services.Interfaces;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Domain.Entities.Authentication;
+using Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Xunit;
 
@@ -55,6 +58,17 @@ namespace Ralrolio.Tests
             Assert.Equal("useradmin", user.UserName);
             Assert.Same(user, ContainerBootstrapper.Resolve<IRalrolioAuthenticationProvider>().GetCurrentUser());
             Assert.True(ContainerBootstrapper.Resolve<IAuthorizationManager>().HasPermission("AcessoListadoAvisosVencimientos"));
+        }
+
+        [Fact]
+        public void TheSeedRunAgainFindsTheAdministratorItWroteAndAddsNoOther()
+        {
+            using (var context = new RalrolioUnitOfWork())
+            {
+                new UserPermissionsUpdater().Update(context);
+
+                Assert.Single(context.Set<RalrolioUser>().Where(u => u.UserName == "useradmin").ToList());
+            }
         }
 
         [Fact]
