@@ -24,7 +24,7 @@ namespace Ralrolio.Tests
         private static readonly string[] ServedOnlyByTheApplicationServer =
         {
             "IAsientoContableLaboralService", "INetContrataService", "IBonusService", "IDatosAtrasoService", "IDatosLiquidacionService",
-            "ILecturaFicheroCalculosService", "IDeclaracionService", "IMovimientoAfiliacionService", "IImportEmpresaLaboralService",
+            "ILecturaFicheroCalculosService", "IMovimientoAfiliacionService", "IImportEmpresaLaboralService",
             "IImportInssLaboralService", "ICuadroMandosService", "ITramoService"
         };
 
