@@ -420,6 +420,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
             }
         }
 
+        /// <summary>
+        /// End of the category's validity, as in the domain category.
+        /// </summary>
+        private DateTime fechaFin;
+
+        public DateTime FechaFin
+        {
+            get { return fechaFin; }
+            set
+            {
+                if (Equals(value, fechaFin)) return;
+                fechaFin = value;
+                NotifyOfPropertyChange(() => FechaFin);
+            }
+        }
+
         private decimal? valorHoraFestiva;
 
         public decimal? ValorHoraFestiva

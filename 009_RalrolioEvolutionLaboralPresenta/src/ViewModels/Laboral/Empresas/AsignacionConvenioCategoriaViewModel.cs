@@ -45,16 +45,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         private string labelSeleccioneTrabajadores;
         private ObservableCollection<EmpresaLaboralListDto> empresas;
         private ObservableCollection<CentroListDto> centros;
-        private ObservableCollection<ConvenioEmpresaListDto> convenios;
-        private ObservableCollection<CategoriaListDto> categorias;
+        private ObservableCollection<ConvenioEmpresaDto> convenios;
+        private ObservableCollection<CategoriaDto> categorias;
 
         private ObservableCollection<TrabajadorListDto> trabajadores;
         private ObservableCollection<TrabajadorListDto> trabajadoresFiltrados;
 
         private EmpresaLaboralListDto empresaSelected;
         private CentroListDto centroSelected;
-        private ConvenioEmpresaListDto convenioAAsignarSelected;
-        private CategoriaListDto selectedCategoriaAAsignar;
+        private ConvenioEmpresaDto convenioAAsignarSelected;
+        private CategoriaDto selectedCategoriaAAsignar;
         private TrabajadorListDto trabajadorSelected;
         private bool mostrarTrabajadoresBaja;
         private bool gridViewTrabajadoresSelectAll;
@@ -128,7 +128,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                 }
             }
         }
-        public ObservableCollection<ConvenioEmpresaListDto> Convenios
+        public ObservableCollection<ConvenioEmpresaDto> Convenios
         {
             get { return convenios; }
             set
@@ -140,7 +140,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                 }
             }
         }
-        public ObservableCollection<CategoriaListDto> Categorias
+        public ObservableCollection<CategoriaDto> Categorias
         {
             get { return categorias; }
             set
@@ -156,16 +156,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         /// Builds a new collection on every read, and it is empty when no agreement is chosen. It
         /// is not backed by a field, so the agreement setter has to raise its change notification.
         /// </summary>
-        public ObservableCollection<CategoriaListDto> CategoriasConvenio
+        public ObservableCollection<CategoriaDto> CategoriasConvenio
         {
             get
             {
                 if (this.ConvenioAAsignarSelected == null)
                 {
-                    return new ObservableCollection<CategoriaListDto>();
+                    return new ObservableCollection<CategoriaDto>();
                 }
 
-                return new ObservableCollection<CategoriaListDto>(this.ConvenioAAsignarSelected.Categorias);
+                return new ObservableCollection<CategoriaDto>(this.ConvenioAAsignarSelected.Categorias);
             }
         }
         public ObservableCollection<TrabajadorListDto> Trabajadores
@@ -239,7 +239,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                 }
             }
         }
-        public ConvenioEmpresaListDto ConvenioAAsignarSelected
+        public ConvenioEmpresaDto ConvenioAAsignarSelected
         {
             get { return convenioAAsignarSelected; }
             set
@@ -286,7 +286,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         /// Codigo, a different Id and a strictly later FechaFin, and the earliest FechaFin wins.
         /// The result is null when the employee has no category or nothing qualifies.
         /// </summary>
-        private CategoriaListDto BuscarSiguienteCategoriaFactible(CategoriaListDto categoriaDto, IList<CategoriaListDto> categorias)
+        private CategoriaDto BuscarSiguienteCategoriaFactible(CategoriaListDto categoriaDto, IList<CategoriaDto> categorias)
         {
             if (categoriaDto == null)
             {
@@ -333,7 +333,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             }
         }
 
-        public CategoriaListDto SelectedCategoriaAAsignar
+        public CategoriaDto SelectedCategoriaAAsignar
         {
             get
             {
@@ -527,8 +527,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             // Only companies flagged as main centre are offered.
             this.Empresas = new ObservableCollection<EmpresaLaboralListDto>(EmpresaLaboralService.GetAll().Where(x => x.IsMainCentro));
             this.Centros = new ObservableCollection<CentroListDto>();
-            this.Convenios = new ObservableCollection<ConvenioEmpresaListDto>();
-            this.Categorias = new ObservableCollection<CategoriaListDto>();
+            this.Convenios = new ObservableCollection<ConvenioEmpresaDto>();
+            this.Categorias = new ObservableCollection<CategoriaDto>();
 
             this.Trabajadores = new ObservableCollection<TrabajadorListDto>();
 
@@ -565,12 +565,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         {
             if (CentroSelected != null)
             {
-                Convenios = new ObservableCollection<ConvenioEmpresaListDto>(ConvenioService.GetConveniosListDtoByCentroId(CentroSelected.Id));
+                Convenios = new ObservableCollection<ConvenioEmpresaDto>(ConvenioService.GetConveniosByCentroId(CentroSelected.Id));
                 ConvenioAAsignarSelected = null;
             }
             else
             {
-                Convenios = new ObservableCollection<ConvenioEmpresaListDto>();
+                Convenios = new ObservableCollection<ConvenioEmpresaDto>();
                 ConvenioAAsignarSelected = null;
             }
         }
@@ -583,7 +583,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         {
             if (CentroSelected != null)
             {
-                Convenios = new ObservableCollection<ConvenioEmpresaListDto>(ConvenioService.GetConveniosListDtoByCentroId(CentroSelected.Id));
+                Convenios = new ObservableCollection<ConvenioEmpresaDto>(ConvenioService.GetConveniosByCentroId(CentroSelected.Id));
 
                 if (ConvenioAAsignarSelected != null)
                 {
@@ -592,7 +592,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             }
             else
             {
-                Convenios = new ObservableCollection<ConvenioEmpresaListDto>();
+                Convenios = new ObservableCollection<ConvenioEmpresaDto>();
                 ConvenioAAsignarSelected = null;
             }
         }
@@ -600,7 +600,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         {
             if (EmpresaSelected != null && CentroSelected != null)
             {
-                IList<TrabajadorListDto> trabajadores = TrabajadorService.GetTrabajadoresAsignacionConveniosCategoria(EmpresaSelected.Id, CentroSelected.Id, true);
+                IList<TrabajadorListDto> trabajadores = TrabajadorService.GetTrabajadoresAsignacionConveniosCategoria(EmpresaSelected.Id, CentroSelected.Id);
                 if (!MostrarTrabajadoresBaja && trabajadores != null && trabajadores.Count > 0)
                 {
                     Trabajadores = new ObservableCollection<TrabajadorListDto>(trabajadores.Where(x => x.ActivoEnDichoPeriodo(null, null) || !x.FechaBaja.HasValue).ToList());
@@ -632,11 +632,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         {
             if (TrabajadorSelected != null && TrabajadorSelected.ConvenioAAsignar != null)
             {
-                this.Categorias = new ObservableCollection<CategoriaListDto>(TrabajadorSelected.ConvenioAAsignar.Categorias);
+                this.Categorias = new ObservableCollection<CategoriaDto>(TrabajadorSelected.ConvenioAAsignar.Categorias);
             }
             else
             {
-                this.Categorias = new ObservableCollection<CategoriaListDto>();
+                this.Categorias = new ObservableCollection<CategoriaDto>();
             }
         }
 
@@ -704,13 +704,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             {
                 ResultadoCalculoDto resultado = null;
 
-                this.IsLoadingDecoratorVisible = true;
                 // All selected rows are sent, including rows hidden by the grid filter.
-                resultado = ConvenioService.AsignacionConvenioYCategorias(ConvenioAAsignarSelected, DuplicarFicha, FechaAltaNuevaFicha,
+                resultado = this.RunWithLoading(() => ConvenioService.AsignacionConvenioYCategorias(EmpresaSelected, CentroSelected, ConvenioAAsignarSelected, SelectedCategoriaAAsignar, DuplicarFicha, FechaAltaNuevaFicha,
                                                                           Trabajadores.Where(x => x.IsSelected).ToList(),
                                                                           MantenerImportesMayorCuantia,
                                                                           MantenerDatosTrabajadoresNoInformadosCategoria,
-                                                                          ActualizarDatosNoInformadosTrabajador);
+                                                                          ActualizarDatosNoInformadosTrabajador));
 
                 // Must run before LoadTrabajadores, because it relies on the current rows'
                 // selection. An open employee editor showing a processed employee is refetched so
@@ -739,8 +738,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                     var wm = ContainerBootstrapper.Resolve<Caliburn.Micro.IWindowManager>();
                     System.Windows.Application.Current.Dispatcher.Invoke(() => wm.ShowDialog(listDialog, null, null));
                 }
-
-                this.IsLoadingDecoratorVisible = false;
             }
 
             return true;
