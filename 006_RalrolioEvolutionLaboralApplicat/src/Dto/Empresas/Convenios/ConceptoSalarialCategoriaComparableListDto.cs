@@ -45,6 +45,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios {
         }
 
         /// <summary>
+        /// The row names a salary concept, so the agreement being made has it.
+        /// </summary>
+        public bool ExisteEnConvenio {
+            get { return CodigoConcepto != 0; }
+        }
+
+        /// <summary>
         /// ConceptosSalarialesAsociadosEnabled and IsFormula depend on this value, so bound screens
         /// are told to re-read them whenever it changes.
         /// </summary>

@@ -168,6 +168,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         }
 
         /// <summary>
+        /// The row names an extra pay, so the agreement being made has it.
+        /// </summary>
+        public bool ExisteEnConvenio
+        {
+            get { return !string.IsNullOrEmpty(CodigoPagaExtra); }
+        }
+
+        /// <summary>
         /// This key is the extra-pay calculation key, a different type from the salary-concept key
         /// used in the seniority line above, which is why the name is fully qualified.
         /// </summary>

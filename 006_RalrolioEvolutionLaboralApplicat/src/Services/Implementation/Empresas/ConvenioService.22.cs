@@ -134,9 +134,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 foreach (CategoriaComparableListDto categoriaComparableListDto in convenioComparableDto.Categorias)
                 {
                     // Obtener la última versión de la categoría de convenio maestro de tipo comparable
-                    Categoria categoriaMaestra = convenioMaestro.Categorias.Where(x => x.Anyo == categoriaComparableListDto.Categoria.Anyo &&
-                                                                                       x.Codigo == categoriaComparableListDto.Categoria.Codigo &&
-                                                                                       x.Descripcion == categoriaComparableListDto.Categoria.Descripcion).FirstOrDefault();
+                    Categoria categoriaMaestra = convenioMaestro.Categorias.Where(x => x.Anyo == categoriaComparableListDto.Anyo &&
+                                                                                       x.Codigo == categoriaComparableListDto.Codigo &&
+                                                                                       x.Descripcion == categoriaComparableListDto.Descripcion).FirstOrDefault();
 
                     if (categoriaMaestra != null)
                     {
@@ -151,7 +151,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         // With no matching master category, the newest workplace category with the
                         // same code and description is taken, ignoring the year, because the
                         // versions are sorted by year in descending order before filtering.
-                        Categoria categoriaEmpresa = convenioEmpresa.Categorias.OrderByDescending(x => x.Anyo).Where(x => x.Codigo == categoriaComparableListDto.Categoria.Codigo && x.Descripcion == categoriaComparableListDto.Categoria.Descripcion).FirstOrDefault();
+                        Categoria categoriaEmpresa = convenioEmpresa.Categorias.OrderByDescending(x => x.Anyo).Where(x => x.Codigo == categoriaComparableListDto.Codigo && x.Descripcion == categoriaComparableListDto.Descripcion).FirstOrDefault();
 
                         // Obtener los conceptos salariales del convenio maestro
                         conceptosSalarialesComprables.AddRange(FillConceptosSalarialesCategoriaComparable(categoriaMaestra, categoriaEmpresa, opcion.MantenerDatosConvenioCentroNoInformadosConvenioMaestroConceptoCategoria, opcion.MantenerValoresFijosDeMayorValorConvenioCentroConceptoCategoria, opcion.IncrementarPorcentajeValoresFijosDeMayorValorConvenioCentroConceptoCategoria, opcion.PorcentajeValoresFijosDeMayorValorConvenioCentroConceptoCategoria, categoriaMaestra.Anyo, categoriaMaestra.Codigo, categoriaMaestra.Descripcion));
@@ -213,8 +213,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     // A workplace concept counts as already present when the master category has a
                     // concept with the same code and description; only unmatched ones are added,
                     // so a concept is never listed twice for the same category.
-                    if (!categoriaMaestra.ConceptosSalariales.ToList<ConceptoSalarialCategoria>().Any(x => x.ConceptoSalarial.Concepto.CodigoXemaxc7 == conceptoSalarialCategoriaConvenioCentro.ConceptoSalarial.Concepto.CodigoXemaxc7 &&
-                                                                                                           x.ConceptoSalarial.Concepto.DescripcionXemaxc7 == conceptoSalarialCategoriaConvenioCentro.ConceptoSalarial.Concepto.DescripcionXemaxc7))
+                    if (!categoriaMaestra.ConceptosSalariales.ToList<ConceptoSalarialCategoria>().Any(x => x.ConceptoSalarial.Codigo == conceptoSalarialCategoriaConvenioCentro.ConceptoSalarial.Codigo &&
+                                                                                                           x.ConceptoSalarial.Descripcion == conceptoSalarialCategoriaConvenioCentro.ConceptoSalarial.Descripcion))
                     {
                         // Workplace-only rows take the year, code and description of the master
                         // category so they group with it. This block runs only when keeping

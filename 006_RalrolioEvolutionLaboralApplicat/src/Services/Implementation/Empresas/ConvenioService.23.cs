@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     Categoria categoria = convenioMaestro.Categorias.Where(x =>
                         x.Codigo == categoriaComparableList.Codigo &&
                         x.Anyo == categoriaComparableList.Anyo &&
-                        (x.Codigo.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
+                        (x.Codigo.ToString().ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
                     if (categoria != null)
                     {
                         // The centre agreement's earlier version of the same category supplies the
@@ -98,7 +98,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         Categoria categoriaConvenioCentroAnterior = categorias.Where(x =>
                             x.Codigo == categoriaComparableList.Codigo &&
                             x.Anyo != categoriaComparableList.Anyo &&
-                            (x.Codigo.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
+                            (x.Codigo.ToString().ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
                         pagasExtraCategoria.AddRange(
                             FillPagasExtrasCategoriaComparable(
                                 categoria, categoriaConvenioCentroAnterior,
@@ -268,7 +268,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     Categoria categoria = convenioMaestro.Categorias.Where(x =>
                         x.Codigo == categoriaComparableList.Codigo &&
                         x.Anyo == categoriaComparableList.Anyo &&
-                        (x.Codigo.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
+                        (x.Codigo.ToString().ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
                     if (categoria != null)
                     {
                         Categoria categoriaConvenioCentroAnterior = GetCategoriaEmpresaAnterior(categoria, convenioEmpresa);
@@ -289,7 +289,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         Categoria categoriaConvenioCentroAnterior = categorias.Where(x =>
                             x.Codigo == categoriaComparableList.Codigo &&
                             x.Anyo != categoriaComparableList.Anyo &&
-                            (x.Codigo.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
+                            (x.Codigo.ToString().ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))) || x.Descripcion.ToLower().Contains(categoriaComparableList.CodigoDescripcion.Substring(0, categoriaComparableList.CodigoDescripcion.IndexOf(Properties.Resources.Separator))))).FirstOrDefault();
                         lineasAntiguedadCategoria.AddRange(
                             FillLineasAntiguedadCategoriaComparable(
                                 categoria, categoriaConvenioCentroAnterior,

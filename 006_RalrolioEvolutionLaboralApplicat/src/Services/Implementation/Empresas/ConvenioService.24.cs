@@ -48,9 +48,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             {
                 foreach (var lineaAntiguedadCategoriaConvenioCentro in categoriaEmpresa.DatosAntiguedad.Lineas.ToList())
                 {
-                    // Lines are matched by Descripcion; a centre line whose description appears in
-                    // the master category is already covered by the first loop.
-                    if (categoriaMaestra.DatosAntiguedad.Lineas.ToList().Any(l => l.Descripcion == lineaAntiguedadCategoriaConvenioCentro.Descripcion) == false)
+                    // Lines are matched by Id, as the first loop pairs them; a centre line that
+                    // appears in the master category is already covered by that loop.
+                    if (categoriaMaestra.DatosAntiguedad.Lineas.ToList().Any(l => l.Id == lineaAntiguedadCategoriaConvenioCentro.Id) == false)
                     {
                         // These rows carry the master category's year, code and description, not
                         // the values passed in, and have no master line, so the new line is built
@@ -262,7 +262,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// </summary>
         private void FillDatosGeneralesCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva)
         {
-            foreach (var datoGeneral in convenioComparableDto.DatosGenerales.Where(p => p.CodigoDatoGeneral == categoriaNueva.Codigo))
+            foreach (var datoGeneral in convenioComparableDto.DatosGenerales.Where(p => p.Codigo == categoriaNueva.Codigo))
             {
                 var contrato = CopyReference<Categoria, DatosGeneralCategoriaComparableListDto, Contrato>(categoriaNueva, datoGeneral.DatosGeneralConvenioNuevo, "Contrato");
                 categoriaNueva.WithContrato(contrato);
@@ -281,7 +281,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// </summary>
         private void FillValoresFijosCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva)
         {
-            foreach (var valorFijoCategoria in convenioComparableDto.ValoresFijos.Where(p => p.CodigoValorFijo == categoriaNueva.Codigo))
+            foreach (var valorFijoCategoria in convenioComparableDto.ValoresFijos.Where(p => p.Codigo == categoriaNueva.Codigo))
             {
                 categoriaNueva.ValorHoraExtraNormalTipo1 = valorFijoCategoria.ValorFijoConvenioNuevo.ValorHoraExtraNormalTipo1;
                 categoriaNueva.ValorHoraExtraNormalTipo2 = valorFijoCategoria.ValorFijoConvenioNuevo.ValorHoraExtraNormalTipo2;

@@ -28,14 +28,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
                 // Matches the category item to the new agreement's pay item by code; if no code
                 // matches, the category item is built around a null pay item.
-                var conceptoSalarialConvenioNuevo = convenioNuevo.ConceptosSalariales.Where(x => x.ConceptoSalarial.Codigo == conceptoSalarialComparable.ConceptoSalarial.Codigo).FirstOrDefault();
+                var conceptoSalarialConvenioNuevo = convenioNuevo.ConceptosSalariales.Where(x => x.Codigo == conceptoSalarialComparable.ConceptoSalarialCategoriaConvenioNuevo.CodigoConcepto).FirstOrDefault();
                 conceptoSalarialCategoria.WithConceptoSalarial(conceptoSalarialConvenioNuevo);
 
                 // An item is added to the category only when both amount and calculation key are
                 // set; with either one null it is dropped silently.
                 if (conceptoSalarialComparable.ConceptoSalarialCategoriaConvenioNuevo.Importe != null && conceptoSalarialComparable.ConceptoSalarialCategoriaConvenioNuevo.ClaveCalculo != null)
                 {
-                    conceptoSalarialCategoria.ClaveCalculo = (ClaveCalculo)conceptoSalarialComparable.ConceptoSalarialCategoriaConvenioNuevo.ClaveCalculo;
+                    conceptoSalarialCategoria.ClaveCalculo = (Domain.Entities.Trabajadores.ConceptosSalariales.ClaveCalculoConceptoSalarial)conceptoSalarialComparable.ConceptoSalarialCategoriaConvenioNuevo.ClaveCalculo;
                     conceptoSalarialCategoria.Importe = (decimal)conceptoSalarialComparable.ConceptoSalarialCategoriaConvenioNuevo.Importe;
 
                     // Items that carry associated items are queued so the links can be resolved in
@@ -50,12 +50,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             // that were dropped or never copied are skipped, not reported.
             foreach (var conceptoComparable in listadoConceptosAsociados)
             {
-                var conceptoCategoria = categoriaNueva.ConceptosSalariales.Where(x => x.ConceptoSalarial.Codigo == conceptoComparable.ConceptoSalarial.Codigo).FirstOrDefault();
+                var conceptoCategoria = categoriaNueva.ConceptosSalariales.Where(x => x.ConceptoSalarial.Codigo == conceptoComparable.CodigoConcepto).FirstOrDefault();
                 if (conceptoCategoria != null)
                 {
                     foreach (var conceptoAsociadoComparable in conceptoComparable.ConceptosAsociados)
                     {
-                        var conceptoAsociado = categoriaNueva.ConceptosSalariales.Where(x => x.ConceptoSalarial.Codigo == conceptoAsociadoComparable.ConceptoSalarial.Codigo).FirstOrDefault();
+                        var conceptoAsociado = categoriaNueva.ConceptosSalariales.Where(x => x.ConceptoSalarial.Codigo == conceptoAsociadoComparable.CodigoConcepto).FirstOrDefault();
                         if (conceptoAsociado != null)
                             conceptoCategoria.ConceptosAsociados.Add(conceptoAsociado);
                     }
@@ -67,11 +67,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         private void FillPagasExtrasCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva, ConvenioEmpresa convenioNuevo)
         {
             // Only extra payments flagged as present in the new agreement are copied, matched to
-            // the new agreement's extra payments by payment calendar type code.
+            // the new agreement's extra payments by payment code.
             foreach (var pagaExtraComparable in convenioComparableDto.PagasExtra.Where(x => x.PagaExtraConvenioNuevo.ExisteEnConvenio))
             {
                 var pagaExtraCategoria = CategoriaFactory.CreatePagaExtraCategoria();
-                var pagaExtraConvenioNuevo = convenioNuevo.PagasExtra.Where(x => x.TipoCalendarioPago.Codigo == pagaExtraComparable.TipoCalendarioPago.Codigo).FirstOrDefault();
+                var pagaExtraConvenioNuevo = convenioNuevo.PagasExtra.Where(x => x.Codigo == pagaExtraComparable.PagaExtraConvenioNuevo.CodigoPagaExtra).FirstOrDefault();
 
                 pagaExtraCategoria.WithPagaExtra(pagaExtraConvenioNuevo);
                 // One amount is enough, either the full amount or the prorated one, but the
@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         {
                             // Included pay items resolve against the new agreement's pay items by
                             // code; items with no match there are left out of the line.
-                            var conceptoConvenio = convenioNuevo.ConceptosSalariales.Where(x => x.ConceptoSalarial.Codigo == conceptoIncluidoComparable.ConceptoSalarial.Codigo).FirstOrDefault();
+                            var conceptoConvenio = convenioNuevo.ConceptosSalariales.Where(x => x.Codigo == conceptoIncluidoComparable.Codigo).FirstOrDefault();
                             if (conceptoConvenio != null)
                                 lineaAntiguedadCategoria.ConceptosIncluidos.Add(conceptoConvenio);
                         }

@@ -69,7 +69,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 {
                     if (conceptoRelacion.Concepto != null)
                     {
-                        concepto = conceptosMaestro.Where(x => x.CodigoWebExterno == conceptoRelacion.Concepto.CodigoWebExterno).FirstOrDefault();
+                        concepto = conceptosMaestro.Where(x => x.Codigo == conceptoRelacion.Concepto.Codigo).FirstOrDefault();
                         if (concepto != null)
                         {
                             AddConceptoSalarial(convenioNuevo,
@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     {
                         // Client mappings arrive with the id already generated in the centre, so
                         // they are first matched against the items of the existing agreement.
-                        concepto = convenioExistente.ConceptosSalariales.Where(x => x.ConceptoId == conceptoRelacion.ConceptoRelacion.ConceptoId).FirstOrDefault();
+                        concepto = convenioExistente.ConceptosSalariales.Where(x => x.Codigo == conceptoRelacion.ConceptoRelacion.Codigo).FirstOrDefault();
                         if (concepto != null) // Si existe ya el convenio con el id generado (si las correspondencias a modificar en el convenio centro se hace una tras otra el ConceptoSS será null y por tanto deberá buscar por el código)
                         {
                             AddConceptoSalarial(convenioNuevo, concepto, conceptoRelacion.ConceptoOrigen.CodigoWebExterno, conceptoRelacion.ConceptoRelacion.Descripcion);
@@ -101,14 +101,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         else // Si no existe es que el concepto es nuevo
                         {
                             // Se busca en el maestro, si esta es que viene de web
-                            concepto = conceptosMaestro.Where(x => x.CodigoWebExterno == conceptoRelacion.ConceptoRelacion.Concepto.CodigoWebExterno).FirstOrDefault();
-                            // When the web code gives no match, the master items are searched by
-                            // ConceptoSSId. If neither search matches, a null item is passed on to
-                            // AddConceptoSalarial.
+                            concepto = conceptosMaestro.Where(x => x.Codigo == conceptoRelacion.ConceptoRelacion.Codigo).FirstOrDefault();
+                            // When the related code gives no match, the master items are searched by
+                            // the server concept's code. If neither search matches, a null item is
+                            // passed on to AddConceptoSalarial.
                             if (concepto == null)
                             {
-                                // Se busca por ConceptoSSId, estos conceptos vienen de la relación con el convenio base del centro
-                                concepto = conceptosMaestro.Where(x => x.ConceptoSSId == conceptoRelacion.ConceptoRelacion.Concepto.ConceptoSSId).FirstOrDefault();
+                                // Se busca por el código del concepto de origen, estos conceptos vienen de la relación con el convenio base del centro
+                                concepto = conceptosMaestro.Where(x => x.Codigo == conceptoRelacion.ConceptoOrigen.Codigo).FirstOrDefault();
                                 
                                 
                             }
@@ -130,10 +130,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 // not change the sequence being iterated.
                 foreach (var conceptoConvenio in convenioMaestro.ConceptosSalariales.ToList())
                 {
-                    // A base item is copied only when no item with the same ConceptoSS.ConceptoId
+                    // A base item is copied only when no item with the same master concept code
                     // is already present, so items mapped from the web or by the user win over the
                     // base ones.
-                    if (!convenioNuevo.ConceptosSalariales.ToList().Any(x => x.ConceptoSS.ConceptoId == conceptoConvenio.ConceptoSS.ConceptoId))
+                    if (!convenioNuevo.ConceptosSalariales.ToList().Any(x => x.Codigo == conceptoConvenio.Codigo))
                     {
                         AddConceptoSalarial(convenioNuevo, conceptoConvenio);
                     }
@@ -149,9 +149,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             var conceptosObligatorios = GetConceptosGeneralesConvenio();
             foreach (var concepto in conceptosObligatorios)
             {
-                // Duplicates are detected by ConceptoSS.ConceptoId, the same key used for the base
-                // items, so every item already added must have a non-null ConceptoSS.
-                if (!convenioNuevo.ConceptosSalariales.Any(x => x.ConceptoSS.ConceptoId == concepto.ConceptoId))
+                // Duplicates are detected by the master concept code, the same key used for the
+                // base items.
+                if (!convenioNuevo.ConceptosSalariales.Any(x => x.Codigo == concepto.Codigo))
                 {
                     AddConceptoSalarial(convenioNuevo, concepto);
                 }

@@ -39,11 +39,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             concepto.OtrasRetribucionesClaveL = c.OtrasRetribucionesClaveL;
             concepto.EsMaestro = false;
 
-            // If the master agreement already holds an item whose CodigoWeb matches this Codigo,
+            // If the master agreement already holds an item with this Codigo,
             // only the Id is set and nothing is added. The new object then goes nowhere, so
             // external code, description and allowance tags apply only to items not yet in the
             // master.
-            ConceptoSalarialConvenio conceptoMaestro = convenioMaestro.ConceptosSalariales.Any(m => m.CodigoWeb == c.Codigo) ? convenioMaestro.ConceptosSalariales.First(m => m.CodigoWeb == c.Codigo) : null;
+            ConceptoSalarialConvenio conceptoMaestro = convenioMaestro.ConceptosSalariales.Any(m => m.Codigo == c.Codigo) ? convenioMaestro.ConceptosSalariales.First(m => m.Codigo == c.Codigo) : null;
             if (conceptoMaestro != null)
             {
                 concepto.SetId(c.Id);

@@ -100,33 +100,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 }
                 if (convenioMaestro != null && actualizarDatosConvenioMaestroNoInformadosConvenioCentro) {
                     foreach (GarantiaIT garantia in convenioMaestro.GarantiasIt.ToList()) {
-                        // Matches a new guarantee whose validity period covers the master one:
-                        // same incapacity type, same seniority (compared after Safe), a start on
-                        // or before the master start, and an end on or after the master end. When
-                        // the new start or end is null, the master date is checked against the
-                        // default or maximum date instead.
-                        GarantiaIT gar = convenioNuevo.GarantiasIt.Where(x => x.TipoIncapacidad == garantia.TipoIncapacidad
-                            && DtoEntityPropertyReplicator.Safe(x.Antigüedad) == DtoEntityPropertyReplicator.Safe(garantia.Antigüedad)
-                            && ((x.FechaInicio != null && x.FechaInicio.Date.CompareTo(garantia.FechaInicio.Date) <= 0)
-
-                            || (x.FechaInicio == null && garantia.FechaInicio != null && (garantia.FechaInicio.Date.CompareTo(GetDateTime.GetDefaultDate().Date) <= 0)))
-                            && ((x.FechaFin != null && x.FechaFin.Date.CompareTo(garantia.FechaFin.Date) >= 0)
-                                || (x.FechaFin == null && garantia.FechaFin != null &&
-                                (x.FechaInicio != null
-                                    ? garantia.FechaFin.Date.CompareTo(GetDateTime.GetDefaultDate().Date) >= 0
-                                    : garantia.FechaFin.Date.CompareTo(GetDateTime.GetMaxDate().Date) >= 0)
-                                ))
-                                )
+                        // Matches the new guarantee of the same situation type.
+                        GarantiaIT gar = convenioNuevo.GarantiasIt.Where(x => x.TipoGarantiaSituacion == garantia.TipoGarantiaSituacion)
                             .FirstOrDefault();
                         // When no new guarantee matches, the master guarantee's lines are not
                         // added anywhere.
                         if (gar != null) {
                             foreach (var lineaGarantiaItConvenio in garantia.Lineas) {
-                                // A line counts as already present when both the incapacity and
-                                // the salary concept are the same. The concept is compared by
-                                // reference, so a different instance with the same code counts as
-                                // missing.
-                                if (!gar.Lineas.Any(x => x.IncapacidadIt == lineaGarantiaItConvenio.IncapacidadIt && x.ConceptoSalarial == lineaGarantiaItConvenio.ConceptoSalarial)) {
+                                // A line counts as already present when it covers the same days
+                                // with the same concept table. The table is compared by reference,
+                                // so a different instance with the same code counts as missing.
+                                if (!gar.Lineas.Any(x => x.DelDia == lineaGarantiaItConvenio.DelDia && x.AlDia == lineaGarantiaItConvenio.AlDia && x.ConceptoPagasGarantias == lineaGarantiaItConvenio.ConceptoPagasGarantias)) {
                                     LineaGarantiaIt lineaGarantia = new LineaGarantiaIt();
                                     // A fresh line is built and the master line's values are
                                     // copied into it, so the master entity is not attached to the

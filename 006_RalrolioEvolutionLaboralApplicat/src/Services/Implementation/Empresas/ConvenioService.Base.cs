@@ -5,6 +5,8 @@ using Ralrolio.Core.Application;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Domain;
+using Ralrolio.Core.Application.Helpers;
+using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -39,8 +41,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             CategoriaService = categoriaService;
             ConveniosCloner = conveniosCloner;
         }
-
-        private IConveniosCloner ConveniosCloner { get; set; }
 
         /// <summary>
         /// Resolved per access: the worker service needs the company service, which needs this one.
@@ -501,18 +501,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 .OrderByDescending(x => x.Anyo).FirstOrDefault();
         }
 
-        private ConvenioMaestro GetConvenioMaestroFromConvenioServer(ConvenioMaestro convenioServer, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente)
-        {
-            ConvenioMaestro convenioExistente = null;
-            if (actualizarConvenioExistente && convenioServer.ConvenioSeguridadSocial != null)
-            {
-                convenioExistente = RepositoryFactory.GetAll<ConvenioMaestro>()
-                    .Where(x => x.ConvenioSeguridadSocial != null && x.ConvenioSeguridadSocial.Codigo == convenioServer.ConvenioSeguridadSocial.Codigo)
-                    .OrderByDescending(x => x.Anyo).FirstOrDefault();
-            }
-            return GetConvenioMaestroFromConvenioServer(convenioServer, convenioExistente);
-        }
-
         /// <summary>
         /// A new master agreement copied from the server's: it keeps the code of the stored one
         /// being updated (the copy is that agreement's new version), else takes a free code.
@@ -542,59 +530,146 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Clear();
         }
 
-        // The members below are built in this version's pieces only from another version's design
-        // (the web catalogue read from XML in ConvenioService_Extra, and the agreement comparison of
-        // ConvenioService.20-25, whose DTO members this version lacks); the one screen that calls
-        // them, DescargarConvenioServidorWebViewModel, stays out of the build with them.
+        /// <summary>
+        /// The agreement web server: its catalogue (convenios.xml, rows of the root format) and one
+        /// file per agreement (its CodigoWebExterno + ".xml"). The maker's server is not part of
+        /// the program: the setting ConveniosWebUrl, this machine unless set.
+        /// </summary>
+        private static string ConveniosWebUrl
+        {
+            get { return ConfigManager.GetValue("ConveniosWebUrl") ?? "http://localhost:8738/convenios/"; }
+        }
 
+        private IList<ConceptoSalarial> conceptosMaetro;
+
+        private IList<ConceptoSalarial> GetConceptosSalarialesMaestro()
+        {
+            return RepositoryFactory.GetAllMatching(ConceptoSalarialSpecification.ConceptosSalarialesMaestro()).ToList();
+        }
+
+        /// <summary>
+        /// The agreements the agreement web server lists in its catalogue.
+        /// </summary>
         public IList<ConvenioWebListDto> GetConveniosWebDownloader()
         {
-            throw new NotSupportedException("GetConveniosWebDownloader: the web catalogue reader (ConvenioService_Extra) is out of the build.");
+            return GetConveniosWebListDto(FileHelper.DownloadFileXML(ConveniosWebUrl + "convenios.xml", "<user>", "<password>"));
         }
 
+        /// <summary>
+        /// One row per salary concept of the agreement's web file, each paired with the master
+        /// concept of the same description when there is one (the user may change the pairing).
+        /// </summary>
         public IList<ConceptoSalarialWebConvenioRelacionDto> GetConceptosSalarialConvenioRelacion(ConvenioWebListDto convenioWebList)
         {
-            throw new NotSupportedException("GetConceptosSalarialConvenioRelacion: the web catalogue reader (ConvenioService_Extra) is out of the build.");
+            var conceptosMaestro = GetConceptosSalarialesMaestroList();
+            return GetConceptosConvenioWeb(convenioWebList).Select(x => new ConceptoSalarialWebConvenioRelacionDto
+            {
+                CodigoWebExterno = (int)x.CODIGO,
+                DescripcionWebExterno = x.NOMBRE,
+                Tipo = x.TIPO_AMDH,
+                Concepto = conceptosMaestro.FirstOrDefault(c => string.Equals(c.Descripcion, x.NOMBRE, StringComparison.OrdinalIgnoreCase))
+            }).ToList();
         }
 
+        /// <summary>
+        /// The master agreement built from the agreement's web file with the chosen concepts (not
+        /// saved).
+        /// </summary>
         public ConvenioMaestroDto GetConvenioWebDownloader(ConvenioWebListDto convenioWebList, IList<ConceptoSalarialWebConvenioRelacionDto> conceptosRelacion, DatosAntiguedadDto datosAntiguedad)
         {
-            throw new NotSupportedException("GetConvenioWebDownloader: the web catalogue reader (ConvenioService_Extra) is out of the build.");
+            var convenioWeb = GetConvenioWeb(convenioWebList);
+            if (convenioWeb == null)
+                return NewDto();
+            return GetConvenioMaestroFromConvenioWeb(convenioWeb, convenioWebList, conceptosRelacion, datosAntiguedad).ProjectedAs<ConvenioMaestroDto>(TypeAdapter);
         }
 
-        public ConvenioComparableDto FillConceptosSalarialesCategoriaComparableOpcionChanged(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
+        /// <summary>
+        /// The category of the web file pays each chosen concept the agreement now holds, with the
+        /// calculation key chosen for it; the salary tables of the file carry no amounts.
+        /// </summary>
+        private void AddConceptosCategoria(Categoria categoria, ConvenioMaestro convenioMaestro, IList<ConceptoSalarialWebConvenioRelacionDto> conceptosRelacion, CAT_PROF_IT categoriaWeb)
         {
-            throw new NotSupportedException("FillConceptosSalarialesCategoriaComparableOpcionChanged: ConvenioService.22 is out of the build.");
+            foreach (var relacion in conceptosRelacion.Where(x => x.Concepto != null))
+            {
+                var concepto = convenioMaestro.ConceptosSalariales.FirstOrDefault(x => x.Codigo == relacion.Concepto.Codigo);
+                if (concepto == null || categoria.ConceptosSalariales.Any(x => x.ConceptoSalarial == concepto))
+                    continue;
+                var conceptoCategoria = CategoriaFactory.CreateConceptoSalarialCategoria().WithConceptoSalarial(concepto);
+                conceptoCategoria.ClaveCalculo = relacion.Clave;
+                categoria.ConceptosSalariales.Add(conceptoCategoria);
+            }
         }
 
-        public ConvenioComparableDto FillPagasExtrasCategoriaComparableOpcionChanged(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
+        /// <summary>
+        /// The category keeps the extra pays its newest stored version had, on the agreement's
+        /// extra pay of the same code.
+        /// </summary>
+        private void AddPagasExtraCategoria(ConvenioMaestro convenioMaestro, Categoria categoriaExistente, Categoria categoria)
         {
-            throw new NotSupportedException("FillPagasExtrasCategoriaComparableOpcionChanged: ConvenioService.23 is out of the build.");
+            if (categoriaExistente == null)
+                return;
+            foreach (var pagaExistente in categoriaExistente.PagasExtra.Where(x => x.PagaExtra != null))
+            {
+                var pagaExtra = convenioMaestro.PagasExtra.FirstOrDefault(x => x.Codigo == pagaExistente.PagaExtra.Codigo);
+                if (pagaExtra == null)
+                    continue;
+                var paga = CategoriaFactory.CreatePagaExtraCategoria(pagaExtra);
+                paga.ClaveCalculo = pagaExistente.ClaveCalculo;
+                paga.Importe = pagaExistente.Importe;
+                paga.ImporteProrrata = pagaExistente.ImporteProrrata;
+                categoria.PagasExtra.Add(paga);
+            }
         }
 
-        public ConvenioComparableDto FillLineasAntiguedadCategoriaComparableOpcionChanged(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
+        /// <summary>
+        /// The seniority data given on the download screen, else that of the category's newest
+        /// stored version, else none; included concepts are the agreement's of the same code.
+        /// </summary>
+        private void AddDatosAntiguedadCategoria(ConvenioMaestro convenioMaestro, Categoria categoriaExistente, Categoria categoria, DatosAntiguedadDto datosAntiguedad)
         {
-            throw new NotSupportedException("FillLineasAntiguedadCategoriaComparableOpcionChanged: ConvenioService.23 is out of the build.");
+            var datos = CategoriaFactory.CreateDatosAntiguedad();
+            if (datosAntiguedad != null)
+            {
+                datos.CopyPropertyValuesFromDto(datosAntiguedad, isNew: true);
+                foreach (var linea in datosAntiguedad.Lineas)
+                    datos.AddLineaAntiguedad(CreateLineaAntiguedad(convenioMaestro, linea, linea.ConceptosIncluidos.Select(x => x.Codigo)));
+            }
+            else if (categoriaExistente != null && categoriaExistente.DatosAntiguedad != null)
+            {
+                datos.CopyPropertyValuesFromDto(categoriaExistente.DatosAntiguedad, isNew: true);
+                foreach (var linea in categoriaExistente.DatosAntiguedad.Lineas)
+                    datos.AddLineaAntiguedad(CreateLineaAntiguedad(convenioMaestro, linea, linea.ConceptosIncluidos.Select(x => x.Codigo)));
+            }
+            categoria.WithDatosAntiguedad(datos);
         }
 
-        public ConvenioComparableDto GetConvenioComparableDto(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion)
+        private static LineaAntiguedadCategoria CreateLineaAntiguedad(Convenio convenio, object origen, IEnumerable<int> codigosIncluidos)
         {
-            throw new NotSupportedException("GetConvenioComparableDto: ConvenioService.20 is out of the build.");
+            var linea = CategoriaFactory.CreateLineaAntiguedadCategoria().CopyPropertyValuesFromDto(origen, isNew: true);
+            foreach (var concepto in convenio.ConceptosSalariales.Where(x => codigosIncluidos.Contains(x.Codigo)).ToList())
+                linea.AddConceptoIncluido(concepto);
+            return linea;
         }
 
-        public ConvenioComparableDto FillDatosGeneralesCategoriaComparableOpcionChanged(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
+        /// <summary>
+        /// The stored agreement being updated from the server's takes each server category it
+        /// lacks (by code and year), under the code and name of the stored category the user
+        /// related it to.
+        /// </summary>
+        private void AddCategorias(ConvenioMaestro convenioNuevo, ConvenioMaestro convenioExistente, ConvenioMaestro convenioServer, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion)
         {
-            throw new NotSupportedException("FillDatosGeneralesCategoriaComparableOpcionChanged: ConvenioService.21 is out of the build.");
-        }
-
-        public ConvenioComparableDto FillValoresFijosCategoriaComparableOpcionChanged(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
-        {
-            throw new NotSupportedException("FillValoresFijosCategoriaComparableOpcionChanged: ConvenioService.21 is out of the build.");
-        }
-
-        public void SaveConvenioComparableDtoToConvenio(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto, OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
-        {
-            throw new NotSupportedException("SaveConvenioComparableDtoToConvenio: ConvenioService.24 is out of the build.");
+            foreach (var categoriaServer in convenioServer.Categorias.ToList())
+            {
+                var relacion = categoriasRelacion == null ? null : categoriasRelacion.FirstOrDefault(x => x.CategoriaOrigen != null && x.CategoriaRelacion != null && x.CategoriaOrigen.Codigo == categoriaServer.Codigo);
+                var codigo = relacion != null ? relacion.CategoriaRelacion.Codigo : categoriaServer.Codigo;
+                if (convenioNuevo.Categorias.Any(x => x.Codigo == codigo && x.Anyo == categoriaServer.Anyo))
+                    continue;
+                var categoria = ConveniosCloner.CloneCategoria(convenioNuevo, categoriaServer);
+                categoria.Codigo = codigo;
+                if (relacion != null)
+                    categoria.Descripcion = relacion.CategoriaRelacion.Descripcion;
+                convenioNuevo.AddCategoria(categoria);
+            }
         }
     }
 }

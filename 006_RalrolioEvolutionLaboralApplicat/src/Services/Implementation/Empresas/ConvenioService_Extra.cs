@@ -48,7 +48,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
             if (convenioExistente == null)
             {
-                ConveniosCloner.Clone(
+                ConveniosCloner.Clone<ConvenioMaestro>(
                     convenioServer,
                     convenioNuevo
                     );
@@ -186,9 +186,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
         private IList<CPTO_IT> GetConceptosConvenioWeb(ConvenioWebListDto convenioWebList)
         {
-            IList<CPTO_IT> conceptos = new List<CPTO_IT>();
+            var convenioWeb = GetConvenioWeb(convenioWebList);
+            return convenioWeb != null ? convenioWeb.CATALOGO_CPTOS_RETRIB.ToList() : new List<CPTO_IT>();
+        }
 
-            var downloadfile = @"https://convenios.example/" + convenioWebList.CodigoWebExterno + ".xml";
+        /// <summary>
+        /// The agreement's file on the agreement web server (the setting ConveniosWebUrl, this
+        /// machine unless set), or null when it is empty.
+        /// </summary>
+        private CONVENIO_XML GetConvenioWeb(ConvenioWebListDto convenioWebList)
+        {
+            CONVENIO_XML convenioWeb = null;
+
+            var downloadfile = ConveniosWebUrl + convenioWebList.CodigoWebExterno + ".xml";
             var user = "<user>";
             var password = "<password>";
 
@@ -202,16 +212,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 using (System.IO.TextReader reader = new System.IO.StringReader(xml))
                 using (System.Xml.XmlReader xmlReader = System.Xml.XmlReader.Create(reader))
                 {
-                    var response = (CONVENIO_XML)serializer.Deserialize(xmlReader);
-
-                    if (response != null)
-                    {
-                        conceptos = response.CATALOGO_CPTOS_RETRIB.ToList();
-                    }
+                    convenioWeb = (CONVENIO_XML)serializer.Deserialize(xmlReader);
                 }
             }
 
-            return conceptos;
+            return convenioWeb;
         }
 
 
@@ -219,7 +224,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         {
             ConvenioMaestro convenioNuevo = ConvenioFactory.CreateConvenioMaestro(
                 this.RepositoryFactory.GetSingleMatching<ConceptosPagasGarantias>(
-                    ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo((int)TipoPagaGarantiaConsent.PagaVacaciones)
+                    ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo(2)
                 )
             );
 
@@ -239,11 +244,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 var horasConvenio = (int)convenioWeb.TABLAS_SALARIALES.OrderByDescending(x => x.AÑO).FirstOrDefault().COMPUTO_HORAS.COMPUTO_HORAS_TOTAL;
 
                 // A new agreement starts with the current date as revision date, 224 working days
-                // a year and a daily seniority change period.
+                // a year and seniority changing in the month it falls due.
                 AddDatosGenerales(convenioWebList.Descripcion, convenioWebList.Anyo, convenioWebList.FechaAplicacion,
                     convenioWebList.FechaEntradaVigor, convenioWebList.FechaCaducidad, convenioWebList.AmbitoAplicacion,
                     convenioWebList.Boletin, convenioWeb.DATOS_GENERALES.NOMBRE, convenioWeb.DATOS_GENERALES.CODIGO_SS,
-                    convenioNuevo, convenioExistente, horasConvenio, DateTime.Now, 224, PeriodoCambioAntiguedad.Diaria);
+                    convenioNuevo, convenioExistente, horasConvenio, DateTime.Now, 224, PeriodoCambioAntiguedad.MesVencimiento);
 
                 AddConceptosSalariales(convenioNuevo, convenioExistente, conceptosRelacion, null, null, false);
                 AddPagasExtras(convenioNuevo, convenioExistente, null, false);
