@@ -136,10 +136,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             return TrabajadorService.GetClavesCalculoConceptoSalarial();
         }
 
+        /// <summary>
+        /// Each agreement whole, categories included (the assignment screen proposes them): a
+        /// projected collection would leave out the members marked ExplicitExpansion.
+        /// </summary>
         public IList<ConvenioEmpresaDto> GetConveniosByCentroId(int id)
         {
-            return RepositoryFactory.GetAll<ConvenioEmpresa>().Where(x => x.Centro.Id == id)
-                .ProjectedAsCollection<ConvenioEmpresa, ConvenioEmpresaDto>(TypeAdapter);
+            return RepositoryFactory.GetAll<ConvenioEmpresa>().Where(x => x.Centro.Id == id).ToList()
+                .Select(x => x.ProjectedAs<ConvenioEmpresaDto>(TypeAdapter)).ToList();
         }
 
         public IList<ConvenioEmpresaListDto> GetConveniosListDtoByCentroId(int id)

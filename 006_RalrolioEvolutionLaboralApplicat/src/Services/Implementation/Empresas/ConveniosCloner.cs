@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             var tipoPago = RepositoryFactory.GetSingleMatching<ConceptosPagasGarantias>(ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo(2));
             var clonedConvenio = ConvenioFactory.CreateConvenio(tipoPago);
             clonedConvenio.Codigo = convenio.Codigo;
-            clonedConvenio = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(clonedConvenio, convenio);
+            clonedConvenio = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(clonedConvenio, convenio, true);
 
             CloneConceptosSalariales(convenio, clonedConvenio);
 
@@ -131,7 +131,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         public T Clone<T>(Domain.Entities.Empresas.Convenios.Convenio baseEntity, Domain.Entities.Empresas.Convenios.Convenio clonedEntity, string codigoCentro = null, string codigoEmpresa = null)
             where T : Domain.Entities.Empresas.Convenios.Convenio
         {
-            clonedEntity = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(clonedEntity, baseEntity);
+            clonedEntity = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(clonedEntity, baseEntity, true);
             // The code is carried over only when a centre code is given; otherwise the copy keeps
             // whatever the property replication and factory left.
             if (!string.IsNullOrEmpty(codigoCentro))
@@ -182,7 +182,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 {
                     ConceptoSalarialConvenio nuevoConcepto = ConceptoSalarialFactory.CreateConceptoSalarialConvenio(concepto.Codigo);
                     nuevoConcepto.ConceptoCRA = concepto.ConceptoCRA;
-                    nuevoConcepto = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(nuevoConcepto, concepto);
+                    nuevoConcepto = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(nuevoConcepto, concepto, true);
                     cloned.AddConceptoSalarial(nuevoConcepto);
                 }
             }
@@ -200,7 +200,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             foreach (var pagaExtra in convenioBase.PagasExtra)
             {
                 var pagaExtraCloned = ConvenioFactory.CreatePagaExtra();
-                pagaExtraCloned = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(pagaExtraCloned, pagaExtra);
+                pagaExtraCloned = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(pagaExtraCloned, pagaExtra, true);
                 // The monthly and daily rate sets are assigned by reference after the property
                 // copy, so both the source and the copy point at the same rate objects.
                 pagaExtraCloned.PagasTarifasMensuales = pagaExtra.PagasTarifasMensuales;
@@ -217,13 +217,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             foreach (var garantia in convenioBase.GarantiasIt)
             {
                 var garantiaClone = ConvenioFactory.CreateGarantiaIt();
-                garantiaClone = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(garantiaClone, garantia);
+                garantiaClone = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(garantiaClone, garantia, true);
                 foreach (var linea in garantia.Lineas)
                 {
                     // Each line is created from its parent guarantee's amount type, so the line
                     // keeps the same kind of amount as its guarantee.
                     var lineaClone = ConvenioFactory.CreateLineaGarantiaIt(garantia.TipoImporte);
-                    lineaClone = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(lineaClone, linea);
+                    lineaClone = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(lineaClone, linea, true);
                     // Formula and the payment concept are shared by reference with the source
                     // line.
                     lineaClone.Formula = linea.Formula;

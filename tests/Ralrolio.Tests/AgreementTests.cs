@@ -1,0 +1,335 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using Caliburn.Micro;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Unity;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// Collective agreements: a master agreement with categories made through ConvenioService as the
+    /// agreement screen does and given to a company's centre, its categories assigned to workers and
+    /// applied to them, and the agreement web catalogue read from its server.
+    /// </summary>
+    [Collection("Start")]
+    public class AgreementTests
+    {
+        private static IConvenioService Convenios => ContainerBootstrapper.Resolve<IConvenioService>();
+        private static IRepositoryFactory Repositorio => ContainerBootstrapper.Resolve<IRepositoryFactory>();
+
+        [Fact]
+        public void TheCategoriesOfAnAgreementAreAssignedToTwoWorkers()
+        {
+            var datos = EmpresaConConvenioYDosTrabajadores("A1");
+
+            var trabajadores = AsignarCategorias(datos, false, null);
+
+            Assert.Empty(trabajadores.Lineas);
+            var fichas = TrabajadoresDelCentro(datos);
+            Assert.Equal(new[] { "Oficial", "Peón" }, fichas.Select(f => f.CategoriaTrabajadorList.Descripcion));
+            Assert.All(fichas, f => Assert.Equal(datos.Convenio.Id, f.ConvenioTrabajadorList.Id));
+        }
+
+        [Fact]
+        public void AssigningWithADuplicatedRecordWarnsOfARecordThatStartsOnOrAfterTheDate()
+        {
+            var datos = EmpresaConConvenioYDosTrabajadores("A2");
+
+            var resultado = AsignarCategorias(datos, true, new DateTime(2025, 12, 1));
+
+            // Both records start on 1 January 2026: no copy is made, each is reported.
+            Assert.Equal(2, resultado.Lineas.Count);
+            Assert.All(resultado.Lineas, l => Assert.Contains("fecha de alta", l.Columna04));
+            Assert.All(TrabajadoresDelCentro(datos), f => Assert.Null(f.CategoriaTrabajadorList));
+        }
+
+        [Fact]
+        public void TheCategoriesOfAnAgreementAreAppliedToTheCompanysWorkers()
+        {
+            var datos = EmpresaConConvenioYDosTrabajadores("A3");
+            AsignarCategorias(datos, false, null);
+            var empresas = new List<EmpresaLaboralListadoDto> { EmpresaListado(datos) };
+            var trabajadores = TrabajadoresDelCentro(datos).Select(t => new TrabajadorListadoDto { Id = t.Id, IdFichaReferida = t.IdFicha, IsSelected = true }).ToList();
+            var categorias = datos.Maestro.Categorias.ToList();
+
+            // As the apply screen: the working day of each worker's category reaches the worker.
+            Convenios.ActualizarConvenioYCategorias(Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id), categorias, empresas, trabajadores,
+                false, false, false, false, false, false, false, false, false, false, false, false, false, false, false, true);
+
+            var fichas = Repositorio.GetAll<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).ToList();
+            Assert.Equal(new decimal?[] { 8, 6 }, fichas.Select(f => f.DatosContrato.HorasTrabajoDia));
+            Assert.Equal(new decimal?[] { 40, 30 }, fichas.Select(f => f.DatosContrato.HorasTrabajoSemana));
+        }
+
+        [Fact]
+        public void TheAgreementWebCatalogueIsReadFromItsServer()
+        {
+            using (ServidorConvenios(new Dictionary<string, string> { { "convenios.xml", Catalogo } }))
+            {
+                var convenios = Convenios.GetConveniosWebDownloader();
+
+                // The row of the document C0002000 is always left out.
+                Assert.Equal(new[] { "c0812345", "c9900011" }, convenios.Select(c => c.CodigoWebExterno));
+                var oficinas = convenios[0];
+                Assert.Equal("OFICINAS Y DESPACHOS DE MADRID", oficinas.Descripcion);
+                Assert.Equal("2026", oficinas.Anyo);
+                Assert.Equal("28001234011981", oficinas.CodigoRegistro);
+                Assert.Equal(new DateTime(2027, 12, 31), oficinas.FechaCaducidad);
+                Assert.Equal(new DateTime(2026, 2, 15), oficinas.FechaAplicacion);
+                Assert.Equal("BOCM", oficinas.Boletin);
+                // Spain as territory adds nothing to the name; an unreadable publication leaves
+                // its date and bulletin empty and keeps the row.
+                Assert.Equal("HOSTELERIA", convenios[1].Descripcion);
+                Assert.Null(convenios[1].FechaAplicacion);
+            }
+        }
+
+        [Fact]
+        public void AnAgreementDownloadedFromTheWebHasOneCategoryPerSalaryTableYear()
+        {
+            StartFixture.SignIn();
+            using (ServidorConvenios(new Dictionary<string, string> { { "convenios.xml", Catalogo }, { "c0812345.xml", ConvenioWeb } }))
+            {
+                var convenioWeb = Convenios.GetConveniosWebDownloader().First();
+                var conceptos = Convenios.GetConceptosSalarialConvenioRelacion(convenioWeb);
+
+                var convenio = Convenios.GetConvenioWebDownloader(convenioWeb, conceptos, null);
+
+                Assert.Equal(new[] { 101, 102 }, conceptos.Select(c => c.CodigoWebExterno));
+                Assert.Equal("c0812345", convenio.CodigoWebExterno);
+                Assert.Equal(1720, convenio.HorasTrabajoAnyo);
+                Assert.Equal(new[] { "2025 1 A 1 Oficial", "2025 2 Peón", "2026 1 A 1 Oficial", "2026 2 Peón" },
+                    convenio.Categorias.OrderBy(c => c.Anyo).ThenBy(c => c.Codigo).Select(c => c.Anyo + " " + c.Codigo + " " + c.Descripcion));
+            }
+        }
+
+        [Fact]
+        public void TheComparisonOfAMasterAgreementWithACentreWithoutItOffersEveryMasterCategoryAndSavesThem()
+        {
+            var datos = EmpresaConConvenioYDosTrabajadores("A4");
+            var otroCentro = NuevaEmpresa("A5").MainCentro;
+            var centro = new CentroListDto { Id = otroCentro.Id };
+            var maestro = Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id);
+            var empresa = new EmpresaLaboralListDto();
+            var opcion = new OpcionConvenioComparableDto();
+
+            var comparable = Convenios.GetConvenioComparableDto(maestro, empresa, centro, opcion);
+            Convenios.SaveConvenioComparableDtoToConvenio(maestro, empresa, centro, opcion, comparable);
+
+            Assert.Equal(new[] { 1, 2 }, comparable.Categorias.Select(c => c.Codigo));
+            var convenioCentro = Convenios.GetConveniosByCentroId(otroCentro.Id).Single();
+            Assert.Equal(new[] { "Oficial", "Peón" }, convenioCentro.Categorias.OrderBy(c => c.Codigo).Select(c => c.Descripcion));
+        }
+
+        private class DatosConvenio
+        {
+            public EmpresaLaboral Empresa;
+            public Centro Centro;
+            public ConvenioMaestroDto Maestro;
+            public ConvenioEmpresaDto Convenio;
+        }
+
+        /// <summary>
+        /// As the assignment screen: the centre's agreement, each worker with the category proposed
+        /// for it (the first worker the first category, the second the second), then saved.
+        /// </summary>
+        private static Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto AsignarCategorias(DatosConvenio datos, bool duplicarFicha, DateTime? fecha)
+        {
+            var convenio = Convenios.GetConveniosByCentroId(datos.Centro.Id).Single();
+            var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresAsignacionConveniosCategoria(datos.Empresa.Id, datos.Centro.Id).OrderBy(t => t.CodigoTrabajador).ToList();
+            var categorias = convenio.Categorias.OrderBy(c => c.Codigo).ToList();
+            for (int i = 0; i < trabajadores.Count; i++)
+            {
+                trabajadores[i].ConvenioAAsignar = convenio;
+                trabajadores[i].CategoriaAAsignar = categorias[i];
+            }
+            return Convenios.AsignacionConvenioYCategorias(EmpresaListDto(datos), new CentroListDto { Id = datos.Centro.Id }, convenio, null,
+                duplicarFicha, fecha, trabajadores, false, false, false);
+        }
+
+        private static IList<TrabajadorListDto> TrabajadoresDelCentro(DatosConvenio datos)
+        {
+            return ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresAsignacionConveniosCategoria(datos.Empresa.Id, datos.Centro.Id).OrderBy(t => t.CodigoTrabajador).ToList();
+        }
+
+        private static EmpresaLaboralListDto EmpresaListDto(DatosConvenio datos)
+        {
+            return new EmpresaLaboralListDto { Id = datos.Empresa.Id };
+        }
+
+        private static EmpresaLaboralListadoDto EmpresaListado(DatosConvenio datos)
+        {
+            return new EmpresaLaboralListadoDto
+            {
+                Id = datos.Empresa.Id,
+                CodigoEmpresa = datos.Empresa.Empresa.Codigo,
+                Centros = new ObservableCollection<CentroListadoDto> { new CentroListadoDto { Id = datos.Centro.Id, IsSelected = true } }
+            };
+        }
+
+        /// <summary>
+        /// A company (made with the domain factories and saved as the development-data seeder does,
+        /// issue 20 seeds a sample one), a master agreement with two categories saved through
+        /// ConvenioService as the agreement screen does and given to the company's centre, and two
+        /// workers whose records are at that centre under that agreement, with no category.
+        /// </summary>
+        private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo)
+        {
+            StartFixture.SignIn();
+            // The start registers the event aggregator the worker service publishes through.
+            if (!ContainerBootstrapper.Container.IsRegistered<IEventAggregator>())
+                ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
+            var empresa = NuevaEmpresa(codigo);
+
+            var dto = Convenios.NewDto();
+            dto.Codigo = Convenios.GetCodigoConvenioFactible();
+            dto.Anyo = "2026";
+            dto.Descripcion = "Oficinas " + codigo;
+            // The Social Security agreement is chosen from their table (shipped empty: one is stored).
+            Repositorio.SaveOrUpdate(ConvenioFactory.CreateConvenioSS(dto.Descripcion, "9900" + codigo));
+            dto.ConvenioSeguridadSocial = Convenios.GetConveniosSeguridadSocial().Single(c => c.Codigo == "9900" + codigo);
+            dto.Categorias.Add(Categoria(1, "Oficial", 8));
+            dto.Categorias.Add(Categoria(2, "Peón", 6));
+            var maestro = Convenios.SaveOrUpdate(dto);
+
+            Convenios.AsignarConvenioAEmpresas(Convenios.GetAll().Single(c => c.Id == maestro.Id), new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto
+            {
+                Id = empresa.Id, CodigoEmpresa = empresa.Empresa.Codigo,
+                Centros = new ObservableCollection<CentroListadoDto> { new CentroListadoDto { Id = empresa.MainCentro.Id } }
+            } });
+            var r = Repositorio;
+            empresa = r.GetById<EmpresaLaboral>(empresa.Id);
+            var convenioEmpresa = r.GetAll<ConvenioEmpresa>().Single(c => c.Centro.Id == empresa.MainCentro.Id);
+
+            var clave = r.GetAll<ClavePercepcionIrpf>().FirstOrDefault(x => x.Codigo == "A");
+            foreach (var nombre in new[] { "Ana", "Luis" })
+            {
+                var trabajador = TrabajadorFactory.CreateTrabajador(empresa.Id);
+                trabajador.Empresa = empresa;
+                trabajador.CodigoTrabajador = nombre == "Ana" ? "001" : "002";
+                trabajador.Nombre = nombre;
+                trabajador.Apellido = "Prueba";
+                var ficha = TrabajadorFactory.CreateFicha(1, clave);
+                ficha.DatosIdentificacion.CentroTrabajo = empresa.MainCentro;
+                ficha.DatosIdentificacion.ConvenioColectivo = convenioEmpresa;
+                ficha.DatosContrato.FechaAlta = new DateTime(2026, 1, 1);
+                trabajador.Fichas.Add(ficha);
+                r.SaveOrUpdate(trabajador);
+            }
+
+            return new DatosConvenio
+            {
+                Empresa = empresa,
+                Centro = empresa.MainCentro,
+                Maestro = Convenios.GetById(maestro.Id),
+                Convenio = Convenios.GetConvenioEmpresa(convenioEmpresa.Id)
+            };
+        }
+
+        private static CategoriaDto Categoria(int codigo, string descripcion, decimal horas)
+        {
+            return new CategoriaDto
+            {
+                Codigo = codigo, Descripcion = descripcion, DescripcionAbreviada = descripcion, Anyo = 2026,
+                FechaInicio = new DateTime(2026, 1, 1), FechaFin = new DateTime(2026, 12, 31),
+                HorasTrabajo = horas, DiasTrabajo = 5
+            };
+        }
+
+        private static EmpresaLaboral NuevaEmpresa(string codigo)
+        {
+            var r = Repositorio;
+            var empresa = EmpresaLaboralFactory.CreateEmpresa(new List<CondicionCalculoEmpresa>(),
+                r.GetAll<Regimen>().FirstOrDefault(x => (int)x.Value == 0),
+                r.GetAll<PeriodoPresentacionIrpf>().FirstOrDefault(x => (int)x.Value == 0),
+                r.GetAll<FormatoPresentacionIrpf>().FirstOrDefault(x => (int)x.Value == 1),
+                r.GetAll<AgenciaTributariaPresentacionIrpf>().FirstOrDefault(x => (int)x.Value == 0),
+                r.GetAll<Pais>().FirstOrDefault(x => x.Codigo == 724),
+                r.GetAll<ConceptosPagasGarantias>().FirstOrDefault(x => x.Codigo == 2));
+            empresa.Empresa.Codigo = codigo;
+            empresa.Empresa.NombreEmpresa = "Empresa " + codigo;
+            empresa.Empresa.RazonSocial = "Empresa " + codigo;
+            empresa.MainCentro.Convenios.Clear();
+            r.SaveOrUpdate(empresa);
+            return empresa;
+        }
+
+        /// <summary>
+        /// Stands in for the maker's agreement web server at the address of the setting
+        /// ConveniosWebUrl (this machine): each file name answers with its text.
+        /// </summary>
+        private static IDisposable ServidorConvenios(IDictionary<string, string> ficheros)
+        {
+            var listener = new HttpListener();
+            listener.Prefixes.Add("http://localhost:8738/convenios/");
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (Exception) { return; }
+                    string texto;
+                    var nombre = context.Request.Url.Segments.Last();
+                    context.Response.StatusCode = ficheros.TryGetValue(nombre, out texto) ? 200 : 404;
+                    var bytes = Encoding.UTF8.GetBytes(texto ?? string.Empty);
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
+            return listener;
+        }
+
+        private const string Catalogo = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<root>
+  <row><Tipo>Convenio</Tipo><Ambito>Sectorial</Ambito><Territorio>MADRID</Territorio><Convenio>OFICINAS Y DESPACHOS</Convenio>
+    <Vigencia>2026-01-01</Vigencia><Codigo_y_duracion>28001234011981 2027-12-31,2 años</Codigo_y_duracion><Documento>C0812345.PDF</Documento>
+    <Publicacion>2026-02-15, BOCM</Publicacion></row>
+  <row><Tipo>Convenio</Tipo><Ambito>Sectorial</Ambito><Territorio>ESPAÑA</Territorio><Convenio>ERRONEO</Convenio>
+    <Vigencia>2026-01-01</Vigencia><Codigo_y_duracion>99000015011981 2027-12-31,2 años</Codigo_y_duracion><Documento>C0002000.PDF</Documento>
+    <Publicacion>2026-02-15, BOE</Publicacion></row>
+  <row><Tipo>Convenio</Tipo><Ambito>Estatal</Ambito><Territorio>ESPAÑA</Territorio><Convenio>HOSTELERIA</Convenio>
+    <Vigencia>2025-06-01</Vigencia><Codigo_y_duracion>99001115011981</Codigo_y_duracion><Documento>C9900011.PDF</Documento>
+    <Publicacion>pendiente</Publicacion></row>
+</root>";
+
+        private const string ConvenioWeb = @"<?xml version=""1.0"" encoding=""utf-8""?>
+<CONVENIO_XML>
+  <DATOS_GENERALES><VERSION>1</VERSION><AMBITO>Sectorial</AMBITO><NOMBRE>OFICINAS Y DESPACHOS</NOMBRE><CODIGO_SS>28001234011981</CODIGO_SS>
+    <AÑO_APLIC_DESDE>2025</AÑO_APLIC_DESDE><AÑO_APLIC_HASTA>2026</AÑO_APLIC_HASTA></DATOS_GENERALES>
+  <CATALOGO_CPTOS_RETRIB>
+    <CPTO_IT><CODIGO>101</CODIGO><NOMBRE>SALARIO BASE</NOMBRE><IMPORTE>1200</IMPORTE><TIPO_AMDH>M</TIPO_AMDH></CPTO_IT>
+    <CPTO_IT><CODIGO>102</CODIGO><NOMBRE>PLUS TRANSPORTE</NOMBRE><IMPORTE>90</IMPORTE><TIPO_AMDH>M</TIPO_AMDH></CPTO_IT>
+  </CATALOGO_CPTOS_RETRIB>
+  <TABLAS_SALARIALES>
+    <TAB_SAL_IT><COMPUTO_HORAS><COMPUTO_HORAS_TOTAL>1750</COMPUTO_HORAS_TOTAL></COMPUTO_HORAS>
+      <CATEGORIAS_PROFESIONALES><CAT_PROF_IT><CODIGO>1</CODIGO><GRUPO>A</GRUPO><GRUPO>1</GRUPO><NOMBRE>Oficial</NOMBRE></CAT_PROF_IT>
+        <CAT_PROF_IT><CODIGO>2</CODIGO><NOMBRE>Peón</NOMBRE></CAT_PROF_IT></CATEGORIAS_PROFESIONALES><AÑO>2025</AÑO></TAB_SAL_IT>
+    <TAB_SAL_IT><COMPUTO_HORAS><COMPUTO_HORAS_TOTAL>1720</COMPUTO_HORAS_TOTAL></COMPUTO_HORAS>
+      <CATEGORIAS_PROFESIONALES><CAT_PROF_IT><CODIGO>1</CODIGO><GRUPO>A</GRUPO><GRUPO>1</GRUPO><NOMBRE>Oficial</NOMBRE></CAT_PROF_IT>
+        <CAT_PROF_IT><CODIGO>2</CODIGO><NOMBRE>Peón</NOMBRE></CAT_PROF_IT></CATEGORIAS_PROFESIONALES><AÑO>2026</AÑO></TAB_SAL_IT>
+  </TABLAS_SALARIALES>
+</CONVENIO_XML>";
+    }
+}
