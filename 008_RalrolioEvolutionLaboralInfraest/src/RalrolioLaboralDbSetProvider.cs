@@ -182,7 +182,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data
             modelBuilder.Entity<Centro>().HasMany(x => x.CreditosFormacionContinua).WithOptional().WillCascadeOnDelete();
             modelBuilder.Entity<Centro>().HasMany(x => x.Variaciones).WithOptional().WillCascadeOnDelete();
             modelBuilder.Entity<Centro>().HasMany(x => x.CondicionesCalculo).WithOptional().WillCascadeOnDelete();
-            modelBuilder.Entity<Centro>().HasMany(x => x.Convenios).WithOptional().WillCascadeOnDelete();
+            modelBuilder.Entity<Centro>().HasMany(x => x.Convenios).WithOptional(x => x.Centro).WillCascadeOnDelete();
             modelBuilder.Entity<Centro>().HasMany(x => x.Representantes).WithOptional().WillCascadeOnDelete();
             modelBuilder.Entity<Centro>().HasMany(x => x.Departamentos).WithOptional().WillCascadeOnDelete();
             modelBuilder.Entity<DatosCalendario>().HasMany(x => x.Festivos).WithOptional().WillCascadeOnDelete();
