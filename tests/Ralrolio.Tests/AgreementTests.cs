@@ -5,7 +5,6 @@ using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
-using Caliburn.Micro;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
@@ -21,7 +20,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
-using Unity;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -196,9 +194,6 @@ namespace Ralrolio.Tests
         private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo)
         {
             StartFixture.SignIn();
-            // The start registers the event aggregator the worker service publishes through.
-            if (!ContainerBootstrapper.Container.IsRegistered<IEventAggregator>())
-                ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
             var empresa = NuevaEmpresa(codigo);
 
             var dto = Convenios.NewDto();
