@@ -36,6 +36,9 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Seeders
             // Roles are populated before menu options and users, which come later in this method.
             new RolePopulater().Populate(context);
 
+            // The common preferences, with the folders the printouts are written to.
+            new PreferenciaPopulater().Populate(context);
+
             string nombreVersion = Core.Domain.VariablesAccesibles.Version;
             // Menu options go through the helper with the current version name, so they are tied
             // to the updater history rather than run directly.

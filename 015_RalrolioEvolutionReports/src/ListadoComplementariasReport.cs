@@ -1,0 +1,11 @@
+namespace Ralrolio.Evolution.Reports
+{
+    /// <summary>Supplementary contribution settlements: one row per worker (DatosLiquidacionDto).</summary>
+    public class ListadoComplementariasReport : ReportBase
+    {
+        public ListadoComplementariasReport(string cultureCode = "") : base(cultureCode)
+        {
+            AddDetail("Empresa.Codigo", "Empresa.NombreEmpresa", "Trabajador.CodigoTrabajador", "Trabajador.NombreCompleto", "PeriodoDevengo", "Liquidaciones");
+        }
+    }
+}
