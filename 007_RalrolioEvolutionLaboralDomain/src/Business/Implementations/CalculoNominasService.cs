@@ -1,5 +1,6 @@
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
 {
+    using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using System;
     using System.Collections.Generic;
     using System.Linq;
