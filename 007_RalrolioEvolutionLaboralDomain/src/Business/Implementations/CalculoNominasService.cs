@@ -7,7 +7,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
 
     using Ralrolio.Core.Application;
     using Ralrolio.Core.Domain;
-    using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
     using Ralrolio.Core.Infraestructure.Utils;
     using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
     using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
