@@ -74,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 // is enough to read them.
                 string codigoEmpresa = pair.Value.FirstOrDefault().Field<string>("CodigoEmpresa");
                 string codigoTrabajador = pair.Value.FirstOrDefault().Field<string>("CodigoTrabajador");
-                EmpresaLaboral empresaLaboral = empresasLaboral.Where(x => x.Codigo == codigoEmpresa).FirstOrDefault();
+                EmpresaLaboral empresaLaboral = empresasLaboral.Where(x => x.Empresa.Codigo == codigoEmpresa).FirstOrDefault();
                 if (empresaLaboral != null)
                 {
                     Trabajador trabajador = RepositoryFactory.GetAll<Trabajador>().Where(x => x.Empresa != null && x.Empresa.Id == empresaLaboral.Id && x.CodigoTrabajador == codigoTrabajador).FirstOrDefault();
@@ -171,7 +171,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
 
         private void AsignarDomicilioFiscal(Empresa empresa, DataRow mainCentro)
         {
-            DomicilioFiscal domicilioFiscal = DomicilioFactory.CreateDomicilio();
+            Domicilio domicilioFiscal = DomicilioFactory.CreateDomicilio();
             domicilioFiscal.NombreVia = mainCentro.Field<string>("Direccion");
             // The postal code is padded on the left to five digits with zeros, so "8001" becomes
             // "08001".

@@ -134,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             if (convenioMaestro != null)
             {
                 // Every created agreement starts with the "NoGeneran" pay and guarantee concepts.
-                var conceptosPagasGarantias = RepositoryFactory.GetSingleMatching(ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo(ConceptosPagasGarantias.NoGeneran.Codigo));
+                var conceptosPagasGarantias = RepositoryFactory.GetSingleMatching(ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo(2));
 
                 var convenio = ConvenioFactory.CreateConvenio(conceptosPagasGarantias);
                 convenio.FechaPublicacion = convenioMaestro.FechaPublicacion;
@@ -231,7 +231,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             centro.ConfiguracionSeguridadSocial.AssignMutuaAccidente(mutua);
 
             //Asignar CNAE
-            var linea = LineasCnae.Where(x => x.CodigoCompleto == CentroRow.Field<object>("CNAE").Safe().PadLeft(4, 'X')).FirstOrDefault();
+            var linea = LineasCnae.Where(x => x.Codigo == CentroRow.Field<object>("CNAE").Safe().PadLeft(4, 'X')).FirstOrDefault();
             // Unlike the tax office and insurer, the CNAE line is only added when a match is
             // found.
             if (linea != null)
@@ -253,10 +253,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 {
                     var epigrafeSplit = epigrafeFiscal.Split('.').ToList();
 
-                    epigrafe = Epigrafes.Where(x => x.Codigo == epigrafeSplit[0] && x.Apartado == epigrafeSplit[1] && x.Activo == Activo.Activo).FirstOrDefault();
+                    epigrafe = Epigrafes.Where(x => x.Codigo == epigrafeSplit[0]).FirstOrDefault();
                 }
                 else
-                    epigrafe = Epigrafes.Where(x => x.Codigo == epigrafeFiscal && x.Activo == Activo.Activo).FirstOrDefault();
+                    epigrafe = Epigrafes.Where(x => x.Codigo == epigrafeFiscal).FirstOrDefault();
 
                 if (epigrafe != null)
                     centro.ConfiguracionIrpf.AssignActividadEconomica(epigrafe);
@@ -293,7 +293,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 periodoPresentacionIRPF = PeriodosPresentacionIRPf.Where(x => x.Value == EPeriodoPresentacionIrpf.DeclaracionTrimestral).FirstOrDefault();
 
             // A missing or unknown regime code gives a null regime.
-            var regimen = Regimenes.Where(x => x.Codigo.Code == CentroRow.Field<string>("CodigoRegimen")).FirstOrDefault();
+            var regimen = Regimenes.Where(x => x.CodigoSeguridadSocial == CentroRow.Field<string>("CodigoRegimen")).FirstOrDefault();
             var centro = CentroFactory.CreateCentro(tiposCondicionesCalculoEmpñresa, false, regimen, pais, null,
                                                     periodoPresentacionIRPF, FormatoPresentancion, Agencia);
             centro.Codigo = CentroRow.Field<string>("CodigoCentro");

@@ -59,7 +59,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             if (provincia != null)
             {
                 // The first calendar flagged as currently valid is used.
-                var calendario = Calendarios.Where(c => c.VigenteAhora).FirstOrDefault();
+                var calendario = Calendarios.Where(c => c.Anyo == DateTime.Today.Year).FirstOrDefault();
 
                 if (calendario != null)
                 {
@@ -72,7 +72,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                     centro.WithDatosCalendario(datosCalendario);
                 }
 
-                var calendarioAnterior = Calendarios.Where(c => c.VigenteAhora).FirstOrDefault();
+                var calendarioAnterior = Calendarios.Where(c => c.Anyo == DateTime.Today.Year - 1).FirstOrDefault();
                 if (calendarioAnterior != null)
                 {
                     var datosCalendario = CentroFactory.CreateDatosCalendario();
@@ -102,7 +102,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 if (trabajadoresTable.Columns.Contains("CodigoCentro"))
                     codigoCentro = row.Field<string>("CodigoCentro");
 
-                var empresaLaboral = empresasLaboral.Where(x => x.Codigo == codigoEmpresa).FirstOrDefault();
+                var empresaLaboral = empresasLaboral.Where(x => x.Empresa.Codigo == codigoEmpresa).FirstOrDefault();
 
                 if (empresaLaboral != null)
                 {
@@ -137,7 +137,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             var condiciones = CrearCondicionesCalculoTrabajador(TiposCondicionesCalculoTrabajador);
             // A null ClavePercepcion only matches a key whose Codigo is also null; otherwise the
             // worker is created with no key.
-            var clavePercepcion = ClavesPercepcionIRPF.Where(x => x.Codigo == row.Field<int?>("ClavePercepcion"))
+            var clavePercepcion = ClavesPercepcionIRPF.Where(x => x.Codigo == row.Field<string>("ClavePercepcion"))
                 .FirstOrDefault();
 
             var trabajador = TrabajadorFactory.CreateTrabajador(empresaLaboral.Id, condiciones.ToList(), clavePercepcion, false);
@@ -157,7 +157,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             var nombre = string.Empty;
             var apellido = string.Empty;
             var segundoApellido = string.Empty;
-            nombreTrabajador.SplitNombreCompleto(out nombre, out apellido, out segundoApellido);
+            nombreTrabajador.SplitNombreCompleto(ref nombre, ref apellido, ref segundoApellido);
 
             trabajador.Nombre = nombre;
             trabajador.Apellido = apellido;
@@ -228,16 +228,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                     //Comprobamos si el concepto está metido como propio del trabajador o viene como propio del convenio.
                     if (ficha.DatosIdentificacion.ConvenioColectivo != null && ((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales != null)
                     {
-                        var concepto = ((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where(cs => cs.Codigo == row.Field<string>("CodConcepto" + i.ToString())).FirstOrDefault();
+                        var concepto = ((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where(cs => cs.Codigo.ToString() == row.Field<string>("CodConcepto" + i.ToString())).FirstOrDefault();
 
                         if (concepto == null)
                         {
                             //Si el concepto no está en el convenio, lo cogemos del básico de laboral.
                             var conceptoMaestro = conceptosMaestro.FirstOrDefault
-                                (cs => cs.Codigo == row.Field<string>("CodConcepto" + i.ToString()));
+                                (cs => cs.Codigo.ToString() == row.Field<string>("CodConcepto" + i.ToString()));
 
                             //Comprobamos si el concepto está en el convenio.
-                            if (!((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Any(cs => cs.Codigo == row.Field<string>("CodConcepto" + i.ToString())))
+                            if (!((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Any(cs => cs.Codigo.ToString() == row.Field<string>("CodConcepto" + i.ToString())))
                             {
                                 var conceptoClone = ConvenioFactory.CreateConceptoSalarialConvenio();
                                 // The master concept is copied into a new agreement concept and
@@ -253,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                                 RepositoryFactory.SaveOrUpdate<ConvenioEmpresa>(ficha.DatosIdentificacion.ConvenioColectivo);
 
                                 //Utilizamos el objeto concepto para añadirlo al trabajador y que no tengamos que repetir la búsqueda.
-                                concepto = ((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where(cs => cs.Codigo == row.Field<string>("CodConcepto" + i.ToString())).FirstOrDefault();
+                                concepto = ((Convenio)ficha.DatosIdentificacion.ConvenioColectivo).ConceptosSalariales.Where(cs => cs.Codigo.ToString() == row.Field<string>("CodConcepto" + i.ToString())).FirstOrDefault();
                             }
                         }
 
@@ -274,7 +274,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                                 valorMinReducido = (valor * (porcentajeReduccion.Value / 100)).Redondear();
 
                             var conceptoTrabajador = TrabajadorFactory.
-                            CreateConceptoSalarialTrabajador(concepto, claveCalculo, valor, valorMinReducido);
+                            CreateConceptoSalarialTrabajador(concepto, claveCalculo, valor, valorMinReducido, null);
 
                             //Bruto/Neto
                             if (claveValorInformacion.Count() == 2)
@@ -316,7 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                     // calculation condition's type. Only conditions already on the ficha get
                     // switched on, and unknown codes are ignored.
                     var particularidadTrabajador = ficha.DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador.
-                            Where(ps => ps.TipoCondicionCalculoTrabajador.Value.GetStringValue() == p).FirstOrDefault();
+                            Where(ps => ps.CondicionCalculo.Codigo == p).FirstOrDefault();
 
                     if (particularidadTrabajador != null)
                         particularidadTrabajador.IsApplied = true;

@@ -120,14 +120,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 if (convenioString2.Length == 2)
                 {
                     // Primero intentamos buscar el convenio por la referencia
-                    var convenio = centro.Convenios.Where(x=> x.Referencia == convenioString).FirstOrDefault();
+                    var convenio = centro.Convenios.Where(x=> x.Codigo + "-" + x.Anyo == convenioString).FirstOrDefault();
                     // An exact match on the whole reference wins over a match on the agreement
                     // code alone. If neither matches, the agreement stays unset.
                     if (convenio != null)
                         ficha.DatosIdentificacion.ConvenioColectivo = convenio;
                     else
                     { // Si no hemos encontrado el convenio por la referencia, buscamos por el codigo convenio que es el primer campo.
-                        convenio = centro.Convenios.Where(x => x.CodigoConvenio == convenioString2[0]).FirstOrDefault();
+                        convenio = centro.Convenios.Where(x => x.Codigo == convenioString2[0]).FirstOrDefault();
                         if (convenio != null)
                             ficha.DatosIdentificacion.ConvenioColectivo = convenio;
                     }
@@ -166,7 +166,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 if (!string.IsNullOrEmpty(codigoCategoria) && ficha.DatosIdentificacion.ConvenioColectivo != null && ficha.DatosIdentificacion.ConvenioColectivo.Categorias != null && ficha.DatosIdentificacion.ConvenioColectivo.Categorias.Count > 0)
                 {
                     // Buscamos la categoria con el máximo año.
-                    Categoria categoria = ficha.DatosIdentificacion.ConvenioColectivo.Categorias.Where(x => x.CodigoCategoria == codigoCategoria).OrderByDescending(x => x.Anyo).FirstOrDefault();
+                    Categoria categoria = ficha.DatosIdentificacion.ConvenioColectivo.Categorias.Where(x => x.Codigo.ToString() == codigoCategoria).OrderByDescending(x => x.Anyo).FirstOrDefault();
                     ficha.DatosIdentificacion.CategoriaConvenio = categoria;
 
                     // Además cargamos los datos de la categoria en los B y C
@@ -191,7 +191,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                     string grupo = cno.SubstringSafe(0, 2);
                     // The group is the first two digits of the 4-digit code, for example "2611"
                     // gives group "26". A code not in the list sets null.
-                    CodigoCNO codigoCno = this.CodigosCno.Where(x => x.Grupo9 == grupo && x.Codigo == cno).FirstOrDefault();
+                    CodigoCNO codigoCno = this.CodigosCno.Where(x => x.Codigo == cno).FirstOrDefault();
 
                     ficha.DatosIdentificacion.CodigoCNO = codigoCno;
                 }
@@ -227,7 +227,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
         private void CreateDomicilioFicha(Ficha ficha, DataRow row)
         {
             // Domicilio
-            Domicilio domicilio = DomicilioFactory.CreateDomicilio();
+            Evolution.Domain.Entities.Empresas.Domicilio domicilio = DomicilioFactory.CreateDomicilio();
             // The postal code is normalised to 5 characters with leading zeros, so that it matches
             // population codes and gives a 2-digit province prefix.
             domicilio.CodigoPostal = row.Field<string>("CodigoPostal").SubstringPadLeftSafe(5, '0');
@@ -235,7 +235,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             // Buscamos la población 
             Poblacion poblacion = Poblaciones.Where(x => x.Codigo == domicilio.CodigoPostal).FirstOrDefault();
             // This is the fallback when no population matches the postal code.
-            if (poblacion == null) poblacion = Poblaciones.Where(x => x.Descripcion == domicilio.Descripcion).FirstOrDefault();
+            if (poblacion == null) poblacion = Poblaciones.Where(x => x.CodigoPostal == domicilio.CodigoPostal).FirstOrDefault();
             domicilio.WithPoblacion(poblacion);
 
             // Si la poblacion existe le asignamos su provincia

@@ -336,7 +336,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             get
             {
                 if (tipoEntidadJuridica == null)
-                    tipoEntidadJuridica = RepositoryFactory.GetById<TipoEntidad>((int)TipoEntidadEnum.JURIDICA);
+                    tipoEntidadJuridica = RepositoryFactory.GetAll<TipoEntidad>().FirstOrDefault(x => x.Codigo == "J");
 
                 return tipoEntidadJuridica;
             }
@@ -347,10 +347,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
         {
             get
             {
-                // This property reads the same JURIDICA id as TipoEntidadJuridica, so both
-                // properties currently resolve to the same entity type.
                 if (tipoEntidadFisica == null)
-                    tipoEntidadFisica = RepositoryFactory.GetById<TipoEntidad>((int)TipoEntidadEnum.JURIDICA);
+                    tipoEntidadFisica = RepositoryFactory.GetAll<TipoEntidad>().FirstOrDefault(x => x.Codigo == "F");
 
                 return tipoEntidadFisica;
             }
@@ -362,7 +360,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             get
             {
                 if (formatoPresentancion == null)
-                    formatoPresentancion = RepositoryFactory.GetAll<FormatoPresentacionIrpf>().Where(x => (int)x.Value == (int)FormatoPresentacionIrpfEnum.CSV).FirstOrDefault();
+                    formatoPresentancion = RepositoryFactory.GetAll<FormatoPresentacionIrpf>().Where(x => x.Value == EFormatoPresentacionIrpf.Telematica).FirstOrDefault();
 
                 return formatoPresentancion;
             }
@@ -374,7 +372,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             get
             {
                 if (agencia == null)
-                    agencia = RepositoryFactory.GetAll<AgenciaTributariaPresentacionIrpf>().Where(x => (int)x.Value == (int)AgenciaTributariaPresentacionIrpfEnum.NACIONAL).FirstOrDefault();
+                    agencia = RepositoryFactory.GetAll<AgenciaTributariaPresentacionIrpf>().Where(x => x.Value == EAgenciaTributariaPresentacionIrpf.AEAT).FirstOrDefault();
 
                 return agencia;
             }

@@ -16,11 +16,5 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso
         void TraspasarTrabajadores(ref DataTable trabajadores);
 
         string GetAviso(TrabajadorListadoDto t);
-
-        void TraspasarAcumuladoIRPF(DataTable acumuladoIRPF);
-
-        void TraspasarDatosEconomicos(DataTable datosEconomicos);
-
-        void TraspasarEmpresas(DataTable empresas);
     }
 }

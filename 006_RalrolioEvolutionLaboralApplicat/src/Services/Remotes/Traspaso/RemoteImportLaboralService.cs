@@ -27,25 +27,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Traspaso
             convenios = conveniosRemoto;
         }
 
-        public void TraspasarEmpresas(DataTable empresas)
-        {
-            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarEmpresas(empresas));
-        }
         public void TraspasarTrabajadores(ref DataTable trabajadores)
         {
             DataTable trabajadoresRemoto = trabajadores;
             Invoke<IImportEmpresaLaboralService>(p => p.TraspasarTrabajadores(ref trabajadoresRemoto));
             trabajadores = trabajadoresRemoto;
-        }
-
-        public void TraspasarDatosEconomicos(DataTable datosEconomicos)
-        {
-            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarDatosEconomicos(datosEconomicos));
-        }
-
-        public void TraspasarAcumuladoIRPF(DataTable acumuladoIRPF)
-        {
-            Invoke<IImportEmpresaLaboralService>(p => p.TraspasarAcumuladoIRPF(acumuladoIRPF));
         }
 
         /// <summary>
