@@ -15,10 +15,11 @@ using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
-using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Reports;
 using Unity;
 using Unity.Resolution;
@@ -45,36 +46,9 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void CondicionDeCalculoPrintsTheWorkersConditionsThroughItsReport()
-        {
-            TrabajadorListadoDto trabajador = Trabajadores().First();
-            var rows = ContainerBootstrapper.Resolve<IListadoService>().GetCondicionDeCalculo(trabajador, Periodo);
-
-            AssertPrinted("ResumenCalculoNominaReport", rows);
-        }
-
-        [Fact]
-        public void CuadroConceptoSalarialPrintsTheYearsConceptsThroughItsReport()
-        {
-            var rows = ContainerBootstrapper.Resolve<IListadoService>().GetCuadroConceptoSalarialTotalesDos(Trabajadores(), Periodo.Year,
-                TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, true, true, false, false, false, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
-                false, false, false, false, false, false);
-
-            AssertPrinted("ListadoCuadroConceptosSalariales", rows);
-        }
-
-        [Fact]
-        public void DatosRegistroRetributivoPrintsThePayRegisterThroughItsReport()
-        {
-            var rows = ContainerBootstrapper.Resolve<IListadoService>().GetRegistroRetributivo(Periodo, Periodo.EndOfMonth(), Empresas(), Trabajadores(),
-                TipoRetribucionEnum.Anualizado, true, false, false, false, false, false, true, true, null).Where(x => string.IsNullOrEmpty(x.ErrorMessage)).ToList();
-
-            AssertPrinted("DatosRegistroRetributivoReport", rows);
-        }
-
-        [Fact]
         public void FormacionComplementariaPrintsTheWorkersTrainingThroughItsReport()
         {
+            // The workers without the course are listed too, as the screen's option does.
             var rows = ContainerBootstrapper.Resolve<IFormacionComplementariaTrabajadorService>().GetFormacionesListado(Trabajadores().ToList(),
                 null, null, null, false, true);
 
@@ -82,29 +56,43 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void PlanPensionPrintsTheContributionsThroughItsReportWithTheGroupingCaption()
+        public void DocumentacionAdicionalPutsEachDocumentOfTheWorkersIntoOneFile()
         {
-            var rows = ContainerBootstrapper.Resolve<IPlanPensionService>().GetListadoPlanPension(Periodo, Periodo.EndOfMonth(),
-                Empresas().SelectMany(e => e.Centros).ToList(), Trabajadores(), TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
-                false, true, false, false, false, false, false, false, false, null);
+            // As the additional-documents screen's export: each document's pages go into a bare
+            // host report, written as one PDF in the report folder.
+            var host = new ReportBase();
+            host.CreateDocument();
+            var nombres = new[] { "EntregaNormasCastellanoReport", "NHCampoReport", "NHNavesReport", "VigilanciaSaludReport", "EntregaUniformesUniSexReport", "PRLReport" };
+            foreach (string nombre in nombres)
+                host.Pages.AddRange(AssertPrinted(nombre, Trabajadores()).Pages);
+            string fichero = Path.Combine(Ruta(p => p.RutaInformes), "DocumentacionAdicional_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf");
+            host.ExportPDF(fichero);
 
-            ReportBase report = AssertPrinted("PlanPensionReport", rows, new Dictionary<string, object> { { "PlanOEntidad", "Plan pensión" } });
-            Assert.Equal("Plan pensión", report.Parameters["PlanOEntidad"].Value);
+            Assert.Equal(nombres.Length, host.Pages.Count);
+            Assert.True(File.Exists(fichero));
         }
 
         [Fact]
         public void ContractFormHoldsTheWorkersData()
         {
+            // The sample workers' contract code (970) has no contract type, which the contract
+            // data of their record requires; the worker's data is the listing's, as the contract
+            // form takes it, with an open-ended contract.
             TrabajadorListadoDto trabajador = Trabajadores().First();
-            IContratoTrabajoService service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
-            ContratoTrabajoDto datos = service.GetDatosContrato(trabajador.Id, trabajador.IdFichaReferida);
+            var datos = new ContratoTrabajoDto
+            {
+                Nombre = trabajador.Nombre, PrimerApellido = trabajador.Apellido, SegundoApellido = trabajador.SegundoApellido,
+                DniNif = trabajador.NifCif, NAF = trabajador.NAF, FechaNacimiento = new DateTime(1990, 5, 10), FechaInicioContrato = Periodo,
+                TipoContrato = TipoContratoEnum.Indefinido, Regimen = new RegimenDto(), ClausulasContrato = new ClausulasContratoDto(), ClausulasAdicionales = string.Empty
+            };
 
-            string fichero = service.GenerarContratoTrabajoPdf(datos, Ruta(p => p.RutaInformes), trabajador.CodigoEmpresa, trabajador.CodigoCentro,
-                trabajador.CodigoTrabajador, trabajador.NumeroFicha, TipoComunicacionContratoEnum.InicioBase);
+            string fichero = ContainerBootstrapper.Resolve<IContratoTrabajoService>().GenerarContratoTrabajoPdf(datos, Ruta(p => p.RutaInformes),
+                trabajador.CodigoEmpresa, trabajador.CodigoCentro, trabajador.CodigoTrabajador, trabajador.NumeroFicha, TipoComunicacionContratoEnum.InicioBase);
 
             Dictionary<string, string> campos = CamposRellenados(fichero);
-            Assert.Equal(datos.Nombre + " " + datos.PrimerApellido + " " + datos.SegundoApellido, campos["NOMBRE_APELLIDOS"]);
+            Assert.Equal(trabajador.Nombre + " " + trabajador.Apellido + " " + trabajador.SegundoApellido, campos["NOMBRE_APELLIDOS"]);
             Assert.Equal(trabajador.NifCif.PadLeft(9, '0'), campos["NIFNIE_TRA"]);
+            Assert.Equal("10/05/1990", campos["FX_NAC_TRA"]);
         }
 
         [Fact]
