@@ -134,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // Enumerating the query executes it. Everything after this runs in memory on the
                 // projected rows.
-                foreach (var i in query)
+                foreach (var i in query.ToList())
                 {
                     // Workers with no records add nothing.
                     if (i.Fichas != null && i.Fichas.Count() > 0)
