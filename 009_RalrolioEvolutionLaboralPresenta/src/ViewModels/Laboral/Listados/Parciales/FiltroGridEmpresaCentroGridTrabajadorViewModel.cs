@@ -282,7 +282,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 
         /// <summary>
         /// The report registered under the name, in the culture, with the parameters and rows
-        /// (the screen's own rows when none are given).
+        /// (the screen's own rows when none are given), its document created.
         /// </summary>
         public virtual ReportBase CreateReport(string nameReport, Dictionary<string, object> parameters = null, object dataSource = null, string cultureCode = "")
         {
@@ -296,6 +296,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             {
                 throw new ReportEmptyException(ResourceProviderFactory.TranslateLabel("InformeSinDatos"));
             }
+            report.RequestParameters = false;
+            report.CreateDocument();
             return report;
         }
 
