@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Traspaso;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    [Collection("Start")]
+    public class WorkerTests
+    {
+        /// <summary>
+        /// Creates a worker with a record and a contract as the worker screen does: "New" asks the
+        /// service for a new worker of the chosen company and its first record, the user fills the
+        /// worker, picks the centre, the contract and the occupation, and "Save" stores the worker
+        /// and then the record.
+        /// </summary>
+        public static TrabajadorDto CreateWorkerWithContract(EmpresaSelectableDto empresa, string nombre, string apellido,
+            string nifCif, DateTime fechaAlta, int codigoContrato = 100)
+        {
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto trabajador = service.NewTrabajadorDto(empresa);
+            FichaDto ficha = service.NewFicha(trabajador);
+
+            trabajador.Nombre = nombre;
+            trabajador.Apellido = apellido;
+            trabajador.NifCif = nifCif;
+            trabajador.FechaNacimiento = new DateTime(1990, 6, 15);
+            ficha.DatosIdentificacion.CentroTrabajo = service.GetCentros(trabajador.Empresa.Id).First();
+            ficha.DatosIdentificacion.CodigoCNO = service.GetCodigosCno().First();
+            ficha.DatosContrato.Contrato = service.GetContratosConTipos().Single(c => c.Codigo == codigoContrato);
+            ficha.DatosContrato.FechaAlta = fechaAlta;
+            ficha.DatosContrato.FechaAntiguedad = fechaAlta;
+
+            trabajador = service.SaveOrUpdate(trabajador);
+            service.SaveFicha(trabajador.Id, ficha);
+            return service.GetById(trabajador.Id);
+        }
+
+        private static EmpresaSelectableDto CompanyWithOneCentre(string codigo, string nifCif)
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            EmpresaLaboralDto empresa = service.NewDto();
+            empresa.Empresa.Codigo = codigo;
+            empresa.Empresa.NifCif = nifCif;
+            empresa.Empresa.NombreEmpresa = "Talleres " + codigo;
+            empresa = service.SaveOrUpdate(empresa);
+            return StartFixture.ChooseCompany(empresa.Empresa.Id);
+        }
+
+        [Fact]
+        public void WorkersAreCreatedAsTheScreenSavesThemReadBackFoundBySearchAndDeleted()
+        {
+            EmpresaSelectableDto empresa = CompanyWithOneCentre("W1", "B12345674");
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+
+            TrabajadorDto ana = CreateWorkerWithContract(empresa, "Ana", "Garcia", "12345678Z", new DateTime(2024, 3, 1));
+            TrabajadorDto luis = CreateWorkerWithContract(empresa, "Luis", "Perez", "87654321X", new DateTime(2024, 5, 15));
+
+            Assert.Single(ana.Fichas);
+            Assert.Equal(empresa.Id, ana.Empresa.Empresa.Id);
+            Assert.NotEqual(ana.CodigoTrabajador, luis.CodigoTrabajador);
+
+            IList<TrabajadorListDto> lista = service.GetListTrabajadorListDto(empresa.Id);
+            TrabajadorListDto encontrado = Assert.Single(lista, t => t.Nombre == "Luis" && t.Apellido == "Perez");
+            Assert.Equal(luis.Id, encontrado.Id);
+            Assert.Equal(new DateTime(2024, 5, 15), encontrado.FechaAlta);
+
+            service.Delete(ana.Id);
+            Assert.Equal(new[] { luis.Id }, service.GetListTrabajadorListDto(empresa.Id).Select(t => t.Id).Distinct());
+        }
+
+        [Fact]
+        public void ANewRecordWithNoCentreHasNoTariffYet()
+        {
+            Assert.Equal(string.Empty, TrabajadorFactory.CreateFicha(1).GetTarifa());
+        }
+
+        [Fact]
+        public void ANewImportResultMarkedReviewedIsStored()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<ITraspasoResultadoService>();
+
+            service.SaveOrUpdate(new TraspasoResultadoDto { CodigoEmpresa = "W9", CodigoCentro = "1", CodigoTrabajador = "000001", Error = "NIF", ExtraLog = "REVISAR", Revisado = true });
+
+            TraspasoResultadoDto guardado = Assert.Single(service.GetResultadoTraspasoTrabajadores(), r => r.CodigoEmpresa == "W9");
+            Assert.True(guardado.Revisado);
+        }
+    }
+}
