@@ -3,7 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Traspaso;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
@@ -24,7 +30,7 @@ namespace Ralrolio.Tests
         /// and then the record.
         /// </summary>
         public static TrabajadorDto CreateWorkerWithContract(EmpresaSelectableDto empresa, string nombre, string apellido,
-            string nifCif, DateTime fechaAlta, int codigoContrato = 100)
+            string nifCif, DateTime fechaAlta, int codigoContrato = 100, DateTime? vencimiento = null)
         {
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             TrabajadorDto trabajador = service.NewTrabajadorDto(empresa);
@@ -39,6 +45,7 @@ namespace Ralrolio.Tests
             ficha.DatosContrato.Contrato = service.GetContratosConTipos().Single(c => c.Codigo == codigoContrato);
             ficha.DatosContrato.FechaAlta = fechaAlta;
             ficha.DatosContrato.FechaAntiguedad = fechaAlta;
+            ficha.DatosContrato.FechaPrimerVencimientoContrato = vencimiento;
 
             trabajador = service.SaveOrUpdate(trabajador);
             service.SaveFicha(trabajador.Id, ficha);
@@ -77,6 +84,50 @@ namespace Ralrolio.Tests
 
             service.Delete(ana.Id);
             Assert.Equal(new[] { luis.Id }, service.GetListTrabajadorListDto(empresa.Id).Select(t => t.Id).Distinct());
+        }
+
+        [Fact]
+        public void TheEndOfContractListGivesTheTemporaryContractThatEndsInTheMonth()
+        {
+            EmpresaSelectableDto empresa = CompanyWithOneCentre("W2", "B87654324");
+            CreateWorkerWithContract(empresa, "Ana", "Garcia", "11111111H", new DateTime(2024, 3, 1));
+            TrabajadorDto luis = CreateWorkerWithContract(empresa, "Luis", "Perez", "22222222J", new DateTime(2024, 5, 15), 402, new DateTime(2024, 11, 14));
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var mes = TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_SinFechaDeVencimiento;
+
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentrosConFechaBaja(mes, new DateTime(2024, 11, 1)), e => e.CodigoEmpresa == "W2");
+            TrabajadorListadoDto seleccionado = Assert.Single(listados.GetTrabajadoresConFechaBaja(listada.Centros, mes, new DateTime(2024, 11, 1)));
+            TrabajadorFinContratoDto carta = Assert.Single(listados.GenerarFinContrato(new List<TrabajadorListadoDto> { seleccionado }));
+
+            Assert.Equal(luis.Id, carta.Id);
+            Assert.Equal(402, carta.CodigoContrato);
+            Assert.Equal(new DateTime(2024, 11, 14), carta.FechaFinContrato);
+            Assert.Equal(new DateTime(2024, 5, 15), carta.FechaInicioContrato);
+        }
+
+        [Fact]
+        public void MassOperationsGiveTheSelectedWorkersTheirLeaveAndTheirVariation()
+        {
+            EmpresaSelectableDto empresa = CompanyWithOneCentre("W3", "B11111112");
+            TrabajadorDto ana = CreateWorkerWithContract(empresa, "Ana", "Garcia", "33333333P", new DateTime(2024, 3, 1));
+            TrabajadorDto luis = CreateWorkerWithContract(empresa, "Luis", "Perez", "44444444A", new DateTime(2024, 5, 15));
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            var centros = listados.GetEmpresasCentros().Single(e => e.CodigoEmpresa == "W3").Centros.ToList();
+            IList<TrabajadorListadoDto> trabajadores = listados.GetTrabajadores(centros, new DateTime(DateTime.Today.Year - 1, 1, 1), new DateTime(DateTime.Today.Year, 12, 31));
+            Assert.Equal(new[] { ana.Id, luis.Id }.OrderBy(i => i), trabajadores.Select(t => t.Id).OrderBy(i => i));
+
+            var variacion = new VariacionConceptoSalarialTrabajadorDto(2024, 3, TipoConceptoSalarialEnum.Concepto, 1, 100m, null, service.GetConceptoSalarialMaestro(2)) { FechaCreacion = DateTime.Now };
+            // The results window shows each worker's notices: saved on Ana's record (hired that month), none for Luis.
+            Dictionary<int, string> avisos = trabajadores.ToDictionary(t => t.Id, t => service.GenerarVariacion(t.Id, new List<VariacionBaseDto> { variacion }, 0));
+            Assert.Contains("guardada en ficha 1", avisos[ana.Id]);
+            Assert.StartsWith("No hay ficha en alta", avisos[luis.Id]);
+            TrabajadorListadoDto seleccionado = trabajadores.Single(t => t.Id == luis.Id);
+            service.ModificarBaja(seleccionado.Id, new DateTime(2025, 6, 30), new DatosBajaDto { Causa = "Fin de contrato" });
+
+            FichaDto fichaLuis = service.GetFicha(luis.Fichas.Single().Id);
+            Assert.Equal(new DateTime(2025, 6, 30), fichaLuis.DatosContrato.FechaBaja.Value.Date);
+            Assert.Null(service.GetFicha(ana.Fichas.Single().Id).DatosContrato.FechaBaja);
         }
 
         [Fact]

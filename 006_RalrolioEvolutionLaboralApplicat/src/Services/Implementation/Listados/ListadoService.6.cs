@@ -132,9 +132,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     }),
                 });
 
-                // Enumerating the query executes it. Everything after this runs in memory on the
-                // projected rows.
-                foreach (var i in query)
+                // The query is read whole first; everything after this runs in memory on the
+                // projected rows (their lazy references load after the reader has closed).
+                foreach (var i in query.ToList())
                 {
                     // Workers with no records add nothing.
                     if (i.Fichas != null && i.Fichas.Count() > 0)
