@@ -9,7 +9,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
-using AutoMapper;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -78,7 +77,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             {
                 if (empresa.Seleccionado && !lEmpresaWithoutAccess.Any(x => x == empresa.Id))
                 {
-                    EmpresaSolicitudBorrador empresaSolicitudBorrador = Mapper.Map<EmpresaSolicitudBorrador>(empresa);
+                    EmpresaSolicitudBorrador empresaSolicitudBorrador = empresa.ProjectedAs<EmpresaSolicitudBorrador>(typeAdapter);
                     // The company entity is loaded from the repository by id and not taken from
                     // the mapped dto.
                     empresaSolicitudBorrador.Empresa = repositoryFactory.GetById<EmpresaLaboral>(empresa.Id);

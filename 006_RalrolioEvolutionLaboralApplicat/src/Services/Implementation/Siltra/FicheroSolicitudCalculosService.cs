@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             {
                 if (empresa.Seleccionado)
                 {
-                    var empresaSeleccionada = AutoMapper.Mapper.Map<Domain.Entities.Siltra.EmpresaSolicitudCalculos>(empresa);
+                    var empresaSeleccionada = empresa.ProjectedAs<Domain.Entities.Siltra.EmpresaSolicitudCalculos>(typeAdapter);
                     empresaSeleccionada.Empresa = repositoryFactory.GetById<Domain.Entities.Empresas.EmpresaLaboral>(empresa.Id);
                     empresasSeleccionadas.Add(empresaSeleccionada);
                 }

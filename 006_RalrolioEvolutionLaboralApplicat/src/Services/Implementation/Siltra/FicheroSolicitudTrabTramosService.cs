@@ -11,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
-using AutoMapper;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 {
@@ -74,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             {
                 if (empresa.Seleccionado)
                 {
-                    var empresaSeleccionada = Mapper.Map<Domain.Entities.Siltra.EmpresaSolicitudTrabTramos>(empresa);
+                    var empresaSeleccionada = empresa.ProjectedAs<Domain.Entities.Siltra.EmpresaSolicitudTrabTramos>(typeAdapter);
                     empresaSeleccionada.Empresa = repositoryFactory.GetById<Domain.Entities.Empresas.EmpresaLaboral>(empresa.Id);
                     empresasSeleccionadas.Add(empresaSeleccionada);
                 }
