@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Resources;
 using System.Text;
 using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
@@ -203,13 +204,21 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 FileName = PrefixFileName + tipo
                                           + ConstantesSiltra.separatorFileName + periodo
                                           + ConstantesSiltra.separatorFileName + ReferenciaExterna
-                                          + "." + ConstantesSiltra.extensionFicherosSolicitud;
+                                          + ConstantesSiltra.extensionFicherosSolicitud;
 
                 refExtInUse = true;
 
             } while (ObtenerPath() != null && File.Exists(FullFileName));
 
             return FileName;
+        }
+
+        /// <summary>
+        /// The request files go under the SILTRA folder of the chosen sender, as the bases file does.
+        /// </summary>
+        private void ObtenerDirectorioInstalacionSiltra(IFicheroSiltraService service, int autorizadoSistemaRedId)
+        {
+            DirectorioInstalacionSiltra = service.GetAutorizadosSistemaRed().First(a => a.Id == autorizadoSistemaRedId).DirectorioInstalacionSiltra;
         }
 
         private string ObtenerPath()
@@ -309,13 +318,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
         #region FUNCIONES PUBLICAS
 
-        /// <summary>
-        /// FullFileName depends on DirectorioInstalacionSiltra, which the caller must set before
-        /// this call. Otherwise nothing is written and File.Exists is never checked.
-        /// </summary>
         public string GenerarFicheroSolicitud(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion,
             IList<EmpresaSolicitudBorradorDto> empresas, bool solicitudRecepcionRNT)
         {
+            ObtenerDirectorioInstalacionSiltra(FicheroSolicitudBorradorService, autorizadoSistemaRedId);
+
             if (string.IsNullOrEmpty(FullFileName))
             {
                 GenerarFileName();
@@ -365,6 +372,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         public string GenerarFicheroEmpresaSolicitudTram(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin,
             TipoLiquidacionEnum liquidacion, DateTime fechaControl, IList<EmpresaSolicitudTrabTramosDto> empresas)
         {
+            ObtenerDirectorioInstalacionSiltra(FicheroSolicitudTrabTramosService, autorizadoSistemaRedId);
+
             if (string.IsNullOrEmpty(FullFileName))
             {
                 GenerarFileName();
@@ -461,6 +470,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         public string GenerarFicheroSolicitudCalculos(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, 
             TipoLiquidacionEnum liquidacion, DateTime periodoDeDevengo, IList<EmpresaSolicitudCalculosDto> empresas)
         {
+            ObtenerDirectorioInstalacionSiltra(FicheroSolicitudCalculosService, autorizadoSistemaRedId);
+
             if (string.IsNullOrEmpty(FullFileName))
             {
                 GenerarFileName();
