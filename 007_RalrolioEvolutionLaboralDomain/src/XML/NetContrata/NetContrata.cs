@@ -31,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata
         public bool TRADUCIR { get; set; }
 
     }
-    public class DATOS : ResponseNetContrata
+    public class DATOS : RespuestaNetContrata
     {
         public string pk { get; set; }
         public OPERACION[] operaciones { get; set; }

@@ -1,3 +1,4 @@
+using Ralrolio.Core.Domain;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages;
@@ -49,6 +50,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         #region Properties
 
         private INetContrataService NetContrataService { get; set; }
+
+        /// <summary>
+        /// The popup menu of the internet (NetContrata) operations (built in InitializeNetContrataItems).
+        /// </summary>
+        public BarManager NetContrataPopupControlContainer { get; private set; }
 
         public IList<TipoEnvioAutorizadoSistemaRedDto> TiposEnvioRed
         {
@@ -140,6 +146,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             });
         }
 
+        private void NetContrata_subItem_ItemClick(object sender, ItemClickEventArgs e)
+        {
+            ExecuteNetContrata(e.Item.Content as string);
+        }
+
         private void AddSubItem(BarSubItem item, string label, bool isFolder = false)
         {
             BarItem control = null;
@@ -179,15 +190,15 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 
                 if (opcion == Labels.AltaUsuariosSecundarios)
                 {
-                    resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.AltaAutorizado, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                    resultado = RunWithLoading(() => NetContrataService.Execute(VariablesAccesibles.NifAsesoria, certificado.Serial, null, null, OpcionesNetContrataEnum.AltaAutorizado, null, null, null, null, consultaAutorizado, null) as DATOS, SplashScreenLock.Full);
                 }
                 else if (opcion == Labels.ModificacionUsuariosSecundarios)
                 {
-                    resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.AltaAutorizado, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                    resultado = RunWithLoading(() => NetContrataService.Execute(VariablesAccesibles.NifAsesoria, certificado.Serial, null, null, OpcionesNetContrataEnum.AltaAutorizado, null, null, null, null, consultaAutorizado, null) as DATOS, SplashScreenLock.Full);
                 }
                 else if (opcion == Labels.BajaUsuariosSecundarios)
                 {
-                    resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.AltaAutorizado, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                    resultado = RunWithLoading(() => NetContrataService.Execute(VariablesAccesibles.NifAsesoria, certificado.Serial, null, null, OpcionesNetContrataEnum.AltaAutorizado, null, null, null, null, consultaAutorizado, null) as DATOS, SplashScreenLock.Full);
                 }
                 else if (opcion == Labels.ConsultaCCCAsignadosAutorizacion)
                 {
@@ -198,16 +209,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                     {
                         consultaAutorizado.CCCEmpresa = viewModel.CCCEmpresa;
 
-                        resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaCCCsAsignadosAutorizacion, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                        resultado = RunWithLoading(() => NetContrataService.Execute(VariablesAccesibles.NifAsesoria, certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaCCCsAsignadosAutorizacion, null, null, null, null, consultaAutorizado, null) as DATOS, SplashScreenLock.Full);
                     }
                 }
                 else if (opcion == Labels.ConsultaUsuariosSecundarios)
                 {
-                    resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaUsuariosSecundarios, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                    resultado = RunWithLoading(() => NetContrataService.Execute(VariablesAccesibles.NifAsesoria, certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaUsuariosSecundarios, null, null, null, null, consultaAutorizado, null) as DATOS, SplashScreenLock.Full);
                 }
                 else if (opcion == Labels.ConsultaNAFAsignadosAutorizado)
                 {
-                    resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaNAFAsignadosAutorizado, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                    resultado = RunWithLoading(() => NetContrataService.Execute(VariablesAccesibles.NifAsesoria, certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaNAFAsignadosAutorizado, null, null, null, null, consultaAutorizado, null) as DATOS, SplashScreenLock.Full);
                 }
                 else if (opcion == Labels.ConsultaCCCNAFreceptorNotificacionesElectronicas)
                 {
@@ -220,7 +231,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                         // document type.
                         consultaAutorizado.TipoDocumento = viewModel.TipoDocumento == null ? default(TipoDocumentoNifEnum?) : viewModel.TipoDocumento.Value;
 
-                        resultado = RunWithLoading(() => NetContrataService.Execute(certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaCCCEmpresaReceptoraNotificacionesElectronicas, null, null, null, null, consultaAutorizado, null), SplashScreenLock.Full);
+                        resultado = RunWithLoading(() => NetContrataService.Execute(VariablesAccesibles.NifAsesoria, certificado.Serial, null, null, OpcionesNetContrataEnum.ConsultaCCCEmpresaReceptoraNotificacionesElectronicas, null, null, null, null, consultaAutorizado, null) as DATOS, SplashScreenLock.Full);
                     }
                 }
 
