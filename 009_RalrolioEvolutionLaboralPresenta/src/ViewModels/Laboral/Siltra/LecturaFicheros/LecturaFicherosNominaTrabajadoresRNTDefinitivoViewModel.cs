@@ -19,6 +19,10 @@ using System;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.LecturaFicheros
 {
@@ -126,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                 return;
             }
 
-            string autorizado = SelectedAutorizado.TipoEnvioSiltra.Value;
+            var autorizado = SelectedAutorizado.TipoEnvioSiltra.Value;
 
             if (!Directory.Exists(RutaSiltraRNT))
             {
@@ -291,6 +295,27 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
         #endregion
 
         #region metodos protegidos
+
+        /// <summary>
+        /// The consolidated RNT report of a listed file: the row's header data as parameters and
+        /// the worker lines of the file's body as rows.
+        /// </summary>
+        protected ReportBase GetReportSelectedFichero(FicheroRespuestaSiltraListDto fichero)
+        {
+            var rnt = FicheroRntFactory.CreateFicheroRnt();
+            rnt.InterpretarXml(fichero.RutaFicheroRespuesta);
+
+            var report = ContainerBootstrapper.Container.Resolve<ReportBase>("LecturaFicherosRNTReport", new ParameterOverride("cultureCode", CultureCode));
+            report.DataSource = rnt.Rnt.Liquidacion.DatosCuerpoRNT;
+            report.Parameters["CodigoEmpresa"].Value = fichero.CodigoEmpresa;
+            report.Parameters["RazonSocial"].Value = fichero.RazonSocialEmpresa;
+            report.Parameters["CCC"].Value = fichero.CCC;
+            report.Parameters["Periodo"].Value = fichero.Periodo;
+            report.Parameters["Tipo"].Value = fichero.Tipo;
+            report.Parameters["NumeroTrabajadores"].Value = fichero.NumeroTrabajadores;
+            report.Parameters["Autorizado"].Value = fichero.Autorizado;
+            return report;
+        }
 
         /// <summary>
         /// The folder comes from the selected company's preferences looked up with a null user, or
