@@ -81,6 +81,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                     // The company entity is loaded from the repository by id and not taken from
                     // the mapped dto.
                     empresaSolicitudBorrador.Empresa = repositoryFactory.GetById<EmpresaLaboral>(empresa.Id);
+                    // The request's account carries the company's regime, as the calculation and per-worker requests read it.
+                    empresaSolicitudBorrador.Regimen = empresaSolicitudBorrador.Empresa.ObtenerRegimen();
                     lEmpresasSolicitud.Add(empresaSolicitudBorrador);
                 }
             }
