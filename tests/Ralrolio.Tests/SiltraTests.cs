@@ -28,6 +28,7 @@ namespace Ralrolio.Tests
     public class SiltraTests
     {
         private static readonly DateTime Periodo = new DateTime(2026, 3, 1);
+        private static int claves = 1000;
 
         /// <summary>
         /// A sender as its edit screen makes it: the service's new one (sent "Normal" to RED), a key,
@@ -37,7 +38,7 @@ namespace Ralrolio.Tests
         {
             var service = ContainerBootstrapper.Resolve<IAutorizadoSistemaRedService>();
             AutorizadoSistemaRedDto autorizado = service.NewDto();
-            autorizado.ClaveAutorizacion = "1234";
+            autorizado.ClaveAutorizacion = (++claves).ToString();
             autorizado.NombreTitularAutorizacion = "Autorizado de pruebas";
             autorizado.DirectorioInstalacionSiltra = Path.Combine(Path.GetTempPath(), "siltra_" + Guid.NewGuid().ToString("N"));
             autorizado.TipoEnvioSiltra = service.GetTiposEnvioSiltra().Single(t => t.Value == TipoEnvioAutorizadoSistemaSiltraEnum.Practicas);
@@ -48,6 +49,96 @@ namespace Ralrolio.Tests
         {
             using (var reader = new StreamReader(path))
                 return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+        }
+
+        /// <summary>
+        /// The seeded company as the request screens list it (from its payslips): the company's id,
+        /// its general contribution account, ticked.
+        /// </summary>
+        private static T EmpresaSeleccionada<T>() where T : EmpresaSolicitudDto, new()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            var empresa = service.GetAll().Single(e => e.Codigo == "EJ1" && e.IsMainCentro);
+            StartFixture.ChooseCompany(service.GetById(empresa.Id).Empresa.Id);
+            return new T { Id = empresa.Id, CodigoEmpresa = empresa.Codigo, CodigoCuentaCotizacion = empresa.CuentaCotizacion, Seleccionado = true };
+        }
+
+        private static void ComprobarNombre(string fichero, AutorizadoSistemaRedDto autorizado, FicheroSiltraHelper helper, string prefijo)
+        {
+            // The request screens give the helper no period, so the name carries the time of day instead.
+            Assert.Equal(Path.Combine(autorizado.DirectorioInstalacionSiltra, "Solicitud"), Path.GetDirectoryName(fichero));
+            Assert.Matches("^" + prefijo + "_[0-9]{6}_" + helper.ReferenciaExterna + "[.]xml$", Path.GetFileName(fichero));
+            Assert.Matches("^SOL[0-9]{7}$", helper.ReferenciaExterna);
+        }
+
+        private static void ComprobarCuenta(Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.CtaCot ccc)
+        {
+            Assert.Equal("0111", ccc.Regimen);
+            Assert.Equal("01", ccc.Provincia);
+            Assert.Equal("000000128", ccc.Numero);
+        }
+
+        [Fact]
+        public void TheDraftRequestIsWrittenInTheSendersSiltraFolderForTheChosenCompanysAccount()
+        {
+            var empresa = EmpresaSeleccionada<EmpresaSolicitudBorradorDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var helper = new FicheroSiltraHelper(ContainerBootstrapper.Resolve<IFicheroSolicitudBorradorService>());
+
+            string fichero = helper.GenerarFicheroSolicitud(autorizado.Id, Periodo, Periodo.AddMonths(1).AddDays(-1), TipoLiquidacionEnum.L00,
+                new List<EmpresaSolicitudBorradorDto> { empresa }, true);
+
+            ComprobarNombre(fichero, autorizado, helper, "SOL");
+            var solicitud = Leer<Borrador.SolicitudBorrador>(fichero);
+            Assert.Equal("0000" + autorizado.ClaveAutorizacion, solicitud.Autorizado);
+            Assert.Equal(helper.ReferenciaExterna, solicitud.ReferenciaExterna);
+            Borrador.Liquidacion liquidacion = Assert.Single(solicitud.Liquidacion);
+            ComprobarCuenta(liquidacion.Ccc);
+            Assert.Equal(Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.SolicitudRecepcionRNT.S, liquidacion.SolicitudRecepcionRNT);
+            Assert.Equal(new[] { "PeriodoDesde", "PeriodoHasta", "Tipo" }, liquidacion.ItemsElementName.Select(n => n.ToString()).ToArray());
+            var desde = (Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.Periodo)liquidacion.Items[0];
+            Assert.Equal(new[] { "03", "2026" }, new[] { desde.Mes, desde.Anho });
+            Assert.Equal("L00", liquidacion.Items[2]);
+        }
+
+        [Fact]
+        public void TheCalculationRequestIsWrittenForTheChosenCompanysAccountAndAccrualPeriod()
+        {
+            var empresa = EmpresaSeleccionada<EmpresaSolicitudCalculosDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var helper = new FicheroSiltraHelper(ContainerBootstrapper.Resolve<IFicheroSolicitudCalculosService>());
+
+            string fichero = helper.GenerarFicheroSolicitudCalculos(autorizado.Id, Periodo, Periodo.AddMonths(1).AddDays(-1), TipoLiquidacionEnum.L00,
+                Periodo, new List<EmpresaSolicitudCalculosDto> { empresa });
+
+            ComprobarNombre(fichero, autorizado, helper, "SOL");
+            var solicitud = Leer<Calculos.SolicitudCalculos>(fichero);
+            Assert.Equal("0000" + autorizado.ClaveAutorizacion, solicitud.Autorizado);
+            Assert.Equal(helper.ReferenciaExterna, solicitud.ReferenciaExterna);
+            Calculos.Liquidacion liquidacion = Assert.Single(solicitud.Liquidacion);
+            ComprobarCuenta(liquidacion.Ccc);
+            Assert.Equal("L00", liquidacion.Tipo);
+            Assert.Equal(new[] { "03", "2026" }, new[] { liquidacion.PeriodoDesde.Mes, liquidacion.PeriodoDesde.Anho });
+        }
+
+        [Fact]
+        public void ThePerWorkerRequestIsWrittenForTheChosenCompanysAccount()
+        {
+            var empresa = EmpresaSeleccionada<EmpresaSolicitudTrabTramosDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var helper = new FicheroSiltraHelper(ContainerBootstrapper.Resolve<IFicheroSolicitudTrabTramosService>());
+
+            string fichero = helper.GenerarFicheroEmpresaSolicitudTram(autorizado.Id, Periodo, Periodo.AddMonths(1).AddDays(-1), TipoLiquidacionEnum.L00,
+                Periodo, new List<EmpresaSolicitudTrabTramosDto> { empresa });
+
+            ComprobarNombre(fichero, autorizado, helper, "SOL");
+            var solicitud = Leer<Tramos.SolicitudTrabajadoresTramos>(fichero);
+            Assert.Equal("0000" + autorizado.ClaveAutorizacion, solicitud.Autorizado);
+            Assert.Equal(helper.ReferenciaExterna, solicitud.ReferenciaExterna);
+            Tramos.Liquidacion liquidacion = Assert.Single(solicitud.Liquidacion);
+            ComprobarCuenta(liquidacion.Ccc);
+            Assert.Equal("L00", liquidacion.Tipo);
         }
 
         [Fact]
@@ -65,9 +156,10 @@ namespace Ralrolio.Tests
             StartFixture.SignIn();
             var service = ContainerBootstrapper.Resolve<IAutorizadoSistemaRedService>();
 
-            Assert.Equal(new[] { TipoEnvioAutorizadoSistemaRedEnum.Normal, TipoEnvioAutorizadoSistemaRedEnum.SustituyeEnviosAnteriores, TipoEnvioAutorizadoSistemaRedEnum.Pruebas, TipoEnvioAutorizadoSistemaRedEnum.NoSustituye },
-                service.GetTiposEnvioRed().Select(t => t.Value).OrderBy(v => v));
+            Assert.Equal(new[] { "Normal", "SustituyeEnviosAnteriores", "Pruebas", "NoSustituye" },
+                service.GetTiposEnvioRed().OrderBy(t => t.Value).Select(t => t.Value.ToString()).ToArray());
             AutorizadoSistemaRedDto autorizado = service.GetById(NuevoAutorizado().Id);
+            Assert.Equal(claves.ToString(), autorizado.ClaveAutorizacion);
 
             Assert.Equal(TipoEnvioAutorizadoSistemaRedEnum.Normal, autorizado.TipoEnvioRed.Value);
             Assert.Equal(TipoEnvioAutorizadoSistemaSiltraEnum.Practicas, autorizado.TipoEnvioSiltra.Value);

@@ -17,8 +17,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Empresas
                  .WithFechaAutorizacion(DateTime.UtcNow);
 
             // GetPathRoot gives the drive root, for example "C:\", so the folders follow the drive
-            // Windows runs from.
-            var defaultDrive = System.IO.Path.GetPathRoot(Environment.SystemDirectory);
+            // Windows runs from (the separator keeps the root "/" where the system directory is
+            // empty, as under Mono).
+            var defaultDrive = System.IO.Path.GetPathRoot(Environment.SystemDirectory + System.IO.Path.DirectorySeparatorChar);
             result.DirectorioFicherosFan = System.IO.Path.Combine(defaultDrive, ConstantesSiltra.DefaultDirectorioFicherosFan);
             result.DirectorioFicherosAfi = System.IO.Path.Combine(defaultDrive, ConstantesSiltra.DefaultDirectorioFicherosAfi);
             result.DirectorioFicherosFdi = System.IO.Path.Combine(defaultDrive, ConstantesSiltra.DefaultDirectorioFicherosFdi);
