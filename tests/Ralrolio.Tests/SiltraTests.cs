@@ -17,6 +17,8 @@ using Xunit;
 using Borrador = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudBorrador;
 using Calculos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudCalculos;
 using Tramos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudTrabajadoresTramos;
+using Respuesta = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Respuesta;
+using Comun = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 
 namespace Ralrolio.Tests
 {
@@ -139,6 +141,40 @@ namespace Ralrolio.Tests
             Tramos.Liquidacion liquidacion = Assert.Single(solicitud.Liquidacion);
             ComprobarCuenta(liquidacion.Ccc);
             Assert.Equal("L00", liquidacion.Tipo);
+        }
+
+        [Fact]
+        public void ABasesReplyIsReadWithItsCompanyMarkedCorrectAndTheFileMarkedRead()
+        {
+            EmpresaSeleccionada<EmpresaSolicitudBorradorDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var respuesta = new Respuesta.Respuesta
+            {
+                Autorizado = "0000" + autorizado.ClaveAutorizacion,
+                ReferenciaExterna = "BAS1234567",
+                CodigoEnvio = "1",
+                Liquidacion = new[]
+                {
+                    new Respuesta.Liquidacion
+                    {
+                        Ccc = new Comun.CtaCot().WithRegimen("0111").WithProvincia("01").WithNumero("000000128"),
+                        ItemsElementName = new[] { Comun.ItemsChoiceType.PeriodoDesde, Comun.ItemsChoiceType.PeriodoHasta, Comun.ItemsChoiceType.Tipo },
+                        Items = new object[] { new Comun.Periodo(Periodo), new Comun.Periodo(Periodo), "L00" },
+                        Errores = new Respuesta.Errores { Error = new[] { new Respuesta.Error { CodigoErr = "R9998", Descripcion = "Liquidacion correcta" } } },
+                    },
+                },
+            };
+            string carpeta = Directory.CreateDirectory(Path.Combine(autorizado.DirectorioInstalacionSiltra, "Recibidos")).FullName;
+            using (var writer = new StreamWriter(Path.Combine(carpeta, "RSP_032026_BAS1234567.xml")))
+                new XmlSerializer(typeof(Respuesta.Respuesta)).Serialize(writer, respuesta);
+            var service = ContainerBootstrapper.Resolve<ILecturaRespuestasFicheroBasesService>();
+
+            var empresa = Assert.Single(service.ObtenerEmpresas(autorizado.Id, "RSP_032026_BAS1234567.xml", Periodo));
+
+            Assert.StartsWith("EJ1", empresa.Empresa);
+            Assert.True(empresa.EsCorrecto);
+            Assert.True(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
+            Assert.False(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
         }
 
         [Fact]
