@@ -13,12 +13,17 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Siltra;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
+using Unity;
+using Unity.Resolution;
+using Ralrolio.Evolution.Reports;
 using Xunit;
 using Borrador = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudBorrador;
 using Calculos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudCalculos;
 using Tramos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudTrabajadoresTramos;
 using Respuesta = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Respuesta;
 using Comun = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
+using Rnt = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RNT;
 
 namespace Ralrolio.Tests
 {
@@ -175,6 +180,46 @@ namespace Ralrolio.Tests
             Assert.True(empresa.EsCorrecto);
             Assert.True(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
             Assert.False(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
+        }
+
+        [Fact]
+        public void AConsolidatedRntFileIsReadForTheCompanyOfItsAccountAndPrintsItsWorkerLines()
+        {
+            EmpresaSeleccionada<EmpresaSolicitudBorradorDto>();
+            var fecha = new Comun.Fecha { Dia = "02", Mes = Comun.Mes.Abril, Anho = "2026" };
+            var rnt = new Rnt.RelacionNominalTrabajadores
+            {
+                Autorizado = "00001234",
+                Liquidacion = new Rnt.Liquidacion
+                {
+                    Ccc = new Comun.CtaCot().WithRegimen("0111").WithProvincia("01").WithNumero("000000128"),
+                    PeriodoDesde = new Comun.Periodo(Periodo),
+                    PeriodoHasta = new Comun.Periodo(Periodo),
+                    Tipo = "L00",
+                    Estado = "C",
+                    DatosCabeceraRNT = new Rnt.DatosCabeceraRNT { DatosLiquidacion = new Rnt.DatosLiquidacion { RazonSocial = "EMPRESA  EJEMPLO", NumeroTrabajadores = "1" } },
+                    DatosCuerpoRNT = new[] { new Rnt.LineaRNT { NafLRNT = "281234567890", DescripcionLRNT = "BASE CONTINGENCIAS COMUNES", ImporteLRNT = "150000" } },
+                    DatosPieRNT = new Rnt.DatosPieRNT { DatosPiePaginaRNT = new Rnt.DatosPiePaginaRNT { CodificacionesInformaticas = new Rnt.CodificacionesInformaticas { FechaCI = fecha } } },
+                },
+            };
+            string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rnt_" + Guid.NewGuid().ToString("N"))).FullName, "RNT_EJ1.xml");
+            using (var writer = new StreamWriter(path))
+                new XmlSerializer(typeof(Rnt.RelacionNominalTrabajadores)).Serialize(writer, rnt);
+            var rntLeido = FicheroRntFactory.CreateFicheroRnt();
+
+            // As the screen reads a listed file and prints it (WPF screens don't load here): the file's
+            // account gives the company through the service, its lines fill the report resolved by name.
+            rntLeido.InterpretarXml(path);
+            var ccc = rntLeido.Rnt.Liquidacion.Ccc.Provincia + rntLeido.Rnt.Liquidacion.Ccc.Numero;
+            ReportBase informe = ContainerBootstrapper.Container.Resolve<ReportBase>("LecturaFicherosRNTReport", new ParameterOverride("cultureCode", ""));
+            informe.DataSource = rntLeido.Rnt.Liquidacion.DatosCuerpoRNT;
+
+            Assert.Equal("01000000128", ccc);
+            Assert.Equal("EJ1", ContainerBootstrapper.Resolve<IFicheroBasesService>().GetCodigoEmpresaPorCcc(ccc));
+            Assert.Equal("1", rntLeido.Rnt.Liquidacion.DatosCabeceraRNT.DatosLiquidacion.NumeroTrabajadores);
+            Assert.IsType<LecturaFicherosRNTReport>(informe);
+            Assert.NotNull(informe.Parameters["CodigoEmpresa"]);
+            Assert.Equal("281234567890", Assert.Single((Rnt.LineaRNT[])informe.DataSource).NafLRNT);
         }
 
         [Fact]
