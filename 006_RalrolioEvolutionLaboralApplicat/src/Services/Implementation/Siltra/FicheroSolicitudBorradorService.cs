@@ -9,7 +9,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
-using AutoMapper;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -78,10 +77,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             {
                 if (empresa.Seleccionado && !lEmpresaWithoutAccess.Any(x => x == empresa.Id))
                 {
-                    EmpresaSolicitudBorrador empresaSolicitudBorrador = Mapper.Map<EmpresaSolicitudBorrador>(empresa);
+                    EmpresaSolicitudBorrador empresaSolicitudBorrador = empresa.ProjectedAs<EmpresaSolicitudBorrador>(typeAdapter);
                     // The company entity is loaded from the repository by id and not taken from
                     // the mapped dto.
                     empresaSolicitudBorrador.Empresa = repositoryFactory.GetById<EmpresaLaboral>(empresa.Id);
+                    // The request's account carries the company's regime, as the calculation and per-worker requests read it.
+                    empresaSolicitudBorrador.Regimen = empresaSolicitudBorrador.Empresa.ObtenerRegimen();
                     lEmpresasSolicitud.Add(empresaSolicitudBorrador);
                 }
             }

@@ -1,0 +1,249 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Serialization;
+using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Siltra;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
+using Unity;
+using Unity.Resolution;
+using Ralrolio.Evolution.Reports;
+using Xunit;
+using Borrador = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudBorrador;
+using Calculos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudCalculos;
+using Tramos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudTrabajadoresTramos;
+using Respuesta = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Respuesta;
+using Comun = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
+using Rnt = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RNT;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The SILTRA files: the request screens' helper writes the requests for the companies the
+    /// screens list, under the sender's SILTRA folder; the reading screens read the replies.
+    /// </summary>
+    [Collection("Start")]
+    public class SiltraTests
+    {
+        private static readonly DateTime Periodo = new DateTime(2026, 3, 1);
+        private static int claves = 1000;
+
+        /// <summary>
+        /// A sender as its edit screen makes it: the service's new one (sent "Normal" to RED), a key,
+        /// a SILTRA folder of this machine and a SILTRA send type chosen from the seeded ones.
+        /// </summary>
+        private static AutorizadoSistemaRedDto NuevoAutorizado()
+        {
+            var service = ContainerBootstrapper.Resolve<IAutorizadoSistemaRedService>();
+            AutorizadoSistemaRedDto autorizado = service.NewDto();
+            autorizado.ClaveAutorizacion = (++claves).ToString();
+            autorizado.NombreTitularAutorizacion = "Autorizado de pruebas";
+            autorizado.DirectorioInstalacionSiltra = Path.Combine(Path.GetTempPath(), "siltra_" + Guid.NewGuid().ToString("N"));
+            autorizado.TipoEnvioSiltra = service.GetTiposEnvioSiltra().Single(t => t.Value == TipoEnvioAutorizadoSistemaSiltraEnum.Practicas);
+            return service.SaveOrUpdate(autorizado);
+        }
+
+        private static T Leer<T>(string path)
+        {
+            using (var reader = new StreamReader(path))
+                return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+        }
+
+        /// <summary>
+        /// The seeded company as the request screens list it (from its payslips): the company's id,
+        /// its general contribution account, ticked.
+        /// </summary>
+        private static T EmpresaSeleccionada<T>() where T : EmpresaSolicitudDto, new()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            var empresa = service.GetAll().Single(e => e.Codigo == "EJ1" && e.IsMainCentro);
+            StartFixture.ChooseCompany(service.GetById(empresa.Id).Empresa.Id);
+            return new T { Id = empresa.Id, CodigoEmpresa = empresa.Codigo, CodigoCuentaCotizacion = empresa.CuentaCotizacion, Seleccionado = true };
+        }
+
+        private static void ComprobarNombre(string fichero, AutorizadoSistemaRedDto autorizado, FicheroSiltraHelper helper, string prefijo)
+        {
+            // The request screens give the helper no period, so the name carries the time of day instead.
+            Assert.Equal(Path.Combine(autorizado.DirectorioInstalacionSiltra, "Solicitud"), Path.GetDirectoryName(fichero));
+            Assert.Matches("^" + prefijo + "_[0-9]{6}_" + helper.ReferenciaExterna + "[.]xml$", Path.GetFileName(fichero));
+            Assert.Matches("^SOL[0-9]{7}$", helper.ReferenciaExterna);
+        }
+
+        private static void ComprobarCuenta(Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.CtaCot ccc)
+        {
+            Assert.Equal("0111", ccc.Regimen);
+            Assert.Equal("01", ccc.Provincia);
+            Assert.Equal("000000128", ccc.Numero);
+        }
+
+        [Fact]
+        public void TheDraftRequestIsWrittenInTheSendersSiltraFolderForTheChosenCompanysAccount()
+        {
+            var empresa = EmpresaSeleccionada<EmpresaSolicitudBorradorDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var helper = new FicheroSiltraHelper(ContainerBootstrapper.Resolve<IFicheroSolicitudBorradorService>());
+
+            string fichero = helper.GenerarFicheroSolicitud(autorizado.Id, Periodo, Periodo.AddMonths(1).AddDays(-1), TipoLiquidacionEnum.L00,
+                new List<EmpresaSolicitudBorradorDto> { empresa }, true);
+
+            ComprobarNombre(fichero, autorizado, helper, "SOL");
+            var solicitud = Leer<Borrador.SolicitudBorrador>(fichero);
+            Assert.Equal("0000" + autorizado.ClaveAutorizacion, solicitud.Autorizado);
+            Assert.Equal(helper.ReferenciaExterna, solicitud.ReferenciaExterna);
+            Borrador.Liquidacion liquidacion = Assert.Single(solicitud.Liquidacion);
+            ComprobarCuenta(liquidacion.Ccc);
+            Assert.Equal(Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.SolicitudRecepcionRNT.S, liquidacion.SolicitudRecepcionRNT);
+            Assert.Equal(new[] { "PeriodoDesde", "PeriodoHasta", "Tipo" }, liquidacion.ItemsElementName.Select(n => n.ToString()).ToArray());
+            var desde = (Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun.Periodo)liquidacion.Items[0];
+            Assert.Equal(new[] { "03", "2026" }, new[] { desde.Mes, desde.Anho });
+            Assert.Equal("L00", liquidacion.Items[2]);
+        }
+
+        [Fact]
+        public void TheCalculationRequestIsWrittenForTheChosenCompanysAccountAndAccrualPeriod()
+        {
+            var empresa = EmpresaSeleccionada<EmpresaSolicitudCalculosDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var helper = new FicheroSiltraHelper(ContainerBootstrapper.Resolve<IFicheroSolicitudCalculosService>());
+
+            string fichero = helper.GenerarFicheroSolicitudCalculos(autorizado.Id, Periodo, Periodo.AddMonths(1).AddDays(-1), TipoLiquidacionEnum.L00,
+                Periodo, new List<EmpresaSolicitudCalculosDto> { empresa });
+
+            ComprobarNombre(fichero, autorizado, helper, "SOL");
+            var solicitud = Leer<Calculos.SolicitudCalculos>(fichero);
+            Assert.Equal("0000" + autorizado.ClaveAutorizacion, solicitud.Autorizado);
+            Assert.Equal(helper.ReferenciaExterna, solicitud.ReferenciaExterna);
+            Calculos.Liquidacion liquidacion = Assert.Single(solicitud.Liquidacion);
+            ComprobarCuenta(liquidacion.Ccc);
+            Assert.Equal("L00", liquidacion.Tipo);
+            Assert.Equal(new[] { "03", "2026" }, new[] { liquidacion.PeriodoDesde.Mes, liquidacion.PeriodoDesde.Anho });
+        }
+
+        [Fact]
+        public void ThePerWorkerRequestIsWrittenForTheChosenCompanysAccount()
+        {
+            var empresa = EmpresaSeleccionada<EmpresaSolicitudTrabTramosDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var helper = new FicheroSiltraHelper(ContainerBootstrapper.Resolve<IFicheroSolicitudTrabTramosService>());
+
+            string fichero = helper.GenerarFicheroEmpresaSolicitudTram(autorizado.Id, Periodo, Periodo.AddMonths(1).AddDays(-1), TipoLiquidacionEnum.L00,
+                Periodo, new List<EmpresaSolicitudTrabTramosDto> { empresa });
+
+            ComprobarNombre(fichero, autorizado, helper, "SOL");
+            var solicitud = Leer<Tramos.SolicitudTrabajadoresTramos>(fichero);
+            Assert.Equal("0000" + autorizado.ClaveAutorizacion, solicitud.Autorizado);
+            Assert.Equal(helper.ReferenciaExterna, solicitud.ReferenciaExterna);
+            Tramos.Liquidacion liquidacion = Assert.Single(solicitud.Liquidacion);
+            ComprobarCuenta(liquidacion.Ccc);
+            Assert.Equal("L00", liquidacion.Tipo);
+        }
+
+        [Fact]
+        public void ABasesReplyIsReadWithItsCompanyMarkedCorrectAndTheFileMarkedRead()
+        {
+            EmpresaSeleccionada<EmpresaSolicitudBorradorDto>();
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var respuesta = new Respuesta.Respuesta
+            {
+                Autorizado = "0000" + autorizado.ClaveAutorizacion,
+                ReferenciaExterna = "BAS1234567",
+                CodigoEnvio = "1",
+                Liquidacion = new[]
+                {
+                    new Respuesta.Liquidacion
+                    {
+                        Ccc = new Comun.CtaCot().WithRegimen("0111").WithProvincia("01").WithNumero("000000128"),
+                        ItemsElementName = new[] { Comun.ItemsChoiceType.PeriodoDesde, Comun.ItemsChoiceType.PeriodoHasta, Comun.ItemsChoiceType.Tipo },
+                        Items = new object[] { new Comun.Periodo(Periodo), new Comun.Periodo(Periodo), "L00" },
+                        Errores = new Respuesta.Errores { Error = new[] { new Respuesta.Error { CodigoErr = "R9998", Descripcion = "Liquidacion correcta" } } },
+                    },
+                },
+            };
+            string carpeta = Directory.CreateDirectory(Path.Combine(autorizado.DirectorioInstalacionSiltra, "Recibidos")).FullName;
+            using (var writer = new StreamWriter(Path.Combine(carpeta, "RSP_032026_BAS1234567.xml")))
+                new XmlSerializer(typeof(Respuesta.Respuesta)).Serialize(writer, respuesta);
+            var service = ContainerBootstrapper.Resolve<ILecturaRespuestasFicheroBasesService>();
+
+            var empresa = Assert.Single(service.ObtenerEmpresas(autorizado.Id, "RSP_032026_BAS1234567.xml", Periodo));
+
+            Assert.StartsWith("EJ1", empresa.Empresa);
+            Assert.True(empresa.EsCorrecto);
+            Assert.True(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
+            Assert.False(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
+        }
+
+        [Fact]
+        public void AConsolidatedRntFileIsReadForTheCompanyOfItsAccountAndPrintsItsWorkerLines()
+        {
+            EmpresaSeleccionada<EmpresaSolicitudBorradorDto>();
+            var fecha = new Comun.Fecha { Dia = "02", Mes = Comun.Mes.Abril, Anho = "2026" };
+            var rnt = new Rnt.RelacionNominalTrabajadores
+            {
+                Autorizado = "00001234",
+                Liquidacion = new Rnt.Liquidacion
+                {
+                    Ccc = new Comun.CtaCot().WithRegimen("0111").WithProvincia("01").WithNumero("000000128"),
+                    PeriodoDesde = new Comun.Periodo(Periodo),
+                    PeriodoHasta = new Comun.Periodo(Periodo),
+                    Tipo = "L00",
+                    Estado = "C",
+                    DatosCabeceraRNT = new Rnt.DatosCabeceraRNT { DatosLiquidacion = new Rnt.DatosLiquidacion { RazonSocial = "EMPRESA  EJEMPLO", NumeroTrabajadores = "1" } },
+                    DatosCuerpoRNT = new[] { new Rnt.LineaRNT { NafLRNT = "281234567890", DescripcionLRNT = "BASE CONTINGENCIAS COMUNES", ImporteLRNT = "150000" } },
+                    DatosPieRNT = new Rnt.DatosPieRNT { DatosPiePaginaRNT = new Rnt.DatosPiePaginaRNT { CodificacionesInformaticas = new Rnt.CodificacionesInformaticas { FechaCI = fecha } } },
+                },
+            };
+            string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rnt_" + Guid.NewGuid().ToString("N"))).FullName, "RNT_EJ1.xml");
+            using (var writer = new StreamWriter(path))
+                new XmlSerializer(typeof(Rnt.RelacionNominalTrabajadores)).Serialize(writer, rnt);
+            var rntLeido = FicheroRntFactory.CreateFicheroRnt();
+
+            // As the screen reads a listed file and prints it (WPF screens don't load here): the file's
+            // account gives the company through the service, its lines fill the report resolved by name.
+            rntLeido.InterpretarXml(path);
+            var ccc = rntLeido.Rnt.Liquidacion.Ccc.Provincia + rntLeido.Rnt.Liquidacion.Ccc.Numero;
+            ReportBase informe = ContainerBootstrapper.Container.Resolve<ReportBase>("LecturaFicherosRNTReport", new ParameterOverride("cultureCode", ""));
+            informe.DataSource = rntLeido.Rnt.Liquidacion.DatosCuerpoRNT;
+
+            Assert.Equal("01000000128", ccc);
+            Assert.Equal("EJ1", ContainerBootstrapper.Resolve<IFicheroBasesService>().GetCodigoEmpresaPorCcc(ccc));
+            Assert.Equal("1", rntLeido.Rnt.Liquidacion.DatosCabeceraRNT.DatosLiquidacion.NumeroTrabajadores);
+            Assert.IsType<LecturaFicherosRNTReport>(informe);
+            Assert.NotNull(informe.Parameters["CodigoEmpresa"]);
+            Assert.Equal("281234567890", Assert.Single((Rnt.LineaRNT[])informe.DataSource).NafLRNT);
+        }
+
+        [Fact]
+        public void TheSiltraConstantsAreTheFileFormatsValues()
+        {
+            Assert.Equal("SOL", ConstantesSiltra.prefixFileNameSolicitudBorrador);
+            Assert.Equal(".xml", ConstantesSiltra.extensionFicherosSolicitud);
+            Assert.Equal("_", ConstantesSiltra.separatorFileName);
+            Assert.Equal("http://www.seg-social.es/creta/esquemas/V120/SolicitudBorrador", ConstantesSiltra.SolicitudBorradorXmlNS);
+        }
+
+        [Fact]
+        public void ANewSenderIsSentNormallyToRedAndKeepsTheChosenSiltraSendType()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IAutorizadoSistemaRedService>();
+
+            Assert.Equal(new[] { "Normal", "SustituyeEnviosAnteriores", "Pruebas", "NoSustituye" },
+                service.GetTiposEnvioRed().OrderBy(t => t.Value).Select(t => t.Value.ToString()).ToArray());
+            AutorizadoSistemaRedDto autorizado = service.GetById(NuevoAutorizado().Id);
+            Assert.Equal(claves.ToString(), autorizado.ClaveAutorizacion);
+
+            Assert.Equal(TipoEnvioAutorizadoSistemaRedEnum.Normal, autorizado.TipoEnvioRed.Value);
+            Assert.Equal(TipoEnvioAutorizadoSistemaSiltraEnum.Practicas, autorizado.TipoEnvioSiltra.Value);
+        }
+    }
+}
