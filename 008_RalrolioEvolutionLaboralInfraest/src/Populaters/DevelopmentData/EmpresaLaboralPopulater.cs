@@ -95,8 +95,10 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                     cuentaCotizacion.FechaDesde = new DateTime(2000, 01, 01);
                     newEmpresaLaboral.MainCentro.ConfiguracionSeguridadSocial.CuentasCotizacion.Add(cuentaCotizacion);
 
-                    var codigoCNAE = context.Set<CodigoCNAE>().FirstOrDefault();
-                    // The CNAE line is added only when the first CNAE code has at least one line.
+                    // The newest CNAE code: its lines carry the current year's tariff (the 2026
+                    // rates live under CNAE 2025 only, see EliminarPorcentajeCNAEUpdater).
+                    var codigoCNAE = context.Set<CodigoCNAE>().OrderByDescending(x => x.Anyo).FirstOrDefault();
+                    // The CNAE line is added only when that code has at least one line.
                     // Otherwise the centre keeps no CNAE.
                     if (codigoCNAE != null && codigoCNAE.LineasCodigoCnae != null && codigoCNAE.LineasCodigoCnae.Count > 0)
                     {
