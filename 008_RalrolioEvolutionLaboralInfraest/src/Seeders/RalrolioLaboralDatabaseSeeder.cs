@@ -136,5 +136,8 @@ public class RalrolioLaboralDatabaseSeeder : IDatabaseSeeder
     public void TestOrDevelopmentData<TContext>(TContext context) where TContext : DbContext
     {
         new Populaters.DevelopmentData.EmpresaLaboralPopulater().Populate(context); 
+        // The sample agreement is made after the update that gives every agreement the general
+        // concepts (salary base, seniority...), so it gets them here.
+        new Updaters.ConceptosSalarialesGeneralesConvenioUpdater().Update(context);
     }
 }
