@@ -1,11 +1,13 @@
 using System.Data.Entity;
 using System.Linq;
+using Caliburn.Micro;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Application.Services.Implementation;
 using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Unity;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -21,6 +23,9 @@ namespace Ralrolio.Tests
         public StartFixture()
         {
             Database.Delete("name=Ralrolio");
+            // As the start's container set-up (AppBootstrapper.Configure) does: the payroll
+            // calculation publishes its progress through it.
+            ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
             ContainerBootstrapper.InitializeDatabase();
         }
 
