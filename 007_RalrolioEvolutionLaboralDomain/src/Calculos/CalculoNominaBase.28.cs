@@ -59,12 +59,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             DatosCalendario datosCalendario = null;
             IList<DateTime> diasFestivosDelPeriodo = new List<DateTime>();
 
-            // The calendar is searched by Calendario.Anyo; entries whose Calendario is null are
-            // skipped in the existence check.
+            // The calendar is searched by Calendario.Anyo; entries whose Calendario is null (a year
+            // with no calendar seeded) are skipped.
             if (Ficha.DatosIdentificacion.CentroTrabajo.DatosCalendarios != null
                 && Ficha.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(c => c.Calendario != null && c.Calendario.Anyo == fechaDesde.Year).FirstOrDefault() != null)
             {
-                datosCalendario = Ficha.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(c => c.Calendario.Anyo == fechaDesde.Year).FirstOrDefault();
+                datosCalendario = Ficha.DatosIdentificacion.CentroTrabajo.DatosCalendarios.Where(c => c.Calendario != null && c.Calendario.Anyo == fechaDesde.Year).FirstOrDefault();
                 // Only holidays in the month of fechaDesde are gathered, so a range that runs into
                 // another month leaves those days to EvaluarSiEsUnDiaFestivo.
                 foreach (DateTime fes in datosCalendario.Festivos.Select(f => f.Fecha).Where(fes => fes.Year == fechaDesde.Year && fes.Month == fechaDesde.Month))
