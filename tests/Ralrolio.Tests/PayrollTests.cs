@@ -1,8 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Helpers;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
@@ -57,6 +65,59 @@ namespace Ralrolio.Tests
             var conceptos = ConvenioHelper.GetConceptosSalarialesPorDefecto(repositoryFactory, null, null, null);
 
             Assert.Contains(conceptos, c => c.Codigo == 400 && c.ConceptoCRA == null);
+        }
+
+        [Fact]
+        public void AMonthsPayslipIsCalculatedAsTheResultsScreenCalculatesIt()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+            Func<int, decimal> devengo = codigo => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString()).Sum(c => c.Devengo);
+            Func<int, decimal> deduccion = codigo => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString()).Sum(c => c.Deduccion);
+
+            // Gross: the sample worker's salary base (2) and seniority (3).
+            decimal bruto = devengo(2) + devengo(3);
+            Assert.True(devengo(2) > 0 && devengo(3) > 0);
+            Assert.Equal(bruto, nomina.TotalDevengos);
+
+            // Contribution base: the gross, capped at the 2026 maximum base (5,101.20 a month).
+            decimal baseCotizacion = Math.Min(bruto, 5101.20m);
+            Assert.Equal(baseCotizacion, nomina.BCC);
+            Assert.Equal(Math.Round(baseCotizacion * 4.70m / 100, 2), deduccion(400));  // common contingencies
+            Assert.Equal(Math.Round(baseCotizacion * 1.55m / 100, 2), deduccion(401));  // unemployment, open-ended contract
+            Assert.Equal(Math.Round(baseCotizacion * 0.10m / 100, 2), deduccion(402));  // vocational training
+            Assert.Equal(Math.Round(baseCotizacion * 0.15m / 100, 2), deduccion(430));  // MEI
+            // Solidarity contribution on the pay above the maximum base: up to 10% of it at 0.19,
+            // from 10% to 50% at 0.21, beyond at 0.24 (the worker's shares).
+            decimal exceso = bruto - baseCotizacion;
+            decimal tramo1 = Math.Min(exceso, 510.12m), tramo2 = Math.Min(exceso - tramo1, 2040.48m), tramo3 = exceso - tramo1 - tramo2;
+            Assert.Equal(Math.Round(tramo1 * 0.19m / 100, 2), deduccion(432));
+            Assert.Equal(Math.Round(tramo2 * 0.21m / 100, 2), deduccion(433));
+            Assert.Equal(Math.Round(tramo3 * 0.24m / 100, 2), deduccion(434));
+            // IRPF: the sample worker's withholding rate, 18%, on the gross.
+            Assert.Equal(Math.Round(bruto * 18m / 100, 2), deduccion(420));
+            Assert.Equal(bruto - nomina.TotalDeducciones, nomina.LiquidoPercibir);
+        }
+
+        /// <summary>
+        /// The sample worker's December 2026, as the results screen calculates it: the IRPF rate
+        /// first, then the month (repeating a calculation already made).
+        /// </summary>
+        private static Nomina CalcularDiciembreDeSelina()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador selina = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            var inicio = new DateTime(2026, 12, 1);
+            var fin = new DateTime(2026, 12, 31, 23, 59, 59);
+            var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
+
+            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], inicio);
+            IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
+                trabajadores, inicio, fin, true, true, mantenerPorcentajeIrpf: false).ToList();
+
+            Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == selina.Id && n.FechaInicio == inicio).OrderByDescending(n => n.Id).First();
         }
     }
 }
