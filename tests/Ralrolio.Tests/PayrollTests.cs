@@ -13,6 +13,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 using Xunit;
 
@@ -93,6 +94,9 @@ namespace Ralrolio.Tests
             Assert.Equal(Math.Round(tramo1 * 0.19m / 100, 2), deduccion(432));
             Assert.Equal(Math.Round(tramo2 * 0.21m / 100, 2), deduccion(433));
             Assert.Equal(Math.Round(tramo3 * 0.24m / 100, 2), deduccion(434));
+            // The employer's AT/EP premium: the sample centre's CNAE 2025 line (6210), IT 0.65 and IMS 0.35.
+            Assert.Equal(Math.Round(nomina.BCP * 0.65m / 100, 2), nomina.GetAportacion(nomina.AportacionesEmpresa, ConceptosNominaEnum.AportacionITEmpresa));
+            Assert.Equal(Math.Round(nomina.BCP * 0.35m / 100, 2), nomina.GetAportacion(nomina.AportacionesEmpresa, ConceptosNominaEnum.AportacionIMSEmpresa));
             // IRPF: the sample worker's withholding rate, 18%, on the gross.
             Assert.Equal(Math.Round(bruto * 18m / 100, 2), deduccion(420));
             Assert.Equal(bruto - nomina.TotalDeducciones, nomina.LiquidoPercibir);
