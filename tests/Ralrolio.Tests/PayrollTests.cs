@@ -102,6 +102,17 @@ namespace Ralrolio.Tests
             Assert.Equal(bruto - nomina.TotalDeducciones, nomina.LiquidoPercibir);
         }
 
+        [Fact]
+        public void RepeatingAMonthsCalculationReplacesItsPayslip()
+        {
+            Nomina primera = CalcularDiciembreDeSelina();
+            Nomina segunda = CalcularDiciembreDeSelina();
+
+            Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>()
+                .Where(n => n.Trabajador.Id == segunda.Trabajador.Id && n.FechaInicio == segunda.FechaInicio).ToList());
+            Assert.NotEqual(primera.Id, segunda.Id);
+        }
+
         /// <summary>
         /// The sample worker's December 2026, as the results screen calculates it: the IRPF rate
         /// first, then the month (repeating a calculation already made).

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Linq.Expressions;
 
 using Ralrolio.Core.Domain.Specification;
+using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -31,8 +32,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Specifications
 
 		public static ISpecification<Nomina> GetNominasByDateAndTrabajador(int trabajadorId, DateTime fechaInicio, DateTime fechaFin)
 		{
+			// A payslip ends at the end of its last day (the calculation stores fechaFin.EndOfDay()),
+			// later than the 23:59:59 the payroll screen passes.
+			DateTime finDelDia = fechaFin.EndOfDay();
 			return new DirectSpecification<Nomina>(x => x.Trabajador.Id == trabajadorId
-				&& x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin);
+				&& x.FechaInicio >= fechaInicio && x.FechaFin <= finDelDia);
 		}
 
 		public static ISpecification<Nomina> GetNominasByDateAndFicha(Ficha ficha, DateTime fechaInicio, DateTime fechaFin)
