@@ -39,9 +39,6 @@ namespace Ralrolio.Tests
 
         public ReportTests()
         {
-            // As the start's bootstrapper registers it.
-            if (!ContainerBootstrapper.Container.IsRegistered<IEventAggregator>())
-                ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
             StartFixture.SignIn();
         }
 

@@ -22,12 +22,10 @@ namespace Ralrolio.Tests
     {
         public StartFixture()
         {
-            // The start's bootstrapper registers the event aggregator the services also use.
-            ContainerBootstrapper.Container.RegisterInstance<Caliburn.Micro.IEventAggregator>(new Caliburn.Micro.EventAggregator());
+            // As the start's container set-up (AppBootstrapper.Configure) does: the services publish through it.
+            ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
             Database.Delete("name=Ralrolio");
             ContainerBootstrapper.InitializeDatabase();
-            // what the start registers besides the core set-up and the services need (AppBootstrapper.Configure)
-            ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
         }
 
         /// <summary>
