@@ -56,5 +56,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
         REGIMEN_EDIFICACION_OBRAS_ESPECTACULOS = 15,
         [EnumMember]
         Empresarial = 16,
+        [EnumMember] ReaCuentaAjena = 17,
     }
 }

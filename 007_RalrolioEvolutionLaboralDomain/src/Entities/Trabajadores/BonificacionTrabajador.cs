@@ -39,6 +39,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         public int? Dias { get; set; }
         public int Linea { get; set; }
         public decimal ImporteBonificar { get; set; }
+        public string CausaEspecialAplicacionBonificacion { get; set; }
 
         #endregion
 

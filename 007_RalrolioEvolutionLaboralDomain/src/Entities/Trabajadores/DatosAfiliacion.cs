@@ -306,6 +306,34 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
             return null;
         }
 
+        public String GetCodigoCondicionDesempleo()
+        {
+            if (SituacionDesempleoContratacion != null)
+                return SituacionDesempleoContratacion.Value.GetValueAttribute();
+            return null;
+        }
+
+        public String GetCodigoBeneficiarioSistemaNacionalGarantiaJuvenil()
+        {
+            if (BeneficiarioSistemaNacionalGarantiaJuvenil != null)
+                return BeneficiarioSistemaNacionalGarantiaJuvenil.Value.GetValueAttribute();
+            return null;
+        }
+
+        public String GetCodigoTrabajadorEnSituacionExclusionsocial()
+        {
+            if (TrabajadorEnSituacionExclusionsocial != null)
+                return TrabajadorEnSituacionExclusionsocial.Value.GetValueAttribute();
+            return null;
+        }
+
+        public String GetCodigoMujerReincorporada()
+        {
+            if (MujerReincorporada != null)
+                return MujerReincorporada.Value.GetValueAttribute();
+            return null;
+        }
+
         /// <summary>
         /// Returns 1 for monthly contribution and 2 for contribution by actual working days. It
         /// returns 0 when nothing is set or for any other type.

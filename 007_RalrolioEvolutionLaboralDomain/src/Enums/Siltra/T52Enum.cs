@@ -507,6 +507,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [EnumMember]
         [Description("Prácticas no remuneradas")]
         [Value("993")]
-        PracticasNoRemuneradas
+        PracticasNoRemuneradas,
+        [EnumMember] ExclusionDentroAmbitoProteccionPersonalAgrario,
     }
 }

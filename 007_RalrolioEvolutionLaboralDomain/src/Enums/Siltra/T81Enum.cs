@@ -19,6 +19,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [EnumMember]
         [Description("Artefacto flotante")]
         [Value("2")]
-        ArtefactoFlotante
+        ArtefactoFlotante,
+        [EnumMember] AltaMar,
     }
 }

@@ -109,9 +109,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             var afiMov = EntityFromDto(afiDto);
             if (afiMov != null)
             {
-                // The replacement key is date plus the padded action code plus the company's
-                // TipoCCC, so a movement of the same type on the same date is replaced rather than
-                // duplicated.
+                // The replacement key is date plus the padded action code, so a movement of the same
+                // type on the same date is replaced rather than duplicated.
                 var movimiento = GetMovimiento(trabajador, ficha, afiMov.FechaMovimiento, accion);
                 if (movimiento != null)
                 {
@@ -132,10 +131,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             return null;
         }
 
+        /// <summary>
+        /// The alta/baja type, the PPE amount and its managing entity have no field in this
+        /// version's record classes, so the movement is built as the other overload builds it.
+        /// </summary>
+        public AFIDto CrearMovimientoAfiliacion(int trabajadorId, int fichaId, TipoMovimientoAfiliacionEnum tipoMovimientoAFI, System.DateTime? periodo, T41Enum? tipoInactividad, TipoSituacionAdicionalEnum? tipoSituacionAcional, System.DateTime? fechaNotificacionSentenciaSalariosTramitacion, decimal? diasVacacionesNoDisfrutadas, string codigoConvenioColectivo, TipoEREEnum? tipoERE, System.DateTime? fechaProrrogaERE, TipoAltaBajaEnum? tipoAltaBajaEnum, decimal? importePPE, T100Enum? entidadGestoraPPE)
+        {
+            return CrearMovimientoAfiliacion(trabajadorId, fichaId, tipoMovimientoAFI, periodo, tipoInactividad, tipoSituacionAcional, fechaNotificacionSentenciaSalariosTramitacion, diasVacacionesNoDisfrutadas, codigoConvenioColectivo, tipoERE, fechaProrrogaERE);
+        }
+
         private static AFI GetMovimiento(Trabajador trabajador, Ficha ficha, System.DateTime fechaMovimiento, string accion)
         {
-            return ficha.MovimientosAfiliacion.Where(p => p.Ficha.Trabajador.Empresa.Empresa.TipoCCC == trabajador.Empresa.Empresa.TipoCCC
-                && fechaMovimiento == p.FechaMovimiento
+            return ficha.MovimientosAfiliacion.Where(p => fechaMovimiento == p.FechaMovimiento
                 && accion == p.TipoMovimientoAfiliacion).FirstOrDefault();
         }
     }

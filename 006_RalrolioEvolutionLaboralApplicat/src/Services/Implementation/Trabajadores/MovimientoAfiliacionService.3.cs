@@ -183,7 +183,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 		{
 			var rzsDto = new RZSDto
 			{
-				TipoAlfabeticoEmpresario = (ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.TipoEmpresario != null) ? ((int)ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.TipoEmpresario).ToString() : string.Empty.PadLeft(1),
+				TipoAlfabeticoEmpresario = (ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.TipoEmpresario != null) ? ((int)ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.TipoEmpresario.Value).ToString() : string.Empty.PadLeft(1),
 				RazonSocial = trabajador.Empresa.Empresa.GetRazonSocialPersonaJuridica().Safe().SubstringSafe(0, 55).PadRight(55)
 			};
 

@@ -72,7 +72,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 MujerReincorporada = GetMujerReincorporada(tipoMovimientoAFI, ficha).PadRight(1),
                 IncapacitadoReadmitido =
                     tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta
-                        ? (ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido ? "S" : "N")
+                        ? (ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.HasValue ? ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.Value.GetValueAttribute() : "N")
                         : string.Empty.PadRight(1),
                 TrabajadorDeAutonomo = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta
                     ? (ficha.DatosContrato.DatosContratoAfiliacion.PrimerTrabajadorAutonomo

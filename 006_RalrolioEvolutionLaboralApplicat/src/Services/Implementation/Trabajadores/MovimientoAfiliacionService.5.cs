@@ -42,7 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 								// Only the dates are carried over here; every quantity is reset to
 								// 0. Days are added in date order across all matching variations,
 								// so the merged set is chronological.
-								variacionDiaYHora.AnyadirDiaDeVariacion(diaVariacion.Fecha, 0);
+								variacionDiaYHora.AnyadirDiaDeVariacion(diaVariacion.Fecha, 0, diaVariacion.Descripcion);
 							}
 						}
 						if (variacionDiaYHora != null) {
@@ -145,7 +145,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 					}
 					foreach (var diaVariacion in diasVariacionExistentes.OrderBy(x => x.Fecha)) {
 						// Unlike the DRA block, the original quantity of each day is kept here.
-						variacionDiaYHora.AnyadirDiaDeVariacion(diaVariacion.Fecha, diaVariacion.Cantidad);
+						variacionDiaYHora.AnyadirDiaDeVariacion(diaVariacion.Fecha, diaVariacion.Cantidad, diaVariacion.Descripcion);
 					}
 				}
 			}

@@ -266,8 +266,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // partial-strike flag further down.
             var variacionesDiaYHoras = variaciones.OfType<VariacionDiaYHora>()
                                                   .ToList()
-                                                  .Where(x => x.Tipo == TipoDiaYHoraEnum.HuelgaTotal ||
-                                                              x.Tipo == TipoDiaYHoraEnum.HuelgaParcial)
+                                                  .Where(x => x.Tipo == TipoDiaYHoraEnum.DiasHuelgaTotal ||
+                                                              x.Tipo == TipoDiaYHoraEnum.DiasHuelgaParcial)
                                                   .ToList();
 
             // periodo must have a value, or .Value throws. The string gets one character per day
@@ -294,7 +294,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     // must have a leave date or this throws. Only a period whose leave date is
                     // exactly this day counts.
                     var variacionPeriodosIT =
-                        variacionesPeriodoIT.Where(x => Equals(x.FechaBaja.Value.StartOfDay(), dia)).FirstOrDefault();
+                        variacionesPeriodoIT.Where(x => Equals(x.FechaBaja.StartOfDay(), dia)).FirstOrDefault();
 
                     // This looks across all strike variations in the list, not just the current
                     // day. One partial-strike day anywhere makes the flag true for the whole

@@ -1,6 +1,7 @@
 using System;
 using Ralrolio.Core.Domain.Entities;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos
 {
@@ -44,6 +45,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos
         public virtual PES PeculiaridadesSolicitadas { get; set; }
 
         public virtual IList<DatosTrabajadorAFI> DatosTrabajadores { get; set; }
+
+        /// <summary>
+        /// The padded action code of the movement, as its worker blocks carry it (FAB.Accion).
+        /// </summary>
+        public string TipoMovimientoAfiliacion
+        {
+            get
+            {
+                return DatosTrabajadores == null ? null : DatosTrabajadores.Where(d => d.FechasAltaBaja != null).Select(d => d.FechasAltaBaja.Accion).FirstOrDefault();
+            }
+        }
 
         /// <summary>
         /// Appends one worker block and returns this same movement, so calls can be chained.

@@ -9,6 +9,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         public DateTime Fecha { get; set; }
         public Decimal Cantidad { get; set; }
         public string Descripcion { get; set; }
+        public DiaVariacionEnum? Tipo { get; set; }
 
         /// <summary>
         /// Daily amount by variation kind: full days count as 1, partial days store a percentage

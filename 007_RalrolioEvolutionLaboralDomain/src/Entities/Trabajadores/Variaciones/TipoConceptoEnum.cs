@@ -366,6 +366,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         Salida = 198,
         InicioCausaNoAsistenciaRetribuida = 199,
         FinCausaNoAsistenciaRetribuida = 200,
+        [EnumMember] BajaConservacionParcialIT = 201,
+        [EnumMember] BajaERTE = 202,
+        [EnumMember] BajaIT = 203,
+        [EnumMember] DiasFaltosInjustificados = 204,
+        [EnumMember] RealesReaAgr = 205,
+        [EnumMember] RealesSFH = 206,
     }
 
     [DataContract]
@@ -386,6 +392,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         Entrada = 7,
         Salida = 8,
         NuevoClockIn = 9,
+    }
+
+    [DataContract]
+    public enum DiaVariacionEnum
+    {
+        [EnumMember]
+        NoHuelgaParcialNoSituacionParticular337 = 0,
+        [EnumMember]
+        HuelgaParcial = 1,
     }
 
     [DataContract]
@@ -456,5 +471,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         FinIT = 31,
         InicioIT = 32,
         TrabajoParcial = 33,
+        [EnumMember] IncapacidadTemporal = 34,
+        [EnumMember] IncapacitadoTemporalYActivoEmpresa = 35,
     }
 }

@@ -73,6 +73,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         public string NumeroERE { get; set; }
 
         public bool NoExonerado { get; set; }
+
+        public string CausaEspecialAplicacionBonificacion { get; set; }
         /// <summary>
         /// Base de cotización de las contingencias comunes
         /// </summary>
