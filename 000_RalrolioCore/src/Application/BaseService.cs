@@ -268,7 +268,7 @@ namespace Ralrolio.Core.Application
             Synchronize(entities, dtos, add, dto => create(), (entity, dto, created) =>
             {
                 if (fillAction != null && (created || !atCreation || addAllActionsToCopy)) fillAction(entity, dto);
-                if (!created && addCopyActions != null) addCopyActions(entity, dto);
+                if ((!created || addAllActionsToCopy) && addCopyActions != null) addCopyActions(entity, dto);
             }, false);
         }
 
