@@ -45,7 +45,7 @@ namespace Ralrolio.Tests
             return service.GetById(trabajador.Id);
         }
 
-        private static EmpresaSelectableDto CompanyWithOneCentre(string codigo, string nifCif)
+        internal static EmpresaSelectableDto CompanyWithOneCentre(string codigo, string nifCif)
         {
             StartFixture.SignIn();
             var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
