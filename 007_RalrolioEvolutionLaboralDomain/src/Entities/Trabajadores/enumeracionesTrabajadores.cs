@@ -711,5 +711,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] TrabajadoresCausaHuelgaParcialRegimenCarente39 = 165,
         [EnumMember] TrabajadoresCausaHuelgaParcialRegimenGeneral40 = 166,
         [EnumMember] Vacaciones = 167,
+        [EnumMember] Derivado_crisis_COVID = 168,
+        [EnumMember] Derivado_crisis_COVID_sin_ingreso_minimo_vital = 169,
+        [EnumMember] Fuerza_Mayor = 170,
     }
 }

@@ -355,5 +355,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Enums.Siltra
         [EnumMember] Suspendidotrabajadoresdeclaradosnonecesariosporelempleadorparcial,
         [EnumMember] TenenciaFuerzaLaboralFlexibilidadLaboral100,
         [EnumMember] TenenciaFuerzaLaboralFlexibilidadLaboralParcial,
+        [EnumMember] T41_00,
+        [EnumMember] T41_01,
+        [EnumMember] T41_02,
+        [EnumMember] T41_32,
     }
 }

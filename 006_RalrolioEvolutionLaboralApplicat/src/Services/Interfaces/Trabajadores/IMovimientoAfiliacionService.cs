@@ -29,18 +29,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadore
                                          int trabajadorId,
                                          int fichaId,
                                          TipoMovimientoAfiliacionEnum tipoMovimientoAFI,
-                                         DateTime? periodo,
+                                         DateTime? periodo = null,
                                          //Si es un movimiento de inactividad
-                                         T41Enum? tipoInactividad,
-                                         TipoSituacionAdicionalEnum? tipoSituacionAcional,
-                                         DateTime? fechaNotificacionSentenciaSalariosTramitacion,
-                                         decimal? diasVacacionesNoDisfrutadas,
-                                         string codigoConvenioColectivo,
-                                         TipoEREEnum? tipoERE,
-                                         DateTime? fechaProrrogaERE
+                                         T41Enum? tipoInactividad = null,
+                                         TipoSituacionAdicionalEnum? tipoSituacionAcional = null,
+                                         DateTime? fechaNotificacionSentenciaSalariosTramitacion = null,
+                                         decimal? diasVacacionesNoDisfrutadas = null,
+                                         string codigoConvenioColectivo = null,
+                                         TipoEREEnum? tipoERE = null,
+                                         DateTime? fechaProrrogaERE = null
                                     );
 
-        AFIDto CrearMovimientoAfiliacion(int trabajadorId, int fichaId, TipoMovimientoAfiliacionEnum tipoMovimientoAFI, DateTime? periodo, T41Enum? tipoInactividad, TipoSituacionAdicionalEnum? tipoSituacionAcional, DateTime? fechaNotificacionSentenciaSalariosTramitacion, decimal? diasVacacionesNoDisfrutadas, string codigoConvenioColectivo, TipoEREEnum? tipoERE, DateTime? fechaProrrogaERE, TipoAltaBajaEnum? tipoAltaBajaEnum, decimal? importePPE, T100Enum? entidadGestoraPPE);
+        AFIDto CrearMovimientoAfiliacion(int trabajadorId, int fichaId, TipoMovimientoAfiliacionEnum tipoMovimientoAFI, DateTime? periodo, T41Enum? tipoInactividad, TipoSituacionAdicionalEnum? tipoSituacionAcional, DateTime? fechaNotificacionSentenciaSalariosTramitacion, decimal? diasVacacionesNoDisfrutadas, string codigoConvenioColectivo, TipoEREEnum? tipoERE, DateTime? fechaProrrogaERE, TipoAltaBajaEnum? tipoAltaBajaEnum, decimal? importePPE = null, T100Enum? entidadGestoraPPE = null);
 
         /// <summary>
         /// Takes no filter, so it returns the most recent movement across all workers, not per

@@ -372,6 +372,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember] DiasFaltosInjustificados = 204,
         [EnumMember] RealesReaAgr = 205,
         [EnumMember] RealesSFH = 206,
+        [EnumMember] DIAS_ERE_PARCIAL = 207,
+        [EnumMember] DIAS_ERTE_CONCLUSION = 208,
+        [EnumMember] DIAS_FUERZA_MAYOR_PRORROGADO = 209,
+        [EnumMember] HORAS_EXTRAORDINARIAS_EN_FUERZA_MAYOR = 210,
+        [EnumMember] REENGANCHE_FIJO_DISCONTINUO = 211,
+        [EnumMember] TARGETS_PARA_SUPERACION_PTC = 212,
     }
 
     [DataContract]

@@ -483,7 +483,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         // No movement is requested for an entity whose employer contribution comes
                         // out as zero.
                         if (aportacionEmpresarial > 0)
-                            result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.TEST_CALCULO_DEFINITIVO_APORTACIONES_PLANES_PENSIONES, PeriodoInicial, null, TipoSituacionAdicionalEnum.SAI_439_Aportaciones_empresariales_a_planes_de_pensiones_permanente_no_contributivo_, null, null, null, null, null, null, aportacionEmpresarial, planPension.Key);
+                            result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.TEST_CALCULO_DEFINITIVO_APORTACIONES_PLANES_PENSIONES, PeriodoInicial, null, TipoSituacionAdicionalEnum.ReduccionCuotasContribuccionesEmpresarialesPPE, null, null, null, null, null, null, aportacionEmpresarial, planPension.Key);
                     }
                 }
             }
@@ -492,7 +492,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 // One movement is created per managing entity, with no amount.
                 foreach (var planPension in trabajadorListado.PlanesPension.GroupBy(x => x.EntidadGestora).ToDictionary(x => x.Key, x => x.ToList()))
                 {
-                    result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.COSTE_SS_PLANES_PENSIONES_E_INDIVIDUAL, PeriodoInicial, null, TipoSituacionAdicionalEnum.SAI_439_Aportaciones_empresariales_a_planes_de_pensiones_permanente_no_contributivo_, null, null, null, null, null, null, null, planPension.Key);
+                    result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.COSTE_SS_PLANES_PENSIONES_E_INDIVIDUAL, PeriodoInicial, null, TipoSituacionAdicionalEnum.ReduccionCuotasContribuccionesEmpresarialesPPE, null, null, null, null, null, null, null, planPension.Key);
                 }
             }
             else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.INCLUIR_TODOS)
