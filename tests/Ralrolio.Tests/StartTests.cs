@@ -24,8 +24,7 @@ namespace Ralrolio.Tests
         private static readonly string[] ServedOnlyByTheApplicationServer =
         {
             "IAsientoContableLaboralService", "INetContrataService", "IBonusService", "IDatosAtrasoService", "IDatosLiquidacionService",
-            "ILecturaFicheroCalculosService", "IMovimientoAfiliacionService", "IImportEmpresaLaboralService",
-            "IImportInssLaboralService", "ICuadroMandosService", "ITramoService"
+            "ILecturaFicheroCalculosService", "IImportInssLaboralService", "ICuadroMandosService", "ITramoService"
         };
 
         [Fact]
