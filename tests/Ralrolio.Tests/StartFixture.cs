@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Data.Entity;
+using System.Reflection;
+using System.Xml.Linq;
 using System.Linq;
 using Caliburn.Micro;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
@@ -26,6 +31,21 @@ namespace Ralrolio.Tests
             ContainerBootstrapper.Container.RegisterInstance<IEventAggregator>(new EventAggregator());
             Database.Delete("name=Ralrolio");
             ContainerBootstrapper.InitializeDatabase();
+            KeepTheTestSettings();
+        }
+
+        /// <summary>
+        /// The seed rewrites PopulationMode in the configuration file and reloads appSettings; under Mono's test
+        /// host that reload reads another file and loses the test configuration's other settings (the SILTRA
+        /// folders), which the program, run as itself, keeps. They are put back as the test configuration gives them.
+        /// </summary>
+        private static void KeepTheTestSettings()
+        {
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            var file = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false);
+            foreach (XElement setting in file.Descendants("appSettings").Elements("add"))
+                if (settings[(string)setting.Attribute("key")] == null) settings.Set((string)setting.Attribute("key"), (string)setting.Attribute("value"));
         }
 
         /// <summary>
@@ -33,6 +53,7 @@ namespace Ralrolio.Tests
         /// </summary>
         public static RalrolioUserDto SignIn()
         {
+            KeepTheTestSettings();
             return ContainerBootstrapper.Resolve<RalrolioAuthenticationProvider>().SignInSeededAdministrator();
         }
 

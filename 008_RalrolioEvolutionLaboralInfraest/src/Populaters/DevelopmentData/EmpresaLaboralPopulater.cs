@@ -500,7 +500,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             // Runs once per worker, so each ficha reads the first Contrato row again. A null here
             // leaves the contract type empty and does not throw.
             var centro = empresaLaboral.MainCentro;
-            var contrato = context.Set<Contrato>().FirstOrDefault();
+            var contrato = context.Set<Contrato>().OrderBy(c => c.Id).FirstOrDefault();
 
             Ficha ficha = TrabajadorFactory.CreateFicha(1, clavePercepcion);
 
