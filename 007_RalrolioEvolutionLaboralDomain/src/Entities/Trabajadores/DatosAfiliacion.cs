@@ -308,16 +308,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
         public String GetCodigoCondicionDesempleo()
         {
-            if (SituacionDesempleoContratacion != null)
-                return SituacionDesempleoContratacion.Value.GetValueAttribute();
-            return null;
+            return SituacionDesempleoContratacion.GetValueAttribute();
         }
 
         public String GetCodigoBeneficiarioSistemaNacionalGarantiaJuvenil()
         {
-            if (BeneficiarioSistemaNacionalGarantiaJuvenil != null)
-                return BeneficiarioSistemaNacionalGarantiaJuvenil.Value.GetValueAttribute();
-            return null;
+            return BeneficiarioSistemaNacionalGarantiaJuvenil.GetValueAttribute();
         }
 
         public String GetCodigoTrabajadorEnSituacionExclusionsocial()
