@@ -7,19 +7,28 @@ using System.Linq;
 using Caliburn.Micro;
 using ClosedXML.Excel;
 using iTextSharp.text.pdf;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Reports;
 using Unity;
 using Unity.Resolution;
@@ -120,6 +129,70 @@ namespace Ralrolio.Tests
                 Assert.Equal(string.Empty, fila[columna]);
         }
 
+        [Fact]
+        public void CondicionDeCalculoPrintsTheConditionsOfTheCalculatedMonth()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+            TrabajadorListadoDto selina = TrabajadoresDeLaEmpresa(nomina, Diciembre, null).Single(t => t.Id == nomina.Trabajador.Id);
+
+            // The screen's print: the month of the chosen date, each selected worker's conditions.
+            IList<DatosCalculoNominaDto> rows = ContainerBootstrapper.Resolve<IListadoService>().GetCondicionDeCalculo(selina, Diciembre);
+
+            Assert.Equal(nomina.BCC, Assert.Single(rows).BCC);
+            AssertPrinted("ResumenCalculoNominaReport", rows);
+        }
+
+        [Fact]
+        public void CuadroConceptoSalarialPrintsTheWorkersYearOfConcepts()
+        {
+            // As the worker screen opens it: the worker's record in its centre, every kind of pay.
+            Nomina nomina = CalcularDiciembreDeSelina();
+            var trabajadores = TrabajadoresDeLaEmpresa(nomina, Diciembre, null).Where(t => t.Id == nomina.Trabajador.Id).ToList();
+
+            IList<ListadoCuadroConceptosSalarialesNominaDto> rows = ContainerBootstrapper.Resolve<IListadoService>().GetCuadroConceptoSalarialTotalesDos(trabajadores,
+                2026, TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, true, true, true, true, false, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
+                false, false, true, false, false, true);
+
+            // A row per concept, named by its description, the month's accrual in its column.
+            var salarioBase = nomina.ConceptosSalariales.Single(c => c.Codigo == "2");
+            ListadoCuadroConceptosSalarialesNominaDto fila = rows.First(r => r.Trabajador_Id == nomina.Trabajador.Id);
+            Assert.Equal(salarioBase.Devengo, fila.ConceptosSalarialesNomina.Single(c => c.NombreCS == salarioBase.Descripcion).Diciembre);
+            AssertPrinted("ListadoCuadroConceptosSalariales", rows);
+        }
+
+        [Fact]
+        public void RegistroRetributivoPrintsTheCompanysPayOfTheYear()
+        {
+            // As the screen loads: the year, the company with its centres, its workers but interns,
+            // annualised pay, extra pay and calculated arrears and bonuses.
+            Nomina nomina = CalcularDiciembreDeSelina();
+            EmpresaLaboralListadoDto empresa;
+            var trabajadores = TrabajadoresDeLaEmpresa(nomina, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), out empresa).Where(t => !t.IsBecario).ToList();
+
+            IList<RegistroRetributivoDto> rows = ContainerBootstrapper.Resolve<IListadoService>().GetRegistroRetributivo(new DateTime(2026, 1, 1), new DateTime(2026, 12, 31),
+                new List<EmpresaLaboralListadoDto> { empresa }, trabajadores, TipoRetribucionEnum.Anualizado, true, true, false, true, false, false, true, true, null);
+
+            RegistroRetributivoDto registro = Assert.Single(rows);
+            Assert.Null(registro.ErrorMessage);
+            Assert.Contains(registro.ConceptosRetributivos, c => c.IdTrabajador == nomina.Trabajador.Id && c.Codigo == 2);
+            AssertPrinted("DatosRegistroRetributivoReport", rows);
+        }
+
+        [Fact]
+        public void RegistroRetributivoOfEffectivePayTakesTheAmountsAsPaidOnce()
+        {
+            // Effective pay for December: each worker's current record once, those without pay too.
+            Nomina nomina = CalcularDiciembreDeSelina();
+            EmpresaLaboralListadoDto empresa;
+            var trabajadores = TrabajadoresDeLaEmpresa(nomina, Diciembre, Diciembre.EndOfMonth(), out empresa);
+
+            IList<RegistroRetributivoDto> rows = ContainerBootstrapper.Resolve<IListadoService>().GetRegistroRetributivo(Diciembre, Diciembre.EndOfMonth(),
+                new List<EmpresaLaboralListadoDto> { empresa }, trabajadores, TipoRetribucionEnum.Efectivo, false, false, false, false, false);
+
+            var salarioBase = nomina.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Equal(salarioBase.Devengo, Assert.Single(Assert.Single(rows).ConceptosRetributivos, c => c.IdTrabajador == nomina.Trabajador.Id && c.Codigo == 2).Retribucion);
+        }
+
         /// <summary>
         /// As a listing screen's print: the report registered under the name, with the screen's
         /// parameters and the service's rows, has a page.
@@ -148,6 +221,51 @@ namespace Ralrolio.Tests
         {
             var centros = Empresas().SelectMany(e => e.Centros).ToList();
             return ContainerBootstrapper.Resolve<IListadoService>().GetTrabajadores(centros, Periodo, false);
+        }
+
+        private static readonly DateTime Diciembre = new DateTime(2026, 12, 1);
+
+        /// <summary>
+        /// The sample worker's December 2026, as the results screen calculates it: the IRPF rate
+        /// first, then the month.
+        /// </summary>
+        private static Nomina CalcularDiciembreDeSelina()
+        {
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador selina = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
+
+            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
+            IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
+                trabajadores, Diciembre, Diciembre.EndOfMonth(), true, true, mantenerPorcentajeIrpf: false).ToList();
+
+            Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+            return repositoryFactory.GetAll<Nomina>().Where(n => n.Trabajador.Id == selina.Id && n.FechaInicio == Diciembre).OrderByDescending(n => n.Id).First();
+        }
+
+        private static IList<TrabajadorListadoDto> TrabajadoresDeLaEmpresa(Nomina nomina, DateTime inicio, DateTime? fin)
+        {
+            EmpresaLaboralListadoDto empresa;
+            return TrabajadoresDeLaEmpresa(nomina, inicio, fin, out empresa);
+        }
+
+        /// <summary>
+        /// The payslip's company ticked with its centres, and their workers as the listing screens
+        /// load them for the period, all selected.
+        /// </summary>
+        private static IList<TrabajadorListadoDto> TrabajadoresDeLaEmpresa(Nomina nomina, DateTime inicio, DateTime? fin, out EmpresaLaboralListadoDto empresa)
+        {
+            empresa = Empresas().Single(e => e.Id == nomina.EmpresaLaboral.Id);
+            empresa.IsSelected = true;
+            foreach (CentroListadoDto centro in empresa.Centros)
+                centro.IsSelected = true;
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            IList<TrabajadorListadoDto> trabajadores = fin.HasValue ? listado.GetTrabajadores(empresa.Centros.ToList(), inicio, fin.Value)
+                : listado.GetTrabajadores(empresa.Centros.ToList(), inicio, false);
+            foreach (TrabajadorListadoDto trabajador in trabajadores)
+                trabajador.IsSelected = true;
+            return trabajadores;
         }
 
         /// <summary>A folder of the common preferences, which the screens require to exist.</summary>

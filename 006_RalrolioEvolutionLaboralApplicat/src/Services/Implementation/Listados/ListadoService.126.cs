@@ -16,7 +16,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
     {
         /// <summary>
         /// Anualizado picks one record by its 1-based position in numeroFicha and lowers it by one,
-        /// so repeated calls step backwards. A null numeroFicha starts from the last position.
+        /// so repeated calls step backwards. A null numeroFicha starts from the last position; with
+        /// no pay items of the record there is none to pick (null). Efectivo takes the referred
+        /// record once, leaving numeroFicha at 0.
         /// </summary>
         private IList<Sueldo> GetSueldosSegunTipoRetribucion(IList<Sueldo> sueldos, TrabajadorListadoDto trabajador, TipoRetribucionEnum tipoRetribucion, ref int? numeroFicha)
         {
@@ -35,17 +37,23 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     numeroFicha = fichasId.Count();
                 }
 
-                // num_ficha -> cuenta el número de fichas que tiene ese centro
-                int resta = numeroFicha.Value - 1;
+                // Sin sueldos de la ficha no queda ninguna que escoger
+                if (numeroFicha > 0)
+                {
+                    // num_ficha -> cuenta el número de fichas que tiene ese centro
+                    int resta = numeroFicha.Value - 1;
 
-                // id_ficha -> escoge la ficha (devuelve por orden de id_ficha)
-                int fichaIdMax = fichasId.OrderBy(x => x).ToList()[resta];
-                sueldosResult = sueldos.Where(x => x.Ficha.Id == fichaIdMax).ToList();
-                numeroFicha--;
+                    // id_ficha -> escoge la ficha (devuelve por orden de id_ficha)
+                    int fichaIdMax = fichasId.OrderBy(x => x).ToList()[resta];
+                    sueldosResult = sueldos.Where(x => x.Ficha.Id == fichaIdMax).ToList();
+                    numeroFicha--;
+                }
             }
             else if (tipoRetribucion == TipoRetribucionEnum.Efectivo)
             {
                 sueldosResult = sueldos.Where(x => x.Ficha.Id == trabajador.IdFichaReferida).ToList();
+                // Solo la ficha referida: no hay otra que probar
+                numeroFicha = 0;
             }
 
             // This is null for any pay type other than Anualizado or Efectivo.
