@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Linq;
@@ -13,6 +14,7 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
+using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
@@ -25,10 +27,12 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Reports;
 using Unity;
 using Unity.Resolution;
@@ -193,6 +197,23 @@ namespace Ralrolio.Tests
             Assert.Equal(salarioBase.Devengo, Assert.Single(Assert.Single(rows).ConceptosRetributivos, c => c.IdTrabajador == nomina.Trabajador.Id && c.Codigo == 2).Retribucion);
         }
 
+        [Fact]
+        public void Modelo296SheetHoldsItsThreePayees()
+        {
+            // As the non-residents' declaration screen prints it: three payees a sheet, the second
+            // and third in the fields numbered 2 and 3.
+            var modelo = new Modelo296AEATDto
+            {
+                NifCif = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina").Empresa.Empresa.NifCif,
+                Ejercicio = 2026,
+                Registros = new ObservableCollection<RegistroModeloDto>(new[] { "X0000001R", "X0000002W", "X0000003A" }.Select(nif => new RegistroModeloDto { NIF = nif }))
+            };
+
+            string fichero = new DeclaracionHelper(ContainerBootstrapper.Resolve<IDeclaracionService>()).ImprimirModelo296(modelo, Ruta(p => p.RutaInformes));
+
+            Assert.Subset(new HashSet<string>(CamposRellenados(fichero, 2).Values), new HashSet<string> { "X0000001R", "X0000002W", "X0000003A" });
+        }
+
         /// <summary>
         /// As a listing screen's print: the report registered under the name, with the screen's
         /// parameters and the service's rows, has a page.
@@ -276,13 +297,13 @@ namespace Ralrolio.Tests
             return ruta;
         }
 
-        /// <summary>The values the form fields of the first page hold, by field name.</summary>
-        private static Dictionary<string, string> CamposRellenados(string fichero)
+        /// <summary>The values the form fields of a page (the first unless told) hold, by field name.</summary>
+        private static Dictionary<string, string> CamposRellenados(string fichero, int pagina = 1)
         {
             var reader = new PdfReader(fichero);
             try
             {
-                return reader.GetPageN(1).GetAsArray(PdfName.Annots).ArrayList
+                return reader.GetPageN(pagina).GetAsArray(PdfName.Annots).ArrayList
                     .Select(a => (PdfDictionary)PdfReader.GetPdfObject(a))
                     .Where(a => a.GetAsString(PdfName.T) != null && a.GetAsString(PdfName.V) != null)
                     .ToDictionary(a => a.GetAsString(PdfName.T).ToUnicodeString(), a => a.GetAsString(PdfName.V).ToUnicodeString());
