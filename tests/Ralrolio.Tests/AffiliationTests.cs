@@ -25,10 +25,10 @@ namespace Ralrolio.Tests
             Assert.IsType<MovimientoAfiliacionService>(service);
 
             AFIDto alta = service.CrearMovimientoAfiliacion(trabajador.Id, trabajador.Fichas.Single().Id,
-                TipoMovimientoAfiliacionEnum.AltaTrabajador, null, null, null, null, null, "28001234011981", null, null);
+                TipoMovimientoAfiliacionEnum.MA, null, null, null, null, null, "28001234011981", null, null);
 
             FABDto fab = Assert.Single(alta.DatosTrabajadores).FechasAltaBaja;
-            Assert.StartsWith("FABAlt0120260202", fab.ToString());
+            Assert.StartsWith("FABMA 0120260202", fab.ToString());
             Assert.Equal(alta.Id, service.GetById(alta.Id).Id);
 
             string directorio = Path.Combine(Path.GetTempPath(), "ralrolio_afi_" + Guid.NewGuid().ToString("N"));
@@ -50,7 +50,7 @@ namespace Ralrolio.Tests
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Pablo", "Ruiz", "11111111H", new DateTime(2026, 1, 12));
             var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
             AFIDto alta = service.CrearMovimientoAfiliacion(trabajador.Id, trabajador.Fichas.Single().Id,
-                TipoMovimientoAfiliacionEnum.AltaTrabajador, null, null, null, null, null, "28001234011981", null, null);
+                TipoMovimientoAfiliacionEnum.MA, null, null, null, null, null, "28001234011981", null, null);
 
             ContainerBootstrapper.Resolve<ITrabajadorService>().Delete(trabajador.Id);
 

@@ -288,8 +288,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [Description("EDP")]
         [EnumMember]
         EDP,
+        // Movement types no file ties to an AFI code: they have no [Description], so the AFI
+        // record (FABDto) writes their action blank.
         [EnumMember] AFD,
-        [EnumMember] Alta,
         [EnumMember] AltaDefMasivoTrabajadoresTransformadosSR,
         [EnumMember] AltaFinalizacionDeSuspensiondeContrato,
         [EnumMember] AltaIniciodeIncapacidadTemporalporAccidenteDeTrabajoenRegimenEspecialEmpleadodelHogar,
@@ -316,14 +317,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] AltaTipoADerivadosAccidentesConSecuelas,
         [EnumMember] AltaTipoADerivadosAccidentesLaborales,
         [EnumMember] AltaTipoAFDerivadosAccidentesNoLaborales,
-        [EnumMember] AltaTrabajador,
-        [EnumMember] Baja,
         [EnumMember] BajaAltaMédica,
         [EnumMember] BajaDefinitivaClavelYPlantasOrnamentales,
         [EnumMember] BajaDefinitivaFrutaYHortaliza,
         [EnumMember] BajaDefinitivaMaquinariaAgricola,
         [EnumMember] BajaDefinitivaPlataneroCanarias,
-        [EnumMember] BajaEjecucióndesanciónporpérdidatotaldelderechoavoluntaddelempresario,
         [EnumMember] BajaFEC,
         [EnumMember] BajaFTC1,
         [EnumMember] BajaFTC2,
@@ -346,7 +344,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] BajaProrrogaDeExpresaDeIncapacidadTemporalConFavorable,
         [EnumMember] BajaProrrogaDeExpresaDeIncapacidadTemporalPorReconocerse,
         [EnumMember] BajaTCPobreza9,
-        [EnumMember] BajaTrabajador,
         [EnumMember] BajaTutelaCoopIndicadorSW,
         [EnumMember] CambioCoeficienteTiempoParcial,
         [EnumMember] CambioContrato,
@@ -362,7 +359,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] VariacionPorcentaje,
         [EnumMember] ViajeroACuentaDeTerceros,
         [EnumMember] ALTA_NS,
-        [EnumMember] BAJA,
         [EnumMember] BORRAR,
         [EnumMember] CORREGIR_FECHA_ALTA,
         [EnumMember] CORREGIR_Y_ACTUALIZAR_BASES_CC,

@@ -1,7 +1,10 @@
 using System;
+using System.ComponentModel;
+using System.Reflection;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Movimientos;
 
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
@@ -83,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
         public override string ToString()
         {
             return CabeceraSegmentoFAB
-                + Accion.SubstringPadRightSafe(3)
+                + AccionFichero(Accion)
                 + Situacion.Safe().PadLeft(2, '0')
                 + FechaReal.ValorSiltra()
                 + GrupoCotizacion.Safe().PadLeft(2, '0')
@@ -113,6 +116,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
                 + ExclusionSocialVictimas.SubstringPadRightSafe(1)
                 + RentaActivaInsercion.SubstringPadRightSafe(1)
                 + Trabajadoras24MesesSiguientesAlumbramiento.SubstringPadRightSafe(1);
+        }
+
+        /// <summary>
+        /// Accion holds the name of the movement type (the service keys a movement by it); the
+        /// record takes that type's AFI code, its [Description]. A type with no code goes blank, as
+        /// the record's Accion allows; any other text (such as "A") goes as it stands.
+        /// </summary>
+        private static string AccionFichero(string accion)
+        {
+            var tipo = typeof(TipoMovimientoAfiliacionEnum).GetField(accion.Safe().Trim(), BindingFlags.Public | BindingFlags.Static);
+            if (tipo == null)
+                return accion.SubstringPadRightSafe(3);
+            var codigo = tipo.GetCustomAttribute<DescriptionAttribute>();
+            return (codigo == null ? string.Empty : codigo.Description).SubstringPadRightSafe(3);
         }
     }
 }

@@ -71,10 +71,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     GetCoeficienteActividadHuelgaParcialERE(diaVariacion).ToString().PadLeft(3, '0'),
                 MujerReincorporada = GetMujerReincorporada(tipoMovimientoAFI, ficha).PadRight(1),
                 IncapacitadoReadmitido =
-                    tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta
+                    tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA
                         ? (ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.HasValue ? ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.Value.GetValueAttribute() : "N")
                         : string.Empty.PadRight(1),
-                TrabajadorDeAutonomo = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta
+                TrabajadorDeAutonomo = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA
                     ? (ficha.DatosContrato.DatosContratoAfiliacion.PrimerTrabajadorAutonomo
                         ? "S"
                         : string.Empty.PadRight(1))
@@ -107,11 +107,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 ? (ficha.Variaciones.OfType<VariacionDiaYHora>().ToList().Any(x => x.CausaEspecialAplicacionBonificacion != null) && tipoERE != null ? "N" : "S")
                 : string.Empty.PadRight(1);
             dto.ExclusionSocialVictimas = ficha.DatosContrato.DatosContratoAfiliacion.GetCodigoTrabajadorEnSituacionExclusionsocial();
-            dto.RentaActivaInsercion = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta
+            dto.RentaActivaInsercion = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA
                 ? (ficha.DatosContrato.DatosContratoAfiliacion.PerceptorRentaActivaInsercion ? "S" : "N")
                 : (string)null;
             dto.Trabajadoras24MesesSiguientesAlumbramiento =
-                tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta
+                tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA
                     ? (ficha.DatosContrato.DatosContratoAfiliacion.TrabajadoraContratadaenlos24mesesPosterioresAlumbramiento
                         ? "S"
                         : "N")
@@ -147,7 +147,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 ParteEnteraCoeficientePermanencia = "0",
                 ParteDecimalCoeficientePermanencia = "00",
                 CoeficienteReductorEdadJubilacion = null,
-                Relevo = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta
+                Relevo = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA
                     ? (ficha.DatosContrato.DatosContratoAfiliacion.ContratoDeRelevo ? "S" : "N")
                     : string.Empty.PadRight(1),
                 DiasTrabajados = GetDiasTrabajados(trabajador, tipoMovimientoAFI, periodo),
@@ -205,7 +205,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // the worker is in the sea regime on a 0811 regime centre with one of the codes 9922,
             // 9923, 9927 or 9928 and the T52 exclusion relation. In every other case the method
             // returns null and the block is left out.
-            var crearOtrosDatos = !((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.ViajeroACuentaDeTerceros || trabajador.RegimenEnumBases(ficha) != RegimenEnum.General) && (trabajador.RegimenEnumBases(ficha) != RegimenEnum.Mar || (ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial != "0811" || ((codigo != "9922" && codigo != "9923" && codigo != "9927" && codigo != "9928") || tipoRelacionLaboral is null || tipoRelacionLaboral != T52Enum.ExclusionDentroAmbitoProteccionPersonalAgrario))) && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.Alta && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorIT && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorAccidenteTrabajoEnfermedadProfesional);
+            var crearOtrosDatos = !((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.ViajeroACuentaDeTerceros || trabajador.RegimenEnumBases(ficha) != RegimenEnum.General) && (trabajador.RegimenEnumBases(ficha) != RegimenEnum.Mar || (ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial != "0811" || ((codigo != "9922" && codigo != "9923" && codigo != "9927" && codigo != "9928") || tipoRelacionLaboral is null || tipoRelacionLaboral != T52Enum.ExclusionDentroAmbitoProteccionPersonalAgrario))) && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.MA && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorIT && tipoMovimientoAFI != TipoMovimientoAfiliacionEnum.BajaPorAccidenteTrabajoEnfermedadProfesional);
             if (crearOtrosDatos)
             {
                 // An explicit agreement code passed in wins over the one on the worker's record.
@@ -233,7 +233,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         !ficha.IsSalariosTramitacion
                             ? string.Empty.PadRight(1)
                             : (ficha.DatosContrato.DatosContratoAfiliacion.RepresentanteSindical ? "S" : "N"),
-                    FechaPrevistaFinContrato = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Baja &&
+                    FechaPrevistaFinContrato = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MB &&
                                                ficha.DatosContrato.FechaExcedencia != null &&
                                                ficha.DatosContrato.DatosContratoAfiliacion.TipoReduccionJornada != null
                         ? (ficha.DatosContrato.HistoricoDeProrrogas != null &&
@@ -293,7 +293,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // built only for the General or sea regime, whether or not a type is set. Any other
             // case returns null.
             if ((ficha.DatosContrato.DatosContratoAfiliacion.TipoSubcontratacionCesion != null &&
-                 tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.Alta) ||
+                 tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA) ||
                 ((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.CambioContrato ||
                   tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.CambioGrupoCotizacion ||
                   tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.CambioCoeficienteTiempoParcial) &&

@@ -54,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // All four conditions must match those in GetIndicativoSAA, so the holiday end date
             // and the "001" indicator are filled together or left empty together. A value below 1,
             // a null value or a missing leave date leaves both null.
-            if ((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.BajaEjecucióndesanciónporpérdidatotaldelderechoavoluntaddelempresario) &&
+            if ((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MB) &&
                  diasVacacionesNoDisfrutadas.HasValue &&
                  (diasVacacionesNoDisfrutadas >= 1) && ficha.DatosContrato.FechaBaja.HasValue)
             {
@@ -77,7 +77,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             string result = null;
             // These conditions mirror GetFechaFinVacaciones line for line; change both methods
             // together or the indicator can appear without an end date.
-            if ((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.BajaEjecucióndesanciónporpérdidatotaldelderechoavoluntaddelempresario) &&
+            if ((tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MB) &&
                  diasVacacionesNoDisfrutadas.HasValue &&
                  (diasVacacionesNoDisfrutadas >= 1) &&
                  ficha.DatosContrato.FechaBaja.HasValue)
@@ -126,17 +126,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
 
         /// <summary>
-        /// Returns the situation field as text. Only a plain registration and the sanction leave
-        /// movement produce a value; all other movements give an empty string.
+        /// Returns the situation field as text. Only a hire (MA) and a leave (MB), whose situation
+        /// is its CENDAR cause, produce a value; all other movements give an empty string.
         /// </summary>
         private string GetSituacion(Ficha ficha, TipoMovimientoAfiliacionEnum tipoMovimientoAFI)
         {
             switch (tipoMovimientoAFI)
             {
                 // A plain worker registration always reports situation 1.
-                case TipoMovimientoAfiliacionEnum.AltaTrabajador:
+                case TipoMovimientoAfiliacionEnum.MA:
                     return 1.ToString();
-                case TipoMovimientoAfiliacionEnum.BajaEjecucióndesanciónporpérdidatotaldelderechoavoluntaddelempresario:
+                case TipoMovimientoAfiliacionEnum.MB:
                     // The situation comes from the CENDAR code of the leave data. When that code
                     // is not set, the result is an empty string. DatosBaja itself is dereferenced
                     // without a check, so it must not be null here.
@@ -179,8 +179,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         {
             switch (tipoMovimientoAFI)
             {
-                case TipoMovimientoAfiliacionEnum.AltaTrabajador:
-                case TipoMovimientoAfiliacionEnum.BajaTrabajador:
+                case TipoMovimientoAfiliacionEnum.MA:
+                case TipoMovimientoAfiliacionEnum.MB:
                 case TipoMovimientoAfiliacionEnum.BajaFinalizacióndecontratotemporal:
                 case TipoMovimientoAfiliacionEnum.BajaPasodeincapacidadtemporalapermanente:
                 case TipoMovimientoAfiliacionEnum.BajaPasodeTemporalAPermanente:
@@ -214,7 +214,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 case TipoMovimientoAfiliacionEnum.AltaSuspensiondecontratoPorcausadefuerzaMayorTemporalFormaDefinidaEnRegimenGeneral:
                 case TipoMovimientoAfiliacionEnum.AltaSuspensiondecontratoPorcausadefuerzaMayorTemporalFormaDefinidaEnRegimenEspecialEmpelado:
                 case TipoMovimientoAfiliacionEnum.AltaIniciodespacportrasladoporembarazoriesgoEmbarazoRegimenGeneral:
-                case TipoMovimientoAfiliacionEnum.BajaEjecucióndesanciónporpérdidatotaldelderechoavoluntaddelempresario:
                 case TipoMovimientoAfiliacionEnum.AltaIniciodesituacióndeRiesgodurantelaLactancia:
                 case TipoMovimientoAfiliacionEnum.AltaFinalizacionDeSuspensiondeContrato:
                 case TipoMovimientoAfiliacionEnum.ModificacióndituaciónprofesionaldelmutualistaAlta:
@@ -237,10 +236,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         {
             switch (tipoMovimientoAFI)
             {
-                case TipoMovimientoAfiliacionEnum.AltaTrabajador:
+                case TipoMovimientoAfiliacionEnum.MA:
                     return ficha.DatosContrato.FechaAlta;
                 case TipoMovimientoAfiliacionEnum.BajaFinalizacióndecontratotemporal:
-                case TipoMovimientoAfiliacionEnum.BajaTrabajador:
+                case TipoMovimientoAfiliacionEnum.MB:
                     // When no leave date is set yet, the registration date stands in. This case
                     // therefore never returns null as long as FechaAlta has a value.
                     return (ficha.DatosContrato.FechaBaja != null) ? ficha.DatosContrato.FechaBaja : ficha.DatosContrato.FechaAlta;
@@ -258,7 +257,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 case TipoMovimientoAfiliacionEnum.BajaPasoDeTemporalAPermanenteConTrabajoPosteriorALaPensionEnActividadesQueHanPermitidoCompatibilidad:
                 case TipoMovimientoAfiliacionEnum.BajaPasodeincapacidadtemporalporpensiondejubilacion:
                     return ficha.DatosContrato.FechaAlta;
-                case TipoMovimientoAfiliacionEnum.BajaEjecucióndesanciónporpérdidatotaldelderechoavoluntaddelempresario:
                 case TipoMovimientoAfiliacionEnum.BajaPensiondeJubilacion:
                     // This can be null when the contract has no leave date yet.
                     return ficha.DatosContrato.FechaBaja;

@@ -607,7 +607,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             }
             else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.BAJA)
             {
-                result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.BAJA);
+                result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MB);
             }
             else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.ALTA_NS)
             {
