@@ -1,14 +1,21 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Linq;
+using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -41,6 +48,70 @@ namespace Ralrolio.Tests
             Assert.StartsWith("ETFAFI91WS123", lineas.Last());
             Assert.Contains(alta.IdentificadorEmpresa.ToString(), lineas);
             Assert.Contains(fab.ToString(), lineas);
+        }
+
+        [Fact]
+        public void TheLeaveMovementOfAWorkerIsWrittenToTheAFIFileWithTheLeaveCodeDateAndCause()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("AF3", "B11223344");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Lucia", "Sanz", "11111111H", new DateTime(2026, 1, 12));
+            var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            DarConvenioDelCentro(trabajador, "AF3");
+            TipoCausaBajaCendarDto causa = trabajadores.GetTipoCausaBajaCendar().Single(c => c.Value == TipoCausaBajaCendarEnum.BajaPorFallecimiento);
+            trabajadores.ModificarBaja(trabajador.Id, new DateTime(2026, 3, 31), new DatosBajaDto { Causa = "Fallecimiento", CodigoCENDAR = causa });
+            var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
+
+            // The screen's BAJA generates with the worker, its record and the leave type only.
+            AFIDto baja = service.CrearMovimientoAfiliacion(trabajador.Id, trabajador.Fichas.Single().Id, TipoMovimientoAfiliacionEnum.MB);
+
+            // FAB: header, action (3), situation (2: the leave's CENDAR cause), real date (yyyyMMdd).
+            FABDto fab = Assert.Single(baja.DatosTrabajadores).FechasAltaBaja;
+            Assert.StartsWith("FABMB 5620260331", fab.ToString());
+            string directorio = Path.Combine(Path.GetTempPath(), "ralrolio_afi_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(directorio);
+            string[] lineas = File.ReadAllLines(service.CrearFicheroMovimientoAfiliacion(new[] { baja }, "123",
+                new AutorizadoSistemaRedDto { ClaveAutorizacion = "1234", DirectorioFicherosAfi = directorio }));
+            Assert.Equal(fab.ToString(), Assert.Single(lineas, l => l.StartsWith("FAB")));
+        }
+
+        [Fact]
+        public void AMovementTypeWithNoAFICodeWritesABlankAction()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("AF4", "B44332211");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Hugo", "Gil", "11111111H", new DateTime(2026, 1, 12));
+            DarConvenioDelCentro(trabajador, "AF4");
+            var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
+
+            // The screen's default movement, COSTE_SS_INCLUIR_COMPLEMENTARIA, as it generates it.
+            AFIDto movimiento = service.CrearMovimientoAfiliacion(trabajador.Id, trabajador.Fichas.Single().Id, TipoMovimientoAfiliacionEnum.INCLUIR_COMPLEMENTARIA);
+
+            Assert.StartsWith("FAB   ", Assert.Single(movimiento.DatosTrabajadores).FechasAltaBaja.ToString());
+        }
+
+        /// <summary>
+        /// The worker's record takes a master agreement given to its centre (saved and assigned as
+        /// the agreement screen does), as a record the worker screen saves has one.
+        /// </summary>
+        private static void DarConvenioDelCentro(TrabajadorDto trabajador, string codigo)
+        {
+            var convenios = ContainerBootstrapper.Resolve<IConvenioService>();
+            ConvenioMaestroDto dto = convenios.NewDto();
+            dto.Codigo = convenios.GetCodigoConvenioFactible();
+            dto.Anyo = "2026";
+            dto.Descripcion = "Talleres " + codigo;
+            ContainerBootstrapper.Resolve<IRepositoryFactory>().SaveOrUpdate(ConvenioFactory.CreateConvenioSS(dto.Descripcion, "9900" + codigo));
+            dto.ConvenioSeguridadSocial = convenios.GetConveniosSeguridadSocial().Single(c => c.Codigo == "9900" + codigo);
+            int idMaestro = convenios.SaveOrUpdate(dto).Id;
+            var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            FichaDto ficha = trabajadores.GetFicha(trabajador.Fichas.Single().Id);
+            int centro = ficha.DatosIdentificacion.CentroTrabajo.Id;
+            convenios.AsignarConvenioAEmpresas(convenios.GetAll().Single(c => c.Id == idMaestro), new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto
+            {
+                Id = trabajador.Empresa.Id, CodigoEmpresa = codigo,
+                Centros = new ObservableCollection<CentroListadoDto> { new CentroListadoDto { Id = centro } }
+            } });
+            ficha.DatosIdentificacion.ConvenioColectivo = convenios.GetConveniosListDtoByCentroId(centro).First(c => c.Codigo == dto.Codigo);
+            trabajadores.SaveFicha(trabajador.Id, ficha);
         }
 
         [Fact]
