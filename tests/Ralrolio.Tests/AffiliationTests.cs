@@ -6,6 +6,7 @@ using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -86,6 +87,27 @@ namespace Ralrolio.Tests
             AFIDto movimiento = service.CrearMovimientoAfiliacion(trabajador.Id, trabajador.Fichas.Single().Id, TipoMovimientoAfiliacionEnum.INCLUIR_COMPLEMENTARIA);
 
             Assert.StartsWith("FAB   ", Assert.Single(movimiento.DatosTrabajadores).FechasAltaBaja.ToString());
+        }
+
+        [Fact]
+        public void GeneratingAMovementAgainReplacesTheOneOfTheSameTypeAndMonthOnly()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            // A worker of the sample company, whose centre's contribution account covers the month.
+            Trabajador hans = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Hans Christian");
+            int trabajador = hans.Id, ficha = hans.Fichas.First().Id;
+            var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
+            var periodo = new DateTime(2026, 11, 1);
+
+            // Two types with no AFI code, generated for the chosen month as the screen does.
+            AFIDto primero = service.CrearMovimientoAfiliacion(trabajador, ficha, TipoMovimientoAfiliacionEnum.DTFLD, periodo);
+            AFIDto otroTipo = service.CrearMovimientoAfiliacion(trabajador, ficha, TipoMovimientoAfiliacionEnum.DTFNFD, periodo);
+            AFIDto repetido = service.CrearMovimientoAfiliacion(trabajador, ficha, TipoMovimientoAfiliacionEnum.DTFLD, periodo);
+
+            Assert.Null(service.GetById(primero.Id));
+            Assert.NotNull(service.GetById(otroTipo.Id));
+            Assert.NotNull(service.GetById(repetido.Id));
         }
 
         /// <summary>
