@@ -47,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             decimal dtoHorasExtraEstructurales = 0;
             // Codes are compared as invariant-culture strings of the enum's integer value, because
             // payslip lines keep their code as text.
-            ConceptoSalarialNomina conceptoHorasExtraEstructurales = nomina.ConceptosSalariales.Where(x => x.Codigo == ((int) ConceptosNominaEnum.HorasExtraEstructurales).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            ConceptoSalarialNomina conceptoHorasExtraEstructurales = nomina.ConceptosSalariales.Where(x => x.Codigo == ((int) ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
             // With no structural overtime line on the payslip, nothing is added and 0 is returned.
             if (conceptoHorasExtraEstructurales != null)
             {
@@ -79,7 +79,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // from the repository using the record's Id. With no record attached, the percentage
             // stays 0 and the line is still added with a zero withholding. Any other option uses a
             // fixed 15.
-            if (datosAtraso.PorcentajeIRPFAplicar == PorcentajeIRPFAtrasoEnum.FichaTrabajadorReceptor)
+            if (datosAtraso.PorcentajeIRPFAplicar == PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual)
             {
                 if (datosAtraso.Ficha != null)
                 {
@@ -95,7 +95,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // gives 300 before rounding.
             dtoIrpfDinerario = DecimalExtensions.Redondear(atraso.IRPFDinerario * porcentaje / 100);
 
-            var conceptoSalarial = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.IRPFVariosPerceptoresDinerarios);
+            var conceptoSalarial = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionIRPFTrabajador);
 
             // The line stores the percentage as its quantity and the cash arrears as its base. The
             // line is always added, even when the amount is 0.
@@ -119,12 +119,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             decimal dtoIrpfEspecie = 0;
             decimal porcentaje = 0;
 
-            if (datosAtraso.PorcentajeIRPFAplicar == PorcentajeIRPFAtrasoEnum.FichaTrabajadorReceptor)
+            if (datosAtraso.PorcentajeIRPFAplicar == PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual)
             {
                 // The percentage is read from the payslip line for the cash income tax concept,
                 // not from an in-kind one, and is applied to the in-kind arrears. If the payslip
                 // has no such line the percentage stays 0, and a zero-amount line is still added.
-                var conceptoIRPF = nomina.ConceptosSalariales.Where(x => x.Codigo == ((int) ConceptosNominaEnum.IRPFVariosPerceptoresDinerarios).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+                var conceptoIRPF = nomina.ConceptosSalariales.Where(x => x.Codigo == ((int) ConceptosNominaEnum.DeduccionIRPFTrabajador).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
                 if (conceptoIRPF != null)
                 {
                     porcentaje = conceptoIRPF.Cantidad;
@@ -136,7 +136,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             }
             dtoIrpfEspecie = DecimalExtensions.Redondear(atraso.RetribucionEspecieAtraso * porcentaje / 100);
 
-            var conceptoSalarial = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.IRPFVariosPerceptoresEnEspecie);
+            var conceptoSalarial = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionIRPFEspecieTrabajador);
 
             var concepto = NominasFactory.CrearConceptoSalarialNomina(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, porcentaje, atraso.RetribucionEspecieAtraso, 0, dtoIrpfEspecie, true, false);
 
@@ -160,7 +160,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // Each contribution is looked up by its code among the payslip's employer
             // contributions. A code missing from the payslip adds no line and nothing to the
             // total, and only the first match per code is used.
-            var importeCCEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosCCEmpresaMaestroEnum.CotizacionBasicaEmpresa).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            var importeCCEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionBCCEmpresa).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
             if (importeCCEmpresa != null)
             {
                 // Only the basic employer contribution uses the common-contingency bases, BCCAlta
@@ -170,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // For example, a base of 1000 at a rate of 23.6 gives 236 before rounding.
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeCCEmpresa.Porcentaje / 100);
 
-                var concepto = NominasFactory.CrearAportacionEmpresa(importeCCEmpresa.Codigo, importeCCEmpresa.Descripcion, baseAportacion, importeCCEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.ContingenciasComunes);
+                var concepto = NominasFactory.CrearAportacionEmpresa(importeCCEmpresa.Codigo, importeCCEmpresa.Descripcion, baseAportacion, importeCCEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCC);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 // The total is the sum of the individually rounded amounts, so it may differ
@@ -178,49 +178,49 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 dtoEmpresa += importeEmpresa;
             }
 
-            var importeDAEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosCCEmpresaMaestroEnum.DesempleoALaContratacion).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            var importeDAEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
             if (importeDAEmpresa != null)
             {
                 baseAportacion = atraso.BCPAlta + atraso.BCPIT;
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeDAEmpresa.Porcentaje / 100);
 
-                var concepto = NominasFactory.CrearAportacionEmpresa(importeDAEmpresa.Codigo, importeDAEmpresa.Descripcion, baseAportacion, importeDAEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.ContingenciasProfesionales);
+                var concepto = NominasFactory.CrearAportacionEmpresa(importeDAEmpresa.Codigo, importeDAEmpresa.Descripcion, baseAportacion, importeDAEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCP);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 dtoEmpresa += importeEmpresa;
             }
 
-            var importeFPEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosCCEmpresaMaestroEnum.FormacionProfesional).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            var importeFPEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
             if (importeFPEmpresa != null)
             {
                 baseAportacion = atraso.BCPAlta + atraso.BCPIT;
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeFPEmpresa.Porcentaje / 100);
 
-                var concepto = NominasFactory.CrearAportacionEmpresa(importeFPEmpresa.Codigo, importeFPEmpresa.Descripcion, baseAportacion, importeFPEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.ContingenciasProfesionales);
+                var concepto = NominasFactory.CrearAportacionEmpresa(importeFPEmpresa.Codigo, importeFPEmpresa.Descripcion, baseAportacion, importeFPEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCP);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 dtoEmpresa += importeEmpresa;
             }
 
-            var importeFogasa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosCCEmpresaMaestroEnum.FONDOGARANTIASALARIAL).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            var importeFogasa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionFogasaEmpresa).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
             if (importeFogasa != null)
             {
                 baseAportacion = atraso.BCPAlta + atraso.BCPIT;
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeFogasa.Porcentaje / 100);
 
-                var concepto = NominasFactory.CrearAportacionEmpresa(importeFogasa.Codigo, importeFogasa.Descripcion, baseAportacion, importeFogasa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.ContingenciasProfesionales);
+                var concepto = NominasFactory.CrearAportacionEmpresa(importeFogasa.Codigo, importeFogasa.Descripcion, baseAportacion, importeFogasa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCP);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 dtoEmpresa += importeEmpresa;
             }
 
-            var importeAtep = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosCCEmpresaMaestroEnum.AccidenteDeTrabajoYEnfermedadProfesional).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            var importeAtep = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionITEmpresa).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
             if (importeAtep != null)
             {
                 baseAportacion = atraso.BCPAlta + atraso.BCPIT;
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeAtep.Porcentaje / 100);
 
-                var concepto = NominasFactory.CrearAportacionEmpresa(importeAtep.Codigo, importeAtep.Descripcion, baseAportacion, importeAtep.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.ContingenciasProfesionales);
+                var concepto = NominasFactory.CrearAportacionEmpresa(importeAtep.Codigo, importeAtep.Descripcion, baseAportacion, importeAtep.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCP);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 dtoEmpresa += importeEmpresa;
@@ -234,7 +234,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 baseAportacion = atraso.BCPAlta + atraso.BCPIT;
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeOtrosEmpresa.Porcentaje / 100);
 
-                var concepto = NominasFactory.CrearAportacionEmpresa(importeOtrosEmpresa.Codigo, importeOtrosEmpresa.Descripcion, baseAportacion, importeOtrosEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.ContingenciasProfesionales);
+                var concepto = NominasFactory.CrearAportacionEmpresa(importeOtrosEmpresa.Codigo, importeOtrosEmpresa.Descripcion, baseAportacion, importeOtrosEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCP);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 dtoEmpresa += importeEmpresa;
@@ -280,7 +280,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     // Each worker salary line is matched to the payslip line with the same code.
                     foreach (ConceptoSalarialTrabajador cstCalculo in calculoNominaBase.ConceptosSalarialesTrabajador)
                     {
-                        ConceptoSalarialNomina cstNomina = nomina.ConceptosSalariales.Where(x => x.Codigo == cstCalculo.CodigoConceptoSalarial).FirstOrDefault();
+                        ConceptoSalarialNomina cstNomina = nomina.ConceptosSalariales.Where(x => x.Codigo == cstCalculo.ConceptoSalarialMaestro.Codigo.ToString()).FirstOrDefault();
                         if (cstNomina != null)
                         {
                             // A null reduction percentage means no salary reduction applies, so
@@ -327,7 +327,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     // Only open-ended bonuses, those without an end date, are dropped before the
                     // recalculation. Bonuses with an end date stay in the list that
                     // CalcularBonificaciones works on.
-                    var bonificacionesAEliminar = calculoNominaBase.Bonificaciones.Where(d => !d.FechaFin.HasValue).ToList();
+                    var bonificacionesAEliminar = calculoNominaBase.Bonificaciones.Where(d => !d.FechaVencimiento.HasValue).ToList();
                     foreach (BonificacionTrabajador b in bonificacionesAEliminar)
                         calculoNominaBase.Bonificaciones.Remove(b);
                 }

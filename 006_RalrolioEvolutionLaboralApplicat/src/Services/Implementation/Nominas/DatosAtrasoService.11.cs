@@ -118,6 +118,23 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         }
 
         /// <summary>
+        /// Genera los atrasos automáticos de un trabajador y los guarda con los datos de cotización elegidos.
+        /// </summary>
+        public DatosAtrasoDto SaveOrUpdateAtrasosAutomaticos(TrabajadorListadoDto trabajador, DateTime fechaDevengo, int revision, DateTime fechaDistribucionDesde, DateTime fechaDistribucionHasta, DateTime fechaControl, MotivoAtrasoEnum motivo, CriterioDeCalculoEnum criterioCalculo, ObservableCollection<ConceptoSalarialDto> conceptosIncluirExculir, bool abonarConceptosSalarialesNoExistentesConAnterioridad, bool descontarAtrasosAnteriores, bool noIncluirImportesNegativos, PorcentajeIRPFAtrasoEnum porcentajeIRPFAtraso, decimal? recargo, bool calcularBonificaciones, bool calcularPrestacion, bool cotizacionACargoEmpresa)
+        {
+            var datosAtrasoDto = GetAtrasosAutomaticos(new List<TrabajadorListadoDto> { trabajador }, fechaDevengo, revision, fechaDistribucionDesde, fechaDistribucionHasta, fechaControl, motivo, criterioCalculo,
+                                                       conceptosIncluirExculir, abonarConceptosSalarialesNoExistentesConAnterioridad, descontarAtrasosAnteriores, noIncluirImportesNegativos, porcentajeIRPFAtraso).FirstOrDefault();
+            if (datosAtrasoDto == null) return null;
+
+            datosAtrasoDto.Recargo = recargo;
+            datosAtrasoDto.CalcularBonificaciones = calcularBonificaciones;
+            datosAtrasoDto.CalcularPrestacion = calcularPrestacion;
+            datosAtrasoDto.CotizacionACargoEmpresa = cotizacionACargoEmpresa;
+            datosAtrasoDto.DescontarAtrasosAnteriores = descontarAtrasosAnteriores;
+            return SaveOrUpdate(datosAtrasoDto);
+        }
+
+        /// <summary>
         /// Each payslip is recalculated under the chosen criteria, and the difference from the
         /// payslip is added as a back-pay line on datosAtrasoDto.
         /// </summary>

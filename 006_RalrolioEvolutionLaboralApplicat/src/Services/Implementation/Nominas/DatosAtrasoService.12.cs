@@ -36,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             // Takes the payroll-type tranches that overlap the original payslip's period,
             // including those that touch its start or end date.
-            var tramosOriginales = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Id == datosAtrasoDto.Trabajador.Id && x.FechaInicio <= nominaOriginal.FechaFin && x.FechaFin >= nominaOriginal.FechaInicio && (int)x.TipoLiquidacion == (int)TipoDevengoLiquidacionEnum.Nomina).ToList();
+            var tramosOriginales = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Id == datosAtrasoDto.Trabajador.Id && x.FechaInicio <= nominaOriginal.FechaFin && x.FechaFin >= nominaOriginal.FechaInicio && (int)x.TipoLiquidacion == (int)TipoLiquidacionEnum.L00).ToList();
 
             var conceptosSalariales = GetConceptosSalarialNominaAtraso(calculoSimulado, nominaOriginal, tratarImportesNegativos);
 

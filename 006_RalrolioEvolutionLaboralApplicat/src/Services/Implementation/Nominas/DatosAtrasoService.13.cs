@@ -129,7 +129,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // Sections are generated after RellenarDatosCalculo, and the Social Security bonus
                 // is read only afterwards, from the arrears just filled in.
                 GenerarTramos(atraso.Calculo, datosAtraso, nomina, calculoSimulado);
-                atraso.BonificacionSegSocial = GetBonificacionSegSocial(calculoSimulado, nomina, atraso, progresivaObligatoria: false);
+                atraso.BonificacionSegSocial = GetBonificacionSegSocial(calculoSimulado, nomina, atraso, esCalculoManual: false);
             }
 
 
@@ -216,8 +216,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // Only items whose salary item is marked as common contingency (worker or centre) in
             // the simulated payroll count: their accruals add to the base and their deductions
             // subtract from it.
-            decimal brutoCotizableAtrasoCC = conceptosAtraso.Where(x => calculoSimulado.ConceptosSalariales.Where(a => a.ContigenciasComunesTrabajadorOrCentro).Any(b => b.ConceptoSalario == x.ConceptoSalario)).Sum(x => x.Devengo);
-            brutoCotizableAtrasoCC -= conceptosAtraso.Where(x => calculoSimulado.ConceptosSalariales.Where(a => a.ContigenciasComunesTrabajadorOrCentro).Any(b => b.ConceptoSalario == x.ConceptoSalario)).Sum(x => x.Deduccion);
+            decimal brutoCotizableAtrasoCC = conceptosAtraso.Where(x => calculoSimulado.ConceptosSalariales.Where(a => a.ContigenciasComunesTrabajadorOrCentro).Any(b => b.ConceptoSalarialMaestro.Codigo.ToString() == x.Codigo)).Sum(x => x.Devengo);
+            brutoCotizableAtrasoCC -= conceptosAtraso.Where(x => calculoSimulado.ConceptosSalariales.Where(a => a.ContigenciasComunesTrabajadorOrCentro).Any(b => b.ConceptoSalarialMaestro.Codigo.ToString() == x.Codigo)).Sum(x => x.Deduccion);
 
             // Distributed bonus payments and prorated pay are added only when positive, so zero or
             // negative amounts never lower the base.

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -27,8 +28,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             // A simulated concept is found only by code, so a back-pay line without a matching
             // simulated code adds nothing.
-            resultado = conceptosAtraso.Where(x => conceptos.Any(c => c.Codigo == x.Codigo)).Sum(x => x.Devengo);
-            resultado -= conceptosAtraso.Where(x => conceptos.Any(c => c.Codigo == x.Codigo)).Sum(x => x.Deduccion);
+            resultado = conceptosAtraso.Where(x => conceptos.Any(c => c.ConceptoSalarialMaestro.Codigo.ToString() == x.Codigo)).Sum(x => x.Devengo);
+            resultado -= conceptosAtraso.Where(x => conceptos.Any(c => c.ConceptoSalarialMaestro.Codigo.ToString() == x.Codigo)).Sum(x => x.Deduccion);
             // Sumamos  el importe de las Pagas Distribuidas que también se tiene en cuenta en el bruto ya que no siempre va a venir dado en el Concepto Salarial
             // Aunque el trabajador no recibió toda la trancha llevó a cabo el trabajo por valor de esta paga, por eso le suponemos el 100% de la distribución
             if (importePagasDistribuidas > 0)
@@ -53,9 +54,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             decimal importeProrrata = 0;
             foreach (TSueldo sueldo in sueldos)
             {
-                if (sueldo.ConceptosSalariales != null)
+                if (sueldo.Conceptos != null)
                 {
-                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.ConceptosSalariales.OfType<ConceptoSalarialNomina>().ToList())
+                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.Conceptos.OfType<ConceptoSalarialNomina>().ToList())
                     {
                         var cotizaConceptoSalarial = sueldo.CotizaContigenciasComunes(conceptoSalarial);
                         if (cotizaConceptoSalarial)
@@ -95,9 +96,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             decimal importeProrrata = 0;
             foreach (TSueldo sueldo in sueldos)
             {
-                if (sueldo.ConceptosSalariales != null)
+                if (sueldo.Conceptos != null)
                 {
-                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.ConceptosSalariales.OfType<ConceptoSalarialNomina>().ToList())
+                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.Conceptos.OfType<ConceptoSalarialNomina>().ToList())
                     {
                         var cotizaConceptoSalarial = sueldo.CotizaContigenciasProfesionales(conceptoSalarial);
                         if (cotizaConceptoSalarial)
@@ -129,9 +130,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             decimal baeEnEspecie = 0;
             foreach (TSueldo sueldo in sueldos)
             {
-                if (sueldo.ConceptosSalariales != null)
+                if (sueldo.Conceptos != null)
                 {
-                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.ConceptosSalariales.OfType<ConceptoSalarialNomina>().ToList())
+                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.Conceptos.OfType<ConceptoSalarialNomina>().ToList())
                     {
                         var tributaIRPFEnEspecie = sueldo.TributaIRPFEnEspecie(conceptoSalarial);
                         if (tributaIRPFEnEspecie)
@@ -153,9 +154,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             decimal baseRetribuciones = 0;
             foreach (TSueldo sueldo in sueldos)
             {
-                if (sueldo.ConceptosSalariales != null)
+                if (sueldo.Conceptos != null)
                 {
-                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.ConceptosSalariales.OfType<ConceptoSalarialNomina>().ToList())
+                    foreach (ConceptoSalarialNomina conceptoSalarial in sueldo.Conceptos.OfType<ConceptoSalarialNomina>().ToList())
                     {
                         var tributaIRPF = sueldo.TributaIRPF(conceptoSalarial);
                         if (tributaIRPF)
@@ -182,15 +183,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             foreach (var conceptoSalarialNomina in calculoSimulado.Nomina.ConceptosSalariales)
             {
-                if (conceptoSalarialNomina.Codigo != ConceptoSalarial.SueldoBaseMes.ToString() &&
-                    conceptoSalarialNomina.Codigo != ConceptoSalarial.DiasTrabajados.ToString() &&
-                    conceptoSalarialNomina.Codigo != ConceptoSalarial.CotizablesProrrataMesCompleto.ToString() &&
-                    conceptoSalarialNomina.Codigo != ConceptoSalarial.JornadaEfectiva.ToString() &&
-                    conceptoSalarialNomina.Codigo != ConceptoSalarial.Prorrata.ToString() &&
-                    conceptoSalarialNomina.Codigo != ConceptoSalarial.DistribucionDePagasExtra.ToString() &&
-                    conceptoSalarialNomina.Codigo != ConceptoSalarial.ImporteCalculadoEnBaseADias.ToString() &&
-                    conceptoSalarialNomina.Codigo != ConceptoSalarial.ImporteCalculadoEnBaseAHoras.ToString()
-                )
+                if (conceptoSalarialNomina.Codigo != ((int)ConceptosNominaEnum.HorasEfectivas).ToString())
                 {
                     // Only the first paid line with this code is compared. A duplicated code in
                     // the simulation produces the same difference once for each copy.
@@ -242,14 +235,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     {
                         // Auxiliary extra-payment codes are skipped so only real amounts produce
                         // back-pay.
-                        if (conceptoSalarialPagaExtra.Codigo != ConceptoSalarial.SueldoBasePagaExtra.ToString() &&
-                            conceptoSalarialPagaExtra.Codigo != ConceptoSalarial.ObservacionesPagasExtra.ToString() &&
-                            conceptoSalarialPagaExtra.Codigo != ConceptoSalarial.ProrrataPagaExtra.ToString() &&
-                            conceptoSalarialPagaExtra.Codigo != ConceptoSalarial.ProrrataPagaExtraCalculada.ToString() &&
-                            conceptoSalarialPagaExtra.Codigo != ConceptoSalarial.ImporteBrutoPagaExtra.ToString() &&
-                            conceptoSalarialPagaExtra.Codigo != ConceptoSalarial.ImporteCalculadoPagasExtra.ToString() &&
-                            conceptoSalarialPagaExtra.Codigo != ConceptoSalarial.DiasPagaExtra.ToString()
-                            )
+                        if (true)
                         {
                             // Paid extra payments are matched to simulated ones by
                             // TipoLiquidacion, taking the first match.
@@ -275,7 +261,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                     // code AtrasosPagasExtra. Several extra payments therefore
                                     // give several lines with the same code.
                                     var conceptoAtrasosPagasExtra = NominasFactory.CrearConceptoSalarialNomina(
-                                        ConceptoSalarial.AtrasosPagasExtra.ToString(), "Atraso de pagas extra",
+                                        ((int)ConceptosNominaEnum.AtrasoPagas).ToString(), "Atraso de pagas extra",
                                         1, 0,
                                         conceptoSalarialNominaAtraso.Devengo, conceptoSalarialNominaAtraso.Deduccion,
                                         false, false) as ConceptoSalarialNomina;

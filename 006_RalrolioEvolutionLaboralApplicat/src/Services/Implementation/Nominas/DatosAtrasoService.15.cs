@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                         || x.TipoTramo == TipoTramoEnum.FormProtEmpParcialReduccion
                         || x.TipoTramo == TipoTramoEnum.FormProtEmpTotalSuspension
                         || x.TipoTramo == TipoTramoEnum.FormProtEmpTotalReduccion
-                        || x.TipoTramo == TipoTramoEnum.Incapacidad_Temporal_Accidente_Trabajo_Enfermedad_Profesional)
+                        || x.TipoTramo == TipoTramoEnum.AccidenteLaboral)
                         && x.TipoTramoParcial == null)
                         .Sum(x => x.DiasCotizados).Safe() + nomina.Tramos.Where(
                         x => x.TipoTramoParcial != null
@@ -69,13 +69,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                             || x.TipoTramoParcial == TipoTramoEnum.FormProtEmpParcialReduccion
                             || x.TipoTramoParcial == TipoTramoEnum.FormProtEmpTotalSuspension
                             || x.TipoTramoParcial == TipoTramoEnum.FormProtEmpTotalReduccion
-                            || x.TipoTramoParcial == TipoTramoEnum.Incapacidad_Temporal_Accidente_Trabajo_Enfermedad_Profesional))
+                            || x.TipoTramoParcial == TipoTramoEnum.AccidenteLaboral))
                         .Sum(x => x.DiasCotizadosParcialTrabajado).Safe();
 
                     // diasCotizadosInc (ERE, partial days) and diasCotizadosINC (ERE_Covid, full
                     // days) differ only in case. They feed different branches and must not be
                     // swapped.
-                    var diasCotizadosInc = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.ERE)
+                    var diasCotizadosInc = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.EREParcial_Trabajado)
                         .Sum(x => x.DiasCotizadosParcial).Safe();
 
                     var diasCotizadosINC = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.ERE_Covid).Sum(
@@ -84,9 +84,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     // In the IT denominator, periods with a partial type add DiasCotizadosParcial.
                     // The IT branch below, however, multiplies by DiasCotizadosParcialTrabajado,
                     // so the shares add up to the total only if those two day counts match.
-                    var diasCotizadosIT = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.Incapacidad_Temporal &&
+                    var diasCotizadosIT = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.IT &&
                         x.TipoTramoParcial == null).Sum(x => x.DiasCotizados).Safe() + nomina.Tramos.Where(
-                        x => x.TipoTramo == TipoTramoEnum.Incapacidad_Temporal && x.TipoTramoParcial != null).Sum(x => x.DiasCotizadosParcial).Safe();
+                        x => x.TipoTramo == TipoTramoEnum.IT && x.TipoTramoParcial != null).Sum(x => x.DiasCotizadosParcial).Safe();
 
                     // Each new period keeps the dates and day counts of the original one, but its
                     // accrual period is the arrears month from its start of day to the end of the
@@ -95,13 +95,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     {
                         var tramo = TramosFactory.CrearTramo();
                         tramo.TipoTramo = tramoNP.TipoTramo;
-                        tramo.TipoLiquidacion = TipoLiquidacionEnum.Atraso;
+                        tramo.TipoLiquidacion = TipoLiquidacionEnum.Atrasos;
                         tramo.Dias = tramoNP.Dias;
                         tramo.DiasCotizados = tramoNP.DiasCotizados;
                         tramo.TipoTramoParcial = tramoNP.TipoTramoParcial;
                         tramo.DiasCotizadosParcial = tramoNP.DiasCotizadosParcial;
                         tramo.DiasCotizadosParcialTrabajado = tramoNP.DiasCotizadosParcialTrabajado;
-                        tramo.Estado = EstadoTramo.Calculado;
+                        tramo.Estado = EstadoTramo.Pendiente;
                         tramo.FechaFin = tramoNP.FechaFin;
                         tramo.FechaInicio = tramoNP.FechaInicio;
                         tramo.FinPeriodoDevengo = datosAtraso.PeriodoDevengo.EndOfMonth();
@@ -151,7 +151,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                             case TipoTramoEnum.FormProtEmpParcialReduccion:
                             case TipoTramoEnum.FormProtEmpTotalSuspension:
                             case TipoTramoEnum.FormProtEmpTotalReduccion:
-                            case TipoTramoEnum.Incapacidad_Temporal_Accidente_Trabajo_Enfermedad_Profesional:
+                            case TipoTramoEnum.AccidenteLaboral:
                                 {
                                     tramo.BCC = (diasEnfermedad > 0 ? ((calculo.DatosCalculoNomina.BCCIncapacidadTemporal / diasEnfermedad) * tramoNP.DiasCotizados)
                                         : 0).Safe().Redondear();
@@ -192,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                 }
 
                             // ERO
-                            case TipoTramoEnum.ERE:
+                            case TipoTramoEnum.EREParcial_Trabajado:
                                 {
                                     // The ERE reduction base goes to the partial fields, prorated
                                     // by the partial ERE days.
@@ -224,7 +224,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                             case TipoTramoEnum.FormProtEmpParcial:
                                             case TipoTramoEnum.FormProtEmpParicalIT:
                                             case TipoTramoEnum.FormProtEmpTotalIT:
-                                            case TipoTramoEnum.Incapacidad_Temporal_Accidente_Trabajo_Enfermedad_Profesional:
+                                            case TipoTramoEnum.AccidenteLaboral:
                                             case TipoTramoEnum.FormProtEmpParcialReduccion:
                                             case TipoTramoEnum.FormProtEmpParcialSuspension:
                                             case TipoTramoEnum.FormProtEmpTotalReduccion:
@@ -253,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                 }
 
                             // IT
-                            case TipoTramoEnum.Incapacidad_Temporal:
+                            case TipoTramoEnum.IT:
                                 {
                                     // IT periods take their share from the ERE bases, not from the
                                     // disability bases, which go only to the partial fields of IT

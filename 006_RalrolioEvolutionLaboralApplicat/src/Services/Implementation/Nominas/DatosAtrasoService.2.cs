@@ -201,7 +201,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             // Income-tax totals are updated only for entries created or changed in this save.
             if (actualizados.Count > 0)
-                ActualizarAcumuladoIRPF(entity, actualizados);
+                ActualizarAcumuladoIRPF(entity, actualizados, false);
 
             return entity;
         }

@@ -135,6 +135,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return ItemsLista;
         }
 
+        public AtrasoDto CalcularAtrasoManual(DatosAtrasoDto datosAtraso, AtrasoDto atraso)
+        {
+            throw new NotImplementedException();
+        }
+
         public Int32 GetNextRevision(DatosAtrasoDto datosAtraso)
         {
             // Revision numbers are counted per worker and per year. Revisions for other years or

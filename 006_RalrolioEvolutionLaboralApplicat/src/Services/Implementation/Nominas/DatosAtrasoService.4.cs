@@ -34,8 +34,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // alike, so its amount is the full back pay.
             decimal importe = atraso.BrutoCotizableAtraso + atraso.HorasExtraAtraso + atraso.HorasExtraEstructuralesAtraso + atraso.BrutoNoCotizableAtraso + atraso.RetribucionEspecieAtraso;
 
-            Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Concepto codigo8000 = NominasFactory.CrearConceptoSalarialNomina(((int)ConceptosNominaEnum.Sueldo).ToString(),
-                ConceptosNominaEnum.Sueldo.ToString(), 1, importe, importe, 0, false, false);
+            Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Concepto codigo8000 = NominasFactory.CrearConceptoSalarialNomina(((int)ConceptosNominaEnum.Atrasos).ToString(),
+                ConceptosNominaEnum.Atrasos.ToString(), 1, importe, importe, 0, false, false);
             atraso.Calculo.Conceptos = new List<Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Concepto>();
             atraso.Calculo.Conceptos.Add(codigo8000);
 

@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // period are used; the ToList before Select makes the rest run in memory over the
                 // DTO collection.
                 var atrasosMesAnterior = datosAtraso.Atrasos
-                                                    .Where(x => x.Calculo.FechaDevengo >= inicioMesAnterioALaIncidencia && x.Calculo.FechaDevengo <= finMesAnteriorALaIncidencia)
+                                                    .Where(x => x.Calculo.FechaInicio >= inicioMesAnterioALaIncidencia && x.Calculo.FechaInicio <= finMesAnteriorALaIncidencia)
                                                     .ToList()
                                                     .Select(x => x.Calculo).ToList();
 
@@ -61,7 +61,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 var tramosMesAnterior = RepositoryFactory.GetAll<Tramo>()
                                                          .Where(x => x.Trabajador.Id == datosAtraso.Trabajador.Id &&
                                                                      x.FechaInicio <= finMesAnteriorALaIncidencia && x.FechaFin >= inicioMesAnterioALaIncidencia &&
-                                                                     x.TipoLiquidacion == TipoTramoLiquidacionEnum.InicioSuspensionTemporalEmpresa)
+                                                                     x.TipoLiquidacion == TipoLiquidacionEnum.InicioSuspensionTemporalEmpresa)
                                                          .ToList();
                 
                 decimal baseAtrasoInicioDeSuspensionEmpresa = 0;

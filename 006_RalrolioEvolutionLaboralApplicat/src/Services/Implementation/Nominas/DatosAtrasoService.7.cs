@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // Only the current record's arrears whose calculation is of illness contingency;
                 // their calculations, not the arrears, are averaged.
                 var atrasosEspecialesAIgnorar = datosAtraso.Atrasos
-                    .Where(x => (x.Calculo.TipoContingencia == TipoContingencia.Enfermedad))
+                    .Where(x => (x.Calculo.TieneIncapacidadTemporal == true))
                     .Select(x => x.Calculo)
                     .ToList();
                 // Runs before the day count below, which takes the ficha into account for these

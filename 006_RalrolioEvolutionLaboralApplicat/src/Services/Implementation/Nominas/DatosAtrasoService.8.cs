@@ -64,8 +64,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 }
 
                 /*Calcular si hubo otra sobre el periodo de devengo (Baja repetida)*/
-                if (datosAtraso.Atrasos.Any(x => x.FechaBajaInicial == variacionIT.FechaBajaInicial)
-                || tramosAtrasosAnteriores.Any(x => x.Ejercicio == datosAtraso.Ejercicio && x.PeriodoEnDias == x.BajaPeriodoEnDias)
+                if (datosAtraso.Atrasos.Any(x => x.FechaInicio <= finMesAnteriorALaIncidencia && x.FechaFin >= inicioMesAnterioALaIncidencia && x.BrutoCotizableAtraso > 0)
+                || tramosAtrasosAnteriores.Any(x => x.FechaInicio <= finMesAnteriorALaIncidencia && x.FechaFin >= inicioMesAnterioALaIncidencia)
                 || atrasosAnteriores.Count() > 0)
                     retorno = true;
             }
@@ -109,7 +109,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             atraso.Calculo.TieneIncapacidadTemporal = nomina.TieneIncapacidadTemporal;
             atraso.Calculo.TieneHorasFormacion = nomina.TieneHorasFormacion;
 
-            atraso.Calculo.TipoLiquidacion = TipoLiquidacionEnum.Atraso;
+            atraso.Calculo.TipoLiquidacion = TipoLiquidacionEnum.Atrasos;
             atraso.Calculo.NumeroAfiliacionSeguridadSocialTrabajador = nomina.NumeroAfiliacionSeguridadSocialTrabajador;
             atraso.Calculo.BCCEnAlta = atraso.BCCAlta;
             atraso.Calculo.BCPEnAlta = atraso.BCPAlta;

@@ -13,6 +13,7 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Scope;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Application.Dto;
+using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
@@ -53,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             var lista = new List<Ralrolio.Evolution.Laboral.Application.Dto.Nominas.DatosAtrasoDto>();
             // The Tipo filter is needed because this repository may hold other supplementary types
             // sharing the entity set, and they must not be listed as back pay.
-            var datos = this.RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.DatosAtraso>().Where(x => x.Tipo == TipoComplementaria.DatosAtraso);
+            var datos = this.RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.DatosAtraso>();
 
             // Count() runs the query once to check for rows, and the foreach runs it again, so the
             // data is fetched twice.
@@ -79,6 +80,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return lista;
         }
 
+
+        IList<DatosAtrasoListDto> IBaseService<DatosAtrasoDto, DatosAtrasoListDto>.GetAll()
+        {
+            return GetAll().Select(x => x.ProjectedAs<DatosAtrasoListDto>(this.TypeAdapter)).ToList();
+        }
 
         /// <summary>
         /// Proyecta la entidad al dto a partir de los datos simples,

@@ -589,7 +589,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
         var fIni = CalcularTrabajadoresEnBaja ? PeriodoDeCalculoDesde : PeriodoDeDevengo.FirstDayOfMonth();
         var fFin = CalcularTrabajadoresEnBaja ? PeriodoDeCalculoHasta : PeriodoDeDevengo.EndOfMonth();
 
-        var trabajadores = RunWithLoading(() => GetTrabajadores(centros, fIni, fFin));
+        var trabajadores = RunWithLoading(() => ListadoService.GetTrabajadores(centros, fIni, fFin));
         TrabajadoresFiltrados = new ObservableCollection<TrabajadorListadoDto>(trabajadores);
         return trabajadores;
     }
@@ -652,6 +652,19 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
             }
         }
 
+        /// <summary>
+        /// Una fila cuyas líneas de atraso se editan queda seleccionada, para que Guardar la recoja.
+        /// </summary>
+        private void InitListenerAtrasos()
+        {
+            foreach (var datoAtraso in DatosAtrasos)
+            {
+                var fila = datoAtraso;
+                foreach (var atraso in fila.Atrasos)
+                    atraso.PropertyChanged += (sender, e) => fila.IsSelected = true;
+            }
+        }
+
         private IList<DatosAtrasoDto> GetDatosAtrasos()
         {
             return DatosAtrasoService.GetAtrasosAutomaticos(Trabajadores.Where(x => x.IsSelected).ToList(),
@@ -660,9 +673,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
                                                     SelectedMotivo, SelectedCriterioDeCalculo, ConceptosIncluirExcluir,
                                                     AbonarConceptosSalarialesNoExistentesConAnterioridad,
                                                     DescontarAtrasosAnteriores, NoIncluirImportesNegativos,
-                                                    SelectedPorcentajeIRPFAplicar, Recargo,
-                                                    CalcularBonificaciones, CalcularPrestacion,
-                                                    CotizacionACargoEmpresa);
+                                                    SelectedPorcentajeIRPFAplicar).ToList();
         }
 
         public override void Save()
