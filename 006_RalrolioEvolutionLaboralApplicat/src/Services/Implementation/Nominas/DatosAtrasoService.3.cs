@@ -135,9 +135,29 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return ItemsLista;
         }
 
+        /// <summary>
+        /// Calcula la línea de atraso manual sobre la nómina del trabajador de sus mismas fechas, teniendo en cuenta
+        /// lo ya cotizado por la nómina, los bonus y los atrasos de otras entradas del ejercicio para esas fechas.
+        /// </summary>
         public AtrasoDto CalcularAtrasoManual(DatosAtrasoDto datosAtraso, AtrasoDto atraso)
         {
-            throw new NotImplementedException();
+            Nomina nomina = NominasService.ObtenerNominasEntityDelPeriodo(atraso.FechaInicio, atraso.FechaFin, datosAtraso.Trabajador.Id)
+                                          .FirstOrDefault(x => x.FechaInicio == atraso.FechaInicio && x.FechaFin == atraso.FechaFin);
+            if (nomina == null) return atraso;
+
+            IList<Atraso> atrasosAnteriores = RepositoryFactory.GetAll<DatosAtraso>().Where(x => x.Trabajador.Id == datosAtraso.Trabajador.Id && x.Ejercicio == datosAtraso.Ejercicio && x.Id != datosAtraso.Id)
+                                                               .SelectMany(x => x.Atrasos)
+                                                               .Where(x => x.FechaInicio == nomina.FechaInicio && x.FechaFin == nomina.FechaFin).ToList();
+            IList<Atraso> atrasosBonus = RepositoryFactory.GetAll<Bonus>().Where(x => x.Trabajador.Id == datosAtraso.Trabajador.Id && x.PeriodoDevengo.Year == datosAtraso.Ejercicio)
+                                                          .SelectMany(x => x.Atrasos)
+                                                          .Where(x => x.FechaInicio == nomina.FechaInicio && x.FechaFin == nomina.FechaFin).ToList();
+            IList<Nomina> nominas = new List<Nomina> { nomina };
+
+            decimal brutoCC = GetImporteBrutoContingenciasComunes(nominas) + GetImporteBrutoContingenciasComunes(atrasosBonus) + GetImporteBrutoContingenciasComunes(atrasosAnteriores);
+            decimal brutoCP = GetImporteBrutoContingenciasProfesionales(nominas) + GetImporteBrutoContingenciasProfesionales(atrasosBonus) + GetImporteBrutoContingenciasProfesionales(atrasosAnteriores);
+
+            CrearCalculoAtrasoManual(brutoCC, brutoCP, datosAtraso, atraso, nomina, atrasosBonus.SelectMany(x => x.Tramos).ToList(), new List<Tramo>(), atrasosAnteriores.SelectMany(x => x.Tramos).ToList());
+            return atraso;
         }
 
         public Int32 GetNextRevision(DatosAtrasoDto datosAtraso)
