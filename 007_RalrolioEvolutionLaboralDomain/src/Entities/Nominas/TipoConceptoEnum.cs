@@ -21,6 +21,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         PorcentajeHorasExtra=3,
 
         [EnumMember]
-        PorcentajeIRPF=4
+        PorcentajeIRPF=4,
+        [EnumMember]
+        Normal=5,
+        [EnumMember]
+        PoliticaEmpleo=6
+
     }
 }

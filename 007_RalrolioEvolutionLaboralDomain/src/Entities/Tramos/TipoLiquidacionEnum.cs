@@ -39,5 +39,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         HorasExtra = 14,
         [EnumMember]
         HorasExtraEstructurales = 15,
+        [EnumMember]
+        Positiva = 16,
     }
 }

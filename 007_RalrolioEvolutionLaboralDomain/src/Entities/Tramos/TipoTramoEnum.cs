@@ -63,5 +63,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         IT = 32,
         ITParcial = 33,
         IT_Parcial = 34,
+        InicioLaboralAccidenteNoLaboralINSS = 35,
+        AccidenteInssCertificado = 36,
+        IncapacidadTemporal = IT,
+        TiempoParcial = TIEMPO_PARCIAL,
+        Normal = Alta,
     }
 }

@@ -928,7 +928,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             ObtenerPeriodoBRDIncidencia(fechaIncidencia, numMeses, ficha, out inicioMesAnterioALaIncidencia, out finMesAnteriorALaIncidencia, aplicaMesPrevioBajaMaternidad);
 
-            IList<Nomina> nominasAnteriores = NominasService.ObtenerNominasEntityDelPeriodo(inicioMesAnterioALaIncidencia, finMesAnteriorALaIncidencia, trabajador.Id);
+            IList<Nomina> nominasAnteriores = NominasService.ObtenerNominasEntityDelPeriodo(inicioMesAnterioALaIncidencia, finMesAnteriorALaIncidencia, trabajador.Id).ToList();
             if (nominasAnteriores.Any())
             {
                 // Four sources are added to the payslip bases. They are stored arrears of other
@@ -1032,7 +1032,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             ObtenerPeriodoBRDIncidencia(fechaIncidencia, numMeses, ficha, out inicioMesAnterioALaIncidencia, out finMesAnteriorALaIncidencia, aplicaMesPrevioBajaMaternidad);
 
-            IList<Nomina> nominasAnteriores = NominasService.ObtenerNominasEntityDelPeriodo(inicioMesAnterioALaIncidencia, finMesAnteriorALaIncidencia, trabajador.Id);
+            IList<Nomina> nominasAnteriores = NominasService.ObtenerNominasEntityDelPeriodo(inicioMesAnterioALaIncidencia, finMesAnteriorALaIncidencia, trabajador.Id).ToList();
             if (nominasAnteriores.Any())
             {
                 List<Atraso> atrasosAnterioresActuales = RepositoryFactory.GetAll<DatosAtraso>().Where(x => x.Trabajador.Id == trabajador.Id && (x.Ejercicio == inicioMesAnterioALaIncidencia.Year || x.Ejercicio == finMesAnteriorALaIncidencia.Year) && x.Id != complementaria.Id).SelectMany(x => x.Atrasos).Where(x => x.FechaInicio <= finMesAnteriorALaIncidencia && x.FechaFin >= inicioMesAnterioALaIncidencia).ToList();

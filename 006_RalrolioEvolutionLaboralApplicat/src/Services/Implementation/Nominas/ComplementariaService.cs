@@ -21,7 +21,7 @@ using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 {
-    public class ComplementariaService<TEntity, TDto> : BaseService<TEntity, TDto>
+    public class ComplementariaService<TEntity, TDto> : ComplementariaService<TEntity, TDto, TDto>
         where TEntity : Entity
         where TDto : BaseDto, new()
     {
@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                      INominasService nominasService,
                                      ICalculoNominasService calculoNominasService, IConceptosCalculadosService conceptosCalculadosService,
                                      IConceptosSalarialesService conceptosSalarialesService, IEntityDuplicateChecker duplicateChecker)
-            : base(repositoryFactory, typeAdapter, authorizacionManager, duplicateChecker)
+            : base(repositoryFactory, typeAdapter, authorizacionManager, nominasService, calculoNominasService, conceptosCalculadosService, conceptosSalarialesService, duplicateChecker)
         {
             this.CalculoNominasService = calculoNominasService;
             this.ConceptosCalculadosService = conceptosCalculadosService;

@@ -474,5 +474,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         ConceptoSalarialGeneradoPorIRPFDeVacaciones = 10043,
         CuotaIntegrableDesempleo = 10044,
         AportacionVacacionesCuotaIntegrableDesempleo = 10045,
+        RetencionExcesoBaseMaximaTramo1 = DeduccionTrabajadorCAST1,
+        RetencionExcesoBaseMaximaTramo2 = DeduccionTrabajadorCAST2,
+        RetencionExcesoBaseMaximaTramo3 = DeduccionTrabajadorCAST3,
+        AportacionExcesoBaseMaximaTramo1 = AportacionEmpresaCAST1,
+        AportacionExcesoBaseMaximaTramo2 = AportacionEmpresaCAST2,
+        AportacionExcesoBaseMaximaTramo3 = AportacionEmpresaCAST3,
+        RetenBaseComAccidenteTrabajo = 10046,
+        RetenBaseComEnfermedadComun = 10047,
+        RetenBaseComEnfermedadProfesional = 10048,
+        RetenBaseComOtrasSituacionesDeIncapacidadTemporal = 10049,
     }
 }
