@@ -45,6 +45,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         /// </summary>
         public decimal BCP { get; set; }
 
+        /// <summary>
+        /// Ejercicio (año) de la nómina: el de su fecha de inicio
+        /// </summary>
+        public int Ejercicio
+        {
+            get { return FechaInicio.Year; }
+        }
+
         public decimal ImporteMensualCC { get; set; }
         public decimal ImportePagasDistribuidas { get; set; }
         public decimal ImporteProrrata { get; set; }

@@ -22,10 +22,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
         [EnumMember]
         PorcentajeIRPF=4,
-        [EnumMember]
-        Normal=5,
-        [EnumMember]
-        PoliticaEmpleo=6
+        Normal=PorcentajeBCC,
+        PoliticaEmpleo=PorcentajeBCP,
+        Profesional=PorcentajeBCP
 
     }
 }

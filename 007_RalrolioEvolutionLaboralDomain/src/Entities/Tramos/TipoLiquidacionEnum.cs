@@ -41,5 +41,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         HorasExtraEstructurales = 15,
         [EnumMember]
         Positiva = 16,
+        [EnumMember]
+        Complementaria = 17,
     }
 }

@@ -68,5 +68,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         IncapacidadTemporal = IT,
         TiempoParcial = TIEMPO_PARCIAL,
         Normal = Alta,
+        LicenciaMaternidad = Maternidad,
+        Baja = 37,
+        Parados = 38,
+        Jubilacion = 39,
+        Paralizacion = 40,
+        Atrasos = 41,
+        Horas = 42,
+        Secundario = 43,
     }
 }

@@ -162,12 +162,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                Concepto irpfNomina = NominasFactory.CrearConceptoSalarialNomina(
                   codigo: conceptoIrpf.Codigo.ToString(),
                   descripcion: conceptoIrpf.Descripcion,
-                  porcentaje: porcentajeIRPF,
+                  cantidad: porcentajeIRPF,
                   devengo: atraso.IRPFDinerario,
                   deduccion: 0,
                   importe: dtoIRPF,
-                  informado: true,
-                  regularizacion: false, distribucion: null, clave: null);
+                  isPorcentaje: true,
+                  isHoraExtra: false, distribucionPagaExtra: null, claveCalculo: null);
 
             var result = irpfNomina.ProjectedAs<ConceptoSalarialNominaDto>(TypeAdapter);
 
@@ -200,11 +200,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto aportacionNomina = NominasFactory.CrearAportacionEmpresa(
                     codigo: aportacion.Codigo,
                     descripcion: aportacion.Descripcion,
-                    baseCotizacion: importeCotization,
+                    basecalculo: importeCotization,
                     porcentaje: aportacion.Porcentaje,
-                    importe: importeLiquidacion,
-                    informado: true,
-                    regularizacion: false, tipo: default(TipoConceptoEnum));
+                    aportacion: importeLiquidacion,
+                    isPorcentaje: true,
+                    isHoraExtra: false, tipo: default(TipoConceptoEnum));
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -222,11 +222,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto aportacionNomina = NominasFactory.CrearAportacionEmpresa(
                     codigo: aportacion.Codigo,
                     descripcion: aportacion.Descripcion,
-                    baseCotizacion: importeCotization,
+                    basecalculo: importeCotization,
                     porcentaje: aportacion.Porcentaje,
-                    importe: importeLiquidacion,
-                    informado: true,
-                    regularizacion: false, tipo: TipoConceptoEnum.Profesional);
+                    aportacion: importeLiquidacion,
+                    isPorcentaje: true,
+                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -242,11 +242,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto aportacionNomina = NominasFactory.CrearAportacionEmpresa(
                     codigo: aportacion.Codigo,
                     descripcion: aportacion.Descripcion,
-                    baseCotizacion: importeCotization,
+                    basecalculo: importeCotization,
                     porcentaje: aportacion.Porcentaje,
-                    importe: importeLiquidacion,
-                    informado: true,
-                    regularizacion: false, tipo: TipoConceptoEnum.Profesional);
+                    aportacion: importeLiquidacion,
+                    isPorcentaje: true,
+                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -263,11 +263,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto aportacionNomina = NominasFactory.CrearAportacionEmpresa(
                     codigo: aportacion.Codigo,
                     descripcion: aportacion.Descripcion,
-                    baseCotizacion: importeCotization,
+                    basecalculo: importeCotization,
                     porcentaje: aportacion.Porcentaje,
-                    importe: importeLiquidacion,
-                    informado: true,
-                    regularizacion: false, tipo: TipoConceptoEnum.Profesional);
+                    aportacion: importeLiquidacion,
+                    isPorcentaje: true,
+                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -284,11 +284,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto aportacionNomina = NominasFactory.CrearAportacionEmpresa(
                     codigo: aportacion.Codigo,
                     descripcion: aportacion.Descripcion,
-                    baseCotizacion: importeCotization,
+                    basecalculo: importeCotization,
                     porcentaje: aportacion.Porcentaje,
-                    importe: importeLiquidacion,
-                    informado: true,
-                    regularizacion: false, tipo: TipoConceptoEnum.Profesional);
+                    aportacion: importeLiquidacion,
+                    isPorcentaje: true,
+                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -305,11 +305,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto aportacionNomina = NominasFactory.CrearAportacionEmpresa(
                     codigo: aportacion.Codigo,
                     descripcion: aportacion.Descripcion,
-                    baseCotizacion: importeCotization,
+                    basecalculo: importeCotization,
                     porcentaje: aportacion.Porcentaje,
-                    importe: importeLiquidacion,
-                    informado: true,
-                    regularizacion: false, tipo: TipoConceptoEnum.Profesional);
+                    aportacion: importeLiquidacion,
+                    isPorcentaje: true,
+                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 

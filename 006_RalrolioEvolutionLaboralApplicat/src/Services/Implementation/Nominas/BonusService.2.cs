@@ -86,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                         // Copies the calculation onto the arrears record, then points worker,
                         // contract record and employer at the bonus's own entities rather than
                         // those carried by the calculation.
-                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Atraso>(atraso, atrasoDto.Calculo, true);
+                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Atraso, Atraso>(atraso, atrasoDto.Calculo, true);
 
                         atraso.Trabajador = (Trabajador)entity.Trabajador;
                         atraso.Ficha = (Ficha)entity.Ficha;
@@ -106,14 +106,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                 {
                                     var concepto = new ConceptoSalarialNomina();
 
-                                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Concepto>(concepto, c, true);
+                                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Concepto, Concepto>(concepto, c, true);
                                     atraso.Conceptos.Add(concepto);
                                 }
                                 if (c is ConceptoAportacionEmpresa)
                                 {
                                     var concepto = new ConceptoAportacionEmpresa();
 
-                                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Concepto>(concepto, c, true);
+                                    DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Concepto, Concepto>(concepto, c, true);
                                     atraso.Conceptos.Add(concepto);
                                 }
                             }
@@ -125,7 +125,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                             {
 
                                 BonificacionNomina bn = NominasFactory.CrearBonificacion();
-                                DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<BonificacionNomina>(bn, b, true);
+                                DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<BonificacionNomina, BonificacionNomina>(bn, b, true);
 
                                 if (b.Lineas != null)
                                 {
@@ -133,7 +133,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                     foreach (var lineaOriginal in b.Lineas)
                                     {
                                         LineaBonificacionNomina linea = new LineaBonificacionNomina();
-                                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<LineaBonificacionNomina>(linea, lineaOriginal, true);
+                                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<LineaBonificacionNomina, LineaBonificacionNomina>(linea, lineaOriginal, true);
 
                                         // Each deduction line is matched to the newly copied
                                         // concept with the same code; lines whose code has no
@@ -159,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                         
                         atraso.DatosCalculoNomina = new DatosCalculoNomina();
-                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<DatosCalculoNomina>(atraso.DatosCalculoNomina, ((Domain.Entities.Nominas.Sueldo)(atrasoDto.Calculo)).DatosCalculoNomina, true);
+                        DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<DatosCalculoNomina, DatosCalculoNomina>(atraso.DatosCalculoNomina, ((Domain.Entities.Nominas.Sueldo)(atrasoDto.Calculo)).DatosCalculoNomina, true);
                         // The calculation data must name the same active contract record as the
                         // arrears record itself.
                         atraso.DatosCalculoNomina.FichaActiva = (Ficha)(atraso.Ficha);
@@ -172,7 +172,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                             {
                                 var tramo = TramosFactory.CrearTramo();
 
-                                DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Tramo>(tramo, c, true);
+                                DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity<Tramo, Tramo>(tramo, c, true);
 
                                 tramo.Trabajador = (Trabajador)entity.Trabajador;
                                 // Each period copy is tied to the new arrears record and stamped

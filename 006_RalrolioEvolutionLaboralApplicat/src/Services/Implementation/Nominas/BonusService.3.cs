@@ -137,6 +137,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return atrasosListado;
         }
 
+        public IList<BonusListadoDto> GetBonusListado(IList<TrabajadorListadoDto> trabajadores, DateTime periodoInicial, DateTime periodoFinal)
+        {
+            return GetBonusListado(GetBonus(trabajadores, periodoInicial, periodoFinal).ToList());
+        }
+
+        public IList<BonusListadoDto> GetBonusListado(IList<int> bonusIds)
+        {
+            return GetBonusListado(RepositoryFactory.GetAll<Bonus>().Where(x => bonusIds.Contains(x.Id)).ToList()
+                                                    .Select(x => x.ProjectedAs<BonusDto>()).OrderBy(x => x.PeriodoDevengo).ToList());
+        }
+
         public BonusListadoDto NewBonusListado(BonusDto bonus)
         {
             BonusListadoDto bonusListado = new BonusListadoDto();

@@ -142,5 +142,102 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // totalled.
             atraso.Calculo.Actualizar();
         }
+
+        /// <summary>
+        /// Calcula el atraso del bonus sobre la nómina original del periodo, con los tramos ya
+        /// liquidados en atrasos y en liquidaciones complementarias de ese periodo.
+        /// </summary>
+        private AtrasoDto CalcularAtraso(BonusDto bonus, AtrasoDto atraso, Nomina nominaOriginal, IList<Nomina> nominas)
+        {
+            var tramos = RepositoryFactory.GetAll<Tramo>().Where(x => x.Trabajador.Id == bonus.Trabajador.Id && x.FechaInicio <= atraso.FechaFin && x.FechaFin >= atraso.FechaInicio).ToList();
+            var tramosAtrasos = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Atrasos).ToList();
+            var tramosLiquidacionComplementaria = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.Complementaria).ToList();
+            CrearCalculoAtraso(bonus, atraso, nominaOriginal, tramosAtrasos, tramosLiquidacionComplementaria, nominas);
+            return atraso;
+        }
+
+        /// <summary>
+        /// Obtiene el valor del BCC IT de los bonus anteriores (de menor número) del mismo trabajador y ejercicio.
+        /// </summary>
+        private decimal GetBCCITAtrasoRevisionAnterior(BonusDto bonus, AtrasoDto atraso)
+        {
+            return RepositoryFactory.GetAll<Bonus>()
+                                    .Where(x => x.Numero < bonus.Numero && x.PeriodoDevengo.Year == bonus.PeriodoDevengo.Year && x.Trabajador.Id == bonus.Trabajador.Id)
+                                    .SelectMany(x => x.Atrasos)
+                                    .Where(x => x.FechaInicio == atraso.FechaInicio)
+                                    .Sum(x => (decimal?)x.BCCIncapacidadTemporal)
+                                    .Safe();
+        }
+
+        /// <summary>
+        /// Obtiene el valor del BCP IT de los bonus anteriores (de menor número) del mismo trabajador y ejercicio.
+        /// </summary>
+        private decimal GetBCPITAtrasoRevisionAnterior(BonusDto bonus, AtrasoDto atraso)
+        {
+            return RepositoryFactory.GetAll<Bonus>()
+                                    .Where(x => x.Numero < bonus.Numero && x.PeriodoDevengo.Year == bonus.PeriodoDevengo.Year && x.Trabajador.Id == bonus.Trabajador.Id)
+                                    .SelectMany(x => x.Atrasos)
+                                    .Where(x => x.FechaInicio == atraso.FechaInicio)
+                                    .Sum(x => (decimal?)x.BCPIncapacidadTemporal)
+                                    .Safe();
+        }
+
+        /// <summary>
+        /// Genera los tramos del atraso: cada tramo de la nómina original se copia con su parte de
+        /// las bases del atraso, repartidas por días cotizados (las de alta entre los tramos de alta,
+        /// las de IT entre los demás tramos cotizados).
+        /// </summary>
+        private void GenerarTramos(Atraso calculo, BonusDto bonus, Nomina nomina, CalculoNominaBase calculoSimulado)
+        {
+            calculo.Tramos = null;
+            if (TieneBases(calculo))
+            {
+                calculo.Tramos = new List<Tramo>();
+                if (nomina != null && nomina.Tramos != null)
+                {
+                    RomperTramoEnfermedadINSS(nomina, calculoSimulado);
+
+                    var diasAlta = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.Alta).Sum(x => x.DiasCotizados).Safe();
+                    var diasIT = nomina.Tramos.Where(x => x.TipoTramo != TipoTramoEnum.Alta).Sum(x => x.DiasCotizados).Safe();
+
+                    foreach (var tramoNP in nomina.Tramos)
+                    {
+                        var tramo = Domain.Factories.Tramos.TramosFactory.CrearTramo();
+                        tramo.TipoTramo = tramoNP.TipoTramo;
+                        tramo.TipoLiquidacion = TipoLiquidacionEnum.Atrasos;
+                        tramo.Dias = tramoNP.Dias;
+                        tramo.DiasCotizados = tramoNP.DiasCotizados;
+                        tramo.TipoTramoParcial = tramoNP.TipoTramoParcial;
+                        tramo.DiasCotizadosParcial = tramoNP.DiasCotizadosParcial;
+                        tramo.DiasCotizadosParcialTrabajado = tramoNP.DiasCotizadosParcialTrabajado;
+                        tramo.FechaInicio = tramoNP.FechaInicio;
+                        tramo.FechaFin = tramoNP.FechaFin;
+                        tramo.InicioPeriodoDevengo = bonus.PeriodoDevengo.StartOfDay();
+                        tramo.FinPeriodoDevengo = bonus.PeriodoDevengo.EndOfMonth();
+                        tramo.Trabajador = tramoNP.Trabajador;
+                        tramo.WithSueldo(calculo);
+                        tramo.Horas = tramoNP.Horas;
+                        tramo.HorasTiempoParcial = tramoNP.HorasTiempoParcial;
+                        tramo.PorcentajeTrabajado = tramoNP.PorcentajeTrabajado;
+                        tramo.FechaControl = bonus.FechaControl;
+                        tramo.Motivo = bonus.Motivo;
+
+                        if (tramoNP.TipoTramo == TipoTramoEnum.Alta)
+                        {
+                            tramo.BCC = (diasAlta > 0 ? (calculo.BCCEnAlta / diasAlta * tramoNP.DiasCotizados).Safe().Redondear() : 0);
+                            tramo.BCP = (diasAlta > 0 ? (calculo.BCPEnAlta / diasAlta * tramoNP.DiasCotizados).Safe().Redondear() : 0);
+                        }
+                        else
+                        {
+                            tramo.BCC = (diasIT > 0 ? (calculo.DatosCalculoNomina.BCCIncapacidadTemporal / diasIT * tramoNP.DiasCotizados).Safe().Redondear() : 0);
+                            tramo.BCP = (diasIT > 0 ? (calculo.DatosCalculoNomina.BCPIncapacidadTemporal / diasIT * tramoNP.DiasCotizados).Safe().Redondear() : 0);
+                        }
+
+                        if (tramo.TieneSoloBases())
+                            calculo.Tramos.Add(tramo);
+                    }
+                }
+            }
+        }
     }
 }

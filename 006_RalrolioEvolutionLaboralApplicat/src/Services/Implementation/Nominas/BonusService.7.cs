@@ -219,7 +219,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                             // The period variation is found by its leave start date matching the
                             // amount's start date. If none matches, the regulatory base is 0, and
                             // the difference for that period is negative.
-                            var baseReguladora = GetBaseReguladoraAtrasosAnterioresCCIT(calculo, bonus, calculo.Nomina.DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().FirstOrDefault(v => v.FechaBaja == importe.FechaInicio));
+                            var baseReguladora = GetBaseReguladoraAtrasosAnterioresCCIT(calculo, bonus, calculo.Nomina.DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().FirstOrDefault(v => v.FechaBaja == importe.FechaBajaInicial));
 
                             // The differences from every sick-leave period are added together and
                             // then multiplied by the day count once, so each period's difference
@@ -256,7 +256,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     {
                         foreach (var importe in calculo.Nomina.DatosCalculoNomina.ImportesPeriodoIT)
                         {
-                            var baseReguladora = GetBaseReguladoraAtrasosAnterioresCPIT(calculo, bonus, calculo.Nomina.DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().FirstOrDefault(v => v.FechaBaja == importe.FechaInicio));
+                            var baseReguladora = GetBaseReguladoraAtrasosAnterioresCPIT(calculo, bonus, calculo.Nomina.DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().FirstOrDefault(v => v.FechaBaja == importe.FechaBajaInicial));
 
                             // Same accumulation as GetBCCIT, using the professional-contingency
                             // daily base BRDCP.

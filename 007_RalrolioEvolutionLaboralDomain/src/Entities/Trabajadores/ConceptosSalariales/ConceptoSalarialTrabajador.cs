@@ -30,6 +30,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
             get { return ConceptoSalarialMaestro; }
         }
 
+        public string Codigo
+        {
+            get { return ConceptoSalarialMaestro != null ? ConceptoSalarialMaestro.Codigo.ToString() : null; }
+        }
+
         public int? IdConceptoSalarial
         {
             get { return ConceptoSalarialMaestro != null ? ConceptoSalarialMaestro.Id : (int?)null; }

@@ -484,5 +484,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         RetenBaseComEnfermedadComun = 10047,
         RetenBaseComEnfermedadProfesional = 10048,
         RetenBaseComOtrasSituacionesDeIncapacidadTemporal = 10049,
+        RETENCIÓN_POR_IRPF = DeduccionIRPFTrabajador,
+        CONTINGENCIAS_COMUNES_PATRONAL = AportacionBCCEmpresa,
+        CONTINGENCIAS_GENERICO_PATRONAL = AportacionITEmpresa,
+        CONTINGENCIAS_GENERICO_PATRONAL_DEL_CONTRATO = AportacionDesempleoEmpresa,
+        FONDO_DE_GARANTIA_SALARIAL_DESEMPLEO_PATRONAL = AportacionFogasaEmpresa,
+        FORMACION_PROFESIONAL_PATRONAL = AportacionFormacionProfesionalEmpresa,
+        MECANISMO_EQUIDAD_INTERGENERACIONAL_PATRONAL = AportacionEmpresaMEI,
+        BonusPositivo = Bonus,
     }
 }
