@@ -40,6 +40,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         [EnumMember]
         HorasExtraEstructurales = 15,
         [EnumMember]
+        Positiva = 16,
+        [EnumMember]
+        Complementaria = 17,
+        [EnumMember]
         InicioSuspensionTemporalEmpresa = 20,
     }
 }
