@@ -11,7 +11,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
@@ -123,7 +122,7 @@ namespace Ralrolio.Tests
                 PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual).ToList();
         }
 
-        /// <summary>The sample worker's March 2026 with the given salary base, as the results screen calculates it.</summary>
+        /// <summary>The sample worker's March 2026 with the given salary base, as the results screen calculates it keeping the record's IRPF rate.</summary>
         private static Trabajador CalcularMarzoDeSelina(decimal salarioBase)
         {
             StartFixture.SignIn();
@@ -131,9 +130,8 @@ namespace Ralrolio.Tests
             Trabajador selina = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina");
             SalarioBase(selina.Id, salarioBase);
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
-            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Marzo);
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
-                trabajadores, Marzo, Marzo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: false).ToList();
+                trabajadores, Marzo, Marzo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
             Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
             return selina;
         }
