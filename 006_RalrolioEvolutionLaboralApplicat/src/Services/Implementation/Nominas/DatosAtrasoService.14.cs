@@ -233,9 +233,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 {
                     foreach (var conceptoSalarialPagaExtra in pagaExtra.ConceptosSalariales)
                     {
-                        // Auxiliary extra-payment codes are skipped so only real amounts produce
-                        // back-pay.
-                        if (true)
+                        // The auxiliary extra-payment codes the other scheme skipped have no
+                        // counterpart among this version's concept codes: every line is compared.
                         {
                             // Paid extra payments are matched to simulated ones by
                             // TipoLiquidacion, taking the first match.
