@@ -82,7 +82,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         {
             // The DTO is saved through the repository factory and projected back, so the caller
             // gets the persisted state.
-            var entityToUpdate = base.EntityFromDto(dtoObject);
+            var entityToUpdate = EntityFromDto(dtoObject);
             RepositoryFactory.SaveOrUpdate(entityToUpdate);
             
             return entityToUpdate.ProjectedAs<TDto>(TypeAdapter);

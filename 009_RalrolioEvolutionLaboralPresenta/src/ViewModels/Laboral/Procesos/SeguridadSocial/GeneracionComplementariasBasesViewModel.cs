@@ -2,6 +2,7 @@ using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Core.Presentation.BaseViewModel;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages.Operations;
 using Ralrolio.Core.Presentation.Restricters;
@@ -32,6 +33,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
         private DateTime fechaDistribucionHasta;
         private bool cotizacionACargoEmpresa;
         private static IEventAggregator eventAggregator;
+        private readonly PropertyChangedViewModel propertyNotifier = new PropertyChangedViewModel();
 
         public GeneracionComplementariasBasesViewModel(IListadoService listadoService, IDatosLiquidacionService liquidacionService, IPreferenciaService preferenciaService)
             : base(listadoService, preferenciaService)
@@ -252,6 +254,29 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
             }
         }
 
+        /// <summary>
+        /// Each liquidation row recalculates when one of its bases changes.
+        /// </summary>
+        private void InitListenerLiquidaciones()
+        {
+            LiquidacionDto liquidacion = null;
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BCCAlta, BCCAltaChanged);
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BCCIT, BCCBajaChanged);
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BCCERE, BCCEreChanged);
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BCPAlta, BasesChanged);
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BCPIT, BasesChanged);
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BCPERE, BasesChanged);
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BaseHorasExtraNormales, BasesChanged);
+            propertyNotifier.AddPropertyToListen(() => liquidacion.BaseHorasExtraEstructurales, BasesChanged);
+
+            foreach (DatosLiquidacionDto datos in DatosLiquidaciones)
+                foreach (LiquidacionDto item in datos.Liquidaciones)
+                {
+                    item.PropertyChanged -= propertyNotifier.OnPropertyChanged;
+                    item.PropertyChanged += propertyNotifier.OnPropertyChanged;
+                }
+        }
+
         #endregion Initialize
 
         #region Execution
@@ -349,7 +374,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
             // The dates are widened to whole months, and the liquidation period is sent as the
             // first day of its month.
             return DatosLiquidacionService.GetDatosLiquidaciones(this.Trabajadores.Where(t => t.IsSelected).ToList(), FechaDistribucionDesde.StartOfMonth(), FechaDistribucionHasta.EndOfMonth(),
-                PeriodoLiquidacion.StartOfMonth(), CotizacionACargoEmpresa).ToList();
+                PeriodoLiquidacion.StartOfMonth()).ToList();
         }
 
         public override void Save()
