@@ -21,6 +21,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         PorcentajeHorasExtra=3,
 
         [EnumMember]
-        PorcentajeIRPF=4
+        PorcentajeIRPF=4,
+        Normal=PorcentajeBCC,
+        PoliticaEmpleo=PorcentajeBCP,
+        Profesional=PorcentajeBCP
+
     }
 }

@@ -39,5 +39,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         HorasExtra = 14,
         [EnumMember]
         HorasExtraEstructurales = 15,
+        [EnumMember]
+        Positiva = 16,
+        [EnumMember]
+        Complementaria = 17,
+        [EnumMember]
+        InicioSuspensionTemporalEmpresa = 20,
     }
 }
