@@ -80,8 +80,11 @@ namespace Ralrolio.Tests
             Assert.True(devengo(2) > 0 && devengo(3) > 0);
             Assert.Equal(bruto, nomina.TotalDevengos);
 
-            // Contribution base: the gross, capped at the 2026 maximum base (5,101.20 a month).
-            decimal baseCotizacion = Math.Min(bruto, 5101.20m);
+            // Contribution base: the gross and the monthly share of the agreement's two extra pays
+            // (each a twelfth of its amount), capped at the 2026 maximum base (5,101.20 a month).
+            decimal prorrata = nomina.DatosCalculoNomina.ImportesPagaExtra.Sum(p => Math.Round(p.ImporteTotal / 12, 2));
+            Assert.Equal(2, nomina.DatosCalculoNomina.ImportesPagaExtra.Count);
+            decimal baseCotizacion = Math.Min(bruto + prorrata, 5101.20m);
             Assert.Equal(baseCotizacion, nomina.BCC);
             Assert.Equal(Math.Round(baseCotizacion * 4.70m / 100, 2), deduccion(400));  // common contingencies
             Assert.Equal(Math.Round(baseCotizacion * 1.55m / 100, 2), deduccion(401));  // unemployment, open-ended contract
@@ -89,7 +92,7 @@ namespace Ralrolio.Tests
             Assert.Equal(Math.Round(baseCotizacion * 0.15m / 100, 2), deduccion(430));  // MEI
             // Solidarity contribution on the pay above the maximum base: up to 10% of it at 0.19,
             // from 10% to 50% at 0.21, beyond at 0.24 (the worker's shares).
-            decimal exceso = bruto - baseCotizacion;
+            decimal exceso = bruto + prorrata - baseCotizacion;
             decimal tramo1 = Math.Min(exceso, 510.12m), tramo2 = Math.Min(exceso - tramo1, 2040.48m), tramo3 = exceso - tramo1 - tramo2;
             Assert.Equal(Math.Round(tramo1 * 0.19m / 100, 2), deduccion(432));
             Assert.Equal(Math.Round(tramo2 * 0.21m / 100, 2), deduccion(433));
@@ -103,6 +106,36 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void DecembersPayslipCarriesTheAgreementsChristmasPay()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+            decimal salarioBaseDiario = nomina.Trabajador.UltimaFicha().DatosConceptosSalariales.ConceptosSalarialesTrabajador
+                .Single(c => c.ConceptoSalarialMaestro.Codigo == 2).Importe;
+
+            // The sample agreement's Christmas pay (132, paid in its period): 30 days of the salary
+            // base at the worker's daily tariff, accrued in full (hired in 2024); the summer pay
+            // (131) is paid in June only.
+            ReciboPagaExtra navidad = Assert.Single(nomina.RecibosPagaExtra);
+            Assert.Equal("132", navidad.CodigoPagaExtra);
+            decimal importe = salarioBaseDiario * 30;
+            Assert.Equal(importe, navidad.TotalDevengos);
+            Assert.Equal(importe, navidad.ConceptosSalariales.Single(c => c.Codigo == "132").Devengo);
+            // Its own IRPF line (422) at the worker's 18%.
+            Assert.Equal(Math.Round(importe * 18m / 100, 2), navidad.ConceptosSalariales.Single(c => c.Codigo == "422").Deduccion);
+            Assert.Equal(importe - Math.Round(importe * 18m / 100, 2), navidad.LiquidoPercibir);
+        }
+
+        [Fact]
+        public void RepeatingAMonthWithoutItsExtraPayKeepsTheReceipt()
+        {
+            ReciboPagaExtra calculado = Assert.Single(CalcularDiciembreDeSelina().RecibosPagaExtra);
+
+            ReciboPagaExtra conservado = Assert.Single(CalcularDiciembreDeSelina(repetirCalculoPagaExtra: false).RecibosPagaExtra);
+
+            Assert.Equal(new[] { calculado.TotalDevengos, calculado.TotalDeducciones }, new[] { conservado.TotalDevengos, conservado.TotalDeducciones });
+        }
+
+        [Fact]
         public void RepeatingAMonthsCalculationReplacesItsPayslip()
         {
             Nomina primera = CalcularDiciembreDeSelina();
@@ -113,11 +146,12 @@ namespace Ralrolio.Tests
             Assert.NotEqual(primera.Id, segunda.Id);
         }
 
+
         /// <summary>
         /// The sample worker's December 2026, as the results screen calculates it: the IRPF rate
         /// first, then the month (repeating a calculation already made).
         /// </summary>
-        private static Nomina CalcularDiciembreDeSelina()
+        private static Nomina CalcularDiciembreDeSelina(bool repetirCalculoPagaExtra = true)
         {
             StartFixture.SignIn();
             StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
@@ -129,7 +163,7 @@ namespace Ralrolio.Tests
 
             ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], inicio);
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
-                trabajadores, inicio, fin, true, true, mantenerPorcentajeIrpf: false).ToList();
+                trabajadores, inicio, fin, true, repetirCalculoPagaExtra, mantenerPorcentajeIrpf: false).ToList();
 
             Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
             return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == selina.Id && n.FechaInicio == inicio).OrderByDescending(n => n.Id).First();

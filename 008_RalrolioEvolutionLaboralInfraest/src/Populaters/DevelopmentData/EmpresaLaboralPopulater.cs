@@ -435,6 +435,15 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             // guarda los trabajadores creados
             context.SaveChanges();
 
+            // Each sample record takes its agreement's extra pays, as the worker screen copies them
+            // on choosing the agreement (saved first: a new extra pay can't be assigned).
+            foreach (var ficha in context.Set<Trabajador>().Local.Where(t => t.Empresa == empresaLaboral).SelectMany(t => t.Fichas))
+            {
+                foreach (var pagaDelConvenio in ficha.DatosIdentificacion.ConvenioColectivo.PagasExtra)
+                    ficha.AddPagaExtra(TrabajadorFactory.CreatePagaExtra(pagaDelConvenio));
+            }
+            context.SaveChanges();
+
             GenerarNominasDeEjemplo(context);
         }
 
