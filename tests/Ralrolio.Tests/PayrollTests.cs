@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Application.Helpers;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
@@ -9,12 +13,18 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
+using Ralrolio.Evolution.Reports;
+using Unity;
+using Unity.Resolution;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -146,6 +156,69 @@ namespace Ralrolio.Tests
             Assert.NotEqual(primera.Id, segunda.Id);
         }
 
+
+        [Fact]
+        public void ThePayslipReceiptsScreenZipsTheMonthsReceiptsWithTheirLines()
+        {
+            // As the payslip receipts screen (GeneracionRecibosSalarialesViewModel) with its two
+            // first checks, payslip and extra pay: the companies and the workers of the month, each
+            // kind of receipt in one call, one PDF each and the index line, all in one zip.
+            Nomina nomina = CalcularDiciembreDeSelina();
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var inicio = new DateTime(2026, 12, 1);
+            var fin = new DateTime(2026, 12, 31, 23, 59, 59);
+            IList<EmpresaLaboralListadoDto> empresas = listados.GetEmpresasCentros();
+            CentroListadoDto centro = empresas.Single(e => e.Id == nomina.EmpresaLaboral.Id).Centros.Single(c => c.Id == nomina.IdCentro);
+            var trabajadores = listados.GetTrabajadores(new List<CentroListadoDto> { centro }, inicio, fin).Where(t => t.Id == nomina.Trabajador.Id).ToList();
+            ReciboPagaExtra navidad = Assert.Single(nomina.RecibosPagaExtra);
+            Assert.False(navidad.ReciboSeparado);
+
+            var ficheros = new List<string>();
+            string indice = string.Empty;
+            foreach (var calculo in new[] { TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina, TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_PagaExtra })
+            {
+                NominaDto recibo = Assert.Single(listados.GetReciboNominaDtoFromSueldos(trabajadores, inicio, fin, calculo, TipoSecuencia2Enum.TipoSecuencia2Enum_CodigoTrabajador,
+                    0, 1, false, TipoImpresionAtrasosEnum.MostrarSumadoAlFinalSeparado, null, string.Empty, TipoImpresionBonusEnum.MostrarSumadoAlFinalSeparado, null));
+                // The payslip prints the Christmas pay in it (not a separate receipt); the extra-pay
+                // receipt holds its own lines.
+                var lineas = calculo == TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina
+                    ? nomina.ConceptosSalariales.Concat(navidad.ConceptosSalariales).ToList() : navidad.ConceptosSalariales;
+                Assert.Equal(lineas.Where(c => c.Devengo != 0 || c.Deduccion != 0).OrderBy(c => c.Codigo).Select(c => c.Codigo + ":" + c.Devengo + ":" + c.Deduccion),
+                    recibo.ConceptosSalariales.OrderBy(c => c.Codigo).Select(c => c.Codigo + ":" + c.Devengo + ":" + c.Deduccion));
+                Assert.Equal(lineas.Sum(c => c.Devengo - c.Deduccion), recibo.LiquidoPercibirTotal);
+
+                // The file and index line are named from the receipt's worker, record and centre,
+                // and the layout and culture are looked up by its codes, as the screen does.
+                string tipo = calculo == TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina ? "Nomina" : "Paga";
+                string nombre = (recibo.IdTrabajador + "_" + recibo.NumeroFicha + "-" + recibo.NifNieTrabajador + "-" + recibo.FechaInicio.ToString("MMyyyy") + "_" + tipo + recibo.Id + ".pdf").ToUpper();
+                Assert.Equal((nomina.Trabajador.Id + "_" + nomina.Ficha.Numero + "-" + nomina.Trabajador.NifCif + "-122026_" + tipo + recibo.Id + ".PDF").ToUpper(), nombre);
+                indice += string.Format("FILENAME={0};IDCOMPANY={1};NAME={2};SURNAME={3};", nombre, listados.GetCodigoHR(recibo.CodigoEmpresa, recibo.CodigoCentroTrabajo).Safe().PadLeft(6, '0'),
+                    recibo.NombreTrabajador, recibo.Apellido + (!string.IsNullOrEmpty(recibo.SegundoApellido) ? " " + recibo.SegundoApellido : string.Empty)).ToUpper() + Environment.NewLine;
+                Assert.EndsWith(";NAME=SELINA;SURNAME=KYLE;" + Environment.NewLine, indice);
+                var host = new ReportBase();
+                host.CreateDocument();
+                string cultura = ResourceProviderFactory.GetCultureCodeReport(empresas.First(e => e.CodigoEmpresa == recibo.CodigoEmpresa).Idioma,
+                    empresas.First(e => e.CodigoEmpresa == recibo.CodigoEmpresa).Centros.First(c => c.CodigoCentro == recibo.CodigoCentroTrabajo).Idioma,
+                    trabajadores.First(t => t.CodigoTrabajador == recibo.CodigoTrabajador).Idioma);
+                Assert.Equal(TipoReciboNominaEnum.ReciboEstandar, recibo.TipoReciboNomina);
+                ReportBase report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultura.Safe()));
+                report.DataSource = new List<NominaDto> { recibo };
+                report.CreateDocument();
+                host.Pages.AddRange(report.Pages);
+                Assert.Single(host.Pages);
+                string ruta = Path.Combine(Path.GetTempPath(), nombre);
+                host.ExportToPdf(ruta);
+                ficheros.Add(ruta);
+            }
+            string rutaIndice = Path.Combine(Path.GetTempPath(), "attribute_file.znf");
+            FileHelper.WriteAllLines(rutaIndice, indice);
+            ficheros.Add(rutaIndice);
+            string zip = Path.Combine(Path.GetTempPath(), "20261231_Nominas.zip");
+            FileHelper.Compress(zip, ficheros);
+
+            Assert.True(new FileInfo(zip).Length > 0);
+            Assert.Equal(2, File.ReadAllLines(rutaIndice).Count(l => l.StartsWith("FILENAME=")));
+        }
 
         /// <summary>
         /// The sample worker's December 2026, as the results screen calculates it: the IRPF rate

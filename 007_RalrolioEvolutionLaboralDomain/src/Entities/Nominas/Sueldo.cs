@@ -23,6 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
     using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
     using Ralrolio.Evolution.Laboral.Domain.Calculos;
+    using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
     #endregion
 
     /// <summary>Sueldo (Abstracta)</summary>
@@ -157,6 +158,27 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
                     ? Ficha.DatosIdentificacion.CentroTrabajo.Id : (int?)null;
             }
         }
+
+        /// <summary>
+        /// The worker, record and workplace data the printed receipts read under these names.
+        /// </summary>
+        public int IdTrabajador => Trabajador != null ? Trabajador.Id : 0;
+
+        public int NumeroFicha => Ficha != null ? Ficha.Numero : 0;
+
+        public string CodigoTrabajador => Trabajador?.CodigoTrabajador;
+
+        public string NombreTrabajador => Trabajador?.Nombre;
+
+        public string Apellido => Trabajador?.Apellido;
+
+        public string SegundoApellido => Trabajador?.SegundoApellido;
+
+        public string NifNieTrabajador => NifNie;
+
+        public string CodigoCentroTrabajo => ObtenerCentro()?.Codigo;
+
+        public TipoReciboNominaEnum TipoReciboNomina => ObtenerCentro()?.TipoReciboNomina ?? TipoReciboNominaEnum.ReciboEstandar;
 
         public string Provincia { get; set; }
 
