@@ -756,17 +756,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados {
     }
 
     /// <summary>
-    /// Remittance row: the amounts paid by kind (the row's Importe is their sum, set by the
-    /// remittance service), the garnishment references, and how and to whom it is paid.
+    /// Remittance row: the amounts paid by kind (the row's Importe, which the transfer file and the
+    /// saved remittance read, is their sum), the garnishment references, and how and to whom it is paid.
     /// </summary>
-    public decimal ImporteNominas { get; set; }
-    public decimal ImportePagasExtra { get; set; }
-    public decimal ImporteFiniquitosLiquidacion { get; set; }
-    public decimal ImporteFiniquitosNomina { get; set; }
-    public decimal ImporteAnticipos { get; set; }
-    public decimal ImporteBonus { get; set; }
-    public decimal ImporteAtrasos { get; set; }
-    public decimal ImporteEmbargos { get; set; }
+    public decimal ImporteNominas { get => importeNominas; set { importeNominas = value; SumarImportesRemesa(); } }
+    public decimal ImportePagasExtra { get => importePagasExtra; set { importePagasExtra = value; SumarImportesRemesa(); } }
+    public decimal ImporteFiniquitosLiquidacion { get => importeFiniquitosLiquidacion; set { importeFiniquitosLiquidacion = value; SumarImportesRemesa(); } }
+    public decimal ImporteFiniquitosNomina { get => importeFiniquitosNomina; set { importeFiniquitosNomina = value; SumarImportesRemesa(); } }
+    public decimal ImporteAnticipos { get => importeAnticipos; set { importeAnticipos = value; SumarImportesRemesa(); } }
+    public decimal ImporteBonus { get => importeBonus; set { importeBonus = value; SumarImportesRemesa(); } }
+    public decimal ImporteAtrasos { get => importeAtrasos; set { importeAtrasos = value; SumarImportesRemesa(); } }
+    public decimal ImporteEmbargos { get => importeEmbargos; set { importeEmbargos = value; SumarImportesRemesa(); } }
+    private decimal importeNominas, importePagasExtra, importeFiniquitosLiquidacion, importeFiniquitosNomina, importeAnticipos, importeBonus, importeAtrasos, importeEmbargos;
+    private void SumarImportesRemesa() {
+      Importe = importeNominas + importePagasExtra + importeFiniquitosLiquidacion + importeFiniquitosNomina + importeAnticipos + importeBonus + importeAtrasos + importeEmbargos;
+    }
     public decimal ImporteEmbargosDietas { get; set; }
     public decimal ImporteEmbargosSalarios { get; set; }
     public string ReferenciaEmbargo { get; set; }

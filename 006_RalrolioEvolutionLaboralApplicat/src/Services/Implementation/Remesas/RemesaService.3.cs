@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 {
                     // Same account filter as in CreateTrabajadorWithErrors, so the accounts paid
                     // are the ones that were checked.
-                    IList<DatosCCCPago> listDatosCCCPago = ficha.DatosParametros.FormasPago.DatosCCCPago.Where(d => (d.Importe == 0 || (d.ImporteFijo > 0) || d.Excesos)).ToList();
+                    IList<DatosCCCPago> listDatosCCCPago = ficha.DatosParametros.FormasPago.DatosCCCPago.Where(d => (d.Importe != 0 || (d.ImporteFijo > 0) || d.Excesos)).ToList();
 
                     string queryCuentas = string.Empty;
 
@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             if (metodoPagoTrabajador == MetodoPagoEnum.TRF && metodoPago == MetodoPagoEnum.TRF)
             {
                 //Se comprueba que el trabajador tiene cuentas bancarias IBAN asociadas
-                IList<DatosCCCPago> listDatosCCCPago = ficha.DatosParametros.FormasPago.DatosCCCPago.Where(d => (d.Importe == 0 || (d.ImporteFijo > 0) || d.Excesos)).ToList();
+                IList<DatosCCCPago> listDatosCCCPago = ficha.DatosParametros.FormasPago.DatosCCCPago.Where(d => (d.Importe != 0 || (d.ImporteFijo > 0) || d.Excesos)).ToList();
                 if (listDatosCCCPago == null || listDatosCCCPago.Count() == 0 
                     || (utilizarCuentaBancoCentroTrabajador && ficha.DatosParametros.FormasPago.CuentaPagoCentro == null))
                 {

@@ -170,10 +170,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 return;
             }
 
-            // Cheque and cash payments are split across the worker's accounts: fixed amounts
-            // first, then percentages, then the excess account. Every other method gets one row
-            // with the full amounts.
-            if (metodoPago == MetodoPagoEnum.CHK || metodoPago == MetodoPagoEnum.Efectivo)
+            // Transfers, cheque and cash payments are split across the worker's accounts: fixed
+            // amounts first, then percentages, then the excess account. Every other method gets
+            // one row with the full amounts.
+            if (metodoPago == MetodoPagoEnum.TRF || metodoPago == MetodoPagoEnum.CHK || metodoPago == MetodoPagoEnum.Efectivo)
             {
                 var cuentasTrabajadorImporteFijo =
                     datosCCCPagos.Where(x => x.ImporteFijo.HasValue).ToList();

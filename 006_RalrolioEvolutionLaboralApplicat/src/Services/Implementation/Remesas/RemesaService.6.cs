@@ -106,11 +106,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
         private IList<CuentaBancoDto> GetCuentasBancoEmpresaPagoNominas(int empresaLaboralId)
         {
             // Collects the accounts of the main centre and of every other centre of the company,
-            // keeps only current and savings accounts, and keeps one account per IBAN.
+            // keeps only payroll (the accounts remittances are paid from), current and savings
+            // accounts, and keeps one account per IBAN.
             // AsEnumerable moves the rest of the chain into memory, so DistinctBy runs on loaded
             // entities.
             var results = RepositoryFactory.GetAll<EmpresaLaboral>().Where(x => x.Id == empresaLaboralId).Select(x => new List<Centro> { x.MainCentro }.Concat(x.Centros))
-                .SelectMany(x => x).AsEnumerable().SelectMany(x => x.CuentasBanco).Where(x => x.TipoCuenta == TipoCuentaBanco.CuentaCorriente || x.TipoCuenta == TipoCuentaBanco.CuentaAhorro)
+                .SelectMany(x => x).AsEnumerable().SelectMany(x => x.CuentasBanco).Where(x => x.TipoCuenta == TipoCuentaBanco.PagoNominas || x.TipoCuenta == TipoCuentaBanco.CuentaCorriente || x.TipoCuenta == TipoCuentaBanco.CuentaAhorro)
                 .DistinctBy(x => x.IBAN).ToList();
             if (results == null || results.Count == 0)
             {

@@ -115,7 +115,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                     // merge works on a flat list.
                     List<TrabajadorListadoDto> trabajadoresOtraCuentaBanco = trabajadoresPorCuentaBanco.SelectMany(x => x.Value.Select(trabajador =>
                     {
-                        trabajador.CuentaPagoCentro = x.Key;
+                        trabajador.CuentaPagoRemesaDto = x.Key;
                         return trabajador;
                     })).ToList();
 

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Bancos;
+using Ralrolio.Evolution.Domain.Factories.Bancos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    [Collection("Start")]
+    public class RemittanceTests
+    {
+        private static readonly DateTime Diciembre = new DateTime(2026, 12, 1);
+
+        [Fact]
+        public void AMonthsRemittanceIsSavedAndItsSepaFilePaysEachWorkerTheNetOfThePayslip()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+            string cuentaEmpresa = DarCuentaDePagoDeNominas(nomina.Trabajador.Empresa);
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+            var remesaService = ContainerBootstrapper.Resolve<IRemesaService>();
+
+            // GeneracionRemesasMasivasViewModel: the companies with a payroll account, the workers with payslips
+            // of the month paid by transfer, each given its centre's account; Save keeps one remittance an account.
+            IList<EmpresaLaboralListadoDto> empresas = listadoService.GetEmpresasCentros(TipoCuentaBanco.PagoNominas)
+                .Where(e => e.Id == nomina.Trabajador.Empresa.Id).ToList();
+            IList<TrabajadorListadoDto> trabajadores = remesaService.GetTrabajadoresConNominasSEPA(empresas.SelectMany(e => e.Centros).ToList(), Diciembre,
+                true, false, false, false, false, false, false, false, false, false, MetodoPagoEnum.TRF);
+            List<TrabajadorListadoDto> pagos = remesaService.RefundirTransferenciasByIBAN(
+                remesaService.GetTrabajadoresByCuentaEmpresa(empresas, trabajadores.Where(t => t.IsSelectable).ToList(), null, null, false, true), true);
+            TrabajadorListadoDto selina = Assert.Single(pagos, t => t.Id == nomina.Trabajador.Id);
+            Assert.Equal(nomina.LiquidoPercibir, selina.Importe);
+            int remesaId = remesaService.SaveRemesa(new DateTime(2026, 12, 30), Diciembre, "PAGO DE NOMINA DE DICIEMBRE", pagos, selina.CuentaPagoRemesaDto,
+                true, false, false, false, false, false, false, false, true, false, MetodoPagoEnum.TRF);
+
+            // ListRemesaViewModel lists it; ListadoRemesasViewModel.ExportXML writes the SEPA file of the selected remittance.
+            Assert.Contains(remesaService.GetRemesasFiltradasPorUsuario(), r => r.Id == remesaId);
+            RemesaDto remesa = Assert.Single(remesaService.GetRemesas(Diciembre), r => r.Id == remesaId);
+            remesa.IsSelected = true;
+            KeyValuePair<DateTime, List<TrabajadorListadoDto>> porFecha = Assert.Single(remesaService.GetRemesas(new List<RemesaDto> { remesa }, null, null, true));
+            var porCuenta = Assert.Single(porFecha.Value.Where(x => x.CuentaPagoRemesaDto != null).GroupBy(x => x.CuentaPagoRemesaDto, new CuentaBancoDtoComparer()));
+            List<TrabajadorListadoDto> transferencias = porCuenta.ToList();
+            string xml = remesaService.GetXMLTransferenciasNorma34SEPA(porFecha.Key, transferencias, porCuenta.Key, transferencias[0].MetodoPago, transferencias[0].ConceptoRemesa);
+
+            XNamespace pain = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
+            XElement pago = XDocument.Parse(xml).Root.Element(pain + "CstmrCdtTrfInitn").Element(pain + "PmtInf");
+            Assert.Equal("TRF", (string)pago.Element(pain + "PmtMtd"));
+            Assert.Equal("2026-12-30", (string)pago.Element(pain + "ReqdExctnDt"));
+            Assert.Equal(cuentaEmpresa, (string)pago.Element(pain + "DbtrAcct").Element(pain + "Id").Element(pain + "IBAN"));
+            Assert.Equal("CAIXESBBXXX", (string)pago.Element(pain + "DbtrAgt").Element(pain + "FinInstnId").Element(pain + "BIC"));
+            Assert.Equal(pagos.Count, pago.Elements(pain + "CdtTrfTxInf").Count());
+            XElement transferencia = Assert.Single(pago.Elements(pain + "CdtTrfTxInf"),
+                t => (string)t.Element(pain + "Cdtr").Element(pain + "Id").Element(pain + "PrvtId").Element(pain + "Othr").Element(pain + "Id") == nomina.Trabajador.NifCif);
+            Assert.Equal(nomina.LiquidoPercibir.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), (string)transferencia.Element(pain + "Amt").Element(pain + "InstdAmt"));
+            Assert.Equal(nomina.Ficha.DatosParametros.FormasPago.DatosCCCPago.Single().CodigoIban, (string)transferencia.Element(pain + "CdtrAcct").Element(pain + "Id").Element(pain + "IBAN"));
+            Assert.Equal(nomina.Ficha.DatosParametros.FormasPago.DatosCCCPago.Single().CodigoSwift, (string)transferencia.Element(pain + "CdtrAgt").Element(pain + "FinInstnId").Element(pain + "BIC"));
+        }
+
+        [Fact]
+        public void ThePaymentForecastListsTheNetPayAndContributionsOfTheYearsPayslips()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+
+            // ListadoPrevisionPagosViewModel: the workers of the month in the ticked centres, the payslips' forecast.
+            var centros = listadoService.GetEmpresasCentros().Where(e => e.Id == nomina.Trabajador.Empresa.Id).SelectMany(e => e.Centros).ToList();
+            IList<TrabajadorListadoDto> trabajadores = listadoService.GetTrabajadores(centros, Diciembre, new DateTime(2026, 12, 31));
+            ListadoPrevisionPagosDto empresa = Assert.Single(listadoService.GeListadoPrevisionPagos(trabajadores, Diciembre, TipoImportePagasEnum.TipoImportePagasEnum_Nominas));
+
+            List<Nomina> delAnyo = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>()
+                .Where(n => n.Trabajador.Id == nomina.Trabajador.Id && n.FechaInicio.Year == 2026).ToList();
+            TrabajadorPrevisionPagaExtraDto selina = Assert.Single(empresa.ListaTrabajadoresPagas, t => t.NIFTrabajador == nomina.Trabajador.NifCif);
+            Assert.Equal("Nómina", selina.TipoPaga);
+            Assert.Equal(delAnyo.Sum(n => n.LiquidoPercibir), selina.Importe);
+            // The TC1 cost: the company's and the worker's contributions (the worker's at 4.70 + 1.55 + 0.10 + 0.15 % of the base at least).
+            Assert.True(selina.CosteTC1 > Math.Round(nomina.BCC * 6.50m / 100, 2) * delAnyo.Count);
+        }
+
+        /// <summary>
+        /// The sample worker's December 2026, calculated as the results screen calculates it (as PayrollTests does).
+        /// </summary>
+        internal static Nomina CalcularDiciembreDeSelina()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            Trabajador selina = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
+
+            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
+            IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
+                trabajadores, Diciembre, new DateTime(2026, 12, 31, 23, 59, 59), true, true, mantenerPorcentajeIrpf: false).ToList();
+
+            Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == selina.Id && n.FechaInicio == Diciembre).OrderByDescending(n => n.Id).First();
+        }
+
+        /// <summary>
+        /// The payroll account the company screen gives the sample company's main centre (the seed gives it a current account only).
+        /// </summary>
+        private static string DarCuentaDePagoDeNominas(EmpresaLaboral empresa)
+        {
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Centro centro = repositoryFactory.GetById<Centro>(empresa.MainCentro.Id);
+            if (!centro.CuentasBanco.Any(c => c.TipoCuenta == TipoCuentaBanco.PagoNominas))
+            {
+                centro.AddCuentaBanco(CuentaBancoFactory.CreateCuentaBanco(2, repositoryFactory.GetAll<Banco>().FirstOrDefault(b => b.Codigo == "2100"), "CAIXESBBXXX",
+                    "ES9121000418450200051332", "21000418450200051332", TipoCuentaBanco.PagoNominas));
+                repositoryFactory.SaveOrUpdate(centro);
+            }
+            return centro.CuentasBanco.First(c => c.TipoCuenta == TipoCuentaBanco.PagoNominas).IBAN;
+        }
+    }
+}
