@@ -11,6 +11,11 @@ using Ralrolio.Evolution.Domain.Factories.Bancos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
@@ -63,7 +68,7 @@ namespace Ralrolio.Tests
             Assert.Equal("2026-12-30", (string)pago.Element(pain + "ReqdExctnDt"));
             Assert.Equal(cuentaEmpresa, (string)pago.Element(pain + "DbtrAcct").Element(pain + "Id").Element(pain + "IBAN"));
             Assert.Equal("CAIXESBBXXX", (string)pago.Element(pain + "DbtrAgt").Element(pain + "FinInstnId").Element(pain + "BIC"));
-            Assert.Equal(pagos.Count, pago.Elements(pain + "CdtTrfTxInf").Count());
+            Assert.Equal(pagos.Count(t => t.Importe > 0), pago.Elements(pain + "CdtTrfTxInf").Count());
             XElement transferencia = Assert.Single(pago.Elements(pain + "CdtTrfTxInf"),
                 t => (string)t.Element(pain + "Cdtr").Element(pain + "Id").Element(pain + "PrvtId").Element(pain + "Othr").Element(pain + "Id") == nomina.Trabajador.NifCif);
             Assert.Equal(nomina.LiquidoPercibir.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), (string)transferencia.Element(pain + "Amt").Element(pain + "InstdAmt"));
@@ -91,6 +96,34 @@ namespace Ralrolio.Tests
             Assert.True(selina.CosteTC1 > Math.Round(nomina.BCC * 6.50m / 100, 2) * delAnyo.Count);
         }
 
+        [Fact]
+        public void TheDebtsListingShowsALoanLessWhatTheMonthsPayslipDeducted()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            Trabajador iker = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Iker");
+            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            // A loan as the worker's debts screen saves it, on the agreement's loan concept (PrestamoViewModel offers 200-212, 289, 290).
+            TrabajadorDeudasDto deudas = trabajadorService.GetDeudasTrabajador(iker.Id);
+            deudas.Deudas.Add(new PrestamoDto
+            {
+                FechaInicio = Diciembre, Descripcion = "Préstamo", ImporteTotal = 300m, ImporteADeducir = 100m, DescontarNomina = true,
+                Concepto = trabajadorService.GetConceptosSalarialesDeConvenio(new ConvenioEmpresaDto { Id = iker.UltimaFicha().DatosIdentificacion.ConvenioColectivo.Id }).Single(c => c.Codigo == 289)
+            });
+            trabajadorService.SaveDeudas(deudas);
+            Nomina nomina = CalcularDiciembre(iker);
+            Assert.Equal(100m, nomina.ConceptosSalariales.Where(c => c.Codigo == "289").Sum(c => c.Deduccion));
+
+            // ListadoDeudasViewModel: the selected workers' loans of the month, with what is left to pay.
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+            var centros = listadoService.GetEmpresasCentros().Where(e => e.Id == iker.Empresa.Id).SelectMany(e => e.Centros).ToList();
+            TrabajadorListadoDto trabajador = listadoService.GetTrabajadores(centros, Diciembre).Single(t => t.Id == iker.Id);
+            DeudaBaseDto prestamo = Assert.Single(listadoService.GetDeudas(new List<TrabajadorListadoDto> { trabajador }, TipoDesgloseDeudaEnum.Mes, Diciembre,
+                TipoSecuencia1Enum.PorEmpresa, false, true, true, true, true));
+            Assert.Equal(300m, prestamo.ImporteTotal);
+            Assert.Equal(200m, prestamo.ImportePendiente);
+        }
+
         /// <summary>
         /// The sample worker's December 2026, calculated as the results screen calculates it (as PayrollTests does).
         /// </summary>
@@ -98,15 +131,19 @@ namespace Ralrolio.Tests
         {
             StartFixture.SignIn();
             StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
-            Trabajador selina = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina");
-            var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
+            return CalcularDiciembre(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina"));
+        }
+
+        private static Nomina CalcularDiciembre(Trabajador trabajador)
+        {
+            var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } };
 
             ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
                 trabajadores, Diciembre, new DateTime(2026, 12, 31, 23, 59, 59), true, true, mantenerPorcentajeIrpf: false).ToList();
 
             Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
-            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == selina.Id && n.FechaInicio == Diciembre).OrderByDescending(n => n.Id).First();
+            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == trabajador.Id && n.FechaInicio == Diciembre).OrderByDescending(n => n.Id).First();
         }
 
         /// <summary>
