@@ -97,6 +97,30 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ASettlementCalculatedWithTheMonthsPayslipIsListedForItsReceipt()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            Trabajador hans = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Hans Christian");
+            // The leave as the worker screen saves it, asking for the settlement; then the month calculated as the results screen does.
+            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(hans.Id, new DateTime(2026, 12, 31),
+                new DatosBajaDto { Causa = "Fin de contrato", CalcularFiniquitoDeFechaBaja = true, FormaCalculoIndemnizacion = FormasCalculoIndemnizacion.PorDiasTrabajados,
+                    FechaCalculoParaIndemnizacion = FechasCalculoParaIndemnizacion.DesdeFechaAlta, SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada });
+            Nomina nomina = CalcularDiciembre(hans);
+            Assert.True(nomina.HasReciboFiniquito);
+
+            // ListadoReciboFiniquitoViewModel: the companies and workers with a settlement in the month, their receipts' data.
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresa = Assert.Single(listadoService.GetEmpresasCentrosConFiniquitos(Diciembre), e => e.Id == hans.Empresa.Id);
+            TrabajadorListadoDto trabajador = Assert.Single(listadoService.GetTrabajadoresConFiniquito(empresa.Centros.ToList(), Diciembre));
+            Assert.Equal(hans.Id, trabajador.Id);
+            IList<NominaDto> recibos = listadoService.GetDatosReciboFiniquitos(new List<TrabajadorListadoDto> { trabajador }, Diciembre,
+                TipoSecuencia2Enum.TipoSecuencia2Enum_Apellidos, TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasIntercaladas, 2);
+            Assert.Equal(new[] { nomina.Id, nomina.Id }, recibos.Select(r => r.Id));
+            Assert.Equal(nomina.ReciboFiniquito.LiquidoPercibir, recibos[0].ReciboFiniquito.LiquidoPercibir);
+        }
+
+        [Fact]
         public void TheDebtsListingShowsALoanLessWhatTheMonthsPayslipDeducted()
         {
             StartFixture.SignIn();
