@@ -1,0 +1,189 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Domain.Entities.Bancos;
+using Ralrolio.Evolution.Domain.Factories.Bancos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    [Collection("Start")]
+    public class RemittanceTests
+    {
+        private static readonly DateTime Diciembre = new DateTime(2026, 12, 1);
+
+        [Fact]
+        public void AMonthsRemittanceIsSavedAndItsSepaFilePaysEachWorkerTheNetOfThePayslip()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+            string cuentaEmpresa = DarCuentaDePagoDeNominas(nomina.Trabajador.Empresa);
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+            var remesaService = ContainerBootstrapper.Resolve<IRemesaService>();
+
+            // GeneracionRemesasMasivasViewModel: the companies with a payroll account, the workers with payslips
+            // of the month paid by transfer, each given its centre's account; Save keeps one remittance an account.
+            IList<EmpresaLaboralListadoDto> empresas = listadoService.GetEmpresasCentros(TipoCuentaBanco.PagoNominas)
+                .Where(e => e.Id == nomina.Trabajador.Empresa.Id).ToList();
+            IList<TrabajadorListadoDto> trabajadores = remesaService.GetTrabajadoresConNominasSEPA(empresas.SelectMany(e => e.Centros).ToList(), Diciembre,
+                true, false, false, false, false, false, false, false, false, false, MetodoPagoEnum.TRF);
+            List<TrabajadorListadoDto> pagos = remesaService.RefundirTransferenciasByIBAN(
+                remesaService.GetTrabajadoresByCuentaEmpresa(empresas, trabajadores.Where(t => t.IsSelectable).ToList(), null, null, false, true), true);
+            TrabajadorListadoDto selina = Assert.Single(pagos, t => t.Id == nomina.Trabajador.Id);
+            Assert.Equal(nomina.LiquidoPercibir, selina.Importe);
+            int remesaId = remesaService.SaveRemesa(new DateTime(2026, 12, 30), Diciembre, "PAGO DE NOMINA DE DICIEMBRE", pagos, selina.CuentaPagoRemesaDto,
+                true, false, false, false, false, false, false, false, true, false, MetodoPagoEnum.TRF);
+
+            // ListRemesaViewModel lists it; ListadoRemesasViewModel.ExportXML writes the SEPA file of the selected remittance.
+            Assert.Contains(remesaService.GetRemesasFiltradasPorUsuario(), r => r.Id == remesaId);
+            RemesaDto remesa = Assert.Single(remesaService.GetRemesas(Diciembre), r => r.Id == remesaId);
+            remesa.IsSelected = true;
+            KeyValuePair<DateTime, List<TrabajadorListadoDto>> porFecha = Assert.Single(remesaService.GetRemesas(new List<RemesaDto> { remesa }, null, null, true));
+            var porCuenta = Assert.Single(porFecha.Value.Where(x => x.CuentaPagoRemesaDto != null).GroupBy(x => x.CuentaPagoRemesaDto, new CuentaBancoDtoComparer()));
+            List<TrabajadorListadoDto> transferencias = porCuenta.ToList();
+            string xml = remesaService.GetXMLTransferenciasNorma34SEPA(porFecha.Key, transferencias, porCuenta.Key, transferencias[0].MetodoPago, transferencias[0].ConceptoRemesa);
+
+            XNamespace pain = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
+            XElement pago = XDocument.Parse(xml).Root.Element(pain + "CstmrCdtTrfInitn").Element(pain + "PmtInf");
+            Assert.Equal("TRF", (string)pago.Element(pain + "PmtMtd"));
+            Assert.Equal("2026-12-30", (string)pago.Element(pain + "ReqdExctnDt"));
+            Assert.Equal(cuentaEmpresa, (string)pago.Element(pain + "DbtrAcct").Element(pain + "Id").Element(pain + "IBAN"));
+            Assert.Equal("CAIXESBBXXX", (string)pago.Element(pain + "DbtrAgt").Element(pain + "FinInstnId").Element(pain + "BIC"));
+            Assert.Equal(pagos.Count(t => t.Importe > 0), pago.Elements(pain + "CdtTrfTxInf").Count());
+            XElement transferencia = Assert.Single(pago.Elements(pain + "CdtTrfTxInf"),
+                t => (string)t.Element(pain + "Cdtr").Element(pain + "Id").Element(pain + "PrvtId").Element(pain + "Othr").Element(pain + "Id") == nomina.Trabajador.NifCif);
+            Assert.Equal(nomina.LiquidoPercibir.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture), (string)transferencia.Element(pain + "Amt").Element(pain + "InstdAmt"));
+            Assert.Equal(nomina.Ficha.DatosParametros.FormasPago.DatosCCCPago.Single().CodigoIban, (string)transferencia.Element(pain + "CdtrAcct").Element(pain + "Id").Element(pain + "IBAN"));
+            Assert.Equal(nomina.Ficha.DatosParametros.FormasPago.DatosCCCPago.Single().CodigoSwift, (string)transferencia.Element(pain + "CdtrAgt").Element(pain + "FinInstnId").Element(pain + "BIC"));
+        }
+
+        [Fact]
+        public void ThePaymentForecastListsTheNetPayAndContributionsOfTheYearsPayslips()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+
+            // ListadoPrevisionPagosViewModel: the workers of the month in the ticked centres, the payslips' forecast.
+            var centros = listadoService.GetEmpresasCentros().Where(e => e.Id == nomina.Trabajador.Empresa.Id).SelectMany(e => e.Centros).ToList();
+            IList<TrabajadorListadoDto> trabajadores = listadoService.GetTrabajadores(centros, Diciembre, new DateTime(2026, 12, 31));
+            ListadoPrevisionPagosDto empresa = Assert.Single(listadoService.GeListadoPrevisionPagos(trabajadores, Diciembre, TipoImportePagasEnum.TipoImportePagasEnum_Nominas));
+
+            List<Nomina> delAnyo = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>()
+                .Where(n => n.Trabajador.Id == nomina.Trabajador.Id && n.FechaInicio.Year == 2026).ToList();
+            TrabajadorPrevisionPagaExtraDto selina = Assert.Single(empresa.ListaTrabajadoresPagas, t => t.NIFTrabajador == nomina.Trabajador.NifCif);
+            Assert.Equal("Nómina", selina.TipoPaga);
+            Assert.Equal(delAnyo.Sum(n => n.LiquidoPercibir), selina.Importe);
+            // The TC1 cost: the company's and the worker's contributions (the worker's at 4.70 + 1.55 + 0.10 + 0.15 % of the base at least).
+            Assert.True(selina.CosteTC1 > Math.Round(nomina.BCC * 6.50m / 100, 2) * delAnyo.Count);
+        }
+
+        [Fact]
+        public void ASettlementCalculatedWithTheMonthsPayslipIsListedForItsReceipt()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            Trabajador hans = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Hans Christian");
+            // The leave as the worker screen saves it, asking for the settlement; then the month calculated as the results screen does.
+            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(hans.Id, new DateTime(2026, 12, 31),
+                new DatosBajaDto { Causa = "Fin de contrato", CalcularFiniquitoDeFechaBaja = true, FormaCalculoIndemnizacion = FormasCalculoIndemnizacion.PorDiasTrabajados,
+                    FechaCalculoParaIndemnizacion = FechasCalculoParaIndemnizacion.DesdeFechaAlta, SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada });
+            Nomina nomina = CalcularDiciembre(hans);
+            Assert.True(nomina.HasReciboFiniquito);
+
+            // ListadoReciboFiniquitoViewModel: the companies and workers with a settlement in the month, their receipts' data.
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresa = Assert.Single(listadoService.GetEmpresasCentrosConFiniquitos(Diciembre), e => e.Id == hans.Empresa.Id);
+            TrabajadorListadoDto trabajador = Assert.Single(listadoService.GetTrabajadoresConFiniquito(empresa.Centros.ToList(), Diciembre));
+            Assert.Equal(hans.Id, trabajador.Id);
+            IList<NominaDto> recibos = listadoService.GetDatosReciboFiniquitos(new List<TrabajadorListadoDto> { trabajador }, Diciembre,
+                TipoSecuencia2Enum.TipoSecuencia2Enum_Apellidos, TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasIntercaladas, 2);
+            Assert.Equal(new[] { nomina.Id, nomina.Id }, recibos.Select(r => r.Id));
+            Assert.Equal(nomina.ReciboFiniquito.LiquidoPercibir, recibos[0].ReciboFiniquito.LiquidoPercibir);
+        }
+
+        [Fact]
+        public void TheDebtsListingShowsALoanLessWhatTheMonthsPayslipDeducted()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            Trabajador iker = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Iker");
+            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            // A loan as the worker's debts screen saves it, on the agreement's loan concept (PrestamoViewModel offers 200-212, 289, 290).
+            TrabajadorDeudasDto deudas = trabajadorService.GetDeudasTrabajador(iker.Id);
+            deudas.Deudas.Add(new PrestamoDto
+            {
+                FechaInicio = Diciembre, Descripcion = "Préstamo", ImporteTotal = 300m, ImporteADeducir = 100m, DescontarNomina = true,
+                Concepto = trabajadorService.GetConceptosSalarialesDeConvenio(new ConvenioEmpresaDto { Id = iker.UltimaFicha().DatosIdentificacion.ConvenioColectivo.Id }).Single(c => c.Codigo == 289)
+            });
+            trabajadorService.SaveDeudas(deudas);
+            Nomina nomina = CalcularDiciembre(iker);
+            Assert.Equal(100m, nomina.ConceptosSalariales.Where(c => c.Codigo == "289").Sum(c => c.Deduccion));
+
+            // ListadoDeudasViewModel: the selected workers' loans of the month, with what is left to pay.
+            var listadoService = ContainerBootstrapper.Resolve<IListadoService>();
+            var centros = listadoService.GetEmpresasCentros().Where(e => e.Id == iker.Empresa.Id).SelectMany(e => e.Centros).ToList();
+            TrabajadorListadoDto trabajador = listadoService.GetTrabajadores(centros, Diciembre).Single(t => t.Id == iker.Id);
+            DeudaBaseDto prestamo = Assert.Single(listadoService.GetDeudas(new List<TrabajadorListadoDto> { trabajador }, TipoDesgloseDeudaEnum.Mes, Diciembre,
+                TipoSecuencia1Enum.PorEmpresa, false, true, true, true, true));
+            Assert.Equal(300m, prestamo.ImporteTotal);
+            Assert.Equal(200m, prestamo.ImportePendiente);
+        }
+
+        /// <summary>
+        /// The sample worker's December 2026, calculated as the results screen calculates it (as PayrollTests does).
+        /// </summary>
+        internal static Nomina CalcularDiciembreDeSelina()
+        {
+            StartFixture.SignIn();
+            StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            return CalcularDiciembre(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina"));
+        }
+
+        private static Nomina CalcularDiciembre(Trabajador trabajador)
+        {
+            var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } };
+
+            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
+            IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
+                trabajadores, Diciembre, new DateTime(2026, 12, 31, 23, 59, 59), true, true, mantenerPorcentajeIrpf: false).ToList();
+
+            Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == trabajador.Id && n.FechaInicio == Diciembre).OrderByDescending(n => n.Id).First();
+        }
+
+        /// <summary>
+        /// The payroll account the company screen gives the sample company's main centre (the seed gives it a current account only).
+        /// </summary>
+        private static string DarCuentaDePagoDeNominas(EmpresaLaboral empresa)
+        {
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Centro centro = repositoryFactory.GetById<Centro>(empresa.MainCentro.Id);
+            if (!centro.CuentasBanco.Any(c => c.TipoCuenta == TipoCuentaBanco.PagoNominas))
+            {
+                centro.AddCuentaBanco(CuentaBancoFactory.CreateCuentaBanco(2, repositoryFactory.GetAll<Banco>().FirstOrDefault(b => b.Codigo == "2100"), "CAIXESBBXXX",
+                    "ES9121000418450200051332", "21000418450200051332", TipoCuentaBanco.PagoNominas));
+                repositoryFactory.SaveOrUpdate(centro);
+            }
+            return centro.CuentasBanco.First(c => c.TipoCuenta == TipoCuentaBanco.PagoNominas).IBAN;
+        }
+    }
+}
