@@ -2,7 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Text;
 using System.Xml.Serialization;
+using FileHelpers;
+using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Siltra.LecturaFicheros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Siltra;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -21,6 +33,7 @@ using Xunit;
 using Borrador = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudBorrador;
 using Calculos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudCalculos;
 using Tramos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudTrabajadoresTramos;
+using Fie = Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
 using Respuesta = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Respuesta;
 using Comun = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Rnt = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RNT;
@@ -220,6 +233,86 @@ namespace Ralrolio.Tests
             Assert.IsType<LecturaFicherosRNTReport>(informe);
             Assert.NotNull(informe.Parameters["CodigoEmpresa"]);
             Assert.Equal("281234567890", Assert.Single((Rnt.LineaRNT[])informe.DataSource).NafLRNT);
+        }
+
+        /// <summary>
+        /// One line of a FIE file from the reader's record class: each field at its fixed length, dates
+        /// as yyyyMMdd, codes as their enum's value, numbers zero-padded, text padded with blanks.
+        /// </summary>
+        private static string Linea(object registro)
+        {
+            var linea = new StringBuilder();
+            foreach (PropertyInfo campo in registro.GetType().GetProperties().OrderBy(p => p.MetadataToken))
+            {
+                int largo = campo.GetCustomAttribute<FieldFixedLengthAttribute>().Length;
+                object valor = campo.GetValue(registro);
+                if (valor is DateTime fecha) linea.Append(fecha.ToString("yyyyMMdd"));
+                else if (valor is Enum codigo) linea.Append(codigo.GetStringValue().PadRight(largo));
+                else if (valor is int numero) linea.Append(numero.ToString().PadLeft(largo, '0'));
+                else linea.Append(((string)valor ?? string.Empty).PadRight(largo));
+            }
+            return linea.ToString();
+        }
+
+        [Fact]
+        public void AnInssFileOfTheSenderIsReadAndItsLeaveIsAppliedToTheWorkerWithThatNaf()
+        {
+            var empresa = WorkerTests.CompanyWithOneCentre("S1", "B22222228");
+            var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            var trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Eva", "Lopez", "55555555K", new DateTime(2025, 1, 1));
+            trabajador.NAFCodigoProvincia = "28";
+            trabajador.NAFCodigoCuentaCotizacion = "12345678";
+            trabajador = trabajadores.SaveOrUpdate(trabajador);
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            var baja = new DateTime(2026, 2, 9);
+            // The notice as SILTRA leaves it in the sender's received folder: its label on the fifth line.
+            string fichero = Path.Combine(Directory.CreateDirectory(Path.Combine(autorizado.DirectorioInstalacionSiltra, "Recibidos")).FullName, "FIE" + autorizado.ClaveAutorizacion + ".msj");
+            File.WriteAllLines(fichero, new[]
+            {
+                "SILTRA", "MENSAJE FIE", "INSS", "NOTIFICACIONES",
+                Linea(new EtiquetaInicioProcesoDto { CabeceraSegmento = "ETI", IdentificadorSintaxisMensaje = "FIE", IdentificadorSintaxisProceso = "ATEP",
+                    ClaveAutorizacion = int.Parse(autorizado.ClaveAutorizacion), FechaPreparacion = baja.AddDays(1), HoraPreparacion = 930 }),
+                Linea(new IdentificacionEmpresaDto { CabeceraSegmento = "EMP", RegimenSeguridadSocial = T2Enum.RegimenGeneral, Provincia = 28, Numero = 123456789 }),
+                Linea(new RazonSocialDto { CabeceraSegmento = "RZS", RazonSocial = "TALLERES S1" }),
+                Linea(new Fie.TrabajadorDto { CabeceraSegmento = "TRA", Provincia = 28, Numero = int.Parse(trabajador.NAF.Substring(2)) }),
+                Linea(new ApellidosYNombreDto { CabeceraSegmento = "AYN", PrimerApellido = "LOPEZ", Nombre = "EVA" }),
+                Linea(new DatosIncapacidadTemporalDto { CabeceraSegmento = "DIT", FechaBajaIT = baja, IndicadorRecaida = "N", Contingencia = ContingenciaEnum.EnfermedadComun,
+                    IndicadorCarencia = IndicadorCarenciaEnum.SeAcreditaCarencia, FechaFinIT = baja.AddDays(6) }),
+                Linea(new EtiquetaFinProcesoDto { CabeceraSegmento = "ETF", IdentificadorSintaxisMensaje = "FIE", IdentificadorSintaxisProceso = "ATEP",
+                    ClaveAutorizacion = int.Parse(autorizado.ClaveAutorizacion), FechaPreparacion = baja.AddDays(1), HoraPreparacion = 930, ContadorSegmentosTotalesIncluidasETIETF = 7 }),
+            });
+
+            StartFixture.SignIn();
+            // As the screen: the sender chosen among the listed ones, its files of this month listed, the chosen
+            // one read and marked read, the leaves not yet recorded asked for, and those ticked saved.
+            autorizado = ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetAutorizadosSistemaRed().Single(a => a.Id == autorizado.Id);
+            FicheroRespuestaDto leido = Assert.Single(new LecturaFicheroINSSEmpresaHelper().ObtenerFicheros(autorizado, DateTime.Now, ConfigManager.GetValue("Siltra_Subcarpeta_Ficheros_Recibidos")));
+            FicheroINSSEmpresaDto datos = ContainerBootstrapper.Resolve<ILecturaFicheroINSSEmpresaService>().LeerDatosDeFichero(leido.Fichero);
+            Assert.True(ContainerBootstrapper.Resolve<ILecturaRespuestasFicheroBasesService>().MarcarFicheroComoLeido(Path.GetFileName(leido.Fichero)));
+            var variaciones = trabajadores.GetVariacionesFromDatosFicheroINSS(datos, false);
+            var variacion = Assert.Single(variaciones);
+            variacion.IsSelected = true;
+            trabajadores.AgregarIncidenciasFicherosINSS(variaciones.Where(v => v.IsSelected).ToList());
+
+            Assert.Equal(trabajador.NAF, variacion.NAF);
+            Assert.Equal("28123456789", variacion.CCC);
+            var it = Assert.Single(trabajadores.GetFicha(trabajador.Fichas.Single().Id).Variaciones.OfType<VariacionPeriodoITDto>());
+            Assert.Equal(new[] { baja, baja.AddDays(6) }, new[] { it.FechaBaja, it.FechaAlta.Value });
+            Assert.Equal(TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral, it.Tipo);
+            Assert.Empty(trabajadores.GetVariacionesFromDatosFicheroINSS(datos, false));
+        }
+
+        [Fact]
+        public void ALeaveIsSavedOnTheRecordInForceWhenItStartsAndNotBeforeTheWorkerWasHired()
+        {
+            var empresa = WorkerTests.CompanyWithOneCentre("S2", "B44444446");
+            var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            var trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Rosa", "Vidal", "66666666Q", new DateTime(2025, 1, 1));
+            Func<DateTime, VariacionPeriodoITDto> baja = fecha => new VariacionPeriodoITDto { Anyo = fecha.Year, Mes = fecha.Month, FechaBaja = fecha,
+                Tipo = TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral, ParteAccidente = new DatosParteAccidenteDto() };
+
+            Assert.Contains("guardada en ficha 1", trabajadores.GenerarVariacion(trabajador.Id, new List<VariacionBaseDto> { baja(new DateTime(2026, 2, 9)) }, 1));
+            Assert.StartsWith("No hay ficha en alta", trabajadores.GenerarVariacion(trabajador.Id, new List<VariacionBaseDto> { baja(new DateTime(2024, 12, 9)) }, 1));
         }
 
         [Fact]

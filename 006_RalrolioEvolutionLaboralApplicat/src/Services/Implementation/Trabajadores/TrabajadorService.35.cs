@@ -78,10 +78,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // recent one wins.
                 var fichaVar = fichasIds.Where((f) =>
                 {
-                    // A record matches only if it starts inside the window and is still open at
-                    // its end. For a March 2024 variation, a record starting 5/3/2024 with no end
-                    // date matches, but one starting 20/2/2024 does not.
-                    return f.FechaAlta >= fIni && f.FechaAlta <= fFin && ((f.FechaBaja != null && f.FechaBaja >= fFin) || f.FechaBaja == null);
+                    // A record matches if it starts by the window's end and is still open at
+                    // its end. For a March 2024 variation, records starting 20/2/2024 or 5/3/2024
+                    // with no end date match.
+                    return f.FechaAlta <= fFin && ((f.FechaBaja != null && f.FechaBaja >= fFin) || f.FechaBaja == null);
                 }).FirstOrDefault();
 
                 //no hay ficha del mes y año (en alta y posterior a la fecha actual)
