@@ -195,6 +195,19 @@ namespace Ralrolio.Tests
             Assert.False(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
         }
 
+        /// <summary>
+        /// The text of the first element of that name, as the SILTRA reading screens take it
+        /// (LecturaDocumentosSiltraViewModel.GetLabel; its type holds WPF fields, which don't load here).
+        /// </summary>
+        private static string Etiqueta(string xml, string etiqueta)
+        {
+            int inicio = xml.IndexOf("<" + etiqueta + ">", StringComparison.Ordinal);
+            if (inicio < 0) return string.Empty;
+            inicio += etiqueta.Length + 2;
+            int fin = xml.IndexOf("</" + etiqueta + ">", inicio, StringComparison.Ordinal);
+            return fin < 0 ? string.Empty : xml.Substring(inicio, fin - inicio);
+        }
+
         [Fact]
         public void AConsolidatedRntFileIsReadForTheCompanyOfItsAccountAndPrintsItsWorkerLines()
         {
@@ -215,24 +228,44 @@ namespace Ralrolio.Tests
                     DatosPieRNT = new Rnt.DatosPieRNT { DatosPiePaginaRNT = new Rnt.DatosPiePaginaRNT { CodificacionesInformaticas = new Rnt.CodificacionesInformaticas { FechaCI = fecha } } },
                 },
             };
-            string path = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "rnt_" + Guid.NewGuid().ToString("N"))).FullName, "RNT_EJ1.xml");
-            using (var writer = new StreamWriter(path))
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            // SILTRA leaves the consolidated RNT in the sender's RNT folder.
+            string carpeta = Path.Combine(autorizado.DirectorioInstalacionSiltra, ConfigManager.GetValue("Siltra_Subcarpeta_Ficheros_RNT_RLC_DCL"), "RNT");
+            using (var writer = new StreamWriter(Path.Combine(Directory.CreateDirectory(carpeta).FullName, "RNT_EJ1.xml")))
                 new XmlSerializer(typeof(Rnt.RelacionNominalTrabajadores)).Serialize(writer, rnt);
-            var rntLeido = FicheroRntFactory.CreateFicheroRnt();
+            var service = ContainerBootstrapper.Resolve<IFicheroBasesService>();
 
-            // As the screen reads a listed file and prints it (WPF screens don't load here): the file's
-            // account gives the company through the service, its lines fill the report resolved by name.
-            rntLeido.InterpretarXml(path);
-            var ccc = rntLeido.Rnt.Liquidacion.Ccc.Provincia + rntLeido.Rnt.Liquidacion.Ccc.Numero;
+            // As LecturaFicherosNominaTrabajadoresRNTDefinitivoViewModel: the sender chosen among the listed ones, its
+            // SILTRA send type read, its RNT folder listed with its companies' accounts, each file read for its state,
+            // account and company (GetFicheroRespuesta), then the chosen file printed (GetReportSelectedFichero).
+            AutorizadoSistemaRedDto elegido = service.GetAutorizadosSistemaRed().Single(a => a.Id == autorizado.Id);
+            Assert.Equal(TipoEnvioAutorizadoSistemaSiltraEnum.Practicas, elegido.TipoEnvioSiltra.Value);
+            service.GetCCC_CodigoEmpresaByAutorizado(elegido.Id);
+            FileInfo fichero = Assert.Single(new DirectoryInfo(carpeta).GetFiles());
+            string contenido = File.ReadAllText(fichero.FullName, Encoding.GetEncoding("ISO-8859-1"));
+            string ccc = Etiqueta(contenido, "Ccc");
+            ccc = Etiqueta(ccc, "Provincia") + Etiqueta(ccc, "Numero");
+            string codigoEmpresa = service.GetCodigoEmpresaPorCcc(ccc);
+            var rntLeido = FicheroRntFactory.CreateFicheroRnt();
+            rntLeido.InterpretarXml(fichero.FullName);
             ReportBase informe = ContainerBootstrapper.Container.Resolve<ReportBase>("LecturaFicherosRNTReport", new ParameterOverride("cultureCode", ""));
             informe.DataSource = rntLeido.Rnt.Liquidacion.DatosCuerpoRNT;
+            string periodo = Etiqueta(contenido, "PeriodoDesde");
+            foreach (var parametro in new Dictionary<string, object> { { "CodigoEmpresa", codigoEmpresa }, { "RazonSocial", Etiqueta(contenido, "RazonSocial") },
+                { "CCC", ccc }, { "Periodo", Etiqueta(periodo, "Mes") + "/" + Etiqueta(periodo, "Anho") },
+                { "Tipo", Etiqueta(contenido, "Tipo") }, { "NumeroTrabajadores", int.Parse(Etiqueta(contenido, "NumeroTrabajadores")) },
+                { "Autorizado", Etiqueta(contenido, "Autorizado") } })
+                informe.Parameters[parametro.Key].Value = parametro.Value;
+            string pdf = Path.Combine(Path.GetTempPath(), "FicheroRNT_Consolidado" + codigoEmpresa + ".pdf");
+            informe.ExportPDF(pdf);
 
+            Assert.Equal("C", Etiqueta(contenido, "Estado"));
             Assert.Equal("01000000128", ccc);
-            Assert.Equal("EJ1", ContainerBootstrapper.Resolve<IFicheroBasesService>().GetCodigoEmpresaPorCcc(ccc));
-            Assert.Equal("1", rntLeido.Rnt.Liquidacion.DatosCabeceraRNT.DatosLiquidacion.NumeroTrabajadores);
+            Assert.Equal("EJ1", codigoEmpresa);
+            Assert.Equal("03/2026", informe.Parameters["Periodo"].Value);
             Assert.IsType<LecturaFicherosRNTReport>(informe);
-            Assert.NotNull(informe.Parameters["CodigoEmpresa"]);
             Assert.Equal("281234567890", Assert.Single((Rnt.LineaRNT[])informe.DataSource).NafLRNT);
+            Assert.True(File.Exists(pdf));
         }
 
         /// <summary>
