@@ -43,5 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         Positiva = 16,
         [EnumMember]
         Complementaria = 17,
+        [EnumMember]
+        InicioSuspensionTemporalEmpresa = 20,
     }
 }

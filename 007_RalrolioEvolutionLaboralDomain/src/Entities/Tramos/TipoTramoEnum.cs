@@ -76,5 +76,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
         Atrasos = 41,
         Horas = 42,
         Secundario = 43,
+        ANT = 60,
+        Cotizado = 61,
+        REGIMEN_GENERAL_DENTRO_CONSORCIO = 62,
+        ERE_Covid = 63,
+        ERTE_COVID_19 = 64,
+        Parcial_Finalizada_Mes = 65,
+        FormProtEmpParcial = 66,
+        FormProtEmpParicalIT = 67,
+        FormProtEmpTotalIT = 68,
+        FormProtEmpParcialSuspension = 69,
+        FormProtEmpParcialReduccion = 70,
+        FormProtEmpTotalSuspension = 71,
+        FormProtEmpTotalReduccion = 72,
     }
 }
