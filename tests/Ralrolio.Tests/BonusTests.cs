@@ -53,6 +53,9 @@ namespace Ralrolio.Tests
             Assert.Contains(fila.Atrasos, a => a.NumeroBonus == numero);
             Assert.All(fila.Atrasos.Where(a => a.NumeroBonus == numero), a => Assert.Equal(1000m, a.Atraso.BrutoCotizableAtraso));
 
+            // The listing of given bonuses (by their ids) holds the same row.
+            Assert.Contains(Assert.Single(service.GetBonusListado(new List<int> { guardado.Id })).Atrasos, x => x.NumeroBonus == numero);
+
             // Deleted as the worker's screen deletes a period's bonuses: the listing has it no more.
             service.Delete(guardado.Id);
             Assert.Empty(service.GetBonusListado(new List<TrabajadorListadoDto> { selina }, Diciembre, FinDeDiciembre));
