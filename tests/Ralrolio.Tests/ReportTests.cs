@@ -142,7 +142,9 @@ namespace Ralrolio.Tests
             // The screen's print: the month of the chosen date, each selected worker's conditions.
             IList<DatosCalculoNominaDto> rows = ContainerBootstrapper.Resolve<IListadoService>().GetCondicionDeCalculo(selina, Diciembre);
 
-            Assert.Equal(nomina.BCC, Assert.Single(rows).BCC);
+            // The month's payslip and its Christmas pay receipt.
+            Assert.Equal(2, rows.Count);
+            Assert.Contains(rows, r => r.BCC == nomina.BCC);
             AssertPrinted("ResumenCalculoNominaReport", rows);
         }
 

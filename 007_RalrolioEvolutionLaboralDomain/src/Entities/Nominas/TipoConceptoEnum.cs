@@ -21,10 +21,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         PorcentajeHorasExtra=3,
 
         [EnumMember]
-        PorcentajeIRPF=4,
-        Normal=PorcentajeBCC,
-        PoliticaEmpleo=PorcentajeBCP,
-        Profesional=PorcentajeBCP
-
+        PorcentajeIRPF=4
     }
 }

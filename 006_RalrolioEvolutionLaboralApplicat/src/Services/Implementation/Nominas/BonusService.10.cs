@@ -155,7 +155,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // rounded.
             dtoIRPF = (atraso.IRPFDinerario * porcentajeIRPF / 100).Redondear();
 
-            ConceptoSalarial conceptoIrpf = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.RETENCIÓN_POR_IRPF);
+            ConceptoSalarial conceptoIrpf = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionIRPFTrabajador);
 
                // The base goes in devengo and the withheld amount in importe; deduccion is left at
                // 0 on purpose, so the line does not reduce the base again.
@@ -187,7 +187,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             decimal importeCotization = 0;
             decimal importeLiquidacion = 0;
 
-            ConceptoAportacionEmpresa aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.CONTINGENCIAS_COMUNES_PATRONAL).ToString()).FirstOrDefault();
+            ConceptoAportacionEmpresa aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault();
             if (aportacion != null)
             {
                 //Contingencias Comunes
@@ -213,7 +213,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             // The generic and per-contract contingency codes are looked up separately, so a
             // payslip carrying both gets two lines, and both add to the total.
-            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.CONTINGENCIAS_GENERICO_PATRONAL).ToString()).FirstOrDefault();
+            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresa).ToString()).FirstOrDefault();
             if (aportacion != null)
             {
                 importeCotization = atraso.BCPAlta + atraso.BCPIT;
@@ -226,14 +226,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     porcentaje: aportacion.Porcentaje,
                     aportacion: importeLiquidacion,
                     isPorcentaje: true,
-                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
+                    isHoraExtra: false, tipo: TipoConceptoEnum.PorcentajeBCP);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
                 result += importeLiquidacion;
             }
 
-            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.CONTINGENCIAS_GENERICO_PATRONAL_DEL_CONTRATO).ToString()).FirstOrDefault();
+            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString()).FirstOrDefault();
             if (aportacion != null)
             {
                 importeCotization = atraso.BCPAlta + atraso.BCPIT;
@@ -246,7 +246,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     porcentaje: aportacion.Porcentaje,
                     aportacion: importeLiquidacion,
                     isPorcentaje: true,
-                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
+                    isHoraExtra: false, tipo: TipoConceptoEnum.PorcentajeBCP);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -254,7 +254,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             }
 
             //FGS
-            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.FONDO_DE_GARANTIA_SALARIAL_DESEMPLEO_PATRONAL).ToString()).FirstOrDefault();
+            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString()).FirstOrDefault();
             if (aportacion != null)
             {
                 importeCotization = atraso.BCPAlta + atraso.BCPIT;
@@ -267,7 +267,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     porcentaje: aportacion.Porcentaje,
                     aportacion: importeLiquidacion,
                     isPorcentaje: true,
-                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
+                    isHoraExtra: false, tipo: TipoConceptoEnum.PorcentajeBCP);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -275,7 +275,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             }
 
             //Formación Profesional(FP)
-            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.FORMACION_PROFESIONAL_PATRONAL).ToString()).FirstOrDefault();
+            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString()).FirstOrDefault();
             if (aportacion != null)
             {
                 importeCotization = atraso.BCPAlta + atraso.BCPIT;
@@ -288,7 +288,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     porcentaje: aportacion.Porcentaje,
                     aportacion: importeLiquidacion,
                     isPorcentaje: true,
-                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
+                    isHoraExtra: false, tipo: TipoConceptoEnum.PorcentajeBCP);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
@@ -296,7 +296,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             }
 
             //Mecanismo Equidad
-            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.MECANISMO_EQUIDAD_INTERGENERACIONAL_PATRONAL).ToString()).FirstOrDefault();
+            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString()).FirstOrDefault();
             if (aportacion != null)
             {
                 importeCotization = atraso.BCPAlta + atraso.BCPIT;
@@ -309,7 +309,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     porcentaje: aportacion.Porcentaje,
                     aportacion: importeLiquidacion,
                     isPorcentaje: true,
-                    isHoraExtra: false, tipo: TipoConceptoEnum.Profesional);
+                    isHoraExtra: false, tipo: TipoConceptoEnum.PorcentajeBCP);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 

@@ -49,7 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // as the main type or as the partial type. The later Alta, Baja and other type filters
             // therefore only keep rows that are also Normal.
             var tramos = RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.Tramo>().Where(x => x.Trabajador.Id == bonus.Trabajador.Id
-                                                                            && x.FechaInicio >= bonus.FechaCompensacionDesde && x.FechaFin <= bonus.FechaCompensacionHasta && (x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal || (x.TipoTramoParcial.HasValue && x.TipoTramoParcial.Value == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal))).ToList();
+                                                                            && x.FechaInicio >= bonus.FechaCompensacionDesde && x.FechaFin <= bonus.FechaCompensacionHasta && (x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta || (x.TipoTramoParcial.HasValue && x.TipoTramoParcial.Value == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta))).ToList();
             // First pass: adds up the contribution days and the capped bases across all payslips,
             // so the daily share is known before any payslip gets its part.
             foreach (Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Nomina nomina in nominas)
@@ -59,18 +59,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // DiasCotizadosParcialTrabajado. A tramo whose main and partial types both match
                 // is counted twice. This list must stay identical to the one in the second loop,
                 // or the shares will not add up to the total.
-                var diasCotizables = (((Sueldo)n).Tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+                var diasCotizables = (((Sueldo)n).Tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                                                      || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                                                      || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.DiasCotizados)).Safe()
-                                  + (((Sueldo)n).Tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+                                  + (((Sueldo)n).Tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                                     || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                                     || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.DiasCotizadosParcialTrabajado)).Safe();
                 diasCotizablesTotal += diasCotizables;
@@ -85,32 +85,32 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             // Base already declared for this worker in the window, which the bonus has to sit on
             // top of.
-            var baseCCAPeticion = (tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+            var baseCCAPeticion = (tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                              || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                              || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                              || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                             || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                             || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                              || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                              || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.BCC)).Safe()
-                                  + (tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+                                  + (tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                              || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                              || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                                              || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                                             || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                                             || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                                              || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                                              || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.BCCParcial)).Safe();
-            var baseCPAPeticion = (tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+            var baseCPAPeticion = (tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                            || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                            || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                            || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                           || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                           || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                            || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                            || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.BCP)).Safe()
-                                  + (tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+                                  + (tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                            || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                            || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                                            || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                                           || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                                           || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                                            || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                                            || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.BCPParcial)).Safe();
 
@@ -133,18 +133,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             foreach (Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Nomina nomina in nominas)
             {
                 var n = nomina;
-                var diasCotizables = (((Sueldo)n).Tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+                var diasCotizables = (((Sueldo)n).Tramos.Where(x => x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                                                      || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                                                      || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                                                       || x.TipoTramo == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.DiasCotizados)).Safe()
-                                  + (((Sueldo)n).Tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Normal
+                                  + (((Sueldo)n).Tramos.Where(x => x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Alta
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Baja
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Parados
-                                                                                     || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.LicenciaMaternidad
+                                                                                     || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Maternidad
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Jubilacion
                                                                                      || x.TipoTramoParcial == Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.Paralizacion).Sum(x => x.DiasCotizadosParcialTrabajado)).Safe();
                 // Payslips with no contribution days get no AtrasoDto and take no share of the

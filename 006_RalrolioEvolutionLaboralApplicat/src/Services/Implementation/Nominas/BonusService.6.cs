@@ -65,8 +65,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // With no concept on the bonus, the line is booked as a positive bonus concept for the
             // full taxable gross.
             if (bonus.Concepto == null)
-                concepto = NominasFactory.CrearConceptoSalarialNomina(((int)ConceptosNominaEnum.BonusPositivo).ToString(),
-                                                                      ((ConceptosNominaEnum)ConceptosNominaEnum.BonusPositivo).ToString(),
+                concepto = NominasFactory.CrearConceptoSalarialNomina(((int)ConceptosNominaEnum.Bonus).ToString(),
+                                                                      ((ConceptosNominaEnum)ConceptosNominaEnum.Bonus).ToString(),
                                                                       1, bruto, 
                                                                       bruto, 0, false, false);
             else

@@ -210,13 +210,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         {
             bool result = false;
             if ((!nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.AccidenteInssCertificado) &&
-                 nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.IncapacidadTemporal) &&
+                 nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.IT) &&
                  calculoSimulado.Nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.AccidenteInssCertificado)
                 )
                 ||
-                (!nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.TiempoParcial && x.TipoTramoParcial == TipoTramoEnum.AccidenteInssCertificado) &&
-                 nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.TiempoParcial && x.TipoTramoParcial == TipoTramoEnum.IncapacidadTemporal) &&
-                 calculoSimulado.Nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.TiempoParcial && x.TipoTramoParcial == TipoTramoEnum.AccidenteInssCertificado)
+                (!nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.TIEMPO_PARCIAL && x.TipoTramoParcial == TipoTramoEnum.AccidenteInssCertificado) &&
+                 nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.TIEMPO_PARCIAL && x.TipoTramoParcial == TipoTramoEnum.IT) &&
+                 calculoSimulado.Nomina.Tramos.Any(x => x.TipoTramo == TipoTramoEnum.TIEMPO_PARCIAL && x.TipoTramoParcial == TipoTramoEnum.AccidenteInssCertificado)
                 ))
             {
                 //el periodo en el que no hay cotizacion sera el correspondiente al tramo de IT que no esta solapado con su
@@ -224,7 +224,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 foreach (var tramo in calculoSimulado.Nomina.Tramos)
                 {
                     if (tramo.TipoTramo != Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.AccidenteInssCertificado &&
-                        (tramo.TipoTramo != Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.TiempoParcial || tramo.TipoTramoParcial != Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.AccidenteInssCertificado))
+                        (tramo.TipoTramo != Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.TIEMPO_PARCIAL || tramo.TipoTramoParcial != Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoTramoEnum.AccidenteInssCertificado))
                     {
                         continue;
                     }
@@ -312,13 +312,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 // computed on the full base.
                 if (nomina.Ficha.AplicaCotizacionSeguridadSocialACargoEmpresa() || atraso.CotizacionACargoEmpresa)
                 {
-                    concDto = NominasFactory.CrearAportacionEmpresa(concepto.Codigo, concepto.Descripcion, atraso.BCCAlta + ccAEvaluar, concepto.Cantidad, dto, true, false, TipoConceptoEnum.Normal);
+                    concDto = NominasFactory.CrearAportacionEmpresa(concepto.Codigo, concepto.Descripcion, atraso.BCCAlta + ccAEvaluar, concepto.Cantidad, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
                 else
                 {
                     decimal bccITPagoDirecto = atraso.BCCITPagoDirecto;
                     decimal bccAltaCalc = atraso.BCCAlta + ccAEvaluar - bccITPagoDirecto;
-                    concDto = NominasFactory.CrearConceptoSalarialNomina(concepto.Codigo, concepto.Descripcion, concepto.Cantidad, bccAltaCalc, 0, dto, true, false, TipoConceptoEnum.Normal);
+                    concDto = NominasFactory.CrearConceptoSalarialNomina(concepto.Codigo, concepto.Descripcion, concepto.Cantidad, bccAltaCalc, 0, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
 
                 atraso.Calculo.Conceptos.Add(concDto);
@@ -334,13 +334,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto concDto = null;
                 if (nomina.Ficha.AplicaCotizacionSeguridadSocialACargoEmpresa() || atraso.CotizacionACargoEmpresa)
                 {
-                    concDto = NominasFactory.CrearAportacionEmpresa(conceptoExtra.Codigo, conceptoExtra.Descripcion, atraso.BCCAlta + ccAEvaluar, conceptoExtra.Cantidad, dto, true, false, TipoConceptoEnum.Normal);
+                    concDto = NominasFactory.CrearAportacionEmpresa(conceptoExtra.Codigo, conceptoExtra.Descripcion, atraso.BCCAlta + ccAEvaluar, conceptoExtra.Cantidad, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
                 else
                 {
                     decimal bccITPagoDirecto = atraso.BCCITPagoDirecto;
                     decimal bccAltaCalc = atraso.BCCAlta + ccAEvaluar - bccITPagoDirecto;
-                    concDto = NominasFactory.CrearConceptoSalarialNomina(conceptoExtra.Codigo, conceptoExtra.Descripcion, conceptoExtra.Cantidad, bccAltaCalc, 0, dto, true, false, TipoConceptoEnum.Normal);
+                    concDto = NominasFactory.CrearConceptoSalarialNomina(conceptoExtra.Codigo, conceptoExtra.Descripcion, conceptoExtra.Cantidad, bccAltaCalc, 0, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
 
                 atraso.Calculo.Conceptos.Add(concDto);
@@ -375,11 +375,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto concDtoSolidaridadTramo1 = null;
                 if (nomina.Ficha.AplicaCotizacionSeguridadSocialACargoEmpresa() || atraso.CotizacionACargoEmpresa)
                 {
-                    concDtoSolidaridadTramo1 = NominasFactory.CrearAportacionEmpresa(conceptoTramo1.Codigo, conceptoTramo1.Descripcion, atraso.ExcesoBCCTramo1, conceptoTramo1.Cantidad, dto, true, false, TipoConceptoEnum.Normal);
+                    concDtoSolidaridadTramo1 = NominasFactory.CrearAportacionEmpresa(conceptoTramo1.Codigo, conceptoTramo1.Descripcion, atraso.ExcesoBCCTramo1, conceptoTramo1.Cantidad, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
                 else
                 {
-                    concDtoSolidaridadTramo1 = NominasFactory.CrearConceptoSalarialNomina(conceptoTramo1.Codigo, conceptoTramo1.Descripcion, conceptoTramo1.Cantidad, atraso.ExcesoBCCTramo1, 0, dto, true, false, TipoConceptoEnum.Normal);
+                    concDtoSolidaridadTramo1 = NominasFactory.CrearConceptoSalarialNomina(conceptoTramo1.Codigo, conceptoTramo1.Descripcion, conceptoTramo1.Cantidad, atraso.ExcesoBCCTramo1, 0, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
 
                 atraso.Calculo.Conceptos.Add(concDtoSolidaridadTramo1);
@@ -393,7 +393,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     // The percentage is divided by 100 first and the amount is rounded after
                     // multiplying. Example: 2 / 100 × 500 = 10.00.
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1 / 100 * atraso.ExcesoBCCTramo1;
-                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.RetencionExcesoBaseMaximaTramo1);
+                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.DeduccionTrabajadorCAST1);
                     Concepto concepto = NominasFactory.CrearConceptoSalarialNomina(conceptoMaestro.Codigo.ToString(), conceptoMaestro.Descripcion, calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1, atraso.ExcesoBCCTramo1, 0, importe.Redondear(), true, conceptoMaestro.EsHoraExtra());
                     atraso.Calculo.Conceptos.Add(concepto);
                 }
@@ -401,7 +401,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1 > 0)
                 {
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1 / 100 * atraso.ExcesoBCCTramo1;
-                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.AportacionExcesoBaseMaximaTramo1);
+                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.AportacionEmpresaCAST1);
                     Concepto concepto = NominasFactory.CrearAportacionEmpresa(conceptoMaestro.Codigo.ToString(), conceptoMaestro.Descripcion, atraso.ExcesoBCCTramo1, calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, importe.Redondear(), true);
                     atraso.Calculo.Conceptos.Add(concepto);
                 }
@@ -415,11 +415,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto concDtoSolidaridadTramo2 = null;
                 if (nomina.Ficha.AplicaCotizacionSeguridadSocialACargoEmpresa() || atraso.CotizacionACargoEmpresa)
                 {
-                    concDtoSolidaridadTramo2 = NominasFactory.CrearAportacionEmpresa(conceptoTramo2.Codigo, conceptoTramo2.Descripcion, atraso.ExcesoBCCTramo2, conceptoTramo2.Cantidad, dto, true, false, TipoConceptoEnum.Normal);
+                    concDtoSolidaridadTramo2 = NominasFactory.CrearAportacionEmpresa(conceptoTramo2.Codigo, conceptoTramo2.Descripcion, atraso.ExcesoBCCTramo2, conceptoTramo2.Cantidad, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
                 else
                 {
-                    concDtoSolidaridadTramo2 = NominasFactory.CrearConceptoSalarialNomina(conceptoTramo2.Codigo, conceptoTramo2.Descripcion, conceptoTramo2.Cantidad, atraso.ExcesoBCCTramo2, 0, dto, true, false, TipoConceptoEnum.Normal);
+                    concDtoSolidaridadTramo2 = NominasFactory.CrearConceptoSalarialNomina(conceptoTramo2.Codigo, conceptoTramo2.Descripcion, conceptoTramo2.Cantidad, atraso.ExcesoBCCTramo2, 0, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
 
                 atraso.Calculo.Conceptos.Add(concDtoSolidaridadTramo2);
@@ -429,7 +429,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2 > 0)
                 {
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2 / 100 * atraso.ExcesoBCCTramo2;
-                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.RetencionExcesoBaseMaximaTramo2);
+                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.DeduccionTrabajadorCAST2);
                     Concepto concepto = NominasFactory.CrearConceptoSalarialNomina(conceptoMaestro.Codigo.ToString(), conceptoMaestro.Descripcion, calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2, atraso.ExcesoBCCTramo2, 0, importe.Redondear(), true, conceptoMaestro.EsHoraExtra());
                     atraso.Calculo.Conceptos.Add(concepto);
                 }
@@ -437,7 +437,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2 > 0)
                 {
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2 / 100 * atraso.ExcesoBCCTramo2;
-                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.AportacionExcesoBaseMaximaTramo2);
+                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.AportacionEmpresaCAST2);
                     Concepto concepto = NominasFactory.CrearAportacionEmpresa(conceptoMaestro.Codigo.ToString(), conceptoMaestro.Descripcion, atraso.ExcesoBCCTramo2, calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, importe.Redondear(), true);
                     atraso.Calculo.Conceptos.Add(concepto);
                 }
@@ -451,11 +451,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 Concepto concDtoSolidaridadTramo3 = null;
                 if (nomina.Ficha.AplicaCotizacionSeguridadSocialACargoEmpresa() || atraso.CotizacionACargoEmpresa)
                 {
-                    concDtoSolidaridadTramo3 = NominasFactory.CrearAportacionEmpresa(conceptoTramo3.Codigo, conceptoTramo3.Descripcion, atraso.ExcesoBCCTramo3, conceptoTramo3.Cantidad, dto, true, false, TipoConceptoEnum.Normal);
+                    concDtoSolidaridadTramo3 = NominasFactory.CrearAportacionEmpresa(conceptoTramo3.Codigo, conceptoTramo3.Descripcion, atraso.ExcesoBCCTramo3, conceptoTramo3.Cantidad, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
                 else
                 {
-                    concDtoSolidaridadTramo3 = NominasFactory.CrearConceptoSalarialNomina(conceptoTramo3.Codigo, conceptoTramo3.Descripcion, conceptoTramo3.Cantidad, atraso.ExcesoBCCTramo3, 0, dto, true, false, TipoConceptoEnum.Normal);
+                    concDtoSolidaridadTramo3 = NominasFactory.CrearConceptoSalarialNomina(conceptoTramo3.Codigo, conceptoTramo3.Descripcion, conceptoTramo3.Cantidad, atraso.ExcesoBCCTramo3, 0, dto, true, false, TipoConceptoEnum.PorcentajeBCC);
                 }
 
                 atraso.Calculo.Conceptos.Add(concDtoSolidaridadTramo3);
@@ -465,7 +465,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3 > 0)
                 {
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3 / 100 * atraso.ExcesoBCCTramo3;
-                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.RetencionExcesoBaseMaximaTramo3);
+                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.DeduccionTrabajadorCAST3);
                     Concepto concepto = NominasFactory.CrearConceptoSalarialNomina(conceptoMaestro.Codigo.ToString(), conceptoMaestro.Descripcion, calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3, atraso.ExcesoBCCTramo3, 0, importe.Redondear(), true, conceptoMaestro.EsHoraExtra());
                     atraso.Calculo.Conceptos.Add(concepto);
                 }
@@ -473,7 +473,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3 > 0)
                 {
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3 / 100 * atraso.ExcesoBCCTramo3;
-                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.AportacionExcesoBaseMaximaTramo3);
+                    ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.AportacionEmpresaCAST3);
                     Concepto concepto = NominasFactory.CrearAportacionEmpresa(conceptoMaestro.Codigo.ToString(), conceptoMaestro.Descripcion, atraso.ExcesoBCCTramo3, calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, importe.Redondear(), true);
                     atraso.Calculo.Conceptos.Add(concepto);
                 }
@@ -508,13 +508,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     Concepto concDto = null;
                     if (nomina.Ficha.AplicaCotizacionSeguridadSocialACargoEmpresa() || atraso.CotizacionACargoEmpresa)
                     {
-                        concDto = NominasFactory.CrearAportacionEmpresa(concepto.Codigo, concepto.Descripcion, atraso.BCPAlta + bcpAltaAEvaluar, concepto.Cantidad, importe, true, false, TipoConceptoEnum.PoliticaEmpleo);
+                        concDto = NominasFactory.CrearAportacionEmpresa(concepto.Codigo, concepto.Descripcion, atraso.BCPAlta + bcpAltaAEvaluar, concepto.Cantidad, importe, true, false, TipoConceptoEnum.PorcentajeBCP);
                     }
                     else
                     {
                         decimal bcpITPagoDirecto = atraso.BCPITPagoDirecto;
                         decimal bcpAltaCalc = atraso.BCPAlta + bcpAltaAEvaluar - bcpITPagoDirecto;
-                        concDto = NominasFactory.CrearConceptoSalarialNomina(concepto.Codigo, concepto.Descripcion, concepto.Cantidad, bcpAltaCalc, 0, importe, true, false, TipoConceptoEnum.PoliticaEmpleo);
+                        concDto = NominasFactory.CrearConceptoSalarialNomina(concepto.Codigo, concepto.Descripcion, concepto.Cantidad, bcpAltaCalc, 0, importe, true, false, TipoConceptoEnum.PorcentajeBCP);
                     }
 
                     atraso.Calculo.Conceptos.Add(concDto);
@@ -815,7 +815,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                         decimal bccIt = (brdCCtmp - periodoIt.BRDCC.Redondear()) * periodoIt.DiasBaja;
                         result += bccIt;
 
-                        if (periodoIt.Tipo == Domain.Entities.Trabajadores.Variaciones.TipoSituacionPeriodoEnum.BajaDefinitiva)
+                        if (periodoIt.Tipo == Domain.Entities.Trabajadores.Variaciones.TipoSituacionPeriodoEnum.IT_PAGO_DIRECTO)
                         {
                             bccITPagoDirecto += bccIt;
                         }
@@ -854,7 +854,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                         result += bcpIt;
 
-                        if (periodoIt.Tipo == Domain.Entities.Trabajadores.Variaciones.TipoSituacionPeriodoEnum.BajaDefinitiva)
+                        if (periodoIt.Tipo == Domain.Entities.Trabajadores.Variaciones.TipoSituacionPeriodoEnum.IT_PAGO_DIRECTO)
                         {
                             bcpItPagoDirecto += bcpIt;
                         }
@@ -973,7 +973,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 {
                     // Tramo bases count only when at least one tramo is Normal. In that case the
                     // BCC of every tramo found is summed.
-                    if (tramos.Any(x => x.TipoTramo == TipoTramoEnum.Normal))
+                    if (tramos.Any(x => x.TipoTramo == TipoTramoEnum.Alta))
                     {
                         prestacionCCMesesAnterioresCalculadosTramos = tramos.Sum(x => x.BCC).Safe();
                     }
@@ -1071,7 +1071,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 }
                 if (tramos.Any())
                 {
-                    if (tramos.Any(x => x.TipoTramo == TipoTramoEnum.Normal))
+                    if (tramos.Any(x => x.TipoTramo == TipoTramoEnum.Alta))
                     {
                         prestacionCPMesesAnterioresCalculadosTramos = tramos.Sum(x => x.BCP).Safe();
                     }

@@ -479,6 +479,5 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         TrabajoParcial = 33,
         [EnumMember] IncapacidadTemporal = 34,
         [EnumMember] IncapacitadoTemporalYActivoEmpresa = 35,
-        [EnumMember] BajaDefinitiva = IT_PAGO_DIRECTO,
     }
 }
