@@ -14,6 +14,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos;
 using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
@@ -62,8 +63,14 @@ namespace Ralrolio.Tests
             trabajadores.ModificarBaja(trabajador.Id, new DateTime(2026, 3, 31), new DatosBajaDto { Causa = "Fallecimiento", CodigoCENDAR = causa });
             var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
 
-            // The screen's BAJA generates with the worker, its record and the leave type only.
-            AFIDto baja = service.CrearMovimientoAfiliacion(trabajador.Id, trabajador.Fichas.Single().Id, TipoMovimientoAfiliacionEnum.MB);
+            // The screen lists the workers of the chosen centres for BAJA in the month of the leave,
+            // and generates with the worker, its record and the leave type only.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var centros = listados.GetEmpresasCentros().Single(e => e.Id == trabajador.Empresa.Id).Centros.ToList();
+            var marzo = new DateTime(2026, 3, 1);
+            TrabajadorListadoDto listado = Assert.Single(listados.GetTrabajadores(centros, marzo, marzo, TipoMovimientoAfiliacionDescriptivoEnum.BAJA));
+            Assert.Empty(listados.GetTrabajadores(centros, marzo.AddMonths(-1), marzo.AddMonths(-1), TipoMovimientoAfiliacionDescriptivoEnum.BAJA));
+            AFIDto baja = service.CrearMovimientoAfiliacion(listado.Id, listado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MB);
 
             // FAB: header, action (3), situation (2: the leave's CENDAR cause), real date (yyyyMMdd).
             FABDto fab = Assert.Single(baja.DatosTrabajadores).FechasAltaBaja;
