@@ -68,8 +68,8 @@ namespace Ralrolio.Tests
             var listados = ContainerBootstrapper.Resolve<IListadoService>();
             var centros = listados.GetEmpresasCentros().Single(e => e.Id == trabajador.Empresa.Id).Centros.ToList();
             var marzo = new DateTime(2026, 3, 1);
-            TrabajadorListadoDto listado = Assert.Single(listados.GetTrabajadores(centros, marzo, marzo, TipoMovimientoAfiliacionDescriptivoEnum.BAJA));
-            Assert.Empty(listados.GetTrabajadores(centros, marzo.AddMonths(-1), marzo.AddMonths(-1), TipoMovimientoAfiliacionDescriptivoEnum.BAJA));
+            TrabajadorListadoDto listado = Assert.Single(listados.GetTrabajadores(centros, marzo, marzo, TipoMovimientoAfiliacionDescriptivoEnum.FinDeTrabajoDelTrabajadorJonada));
+            Assert.Empty(listados.GetTrabajadores(centros, marzo.AddMonths(-1), marzo.AddMonths(-1), TipoMovimientoAfiliacionDescriptivoEnum.FinDeTrabajoDelTrabajadorJonada));
             AFIDto baja = service.CrearMovimientoAfiliacion(listado.Id, listado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MB);
 
             // FAB: header, action (3), situation (2: the leave's CENDAR cause), real date (yyyyMMdd).

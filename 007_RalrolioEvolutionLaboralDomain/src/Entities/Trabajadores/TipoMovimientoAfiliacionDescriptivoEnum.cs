@@ -133,10 +133,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember]
         VariacionDeDatosDelTrabajador = 44,
         [EnumMember] ALTA_NS = 45,
-        [EnumMember] BAJA = FinDeTrabajoDelTrabajadorJonada,
-        [EnumMember] BORRAR_ALTA = AnulacionDeAltaPrevia,
-        [EnumMember] BORRAR_BAJA = AnulacionDeBajaPrevia,
-        [EnumMember] CORREGIR_FECHA_ALTA = ModificacionDeFechaRealDeAlta,
         [EnumMember] CORREGIR_Y_ACTUALIZAR_BASES_CC = 50,
         [EnumMember] COSTE_SS_DETERMINACION_ASIGNACION_COLABORADORES = 51,
         [EnumMember] COSTE_SS_HORAS_EXTRAS_FUERZA_MAYOR_DET = 52,

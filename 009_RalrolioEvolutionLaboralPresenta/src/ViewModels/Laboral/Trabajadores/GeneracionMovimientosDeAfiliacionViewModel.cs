@@ -545,17 +545,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             {
                 result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.CORREGIR_Y_ACTUALIZAR_BASES_CC, PeriodoInicial);
             }
-            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.CORREGIR_FECHA_ALTA)
+            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.ModificacionDeFechaRealDeAlta)
             {
                 result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.CORREGIR_FECHA_ALTA, PeriodoInicial);
             }
-            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.BORRAR_ALTA)
+            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.AnulacionDeAltaPrevia)
             {
                 // BORRAR_ALTA and BORRAR_BAJA both send BORRAR; the TipoAltaBajaEnum argument
                 // picks which record is deleted.
                 result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.BORRAR, null, null, null, null, null, null, null, null, TipoAltaBajaEnum.Alta);
             }
-            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.BORRAR_BAJA)
+            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.AnulacionDeBajaPrevia)
             {
                 result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.BORRAR, null, null, null, null, null, null, null, null, TipoAltaBajaEnum.Baja);
             }
@@ -605,7 +605,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         T41Enum.T41_02);
                 }
             }
-            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.BAJA)
+            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.FinDeTrabajoDelTrabajadorJonada)
             {
                 result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MB);
             }
