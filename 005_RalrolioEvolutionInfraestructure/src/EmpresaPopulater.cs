@@ -14,6 +14,8 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
         public void Populate<TContext>(TContext context) where TContext : DbContext
         {
             var empresa = EmpresaFactory.CreateEmpresa().WithName("Zoo Forest").WithRazonSocial("Zoo Forest").WithCodigo("EJ1").WithCifNif("W6673589E");
+            // As the company screen does, the company's name is also its NombreEmpresa.
+            empresa.NombreEmpresa = empresa.Nombre;
 
             // Rellenamos la empresa
             context.Set<Empresa>().AddOrUpdate(x => x.Codigo, empresa);

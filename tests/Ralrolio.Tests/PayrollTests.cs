@@ -201,6 +201,10 @@ namespace Ralrolio.Tests
                     empresas.First(e => e.CodigoEmpresa == recibo.CodigoEmpresa).Centros.First(c => c.CodigoCentro == recibo.CodigoCentroTrabajo).Idioma,
                     trabajadores.First(t => t.CodigoTrabajador == recibo.CodigoTrabajador).Idioma);
                 Assert.Equal(TipoReciboNominaEnum.ReciboEstandar, recibo.TipoReciboNomina);
+                // The printed receipt's company, centre, worker and period fields.
+                Assert.Equal(new[] { nomina.EmpresaLaboral.Empresa.Nombre, nomina.EmpresaLaboral.Empresa.NifCif, centro.NombreCentro, nomina.Trabajador.NAF, "01/12/2026 - 31/12/2026" },
+                    new[] { recibo.NombreEmpresa, recibo.NifCifEmpresa, recibo.NombreCentroTrabajo, recibo.NumeroAfiliacionSeguridadSocial, recibo.PeriodoLiquidacion });
+                Assert.Equal(nomina.Ficha.Id, recibo.IdFicha);
                 ReportBase report = ContainerBootstrapper.Container.Resolve<ReportBase>("ReciboNomina", new ParameterOverride("cultureCode", cultura.Safe()));
                 report.DataSource = new List<NominaDto> { recibo };
                 report.CreateDocument();

@@ -66,6 +66,7 @@ namespace Ralrolio.Tests
             XElement pago = XDocument.Parse(xml).Root.Element(pain + "CstmrCdtTrfInitn").Element(pain + "PmtInf");
             Assert.Equal("TRF", (string)pago.Element(pain + "PmtMtd"));
             Assert.Equal("2026-12-30", (string)pago.Element(pain + "ReqdExctnDt"));
+            Assert.Equal(nomina.EmpresaLaboral.Empresa.Nombre, (string)pago.Element(pain + "Dbtr").Element(pain + "Nm"));
             Assert.Equal(cuentaEmpresa, (string)pago.Element(pain + "DbtrAcct").Element(pain + "Id").Element(pain + "IBAN"));
             Assert.Equal("CAIXESBBXXX", (string)pago.Element(pain + "DbtrAgt").Element(pain + "FinInstnId").Element(pain + "BIC"));
             Assert.Equal(pagos.Count(t => t.Importe > 0), pago.Elements(pain + "CdtTrfTxInf").Count());

@@ -180,6 +180,21 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
         public TipoReciboNominaEnum TipoReciboNomina => ObtenerCentro()?.TipoReciboNomina ?? TipoReciboNominaEnum.ReciboEstandar;
 
+        public int IdFicha => Ficha != null ? Ficha.Id : 0;
+
+        public string NifCifEmpresa => Empresa?.NifCif;
+
+        public string NombreCentroTrabajo => Centro;
+
+        public string NumeroAfiliacionSeguridadSocial => NumeroAfiliacionSeguridadSocialTrabajador;
+
+        /// <summary>
+        /// The period of the payslip, day first (a merge of payslips keeps the first one's day and month).
+        /// </summary>
+        public string PeriodoLiquidacion => FechaInicio.ToString("dd/MM/yyyy") + " - " + FechaFin.ToString("dd/MM/yyyy");
+
+        public string PeriodoLiquidacionMesNombre => FechaInicio.ToString("MMM yyyy") + " - " + FechaFin.ToString("MMM yyyy");
+
         public string Provincia { get; set; }
 
         public string NumeroAfiliacionSeguridadSocialEmpresa { get; set; }
