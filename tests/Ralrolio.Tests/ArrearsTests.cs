@@ -38,10 +38,12 @@ namespace Ralrolio.Tests
             DatosAtrasoDto datos = Assert.Single(AtrasosAutomaticos(selina));
             AtrasoDto atraso = Assert.Single(datos.Atrasos);
             Assert.Equal(Marzo, atraso.FechaInicio.Date);
-            // 10 more a day over March's 31 days, all of it contributing, with its contributions and IRPF.
+            // 10 more a day over March's 31 days, all of it contributing; the contribution base also takes the
+            // month's share of the raise in the two extra pays of 30 days (10 x 30 x 2 / 12 = 50), paid with them.
             Assert.Equal(310m, atraso.BrutoCotizableAtraso);
-            Assert.Equal(310m, atraso.BCCAlta);
-            Assert.Equal(Math.Round(310m * 4.70m / 100, 2), atraso.DtoCC);
+            Assert.Equal(50m, atraso.ImporteProrrataAtraso);
+            Assert.Equal(360m, atraso.BCCAlta);
+            Assert.Equal(Math.Round(360m * 4.70m / 100, 2), atraso.DtoCC);
             // IRPF on the arrears at the rate of the worker's record (the sample worker's 18%).
             Assert.Equal(Math.Round(310m * 18m / 100, 2), atraso.DtoIRPFDinerario);
 
