@@ -667,13 +667,22 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
 
         private IList<DatosAtrasoDto> GetDatosAtrasos()
         {
-            return DatosAtrasoService.GetAtrasosAutomaticos(Trabajadores.Where(x => x.IsSelected).ToList(),
+            var datosAtrasos = DatosAtrasoService.GetAtrasosAutomaticos(Trabajadores.Where(x => x.IsSelected).ToList(),
                                                     PeriodoDeDevengo, Numero,
                                                     PeriodoDeCalculoDesde, PeriodoDeCalculoHasta, FechaDeControl,
                                                     SelectedMotivo, SelectedCriterioDeCalculo, ConceptosIncluirExcluir,
                                                     AbonarConceptosSalarialesNoExistentesConAnterioridad,
                                                     DescontarAtrasosAnteriores, NoIncluirImportesNegativos,
                                                     SelectedPorcentajeIRPFAplicar).ToList();
+            // The rows keep the screen's other settings, as SaveOrUpdateAtrasosAutomaticos sets them.
+            foreach (var datoAtraso in datosAtrasos)
+            {
+                datoAtraso.Recargo = Recargo;
+                datoAtraso.CalcularBonificaciones = CalcularBonificaciones;
+                datoAtraso.CalcularPrestacion = CalcularPrestacion;
+                datoAtraso.CotizacionACargoEmpresa = CotizacionACargoEmpresa;
+            }
+            return datosAtrasos;
         }
 
         public override void Save()
