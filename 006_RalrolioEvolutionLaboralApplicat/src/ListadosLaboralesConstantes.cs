@@ -108,7 +108,7 @@ namespace Ralrolio.Evolution.Laboral.Application
 
         public static string CreaListCotizacionViewModelName() => "ListCotizacionViewModel";
 
-        public static string CreaListGrupoTarifaViewModelName() => "ListGrupoTarifaViewModel";
+        public static string CreaListGrupoTarifa2ViewModelName() => "ListGrupoTarifaViewModel";
 
         public static string CreaListBonificacionViewModelName() => "ListBonificacionViewModel";
 

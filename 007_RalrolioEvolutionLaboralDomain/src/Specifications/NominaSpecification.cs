@@ -50,8 +50,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Specifications
 
 		public static ISpecification<Nomina> GetNominasByDateAndFicha(int fichaId, DateTime fechaInicio, DateTime fechaFin)
 		{
+			// Up to the end of the last day, as GetNominasByDateAndTrabajador.
+			DateTime finDelDia = fechaFin.EndOfDay();
 			return new DirectSpecification<Nomina>(x => x.Ficha.Id == fichaId
-				&& x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin);
+				&& x.FechaInicio >= fechaInicio && x.FechaFin <= finDelDia);
 		}
 
 		public static ISpecification<Nomina> GetNominasByFichaId(int fichaId)

@@ -484,7 +484,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 new MenuOption
                 {
                     Name = Resources.Common.GruposTarifa,
-                    Action = ListadosLaboralesConstantes.CreaListGrupoTarifaViewModelName(),
+                    Action = ListadosLaboralesConstantes.CreaListGrupoTarifa2ViewModelName(),
                     CrudPermission = Common.Enums.Configuration.Permission.CrudGruposTarifa.ToString(),
                     AccesoPermission = Common.Enums.Configuration.Permission.AccesoGruposTarifa.ToString(),
                     Father = laboralTablas,

@@ -61,8 +61,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                       ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
                  ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C"))
             {
-                // Only the first open line that matches the year is read. If several lines match,
-                // the later ones are ignored.
+                // Only the first line of the year is read. If several lines match, the later ones
+                // are ignored.
                 var lineaIrpf = ficha.DatosIrpf.ImportesFijosIrpf.Where(v => v.Ejercicio == ejercicio).FirstOrDefault();
 
                 if (lineaIrpf != null)
@@ -85,8 +85,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                           ficha.DatosIrpf.SubClavePercepcionIrpf.Codigo == "03")) ||
                      ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C"))
             {
-                // Same line selection as the food annuities: the first open line valid for the
-                // year, else 0.
+                // Same line selection as the food annuities: the first line of the year, else 0.
                 var lineaIrpf = ficha.DatosIrpf.ImportesFijosIrpf.Where(v => v.Ejercicio == ejercicio).FirstOrDefault();
 
                 if (lineaIrpf != null)

@@ -72,7 +72,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 MujerReincorporada = GetMujerReincorporada(tipoMovimientoAFI, ficha).PadRight(1),
                 IncapacitadoReadmitido =
                     tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA
-                        ? (ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.HasValue ? ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.Value.GetValueAttribute() : "N")
+                        ? (ficha.DatosContrato.DatosContratoAfiliacion.IncapacitadoReadmitido.GetValueAttribute() ?? "N")
                         : string.Empty.PadRight(1),
                 TrabajadorDeAutonomo = tipoMovimientoAFI == TipoMovimientoAfiliacionEnum.MA
                     ? (ficha.DatosContrato.DatosContratoAfiliacion.PrimerTrabajadorAutonomo
