@@ -6,6 +6,10 @@ using System.Linq;
 using DevExpress.Xpf.Grid;
 using DevExpress.Xpf.Printing;
 using DevExpress.XtraPrinting;
+using DevExpress.XtraReports.UI;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Unity;
+using Unity.Resolution;
 
 namespace Ralrolio.Core.Presentation
 {
@@ -61,14 +65,32 @@ namespace Ralrolio.Core.Presentation
             return null;
         }
 
+        /// <summary>
+        /// Shows the preview of the screen's report (ReportName, with the rows of
+        /// GetReportDataSource and the values of GetReportParameters); a screen without report
+        /// prints its grid.
+        /// </summary>
         public virtual void Print() {
-            Print(GetTableView());
+            if (string.IsNullOrEmpty(ReportName)) {
+                PrintTable(GetTableView());
+                return;
+            }
+            var report = ContainerBootstrapper.Container.Resolve<XtraReport>(ReportName, new ParameterOverride("cultureCode", CultureCode ?? string.Empty));
+            report.DataSource = GetReportDataSource();
+            foreach (KeyValuePair<string, object> parameter in GetReportParameters())
+                report.Parameters[parameter.Key].Value = parameter.Value;
+            using (var tool = new ReportPrintTool(report))
+                tool.ShowRibbonPreviewDialog();
         }
 
         /// <summary>
         /// Shows the print preview of the grid.
         /// </summary>
         public virtual void Print(TableView table) {
+            PrintTable(table);
+        }
+
+        private void PrintTable(TableView table) {
             if (table == null) return;
             SetTableViewStyle(table);
             var link = new PrintableControlLink();

@@ -23,6 +23,8 @@ namespace DevExpress.Xpf.Bars
         public ImageSource Glyph { get; set; }
 
         public event ItemClickEventHandler ItemClick;
+
+        public void PerformClick() { ItemClick?.Invoke(this, new ItemClickEventArgs(this)); }
     }
 
     public class BarButtonItem : BarItem { }

@@ -5,9 +5,9 @@ using System.Windows.Input;
 namespace Ralrolio.Core.Presentation.Views
 {
     /// <summary>
-    /// Base of the form views where Enter moves the keyboard focus to the next field.
+    /// Base of the form views (with the toolbar) where Enter moves the keyboard focus to the next field.
     /// </summary>
-    public class ViewWithMoveFocus : UserControl
+    public class ViewWithMoveFocus : ViewWithToolbar
     {
         protected override void OnPreviewKeyDown(KeyEventArgs e)
         {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Input;
 using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Core.Presentation.Views.Interfaces;
 using Caliburn.Micro.FrameworkContentElement;
@@ -18,12 +19,13 @@ namespace Ralrolio.Core.Presentation.Views
         /// <summary>
         /// Plain field, not a dependency property: assigning it pushes nothing to the new toolbar.
         /// Buttons keep whatever state that toolbar already has until one of the properties below
-        /// changes again.
+        /// changes again (the shell's Toolbar.ShowFor copies them when it hands its toolbar over).
         /// </summary>
-        private IToolbar toolbar;
+        private IToolbar toolbar = new Controls.Toolbar();
         /// <summary>
         /// Must be non-null before any button property changes from its default, because every
-        /// change callback dereferences it without a check.
+        /// change callback dereferences it without a check: until the shell hands over its
+        /// toolbar, the view holds one of its own that the XAML's settings reach.
         /// </summary>
         public IToolbar Toolbar { get => toolbar; set => toolbar = value; }
 
@@ -313,6 +315,23 @@ namespace Ralrolio.Core.Presentation.Views
         protected static void SetAttach(DependencyObject dep, string attach)
         {
             Message.SetAttach(dep, attach);
+        }
+
+        /// <summary>
+        /// A list grid's double-click opens its selected row (the list screen's Edit).
+        /// </summary>
+        protected void OpenRowOnDoubleClick(object sender, MouseButtonEventArgs e)
+        {
+            Controls.Toolbar.Call(DataContext, "Edit");
+        }
+
+        /// <summary>
+        /// Enter on a list grid's row opens it (an OnEnterMessage that the list screen handles).
+        /// </summary>
+        protected void OpenRowOnEnter(object sender, KeyEventArgs e)
+        {
+            if (e.Key != Key.Enter) return;
+            e.Handled = Controls.Helpers.CrudControlHelper.SendOnEnterMessage((sender as DevExpress.Xpf.Grid.GridControl)?.SelectedItem as Core.Application.Dto.Base.BaseDto);
         }
     }
 }

@@ -1,13 +1,14 @@
 using System.Windows;
 using System.Windows.Controls;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Ficheros;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Irpf
 {
     /// <summary>
     /// Interaction logic for Modelo111AlavaView.xaml
     /// </summary>
-    public partial class Modelo111AlavaView : UserControl
+    public partial class Modelo111AlavaView : ViewWithToolbar
     {
         /// <summary>
         /// Constructor.

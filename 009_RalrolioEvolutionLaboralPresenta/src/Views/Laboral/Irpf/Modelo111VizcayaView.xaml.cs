@@ -1,13 +1,14 @@
 using System.Windows;
 using System.Windows.Controls;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Ficheros;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Irpf
 {
     /// <summary>
     /// Interaction logic for Modelo111VizcayaView.xaml
     /// </summary>
-    public partial class Modelo111VizcayaView : UserControl
+    public partial class Modelo111VizcayaView : ViewWithToolbar
     {
         /// <summary>
         /// Constructor.

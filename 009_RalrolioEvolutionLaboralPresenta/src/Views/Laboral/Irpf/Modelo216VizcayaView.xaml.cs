@@ -1,13 +1,14 @@
 using System.Windows;
 using System.Windows.Controls;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Ficheros;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Irpf
 {
     /// <summary>
     /// Interaction logic for Modelo216VizcayaView.xaml
     /// </summary>
-    public partial class Modelo216VizcayaView : UserControl
+    public partial class Modelo216VizcayaView : ViewWithToolbar
     {
         /// <summary>
         /// Constructor.

@@ -1,8 +1,9 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Listados
 {
-    public partial class ListadoCuadroConceptoSalarialView : UserControl
+    public partial class ListadoCuadroConceptoSalarialView : ViewWithToolbar
     {
         public ListadoCuadroConceptoSalarialView()
         {

@@ -1,13 +1,14 @@
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Listados
 {
     /// <summary>
     /// Lógica de interacción para ListadoPlanPensionView.xaml
     /// </summary>
-    public partial class ListadoPlanPensionView : UserControl
+    public partial class ListadoPlanPensionView : ViewWithToolbar
     {
         public ListadoPlanPensionView()
         {

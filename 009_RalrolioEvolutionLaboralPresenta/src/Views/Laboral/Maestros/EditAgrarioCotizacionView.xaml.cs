@@ -2,10 +2,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Maestros
 {
     using Caliburn.Micro;
     using System.Windows.Controls;
+    using Core.Presentation.Views;
     using Core.Presentation.Views.Controls;
 
 
-    public partial class EditAgrarioCotizacionView : UserControl
+    public partial class EditAgrarioCotizacionView : ViewWithToolbar
     {
         public EditAgrarioCotizacionView()
         {

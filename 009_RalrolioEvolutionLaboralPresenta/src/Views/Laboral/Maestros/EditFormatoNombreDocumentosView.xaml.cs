@@ -1,8 +1,9 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Maestros
 {
-    public partial class EditFormatoNombreDocumentosView : UserControl
+    public partial class EditFormatoNombreDocumentosView : ViewWithToolbar
     {
         public EditFormatoNombreDocumentosView()
         {

@@ -1,10 +1,11 @@
 using Ralrolio.Core.Presentation.Views.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 using System.Windows.Controls;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Maestros
 {
-    public partial class EditMarCotizacionView : UserControl
+    public partial class EditMarCotizacionView : ViewWithToolbar
     {
         #region Constructors
 

@@ -1,8 +1,9 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Maestros
 {
-    public partial class EditPlantillaListadoDeCalculosView : UserControl
+    public partial class EditPlantillaListadoDeCalculosView : ViewWithToolbar
     {
         public EditPlantillaListadoDeCalculosView()
         {

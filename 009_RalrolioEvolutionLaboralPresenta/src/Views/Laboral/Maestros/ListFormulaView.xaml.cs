@@ -1,11 +1,12 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Maestros
 {
     /// <summary>
     /// Lógica de interacción para ListFormulaView.xaml
     /// </summary>
-    public partial class ListFormulaView : UserControl
+    public partial class ListFormulaView : ViewWithToolbar
     {
         public ListFormulaView()
         {

@@ -1,11 +1,12 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Profesionales
 {
     /// <summary>
     /// Lógica de interacción para ListadoDetalleActividadesEconomicasView.xaml
     /// </summary>
-    public partial class ListadoDetalleActividadesEconomicasView : UserControl
+    public partial class ListadoDetalleActividadesEconomicasView : ViewWithToolbar
     {
         public ListadoDetalleActividadesEconomicasView()
         {

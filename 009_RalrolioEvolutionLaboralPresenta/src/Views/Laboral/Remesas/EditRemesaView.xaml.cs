@@ -1,8 +1,9 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Remesas
 {
-    public partial class EditRemesaView : UserControl
+    public partial class EditRemesaView : ViewWithToolbar
     {
         public EditRemesaView()
         {

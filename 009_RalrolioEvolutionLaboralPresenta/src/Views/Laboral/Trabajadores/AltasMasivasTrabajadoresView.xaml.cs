@@ -1,11 +1,12 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores
 {
     /// <summary>
     /// Lógica de interacción para AltasMasivasTrabajadoresView.xaml
     /// </summary>
-    public partial class AltasMasivasTrabajadoresView : UserControl
+    public partial class AltasMasivasTrabajadoresView : ViewWithToolbar
     {
         public AltasMasivasTrabajadoresView()
         {

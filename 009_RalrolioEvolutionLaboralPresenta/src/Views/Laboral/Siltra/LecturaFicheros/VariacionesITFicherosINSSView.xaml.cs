@@ -1,11 +1,12 @@
 using System.Windows.Controls;
+using Ralrolio.Core.Presentation.Views;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Siltra.LecturaFicheros
 {
     /// <summary>
     /// Lógica de interacción para VariacionesITFicherosINSSView.xaml
     /// </summary>
-    public partial class VariacionesITFicherosINSSView : UserControl
+    public partial class VariacionesITFicherosINSSView : ViewWithToolbar
     {
         public VariacionesITFicherosINSSView()
         {
