@@ -82,7 +82,7 @@ namespace Ralrolio.Tests
         [Fact]
         public void TheAgreementWebCatalogueIsReadFromItsServer()
         {
-            using (ServidorConvenios(new Dictionary<string, string> { { "convenios.xml", Catalogo } }))
+            Servidores.Program.Arrancar();
             {
                 var convenios = Convenios.GetConveniosWebDownloader();
 
@@ -106,7 +106,7 @@ namespace Ralrolio.Tests
         public void AnAgreementDownloadedFromTheWebHasOneCategoryPerSalaryTableYear()
         {
             StartFixture.SignIn();
-            using (ServidorConvenios(new Dictionary<string, string> { { "convenios.xml", Catalogo }, { "c0812345.xml", ConvenioWeb } }))
+            Servidores.Program.Arrancar();
             {
                 var convenioWeb = Convenios.GetConveniosWebDownloader().First();
                 var conceptos = Convenios.GetConceptosSalarialConvenioRelacion(convenioWeb);
@@ -268,63 +268,5 @@ namespace Ralrolio.Tests
             r.SaveOrUpdate(empresa);
             return empresa;
         }
-
-        /// <summary>
-        /// Stands in for the maker's agreement web server at the address of the setting
-        /// ConveniosWebUrl (this machine): each file name answers with its text.
-        /// </summary>
-        private static IDisposable ServidorConvenios(IDictionary<string, string> ficheros)
-        {
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://localhost:8738/convenios/");
-            listener.Start();
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try { context = listener.GetContext(); }
-                    catch (Exception) { return; }
-                    string texto;
-                    var nombre = context.Request.Url.Segments.Last();
-                    context.Response.StatusCode = ficheros.TryGetValue(nombre, out texto) ? 200 : 404;
-                    var bytes = Encoding.UTF8.GetBytes(texto ?? string.Empty);
-                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                    context.Response.Close();
-                }
-            }) { IsBackground = true }.Start();
-            return listener;
-        }
-
-        private const string Catalogo = @"<?xml version=""1.0"" encoding=""utf-8""?>
-<root>
-  <row><Tipo>Convenio</Tipo><Ambito>Sectorial</Ambito><Territorio>MADRID</Territorio><Convenio>OFICINAS Y DESPACHOS</Convenio>
-    <Vigencia>2026-01-01</Vigencia><Codigo_y_duracion>28001234011981 2027-12-31,2 años</Codigo_y_duracion><Documento>C0812345.PDF</Documento>
-    <Publicacion>2026-02-15, BOCM</Publicacion></row>
-  <row><Tipo>Convenio</Tipo><Ambito>Sectorial</Ambito><Territorio>ESPAÑA</Territorio><Convenio>ERRONEO</Convenio>
-    <Vigencia>2026-01-01</Vigencia><Codigo_y_duracion>99000015011981 2027-12-31,2 años</Codigo_y_duracion><Documento>C0002000.PDF</Documento>
-    <Publicacion>2026-02-15, BOE</Publicacion></row>
-  <row><Tipo>Convenio</Tipo><Ambito>Estatal</Ambito><Territorio>ESPAÑA</Territorio><Convenio>HOSTELERIA</Convenio>
-    <Vigencia>2025-06-01</Vigencia><Codigo_y_duracion>99001115011981</Codigo_y_duracion><Documento>C9900011.PDF</Documento>
-    <Publicacion>pendiente</Publicacion></row>
-</root>";
-
-        private const string ConvenioWeb = @"<?xml version=""1.0"" encoding=""utf-8""?>
-<CONVENIO_XML>
-  <DATOS_GENERALES><VERSION>1</VERSION><AMBITO>Sectorial</AMBITO><NOMBRE>OFICINAS Y DESPACHOS</NOMBRE><CODIGO_SS>28001234011981</CODIGO_SS>
-    <AÑO_APLIC_DESDE>2025</AÑO_APLIC_DESDE><AÑO_APLIC_HASTA>2026</AÑO_APLIC_HASTA></DATOS_GENERALES>
-  <CATALOGO_CPTOS_RETRIB>
-    <CPTO_IT><CODIGO>101</CODIGO><NOMBRE>SALARIO BASE</NOMBRE><IMPORTE>1200</IMPORTE><TIPO_AMDH>M</TIPO_AMDH></CPTO_IT>
-    <CPTO_IT><CODIGO>102</CODIGO><NOMBRE>PLUS TRANSPORTE</NOMBRE><IMPORTE>90</IMPORTE><TIPO_AMDH>M</TIPO_AMDH></CPTO_IT>
-  </CATALOGO_CPTOS_RETRIB>
-  <TABLAS_SALARIALES>
-    <TAB_SAL_IT><COMPUTO_HORAS><COMPUTO_HORAS_TOTAL>1750</COMPUTO_HORAS_TOTAL></COMPUTO_HORAS>
-      <CATEGORIAS_PROFESIONALES><CAT_PROF_IT><CODIGO>1</CODIGO><GRUPO>A</GRUPO><GRUPO>1</GRUPO><NOMBRE>Oficial</NOMBRE></CAT_PROF_IT>
-        <CAT_PROF_IT><CODIGO>2</CODIGO><NOMBRE>Peón</NOMBRE></CAT_PROF_IT></CATEGORIAS_PROFESIONALES><AÑO>2025</AÑO></TAB_SAL_IT>
-    <TAB_SAL_IT><COMPUTO_HORAS><COMPUTO_HORAS_TOTAL>1720</COMPUTO_HORAS_TOTAL></COMPUTO_HORAS>
-      <CATEGORIAS_PROFESIONALES><CAT_PROF_IT><CODIGO>1</CODIGO><GRUPO>A</GRUPO><GRUPO>1</GRUPO><NOMBRE>Oficial</NOMBRE></CAT_PROF_IT>
-        <CAT_PROF_IT><CODIGO>2</CODIGO><NOMBRE>Peón</NOMBRE></CAT_PROF_IT></CATEGORIAS_PROFESIONALES><AÑO>2026</AÑO></TAB_SAL_IT>
-  </TABLAS_SALARIALES>
-</CONVENIO_XML>";
     }
 }
