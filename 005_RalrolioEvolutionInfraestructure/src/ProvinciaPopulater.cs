@@ -57,6 +57,8 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
                 // yields null when no town matches.
                 var capital = context.Set<Poblacion>().FirstOrDefault(x=> x.Codigo == provincia.Capital.Codigo);
                 var pais = context.Set<Pais>().FirstOrDefault(x => x.Codigo == provincia.Pais.Codigo);
+                // A province whose capital is not among the seeded towns is left without one.
+                if (capital != null)
                 EFBatchOperation.For(context, context.Set<Provincia>()).Where(x => x.Codigo == provincia.Codigo)
                     .Update(prov=>prov.Capital.Id,x => capital.Id);
                 EFBatchOperation.For(context, context.Set<Provincia>()).Where(x => x.Codigo == provincia.Codigo)

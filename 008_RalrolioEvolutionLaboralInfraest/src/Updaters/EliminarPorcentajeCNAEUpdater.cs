@@ -25,8 +25,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
         public void Update<TContext>(TContext context) where TContext : DbContext
         {
-            // All CodigoCNAE rows are loaded into memory, so the year lookups below run in memory.
-            List<CodigoCNAE> codigosCnae = context.Set<CodigoCNAE>().ToList();
+            // All CodigoCNAE rows are loaded into memory with their lines and percentages, so the
+            // year lookups below run in memory.
+            List<CodigoCNAE> codigosCnae = context.Set<CodigoCNAE>().Include(x => x.LineasCodigoCnae.Select(l => l.PorcentajesCNAE)).ToList();
 
             // FirstOrDefault takes one code set per year; if several share the year, only the
             // first one's percentages are removed.

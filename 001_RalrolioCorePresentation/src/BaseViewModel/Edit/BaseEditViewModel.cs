@@ -29,10 +29,15 @@ namespace Ralrolio.Core.Presentation.BaseViewModel.Edit
 
         /// <summary>
         /// Checks, validates and saves SelectedItem; the saved DTO replaces it and the lists of
-        /// its type are told.
+        /// its type are told. A DTO its rules refuse is not saved: their message is shown.
         /// </summary>
         public override bool Save() {
-            if (SelectedItem == null || !CheckBeforeSave() || !Validate()) return false;
+            if (SelectedItem == null) return false;
+            if (!CheckBeforeSave()) {
+                if (!SelectedItem.IsValid) DisplayMessagesHelper.ShowMessageBox("Error", SelectedItem.Error, System.Windows.MessageBoxImage.Exclamation);
+                return false;
+            }
+            if (!Validate()) return false;
             try {
                 SelectedItem = Service.SaveOrUpdate(SelectedItem);
             }
@@ -50,10 +55,11 @@ namespace Ralrolio.Core.Presentation.BaseViewModel.Edit
         }
 
         /// <summary>
-        /// Last check before a save; false stops it.
+        /// Last check before a save: the rules of SelectedItem and of the DTOs it validates with it;
+        /// false stops it (Save then shows SelectedItem.Error).
         /// </summary>
         protected virtual bool CheckBeforeSave() {
-            return true;
+            return SelectedItem.IsValid;
         }
 
         /// <summary>

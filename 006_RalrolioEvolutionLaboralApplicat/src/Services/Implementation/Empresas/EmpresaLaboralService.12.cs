@@ -189,6 +189,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             return BuildEmpresaList(idEmpresaLaboral);
         }
 
+        /// <summary>
+        /// The CNAE 2025 line among a centre's CNAE lines: the one the CNAE 2025 assignment shows and changes.
+        /// </summary>
+        private LineaCodigoCNAEListDto GetLineaCodigoCnae2025(IEnumerable<Ralrolio.Evolution.Domain.Entities.Maestros.LineaCodigoCNAE> lineas)
+        {
+            var linea = lineas.FirstOrDefault(l => l.CodigoCnae != null && l.CodigoCnae.Anyo == 2025);
+            return linea == null ? null : linea.ProjectedAs<LineaCodigoCNAEListDto>(TypeAdapter);
+        }
+
         public IList<CentroCosteDto> GetCentrosCoste(int empresaLaboralId)
         {
             return RepositoryFactory.GetById<EmpresaLaboral>(empresaLaboralId).CentrosCoste.ProjectedAsCollection<CentroCoste, CentroCosteDto>(TypeAdapter);

@@ -79,7 +79,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         if (centro.ConfiguracionSeguridadSocial.MutuaAccidente != null)
                             empresaListDto.Mutua = centro.ConfiguracionSeguridadSocial.MutuaAccidente.ToString();
                         if (centro.ConfiguracionSeguridadSocial.CodigosCnae != null && centro.ConfiguracionSeguridadSocial.CodigosCnae.Any())
+                        {
                             empresaListDto.CodigoCnae = centro.ConfiguracionSeguridadSocial.CodigosCnae.First().ToString();
+                            empresaListDto.CodigoCnae2025 = GetLineaCodigoCnae2025(centro.ConfiguracionSeguridadSocial.CodigosCnae);
+                        }
                     }
 
                     empresaList.Add(empresaListDto);
@@ -109,7 +112,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     if (empresa.MainCentroConfiguracionSeguridadSocial.MutuaAccidente != null)
                         empresaListDtoMainCentro.Mutua = empresa.MainCentroConfiguracionSeguridadSocial.MutuaAccidente.ToString();
                     if (empresa.MainCentroConfiguracionSeguridadSocial.CodigosCnae != null && empresa.MainCentroConfiguracionSeguridadSocial.CodigosCnae.Any())
+                    {
                         empresaListDtoMainCentro.CodigoCnae = empresa.MainCentroConfiguracionSeguridadSocial.CodigosCnae.First().ToString();
+                        empresaListDtoMainCentro.CodigoCnae2025 = GetLineaCodigoCnae2025(empresa.MainCentroConfiguracionSeguridadSocial.CodigosCnae);
+                    }
                 }
                 empresaList.Add(empresaListDtoMainCentro);
             }

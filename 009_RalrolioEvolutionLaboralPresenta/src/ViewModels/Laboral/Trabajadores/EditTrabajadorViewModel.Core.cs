@@ -544,7 +544,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
         private bool SaveFichaSelectedItemSelectedFicha()
         {
-            if (SelectedItem.HasChanges && !base.Save()) return false;
+            if ((SelectedItem.IsNew || SelectedItem.HasChanges) && !base.Save()) return false;
             var ficha = RunWithLoading(() => TrabajadorService.SaveFicha(SelectedItem.Id, SelectedFicha));
             if (ficha == null) return false;
             SelectedItem.Ficha = ficha;
