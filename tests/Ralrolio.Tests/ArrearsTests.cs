@@ -17,6 +17,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -110,16 +111,89 @@ namespace Ralrolio.Tests
             Assert.Contains(calculado.Calculo.ConceptosSalariales, c => c.Codigo == "31" && c.Devengo == 200m);
         }
 
+        [Fact]
+        public void ARaiseBackdatedOverTwoMonthsGivesEachMonthItsOwnBasesDeductionsCostAndNetAndTheyReadBack()
+        {
+            // Máximo at 3,000 a month, IRPF 15%, February and March calculated; raised to 3,150 from February.
+            Trabajador maximo = TrabajadorConNominas("Máximo", 3000m, Febrero, Marzo);
+            SalarioBase(maximo.Id, 3150m);
+
+            DatosAtrasoDto datos = Assert.Single(AtrasosAutomaticos(maximo, Febrero, Marzo));
+            Assert.Equal(new[] { Febrero, Marzo }, datos.Atrasos.Select(a => a.FechaInicio.Date));
+            foreach (AtrasoDto atraso in datos.Atrasos)
+            {
+                // 150 more in the month and its share of the raise in the two extra pays (150 x 2 / 12 = 25):
+                // base 175, each month against its own 3,000 + 500 (both months together, 7,000, would pass
+                // the maximum base of 5,101.20 and leave no base at all).
+                Assert.Equal(new[] { 150m, 25m, 175m, 175m }, new[] { atraso.BrutoCotizableAtraso, atraso.ImporteProrrataAtraso, atraso.BCCAlta, atraso.BCPAlta });
+                // The worker's share, once: common 4.70% 8.23; unemployment 1.55% 2.71 + training 0.10% 0.18 = 2.89;
+                // IRPF 15% of 150 = 22.50; the MEI 0.15% of the recalculated payslip (5.51 on 3,675 less 5.25 on
+                // 3,500 = 0.26): 33.88, and 150 - 33.88 = 116.12 net.
+                Assert.Equal(new[] { 8.23m, 2.89m, 22.50m }, new[] { atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario });
+                Assert.Equal(new[] { 150m, 33.88m, 116.12m }, new[] { atraso.Calculo.TotalDevengos, atraso.Calculo.TotalDeducciones, atraso.Calculo.LiquidoPercibir });
+                // The employer's, on 175: common 23.60% 41.30, AT/EP 0.65% 1.14 and 0.35% 0.61, unemployment 5.50%
+                // 9.63, training 0.60% 1.05, wage guarantee 0.20% 0.35, MEI 0.75% 1.31: 55.39.
+                Assert.Equal(55.39m, atraso.CosteEmpresaSegSocial);
+            }
+            DatosAtrasoDto guardado = ContainerBootstrapper.Resolve<IDatosAtrasoService>().SaveOrUpdate(datos);
+
+            // Read back as the listing, the edit screen and the list screen read it, each through its own service.
+            TrabajadorListadoDto trabajador = Trabajadores(Febrero).Single(t => t.Id == maximo.Id);
+            var leidos = new[]
+            {
+                ContainerBootstrapper.Resolve<IDatosAtrasoService>().GetDatosAtrasoListado(new List<TrabajadorListadoDto> { trabajador }, Abril, Abril.AddMonths(1).AddDays(-1)).Single(d => d.Id == guardado.Id),
+                ContainerBootstrapper.Resolve<IDatosAtrasoService>().GetById(guardado.Id),
+                ((DatosAtrasoService)ContainerBootstrapper.Resolve<IDatosAtrasoService>()).GetAll().Single(d => d.Id == guardado.Id)
+            };
+            foreach (AtrasoDto atraso in leidos.SelectMany(d => d.Atrasos))
+                Assert.Equal(new[] { 175m, 175m, 150m, 8.23m, 2.89m, 22.50m, 55.39m },
+                    new[] { atraso.BCCAlta, atraso.BCPAlta, atraso.IRPFDinerario, atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario, atraso.CosteEmpresaSegSocial });
+            Assert.Equal(6, leidos.Sum(d => d.Atrasos.Count));
+            Assert.Contains(((IBaseService<DatosAtrasoDto, DatosAtrasoListDto>)ContainerBootstrapper.Resolve<IDatosAtrasoService>()).GetAll(), d => d.Id == guardado.Id);
+        }
+
+        private static readonly DateTime Febrero = new DateTime(2026, 2, 1);
+
+        /// <summary>
+        /// A sample worker with the monthly salary base (key F), no seniority pay and a 15% IRPF rate set on the record, and the
+        /// given months calculated as the results screen calculates them, keeping the record's rate.
+        /// </summary>
+        internal static Trabajador TrabajadorConNominas(string nombre, decimal mensual, params DateTime[] meses)
+        {
+            StartFixture.SignIn();
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador trabajador = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == nombre);
+            StartFixture.ChooseCompany(trabajador.Empresa.Id);
+            trabajador.UltimaFicha().DatosIrpf.PorcentajeAplicado = 15m;
+            foreach (var antiguedad in trabajador.UltimaFicha().DatosAntiguedad.Lineas) antiguedad.Importe = 0m;
+            trabajador.UltimaFicha().DatosConceptosSalariales.ConceptosSalarialesTrabajador.First(c => c.ConceptoSalarialMaestro.Codigo == 2).ClaveCalculo = ClaveCalculoConceptoSalarial.F;
+            repositoryFactory.SaveOrUpdate(trabajador);
+            SalarioBase(trabajador.Id, mensual);
+            foreach (DateTime mes in meses)
+            {
+                IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
+                    new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } }, mes, mes.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
+                Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+            }
+            return trabajador;
+        }
+
         private static readonly DateTime Abril = new DateTime(2026, 4, 1);
 
         /// <summary>The automatic arrears screen's calculation: devengo in April, distributed over March, compared with the worker's record.</summary>
         private static IList<DatosAtrasoDto> AtrasosAutomaticos(Trabajador selina, int? revision = null)
         {
+            return AtrasosAutomaticos(selina, Marzo, Marzo, revision);
+        }
+
+        /// <summary>As above, distributed over the months from desde to hasta.</summary>
+        private static IList<DatosAtrasoDto> AtrasosAutomaticos(Trabajador selina, DateTime desde, DateTime hasta, int? revision = null)
+        {
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
-            TrabajadorListadoDto trabajador = Trabajadores(Marzo).Single(t => t.Id == selina.Id);
+            TrabajadorListadoDto trabajador = Trabajadores(desde).Single(t => t.Id == selina.Id);
             int numero = revision ?? service.GetNextRevision(new DatosAtrasoDto { Ejercicio = 2026, Trabajador = new TrabajadorListDto { Id = selina.Id } });
             return service.GetAtrasosAutomaticos(new List<TrabajadorListadoDto> { trabajador }, Abril, numero,
-                Marzo, Marzo.AddMonths(1).AddDays(-1), Abril.AddMonths(1).AddDays(-1), MotivoAtrasoEnum.AtrasosConvenio,
+                desde, hasta.AddMonths(1).AddDays(-1), Abril.AddMonths(1).AddDays(-1), MotivoAtrasoEnum.AtrasosConvenio,
                 CriterioDeCalculoEnum.ComparacionDeCalculosConFichaDelTrabajador, new ObservableCollection<ConceptoSalarialDto>(), false, false, false,
                 PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual).ToList();
         }
@@ -139,7 +213,7 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>Sets the salary base (concept 2) on the worker's record, as a new agreement table would.</summary>
-        private static void SalarioBase(int trabajadorId, decimal importe)
+        internal static void SalarioBase(int trabajadorId, decimal importe)
         {
             var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
             Trabajador trabajador = repositoryFactory.GetById<Trabajador>(trabajadorId);

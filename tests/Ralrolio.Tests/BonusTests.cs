@@ -62,6 +62,33 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ABonusSpreadOverTwoMonthsTakesEachMonthsShareOfTheBaseAgainstThatMonthAlone()
+        {
+            // Mariana at 3,000 a month (IRPF 15%), February and March calculated; a bonus of 900 paid in April.
+            Trabajador mariana = ArrearsTests.TrabajadorConNominas("Mariana", 3000m, Febrero, Marzo);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto trabajador = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), Febrero, false).First(t => t.Id == mariana.Id);
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            BonusDto bonus = Assert.Single(service.GetBonus(new List<TrabajadorListadoDto> { trabajador }, Abril, new Random().Next(100, 100000), Febrero,
+                Abril.AddSeconds(-1), Abril, ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = 900m;
+            service.CalcularBonus(bonus);
+
+            // 900 over the 60 contribution days, 15 a day: 450 a month, all of it contributing, since each month's
+            // 3,000 + 500 (its share of the extra pays) leaves room under the maximum base of 5,101.20 (both
+            // months together, 7,000, would leave none). Common 4.70% 21.15; unemployment 1.55% 6.98 + training
+            // 0.10% 0.45 = 7.43; IRPF 15% 67.50.
+            Assert.Equal(2, bonus.Atrasos.Count);
+            foreach (AtrasoDto atraso in bonus.Atrasos)
+                Assert.Equal(new[] { 450m, 450m, 450m, 21.15m, 7.43m, 67.50m },
+                    new[] { atraso.BrutoCotizableAtraso, atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario });
+        }
+
+        private static readonly DateTime Febrero = new DateTime(2026, 2, 1);
+        private static readonly DateTime Marzo = new DateTime(2026, 3, 1);
+        private static readonly DateTime Abril = new DateTime(2026, 4, 1);
+
+        [Fact]
         public void ComplementaryBasesAreGeneratedForTheWorkersPayslipsAndSaved()
         {
             TrabajadorListadoDto selina = SelinaConSusNominas();

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using AutoMapper;
+using AutoMapper.Configuration;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.CrossCutting.Dependency;
@@ -13,7 +14,8 @@ namespace Ralrolio.Core.Infraestructure.Mapping
     /// <summary>
     /// The type adapter over AutoMapper: each DTO marked [MapFrom(typeof(Entity))] maps from its
     /// entity by member name (other pairs are mapped on first use); the map of an entity subtype to a
-    /// DTO subtype is part of the map of their base types. Collections leave out the
+    /// DTO subtype is part of the map of their base types; a part's AutoMapper profile maps the pairs it
+    /// names instead. Collections leave out the
     /// members marked [ExplicitExpansion] on either side; single objects carry them.
     /// </summary>
     public class AutoMapperTypeAdapter : ITypeAdapter, ILifetimeDependency
@@ -47,8 +49,14 @@ namespace Ralrolio.Core.Infraestructure.Mapping
             {
                 cfg.CreateMissingTypeMaps = true;
                 cfg.ValidateInlineMaps = false;
+                // A part's own profile maps the pairs whose members differ in name; it stands in for their map by name.
+                List<Profile> profiles = Modules.AllClasses.Where(t => typeof(Profile).IsAssignableFrom(t) && !t.IsAbstract && t.GetConstructor(Type.EmptyTypes) != null)
+                    .Select(t => (Profile)Activator.CreateInstance(t)).ToList();
+                var mapped = new HashSet<Tuple<Type, Type>>(profiles.SelectMany(p => ((IProfileConfiguration)p).TypeMapConfigs).Select(m => Tuple.Create(m.SourceType, m.DestinationType)));
+                profiles.ForEach(cfg.AddProfile);
                 var pairs = Modules.AllClasses.Where(t => t.IsClass && !t.IsAbstract && !t.ContainsGenericParameters)
-                    .SelectMany(dto => dto.GetCustomAttributes(typeof(MapFromAttribute), false).Cast<MapFromAttribute>().Select(m => new { Source = m.SourceType, Dto = dto })).ToList();
+                    .SelectMany(dto => dto.GetCustomAttributes(typeof(MapFromAttribute), false).Cast<MapFromAttribute>().Select(m => new { Source = m.SourceType, Dto = dto }))
+                    .Where(pair => !mapped.Contains(Tuple.Create(pair.Source, pair.Dto))).ToList();
                 foreach (var pair in pairs)
                 {
                     IMappingExpression map = cfg.CreateMap(pair.Source, pair.Dto);

@@ -33,7 +33,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             var calculo = CalculoNominasService.CrearCalculoNomina(nominaOriginal.Trabajador, nominaOriginal.FechaInicio,
                                                                    nominaOriginal.FechaFin, nominaOriginal.Ficha, nominaOriginal.Ficha.DatosIdentificacion.CentroTrabajo, false, false, false);
             calculo.GenerarNomina(false);
-            var nominasEjercicioActual = nominas.Where(x => (x.Trabajador.Id == bonus.Trabajador.Id && x.Ejercicio == bonus.FechaCompensacionDesde.Year)).ToList();
+            // The worker's payslips of the original's own period: the monthly maximum base is compared with one month.
+            var nominasEjercicioActual = nominas.Where(x => x.Trabajador.Id == bonus.Trabajador.Id && x.FechaInicio <= nominaOriginal.FechaFin && x.FechaFin >= nominaOriginal.FechaInicio).ToList();
             var atrasosEjercicioActual = RepositoryFactory.GetAll<DatosAtraso>()
                                                   .Where(x => x.Trabajador.Id == bonus.Trabajador.Id && x.Ejercicio == bonus.FechaCompensacionDesde.Year)
                                                   .SelectMany(x => x.Atrasos)
@@ -46,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                                   .SelectMany(x => x.Atrasos)
                                                   .Where(x => x.FechaInicio == nominaOriginal.FechaInicio && x.FechaFin == nominaOriginal.FechaFin && x.Id != bonus.Id)
                                                   .ToList();
-            // Year-to-date common-contingency base: the year's payrolls, stored arrears, other
+            // The period's common-contingency base already contributed: its payrolls, stored arrears, other
             // bonuses' arrears for this period and this settlement's arrears stretches. GetBCCAlta
             // caps the new base against this figure.
             var importeContingenciasComunes = GetImporteBrutoContingenciasComunes(nominasEjercicioActual) + GetImporteBrutoContingenciasComunes(atrasosEjercicioActual) + GetImporteBrutoContingenciasComunes(atrasosNominaOriginal) +
@@ -54,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // Negative totals are floored at zero, so corrections that cancel out more than was
             // paid never lower the cap.
             importeContingenciasComunes = importeContingenciasComunes > 0 ? importeContingenciasComunes : 0;
-            // Same year-to-date build-up for the professional-contingency base, floored at zero
+            // Same build-up for the professional-contingency base, floored at zero
             // below.
             var importeContingenciasProfesionales = GetImporteBrutoContingenciasProfesionales(nominasEjercicioActual) + GetImporteBrutoContingenciasProfesionales(atrasosEjercicioActual) + GetImporteBrutoContingenciasProfesionales(atrasosNominaOriginal) +
                                                      tramosLiquidacionComplementaria.Where(x => x.TipoTramo == TipoTramoEnum.Atrasos).Sum(x => x.BCP).Safe();

@@ -35,10 +35,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 		public override IList<BonusDto> GetAll()
         {
             IList<BonusDto> listaBonus = new List<BonusDto>();
-            IQueryable<Bonus> lista = base.RepositoryFactory.GetAll<Bonus>();
-            // Count() is a separate query that runs before the loop enumerates the same query
-            // again. The null check only guards against the repository returning no query at all.
-            if (lista != null && lista.Count() > 0)
+            // The rows are read first: the loop loads each bonus's company, worker and arrears, which
+            // the connection can't do while the query's reader is still open.
+            IList<Bonus> lista = base.RepositoryFactory.GetAll<Bonus>().ToList();
+            if (lista.Count > 0)
             {
                 foreach (Bonus bon in lista)
                 {

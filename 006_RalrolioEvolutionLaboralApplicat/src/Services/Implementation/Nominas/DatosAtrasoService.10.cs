@@ -226,15 +226,27 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 dtoEmpresa += importeEmpresa;
             }
 
-            // This entry is matched on the literal code 606 and is treated like the other
-            // professional-contingency contributions.
-            var importeOtrosEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == 606.ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            // Disability and death (IMS), on the professional-contingency bases as the payslip takes it.
+            var importeOtrosEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionIMSEmpresa).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
             if (importeOtrosEmpresa != null)
             {
                 baseAportacion = atraso.BCPAlta + atraso.BCPIT;
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeOtrosEmpresa.Porcentaje / 100);
 
                 var concepto = NominasFactory.CrearAportacionEmpresa(importeOtrosEmpresa.Codigo, importeOtrosEmpresa.Descripcion, baseAportacion, importeOtrosEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCP);
+                ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
+
+                dtoEmpresa += importeEmpresa;
+            }
+
+            // The employer's intergenerational equity (MEI), on the common-contingency bases as the payslip takes it.
+            var importeMEIEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionEmpresaMEI).ToString(CultureInfo.InvariantCulture)).FirstOrDefault();
+            if (importeMEIEmpresa != null)
+            {
+                baseAportacion = atraso.BCCAlta + atraso.BCCIT;
+                importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeMEIEmpresa.Porcentaje / 100);
+
+                var concepto = NominasFactory.CrearAportacionEmpresa(importeMEIEmpresa.Codigo, importeMEIEmpresa.Descripcion, baseAportacion, importeMEIEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCC);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 dtoEmpresa += importeEmpresa;

@@ -156,9 +156,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 );
                 calculoSueldo.GenerarNomina(false);
 
-                // The comparison set is every payslip in the period for the same employee, so
-                // earlier back-pay can be discounted when descontarAtrasosAnteriores is set.
-                AtrasoDto atrasoAutomaticoDto=CalcularAtrasoAutomatico(calculoSueldo, nominasCalculadas.Where(x=>x.Trabajador.Id==nominaCalculada.Trabajador.Id).ToList(), nominaCalculada, datosAtrasoDto, descontarAtrasosAnteriores, tratarImportesNegativos);
+                // The base already contributed is the employee's payslips of this payslip's own period:
+                // the monthly maximum base is compared with one month, not with the whole distribution.
+                AtrasoDto atrasoAutomaticoDto=CalcularAtrasoAutomatico(calculoSueldo, nominasCalculadas.Where(x=>x.Trabajador.Id==nominaCalculada.Trabajador.Id && x.FechaInicio <= nominaCalculada.FechaFin && x.FechaFin >= nominaCalculada.FechaInicio).ToList(), nominaCalculada, datosAtrasoDto, descontarAtrasosAnteriores, tratarImportesNegativos);
 
                 // A null result means the payslip gives no back-pay, and no line is added for it.
                 if(atrasoAutomaticoDto!=null)

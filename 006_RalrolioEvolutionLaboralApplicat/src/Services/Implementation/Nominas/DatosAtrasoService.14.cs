@@ -183,7 +183,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             foreach (var conceptoSalarialNomina in calculoSimulado.Nomina.ConceptosSalariales)
             {
-                if (conceptoSalarialNomina.Codigo != ((int)ConceptosNominaEnum.HorasEfectivas).ToString())
+                // The withholdings the arrear works out itself on its own bases (contributions and
+                // IRPF: GetDtoCC, GetDtoCP, GetDtoHorasExtra..., GetDtoIRPF...) are not copied.
+                if (conceptoSalarialNomina.Codigo != ((int)ConceptosNominaEnum.HorasEfectivas).ToString() && !EsDeduccionDelAtraso(conceptoSalarialNomina))
                 {
                     // Only the first paid line with this code is compared. A duplicated code in
                     // the simulation produces the same difference once for each copy.
@@ -277,6 +279,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             #endregion
 
             return conceptosSalarialNominaAtraso.ToList();
+        }
+
+        /// <summary>
+        /// A payslip line that the arrear writes again on its own bases: the worker's common,
+        /// unemployment, training, wage-guarantee and overtime contributions and the IRPF.
+        /// </summary>
+        private static bool EsDeduccionDelAtraso(ConceptoSalarialNomina concepto)
+        {
+            return concepto.EsIrpf || new[] { ConceptosNominaEnum.DeduccionBCCTrabajador, ConceptosNominaEnum.DeduccionDesempleoTrabajador, ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador,
+                ConceptosNominaEnum.DeduccionFogasaTrabajador, ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador, ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador }
+                .Any(c => concepto.Codigo == ((int)c).ToString());
         }
 
         /// <summary>

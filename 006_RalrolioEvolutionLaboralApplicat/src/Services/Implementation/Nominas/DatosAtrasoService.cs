@@ -54,11 +54,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             var lista = new List<Ralrolio.Evolution.Laboral.Application.Dto.Nominas.DatosAtrasoDto>();
             // The Tipo filter is needed because this repository may hold other supplementary types
             // sharing the entity set, and they must not be listed as back pay.
-            var datos = this.RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.DatosAtraso>();
+            // The rows are read first: the projection below loads each row's worker, record and lines,
+            // which the connection can't do while the query's reader is still open.
+            var datos = this.RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.DatosAtraso>().ToList();
 
-            // Count() runs the query once to check for rows, and the foreach runs it again, so the
-            // data is fetched twice.
-            if (datos != null && datos.Count() > 0)
+            if (datos.Count > 0)
             {
                 foreach (var d in datos)
                 {
