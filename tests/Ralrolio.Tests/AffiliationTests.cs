@@ -16,6 +16,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabajadore
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Xunit;
@@ -53,14 +54,15 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void TheLeaveMovementOfAWorkerIsWrittenToTheAFIFileWithTheLeaveCodeDateAndCause()
+        public void AVoluntaryLeaveIsWrittenToTheAFIFileWithTheLeaveCodeDateAndCause()
         {
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("AF3", "B11223344");
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Lucia", "Sanz", "11111111H", new DateTime(2026, 1, 12));
             var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
             DarConvenioDelCentro(trabajador, "AF3");
-            TipoCausaBajaCendarDto causa = trabajadores.GetTipoCausaBajaCendar().Single(c => c.Value == TipoCausaBajaCendarEnum.BajaPorFallecimiento);
-            trabajadores.ModificarBaja(trabajador.Id, new DateTime(2026, 3, 31), new DatosBajaDto { Causa = "Fallecimiento", CodigoCENDAR = causa });
+            // A resignation: the Social Security's cause 51, as the seed gives it.
+            TipoCausaBajaCendarDto causa = trabajadores.GetTipoCausaBajaCendar().Single(c => c.Value == TipoCausaBajaCendarEnum.BajaVoluntariaDimision);
+            trabajadores.ModificarBaja(trabajador.Id, new DateTime(2026, 3, 31), new DatosBajaDto { Causa = "Dimisión", CodigoCENDAR = causa });
             var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
 
             // The screen lists the workers of the chosen centres for BAJA in the month of the leave,
@@ -72,14 +74,49 @@ namespace Ralrolio.Tests
             Assert.Empty(listados.GetTrabajadores(centros, marzo.AddMonths(-1), marzo.AddMonths(-1), TipoMovimientoAfiliacionDescriptivoEnum.FinDeTrabajoDelTrabajadorJonada));
             AFIDto baja = service.CrearMovimientoAfiliacion(listado.Id, listado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MB);
 
-            // FAB: header, action (3), situation (2: the leave's CENDAR cause), real date (yyyyMMdd).
+            // FAB: header, action (3), situation (2: the leave's CENDAR cause), real date (yyyyMMdd); 60 characters.
             FABDto fab = Assert.Single(baja.DatosTrabajadores).FechasAltaBaja;
-            Assert.StartsWith("FABMB 5620260331", fab.ToString());
+            Assert.StartsWith("FABMB 5120260331", fab.ToString());
+            Assert.Equal(60, fab.ToString().Length);
             string directorio = Path.Combine(Path.GetTempPath(), "ralrolio_afi_" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(directorio);
             string[] lineas = File.ReadAllLines(service.CrearFicheroMovimientoAfiliacion(new[] { baja }, "123",
                 new AutorizadoSistemaRedDto { ClaveAutorizacion = "1234", DirectorioFicherosAfi = directorio }));
             Assert.Equal(fab.ToString(), Assert.Single(lineas, l => l.StartsWith("FAB")));
+        }
+
+        [Fact]
+        public void TheScreenGeneratesAHireAndAHireDateCorrectionAsFullFABRecords()
+        {
+            // A company whose centre's contribution account was opened at the start of the year.
+            StartFixture.SignIn();
+            EmpresaLaboralDto creada = CompanyScreen.Create("AF5", "Talleres AF5", "B55667788");
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Centro centro = repositoryFactory.GetById<Centro>(creada.MainCentro.Id);
+            centro.ConfiguracionSeguridadSocial.CuentasCotizacion.Single().FechaDesde = new DateTime(2026, 1, 1);
+            repositoryFactory.SaveOrUpdate(centro);
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(creada.Empresa.Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Irene", "Vega", "11111111H", new DateTime(2026, 2, 2));
+            DarConvenioDelCentro(trabajador, "AF5");
+            var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var centros = listados.GetEmpresasCentros().Single(e => e.Id == trabajador.Empresa.Id).Centros.ToList();
+            var febrero = new DateTime(2026, 2, 1);
+
+            // Hires: the screen lists the workers hired in the month and generates MA for each, with the
+            // agreement of the record. FAB: MA, situation 01, the real date of the hire, 60 characters.
+            TrabajadorListadoDto contratado = Assert.Single(listados.GetTrabajadores(centros, febrero, febrero, TipoMovimientoAfiliacionDescriptivoEnum.AltaDeTrabajadorJonada));
+            string alta = Assert.Single(service.CrearMovimientoAfiliacion(contratado.Id, contratado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MA).DatosTrabajadores).FechasAltaBaja.ToString();
+            Assert.StartsWith("FABMA 0120260202", alta);
+            Assert.Equal(60, alta.Length);
+
+            // The correction of the hire's real date, for the chosen month: the modification of a real date
+            // (MFR) with the date the record now holds.
+            TrabajadorListadoDto corregido = listados.GetTrabajadores(centros, febrero, febrero, TipoMovimientoAfiliacionDescriptivoEnum.ModificacionDeFechaRealDeAlta).Single(t => t.Id == trabajador.Id);
+            string correccion = Assert.Single(service.CrearMovimientoAfiliacion(corregido.Id, corregido.IdFichaReferida, TipoMovimientoAfiliacionEnum.CORREGIR_FECHA_ALTA, febrero).DatosTrabajadores).FechasAltaBaja.ToString();
+            Assert.StartsWith("FABMFR", correccion);
+            Assert.Equal("20260202", correccion.Substring(8, 8));
+            Assert.Equal(60, correccion.Length);
         }
 
         [Fact]

@@ -3,7 +3,9 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Ralrolio.Core.Infraestructure.CrossCuting.Messages;
 using Ralrolio.Core.Infraestructure.Data.Initializers.Populaters;
+using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Data.Entity;
 
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
@@ -23,8 +25,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             PublisherInicioViewMessage.Send("Rellenando tipos de baja Cendar...");
 
             // The list order is only the order of insertion. Any identity or code comes from the
-            // factory, not from a position in this list.
-            IList<TipoCausaBajaCendar> tiposCausaBaja = new List<TipoCausaBajaCendar>()
+            // factory, not from a position in this list. The official causes of leave (the Social
+            // Security's codes 51 to 103, as the enum numbers them) come first, then the others.
+            IList<TipoCausaBajaCendar> tiposCausaBaja = Enum.GetValues(typeof(TipoCausaBajaCendarEnum)).Cast<TipoCausaBajaCendarEnum>()
+                .Where(c => c >= TipoCausaBajaCendarEnum.BajaVoluntariaDimision && c <= TipoCausaBajaCendarEnum.SuspensionFuerzaMayor)
+                .Select(TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar).Concat(new List<TipoCausaBajaCendar>()
             {
                 TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar(TipoCausaBajaCendarEnum.AT_INICIOACT_AGRARIO),
                 TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar(TipoCausaBajaCendarEnum.AT_FINALIZAGIROTEMP),
@@ -49,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar(TipoCausaBajaCendarEnum.AT_BAJA_JUSTIFICADA_UNIPERSONAL),
                 TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar(TipoCausaBajaCendarEnum.AT_FINALIZAGIROTEMP_FIN_PLAN),
                 TipoCausaBajaCendarFactory.CreateTipoCausaBajaCendar(TipoCausaBajaCendarEnum.AT_BAJAMENOR18_SANPER_CESEADM)
-            };
+            }).ToList();
 
             // Queued as added; written by the SaveChanges that follows.
             context.Set<TipoCausaBajaCendar>().AddRange(tiposCausaBaja);

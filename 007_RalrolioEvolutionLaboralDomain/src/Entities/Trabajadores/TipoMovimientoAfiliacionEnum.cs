@@ -360,6 +360,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
         [EnumMember] ViajeroACuentaDeTerceros,
         [EnumMember] ALTA_NS,
         [EnumMember] BORRAR,
+        /// <summary>The correction of the real date of a hire: the modification of a real date (MFR).</summary>
+        [Description("MFR")]
         [EnumMember] CORREGIR_FECHA_ALTA,
         [EnumMember] CORREGIR_Y_ACTUALIZAR_BASES_CC,
         [EnumMember] COSTE_SS_DETERMINACION_ASIGNACION_COLABORADORES,

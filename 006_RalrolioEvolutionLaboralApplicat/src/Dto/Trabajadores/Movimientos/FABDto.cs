@@ -88,7 +88,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
             return CabeceraSegmentoFAB
                 + AccionFichero(Accion)
                 + Situacion.Safe().PadLeft(2, '0')
-                + FechaReal.ValorSiltra()
+                + FechaReal.ValorSiltra().PadRight(8)
                 + GrupoCotizacion.Safe().PadLeft(2, '0')
                 + IndicativoGrupoCotizacionDiario.SubstringPadRightSafe(1)
                 + GradoDiscapacidad.Safe().PadLeft(2, '0')

@@ -237,6 +237,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             switch (tipoMovimientoAFI)
             {
                 case TipoMovimientoAfiliacionEnum.MA:
+                case TipoMovimientoAfiliacionEnum.CORREGIR_FECHA_ALTA:
                     return ficha.DatosContrato.FechaAlta;
                 case TipoMovimientoAfiliacionEnum.BajaFinalizacióndecontratotemporal:
                 case TipoMovimientoAfiliacionEnum.MB:

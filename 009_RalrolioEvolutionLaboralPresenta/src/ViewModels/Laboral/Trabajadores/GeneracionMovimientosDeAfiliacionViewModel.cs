@@ -605,6 +605,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         T41Enum.T41_02);
                 }
             }
+            else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.AltaDeTrabajadorJonada)
+            {
+                result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MA);
+            }
             else if (TipoMovimientoAfiliacion == TipoMovimientoAfiliacionDescriptivoEnum.FinDeTrabajoDelTrabajadorJonada)
             {
                 result = GeneracionMovimientoAfiliacionService.CrearMovimientoAfiliacion(trabajadorListado.Id, trabajadorListado.IdFichaReferida, TipoMovimientoAfiliacionEnum.MB);
