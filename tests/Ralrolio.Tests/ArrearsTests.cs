@@ -30,7 +30,7 @@ namespace Ralrolio.Tests
         [Fact]
         public void ARetroactiveSalaryRaiseGivesTheWorkersArrearsForTheCalculatedMonthAndTheyAreListed()
         {
-            // The sample salary base has key M, a daily amount: 30 a day, with the sample seniority under the maximum base.
+            // The salary base with key M, a daily amount: 30 a day, with the sample seniority under the maximum base.
             Trabajador selina = CalcularMarzoDeSelina(30m);
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
             Assert.IsType<DatosAtrasoService>(service);
@@ -166,9 +166,8 @@ namespace Ralrolio.Tests
             StartFixture.ChooseCompany(trabajador.Empresa.Id);
             trabajador.UltimaFicha().DatosIrpf.PorcentajeAplicado = 15m;
             foreach (var antiguedad in trabajador.UltimaFicha().DatosAntiguedad.Lineas) antiguedad.Importe = 0m;
-            trabajador.UltimaFicha().DatosConceptosSalariales.ConceptosSalarialesTrabajador.First(c => c.ConceptoSalarialMaestro.Codigo == 2).ClaveCalculo = ClaveCalculoConceptoSalarial.F;
             repositoryFactory.SaveOrUpdate(trabajador);
-            SalarioBase(trabajador.Id, mensual);
+            SalarioBase(trabajador.Id, mensual, ClaveCalculoConceptoSalarial.F);
             foreach (DateTime mes in meses)
             {
                 IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
@@ -198,13 +197,13 @@ namespace Ralrolio.Tests
                 PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual).ToList();
         }
 
-        /// <summary>The sample worker's March 2026 with the given salary base, as the results screen calculates it keeping the record's IRPF rate.</summary>
+        /// <summary>The sample worker's March 2026 with the given salary base a day (key M), as the results screen calculates it keeping the record's IRPF rate.</summary>
         private static Trabajador CalcularMarzoDeSelina(decimal salarioBase)
         {
             StartFixture.SignIn();
             StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
             Trabajador selina = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina");
-            SalarioBase(selina.Id, salarioBase);
+            SalarioBase(selina.Id, salarioBase, ClaveCalculoConceptoSalarial.M);
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
                 trabajadores, Marzo, Marzo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
@@ -212,13 +211,14 @@ namespace Ralrolio.Tests
             return selina;
         }
 
-        /// <summary>Sets the salary base (concept 2) on the worker's record, as a new agreement table would.</summary>
-        internal static void SalarioBase(int trabajadorId, decimal importe)
+        /// <summary>Sets the salary base (concept 2) on the worker's record, as a new agreement table would, and its key when given.</summary>
+        internal static void SalarioBase(int trabajadorId, decimal importe, ClaveCalculoConceptoSalarial? clave = null)
         {
             var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
             Trabajador trabajador = repositoryFactory.GetById<Trabajador>(trabajadorId);
             var concepto = trabajador.UltimaFicha().DatosConceptosSalariales.ConceptosSalarialesTrabajador.First(c => c.ConceptoSalarialMaestro.Codigo == 2);
             concepto.ImporteInformado = importe;
+            concepto.ClaveCalculo = clave ?? concepto.ClaveCalculo;
             repositoryFactory.SaveOrUpdate(trabajador);
         }
 

@@ -13,6 +13,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Xunit;
 
@@ -38,8 +39,8 @@ namespace Ralrolio.Tests
             bonus.Importe = 1000m;
             service.CalcularBonus(bonus);
 
-            // One arrear for the payslip: the bonus line, no contribution base (the sample worker's
-            // December pay is over the maximum base already) and the IRPF withheld at her rate (18%).
+            // One arrear for the payslip: the bonus line, no contribution base (her December pay is over
+            // the maximum base already) and the IRPF withheld at her rate (18%).
             AtrasoDto atraso = Assert.Single(bonus.Atrasos);
             Assert.Equal(1000m, atraso.BrutoCotizableAtraso);
             Assert.Contains(atraso.Calculo.ConceptosSalariales, c => c.Codigo == ((int)ConceptosNominaEnum.Bonus).ToString() && c.Devengo == 1000m);
@@ -128,7 +129,7 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// The sample company EJ1 chosen, and Selina (as the listing screens list her) with her
+        /// The sample company EJ1 chosen, and Selina (as the listing screens list her) at 1,000 a day with her
         /// December payslip calculated as the results screen calculates them.
         /// </summary>
         internal static TrabajadorListadoDto SelinaConSusNominas()
@@ -139,6 +140,8 @@ namespace Ralrolio.Tests
             var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
             Trabajador trabajador = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
             StartFixture.ChooseCompany(trabajador.Empresa.Id);
+            // 1,000 a day (key M): 31,000 in December, over the maximum base.
+            ArrearsTests.SalarioBase(trabajador.Id, 1000m, ClaveCalculoConceptoSalarial.M);
 
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } };
             ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
