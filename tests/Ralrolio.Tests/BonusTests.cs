@@ -13,6 +13,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Xunit;
 
@@ -38,8 +39,8 @@ namespace Ralrolio.Tests
             bonus.Importe = 1000m;
             service.CalcularBonus(bonus);
 
-            // One arrear for the payslip: the bonus line, no contribution base (the sample worker's
-            // December pay is over the maximum base already) and the IRPF withheld at her rate (18%).
+            // One arrear for the payslip: the bonus line, no contribution base (her December pay is over
+            // the maximum base already) and the IRPF withheld at her rate (18%).
             AtrasoDto atraso = Assert.Single(bonus.Atrasos);
             Assert.Equal(1000m, atraso.BrutoCotizableAtraso);
             Assert.Contains(atraso.Calculo.ConceptosSalariales, c => c.Codigo == ((int)ConceptosNominaEnum.Bonus).ToString() && c.Devengo == 1000m);
@@ -60,6 +61,33 @@ namespace Ralrolio.Tests
             service.Delete(guardado.Id);
             Assert.Empty(service.GetBonusListado(new List<TrabajadorListadoDto> { selina }, Diciembre, FinDeDiciembre));
         }
+
+        [Fact]
+        public void ABonusSpreadOverTwoMonthsTakesEachMonthsShareOfTheBaseAgainstThatMonthAlone()
+        {
+            // Mariana at 3,000 a month (IRPF 15%), February and March calculated; a bonus of 900 paid in April.
+            Trabajador mariana = ArrearsTests.TrabajadorConNominas("Mariana", 3000m, Febrero, Marzo);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto trabajador = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), Febrero, false).First(t => t.Id == mariana.Id);
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            BonusDto bonus = Assert.Single(service.GetBonus(new List<TrabajadorListadoDto> { trabajador }, Abril, new Random().Next(100, 100000), Febrero,
+                Abril.AddSeconds(-1), Abril, ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = 900m;
+            service.CalcularBonus(bonus);
+
+            // 900 over the 60 contribution days, 15 a day: 450 a month, all of it contributing, since each month's
+            // 3,000 + 500 (its share of the extra pays) leaves room under the maximum base of 5,101.20 (both
+            // months together, 7,000, would leave none). Common 4.70% 21.15; unemployment 1.55% 6.98 + training
+            // 0.10% 0.45 = 7.43; IRPF 15% 67.50.
+            Assert.Equal(2, bonus.Atrasos.Count);
+            foreach (AtrasoDto atraso in bonus.Atrasos)
+                Assert.Equal(new[] { 450m, 450m, 450m, 21.15m, 7.43m, 67.50m },
+                    new[] { atraso.BrutoCotizableAtraso, atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario });
+        }
+
+        private static readonly DateTime Febrero = new DateTime(2026, 2, 1);
+        private static readonly DateTime Marzo = new DateTime(2026, 3, 1);
+        private static readonly DateTime Abril = new DateTime(2026, 4, 1);
 
         [Fact]
         public void ComplementaryBasesAreGeneratedForTheWorkersPayslipsAndSaved()
@@ -101,7 +129,7 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// The sample company EJ1 chosen, and Selina (as the listing screens list her) with her
+        /// The sample company EJ1 chosen, and Selina (as the listing screens list her) at 1,000 a day with her
         /// December payslip calculated as the results screen calculates them.
         /// </summary>
         internal static TrabajadorListadoDto SelinaConSusNominas()
@@ -112,6 +140,8 @@ namespace Ralrolio.Tests
             var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
             Trabajador trabajador = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
             StartFixture.ChooseCompany(trabajador.Empresa.Id);
+            // 1,000 a day (key M): 31,000 in December, over the maximum base.
+            ArrearsTests.SalarioBase(trabajador.Id, 1000m, ClaveCalculoConceptoSalarial.M);
 
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } };
             ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
