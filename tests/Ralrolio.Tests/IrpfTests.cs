@@ -18,6 +18,10 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Xunit;
@@ -142,6 +146,81 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
+        /// As the returns screen (CalculoDeclaracionesViewModel.RunCalcularDeclaraciones) does for one form of a quarter: the
+        /// returns declared before read with the calculated ones, those calculated-and-declared deleted and read again, the new
+        /// ones of a non-zero result saved, and the calculated and declared summary rows made.
+        /// </summary>
+        private static DeclaracionResumenDto[] Declarar<TDto>(IDeclaracionService service, TipoDeclaracionEnum tipo, string modelo,
+            IList<TDto> calculados, Func<IList<TDto>> declarados) where TDto : DeclaracionDto
+        {
+            IList<TDto> leidos = declarados();
+            var ids = leidos.Where(x => !x.IsNew && (x.Estado == null || x.Estado.SD || x.Estado.CD)).Select(x => x.Id).ToList();
+            foreach (int id in ids)
+                service.Delete(id);
+            if (ids.Count > 0) leidos = declarados();
+            foreach (TDto declarado in leidos.Where(d => d.IsNew && d.Resumen != 0).ToList())
+                service.SaveOrUpdate(declarado);
+            return new[] { true, false }.Select(calculado => service.GetResumen(tipo, modelo, modelo, string.Empty, string.Empty, string.Empty,
+                (calculado ? calculados : leidos).Cast<DeclaracionDto>().ToList(), typeof(PeriodoTrimestralDto), !calculado, Ejercicio)).ToArray();
+        }
+
+        [Fact]
+        public void TheQuartersForms111And216AreDeclaredAndSavedWithTheirTotals()
+        {
+            Trimestre trimestre = Trimestre.Primero;
+            StartFixture.ChooseCompany(trimestre.EmpresaId);
+            var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            EmpresaSelectableDto empresa = ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().Single(e => e.Id == trimestre.EmpresaId);
+            EmpresaLaboralDto empresaLaboral = ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetEmpresaLaboralWithoutCentros(empresa.Id);
+            Assert.Equal(new[] { EAgenciaTributariaPresentacionIrpf.AEAT }, service.GetAgenciasTributariaParaCalcular(empresa.NifCif));
+
+            // Twice, as the screen recalculates each time it is shown: the saved returns are replaced, not doubled.
+            DeclaracionResumenDto[] resumen111 = null, resumen216 = null;
+            for (int vez = 0; vez < 2; vez++)
+            {
+                IList<Modelo111AEATDto> calculados111 = service.GetModelo111Calculado<Modelo111AEATDto, Modelo111AEAT>(empresa.NifCif, Ejercicio, typeof(PeriodoTrimestral));
+                resumen111 = Declarar(service, TipoDeclaracionEnum.Modelo111, "111", calculados111,
+                    () => service.GetModelo111Declarado<Modelo111AEATDto, Modelo111AEAT>(empresaLaboral, Ejercicio, typeof(PeriodoTrimestralDto), calculados111));
+                IList<Modelo216AEATDto> calculados216 = service.GetModelo216Calculado<Modelo216AEATDto, Modelo216AEAT>(empresa.NifCif, Ejercicio, typeof(PeriodoTrimestral));
+                resumen216 = Declarar(service, TipoDeclaracionEnum.Modelo216, "216", calculados216,
+                    () => service.GetModelo216Declarado<Modelo216AEATDto, Modelo216AEAT>(empresaLaboral, Ejercicio, typeof(PeriodoTrimestralDto), calculados216));
+            }
+
+            // 111, 1T: the two residents (C01 2): 3 x 2,500 + 3 x 1,800 = 12,900 paid (C02), 3 x 375 + 3 x 216 = 1,125 + 648 = 1,773
+            // withheld (C03); the resident professional (C07 1): 1,000 (C08), 150 (C09); the result C30 = C28 = 1,773 + 150 = 1,923.
+            // Nothing in the other quarters, so only the 1T is saved, calculated-and-declared.
+            Modelo111AEATDto declarado111 = Assert.Single(service.GetModelo111Declarado<Modelo111AEATDto, Modelo111AEAT>(empresaLaboral, Ejercicio, typeof(PeriodoTrimestralDto), null));
+            Assert.Equal("1T", declarado111.Periodo.Codigo);
+            Assert.Equal(new[] { 2m, 12900m, 1773m, 1m, 1000m, 150m, 1923m, 1923m },
+                new[] { declarado111.C_01, declarado111.C_02, declarado111.C_03, declarado111.C_07, declarado111.C_08, declarado111.C_09, declarado111.C_28, declarado111.C_30 });
+            Assert.True(declarado111.Estado.CD);
+            Assert.Equal(new decimal?[] { 1923m, 0m, 0m, 0m }, new[] { resumen111[0].T1, resumen111[0].T2, resumen111[0].T3, resumen111[0].T4 });
+            Assert.Equal(1923m, resumen111[1].T1);
+
+            // 216, 1T: the non-resident's three monthly incomes and the non-resident professional's invoice (C01 4, one a payment):
+            // 3 x 2,000 + 2,000 = 8,000 paid (C02), 3 x 480 + 480 = 1,920 withheld (C03), the result C07 = 1,920 - 0 = 1,920.
+            Modelo216AEATDto declarado216 = Assert.Single(service.GetModelo216Declarado<Modelo216AEATDto, Modelo216AEAT>(empresaLaboral, Ejercicio, typeof(PeriodoTrimestralDto), null));
+            Assert.Equal(new[] { 4m, 8000m, 1920m, 1920m }, new[] { declarado216.C_01, declarado216.C_02, declarado216.C_03, declarado216.C_07 });
+            Assert.True(declarado216.Estado.CD);
+            Assert.Equal(new decimal?[] { 1920m, 0m }, new[] { resumen216[0].T1, resumen216[0].T2 });
+            Assert.Equal(1920m, resumen216[1].T1);
+        }
+
+        [Fact]
+        public void Form190GivesEachPayeeTheProvinceOfItsPostcode()
+        {
+            StartFixture.ChooseCompany(Trimestre.Primero.EmpresaId);
+            var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            Modelo190AEATDto anual = service.GetModelo190Calculado<Modelo190AEATDto, Modelo190AEAT>(Trimestre.NifEmpresa, Ejercicio);
+
+            // The worker whose IRPF data give 28005 and the professional of 28001: Madrid (28); the worker with no address: none
+            // (the file pads it with zeros). The non-resident worker goes to the 296.
+            Assert.Equal(new[] { "", "28", "28" }, anual.Registros.Select(r => r.CodigoProvincia).OrderBy(c => c));
+            Assert.Equal("28", anual.Registros.Single(r => r.NIF == Trimestre.NifResidente).CodigoProvincia);
+            Assert.Equal("", anual.Registros.Single(r => r.NIF == "60000000S").CodigoProvincia);
+        }
+
+        /// <summary>
         /// The data the IRPF jobs read, made once a run: a company with two workers whose January to March accumulated amounts are saved through
         /// their screen's service, and a resident's and a non-resident's invoice saved through theirs.
         /// </summary>
@@ -158,61 +237,78 @@ namespace Ralrolio.Tests
             {
                 using (var context = new RalrolioUnitOfWork())
                 {
-                    Empresa empresa = EmpresaFactory.CreateEmpresa().WithName("Irpf").WithRazonSocial("Irpf").WithCodigo("IRPF").WithCifNif(NifEmpresa);
-                    var empresaLaboral = EmpresaLaboralFactory.CreateEmpresa(empresa,
-                        context.Set<TipoCondicionCalculoEmpresa>().ToList().Select(CentroFactory.CreateCondicionCalculoEmpresa).ToList(),
-                        context.Set<Regimen>().FirstOrDefault(), null, null, null, null, null);
-                    context.Set<EmpresaLaboral>().Add(empresaLaboral);
-                    context.SaveChanges();
-                    EmpresaId = empresa.Id;
-
-                    var claveA = context.Set<ClavePercepcionIrpf>().First(c => c.Codigo == "A");
+                    EmpresaLaboral empresaLaboral = CrearEmpresa(context, "IRPF", NifEmpresa);
+                    EmpresaId = empresaLaboral.Empresa.Id;
                     foreach (var nif in new[] { "11111111H", "22222222J" })
-                    {
-                        Trabajador trabajador = TrabajadorFactory.CreateTrabajador(empresaLaboral.Id);
-                        trabajador.Empresa = empresaLaboral;
-                        trabajador.NifCif = nif;
-                        trabajador.Nombre = "Trabajador";
-                        trabajador.Apellido = nif;
-                        trabajador.CodigoTrabajador = nif.Substring(0, 3);
-                        Ficha ficha = TrabajadorFactory.CreateFicha(trabajador, claveA);
-                        ficha.DatosIdentificacion.CentroTrabajo = empresaLaboral.MainCentro;
-                        ficha.DatosContrato.FechaAlta = new DateTime(Ejercicio - 1, 1, 1);
-                        trabajador.Fichas.Add(ficha);
-                        context.Set<Trabajador>().Add(trabajador);
-                        context.SaveChanges();
-                        TrabajadorIds.Add(trabajador.Id);
-                    }
+                        TrabajadorIds.Add(CrearTrabajador(context, empresaLaboral, nif));
                 }
-
-                var acumulados = ContainerBootstrapper.Resolve<IAcumuladoIRPFService>();
                 foreach (int id in TrabajadorIds)
-                {
-                    var anyo = acumulados.GetDatosAcumuladoIRPF(id, Ejercicio).Single();
-                    foreach (var mes in anyo.Acumulados.Where(a => a.Mes <= 3))
-                    {
-                        mes.EnableTrackChanges(); // as the screen's grid tracks its rows
-                        mes.IRPF = 15m;
-                        mes.Retribuciones = 2000m;
-                        mes.Retenciones = 300m;
-                    }
-                    acumulados.SaveDatosAcumuladoIRPF(anyo);
-                }
-
-                var facturas = ContainerBootstrapper.Resolve<IFacturaProfesionalService>();
-                GuardarFactura(facturas, true, NifResidente, 1000m, 150m);
-                GuardarFactura(facturas, false, NifNoResidente, 2000m, 480m);
+                    GuardarAcumulados(id, 15m, 2000m, 300m);
+                GuardarFactura(EmpresaId, true, NifResidente, 1000m, 150m);
+                GuardarFactura(EmpresaId, false, NifNoResidente, 2000m, 480m);
             }
 
-            private void GuardarFactura(IFacturaProfesionalService facturas, bool residente, string nif, decimal baseRetencion, decimal retencion)
+            public static EmpresaLaboral CrearEmpresa(RalrolioUnitOfWork context, string codigo, string nif)
+            {
+                Empresa empresa = EmpresaFactory.CreateEmpresa().WithName(codigo).WithRazonSocial(codigo).WithCodigo(codigo).WithCifNif(nif);
+                var empresaLaboral = EmpresaLaboralFactory.CreateEmpresa(empresa,
+                    context.Set<TipoCondicionCalculoEmpresa>().ToList().Select(CentroFactory.CreateCondicionCalculoEmpresa).ToList(),
+                    context.Set<Regimen>().FirstOrDefault(), null, null, null, null, null);
+                empresaLaboral.Modelo111Trimestral = empresaLaboral.Modelo216Trimestral = true;
+                context.Set<EmpresaLaboral>().Add(empresaLaboral);
+                context.SaveChanges();
+                return empresaLaboral;
+            }
+
+            /// <summary>
+            /// A worker of the company with one record (key A) in force since the year before; the record's IRPF data completed as given.
+            /// </summary>
+            public static int CrearTrabajador(RalrolioUnitOfWork context, EmpresaLaboral empresaLaboral, string nif, Action<DatosIRPF> datosIrpf = null)
+            {
+                Trabajador trabajador = TrabajadorFactory.CreateTrabajador(empresaLaboral.Id);
+                trabajador.Empresa = empresaLaboral;
+                trabajador.NifCif = nif;
+                trabajador.Nombre = "Trabajador";
+                trabajador.Apellido = nif;
+                trabajador.CodigoTrabajador = nif.Substring(0, 3);
+                Ficha ficha = TrabajadorFactory.CreateFicha(trabajador, context.Set<ClavePercepcionIrpf>().First(c => c.Codigo == "A"));
+                ficha.DatosIdentificacion.CentroTrabajo = empresaLaboral.MainCentro;
+                ficha.DatosContrato.FechaAlta = new DateTime(Ejercicio - 1, 1, 1);
+                datosIrpf?.Invoke(ficha.DatosIrpf);
+                trabajador.Fichas.Add(ficha);
+                context.Set<Trabajador>().Add(trabajador);
+                context.SaveChanges();
+                return trabajador.Id;
+            }
+
+            /// <summary>
+            /// January to March of the year: the same pay, rate and withholding each month, saved as the worker's accumulated-IRPF screen saves them.
+            /// </summary>
+            public static void GuardarAcumulados(int trabajadorId, decimal irpf, decimal retribuciones, decimal retenciones)
+            {
+                var acumulados = ContainerBootstrapper.Resolve<IAcumuladoIRPFService>();
+                var anyo = acumulados.GetDatosAcumuladoIRPF(trabajadorId, Ejercicio).Single();
+                foreach (var mes in anyo.Acumulados.Where(a => a.Mes <= 3))
+                {
+                    mes.EnableTrackChanges(); // as the screen's grid tracks its rows
+                    mes.IRPF = irpf;
+                    mes.Retribuciones = retribuciones;
+                    mes.Retenciones = retenciones;
+                }
+                acumulados.SaveDatosAcumuladoIRPF(anyo);
+            }
+
+            public static void GuardarFactura(int empresaId, bool residente, string nif, decimal baseRetencion, decimal retencion, string codigoPostal = null)
             {
                 // as the invoice lists' new row: the service's new invoice, resident as the list is
+                var facturas = ContainerBootstrapper.Resolve<IFacturaProfesionalService>();
                 FacturaProfesionalDto factura = facturas.NewDto();
                 factura.Profesional.Residente = residente;
                 factura.Profesional.NifCif = nif;
                 factura.Profesional.Nombre = "Profesional " + nif;
+                factura.Profesional.CodigoPostal = codigoPostal;
                 if (residente) factura.Profesional.DomicilioResidente = new DomicilioDto { CodigoPostal = "28001" };
-                factura.Empresa = new EmpresaListDto { Id = EmpresaId };
+                factura.Empresa = new EmpresaListDto { Id = empresaId };
                 factura.ClavePercepcionIrpf = facturas.GetAllClaves().First(c => c.Codigo == "G");
                 factura.SubClavePercepcionIrpf = facturas.GetAllSubclaves().First();
                 factura.FechaFactura = factura.FechaLiquidacion = new DateTime(Ejercicio, 2, 15);
@@ -220,6 +316,40 @@ namespace Ralrolio.Tests
                 factura.BaseRetencion = baseRetencion;
                 factura.ImporteRetencion = retencion;
                 facturas.SaveOrUpdate(factura);
+            }
+        }
+
+        /// <summary>
+        /// The first quarter of a company of three workers and two professionals, as a user enters them:
+        /// January to March, a resident paid 2,500 with 375 withheld (15 %) whose IRPF data give the postcode 28005, a resident paid 1,800
+        /// with 216 withheld (12 %) with no address, and a non-resident paid 2,000 with 480 withheld (24 %); in February a resident
+        /// professional's invoice of 1,000 with 150 withheld (postcode 28001) and a non-resident professional's of 2,000 with 480 withheld.
+        /// </summary>
+        private class Trimestre
+        {
+            public const string NifEmpresa = "B20000006";
+            public const string NifResidente = "70000000Y";
+            public static readonly Trimestre Primero = new Trimestre();
+
+            public int EmpresaId { get; }
+
+            private Trimestre()
+            {
+                StartFixture.SignIn();
+                var trabajadores = new List<int>();
+                using (var context = new RalrolioUnitOfWork())
+                {
+                    EmpresaLaboral empresaLaboral = IrpfTests.Datos.CrearEmpresa(context, "DECL", NifEmpresa);
+                    EmpresaId = empresaLaboral.Empresa.Id;
+                    trabajadores.Add(IrpfTests.Datos.CrearTrabajador(context, empresaLaboral, "50000000R", d => d.CodigoPostal = "28005"));
+                    trabajadores.Add(IrpfTests.Datos.CrearTrabajador(context, empresaLaboral, "60000000S"));
+                    trabajadores.Add(IrpfTests.Datos.CrearTrabajador(context, empresaLaboral, "X1234567L", d => d.TrabajadorNoResidente = true));
+                }
+                IrpfTests.Datos.GuardarAcumulados(trabajadores[0], 15m, 2500m, 375m);
+                IrpfTests.Datos.GuardarAcumulados(trabajadores[1], 12m, 1800m, 216m);
+                IrpfTests.Datos.GuardarAcumulados(trabajadores[2], 24m, 2000m, 480m);
+                IrpfTests.Datos.GuardarFactura(EmpresaId, true, NifResidente, 1000m, 150m, "28001");
+                IrpfTests.Datos.GuardarFactura(EmpresaId, false, "Y1234567X", 2000m, 480m);
             }
         }
     }

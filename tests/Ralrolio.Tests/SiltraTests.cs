@@ -29,6 +29,9 @@ using Ralrolio.Evolution.Laboral.Domain.Factories.Siltra;
 using Unity;
 using Unity.Resolution;
 using Ralrolio.Evolution.Reports;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 using Xunit;
 using Borrador = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudBorrador;
 using Calculos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudCalculos;
@@ -195,6 +198,57 @@ namespace Ralrolio.Tests
             Assert.False(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
         }
 
+        [Fact]
+        public void ABasesReplyIsListedAndReadForTheOneCentreCompanyOfItsSender()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("S3", "B33333337");
+            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
+            // The company's only centre, its main one, sent by that sender with the account 28 111111111 (as its edit screen keeps them).
+            using (var context = new RalrolioUnitOfWork())
+            {
+                var configuracion = context.Set<EmpresaLaboral>().Single(e => e.Empresa.Id == empresa.Id).MainCentro.ConfiguracionSeguridadSocial;
+                configuracion.AssignAutorizadoSistemaRed(context.Set<AutorizadoSistemaRed>().Find(autorizado.Id));
+                configuracion.CuentasCotizacion.Add(new CuentaCotizacion { Tipo = TipoCuentaCotizacionEnum.General, Codigo = "28111111111", FechaDesde = new DateTime(2000, 1, 1) });
+                context.SaveChanges();
+            }
+            var respuesta = new Respuesta.Respuesta
+            {
+                Autorizado = "0000" + autorizado.ClaveAutorizacion, ReferenciaExterna = "BAS7654321", CodigoEnvio = "1",
+                Liquidacion = new[]
+                {
+                    new Respuesta.Liquidacion
+                    {
+                        Ccc = new Comun.CtaCot().WithRegimen("0111").WithProvincia("28").WithNumero("111111111"),
+                        ItemsElementName = new[] { Comun.ItemsChoiceType.PeriodoDesde, Comun.ItemsChoiceType.PeriodoHasta, Comun.ItemsChoiceType.Tipo },
+                        Items = new object[] { new Comun.Periodo(Periodo), new Comun.Periodo(Periodo), "L00" },
+                        Errores = new Respuesta.Errores { Error = new[] { new Respuesta.Error { CodigoErr = "R9998", Descripcion = "Liquidacion correcta" } } },
+                    },
+                },
+            };
+            string carpeta = Directory.CreateDirectory(Path.Combine(autorizado.DirectorioInstalacionSiltra, "Recibidos")).FullName;
+            using (var writer = new StreamWriter(Path.Combine(carpeta, "RSP_032026_BAS7654321.xml")))
+                new XmlSerializer(typeof(Respuesta.Respuesta)).Serialize(writer, respuesta);
+
+            StartFixture.SignIn();
+            // As LecturaRespuestasFicheroBasesViewModel: the sender chosen among the listed ones, its replies listed by the
+            // screen's helper (with the company codes of its accounts), the chosen one read for its companies and marked read.
+            var service = ContainerBootstrapper.Resolve<ILecturaRespuestasFicheroBasesService>();
+            var bases = ContainerBootstrapper.Resolve<IFicheroBasesService>();
+            AutorizadoSistemaRedDto elegido = service.GetAutorizadosSistemaRed().Single(a => a.Id == autorizado.Id);
+            var helper = new LecturaRespuestasFicheroBasesHelper(service, bases);
+            FicheroRespuestaDto fichero = Assert.Single(helper.ObtenerFicheros<FicheroRespuestaDto>(elegido, "Respuesta"));
+            Assert.Equal(new Dictionary<string, string> { { "28111111111", "S3" } }, bases.GetCCC_CodigoEmpresaByAutorizado(elegido.Id));
+            var leida = Assert.Single(service.ObtenerEmpresas(elegido.Id, fichero.Fichero, Periodo));
+            Assert.True(service.MarcarFicheroComoLeido(Path.GetFileName(fichero.Fichero)));
+
+            Assert.Equal("RSP_032026_BAS7654321.xml", fichero.Fichero);
+            Assert.Equal(new[] { "03/2026", "03/2026", "03/2026" }, new[] { fichero.PeriodoDesde, fichero.PeriodoHasta, fichero.Periodo });
+            Assert.Equal(EstadoFicheroRespuesta.Pendiente, fichero.Estado);
+            Assert.StartsWith("S3", leida.Empresa);
+            Assert.True(leida.EsCorrecto);
+            Assert.Equal(EstadoFicheroRespuesta.Leido, Assert.Single(helper.ObtenerFicheros<FicheroRespuestaDto>(elegido, "Respuesta")).Estado);
+        }
+
         /// <summary>
         /// The text of the first element of that name, as the SILTRA reading screens take it
         /// (LecturaDocumentosSiltraViewModel.GetLabel; its type holds WPF fields, which don't load here).
@@ -281,7 +335,7 @@ namespace Ralrolio.Tests
                 object valor = campo.GetValue(registro);
                 if (valor is DateTime fecha) linea.Append(fecha.ToString("yyyyMMdd"));
                 else if (valor is Enum codigo) linea.Append(codigo.GetStringValue().PadRight(largo));
-                else if (valor is int numero) linea.Append(numero.ToString().PadLeft(largo, '0'));
+                else if (valor is int || valor is long) linea.Append(valor.ToString().PadLeft(largo, '0'));
                 else linea.Append(((string)valor ?? string.Empty).PadRight(largo));
             }
             return linea.ToString();
@@ -294,7 +348,8 @@ namespace Ralrolio.Tests
             var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
             var trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Eva", "Lopez", "55555555K", new DateTime(2025, 1, 1));
             trabajador.NAFCodigoProvincia = "28";
-            trabajador.NAFCodigoCuentaCotizacion = "12345678";
+            // 28 51234567 and its control digits: the last ten digits, 51234567xx, are over the 2,147,483,647 of an int.
+            trabajador.NAFCodigoCuentaCotizacion = "51234567";
             trabajador = trabajadores.SaveOrUpdate(trabajador);
             AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
             var baja = new DateTime(2026, 2, 9);
@@ -307,7 +362,7 @@ namespace Ralrolio.Tests
                     ClaveAutorizacion = int.Parse(autorizado.ClaveAutorizacion), FechaPreparacion = baja.AddDays(1), HoraPreparacion = 930 }),
                 Linea(new IdentificacionEmpresaDto { CabeceraSegmento = "EMP", RegimenSeguridadSocial = T2Enum.RegimenGeneral, Provincia = 28, Numero = 123456789 }),
                 Linea(new RazonSocialDto { CabeceraSegmento = "RZS", RazonSocial = "TALLERES S1" }),
-                Linea(new Fie.TrabajadorDto { CabeceraSegmento = "TRA", Provincia = 28, Numero = int.Parse(trabajador.NAF.Substring(2)) }),
+                Linea(new Fie.TrabajadorDto { CabeceraSegmento = "TRA", Provincia = 28, Numero = long.Parse(trabajador.NAF.Substring(2)) }),
                 Linea(new ApellidosYNombreDto { CabeceraSegmento = "AYN", PrimerApellido = "LOPEZ", Nombre = "EVA" }),
                 Linea(new DatosIncapacidadTemporalDto { CabeceraSegmento = "DIT", FechaBajaIT = baja, IndicadorRecaida = "N", Contingencia = ContingenciaEnum.EnfermedadComun,
                     IndicadorCarencia = IndicadorCarenciaEnum.SeAcreditaCarencia, FechaFinIT = baja.AddDays(6) }),
@@ -327,6 +382,7 @@ namespace Ralrolio.Tests
             variacion.IsSelected = true;
             trabajadores.AgregarIncidenciasFicherosINSS(variaciones.Where(v => v.IsSelected).ToList());
 
+            Assert.True(long.Parse(trabajador.NAF.Substring(2)) > int.MaxValue);
             Assert.Equal(trabajador.NAF, variacion.NAF);
             Assert.Equal("28123456789", variacion.CCC);
             var it = Assert.Single(trabajadores.GetFicha(trabajador.Fichas.Single().Id).Variaciones.OfType<VariacionPeriodoITDto>());

@@ -35,16 +35,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Specifications
         }
 
         /// <summary>
-        /// The companies with a centre under the authorised Social Security representative, in the
-        /// given regime (any regime when none is given).
+        /// The companies with a centre (the main one or another) under the authorised Social Security
+        /// representative, in the given regime (any regime when none is given).
         /// </summary>
         public static ISpecification<EmpresaLaboral> GetEmpresasByAutorizadoRegimen(int autorizadoSistemaRedId, RegimenEnum? regimen)
         {
             bool todosLosRegimenes = !regimen.HasValue;
             RegimenEnum valorRegimen = regimen.GetValueOrDefault();
-            return new DirectSpecification<EmpresaLaboral>(x => x.Centros.Any(c =>
-                c.ConfiguracionSeguridadSocial.AutorizadoSistemaRed.Id == autorizadoSistemaRedId
-                && (todosLosRegimenes || c.ConfiguracionSeguridadSocial.RegimenLaboral.Value == valorRegimen)));
+            return new DirectSpecification<EmpresaLaboral>(x =>
+                (x.MainCentro.ConfiguracionSeguridadSocial.AutorizadoSistemaRed.Id == autorizadoSistemaRedId
+                 && (todosLosRegimenes || x.MainCentro.ConfiguracionSeguridadSocial.RegimenLaboral.Value == valorRegimen))
+                || x.Centros.Any(c => c.ConfiguracionSeguridadSocial.AutorizadoSistemaRed.Id == autorizadoSistemaRedId
+                    && (todosLosRegimenes || c.ConfiguracionSeguridadSocial.RegimenLaboral.Value == valorRegimen)));
         }
 
         /// <summary>

@@ -39,6 +39,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         public override ObservableCollection<Dto> ObtenerFicheros<Dto>(AutorizadoSistemaRedDto autorizadoSistemaRed, string startElementName)
         {
             List<Dto> result = null;
+            // The request types by external reference, which each reply's type is read from.
+            this.LeerTiposFicherosSolicitud(autorizadoSistemaRed, startElementName);
             string directorio = this.ObtenerDirectorio(autorizadoSistemaRed, startElementName);
             if (directorio != null)
             {
@@ -57,7 +59,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 {
                     result = new List<Dto>();
 
-                    this.ObtenerFicherosAsync<Dto>(startElementName, result, directorio, ficherosXML, ficheroSiltraLecturas, dictCCC_Codigo);
+                    this.ObtenerFicherosAsync<Dto>(startElementName, result, directorio, ficherosXML, ficheroSiltraLecturas, dictCCC_Codigo).Wait();
                 }
             }
 
@@ -70,10 +72,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         }
 
 
-        private async void ObtenerFicherosAsync<Dto>(string startElementName, List<Dto> result, string directorio, IEnumerable<string> ficherosXML, IList<FicheroSiltraLecturaDto> ficheroSiltraLecturas, Dictionary<string, string> dictCCC_Codigo)
+        /// <summary>
+        /// Adds to the result each file read as a reply (the others give null and are left out).
+        /// </summary>
+        private async Task ObtenerFicherosAsync<Dto>(string startElementName, List<Dto> result, string directorio, IEnumerable<string> ficherosXML, IList<FicheroSiltraLecturaDto> ficheroSiltraLecturas, Dictionary<string, string> dictCCC_Codigo)
             where Dto : BaseDto
         {
-            await System.Threading.Tasks.Task.WhenAll(
+            var leidos = await System.Threading.Tasks.Task.WhenAll(
                         ficherosXML.Select(async ficheroXML =>
                         {
                             try
@@ -97,6 +102,34 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             }
                         })
            );
+            result.AddRange(leidos.Where(dto => dto != null));
+        }
+
+        /// <summary>
+        /// A reply file as the list shows it: its name, the period it settles, its control and
+        /// collection dates, the type of the request it answers and when it was read; none for a
+        /// file without both ends of its period.
+        /// </summary>
+        protected override Dto LeerDatosDeFichero<Dto>(string fichero, XmlReader reader, IList<FicheroSiltraLecturaDto> ficheroSiltraLecturas, Dictionary<string, string> dictCCC_CodigoEmpresa)
+        {
+            string referenciaExterna = null, periodoDesde = null, periodoHasta = null, fechaControl = null, fechaRecaudacion = null, ccc = null;
+            LeerDatosDeFichero(ref reader, ref referenciaExterna, ref periodoDesde, ref periodoHasta, ref fechaControl, ref fechaRecaudacion, ref ccc);
+            if (string.IsNullOrEmpty(periodoDesde) || string.IsNullOrEmpty(periodoHasta))
+                return default(Dto);
+
+            string nombre = Path.GetFileName(fichero);
+            var dto = new FicheroRespuestaDto()
+                .WithFichero(nombre)
+                .WithPeriodoDesde(periodoDesde)
+                .WithPeriodoHasta(periodoHasta)
+                .WithPeriodo(this.LecturaFicheroSiltraService.ComponerPeriodo(periodoDesde, periodoHasta))
+                .WithFechaControl(fechaControl)
+                .WithFechaRecaudacion(fechaRecaudacion)
+                .WithTipo(referenciaExterna == null ? TipoFicherosRespuestaMostrar.Desconocido : this.ObtenerTipoRespuesta(referenciaExterna));
+            FicheroSiltraLecturaDto lectura = ficheroSiltraLecturas?.FirstOrDefault(l => l.Fichero == nombre);
+            if (lectura != null && lectura.Leido.HasValue)
+                dto.WithFechaHoraLectura(lectura.Leido.Value);
+            return dto as Dto;
         }
 
 

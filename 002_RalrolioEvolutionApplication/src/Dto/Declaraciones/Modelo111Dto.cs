@@ -69,6 +69,15 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         public virtual decimal C_29 { get; set; }
 
         public virtual decimal C_30 { get; set; }
+
+        /// <summary>
+        /// The result of the return, box 30 (what the summary rows show and the returns screen saves).
+        /// </summary>
+        public override decimal Resumen
+        {
+            get { return C_30; }
+            set { base.Resumen = value; }
+        }
     }
 
     /// <summary>

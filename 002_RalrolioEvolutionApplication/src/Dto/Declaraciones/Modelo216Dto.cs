@@ -9,6 +9,14 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
     [MapFrom(typeof(Modelo216))]
     public class Modelo216Dto : Modelo111Dto
     {
+        /// <summary>
+        /// The result of the return, box 7 (the withholdings less a previous return's result).
+        /// </summary>
+        public override decimal Resumen
+        {
+            get { return C_07; }
+            set { base.Resumen = value; }
+        }
     }
 
     /// <summary>

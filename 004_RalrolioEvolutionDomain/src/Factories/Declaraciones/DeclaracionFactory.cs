@@ -14,10 +14,15 @@ namespace Ralrolio.Evolution.Domain.Factories.Declaraciones
             return new EstadoDeclaracion();
         }
 
+        /// <summary>
+        /// A return of that period with its status (of the same period), all its marks clear.
+        /// </summary>
         public static TEntity CreateModelo<TEntity>(TipoPeriodo periodo) where TEntity : Declaracion
         {
             var modelo = (TEntity)Activator.CreateInstance(typeof(TEntity), true);
             modelo.Periodo = periodo;
+            modelo.Estado = CreateEstadoDeclaracion();
+            modelo.Estado.Periodo = periodo;
             return modelo;
         }
 

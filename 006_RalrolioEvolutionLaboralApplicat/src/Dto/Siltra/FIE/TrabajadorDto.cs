@@ -14,14 +14,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE {
         public string CabeceraSegmento { get; set; }
 
         /// <summary>
-        /// Non-nullable int fields, so blank or non-numeric text in this slot fails the conversion
+        /// Non-nullable number fields, so blank or non-numeric text in this slot fails the conversion
         /// instead of giving null.
         /// </summary>
         [FieldFixedLength(2)]
         public int Provincia { get; set; }
 
         [FieldFixedLength(10)]
-        public int Numero { get; set; }
+        public long Numero { get; set; }
 
         [FieldFixedLength(1)]
         [FieldConverter(typeof (EnumFileConverter<T11Enum>))]

@@ -9,14 +9,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
     public partial class FicheroBasesService : FicheroSiltraService, IFicheroBasesService
     {
         /// <summary>
-        /// The company code of each contribution account (CCC) of the centres under the authorised representative.
+        /// The company code of each contribution account (CCC) of the centres (the main one included) under the authorised representative.
         /// </summary>
         public Dictionary<string, string> GetCCC_CodigoEmpresaByAutorizado(int autorizadoRedId)
         {
             var result = new Dictionary<string, string>();
             var empresas = repositoryFactory.GetAllMatching<EmpresaLaboral>(EmpresaLaboralSpecification.GetEmpresasByAutorizadoRegimen(autorizadoRedId, null)).ToList();
             foreach (var empresa in empresas)
-                foreach (var centro in empresa.Centros.Where(c => c.ConfiguracionSeguridadSocial?.AutorizadoSistemaRed?.Id == autorizadoRedId))
+                foreach (var centro in empresa.GetAllCentros().Where(c => c.ConfiguracionSeguridadSocial?.AutorizadoSistemaRed?.Id == autorizadoRedId))
                     foreach (var cuenta in centro.ConfiguracionSeguridadSocial.CuentasCotizacion)
                         result[cuenta.Codigo] = empresa.Empresa.Codigo;
             return result;

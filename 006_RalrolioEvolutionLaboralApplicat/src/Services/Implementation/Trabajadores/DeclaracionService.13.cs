@@ -200,8 +200,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         {
             string codigoProvincial = string.Empty;
 
-            // Both branches need a province on the address. If it is missing, the result is an
-            // empty string, not null.
+            // Both branches read the province of the address.
             if (acumulado != null && ficha != null &&
                 ficha.DatosIdentificacion.Domicilio != null &&
                 ficha.DatosIdentificacion.Domicilio.Provincia != null
@@ -215,6 +214,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 profesional.DomicilioResidente.Provincia != null
                 )
                 codigoProvincial = profesional.DomicilioResidente.Provincia.Codigo;
+
+            // Without a province on the address, the province whose code the payee's postcode starts with
+            // (the postcode the returns read: the worker's IRPF data, the professional's).
+            string codigoPostal = GetCodigoPostal(ficha, profesional);
+            if (string.IsNullOrEmpty(codigoProvincial) && codigoPostal.Length >= 2)
+            {
+                string prefijo = codigoPostal.Substring(0, 2);
+                codigoProvincial = RepositoryFactory.GetAll<Ralrolio.Evolution.Domain.Entities.Maestros.Provincia>()
+                    .Where(p => p.Codigo == prefijo).Select(p => p.Codigo).FirstOrDefault() ?? string.Empty;
+            }
 
             return codigoProvincial;
         }

@@ -59,12 +59,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             switch (modulo)
             {
                 case "1":
-                    listado216.Percepcion += Get_C02(acumuladoNomina, acumuladoFactura);
-                    listado216.Retenciones += Get_C03(acumuladoNomina, acumuladoFactura);
+                    listado216.Percepcion += Get_C02(acumuladoNomina, acumuladoFactura, true);
+                    listado216.Retenciones += Get_C03(acumuladoNomina, acumuladoFactura, true);
                     listado216.TipoPercepcion = "I. Rentas sometidas a retención/ingreso a cuenta";
                     break;
                 case "2":
-                    listado216.Percepcion += Get_C05(acumuladoNomina, acumuladoFactura);
+                    listado216.Percepcion += Get_C05(acumuladoNomina, acumuladoFactura, true);
                     listado216.TipoPercepcion = "II. Rentas no sometidas a retención/ingreso a cuenta";
                     break;
             }
@@ -77,15 +77,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         private void CalcularDatosModelo216(Dictionary<string, IList<string>> c01Dictionary, Dictionary<string, IList<string>> c04Dictionary, Modelo216 modelo216, string key, AcumuladoIRPF acumuladoNomina, FacturaProfesional acumuladoFactura)
         {
             //La identificación de las percepciones contenidas en las claves K y L (C01)
-            Get_C01(c01Dictionary, acumuladoNomina, acumuladoFactura, key);
+            Get_C01(c01Dictionary, acumuladoNomina, acumuladoFactura, key, true);
             //El importe íntegro de las percepciones (C02)
-            modelo216.C_02 += Get_C02(acumuladoNomina, acumuladoFactura);
+            modelo216.C_02 += Get_C02(acumuladoNomina, acumuladoFactura, true);
             //El importe de las retenciones practicadas (C03)
-            modelo216.C_03 += Get_C03(acumuladoNomina, acumuladoFactura);
+            modelo216.C_03 += Get_C03(acumuladoNomina, acumuladoFactura, true);
             //En la clave B, en las subclaves 1, 2, 3, 4, 5, 6 y 8:
-            Get_C04(c04Dictionary, acumuladoNomina, acumuladoFactura, key);
+            Get_C04(c04Dictionary, acumuladoNomina, acumuladoFactura, key, true);
             //El importe total de las percepciones con derecho a deducción del apersona (C05)
-            modelo216.C_05 += Get_C05(acumuladoNomina, acumuladoFactura);
+            modelo216.C_05 += Get_C05(acumuladoNomina, acumuladoFactura, true);
             //Cálculo del importe líquido en metálico, es decir, el que está sometido a retención/ingreso a cuenta y excluido el importe de las retenciones o ingresos a cuenta practicados.
             modelo216.C_07 = modelo216.C_03-modelo216.C_06;
         }

@@ -95,9 +95,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
                 var fechaDesde = this.FechaInicio;
                 var fechaHasta = this.FechaFin;
 
-                // Null until the grid reports its rows, or when the grid has no rows. In that case
-                // no file is generated and the submission application is not offered.
-                if (this.EmpresasFiltradas != null)
+                // With no company ticked among the grid's rows no file is generated and the
+                // submission application is not offered.
+                if (this.HayEmpresasSeleccionadas())
                 {
                     FicheroSiltraHelper helper = new FicheroSiltraHelper(this.service);
                     // This is the only request type that passes the RNT reception flag.

@@ -114,7 +114,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
                 var fechaDesde = this.FechaInicio;
                 var fechaHasta = this.FechaFin;
 
-                if (this.EmpresasFiltradas != null)
+                if (this.HayEmpresasSeleccionadas())
                 {
                     FicheroSiltraHelper helper = new FicheroSiltraHelper(this.service);
                     // Passes the accrual period along with the date range. No RNT reception flag

@@ -325,6 +325,18 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
         {
         }
 
+        /// <summary>
+        /// True when a company of the list is ticked; otherwise the screen's call to tick one is
+        /// shown and no request is written (it would hold no settlement).
+        /// </summary>
+        protected bool HayEmpresasSeleccionadas()
+        {
+            if (this.EmpresasFiltradas != null && this.EmpresasFiltradas.Any(e => e.Seleccionado))
+                return true;
+            DisplayMessagesHelper.ShowMessageBox(string.Empty, Labels.SeleccioneEmpresasParaFicheroBases, MessageBoxImage.Exclamation);
+            return false;
+        }
+
         protected void ActualizarLabelSobreEmpresas()
         {
             int selected = 0;
