@@ -57,6 +57,20 @@ namespace Ralrolio.Evolution.Reports
             Bands.Add(detail);
         }
 
+        /// <summary>
+        /// Under each row, one line per item of the row's list <paramref name="dataMember"/>, a label
+        /// for each field of the item.
+        /// </summary>
+        protected void AddDetailReport(string dataMember, params string[] fields)
+        {
+            var detail = new DetailBand();
+            foreach (string field in fields)
+                detail.Controls.Add(Label(dataMember + field, field));
+            var report = new DetailReportBand { DataMember = dataMember };
+            report.Bands.Add(detail);
+            Bands.Add(report);
+        }
+
         private static XRLabel Label(string name, string dataMember)
         {
             var label = new XRLabel { Name = "lbl" + name };

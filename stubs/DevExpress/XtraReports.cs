@@ -93,6 +93,13 @@ namespace DevExpress.XtraReports.UI
 
     public class ReportHeaderBand : Band { }
 
+    /// <summary>Bands printed once for each item of the list the row holds under <see cref="DataMember"/>.</summary>
+    public class DetailReportBand : Band
+    {
+        public string DataMember { get; set; }
+        public List<Band> Bands { get; } = new List<Band>();
+    }
+
     /// <summary>
     /// Holds bands, data source, parameters and watermark. CreateDocument draws nothing: it gives one
     /// page when the report has a band to print and its data source is not an empty list, else none.

@@ -139,6 +139,75 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { "Oficial", "Peón" }, convenioCentro.Categorias.OrderBy(c => c.Codigo).Select(c => c.Descripcion));
         }
 
+        [Fact]
+        public void AMasterAgreementIsSavedWithItsConceptAndTheCategoryLinesThatPayIt()
+        {
+            StartFixture.SignIn();
+            // As the agreement screen: a new agreement, its salary-base concept and a category
+            // paying it, saved at once.
+            var dto = NuevoConvenio("A6");
+            dto.ConceptosSalariales.Add(SalarioBase());
+            dto.Categorias.Add(Categoria(1, "Oficial", 8, 1000m));
+
+            var maestro = Convenios.GetById(Convenios.SaveOrUpdate(dto).Id);
+
+            var linea = Assert.Single(Assert.Single(maestro.Categorias).ConceptosSalariales);
+            Assert.Equal(Assert.Single(maestro.ConceptosSalariales).Id, linea.ConceptoSalarial.Id);
+            Assert.Equal(1000m, linea.Importe);
+        }
+
+        [Fact]
+        public void ARaiseOfTheMasterAgreementReachesTheCompanysCategoriesAndItsWorkers()
+        {
+            var datos = EmpresaConConvenioYDosTrabajadores("A7", true);
+            AsignarCategorias(datos, false, null);
+            // The raise: 10 % on each category's salary base (1000 -> 1100, 900 -> 990), saved on
+            // the master agreement as the agreement screen does.
+            var maestro = Convenios.GetById(datos.Maestro.Id);
+            foreach (var linea in maestro.Categorias.SelectMany(c => c.ConceptosSalariales))
+                linea.Importe = linea.Importe * 1.1m;
+            Convenios.SaveOrUpdate(maestro);
+
+            // As the apply screen, with "update company categories" and the workers' concepts.
+            var trabajadores = TrabajadoresDelCentro(datos).Select(t => new TrabajadorListadoDto { Id = t.Id, IdFichaReferida = t.IdFicha, IsSelected = true }).ToList();
+            Convenios.ActualizarConvenioYCategorias(Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id), maestro.Categorias.ToList(),
+                new List<EmpresaLaboralListadoDto> { EmpresaListado(datos) }, trabajadores,
+                false, false, false, false, true, false, false, false, false, true, true, false, false, false, false, false);
+
+            Assert.Equal(new[] { 1100m, 990m }, Convenios.GetConvenioEmpresa(datos.Convenio.Id).Categorias.OrderBy(c => c.Codigo).Select(c => Assert.Single(c.ConceptosSalariales).Importe));
+            var fichas = Repositorio.GetAll<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).ToList();
+            Assert.Equal(new decimal?[] { 1100m, 990m }, fichas.Select(f => (decimal?)Assert.Single(f.DatosConceptosSalariales.ConceptosSalarialesTrabajador, c => c.ConceptoSalarial.Codigo == 2).ImporteInformado));
+        }
+
+        [Fact]
+        public void AnAgreementDownloadedFromTheWebIsSavedAsAMasterAgreementOnTheMasterConceptsChosen()
+        {
+            StartFixture.SignIn();
+            using (ServidorConvenios(new Dictionary<string, string> { { "convenios.xml", Catalogo }, { "c0812345.xml", ConvenioWeb } }))
+            {
+                // As the download screen: each web concept related to a master concept (101 to the
+                // salary base, 102 to concept 3), then saved.
+                var convenioWeb = Convenios.GetConveniosWebDownloader().First();
+                var conceptos = Convenios.GetConceptosSalarialConvenioRelacion(convenioWeb);
+                var maestros = Convenios.GetConceptosSalarialesMaestroList();
+                conceptos[0].Concepto = maestros.Single(c => c.Codigo == 2);
+                conceptos[1].Concepto = maestros.Single(c => c.Codigo == 3);
+                foreach (var concepto in conceptos)
+                    concepto.IsSelected = true;
+
+                var guardado = Convenios.GetById(Convenios.SaveOrUpdate(Convenios.GetConvenioWebDownloader(convenioWeb, conceptos, null)).Id);
+
+                // The agreement's own copies of the master concepts, beside the general ones every agreement takes.
+                var web = guardado.ConceptosSalariales.Where(c => c.CodigoWebExterno != null).OrderBy(c => c.Codigo).ToList();
+                Assert.Equal(new[] { 2, 3 }, web.Select(c => c.Codigo));
+                Assert.Equal(new int?[] { 101, 102 }, web.Select(c => c.CodigoWebExterno));
+                Assert.Equal(4, guardado.Categorias.Count);
+                Assert.All(guardado.Categorias, c => Assert.Equal(new[] { 2, 3 }, c.ConceptosSalariales.Select(l => l.ConceptoSalarial.Codigo).OrderBy(x => x)));
+                // The master concepts stay as they were.
+                Assert.Equal(maestros.Count, Convenios.GetConceptosSalarialesMaestroList().Count);
+            }
+        }
+
         private class DatosConvenio
         {
             public EmpresaLaboral Empresa;
@@ -191,20 +260,16 @@ namespace Ralrolio.Tests
         /// ConvenioService as the agreement screen does and given to the company's centre, and two
         /// workers whose records are at that centre under that agreement, with no category.
         /// </summary>
-        private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo)
+        private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo, bool conSalarioBase = false)
         {
             StartFixture.SignIn();
             var empresa = NuevaEmpresa(codigo);
 
-            var dto = Convenios.NewDto();
-            dto.Codigo = Convenios.GetCodigoConvenioFactible();
-            dto.Anyo = "2026";
-            dto.Descripcion = "Oficinas " + codigo;
-            // The Social Security agreement is chosen from their table (shipped empty: one is stored).
-            Repositorio.SaveOrUpdate(ConvenioFactory.CreateConvenioSS(dto.Descripcion, "9900" + codigo));
-            dto.ConvenioSeguridadSocial = Convenios.GetConveniosSeguridadSocial().Single(c => c.Codigo == "9900" + codigo);
-            dto.Categorias.Add(Categoria(1, "Oficial", 8));
-            dto.Categorias.Add(Categoria(2, "Peón", 6));
+            var dto = NuevoConvenio(codigo);
+            if (conSalarioBase)
+                dto.ConceptosSalariales.Add(SalarioBase());
+            dto.Categorias.Add(Categoria(1, "Oficial", 8, conSalarioBase ? 1000m : (decimal?)null));
+            dto.Categorias.Add(Categoria(2, "Peón", 6, conSalarioBase ? 900m : (decimal?)null));
             var maestro = Convenios.SaveOrUpdate(dto);
 
             Convenios.AsignarConvenioAEmpresas(Convenios.GetAll().Single(c => c.Id == maestro.Id), new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto
@@ -241,14 +306,41 @@ namespace Ralrolio.Tests
             };
         }
 
-        private static CategoriaDto Categoria(int codigo, string descripcion, decimal horas)
+        /// <summary>A new master agreement with its Social Security agreement, as the agreement screen fills it.</summary>
+        private static ConvenioMaestroDto NuevoConvenio(string codigo)
         {
-            return new CategoriaDto
+            var dto = Convenios.NewDto();
+            dto.Codigo = Convenios.GetCodigoConvenioFactible();
+            dto.Anyo = "2026";
+            dto.Descripcion = "Oficinas " + codigo;
+            // The Social Security agreement is chosen from their table (shipped empty: one is stored).
+            Repositorio.SaveOrUpdate(ConvenioFactory.CreateConvenioSS(dto.Descripcion, "9900" + codigo));
+            dto.ConvenioSeguridadSocial = Convenios.GetConveniosSeguridadSocial().Single(c => c.Codigo == "9900" + codigo);
+            return dto;
+        }
+
+        /// <summary>The agreement's salary base, taken from the master concept 2.</summary>
+        private static ConceptoSalarialConvenioDto SalarioBase()
+        {
+            return new ConceptoSalarialConvenioDto { Codigo = 2, Descripcion = "Salario base", DescripcionReducida = "Salario base" };
+        }
+
+        /// <summary>
+        /// A category; with an amount, a line paying it the agreement's salary base. Each category
+        /// is of its own tariff group (the company's categories are matched to the master's by
+        /// contract and tariff group).
+        /// </summary>
+        private static CategoriaDto Categoria(int codigo, string descripcion, decimal horas, decimal? salarioBase = null)
+        {
+            var categoria = new CategoriaDto
             {
                 Codigo = codigo, Descripcion = descripcion, DescripcionAbreviada = descripcion, Anyo = 2026,
                 FechaInicio = new DateTime(2026, 1, 1), FechaFin = new DateTime(2026, 12, 31),
-                HorasTrabajo = horas, DiasTrabajo = 5
+                HorasTrabajo = horas, DiasTrabajo = 5, GrupoTarifa = 7 + codigo
             };
+            if (salarioBase.HasValue)
+                categoria.ConceptosSalariales.Add(new ConceptoSalarialCategoriaDto { ConceptoSalarial = SalarioBase(), Importe = salarioBase.Value });
+            return categoria;
         }
 
         private static EmpresaLaboral NuevaEmpresa(string codigo)

@@ -5,14 +5,18 @@ using System.Collections.ObjectModel;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Caliburn.Micro;
 using ClosedXML.Excel;
 using iTextSharp.text.pdf;
+using Mono.Cecil;
+using Mono.Cecil.Cil;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Helpers;
@@ -34,6 +38,13 @@ using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Reports;
+using DevExpress.XtraReports.UI;
+using Ralrolio.Evolution.Domain.Entities.Bancos;
+using Ralrolio.Evolution.Domain.Factories.Bancos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Unity;
 using Unity.Resolution;
 using Xunit;
@@ -72,7 +83,8 @@ namespace Ralrolio.Tests
             // host report, written as one PDF in the report folder.
             var host = new ReportBase();
             host.CreateDocument();
-            var nombres = new[] { "EntregaNormasCastellanoReport", "NHCampoReport", "NHNavesReport", "VigilanciaSaludReport", "EntregaUniformesUniSexReport", "PRLReport" };
+            var nombres = new[] { "EntregaNormasCastellanoReport", "NHCampoReport", "NHNavesReport", "VigilanciaSaludReport", "EntregaUniformesUniSexReport", "PRLReport",
+                "EntregaNormasArabeReportNew", "PRL_ArabeReport" };
             foreach (string nombre in nombres)
                 host.Pages.AddRange(AssertPrinted(nombre, Trabajadores()).Pages);
             string fichero = Path.Combine(Ruta(p => p.RutaInformes), "DocumentacionAdicional_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf");
@@ -216,6 +228,106 @@ namespace Ralrolio.Tests
             Assert.Subset(new HashSet<string>(CamposRellenados(fichero, 2).Values), new HashSet<string> { "X0000001R", "X0000002W", "X0000003A" });
         }
 
+        [Fact]
+        public void ListadoPrevisionPagosPrintsEachCompanyByNameAndPeriodWithItsWorkersPay()
+        {
+            Nomina nomina = CalcularDiciembre("Selina");
+            var trabajadores = TrabajadoresDeLaEmpresa(nomina, Diciembre, Diciembre.EndOfMonth());
+
+            // The screen's print: its selected workers, the chosen month, payslips only.
+            IList<ListadoPrevisionPagosDto> rows = ContainerBootstrapper.Resolve<IListadoService>().GeListadoPrevisionPagos(trabajadores, Diciembre, TipoImportePagasEnum.TipoImportePagasEnum_Nominas);
+            List<string> impreso = Impreso(AssertPrinted("ListadoPrevisionPagos", rows).Bands, rows);
+
+            // A company row is headed by its name and the period's last day (the service sets no date).
+            Assert.Equal(new[] { nomina.Empresa.NombreEmpresa, new DateTime(2026, 12, 31).ToShortDateString() }, impreso.Take(2));
+            // Selina's line: the net pay of her payslips of the year, and its total line.
+            decimal neto = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == nomina.Trabajador.Id && n.FechaInicio.Year == 2026).ToList().Sum(n => n.LiquidoPercibir);
+            Assert.Contains(neto.ToString(), impreso);
+            Assert.Equal(rows[0].ListaTrabajadoresPagas.Sum(t => t.Importe).ToString(), impreso[impreso.Count - 2]);
+        }
+
+        [Fact]
+        public void ReciboFiniquitoPrintsTheSettlementOfTheMonth()
+        {
+            StartFixture.SignIn();
+            Trabajador maximo = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Máximo");
+            // The leave as the worker screen saves it, asking for the settlement; then the month calculated.
+            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(maximo.Id, new DateTime(2026, 12, 31),
+                new DatosBajaDto { Causa = "Fin de contrato", CalcularFiniquitoDeFechaBaja = true, FormaCalculoIndemnizacion = FormasCalculoIndemnizacion.PorDiasTrabajados,
+                    FechaCalculoParaIndemnizacion = FechasCalculoParaIndemnizacion.DesdeFechaAlta, SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada });
+            Nomina nomina = CalcularDiciembre("Máximo");
+
+            // The settlement-receipt screen: the workers with a settlement in the month, their receipts.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresa = listado.GetEmpresasCentrosConFiniquitos(Diciembre).Single(e => e.Id == maximo.Empresa.Id);
+            TrabajadorListadoDto trabajador = listado.GetTrabajadoresConFiniquito(empresa.Centros.ToList(), Diciembre).Single(t => t.Id == maximo.Id);
+            IList<NominaDto> rows = listado.GetDatosReciboFiniquitos(new List<TrabajadorListadoDto> { trabajador }, Diciembre,
+                TipoSecuencia2Enum.TipoSecuencia2Enum_Apellidos, TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasIntercaladas, 1);
+
+            List<string> impreso = Impreso(AssertPrinted("ReciboFiniquito", rows).Bands, rows);
+            Assert.Contains(nomina.ReciboFiniquito.LiquidoPercibir.ToString(), impreso);
+            Assert.Contains(nomina.ReciboFiniquito.TotalDevengos.ToString(), impreso);
+        }
+
+        [Fact]
+        public void ListadoTransferenciasPrintsARemittancesTransfersByPayingAccount()
+        {
+            Nomina nomina = CalcularDiciembre("Selina");
+            var repositorio = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Centro centro = repositorio.GetById<Centro>(nomina.Trabajador.Empresa.MainCentro.Id);
+            // The company screen gives the centre a payroll account (the seed gives a current account only).
+            if (!centro.CuentasBanco.Any(c => c.TipoCuenta == TipoCuentaBanco.PagoNominas))
+            {
+                centro.AddCuentaBanco(CuentaBancoFactory.CreateCuentaBanco(2, repositorio.GetAll<Banco>().FirstOrDefault(b => b.Codigo == "2100"), "CAIXESBBXXX",
+                    "ES9121000418450200051332", "21000418450200051332", TipoCuentaBanco.PagoNominas));
+                repositorio.SaveOrUpdate(centro);
+            }
+            // The remittance of the month's payslips, saved as the remittance screen does.
+            var remesas = ContainerBootstrapper.Resolve<IRemesaService>();
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            IList<EmpresaLaboralListadoDto> empresas = listado.GetEmpresasCentros(TipoCuentaBanco.PagoNominas).Where(e => e.Id == nomina.Trabajador.Empresa.Id).ToList();
+            List<TrabajadorListadoDto> pagos = remesas.GetTrabajadoresByCuentaEmpresa(empresas, remesas.GetTrabajadoresConNominasSEPA(empresas.SelectMany(e => e.Centros).ToList(), Diciembre,
+                true, false, false, false, false, false, false, false, false, false, MetodoPagoEnum.TRF).Where(t => t.IsSelectable).ToList(), null, null, false, true);
+            int remesaId = remesas.SaveRemesa(new DateTime(2026, 12, 30), Diciembre, "NOMINA DICIEMBRE", pagos, pagos.First(t => t.CuentaPagoRemesaDto != null).CuentaPagoRemesaDto,
+                true, false, false, false, false, false, false, false, true, false, MetodoPagoEnum.TRF);
+
+            // The remittance listing's print: the selected remittance's transfers, a row per date and paying account.
+            RemesaDto remesa = remesas.GetRemesas(Diciembre).Single(r => r.Id == remesaId);
+            remesa.IsSelected = true;
+            var rows = remesas.GetRemesas(new List<RemesaDto> { remesa }, null, null, false)
+                .SelectMany(f => f.Value.Where(t => t.CuentaPagoRemesaDto != null).GroupBy(t => t.CuentaPagoRemesaDto, new CuentaBancoDtoComparer())
+                    .Select(g => new ListadoTransferenciaNorma34SEPA01Dto(new KeyValuePair<CuentaBancoDto, List<TrabajadorListadoDto>>(g.Key, g.ToList()), Diciembre)
+                    { Trabajadores = listado.OrderByTipoSecuencia(g.ToList(), TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador) })).ToList();
+
+            List<string> impreso = Impreso(AssertPrinted("ListadoTransferenciasNorma34SEPA01", rows).Bands, rows);
+            Assert.Equal(nomina.Empresa.NombreEmpresa, impreso[0]);
+            Assert.Contains(impreso, t => decimal.TryParse(t, out decimal importe) && importe == nomina.LiquidoPercibir);
+            // The account's row: its company first, the remittance's total seventh.
+            Assert.Equal(pagos.Where(t => t.Importe > 0).Sum(t => t.Importe), decimal.Parse(impreso[6]));
+        }
+
+        [Fact]
+        public void AmpliacionODismunucionDeJornadaPrintsEachWorkersNotice()
+        {
+            // The screen's selected worker, and the notice its service gives for that record.
+            TrabajadorListadoDto trabajador = Trabajadores().First();
+            var rows = new List<ComunicacionAmpliacionODisminucionDeJornada> { ContainerBootstrapper.Resolve<IContratoTrabajoService>().AmpliacionDisminucionDeJornada(trabajador) };
+
+            List<string> impreso = Impreso(AssertPrinted("AmpliacionODismunucionDeJornada", rows).Bands, rows);
+            Assert.Contains(rows[0].NombreTrabajador, impreso);
+            Assert.Contains(rows[0].NumeroHorasNuevo, impreso);
+        }
+
+        [Fact]
+        public void EveryReportNameTheProgramResolvesIsAReportOfItsOwn()
+        {
+            ISet<string> nombres = NombresDeInformesResueltos();
+
+            // Unity builds a bare ReportBase for a name no class is registered under: an empty printout.
+            Assert.Contains("ReciboNomina", nombres);
+            Assert.Empty(nombres.Where(n => ContainerBootstrapper.Container.Resolve<ReportBase>(n, new ParameterOverride("cultureCode", string.Empty)).GetType().Name != n));
+        }
+
         /// <summary>
         /// As a listing screen's print: the report registered under the name, with the screen's
         /// parameters and the service's rows, has a page.
@@ -232,6 +344,126 @@ namespace Ralrolio.Tests
             Assert.Same(rows, report.DataSource);
             Assert.Single(report.Pages);
             return report;
+        }
+
+        /// <summary>
+        /// The report names the built 006 and 009 hand to the report factory: the string constants
+        /// given to Resolve&lt;ReportBase&gt;(name), to SetReportName and to a string parameter named
+        /// for a report (CreateReport(nameReport, ...)), directly or through a local or a field.
+        /// </summary>
+        private static ISet<string> NombresDeInformesResueltos()
+        {
+            var nombres = new SortedSet<string>();
+            foreach (string[] parte in new[] { new[] { "006_RalrolioEvolutionLaboralApplicat", "Ralrolio.Evolution.Laboral.Application.dll" },
+                         new[] { "009_RalrolioEvolutionLaboralPresenta", "Ralrolio.Evolution.Laboral.Presentation.WPF.dll" } })
+            {
+                string dir = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "Ralrolio.Tests"), parte[0]);
+                var resolver = new DefaultAssemblyResolver();
+                resolver.AddSearchDirectory(dir);
+                using (ModuleDefinition module = ModuleDefinition.ReadModule(Path.Combine(dir, parte[1]), new ReaderParameters { AssemblyResolver = resolver }))
+                {
+                    List<MethodDefinition> metodos = module.GetTypes().SelectMany(t => t.Methods).Where(m => m.HasBody).ToList();
+                    ILookup<string, Instruction> escrituras = metodos.SelectMany(m => m.Body.Instructions)
+                        .Where(i => i.OpCode.Code == Code.Stfld || i.OpCode.Code == Code.Stsfld).ToLookup(i => ((FieldReference)i.Operand).FullName);
+                    foreach (MethodDefinition metodo in metodos)
+                        foreach (Instruction llamada in metodo.Body.Instructions.Where(i => i.Operand is MethodReference && i.OpCode.FlowControl == FlowControl.Call))
+                        {
+                            var llamado = (MethodReference)llamada.Operand;
+                            int argumentos = llamado.Parameters.Count + (llamado.HasThis && llamada.OpCode.Code != Code.Newobj ? 1 : 0);
+                            foreach (int p in ParametrosDeNombreDeInforme(llamado))
+                                nombres.UnionWith(Constantes(metodo, Productor(llamada, argumentos - 1 - (p + argumentos - llamado.Parameters.Count)), escrituras, 0));
+                        }
+                }
+            }
+            return nombres;
+        }
+
+        private static IEnumerable<int> ParametrosDeNombreDeInforme(MethodReference llamado)
+        {
+            bool factoria = llamado is GenericInstanceMethod g && g.ElementMethod.Name == "Resolve" && g.GenericArguments[0].Name == "ReportBase";
+            MethodDefinition definicion = null;
+            try { definicion = llamado.Resolve(); } catch (AssemblyResolutionException) { }
+            IList<ParameterDefinition> parametros = definicion?.Parameters ?? llamado.Parameters;
+            return parametros.Where(p => p.ParameterType.FullName == "System.String"
+                                         && (factoria || llamado.Name == "SetReportName" || p.Name.IndexOf("report", StringComparison.OrdinalIgnoreCase) >= 0)).Select(p => p.Index);
+        }
+
+        /// <summary>The instruction that pushed the value found <paramref name="fondo"/> places below the top of the stack before <paramref name="instruccion"/>.</summary>
+        private static Instruction Productor(Instruction instruccion, int fondo)
+        {
+            for (Instruction i = instruccion.Previous; i != null; i = i.Previous)
+            {
+                int saca, mete;
+                if (i.Operand is MethodReference m && i.OpCode.FlowControl == FlowControl.Call)
+                {
+                    bool nuevo = i.OpCode.Code == Code.Newobj;
+                    saca = m.Parameters.Count + (m.HasThis && !nuevo ? 1 : 0);
+                    mete = nuevo || m.ReturnType.FullName != "System.Void" ? 1 : 0;
+                }
+                else
+                {
+                    saca = Pila(i.OpCode.StackBehaviourPop);
+                    mete = Pila(i.OpCode.StackBehaviourPush);
+                }
+                if (fondo < mete) return i.OpCode.Code == Code.Dup ? Productor(i, 0) : i;
+                fondo += saca - mete;
+            }
+            return null;
+        }
+
+        private static int Pila(StackBehaviour comportamiento)
+        {
+            string nombre = comportamiento.ToString();
+            return nombre.EndsWith("0", StringComparison.Ordinal) || nombre.StartsWith("Var", StringComparison.Ordinal) || nombre == "PopAll" ? 0 : nombre.Split('_').Length;
+        }
+
+        /// <summary>The string constants a value can hold: its own, or those stored in its local or field.</summary>
+        private static IEnumerable<string> Constantes(MethodDefinition metodo, Instruction productor, ILookup<string, Instruction> escrituras, int nivel)
+        {
+            if (productor == null || nivel > 4) return Enumerable.Empty<string>();
+            if (productor.OpCode.Code == Code.Ldstr) return new[] { (string)productor.Operand };
+            if (productor.Operand is FieldReference campo && (productor.OpCode.Code == Code.Ldfld || productor.OpCode.Code == Code.Ldsfld))
+                return escrituras[campo.FullName].SelectMany(e => Constantes(metodo, Productor(e, 0), escrituras, nivel + 1)).ToList();
+            int local = Local(productor, "Ldloc");
+            return local < 0 ? Enumerable.Empty<string>()
+                : metodo.Body.Instructions.Where(i => Local(i, "Stloc") == local).SelectMany(e => Constantes(metodo, Productor(e, 0), escrituras, nivel + 1)).ToList();
+        }
+
+        private static int Local(Instruction instruccion, string operacion)
+        {
+            string code = instruccion.OpCode.Code.ToString();
+            if (!code.StartsWith(operacion, StringComparison.Ordinal)) return -1;
+            return instruccion.Operand is VariableDefinition v ? v.Index : int.Parse(code.Substring(operacion.Length + 1));
+        }
+
+        /// <summary>
+        /// What the labels of the bands print from the rows: the field each one binds, row by row,
+        /// and a detail report's for each item of the row's list; a field the row lacks fails.
+        /// </summary>
+        private static List<string> Impreso(IEnumerable<Band> bandas, IEnumerable filas)
+        {
+            var textos = new List<string>();
+            foreach (object fila in filas)
+                foreach (Band banda in bandas)
+                {
+                    if (banda is DetailReportBand detalle)
+                        textos.AddRange(Impreso(detalle.Bands, (IEnumerable)Campo(fila, detalle.DataMember) ?? new object[0]));
+                    else if (banda is DetailBand)
+                        textos.AddRange(banda.Controls.SelectMany(c => c.DataBindings).Select(b => Convert.ToString(Campo(fila, b.DataMember))));
+                }
+            return textos;
+        }
+
+        private static object Campo(object fila, string ruta)
+        {
+            foreach (string nombre in ruta.Split('.'))
+            {
+                PropertyInfo propiedad = fila.GetType().GetProperties().FirstOrDefault(p => p.Name == nombre);
+                Assert.True(propiedad != null, fila.GetType().Name + " has no " + nombre);
+                fila = propiedad.GetValue(fila, null);
+                if (fila == null) return null;
+            }
+            return fila;
         }
 
         private static IList<EmpresaLaboralListadoDto> Empresas()
@@ -254,9 +486,14 @@ namespace Ralrolio.Tests
         /// </summary>
         private static Nomina CalcularDiciembreDeSelina()
         {
+            return CalcularDiciembre("Selina");
+        }
+
+        private static Nomina CalcularDiciembre(string nombre)
+        {
             StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
             var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
-            Trabajador selina = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            Trabajador selina = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == nombre);
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
 
             ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);

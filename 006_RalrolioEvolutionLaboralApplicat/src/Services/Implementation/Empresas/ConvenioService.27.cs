@@ -28,10 +28,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         private void AddConceptoSalarial(Convenio convenioMaestro, ConceptoSalarial c, int? codigoWebExterno = null, string descripcionExterna = null) 
         {
             // Reloads the item from the repository, so the copy is built from stored values and
-            // not from whatever the caller passed in.
+            // not from whatever the caller passed in; the copy is a new item, without the master's Id.
             c = this.RepositoryFactory.GetById<ConceptoSalarial>(c.Id); 
             ConceptoSalarialConvenio concepto = ConceptoSalarialFactory.CreateConceptoSalarialConvenio();
-            DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(concepto, c);
+            DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(concepto, c, isNew: true);
 
             // Set explicitly after the property copy so the new item points to the same tax-report
             // code and key as the stored item.

@@ -87,8 +87,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             EntitiesFromDtos<PagaExtra, PagaExtraDto, Convenio>(entity.PagasExtra, dto.PagasExtra, () => ConvenioFactory.CreatePagaExtra(RepositoryFactory.GetSingleMatching<ConceptosPagasGarantias>(ConceptosPagasGarantiasSpecification.GetConceptosPagasGarantiasByCodigo(2))), entity.AddPagaExtra, FillPagasTarifasDiarias);
 
 
-            //es importante solo realizar asegurar la antiguedad en una actualizacion, porque cuando se crean el maestro todavia no viene con el id rellenado
-            if (!dto.IsNew && (dto.ConceptosSalariales.Any(x => x.IsNew) || dto.PagasExtra.Any(x => x.IsNew)))
+            // New concepts and extra pays are stored first (a new agreement with them too), so that
+            // the category lines that name them find them by their ids.
+            if (dto.ConceptosSalariales.Any(x => x.IsNew) || dto.PagasExtra.Any(x => x.IsNew))
             {
                 if (entity is ConvenioMaestro maestro) InternalSaveOrUpdate(maestro, true); else RepositoryFactory.SaveOrUpdate(entity);
                 // Must run after InternalSaveOrUpdate and before the categories are mapped, or

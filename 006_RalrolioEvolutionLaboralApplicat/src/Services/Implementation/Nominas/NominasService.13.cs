@@ -10,6 +10,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Reports;
+using ReciboFiniquito = Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.ReciboFiniquito;
 
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
