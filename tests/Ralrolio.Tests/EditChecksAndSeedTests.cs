@@ -12,6 +12,8 @@ using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Presentation.Helpers;
 using Xunit;
 
@@ -21,7 +23,7 @@ namespace Ralrolio.Tests
     public class EditChecksAndSeedTests
     {
         [Fact]
-        public void TheCompanyScreenRefusesACompanyWithNoNifWithTheDtosMessage()
+        public void TheEditScreensRefuseACompanyWithNoNifAndANewWorkerWithTheDtosMessages()
         {
             StartFixture.SignIn();
             var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
@@ -38,6 +40,14 @@ namespace Ralrolio.Tests
             Assert.Equal("IsRequired", dto.Error);
             dto.Empresa.NifCif = "B12345690";
             Assert.True(dto.IsValid, dto.Error);
+
+            // The worker screen saves the worker through the same base: a new one without name or birth date is refused.
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(service.GetByListDto(service.GetAll().First()).Empresa.Id);
+            TrabajadorDto trabajador = ContainerBootstrapper.Resolve<ITrabajadorService>().NewTrabajadorDto(empresa);
+            Assert.False(trabajador.IsValid);
+            Dictionary<string, List<string>> errores = trabajador.GetValidate();
+            Assert.Equal("IsRequired", Assert.Single(errores["Nombre"]));
+            Assert.Equal("IsRequired", Assert.Single(errores["FechaNacimiento"]));
         }
 
         [Fact]
