@@ -183,7 +183,7 @@ namespace Ralrolio.Tests
         public void AnAgreementDownloadedFromTheWebIsSavedAsAMasterAgreementOnTheMasterConceptsChosen()
         {
             StartFixture.SignIn();
-            using (ServidorConvenios(new Dictionary<string, string> { { "convenios.xml", Catalogo }, { "c0812345.xml", ConvenioWeb } }))
+            Servidores.Program.Arrancar();
             {
                 // As the download screen: each web concept related to a master concept (101 to the
                 // salary base, 102 to concept 3), then saved.
