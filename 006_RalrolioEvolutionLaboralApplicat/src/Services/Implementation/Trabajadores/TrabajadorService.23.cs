@@ -33,9 +33,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             var fechaHasta = periodo.EndOfMonth();
             var trabajadoresListado = new List<TrabajadorListadoCalendarioDto>();
             //filtra por empresa
-            var trabajadoresPorEmpresa = RepositoryFactory.GetAll<Trabajador>().Where(t => t.Empresa.Empresa.Id == empresaId);
-            // Count() runs the filtered query a second time; the null test never fails because
-            // Where does not return null.
+            // Read first: the loops below load each worker's records while the connection is free.
+            var trabajadoresPorEmpresa = RepositoryFactory.GetAll<Trabajador>().Where(t => t.Empresa.Empresa.Id == empresaId).ToList();
             if (trabajadoresPorEmpresa != null && trabajadoresPorEmpresa.Count() > 0)
             {
                 IList<Trabajador> trabajadoresPorActividad = new List<Trabajador>();
