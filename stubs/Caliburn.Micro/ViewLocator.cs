@@ -1,4 +1,4 @@
-// Stand-in for Caliburn.Micro written for this project: finds and creates a view model's view by name (Foo.ViewModels.XViewModel -> Foo.Views.XView, or XView beside it) and binds the two.
+// Stand-in for Caliburn.Micro written for this project: finds and creates a view model's view by name (Foo.ViewModels.XViewModel -> Foo.Views.XView, or XView beside it) and binds the two (data context, then the named elements by ConventionBinder).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -60,12 +60,16 @@ namespace Caliburn.Micro
 
     public static class ViewModelBinder
     {
-        /// <summary>Makes the model the view's data context and attaches the view to the model.</summary>
+        /// <summary>
+        /// Makes the model the view's data context, binds the view's named elements to the model's
+        /// members of their names and attaches the view to the model.
+        /// </summary>
         public static void Bind(object viewModel, DependencyObject view, object context)
         {
             XamlPlatformProvider.Install();
             if (view is FrameworkElement element)
                 element.DataContext = viewModel;
+            ConventionBinder.Bind(viewModel, view);
             (viewModel as IViewAware)?.AttachView(view, context);
         }
     }
