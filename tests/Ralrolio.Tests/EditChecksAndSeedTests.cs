@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
+using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Dto.Maestros;
@@ -40,6 +41,19 @@ namespace Ralrolio.Tests
             Assert.Equal("IsRequired", dto.Error);
             dto.Empresa.NifCif = "B12345690";
             Assert.True(dto.IsValid, dto.Error);
+
+            // Saved once; the same code and NIF again is refused by the duplicate check, with the signature's values.
+            service.SaveOrUpdate(dto);
+            EmpresaLaboralDto otra = service.NewDto();
+            otra.SelectedCentro = service.NewMainCentro(otra);
+            otra.Empresa.Codigo = "00031";
+            otra.Empresa.NifCif = "B12345690";
+            otra.Empresa.NombreEmpresa = otra.Empresa.RazonSocial = otra.SelectedCentro.Nombre = "OTRA";
+            otra.SelectedCentro.Codigo = "1";
+            DuplicateException duplicado = Assert.Throws<DuplicateException>(() => service.SaveOrUpdate(otra));
+            Assert.Equal("Codigo", duplicado.DomainSignaturePropertiesJoined);
+            Assert.Equal("00031", duplicado.DomainSignatureValuesPropertiesJoined);
+            Assert.Single(service.GetAll(), e => e.Codigo == "00031");
 
             // The worker screen saves the worker through the same base: a new one without name or birth date is refused.
             EmpresaSelectableDto empresa = StartFixture.ChooseCompany(service.GetByListDto(service.GetAll().First()).Empresa.Id);

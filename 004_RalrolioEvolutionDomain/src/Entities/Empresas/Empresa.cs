@@ -18,6 +18,10 @@ namespace Ralrolio.Evolution.Domain.Entities.Empresas
         {
         }
 
+        /// <summary>
+        /// The company's signature: the company screen's save refuses another company with the same code.
+        /// </summary>
+        [DomainSignature]
         public string Codigo { get; set; }
 
         public string NombreEmpresa { get; set; }
