@@ -165,41 +165,7 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void ABasesReplyIsReadWithItsCompanyMarkedCorrectAndTheFileMarkedRead()
-        {
-            EmpresaSeleccionada<EmpresaSolicitudBorradorDto>();
-            AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
-            var respuesta = new Respuesta.Respuesta
-            {
-                Autorizado = "0000" + autorizado.ClaveAutorizacion,
-                ReferenciaExterna = "BAS1234567",
-                CodigoEnvio = "1",
-                Liquidacion = new[]
-                {
-                    new Respuesta.Liquidacion
-                    {
-                        Ccc = new Comun.CtaCot().WithRegimen("0111").WithProvincia("01").WithNumero("000000128"),
-                        ItemsElementName = new[] { Comun.ItemsChoiceType.PeriodoDesde, Comun.ItemsChoiceType.PeriodoHasta, Comun.ItemsChoiceType.Tipo },
-                        Items = new object[] { new Comun.Periodo(Periodo), new Comun.Periodo(Periodo), "L00" },
-                        Errores = new Respuesta.Errores { Error = new[] { new Respuesta.Error { CodigoErr = "R9998", Descripcion = "Liquidacion correcta" } } },
-                    },
-                },
-            };
-            string carpeta = Directory.CreateDirectory(Path.Combine(autorizado.DirectorioInstalacionSiltra, "Recibidos")).FullName;
-            using (var writer = new StreamWriter(Path.Combine(carpeta, "RSP_032026_BAS1234567.xml")))
-                new XmlSerializer(typeof(Respuesta.Respuesta)).Serialize(writer, respuesta);
-            var service = ContainerBootstrapper.Resolve<ILecturaRespuestasFicheroBasesService>();
-
-            var empresa = Assert.Single(service.ObtenerEmpresas(autorizado.Id, "RSP_032026_BAS1234567.xml", Periodo));
-
-            Assert.StartsWith("EJ1", empresa.Empresa);
-            Assert.True(empresa.EsCorrecto);
-            Assert.True(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
-            Assert.False(service.MarcarFicheroComoLeido("RSP_032026_BAS1234567.xml"));
-        }
-
-        [Fact]
-        public void ABasesReplyIsListedAndReadForTheOneCentreCompanyOfItsSender()
+        public void ABasesReplyIsListedAndReadWithTheOneCentreCompanyOfItsSenderMarkedCorrect()
         {
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("S3", "B33333337");
             AutorizadoSistemaRedDto autorizado = NuevoAutorizado();
@@ -213,7 +179,9 @@ namespace Ralrolio.Tests
             }
             var respuesta = new Respuesta.Respuesta
             {
-                Autorizado = "0000" + autorizado.ClaveAutorizacion, ReferenciaExterna = "BAS7654321", CodigoEnvio = "1",
+                Autorizado = "0000" + autorizado.ClaveAutorizacion,
+                ReferenciaExterna = "BAS7654321",
+                CodigoEnvio = "1",
                 Liquidacion = new[]
                 {
                     new Respuesta.Liquidacion
@@ -240,6 +208,7 @@ namespace Ralrolio.Tests
             Assert.Equal(new Dictionary<string, string> { { "28111111111", "S3" } }, bases.GetCCC_CodigoEmpresaByAutorizado(elegido.Id));
             var leida = Assert.Single(service.ObtenerEmpresas(elegido.Id, fichero.Fichero, Periodo));
             Assert.True(service.MarcarFicheroComoLeido(Path.GetFileName(fichero.Fichero)));
+            Assert.False(service.MarcarFicheroComoLeido(Path.GetFileName(fichero.Fichero)));
 
             Assert.Equal("RSP_032026_BAS7654321.xml", fichero.Fichero);
             Assert.Equal(new[] { "03/2026", "03/2026", "03/2026" }, new[] { fichero.PeriodoDesde, fichero.PeriodoHasta, fichero.Periodo });
