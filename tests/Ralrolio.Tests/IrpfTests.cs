@@ -197,7 +197,7 @@ namespace Ralrolio.Tests
             Assert.Equal(new decimal?[] { 1923m, 0m, 0m, 0m }, new[] { resumen111[0].T1, resumen111[0].T2, resumen111[0].T3, resumen111[0].T4 });
             Assert.Equal(1923m, resumen111[1].T1);
 
-            // 216, 1T: the non-resident's three monthly incomes and the non-resident professional's invoice (C01 4, one a payment):
+            // 216, 1T: the non-resident's three monthly incomes and the non-resident professional's invoice (C01 4: the 216 counts incomes):
             // 3 x 2,000 + 2,000 = 8,000 paid (C02), 3 x 480 + 480 = 1,920 withheld (C03), the result C07 = 1,920 - 0 = 1,920.
             Modelo216AEATDto declarado216 = Assert.Single(service.GetModelo216Declarado<Modelo216AEATDto, Modelo216AEAT>(empresaLaboral, Ejercicio, typeof(PeriodoTrimestralDto), null));
             Assert.Equal(new[] { 4m, 8000m, 1920m, 1920m }, new[] { declarado216.C_01, declarado216.C_02, declarado216.C_03, declarado216.C_07 });
