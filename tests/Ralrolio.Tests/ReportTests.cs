@@ -231,7 +231,7 @@ namespace Ralrolio.Tests
         [Fact]
         public void ListadoPrevisionPagosPrintsEachCompanyByNameAndPeriodWithItsWorkersPay()
         {
-            Nomina nomina = CalcularDiciembre("Selina");
+            Nomina nomina = CalcularDiciembreDeSelina();
             var trabajadores = TrabajadoresDeLaEmpresa(nomina, Diciembre, Diciembre.EndOfMonth());
 
             // The screen's print: its selected workers, the chosen month, payslips only.
@@ -250,17 +250,18 @@ namespace Ralrolio.Tests
         public void ReciboFiniquitoPrintsTheSettlementOfTheMonth()
         {
             StartFixture.SignIn();
-            Trabajador maximo = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Máximo");
-            // The leave as the worker screen saves it, asking for the settlement; then the month calculated.
-            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(maximo.Id, new DateTime(2026, 12, 31),
+            // The sample worker RemittanceTests also settles (one settlement in the company): the leave
+            // as the worker screen saves it, asking for the settlement; then the month calculated.
+            Trabajador hans = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Hans Christian");
+            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(hans.Id, new DateTime(2026, 12, 31),
                 new DatosBajaDto { Causa = "Fin de contrato", CalcularFiniquitoDeFechaBaja = true, FormaCalculoIndemnizacion = FormasCalculoIndemnizacion.PorDiasTrabajados,
                     FechaCalculoParaIndemnizacion = FechasCalculoParaIndemnizacion.DesdeFechaAlta, SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada });
-            Nomina nomina = CalcularDiciembre("Máximo");
+            Nomina nomina = CalcularDiciembre("Hans Christian");
 
             // The settlement-receipt screen: the workers with a settlement in the month, their receipts.
             var listado = ContainerBootstrapper.Resolve<IListadoService>();
-            EmpresaLaboralListadoDto empresa = listado.GetEmpresasCentrosConFiniquitos(Diciembre).Single(e => e.Id == maximo.Empresa.Id);
-            TrabajadorListadoDto trabajador = listado.GetTrabajadoresConFiniquito(empresa.Centros.ToList(), Diciembre).Single(t => t.Id == maximo.Id);
+            EmpresaLaboralListadoDto empresa = listado.GetEmpresasCentrosConFiniquitos(Diciembre).Single(e => e.Id == hans.Empresa.Id);
+            TrabajadorListadoDto trabajador = listado.GetTrabajadoresConFiniquito(empresa.Centros.ToList(), Diciembre).Single(t => t.Id == hans.Id);
             IList<NominaDto> rows = listado.GetDatosReciboFiniquitos(new List<TrabajadorListadoDto> { trabajador }, Diciembre,
                 TipoSecuencia2Enum.TipoSecuencia2Enum_Apellidos, TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasIntercaladas, 1);
 
@@ -272,7 +273,7 @@ namespace Ralrolio.Tests
         [Fact]
         public void ListadoTransferenciasPrintsARemittancesTransfersByPayingAccount()
         {
-            Nomina nomina = CalcularDiciembre("Selina");
+            Nomina nomina = CalcularDiciembreDeSelina();
             var repositorio = ContainerBootstrapper.Resolve<IRepositoryFactory>();
             Centro centro = repositorio.GetById<Centro>(nomina.Trabajador.Empresa.MainCentro.Id);
             // The company screen gives the centre a payroll account (the seed gives a current account only).
