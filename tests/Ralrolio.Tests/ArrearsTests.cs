@@ -29,23 +29,23 @@ namespace Ralrolio.Tests
         [Fact]
         public void ARetroactiveSalaryRaiseGivesTheWorkersArrearsForTheCalculatedMonthAndTheyAreListed()
         {
-            // The sample salary base has key M, a daily amount: 30 a day, with the sample seniority under the maximum base.
-            Trabajador selina = CalcularMarzoDeSelina(30m);
+            // The sample salary base has key F, an amount for the month: 3,000, with the sample seniority under the maximum base.
+            Trabajador selina = CalcularMarzoDeSelina(3000m);
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
             Assert.IsType<DatosAtrasoService>(service);
-            SalarioBase(selina.Id, 40m);
+            SalarioBase(selina.Id, 3300m);
 
             DatosAtrasoDto datos = Assert.Single(AtrasosAutomaticos(selina));
             AtrasoDto atraso = Assert.Single(datos.Atrasos);
             Assert.Equal(Marzo, atraso.FechaInicio.Date);
-            // 10 more a day over March's 31 days, all of it contributing; the contribution base also takes the
-            // month's share of the raise in the two extra pays of 30 days (10 x 30 x 2 / 12 = 50), paid with them.
-            Assert.Equal(310m, atraso.BrutoCotizableAtraso);
+            // 300 more for March, all of it contributing; the contribution base also takes the
+            // month's share of the raise in the two extra pays of 30 days (300 x 2 / 12 = 50), paid with them.
+            Assert.Equal(300m, atraso.BrutoCotizableAtraso);
             Assert.Equal(50m, atraso.ImporteProrrataAtraso);
-            Assert.Equal(360m, atraso.BCCAlta);
-            Assert.Equal(Math.Round(360m * 4.70m / 100, 2), atraso.DtoCC);
+            Assert.Equal(350m, atraso.BCCAlta);
+            Assert.Equal(Math.Round(350m * 4.70m / 100, 2), atraso.DtoCC);
             // IRPF on the arrears at the rate of the worker's record (the sample worker's 18%).
-            Assert.Equal(Math.Round(310m * 18m / 100, 2), atraso.DtoIRPFDinerario);
+            Assert.Equal(Math.Round(300m * 18m / 100, 2), atraso.DtoIRPFDinerario);
 
             // Saved from the screen, it is listed by the arrears listing and by the arrears list screen.
             DatosAtrasoDto guardado = service.SaveOrUpdate(datos);
@@ -63,12 +63,12 @@ namespace Ralrolio.Tests
         [Fact]
         public void ArrearsOverAMonthAlreadyContributedAtTheMaximumBaseAddNoContributionBase()
         {
-            Trabajador selina = CalcularMarzoDeSelina(1000m);
-            SalarioBase(selina.Id, 1010m);
+            Trabajador selina = CalcularMarzoDeSelina(6000m);
+            SalarioBase(selina.Id, 6300m);
 
             AtrasoDto atraso = Assert.Single(Assert.Single(AtrasosAutomaticos(selina)).Atrasos);
 
-            Assert.Equal(310m, atraso.BrutoCotizableAtraso);
+            Assert.Equal(300m, atraso.BrutoCotizableAtraso);
             Assert.Equal(0m, atraso.BCCAlta);
             Assert.Equal(0m, atraso.DtoCC);
         }
@@ -76,23 +76,23 @@ namespace Ralrolio.Tests
         [Fact]
         public void AnAutomaticRevisionAlreadySavedIsShownAsSavedAndTheNextRevisionFollowsIt()
         {
-            Trabajador selina = CalcularMarzoDeSelina(30m);
+            Trabajador selina = CalcularMarzoDeSelina(3000m);
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
-            SalarioBase(selina.Id, 40m);
+            SalarioBase(selina.Id, 3300m);
             DatosAtrasoDto guardado = service.SaveOrUpdate(Assert.Single(AtrasosAutomaticos(selina)));
-            SalarioBase(selina.Id, 50m);
+            SalarioBase(selina.Id, 3600m);
 
             DatosAtrasoDto mostrado = Assert.Single(AtrasosAutomaticos(selina, guardado.Revision));
 
             Assert.Equal(guardado.Id, mostrado.Id);
-            Assert.Equal(310m, Assert.Single(mostrado.Atrasos).BrutoCotizableAtraso);
+            Assert.Equal(300m, Assert.Single(mostrado.Atrasos).BrutoCotizableAtraso);
             Assert.Equal(guardado.Revision + 1, service.GetNextRevision(new DatosAtrasoDto { Ejercicio = 2026, Trabajador = guardado.Trabajador }));
         }
 
         [Fact]
         public void AManualArrearsLineIsCalculatedOnTheMonthsPayslip()
         {
-            Trabajador selina = CalcularMarzoDeSelina(30m);
+            Trabajador selina = CalcularMarzoDeSelina(3000m);
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
             // As the arrears edit screen starts a new entry: the year's payslips up to the month before the devengo.
             DatosAtrasoDto datos = service.NewDto();

@@ -38,12 +38,13 @@ namespace Ralrolio.Tests
             bonus.Importe = 1000m;
             service.CalcularBonus(bonus);
 
-            // One arrear for the payslip: the bonus line, no contribution base (the sample worker's
-            // December pay is over the maximum base already) and the IRPF withheld at her rate (18%).
+            // One arrear for the payslip: the bonus line, all of it contributing (the sample worker's
+            // December base, at most 2,000 a month plus seniority and the extra pays' share, stays under
+            // the 5,101.20 maximum with it; common contingencies 4.70% = 47) and the IRPF withheld at her rate (18%).
             AtrasoDto atraso = Assert.Single(bonus.Atrasos);
             Assert.Equal(1000m, atraso.BrutoCotizableAtraso);
             Assert.Contains(atraso.Calculo.ConceptosSalariales, c => c.Codigo == ((int)ConceptosNominaEnum.Bonus).ToString() && c.Devengo == 1000m);
-            Assert.Equal(new[] { 0m, 0m, 0m }, new[] { atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC });
+            Assert.Equal(new[] { 1000m, 1000m, 47m }, new[] { atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC });
             Assert.Equal(180.00m, atraso.DtoIRPFDinerario);
             BonusDto guardado = service.SaveOrUpdate(bonus);
 
@@ -114,7 +115,7 @@ namespace Ralrolio.Tests
             StartFixture.ChooseCompany(trabajador.Empresa.Id);
 
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } };
-            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
+            // 2026 lies beyond the automatic IRPF rules (2014-2021): the screen runs with "no automatic IRPF", the record's rate.
             var calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(trabajadores, Diciembre, FinDeDiciembre, true, true, mantenerPorcentajeIrpf: false).ToList();
             Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
 

@@ -119,15 +119,15 @@ namespace Ralrolio.Tests
         public void DecembersPayslipCarriesTheAgreementsChristmasPay()
         {
             Nomina nomina = CalcularDiciembreDeSelina();
-            decimal salarioBaseDiario = nomina.Trabajador.UltimaFicha().DatosConceptosSalariales.ConceptosSalarialesTrabajador
+            decimal salarioBase = nomina.Trabajador.UltimaFicha().DatosConceptosSalariales.ConceptosSalarialesTrabajador
                 .Single(c => c.ConceptoSalarialMaestro.Codigo == 2).Importe;
 
             // The sample agreement's Christmas pay (132, paid in its period): 30 days of the salary
-            // base at the worker's daily tariff, accrued in full (hired in 2024); the summer pay
-            // (131) is paid in June only.
+            // base (key F, the month's amount, a thirtieth of it a day), accrued in full (hired in
+            // 2024): one month's salary base; the summer pay (131) is paid in June only.
             ReciboPagaExtra navidad = Assert.Single(nomina.RecibosPagaExtra);
             Assert.Equal("132", navidad.CodigoPagaExtra);
-            decimal importe = salarioBaseDiario * 30;
+            decimal importe = Math.Round(salarioBase / 30 * 30, 2);
             Assert.Equal(importe, navidad.TotalDevengos);
             Assert.Equal(importe, navidad.ConceptosSalariales.Single(c => c.Codigo == "132").Devengo);
             // Its own IRPF line (422) at the worker's 18%.
@@ -225,8 +225,8 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// The sample worker's December 2026, as the results screen calculates it: the IRPF rate
-        /// first, then the month (repeating a calculation already made).
+        /// The sample worker's December 2026, as the results screen calculates it (repeating a
+        /// calculation already made).
         /// </summary>
         private static Nomina CalcularDiciembreDeSelina(bool repetirCalculoPagaExtra = true)
         {
@@ -238,7 +238,7 @@ namespace Ralrolio.Tests
             var fin = new DateTime(2026, 12, 31, 23, 59, 59);
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
 
-            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], inicio);
+            // 2026 lies beyond the automatic IRPF rules (2014-2021): the screen runs with "no automatic IRPF", the record's rate.
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
                 trabajadores, inicio, fin, true, repetirCalculoPagaExtra, mantenerPorcentajeIrpf: false).ToList();
 

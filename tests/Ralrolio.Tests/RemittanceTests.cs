@@ -163,7 +163,7 @@ namespace Ralrolio.Tests
         {
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } };
 
-            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
+            // 2026 lies beyond the automatic IRPF rules (2014-2021): the screen runs with "no automatic IRPF", the record's rate.
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
                 trabajadores, Diciembre, new DateTime(2026, 12, 31, 23, 59, 59), true, true, mantenerPorcentajeIrpf: false).ToList();
 

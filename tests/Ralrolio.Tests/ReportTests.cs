@@ -249,8 +249,7 @@ namespace Ralrolio.Tests
         private static readonly DateTime Diciembre = new DateTime(2026, 12, 1);
 
         /// <summary>
-        /// The sample worker's December 2026, as the results screen calculates it: the IRPF rate
-        /// first, then the month.
+        /// The sample worker's December 2026, as the results screen calculates it.
         /// </summary>
         private static Nomina CalcularDiciembreDeSelina()
         {
@@ -259,7 +258,7 @@ namespace Ralrolio.Tests
             Trabajador selina = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
 
-            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
+            // 2026 lies beyond the automatic IRPF rules (2014-2021): the screen runs with "no automatic IRPF", the record's rate.
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
                 trabajadores, Diciembre, Diciembre.EndOfMonth(), true, true, mantenerPorcentajeIrpf: false).ToList();
 

@@ -234,12 +234,22 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
           // 28 against 28, which adjusts; 1 to 29 April gives 29 against 30, which does not.
           if (this.FichasDelMes != null && this.FichasDelMes.Count == 1)
           {
-            ajustado = DateTime.DaysInMonth(this.FechaInicio.Year, this.FechaInicio.Month) == DiasCalculoNominaHelper.ObtenerNumDiasNaturalesEntreFechas(this.FechaInicio, this.FechaFin);
+            ajustado = DateTime.DaysInMonth(this.FechaInicio.Year, this.FechaInicio.Month) == DiasCalculoNominaHelper.ObtenerNumDiasNaturalesEntreFechas(this.FechaInicio, this.FechaFin)
+                       && AltaElUltimoDiaDelMes();
           }
         }
       }
 
       return ajustado;
+    }
+
+    /// <summary>
+    /// The month is brought to 30 days only when the last day of the month is among the days in
+    /// alta: a worker who leaves before it has their natural days.
+    /// </summary>
+    private bool AltaElUltimoDiaDelMes()
+    {
+      return !(this.Ficha.DatosContrato.FechaBaja.HasValue && this.Ficha.DatosContrato.FechaBaja.Value.Date < this.FechaFin.Date);
     }
 
     //B40785779 - Se crea función que será llamada por CalculoNomina para ver si se tiene que hacer cálculo de devengo.
@@ -258,7 +268,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
           }
           if (this.FichasDelMes != null && this.FichasDelMes.Count == 1)
           {
-            ajustado = DateTime.DaysInMonth(this.FechaInicio.Year, this.FechaInicio.Month) == DiasCalculoNominaHelper.ObtenerNumDiasNaturalesEntreFechas(this.FechaInicio, this.FechaFin);
+            ajustado = DateTime.DaysInMonth(this.FechaInicio.Year, this.FechaInicio.Month) == DiasCalculoNominaHelper.ObtenerNumDiasNaturalesEntreFechas(this.FechaInicio, this.FechaFin)
+                       && AltaElUltimoDiaDelMes();
           }
         }
       }

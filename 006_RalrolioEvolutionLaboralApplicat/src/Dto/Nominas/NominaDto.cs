@@ -1159,6 +1159,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
         public decimal ImporteIrpf { get; set; }
 
         /// <summary>
+        /// The pay subject to IRPF that the calculation gave the receipt (the entity's BaseIrpf).
+        /// </summary>
+        public decimal BaseIrpf { get; set; }
+
+        /// <summary>
         /// Total de la retención de IRPF del recibo paga extra
         /// </summary>
         public decimal? ImporteIrpfPagaExtra

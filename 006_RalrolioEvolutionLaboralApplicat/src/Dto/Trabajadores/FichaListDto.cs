@@ -1,3 +1,5 @@
+using System;
+using System.Globalization;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain.Entities;
 using Ralrolio.Core.Infraestructure.Utils;
@@ -104,6 +106,32 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 fechaBaja = value;
                 NotifyOfPropertyChange(() => FechaBaja);
             }
+        }
+
+        /// <summary>
+        /// The record's contract dates as the type adapter flattens them from the record
+        /// (DatosContrato.FechaAlta/FechaBaja), kept in FechaAlta/FechaBaja as dd/MM/yyyy text.
+        /// </summary>
+        [Ignore]
+        public DateTime? DatosContratoFechaAlta
+        {
+            get { return ParseFecha(FechaAlta); }
+            set { FechaAlta = value?.ToString(FormatoFecha, CultureInfo.InvariantCulture); }
+        }
+
+        [Ignore]
+        public DateTime? DatosContratoFechaBaja
+        {
+            get { return ParseFecha(FechaBaja); }
+            set { FechaBaja = value?.ToString(FormatoFecha, CultureInfo.InvariantCulture); }
+        }
+
+        private const string FormatoFecha = "dd/MM/yyyy";
+
+        private static DateTime? ParseFecha(string fecha)
+        {
+            DateTime valor;
+            return DateTime.TryParseExact(fecha, FormatoFecha, CultureInfo.InvariantCulture, DateTimeStyles.None, out valor) ? valor : (DateTime?)null;
         }
 
         private string tarifa;

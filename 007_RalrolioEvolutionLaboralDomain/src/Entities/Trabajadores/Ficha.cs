@@ -484,7 +484,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
             var fechaInicioReal = fechaAltaContrato.Value.StartOfDay();
             if (fechaInicioReal > fechaInicio)
             {
-                diasNoTrabajadosAlPrincipio = fechaInicio.TotalDays(fechaInicioReal);
+                // The days before the start date (TotalDays counts both ends).
+                diasNoTrabajadosAlPrincipio = fechaInicio.TotalDays(fechaInicioReal.AddDays(-1));
                 // Any start inside the period turns off the fixed 30-day rule for this call, even
                 // when the caller passed true.
                 dealtaTodoElPeriodo = false;
@@ -492,11 +493,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
             // Here the leaving date is compared without its end of day. A leaving date on the last
             // day of the period with no time of day is still earlier than a fechaFin that holds a
-            // time, so it is subtracted.
+            // time; it leaves no day after it to subtract.
             if (fechaBaja.HasValue && fechaBaja.Value < fechaFin)
             {
                 dealtaTodoElPeriodo = false;
-                diasNoTrabajadosAlFinal = fechaBaja.Value.EndOfDay().TotalDays(fechaFin);
+                // The days after the leaving date (TotalDays counts both ends).
+                diasNoTrabajadosAlFinal = fechaBaja.Value.AddDays(1).TotalDays(fechaFin);
             }
 
             // When the contribution group is between 1 and 7 and the worker was employed for the
@@ -515,8 +517,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
             // The result is the days in the period minus the days before the start date and after
             // the leaving date. For example, in a 31-day month with a start on the 11th and no
-            // leaving date, this gives 31 - 10 = 21, assuming TotalDays counts the days before the
-            // start date.
+            // leaving date, this gives 31 - 10 = 21.
             var diasDeDiferencia = diasDiferencia - diasNoTrabajadosAlPrincipio - diasNoTrabajadosAlFinal;
 
             return diasDeDiferencia;
@@ -560,14 +561,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
             var fechaInicioReal = fechaAltaContrato.Value.StartOfDay();
             if (fechaInicioReal > fechaInicio)
             {
-                diasNoTrabajadosAlPrincipio = fechaInicio.TotalDays(fechaInicioReal);
+                diasNoTrabajadosAlPrincipio = fechaInicio.TotalDays(fechaInicioReal.AddDays(-1));
                 dealtaTodoElPeriodo = false;
             }
 
             if (fechaBaja.HasValue && fechaBaja.Value.EndOfDay() < fechaFin)
             {
                 dealtaTodoElPeriodo = false;
-                diasNoTrabajadosAlFinal = fechaBaja.Value.EndOfDay().TotalDays(fechaFin);
+                diasNoTrabajadosAlFinal = fechaBaja.Value.AddDays(1).TotalDays(fechaFin);
             }
 
             var diasDiferencia = fechaInicio.TotalDays(fechaFin);

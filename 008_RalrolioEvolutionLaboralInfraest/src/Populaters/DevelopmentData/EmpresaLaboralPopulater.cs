@@ -116,12 +116,12 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
 
                     // Calendario laboral 
                     var datosCalendario = CentroFactory.CreateDatosCalendario();
-                    // Calendars are looked up by year and code "M". If one is missing, a null
-                    // calendar is attached but Ejercicio is still set.
+                    // Calendars are looked up by year and code "M"; a year the seed holds no
+                    // calendar for gets no line (the worker screen reads each line's calendar).
                     var calendario = context.Set<Calendario>().Where(cal => cal.Anyo == DateTime.Now.Year - 1 && cal.Codigo.Equals("M")).FirstOrDefault();
                     datosCalendario = datosCalendario.WithCalendario(calendario);
                     datosCalendario.Ejercicio = DateTime.Now.Year - 1;
-                    newEmpresaLaboral.MainCentro.DatosCalendarios.Add(datosCalendario);
+                    if (calendario != null) newEmpresaLaboral.MainCentro.DatosCalendarios.Add(datosCalendario);
 
                     // A new DatosCalendario is created rather than reusing the previous object, so
                     // each year gets its own entry.
@@ -129,7 +129,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                     calendario = context.Set<Calendario>().Where(cal => cal.Anyo == DateTime.Now.Year && cal.Codigo.Equals("M")).FirstOrDefault();
                     datosCalendario = datosCalendario.WithCalendario(calendario);
                     datosCalendario.Ejercicio = DateTime.Now.Year;
-                    newEmpresaLaboral.MainCentro.DatosCalendarios.Add(datosCalendario);
+                    if (calendario != null) newEmpresaLaboral.MainCentro.DatosCalendarios.Add(datosCalendario);
 
                     // Added before the workers are built so that they reference an entity already
                     // tracked by the context. Both are saved together by the save in
@@ -544,7 +544,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             // 100, so 900.00 to 1999.99. For example, 123456 gives 1234.56. Each ficha gets a new
             // Random, so sample payslips differ on every run.
             ficha.DatosConceptosSalariales.AddConceptoSalarialTrabajador(TrabajadorFactory.CreateConceptoSalarialTrabajador(
-                conceptoSalarial2, ClaveCalculoConceptoSalarial.M, ((decimal)new Random().Next(90000, 200000)) / 100, 0, null
+                conceptoSalarial2, ClaveCalculoConceptoSalarial.F, ((decimal)new Random().Next(90000, 200000)) / 100, 0, null
                 ));
 
             // These estimates are fixed and are not derived from the random amount above. With 12
@@ -557,7 +557,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             antiguedad.Importe = numCatgand;
             antiguedad.NumeroPeriodos = 10;
             antiguedad.TipoPeriodoAntiguedad = TipoPeriodoAntiguedad.Anual;
-            antiguedad.ClaveCalculo = ClaveCalculoConceptoSalarial.M;
+            antiguedad.ClaveCalculo = ClaveCalculoConceptoSalarial.F;
             ficha.DatosAntiguedad.Lineas.Add(antiguedad);
 
             return ficha;

@@ -206,7 +206,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 }
                 else if (guardar && !recalcular && HasNominasEnElPeriodo(trabajador, fechaInicio, fechaFin))
                 {
-                    var calculo = CrearCalculoConResultado(trabajador, fechaInicio, fechaFin, null);
+                    // The reason the screens give an existing payslip that is not repeated.
+                    var calculo = CrearCalculoConResultado(trabajador, fechaInicio, fechaFin, Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.TranslateLabel("NominaExistente"));
                     calculo.Resultado = ResultadoCalculoNomina.NoCalculado;
                     calculos.Add(calculo);
                 }

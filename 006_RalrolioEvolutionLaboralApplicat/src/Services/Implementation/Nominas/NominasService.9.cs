@@ -35,11 +35,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 		/// <returns></returns>
 		private static decimal GetRetribucionesSimuladasNominaPaga(NominaDto nominaSim, bool anyadirAcumuladoSimuladoPagaExtra)
         {
-            // The result starts from the simulated payslip's ImporteIrpf, so it adds up
-            // withholding amounts and not gross pay.
+            // The result starts from the simulated payslip's pay subject to IRPF.
             decimal impAcum;
             decimal importes;
-            importes = nominaSim.ImporteIrpf;
+            importes = nominaSim.BaseIrpf;
             // A concept with code 54 must exist, and only a positive difference between code 428
             // deductions and code 54 accruals is added. For example, deductions of 300 and
             // accruals of 100 add 200, while accruals of 400 add 0 and never subtract.
@@ -48,11 +47,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 nominaSim.ConceptosSalariales.Where(c => c.Codigo == 428.ToString()).ToList().Sum(x => x.Deduccion) -
                 nominaSim.ConceptosSalariales.Where(c => c.Codigo == 54.ToString()).ToList().Sum(x => x.Devengo) :
                 0;
-            // Paga extra withholdings are added only when the flag is set and RecibosPagaExtra is
-            // not null. A finiquito always adds its own ImporteIrpf plus both the Importe and the
+            // Paga extra pay is added only when the flag is set and RecibosPagaExtra is
+            // not null. A finiquito always adds its own BaseIrpf plus both the Importe and the
             // Deduccion of its code 428 concepts. A null finiquito adds 0.
-            importes = importes + impAcum + ((nominaSim.RecibosPagaExtra != null && anyadirAcumuladoSimuladoPagaExtra) ? nominaSim.RecibosPagaExtra.Select(x => x.ImporteIrpf).Sum() : 0) +
-                ((nominaSim.ReciboFiniquito != null) ? nominaSim.ReciboFiniquito.ImporteIrpf + nominaSim.ReciboFiniquito.ConceptosSalariales.Where(c => c.Codigo == 428.ToString()).ToList().Sum(x => x.Importe) + nominaSim.ReciboFiniquito.ConceptosSalariales.Where(c => c.Codigo == 428.ToString()).ToList().Sum(x => x.Deduccion) : 0);
+            importes = importes + impAcum + ((nominaSim.RecibosPagaExtra != null && anyadirAcumuladoSimuladoPagaExtra) ? nominaSim.RecibosPagaExtra.Select(x => x.BaseIrpf).Sum() : 0) +
+                ((nominaSim.ReciboFiniquito != null) ? nominaSim.ReciboFiniquito.BaseIrpf + nominaSim.ReciboFiniquito.ConceptosSalariales.Where(c => c.Codigo == 428.ToString()).ToList().Sum(x => x.Importe) + nominaSim.ReciboFiniquito.ConceptosSalariales.Where(c => c.Codigo == 428.ToString()).ToList().Sum(x => x.Deduccion) : 0);
             return importes;
         }
 		/// <summary>

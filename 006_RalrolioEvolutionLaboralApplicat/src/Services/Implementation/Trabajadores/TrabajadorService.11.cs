@@ -40,7 +40,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
       // The copy starts from a fresh card with the same number and the default tax key, so values
       // the replicator leaves untouched keep their factory defaults.
       var copy = TrabajadorFactory.CreateFicha(sourceFicha.Numero, GetDefaultClavePercepcionIrpf());
-      copy = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(copy, sourceFicha);
+      // The copy is a new record: it keeps no Id of the source.
+      copy = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(copy, sourceFicha, isNew: true);
       // The tax subkey is set only when both key and subkey exist on the source, so a subkey is
       // never attached without its key.
       if
@@ -48,6 +49,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         copy.DatosIrpf.WithSubClavePercepcionIrpf(sourceFicha.DatosIrpf.SubClavePercepcionIrpf);
       }
 
+      // The occupation is a national code, kept in any company.
+      copy.DatosIdentificacion.CodigoCNO = sourceFicha.DatosIdentificacion.CodigoCNO;
       // These references belong to the source company, so they are shared rather than cloned, and
       // only within the same company.
       if (enMismaEmpresa) {

@@ -159,15 +159,32 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             return ficha.ProjectedAs<FichaDto>(TypeAdapter);
         }
 
-        private static void ValidateFicha(Ficha ficha)
+        private void ValidateFicha(Ficha ficha)
         {
             if (ficha != null)
             {
                 // Validate() runs a second time only to build the error text, so validation costs
                 // twice when it fails.
                 if (!ficha.Validate().IsValid)
+                {
+                    // A refused save leaves nothing behind: the DTO's values already copied onto
+                    // the loaded entities are taken back before the refusal goes up.
+                    DescartarCambios();
                     throw new ValidationException(ficha.Validate().GetErrorsAsString());
+                }
             }
+        }
+
+        /// <summary>
+        /// Lets go of every entity the unit of work holds, so that no change it has not saved is
+        /// saved later: what is read next comes from the database again.
+        /// </summary>
+        private void DescartarCambios()
+        {
+            var contexto = (System.Data.Entity.DbContext)RepositoryFactory.GetRepository<Ficha>().UnitOfWork;
+            contexto.ChangeTracker.DetectChanges();
+            foreach (var entrada in contexto.ChangeTracker.Entries().ToList())
+                entrada.State = System.Data.Entity.EntityState.Detached;
         }
 
         /// <summary>

@@ -1,0 +1,198 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// Workers of the sample company entered and calculated as a new user does: saved in the sample centre,
+    /// their contract changed, a sick leave and a leave with its settlement calculated.
+    /// </summary>
+    [Collection("Start")]
+    public class WorkerPayrollTests
+    {
+        [Fact]
+        public void AWorkerOfTheSampleCentreIsSavedAndTakesItsDailyHours()
+        {
+            // The sample centre's calendar lines all have their calendar (2025 and 2026, 8 hours a day),
+            // so the record's part-time figures are worked out from it: 4 of 8 hours is 500 thousandths.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto marta = TrabajadorDelCentroDeEjemplo("Marta", "40404040D", new DateTime(2026, 1, 1), 1800m);
+            FichaDto ficha = service.GetFicha(marta.Fichas.Single().Id);
+
+            ficha.DatosContrato.HorasTrabajoDia = 4;
+            Assert.Equal(500m, ficha.DatosContrato.CoeficienteTiempoParcial);
+            Assert.Equal(20m, ficha.DatosContrato.HorasTrabajoSemana);
+            service.SaveFicha(marta.Id, ficha);
+
+            FichaDto leida = ContainerBootstrapper.Resolve<ITrabajadorService>().GetFicha(ficha.Id);
+            Assert.Equal(new[] { 4m, 500m }, new[] { leida.DatosContrato.HorasTrabajoDia.Value, leida.DatosContrato.CoeficienteTiempoParcial.Value });
+        }
+
+        [Fact]
+        public void AContractChangeIsSavedAsANewRecordAndARefusedSaveLeavesNothingBehind()
+        {
+            // One service through the whole job, as the worker screen keeps its own.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto luis = TrabajadorDelCentroDeEjemplo("Luis", "41414141L", new DateTime(2026, 1, 1), 1800m);
+            FichaDto primera = service.GetFicha(luis.Fichas.Single().Id);
+            string ocupacion = primera.DatosIdentificacion.CodigoCNO.ToString();
+
+            // A save refused for want of an occupation stores nothing, not even when the worker is saved after it.
+            primera.DatosIdentificacion.CodigoCNO = null;
+            primera.DatosContrato.FechaAntiguedad = new DateTime(2020, 1, 1);
+            Assert.Throws<Ralrolio.Core.Domain.Exceptions.ValidationException>(() => service.SaveFicha(luis.Id, primera));
+            service.SaveOrUpdate(service.GetById(luis.Id));
+            FichaDto leida = ContainerBootstrapper.Resolve<ITrabajadorService>().GetFicha(primera.Id);
+            Assert.Equal(new DateTime(2026, 1, 1), leida.DatosContrato.FechaAntiguedad);
+            Assert.Equal(ocupacion, leida.DatosIdentificacion.CodigoCNO.ToString());
+            Assert.Equal(1, leida.Numero);
+
+            // The contract ends on 31 March; the screen's contract change copies the record (occupation included)
+            // from 1 April, with a part-time contract, and saves it as record 2.
+            primera = service.GetFicha(primera.Id);
+            primera.DatosContrato.FechaBaja = new DateTime(2026, 3, 31);
+            service.SaveFicha(luis.Id, primera);
+            FichaDto nueva = service.DuplicateFicha(service.GetById(luis.Id));
+            Assert.True(nueva.IsNew);
+            nueva.DatosContrato.FechaAlta = new DateTime(2026, 4, 1);
+            nueva.DatosContrato.Contrato = service.GetContratosConTipos().Single(c => c.Codigo == 200);
+            FichaDto segunda = service.SaveFicha(luis.Id, nueva);
+
+            Assert.Equal(ocupacion, segunda.DatosIdentificacion.CodigoCNO.ToString());
+            // The record list carries each record's dates, which the screen's one-open-record check reads.
+            IList<FichaListDto> fichas = ContainerBootstrapper.Resolve<ITrabajadorService>().GetFichasListDto(luis.Id);
+            Assert.Equal(new[] { "1 01/01/2026 31/03/2026", "2 01/04/2026 " }, fichas.OrderBy(f => f.Numero).Select(f => f.Numero + " " + f.FechaAlta + " " + f.FechaBaja));
+            Assert.Equal(200, ContainerBootstrapper.Resolve<ITrabajadorService>().GetFicha(segunda.Id).DatosContrato.Contrato.Codigo);
+        }
+
+        [Fact]
+        public void ALeaveOnTheFifteenthPaysAndContributesTheFifteenDaysInAlta()
+        {
+            // 5,400 a month (180 a day), leaving on 15 March (a 31-day month): the days in alta are the 1st to the 15th,
+            // and the month is not brought to 30 days, since the 31st is not among them.
+            TrabajadorDto eva = TrabajadorDelCentroDeEjemplo("Eva", "42424242Y", new DateTime(2026, 1, 1), 5400m);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            service.ModificarBaja(eva.Id, new DateTime(2026, 3, 15), new DatosBajaDto { Causa = "Fin de contrato" });
+
+            Nomina marzo = Calcular(eva.Id, new DateTime(2026, 3, 1));
+
+            ConceptoSalarialNomina salario = marzo.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Equal(new[] { 15m, 2700m }, new[] { salario.Cantidad, salario.Devengo });  // 5,400 / 30 x 15
+            Assert.Equal(new[] { 15m, 15m }, new[] { marzo.DiasDevengados, marzo.DiasCotizados });
+            // The contribution base is the 2026 maximum for the 15 days, 5,101.20 / 30 x 15 = 2,550.60 (the pay and the
+            // share of the agreement's extra pays go over it); common contingencies 4.70% of it, 119.88.
+            Assert.Equal(2550.60m, marzo.BCC);
+            Assert.Equal(119.88m, marzo.ConceptosSalariales.Single(c => c.Codigo == "400").Deduccion);
+        }
+
+        [Fact]
+        public void ASickLeaveMonthIsCalculatedWithItsBenefit()
+        {
+            TrabajadorDto ines = TrabajadorDelCentroDeEjemplo("Ines", "43434343Q", new DateTime(2026, 1, 1), 3000m);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Assert.Equal(3000m, Calcular(ines.Id, new DateTime(2026, 3, 1)).BCC);
+            FichaDto ficha = service.GetFicha(ines.Fichas.Single().Id);
+            // A common illness from 10 April, still open at the month's end, entered as the IT screen's "add" makes
+            // the entry and saved with the record.
+            ficha.Variaciones.Add(new VariacionPeriodoITDto { Anyo = 2026, Mes = 4, Tipo = TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral,
+                ParteAccidente = new DatosParteAccidenteDto(), FechaBaja = new DateTime(2026, 4, 10) });
+            service.SaveFicha(ines.Id, ficha);
+
+            Nomina abril = Calcular(ines.Id, new DateTime(2026, 4, 1));
+            Func<int, ConceptoSalarialNomina> concepto = codigo => abril.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString());
+            // Salary for the 9 days worked: 3,000 / 30 x 9 = 900.
+            Assert.Equal(new[] { 9m, 900m }, new[] { concepto(2).Cantidad, concepto(2).Devengo });
+            // Regulatory base: March's contribution base over 30 days, 100 a day. IT days 1-3 (10-12 April) unpaid;
+            // days 4-15 (13-24 April) at 60% paid by the employer: 12 x 60 = 720 (concept 46).
+            Assert.Equal(new[] { 12m, 720m }, new[] { concepto(46).Cantidad, concepto(46).Devengo });
+            // Days 16-21 (25-30 April) paid by the employer on the INSS's behalf: 5 x 60 + 1 x 75 (75% from day 21) = 375 (48).
+            Assert.Equal(new[] { 6m, 375m }, new[] { concepto(48).Cantidad, concepto(48).Devengo });
+            // No agreement guarantee: the complement (50) stays at 0.
+            Assert.Equal(0m, concepto(50).Devengo);
+            Assert.Equal(900m + 720m + 375m, abril.TotalDevengos);
+            // The month contributes in full on the previous month's base (30 days, 3,000); IRPF 18% on 1,995 = 359.10.
+            Assert.Equal(new[] { 30m, 3000m }, new[] { abril.DiasCotizados, abril.BCC });
+            Assert.Equal(359.10m, concepto(420).Deduccion);
+        }
+
+        [Fact]
+        public void TheAutomaticIrpfOfTheFirstMonthWorksFromTheYearsTaxablePay()
+        {
+            // A worker hired on 1 January with 1,800 a month and no extra pays: the data of January's automatic
+            // rate simulate the year's payslips and add their pay subject to IRPF, 12 x 1,800 = 21,600.
+            TrabajadorDto pablo = TrabajadorDelCentroDeEjemplo("Pablo", "46464646T", new DateTime(2026, 1, 1), 1800m);
+            var datos = ContainerBootstrapper.Resolve<INominasService>().GetDatosCalculoIRPF(pablo, new DateTime(2026, 1, 1));
+            Assert.Equal(21600m, datos.Retribuciones);
+            Assert.Equal(new decimal?[] { 1800m, 1800m }, new[] { datos.SalarioEnero, datos.SalarioDiciembre });
+            // The withholdings the simulated payslips make at the record's 18%: 21,600 x 18% = 3,888.
+            Assert.Equal(3888m, datos.Retenciones);
+        }
+
+        [Fact]
+        public void AMonthCalculatedAgainWithoutRepeatKeepsItsPayslipAndSaysWhy()
+        {
+            TrabajadorDto rosa = TrabajadorDelCentroDeEjemplo("Rosa", "45454545J", new DateTime(2026, 1, 1), 1800m);
+            var marzo = new DateTime(2026, 3, 1);
+            Nomina calculada = Calcular(rosa.Id, marzo);
+
+            CalculoNominaDto linea = Assert.Single(ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = rosa.Id } },
+                marzo, marzo.AddMonths(1).AddSeconds(-1), false, true, mantenerPorcentajeIrpf: true));
+
+            Assert.Equal(ResultadoCalculoNomina.NoCalculado, linea.Resultado);
+            Assert.Equal("NominaExistente", linea.MensajeError);
+            Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == rosa.Id && n.FechaInicio == marzo).ToList(), n => n.Id == calculada.Id);
+        }
+
+        /// <summary>The month's payslip of the worker as the results screen calculates it, keeping the record's IRPF rate.</summary>
+        internal static Nomina Calcular(int trabajadorId, DateTime mes)
+        {
+            IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = trabajadorId } },
+                mes, mes.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
+            Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Nomina>(calculos.Single().Nomina.Id);
+        }
+
+        /// <summary>
+        /// A worker of the sample company's centre saved as the worker screen saves it, with a monthly salary base (key F)
+        /// on its record, as the sample workers have theirs.
+        /// </summary>
+        internal static TrabajadorDto TrabajadorDelCentroDeEjemplo(string nombre, string nif, DateTime alta, decimal salario)
+        {
+            StartFixture.SignIn();
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, nombre, "Prueba", nif, alta);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
+            Ficha ficha = entidad.UltimaFicha();
+            ficha.DatosContrato.Tarifa = 1;
+            // The centre's agreement and the general regime, as the sample records have them.
+            ficha.DatosIdentificacion.ConvenioColectivo = ficha.DatosIdentificacion.CentroTrabajo.Convenios.First();
+            ficha.DatosContrato.DatosContratoAfiliacion = ficha.DatosContrato.DatosContratoAfiliacion ?? TrabajadorFactory.CreateDatosAfiliacion();
+            ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS = repositoryFactory.GetAll<Regimen>().First(r => r.CodigoSeguridadSocial == "0111");
+            ficha.DatosIrpf.PorcentajeAplicado = 18;
+            ficha.DatosConceptosSalariales.AddConceptoSalarialTrabajador(TrabajadorFactory.CreateConceptoSalarialTrabajador(
+                repositoryFactory.GetAll<ConceptoSalarial>().Where(c => c.Codigo == 2).OrderBy(c => c.Id).First(), ClaveCalculoConceptoSalarial.F, salario, 0, null));
+            repositoryFactory.SaveOrUpdate(entidad);
+            return ContainerBootstrapper.Resolve<ITrabajadorService>().GetById(trabajador.Id);
+        }
+    }
+}
