@@ -105,6 +105,26 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheSettlementOfALeavePaysTheUnusedHolidaysAtTheDailySalaryAndTheIndemnity()
+        {
+            // The same leave with its settlement asked for, at the end of a fixed-term contract (12 days a year).
+            TrabajadorDto eva = TrabajadorDelCentroDeEjemplo("Evaf", "47474747X", new DateTime(2026, 1, 1), 5400m);
+            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(eva.Id, new DateTime(2026, 3, 15), new DatosBajaDto { Causa = "Fin de contrato",
+                CalcularFiniquitoDeFechaBaja = true, FormaCalculoIndemnizacion = FormasCalculoIndemnizacion.PorDiasTrabajados,
+                FechaCalculoParaIndemnizacion = FechasCalculoParaIndemnizacion.DesdeFechaAlta, SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada, NumDiasPorAnyo = 12 });
+
+            ReciboFiniquito finiquito = Calcular(eva.Id, new DateTime(2026, 3, 1)).ReciboFiniquito;
+
+            // Unused holidays: 30 a year for the 74 days from 1 January to 15 March, 30 x 74 / 365 = 6.08 days, at the
+            // daily salary of the month's salary base (5,400 / 30 = 180): 6.08 x 180 = 1,094.40.
+            ConceptoSalarialNomina vacaciones = finiquito.ConceptosSalariales.Single(c => c.Codigo == "36");
+            Assert.Equal(new[] { 6.08m, 1094.40m }, new[] { vacaciones.Cantidad, vacaciones.Devengo });
+            // Indemnity: 12 days a year for 74/365 of a year at the year's pay a day (5,400 x 12 / 365 = 177.53):
+            // 12 x 74 / 365 x 177.53 = 431.92 (concept 42).
+            Assert.Equal(431.92m, finiquito.ConceptosSalariales.Single(c => c.Codigo == "42").Devengo);
+        }
+
+        [Fact]
         public void ASickLeaveMonthIsCalculatedWithItsBenefit()
         {
             TrabajadorDto ines = TrabajadorDelCentroDeEjemplo("Ines", "43434343Q", new DateTime(2026, 1, 1), 3000m);
