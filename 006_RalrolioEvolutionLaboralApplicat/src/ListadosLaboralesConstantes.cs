@@ -274,7 +274,7 @@ namespace Ralrolio.Evolution.Laboral.Application
 
         public static string CreaListadoCuadroConceptoSalarialViewModelName() => "ListadoCuadroConceptoSalarialViewModel";
 
-        public static string CreaListPlantillasListadoDeCalculosViewModelName() => "ListPlantillasListadoDeCalculosViewModel";
+        public static string CreaListPlantillasListadoDeCalculosViewModelName() => "ListPlantillaListadoDeCalculosViewModel";
 
         public static string CreaListadoPlantillaDeCalculosViewModelName() => "ListadoPlantillaDeCalculosViewModel";
 

@@ -30,9 +30,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 foreach (var nominasByCentro in centrosNominasDictionary)
                 {
-                    // The centre key is turned into an int for the lookup, so a centre code that
-                    // is not numeric throws here. If no centre matches, null is passed on.
-                    var centroEntity = Centros.Where(x => x.Id == Convert.ToInt32(nominasByCentro.Key)).FirstOrDefault();
+                    // The centre is found by its code, as the settlements' detail finds it.
+                    var centroEntity = Centros.Where(x => x.CodigoCentro.PadLeft(3, '0') == nominasByCentro.Key.PadLeft(3, '0')).FirstOrDefault();
                     // The report key is companyId_centreCode, for example 12_3. Adding an existing
                     // key to dictionaryListado throws, so each company and centre pair must appear
                     // only once.

@@ -61,7 +61,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     .SelectMany(t => t.Fichas.Where(ficha => (!ficha.DatosContrato.FechaAlta.HasValue || ficha.DatosContrato.FechaAlta <= periodoFin)
                                                           && (!ficha.DatosContrato.FechaBaja.HasValue || ficha.DatosContrato.FechaBaja >= periodoIni)))
                     .Select(f => new { Numero = f.Numero, Variaciones = f.Variaciones })
-                    .OrderBy(x => x.Numero);
+                    .OrderBy(x => x.Numero).ToList();
 
                 // Records are walked in ascending Numero, so the named row belongs to the
                 // lowest-numbered record holding a listed variation.

@@ -59,7 +59,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 			List<string> ficros = new List<string>();
 			try
 			{
-				var nominas = ObtenerNominas(periodo, empresaId, centroId);			
+				// Read whole before each payslip's files are made: each one queries again.
+				var nominas = ObtenerNominas(periodo, empresaId, centroId).ToList();
 				if(nominas != null)
 				{
 					foreach (var nomina in nominas)

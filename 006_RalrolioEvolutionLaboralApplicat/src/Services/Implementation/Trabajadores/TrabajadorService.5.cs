@@ -140,12 +140,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// </summary>
         public IList<FichaDto> GetFichas(int trabajadorId, DateTime fechaInicio, DateTime fechaFin)
         {
+            // Each record whole (contract, IRPF data, variations): its callers, the working-day
+            // record and the model 145, read them, which a listing projection leaves out.
             return RepositoryFactory.GetAll<Trabajador>()
                 .Where(t => t.Id == trabajadorId)
                 .SelectMany(t => t.Fichas)
                 .Where(ficha => (ficha.DatosContrato.FechaAlta == null || ficha.DatosContrato.FechaAlta <= fechaFin) &&
                                 (ficha.DatosContrato.FechaBaja == null || ficha.DatosContrato.FechaBaja >= fechaInicio))
-                .ProjectedAsCollection<Ficha, FichaDto>();
+                .ToList().Select(ficha => ficha.ProjectedAs<FichaDto>()).ToList();
         }
     }
 }
