@@ -1,0 +1,12 @@
+using Ralrolio.Core.Presentation.Views;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Listados
+{
+    public partial class ListadoAvisosVencimientosView : ViewWithToolbar
+    {
+        public ListadoAvisosVencimientosView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,488 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Ralrolio.Evolution.Reports;
+using Unity;
+using Unity.Resolution;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The payroll receipts and listings screens, followed through their service calls over months
+    /// the tests calculate (each test its own months, so the other tests' payslips don't mix in).
+    /// </summary>
+    [Collection("Start")]
+    public class PayrollListingsTests
+    {
+        private static readonly DateTime Julio = new DateTime(2026, 7, 1);
+
+        [Fact]
+        public void ThePayslipReceiptsScreenPrintsAndFilesTheMonthsPayslipOfEachWorker()
+        {
+            IList<Nomina> nominas = Calcular(Julio, "Selina", "Iker");
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+
+            // ListadoReciboNominaViewModel: the companies with payslips in the month, their workers with payslips.
+            EmpresaLaboralListadoDto empresa = Assert.Single(listado.GetEmpresasCentrosConNominas(Julio), e => e.Id == nominas[0].EmpresaLaboral.Id);
+            List<TrabajadorListadoDto> trabajadores = listado.GetTrabajadoresConNominas(empresa.Centros.ToList(), Julio, Julio.EndOfMonth())
+                .Where(t => nominas.Any(n => n.Trabajador.Id == t.Id)).ToList();
+            Assert.Equal(2, trabajadores.Count);
+
+            // Print: the ticked workers' receipts, each the payslip's figures, one set of pages each.
+            IList<NominaDto> recibos = listado.GetReciboNominaDtoFromSueldos(trabajadores, Julio, Julio.EndOfMonth(), TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina,
+                TipoSecuencia2Enum.TipoSecuencia2Enum_CodigoTrabajador, TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasSeparadas, 1, false,
+                TipoImpresionAtrasosEnum.MostrarSumadoAlFinalSeparado, null, string.Empty, TipoImpresionBonusEnum.MostrarSumadoAlFinalSeparado, null);
+            foreach (Nomina nomina in nominas)
+            {
+                NominaDto recibo = Assert.Single(recibos, r => r.IdTrabajador == nomina.Trabajador.Id);
+                Assert.Equal(new decimal?[] { nomina.TotalDevengos, nomina.TotalDeducciones, nomina.LiquidoPercibir },
+                    new decimal?[] { recibo.TotalDevengos, recibo.TotalDeducciones, recibo.LiquidoPercibirTotal });
+            }
+            Assert.Equal(recibos.Count, recibos.Sum(r => Imprimir("ReciboNomina", new List<NominaDto> { r }).Pages.Count));
+
+            // Export: each ticked centre's payslips as files, one receipt file a worker, named by its company, centre and worker.
+            string ruta = Carpeta();
+            foreach (CentroListadoDto centro in empresa.Centros.Where(c => nominas.Any(n => n.CodigoCentro == c.CodigoCentro)))
+            {
+                IList<string> ficheros = ContainerBootstrapper.Resolve<INominasService>().CrearFicherosSueldos(Julio, empresa.IdEmpresaOriginal, centro.Id, ruta);
+                foreach (Nomina nomina in nominas.Where(n => n.CodigoCentro == centro.CodigoCentro))
+                {
+                    string nombre = $"2026_7_{nomina.Empresa.NifCif}_{nomina.Empresa.Codigo}_{centro.CodigoCentro}_{nomina.Trabajador.CodigoTrabajador}_{nomina.Ficha.Numero}_Nomina.pdf";
+                    Assert.Contains(Path.Combine(ruta, nombre), ficheros);
+                    Assert.True(new FileInfo(Path.Combine(ruta, nombre)).Length > 0);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheArrearsReceiptsScreenPrintsAndFilesTheArrearsPaidInTheMonth()
+        {
+            var agosto = new DateTime(2026, 8, 1);
+            Nomina julio = Assert.Single(Calcular(Julio, "Iker"));
+            var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
+            // A manual arrears line over July paid in August, as the arrears edit screen saves it.
+            DatosAtrasoDto datos = service.NewDto();
+            datos.Ejercicio = 2026;
+            datos.PeriodoDevengo = agosto;
+            datos.Trabajador = new TrabajadorListDto { Id = julio.Trabajador.Id };
+            datos.Empresa = new EmpresaListDto { Id = julio.Empresa.Id };
+            datos.Centro = new CentroListDto { Id = julio.Ficha.DatosIdentificacion.CentroTrabajo.Id };
+            datos.Revision = service.GetNextRevision(datos);
+            AtrasoDto linea = Assert.Single(service.GetAtrasosManuales(datos), a => a.FechaInicio.Date == Julio);
+            linea.BrutoCotizableAtraso = 200m;
+            datos.Atrasos.Clear();
+            datos.Atrasos.Add(service.CalcularAtrasoManual(datos, linea));
+            DatosAtrasoDto guardado = service.SaveOrUpdate(datos);
+            Atraso atraso = Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<DatosAtraso>(guardado.Id).Atrasos);
+
+            // ListadoReciboAtrasoViewModel: the companies and workers with arrears of the revision, their receipts.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresa = Assert.Single(listado.GetEmpresasCentrosConAtrasos(agosto, guardado.Revision), e => e.Id == julio.EmpresaLaboral.Id);
+            TrabajadorListadoDto trabajador = Assert.Single(listado.GetTrabajadoresConAtraso(empresa.Centros.ToList(), agosto, guardado.Revision, false), t => t.Id == julio.Trabajador.Id);
+            NominaDto recibo = Assert.Single(listado.GetDatosReciboAtrasos(new List<TrabajadorListadoDto> { trabajador }, agosto, TipoImpresionReciboAtrasoEnum.UnReciboPorPeriodoAtraso, guardado.Revision, 1));
+            Assert.True(atraso.LiquidoPercibir > 0);
+            Assert.Equal(new[] { atraso.TotalDevengos, atraso.LiquidoPercibir }, new[] { recibo.TotalDevengos, recibo.LiquidoPercibir });
+            Assert.NotEmpty(Imprimir("ReciboNomina", new List<NominaDto> { recibo }).Pages);
+
+            string fichero = ContainerBootstrapper.Resolve<INominasService>().CrearFicheroDeAtraso(trabajador, agosto, agosto.EndOfMonth(), Carpeta());
+            Assert.EndsWith($"_{trabajador.CodigoTrabajador}_{trabajador.NumeroFicha}_Atraso.pdf", fichero);
+            Assert.True(File.Exists(fichero));
+        }
+
+        [Fact]
+        public void TheBonusReceiptsScreenPrintsAndFilesTheBonusPaidInTheMonth()
+        {
+            var septiembre = new DateTime(2026, 9, 1);
+            Nomina nomina = Assert.Single(Calcular(septiembre, "Iker"));
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto iker = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), septiembre, false).First(t => t.Id == nomina.Trabajador.Id);
+            // A bonus of 500 paid in September over September, as the bonus screen saves it.
+            int numero = new Random().Next(100, 100000);
+            BonusDto bonus = Assert.Single(service.GetBonus(new List<TrabajadorListadoDto> { iker }, septiembre, numero, septiembre, septiembre.EndOfMonth(),
+                septiembre, ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = 500m;
+            service.CalcularBonus(bonus);
+            BonusDto guardado = service.SaveOrUpdate(bonus);
+            Atraso atraso = Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Bonus>(guardado.Id).Atrasos);
+
+            // ListadoReciboBonusViewModel: the companies and workers with the bonus, its receipt.
+            EmpresaLaboralListadoDto empresa = Assert.Single(listado.GetEmpresasCentrosConBonus(septiembre, numero), e => e.Id == nomina.EmpresaLaboral.Id);
+            TrabajadorListadoDto trabajador = Assert.Single(listado.GetTrabajadoresConBonus(empresa.Centros.ToList(), septiembre, numero, false));
+            NominaDto recibo = Assert.Single(listado.GetDatosReciboBonus(new List<TrabajadorListadoDto> { trabajador }, septiembre, TipoImpresionReciboAtrasoEnum.UnReciboPorPeriodoAtraso, numero, 1));
+            Assert.Equal(500m, atraso.TotalDevengos);
+            Assert.Equal(new[] { atraso.TotalDevengos, atraso.LiquidoPercibir }, new[] { recibo.TotalDevengos, recibo.LiquidoPercibir });
+            Assert.NotEmpty(Imprimir("ReciboNomina", new List<NominaDto> { recibo }).Pages);
+
+            string fichero = ContainerBootstrapper.Resolve<INominasService>().CrearFicheroDeBonus(trabajador, septiembre, septiembre.EndOfMonth(), Carpeta());
+            Assert.EndsWith($"_{trabajador.CodigoTrabajador}_{trabajador.NumeroFicha}_Bonus.pdf", fichero);
+            Assert.True(File.Exists(fichero));
+        }
+
+        [Fact]
+        public void TheAdvanceReceiptsScreenPrintsTheAdvanceTheMonthsPayslipDeducts()
+        {
+            var octubre = new DateTime(2026, 10, 1);
+            StartFixture.SignIn();
+            Trabajador iker = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Iker");
+            StartFixture.ChooseCompany(iker.Empresa.Empresa.Id);
+            // An advance deducted from October's payslip, as the worker's debts are saved.
+            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDeudasDto deudas = trabajadorService.GetDeudasTrabajador(iker.Id);
+            var anticipo = new AnticipoDto
+            {
+                FechaInicio = octubre, Descripcion = "Anticipo", DescontarNomina = true,
+                Concepto = trabajadorService.GetConceptosSalarialesDeConvenio(new ConvenioEmpresaDto { Id = iker.UltimaFicha().DatosIdentificacion.ConvenioColectivo.Id }).Single(c => c.Codigo == 287)
+            };
+            // At most what the month's pay allows, as the debts screen works it out.
+            anticipo.ImporteMaximoAnticipo = trabajadorService.GetImporteMaximoAnticipo(anticipo, deudas);
+            anticipo.ImporteTotal = Math.Min(150m, anticipo.ImporteMaximoAnticipo);
+            Assert.True(anticipo.ImporteTotal > 0);
+            deudas.Deudas.Add(anticipo);
+            trabajadorService.SaveDeudas(deudas);
+            Nomina nomina = Assert.Single(Calcular(octubre, "Iker"));
+            decimal descontado = nomina.ConceptosSalariales.Where(c => c.Codigo == "287").Sum(c => c.Deduccion);
+            Assert.Equal(anticipo.ImporteTotal, descontado);
+
+            // ListadoReciboAnticipoViewModel: the companies and workers with advances in the month, one receipt an advance.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresa = Assert.Single(listado.GetEmpresasCentrosConAnticipos(octubre), e => e.Id == nomina.EmpresaLaboral.Id);
+            TrabajadorListadoDto trabajador = Assert.Single(listado.GetTrabajadoresConAnticipos(empresa.Centros.ToList(), octubre), t => t.Id == iker.Id);
+            ReciboAnticipoDto recibo = Assert.Single(listado.GetDatosReciboAnticipo(new List<TrabajadorListadoDto> { trabajador }, octubre, TipoAnticipoEnum.TipoAnticipoEnum_Nomina));
+            Assert.Equal(descontado.ToString("###,###,###,##0.00"), recibo.ImporteAnticipo);
+            Assert.Equal(iker.NifCif, recibo.DniTrabajador);
+            Assert.Empty(listado.GetDatosReciboAnticipo(new List<TrabajadorListadoDto> { trabajador }, octubre, TipoAnticipoEnum.TipoAnticipoEnum_PagaExtra));
+            Assert.NotEmpty(Imprimir("ReciboAnticipo", new List<ReciboAnticipoDto> { recibo }).Pages);
+        }
+
+        private static readonly DateTime Junio = new DateTime(2026, 6, 1);
+        private static bool horasDadas;
+
+        [Fact]
+        public void TheOvertimeListingSumsTheOvertimeVariationsOfTheMonth()
+        {
+            TrabajadorListadoDto jorge = JorgeConCincoHorasExtraEnJunio();
+
+            // ListadoHorasExtraViewModel: the ticked workers' overtime variations month by month.
+            ListadoHorasExtraDto listado = ContainerBootstrapper.Resolve<IListadoService>().ObtenerListadoHorasExtra(new List<TrabajadorListadoDto> { jorge }, Junio, Junio.EndOfMonth());
+            ListadoHorasExtraTrabajadorDto fila = Assert.Single(listado.Trabajadores);
+            Assert.Equal(5m, fila.HorasExtra);
+            Assert.Equal((2026, 6), (fila.Anyo, fila.Mes));
+            Assert.Empty(ContainerBootstrapper.Resolve<IListadoService>().ObtenerListadoHorasExtra(new List<TrabajadorListadoDto> { jorge }, Junio.AddMonths(1), Junio.AddMonths(1).EndOfMonth()).Trabajadores);
+            Assert.NotEmpty(Imprimir("ListadoHorasExtraReport", listado.Trabajadores).Pages);
+        }
+
+        [Fact]
+        public void TheVariationsListingListsTheWorkersVariationsOfTheMonth()
+        {
+            TrabajadorListadoDto jorge = JorgeConCincoHorasExtraEnJunio();
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+
+            // ListadoVariacionesViewModel: the ticked workers' variations between the two months.
+            IList<VariacionesListadoDto> filas = listado.GetVariaciones(new List<TrabajadorListadoDto> { jorge }, Junio, Junio.EndOfMonth());
+            Assert.Contains(filas, f => f.FechaEnListado == "06/2026");
+            Assert.DoesNotContain(listado.GetVariaciones(new List<TrabajadorListadoDto> { jorge }, Junio.AddMonths(1), Junio.AddMonths(1).EndOfMonth()), f => f.FechaEnListado == "06/2026");
+            Assert.NotEmpty(Imprimir("ListadoVariacionesReport", filas).Pages);
+        }
+
+        [Fact]
+        public void TheDaysAndHoursListingShowsThePayslipsDaysAndHours()
+        {
+            Nomina nomina = Assert.Single(Calcular(Noviembre, "Iker"));
+
+            // ListadoDiasYHorasViewModel: one row a payslip of the period, its calculation's days and hours.
+            ListadoDiasYHorasDto fila = ContainerBootstrapper.Resolve<IListadoService>().GetListadoDiasYHoras(TrabajadoresDe(nomina, Noviembre),
+                Noviembre, Noviembre.EndOfMonth(), TipoListadoDiasYHorasEnum.MostrarPorPeriodo).First();
+            Assert.Equal("11-2026", fila.Periodo);
+            Assert.Equal(new[] { nomina.DatosCalculoNomina.DiasCotizados, nomina.DatosCalculoNomina.DiasDevengados, nomina.DatosCalculoNomina.HorasDevengadas },
+                new[] { fila.DiasCotizados, fila.DiasDevengados, fila.HorasDevengadas });
+            Assert.True(fila.DiasCotizados > 0);
+            Assert.NotEmpty(Imprimir("ListadoDiasYHorasReport", new List<ListadoDiasYHorasDto> { fila }).Pages);
+        }
+
+        private static readonly DateTime Noviembre = new DateTime(2026, 11, 1);
+
+        /// <summary>
+        /// Five fixed overtime hours on Jorge's salary base in June 2026 (a worker no test calculates),
+        /// entered once as the variations screen saves them; Jorge as the listings' worker grid holds him.
+        /// </summary>
+        private static TrabajadorListadoDto JorgeConCincoHorasExtraEnJunio()
+        {
+            StartFixture.SignIn();
+            Trabajador jorge = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Jorge");
+            StartFixture.ChooseCompany(jorge.Empresa.Empresa.Id);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            if (!horasDadas)
+            {
+                var horas = new VariacionConceptoSalarialTrabajadorDto(2026, 6, TipoConceptoSalarialEnum.Concepto, 5m, 0m, null, service.GetConceptoSalarialMaestro(2),
+                    ClaveCalculoConceptoSalarial.HorasExtrasFijas) { FechaCreacion = DateTime.Now };
+                Assert.Contains("guardada", service.GenerarVariacion(jorge.Id, new List<VariacionBaseDto> { horas }, 0));
+                horasDadas = true;
+            }
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            var centros = listado.GetEmpresasCentros().Where(e => e.Id == jorge.Empresa.Id).SelectMany(e => e.Centros).ToList();
+            return listado.GetTrabajadores(centros, Junio, Junio.EndOfMonth()).Single(t => t.Id == jorge.Id);
+        }
+
+        private static readonly DateTime Mayo = new DateTime(2026, 5, 1);
+
+        [Fact]
+        public void ThePayrollDetailListsEachWorkersConceptsOfTheMonthsPayslip()
+        {
+            IList<Nomina> nominas = Calcular(Mayo, "Selina", "Iker");
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            List<TrabajadorListadoDto> trabajadores = nominas.SelectMany(n => TrabajadoresDe(n, Mayo)).ToList();
+            var empresas = listado.GetEmpresasCentros().Where(e => e.Id == nominas[0].EmpresaLaboral.Id).ToList();
+
+            // ListadoDetalleNominaViewModel: the payslips' concepts of each ticked worker, and the codes of its columns.
+            IList<ListadoDetalleNominaDto> filas = listado.GetDatosDetalleNominaDinamico(empresas, empresas.SelectMany(e => e.Centros), trabajadores, true, false, false, false, false,
+                TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, false, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador, Mayo, Mayo.EndOfMonth(), false, false, false, false, false, false);
+            string[] devengos = listado.GetCodigosConceptosDevengosDetalleNomina(trabajadores, true, false, false, false, false, Mayo, Mayo.EndOfMonth(), false, false, false, false);
+            foreach (Nomina nomina in nominas)
+            {
+                ListadoTrabajadoresDetalleNominaDto fila = Assert.Single(filas.SelectMany(f => f.Trabajadores), f => f.IdTrabajador == nomina.Trabajador.Id);
+                Assert.Equal(nomina.ConceptosSalariales.Where(c => c.Devengo != 0).Sum(c => c.Devengo), fila.ListaCSTrabajador.Where(c => devengos.Contains(c.CodigoCS)).Sum(c => c.Importe));
+            }
+            Assert.Contains("2", devengos);
+            Assert.NotEmpty(Imprimir("ListadoResumenNominaReport", filas).Pages);
+        }
+
+        [Fact]
+        public void ThePayrollSummaryTotalsTheMonthsPayslipsOfTheTickedWorkers()
+        {
+            Nomina nomina = Assert.Single(Calcular(Mayo, "Selina"));
+            List<TrabajadorListadoDto> trabajadores = TrabajadoresDe(nomina, Mayo);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+
+            // ListadoResumenNominaViewModel: the summary of the ticked workers' payslips of their centres.
+            IList<ListadoDetalleNominaDto> filas = listado.GetDatosResumenNominaDinamico(trabajadores, CentrosDe(nomina), true, false, false, false, false,
+                TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, false, Mayo, Mayo.EndOfMonth(), ModoSalidaEnum.TrabajadoresEnFila,
+                TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador, false, false, false, false, false, false);
+            List<ListadoTrabajadoresDetalleNominaDto> suyas = filas.SelectMany(f => f.Trabajadores).Where(t => t.IdTrabajador == nomina.Trabajador.Id).ToList();
+            Assert.NotEmpty(suyas);
+            Assert.Equal(nomina.ConceptosSalariales.Where(c => c.Codigo == "2").Sum(c => c.Devengo), suyas.SelectMany(t => t.ListaCSTrabajador).Where(c => c.CodigoCS == "2").Sum(c => c.Importe));
+            Assert.NotEmpty(Imprimir("ListadoResumenNominaReport", filas).Pages);
+        }
+
+        [Fact]
+        public void ATemplatesCalculationsListingWorksItsColumnsOutOverThePayslips()
+        {
+            Nomina nomina = Assert.Single(Calcular(Mayo, "Iker"));
+
+            // ListadoPlantillaDeCalculosViewModel: the chosen template's columns (a formula over the salary concept 2) for the ticked workers.
+            var plantilla = new PlantillaListadoDeCalculosDto { Codigo = 1, Descripcion = "Salario base", TituloListado = "Salario base" };
+            plantilla.ColumnasPlantilla.Add(new ColumnaPlantillaDto { Columna = 1, NombreColumna = "Base", Formula = new FormulaDto { Expresion = "[2]" } });
+            IList<ListadoDetalleNominaDto> filas = ContainerBootstrapper.Resolve<IPlantillaListadoDeCalculosService>().GetDatosListado(TrabajadoresDe(nomina, Mayo), CentrosDe(nomina),
+                true, false, false, false, false, plantilla, false, Mayo, Mayo.EndOfMonth(), ModoSalidaEnum.TrabajadoresEnFila, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
+                false, false, false, false, false, false);
+            // One column a row: the worker's row holds the formula over the payslip's concept 2.
+            List<ConceptoDetalleNomina> columnas = filas.SelectMany(f => f.Trabajadores).Select(t => Assert.Single(t.ListaCSTrabajador)).ToList();
+            Assert.All(columnas, c => Assert.Equal("Base", c.NombreCS));
+            decimal base2 = nomina.ConceptosSalariales.Where(c => c.Codigo == "2").Sum(c => c.Devengo);
+            Assert.True(columnas.Any(c => c.Importe == base2), base2 + " not in " + string.Join(", ", columnas.Select(c => c.Importe)));
+            Assert.NotEmpty(Imprimir("ListadoPlantillaDeCalculosReport", filas).Pages);
+        }
+
+        [Fact]
+        public void ThePayRegisterBySexGroupsTheMonthsPayslipsByTariffGroup()
+        {
+            IList<Nomina> nominas = Calcular(Mayo, "Selina", "Iker");
+            var trabajadores = nominas.SelectMany(n => TrabajadoresDe(n, Mayo)).ToList();
+
+            // ListadoRegistroRetributivoViewModel: men and women of each group (tariff group here) and their pay.
+            IList<ListadoDesgregacionSexoDto> filas = ContainerBootstrapper.Resolve<IListadoService>().GetDatosListadoDesgregacionPorSexo(CentrosDe(nominas[0]), trabajadores,
+                true, false, false, false, false, TipoDatosListadoEnum.TipoDatosListado_RegistroRetributivoSexo, Mayo, Mayo.EndOfMonth(), false, false, false, false,
+                TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador, TipoCategoriaDepartamento.GrupoTarifa);
+            // One listing for the sample company, of the month, with the tariff groups of the workers' payslips.
+            ListadoDesgregacionSexoDto fila = Assert.Single(filas);
+            Assert.Equal("05-2026 a 05-2026", fila.Periodo);
+            Assert.NotEmpty(fila.Agrupaciones);
+            Assert.All(fila.Agrupaciones, g => Assert.False(string.IsNullOrEmpty(g.Nombrenodo)));
+            Assert.NotEmpty(Imprimir("ListadoRegistroRetributivoReport", filas).Pages);
+        }
+
+        [Fact]
+        public void TheIrpfRatesListingShowsTheRateTheMonthsPayslipWithheld()
+        {
+            Nomina nomina = Assert.Single(Calcular(Mayo, "Selina"));
+            // The calculation keeps the month's IRPF accumulated out of test runs (CalculoNominaBase skips it under a
+            // test assembly); written here as it writes it.
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            if (!repositoryFactory.GetAll<AcumuladoIRPF>().Any(a => a.IdFicha == nomina.Ficha.Id && a.Anyo == 2026 && a.Mes == 5 && !a.IdOriginal.HasValue))
+                repositoryFactory.SaveOrUpdate(new CalculoAcumuladoIRPF(null, repositoryFactory).CalculateAcumuladoIRPF(repositoryFactory.GetById<Nomina>(nomina.Id)));
+
+            // ListadoPorcentajeIRPFViewModel: each month's rate of the year of the ticked workers' records, and the regularisation causes.
+            PorcentajeIRPFListadoDto fila = Assert.Single(ContainerBootstrapper.Resolve<IListadoService>().GetPorcentajeIRPF(TrabajadoresDe(nomina, Mayo), 2026),
+                f => f.Ficha == nomina.Ficha.Numero.ToString());
+            decimal irpf = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<AcumuladoIRPF>()
+                .Single(a => a.IdTrabajador == nomina.Trabajador.Id && a.IdFicha == nomina.Ficha.Id && a.Anyo == 2026 && a.Mes == 5 && !a.IdOriginal.HasValue).IRPF.Value;
+            Assert.Equal(irpf.ToString("###,###,###,##0.00") + "%", fila.Mayo);
+            // The payslip withheld that rate of its gross (the sample worker's pay has no exempt part).
+            Assert.Equal(Math.Round(nomina.TotalDevengos * irpf / 100, 2), nomina.ConceptosSalariales.Where(c => c.Codigo == "420").Sum(c => c.Deduccion));
+            Assert.NotEmpty(ContainerBootstrapper.Resolve<IListadoService>().GetCausasRegularizacion());
+            Assert.NotEmpty(Imprimir("ListadoPorcentajeIRPFReport", new List<PorcentajeIRPFListadoDto> { fila }).Pages);
+        }
+
+        [Fact]
+        public void TheSalaryHistoryOfARecordListsEachPayslipsGrossDeductionsAndNet()
+        {
+            Nomina nomina = Assert.Single(Calcular(Mayo, "Iker"));
+
+            // ListadoSueldoTrabajadorViewModel: the chosen record's payslips, latest first.
+            SueldoTrabajadorListadoDto fila = Assert.Single(ContainerBootstrapper.Resolve<INominasService>().GetListadoSueldos(nomina.Ficha.Id), f => f.Periodo == "05/2026");
+            Assert.Equal(new[] { nomina.TotalDevengos, nomina.ConceptosSalariales.Where(c => c.Codigo == "420").Sum(c => c.Deduccion), nomina.LiquidoPercibir },
+                new[] { fila.BrutoNomina, fila.DescuentosIRPF, fila.NetoNomina });
+            // The worker's contributions (common contingencies at least) and the rest make up the payslip's deductions.
+            Assert.True(fila.DescuentosSS >= nomina.ConceptosSalariales.Where(c => c.Codigo == "400").Sum(c => c.Deduccion) && fila.DescuentosSS > 0);
+            Assert.Equal(nomina.TotalDeducciones, fila.DescuentosSS + fila.DescuentosIRPF + fila.DescuentosOtros);
+            Assert.NotEmpty(Imprimir("ListadoSueldoTrabajador", new List<SueldoTrabajadorListadoDto> { fila }).Pages);
+        }
+
+        [Fact]
+        public void ASegmentSavedForTheMonthsPayslipIsKeptWithIt()
+        {
+            Nomina nomina = Assert.Single(Calcular(Mayo, "Iker"));
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            int antes = repositoryFactory.GetById<Nomina>(nomina.Id).Tramos.Count;
+
+            // ListadoModificacionTramosViewModel.Save: the record's segments of the month as edited, a new one with the payslip's bases.
+            var service = ContainerBootstrapper.Resolve<INominasService>();
+            List<TramoDto> tramos = service.GetTramos(nomina.Ficha.Id, Mayo).ToList();
+            tramos.Add(new TramoDto { FechaInicio = Mayo, FechaFin = Mayo.AddMonths(1).AddSeconds(-1), Dias = 31, DiasCotizados = 30, BCC = nomina.BCC, BCP = nomina.BCP,
+                TipoLiquidacion = Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.TipoLiquidacionEnum.L00 });
+            service.SaveTramosDeNomina(tramos, Mayo, nomina.Ficha.Id);
+
+            IList<Ralrolio.Evolution.Laboral.Domain.Entities.Tramos.Tramo> guardados = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Nomina>(nomina.Id).Tramos;
+            Assert.Equal(antes + 1, guardados.Count);
+            Assert.Contains(guardados, t => t.BCC == nomina.BCC && t.DiasCotizados == 30);
+            Assert.NotEmpty(Imprimir("ListadoModificacionTramosReport", tramos).Pages);
+        }
+
+        [Fact]
+        public void TheStaffMovementsListingCountsTheHiringsOfTheMonth()
+        {
+            StartFixture.SignIn();
+            Trabajador iker = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Iker");
+            StartFixture.ChooseCompany(iker.Empresa.Empresa.Id);
+            Ficha ficha = iker.UltimaFicha();
+            DateTime alta = ficha.DatosContrato.FechaAlta.Value;
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresa = listado.GetEmpresasCentros().Single(e => e.Id == iker.Empresa.Id);
+            CentroListadoDto centro = empresa.Centros.Single(c => c.Id == ficha.DatosIdentificacion.CentroTrabajo.Id);
+
+            // ListadoMovimientoPersonalViewModel: each ticked centre's hirings, leaves and leaves of absence of the month.
+            MovimientoPersonalDto movimientos = listado.GetMovimientoPersonal(empresa, centro, alta, true, true, true);
+            LineaMovimientoPersonalDto linea = Assert.Single(movimientos.Lineas, l => l.Id == iker.Id);
+            Assert.Equal(alta.ToString("dd/MM/yyyy"), linea.Fecha);
+            int altasDelMes = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().ToList().SelectMany(t => t.Fichas)
+                .Count(f => f.DatosIdentificacion.CentroTrabajo.Id == centro.Id && f.DatosContrato.FechaAlta.HasValue
+                    && f.DatosContrato.FechaAlta.Value.Year == alta.Year && f.DatosContrato.FechaAlta.Value.Month == alta.Month);
+            Assert.Equal(altasDelMes, movimientos.Altas);
+            Assert.Empty(listado.GetMovimientoPersonal(empresa, centro, alta, false, true, true).Lineas.Where(l => l.Id == iker.Id && l.Fecha == linea.Fecha && l.Movimiento == linea.Movimiento));
+            Assert.NotEmpty(Imprimir("ListadoMovimientoPersonalReport", new List<MovimientoPersonalDto> { movimientos }).Pages);
+        }
+
+        [Fact]
+        public void TheNoticesListingWarnsOfTheBirthdaysOfTheMonth()
+        {
+            StartFixture.SignIn();
+            Trabajador iker = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Iker");
+            StartFixture.ChooseCompany(iker.Empresa.Empresa.Id);
+            var mes = new DateTime(2026, iker.FechaNacimiento.Value.Month, 1);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            CentroListadoDto centro = listado.GetEmpresasCentros().Single(e => e.Id == iker.Empresa.Id).Centros.Single(c => c.Id == iker.UltimaFicha().DatosIdentificacion.CentroTrabajo.Id);
+
+            // ListadoAvisosVencimientosViewModel: the notices of each ticked centre in the month, the birthdays asked for.
+            IList<AvisosVencimientosListadoDto> avisos = listado.GetAvisosVencimientos(centro, mes, false, false, false, false, false, true, false, 0, false, false);
+            Assert.Contains(avisos, a => a.Trabajador != null && a.Trabajador.Contains(iker.CodigoTrabajador));
+            Assert.DoesNotContain(listado.GetAvisosVencimientos(centro, mes, false, false, false, false, false, false, false, 0, false, false),
+                a => a.Trabajador != null && a.Trabajador.Contains(iker.CodigoTrabajador));
+            Assert.NotEmpty(Imprimir("ListadoAvisosVencimientosReport", avisos).Pages);
+        }
+
+        [Fact]
+        public void TheWorkingDayRecordListingGivesEachTickedWorkerTheDaysOfTheMonth()
+        {
+            Nomina nomina = Assert.Single(Calcular(Mayo, "Iker"));
+
+            // ListadoRegistroDeJornadasViewModel: one summary a ticked worker, a row a day of the month.
+            IList<RegistroResumenHorasJornadaDto> dias = Assert.Single(ContainerBootstrapper.Resolve<IListadoService>()
+                .GetRegistrosResumenHorasJornadaEncapsulado(TrabajadoresDe(nomina, Mayo), Mayo));
+            Assert.All(dias, d => Assert.Equal(nomina.Trabajador.Id, d.IdTrabajador));
+            Assert.Equal(Enumerable.Range(1, 31), dias.Select(d => d.Dia).Distinct());
+            Assert.NotEmpty(Imprimir("ListadoRegistroResumenHorasJornada", dias).Pages);
+        }
+
+        /// <summary>
+        /// The month of the named sample workers as the results screen calculates it keeping the
+        /// records' IRPF rates; their payslips read back.
+        /// </summary>
+        internal static IList<Nomina> Calcular(DateTime mes, params string[] nombres)
+        {
+            StartFixture.SignIn();
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            List<Trabajador> trabajadores = repositoryFactory.GetAll<Trabajador>().Where(t => nombres.Contains(t.Nombre)).ToList();
+            StartFixture.ChooseCompany(trabajadores[0].Empresa.Empresa.Id);
+            var dtos = trabajadores.Select(t => (BaseDto)new TrabajadorListadoDto { Id = t.Id }).ToList();
+            IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(dtos, mes, mes.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
+            Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+            var ids = trabajadores.Select(t => t.Id).ToList();
+            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => ids.Contains(n.Trabajador.Id) && n.FechaInicio == mes).ToList()
+                .GroupBy(n => n.Trabajador.Id).Select(g => g.OrderByDescending(n => n.Id).First()).ToList();
+        }
+
+        /// <summary>The report registered under the name over the rows, its document created.</summary>
+        internal static ReportBase Imprimir(string nombre, object filas)
+        {
+            ReportBase report = ContainerBootstrapper.Container.Resolve<ReportBase>(nombre, new ParameterOverride("cultureCode", string.Empty));
+            report.DataSource = filas;
+            report.CreateDocument();
+            return report;
+        }
+
+        /// <summary>The payslip's worker as the listings' worker grid holds it (the workers of its centre in the month).</summary>
+        private static List<TrabajadorListadoDto> TrabajadoresDe(Nomina nomina, DateTime mes)
+        {
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            var centros = listado.GetEmpresasCentros().Where(e => e.Id == nomina.EmpresaLaboral.Id).SelectMany(e => e.Centros).ToList();
+            return listado.GetTrabajadores(centros, mes, mes.EndOfMonth()).Where(t => t.Id == nomina.Trabajador.Id).ToList();
+        }
+
+        private static List<CentroListadoDto> CentrosDe(Nomina nomina)
+        {
+            return ContainerBootstrapper.Resolve<IListadoService>().GetEmpresasCentros().Where(e => e.Id == nomina.EmpresaLaboral.Id).SelectMany(e => e.Centros).ToList();
+        }
+
+        private static string Carpeta()
+        {
+            string ruta = Path.Combine(Path.GetTempPath(), "PayrollListingsTests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(ruta);
+            return ruta;
+        }
+    }
+}
