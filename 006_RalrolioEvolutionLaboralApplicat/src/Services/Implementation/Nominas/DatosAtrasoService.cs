@@ -54,10 +54,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             var lista = new List<Ralrolio.Evolution.Laboral.Application.Dto.Nominas.DatosAtrasoDto>();
             // The Tipo filter is needed because this repository may hold other supplementary types
             // sharing the entity set, and they must not be listed as back pay.
-            var datos = this.RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.DatosAtraso>();
+            var datos = this.RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.DatosAtraso>().ToList();
 
-            // Count() runs the query once to check for rows, and the foreach runs it again, so the
-            // data is fetched twice.
+            // Read whole first: each row's projection loads its related data with further queries.
             if (datos != null && datos.Count() > 0)
             {
                 foreach (var d in datos)
