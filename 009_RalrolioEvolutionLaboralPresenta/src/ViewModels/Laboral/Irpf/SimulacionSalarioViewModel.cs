@@ -6,6 +6,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Core.Presentation.Restricters;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -15,6 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
     /// The salary simulation: a gross yearly salary, the contribution group and the family situation give the
     /// year's contributions, IRPF withholding and net pay.
     /// </summary>
+    [AccessPermissionRestriction("AccesoEstimacionCosteSalarial")]
     public class SimulacionSalarioViewModel : DXDockingScreen
     {
         public SimulacionSalarioViewModel(ISimulacionSalarioService simulacionSalarioService)
