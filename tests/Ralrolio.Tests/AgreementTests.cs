@@ -30,7 +30,7 @@ namespace Ralrolio.Tests
     /// applied to them, and the agreement web catalogue read from its server.
     /// </summary>
     [Collection("Start")]
-    public class AgreementTests
+    public partial class AgreementTests
     {
         private static IConvenioService Convenios => ContainerBootstrapper.Resolve<IConvenioService>();
         private static IRepositoryFactory Repositorio => ContainerBootstrapper.Resolve<IRepositoryFactory>();
@@ -260,17 +260,11 @@ namespace Ralrolio.Tests
         /// ConvenioService as the agreement screen does and given to the company's centre, and two
         /// workers whose records are at that centre under that agreement, with no category.
         /// </summary>
-        private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo, bool conSalarioBase = false)
+        private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo, bool conSalarioBase = false, ConvenioMaestroDto maestro = null)
         {
             StartFixture.SignIn();
             var empresa = NuevaEmpresa(codigo);
-
-            var dto = NuevoConvenio(codigo);
-            if (conSalarioBase)
-                dto.ConceptosSalariales.Add(SalarioBase());
-            dto.Categorias.Add(Categoria(1, "Oficial", 8, conSalarioBase ? 1000m : (decimal?)null));
-            dto.Categorias.Add(Categoria(2, "Peón", 6, conSalarioBase ? 900m : (decimal?)null));
-            var maestro = Convenios.SaveOrUpdate(dto);
+            maestro = maestro ?? ConvenioConDosCategorias(codigo, conSalarioBase);
 
             Convenios.AsignarConvenioAEmpresas(Convenios.GetAll().Single(c => c.Id == maestro.Id), new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto
             {
@@ -304,6 +298,16 @@ namespace Ralrolio.Tests
                 Maestro = Convenios.GetById(maestro.Id),
                 Convenio = Convenios.GetConvenioEmpresa(convenioEmpresa.Id)
             };
+        }
+
+        private static ConvenioMaestroDto ConvenioConDosCategorias(string codigo, bool conSalarioBase)
+        {
+            var dto = NuevoConvenio(codigo);
+            if (conSalarioBase)
+                dto.ConceptosSalariales.Add(SalarioBase());
+            dto.Categorias.Add(Categoria(1, "Oficial", 8, conSalarioBase ? 1000m : (decimal?)null));
+            dto.Categorias.Add(Categoria(2, "Peón", 6, conSalarioBase ? 900m : (decimal?)null));
+            return Convenios.SaveOrUpdate(dto);
         }
 
         /// <summary>A new master agreement with its Social Security agreement, as the agreement screen fills it.</summary>

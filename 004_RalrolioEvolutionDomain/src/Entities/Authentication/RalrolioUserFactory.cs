@@ -103,7 +103,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Authentication
 
         private static void AddPermissions(System.Collections.Generic.IList<RalrolioPermission> empresas, RalrolioUser usuario)
         {
-            var uniquePermissions = empresas.Where(x => !usuario.Permissions.Any(y => y.Ambit.Id == x.Id)).ToList();
+            var uniquePermissions = empresas.Where(x => usuario.Permissions == null || !usuario.Permissions.Any(y => y.Ambit.Id == x.Id)).ToList();
 
             foreach (var ambit in uniquePermissions)
             {
@@ -133,7 +133,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Authentication
         /// </summary>
         public static void AddPermissions(System.Collections.Generic.IList<Empresa> empresas, RalrolioUser usuario)
         {
-            var uniquePermissions = empresas.Where(x => !usuario.Permissions.Any(y => y.Ambit.Id == x.Id)).ToList();
+            var uniquePermissions = empresas.Where(x => usuario.Permissions == null || !usuario.Permissions.Any(y => y.Ambit.Id == x.Id)).ToList();
 
             foreach (var ambit in uniquePermissions)
             {

@@ -47,6 +47,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral
         public override bool IsDirty => ItemsList != null && ItemsList.Any(x => x.IsNew || x.HasChanges);
 
         /// <summary>
+        /// The toolbar's New adds a row with the service's defaults, saved with the others.
+        /// </summary>
+        public override void New()
+        {
+            var dto = Service.NewDto();
+            ItemsList.Add(dto);
+            SelectedItem = dto;
+            NotifyOfPropertyChange(() => IsDirty);
+        }
+
+        /// <summary>
         /// Fills a new grid row; the new row makes the list dirty.
         /// </summary>
         public virtual void NewItem(InitNewRowEventArgs args)

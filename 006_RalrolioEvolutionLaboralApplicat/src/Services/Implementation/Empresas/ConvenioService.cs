@@ -117,7 +117,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         {
             var advertencia = string.Empty;
 
-            var listConvenios = RepositoryFactory.GetAllMatching(CentroSpecification.GetCentrosByConvenio(codigo));
+            var listConvenios = RepositoryFactory.GetAllMatching(CentroSpecification.GetCentrosByConvenio(codigo)).ToList();
             if (listConvenios.Any())
             {
                 var stringEmpresas = new StringBuilder();

@@ -1,0 +1,12 @@
+using Ralrolio.Core.Presentation.Views;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Empresas
+{
+    public partial class ListConveniosView : ViewWithToolbar
+    {
+        public ListConveniosView()
+        {
+            InitializeComponent();
+        }
+    }
+}
