@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores
+{
+    public partial class BusquedaAvanzadaTrabajadorView : UserControl
+    {
+        public BusquedaAvanzadaTrabajadorView()
+        {
+            InitializeComponent();
+        }
+    }
+}
