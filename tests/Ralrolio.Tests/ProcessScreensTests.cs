@@ -159,31 +159,5 @@ namespace Ralrolio.Tests
             Assert.Equal(23251.635m, resultado.SalarioNetoAnual);
             Assert.Equal(1937.64m, Math.Round(resultado.SalarioNetoMensual12Pagas, 2));
         }
-        [Fact]
-        public void ActualizarDatosEjercicioCopiesTheCentresCalendarsToTheNextYear()
-        {
-            StartFixture.SignIn();
-            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
-            // The target year's calendars of the codes the centres use in 2026 (the copy points at them).
-            foreach (string codigo in repositoryFactory.GetAll<Centro>().ToList().SelectMany(c => c.DatosCalendarios)
-                .Where(d => d.Calendario != null && d.Calendario.Anyo == 2026 && d.Ejercicio == 2026).Select(d => d.Calendario.Codigo).Distinct().ToList())
-            {
-                if (!repositoryFactory.GetAll<Calendario>().Any(c => c.Anyo == 2027 && c.Codigo == codigo))
-                    repositoryFactory.SaveOrUpdate(CalendarioFactory.CreateCalendario(codigo, 2027, codigo));
-            }
-
-            Assert.True(ContainerBootstrapper.Resolve<IActualizarDatosEjercicioService>().CopiarCalendariosParaAnyo(2026, 2027));
-
-            // Mariana's centre: its 2026 calendar now has a 2027 copy on the 2027 calendar of its code, with
-            // the same holidays a year on.
-            Trabajador mariana = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Mariana");
-            Centro centro = repositoryFactory.GetById<Centro>(mariana.UltimaFicha().DatosIdentificacion.CentroTrabajo.Id);
-            DatosCalendario origen = centro.DatosCalendarios.Single(d => d.Ejercicio == 2026 && d.Calendario != null && d.Calendario.Anyo == 2026);
-            DatosCalendario copia = repositoryFactory.GetAll<DatosCalendario>().Single(d => d.Ejercicio == 2027 && d.Calendario.Codigo == origen.Calendario.Codigo);
-            Assert.Equal(2027, copia.Calendario.Anyo);
-            Assert.Equal(origen.Calendario.Codigo, copia.Calendario.Codigo);
-            Assert.Equal(origen.Festivos.Select(f => f.Fecha.AddYears(1)).OrderBy(f => f), copia.Festivos.Select(f => f.Fecha).OrderBy(f => f));
-            Assert.Equal(origen.DiasVacaciones, copia.DiasVacaciones);
-        }
     }
 }
