@@ -37,12 +37,26 @@ namespace Servidores
                     return;
                 var endpoint = ((ClientSection)ConfigurationManager.GetSection("system.serviceModel/client")).Endpoints.Cast<ChannelEndpointElement>().Single(e => e.Name == "ServiceConvenio");
                 var correo = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
-                abiertos = new List<IDisposable>
+                var portal = new PortalAsesorDesk(Carpeta("asesordesk"));
+                var abriendo = new List<IDisposable>();
+                try
                 {
-                    new ServidorFicheros(Ajuste("ConveniosWebUrl", "http://localhost:8738/convenios/"), Carpeta("convenios")),
-                    ServicioConvenios.Abrir(endpoint.Address.ToString(), Carpeta("convenios")),
-                    new ServidorCorreo(correo.Network.Port, Carpeta("correo")),
-                };
+                    abriendo.Add(new ServidorFicheros(Ajuste("ConveniosWebUrl", "http://localhost:8738/convenios/"), Carpeta("convenios")));
+                    abriendo.Add(ServicioConvenios.Abrir(endpoint.Address.ToString(), Carpeta("convenios")));
+                    abriendo.Add(new ServidorCorreo(correo.Network.Port, Carpeta("correo")));
+                    abriendo.Add(new ServidorSoap(new Dictionary<string, object>
+                    {
+                        { Ajuste("AsesorDeskUrl", "http://localhost:8735/asesordesk/wsLaboral.asmx"), portal.Laboral },
+                        { Ajuste("AsesorDeskContabilidadUrl", "http://localhost:8735/asesordesk/Evolution.asmx"), portal.Contabilidad },
+                    }));
+                }
+                catch (Exception)
+                {
+                    // An address already served: the ones opened are closed again, so a later call can retry.
+                    abriendo.ForEach(a => a.Dispose());
+                    throw;
+                }
+                abiertos = abriendo;
             }
         }
 

@@ -1,5 +1,16 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
+using Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation.Helpers;
@@ -18,6 +29,12 @@ namespace Ralrolio.Tests
     {
         public ServerStandInTests()
         {
+            // Under Mono, the first SOAP client the process makes (the advisor desk's or the licence's)
+            // hands the configuration over to System.Web's, which does not read the test host's
+            // configuration file (the agreement server's endpoint, the mail settings): it is put back.
+            var sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            if (sistema != null && sistema.GetValue(null)?.GetType().Name == "HttpConfigurationSystem")
+                sistema.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             Servidores.Program.Arrancar();
         }
 
@@ -53,6 +70,58 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 201, 202, 203 }, guardado.ConceptosSalariales.Select(c => c.Codigo).OrderBy(c => c));
             Assert.Equal(new[] { "I Jefe de cocina", "III Camarero", "IV Ayudante de cocina" },
                 guardado.Categorias.OrderBy(c => c.Codigo).Select(c => c.Descripcion));
+        }
+
+        /// <summary>
+        /// The advisor desk: with the advisory's tax id in the common preferences, the sample company is
+        /// activated as the advisor-desk companies screen does (AltaBajaEmpresas: the company, its centres,
+        /// their agreements and concepts, its workers), then a worker's payslip is uploaded, and the portal
+        /// holds them.
+        /// </summary>
+        [Fact]
+        public void ACompanyIsRegisteredInTheAdvisorDeskAndAPayslipIsUploaded()
+        {
+            StartFixture.SignIn();
+            var empresaId = ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id;
+            StartFixture.ChooseCompany(empresaId);
+            var preferencias = ContainerBootstrapper.Resolve<IPreferenciaService>();
+            var comun = preferencias.GetPreferenciasComun();
+            comun.NifAsesoria = "B99000001";
+            preferencias.SaveOrUpdate(comun);
+            var repositorio = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            var empresa = repositorio.GetAll<EmpresaLaboral>().First(e => e.Empresa.Id == empresaId);
+            var cif = empresa.Empresa.NifCif;
+            var asesorDesk = ContainerBootstrapper.Resolve<IAsesorDeskService>();
+
+            Assert.True(asesorDesk.AsesorDeskIsActive());
+            Assert.False(asesorDesk.IsActivaEmpresaAsesorDesk(cif));
+            Assert.True(asesorDesk.SaveOrUpdateEmpresa(empresa, true));
+            foreach (var centro in new[] { empresa.MainCentro }.Concat(empresa.Centros))
+            {
+                Assert.True(asesorDesk.SaveOrUpdateCentro(cif, centro.Codigo, centro.Nombre, true, true));
+                foreach (ConvenioEmpresa convenio in centro.Convenios)
+                {
+                    Assert.True(asesorDesk.SaveOrUpdateConvenio(cif, convenio.Codigo, convenio.Descripcion, convenio.Anyo, true, true));
+                    asesorDesk.SaveOrUpdateConceptos(cif, convenio.Codigo, convenio.ConceptosSalariales, true);
+                }
+            }
+            foreach (var trabajador in repositorio.GetAll<Trabajador>().Where(t => t.Empresa.Id == empresa.Id).ToList())
+                asesorDesk.SaveOrUpdateTrabajador(trabajador, true);
+            Assert.True(asesorDesk.IsActivaEmpresaAsesorDesk(cif));
+            Assert.Equal("LAB", asesorDesk.GetEmpresasActivas().Single(e => e.NIFCIF == cif).Programas);
+            Assert.Equal("1", asesorDesk.GetDatosAsesoria().Activos);
+
+            // A worker's payslip uploaded as UpDocumentoLaboralTrabajador uploads each of its files: the
+            // portal's worker document types, the one named as the payslips, filed under the worker.
+            var selina = repositorio.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            var periodo = new DateTime(2026, 11, 1);
+            var fichero = Path.Combine(Path.GetTempPath(), $"2026_11_{cif}_{empresa.Empresa.Codigo}_{empresa.MainCentro.Codigo}_{selina.CodigoTrabajador}_1_Nomina.pdf");
+            File.WriteAllText(fichero, "%PDF-1.4 nómina");
+            Assert.True(asesorDesk.UpDocumentoLaboral(cif, "Nómina de noviembre", periodo, fichero, TipoDocumentoAsesorDeskEnum.Nominas,
+                periodo.MonthName(), selina.Id, empresa.MainCentro.Codigo, true));
+
+            var subido = Path.Combine(Servidores.Program.Carpeta("asesordesk"), "B99000001", cif, "2026", periodo.MonthName(), Path.GetFileName(fichero));
+            Assert.Equal("%PDF-1.4 nómina", File.ReadAllText(subido));
         }
 
         /// <summary>

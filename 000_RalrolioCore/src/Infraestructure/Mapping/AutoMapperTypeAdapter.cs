@@ -41,9 +41,21 @@ namespace Ralrolio.Core.Infraestructure.Mapping
             return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(source.GetType());
         }
 
+        /// <summary>
+        /// The static Mapper that services call directly (Mapper.Map) maps as the full adapter does.
+        /// </summary>
+        static AutoMapperTypeAdapter()
+        {
+            Mapper.Initialize(cfg => Configure(cfg, false));
+        }
+
         private static IMapper CreateMapper(bool leaveOutExplicitExpansions)
         {
-            var configuration = new MapperConfiguration(cfg =>
+            return new MapperConfiguration(cfg => Configure(cfg, leaveOutExplicitExpansions)).CreateMapper();
+        }
+
+        private static void Configure(IMapperConfigurationExpression cfg, bool leaveOutExplicitExpansions)
+        {
             {
                 cfg.CreateMissingTypeMaps = true;
                 cfg.ValidateInlineMaps = false;
@@ -60,8 +72,7 @@ namespace Ralrolio.Core.Infraestructure.Mapping
                     foreach (PropertyInfo member in pair.Dto.GetProperties().Where(p => p.CanWrite && IsExplicitExpansion(p, pair.Source)))
                         map.ForMember(member.Name, o => o.Ignore());
                 }
-            });
-            return configuration.CreateMapper();
+            }
         }
 
         private static int Depth(Type type)

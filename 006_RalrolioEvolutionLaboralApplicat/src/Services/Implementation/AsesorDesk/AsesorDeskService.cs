@@ -114,6 +114,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
         {
             TrabajadorAsesorDesk trabajadorAsesorDesk = AutoMapper.Mapper.Map<TrabajadorAsesorDesk>(trabajador);
             trabajadorAsesorDesk.CIFAsesoria = CIFAsesoria;
+            // The portal files the worker under its company and its payroll id (read back as IdLaboralEmpleado).
+            trabajadorAsesorDesk.CIFCliente = trabajador.Empresa.Empresa.NifCif;
+            trabajadorAsesorDesk.IdLaboral = trabajador.Id;
             // A null table means nothing was built to send, and the call is skipped.
             DataTable table = trabajadorAsesorDesk.CopyToDataTable<TrabajadorAsesorDesk>();
             if (table != null)
