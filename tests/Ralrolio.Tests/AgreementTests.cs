@@ -82,6 +82,7 @@ namespace Ralrolio.Tests
         [Fact]
         public void TheAgreementWebCatalogueIsReadFromItsServer()
         {
+            StartFixture.SignIn();
             Servidores.Program.Arrancar();
             {
                 var convenios = Convenios.GetConveniosWebDownloader();

@@ -93,7 +93,8 @@ namespace Ralrolio.Tests
         [Fact]
         public void AManualArrearsLineIsCalculatedOnTheMonthsPayslip()
         {
-            Trabajador selina = CalcularMarzoDeSelina(30m);
+            // 3,000 for the month (key F): with the sample seniority and the extra pays' share, under the maximum base.
+            Trabajador selina = CalcularMarzoDeSelina(3000m, ClaveCalculoConceptoSalarial.F);
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
             // As the arrears edit screen starts a new entry: the year's payslips up to the month before the devengo.
             DatosAtrasoDto datos = service.NewDto();
@@ -198,12 +199,12 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>The sample worker's March 2026 with the given salary base a day (key M), as the results screen calculates it keeping the record's IRPF rate.</summary>
-        private static Trabajador CalcularMarzoDeSelina(decimal salarioBase)
+        private static Trabajador CalcularMarzoDeSelina(decimal salarioBase, ClaveCalculoConceptoSalarial clave = ClaveCalculoConceptoSalarial.M)
         {
             StartFixture.SignIn();
             StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
             Trabajador selina = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina");
-            SalarioBase(selina.Id, salarioBase, ClaveCalculoConceptoSalarial.M);
+            SalarioBase(selina.Id, salarioBase, clave);
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = selina.Id } };
             IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(
                 trabajadores, Marzo, Marzo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();

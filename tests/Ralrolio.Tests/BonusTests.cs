@@ -144,7 +144,7 @@ namespace Ralrolio.Tests
             ArrearsTests.SalarioBase(trabajador.Id, 1000m, ClaveCalculoConceptoSalarial.M);
 
             var trabajadores = new List<BaseDto> { new TrabajadorListadoDto { Id = trabajador.Id } };
-            ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPFAutomatico(trabajadores[0], Diciembre);
+            // 2026 lies beyond the automatic IRPF rules (2014-2021): the screen runs with "no automatic IRPF", the record's rate.
             var calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(trabajadores, Diciembre, FinDeDiciembre, true, true, mantenerPorcentajeIrpf: false).ToList();
             Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
 

@@ -29,12 +29,7 @@ namespace Ralrolio.Tests
     {
         public ServerStandInTests()
         {
-            // Under Mono, the first SOAP client the process makes (the advisor desk's or the licence's)
-            // hands the configuration over to System.Web's, which does not read the test host's
-            // configuration file (the agreement server's endpoint, the mail settings): it is put back.
-            var sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
-            if (sistema != null && sistema.GetValue(null)?.GetType().Name == "HttpConfigurationSystem")
-                sistema.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
+            StartFixture.SignIn();
             Servidores.Program.Arrancar();
         }
 

@@ -41,6 +41,12 @@ namespace Ralrolio.Tests
         /// </summary>
         private static void KeepTheTestSettings()
         {
+            // Under Mono, the first SOAP client the process makes (the advisor desk's or the licence's)
+            // hands the configuration over to System.Web's, which does not read the test host's
+            // configuration file (the agreement server's endpoint, the mail settings): it is put back.
+            var sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
+            if (sistema != null && sistema.GetValue(null)?.GetType().Name == "HttpConfigurationSystem")
+                sistema.SetValue(null, Activator.CreateInstance(typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem"), true));
             NameValueCollection settings = ConfigurationManager.AppSettings;
             var file = XDocument.Load(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile);
             typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(settings, false);
