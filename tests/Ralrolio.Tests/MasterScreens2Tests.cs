@@ -4,13 +4,17 @@ using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Notificacion;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
 using Ralrolio.Evolution.Domain.Entities.Notificaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -59,6 +63,36 @@ namespace Ralrolio.Tests
             Assert.Single(maestros, c => c.Codigo == 2);
             Assert.All(maestros, c => Assert.True(c.EsMaestro));
             Assert.True(conceptos.GetAll().Count(c => c.Codigo == 2) > 1);
+        }
+
+    }
+
+    public partial class AgreementTests
+    {
+        [Fact]
+        public void TheNotificationsScreenTellsTheUserOnceOfAnExpiredAgreementUntilItIsRead()
+        {
+            var usuario = StartFixture.SignIn();
+            var datos = EmpresaConConvenioYDosTrabajadores("N9");
+            var r = Repositorio;
+            var convenio = r.GetById<ConvenioEmpresa>(datos.Convenio.Id);
+            convenio.FechaCaducidad = DateTime.Today.AddDays(-1);
+            r.SaveOrUpdate(convenio);
+
+            // The screen opens: the agreements' notifications are brought up to date, then the user's are listed.
+            var notificaciones = ContainerBootstrapper.Resolve<INotificacionService>();
+            var antes = notificaciones.HasNotificacionesConvenio(usuario);
+            var nota = Assert.Single(notificaciones.GetAll(), n => n.RalrolioUser?.Id == usuario.Id && n.Descripcion.Contains(datos.Convenio.Descripcion) && n.Descripcion.Contains("caducado"));
+            Assert.Equal(TipoNotificacionEnum.Convenio, nota.TipoNotificacion);
+            Assert.False(nota.Leido);
+
+            // Opened again, the same agreement is not told twice; marked read and saved, it leaves the count.
+            Assert.Equal(antes, notificaciones.HasNotificacionesConvenio(usuario));
+            nota.Leido = true;
+            notificaciones.SaveOrUpdate(nota);
+            Assert.Equal(antes - 1, notificaciones.HasNotificacionesConvenio(usuario));
+            notificaciones.Delete(nota.Id);
+            Assert.DoesNotContain(notificaciones.GetAll(), n => n.Id == nota.Id);
         }
     }
 }

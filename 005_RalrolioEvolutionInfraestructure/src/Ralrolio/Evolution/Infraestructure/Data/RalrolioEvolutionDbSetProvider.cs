@@ -105,6 +105,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data
             modelBuilder.Entity<Idioma>();
             modelBuilder.Entity<UnidadDeMedida>();
             modelBuilder.Entity<Banco>();
+            modelBuilder.Entity<Ralrolio.Evolution.Domain.Entities.Notificaciones.Notificacion>();
             modelBuilder.Entity<AsientoContable>();
             modelBuilder.Entity<InfoCentroDeCoste>();
             modelBuilder.Entity<TipoFacturaRectificativa>();
