@@ -5,8 +5,8 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Notificacion;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
 using Ralrolio.Evolution.Domain.Entities.Notificaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
@@ -63,6 +63,22 @@ namespace Ralrolio.Tests
             Assert.Single(maestros, c => c.Codigo == 2);
             Assert.All(maestros, c => Assert.True(c.EsMaestro));
             Assert.True(conceptos.GetAll().Count(c => c.Codigo == 2) > 1);
+        }
+
+        [Fact]
+        public void AProvinceIsMadeAndRenamedOnItsScreens()
+        {
+            StartFixture.SignIn();
+            // ListProvincia.New opens the edit screen on NewDto; its Save sends the DTO, reopened and renamed.
+            var provincias = ContainerBootstrapper.Resolve<IProvinciaService>();
+            var provincia = provincias.NewDto();
+            provincia.Codigo = "99";
+            provincia.Nombre = "Provincia de prueba";
+            provincia = provincias.SaveOrUpdate(provincia);
+            provincia = provincias.GetById(provincia.Id);
+            provincia.Nombre = "Provincia renombrada";
+            provincias.SaveOrUpdate(provincia);
+            Assert.Equal("Provincia renombrada", provincias.GetAll().Single(p => p.Codigo == "99").Nombre);
         }
 
     }
