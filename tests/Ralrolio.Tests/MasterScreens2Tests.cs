@@ -5,8 +5,11 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Notificacion;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
 using Ralrolio.Evolution.Domain.Entities.Notificaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
@@ -81,6 +84,31 @@ namespace Ralrolio.Tests
             Assert.Equal("Provincia renombrada", provincias.GetAll().Single(p => p.Codigo == "99").Nombre);
         }
 
+        [Fact]
+        public void AProfessionalIsRefusedWithoutItsTaxNumberThenSavedAndDeleted()
+        {
+            StartFixture.SignIn();
+
+            // The professional's edit screen refuses a DTO without its tax number, with the DTO's message.
+            var profesionales = ContainerBootstrapper.Resolve<IProfesionalService>();
+            var profesional = profesionales.NewDto();
+            profesional.Nombre = "Ana";
+            Assert.False(profesional.IsValid);
+            Assert.False(string.IsNullOrEmpty(profesional.Error));
+            profesional.NifCif = "12345678Z";
+            // The address part of the screen, left empty.
+            profesional.DomicilioResidente = profesional.DomicilioResidente ?? new DomicilioDto();
+            // A resident with no postal code is refused by the service; with one, saved.
+            profesional.Residente = true;
+            Assert.Throws<ValidationException>(() => profesionales.SaveOrUpdate(profesional));
+            profesional.DomicilioResidente.CodigoPostal = "28001";
+            Assert.True(profesional.IsValid, profesional.Error);
+            profesional = profesionales.SaveOrUpdate(profesional);
+            Assert.Contains(profesionales.GetAll(), p => p.NifCif == "12345678Z" && p.Nombre == "Ana");
+            // With no invoices, Delete removes it.
+            profesionales.Delete(profesional.Id);
+            Assert.DoesNotContain(profesionales.GetAll(), p => p.NifCif == "12345678Z");
+        }
     }
 
     public partial class AgreementTests
