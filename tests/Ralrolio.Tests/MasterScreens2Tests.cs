@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Domain.Exceptions;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Application.Services.Interfaces.Notificacion;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
+using Ralrolio.Evolution.Domain.Entities.Notificaciones;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The master screens on BaseEditableListViewModel with their own steps (contract clauses, extra-pay
+    /// groups, wage items, notifications) followed through their service calls, in their order.
+    /// </summary>
+    [Collection("Start")]
+    public class MasterScreens2Tests
+    {
+        [Fact]
+        public void AnExtraPayGroupKeepsTheItemsAddedToItEachOnAMasterWageItem()
+        {
+            StartFixture.SignIn();
+            var grupos = ContainerBootstrapper.Resolve<IConceptosPagasGarantiasService>();
+            // The items are chosen among the master wage items, each row carrying its code.
+            var salarioBase = grupos.GetConceptosSalariales().Single(c => c.Codigo == 2);
+            var grupo = grupos.NewDto();
+            grupo.Codigo = 91;
+            // NewConcepto on the selected group, the item's flags ticked in the lower grid.
+            var concepto = grupos.NewConcepto();
+            concepto.ConceptoSalarial = salarioBase;
+            concepto.PagasExtra = true;
+            concepto.DiasPaga = 30;
+            concepto.Parent = grupo;
+            grupo.Conceptos.Add(concepto);
+            grupos.SaveOrUpdate(grupo);
+
+            var leido = Assert.Single(grupos.GetAll().Single(g => g.Codigo == 91).Conceptos);
+            Assert.Equal(2, leido.ConceptoSalarial.Codigo);
+            Assert.True(leido.PagasExtra);
+            Assert.Equal(30m, leido.DiasPaga);
+        }
+
+        [Fact]
+        public void TheWageItemsScreenListsTheMastersAndNotTheAgreementsCopies()
+        {
+            StartFixture.SignIn();
+            var conceptos = ContainerBootstrapper.Resolve<IConceptosSalarialesService>();
+            // An agreement's copy of the salary base, as the agreement screen saves it.
+            var r = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            r.SaveOrUpdate(conceptos.CloneConceptoConvenioEntity(conceptos.GetConceptosSalarialesMaestro().Single(c => c.Codigo == 2).Id));
+
+            var maestros = conceptos.GetConceptosSalarialesMaestro();
+            Assert.Single(maestros, c => c.Codigo == 2);
+            Assert.All(maestros, c => Assert.True(c.EsMaestro));
+            Assert.True(conceptos.GetAll().Count(c => c.Codigo == 2) > 1);
+        }
+
+        [Fact]
+        public void AProvinceIsMadeAndRenamedOnItsScreens()
+        {
+            StartFixture.SignIn();
+            // ListProvincia.New opens the edit screen on NewDto; its Save sends the DTO, reopened and renamed.
+            var provincias = ContainerBootstrapper.Resolve<IProvinciaService>();
+            var provincia = provincias.NewDto();
+            provincia.Codigo = "99";
+            provincia.Nombre = "Provincia de prueba";
+            provincia = provincias.SaveOrUpdate(provincia);
+            provincia = provincias.GetById(provincia.Id);
+            provincia.Nombre = "Provincia renombrada";
+            provincias.SaveOrUpdate(provincia);
+            Assert.Equal("Provincia renombrada", provincias.GetAll().Single(p => p.Codigo == "99").Nombre);
+        }
+
+        [Fact]
+        public void AProfessionalIsRefusedWithoutItsTaxNumberThenSavedAndDeleted()
+        {
+            StartFixture.SignIn();
+
+            // The professional's edit screen refuses a DTO without its tax number, with the DTO's message.
+            var profesionales = ContainerBootstrapper.Resolve<IProfesionalService>();
+            var profesional = profesionales.NewDto();
+            profesional.Nombre = "Ana";
+            Assert.False(profesional.IsValid);
+            Assert.False(string.IsNullOrEmpty(profesional.Error));
+            profesional.NifCif = "12345678Z";
+            // The address part of the screen, left empty.
+            profesional.DomicilioResidente = profesional.DomicilioResidente ?? new DomicilioDto();
+            // A resident with no postal code is refused by the service; with one, saved.
+            profesional.Residente = true;
+            Assert.Throws<ValidationException>(() => profesionales.SaveOrUpdate(profesional));
+            profesional.DomicilioResidente.CodigoPostal = "28001";
+            Assert.True(profesional.IsValid, profesional.Error);
+            profesional = profesionales.SaveOrUpdate(profesional);
+            Assert.Contains(profesionales.GetAll(), p => p.NifCif == "12345678Z" && p.Nombre == "Ana");
+            // With no invoices, Delete removes it.
+            profesionales.Delete(profesional.Id);
+            Assert.DoesNotContain(profesionales.GetAll(), p => p.NifCif == "12345678Z");
+        }
+    }
+
+    public partial class AgreementTests
+    {
+        [Fact]
+        public void TheNotificationsScreenTellsTheUserOnceOfAnExpiredAgreementUntilItIsRead()
+        {
+            var usuario = StartFixture.SignIn();
+            var datos = EmpresaConConvenioYDosTrabajadores("N9");
+            var r = Repositorio;
+            var convenio = r.GetById<ConvenioEmpresa>(datos.Convenio.Id);
+            convenio.FechaCaducidad = DateTime.Today.AddDays(-1);
+            r.SaveOrUpdate(convenio);
+
+            // The screen opens: the agreements' notifications are brought up to date, then the user's are listed.
+            var notificaciones = ContainerBootstrapper.Resolve<INotificacionService>();
+            var antes = notificaciones.HasNotificacionesConvenio(usuario);
+            var nota = Assert.Single(notificaciones.GetAll(), n => n.RalrolioUser?.Id == usuario.Id && n.Descripcion.Contains(datos.Convenio.Descripcion) && n.Descripcion.Contains("caducado"));
+            Assert.Equal(TipoNotificacionEnum.Convenio, nota.TipoNotificacion);
+            Assert.False(nota.Leido);
+
+            // Opened again, the same agreement is not told twice; marked read and saved, it leaves the count.
+            Assert.Equal(antes, notificaciones.HasNotificacionesConvenio(usuario));
+            nota.Leido = true;
+            notificaciones.SaveOrUpdate(nota);
+            Assert.Equal(antes - 1, notificaciones.HasNotificacionesConvenio(usuario));
+            notificaciones.Delete(nota.Id);
+            Assert.DoesNotContain(notificaciones.GetAll(), n => n.Id == nota.Id);
+        }
+    }
+}
