@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.IO;
 using System.Linq;
+using iTextSharp.text.pdf;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
 using Ralrolio.Evolution.Application.Dto.Empresas;
@@ -72,6 +74,33 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheForm145OfATickedWorkerIsReadFromItsRecordAndPrintedIntoOnePdf()
+        {
+            // ListadoModelo145ViewModel: the current records of the ticked company's workers (the grid), the ticked one's form data, then the PDF.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto trabajador = Assert.Single(ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresa(EmpresaListado().IdEmpresaOriginal));
+            Assert.Equal("311", trabajador.CodigoTrabajador);
+            var trabajadores = new List<TrabajadorListadoDto> { trabajador };
+
+            var modelo = Assert.Single(listado.GetModelos145(trabajadores));
+            Assert.Equal(datos.NifTrabajador, modelo.NifCif);
+
+            string directorio = Path.Combine(Path.GetTempPath(), "h37b145");
+            Directory.CreateDirectory(directorio);
+            string fichero = ContainerBootstrapper.Resolve<IDeclaracionService>().ImprimirModelo145(trabajadores, directorio);
+            Assert.StartsWith(directorio, fichero);
+            var reader = new PdfReader(fichero);
+            try
+            {
+                Assert.Equal(1, reader.NumberOfPages);
+            }
+            finally
+            {
+                reader.Close();
+            }
+        }
+
+        [Fact]
         public void TheStateOfTheTaxReturnsShowsTheDeclared111OfItsQuarterOnly()
         {
             // The quarter's 111 saved as the returns screen saves it: the professional's invoice, C07 1, C08 1,000, C09 150.
@@ -107,6 +136,7 @@ namespace Ralrolio.Tests
                 using (var context = new RalrolioUnitOfWork())
                 {
                     Empresa empresa = EmpresaFactory.CreateEmpresa().WithName("TAX").WithRazonSocial("TAX").WithCodigo("TAX").WithCifNif(NifEmpresa);
+                    empresa.NombreEmpresa = "TAX";
                     var empresaLaboral = EmpresaLaboralFactory.CreateEmpresa(empresa,
                         context.Set<TipoCondicionCalculoEmpresa>().ToList().Select(CentroFactory.CreateCondicionCalculoEmpresa).ToList(),
                         context.Set<Regimen>().FirstOrDefault(), null, null, null, null, null);
@@ -124,6 +154,7 @@ namespace Ralrolio.Tests
                     Ficha ficha = TrabajadorFactory.CreateFicha(trabajador, context.Set<ClavePercepcionIrpf>().First(c => c.Codigo == "A"));
                     ficha.DatosIdentificacion.CentroTrabajo = empresaLaboral.MainCentro;
                     ficha.DatosContrato.FechaAlta = new DateTime(Ejercicio - 1, 1, 1);
+                    ficha.DatosIdentificacion.Domicilio.WithPoblacion(context.Set<Poblacion>().First());
                     trabajador.Fichas.Add(ficha);
                     context.Set<Trabajador>().Add(trabajador);
                     context.SaveChanges();
