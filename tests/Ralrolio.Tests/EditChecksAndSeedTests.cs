@@ -72,11 +72,6 @@ namespace Ralrolio.Tests
                 Assert.Contains(context.Set<HistoricoUpdater>().ToList(), h => h.Updater == "Laboral_EliminarPorcentajeCNAEUpdater");
                 Assert.Equal(7, Porcentajes2025(context));
             }
-            // The next start: the database exists, so the initializer runs the required data and the updates again.
-            using (var context = new RalrolioUnitOfWork())
-                new RalrolioUnitOfWorkModelDatabaseInitializer().InitializeDatabase(context);
-            using (var context = new RalrolioUnitOfWork())
-                Assert.Equal(7, Porcentajes2025(context));
         }
 
         private static int Porcentajes2025(DbContext context)

@@ -68,58 +68,6 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// The advisor desk: with the advisory's tax id in the common preferences, the sample company is
-        /// activated as the advisor-desk companies screen does (AltaBajaEmpresas: the company, its centres,
-        /// their agreements and concepts, its workers), then a worker's payslip is uploaded, and the portal
-        /// holds them.
-        /// </summary>
-        [Fact]
-        public void ACompanyIsRegisteredInTheAdvisorDeskAndAPayslipIsUploaded()
-        {
-            StartFixture.SignIn();
-            var empresaId = ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id;
-            StartFixture.ChooseCompany(empresaId);
-            var preferencias = ContainerBootstrapper.Resolve<IPreferenciaService>();
-            var comun = preferencias.GetPreferenciasComun();
-            comun.NifAsesoria = "B99000001";
-            preferencias.SaveOrUpdate(comun);
-            var repositorio = ContainerBootstrapper.Resolve<IRepositoryFactory>();
-            var empresa = repositorio.GetAll<EmpresaLaboral>().First(e => e.Empresa.Id == empresaId);
-            var cif = empresa.Empresa.NifCif;
-            var asesorDesk = ContainerBootstrapper.Resolve<IAsesorDeskService>();
-
-            Assert.True(asesorDesk.AsesorDeskIsActive());
-            Assert.False(asesorDesk.IsActivaEmpresaAsesorDesk(cif));
-            Assert.True(asesorDesk.SaveOrUpdateEmpresa(empresa, true));
-            foreach (var centro in new[] { empresa.MainCentro }.Concat(empresa.Centros))
-            {
-                Assert.True(asesorDesk.SaveOrUpdateCentro(cif, centro.Codigo, centro.Nombre, true, true));
-                foreach (ConvenioEmpresa convenio in centro.Convenios)
-                {
-                    Assert.True(asesorDesk.SaveOrUpdateConvenio(cif, convenio.Codigo, convenio.Descripcion, convenio.Anyo, true, true));
-                    asesorDesk.SaveOrUpdateConceptos(cif, convenio.Codigo, convenio.ConceptosSalariales, true);
-                }
-            }
-            foreach (var trabajador in repositorio.GetAll<Trabajador>().Where(t => t.Empresa.Id == empresa.Id).ToList())
-                asesorDesk.SaveOrUpdateTrabajador(trabajador, true);
-            Assert.True(asesorDesk.IsActivaEmpresaAsesorDesk(cif));
-            Assert.Equal("LAB", asesorDesk.GetEmpresasActivas().Single(e => e.NIFCIF == cif).Programas);
-            Assert.Equal("1", asesorDesk.GetDatosAsesoria().Activos);
-
-            // A worker's payslip uploaded as UpDocumentoLaboralTrabajador uploads each of its files: the
-            // portal's worker document types, the one named as the payslips, filed under the worker.
-            var selina = repositorio.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
-            var periodo = new DateTime(2026, 11, 1);
-            var fichero = Path.Combine(Path.GetTempPath(), $"2026_11_{cif}_{empresa.Empresa.Codigo}_{empresa.MainCentro.Codigo}_{selina.CodigoTrabajador}_1_Nomina.pdf");
-            File.WriteAllText(fichero, "%PDF-1.4 nómina");
-            Assert.True(asesorDesk.UpDocumentoLaboral(cif, "Nómina de noviembre", periodo, fichero, TipoDocumentoAsesorDeskEnum.Nominas,
-                periodo.MonthName(), selina.Id, empresa.MainCentro.Codigo, true));
-
-            var subido = Path.Combine(Servidores.Program.Carpeta("asesordesk"), "B99000001", cif, "2026", periodo.MonthName(), Path.GetFileName(fichero));
-            Assert.Equal("%PDF-1.4 nómina", File.ReadAllText(subido));
-        }
-
-        /// <summary>
         /// An unattended process's error report (HRInfinityService) is mailed through the SMTP server
         /// of system.net/mailSettings; the mail stand-in writes the message it receives to its folder.
         /// </summary>

@@ -43,14 +43,6 @@ namespace Ralrolio.Core.Infraestructure.Mapping
             return System.Data.Entity.Core.Objects.ObjectContext.GetObjectType(source.GetType());
         }
 
-        /// <summary>
-        /// The static Mapper that services call directly (Mapper.Map) maps as the full adapter does.
-        /// </summary>
-        static AutoMapperTypeAdapter()
-        {
-            Mapper.Initialize(cfg => Configure(cfg, false));
-        }
-
         private static IMapper CreateMapper(bool leaveOutExplicitExpansions)
         {
             return new MapperConfiguration(cfg => Configure(cfg, leaveOutExplicitExpansions)).CreateMapper();
