@@ -340,7 +340,7 @@ namespace Ralrolio.Tests
             PorcentajeIRPFListadoDto fila = Assert.Single(ContainerBootstrapper.Resolve<IListadoService>().GetPorcentajeIRPF(TrabajadoresDe(nomina, Mayo), 2026),
                 f => f.Ficha == nomina.Ficha.Numero.ToString());
             decimal irpf = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<AcumuladoIRPF>()
-                .Single(a => a.IdTrabajador == nomina.Trabajador.Id && a.IdFicha == nomina.Ficha.Id && a.Anyo == 2026 && a.Mes == 5 && !a.IdOriginal.HasValue).IRPF.Value;
+                .Single(a => a.IdFicha == nomina.Ficha.Id && a.Anyo == 2026 && a.Mes == 5 && !a.IdOriginal.HasValue).IRPF.Value;
             Assert.Equal(irpf.ToString("###,###,###,##0.00") + "%", fila.Mayo);
             // The payslip withheld that rate of its gross (the sample worker's pay has no exempt part).
             Assert.Equal(Math.Round(nomina.TotalDevengos * irpf / 100, 2), nomina.ConceptosSalariales.Where(c => c.Codigo == "420").Sum(c => c.Deduccion));

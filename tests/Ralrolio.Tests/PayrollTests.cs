@@ -151,8 +151,11 @@ namespace Ralrolio.Tests
             Nomina primera = CalcularDiciembreDeSelina();
             Nomina segunda = CalcularDiciembreDeSelina();
 
+            // The payslips of the record (its worker's), read by the record's id.
+            int ficha = segunda.Ficha.Id;
+            DateTime inicio = segunda.FechaInicio;
             Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>()
-                .Where(n => n.Trabajador.Id == segunda.Trabajador.Id && n.FechaInicio == segunda.FechaInicio).ToList());
+                .Where(n => n.Ficha.Id == ficha && n.FechaInicio == inicio).ToList());
             Assert.NotEqual(primera.Id, segunda.Id);
         }
 
