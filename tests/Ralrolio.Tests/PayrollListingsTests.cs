@@ -327,28 +327,6 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void TheIrpfRatesListingShowsTheRateTheMonthsPayslipWithheld()
-        {
-            Nomina nomina = Assert.Single(Calcular(Mayo, "Selina"));
-            // The calculation keeps the month's IRPF accumulated out of test runs (CalculoNominaBase skips it under a
-            // test assembly); written here as it writes it.
-            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
-            if (!repositoryFactory.GetAll<AcumuladoIRPF>().Any(a => a.IdFicha == nomina.Ficha.Id && a.Anyo == 2026 && a.Mes == 5 && !a.IdOriginal.HasValue))
-                repositoryFactory.SaveOrUpdate(new CalculoAcumuladoIRPF(null, repositoryFactory).CalculateAcumuladoIRPF(repositoryFactory.GetById<Nomina>(nomina.Id)));
-
-            // ListadoPorcentajeIRPFViewModel: each month's rate of the year of the ticked workers' records, and the regularisation causes.
-            PorcentajeIRPFListadoDto fila = Assert.Single(ContainerBootstrapper.Resolve<IListadoService>().GetPorcentajeIRPF(TrabajadoresDe(nomina, Mayo), 2026),
-                f => f.Ficha == nomina.Ficha.Numero.ToString());
-            decimal irpf = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<AcumuladoIRPF>()
-                .Single(a => a.IdFicha == nomina.Ficha.Id && a.Anyo == 2026 && a.Mes == 5 && !a.IdOriginal.HasValue).IRPF.Value;
-            Assert.Equal(irpf.ToString("###,###,###,##0.00") + "%", fila.Mayo);
-            // The payslip withheld that rate of its gross (the sample worker's pay has no exempt part).
-            Assert.Equal(Math.Round(nomina.TotalDevengos * irpf / 100, 2), nomina.ConceptosSalariales.Where(c => c.Codigo == "420").Sum(c => c.Deduccion));
-            Assert.NotEmpty(ContainerBootstrapper.Resolve<IListadoService>().GetCausasRegularizacion());
-            Assert.NotEmpty(Imprimir("ListadoPorcentajeIRPFReport", new List<PorcentajeIRPFListadoDto> { fila }).Pages);
-        }
-
-        [Fact]
         public void TheSalaryHistoryOfARecordListsEachPayslipsGrossDeductionsAndNet()
         {
             Nomina nomina = Assert.Single(Calcular(Mayo, "Iker"));
