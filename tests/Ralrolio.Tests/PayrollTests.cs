@@ -85,6 +85,7 @@ namespace Ralrolio.Tests
             Func<int, decimal> devengo = codigo => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString()).Sum(c => c.Devengo);
             Func<int, decimal> deduccion = codigo => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString()).Sum(c => c.Deduccion);
 
+            // Every figure rounded as the payslip rounds, halves away from zero (Redondear).
             // Gross: the sample worker's salary base (2) and seniority (3).
             decimal bruto = devengo(2) + devengo(3);
             Assert.True(devengo(2) > 0 && devengo(3) > 0);
@@ -92,26 +93,26 @@ namespace Ralrolio.Tests
 
             // Contribution base: the gross and the monthly share of the agreement's two extra pays
             // (each a twelfth of its amount), capped at the 2026 maximum base (5,101.20 a month).
-            decimal prorrata = nomina.DatosCalculoNomina.ImportesPagaExtra.Sum(p => Math.Round(p.ImporteTotal / 12, 2));
+            decimal prorrata = nomina.DatosCalculoNomina.ImportesPagaExtra.Sum(p => (p.ImporteTotal / 12).Redondear());
             Assert.Equal(2, nomina.DatosCalculoNomina.ImportesPagaExtra.Count);
             decimal baseCotizacion = Math.Min(bruto + prorrata, 5101.20m);
             Assert.Equal(baseCotizacion, nomina.BCC);
-            Assert.Equal(Math.Round(baseCotizacion * 4.70m / 100, 2), deduccion(400));  // common contingencies
-            Assert.Equal(Math.Round(baseCotizacion * 1.55m / 100, 2), deduccion(401));  // unemployment, open-ended contract
-            Assert.Equal(Math.Round(baseCotizacion * 0.10m / 100, 2), deduccion(402));  // vocational training
-            Assert.Equal(Math.Round(baseCotizacion * 0.15m / 100, 2), deduccion(430));  // MEI
+            Assert.Equal((baseCotizacion * 4.70m / 100).Redondear(), deduccion(400));  // common contingencies
+            Assert.Equal((baseCotizacion * 1.55m / 100).Redondear(), deduccion(401));  // unemployment, open-ended contract
+            Assert.Equal((baseCotizacion * 0.10m / 100).Redondear(), deduccion(402));  // vocational training
+            Assert.Equal((baseCotizacion * 0.15m / 100).Redondear(), deduccion(430));  // MEI
             // Solidarity contribution on the pay above the maximum base: up to 10% of it at 0.19,
             // from 10% to 50% at 0.21, beyond at 0.24 (the worker's shares).
             decimal exceso = bruto + prorrata - baseCotizacion;
             decimal tramo1 = Math.Min(exceso, 510.12m), tramo2 = Math.Min(exceso - tramo1, 2040.48m), tramo3 = exceso - tramo1 - tramo2;
-            Assert.Equal(Math.Round(tramo1 * 0.19m / 100, 2), deduccion(432));
-            Assert.Equal(Math.Round(tramo2 * 0.21m / 100, 2), deduccion(433));
-            Assert.Equal(Math.Round(tramo3 * 0.24m / 100, 2), deduccion(434));
+            Assert.Equal((tramo1 * 0.19m / 100).Redondear(), deduccion(432));
+            Assert.Equal((tramo2 * 0.21m / 100).Redondear(), deduccion(433));
+            Assert.Equal((tramo3 * 0.24m / 100).Redondear(), deduccion(434));
             // The employer's AT/EP premium: the sample centre's CNAE 2025 line (6210), IT 0.65 and IMS 0.35.
-            Assert.Equal(Math.Round(nomina.BCP * 0.65m / 100, 2), nomina.GetAportacion(nomina.AportacionesEmpresa, ConceptosNominaEnum.AportacionITEmpresa));
-            Assert.Equal(Math.Round(nomina.BCP * 0.35m / 100, 2), nomina.GetAportacion(nomina.AportacionesEmpresa, ConceptosNominaEnum.AportacionIMSEmpresa));
+            Assert.Equal((nomina.BCP * 0.65m / 100).Redondear(), nomina.GetAportacion(nomina.AportacionesEmpresa, ConceptosNominaEnum.AportacionITEmpresa));
+            Assert.Equal((nomina.BCP * 0.35m / 100).Redondear(), nomina.GetAportacion(nomina.AportacionesEmpresa, ConceptosNominaEnum.AportacionIMSEmpresa));
             // IRPF: the sample worker's withholding rate, 18%, on the gross.
-            Assert.Equal(Math.Round(bruto * 18m / 100, 2), deduccion(420));
+            Assert.Equal((bruto * 18m / 100).Redondear(), deduccion(420));
             Assert.Equal(bruto - nomina.TotalDeducciones, nomina.LiquidoPercibir);
         }
 
@@ -127,12 +128,12 @@ namespace Ralrolio.Tests
             // 2024): one month's salary base; the summer pay (131) is paid in June only.
             ReciboPagaExtra navidad = Assert.Single(nomina.RecibosPagaExtra);
             Assert.Equal("132", navidad.CodigoPagaExtra);
-            decimal importe = Math.Round(salarioBase / 30 * 30, 2);
+            decimal importe = (salarioBase / 30 * 30).Redondear();
             Assert.Equal(importe, navidad.TotalDevengos);
             Assert.Equal(importe, navidad.ConceptosSalariales.Single(c => c.Codigo == "132").Devengo);
             // Its own IRPF line (422) at the worker's 18%.
-            Assert.Equal(Math.Round(importe * 18m / 100, 2), navidad.ConceptosSalariales.Single(c => c.Codigo == "422").Deduccion);
-            Assert.Equal(importe - Math.Round(importe * 18m / 100, 2), navidad.LiquidoPercibir);
+            Assert.Equal((importe * 18m / 100).Redondear(), navidad.ConceptosSalariales.Single(c => c.Codigo == "422").Deduccion);
+            Assert.Equal(importe - (importe * 18m / 100).Redondear(), navidad.LiquidoPercibir);
         }
 
         [Fact]
