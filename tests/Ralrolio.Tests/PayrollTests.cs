@@ -92,18 +92,24 @@ namespace Ralrolio.Tests
             Assert.Equal(bruto, nomina.TotalDevengos);
 
             // Contribution base: the gross and the monthly share of the agreement's two extra pays
-            // (each a twelfth of its amount), capped at the 2026 maximum base (5,101.20 a month).
+            // (each a twelfth of its amount), kept within the 2026 limits of Selina's tariff group 2 (the seed
+            // draws her salary at random, 900 to 2,000, so the group's minimum base can apply).
             decimal prorrata = nomina.DatosCalculoNomina.ImportesPagaExtra.Sum(p => (p.ImporteTotal / 12).Redondear());
             Assert.Equal(2, nomina.DatosCalculoNomina.ImportesPagaExtra.Count);
-            decimal baseCotizacion = Math.Min(bruto + prorrata, 5101.20m);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            LimiteGrupoTarifa grupo = CalculoNominaFactory.ObtenerGrupoTarifaPorRegimenYFecha(repositoryFactory,
+                repositoryFactory.GetAll<Regimen>().Single(r => r.CodigoSeguridadSocial == "0111"), nomina.FechaInicio).ObtenerLimiteDelGrupo(2);
+            decimal baseCotizacion = Math.Max(grupo.MinimoMes.Value, Math.Min(bruto + prorrata, 5101.20m));
             Assert.Equal(baseCotizacion, nomina.BCC);
             Assert.Equal((baseCotizacion * 4.70m / 100).Redondear(), deduccion(400));  // common contingencies
-            Assert.Equal((baseCotizacion * 1.55m / 100).Redondear(), deduccion(401));  // unemployment, open-ended contract
-            Assert.Equal((baseCotizacion * 0.10m / 100).Redondear(), deduccion(402));  // vocational training
+            // Unemployment and vocational training on the professional-contingencies base (BCP), which keeps the
+            // general minimum and not the group's.
+            Assert.Equal((nomina.BCP * 1.55m / 100).Redondear(), deduccion(401));  // unemployment, open-ended contract
+            Assert.Equal((nomina.BCP * 0.10m / 100).Redondear(), deduccion(402));  // vocational training
             Assert.Equal((baseCotizacion * 0.15m / 100).Redondear(), deduccion(430));  // MEI
             // Solidarity contribution on the pay above the maximum base: up to 10% of it at 0.19,
             // from 10% to 50% at 0.21, beyond at 0.24 (the worker's shares).
-            decimal exceso = bruto + prorrata - baseCotizacion;
+            decimal exceso = Math.Max(0, bruto + prorrata - baseCotizacion);
             decimal tramo1 = Math.Min(exceso, 510.12m), tramo2 = Math.Min(exceso - tramo1, 2040.48m), tramo3 = exceso - tramo1 - tramo2;
             Assert.Equal((tramo1 * 0.19m / 100).Redondear(), deduccion(432));
             Assert.Equal((tramo2 * 0.21m / 100).Redondear(), deduccion(433));
