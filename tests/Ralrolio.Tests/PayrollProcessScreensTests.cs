@@ -5,9 +5,13 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
@@ -56,6 +60,34 @@ namespace Ralrolio.Tests
                 .Where(t => t.Id == mariana.Id).SelectMany(t => t.Fichas).SelectMany(f => f.Variaciones).OfType<VariacionConceptoSalarialTrabajador>()
                 .Where(v => v.Anyo == 2026 && v.Mes == 11).ToList());
             Assert.Equal(new object[] { 6, 250m, ClaveCalculoConceptoSalarial.F }, new object[] { variacion.Concepto.Codigo, variacion.Importe, variacion.Clave });
+        }
+    
+        [Fact]
+        public void ListRectificacionCalculoSavesTheCorrectedCalculationAndDeletesTheLaterPayslips()
+        {
+            // Mariana at 3,000 a month, July and August 2026 calculated; July's payslip chosen in the screen.
+            var julio = new DateTime(2026, 7, 1);
+            Trabajador mariana = ArrearsTests.TrabajadorConNominas("Mariana", 3000m, julio, julio.AddMonths(1));
+            var service = ContainerBootstrapper.Resolve<INominasService>();
+            NominaDto nomina = service.ObtenerNominasDelPeriodo(julio, julio.EndOfMonth(), mariana.Id).Single();
+            DatosCalculoNominaDto datos = service.GetDatosCalculoNominaFromNomina(nomina.Id);
+
+            // The month's IRPF totals, which the calculation stores in the program and skips while a test assembly is
+            // loaded (CalculoNominaBase.CalcularAcumuladoIRPF), made from the payslip as the calculation makes them.
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            new CalculoAcumuladoIRPF(null, repositoryFactory).ActualizarAcumuladoIRPF(repositoryFactory.GetById<Nomina>(nomina.Id));
+
+            // Rectificar: the contribution base corrected by 100 and saved with the payslip; the later payslips of the year deleted.
+            decimal bcc = datos.BCC + 100m;
+            datos.BCC = bcc;
+            service.RectificarCalculo(nomina, datos, false);
+            service.EliminarNominasPosteriores(nomina.IdFicha, julio.AddMonths(1), julio.EndOfYear());
+
+            // Consultar again: July keeps its payslip with the corrected base, August has none left.
+            NominaDto rectificada = service.ObtenerNominasDelPeriodo(julio, julio.EndOfMonth(), mariana.Id).Single();
+            Assert.Equal(nomina.Id, rectificada.Id);
+            Assert.Equal(bcc, service.GetDatosCalculoNominaFromNomina(rectificada.Id).BCC);
+            Assert.Empty(service.ObtenerNominasDelPeriodo(julio.AddMonths(1), julio.AddMonths(1).EndOfMonth(), mariana.Id));
         }
     }
 }
