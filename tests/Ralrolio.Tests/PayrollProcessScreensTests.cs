@@ -1,9 +1,11 @@
 using System;
 using System.Collections.ObjectModel;
+using System.IO;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
@@ -88,6 +90,24 @@ namespace Ralrolio.Tests
             Assert.Equal(nomina.Id, rectificada.Id);
             Assert.Equal(bcc, service.GetDatosCalculoNominaFromNomina(rectificada.Id).BCC);
             Assert.Empty(service.ObtenerNominasDelPeriodo(julio.AddMonths(1), julio.AddMonths(1).EndOfMonth(), mariana.Id));
+        }
+    
+        [Fact]
+        public void GestionDespachoWritesOneLinePerMonthOfTheCompanysYearWithItsHiresAndWorkers()
+        {
+            // A company of the test's own with one worker hired on 10 May 2023 and no payslips; the 2023 file.
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("GD", "B11111119");
+            WorkerTests.CreateWorkerWithContract(empresa, "Rosa", "Gil", "77777777B", new DateTime(2023, 5, 10));
+            string ruta = Path.Combine(Path.GetTempPath(), "h42GestionDespacho.txt");
+            Assert.True(ContainerBootstrapper.Resolve<IListadoService>().GenerarFicheroGestionDespacho(2023, ruta));
+
+            // Its lines: January to April count nothing and are left out; May has the hire and one worker on the
+            // payroll, June to December the worker only (code;NIF;business name, none given here;year;month;payslips;settlements;
+            // hires;leavers;workers).
+            string[] lineas = File.ReadAllLines(ruta).Where(l => l.StartsWith("GD;")).ToArray();
+            Assert.Equal(8, lineas.Length);
+            Assert.Equal("GD;B11111119;;2023;5;0;0;1;0;1", lineas[0]);
+            Assert.Equal("GD;B11111119;;2023;12;0;0;0;0;1", lineas[7]);
         }
     }
 }
