@@ -88,7 +88,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                                                                                                ((ficha.DatosContrato.FechaBaja.HasValue && ficha.DatosContrato.FechaBaja.Value <= fechaFin && ficha.DatosContrato.FechaBaja.Value >= fechaInicio) // fecha baja
                                                                                                                || (ficha.DatosContrato.HistoricoDeProrrogas.Count > 0
                                                                                                                    ? (ficha.DatosContrato.HistoricoDeProrrogas.Where(x => x.Vencimiento.HasValue).OrderByDescending(x => x.Vencimiento.Value).FirstOrDefault().Vencimiento.HasValue && ficha.DatosContrato.HistoricoDeProrrogas.Where(x => x.Vencimiento.HasValue).OrderByDescending(x => x.Vencimiento.Value).FirstOrDefault().Vencimiento.Value <= fechaFin && ficha.DatosContrato.HistoricoDeProrrogas.Where(x => x.Vencimiento.HasValue).OrderByDescending(x => x.Vencimiento.Value).FirstOrDefault().Vencimiento.Value >= fechaInicio) // Fecha vencimiento de prorroga
-                                                                                                                   : (ficha.DatosContrato.FechaPrimerVencimientoContrato.HasValue && ficha.DatosContrato.FechaPrimerVencimientoContrato.Value <= fechaFin && ficha.DatosContrato.FechaPrimerVencimientoContrato.Value >= fechaInicio)))).Select(ficha => new { IdFicha = ficha.Id, ficha.Numero, IdCentro = ficha.DatosIdentificacion.CentroTrabajo.Id, CodigoCentro = ficha.DatosIdentificacion.CentroTrabajo.Codigo, NombreCentro = ficha.DatosIdentificacion.CentroTrabajo.Nombre, ficha.DatosContrato.DatosBaja.CalcularFiniquitoDeFechaBaja, ficha.DatosContrato.FechaAlta, ficha.DatosContrato.FechaBaja }) }).ToList();
+                                                                                                                   : (ficha.DatosContrato.FechaPrimerVencimientoContrato.HasValue && ficha.DatosContrato.FechaPrimerVencimientoContrato.Value <= fechaFin && ficha.DatosContrato.FechaPrimerVencimientoContrato.Value >= fechaInicio)))).Select(ficha => new { IdFicha = ficha.Id, ficha.Numero, IdCentro = ficha.DatosIdentificacion.CentroTrabajo.Id, CodigoCentro = ficha.DatosIdentificacion.CentroTrabajo.Codigo, NombreCentro = ficha.DatosIdentificacion.CentroTrabajo.Nombre, ficha.DatosContrato.DatosBaja.CalcularFiniquitoDeFechaBaja, ficha.DatosContrato.FechaAlta, ficha.DatosContrato.FechaBaja, ficha.DatosContrato.DatosContratoAfiliacion.ClaveContratacion }) }).ToList();
 
                 foreach (var trabajador in finalConsult)
                 {
@@ -121,6 +121,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 CalcularFiniquitoDeFechaBaja = ficha.CalcularFiniquitoDeFechaBaja,
                                 FechaAlta = ficha.FechaAlta,
                                 FechaBaja = ficha.FechaBaja,
+                                // The record's contract key, which an extension keeps unless the user changes it.
+                                ClaveContratacion = ficha.ClaveContratacion,
                             });
                         }
                     }
