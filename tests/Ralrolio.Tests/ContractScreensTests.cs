@@ -86,5 +86,79 @@ namespace Ralrolio.Tests
                 Assert.Equal(new DateTime(2027, 5, 13), segunda.Vencimiento.Value.Date);
             }
         }
+
+        [Fact]
+        public void TheExtensionNoticeScreenWritesTheMonthsExtensionsAsTheFormAndTheXmlFile()
+        {
+            TrabajadorListadoDto vence = ContratoQueVenceEnNoviembre("PRC", "B24680134", "44444444A");
+            vence.Meses = 6;
+            vence.IndicadorConvenioColectivo = true;
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            service.GenerarProrroga(new List<TrabajadorListadoDto> { vence });
+
+            // As ComunicacionProrrogaContratoViewModel: the companies, the extensions starting in the month
+            // of the ticked centre, the ticked ones written as the PDF forms and as the XML file.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "PRC");
+            Assert.Empty(listados.GetTrabajadoresConProrroga(listada.Centros, new DateTime(2026, 12, 1)));
+            TrabajadorListadoDto fila = Assert.Single(listados.GetTrabajadoresConProrroga(listada.Centros, new DateTime(2026, 11, 1)));
+            Assert.Equal(new DateTime(2026, 11, 4), fila.FechaInicioVto);
+            var filas = new List<TrabajadorListadoDto> { fila };
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h45_" + Guid.NewGuid().ToString("N"))).FullName;
+
+            string pdf = service.GenerarNotificacionProrrogaPdf(filas, Path.Combine(carpeta, "Prorrogas.pdf"));
+            Dictionary<string, string> campos = CamposPdf(pdf);
+            Assert.Equal("44444444A", campos["NIFNIE_TRA"]);
+            Assert.Equal("B24680134", campos["ID_EMPR"]);
+            // The extension: its ordinal, six months, 4 Nov 2026 - 3 May 2027; the contract from 4 May 2026.
+            Assert.Equal("1ª", campos["Renglon7"]);
+            Assert.Equal("6", campos["Renglon8"]);
+            Assert.Equal("04/11/2026", campos["Renglon9"]);
+            Assert.Equal("03/05/2027", campos["Renglon10"]);
+            Assert.Equal("04/05/2026", campos["Renglon11"]);
+
+            string xml = Path.Combine(carpeta, "Prorrogas.xml");
+            service.GenerarNotificacionProrrogaXML(filas, xml);
+            XElement prorroga = Assert.Single(XDocument.Load(xml).Root.Elements("PRORROGA_TIPO"));
+            Assert.Equal("B24680134", prorroga.Descendants("CIF_NIF").Single().Value);
+            Assert.Equal("402", prorroga.Descendants("CLAVE_CONTRATO").Single().Value);
+            XElement generales = prorroga.Element("DATOS_GENERALES_PRORROGA");
+            Assert.Equal("20261104", generales.Element("FECHA_INICIO").Value);
+            Assert.Equal("20270503", generales.Element("FECHA_FIN").Value);
+            Assert.Equal("S", generales.Element("INDICADOR_CONV_COL").Value);
+            Assert.Equal("N", generales.Element("IND_EMPRESA_AAPP_UNIVERSIDAD").Value);
+            // No discontinuity: the element is left out, not written "N".
+            Assert.Null(generales.Element("INDICADOR_DISCONTINUIDAD"));
+        }
+
+        /// <summary>
+        /// The form fields of a PDF by name, read from its pages' widgets (a merged copy keeps the
+        /// widgets, not the form's catalogue entry).
+        /// </summary>
+        private static Dictionary<string, string> CamposPdf(string fichero)
+        {
+            var campos = new Dictionary<string, string>();
+            var reader = new PdfReader(fichero);
+            try
+            {
+                for (int pagina = 1; pagina <= reader.NumberOfPages; pagina++)
+                {
+                    PdfArray anotaciones = reader.GetPageN(pagina).GetAsArray(PdfName.Annots);
+                    for (int i = 0; anotaciones != null && i < anotaciones.Size; i++)
+                    {
+                        PdfDictionary widget = anotaciones.GetAsDict(i);
+                        PdfDictionary campo = widget.Get(PdfName.T) != null ? widget : widget.GetAsDict(PdfName.Parent);
+                        if (campo == null || campo.GetAsString(PdfName.T) == null) continue;
+                        PdfObject valor = PdfReader.GetPdfObject(campo.Get(PdfName.V));
+                        campos[campo.GetAsString(PdfName.T).ToUnicodeString()] = valor is PdfString texto ? texto.ToUnicodeString() : valor?.ToString();
+                    }
+                }
+            }
+            finally
+            {
+                reader.Close();
+            }
+            return campos;
+        }
     }
 }

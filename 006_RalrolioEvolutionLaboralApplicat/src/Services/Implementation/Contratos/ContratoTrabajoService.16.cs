@@ -130,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     pdfFormFields.SetField("Renglon12", datosProrroga.DuracionContrato.HasValue ? datosProrroga.DuracionContrato.Value.ToString() : string.Empty);
                     pdfFormFields.SetField("Renglon13", datosProrroga.ServicioPublicoEmpleo.Safe());
                     pdfFormFields.SetField("Renglon14", datosProrroga.FechaRegistro.HasValue ? datosProrroga.FechaRegistro.Value.ToString("dd/MM/yyyy") : string.Empty);
-                    pdfFormFields.SetField("Renglon15", datosProrroga.NumeroRegistro);
+                    pdfFormFields.SetField("Renglon15", datosProrroga.NumeroRegistro.Safe());
                     
                     // Accumulated time is printed only when at least one full month exists; days
                     // are appended only alongside months, so a total under a month leaves the
