@@ -131,6 +131,41 @@ namespace Ralrolio.Tests
             Assert.Null(generales.Element("INDICADOR_DISCONTINUIDAD"));
         }
 
+        [Fact]
+        public void TheMassContractScreenWritesTheNewHiresOfThePeriodAsOneXmlFileThatItsSchemaChecks()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("CTM", "B36925816");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Pablo", "Vidal", "55555555K", new DateTime(2026, 3, 2), 402, new DateTime(2026, 9, 1));
+
+            // As ContratoTrabajoMasivoViewModel: the companies, the ticked centre's records starting in the
+            // period, the ticked ones' contract data as the chosen communication, the file, its check.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "CTM");
+            Assert.Empty(listados.GetTrabajadoresConNuevaContratacion(listada.Centros, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30)));
+            TrabajadorListadoDto fila = Assert.Single(listados.GetTrabajadoresConNuevaContratacion(listada.Centros, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31)));
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            ContratoTrabajoDto datos = service.GetDatosContrato(fila.Id, fila.IdFichaReferida);
+            datos.TipoComunicacion = TipoComunicacionContratoEnum.InicioBase;
+            var contratos = new List<ContratoTrabajoDto> { datos };
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h45_" + Guid.NewGuid().ToString("N"))).FullName;
+
+            string fichero = service.GenerarContratoTrabajoXml(contratos, carpeta);
+
+            Assert.Equal(carpeta, Path.GetDirectoryName(fichero));
+            Assert.StartsWith("Contrato_55555555K", Path.GetFileName(fichero));
+            XElement contrato = Assert.Single(XDocument.Load(fichero).Root.Elements());
+            Assert.Equal("CONTRATO_402", contrato.Name.LocalName);
+            XElement persona = contrato.Element("DATOS_TRABAJADOR");
+            Assert.EndsWith("55555555K", persona.Element("IDENTIFICADORPFISICA").Value);
+            Assert.Equal("Pablo", persona.Element("NOMBRE_APELLIDOS").Element("NOMBRE").Value);
+            Assert.Equal("19900615", persona.Element("FECHA_NACIMIENTO").Value);
+            Assert.Equal(string.Empty, service.ValidarContratoTrabajoXml(fichero, contratos));
+
+            // A file whose contract is of a kind the schema does not know is refused, naming it.
+            File.WriteAllText(fichero, File.ReadAllText(fichero).Replace("CONTRATO_402", "CONTRATO_499"));
+            Assert.Contains("CONTRATO_499", service.ValidarContratoTrabajoXml(fichero, contratos));
+        }
+
         /// <summary>
         /// The form fields of a PDF by name, read from its pages' widgets (a merged copy keeps the
         /// widgets, not the form's catalogue entry).

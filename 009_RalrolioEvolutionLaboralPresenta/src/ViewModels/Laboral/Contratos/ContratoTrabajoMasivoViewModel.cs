@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Windows;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
+using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contratos
+{
+    /// <summary>
+    /// The contracts of many workers in one file (menu "Contratos de trabajo - Contrat@ masivo"):
+    /// the records that start between PeriodoInicial and PeriodoFinal are listed, and the ticked
+    /// ones' contract data are written as one XML file of the chosen communication into the
+    /// contracts folder of the preferences, then checked against its schema.
+    /// </summary>
+    [AccessPermissionRestriction("AccesoGeneracionContratosTrabajo")]
+    public class ContratoTrabajoMasivoViewModel : FiltroGridEmpresaCentroGridTrabajadorViewModel
+    {
+        private TipoComunicacionContratoEnum selectedTipoComunicacion = TipoComunicacionContratoEnum.InicioBase;
+
+        public ContratoTrabajoMasivoViewModel(IListadoService listadoService, IPreferenciaService preferenciaService,
+            IContratoTrabajoService contratoTrabajoService)
+            : base(listadoService, preferenciaService)
+        {
+            ContratoTrabajoService = contratoTrabajoService;
+            MostrarNumeroFicha = true;
+            Tittle = "Contrat@ masivo";
+        }
+
+        private IContratoTrabajoService ContratoTrabajoService { get; set; }
+
+        /// <summary>
+        /// The communications the contracts file is written for.
+        /// </summary>
+        public Dictionary<TipoComunicacionContratoEnum, string> TiposComunicacion
+        {
+            get
+            {
+                return new[] { TipoComunicacionContratoEnum.InicioBase, TipoComunicacionContratoEnum.InicioBonificado, TipoComunicacionContratoEnum.Transformacion,
+                    TipoComunicacionContratoEnum.Llamamiento, TipoComunicacionContratoEnum.CopiaBasica, TipoComunicacionContratoEnum.HorasComplementarias }
+                    .ToDictionary(t => t, t => ResourceProviderFactory.TranslateLabel(t.ToString()));
+            }
+        }
+
+        public TipoComunicacionContratoEnum SelectedTipoComunicacion
+        {
+            get { return selectedTipoComunicacion; }
+            set { selectedTipoComunicacion = value; NotifyOfPropertyChange(() => SelectedTipoComunicacion); }
+        }
+
+        protected override IList<TrabajadorListadoDto> ObtenerTrabajadores(List<CentroListadoDto> centros)
+        {
+            return ListadoService.GetTrabajadoresConNuevaContratacion(centros, PeriodoInicial, PeriodoFinal ?? PeriodoInicial.EndOfMonth());
+        }
+
+        /// <summary>
+        /// One row per record: each record is its own contract.
+        /// </summary>
+        protected override bool ContainTrabajador(ObservableCollection<TrabajadorListadoDto> trabajadores, TrabajadorListadoDto t)
+        {
+            return trabajadores.Any(tr => tr.IdFichaReferida == t.IdFichaReferida);
+        }
+
+        /// <summary>
+        /// The contracts folder of the preferences; it must exist.
+        /// </summary>
+        public override string GetRuta()
+        {
+            var preferencia = PreferenciaService.GetPreferenciasComun();
+            if (preferencia != null && !string.IsNullOrEmpty(preferencia.RutaContratos) && Directory.Exists(preferencia.RutaContratos))
+            {
+                return preferencia.RutaContratos;
+            }
+            throw new DirectoryNotFoundException(ResourceProviderFactory.TranslateLabel("ErrorRutaInformes"));
+        }
+
+        /// <summary>
+        /// Writes the ticked records' contracts as one XML file and says where, with the schema's
+        /// objection when the file does not follow it.
+        /// </summary>
+        public void GenerarXml()
+        {
+            var seleccionados = (Trabajadores ?? new ObservableCollection<TrabajadorListadoDto>()).Where(t => t.IsSelected).ToList();
+            if (seleccionados.Count == 0)
+            {
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, Labels.NoSeleccionadoNingunTrabajador);
+                return;
+            }
+            string carpeta;
+            try
+            {
+                carpeta = GetRuta();
+            }
+            catch (DirectoryNotFoundException ex)
+            {
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, ex.Message, MessageBoxImage.Warning);
+                return;
+            }
+            string error = null;
+            string fichero = RunWithLoading(() =>
+            {
+                IList<ContratoTrabajoDto> contratos = seleccionados.Select(t =>
+                {
+                    var datos = ContratoTrabajoService.GetDatosContrato(t.Id, t.IdFichaReferida);
+                    datos.TipoComunicacion = SelectedTipoComunicacion;
+                    return datos;
+                }).ToList();
+                string ruta = ContratoTrabajoService.GenerarContratoTrabajoXml(contratos, carpeta);
+                error = ContratoTrabajoService.ValidarContratoTrabajoXml(ruta, contratos);
+                return ruta;
+            });
+            DisplayMessagesHelper.ShowMessageBox(string.Empty, string.IsNullOrEmpty(error)
+                ? string.Format(Labels.FicheroGeneradoEn, Path.GetFileName(fichero), Path.GetDirectoryName(fichero))
+                : error, string.IsNullOrEmpty(error) ? MessageBoxImage.Information : MessageBoxImage.Warning);
+        }
+    }
+}
