@@ -166,6 +166,39 @@ namespace Ralrolio.Tests
             Assert.Contains("CONTRATO_499", service.ValidarContratoTrabajoXml(fichero, contratos));
         }
 
+        [Fact]
+        public void TheCallUpScreenWritesTheFixedDiscontinuousWorkersCallUpAndLeavesOutTheOthers()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("LLM", "B48260376");
+            TrabajadorDto discontinuo = WorkerTests.CreateWorkerWithContract(empresa, "Rosa", "Mena", "66666666Q", new DateTime(2026, 1, 12), 300);
+            WorkerTests.CreateWorkerWithContract(empresa, "Juan", "Mena", "77777777B", new DateTime(2026, 1, 12));
+
+            // As LlamamientoFijoDiscontinuoViewModel: the companies, the ticked centre's records in service in
+            // the month, both ticked with the call-up's dates typed in, the XML file written by the helper.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "LLM");
+            List<TrabajadorListadoDto> filas = listados.GetTrabajadores(listada.Centros, new DateTime(2026, 6, 1), false).ToList();
+            Assert.Equal(2, filas.Count);
+            foreach (TrabajadorListadoDto fila in filas)
+            {
+                fila.FechaInicio = new DateTime(2026, 6, 1);
+                fila.FechaFin = new DateTime(2026, 9, 30);
+                fila.IndicadorIncorporacionActividad = true;
+            }
+            string fichero = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h45_" + Guid.NewGuid().ToString("N"))).FullName, "Llamamientos.xml");
+
+            Assert.Equal(fichero, new ContratoTrabajoHelper(ContainerBootstrapper.Resolve<IContratoTrabajoService>()).GenerarLLamamientoXML(filas, fichero));
+
+            // Only the fixed-discontinuous contract (300) is called up.
+            XElement llamamiento = Assert.Single(XDocument.Load(fichero).Root.Elements("LLAMAMIENTO_TIPO"));
+            Assert.EndsWith("66666666Q", llamamiento.Element("DATOS_TRABAJADOR").Element("IDENTIFICADORPFISICA").Value);
+            XElement datos = llamamiento.Element("DATOS_LLAMAMIENTO");
+            Assert.Equal("20260601", datos.Element("FECHA_INICIO").Value);
+            Assert.Equal("20260930", datos.Element("FECHA_FIN").Value);
+            Assert.Equal("S", datos.Element("IND_INCORPORA_ACTIVIDAD").Value);
+            Assert.Equal(discontinuo.Id, filas.Single(f => f.NifCif == "66666666Q").Id);
+        }
+
         /// <summary>
         /// The form fields of a PDF by name, read from its pages' widgets (a merged copy keeps the
         /// widgets, not the form's catalogue entry).
