@@ -197,6 +197,13 @@ namespace Ralrolio.Tests
             Assert.Equal("20260930", datos.Element("FECHA_FIN").Value);
             Assert.Equal("S", datos.Element("IND_INCORPORA_ACTIVIDAD").Value);
             Assert.Equal(discontinuo.Id, filas.Single(f => f.NifCif == "66666666Q").Id);
+
+            // The communication form of the same call-ups, one line per ticked record, headed by the company.
+            string pdf = new ContratoTrabajoHelper(ContainerBootstrapper.Resolve<IContratoTrabajoService>()).GenerarLlamamientoPDF(filas, Path.ChangeExtension(fichero, ".pdf"));
+            Dictionary<string, string> campos = CamposPdf(pdf);
+            // Each page's fields are renamed with a suffix of their own, so that the merged pages keep their values.
+            Assert.Equal("B48260376", Assert.Single(campos, c => c.Key.StartsWith("ID_EMPR_")).Value);
+            Assert.Contains("66666666Q", campos.Values);
         }
 
         /// <summary>
