@@ -12,7 +12,6 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contratos
@@ -76,52 +75,32 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contrat
         /// </summary>
         public override string GetRuta()
         {
-            var preferencia = PreferenciaService.GetPreferenciasComun();
-            if (preferencia != null && !string.IsNullOrEmpty(preferencia.RutaContratos) && Directory.Exists(preferencia.RutaContratos))
-            {
-                return preferencia.RutaContratos;
-            }
-            throw new DirectoryNotFoundException(ResourceProviderFactory.TranslateLabel("ErrorRutaInformes"));
+            return CarpetaExistente(PreferenciaService.GetPreferenciasComun()?.RutaContratos);
         }
 
         /// <summary>
-        /// Writes the ticked records' contracts as one XML file and says where, with the schema's
-        /// objection when the file does not follow it.
+        /// Writes the ticked records' contracts as one XML file (named by the service) and says
+        /// where, then the schema's objection when the file does not follow it.
         /// </summary>
         public void GenerarXml()
         {
-            var seleccionados = (Trabajadores ?? new ObservableCollection<TrabajadorListadoDto>()).Where(t => t.IsSelected).ToList();
-            if (seleccionados.Count == 0)
-            {
-                DisplayMessagesHelper.ShowMessageBox(string.Empty, Labels.NoSeleccionadoNingunTrabajador);
-                return;
-            }
-            string carpeta;
-            try
-            {
-                carpeta = GetRuta();
-            }
-            catch (DirectoryNotFoundException ex)
-            {
-                DisplayMessagesHelper.ShowMessageBox(string.Empty, ex.Message, MessageBoxImage.Warning);
-                return;
-            }
             string error = null;
-            string fichero = RunWithLoading(() =>
+            EscribirFicheroSeleccionados("Contratos_", ".xml", (trabajadores, ruta) =>
             {
-                IList<ContratoTrabajoDto> contratos = seleccionados.Select(t =>
+                IList<ContratoTrabajoDto> contratos = trabajadores.Select(t =>
                 {
                     var datos = ContratoTrabajoService.GetDatosContrato(t.Id, t.IdFichaReferida);
                     datos.TipoComunicacion = SelectedTipoComunicacion;
                     return datos;
                 }).ToList();
-                string ruta = ContratoTrabajoService.GenerarContratoTrabajoXml(contratos, carpeta);
-                error = ContratoTrabajoService.ValidarContratoTrabajoXml(ruta, contratos);
-                return ruta;
+                string fichero = ContratoTrabajoService.GenerarContratoTrabajoXml(contratos, Path.GetDirectoryName(ruta));
+                error = ContratoTrabajoService.ValidarContratoTrabajoXml(fichero, contratos);
+                return fichero;
             });
-            DisplayMessagesHelper.ShowMessageBox(string.Empty, string.IsNullOrEmpty(error)
-                ? string.Format(Labels.FicheroGeneradoEn, Path.GetFileName(fichero), Path.GetDirectoryName(fichero))
-                : error, string.IsNullOrEmpty(error) ? MessageBoxImage.Information : MessageBoxImage.Warning);
+            if (!string.IsNullOrEmpty(error))
+            {
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, error, MessageBoxImage.Warning);
+            }
         }
     }
 }

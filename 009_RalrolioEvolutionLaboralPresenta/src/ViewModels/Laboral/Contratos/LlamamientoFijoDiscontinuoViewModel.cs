@@ -1,18 +1,12 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
-using System.Windows;
-using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
-using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
-using Ralrolio.Evolution.Laboral.Presentation.WPF.Resources;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listados.Parciales;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contratos
@@ -51,47 +45,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contrat
         /// </summary>
         public override string GetRuta()
         {
-            var preferencia = PreferenciaService.GetPreferenciasComun();
-            if (preferencia != null && !string.IsNullOrEmpty(preferencia.RutaContratos) && Directory.Exists(preferencia.RutaContratos))
-            {
-                return preferencia.RutaContratos;
-            }
-            throw new DirectoryNotFoundException(ResourceProviderFactory.TranslateLabel("ErrorRutaInformes"));
+            return CarpetaExistente(PreferenciaService.GetPreferenciasComun()?.RutaContratos);
         }
 
         public void GenerarPdf()
         {
-            Generar(".pdf", (trabajadores, ruta) => new ContratoTrabajoHelper(ContratoTrabajoService).GenerarLlamamientoPDF(trabajadores, ruta, CultureCode));
+            EscribirFicheroSeleccionados("Llamamientos_", ".pdf", (trabajadores, ruta) => new ContratoTrabajoHelper(ContratoTrabajoService).GenerarLlamamientoPDF(trabajadores, ruta, CultureCode));
         }
 
         public void GenerarXml()
         {
-            Generar(".xml", (trabajadores, ruta) => new ContratoTrabajoHelper(ContratoTrabajoService).GenerarLLamamientoXML(trabajadores, ruta));
-        }
-
-        /// <summary>
-        /// Writes the ticked records' call-ups into the folder; says where, or why nothing was written.
-        /// </summary>
-        private void Generar(string formato, Func<List<TrabajadorListadoDto>, string, string> generar)
-        {
-            var seleccionados = (Trabajadores ?? new ObservableCollection<TrabajadorListadoDto>()).Where(t => t.IsSelected).ToList();
-            if (seleccionados.Count == 0)
-            {
-                DisplayMessagesHelper.ShowMessageBox(string.Empty, Labels.NoSeleccionadoNingunTrabajador);
-                return;
-            }
-            string ruta;
-            try
-            {
-                ruta = Path.Combine(GetRuta(), GetNombreFichero("Llamamientos_", formato));
-            }
-            catch (DirectoryNotFoundException ex)
-            {
-                DisplayMessagesHelper.ShowMessageBox(string.Empty, ex.Message, MessageBoxImage.Warning);
-                return;
-            }
-            ruta = RunWithLoading(() => generar(seleccionados, ruta));
-            DisplayMessagesHelper.ShowMessageBox(string.Empty, string.Format(Labels.FicheroGeneradoEn, Path.GetFileName(ruta), Path.GetDirectoryName(ruta)));
+            EscribirFicheroSeleccionados("Llamamientos_", ".xml", (trabajadores, ruta) => new ContratoTrabajoHelper(ContratoTrabajoService).GenerarLLamamientoXML(trabajadores, ruta));
         }
     }
 }

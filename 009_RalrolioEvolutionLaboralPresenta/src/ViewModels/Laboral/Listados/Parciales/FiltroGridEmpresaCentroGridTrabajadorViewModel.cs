@@ -263,12 +263,45 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
         /// </summary>
         public virtual string GetRuta()
         {
-            var preferencia = PreferenciaService.GetPreferenciasComun();
-            if (preferencia != null && !string.IsNullOrEmpty(preferencia.RutaInformes) && Directory.Exists(preferencia.RutaInformes))
+            return CarpetaExistente(PreferenciaService.GetPreferenciasComun()?.RutaInformes);
+        }
+
+        /// <summary>
+        /// A folder of the preferences (the reports', the contracts'...); it must exist.
+        /// </summary>
+        protected static string CarpetaExistente(string ruta)
+        {
+            if (!string.IsNullOrEmpty(ruta) && Directory.Exists(ruta))
             {
-                return preferencia.RutaInformes;
+                return ruta;
             }
             throw new DirectoryNotFoundException(ResourceProviderFactory.TranslateLabel("ErrorRutaInformes"));
+        }
+
+        /// <summary>
+        /// Writes the ticked workers' file into the screen's folder (GetRuta), named by the prefix,
+        /// the month and the format, and says where; or says why nothing was written.
+        /// </summary>
+        protected void EscribirFicheroSeleccionados(string prefijo, string formato, Func<List<TrabajadorListadoDto>, string, string> escribir)
+        {
+            var seleccionados = (Trabajadores ?? new ObservableCollection<TrabajadorListadoDto>()).Where(t => t.IsSelected).ToList();
+            if (seleccionados.Count == 0)
+            {
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, ResourceProviderFactory.TranslateLabel("NoSeleccionadoNingunTrabajador"));
+                return;
+            }
+            string ruta;
+            try
+            {
+                ruta = Path.Combine(GetRuta(), GetNombreFichero(prefijo, formato));
+            }
+            catch (DirectoryNotFoundException ex)
+            {
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, ex.Message, MessageBoxImage.Warning);
+                return;
+            }
+            ruta = RunWithLoading(() => escribir(seleccionados, ruta));
+            DisplayMessagesHelper.ShowMessageBox(string.Empty, string.Format(ResourceProviderFactory.TranslateLabel("FicheroGeneradoEn"), Path.GetFileName(ruta), Path.GetDirectoryName(ruta)));
         }
 
         /// <summary>
