@@ -1,0 +1,239 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using iTextSharp.text.pdf;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The contract screens written for the menu entries that opened nothing, followed through
+    /// their service calls in their order, on companies and workers the tests make.
+    /// </summary>
+    [Collection("Start")]
+    public class ContractScreensTests
+    {
+        private const TipoFechaNotificacionEnum DelMes = TipoFechaNotificacionEnum.TipoFechaNotificacionEnum_SinFechaDeVencimiento;
+
+        /// <summary>
+        /// A temporary contract (402) from 4 May 2026 that first expires on 3 November 2026, its
+        /// record given the contract key; the row of the extension screen's grid for November.
+        /// </summary>
+        private static TrabajadorListadoDto ContratoQueVenceEnNoviembre(string codigo, string nifCif, string nif)
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre(codigo, nifCif);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Marta", "Soler", nif, new DateTime(2026, 5, 4), 402, new DateTime(2026, 11, 3));
+            using (var context = new RalrolioUnitOfWork())
+            {
+                context.Set<Ficha>().Find(trabajador.Fichas.Single().Id).DatosContrato.DatosContratoAfiliacion.ClaveContratacion = "402";
+                context.SaveChanges();
+            }
+            // As GeneracionProrrogaContratoViewModel lists them: the companies, then the ticked centre's records, of the month.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentrosConFechaBaja(DelMes, new DateTime(2026, 11, 1)), e => e.CodigoEmpresa == codigo);
+            return Assert.Single(listados.GetTrabajadoresConFechaBaja(listada.Centros, DelMes, new DateTime(2026, 11, 1)));
+        }
+
+        [Fact]
+        public void TheExtensionScreenListsTheContractExpiringInTheMonthAndAddsItsNextExtension()
+        {
+            TrabajadorListadoDto fila = ContratoQueVenceEnNoviembre("PRG", "B13579248", "33333333P");
+            // The grid shows the record's key, which the extension keeps.
+            Assert.Equal("402", fila.ClaveContratacion);
+            fila.Meses = 6;
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+
+            service.GenerarProrroga(new List<TrabajadorListadoDto> { fila });
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                DatosContrato contrato = context.Set<Ficha>().Find(fila.IdFichaReferida).DatosContrato;
+                ProrrogaContrato prorroga = Assert.Single(contrato.HistoricoDeProrrogas);
+                // The day after the first expiry, six months on less a day: 4 Nov 2026 - 3 May 2027.
+                Assert.Equal("1ª", prorroga.Prorroga);
+                Assert.Equal(new DateTime(2026, 11, 4), prorroga.Inicio);
+                Assert.Equal(new DateTime(2027, 5, 3), prorroga.Vencimiento.Value.Date);
+                Assert.Equal(6, prorroga.Meses);
+                Assert.Equal("402", contrato.DatosContratoAfiliacion.ClaveContratacion);
+            }
+
+            // May 2027 lists the record again (its extension expires then); negative months typed in
+            // the grid count as none: the second extension is of its ten days only, 4 - 13 May 2027.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentrosConFechaBaja(DelMes, new DateTime(2027, 5, 1)), e => e.CodigoEmpresa == "PRG");
+            fila = Assert.Single(listados.GetTrabajadoresConFechaBaja(listada.Centros, DelMes, new DateTime(2027, 5, 1)));
+            fila.Meses = -2;
+            fila.Dias = 10;
+            service.GenerarProrroga(new List<TrabajadorListadoDto> { fila });
+            using (var context = new RalrolioUnitOfWork())
+            {
+                ProrrogaContrato segunda = context.Set<Ficha>().Find(fila.IdFichaReferida).DatosContrato.HistoricoDeProrrogas.Single(p => p.Prorroga == "2ª");
+                Assert.Equal(0, segunda.Meses);
+                Assert.Equal(new DateTime(2027, 5, 4), segunda.Inicio);
+                Assert.Equal(new DateTime(2027, 5, 13), segunda.Vencimiento.Value.Date);
+            }
+        }
+
+        [Fact]
+        public void TheExtensionNoticeScreenWritesTheMonthsExtensionsAsTheFormAndTheXmlFile()
+        {
+            TrabajadorListadoDto vence = ContratoQueVenceEnNoviembre("PRC", "B24680134", "44444444A");
+            vence.Meses = 6;
+            vence.IndicadorConvenioColectivo = true;
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            service.GenerarProrroga(new List<TrabajadorListadoDto> { vence });
+
+            // As ComunicacionProrrogaContratoViewModel: the companies, the extensions starting in the month
+            // of the ticked centre, the ticked ones written as the PDF forms and as the XML file.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "PRC");
+            Assert.Empty(listados.GetTrabajadoresConProrroga(listada.Centros, new DateTime(2026, 12, 1)));
+            TrabajadorListadoDto fila = Assert.Single(listados.GetTrabajadoresConProrroga(listada.Centros, new DateTime(2026, 11, 1)));
+            Assert.Equal(new DateTime(2026, 11, 4), fila.FechaInicioVto);
+            var filas = new List<TrabajadorListadoDto> { fila };
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h45_" + Guid.NewGuid().ToString("N"))).FullName;
+
+            string pdf = service.GenerarNotificacionProrrogaPdf(filas, Path.Combine(carpeta, "Prorrogas.pdf"));
+            Dictionary<string, string> campos = CamposPdf(pdf);
+            Assert.Equal("44444444A", campos["NIFNIE_TRA"]);
+            Assert.Equal("B24680134", campos["ID_EMPR"]);
+            // The extension: its ordinal, six months, 4 Nov 2026 - 3 May 2027; the contract from 4 May 2026.
+            Assert.Equal("1ª", campos["Renglon7"]);
+            Assert.Equal("6", campos["Renglon8"]);
+            Assert.Equal("04/11/2026", campos["Renglon9"]);
+            Assert.Equal("03/05/2027", campos["Renglon10"]);
+            Assert.Equal("04/05/2026", campos["Renglon11"]);
+
+            string xml = Path.Combine(carpeta, "Prorrogas.xml");
+            service.GenerarNotificacionProrrogaXML(filas, xml);
+            XElement prorroga = Assert.Single(XDocument.Load(xml).Root.Elements("PRORROGA_TIPO"));
+            Assert.Equal("B24680134", prorroga.Descendants("CIF_NIF").Single().Value);
+            Assert.Equal("402", prorroga.Descendants("CLAVE_CONTRATO").Single().Value);
+            XElement generales = prorroga.Element("DATOS_GENERALES_PRORROGA");
+            Assert.Equal("20261104", generales.Element("FECHA_INICIO").Value);
+            Assert.Equal("20270503", generales.Element("FECHA_FIN").Value);
+            Assert.Equal("S", generales.Element("INDICADOR_CONV_COL").Value);
+            Assert.Equal("N", generales.Element("IND_EMPRESA_AAPP_UNIVERSIDAD").Value);
+            // No discontinuity: the element is left out, not written "N".
+            Assert.Null(generales.Element("INDICADOR_DISCONTINUIDAD"));
+        }
+
+        [Fact]
+        public void TheMassContractScreenWritesTheNewHiresOfThePeriodAsOneXmlFileThatItsSchemaChecks()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("CTM", "B36925816");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Pablo", "Vidal", "55555555K", new DateTime(2026, 3, 2), 402, new DateTime(2026, 9, 1));
+
+            // As ContratoTrabajoMasivoViewModel: the companies, the ticked centre's records starting in the
+            // period, the ticked ones' contract data as the chosen communication, the file, its check.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "CTM");
+            Assert.Empty(listados.GetTrabajadoresConNuevaContratacion(listada.Centros, new DateTime(2026, 4, 1), new DateTime(2026, 4, 30)));
+            TrabajadorListadoDto fila = Assert.Single(listados.GetTrabajadoresConNuevaContratacion(listada.Centros, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31)));
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            ContratoTrabajoDto datos = service.GetDatosContrato(fila.Id, fila.IdFichaReferida);
+            datos.TipoComunicacion = TipoComunicacionContratoEnum.InicioBase;
+            var contratos = new List<ContratoTrabajoDto> { datos };
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h45_" + Guid.NewGuid().ToString("N"))).FullName;
+
+            string fichero = service.GenerarContratoTrabajoXml(contratos, carpeta);
+
+            Assert.Equal(carpeta, Path.GetDirectoryName(fichero));
+            Assert.StartsWith("Contrato_55555555K", Path.GetFileName(fichero));
+            XElement contrato = Assert.Single(XDocument.Load(fichero).Root.Elements());
+            Assert.Equal("CONTRATO_402", contrato.Name.LocalName);
+            XElement persona = contrato.Element("DATOS_TRABAJADOR");
+            Assert.EndsWith("55555555K", persona.Element("IDENTIFICADORPFISICA").Value);
+            Assert.Equal("Pablo", persona.Element("NOMBRE_APELLIDOS").Element("NOMBRE").Value);
+            Assert.Equal("19900615", persona.Element("FECHA_NACIMIENTO").Value);
+            Assert.Equal(string.Empty, service.ValidarContratoTrabajoXml(fichero, contratos));
+
+            // A file whose contract is of a kind the schema does not know is refused, naming it.
+            File.WriteAllText(fichero, File.ReadAllText(fichero).Replace("CONTRATO_402", "CONTRATO_499"));
+            Assert.Contains("CONTRATO_499", service.ValidarContratoTrabajoXml(fichero, contratos));
+        }
+
+        [Fact]
+        public void TheCallUpScreenWritesTheFixedDiscontinuousWorkersCallUpAndLeavesOutTheOthers()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("LLM", "B48260376");
+            TrabajadorDto discontinuo = WorkerTests.CreateWorkerWithContract(empresa, "Rosa", "Mena", "66666666Q", new DateTime(2026, 1, 12), 300);
+            WorkerTests.CreateWorkerWithContract(empresa, "Juan", "Mena", "77777777B", new DateTime(2026, 1, 12));
+
+            // As LlamamientoFijoDiscontinuoViewModel: the companies, the ticked centre's records in service in
+            // the month, both ticked with the call-up's dates typed in, the XML file written by the helper.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "LLM");
+            List<TrabajadorListadoDto> filas = listados.GetTrabajadores(listada.Centros, new DateTime(2026, 6, 1), false).ToList();
+            Assert.Equal(2, filas.Count);
+            foreach (TrabajadorListadoDto fila in filas)
+            {
+                fila.FechaInicio = new DateTime(2026, 6, 1);
+                fila.FechaFin = new DateTime(2026, 9, 30);
+                fila.IndicadorIncorporacionActividad = true;
+            }
+            string fichero = Path.Combine(Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h45_" + Guid.NewGuid().ToString("N"))).FullName, "Llamamientos.xml");
+
+            Assert.Equal(fichero, new ContratoTrabajoHelper(ContainerBootstrapper.Resolve<IContratoTrabajoService>()).GenerarLLamamientoXML(filas, fichero));
+
+            // Only the fixed-discontinuous contract (300) is called up.
+            XElement llamamiento = Assert.Single(XDocument.Load(fichero).Root.Elements("LLAMAMIENTO_TIPO"));
+            Assert.EndsWith("66666666Q", llamamiento.Element("DATOS_TRABAJADOR").Element("IDENTIFICADORPFISICA").Value);
+            XElement datos = llamamiento.Element("DATOS_LLAMAMIENTO");
+            Assert.Equal("20260601", datos.Element("FECHA_INICIO").Value);
+            Assert.Equal("20260930", datos.Element("FECHA_FIN").Value);
+            Assert.Equal("S", datos.Element("IND_INCORPORA_ACTIVIDAD").Value);
+            Assert.Equal(discontinuo.Id, filas.Single(f => f.NifCif == "66666666Q").Id);
+
+            // The communication form of the same call-ups, one line per ticked record, headed by the company.
+            string pdf = new ContratoTrabajoHelper(ContainerBootstrapper.Resolve<IContratoTrabajoService>()).GenerarLlamamientoPDF(filas, Path.ChangeExtension(fichero, ".pdf"));
+            Dictionary<string, string> campos = CamposPdf(pdf);
+            // Each page's fields are renamed with a suffix of their own, so that the merged pages keep their values.
+            Assert.Equal("B48260376", Assert.Single(campos, c => c.Key.StartsWith("ID_EMPR_")).Value);
+            Assert.Contains("66666666Q", campos.Values);
+        }
+
+        /// <summary>
+        /// The form fields of a PDF by name, read from its pages' widgets (a merged copy keeps the
+        /// widgets, not the form's catalogue entry).
+        /// </summary>
+        private static Dictionary<string, string> CamposPdf(string fichero)
+        {
+            var campos = new Dictionary<string, string>();
+            var reader = new PdfReader(fichero);
+            try
+            {
+                for (int pagina = 1; pagina <= reader.NumberOfPages; pagina++)
+                {
+                    PdfArray anotaciones = reader.GetPageN(pagina).GetAsArray(PdfName.Annots);
+                    for (int i = 0; anotaciones != null && i < anotaciones.Size; i++)
+                    {
+                        PdfDictionary widget = anotaciones.GetAsDict(i);
+                        PdfDictionary campo = widget.Get(PdfName.T) != null ? widget : widget.GetAsDict(PdfName.Parent);
+                        if (campo == null || campo.GetAsString(PdfName.T) == null) continue;
+                        PdfObject valor = PdfReader.GetPdfObject(campo.Get(PdfName.V));
+                        campos[campo.GetAsString(PdfName.T).ToUnicodeString()] = valor is PdfString texto ? texto.ToUnicodeString() : valor?.ToString();
+                    }
+                }
+            }
+            finally
+            {
+                reader.Close();
+            }
+            return campos;
+        }
+    }
+}
