@@ -125,6 +125,22 @@ namespace Ralrolio.Tests
             Assert.Equal(Color.Transparent, segundo.ColorEmpresa111_216);
         }
 
+        [Fact]
+        public void TheForm111DataOfTheTickedCompanyAreListedByModuleForThePeriod()
+        {
+            // ListadoDatosModelo111ViewModel.Consultar: the agencies the ticked company files with, then the list of each module of
+            // its form of the chosen period (ListadoModelo111ViewModel over that form).
+            var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            IList<TipoPeriodoDto> periodos = service.GetAllTiposPeriodo();
+            EAgenciaTributariaPresentacionIrpf agencia = Assert.Single(service.GetAgenciasTributariaParaCalcular(NifEmpresa));
+
+            // Module II (economic activities) of the 1T: the professional's February invoice, 1,000 paid and 150 withheld.
+            RegistroModeloDto registro = Assert.Single(service.GetListadoModelo111(NifEmpresa, Ejercicio, periodos.Single(p => p.Codigo == "1T"), "2", agencia));
+            Assert.Equal(new[] { 1000m, 150m }, new[] { registro.Percepcion, registro.Retenciones });
+            // Nothing in the 2T.
+            Assert.Empty(service.GetListadoModelo111(NifEmpresa, Ejercicio, periodos.Single(p => p.Codigo == "2T"), "2", agencia));
+        }
+
         private class Datos
         {
             public string NifTrabajador { get; } = "31111111T";

@@ -198,7 +198,7 @@ namespace Ralrolio.Tests
         internal static TrabajadorDto TrabajadorDelCentroDeEjemplo(string nombre, string nif, DateTime alta, decimal salario)
         {
             StartFixture.SignIn();
-            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().OrderBy(e => e.Id).First().Id);
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, nombre, "Prueba", nif, alta);
             var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
             Trabajador entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);

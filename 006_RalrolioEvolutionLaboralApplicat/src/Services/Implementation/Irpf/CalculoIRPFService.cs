@@ -224,7 +224,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
 
             var trab = RepositoryFactory.GetById<Trabajador>(trabajadorListDto.Id);
             var propertyTrabajador = trab.ProjectedAs<TrabajadorDto>();
-            var fichas = trab.GetFichasDelPeriodo(primerDiaMes, ultimoDiaMes).ProjectedAsCollection<Ficha, FichaDto>();
+            var fichas = trab.GetFichasDelPeriodo(primerDiaMes, ultimoDiaMes).Select(f => f.ProjectedAs<FichaDto>(TypeAdapter)).ToList();
 
             foreach (var ficha in fichas.OrderBy(item => item.Numero))
             {
