@@ -203,8 +203,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Specifications
 		{
 			bool todosLosRegimenes = !regimen.HasValue;
 			RegimenEnum valorRegimen = regimen.GetValueOrDefault();
+			// Up to the end of the last day, as GetNominasByDateAndTrabajador: the SILTRA screens pass 23:59:59.
+			DateTime finDelDia = fechaFin.EndOfDay();
 			return x => x.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.AutorizadoSistemaRed.Id == autorizadoSistemaRedId
-				&& x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin
+				&& x.FechaInicio >= fechaInicio && x.FechaFin <= finDelDia
 				&& (todosLosRegimenes || x.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == valorRegimen)
 				&& x.Tramos.Any(t => (t.TipoLiquidacion == tipoLiquidacion1 || t.TipoLiquidacion == tipoLiquidacion2)
 					&& (!salariosTramitacion || t.TipoTramo == TipoTramoEnum.SalariosTramitacion));
@@ -215,8 +217,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Specifications
 		{
 			var empresas = (empresaIds ?? Enumerable.Empty<int>()).ToList();
 			var trabajadores = (trabajadorIds ?? Enumerable.Empty<int>()).ToList();
+			DateTime finDelDia = fechaFin.EndOfDay();
 			return x => x.Ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.AutorizadoSistemaRed.Id == autorizadoSistemaRedId
-				&& x.FechaInicio >= fechaInicio && x.FechaFin <= fechaFin
+				&& x.FechaInicio >= fechaInicio && x.FechaFin <= finDelDia
 				&& empresas.Contains(x.Empresa.Id) && trabajadores.Contains(x.Trabajador.Id)
 				&& x.Tramos.Any(t => (t.TipoLiquidacion == tipoLiquidacion1 || t.TipoLiquidacion == tipoLiquidacion2)
 					&& (!salariosTramitacion || t.TipoTramo == TipoTramoEnum.SalariosTramitacion));

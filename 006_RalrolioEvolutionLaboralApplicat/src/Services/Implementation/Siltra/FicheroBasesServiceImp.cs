@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra 
 
                     // An employee with no matching record for the chosen type is skipped entirely
                     // and never counted.
-                    foreach (Domain.Entities.Trabajadores.Trabajador trabajador in trabajadoresDb)
+                    foreach (Domain.Entities.Trabajadores.Trabajador trabajador in trabajadores)
                     {
                         EstadoTramo? estado = null;
 

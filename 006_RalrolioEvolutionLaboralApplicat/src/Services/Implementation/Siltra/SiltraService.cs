@@ -331,9 +331,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             do
             {
                 referenciaExterna = GetReferenciaExterna();
-                // Example path: directorio\DatosBancarios_R1234567.xml. A backslash separator is
-                // always inserted, so the directory should be passed without a trailing one.
-                ret = string.Format(@"{0}\{1}{2}{3}{4}", directorio, nombreFichero, "_", referenciaExterna, extension);
+                // Example path: directorio\DatosBancarios_R1234567.xml, joined with the system's separator.
+                ret = System.IO.Path.Combine(directorio, string.Format("{0}{1}{2}{3}", nombreFichero, "_", referenciaExterna, extension));
             }
             while (System.IO.File.Exists(ret));
             return ret;
