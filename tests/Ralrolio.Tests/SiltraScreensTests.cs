@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Xml.Serialization;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Domain;
@@ -38,6 +41,7 @@ using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Comun;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Xunit;
 using Bancarios = Ralrolio.Evolution.Laboral.Domain.XML.ComunicacionDatosBancarios;
+using Bases = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Bases;
 
 namespace Ralrolio.Tests
 {
@@ -114,6 +118,60 @@ namespace Ralrolio.Tests
         {
             using (var reader = new StreamReader(path))
                 return (T)new XmlSerializer(typeof(T)).Deserialize(reader);
+        }
+
+        [Fact]
+        public void TheBasesFileScreenListsTheMonthsPendingWorkersAndWritesTheTickedOnesSegmentsAsSent()
+        {
+            var mayo = new DateTime(2026, 5, 1);
+            // The period's end as the screen gives it (23:59:59); the payslip ends at the very end of its last day.
+            var finMayo = new DateTime(2026, 5, 31, 23, 59, 59);
+            // Under Mono, saving a new company here leaves appSettings without the SILTRA sub-folder the helper and
+            // the file read (reloaded from the test host's own file): it is put back afterwards.
+            string subcarpeta = ConfigurationManager.AppSettings["Siltra_Subcarpeta_Ficheros_Solicitud"];
+            AutorizadoSistemaRedDto autorizado;
+            TrabajadorDto nuria = TrabajadorDeEmpresaNueva("SB1", "B13579246", "281234567840", 1500m, out autorizado);
+            Nomina nomina = WorkerPayrollTests.Calcular(nuria.Id, mayo);
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false);
+            settings["Siltra_Subcarpeta_Ficheros_Solicitud"] = subcarpeta;
+            var service = ContainerBootstrapper.Resolve<IFicheroBasesService>();
+
+            // As FicheroBasesViewModel: the sender's companies and workers with the period's segments, the workers' CCC.
+            ObservableCollection<EmpresaBasesDto> empresas;
+            ObservableCollection<TrabajadorBasesDto> trabajadores;
+            Dictionary<EstadoTramo, int> contador;
+            service.ObtenerEmpresasyTrabajadores(autorizado.Id, mayo, finMayo, TipoLiquidacionFiltroEnum.L00yL13, null, false, true, false, false, false,
+                out empresas, out trabajadores, out contador);
+            EmpresaBasesDto empresa = Assert.Single(empresas);
+            TrabajadorBasesDto trabajador = Assert.Single(trabajadores);
+            Assert.Equal(nuria.Id, trabajador.Id);
+            Assert.Equal(EstadoTramo.Pendiente, trabajador.Estado);
+            Assert.Equal(1, contador[EstadoTramo.Pendiente]);
+            service.LoadCCCTrabajadores(trabajadores, mayo, finMayo);
+            // Ticking the company ticks its workers and counts them.
+            empresa.Seleccionado = trabajador.Seleccionado = true;
+            Assert.Equal(1, service.GetContador(new List<int> { empresa.Id }, autorizado.Id, mayo, finMayo, TipoLiquidacionFiltroEnum.L00yL13, null)[EstadoTramo.Pendiente]);
+
+            var helper = new FicheroSiltraHelper(service);
+            string fichero = helper.GenerarFicheroBases(autorizado.Id, mayo, finMayo, TipoLiquidacionFiltroEnum.L00yL13, false, true, false, null,
+                empresas, trabajadores, null, false);
+
+            Assert.Equal(autorizado.DirectorioInstalacionSiltra, Path.GetDirectoryName(Path.GetDirectoryName(fichero)));
+            var bases = Leer<Bases.Bases>(fichero);
+            Assert.Equal(autorizado.ClaveAutorizacion.PadLeft(8, '0'), bases.Autorizado);
+            Assert.Equal(helper.ReferenciaExterna, bases.ReferenciaExterna);
+            // One settlement, for the company's account 28 123456784 of the general regime, with the worker's NAF.
+            Bases.Liquidacion liquidacion = Assert.Single(bases.Liquidacion);
+            Assert.Equal(new[] { "0111", "28", "123456784" }, new[] { liquidacion.Ccc.Regimen, liquidacion.Ccc.Provincia, liquidacion.Ccc.Numero });
+            Assert.Contains("281234567840", File.ReadAllText(fichero));
+            // Sent: listed again, the worker's segments are no longer pending.
+            service.ObtenerEmpresasyTrabajadores(autorizado.Id, mayo, finMayo, TipoLiquidacionFiltroEnum.L00yL13, null, false, true, false, false, false,
+                out empresas, out trabajadores, out contador);
+            Assert.Equal(EstadoTramo.Enviado, Assert.Single(trabajadores).Estado);
+            // A month without the worker's payslips writes no file: the screen then says no file was made.
+            Assert.Null(new FicheroSiltraHelper(service).GenerarFicheroBases(autorizado.Id, mayo.AddMonths(-1), mayo.AddSeconds(-1), TipoLiquidacionFiltroEnum.L00yL13,
+                false, true, false, null, empresas, trabajadores, null, false));
         }
 
         [Fact]
