@@ -19,8 +19,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Certificados {
         [EnumMember]
         PorcentualDedicacion,
         [EnumMember]
+        [XmlEnum("PorcentualDedicacionCargoPublicoSindical")]
         importeDedicacionSindical = 2,
         [EnumMember]
+        [XmlEnum("IndicadorDedicacionCargoPublicoSindicalTiempoCompleto")]
         indicadorDedicacionExclusiva = 3,
     }
 }

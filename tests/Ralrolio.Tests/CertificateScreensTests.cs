@@ -1,0 +1,99 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
+using iTextSharp.text.pdf;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Laboral.Application.Dto.Impresos;
+using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impresos;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Impresos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Impresos;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;
+using Ralrolio.Evolution.Reports;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The certificate and official-form screens written for the menu entries that opened nothing,
+    /// followed through their service calls in their order.
+    /// </summary>
+    [Collection("Start")]
+    public class CertificateScreensTests
+    {
+        private static string Carpeta()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "certificados_" + Guid.NewGuid().ToString("N"))).FullName;
+        }
+
+        [Fact]
+        public void TheCompanyCertificateScreenWritesTheRecordsBasesAsTheAgencysXmlAndReadsItsReply()
+        {
+            TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Celia", "23456789D", new DateTime(2026, 9, 1), 1500m);
+            IList<Nomina> nominas = new[] { 9, 10, 11 }.Select(m => WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2026, m, 1))).ToList();
+            // She leaves on 30 November: the certificate's reference date.
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
+            entidad.UltimaFicha().DatosContrato.FechaBaja = new DateTime(2026, 11, 30);
+            repositoryFactory.SaveOrUpdate(entidad);
+
+            // As CertificadoEmpresaViewModel: the company, its centre, the worker and her record
+            // chosen, the SAE model chosen, the certificate loaded, its bases read, the XML written.
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            int empresaId = trabajador.Empresa.Empresa.Id;
+            CentroListDto centro = ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetCentrosByEmpresa(empresaId)
+                .First(c => ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresaCentro(new EmpresaDto { Id = empresaId }, new CentroDto { Id = c.Id }).Any(t => t.Id == trabajador.Id));
+            FichaListDto ficha = trabajador.Fichas.Single();
+            const TipoModeloCertificadoEmpresaEnum tipo = TipoModeloCertificadoEmpresaEnum.SAE;
+            CertificadoEmpresaDto datos = service.GetDatosCertificadoEmpresa(empresaId, centro.Id, trabajador.Id, ficha.Id,
+                new CertificadoEmpresaDto { CalculoBases = TipoCalculoBasesCertificadoEmpresaEnum.CalculoAutomatico }.WithDiasCertificado(tipo), false, tipo);
+            datos.Trabajador.LineasBaseCotizacion = new ObservableCollection<LineaBaseCotizacionCertificadoEmpresaDto>(
+                service.GetBasesCotizadas(trabajador.Id, ficha.Id, datos, false, tipo));
+            // 180 days back from 30 November: from 1 June, so the three months, 30 days each.
+            Assert.Equal(new[] { 11, 10, 9 }, datos.Trabajador.LineasBaseCotizacion.Select(l => l.PeriodoBaseCotizacion.Value.Month));
+            string fichero = Path.Combine(Carpeta(), "CertificadoEmpresa.xml");
+            service.GenerarCertificadoEmpresaXml(new List<CertificadoEmpresaDto> { datos }, fichero);
+
+            XElement cuenta = XDocument.Load(fichero).Root.Element("Cuenta_cotizacion");
+            XElement datosTrabajador = cuenta.Element("Datos_Trabajador");
+            Assert.Equal("23456789D", datosTrabajador.Element("DNI_NIE").Value);
+            Assert.Equal("Celia", datosTrabajador.Element("Nombre").Value);
+            Assert.Equal("20260901", datosTrabajador.Element("FechaAltaEmpresa").Value);
+            Assert.Equal("01", datosTrabajador.Element("GrupoCotizacion").Value);
+            List<XElement> cotizaciones = datosTrabajador.Elements("Cotizacion").ToList();
+            Assert.Equal(new[] { "11", "10", "09" }, cotizaciones.Select(c => c.Element("Mes").Value));
+            // Each month's unemployment base is the payslip's BCP, in cents, to 9 digits.
+            Assert.Equal(nominas.OrderByDescending(n => n.FechaInicio).Select(n => ((long)(n.Tramos.Sum(x => x.BCP.GetValueOrDefault()) * 100)).ToString().PadLeft(9, '0')),
+                cotizaciones.Select(c => c.Element("BaseCotizacionDesempleo").Value));
+            Assert.All(cotizaciones, c => Assert.Equal("030", c.Element("NumDiasCotizados").Value));
+
+            // The agency's reply: its general errors listed per contribution account.
+            string respuesta = Path.Combine(Path.GetDirectoryName(fichero), "Respuesta.xml");
+            File.WriteAllText(respuesta, "<Respuesta_Certificado_empresa><Cuenta_cotizacion><Errores_General><Error>ErrorCCC</Error></Errores_General>"
+                + "<Num_Trabajadores_Total>1</Num_Trabajadores_Total><Num_Trabajadores_Procesados>0</Num_Trabajadores_Procesados></Cuenta_cotizacion></Respuesta_Certificado_empresa>");
+            var leida = service.LeerRespuestaCertificadoEmpresaXml(respuesta);
+            Assert.Equal(1, leida.Cuenta_cotizacion.Single().Num_Trabajadores_Total);
+            Assert.Equal(new[] { "ErrorCCC" }, service.ProcesarRespuestaCertificadoEmpresaXml(leida.Cuenta_cotizacion.Single()));
+            // A reply file that is not there (a mistyped name) is reported, not read.
+            Assert.Throws<FileNotFoundException>(() => service.LeerRespuestaCertificadoEmpresaXml(Path.Combine(Path.GetDirectoryName(fichero), "NoEsta.xml")));
+        }
+    }
+}
