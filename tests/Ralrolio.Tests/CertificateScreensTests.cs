@@ -95,5 +95,48 @@ namespace Ralrolio.Tests
             // A reply file that is not there (a mistyped name) is reported, not read.
             Assert.Throws<FileNotFoundException>(() => service.LeerRespuestaCertificadoEmpresaXml(Path.Combine(Path.GetDirectoryName(fichero), "NoEsta.xml")));
         }
+
+        [Fact]
+        public void TheTAFormsScreenFillsOneTA2SPdfPerTickedWorkerWithHerLeave()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("TA1", "B76543214");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Teresa", "Alba", "34567890V", new DateTime(2026, 3, 2));
+            var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TipoCausaBajaCendarDto causa = trabajadores.GetTipoCausaBajaCendar().Single(c => c.Value == TipoCausaBajaCendarEnum.BajaVoluntariaDimision);
+            trabajadores.ModificarBaja(trabajador.Id, new DateTime(2026, 3, 31), new DatosBajaDto { Causa = "Dimisión", CodigoCENDAR = causa });
+
+            // As ModelosTAViewModel: the company's centres ticked, the month's workers listed, the
+            // ticked one's TA.2/S written beside the reports folder's path.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresaListado = listados.GetEmpresasCentros().Single(e => e.Id == trabajador.Empresa.Id);
+            var marzo = new DateTime(2026, 3, 1);
+            TrabajadorListadoDto listado = Assert.Single(listados.GetTrabajadores(empresaListado.Centros.ToList(), marzo, false));
+            var service = ContainerBootstrapper.Resolve<IModelosTAService>();
+            string carpeta = Carpeta();
+            string fichero = Assert.Single(service.GenerarTA2S(Path.Combine(carpeta, "TA_2S.pdf"), new List<TrabajadorListadoDto> { listado },
+                new List<EmpresaLaboralListadoDto> { empresaListado }, marzo));
+
+            Assert.Equal(carpeta, Path.GetDirectoryName(fichero));
+            var reader = new PdfReader(fichero);
+            try
+            {
+                AcroFields campos = reader.AcroFields;
+                Assert.Equal("34567890V", campos.GetField("NumDoc"));
+                Assert.Equal("Teresa", campos.GetField("Nombre"));
+                Assert.Equal("Alba", campos.GetField("Apellido1"));
+                // A leave date: the form says "Baja", the end of the activity, with the leave's cause.
+                Assert.Equal("Baja", campos.GetField("Accion"));
+                Assert.Equal("Fin", campos.GetField("Inactividad"));
+                Assert.Equal(new[] { "2", "3", "2026" }, new[] { campos.GetField("DIni"), campos.GetField("MIni"), campos.GetField("AIni") });
+                Assert.Equal("Talleres TA1", campos.GetField("RazonSocial"));
+            }
+            finally
+            {
+                reader.Close();
+            }
+            // No worker ticked: no form is written.
+            Assert.Empty(service.GenerarTA2S(Path.Combine(carpeta, "TA_2S.pdf"), new List<TrabajadorListadoDto>(), new List<EmpresaLaboralListadoDto> { empresaListado }, marzo));
+            Assert.Single(Directory.GetFiles(carpeta));
+        }
     }
 }
