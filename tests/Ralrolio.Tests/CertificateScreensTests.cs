@@ -138,5 +138,46 @@ namespace Ralrolio.Tests
             Assert.Empty(service.GenerarTA2S(Path.Combine(carpeta, "TA_2S.pdf"), new List<TrabajadorListadoDto>(), new List<EmpresaLaboralListadoDto> { empresaListado }, marzo));
             Assert.Single(Directory.GetFiles(carpeta));
         }
+
+        [Fact]
+        public void TheStateFLCScreenListsThePayingCompanyAndSavesASettlementMadeByHandWithItsQuota()
+        {
+            StartFixture.SignIn();
+            EmpresaLaboralDto empresa = CompanyScreen.Create("FL1", "CONSTRUCCIONES FL1", "B11111119");
+            using (var context = new RalrolioUnitOfWork())
+            {
+                context.Set<EmpresaLaboral>().Single(e => e.Id == empresa.Id).MainCentro.FLCPagoMensual = true;
+                context.SaveChanges();
+            }
+
+            // As ModeloFLCEstatalViewModel: the companies paying monthly listed, the new one chosen,
+            // its settlements of 2026 listed (none), the period's settlements worked out (none: no
+            // payslip in it), a settlement made by hand on its account and saved.
+            var service = ContainerBootstrapper.Resolve<IFLCService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(service.GetEmpresas(FormaPagoFLCEnum.PagoFLCMensual), e => e.IdEmpresaOriginal == empresa.Empresa.Id);
+            Assert.DoesNotContain(service.GetEmpresas(FormaPagoFLCEnum.PagoFLCSemestral), e => e.IdEmpresaOriginal == empresa.Empresa.Id);
+            Assert.Empty(service.GetFLCCreadosOfEmpresa(listada.IdEmpresaOriginal, 2026));
+            // A month without payslips gives no settlement and saves none.
+            Assert.Empty(service.CreateFLC(listada, new DateTime(2026, 5, 1), new DateTime(2026, 5, 31), 0m, true, false, false, false));
+
+            InfoCCCDeCentrosDto ccc = Assert.Single(service.GetAllCCC(listada.IdEmpresaOriginal));
+            FLCCreadoDto flc = service.CreateFLC(listada.IdEmpresaOriginal);
+            Assert.Equal(ccc.CCC, flc.CCC);
+            flc.PeriodoLiquidacionDesde = new DateTime(2026, 5, 1);
+            flc.PeriodoLiquidacionHasta = new DateTime(2026, 5, 31);
+            flc.NumeroTrabajadores = 2;
+            flc.BaseATyEP = 3000m;
+            flc.TipoATyEP = 0.35m;
+            flc.TipoFueraDePlazo = 20m;
+            flc.CalculaCuotas();
+            service.SaveFLCCreado(flc);
+
+            FLCCreadoDto guardado = Assert.Single(service.GetFLCCreadosOfEmpresa(listada.IdEmpresaOriginal, 2026));
+            // 3,000.00 x 0.35% = 10.50; 20% late on it = 2.10; 12.60 to pay.
+            Assert.Equal(new[] { 10.50m, 2.10m, 12.60m }, new[] { guardado.Cuota, guardado.RecargoDeMora.Value, guardado.ImporteAIngresar });
+            Assert.Equal(ccc.CCC, guardado.CCC);
+            Assert.Equal("B11111119", guardado.EmpresaNif);
+            Assert.Equal(new DateTime(2026, 5, 31, 23, 59, 59), guardado.PeriodoLiquidacionHasta);
+        }
     }
 }
