@@ -179,5 +179,34 @@ namespace Ralrolio.Tests
             Assert.Equal("B11111119", guardado.EmpresaNif);
             Assert.Equal(new DateTime(2026, 5, 31, 23, 59, 59), guardado.PeriodoLiquidacionHasta);
         }
+
+        [Fact]
+        public void TheActivityPeriodsScreenWritesOneCommunicationPerAccountForTheTickedSeasonalWorker()
+        {
+            StartFixture.SignIn();
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Paula", "Campos", "45678901G", new DateTime(2026, 4, 1), 300);
+
+            // As PeriodosaActividadXMLViewModel: the company, April and the activity chosen, the
+            // seasonal workers listed, the new one ticked, its communication written.
+            var abril = new DateTime(2026, 4, 1);
+            TrabajadorListadoCalendarioDto listado = Assert.Single(ContainerBootstrapper.Resolve<ITrabajadorService>()
+                .GetTrabajadoresByEmpresaPeriodosActividadERE(empresa.Id, abril, TipoActividadEnum.FrutasHortalizasAVinagres, "12/2026"), t => t.Id == trabajador.Id);
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            var lineas = service.GenerarPeriodosActividadFijosDiscontinuos_ERE(Carpeta(), new EmpresaListDto { Id = empresa.Id }, new List<TrabajadorListadoCalendarioDto> { listado },
+                abril, TipoActividadEnum.FrutasHortalizasAVinagres, "12/2026");
+
+            var linea = Assert.Single(lineas);
+            Assert.Equal(listado.CCC, linea.Columna02);
+            // The service ends the folder with a Windows separator: here the file name holds it, so it is read as named.
+            XElement comunicacion = XDocument.Parse(File.ReadAllText(linea.Columna03)).Root;
+            // The ERE's number to 5 digits and its year: 00012 2026.
+            Assert.Equal("000122026", comunicacion.Element("Datos_Empresa").Element("Numero_ERE").Value);
+            XElement datosTrabajador = comunicacion.Element("Datos_Trabajador");
+            Assert.Equal("45678901G", datosTrabajador.Element("NIF_NIE").Value);
+            Assert.Equal("04", datosTrabajador.Element("Datos_Actividad").Element("Coeficiente_Actividad").Value);
+            // Another activity lists no seasonal worker: nothing to tick, nothing written.
+            Assert.Empty(ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresaPeriodosActividadERE(empresa.Id, abril, TipoActividadEnum.FijosDiscontinuos, "12/2026"));
+        }
     }
 }
