@@ -208,5 +208,29 @@ namespace Ralrolio.Tests
             // Another activity lists no seasonal worker: nothing to tick, nothing written.
             Assert.Empty(ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresaPeriodosActividadERE(empresa.Id, abril, TipoActividadEnum.FijosDiscontinuos, "12/2026"));
         }
+
+        [Fact]
+        public void TheSMACClaimScreenPrintsTheTickedWorkersClaimWithHerRecordAndCompany()
+        {
+            StartFixture.SignIn();
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Sara", "Mena", "56789012B", new DateTime(2026, 6, 15));
+
+            // As DemandaSMACViewModel: the company's centres ticked, June's workers listed, the new
+            // one ticked, her claim read and printed.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var junio = new DateTime(2026, 6, 1);
+            TrabajadorListadoDto listado = Assert.Single(listados.GetTrabajadores(listados.GetEmpresasCentros().Single(e => e.IdEmpresaOriginal == empresa.Id).Centros.ToList(), junio, false),
+                t => t.Id == trabajador.Id);
+            DemandaSMACDto demanda = listados.GetDemandaSMAC(listado.Id, listado.IdFichaReferida);
+            Assert.Equal("Sara Mena ", demanda.NombreCompletoTrabajador);
+            Assert.Equal("56789012B", demanda.NifTrabajador);
+            Assert.Equal("15/06/2026", demanda.FechaAltaTrabajador);
+            Assert.Equal(empresa.NifCif, demanda.CifEmpresa);
+            ReportBase informe = PayrollListingsTests.Imprimir("DemandaSMACReport", new List<DemandaSMACDto> { demanda });
+            Assert.Equal(1, informe.Pages.Count);
+            // A worker that is not there (deleted meanwhile) gives an empty claim, not an error.
+            Assert.Null(listados.GetDemandaSMAC(-1, -1).NifTrabajador);
+        }
     }
 }

@@ -81,7 +81,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     fichaCompleta.FechaAltaTrabajador = ficha.DatosContrato != null && ficha.DatosContrato.FechaAlta.HasValue ? ficha.DatosContrato.FechaAlta.Value.ToString("dd/MM/yyyy") : string.Empty;
                     // Takes the first centre address whose social-address description starts with
                     // "Social" and renders it with ToString().
-                    fichaCompleta.DomicilioCentro = ficha.DatosIdentificacion != null && ficha.DatosIdentificacion.CentroTrabajo != null && ficha.DatosIdentificacion.CentroTrabajo.Domicilios != null  ? ficha.DatosIdentificacion.CentroTrabajo.Domicilios.Where(d => d.DomicilioSocial.Descripcion.StartsWith("Social")).FirstOrDefault().ToString() : string.Empty;
+                    fichaCompleta.DomicilioCentro = ficha.DatosIdentificacion != null && ficha.DatosIdentificacion.CentroTrabajo != null && ficha.DatosIdentificacion.CentroTrabajo.Domicilios != null  ? ficha.DatosIdentificacion.CentroTrabajo.Domicilios.Where(d => d.DomicilioSocial != null && d.DomicilioSocial.Descripcion.StartsWith("Social")).FirstOrDefault()?.ToString() : string.Empty;
                 }
             }
 
