@@ -28,6 +28,9 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Impresos;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;
 using Ralrolio.Evolution.Reports;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -47,26 +50,43 @@ namespace Ralrolio.Tests
         [Fact]
         public void TheCompanyCertificateScreenWritesTheRecordsBasesAsTheAgencysXmlAndReadsItsReply()
         {
-            TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Celia", "23456789D", new DateTime(2026, 9, 1), 1500m);
+            // A worker of the sample worker's centre, on her agreement and regime, group 1, 1,500.00 a month (key F).
+            StartFixture.SignIn();
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador selina = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            Ficha modelo = selina.UltimaFicha();
+            EmpresaSelectableDto empresaElegida = StartFixture.ChooseCompany(selina.Empresa.Empresa.Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresaElegida, "Celia", "Prueba", "23456789D", new DateTime(2026, 9, 1));
+            Trabajador entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
+            Ficha ficha = entidad.UltimaFicha();
+            ficha.DatosIdentificacion.CentroTrabajo = modelo.DatosIdentificacion.CentroTrabajo;
+            ficha.DatosIdentificacion.ConvenioColectivo = modelo.DatosIdentificacion.ConvenioColectivo;
+            ficha.DatosContrato.Tarifa = 1;
+            ficha.DatosContrato.DatosContratoAfiliacion = ficha.DatosContrato.DatosContratoAfiliacion ?? TrabajadorFactory.CreateDatosAfiliacion();
+            ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS = modelo.DatosContrato.DatosContratoAfiliacion.RegimenSS;
+            ficha.DatosIrpf.PorcentajeAplicado = 18;
+            ficha.DatosConceptosSalariales.AddConceptoSalarialTrabajador(TrabajadorFactory.CreateConceptoSalarialTrabajador(
+                repositoryFactory.GetAll<ConceptoSalarial>().Where(c => c.Codigo == 2).OrderBy(c => c.Id).First(), ClaveCalculoConceptoSalarial.F, 1500m, 0, null));
+            repositoryFactory.SaveOrUpdate(entidad);
             IList<Nomina> nominas = new[] { 9, 10, 11 }.Select(m => WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2026, m, 1))).ToList();
             // She leaves on 30 November: the certificate's reference date.
-            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
-            Trabajador entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
+            entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
             entidad.UltimaFicha().DatosContrato.FechaBaja = new DateTime(2026, 11, 30);
             repositoryFactory.SaveOrUpdate(entidad);
+            trabajador = ContainerBootstrapper.Resolve<ITrabajadorService>().GetById(trabajador.Id);
 
             // As CertificadoEmpresaViewModel: the company, its centre, the worker and her record
             // chosen, the SAE model chosen, the certificate loaded, its bases read, the XML written.
             var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
             int empresaId = trabajador.Empresa.Empresa.Id;
-            CentroListDto centro = ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetCentrosByEmpresa(empresaId)
-                .First(c => ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresaCentro(new EmpresaDto { Id = empresaId }, new CentroDto { Id = c.Id }).Any(t => t.Id == trabajador.Id));
-            FichaListDto ficha = trabajador.Fichas.Single();
+            CentroListDto centro = ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetCentrosByEmpresa(empresaId).Single(c => c.Id == modelo.DatosIdentificacion.CentroTrabajo.Id);
+            Assert.Contains(ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresaCentro(new EmpresaDto { Id = empresaId }, new CentroDto { Id = centro.Id }), t => t.Id == trabajador.Id);
+            FichaListDto fichaElegida = trabajador.Fichas.Single();
             const TipoModeloCertificadoEmpresaEnum tipo = TipoModeloCertificadoEmpresaEnum.SAE;
-            CertificadoEmpresaDto datos = service.GetDatosCertificadoEmpresa(empresaId, centro.Id, trabajador.Id, ficha.Id,
+            CertificadoEmpresaDto datos = service.GetDatosCertificadoEmpresa(empresaId, centro.Id, trabajador.Id, fichaElegida.Id,
                 new CertificadoEmpresaDto { CalculoBases = TipoCalculoBasesCertificadoEmpresaEnum.CalculoAutomatico }.WithDiasCertificado(tipo), false, tipo);
             datos.Trabajador.LineasBaseCotizacion = new ObservableCollection<LineaBaseCotizacionCertificadoEmpresaDto>(
-                service.GetBasesCotizadas(trabajador.Id, ficha.Id, datos, false, tipo));
+                service.GetBasesCotizadas(trabajador.Id, fichaElegida.Id, datos, false, tipo));
             // 180 days back from 30 November: from 1 June, so the three months, 30 days each.
             Assert.Equal(new[] { 11, 10, 9 }, datos.Trabajador.LineasBaseCotizacion.Select(l => l.PeriodoBaseCotizacion.Value.Month));
             string fichero = Path.Combine(Carpeta(), "CertificadoEmpresa.xml");
