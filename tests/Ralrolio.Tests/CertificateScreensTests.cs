@@ -60,10 +60,10 @@ namespace Ralrolio.Tests
             Trabajador entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
             Ficha ficha = entidad.UltimaFicha();
             ficha.DatosIdentificacion.CentroTrabajo = modelo.DatosIdentificacion.CentroTrabajo;
-            ficha.DatosIdentificacion.ConvenioColectivo = modelo.DatosIdentificacion.ConvenioColectivo;
+            ficha.DatosIdentificacion.ConvenioColectivo = ficha.DatosIdentificacion.CentroTrabajo.Convenios.First();
             ficha.DatosContrato.Tarifa = 1;
             ficha.DatosContrato.DatosContratoAfiliacion = ficha.DatosContrato.DatosContratoAfiliacion ?? TrabajadorFactory.CreateDatosAfiliacion();
-            ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS = modelo.DatosContrato.DatosContratoAfiliacion.RegimenSS;
+            ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS = repositoryFactory.GetAll<Regimen>().First(r => r.CodigoSeguridadSocial == "0111");
             ficha.DatosIrpf.PorcentajeAplicado = 18;
             ficha.DatosConceptosSalariales.AddConceptoSalarialTrabajador(TrabajadorFactory.CreateConceptoSalarialTrabajador(
                 repositoryFactory.GetAll<ConceptoSalarial>().Where(c => c.Codigo == 2).OrderBy(c => c.Id).First(), ClaveCalculoConceptoSalarial.F, 1500m, 0, null));
