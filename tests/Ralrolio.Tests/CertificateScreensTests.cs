@@ -1,0 +1,256 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.IO;
+using System.Linq;
+using System.Xml.Linq;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
+using iTextSharp.text.pdf;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Laboral.Application.Dto.Impresos;
+using Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impresos;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Impresos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Impresos;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;
+using Ralrolio.Evolution.Reports;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The certificate and official-form screens written for the menu entries that opened nothing,
+    /// followed through their service calls in their order.
+    /// </summary>
+    [Collection("Start")]
+    public class CertificateScreensTests
+    {
+        private static string Carpeta()
+        {
+            return Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "certificados_" + Guid.NewGuid().ToString("N"))).FullName;
+        }
+
+        [Fact]
+        public void TheCompanyCertificateScreenWritesTheRecordsBasesAsTheAgencysXmlAndReadsItsReply()
+        {
+            // A worker of the sample worker's centre, on her agreement and regime, group 1, 1,500.00 a month (key F).
+            StartFixture.SignIn();
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador selina = repositoryFactory.GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            Ficha modelo = selina.UltimaFicha();
+            EmpresaSelectableDto empresaElegida = StartFixture.ChooseCompany(selina.Empresa.Empresa.Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresaElegida, "Celia", "Prueba", "23456789D", new DateTime(2026, 9, 1));
+            Trabajador entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
+            Ficha ficha = entidad.UltimaFicha();
+            ficha.DatosIdentificacion.CentroTrabajo = modelo.DatosIdentificacion.CentroTrabajo;
+            ficha.DatosIdentificacion.ConvenioColectivo = ficha.DatosIdentificacion.CentroTrabajo.Convenios.First();
+            ficha.DatosContrato.Tarifa = 1;
+            ficha.DatosContrato.DatosContratoAfiliacion = ficha.DatosContrato.DatosContratoAfiliacion ?? TrabajadorFactory.CreateDatosAfiliacion();
+            ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS = repositoryFactory.GetAll<Regimen>().First(r => r.CodigoSeguridadSocial == "0111");
+            ficha.DatosIrpf.PorcentajeAplicado = 18;
+            ficha.DatosConceptosSalariales.AddConceptoSalarialTrabajador(TrabajadorFactory.CreateConceptoSalarialTrabajador(
+                repositoryFactory.GetAll<ConceptoSalarial>().Where(c => c.Codigo == 2).OrderBy(c => c.Id).First(), ClaveCalculoConceptoSalarial.F, 1500m, 0, null));
+            repositoryFactory.SaveOrUpdate(entidad);
+            IList<Nomina> nominas = new[] { 9, 10, 11 }.Select(m => WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2026, m, 1))).ToList();
+            // She leaves on 30 November: the certificate's reference date.
+            entidad = repositoryFactory.GetById<Trabajador>(trabajador.Id);
+            entidad.UltimaFicha().DatosContrato.FechaBaja = new DateTime(2026, 11, 30);
+            repositoryFactory.SaveOrUpdate(entidad);
+            trabajador = ContainerBootstrapper.Resolve<ITrabajadorService>().GetById(trabajador.Id);
+
+            // As CertificadoEmpresaViewModel: the company, its centre, the worker and her record
+            // chosen, the SAE model chosen, the certificate loaded, its bases read, the XML written.
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            int empresaId = trabajador.Empresa.Empresa.Id;
+            CentroListDto centro = ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetCentrosByEmpresa(empresaId).Single(c => c.Id == modelo.DatosIdentificacion.CentroTrabajo.Id);
+            Assert.Contains(ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresaCentro(new EmpresaDto { Id = empresaId }, new CentroDto { Id = centro.Id }), t => t.Id == trabajador.Id);
+            FichaListDto fichaElegida = trabajador.Fichas.Single();
+            const TipoModeloCertificadoEmpresaEnum tipo = TipoModeloCertificadoEmpresaEnum.SAE;
+            CertificadoEmpresaDto datos = service.GetDatosCertificadoEmpresa(empresaId, centro.Id, trabajador.Id, fichaElegida.Id,
+                new CertificadoEmpresaDto { CalculoBases = TipoCalculoBasesCertificadoEmpresaEnum.CalculoAutomatico }.WithDiasCertificado(tipo), false, tipo);
+            datos.Trabajador.LineasBaseCotizacion = new ObservableCollection<LineaBaseCotizacionCertificadoEmpresaDto>(
+                service.GetBasesCotizadas(trabajador.Id, fichaElegida.Id, datos, false, tipo));
+            // 180 days back from 30 November: from 1 June, so the three months, 30 days each.
+            Assert.Equal(new[] { 11, 10, 9 }, datos.Trabajador.LineasBaseCotizacion.Select(l => l.PeriodoBaseCotizacion.Value.Month));
+            string fichero = Path.Combine(Carpeta(), "CertificadoEmpresa.xml");
+            service.GenerarCertificadoEmpresaXml(new List<CertificadoEmpresaDto> { datos }, fichero);
+
+            XElement cuenta = XDocument.Load(fichero).Root.Element("Cuenta_cotizacion");
+            XElement datosTrabajador = cuenta.Element("Datos_Trabajador");
+            Assert.Equal("23456789D", datosTrabajador.Element("DNI_NIE").Value);
+            Assert.Equal("Celia", datosTrabajador.Element("Nombre").Value);
+            Assert.Equal("20260901", datosTrabajador.Element("FechaAltaEmpresa").Value);
+            Assert.Equal("01", datosTrabajador.Element("GrupoCotizacion").Value);
+            List<XElement> cotizaciones = datosTrabajador.Elements("Cotizacion").ToList();
+            Assert.Equal(new[] { "11", "10", "09" }, cotizaciones.Select(c => c.Element("Mes").Value));
+            // Each month's unemployment base is the payslip's BCP, in cents, to 9 digits.
+            Assert.Equal(nominas.OrderByDescending(n => n.FechaInicio).Select(n => ((long)(n.Tramos.Sum(x => x.BCP.GetValueOrDefault()) * 100)).ToString().PadLeft(9, '0')),
+                cotizaciones.Select(c => c.Element("BaseCotizacionDesempleo").Value));
+            Assert.All(cotizaciones, c => Assert.Equal("030", c.Element("NumDiasCotizados").Value));
+
+            // The agency's reply: its general errors listed per contribution account.
+            string respuesta = Path.Combine(Path.GetDirectoryName(fichero), "Respuesta.xml");
+            File.WriteAllText(respuesta, "<Respuesta_Certificado_empresa><Cuenta_cotizacion><Errores_General><Error>ErrorCCC</Error></Errores_General>"
+                + "<Num_Trabajadores_Total>1</Num_Trabajadores_Total><Num_Trabajadores_Procesados>0</Num_Trabajadores_Procesados></Cuenta_cotizacion></Respuesta_Certificado_empresa>");
+            var leida = service.LeerRespuestaCertificadoEmpresaXml(respuesta);
+            Assert.Equal(1, leida.Cuenta_cotizacion.Single().Num_Trabajadores_Total);
+            Assert.Equal(new[] { "ErrorCCC" }, service.ProcesarRespuestaCertificadoEmpresaXml(leida.Cuenta_cotizacion.Single()));
+            // A reply file that is not there (a mistyped name) is reported, not read.
+            Assert.Throws<FileNotFoundException>(() => service.LeerRespuestaCertificadoEmpresaXml(Path.Combine(Path.GetDirectoryName(fichero), "NoEsta.xml")));
+        }
+
+        [Fact]
+        public void TheTAFormsScreenFillsOneTA2SPdfPerTickedWorkerWithHerLeave()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("TA1", "B76543214");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Teresa", "Alba", "34567890V", new DateTime(2026, 3, 2));
+            var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TipoCausaBajaCendarDto causa = trabajadores.GetTipoCausaBajaCendar().Single(c => c.Value == TipoCausaBajaCendarEnum.BajaVoluntariaDimision);
+            trabajadores.ModificarBaja(trabajador.Id, new DateTime(2026, 3, 31), new DatosBajaDto { Causa = "Dimisión", CodigoCENDAR = causa });
+
+            // As ModelosTAViewModel: the company's centres ticked, the month's workers listed, the
+            // ticked one's TA.2/S written beside the reports folder's path.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresaListado = listados.GetEmpresasCentros().Single(e => e.Id == trabajador.Empresa.Id);
+            var marzo = new DateTime(2026, 3, 1);
+            TrabajadorListadoDto listado = Assert.Single(listados.GetTrabajadores(empresaListado.Centros.ToList(), marzo, false));
+            var service = ContainerBootstrapper.Resolve<IModelosTAService>();
+            string carpeta = Carpeta();
+            string fichero = Assert.Single(service.GenerarTA2S(Path.Combine(carpeta, "TA_2S.pdf"), new List<TrabajadorListadoDto> { listado },
+                new List<EmpresaLaboralListadoDto> { empresaListado }, marzo));
+
+            Assert.Equal(carpeta, Path.GetDirectoryName(fichero));
+            var reader = new PdfReader(fichero);
+            try
+            {
+                AcroFields campos = reader.AcroFields;
+                Assert.Equal("34567890V", campos.GetField("NumDoc"));
+                Assert.Equal("Teresa", campos.GetField("Nombre"));
+                Assert.Equal("Alba", campos.GetField("Apellido1"));
+                // A leave date: the form says "Baja", the end of the activity, with the leave's cause.
+                Assert.Equal("Baja", campos.GetField("Accion"));
+                Assert.Equal("Fin", campos.GetField("Inactividad"));
+                Assert.Equal(new[] { "2", "3", "2026" }, new[] { campos.GetField("DIni"), campos.GetField("MIni"), campos.GetField("AIni") });
+                Assert.Equal("Talleres TA1", campos.GetField("RazonSocial"));
+            }
+            finally
+            {
+                reader.Close();
+            }
+            // No worker ticked: no form is written.
+            Assert.Empty(service.GenerarTA2S(Path.Combine(carpeta, "TA_2S.pdf"), new List<TrabajadorListadoDto>(), new List<EmpresaLaboralListadoDto> { empresaListado }, marzo));
+            Assert.Single(Directory.GetFiles(carpeta));
+        }
+
+        [Fact]
+        public void TheStateFLCScreenListsThePayingCompanyAndSavesASettlementMadeByHandWithItsQuota()
+        {
+            StartFixture.SignIn();
+            EmpresaLaboralDto empresa = CompanyScreen.Create("FL1", "CONSTRUCCIONES FL1", "B11111119");
+            using (var context = new RalrolioUnitOfWork())
+            {
+                context.Set<EmpresaLaboral>().Single(e => e.Id == empresa.Id).MainCentro.FLCPagoMensual = true;
+                context.SaveChanges();
+            }
+
+            // As ModeloFLCEstatalViewModel: the companies paying monthly listed, the new one chosen,
+            // its settlements of 2026 listed (none), the period's settlements worked out (none: no
+            // payslip in it), a settlement made by hand on its account and saved.
+            var service = ContainerBootstrapper.Resolve<IFLCService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(service.GetEmpresas(FormaPagoFLCEnum.PagoFLCMensual), e => e.IdEmpresaOriginal == empresa.Empresa.Id);
+            Assert.DoesNotContain(service.GetEmpresas(FormaPagoFLCEnum.PagoFLCSemestral), e => e.IdEmpresaOriginal == empresa.Empresa.Id);
+            Assert.Empty(service.GetFLCCreadosOfEmpresa(listada.IdEmpresaOriginal, 2026));
+            // A month without payslips gives no settlement and saves none.
+            Assert.Empty(service.CreateFLC(listada, new DateTime(2026, 5, 1), new DateTime(2026, 5, 31), 0m, true, false, false, false));
+
+            InfoCCCDeCentrosDto ccc = Assert.Single(service.GetAllCCC(listada.IdEmpresaOriginal));
+            FLCCreadoDto flc = service.CreateFLC(listada.IdEmpresaOriginal);
+            Assert.Equal(ccc.CCC, flc.CCC);
+            flc.PeriodoLiquidacionDesde = new DateTime(2026, 5, 1);
+            flc.PeriodoLiquidacionHasta = new DateTime(2026, 5, 31);
+            flc.NumeroTrabajadores = 2;
+            flc.BaseATyEP = 3000m;
+            flc.TipoATyEP = 0.35m;
+            flc.TipoFueraDePlazo = 20m;
+            flc.CalculaCuotas();
+            service.SaveFLCCreado(flc);
+
+            FLCCreadoDto guardado = Assert.Single(service.GetFLCCreadosOfEmpresa(listada.IdEmpresaOriginal, 2026));
+            // 3,000.00 x 0.35% = 10.50; 20% late on it = 2.10; 12.60 to pay.
+            Assert.Equal(new[] { 10.50m, 2.10m, 12.60m }, new[] { guardado.Cuota, guardado.RecargoDeMora.Value, guardado.ImporteAIngresar });
+            Assert.Equal(ccc.CCC, guardado.CCC);
+            Assert.Equal("B11111119", guardado.EmpresaNif);
+            Assert.Equal(new DateTime(2026, 5, 31, 23, 59, 59), guardado.PeriodoLiquidacionHasta);
+        }
+
+        [Fact]
+        public void TheActivityPeriodsScreenWritesOneCommunicationPerAccountForTheTickedSeasonalWorker()
+        {
+            StartFixture.SignIn();
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Paula", "Campos", "45678901G", new DateTime(2026, 4, 1), 300);
+
+            // As PeriodosaActividadXMLViewModel: the company, April and the activity chosen, the
+            // seasonal workers listed, the new one ticked, its communication written.
+            var abril = new DateTime(2026, 4, 1);
+            TrabajadorListadoCalendarioDto listado = Assert.Single(ContainerBootstrapper.Resolve<ITrabajadorService>()
+                .GetTrabajadoresByEmpresaPeriodosActividadERE(empresa.Id, abril, TipoActividadEnum.FrutasHortalizasAVinagres, "12/2026"), t => t.Id == trabajador.Id);
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            var lineas = service.GenerarPeriodosActividadFijosDiscontinuos_ERE(Carpeta(), new EmpresaListDto { Id = empresa.Id }, new List<TrabajadorListadoCalendarioDto> { listado },
+                abril, TipoActividadEnum.FrutasHortalizasAVinagres, "12/2026");
+
+            var linea = Assert.Single(lineas);
+            Assert.Equal(listado.CCC, linea.Columna02);
+            // The service ends the folder with a Windows separator: here the file name holds it, so it is read as named.
+            XElement comunicacion = XDocument.Parse(File.ReadAllText(linea.Columna03)).Root;
+            // The ERE's number to 5 digits and its year: 00012 2026.
+            Assert.Equal("000122026", comunicacion.Element("Datos_Empresa").Element("Numero_ERE").Value);
+            XElement datosTrabajador = comunicacion.Element("Datos_Trabajador");
+            Assert.Equal("45678901G", datosTrabajador.Element("NIF_NIE").Value);
+            Assert.Equal("04", datosTrabajador.Element("Datos_Actividad").Element("Coeficiente_Actividad").Value);
+            // Another activity lists no seasonal worker: nothing to tick, nothing written.
+            Assert.Empty(ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresaPeriodosActividadERE(empresa.Id, abril, TipoActividadEnum.FijosDiscontinuos, "12/2026"));
+        }
+
+        [Fact]
+        public void TheSMACClaimScreenPrintsTheTickedWorkersClaimWithHerRecordAndCompany()
+        {
+            StartFixture.SignIn();
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Sara", "Mena", "56789012B", new DateTime(2026, 6, 15));
+
+            // As DemandaSMACViewModel: the company's centres ticked, June's workers listed, the new
+            // one ticked, her claim read and printed.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var junio = new DateTime(2026, 6, 1);
+            TrabajadorListadoDto listado = Assert.Single(listados.GetTrabajadores(listados.GetEmpresasCentros().Single(e => e.IdEmpresaOriginal == empresa.Id).Centros.ToList(), junio, false),
+                t => t.Id == trabajador.Id);
+            DemandaSMACDto demanda = listados.GetDemandaSMAC(listado.Id, listado.IdFichaReferida);
+            Assert.Equal("Sara Mena ", demanda.NombreCompletoTrabajador);
+            Assert.Equal("56789012B", demanda.NifTrabajador);
+            Assert.Equal("15/06/2026", demanda.FechaAltaTrabajador);
+            Assert.Equal(empresa.NifCif, demanda.CifEmpresa);
+            ReportBase informe = PayrollListingsTests.Imprimir("DemandaSMACReport", new List<DemandaSMACDto> { demanda });
+            Assert.Equal(1, informe.Pages.Count);
+            // A worker that is not there (deleted meanwhile) gives an empty claim, not an error.
+            Assert.Null(listados.GetDemandaSMAC(-1, -1).NifTrabajador);
+        }
+    }
+}
