@@ -21,7 +21,7 @@ namespace Ralrolio.Core.Infraestructure.Utils
 
         /// <summary>
         /// A table with a row for each item: a new <typeparamref name="TTarget"/> takes the item's
-        /// values by property name, then <paramref name="fill"/> completes it.
+        /// values by property name (as text where the target holds text), then <paramref name="fill"/> completes it.
         /// </summary>
         public static DataTable CopyToDataTable<TSource, TTarget>(this IEnumerable<TSource> items, Action<TSource, TTarget> fill) where TTarget : new()
         {
@@ -35,6 +35,8 @@ namespace Ralrolio.Core.Infraestructure.Utils
                     PropertyInfo fuente = origen.FirstOrDefault(p => p.Name == destino.Name);
                     if (fuente != null && destino.PropertyType.IsAssignableFrom(fuente.PropertyType))
                         destino.SetValue(target, fuente.GetValue(item, null), null);
+                    else if (fuente != null && destino.PropertyType == typeof(string))
+                        destino.SetValue(target, fuente.GetValue(item, null)?.ToString(), null);
                 }
                 if (fill != null) fill(item, target);
                 targets.Add(target);

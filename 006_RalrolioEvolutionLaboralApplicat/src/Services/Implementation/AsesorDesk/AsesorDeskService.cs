@@ -112,7 +112,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
 
         public void SaveOrUpdateTrabajador(Trabajador trabajador, bool showOnlyMessagesError = false)
         {
-            TrabajadorAsesorDesk trabajadorAsesorDesk = AutoMapper.Mapper.Map<TrabajadorAsesorDesk>(trabajador);
+            TrabajadorAsesorDesk trabajadorAsesorDesk = trabajador.ProjectedAs<TrabajadorAsesorDesk>(TypeAdapter);
             trabajadorAsesorDesk.CIFAsesoria = CIFAsesoria;
             // The portal files the worker under its company and its payroll id (read back as IdLaboralEmpleado).
             trabajadorAsesorDesk.CIFCliente = trabajador.Empresa.Empresa.NifCif;
@@ -184,7 +184,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
                 // All payslips are merged into one PDF and also packed into one zip. Both are
                 // uploaded in a single call together with the net total and social security cost,
                 // both converted to double.
-                PdfHelper.UnirPdfs(fileFullPathPdf, filesPaths);
+                // The payslips stay (they are zipped next and go up to each worker), and the merged PDF is not opened.
+                PdfHelper.UnirPdfs(fileFullPathPdf, filesPaths, false, false);
                 byte[] inPdf = System.IO.File.ReadAllBytes(fileFullPathPdf);
                 
                 Core.Application.Helpers.FileHelper.Compress(fileFullPathCompress, filesPaths);
@@ -387,7 +388,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
         {
             var lst = RepositoryFactory.GetAll<EmpresaLaboral>().ToList();
             //Modificamos la llamada para que trabaje con el framework de seguridad
-            var result = AutoMapper.Mapper.Map<List<EmpresaLaboral>, List<EmpresaLaboralAsesorDeskListDto>>(lst);
+            var result = lst.ProjectedAsCollection<EmpresaLaboral, EmpresaLaboralAsesorDeskListDto>(TypeAdapter);
 
             // Companies the current user cannot access are removed before portal programs are
             // attached.
@@ -476,7 +477,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
 
                             // Worker results are not added to the summary; they only raise their
                             // own error notices.
-                            var trabajadores = RepositoryFactory.GetAll<Trabajador>().Where(x => x.Empresa.Id == empresaLaboral.Id);
+                            // Read before each worker's navigation properties are loaded (one command at a time on the connection).
+                            var trabajadores = RepositoryFactory.GetAll<Trabajador>().Where(x => x.Empresa.Id == empresaLaboral.Id).ToList();
                             if (trabajadores.Count() > 0)
                             {
                                 foreach (Trabajador trabajador in trabajadores)

@@ -169,7 +169,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Where takes a Func, so the filter and the Sum both run in memory over all Sueldo
             // rows returned by GetAll.
-            liquido = RepositoryFactory.GetAll<Sueldo>().Where(filtroSueldos).ToList().Sum(x => x.LiquidoPercibir);
+            liquido = RepositoryFactory.GetAll<Sueldo>().ToList().Where(filtroSueldos).ToList().Sum(x => x.LiquidoPercibir);
 
             return liquido;
         }
@@ -204,7 +204,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Func filters, unlike Expression filters, run in memory, so Where here is LINQ to
             // Objects over everything GetAll returns. Only the ToList result is filtered.
-            var nominas = RepositoryFactory.GetAll<Nomina>().Where(filtroCtc1).ToList();
+            var nominas = RepositoryFactory.GetAll<Nomina>().ToList().Where(filtroCtc1).ToList();
 
             // The helper is called only for a non-empty list. Each block adds zero when nothing
             // matches, so the total stays a plain sum of the blocks.
@@ -229,7 +229,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
 
 
-            var extras = RepositoryFactory.GetAll<ReciboPagaExtra>().Where(filtroCtc1Extra).ToList();
+            var extras = RepositoryFactory.GetAll<ReciboPagaExtra>().ToList().Where(filtroCtc1Extra).ToList();
 
 
 
@@ -254,7 +254,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                          x.Ficha.DatosIdentificacion.CentroTrabajo.Id == centroId;
             }
 
-            var recibosFiniquito = RepositoryFactory.GetAll<ReciboFiniquito>().Where(filtroCtc1Recibos).ToList();
+            var recibosFiniquito = RepositoryFactory.GetAll<ReciboFiniquito>().ToList().Where(filtroCtc1Recibos).ToList();
 
             if (recibosFiniquito != null && recibosFiniquito.Count > 0)
                 total += CalculoImportesCostesNominaHelper.GetCosteTC1<ReciboFiniquito>(recibosFiniquito, RepositoryFactory, false);
@@ -282,7 +282,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Arrears are stored as child collections of DatosAtraso. The header's date and centre
             // select them, and the children are what get costed.
-            var atrasos = RepositoryFactory.GetAll<DatosAtraso>().Where(filtroAtraso).SelectMany(y => y.Atrasos).ToList();
+            var atrasos = RepositoryFactory.GetAll<DatosAtraso>().ToList().Where(filtroAtraso).SelectMany(y => y.Atrasos).ToList();
 
             if (atrasos != null && atrasos.Count > 0)
                 total += CalculoImportesCostesNominaHelper.GetCosteTC1<Atraso>(atrasos, RepositoryFactory, false);
@@ -305,7 +305,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // The same list variable is reused for bonus arrears. It is reassigned, not appended,
             // so the arrears costed above are not counted twice.
-            atrasos = RepositoryFactory.GetAll<Bonus>().Where(filtroBonus).SelectMany(y => y.Atrasos).ToList();
+            atrasos = RepositoryFactory.GetAll<Bonus>().ToList().Where(filtroBonus).SelectMany(y => y.Atrasos).ToList();
 
             if (atrasos != null && atrasos.Count > 0)
                 total += CalculoImportesCostesNominaHelper.GetCosteTC1<Atraso>(atrasos, RepositoryFactory, false);
