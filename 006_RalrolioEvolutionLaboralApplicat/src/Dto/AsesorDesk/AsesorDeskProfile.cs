@@ -7,7 +7,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk
 {
     /// <summary>
     /// What the advisor-desk service maps (the static Mapper): a company's row of the advisor-desk
-    /// companies screen, its company's tax id, name, code and fiscal address contacts (the portal's
+    /// companies screen, its company's tax id (empty when it has none, matching no client), name, code and fiscal address contacts (the portal's
     /// programs are added by the service); a worker as the portal's employee, with its tax id, code,
     /// surnames and its last record's centre and agreement (under which the portal gives back the
     /// month's variable concepts).
@@ -17,7 +17,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk
         public AsesorDeskProfile()
         {
             CreateMap<EmpresaLaboral, EmpresaLaboralAsesorDeskListDto>()
-                .ForMember(d => d.NIFCIF, o => o.MapFrom(s => s.Empresa.NifCif))
+                .ForMember(d => d.NIFCIF, o => o.MapFrom(s => s.Empresa.NifCif ?? string.Empty))
                 .ForMember(d => d.Nombre, o => o.MapFrom(s => s.Empresa.GetRazonSocialPersonaJuridica()))
                 .ForMember(d => d.Codigo, o => o.MapFrom(s => s.Empresa.Codigo))
                 .ForMember(d => d.Telefono, o => o.MapFrom(s => s.Empresa.DomicilioFiscal.Telefono))
