@@ -49,7 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         {
             var entity = RepositoryFactory.GetById<Contrato>(entityId);
             var asociados = RepositoryFactory.GetAll<ContratoCentro>()
-                                             .Any(x => x.ContratoMaestro != null && x.ContratoMaestro == entity);
+                                             .Any(x => x.ContratoMaestro != null && x.ContratoMaestro.Id == entity.Id);
 
             if (asociados)
             {

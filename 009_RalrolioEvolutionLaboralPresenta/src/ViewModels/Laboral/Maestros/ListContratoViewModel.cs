@@ -1,0 +1,30 @@
+using Caliburn.Micro;
+using Ralrolio.Core.Application.Interfaces;
+using Ralrolio.Core.Presentation.BaseViewModel.List;
+using Ralrolio.Core.Presentation.Messages;
+using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestros
+{
+    /// <summary>
+    /// The contract templates (menu "Contratos"), each opened in EditContratoViewModel.
+    /// </summary>
+    [AccessPermissionRestriction("AccesoContratos")]
+    [EditPermissionRestriction("CrudContratos")]
+    public class ListContratoViewModel : BaseListMasterDetailViewModel<ContratoDto, EditContratoViewModel>, IPermissionRestriction
+    {
+        public ListContratoViewModel(IContratoService service, IEventAggregator eventAggregator, ILayoutService layoutService)
+            : base(service, eventAggregator, layoutService)
+        {
+        }
+
+        /// <summary>
+        /// They are the same for every company.
+        /// </summary>
+        public override void Handle(SelectedEmpresaChanged message)
+        {
+        }
+    }
+}

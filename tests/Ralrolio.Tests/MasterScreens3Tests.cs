@@ -1,0 +1,61 @@
+using System.Linq;
+using Ralrolio.Core.Domain.Exceptions;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The master screens on BaseListMasterDetailViewModel written for issue 39 (contracts, calendars,
+    /// CNAE codes, certificates), followed through their service calls in their order.
+    /// </summary>
+    [Collection("Start")]
+    public class MasterScreens3Tests
+    {
+        [Fact]
+        public void AContractTemplateIsMadeWithAClauseEditedRefusedAndDeleted()
+        {
+            StartFixture.SignIn();
+            // A master clause for the template's clause grid.
+            var clausulasService = ContainerBootstrapper.Resolve<IClausulaContratoService>();
+            var maestra = clausulasService.NewDto();
+            maestra.Numero = 951;
+            maestra.Titulo = "Periodo de prueba";
+            maestra.Descripcion = "Seis meses";
+            clausulasService.SaveOrUpdate(maestra);
+
+            // ListContrato.New opens EditContrato on NewDto; its lists come from the service.
+            var contratos = ContainerBootstrapper.Resolve<IContratoService>();
+            var contrato = contratos.NewDto();
+            contrato.Codigo = 951;
+            contrato.Descripcion = "Contrato de prueba";
+            contrato.TipoId = contratos.GetTipos().First().Id;
+            contrato.JornadaId = contratos.GetJornadas().First().Id;
+            contrato.ModalidadId = contratos.GetModalidades().First().Id;
+            contrato.CaracterId = contratos.GetCaracteres().First().Id;
+            contrato.Clausulas.Add(new ClausulaAsignadaContratoDto { ClausulaAsignada = contratos.GetClausulas().Single(c => c.Numero == 951) });
+            Assert.True(contrato.IsValid, contrato.Error);
+            contrato = contratos.SaveOrUpdate(contrato);
+
+            // Reopened from the list, edited and saved.
+            contrato = contratos.GetById(contrato.Id);
+            Assert.Equal(951, Assert.Single(contrato.Clausulas).ClausulaAsignada.Numero);
+            Assert.Equal(contratos.GetTipos().First().Id, contrato.TipoId);
+            contrato.Descripcion = "Contrato renombrado";
+            contratos.SaveOrUpdate(contrato);
+            Assert.Equal("Contrato renombrado", contratos.GetAll().Single(c => c.Codigo == 951).Descripcion);
+
+            // Code 0 passes the DTO's range but the contract's rules refuse it.
+            contrato = contratos.GetById(contrato.Id);
+            contrato.Codigo = 0;
+            Assert.Throws<ValidationException>(() => contratos.SaveOrUpdate(contrato));
+
+            // Delete on the list: no centre uses it, so its clause links go with it.
+            contratos.Delete(contrato.Id);
+            Assert.DoesNotContain(contratos.GetAll(), c => c.Codigo == 951);
+            Assert.DoesNotContain(clausulasService.GetAllClausulasAsignadasContratoes(), c => c.ClausulaAsignada?.Numero == 951);
+        }
+    }
+}
