@@ -1,6 +1,8 @@
+using System;
 using System.Linq;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Xunit;
@@ -56,6 +58,49 @@ namespace Ralrolio.Tests
             contratos.Delete(contrato.Id);
             Assert.DoesNotContain(contratos.GetAll(), c => c.Codigo == 951);
             Assert.DoesNotContain(clausulasService.GetAllClausulasAsignadasContratoes(), c => c.ClausulaAsignada?.Numero == 951);
+        }
+
+        [Fact]
+        public void AHolidayCalendarIsMadeEditedRefusedWithAHolidayOfAnotherYearAndDeleted()
+        {
+            StartFixture.SignIn();
+            // ListCalendario.New opens EditCalendario on NewDto (the latest year held); each new
+            // holiday row comes from NewFestivoDto, its type chosen among GetTiposFestivo.
+            var calendarios = ContainerBootstrapper.Resolve<ICalendarioService>();
+            var calendario = calendarios.NewDto();
+            calendario.Codigo = "ZZ";
+            calendario.Descripcion = "Calendario de prueba";
+            var tipo = calendarios.GetTiposFestivo().First();
+            foreach (var dia in new[] { 1, 6 })
+            {
+                var festivo = calendarios.NewFestivoDto();
+                festivo.Fecha = new DateTime(calendario.Anyo, 1, dia);
+                festivo.TipoFestivoId = tipo.Id;
+                calendario.Festivos.Add(festivo);
+            }
+            calendario = calendarios.SaveOrUpdate(calendario);
+
+            // Reopened, renamed and saved.
+            calendario = calendarios.GetById(calendario.Id);
+            Assert.Equal(2, calendario.Festivos.Count);
+            Assert.All(calendario.Festivos, f => Assert.Equal(tipo.Id, f.TipoFestivoId));
+            calendario.Descripcion = "Calendario renombrado";
+            calendarios.SaveOrUpdate(calendario);
+            Assert.Equal("Calendario renombrado", calendarios.GetById(calendario.Id).Descripcion);
+
+            // A holiday of another year is refused by the calendar's rules.
+            calendario = calendarios.GetById(calendario.Id);
+            var otroAnyo = calendarios.NewFestivoDto();
+            otroAnyo.Fecha = new DateTime(calendario.Anyo + 1, 1, 1);
+            otroAnyo.TipoFestivoId = tipo.Id;
+            calendario.Festivos.Add(otroAnyo);
+            Assert.Throws<ValidationException>(() => calendarios.SaveOrUpdate(calendario));
+
+            // Print asks for the calendar's printed PDF: none ships for a calendar the user makes.
+            Assert.Equal(string.Empty, calendarios.GetCalendarioPdf(calendario));
+
+            calendarios.Delete(calendario.Id);
+            Assert.Null(calendarios.GetById(calendario.Id));
         }
     }
 }
