@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
@@ -101,6 +103,44 @@ namespace Ralrolio.Tests
 
             calendarios.Delete(calendario.Id);
             Assert.Null(calendarios.GetById(calendario.Id));
+        }
+
+        [Fact]
+        public void ACnaeTableIsMadeWithALineAndItsRatesEditedRefusedAndDeleted()
+        {
+            StartFixture.SignIn();
+            // ListCodigoCNAE.New opens EditCodigoCNAE on NewDto (GetLineasCodigoCnae keeps a new
+            // table's lines as they are); a line with its rates is added and the table saved.
+            var codigos = ContainerBootstrapper.Resolve<ICodigoCNAEService>();
+            var codigo = codigos.NewDto();
+            codigos.GetLineasCodigoCnae(codigo);
+            codigo.Anyo = 2001;
+            codigo.Mes = 1;
+            codigo.Nombre = "CNAE de prueba";
+            codigo.LineasCodigoCnae.Add(new LineaCodigoCNAEDto
+            {
+                Codigo = "0111",
+                Descripcion = "Cultivo de cereales",
+                PorcentajesCNAE = new List<PorcentajeCNAEDto> { new PorcentajeCNAEDto { Anyo = 2001, PorcentajeIT = 1.5m, PorcentajeIMS = 1.1m } }
+            });
+            codigo = codigos.SaveOrUpdate(codigo);
+
+            // Reopened from the list: the lines are read by GetLineasCodigoCnae; a rate edited.
+            codigo = codigos.GetById(codigo.Id);
+            var linea = Assert.Single(codigos.GetLineasCodigoCnae(codigo));
+            Assert.Equal("0111", linea.Codigo);
+            Assert.Equal(1.5m, Assert.Single(linea.PorcentajesCNAE).PorcentajeIT);
+            linea.PorcentajesCNAE.Single().PorcentajeIT = 1.6m;
+            codigos.SaveOrUpdate(codigo);
+            codigo = codigos.GetById(codigo.Id);
+            Assert.Equal(1.6m, codigos.GetLineasCodigoCnae(codigo).Single().PorcentajesCNAE.Single().PorcentajeIT);
+
+            // A rate over 100 is refused by the line's rules.
+            codigo.LineasCodigoCnae.Single().PorcentajesCNAE.Single().PorcentajeIMS = 101m;
+            Assert.Throws<ValidationException>(() => codigos.SaveOrUpdate(codigo));
+
+            codigos.Delete(codigo.Id);
+            Assert.DoesNotContain(codigos.GetAll(), c => c.Id == codigo.Id);
         }
     }
 }
