@@ -5,7 +5,13 @@ using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using ClavePercepcionIrpf = Ralrolio.Evolution.Domain.Entities.Maestros.ClavePercepcionIrpf;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Xunit;
 
@@ -141,6 +147,62 @@ namespace Ralrolio.Tests
 
             codigos.Delete(codigo.Id);
             Assert.DoesNotContain(codigos.GetAll(), c => c.Id == codigo.Id);
+        }
+    }
+
+    public partial class AgreementTests
+    {
+        [Fact]
+        public void AClauseCarriedByACentreAndAWorkerIsRefusedThenDeletedWithItsLinks()
+        {
+            StartFixture.SignIn();
+            var clausulas = ContainerBootstrapper.Resolve<IClausulaContratoService>();
+            var contratos = ContainerBootstrapper.Resolve<IContratoService>();
+            // The clauses screen: New adds a row of NewDto, Save sends it; then edited.
+            var clausula = clausulas.NewDto();
+            clausula.Numero = 952;
+            clausula.Titulo = "Confidencialidad";
+            clausula = clausulas.SaveOrUpdate(clausula);
+            clausula.Descripcion = "Deber de secreto";
+            clausulas.SaveOrUpdate(clausula);
+            Assert.Equal("Deber de secreto", clausulas.GetAll().Single(c => c.Numero == 952).Descripcion);
+
+            // A contract template, a company whose worker holds it at its centre, and the clause
+            // given to both as the bulk clause assignment screen does.
+            var contrato = contratos.NewDto();
+            contrato.Codigo = 952;
+            contrato.TipoId = contratos.GetTipos().First().Id;
+            contrato.JornadaId = contratos.GetJornadas().First().Id;
+            contrato = contratos.SaveOrUpdate(contrato);
+            var r = Repositorio;
+            var empresa = NuevaEmpresa("C9");
+            var trabajador = TrabajadorFactory.CreateTrabajador(empresa.Id);
+            trabajador.Empresa = empresa;
+            trabajador.CodigoTrabajador = "001";
+            trabajador.Nombre = "Eva";
+            var ficha = TrabajadorFactory.CreateFicha(1, r.GetAll<ClavePercepcionIrpf>().FirstOrDefault(x => x.Codigo == "A"));
+            ficha.DatosIdentificacion.CentroTrabajo = empresa.MainCentro;
+            ficha.DatosContrato.Contrato = r.GetById<Contrato>(contrato.Id);
+            ficha.DatosContrato.FechaAlta = new DateTime(2026, 1, 1);
+            trabajador.Fichas.Add(ficha);
+            r.SaveOrUpdate(trabajador);
+            clausulas.AsignarClausulasMasivas(new List<CentroListadoDto> { new CentroListadoDto { Id = empresa.MainCentro.Id } },
+                new List<ContratoListDto> { new ContratoListDto { Id = contrato.Id } },
+                new List<ClausulaContratoListDto> { new ClausulaContratoListDto { Id = clausula.Id } }, false, true, false);
+
+            // Delete: refused while centres and workers carry it; on the user's word the screen
+            // reads their links, BorrarClausulasAsociadas removes them, and the clause goes.
+            Assert.Throws<ReferenceConstraintException>(() => clausulas.Delete(clausula.Id));
+            var id = clausula.Id;
+            var trabajadores = clausulas.GetAllClausulasTrabajadores().Where(c => c.ClausulaContratoMaestro?.Id == id).ToList();
+            var centros = clausulas.GetAllClausulasCentros().Where(c => c.ClausulaContratoMaestro?.Id == id).ToList();
+            var asignadas = clausulas.GetAllClausulasAsignadasContratoes().Where(c => c.ClausulaAsignada?.Id == id).ToList();
+            Assert.Single(trabajadores);
+            Assert.Single(centros);
+            Assert.Single(asignadas);
+            clausulas.BorrarClausulasAsociadas(trabajadores, centros, asignadas);
+            clausulas.Delete(id);
+            Assert.DoesNotContain(clausulas.GetAll(), c => c.Numero == 952);
         }
     }
 }

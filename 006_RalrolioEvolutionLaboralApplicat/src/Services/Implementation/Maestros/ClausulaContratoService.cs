@@ -58,13 +58,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             ClausulaContrato clausulaContrato = RepositoryFactory.GetById<ClausulaContrato>(entityId);
 
             //Delete Principal
-            var clausulasCentros = RepositoryFactory.GetAll<ClausulaContratoCentro>().Where(x => x.ClausulaContratoMaestro != null && x.ClausulaContratoMaestro == clausulaContrato);
+            var clausulasCentros = RepositoryFactory.GetAll<ClausulaContratoCentro>().Where(x => x.ClausulaContratoMaestro != null && x.ClausulaContratoMaestro.Id == clausulaContrato.Id);
             if (clausulasCentros.Any())
             {
                 throw new ReferenceConstraintException(ResourceProviderFactory.TranslateLabel("DeseaEliminarLaClausula"));
             }
 
-            var clausulasTrabajador = RepositoryFactory.GetAll<ClausulaContratoTrabajador>().Where(x => x.ClausulaContratoMaestro != null && x.ClausulaContratoMaestro == clausulaContrato);
+            var clausulasTrabajador = RepositoryFactory.GetAll<ClausulaContratoTrabajador>().Where(x => x.ClausulaContratoMaestro != null && x.ClausulaContratoMaestro.Id == clausulaContrato.Id);
             if (clausulasTrabajador.Any())
             {
                 throw new ReferenceConstraintException(ResourceProviderFactory.TranslateLabel("DeseaEliminarLaClausula"));
@@ -128,21 +128,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         public IList<ClausulaContratoCentroDto> GetAllClausulasCentros()
         {
             var listaMaestros = RepositoryFactory.GetAll<ClausulaContratoCentro>().ToList();
-            IList<ClausulaContratoCentroDto> list = listaMaestros.ProjectedAsCollection<ClausulaContratoCentro, ClausulaContratoCentroDto>(TypeAdapter);
+            IList<ClausulaContratoCentroDto> list = listaMaestros.Select(x => x.ProjectedAs<ClausulaContratoCentroDto>(TypeAdapter)).ToList();
             return list;
         }
 
         public IList<ClausulaContratoTrabajadorDto> GetAllClausulasTrabajadores()
         {
             var listaMaestros = RepositoryFactory.GetAll<ClausulaContratoTrabajador>().ToList();
-            IList<ClausulaContratoTrabajadorDto> list = listaMaestros.ProjectedAsCollection<ClausulaContratoTrabajador, ClausulaContratoTrabajadorDto>(TypeAdapter);
+            IList<ClausulaContratoTrabajadorDto> list = listaMaestros.Select(x => x.ProjectedAs<ClausulaContratoTrabajadorDto>(TypeAdapter)).ToList();
             return list;
         }
 
         public IList<ClausulaAsignadaContratoDto> GetAllClausulasAsignadasContratoes()
         {
             var listaMaestros = RepositoryFactory.GetAll<ClausulaAsignadaContrato>().ToList();
-            IList<ClausulaAsignadaContratoDto> list = listaMaestros.ProjectedAsCollection<ClausulaAsignadaContrato, ClausulaAsignadaContratoDto>(TypeAdapter);
+            IList<ClausulaAsignadaContratoDto> list = listaMaestros.Select(x => x.ProjectedAs<ClausulaAsignadaContratoDto>(TypeAdapter)).ToList();
             return list;
         }
 
