@@ -224,7 +224,7 @@ namespace Ralrolio.Tests
         /// The data the IRPF jobs read, made once a run: a company with two workers whose January to March accumulated amounts are saved through
         /// their screen's service, and a resident's and a non-resident's invoice saved through theirs.
         /// </summary>
-        private class Datos
+        internal class Datos
         {
             public const string NifEmpresa = "B10000009";
             public const string NifResidente = "12345678Z";

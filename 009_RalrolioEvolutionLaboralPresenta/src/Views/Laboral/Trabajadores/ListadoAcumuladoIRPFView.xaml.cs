@@ -1,0 +1,12 @@
+using Ralrolio.Core.Presentation.Views;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Trabajadores
+{
+    public partial class ListadoAcumuladoIRPFView : ViewWithToolbar
+    {
+        public ListadoAcumuladoIRPFView()
+        {
+            InitializeComponent();
+        }
+    }
+}
