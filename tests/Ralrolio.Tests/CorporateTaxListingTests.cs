@@ -1,0 +1,58 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// The workers in the corporate tax return (ListadoDeTrabajadoresEnImpuestoDeSociedadesViewModel), followed through its
+    /// service calls on Iker's May payslip as the payroll listings' tests calculate it.
+    /// </summary>
+    [Collection("Start")]
+    public class CorporateTaxListingTests
+    {
+        private static readonly DateTime Mayo = new DateTime(2026, 5, 1);
+
+        [Fact]
+        public void TheTickedWorkerOfTheMonthsPayslipsIsListedWithHisCompanysTotals()
+        {
+            Nomina nomina = Assert.Single(PayrollListingsTests.Calcular(Mayo, "Iker"));
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+
+            // the ticked company and, of its workers of the month, Iker ticked
+            EmpresaLaboralListadoDto empresa = listado.GetEmpresasCentros().Single(e => e.Id == nomina.EmpresaLaboral.Id);
+            List<TrabajadorListadoDto> trabajadores = listado.GetTrabajadores(empresa.Centros.ToList(), Mayo, Mayo.EndOfMonth()).Where(t => t.Id == nomina.Trabajador.Id).ToList();
+            TrabajadorListadoDto iker = Assert.Single(trabajadores);
+            iker.IsSelected = true;
+
+            // no grouping: the company's listing of the payslips wholly in May, Iker's record its one line
+            DatosTrabajadorImpuestoSociedadesDto datos = listado.GetNominasByEmpresaIDAndPeriodos(empresa.Id, Mayo, Mayo.EndOfMonth(), trabajadores,
+                TipoListadoDeSociedadesEnum.ListadoSociedades, empresa.NombreEmpresa, empresa.NifCif, null);
+            Assert.Equal(empresa.NifCif, datos.CifEmpresa);
+            Assert.Equal(nomina.Trabajador.CodigoTrabajador, Assert.Single(datos.Datos).CodigoTrabajador);
+            Assert.Equal(6, datos.Fijos.Count);
+            // a period the payslip does not lie wholly in lists no one
+            Assert.Empty(listado.GetNominasByEmpresaIDAndPeriodos(empresa.Id, Mayo.AddDays(1), Mayo.EndOfMonth(), trabajadores,
+                TipoListadoDeSociedadesEnum.ListadoSociedades, empresa.NombreEmpresa, empresa.NifCif, null).Datos);
+
+            // grouped by centre: one block, Iker's centre, of the same line
+            DatosTrabajadorImpuestoSociedadesDto bloque = Assert.Single(listado.GetDatosListadoSociedadesAgrupado(empresa.Id, Mayo, Mayo.EndOfMonth(), trabajadores,
+                TipoListadoDeSociedadesEnum.ListadoSociedades, empresa.NombreEmpresa, empresa.NifCif, TipoAgrupacionSociedades.TipoListadoDeSociedadesEnum_Centro));
+            Assert.Equal(nomina.Ficha.DatosIdentificacion.CentroTrabajo.ToString(), bloque.ValorAgrupacion);
+            Assert.Equal(nomina.Trabajador.CodigoTrabajador, Assert.Single(bloque.Datos).CodigoTrabajador);
+
+            // the ticked companies' joint totals: totals only
+            DatosTrabajadorImpuestoSociedadesDto total = listado.GetNominasByEmpresaIDAndPeriodos(empresa.Id, Mayo, Mayo.EndOfMonth(), trabajadores,
+                TipoListadoDeSociedadesEnum.ListadoSociedades, string.Empty, string.Empty, new List<int> { empresa.Id });
+            Assert.True(total.IsTotalAgrupacion);
+            Assert.Empty(total.Datos);
+            Assert.Equal(6, total.Fijos.Count);
+        }
+    }
+}
