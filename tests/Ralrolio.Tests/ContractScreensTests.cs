@@ -7,6 +7,7 @@ using iTextSharp.text.pdf;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
@@ -91,6 +92,13 @@ namespace Ralrolio.Tests
         public void TheExtensionNoticeScreenWritesTheMonthsExtensionsAsTheFormAndTheXmlFile()
         {
             TrabajadorListadoDto vence = ContratoQueVenceEnNoviembre("PRC", "B24680134", "44444444A");
+            // The centre's CNAE line, as the company screen assigns one.
+            using (var context = new RalrolioUnitOfWork())
+            {
+                context.Set<Ficha>().Find(vence.IdFichaReferida).DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial
+                    .AddCodigoCnae(context.Set<LineaCodigoCNAE>().First(l => l.Codigo == "6210"));
+                context.SaveChanges();
+            }
             vence.Meses = 6;
             vence.IndicadorConvenioColectivo = true;
             var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
@@ -110,6 +118,8 @@ namespace Ralrolio.Tests
             Dictionary<string, string> campos = CamposPdf(pdf);
             Assert.Equal("44444444A", campos["NIFNIE_TRA"]);
             Assert.Equal("B24680134", campos["ID_EMPR"]);
+            // The centre's activity (CNAE) by its code.
+            Assert.Equal("6210", campos["Texto 11"]);
             // The extension: its ordinal, six months, 4 Nov 2026 - 3 May 2027; the contract from 4 May 2026.
             Assert.Equal("1ª", campos["Renglon7"]);
             Assert.Equal("6", campos["Renglon8"]);
@@ -172,13 +182,14 @@ namespace Ralrolio.Tests
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("LLM", "B48260376");
             TrabajadorDto discontinuo = WorkerTests.CreateWorkerWithContract(empresa, "Rosa", "Mena", "66666666Q", new DateTime(2026, 1, 12), 300);
             WorkerTests.CreateWorkerWithContract(empresa, "Juan", "Mena", "77777777B", new DateTime(2026, 1, 12));
+            WorkerTests.CreateWorkerWithContract(empresa, "Eva", "Mena", "88888888Y", new DateTime(2026, 1, 12), 300);
 
             // As LlamamientoFijoDiscontinuoViewModel: the companies, the ticked centre's records in service in
             // the month, both ticked with the call-up's dates typed in, the XML file written by the helper.
             var listados = ContainerBootstrapper.Resolve<IListadoService>();
             EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "LLM");
             List<TrabajadorListadoDto> filas = listados.GetTrabajadores(listada.Centros, new DateTime(2026, 6, 1), false).ToList();
-            Assert.Equal(2, filas.Count);
+            Assert.Equal(3, filas.Count);
             foreach (TrabajadorListadoDto fila in filas)
             {
                 fila.FechaInicio = new DateTime(2026, 6, 1);
@@ -189,21 +200,29 @@ namespace Ralrolio.Tests
 
             Assert.Equal(fichero, new ContratoTrabajoHelper(ContainerBootstrapper.Resolve<IContratoTrabajoService>()).GenerarLLamamientoXML(filas, fichero));
 
-            // Only the fixed-discontinuous contract (300) is called up.
-            XElement llamamiento = Assert.Single(XDocument.Load(fichero).Root.Elements("LLAMAMIENTO_TIPO"));
-            Assert.EndsWith("66666666Q", llamamiento.Element("DATOS_TRABAJADOR").Element("IDENTIFICADORPFISICA").Value);
+            // Only the fixed-discontinuous contracts (300) are called up.
+            List<XElement> llamamientos = XDocument.Load(fichero).Root.Elements("LLAMAMIENTO_TIPO").ToList();
+            Assert.Equal(new[] { "66666666Q", "88888888Y" }, llamamientos.Select(l => l.Element("DATOS_TRABAJADOR").Element("IDENTIFICADORPFISICA").Value).Select(n => n.Substring(n.Length - 9)).OrderBy(n => n));
+            XElement llamamiento = llamamientos.First();
             XElement datos = llamamiento.Element("DATOS_LLAMAMIENTO");
             Assert.Equal("20260601", datos.Element("FECHA_INICIO").Value);
             Assert.Equal("20260930", datos.Element("FECHA_FIN").Value);
             Assert.Equal("S", datos.Element("IND_INCORPORA_ACTIVIDAD").Value);
             Assert.Equal(discontinuo.Id, filas.Single(f => f.NifCif == "66666666Q").Id);
 
-            // The communication form of the same call-ups, one line per ticked record, headed by the company.
+            // The communication form of the same call-ups, one line per called-up record, headed by the company.
             string pdf = new ContratoTrabajoHelper(ContainerBootstrapper.Resolve<IContratoTrabajoService>()).GenerarLlamamientoPDF(filas, Path.ChangeExtension(fichero, ".pdf"));
             Dictionary<string, string> campos = CamposPdf(pdf);
             // Each page's fields are renamed with a suffix of their own, so that the merged pages keep their values.
-            Assert.Equal("B48260376", Assert.Single(campos, c => c.Key.StartsWith("ID_EMPR_")).Value);
-            Assert.Contains("66666666Q", campos.Values);
+            Func<string, string> campo = nombre => Assert.Single(campos, c => c.Key.StartsWith(nombre + "_")).Value;
+            Assert.Equal("B48260376", campo("ID_EMPR"));
+            // Row 1 is Texto46-50 (name, NIF, start, end, registration), row 2 Texto51-55: the two seasonal
+            // workers; the open-ended contract (100) is left out, as in the XML.
+            Assert.Equal(new[] { "66666666Q", "88888888Y" }, new[] { campo("Texto47"), campo("Texto52") }.OrderBy(n => n));
+            Assert.Equal(new[] { "Eva", "Rosa" }, new[] { campo("Texto46"), campo("Texto51") }.Select(n => n.Split(' ').Last()).OrderBy(n => n));
+            Assert.Equal(new[] { "01/06/2026", "30/09/2026", "01/06/2026", "30/09/2026" }, new[] { campo("Texto48"), campo("Texto49"), campo("Texto53"), campo("Texto54") });
+            Assert.DoesNotContain("077777777B", campos.Values);
+            Assert.DoesNotContain("77777777B", campos.Values);
         }
 
         /// <summary>

@@ -445,8 +445,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         }
 
         /// <summary>
-        /// Same preparation as the XML call-up, but the contracts go to the PDF generator, whose
-        /// return value is passed back.
+        /// Same preparation as the XML call-up, and as there only the discontinuous fixed-term
+        /// contracts are called up; they go to the PDF generator, whose return value is passed back.
         /// </summary>
         public string GenerarLlamamientoPDF(List<TrabajadorListadoDto> trabajadores, string rutaCompleta, string cultureCode = null)
         {
@@ -460,7 +460,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 contratoTrabajo.FechaInicioContrato = trabajador.FechaInicio;
                 contratoTrabajo.FechaFinContrato = trabajador.FechaFin;
 
-                contratos.Add(contratoTrabajo);
+                if (contratoTrabajo.ClausulasContrato.EsContratoFijoDiscontinuo == true)
+                    contratos.Add(contratoTrabajo);
             }
 
             return GenerarLlamamientoPdf(rutaCompleta, contratos, cultureCode);

@@ -16,5 +16,13 @@ namespace Ralrolio.Evolution.Application.Dto.Maestros
         public string Descripcion { get; set; }
 
         public IList<PorcentajeCNAEDto> PorcentajesCNAE { get; set; }
+
+        /// <summary>
+        /// The code, which the contract forms' CNAE field writes.
+        /// </summary>
+        public override string ToString()
+        {
+            return Codigo;
+        }
     }
 }
