@@ -186,25 +186,51 @@ namespace Ralrolio.Tests
             flc.PeriodoLiquidacionDesde = new DateTime(2026, 5, 1);
             flc.PeriodoLiquidacionHasta = new DateTime(2026, 5, 31);
             flc.NumeroTrabajadores = 2;
-            flc.BaseATyEP = 3000m;
+            flc.BaseATyEP = 3900m;
             flc.TipoATyEP = 0.35m;
-            flc.TipoFueraDePlazo = 20m;
+            flc.TipoFueraDePlazo = 10m;
             flc.CalculaCuotas();
             service.SaveFLCCreado(flc);
 
             FLCCreadoDto guardado = Assert.Single(service.GetFLCCreadosOfEmpresa(listada.IdEmpresaOriginal, 2026));
-            // 3,000.00 x 0.35% = 10.50; 20% late on it = 2.10; 12.60 to pay.
-            Assert.Equal(new[] { 10.50m, 2.10m, 12.60m }, new[] { guardado.Cuota, guardado.RecargoDeMora.Value, guardado.ImporteAIngresar });
+            // 3,900.00 x 0.35% = 13.65; 10% late on it = 1.365, in cents 1.37; 15.02 to pay.
+            Assert.Equal(new[] { 13.65m, 1.37m, 15.02m }, new[] { guardado.Cuota, guardado.RecargoDeMora.Value, guardado.ImporteAIngresar });
             Assert.Equal(ccc.CCC, guardado.CCC);
             Assert.Equal("B11111119", guardado.EmpresaNif);
             Assert.Equal(new DateTime(2026, 5, 31, 23, 59, 59), guardado.PeriodoLiquidacionHasta);
         }
 
         [Fact]
+        public void TheStateFLCScreenWorksOutTheMonthsSettlementFromThePayslipsAtTheConstructionAgreementsRate()
+        {
+            AutorizadoSistemaRedDto autorizado;
+            TrabajadorDto trabajador = SiltraScreensTests.TrabajadorDeEmpresaNueva("FL2", "B86420975", "281234567840", 3900m, out autorizado);
+            using (var context = new RalrolioUnitOfWork())
+            {
+                context.Set<EmpresaLaboral>().Single(e => e.Empresa.Id == trabajador.Empresa.Empresa.Id).MainCentro.FLCPagoMensual = true;
+                context.SaveChanges();
+            }
+            var mayo = new DateTime(2026, 5, 1);
+            WorkerPayrollTests.Calcular(trabajador.Id, mayo);
+
+            // As ModeloFLCEstatalViewModel's ClickCrearFLC: the month's settlement of the ticked company from its payslips,
+            // 10% late, at the FLC rate of the 2026 general-regime row.
+            var service = ContainerBootstrapper.Resolve<IFLCService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(service.GetEmpresas(FormaPagoFLCEnum.PagoFLCMensual), e => e.IdEmpresaOriginal == trabajador.Empresa.Empresa.Id);
+            FLCCreadoDto flc = Assert.Single(service.CreateFLC(listada, mayo, new DateTime(2026, 5, 31), 10m, true, false, false, false));
+
+            Assert.Equal(1, flc.NumeroTrabajadores);
+            Assert.Equal(0.35m, flc.TipoATyEP);
+            // 3,900.00 x 0.35% = 13.65; 10% late on it = 1.365, in cents 1.37; 15.02 to pay.
+            Assert.Equal(new[] { 3900m, 13.65m, 1.37m, 15.02m }, new[] { flc.BaseATyEP, flc.Cuota, flc.RecargoDeMora.Value, flc.ImporteAIngresar });
+            Assert.Equal(new[] { 13.65m, 1.37m, 15.02m }, service.GetFLCCreadosOfEmpresa(listada.IdEmpresaOriginal, 2026).Select(f => new[] { f.Cuota, f.RecargoDeMora.Value, f.ImporteAIngresar }).Single());
+        }
+
+        [Fact]
         public void TheActivityPeriodsScreenWritesOneCommunicationPerAccountForTheTickedSeasonalWorker()
         {
             StartFixture.SignIn();
-            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().OrderBy(e => e.Id).First().Id);
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Paula", "Campos", "45678901G", new DateTime(2026, 4, 1), 300);
 
             // As PeriodosaActividadXMLViewModel: the company, April and the activity chosen, the
@@ -233,7 +259,7 @@ namespace Ralrolio.Tests
         public void TheSMACClaimScreenPrintsTheTickedWorkersClaimWithHerRecordAndCompany()
         {
             StartFixture.SignIn();
-            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().OrderBy(e => e.Id).First().Id);
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Sara", "Mena", "56789012B", new DateTime(2026, 6, 15));
 
             // As DemandaSMACViewModel: the company's centres ticked, June's workers listed, the new

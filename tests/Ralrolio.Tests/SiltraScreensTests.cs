@@ -73,7 +73,7 @@ namespace Ralrolio.Tests
         /// monthly salary base and its centre's agreement on its record, as the sample
         /// workers have theirs.
         /// </summary>
-        private static TrabajadorDto TrabajadorDeEmpresaNueva(string codigo, string nif, string naf, decimal salario, out AutorizadoSistemaRedDto autorizado)
+        internal static TrabajadorDto TrabajadorDeEmpresaNueva(string codigo, string nif, string naf, decimal salario, out AutorizadoSistemaRedDto autorizado)
         {
             autorizado = NuevoAutorizado();
             EmpresaLaboralDto creada = CompanyScreen.Create(codigo, "Talleres " + codigo, nif);

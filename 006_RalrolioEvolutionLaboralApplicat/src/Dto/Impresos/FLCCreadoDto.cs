@@ -581,15 +581,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Impresos
 
         public void CalculaCuotas()
         {
-            // The rates are percentages. For example, base 1000 at 1.5 gives 15.
-            Cuota = baseATyEP * tipoATyEP / 100;
+            // The rates are percentages and the amounts are in cents, rounded as the other forms
+            // round theirs. For example, base 3900 at 0.35 gives 13.65.
+            Cuota = (baseATyEP * tipoATyEP / 100).Redondear();
 
-            // This must run after Cuota is set, because the surcharge reads it. A 20 % late rate
-            // on 15 gives 3. A zero rate stores 0 here, but the getter then reports null.
-            RecargoDeMora = tipoFueraDePlazo != null ? Cuota * tipoFueraDePlazo.Value / 100 : (decimal?)null;
+            // This must run after Cuota is set, because the surcharge reads it. A 10 % late rate
+            // on 13.65 gives 1.365, stored as 1.37. A zero rate stores 0 here, but the getter then
+            // reports null.
+            RecargoDeMora = tipoFueraDePlazo != null ? (Cuota * tipoFueraDePlazo.Value / 100).Redondear() : (decimal?)null;
 
             // This reads the property, not the field, so a zero or missing late rate adds nothing.
-            // In the example above the total is 15 + 3 = 18.
+            // In the example above the total is 13.65 + 1.37 = 15.02.
             ImporteAIngresar = Cuota + (RecargoDeMora ?? 0);
         }
 
