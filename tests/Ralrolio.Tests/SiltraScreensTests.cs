@@ -224,16 +224,11 @@ namespace Ralrolio.Tests
             var autorizados = ContainerBootstrapper.Resolve<IAutorizadoSistemaRedService>();
             autorizado.DirectorioFicherosCra = Directory.CreateDirectory(Path.Combine(autorizado.DirectorioInstalacionSiltra, "CRA")).FullName;
             autorizados.SaveOrUpdate(autorizado);
-            // The kinds of action and the CRA concepts are masters the seed leaves empty: the test adds the kind it uses,
-            // and its agreement's salary base (code 2) gets a CRA concept, as the agreement screen gives one.
+            // The agreement's salary base (code 2) gets one of the seeded CRA concepts, as the agreement screen offers them.
             using (var context = new RalrolioUnitOfWork())
             {
-                TipoActuacion tipoActuacion = context.Set<TipoActuacion>().Create();
-                tipoActuacion.Codigo = "T9";
-                tipoActuacion.Descripcion = "Actuacion de pruebas";
-                context.Set<TipoActuacion>().Add(tipoActuacion);
                 Trabajador trabajador = context.Set<Trabajador>().Find(carmen.Id);
-                trabajador.UltimaFicha().DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.First(c => c.Codigo == 2).ConceptoCRA = new ConceptoCRA("0901", "Salario de pruebas") { InclusionBBCC = true };
+                trabajador.UltimaFicha().DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.First(c => c.Codigo == 2).ConceptoCRA = context.Set<ConceptoCRA>().Single(c => c.Codigo == "0060");
                 context.SaveChanges();
             }
             Nomina nomina = WorkerPayrollTests.Calcular(carmen.Id, junio);
@@ -243,7 +238,11 @@ namespace Ralrolio.Tests
             // As FicheroCRAViewModel: the regimes and kinds of action to choose from, the sender among the listed ones,
             // the month's workers with payslips of the companies with payslips, the ticked ones sent to the calculation.
             Assert.Contains(service.GetRegimenes(), r => r.CodigoSeguridadSocial == "0111");
-            TipoActuacionDto tipo = service.GetTiposActuacion().Single(t => t.Codigo == "T9");
+            // The seeded kinds of action, the first (Alta) chosen as the screen chooses it.
+            IList<TipoActuacionDto> tipos = service.GetTiposActuacion();
+            Assert.Equal(new[] { "A", "B" }, tipos.Select(t => t.Codigo).OrderBy(c => c));
+            TipoActuacionDto tipo = tipos.OrderBy(t => t.Id).First();
+            Assert.Equal("Alta", tipo.Descripcion);
             AutorizadoSistemaRedDto elegido = ContainerBootstrapper.Resolve<IFicheroSiltraService>().GetAutorizadosSistemaRed().Single(a => a.Id == autorizado.Id);
             List<CentroListadoDto> centros = listado.GetEmpresasCentrosConNominas(junio).SelectMany(e => e.Centros).ToList();
             TrabajadorListadoDto fila = Assert.Single(listado.GetTrabajadoresConNominas(centros, junio, junio.EndOfMonth()), t => t.Id == carmen.Id);
@@ -255,9 +254,9 @@ namespace Ralrolio.Tests
             string[] lineas = File.ReadAllLines(resultado.Fichero.Ruta);
             // Header: "ETI" + "CRA1" + "2" + "WS" + "12" + "3", the key to 8 digits.
             Assert.StartsWith("ETICRA12WS123" + elegido.ClaveAutorizacion.PadLeft(8, '0'), lineas.First());
-            // The salary base's CRA concept, included (I), 1,500.00 in cents to 11 digits, the kind of action.
-            Assert.Contains("CRE0901I00000150000T9" + string.Empty.PadLeft(49), lineas);
-            Assert.Contains(resultado.Lineas, l => l.Mes == 6 && l.Regimen == "0111" && l.ConceptoCRA.StartsWith("0901 ") && l.Importe == 1500m);
+            // The salary base's CRA concept, included (I), 1,500.00 in cents to 11 digits, the kind of action (A).
+            Assert.Contains("CRE0060I00000150000A " + string.Empty.PadLeft(49), lineas);
+            Assert.Contains(resultado.Lineas, l => l.Mes == 6 && l.Regimen == "0111" && l.ConceptoCRA.StartsWith("0060 ") && l.Importe == 1500m);
 
             // A month without the worker's receipts writes no file: the screen then says no file was made.
             ResultadoFicheroCRADto vacio = service.CalculateFicheroCRA(new List<TrabajadorListadoDto> { fila }, junio.AddMonths(-3), tipo, "123", elegido);
