@@ -18,6 +18,7 @@ using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -154,6 +155,32 @@ namespace Ralrolio.Tests
         }
 
         private static readonly DateTime Febrero = new DateTime(2026, 2, 1);
+
+        [Fact]
+        public void ARaiseAboveTheMaximumBaseCostsTheEmployerItsSolidarityShareOnTheExcess()
+        {
+            // Máximo at 3,000 a month (3,500 with the extra pays' share), January calculated; raised to 4,500 from January.
+            var enero = new DateTime(2026, 1, 1);
+            Trabajador maximo = TrabajadorConNominas("Máximo", 3000m, enero);
+            SalarioBase(maximo.Id, 4500m);
+
+            DatosAtrasoDto datos = Assert.Single(AtrasosAutomaticos(maximo, enero, enero));
+            AtrasoDto atraso = Assert.Single(datos.Atrasos);
+            // 1,500 more and 250 of extra pays: 5,250 for the month, 1,601.20 up to the maximum base of 5,101.20 and
+            // 148.80 above it. The worker's solidarity share, 0.19%: 0.28; the employer's, 0.96%: 1.43, in the cost
+            // beside the shares on 1,601.20: common 23.60% 377.88, AT/EP 0.65% 10.41 and 0.35% 5.60, unemployment
+            // 5.50% 88.07, training 0.60% 9.61, wage guarantee 0.20% 3.20, MEI 0.75% 12.01: 506.78 + 1.43 = 508.21.
+            Assert.Equal(1601.20m, atraso.BCCAlta);
+            Assert.Equal(0.28m, atraso.Calculo.ConceptosSalariales.Single(c => c.Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST1).ToString()).Deduccion);
+            ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            Assert.Equal(new[] { 148.80m, 1.43m }, new[] { solidaridad.Base, solidaridad.Aportacion });
+            Assert.Equal(508.21m, atraso.CosteEmpresaSegSocial);
+
+            // Saved and read back by the arrears edit screen, with its cost.
+            var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
+            DatosAtrasoDto guardado = service.SaveOrUpdate(datos);
+            Assert.Equal(508.21m, Assert.Single(service.GetById(guardado.Id).Atrasos).CosteEmpresaSegSocial);
+        }
 
         /// <summary>
         /// A sample worker with the monthly salary base (key F), no seniority pay and a 15% IRPF rate set on the record, and the

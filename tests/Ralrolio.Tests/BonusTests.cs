@@ -15,6 +15,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -88,6 +89,57 @@ namespace Ralrolio.Tests
         private static readonly DateTime Febrero = new DateTime(2026, 2, 1);
         private static readonly DateTime Marzo = new DateTime(2026, 3, 1);
         private static readonly DateTime Abril = new DateTime(2026, 4, 1);
+
+        [Fact]
+        public void ABonusOverTwoMonthsWithholdsIrpfAndMeiCostsTheEmployerItsSharesAndReadsBackSoInItsListAndReceipts()
+        {
+            // Máximo at 3,000 a month (IRPF 15%), September and October calculated; a bonus of 1,400 paid in November.
+            var septiembre = new DateTime(2026, 9, 1);
+            var noviembre = new DateTime(2026, 11, 1);
+            Trabajador maximo = ArrearsTests.TrabajadorConNominas("Máximo", 3000m, septiembre, septiembre.AddMonths(1));
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            var trabajadores = new List<TrabajadorListadoDto> { listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), septiembre, false).First(t => t.Id == maximo.Id) };
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            int numero = new Random().Next(100, 100000);
+            BonusDto bonus = Assert.Single(service.GetBonus(trabajadores, noviembre, numero, septiembre, noviembre.AddSeconds(-1), noviembre,
+                ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = 1400m;
+            service.CalcularBonus(bonus);
+
+            // 1,400 over the 60 contribution days, 23.33 a day: 699.90 in October and the rest, 700.10, in September,
+            // all of it contributing (3,500 a month leaves room under 5,101.20). The worker's: common 4.70% 32.90;
+            // unemployment 1.55% 10.85 + training 0.10% 0.70 = 11.55; MEI 0.15% 1.05; IRPF 15% 105.02 and 104.99:
+            // deductions 150.52 (net 549.58) and 150.49 (net 549.41). The employer's: common 23.60% 165.22 and 165.18,
+            // AT/EP 0.65% 4.55 and disability and death 0.35% 2.45, unemployment 5.50% 38.51 and 38.49, training 0.60%
+            // 4.20, wage guarantee 0.20% 1.40, MEI 0.75% 5.25: 221.58 and 221.52. The TC1 adds the worker's 45.50.
+            var esperado = new Dictionary<int, decimal[]>
+            {
+                { 9, new[] { 700.10m, 32.90m, 11.55m, 1.05m, 105.02m, 221.58m, 150.52m, 549.58m, 267.08m } },
+                { 10, new[] { 699.90m, 32.90m, 11.55m, 1.05m, 104.99m, 221.52m, 150.49m, 549.41m, 267.02m } }
+            };
+            Assert.Equal(2, bonus.Atrasos.Count);
+            foreach (AtrasoDto atraso in bonus.Atrasos)
+                Assert.Equal(esperado[atraso.FechaInicio.Month].Take(8), new[] { atraso.BCCAlta, atraso.DtoCC, atraso.DtoCP,
+                    atraso.Calculo.ConceptosSalariales.Single(c => c.Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString()).Deduccion,
+                    atraso.DtoIRPFDinerario, atraso.CosteEmpresaSegSocial, atraso.Calculo.TotalDeducciones, atraso.Calculo.LiquidoPercibir });
+            service.SaveOrUpdate(bonus);
+
+            // Read back as the bonus listing reads it (each arrear with its IRPF, TC1 and employer cost) and as the
+            // bonus receipts print it.
+            BonusListadoDto fila = Assert.Single(service.GetBonusListado(trabajadores, noviembre, noviembre.AddMonths(1).AddSeconds(-1)));
+            Assert.Equal(2, fila.Atrasos.Count);
+            foreach (AtrasoListadoBonusDto leido in fila.Atrasos)
+            {
+                decimal[] mes = esperado[leido.Atraso.FechaInicio.Month];
+                Assert.Equal(new[] { mes[0], mes[1], mes[2], mes[0], mes[4], mes[4], mes[5], mes[8] }, new[] { leido.Atraso.BCCAlta, leido.Atraso.DtoCC, leido.Atraso.DtoCP,
+                    leido.Atraso.IRPFDinerario, leido.Atraso.DtoIRPFDinerario, leido.DescuentoIRPF, leido.Atraso.CosteEmpresaSegSocial, leido.CosteTC1 });
+            }
+            IList<NominaDto> recibos = listado.GetDatosReciboBonus(trabajadores, noviembre, TipoImpresionReciboAtrasoEnum.UnReciboPorPeriodoAtraso, numero, 1);
+            Assert.Equal(2, recibos.Count);
+            foreach (NominaDto recibo in recibos)
+                Assert.Equal(new[] { esperado[recibo.FechaInicio.Month][0], esperado[recibo.FechaInicio.Month][6], esperado[recibo.FechaInicio.Month][7] },
+                    new[] { recibo.TotalDevengos, recibo.TotalDeducciones, recibo.LiquidoPercibir });
+        }
 
         [Fact]
         public void ComplementaryBasesAreGeneratedForTheWorkersPayslipsAndSaved()

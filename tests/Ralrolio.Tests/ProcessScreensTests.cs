@@ -104,6 +104,30 @@ namespace Ralrolio.Tests
             service.SaveDeudas(deudas);
         }
         [Fact]
+        public void GeneracionAnticiposOnTheLastDayOfA31DayMonthAllowsTheMonthsNetAndNoMore()
+        {
+            // Maximo at 3,000 a month (IRPF 15%), July 2026 calculated: 3,000 less 6.50% of 3,500 (227.50) and 450 of
+            // IRPF, a net of 2,322.50 over its 30 active days.
+            var julio = new DateTime(2026, 7, 1);
+            Trabajador maximo = ArrearsTests.TrabajadorConNominas("M\u00e1ximo", 3000m, julio);
+            Assert.Equal(2322.50m, ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Single(n => n.Trabajador.Id == maximo.Id && n.FechaInicio == julio).LiquidoPercibir);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Func<decimal> alDia31 = () => service.GetImporteMaximoAnticipo(new AnticipoDto { FechaInicio = new DateTime(2026, 7, 31), DescontarNomina = true }, service.GetDeudasTrabajador(maximo.Id));
+
+            // The 31st counts as the 30th, the last active day: the whole net, and after an advance of 500 on the
+            // 15th, the net that is left.
+            Assert.Equal(2322.50m, alDia31());
+            TrabajadorListadoDto trabajador = ComoLoListaLaPantalla(maximo, julio, julio.AddMonths(1).AddSeconds(-1));
+            trabajador.Importe = 500m;
+            Assert.Equal(string.Empty, service.GenerarAnticipos(new DateTime(2026, 7, 15), true, false, new List<TrabajadorListadoDto> { trabajador }));
+            Assert.Equal(1822.50m, alDia31());
+
+            TrabajadorDeudasDto deudas = service.GetDeudasTrabajador(maximo.Id);
+            deudas.Deudas.Remove(deudas.Deudas.Single(d => d is AnticipoDto));
+            service.SaveDeudas(deudas);
+        }
+
+        [Fact]
         public void BloqueoDeProcesosLocksACentresPeriodAndTheCalculationIsRefused()
         {
             // Mariana at 3,000 a month; her centre locked for September 2026 as the screen saves a ticked row.

@@ -138,6 +138,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         }
 
         /// <summary>
+        /// The worker's intergenerational equity (MEI, 430) beside the 400/401/402 lines: on the base of
+        /// the 400 line, at the rate the original payslip deducts it. Like the arrears' MEI line, it is
+        /// a line of the receipt and not part of DtoCC.
+        /// </summary>
+        private void AnyadirDtoMEI(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculo)
+        {
+            var conceptoMEI = nomina.ConceptosSalariales.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString());
+            if (conceptoMEI == null)
+                return;
+            decimal baseMEI = atraso.BCCAlta + (calculo.CalculoPrestacionesIT != null && calculo.CalculoPrestacionesIT.BCCIncapacidadTemporalPorTodosLosDias > 0 ? atraso.BCCIT : 0);
+            atraso.Calculo.Conceptos.Add(NominasFactory.CrearConceptoSalarialNomina(conceptoMEI.Codigo, conceptoMEI.Descripcion, conceptoMEI.Cantidad, baseMEI, 0,
+                (baseMEI * conceptoMEI.Cantidad / 100).Redondear(), true, false));
+        }
+
+        /// <summary>
         /// Returns the withheld amount, not the base, and also appends the IRPF line to the arrears
         /// payslip, so the line is duplicated if this runs twice on the same arrears.
         /// </summary>
@@ -157,15 +172,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             ConceptoSalarial conceptoIrpf = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionIRPFTrabajador);
 
-               // The base goes in devengo and the withheld amount in importe; deduccion is left at
-               // 0 on purpose, so the line does not reduce the base again.
+               // As the arrears' IRPF line: the base in importe and the withheld amount in deduccion,
+               // so the receipt deducts it and the saved bonus reads it back.
                Concepto irpfNomina = NominasFactory.CrearConceptoSalarialNomina(
                   codigo: conceptoIrpf.Codigo.ToString(),
                   descripcion: conceptoIrpf.Descripcion,
                   cantidad: porcentajeIRPF,
-                  devengo: atraso.IRPFDinerario,
-                  deduccion: 0,
-                  importe: dtoIRPF,
+                  devengo: 0,
+                  deduccion: dtoIRPF,
+                  importe: atraso.IRPFDinerario,
                   isPorcentaje: true,
                   isHoraExtra: false, distribucionPagaExtra: null, claveCalculo: null);
 
@@ -230,6 +245,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 
+                result += importeLiquidacion;
+            }
+
+            // Disability and death (IMS), on the professional-contingency bases as the payslip takes it.
+            aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString()).FirstOrDefault();
+            if (aportacion != null)
+            {
+                importeCotization = atraso.BCPAlta + atraso.BCPIT;
+                importeLiquidacion = (importeCotization * aportacion.Porcentaje / 100).Redondear();
+                ((Sueldo)atraso.Calculo).Conceptos.Add(NominasFactory.CrearAportacionEmpresa(aportacion.Codigo, aportacion.Descripcion, importeCotization, aportacion.Porcentaje,
+                    importeLiquidacion, true, false, TipoConceptoEnum.PorcentajeBCP));
                 result += importeLiquidacion;
             }
 

@@ -169,9 +169,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 {
                     atrasoTemporal = new AtrasoListadoBonusDto();
                     // Each arrear is costed on its own as a single-item list, because the cost
-                    // helpers take a list of calculations.
+                    // helpers take a list of calculations. A bonus read back from storage (as the
+                    // listing reads it) holds no calculation beside its arrear: the stored arrear is costed.
                     var nominas = new List<Atraso>();
-                    nominas.Add(itemAtraso.Calculo);
+                    nominas.Add(itemAtraso.Calculo ?? RepositoryFactory.GetById<Atraso>(itemAtraso.Id));
                     atrasoTemporal.Atraso = itemAtraso;
                     atrasoTemporal.NumeroBonus = bonus.Numero;
                     atrasoTemporal.Motivo = bonus.Motivo.GetIntValue().ToString();

@@ -127,6 +127,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     atraso.BCPAlta = GetBCPAlta(calculo, bruto - atraso.BCPIT, importeContingenciasProfesionales);
                     atraso.DtoCC = GetDtoCC(nominaOriginal, atraso, calculo);
                     atraso.DtoCP = GetDtoCP(nominaOriginal, atraso, calculo);
+                    AnyadirDtoMEI(nominaOriginal, atraso, calculo);
                 }
                 // Income-tax base is the whole taxable gross, with no sick-leave split or cap
                 // applied.

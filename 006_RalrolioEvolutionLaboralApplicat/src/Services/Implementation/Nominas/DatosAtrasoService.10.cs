@@ -150,8 +150,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         /// </summary>
         /// <param name="nomina">Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Nomina</param>
         /// <param name="atraso">Ralrolio.Evolution.Laboral.Application.Dto.Nominas.AtrasoDto</param>
+        /// <param name="calculoSimulado">The recalculated payslip of an automatic arrear, whose part above the maximum base the arrear pays.</param>
         /// <returns>System.Decimal</returns>
-        private decimal GetCosteEmpresaSegSocial(Nomina nomina, AtrasoDto atraso)
+        private decimal GetCosteEmpresaSegSocial(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculoSimulado = null)
         {
             decimal dtoEmpresa = 0;
             decimal baseAportacion = 0;
@@ -247,6 +248,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 importeEmpresa = DecimalExtensions.Redondear(baseAportacion * importeMEIEmpresa.Porcentaje / 100);
 
                 var concepto = NominasFactory.CrearAportacionEmpresa(importeMEIEmpresa.Codigo, importeMEIEmpresa.Descripcion, baseAportacion, importeMEIEmpresa.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCC);
+                ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
+
+                dtoEmpresa += importeEmpresa;
+            }
+
+            // The employer's solidarity share (617-619) on the arrear's part above the maximum base: the
+            // recalculated payslip's excess in each band less the paid payslip's, as the worker's 432-434 are taken.
+            var aportacionesSolidaridad = calculoSimulado == null ? new List<ConceptoAportacionEmpresa>() : calculoSimulado.Nomina.AportacionesEmpresa.Where(x =>
+                new[] { ConceptosNominaEnum.AportacionEmpresaCAST1, ConceptosNominaEnum.AportacionEmpresaCAST2, ConceptosNominaEnum.AportacionEmpresaCAST3 }
+                .Any(c => x.Codigo == ((int) c).ToString(CultureInfo.InvariantCulture))).ToList();
+            foreach (var aportacionSolidaridad in aportacionesSolidaridad)
+            {
+                baseAportacion = aportacionSolidaridad.Base - nomina.AportacionesEmpresa.Where(x => x.Codigo == aportacionSolidaridad.Codigo).Sum(x => x.Base);
+                if (baseAportacion <= 0)
+                    continue;
+                importeEmpresa = DecimalExtensions.Redondear(baseAportacion * aportacionSolidaridad.Porcentaje / 100);
+
+                var concepto = NominasFactory.CrearAportacionEmpresa(aportacionSolidaridad.Codigo, aportacionSolidaridad.Descripcion, baseAportacion, aportacionSolidaridad.Porcentaje, importeEmpresa, true, false, TipoConceptoEnum.PorcentajeBCC);
                 ((Sueldo)atraso.Calculo).Conceptos.Add(concepto);
 
                 dtoEmpresa += importeEmpresa;

@@ -118,7 +118,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 atraso.DtoHorasExtraEstructurales = GetDtoHorasExtraEstructurales(nomina, atraso);
                 atraso.DtoIRPFDinerario = GetDtoIRPFDinerario(datosAtraso, atraso);
                 atraso.DtoIRPFEspecie = GetDtoIRPFEspecie(nomina, datosAtraso, atraso);
-                atraso.CosteEmpresaSegSocial = GetCosteEmpresaSegSocial(nomina, atraso);
+                atraso.CosteEmpresaSegSocial = GetCosteEmpresaSegSocial(nomina, atraso, calculoSimulado);
 
 
 

@@ -186,8 +186,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     // The liquid pay is prorated by the days from the period start through the
                     // advance day over the active days. For example, 1500.00 net pay with 10 of 30
-                    // active days allows 500.00.
-                    result = (calculoNomina.Nomina.LiquidoPercibir * (desde.TotalDays(diaFinAnticipo) / calculoNomina.DiasActivos)).Redondear();
+                    // active days allows 500.00. The days are capped at the active days, so the
+                    // 31st of a month allows the month's net and no more.
+                    result = (calculoNomina.Nomina.LiquidoPercibir * (Math.Min(desde.TotalDays(diaFinAnticipo), calculoNomina.DiasActivos) / calculoNomina.DiasActivos)).Redondear();
                 }
 
                 if (anticipo.DescontarPagaExtra && calculoNomina.CalculoPagasExtra.TienePagasNoDistribuidas)
