@@ -4,7 +4,9 @@
 // agreements, concepts and employees, in memory while it runs; the documents uploaded are written to a folder
 // (<advisory>/<client>/<year>/<period>/). Any advisory tax id counts as a contracted advisory. The variable
 // incidents of a month are the active concepts of each employee's agreement, with the value the client entered
-// on the portal (this stand-in has no entry page, so none), until the month's download is marked as taken.
+// on the portal, until the month's download is marked as taken. This stand-in has no entry page: the values are
+// the lines of the file variables.csv in its folder, each "advisory tax id;client tax id;year;month;employee's
+// payroll id;concept code;value" (the value as the client typed it; a concept with no line comes without one).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -119,6 +121,25 @@ namespace Servidores
                 Directory.CreateDirectory(destino);
                 File.WriteAllBytes(Path.Combine(destino, Path.GetFileName(nombre)), contenido ?? new byte[0]);
             });
+        }
+
+        /// <summary>
+        /// The values of variables.csv for a client's month (<paramref name="mes"/>: advisory|client|year|month),
+        /// by employee's payroll id|concept code.
+        /// </summary>
+        private Dictionary<string, string> Valores(string mes)
+        {
+            var valores = new Dictionary<string, string>();
+            var fichero = Path.Combine(carpeta, "variables.csv");
+            if (!File.Exists(fichero))
+                return valores;
+            foreach (var linea in File.ReadAllLines(fichero))
+            {
+                var campos = linea.Split(';').Select(c => c.Trim()).ToArray();
+                if (campos.Length == 7 && Clave(campos[0], campos[1]) + "|" + campos[2].TrimStart('0') + "|" + campos[3].TrimStart('0') == mes)
+                    valores[campos[4] + "|" + campos[5]] = campos[6];
+            }
+            return valores;
         }
 
         private static DataTable Tabla(string nombre, params string[] columnas)
@@ -276,9 +297,14 @@ namespace Servidores
                     var cliente = portal.Buscar(cifAsesoria, cifCliente);
                     if (cliente == null || portal.descargados.Contains(descarga))
                         return tabla;
+                    var valores = portal.Valores(descarga);
                     foreach (var empleado in cliente.Empleados.Values)
                         foreach (var concepto in cliente.Conceptos.Values.Where(c => Valor(c, "Activo") == "1" && Valor(c, "CodigoConvenio") == Valor(empleado, "CodigoConvenio")))
-                            tabla.Rows.Add(descarga, Valor(empleado, "IdLaboral"), Valor(concepto, "CodigoConvenio"), Valor(empleado, "CodigoCentroTrabajo"), Valor(concepto, "Codigo"), null);
+                        {
+                            string valor;
+                            valores.TryGetValue(Valor(empleado, "IdLaboral") + "|" + Valor(concepto, "Codigo"), out valor);
+                            tabla.Rows.Add(descarga, Valor(empleado, "IdLaboral"), Valor(concepto, "CodigoConvenio"), Valor(empleado, "CodigoCentroTrabajo"), Valor(concepto, "Codigo"), valor);
+                        }
                 }
                 return tabla;
             }

@@ -1,5 +1,5 @@
 // Starts the stand-ins of the maker's servers on this machine, at the addresses of the settings: the program's
-// own keys (appSettings ConveniosWebUrl, AsesorDeskUrl, AsesorDeskContabilidadUrl; the client endpoint
+// own keys (appSettings ConveniosWebUrl, AsesorDeskUrl, AsesorDeskContabilidadUrl, NetContrataUrl; the client endpoint
 // ServiceConvenio; system.net/mailSettings), read from this program's App.config, or from the configuration of
 // the process that starts them (the tests). They serve until the program is stopped (Ctrl+C, or kill of its id).
 using System;
@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Configuration;
 using System.ServiceModel.Configuration;
 using System.Threading;
@@ -27,6 +28,25 @@ namespace Servidores
         }
 
         /// <summary>
+        /// Starts <paramref name="listener"/> and answers each request on a pool thread by <paramref name="atender"/>,
+        /// until the listener is closed.
+        /// </summary>
+        public static void Escuchar(HttpListener listener, Action<HttpListenerContext> atender)
+        {
+            listener.Start();
+            new Thread(() =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = listener.GetContext(); }
+                    catch (Exception) { return; }
+                    ThreadPool.QueueUserWorkItem(_ => atender(context));
+                }
+            }) { IsBackground = true }.Start();
+        }
+
+        /// <summary>
         /// Starts every stand-in once in this process, each at its setting's address.
         /// </summary>
         public static void Arrancar()
@@ -44,6 +64,7 @@ namespace Servidores
                     abriendo.Add(new ServidorFicheros(Ajuste("ConveniosWebUrl", "http://localhost:8738/convenios/"), Carpeta("convenios")));
                     abriendo.Add(ServicioConvenios.Abrir(endpoint.Address.ToString(), Carpeta("convenios")));
                     abriendo.Add(new ServidorCorreo(correo.Network.Port, Carpeta("correo")));
+                    abriendo.Add(new PasarelaNetContrata(Ajuste("NetContrataUrl", "http://localhost:8736/"), Carpeta("netcontrata")));
                     abriendo.Add(new ServidorSoap(new Dictionary<string, object>
                     {
                         { Ajuste("AsesorDeskUrl", "http://localhost:8735/asesordesk/wsLaboral.asmx"), portal.Laboral },

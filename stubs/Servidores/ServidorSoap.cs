@@ -8,7 +8,6 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
-using System.Threading;
 using System.Xml;
 using System.Xml.Linq;
 using System.Xml.Serialization;
@@ -30,17 +29,7 @@ namespace Servidores
             this.servicios = servicios.ToDictionary(s => new Uri(s.Key).AbsolutePath.ToLowerInvariant(), s => s.Value);
             foreach (var url in servicios.Keys.Select(u => u.Substring(0, u.LastIndexOf('/') + 1)).Distinct())
                 listener.Prefixes.Add(url);
-            listener.Start();
-            new Thread(() =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try { context = listener.GetContext(); }
-                    catch (Exception) { return; }
-                    ThreadPool.QueueUserWorkItem(_ => Atender(context));
-                }
-            }) { IsBackground = true }.Start();
+            Program.Escuchar(listener, Atender);
         }
 
         private void Atender(HttpListenerContext context)

@@ -118,9 +118,10 @@ namespace Ralrolio.Tests
 
         /// <summary>
         /// ImportacionConceptosVariablesAsesorDesk: with a concept of the sample agreement variable and
-        /// given to the advisor desk, and the company active there, the month's workers of the centre and
-        /// agreement come with that concept under the portal's download; the user gives Jorge 120 and
-        /// saves: Jorge's record holds the month's variation of 120, and the download is marked as taken.
+        /// given to the advisor desk, and the company active there, the client has entered 120 for Jorge
+        /// on the portal (the stand-in's variables.csv); the month's workers of the centre and agreement
+        /// come with that concept and value under the portal's download; the user saves: Jorge's record
+        /// holds the month's variation of 120, and the download is marked as taken.
         /// </summary>
         [Fact]
         public void TheMonthsVariableConceptsOfTheAdvisorDeskAreSavedAsTheRecordsVariations()
@@ -137,6 +138,8 @@ namespace Ralrolio.Tests
             int fichaId = trabajador.UltimaFicha().Id, centroId = identificacion.CentroTrabajo.Id, convenioId = identificacion.ConvenioColectivo.Id;
             string codigo = concepto.Codigo.ToString();
             Assert.True(AltaBaja(trabajador.Empresa.Id, true).Laboral);
+            string valores = Path.Combine(Servidores.Program.Carpeta("asesordesk"), "variables.csv");
+            File.WriteAllText(valores, $"{Asesoria};{trabajador.Empresa.Empresa.NifCif};2027;01;{trabajador.Id};{codigo};120\n");
 
             // The screen: the active companies, the chosen one's centres, the centre's agreements, the month's workers.
             var asesorDesk = ContainerBootstrapper.Resolve<IAsesorDeskService>();
@@ -147,11 +150,11 @@ namespace Ralrolio.Tests
             TrabajadorVariacionConceptoSalarialAsesorDeskDto jorge = Assert.Single(filas, f => f.FichaId == fichaId);
             Assert.False(string.IsNullOrEmpty(jorge.IdDescarga));
             VariacionConceptoSalarialAsesorDeskDto variacion = Assert.Single(jorge.Variaciones, v => v.Concepto.Codigo.ToString() == codigo);
-            Assert.Null(variacion.Valor);
+            Assert.Equal(120m, variacion.Valor);
 
-            variacion.Valor = 120m;
             jorge.IsSelected = true;
             Notificado(() => asesorDesk.SaveVariacionesConceptosSalariales(new List<TrabajadorVariacionConceptoSalarialAsesorDeskDto> { jorge }, enero));
+            File.Delete(valores);
 
             using (var context = new RalrolioUnitOfWork())
             {

@@ -14,6 +14,8 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Evolution.Application.Dto.Security;
+using Ralrolio.Evolution.Application.Services.Interfaces;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Xunit;
@@ -68,8 +70,11 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// An unattended process's error report (HRInfinityService) is mailed through the SMTP server
-        /// of system.net/mailSettings; the mail stand-in writes the message it receives to its folder.
+        /// An unattended process's error report, as HRInfinityService mails a batch the HR system refuses
+        /// (that system has no stand-in): from the setting User to the setting ToEmail, through the SMTP
+        /// server of system.net/mailSettings; the mail stand-in writes the message it receives to its folder.
+        /// (The settings are read here as the service reads them into its static fields: in this test host
+        /// those fields may have been read while another test's SOAP client had swapped the configuration.)
         /// </summary>
         [Fact]
         public void AnErrorReportIsMailedThroughTheConfiguredServer()
@@ -77,12 +82,51 @@ namespace Ralrolio.Tests
             var carpeta = Servidores.Program.Carpeta("correo");
             var antes = Directory.GetFiles(carpeta);
 
-            MailHelper.SendMailErrorInfo("Error al enviar. Id:7", "ERROR SEND", "ralrolio@example.com", "soporte@example.com");
+            MailHelper.SendMailErrorInfo("Error al enviar. Id:7", "ERROR SEND", ConfigurationManager.AppSettings["User"], ConfigurationManager.AppSettings["ToEmail"]);
 
             var mensaje = File.ReadAllText(Directory.GetFiles(carpeta).Except(antes).Single());
             Assert.Contains("Subject: ERROR SEND", mensaje);
-            Assert.Contains("To: soporte@example.com", mensaje);
+            Assert.Contains("From: nominas@localhost", mensaje);
+            Assert.Contains("To: soporte@localhost", mensaje);
             Assert.Contains("Id:7", mensaje);
+        }
+
+        /// <summary>
+        /// ListCertificado, as its edit screen saves and its list deletes: a new certificate's file is
+        /// uploaded to the subcontractor gateway, which holds it under the account (NifRalrolio) by the
+        /// serial it reads from it, and is saved with that serial; reopened, another file replaces it
+        /// there; deleted on the list, it goes from the gateway and from the program. The gateway's
+        /// refusals (a wrong password; a serial it no longer holds) come back as errors with its reason.
+        /// </summary>
+        [Fact]
+        public void ACertificateIsUploadedReplacedAndDeletedOnTheSubcontractorGateway()
+        {
+            var certificados = ContainerBootstrapper.Resolve<ICertificadoDigitalService>();
+            string primero = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "certificado1.pfx");
+            string segundo = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "certificado2.pfx");
+            string cuenta = Path.Combine(Servidores.Program.Carpeta("netcontrata"), ConfigurationManager.AppSettings["NifRalrolio"]);
+            const string Serial1 = "09DA887EB7E7C15C233E17F9BE66E3092E261E77", Serial2 = "3D4346D508B033F9EA5066D9E2E4B463FF37374E";
+
+            CertificadoDto nuevo = certificados.NewDto();
+            nuevo.Descripcion = "Certificado de la empresa";
+            nuevo.NifCif = "B99000001";
+            Assert.Contains("contraseña", Assert.Throws<Exception>(() => certificados.SubirCertificadoDigital(primero, "clave2", nuevo)).Message);
+            nuevo.Serial = certificados.SubirCertificadoDigital(primero, "clave1", nuevo);
+            Assert.Equal(Serial1, nuevo.Serial);
+            Assert.Equal(File.ReadAllBytes(primero), File.ReadAllBytes(Path.Combine(cuenta, Serial1 + ".pfx")));
+            nuevo = certificados.SaveOrUpdate(nuevo);
+
+            CertificadoDto abierto = certificados.GetById(nuevo.Id);
+            abierto.Serial = certificados.ModificarCertificadoDigital(segundo, "clave2", abierto);
+            certificados.SaveOrUpdate(abierto);
+            Assert.Equal(Serial2, certificados.GetById(nuevo.Id).Serial);
+            Assert.False(File.Exists(Path.Combine(cuenta, Serial1 + ".pfx")));
+            Assert.Equal(File.ReadAllBytes(segundo), File.ReadAllBytes(Path.Combine(cuenta, Serial2 + ".pfx")));
+
+            certificados.Delete(nuevo.Id);
+            Assert.False(File.Exists(Path.Combine(cuenta, Serial2 + ".pfx")));
+            Assert.DoesNotContain(certificados.GetAll(), c => c.Id == nuevo.Id);
+            Assert.Contains(Serial2, Assert.Throws<Exception>(() => certificados.EliminarCertificadoDigital(abierto)).Message);
         }
     }
 }

@@ -30,13 +30,14 @@ namespace Ralrolio.Evolution.Application.Helpers
 
             ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
-            // Obtenemos el X509Certificate2
-            X509Certificate2 cert = new X509Certificate2(certificate, certPass);
+            // Obtenemos el X509Certificate2 (como en SendRequest, si el fichero está)
+            X509Certificate2 cert = File.Exists(certificate) ? new X509Certificate2(certificate, certPass) : null;
 
             // Añadimos el X509Certificate2 a la llamada del Web Service
             var client = new RestClient(url);
             client.ClientCertificates = new X509CertificateCollection();
-            client.ClientCertificates.Add(cert);
+            if (cert != null)
+                client.ClientCertificates.Add(cert);
 
             // Creamos la petición Post
             var request = new RestRequest("/", Method.POST);

@@ -3,6 +3,7 @@ using Ralrolio.Core.Application.Authorization;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Application.Dto;
 using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Configuration;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Infraestructure.Validation;
 using Ralrolio.Evolution.Application.Dto.Security;
@@ -87,6 +88,15 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
         }
 
 
+        /// <summary>
+        /// The gateway's address for <paramref name="operacion"/>: under the setting NetContrataUrl, as the
+        /// gateway's other calls (NetContrataManager.SendRequest); without it, this machine.
+        /// </summary>
+        private static string Url(string operacion)
+        {
+            return (ConfigManager.GetValue("NetContrataUrl") ?? "http://localhost:8736/").TrimEnd('/') + "/" + operacion;
+        }
+
         #region ICertificadoDigitalService Members
 
         public IList<CertificadoDto> GetCertificados(RalrolioUserDto user)
@@ -116,7 +126,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
                 pwd = pwd,
                 certificado = NetContrataManager.GetBase64FromFile(filePath, Encoding.GetEncoding("ISO-8859-1"))
             };
-            string url = "https://test.netcontrata.es/subir_certificado/";
+            string url = Url("subir_certificado/");
 
 
             // Enviar datos y obtener respuesta
@@ -143,7 +153,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
         }
 
         /// <summary>
-        /// Sends only the old serial and the password; no new file content goes into this request.
+        /// Sends the old serial with the new certificate file and its password; returns the new serial.
         /// </summary>
         public string ModificarCertificadoDigital(string filePath, string pwd, CertificadoDto certificado)
         {
@@ -152,10 +162,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
             {
                 cif = VariablesAccesibles.NifRalrolio,
                 pwd = pwd,
+                certificado = NetContrataManager.GetBase64FromFile(filePath, Encoding.GetEncoding("ISO-8859-1")),
                 serial_certificado_antiguo = certificado.Serial
             };
 
-            string url = "https://test.netcontrata.es/sustituir_certificado/";
+            string url = Url("sustituir_certificado/");
 
             // Enviar datos y obtener respuesta
             var respuesta = NetContrataManager.Execute(url, certificadoAntiguo);
@@ -192,7 +203,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
                 certificado = certificado.Serial
             };
 
-            string url = "https://test.netcontrata.es/eliminar_certificado/";
+            string url = Url("eliminar_certificado/");
 
             var respuesta = NetContrataManager.Execute(url, eliminarCertificado);
 

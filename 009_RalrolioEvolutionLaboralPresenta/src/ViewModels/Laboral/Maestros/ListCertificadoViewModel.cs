@@ -1,0 +1,31 @@
+using Caliburn.Micro;
+using Ralrolio.Core.Application.Interfaces;
+using Ralrolio.Core.Presentation.BaseViewModel.List;
+using Ralrolio.Core.Presentation.Messages;
+using Ralrolio.Core.Presentation.Restricters;
+using Ralrolio.Evolution.Application.Dto.Security;
+using Ralrolio.Evolution.Application.Services.Interfaces;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestros
+{
+    /// <summary>
+    /// The digital certificates (menu "ControlCertificados"); deleting one deletes it on the
+    /// subcontractor gateway too (CertificadoDigitalService.BeforeDelete).
+    /// </summary>
+    [AccessPermissionRestriction("AccesoControlCertificados")]
+    [EditPermissionRestriction("CrudControlCertificados")]
+    public class ListCertificadoViewModel : BaseListMasterDetailViewModel<CertificadoDto, EditCertificadoViewModel>, IPermissionRestriction
+    {
+        public ListCertificadoViewModel(ICertificadoDigitalService service, IEventAggregator eventAggregator, ILayoutService layoutService)
+            : base(service, eventAggregator, layoutService)
+        {
+        }
+
+        /// <summary>
+        /// They are the same for every company.
+        /// </summary>
+        public override void Handle(SelectedEmpresaChanged message)
+        {
+        }
+    }
+}

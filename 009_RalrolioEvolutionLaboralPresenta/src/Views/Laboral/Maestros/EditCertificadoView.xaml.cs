@@ -1,0 +1,12 @@
+using Ralrolio.Core.Presentation.Views;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Maestros
+{
+    public partial class EditCertificadoView : ViewWithToolbar
+    {
+        public EditCertificadoView()
+        {
+            InitializeComponent();
+        }
+    }
+}
