@@ -1,11 +1,18 @@
 namespace Ralrolio.Evolution.Reports
 {
-    /// <summary>Payroll summary: one row per worker with the concepts of its pay documents (ListadoDetalleNominaDto).</summary>
+    /// <summary>
+    /// Payroll summary: one group per company and centre (ListadoDetalleNominaDto) headed by the
+    /// company's concepts (the listing's columns), then a line per worker (the centre's total last)
+    /// with the amount of each concept under it.
+    /// </summary>
     public class ListadoResumenNominaReport : ReportBase
     {
         public ListadoResumenNominaReport(string cultureCode = "") : base(cultureCode)
         {
-            AddDetail("CodigoEmpresa", "NombreEmpresa", "NombreCentro", "Periodo", "CodigoTrabajador", "NombreTrabajador", "Apellido", "SegundoApellido", "NifCif");
+            AddDetail("CodigoEmpresa", "NombreEmpresa", "NombreCentro", "Periodo");
+            AddDetailReport("ListaCSEmpresa", "CodigoCS", "NombreCS");
+            AddDetailReport(AddDetailReport("Trabajadores", "CodigoTrabajador", "NombreTrabajador", "Apellido", "SegundoApellido", "NifCif").Bands,
+                "ListaCSTrabajador", "CodigoCS", "NombreCS", "Importe");
         }
     }
 

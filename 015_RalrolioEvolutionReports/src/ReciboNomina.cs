@@ -1,16 +1,18 @@
 namespace Ralrolio.Evolution.Reports
 {
     /// <summary>
-    /// Payslip (the normal layout): one row per payslip of the data source (NominaDto). The other
-    /// layouts a workplace may choose derive from it.
+    /// Payslip (the normal layout): one row per payslip of the data source (NominaDto), with a line
+    /// per concept (code, description, earning, deduction). The other layouts a workplace may
+    /// choose derive from it.
     /// </summary>
     public class ReciboNomina : ReportBase
     {
         public ReciboNomina(string cultureCode = "") : base(cultureCode)
         {
-            AddDetail("NombreEmpresa", "NifCifEmpresa", "NombreCentroTrabajo", "NombreTrabajador", "NifNieTrabajador",
+            AddDetail("NombreEmpresa", "NifCifEmpresa", "NombreCentroTrabajo", "NombreTrabajador", "Apellido", "SegundoApellido", "NifNieTrabajador",
                 "NumeroAfiliacionSeguridadSocial", "Categoria", "PeriodoLiquidacion", "TotalDevengos", "TotalDeducciones",
                 "LiquidoPercibir");
+            AddDetailReport("ConceptosSalarialesUnificados", "Codigo", "Descripcion", "Devengo", "Deduccion");
         }
     }
 

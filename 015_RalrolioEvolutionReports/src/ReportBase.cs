@@ -61,14 +61,24 @@ namespace Ralrolio.Evolution.Reports
         /// Under each row, one line per item of the row's list <paramref name="dataMember"/>, a label
         /// for each field of the item.
         /// </summary>
-        protected void AddDetailReport(string dataMember, params string[] fields)
+        protected DetailReportBand AddDetailReport(string dataMember, params string[] fields)
+        {
+            return AddDetailReport(Bands, dataMember, fields);
+        }
+
+        /// <summary>
+        /// The same into the bands of a detail report: under each of its items, one line per item
+        /// of the item's list <paramref name="dataMember"/>.
+        /// </summary>
+        protected static DetailReportBand AddDetailReport(List<Band> bands, string dataMember, params string[] fields)
         {
             var detail = new DetailBand();
             foreach (string field in fields)
                 detail.Controls.Add(Label(dataMember + field, field));
             var report = new DetailReportBand { DataMember = dataMember };
             report.Bands.Add(detail);
-            Bands.Add(report);
+            bands.Add(report);
+            return report;
         }
 
         private static XRLabel Label(string name, string dataMember)

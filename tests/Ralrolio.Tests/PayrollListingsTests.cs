@@ -6,6 +6,7 @@ using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
@@ -286,7 +287,13 @@ namespace Ralrolio.Tests
             List<ListadoTrabajadoresDetalleNominaDto> suyas = filas.SelectMany(f => f.Trabajadores).Where(t => t.IdTrabajador == nomina.Trabajador.Id).ToList();
             Assert.NotEmpty(suyas);
             Assert.Equal(nomina.ConceptosSalariales.Where(c => c.Codigo == "2").Sum(c => c.Devengo), suyas.SelectMany(t => t.ListaCSTrabajador).Where(c => c.CodigoCS == "2").Sum(c => c.Importe));
-            Assert.NotEmpty(Imprimir("ListadoResumenNominaReport", filas).Pages);
+
+            // The printout: her line (code, name, surnames, NIF), and under it the salary base's code, name and amount.
+            string impreso = string.Join("|", ReportTests.Impreso(Imprimir("ListadoResumenNominaReport", filas).Bands, filas));
+            ListadoTrabajadoresDetalleNominaDto suya = Assert.Single(suyas);
+            ConceptoSalarialNomina salario = nomina.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Contains(string.Join("|", suya.CodigoTrabajador, suya.NombreTrabajador, suya.Apellido, suya.SegundoApellido, suya.NifCif) + "|", impreso);
+            Assert.Contains("|2|" + salario.Descripcion + "|" + salario.Devengo + "|", impreso.Substring(impreso.IndexOf(suya.NifCif, StringComparison.Ordinal)));
         }
 
         [Fact]
@@ -294,36 +301,69 @@ namespace Ralrolio.Tests
         {
             Nomina nomina = Assert.Single(Calcular(Mayo, "Iker"));
 
-            // ListadoPlantillaDeCalculosViewModel: the chosen template's columns (a formula over the salary concept 2) for the ticked workers.
-            var plantilla = new PlantillaListadoDeCalculosDto { Codigo = 1, Descripcion = "Salario base", TituloListado = "Salario base" };
-            plantilla.ColumnasPlantilla.Add(new ColumnaPlantillaDto { Columna = 1, NombreColumna = "Base", Formula = new FormulaDto { Expresion = "[2]" } });
-            IList<ListadoDetalleNominaDto> filas = ContainerBootstrapper.Resolve<IPlantillaListadoDeCalculosService>().GetDatosListado(TrabajadoresDe(nomina, Mayo), CentrosDe(nomina),
+            // The formulas and template screens: two formulas (the salary concept 2 and the common-contingencies
+            // deduction 400) and a template whose second column is entered first.
+            var formulas = ContainerBootstrapper.Resolve<IFormulaService>();
+            Func<string, string, FormulaDto> formula = (descripcion, expresion) =>
+            {
+                FormulaDto dto = formulas.NewDto();
+                dto.Descripcion = descripcion;
+                dto.Expresion = expresion;
+                return formulas.SaveOrUpdate(dto);
+            };
+            FormulaDto salario = formula("Salario base", "[2]"), contingencias = formula("Contingencias comunes", "[400]");
+            var plantillas = ContainerBootstrapper.Resolve<IPlantillaListadoDeCalculosService>();
+            PlantillaListadoDeCalculosDto plantilla = plantillas.NewDto();
+            plantilla.Descripcion = plantilla.TituloListado = "Salario y contingencias";
+            plantilla.ColumnasPlantilla.Add(new ColumnaPlantillaDto { Columna = 2, NombreColumna = "Contingencias", Formula = contingencias });
+            plantilla.ColumnasPlantilla.Add(new ColumnaPlantillaDto { Columna = 1, NombreColumna = "Base", Formula = salario });
+            int id = plantillas.SaveOrUpdate(plantilla).Id;
+
+            // ListadoPlantillaDeCalculosViewModel: the templates read back, their columns in their order; the chosen one's columns for the ticked workers.
+            plantilla = ContainerBootstrapper.Resolve<IPlantillaListadoDeCalculosService>().GetAll().Single(p => p.Id == id);
+            Assert.Equal(new[] { "1 Base", "2 Contingencias" }, plantilla.ColumnasPlantilla.Select(c => c.Columna + " " + c.NombreColumna));
+            IList<ListadoDetalleNominaDto> filas = plantillas.GetDatosListado(TrabajadoresDe(nomina, Mayo), CentrosDe(nomina),
                 true, false, false, false, false, plantilla, false, Mayo, Mayo.EndOfMonth(), ModoSalidaEnum.TrabajadoresEnFila, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
                 false, false, false, false, false, false);
-            // One column a row: the worker's row holds the formula over the payslip's concept 2.
-            List<ConceptoDetalleNomina> columnas = filas.SelectMany(f => f.Trabajadores).Select(t => Assert.Single(t.ListaCSTrabajador)).ToList();
-            Assert.All(columnas, c => Assert.Equal("Base", c.NombreCS));
-            decimal base2 = nomina.ConceptosSalariales.Where(c => c.Codigo == "2").Sum(c => c.Devengo);
-            Assert.True(columnas.Any(c => c.Importe == base2), base2 + " not in " + string.Join(", ", columnas.Select(c => c.Importe)));
-            Assert.NotEmpty(Imprimir("ListadoPlantillaDeCalculosReport", filas).Pages);
+            // The worker's row holds each formula over the payslip, in the columns' order.
+            ListadoTrabajadoresDetalleNominaDto fila = Assert.Single(filas.SelectMany(f => f.Trabajadores), t => t.NombreTrabajador.StartsWith(nomina.Trabajador.CodigoTrabajador + "-"));
+            Assert.Equal(new[] { "Base " + nomina.ConceptosSalariales.Where(c => c.Codigo == "2").Sum(c => c.Devengo), "Contingencias " + nomina.ConceptosSalariales.Where(c => c.Codigo == "400").Sum(c => c.Deduccion) },
+                fila.ListaCSTrabajador.Select(c => c.NombreCS + " " + c.Importe));
+            Assert.Contains(string.Join("|", fila.ListaCSTrabajador.SelectMany(c => new[] { c.CodigoCS, c.NombreCS, c.Importe.ToString() })),
+                string.Join("|", ReportTests.Impreso(Imprimir("ListadoPlantillaDeCalculosReport", filas).Bands, filas)));
         }
 
         [Fact]
         public void ThePayRegisterBySexGroupsTheMonthsPayslipsByTariffGroup()
         {
-            IList<Nomina> nominas = Calcular(Mayo, "Selina", "Iker");
-            var trabajadores = nominas.SelectMany(n => TrabajadoresDe(n, Mayo)).ToList();
+            // A woman at 2,100.00 and a man at 1,750.00 a month from 1 June, both of tariff group 1, entered
+            // in the sample centre with their sex as the worker screen saves it; their June calculated.
+            var junio = new DateTime(2026, 6, 1);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            var nominas = new List<Nomina>();
+            foreach (var alta in new[] { Tuple.Create("Ines", "53535353R", 2100m, TipoSexo.Mujer), Tuple.Create("Pedro", "54545454B", 1750m, TipoSexo.Hombre) })
+            {
+                TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(alta.Item1, alta.Item2, junio, alta.Item3);
+                FichaDto ficha = service.GetFicha(trabajador.Fichas.Single().Id);
+                ficha.DatosIdentificacion.Sexo = alta.Item4;
+                service.SaveFicha(trabajador.Id, ficha);
+                nominas.Add(WorkerPayrollTests.Calcular(trabajador.Id, junio));
+            }
+            var trabajadores = nominas.SelectMany(n => TrabajadoresDe(n, junio)).ToList();
 
             // ListadoRegistroRetributivoViewModel: men and women of each group (tariff group here) and their pay.
             IList<ListadoDesgregacionSexoDto> filas = ContainerBootstrapper.Resolve<IListadoService>().GetDatosListadoDesgregacionPorSexo(CentrosDe(nominas[0]), trabajadores,
-                true, false, false, false, false, TipoDatosListadoEnum.TipoDatosListado_RegistroRetributivoSexo, Mayo, Mayo.EndOfMonth(), false, false, false, false,
+                true, false, false, false, false, TipoDatosListadoEnum.TipoDatosListado_RegistroRetributivoSexo, junio, junio.EndOfMonth(), false, false, false, false,
                 TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador, TipoCategoriaDepartamento.GrupoTarifa);
-            // One listing for the sample company, of the month, with the tariff groups of the workers' payslips.
+            // One listing for the sample company by its name, of the month, with the one tariff group: a man paid 1,750.00
+            // and a woman paid 2,100.00 (the salary base; no complements).
             ListadoDesgregacionSexoDto fila = Assert.Single(filas);
-            Assert.Equal("05-2026 a 05-2026", fila.Periodo);
-            Assert.NotEmpty(fila.Agrupaciones);
-            Assert.All(fila.Agrupaciones, g => Assert.False(string.IsNullOrEmpty(g.Nombrenodo)));
-            Assert.NotEmpty(Imprimir("ListadoRegistroRetributivoReport", filas).Pages);
+            Assert.Equal(nominas[0].Empresa.NombreEmpresa, fila.NombreEmpresa);
+            Assert.Equal("06-2026 a 06-2026", fila.Periodo);
+            NodoDesgregacionSexoDto grupo = Assert.Single(fila.Agrupaciones);
+            Assert.StartsWith("1 - ", grupo.Nombrenodo);
+            Assert.Equal(new[] { fila.NombreEmpresa, fila.Centro, fila.Periodo, fila.NombreAgrupacion, grupo.Nombrenodo, "1", "1", "1750.0000", "2100.0000", "0", "0", "0", "0" },
+                ReportTests.Impreso(Imprimir("ListadoRegistroRetributivoReport", filas).Bands, filas).Skip(1));
         }
 
         [Fact]
@@ -382,7 +422,9 @@ namespace Ralrolio.Tests
                     && f.DatosContrato.FechaAlta.Value.Year == alta.Year && f.DatosContrato.FechaAlta.Value.Month == alta.Month);
             Assert.Equal(altasDelMes, movimientos.Altas);
             Assert.Empty(listado.GetMovimientoPersonal(empresa, centro, alta, false, true, true).Lineas.Where(l => l.Id == iker.Id && l.Fecha == linea.Fecha && l.Movimiento == linea.Movimiento));
-            Assert.NotEmpty(Imprimir("ListadoMovimientoPersonalReport", new List<MovimientoPersonalDto> { movimientos }).Pages);
+            // The printout: the counts, then a line per movement, his among them.
+            var filas = new List<MovimientoPersonalDto> { movimientos };
+            Assert.Contains(string.Join("|", linea.Trabajador, linea.Movimiento, linea.Fecha), string.Join("|", ReportTests.Impreso(Imprimir("ListadoMovimientoPersonalReport", filas).Bands, filas)));
         }
 
         [Fact]

@@ -16,6 +16,7 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Evolution.Application.Dto.Auxiliar;
 using Ralrolio.Evolution.Application.Dto.Bancos;
 using Ralrolio.Evolution.Application.Dto.Configuracion;
 using Ralrolio.Evolution.Application.Dto.Declaraciones;
@@ -23,9 +24,13 @@ using Ralrolio.Evolution.Application.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Ficheros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.LecturaFicheros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
@@ -36,6 +41,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.Recibidos.RNT;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Ralrolio.Evolution.Reports;
 using DevExpress.XtraReports.UI;
@@ -329,6 +335,132 @@ namespace Ralrolio.Tests
             Assert.Empty(nombres.Where(n => ContainerBootstrapper.Container.Resolve<ReportBase>(n, new ParameterOverride("cultureCode", string.Empty)).GetType().Name != n));
         }
 
+        [Fact]
+        public void ReciboNominaPrintsTheSurnameAndTheConceptLinesOfACalculatedPayslip()
+        {
+            // A worker of the sample centre at 2,100.00 a month from 1 April, saved as the worker
+            // screen saves her; her April calculated as the results screen does.
+            var abril = new DateTime(2026, 4, 1);
+            TrabajadorDto nora = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Nora", "52525252Z", abril, 2100m);
+            Nomina nomina = WorkerPayrollTests.Calcular(nora.Id, abril);
+
+            // The payslip receipts screen: her centre among those with payslips in the month, her
+            // receipt, printed in the layout of its kind.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            CentroListadoDto centro = listado.GetEmpresasCentrosConNominas(abril).SelectMany(e => e.Centros).Single(c => c.Id == nomina.IdCentro);
+            var trabajadores = listado.GetTrabajadoresConNominas(new List<CentroListadoDto> { centro }, abril, abril.EndOfMonth()).Where(t => t.Id == nora.Id).ToList();
+            IList<NominaDto> recibos = listado.GetReciboNominaDtoFromSueldos(trabajadores, abril, abril.EndOfMonth(), TipoCalculoIncluido2Enum.TipoCalculoIncluido2Enum_Nomina,
+                TipoSecuencia2Enum.TipoSecuencia2Enum_CodigoTrabajador, TipoOrganizacionCopiasEnum.TipoOrganizacionCopiasEnum_CopiasSeparadas, 1, false,
+                TipoImpresionAtrasosEnum.NoIncluirAtrasos, null, string.Empty, TipoImpresionBonusEnum.NoIncluirBonus, null);
+            ReportBase report = new ReciboNominaHelper().GetReciboFromSueldos(recibos);
+            report.CreateDocument();
+            List<string> impreso = Impreso(report.Bands, recibos);
+
+            // Her name and surname, then the totals: 2,100.00 earned; deducted, on a contribution base of 2,100.00,
+            // common contingencies 4.70% = 98.70, unemployment 1.55% = 32.55, training 0.10% = 2.10, MEI 0.15% = 3.15,
+            // and IRPF at the record's 18% = 378.00: 514.50, leaving 1,585.50.
+            Assert.Equal(new[] { "Nora", "Prueba" }, impreso.Skip(3).Take(2));
+            Assert.Equal(new[] { "2100.0000", "514.5000", "1585.5000" }, impreso.Skip(10).Take(3));
+            // Under them a line per concept: code, description, earning, deduction.
+            Assert.Equal(new[] { "2", "Salario Base", "2100.0000", "0.0000", "400", "Contingencias Comunes", "0.0000", "98.7000",
+                "401", "Descuento Desempleo", "0.0000", "32.5500", "402", "Descuento Formación Profesional", "0.0000", "2.1000",
+                "420", "Descuento IRPF", "0.0000", "378.0000", "430", "Descuento MEI", "0.0000", "3.1500" }, impreso.Skip(13));
+        }
+
+        [Fact]
+        public void EveryReportTheProgramResolvesBindsMembersOfTheRowsItsScreenHandsIt()
+        {
+            // A field the row type lacks prints nothing; a list or an object without a text of its own
+            // bound to one label prints its type's name.
+            var faltas = new List<string>();
+            foreach (string nombre in NombresDeInformesResueltos())
+            {
+                Assert.True(FilasDeInformes.ContainsKey(nombre), nombre + ": the rows its screen hands it are not named here");
+                ReportBase report = ContainerBootstrapper.Container.Resolve<ReportBase>(nombre, new ParameterOverride("cultureCode", string.Empty));
+                faltas.AddRange(Faltas(nombre, report.Bands, FilasDeInformes[nombre]));
+            }
+            Assert.True(faltas.Count == 0, string.Join(Environment.NewLine, faltas));
+        }
+
+        /// <summary>The type of the rows each screen (or service) sets as the report's data source; null for a letter of parameters only.</summary>
+        private static readonly Dictionary<string, Type> FilasDeInformes = new Dictionary<string, Type>
+        {
+            { "ActividadesEconomicasReport", typeof(RegistroModeloDto) }, { "AmpliacionODismunucionDeJornada", typeof(ComunicacionAmpliacionODisminucionDeJornada) },
+            { "CartaFiniquito", typeof(ConceptoSalarialNominaDto) }, { "DatosRegistroRetributivoReport", typeof(RegistroRetributivoDto) },
+            { "DemandaSMACReport", typeof(DemandaSMACDto) }, { "DetalleActividadesEconomicasReport", typeof(ListadoDetalleActividadesEconomicasDto) },
+            { "LecturaFicherosRLCReport", typeof(InfoLineaDCLDto) }, { "LecturaFicherosRNTReport", typeof(LineaRNT) },
+            { "ListadoAtrasosReport", typeof(DatosAtrasoDto) }, { "ListadoAvisosVencimientosReport", typeof(AvisosVencimientosListadoDto) },
+            { "ListadoCalculoBonusReport", typeof(BonusListadoDto) }, { "ListadoComplementariasReport", typeof(DatosLiquidacionDto) },
+            { "ListadoCotizacionTrabajador", typeof(CotizacionTrabajadorListadoDto) }, { "ListadoCuadroConceptosSalariales", typeof(ListadoCuadroConceptosSalarialesNominaDto) },
+            { "ListadoDeudasReport", typeof(DeudaBaseDto) }, { "ListadoDiasYHorasReport", typeof(ListadoDiasYHorasDto) },
+            { "ListadoFacturasYDocumentosConRetencionReport", typeof(FacturaProfesionalDto) }, { "ListadoFormacionComplementariaReport", typeof(FormacionComplementariaTrabajadorDto) },
+            { "ListadoHorasExtraReport", typeof(ListadoHorasExtraTrabajadorDto) }, { "ListadoMovimientoPersonalReport", typeof(MovimientoPersonalDto) },
+            { "ListadoPorcentajeIRPFReport", typeof(PorcentajeIRPFListadoDto) }, { "ListadoPrevisionPagos", typeof(ListadoPrevisionPagosDto) },
+            { "ListadoRegistroResumenHorasJornada", typeof(RegistroResumenHorasJornadaDto) }, { "ListadoRegistroRetributivoReport", typeof(ListadoDesgregacionSexoDto) },
+            { "ListadoResumenNominaReport", typeof(ListadoDetalleNominaDto) }, { "ListadoDetalleNominaReport", typeof(ListadoDetalleNominaDto) },
+            { "ListadoPlantillaDeCalculosReport", typeof(ListadoDetalleNominaDto) }, { "ListadoSueldoTrabajador", typeof(SueldoTrabajadorListadoDto) },
+            { "ListadoModificacionTramosReport", typeof(TramoDto) }, { "ListadoTramosPeriodo", typeof(TramoListadoDto) },
+            { "ListadoTransferenciasNorma34SEPA01", typeof(ListadoTransferenciaNorma34SEPA01Dto) }, { "ListadoVariacionesReport", typeof(VariacionesListadoDto) },
+            { "NotificacionTrabajadorFinContrato", null }, { "NotificacionTrabajadorInem", null }, { "PlanPensionReport", typeof(ListadoTrabajadorPlanPension) },
+            { "ReciboAnticipo", typeof(ReciboAnticipoDto) }, { "ReciboFiniquito", typeof(NominaDto) }, { "ReciboNomina", typeof(NominaDto) },
+            { "ReciboNominaConfidencial", typeof(NominaDto) }, { "ReciboNominaEuskera", typeof(NominaDto) }, { "ReciboNominaOficial", typeof(NominaDto) },
+            { "ReciboNominaOficial2", typeof(NominaDto) }, { "ReciboNominaOficial2JaltaTo", typeof(NominaDto) }, { "ReciboNominaOficial3", typeof(NominaDto) },
+            { "ResultadoCalculoIRPFReport", typeof(ObjetoStrSDecimalDto) }, { "ResumenCalculoNominaReport", typeof(DatosCalculoNominaDto) },
+            { "CesionViviendaArabeReport", typeof(TrabajadorListadoDto) }, { "CesionViviendaBulgaroReport", typeof(TrabajadorListadoDto) },
+            { "EntregaNormasArabeReportNew", typeof(TrabajadorListadoDto) }, { "EntregaNormasBulgariaReport", typeof(TrabajadorListadoDto) },
+            { "EntregaNormasCastellanoReport", typeof(TrabajadorListadoDto) }, { "EntregaNormasRumaniaReport", typeof(TrabajadorListadoDto) },
+            { "EntregaUniformesUniSexReport", typeof(TrabajadorListadoDto) }, { "NHCampoReport", typeof(TrabajadorListadoDto) }, { "NHNavesReport", typeof(TrabajadorListadoDto) },
+            { "PRLReport", typeof(TrabajadorListadoDto) }, { "PRL_ArabeReport", typeof(TrabajadorListadoDto) }, { "VigilanciaSaludArabeReport", typeof(TrabajadorListadoDto) },
+            { "VigilanciaSaludReport", typeof(TrabajadorListadoDto) }
+        };
+
+        /// <summary>
+        /// The bound fields the bands' rows lack, or that are lists printed as one value; a detail
+        /// report's bands are checked against the items of the row's list.
+        /// </summary>
+        private static IEnumerable<string> Faltas(string ruta, IEnumerable<Band> bandas, Type fila)
+        {
+            foreach (Band banda in bandas)
+            {
+                if (banda is DetailReportBand detalle)
+                {
+                    Type lista = Miembro(fila, detalle.DataMember);
+                    Type elemento = Elemento(lista);
+                    if (elemento == null)
+                        yield return ruta + "." + detalle.DataMember + (lista == null ? " is not a member of " + fila?.Name : " is no list");
+                    else
+                        foreach (string falta in Faltas(ruta + "." + detalle.DataMember, detalle.Bands, elemento))
+                            yield return falta;
+                    continue;
+                }
+                foreach (XRBinding binding in banda.Controls.SelectMany(c => c.DataBindings).Where(b => !b.DataMember.StartsWith("Parameters.", StringComparison.Ordinal)))
+                {
+                    Type tipo = Miembro(fila, binding.DataMember);
+                    if (tipo == null)
+                        yield return ruta + ": " + binding.DataMember + " is not a member of " + fila?.Name;
+                    else if (Elemento(tipo) != null)
+                        yield return ruta + ": " + binding.DataMember + " is a list printed as one value";
+                    else if (!tipo.IsValueType && tipo != typeof(string) && tipo.GetMethod("ToString", Type.EmptyTypes).DeclaringType == typeof(object))
+                        yield return ruta + ": " + binding.DataMember + " prints its type's name";
+                }
+            }
+        }
+
+        private static Type Miembro(Type tipo, string ruta)
+        {
+            foreach (string nombre in ruta.Split('.'))
+                tipo = tipo?.GetProperties().FirstOrDefault(p => p.Name == nombre)?.PropertyType;
+            return tipo;
+        }
+
+        /// <summary>The type of a list's items; null for a single value (a text is no list).</summary>
+        private static Type Elemento(Type tipo)
+        {
+            if (tipo == null || tipo == typeof(string) || tipo == typeof(byte[])) return null;
+            return new[] { tipo }.Concat(tipo.GetInterfaces()).Where(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(IEnumerable<>))
+                .Select(i => i.GetGenericArguments()[0]).FirstOrDefault();
+        }
+
         /// <summary>
         /// As a listing screen's print: the report registered under the name, with the screen's
         /// parameters and the service's rows, has a page.
@@ -441,7 +573,7 @@ namespace Ralrolio.Tests
         /// What the labels of the bands print from the rows: the field each one binds, row by row,
         /// and a detail report's for each item of the row's list; a field the row lacks fails.
         /// </summary>
-        private static List<string> Impreso(IEnumerable<Band> bandas, IEnumerable filas)
+        internal static List<string> Impreso(IEnumerable<Band> bandas, IEnumerable filas)
         {
             var textos = new List<string>();
             foreach (object fila in filas)

@@ -155,5 +155,14 @@ namespace Ralrolio.Evolution.Domain.Entities.Empresas
             NifCif = nifCif;
             return this;
         }
+
+        /// <summary>
+        /// The company's name, as the listings, the record's description and the messages that
+        /// name a company write it.
+        /// </summary>
+        public override string ToString()
+        {
+            return NombreEmpresa;
+        }
     }
 }

@@ -145,6 +145,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 }
 
                 entity.NombreColumna = dto.NombreColumna;
+                entity.Orden = dto.Columna;
             }
         }
 
