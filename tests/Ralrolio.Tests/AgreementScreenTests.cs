@@ -1,13 +1,18 @@
 using System;
+using System.Globalization;
 using System.Linq;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Xunit;
 
 namespace Ralrolio.Tests
 {
     /// <summary>
-    /// The agreement screens (ListConveniosViewModel, EditConvenioViewModel) followed through their
-    /// service calls, in their order.
+    /// The agreement screens (ListConveniosViewModel, EditConvenioViewModel, SuscripcionConvenios,
+    /// ActualizacionConvenioEmpresa, DescargarConvenioClienteWeb) followed through their service
+    /// calls, in their order.
     /// </summary>
     public partial class AgreementTests
     {
@@ -41,7 +46,7 @@ namespace Ralrolio.Tests
             Assert.Equal(string.Empty, Convenios.CheckIfConvenioIsUsing(guardado.Codigo));
 
             // Given to a company's centre and its categories assigned to the two workers.
-            var datos = EmpresaConConvenioYDosTrabajadores("A9", false, guardado);
+            var datos = EmpresaConConvenioYDosTrabajadores("A9", guardado);
             AsignarCategorias(datos, false, null);
 
             Assert.Equal(new[] { "Oficial", "Peón" }, TrabajadoresDelCentro(datos).Select(f => f.CategoriaTrabajadorList.Descripcion));
@@ -71,6 +76,80 @@ namespace Ralrolio.Tests
             suscrito.IsBaja = true;
             Convenios.SaveConveniosWebDownloaderCliente(new[] { suscrito });
             Assert.False(Convenios.GetConveniosWebSuscritosYNoSuscritos().Single(c => c.CodigoWebExterno == convenio.CodigoWebExterno).IsSuscrito);
+        }
+
+        [Fact]
+        public void ACentresAgreementIsBroughtToTheYearItsMasterAgreementMovedTo()
+        {
+            var datos = EmpresaConConvenioYDosTrabajadores("A10", ConvenioDeDosConceptos("A10"));
+            // EditConvenio: the agreement moves to 2027, its 2027 categories a 3 % raise on the 2026
+            // ones (1,720.00 -> 1,771.60, 60.00 -> 61.80, 1,288.00 -> 1,326.64), which stay.
+            var maestro = Convenios.GetById(datos.Maestro.Id);
+            maestro.Anyo = "2027";
+            foreach (var anterior in maestro.Categorias.ToList())
+            {
+                var categoria = Categoria(anterior.Codigo, anterior.Descripcion, anterior.HorasTrabajo.Value);
+                categoria.Anyo = 2027;
+                categoria.FechaInicio = new DateTime(2027, 1, 1);
+                categoria.FechaFin = new DateTime(2027, 12, 31);
+                foreach (var linea in anterior.ConceptosSalariales)
+                    categoria.ConceptosSalariales.Add(new ConceptoSalarialCategoriaDto { ConceptoSalarial = linea.ConceptoSalarial, ClaveCalculo = linea.ClaveCalculo, Importe = Math.Round(linea.Importe * 1.03m, 2) });
+                maestro.Categorias.Add(categoria);
+            }
+            Convenios.SaveOrUpdate(maestro);
+
+            // ActualizacionConvenioEmpresa: the centre and the agreement chosen; the comparison offers
+            // the 2027 categories, each line beside the centre's 2026 one.
+            var empresa = new EmpresaLaboralListDto { Id = datos.Empresa.Id };
+            var centro = new CentroListDto { Id = datos.Centro.Id };
+            var convenio = Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id);
+            var opcion = new OpcionConvenioComparableDto();
+            var comparable = Convenios.GetConvenioComparableDto(convenio, empresa, centro, opcion);
+            Assert.Equal(new[] { "2027 1", "2027 2" }, comparable.Categorias.Select(c => c.Anyo + " " + c.Codigo));
+            Assert.Equal(new[] { "1 2 1720.00 1771.60", "1 3 60.00 61.80", "2 2 1288.00 1326.64" }, comparable.ConceptosSalariales.Select(c => c.Codigo + " "
+                + c.ConceptoSalarialCategoriaConvenioNuevo.CodigoConcepto + " " + Importe(c.ConceptoSalarialCategoriaConvenioCentro.Importe) + " " + Importe(c.ConceptoSalarialCategoriaConvenioNuevo.Importe)));
+            Convenios.SaveConvenioComparableDtoToConvenio(convenio, empresa, centro, opcion, comparable);
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                // The centre's agreement holds its 2027 categories and lines, on its own concepts, beside the 2026 ones.
+                var convenioCentro = context.Set<ConvenioEmpresa>().Find(datos.Convenio.Id);
+                Assert.Equal(new[] { "2026 1 2 1720.00", "2026 1 3 60.00", "2026 2 2 1288.00", "2027 1 2 1771.60", "2027 1 3 61.80", "2027 2 2 1326.64" },
+                    convenioCentro.Categorias.SelectMany(c => c.ConceptosSalariales.Select(l => c.Anyo + " " + c.Codigo + " " + l.ConceptoSalarial.Codigo + " " + Importe(l.Importe))).OrderBy(x => x));
+                Assert.All(convenioCentro.Categorias.SelectMany(c => c.ConceptosSalariales), l => Assert.Contains(l.ConceptoSalarial, convenioCentro.ConceptosSalariales));
+                Assert.Single(context.Set<ConvenioEmpresa>().Where(c => c.Centro.Id == datos.Centro.Id));
+            }
+        }
+
+        [Fact]
+        public void AnAgreementDownloadedAgainAndReplacedIsStoredOnce()
+        {
+            StartFixture.SignIn();
+            Servidores.Program.Arrancar();
+            // DescargarConvenioClienteWeb on the server's OFICINAS Y DESPACHOS, downloaded once (the
+            // agreements of its Social Security code stored before are first deleted, as their list deletes them).
+            var elegido = Convenios.GetConveniosWebSuscritosYNoSuscritos().Single(c => c.CodigoWebExterno == "c0812345");
+            foreach (var anterior in Convenios.GetConveniosMaestros(elegido.CodigoRegistro))
+                Convenios.Delete(anterior.Id);
+            var primero = Convenios.SaveOrUpdate(Convenios.GetConvenioServerDownloader(elegido, null, null, true, false, null));
+
+            // Downloaded again: one agreement has that code and came from the server, so the screen
+            // asks, the user answers yes, and it is replaced.
+            Assert.Equal(1, Convenios.GetCountConveniosByNumberSS(elegido));
+            Assert.True(Convenios.ConvenioExistenteTieneCodiboWebExterno(elegido));
+            var segundo = Convenios.SaveOrUpdate(Convenios.GetConvenioServerDownloader(elegido, null, null, true, true, null));
+
+            var guardado = Assert.Single(Convenios.GetConveniosMaestros(elegido.CodigoRegistro));
+            Assert.Equal(segundo.Id, guardado.Id);
+            Assert.NotEqual(primero.Id, guardado.Id);
+            Assert.Equal("c0812345", guardado.CodigoWebExterno);
+            // Deleted again, so the other downloads of this agreement find none stored.
+            Convenios.Delete(guardado.Id);
+        }
+
+        private static string Importe(decimal? importe)
+        {
+            return importe.Value.ToString("0.00", CultureInfo.InvariantCulture);
         }
     }
 }

@@ -7,12 +7,14 @@ using System.Text;
 using System.Threading;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.BoundedContext;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
@@ -160,24 +162,44 @@ namespace Ralrolio.Tests
         [Fact]
         public void ARaiseOfTheMasterAgreementReachesTheCompanysCategoriesAndItsWorkers()
         {
-            var datos = EmpresaConConvenioYDosTrabajadores("A7", true);
-            AsignarCategorias(datos, false, null);
-            // The raise: 10 % on each category's salary base (1000 -> 1100, 900 -> 990), saved on
-            // the master agreement as the agreement screen does.
+            // The agreement given to a centre, its categories assigned to Ana and Luis with their
+            // salary concepts (1,720.00 and 60.00; 1,288.00).
+            var datos = EmpresaConConvenioYDosTrabajadores("A7", ConvenioDeDosConceptos("A7"));
+            AsignarCategorias(datos, false, null, true);
+            // The raise: 3 % on every category line (1,720.00 -> 1,771.60, 60.00 -> 61.80,
+            // 1,288.00 -> 1,326.64), saved on the master agreement as the agreement screen does.
             var maestro = Convenios.GetById(datos.Maestro.Id);
             foreach (var linea in maestro.Categorias.SelectMany(c => c.ConceptosSalariales))
-                linea.Importe = linea.Importe * 1.1m;
+                linea.Importe = Math.Round(linea.Importe * 1.03m, 2);
             Convenios.SaveOrUpdate(maestro);
 
-            // As the apply screen, with "update company categories" and the workers' concepts.
-            var trabajadores = TrabajadoresDelCentro(datos).Select(t => new TrabajadorListadoDto { Id = t.Id, IdFichaReferida = t.IdFicha, IsSelected = true }).ToList();
-            Convenios.ActualizarConvenioYCategorias(Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id), maestro.Categorias.ToList(),
-                new List<EmpresaLaboralListadoDto> { EmpresaListado(datos) }, trabajadores,
-                false, false, false, false, true, false, false, false, false, true, true, false, false, false, false, false);
+            // As the apply screen (AplicarConveniosCategorias): the agreement, its company ticked with
+            // its centre, the centre's workers of the month ticked, all categories; "update company
+            // categories" and "workers' salary concepts" ticked beside the screen's defaults (keep
+            // the category's usual working day, keep the worker's data the category lacks).
+            var convenio = Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id);
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            var empresas = listados.GetEmpresasCentros(convenio).Where(e => e.CodigoEmpresa == "A7").ToList();
+            foreach (var centro in empresas.SelectMany(e => e.Centros))
+                centro.IsSelected = true;
+            var trabajadores = listados.GetTrabajadores(empresas.SelectMany(e => e.Centros).ToList(), new DateTime(2026, 3, 1), convenio);
+            foreach (var trabajador in trabajadores)
+                trabajador.IsSelected = true;
+            Convenios.ActualizarConvenioYCategorias(convenio, ContainerBootstrapper.Resolve<ICategoriaService>().GetCategoriasByConvenioId(convenio.Id).ToList(), empresas, trabajadores,
+                false, false, false, false, true, false, false, true, false, true, false, true, false, false, false, false);
 
-            Assert.Equal(new[] { 1100m, 990m }, Convenios.GetConvenioEmpresa(datos.Convenio.Id).Categorias.OrderBy(c => c.Codigo).Select(c => Assert.Single(c.ConceptosSalariales).Importe));
-            var fichas = Repositorio.GetAll<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).ToList();
-            Assert.Equal(new decimal?[] { 1100m, 990m }, fichas.Select(f => (decimal?)Assert.Single(f.DatosConceptosSalariales.ConceptosSalarialesTrabajador, c => c.ConceptoSalarial.Codigo == 2).ImporteInformado));
+            using (var context = new RalrolioUnitOfWork())
+            {
+                // The centre's categories pay the raise on its own concepts.
+                var convenioCentro = context.Set<ConvenioEmpresa>().Find(datos.Convenio.Id);
+                Assert.Equal(new[] { "1 2 1771.60", "1 3 61.80", "2 2 1326.64" }, convenioCentro.Categorias.SelectMany(c => c.ConceptosSalariales
+                    .Select(l => c.Codigo + " " + l.ConceptoSalarial.Codigo + " " + Importe(l.Importe))).OrderBy(x => x));
+                Assert.All(convenioCentro.Categorias.SelectMany(c => c.ConceptosSalariales), l => Assert.Contains(l.ConceptoSalarial, convenioCentro.ConceptosSalariales));
+                // Each worker's salary concepts once, at the raised amounts.
+                var fichas = context.Set<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).ToList();
+                Assert.Equal(new[] { "2 1771.60, 3 61.80", "2 1326.64" }, fichas.Select(f => string.Join(", ", f.DatosConceptosSalariales.ConceptosSalarialesTrabajador
+                    .Select(c => c.ConceptoSalarial.Codigo + " " + Importe(c.ImporteInformado)).OrderBy(x => x))));
+            }
         }
 
         [Fact]
@@ -219,9 +241,10 @@ namespace Ralrolio.Tests
 
         /// <summary>
         /// As the assignment screen: the centre's agreement, each worker with the category proposed
-        /// for it (the first worker the first category, the second the second), then saved.
+        /// for it (the first worker the first category, the second the second), then saved; with
+        /// "update not-informed data" ticked the workers take the category's salary concepts.
         /// </summary>
-        private static Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto AsignarCategorias(DatosConvenio datos, bool duplicarFicha, DateTime? fecha)
+        private static Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto AsignarCategorias(DatosConvenio datos, bool duplicarFicha, DateTime? fecha, bool actualizarDatosNoInformados = false)
         {
             var convenio = Convenios.GetConveniosByCentroId(datos.Centro.Id).Single();
             var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresAsignacionConveniosCategoria(datos.Empresa.Id, datos.Centro.Id).OrderBy(t => t.CodigoTrabajador).ToList();
@@ -232,7 +255,7 @@ namespace Ralrolio.Tests
                 trabajadores[i].CategoriaAAsignar = categorias[i];
             }
             return Convenios.AsignacionConvenioYCategorias(EmpresaListDto(datos), new CentroListDto { Id = datos.Centro.Id }, convenio, null,
-                duplicarFicha, fecha, trabajadores, false, false, false);
+                duplicarFicha, fecha, trabajadores, false, false, actualizarDatosNoInformados);
         }
 
         private static IList<TrabajadorListDto> TrabajadoresDelCentro(DatosConvenio datos)
@@ -261,11 +284,11 @@ namespace Ralrolio.Tests
         /// ConvenioService as the agreement screen does and given to the company's centre, and two
         /// workers whose records are at that centre under that agreement, with no category.
         /// </summary>
-        private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo, bool conSalarioBase = false, ConvenioMaestroDto maestro = null)
+        private static DatosConvenio EmpresaConConvenioYDosTrabajadores(string codigo, ConvenioMaestroDto maestro = null)
         {
             StartFixture.SignIn();
             var empresa = NuevaEmpresa(codigo);
-            maestro = maestro ?? ConvenioConDosCategorias(codigo, conSalarioBase);
+            maestro = maestro ?? ConvenioConDosCategorias(codigo);
 
             Convenios.AsignarConvenioAEmpresas(Convenios.GetAll().Single(c => c.Id == maestro.Id), new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto
             {
@@ -301,13 +324,28 @@ namespace Ralrolio.Tests
             };
         }
 
-        private static ConvenioMaestroDto ConvenioConDosCategorias(string codigo, bool conSalarioBase)
+        private static ConvenioMaestroDto ConvenioConDosCategorias(string codigo)
         {
             var dto = NuevoConvenio(codigo);
-            if (conSalarioBase)
-                dto.ConceptosSalariales.Add(SalarioBase());
-            dto.Categorias.Add(Categoria(1, "Oficial", 8, conSalarioBase ? 1000m : (decimal?)null));
-            dto.Categorias.Add(Categoria(2, "Peón", 6, conSalarioBase ? 900m : (decimal?)null));
+            dto.Categorias.Add(Categoria(1, "Oficial", 8));
+            dto.Categorias.Add(Categoria(2, "Peón", 6));
+            return Convenios.SaveOrUpdate(dto);
+        }
+
+        /// <summary>
+        /// An agreement of two concepts, saved: the Oficial paid a 1,720.00 salary base and a 60.00
+        /// plus (concept 3), the Peón a 1,288.00 salary base.
+        /// </summary>
+        private static ConvenioMaestroDto ConvenioDeDosConceptos(string codigo)
+        {
+            StartFixture.SignIn();
+            var dto = NuevoConvenio(codigo);
+            var plus = new ConceptoSalarialConvenioDto { Codigo = 3, Descripcion = "Plus convenio", DescripcionReducida = "Plus convenio" };
+            dto.ConceptosSalariales.Add(SalarioBase());
+            dto.ConceptosSalariales.Add(plus);
+            dto.Categorias.Add(Categoria(1, "Oficial", 8, 1720m));
+            dto.Categorias.Add(Categoria(2, "Peón", 6, 1288m));
+            dto.Categorias[0].ConceptosSalariales.Add(new ConceptoSalarialCategoriaDto { ConceptoSalarial = plus, Importe = 60m });
             return Convenios.SaveOrUpdate(dto);
         }
 

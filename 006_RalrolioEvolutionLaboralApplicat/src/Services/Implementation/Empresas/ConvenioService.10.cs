@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 //primero actualizacion/creacion de los 3 conceptos y luego borrado de los 2 conceptos.
                 foreach (var concepto in categoriaConvenio.ConceptosSalariales)
                 {
-                    var conceptoCategoria = categoriaEmpresa.ConceptosSalariales?.Where(o => o.ConceptoSalarial == concepto.ConceptoSalarial).FirstOrDefault();
+                    var conceptoCategoria = categoriaEmpresa.ConceptosSalariales?.Where(o => o.ConceptoSalarial?.Codigo == concepto.ConceptoSalarial?.Codigo).FirstOrDefault();
 
                     if (conceptoCategoria != null)
                     {
@@ -98,9 +98,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
                     foreach (var concepto in categoriaEmpresa.ConceptosSalariales)
                     {
-                        // Matching is by salary concept, the same key used for the lookup above,
-                        // so an item is removed only when no agreement item has its concept.
-                        bool existe = categoriaConvenio.ConceptosSalariales.Any(o => o.ConceptoSalarial == concepto.ConceptoSalarial);
+                        // Matching is by salary concept code, the same key used for the lookup above
+                        // (the centre's concepts are its own copies of the agreement's), so an item is
+                        // removed only when no agreement item has its concept.
+                        bool existe = categoriaConvenio.ConceptosSalariales.Any(o => o.ConceptoSalarial?.Codigo == concepto.ConceptoSalarial?.Codigo);
                         if (!existe)
                             listaIds.Add(concepto.Id);
                     }

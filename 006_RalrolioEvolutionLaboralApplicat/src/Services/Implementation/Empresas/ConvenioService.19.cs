@@ -254,9 +254,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
             if (convenioEmpresaActualizable != null)
             {
-                // Matches the master category by Id and, where a company agreement holds several
-                // years of it, takes the one with the highest Anyo.
-                selectedCategory = convenioEmpresaActualizable.Categorias.Where(x => x.Id == categoriaMaestra.Id)
+                // Matches the master category by code (the centre's categories are its own copies)
+                // and, where a company agreement holds several years of it, takes the one with the
+                // highest Anyo.
+                selectedCategory = convenioEmpresaActualizable.Categorias.Where(x => x.Codigo == categoriaMaestra.Codigo)
                     .OrderByDescending(x => x.Anyo).FirstOrDefault();
             }
 
@@ -267,13 +268,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             ConceptoSalarialCategoria conceptoCategoriaMaestro, Categoria categoriaEmpresaAnterior)
         {
             // The three helpers below return null when there is no earlier company category;
-            // otherwise they return the matching element by Id, or null if none matches.
+            // otherwise they return the matching element (same concept code, extra pay code or
+            // number of periods), or null if none matches.
             ConceptoSalarialCategoria conceptoCategoriaActualizable = null;
 
             if (categoriaEmpresaAnterior != null)
             {
                 conceptoCategoriaActualizable = categoriaEmpresaAnterior.ConceptosSalariales
-                    .FirstOrDefault(x => x.Id == conceptoCategoriaMaestro.Id);
+                    .FirstOrDefault(x => x.ConceptoSalarial?.Codigo == conceptoCategoriaMaestro.ConceptoSalarial?.Codigo);
             }
 
             return conceptoCategoriaActualizable;
@@ -285,7 +287,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
             if (categoriaEmpresaAnterior != null)
             {
-                pagaExtraCategoriaActualizable = categoriaEmpresaAnterior.PagasExtra.Where(x => x.Id == pagaExtraMaestro.Id)
+                pagaExtraCategoriaActualizable = categoriaEmpresaAnterior.PagasExtra.Where(x => x.PagaExtra?.Codigo == pagaExtraMaestro.PagaExtra?.Codigo)
                     .FirstOrDefault();
             }
 
@@ -301,7 +303,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 // Assumes DatosAntiguedad and its Lineas are set whenever the category exists; a
                 // null here throws.
                 lineaAntiguedadCategoriaActualizable = categoriaEmpresaAnterior.DatosAntiguedad
-                    .Lineas.Where(x => x.Id == lineaAntiguedadMaestro.Id).FirstOrDefault();
+                    .Lineas.Where(x => x.NumeroPeriodos == lineaAntiguedadMaestro.NumeroPeriodos && x.TipoPeriodoAntiguedad == lineaAntiguedadMaestro.TipoPeriodoAntiguedad).FirstOrDefault();
             }
 
             return lineaAntiguedadCategoriaActualizable;

@@ -48,9 +48,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             {
                 foreach (var lineaAntiguedadCategoriaConvenioCentro in categoriaEmpresa.DatosAntiguedad.Lineas.ToList())
                 {
-                    // Lines are matched by Id, as the first loop pairs them; a centre line that
-                    // appears in the master category is already covered by that loop.
-                    if (categoriaMaestra.DatosAntiguedad.Lineas.ToList().Any(l => l.Id == lineaAntiguedadCategoriaConvenioCentro.Id) == false)
+                    // Lines are matched by number and type of periods, as the first loop pairs them;
+                    // a centre line that appears in the master category is already covered by that loop.
+                    if (categoriaMaestra.DatosAntiguedad.Lineas.ToList().Any(l => l.NumeroPeriodos == lineaAntiguedadCategoriaConvenioCentro.NumeroPeriodos && l.TipoPeriodoAntiguedad == lineaAntiguedadCategoriaConvenioCentro.TipoPeriodoAntiguedad) == false)
                     {
                         // These rows carry the master category's year, code and description, not
                         // the values passed in, and have no master line, so the new line is built
@@ -223,7 +223,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         {
             foreach (var categoriaComparable in convenioComparableDto.Categorias)
             {
-                var categoriaMaestra = convenioMaestro.Categorias.Where(p => p.Codigo == categoriaComparable.Codigo).FirstOrDefault();
+                var categoriaMaestra = convenioMaestro.Categorias.Where(p => p.Codigo == categoriaComparable.Codigo && p.Anyo == categoriaComparable.Anyo).FirstOrDefault();
                 var categoriaNueva = CategoriaFactory.CreateCategoria();
 
                 var categoriaEmpresa = GetCategoriaEmpresaAnterior(categoriaMaestra, convenioEmpresaActualizable);
@@ -241,9 +241,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 if (convenioNuevo.Categorias == null)
                     convenioNuevo.Categorias = new List<Categoria>();
 
-                // A category code already present in the agreement is skipped, so a reused
-                // agreement or a repeated code does not get a duplicate.
-                if (convenioNuevo.Categorias.Any(p => p.Codigo == categoriaComparable.Codigo) == false)
+                // A category code already present in the agreement for that year is skipped, so a
+                // reused agreement or a repeated code does not get a duplicate.
+                if (convenioNuevo.Categorias.Any(p => p.Codigo == categoriaComparable.Codigo && p.Anyo == categoriaComparable.Anyo) == false)
                 {
                     FillDatosGeneralesCategoria(convenioComparableDto, categoriaNueva);
                     FillValoresFijosCategoria(convenioComparableDto, categoriaNueva);

@@ -20,9 +20,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         {
             IList<Dto.Empresas.Convenios.ConceptoSalarialCategoriaComparableListDto> listadoConceptosAsociados = new List<Dto.Empresas.Convenios.ConceptoSalarialCategoriaComparableListDto>();
 
-            // Only pay items flagged as present in the new agreement are copied; the others are
-            // left out of the category entirely.
-            foreach (var conceptoSalarialComparable in convenioComparableDto.ConceptosSalariales.Where(x => x.ConceptoSalarialCategoriaConvenioNuevo.ExisteEnConvenio))
+            // Only the category's own rows (its code and year) with pay items flagged as present in
+            // the new agreement are copied; the others are left out of the category entirely.
+            foreach (var conceptoSalarialComparable in convenioComparableDto.ConceptosSalariales.Where(x => x.Codigo == categoriaNueva.Codigo && x.Anyo == categoriaNueva.Anyo && x.ConceptoSalarialCategoriaConvenioNuevo.ExisteEnConvenio))
             {
                 ConceptoSalarialCategoria conceptoSalarialCategoria = CategoriaFactory.CreateConceptoSalarialCategoria();
 
@@ -66,9 +66,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
         private void FillPagasExtrasCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva, ConvenioEmpresa convenioNuevo)
         {
-            // Only extra payments flagged as present in the new agreement are copied, matched to
-            // the new agreement's extra payments by payment code.
-            foreach (var pagaExtraComparable in convenioComparableDto.PagasExtra.Where(x => x.PagaExtraConvenioNuevo.ExisteEnConvenio))
+            // Only the category's own extra payments flagged as present in the new agreement are
+            // copied, matched to the new agreement's extra payments by payment code.
+            foreach (var pagaExtraComparable in convenioComparableDto.PagasExtra.Where(x => x.Codigo == categoriaNueva.Codigo && x.Anyo == categoriaNueva.Anyo && x.PagaExtraConvenioNuevo.ExisteEnConvenio))
             {
                 var pagaExtraCategoria = CategoriaFactory.CreatePagaExtraCategoria();
                 var pagaExtraConvenioNuevo = convenioNuevo.PagasExtra.Where(x => x.Codigo == pagaExtraComparable.PagaExtraConvenioNuevo.CodigoPagaExtra).FirstOrDefault();
@@ -110,9 +110,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             // added through categoriaNueva.DatosAntiguedad.
             categoriaNueva.WithDatosAntiguedad(datosAntiguedad);
 
-            // Only seniority lines with a number of periods are copied; the other values are
-            // copied as they are, null or not.
-            foreach (var lineaAntiguedadComparable in convenioComparableDto.LineasAntiguedad.Where(x => x.LineaAntiguedadCategoriaConvenioNuevo.NumeroPeriodos != null))
+            // Only the category's own seniority lines with a number of periods are copied; the
+            // other values are copied as they are, null or not.
+            foreach (var lineaAntiguedadComparable in convenioComparableDto.LineasAntiguedad.Where(x => x.Codigo == categoriaNueva.Codigo && x.Anyo == categoriaNueva.Anyo && x.LineaAntiguedadCategoriaConvenioNuevo.NumeroPeriodos != null))
             {
                 var lineaAntiguedadCategoria = CategoriaFactory.CreateLineaAntiguedadCategoria();
 

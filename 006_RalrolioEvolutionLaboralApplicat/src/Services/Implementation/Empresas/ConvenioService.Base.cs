@@ -476,7 +476,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         public ConvenioMaestroDto GetConvenioServerDownloader(ConvenioWebListDto convenioServidor, IList<ConceptoSalarialConvenioRelacionDto> conceptosRelacion, IList<CategoriaConvenioRelacionDto> categoriasRelacion, bool actualizarConvenioExistente, bool eliminarYCrear, ConvenioMaestroDto convenioMaestro)
         {
             if (convenioMaestro == null)
+            {
+                // No agreement chosen: the one stored under the server's Social Security code is the
+                // one replaced.
+                var convenioReemplazado = eliminarYCrear ? GetConvenioMaestroLocal(convenioServidor, null) : null;
+                if (convenioReemplazado != null)
+                    Delete(convenioReemplazado.Id);
                 return GetConvenioServerDownloader(convenioServidor, conceptosRelacion, categoriasRelacion, actualizarConvenioExistente && !eliminarYCrear);
+            }
 
             var convenioServer = GetConvenioServer(convenioServidor);
             if (convenioServer == null)
