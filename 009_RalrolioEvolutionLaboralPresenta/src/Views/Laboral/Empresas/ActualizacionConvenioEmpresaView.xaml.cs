@@ -1,0 +1,12 @@
+using Ralrolio.Core.Presentation.Views;
+
+namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Views.Laboral.Empresas
+{
+    public partial class ActualizacionConvenioEmpresaView : ViewWithToolbar
+    {
+        public ActualizacionConvenioEmpresaView()
+        {
+            InitializeComponent();
+        }
+    }
+}
