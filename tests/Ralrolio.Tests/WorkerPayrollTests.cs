@@ -18,7 +18,18 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE.FIE_20240611;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Irpf;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
+using System.Collections.ObjectModel;
 using Xunit;
+using TrabajadorDto = Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrabajadorDto;
 
 namespace Ralrolio.Tests
 {
@@ -59,7 +70,8 @@ namespace Ralrolio.Tests
             // A save refused for want of an occupation stores nothing, not even when the worker is saved after it.
             primera.DatosIdentificacion.CodigoCNO = null;
             primera.DatosContrato.FechaAntiguedad = new DateTime(2020, 1, 1);
-            Assert.Throws<Ralrolio.Core.Domain.Exceptions.ValidationException>(() => service.SaveFicha(luis.Id, primera));
+            // The screen shows the refusal's message: the rule the changed record breaks.
+            Assert.Equal("ValidacionCNO", Assert.Throws<Ralrolio.Core.Domain.Exceptions.ValidationException>(() => service.SaveFicha(luis.Id, primera)).Message);
             service.SaveOrUpdate(service.GetById(luis.Id));
             FichaDto leida = ContainerBootstrapper.Resolve<ITrabajadorService>().GetFicha(primera.Id);
             Assert.Equal(new DateTime(2026, 1, 1), leida.DatosContrato.FechaAntiguedad);
@@ -155,6 +167,113 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ASickLeaveEndingInTheMonthIsPaidUpToItsDischargeDay()
+        {
+            TrabajadorDto sara = TrabajadorDelCentroDeEjemplo("Sara", "49494949D", new DateTime(2026, 1, 1), 2400m);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            sara.NAFCodigoProvincia = "28";
+            sara.NAFCodigoCuentaCotizacion = "61234567";
+            sara = service.SaveOrUpdate(sara);
+            Assert.Equal(2400m, Calcular(sara.Id, new DateTime(2026, 3, 1)).BCC);
+            // A common illness from 6 April, discharged on 27 April, entered on the IT screen and saved with the record.
+            FichaDto ficha = service.GetFicha(sara.Fichas.Single().Id);
+            ficha.Variaciones.Add(new VariacionPeriodoITDto { Anyo = 2026, Mes = 4, Tipo = TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral,
+                ParteAccidente = new DatosParteAccidenteDto(), FechaBaja = new DateTime(2026, 4, 6), FechaAlta = new DateTime(2026, 4, 27) });
+            service.SaveFicha(sara.Id, ficha);
+
+            Nomina abril = Calcular(sara.Id, new DateTime(2026, 4, 1));
+            Func<Nomina, int, ConceptoSalarialNomina> concepto = (nomina, codigo) => nomina.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString());
+            // Salary for 1-5 and 28-30 April: 2,400 / 30 x 8 = 640. Regulatory base 2,400 / 30 = 80 a day: days 4-15
+            // (9-20 April) at 60% by the employer, 12 x 48 = 576 (46); days 16-22 (21-27 April, the discharge day the
+            // last) on the INSS's behalf, 5 x 48 + 2 x 60 (75% from day 21) = 360 (48).
+            Assert.Equal(new[] { 8m, 640m }, new[] { concepto(abril, 2).Cantidad, concepto(abril, 2).Devengo });
+            Assert.Equal(new[] { 12m, 576m }, new[] { concepto(abril, 46).Cantidad, concepto(abril, 46).Devengo });
+            Assert.Equal(new[] { 7m, 360m }, new[] { concepto(abril, 48).Cantidad, concepto(abril, 48).Devengo });
+
+            // A leave of 4 to 15 May, read from an INSS file and added as that screen adds the ticked ones.
+            service.AgregarIncidenciasFicherosINSS(new List<VariacionPeriodoITListadoDto> { new VariacionPeriodoITListadoDto(new DatosIncapacidadTemporal_20240611Dto {
+                FechaBajaIT = new DateTime(2026, 5, 4), FechaFinIT = new DateTime(2026, 5, 15), IndicadorRecaida = "N",
+                Contingencia = ContingenciaEnum.EnfermedadComun, IndicadorCarencia = IndicadorCarenciaEnum.SeAcreditaCarencia }) { NAF = service.GetById(sara.Id).NAF } });
+
+            // Days 4-15 are 7-15 May: 9 x 48 = 432 (46); none on the INSS's behalf.
+            Nomina mayo = Calcular(sara.Id, new DateTime(2026, 5, 1));
+            Assert.Equal(new[] { 9m, 432m }, new[] { concepto(mayo, 46).Cantidad, concepto(mayo, 46).Devengo });
+            Assert.Equal(0m, concepto(mayo, 48).Devengo);
+        }
+
+        [Fact]
+        public void ADailyPaidWorkerIsPaidHisNaturalDaysInAltaLessHisSickDays()
+        {
+            // 180 a day (key M): January's 31 days, 5,580.
+            TrabajadorDto mario = TrabajadorDelCentroDeEjemplo("Mario", "50505050E", new DateTime(2026, 1, 1), 180m, ClaveCalculoConceptoSalarial.M);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Nomina enero = Calcular(mario.Id, new DateTime(2026, 1, 1));
+            Assert.Equal(5580m, enero.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo);
+            Assert.Equal(5101.20m, enero.BCC);
+
+            // A common illness of 9 to 12 February: 28 - 4 = 24 days paid, 4,320; day 4 (12 February) at 60% of January's
+            // base, 5,101.20 / 30 x 60% = 102.02 (46).
+            FichaDto ficha = service.GetFicha(mario.Fichas.Single().Id);
+            ficha.Variaciones.Add(new VariacionPeriodoITDto { Anyo = 2026, Mes = 2, Tipo = TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral,
+                ParteAccidente = new DatosParteAccidenteDto(), FechaBaja = new DateTime(2026, 2, 9), FechaAlta = new DateTime(2026, 2, 12) });
+            service.SaveFicha(mario.Id, ficha);
+            Nomina febrero = Calcular(mario.Id, new DateTime(2026, 2, 1));
+            ConceptoSalarialNomina salario = febrero.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Equal(new[] { 24m, 4320m }, new[] { salario.Cantidad, salario.Devengo });
+            ConceptoSalarialNomina prestacion = febrero.ConceptosSalariales.Single(c => c.Codigo == "46");
+            Assert.Equal(new[] { 1m, 102.02m }, new[] { prestacion.Cantidad, prestacion.Devengo });
+
+            // Leaving on 15 March with his settlement: paid and contributed the 15 days in alta, 15 x 180 = 2,700; his unused
+            // holidays, 30 x 74 / 365 = 6.08 days, at his daily salary: 6.08 x 180 = 1,094.40.
+            service.ModificarBaja(mario.Id, new DateTime(2026, 3, 15), new DatosBajaDto { Causa = "Fin de contrato",
+                CalcularFiniquitoDeFechaBaja = true, FormaCalculoIndemnizacion = FormasCalculoIndemnizacion.PorDiasTrabajados,
+                FechaCalculoParaIndemnizacion = FechasCalculoParaIndemnizacion.DesdeFechaAlta, SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada, NumDiasPorAnyo = 12 });
+            Nomina marzo = Calcular(mario.Id, new DateTime(2026, 3, 1));
+            salario = marzo.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Equal(new[] { 15m, 2700m, 15m }, new[] { salario.Cantidad, salario.Devengo, marzo.DiasCotizados });
+            ConceptoSalarialNomina vacaciones = marzo.ReciboFiniquito.ConceptosSalariales.Single(c => c.Codigo == "36");
+            Assert.Equal(new[] { 6.08m, 180m, 1094.40m }, new[] { vacaciones.Cantidad, vacaciones.Importe, vacaciones.Devengo });
+        }
+
+        [Fact]
+        public void A2021PayslipTakesTheRateTheAutomaticIrpfWorksOut()
+        {
+            // Vera, hired on 1 January 2021 at 2,400 a month (no extra pays), single, no children; the sample centre with a
+            // 2021 calendar line on the seeded Madrid calendar of 2021, as the centre screen adds one.
+            var enero = new DateTime(2021, 1, 1);
+            TrabajadorDto vera = TrabajadorDelCentroDeEjemplo("Vera", "51515151F", enero, 2400m);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto trabajador = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), enero, false).Single(t => t.Id == vera.Id);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Centro centro = repositoryFactory.GetById<Centro>(trabajador.IdCentro);
+            if (!centro.DatosCalendarios.Any(d => d.Ejercicio == 2021))
+            {
+                DatosCalendario linea = CentroFactory.CreateDatosCalendario().WithCalendario(repositoryFactory.GetAll<Calendario>().Single(c => c.Anyo == 2021 && c.Codigo == "M"));
+                linea.Ejercicio = 2021;
+                centro.DatosCalendarios.Add(linea);
+                repositoryFactory.SaveOrUpdate(centro);
+            }
+
+            // The mass IRPF screen's calculation of January, saved to her record. The year's pay 12 x 2,400 = 28,800, less
+            // the contributions of 2021 (4.70 + 1.55 + 0.10 = 6.35%, no MEI) 1,828.80: 26,971.20 (no reduction above 16,825),
+            // less 2,000 other expenses: base 24,971.20. Scale of 2021: 12,450 x 19% + 7,750 x 24% + 4,771.20 x 30% =
+            // 5,656.86, less the personal minimum's 5,550 x 19% = 1,054.50: 4,602.36, of 28,800 15.98042%.
+            var causas = new ObservableCollection<CausaRegularizacionImporteIrpfCalculadoDto>(Enum.GetValues(typeof(CausaRegularizacion)).Cast<CausaRegularizacion>()
+                .Select(c => new CausaRegularizacionImporteIrpfCalculadoDto { CausaRegularizacion = c }));
+            TrabajadorListadoDto calculado = ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPF(trabajador, enero, true, false, causas);
+            Assert.True(string.IsNullOrEmpty(calculado.ObservacionesCalculoIRPF), calculado.ObservacionesCalculoIRPF);
+            Assert.Equal(15.98042m, Math.Round(calculado.IRPFAplicado, 5));
+
+            // January's payslip on the 2021 figures: contribution base 2,400 (within group 1's 1,466.40 to 4,070.10), 4.70%
+            // common contingencies 112.80, 1.55% unemployment 37.20, 0.10% training 2.40, no MEI; IRPF 15.98042% = 383.53.
+            Nomina nomina = Calcular(vera.Id, enero);
+            Func<int, decimal> deduccion = codigo => nomina.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString()).Deduccion;
+            Assert.Equal(2400m, nomina.BCC);
+            Assert.Equal(new[] { 112.80m, 37.20m, 2.40m, 383.53m }, new[] { deduccion(400), deduccion(401), deduccion(402), deduccion(420) });
+            Assert.DoesNotContain(nomina.ConceptosSalariales, c => c.Codigo == "430");
+        }
+
+        [Fact]
         public void TheAutomaticIrpfOfTheFirstMonthWorksFromTheYearsTaxablePay()
         {
             // A worker hired on 1 January with 1,800 a month and no extra pays: the data of January's automatic
@@ -193,9 +312,10 @@ namespace Ralrolio.Tests
 
         /// <summary>
         /// A worker of the sample company's centre saved as the worker screen saves it, with a monthly salary base (key F)
-        /// on its record, as the sample workers have theirs.
+        /// on its record, as the sample workers have theirs, or a daily one (key M).
         /// </summary>
-        internal static TrabajadorDto TrabajadorDelCentroDeEjemplo(string nombre, string nif, DateTime alta, decimal salario)
+        internal static TrabajadorDto TrabajadorDelCentroDeEjemplo(string nombre, string nif, DateTime alta, decimal salario,
+            ClaveCalculoConceptoSalarial clave = ClaveCalculoConceptoSalarial.F)
         {
             StartFixture.SignIn();
             EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().OrderBy(e => e.Id).First().Id);
@@ -210,7 +330,7 @@ namespace Ralrolio.Tests
             ficha.DatosContrato.DatosContratoAfiliacion.RegimenSS = repositoryFactory.GetAll<Regimen>().First(r => r.CodigoSeguridadSocial == "0111");
             ficha.DatosIrpf.PorcentajeAplicado = 18;
             ficha.DatosConceptosSalariales.AddConceptoSalarialTrabajador(TrabajadorFactory.CreateConceptoSalarialTrabajador(
-                repositoryFactory.GetAll<ConceptoSalarial>().Where(c => c.Codigo == 2).OrderBy(c => c.Id).First(), ClaveCalculoConceptoSalarial.F, salario, 0, null));
+                repositoryFactory.GetAll<ConceptoSalarial>().Where(c => c.Codigo == 2).OrderBy(c => c.Id).First(), clave, salario, 0, null));
             repositoryFactory.SaveOrUpdate(entidad);
             return ContainerBootstrapper.Resolve<ITrabajadorService>().GetById(trabajador.Id);
         }

@@ -16,6 +16,17 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Traspaso;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using System.Data;
+using System.IO;
+using ClosedXML.Excel;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Core.Presentation.Helpers;
+using Ralrolio.Evolution.Application.Helpers;
+using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -128,6 +139,63 @@ namespace Ralrolio.Tests
             FichaDto fichaLuis = service.GetFicha(luis.Fichas.Single().Id);
             Assert.Equal(new DateTime(2025, 6, 30), fichaLuis.DatosContrato.FechaBaja.Value.Date);
             Assert.Null(service.GetFicha(ana.Fichas.Single().Id).DatosContrato.FechaBaja);
+        }
+
+        [Fact]
+        public void TheMassHireTemplateFilledWithThreeWorkersIsImported()
+        {
+            // The sample company with its centre and agreement, which the user names in each row.
+            StartFixture.SignIn();
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().OrderBy(e => e.Id).First().Id);
+            Centro centro = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<EmpresaLaboral>().Single(e => e.Empresa.Id == empresa.Id).MainCentro;
+            string convenio = centro.Convenios.First().Codigo + "-" + centro.Convenios.First().Anyo;
+            // The screen's template command copies the shipped template; the user fills three rows (dates as Excel holds them).
+            string path = Path.Combine(Path.GetTempPath(), "Plantilla_Altas_Masivas_" + Guid.NewGuid().ToString("N") + ".xlsx");
+            new XLWorkbook(PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "Plantilla_Altas_Masivas.xlsx")).SaveAs(path);
+            var filas = new[]
+            {
+                new object[] { "AM1", "61000001E", "Alba Ruiz Sanz", new DateTime(2026, 1, 1), new DateTime(1990, 3, 15), "'281234567890", "'1500" },
+                new object[] { "AM2", "61000002T", "Bruno Gil Mora", new DateTime(2026, 1, 1), new DateTime(1985, 6, 20), "", "'1600" },
+                new object[] { "AM3", "61000003R", "Carla Diaz Paz", new DateTime(2026, 2, 1), "", "", "'1700" },
+            };
+            using (var libro = new XLWorkbook(path))
+            {
+                IXLWorksheet hoja = libro.Worksheet(1);
+                Dictionary<string, int> columna = hoja.Row(1).CellsUsed().ToDictionary(c => c.GetString(), c => c.Address.ColumnNumber);
+                for (int i = 0; i < filas.Length; i++)
+                {
+                    var valores = new Dictionary<string, object> { { "CodigoEmpresa", empresa.Codigo }, { "CodigoCentro", "'" + centro.Codigo }, { "CodigoTrabajador", filas[i][0] },
+                        { "NifTrabajador", filas[i][1] }, { "NombreTrabajador", filas[i][2] }, { "FechaAlta", filas[i][3] }, { "FechaNacimiento", filas[i][4] }, { "NAF", filas[i][5] },
+                        { "Convenio", convenio }, { "CodigoContrato", "'100" }, { "CodConcepto1", "'2" }, { "ClaveConcepto1", "F" }, { "ImpConcepto1", filas[i][6] } };
+                    foreach (var valor in valores)
+                        hoja.Cell(i + 2, columna[valor.Key]).Value = valor.Value;
+                }
+                libro.Save();
+            }
+
+            // Import: the sheet read as the screen reads it; each row listed without a notice, so it can be ticked.
+            DataTable tabla = ExcelManager.ReadExcelToDataTable(path, tipoTraspaso: TiposTraspasoExcelEnum.Empresa);
+            var importacion = ContainerBootstrapper.Resolve<IImportEmpresaLaboralService>();
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Assert.Equal(3, tabla.Rows.Count);
+            foreach (DataRow fila in tabla.Rows)
+                Assert.Equal(string.Empty, importacion.GetAviso(new TrabajadorListadoDto { CodigoEmpresa = (string)fila["CodigoEmpresa"], CodigoCentro = (string)fila["CodigoCentro"],
+                    CodigoTrabajador = (string)fila["CodigoTrabajador"], FechaAlta = ((string)fila["FechaAlta"]).ToDateTimeNullable(), ConvenioCodigoAnyo = (string)fila["Convenio"] }));
+            // Save: the ticked rows of workers the company does not have yet go to the transfer.
+            Assert.All(filas, f => Assert.Null(service.GetTrabajadorByCodigoEmpresaYTrabajador(empresa.Codigo, (string)f[0])));
+            importacion.TraspasarTrabajadores(ref tabla);
+
+            TrabajadorDto alba = service.GetTrabajadorByCodigoEmpresaYTrabajador(empresa.Codigo, "AM1");
+            Assert.Equal(new[] { "Alba", "Ruiz", "Sanz", "61000001E", "281234567890", "ESPAÑA" }, new[] { alba.Nombre, alba.Apellido, alba.SegundoApellido, alba.NifCif, alba.NAF, alba.Nacionalidad.Nombre });
+            Assert.Equal(new DateTime(1990, 3, 15), alba.FechaNacimiento);
+            FichaDto ficha = service.GetFicha(alba.Fichas.Single().Id);
+            Assert.Equal(new[] { 100, 1 }, new[] { ficha.DatosContrato.Contrato.Codigo, ficha.Numero });
+            Assert.Equal(new DateTime(2026, 1, 1), ficha.DatosContrato.FechaAlta);
+            ConceptoSalarialTrabajadorDto salario = Assert.Single(ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador, c => c.CodigoConceptoSalarial == "2");
+            Assert.Equal(ClaveCalculoConceptoSalarial.F, salario.ClaveCalculo);
+            Assert.Equal(1500m, salario.Importe);
+            Assert.Equal(new[] { "61000002T", "61000003R" }, new[] { "AM2", "AM3" }.Select(c => service.GetTrabajadorByCodigoEmpresaYTrabajador(empresa.Codigo, c).NifCif));
+            Assert.Null(service.GetTrabajadorByCodigoEmpresaYTrabajador(empresa.Codigo, "AM3").FechaNacimiento);
         }
 
         [Fact]

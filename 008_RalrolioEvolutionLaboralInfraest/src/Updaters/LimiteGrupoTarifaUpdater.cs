@@ -147,13 +147,13 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         }
 
         /// <summary>
-        /// Existing rows are matched by year alone.
+        /// Existing rows are matched by year and contribution group: a year holds one row per group.
         /// </summary>
         protected override System.Linq.Expressions.Expression<Func<LimiteGrupoTarifa, object>> Identifier
         {
             get
             {
-                return x => x.Anyo;
+                return x => new { x.Anyo, x.GrupoCotizacion };
             }
         }
     }

@@ -163,14 +163,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         {
             if (ficha != null)
             {
-                // Validate() runs a second time only to build the error text, so validation costs
-                // twice when it fails.
-                if (!ficha.Validate().IsValid)
+                var validacion = ficha.Validate();
+                if (!validacion.IsValid)
                 {
-                    // A refused save leaves nothing behind: the DTO's values already copied onto
-                    // the loaded entities are taken back before the refusal goes up.
+                    // A refused save leaves nothing behind: the message is built from the changed
+                    // record, then the DTO's values already copied onto the loaded entities are
+                    // taken back before the refusal goes up.
+                    string mensaje = validacion.GetErrorsAsString();
                     DescartarCambios();
-                    throw new ValidationException(ficha.Validate().GetErrorsAsString());
+                    throw new ValidationException(mensaje);
                 }
             }
         }

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Business.Helpers;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
+using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCalculators
@@ -33,11 +37,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                 throw new ArgumentNullException("concepto");
             }
 
-            //el número de días naturales lo hemos de calcular desde el día de inicio hasta el de fin del periodo que abarca la nómina, independientemente de
-            //los días de alta de la ficha.
-            this.numDiasNaturales = DiasCalculoNominaHelper.ObtenerNumDiasNaturalesEntreFechas(calculo.FechaInicio, calculo.FechaFin);
+            // The natural days of the period in alta (from the later of its start and the record's start to the earlier of its
+            // end and the leave), less the natural days of sick leave of the record in the period: they are paid as benefit.
+            // E.g. a daily value of 10 over a 31-day month gives 310; leaving on the 15th, 150.
+            this.numDiasNaturales = 0;
+            DateTime inicio, fin;
+            if (DiasCalculoNominaHelper.EvaluarFechasValidas(calculo.FechaInicio, calculo.FechaFin, calculo.Ficha.DatosContrato, out inicio, out fin) && inicio <= fin)
+            {
+                var calculoBase = (CalculoNominaBase)calculo;
+                var diasBaja = (calculo.Variaciones ?? new List<VariacionBase>()).OfType<VariacionPeriodoIT>().Sum(x => x.NumDiasBajaNatural(calculoBase, false));
+                this.numDiasNaturales = Math.Max(0, DiasCalculoNominaHelper.ObtenerNumDiasNaturalesEntreFechas(inicio, fin) - (int)diasBaja);
+            }
 
-            // E.g. a daily value of 10 over a 31-day month gives 310.
             return this.concepto.Importe * this.numDiasNaturales;
         }
 

@@ -1149,10 +1149,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
             DateTime rangoFechaDesdePrestacion = calculo.FechaInicio;
             DateTime rangoFechaHastaPrestacion = calculo.FechaFin;
 
-            // A discharge before the period end cuts the range at the day after discharge.
+            // A discharge before the period end cuts the range at the discharge day, the last day
+            // of leave (as EvaluarFinDeLaBaja ends it).
             if (this.variacion.FechaAlta.HasValue && calculo.FechaFin > this.variacion.FechaAlta.Value)
             {
-                rangoFechaHastaPrestacion = this.variacion.FechaAlta.Value.AddDays(1).StartOfDay();
+                rangoFechaHastaPrestacion = this.variacion.FechaAlta.Value.EndOfDay();
             }
 
             diasHasta = 0;
