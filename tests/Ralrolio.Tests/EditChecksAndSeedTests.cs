@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.Entity;
 using System.Linq;
+using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
@@ -13,6 +14,9 @@ using Ralrolio.Evolution.Domain.Entities;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Presentation.Helpers;
@@ -85,6 +89,7 @@ namespace Ralrolio.Tests
             StartFixture.SignIn();
             var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
             EmpresaLaboralDto empresa = CompanyScreen.Create("00032", "EMPRESA CNAE", "B12345708", service: service);
+            int[] guardados = ConfiguracionesYCuentas();
 
             Asignar(service, empresa.Id, "6920");
             EmpresaLaboralListDto fila = service.GetEmpresaLaboralListCnae2025(0).Single(e => e.Id == empresa.Id);
@@ -95,6 +100,60 @@ namespace Ralrolio.Tests
             Assert.Equal("6210", fila.CodigoCnae2025.Codigo);
             CentroDto centro = service.GetCentro(fila.CentroId, empresa.Id);
             Assert.Equal("6210", Assert.Single(centro.ConfiguracionSeguridadSocial.CodigosCnae).LineaCodigoCnae.Codigo);
+            // Each assignment replaces the centre's configuration: the old ones and their accounts are gone.
+            Assert.Equal(guardados, ConfiguracionesYCuentas());
+        }
+
+        /// <summary>
+        /// The Social Security configurations and contribution accounts stored.
+        /// </summary>
+        private static int[] ConfiguracionesYCuentas()
+        {
+            var datos = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            return new[] { datos.GetAll<ConfiguracionSeguridadSocial>().Count(), datos.GetAll<CuentaCotizacion>().Count() };
+        }
+
+        [Fact]
+        public void ARefusedSaveLeavesNothingThatTheScreensNextSaveStores()
+        {
+            StartFixture.SignIn();
+            // ListContrato: two templates; the second reopened and renumbered to the first's code is refused,
+            // then the first is deleted from the same list.
+            var contratos = ContainerBootstrapper.Resolve<IContratoService>();
+            ContratoDto primero = contratos.SaveOrUpdate(Contrato(contratos, 961));
+            ContratoDto segundo = contratos.GetById(contratos.SaveOrUpdate(Contrato(contratos, 962)).Id);
+            segundo.Codigo = 961;
+            Assert.Throws<DuplicateException>(() => contratos.SaveOrUpdate(segundo));
+            contratos.Delete(primero.Id);
+            Assert.Equal(962, ContainerBootstrapper.Resolve<IContratoService>().GetById(segundo.Id).Codigo);
+
+            // The company screen: a new company of a code in use is refused, then another is saved. Its
+            // centre (stored before the check, for its agreements) and that centre's configuration and
+            // account are not kept: one centre, configuration and account more, those of the second.
+            var empresas = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            CompanyScreen.Create("00033", "EMPRESA PRIMERA", "B12345724", service: empresas);
+            int centros = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Centro>().Count();
+            int[] guardados = ConfiguracionesYCuentas();
+            Assert.Throws<DuplicateException>(() => CompanyScreen.Create("00033", "EMPRESA REPETIDA", "B12345732", service: empresas));
+            CompanyScreen.Create("00034", "EMPRESA SEGUNDA", "B12345732", service: empresas);
+            Assert.Equal(centros + 1, ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Centro>().Count());
+            Assert.Equal(guardados.Select(n => n + 1), ConfiguracionesYCuentas());
+            Assert.DoesNotContain(empresas.GetAll(), e => e.RazonSocial == "EMPRESA REPETIDA");
+        }
+
+        /// <summary>
+        /// A contract template as EditContrato fills a new one: code, description and the first of each list.
+        /// </summary>
+        private static ContratoDto Contrato(IContratoService contratos, int codigo)
+        {
+            ContratoDto contrato = contratos.NewDto();
+            contrato.Codigo = codigo;
+            contrato.Descripcion = "Contrato " + codigo;
+            contrato.TipoId = contratos.GetTipos().First().Id;
+            contrato.JornadaId = contratos.GetJornadas().First().Id;
+            contrato.ModalidadId = contratos.GetModalidades().First().Id;
+            contrato.CaracterId = contratos.GetCaracteres().First().Id;
+            return contrato;
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ namespace Ralrolio.Core.Application
         {
             if (dtoObject == null) throw new ArgumentNullException("dtoObject");
             Demand(CrudPermission);
-            return InternalSaveOrUpdate(EntityFromDto(dtoObject), true).ProjectedAs<TDto>(TypeAdapter);
+            return RepositoryFactory.AllOrNothing(() => InternalSaveOrUpdate(EntityFromDto(dtoObject), true)).ProjectedAs<TDto>(TypeAdapter);
         }
 
         public virtual void Delete(int entityId)
@@ -179,19 +179,23 @@ namespace Ralrolio.Core.Application
 
         /// <summary>
         /// Validates and stores the entity; with <paramref name="checkDuplicates"/> another stored
-        /// entity with the same domain signature is refused.
+        /// entity with the same domain signature is refused. A refused entity is left as it was
+        /// before, so a later save does not store it.
         /// </summary>
         protected TEntity InternalSaveOrUpdate(TEntity entity, bool checkDuplicates = false)
         {
-            if (!Validate(entity))
+            return RepositoryFactory.AllOrNothing(() =>
             {
-                var validatable = entity as ValidatableEntity;
-                throw new ValidationException(validatable != null ? validatable.Validate().GetErrorsAsString() : entity.ToString());
-            }
-            if (checkDuplicates) CheckDuplicateEntity(entity);
-            RepositoryFactory.SaveOrUpdate(entity);
-            Entity = entity;
-            return entity;
+                if (!Validate(entity))
+                {
+                    var validatable = entity as ValidatableEntity;
+                    throw new ValidationException(validatable != null ? validatable.Validate().GetErrorsAsString() : entity.ToString());
+                }
+                if (checkDuplicates) CheckDuplicateEntity(entity);
+                RepositoryFactory.SaveOrUpdate(entity);
+                Entity = entity;
+                return entity;
+            });
         }
 
         /// <summary>

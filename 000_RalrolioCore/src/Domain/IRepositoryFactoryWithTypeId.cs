@@ -59,6 +59,13 @@ namespace Ralrolio.Core.Domain
 
         void MarkAsDeleted<T>(IEnumerable<T> entities) where T : class;
 
+        /// <summary>
+        /// Runs <paramref name="work"/> as one whole: when it throws, what it stored is rolled back
+        /// and the entities it added or changed are left as they were before it, so that a later
+        /// save does not store them.
+        /// </summary>
+        TResult AllOrNothing<TResult>(Func<TResult> work);
+
         IRepository<T> GetRepository<T>() where T : class;
 
         IRepository GetRepositoryByType(Type entityType);

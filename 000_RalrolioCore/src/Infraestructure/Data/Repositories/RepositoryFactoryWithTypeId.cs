@@ -2,7 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Common;
 using System.Data.Entity;
+using System.Data.Entity.Core;
+using System.Data.Entity.Core.Objects;
+using System.Data.Entity.Infrastructure;
 using System.Linq;
 using System.Linq.Expressions;
 using Ralrolio.Core.Domain;
@@ -116,6 +120,48 @@ namespace Ralrolio.Core.Infraestructure.Data.Repositories
             foreach (T entity in entities.ToList()) MarkObjectAsDeleted(entity);
         }
 
+        public TResult AllOrNothing<TResult>(Func<TResult> work)
+        {
+            // Inside another run, that run undoes.
+            if (UnitOfWork.Database.CurrentTransaction != null) return work();
+            ObjectContext context = ((IObjectContextAdapter)UnitOfWork).ObjectContext;
+            var added = new List<object>();
+            var changed = new List<object>();
+            EventHandler record = (sender, e) => RecordChanges(context, added, changed);
+            context.SavingChanges += record;
+            try
+            {
+                using (DbContextTransaction transaction = UnitOfWork.Database.BeginTransaction())
+                {
+                    try
+                    {
+                        TResult result = work();
+                        transaction.Commit();
+                        return result;
+                    }
+                    catch
+                    {
+                        transaction.Rollback();
+                        RecordChanges(context, added, changed);
+                        ObjectStateEntry entry;
+                        foreach (object entity in added)
+                            if (context.ObjectStateManager.TryGetObjectStateEntry(entity, out entry)) context.Detach(entity);
+                        foreach (object entity in changed)
+                        {
+                            if (!context.ObjectStateManager.TryGetObjectStateEntry(entity, out entry)) continue;
+                            if (entry.State == EntityState.Deleted) entry.ChangeState(EntityState.Unchanged);
+                            context.Refresh(RefreshMode.StoreWins, entity);
+                        }
+                        throw;
+                    }
+                }
+            }
+            finally
+            {
+                context.SavingChanges -= record;
+            }
+        }
+
         public IRepository<T> GetRepository<T>() where T : class
         {
             return new Repository<T>(UnitOfWork);
@@ -139,6 +185,27 @@ namespace Ralrolio.Core.Infraestructure.Data.Repositories
             catch (DataException e)
             {
                 throw new InfraestructureDataException(e.GetBaseException().Message, e);
+            }
+        }
+
+        /// <summary>
+        /// Notes the entities the unit of work is about to add, and those it is about to change or
+        /// delete, with both ends of each link it is about to make or break.
+        /// </summary>
+        private static void RecordChanges(ObjectContext context, List<object> added, List<object> changed)
+        {
+            context.DetectChanges();
+            foreach (ObjectStateEntry entry in context.ObjectStateManager.GetObjectStateEntries(EntityState.Added | EntityState.Modified | EntityState.Deleted))
+            {
+                if (!entry.IsRelationship)
+                {
+                    (entry.State == EntityState.Added ? added : changed).Add(entry.Entity);
+                    continue;
+                }
+                DbDataRecord ends = entry.State == EntityState.Deleted ? entry.OriginalValues : entry.CurrentValues;
+                ObjectStateEntry end;
+                for (int i = 0; i < ends.FieldCount; i++)
+                    if (context.ObjectStateManager.TryGetObjectStateEntry((EntityKey)ends[i], out end) && end.Entity != null) changed.Add(end.Entity);
             }
         }
 
