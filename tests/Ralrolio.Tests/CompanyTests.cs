@@ -1,6 +1,10 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Application.Dto.Maestros;
+using Ralrolio.Evolution.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
@@ -20,10 +24,11 @@ namespace Ralrolio.Tests
     {
         /// <summary>
         /// A company saved as the company edit screen saves a new one (NewDto and NewMainCentro, the form
-        /// filled: code, name, NIF; centre 1 with its contribution account; SaveOrUpdate), through the
-        /// screen's service (a new one when none is given). The caller signs in first.
+        /// filled: code, name, NIF; centre 1 with its contribution account; what else the caller fills;
+        /// SaveOrUpdate), through the screen's service (a new one when none is given). The caller signs in first.
         /// </summary>
-        public static EmpresaLaboralDto Create(string codigo, string nombre, string nifCif, string cuentaCotizacion = "281234567840", IEmpresaLaboralService service = null)
+        public static EmpresaLaboralDto Create(string codigo, string nombre, string nifCif, string cuentaCotizacion = "281234567840", IEmpresaLaboralService service = null,
+            System.Action<EmpresaLaboralDto> masDatos = null)
         {
             service = service ?? ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
             EmpresaLaboralDto dto = service.NewDto();
@@ -34,6 +39,7 @@ namespace Ralrolio.Tests
             dto.SelectedCentro.Codigo = "1";
             dto.SelectedCentro.Nombre = nombre;
             dto.SelectedCentro.ConfiguracionSeguridadSocial.CuentasCotizacion.Add(new CuentaCotizacionDto { Codigo = cuentaCotizacion });
+            masDatos?.Invoke(dto);
             return service.SaveOrUpdate(dto);
         }
     }
@@ -66,6 +72,36 @@ namespace Ralrolio.Tests
             service.Delete(b.Id);
             Assert.DoesNotContain(service.GetAll(), e => e.Codigo == "00002");
             Assert.Contains(service.GetAll(), e => e.Codigo == "00001");
+        }
+
+        [Fact]
+        public void ANewCompanyIsGivenTheCalendarOfItsSocialAddresssRegion()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            CalendarioDto calendario = null;
+            EmpresaLaboralDto empresa = CompanyScreen.Create("00035", "EMPRESA CALENDARIO", "B12345740", service: service, masDatos: dto =>
+            {
+                // EditEmpresaLaboral: a row of the centre's addresses; its postal code gives the province
+                // (AssignProvincia), its type Social the calendar (AssignCalendarioLaboral, the centre being new).
+                DomicilioDto domicilio = service.NewDomicilioDto();
+                dto.SelectedCentro.Domicilios.Add(domicilio);
+                domicilio.CodigoPostal = "08001";
+                ContainerBootstrapper.Resolve<ILocationAssignator>().AssignProvincia(domicilio);
+                domicilio.DomicilioSocial = service.GetTiposDomicilio().Single(t => t.Descripcion == "Social");
+                // AssignCalendarioLaboral: the year's calendar of the province's region (Barcelona: CA, Cataluña);
+                // the centre holds none for that year, so it is added.
+                DatosCalendarioDto datos = service.CreateDatosCalendario();
+                datos.Calendario = calendario = ContainerBootstrapper.Resolve<ICalendarioService>().GetAll()
+                    .FirstOrDefault(x => x.Anyo == DateTime.Now.Year && x.Codigo == domicilio.Provincia.CodigoComunidad);
+                Assert.Equal("CA", calendario.Codigo);
+                Assert.DoesNotContain(dto.SelectedCentro.DatosCalendario, d => d.Calendario.Anyo == calendario.Anyo);
+                dto.SelectedCentro.DatosCalendario.Add(datos);
+            });
+
+            // Reopened from the list: the centre holds that calendar.
+            CentroDto centro = service.GetByListDto(service.GetAll().Single(e => e.Id == empresa.Id)).SelectedCentro;
+            Assert.Equal(calendario.Id, Assert.Single(centro.DatosCalendario).Calendario.Id);
         }
 
         [Fact]

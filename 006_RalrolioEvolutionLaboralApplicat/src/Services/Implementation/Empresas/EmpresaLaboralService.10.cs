@@ -135,6 +135,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             // Set on the DTO after projection; the entity built by CreateMainCentro does not carry
             // this flag through here.
             result.IsMainCentro = true;
+            // The service fills the calendars (the projection does not): a new centre has none yet.
+            result.DatosCalendario = new System.Collections.ObjectModel.ObservableCollection<DatosCalendarioDto>();
 
             // Runs after projection because the items are added to the DTO's agreement, not to the
             // entity.

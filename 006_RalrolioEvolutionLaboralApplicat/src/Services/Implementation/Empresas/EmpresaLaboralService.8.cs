@@ -256,8 +256,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             }
 
             // The centre receives a newly projected configuration instance rather than an update
-            // of the previous one.
+            // of the previous one, which, if stored, goes with its contribution accounts and CNAE links.
+            ConfiguracionSeguridadSocial anterior = entity.ConfiguracionSeguridadSocial;
             entity.WithConfiguracionSeguridadSocial(configuracionSeguridadSocial);
+            if (anterior != null && !anterior.IsTransient() && anterior != configuracionSeguridadSocial)
+            {
+                RepositoryFactory.MarkAsDeleted(anterior.CuentasCotizacion);
+                RepositoryFactory.MarkAsDeleted(anterior);
+            }
         }
     }
 }
