@@ -1,5 +1,7 @@
 using System;
 using System.Linq;
+using Ralrolio.Core.Application.Dto.Base;
+using Ralrolio.Core.Application.Interfaces;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
@@ -23,6 +25,28 @@ namespace Ralrolio.Tests
     [Collection("Start")]
     public class MasterScreenTests
     {
+        [Fact]
+        public void ATaxOfficeAnEmploymentOfficeAndAMutualAreAddedOnTheirLists()
+        {
+            StartFixture.SignIn();
+            // None is seeded.
+            Anyadida(ContainerBootstrapper.Resolve<IAdministracionHaciendaService>(), h => { h.Codigo = "08601"; h.Administracion = "Barcelona-Sants"; }, h => h.Codigo + h.Administracion);
+            Anyadida(ContainerBootstrapper.Resolve<IAgenciaINEMService>(), o => { o.Codigo = "08019"; o.OficinaEmpleo = "Barcelona-Sant Martí"; }, o => o.Codigo + o.OficinaEmpleo);
+            Anyadida(ContainerBootstrapper.Resolve<IMutuaAccidenteService>(), m => { m.Codigo = "991"; m.Nombre = "Mutua de prueba"; }, m => m.Codigo + m.Nombre);
+        }
+
+        /// <summary>
+        /// The list's New adds a row of NewDto, its fields are typed in, Save sends it to SaveOrUpdate and
+        /// the rows are read again: one of them holds what was typed.
+        /// </summary>
+        private static void Anyadida<TDto>(IBaseService<TDto> lista, Action<TDto> teclear, Func<TDto, string> datos) where TDto : BaseDto
+        {
+            TDto fila = lista.NewDto();
+            teclear(fila);
+            lista.SaveOrUpdate(fila);
+            Assert.Contains(lista.GetAll(), f => datos(f) == datos(fila));
+        }
+
         [Fact]
         public void ATrainingCourseIsAddedEditedRefusedTwiceOverAndDeletedWithTheWorkersLinks()
         {
