@@ -38,6 +38,24 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ARoleIsNamedOnItsScreenAndOfferedByThatName()
+        {
+            StartFixture.SignIn();
+            // ListRole.New opens EditRole on NewDto; the name typed in, saved; the list shows it.
+            var roles = ContainerBootstrapper.Resolve<IRoleService>();
+            var rol = roles.NewDto();
+            rol.Name = "Nóminas";
+            rol = roles.SaveOrUpdate(rol);
+            Assert.Equal("Nóminas", roles.GetAll().Single(r => r.Id == rol.Id).Name);
+
+            // Reopened from the list and renamed; the users' screen offers it under that name.
+            rol = roles.GetById(rol.Id);
+            rol.Name = "Nóminas y seguros sociales";
+            roles.SaveOrUpdate(rol);
+            Assert.Equal("Nóminas y seguros sociales", ContainerBootstrapper.Resolve<IRalrolioUserService>().GetRoles().Single(r => r.Id == rol.Id).Name);
+        }
+
+        [Fact]
         public void ThePreferencesAreSavedAndReadBackWithTheLicenceKeyStoredEncrypted()
         {
             StartFixture.SignIn();

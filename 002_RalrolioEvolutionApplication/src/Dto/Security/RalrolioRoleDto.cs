@@ -11,6 +11,8 @@ namespace Ralrolio.Evolution.Application.Dto.Security
     [MapFrom(typeof(RalrolioRole))]
     public class RalrolioRoleDto : BaseDto
     {
+        public string Name { get; set; }
+
         public IList<RalrolioPermissionDto> Permissions { get; set; }
     }
 }
