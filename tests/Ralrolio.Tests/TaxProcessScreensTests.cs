@@ -26,6 +26,10 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Domain.Entities.Declaraciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using iTextSharp.text.pdf;
+using System.IO;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -112,7 +116,7 @@ namespace Ralrolio.Tests
         private static int empresaId, trabajadorId;
 
         /// <summary>
-        /// A company of its own (quarterly 111) with one worker in force since 2024 and January to March 2025 accumulated as the
+        /// A company of its own (quarterly 111, its fiscal address in Madrid) with one worker in force since 2024 and January to June 2025 accumulated as the
         /// worker's accumulated-IRPF screen saves them: 2,000 paid and 300 withheld a month. Made once a run.
         /// </summary>
         private static void EmpresaConAcumulados()
@@ -126,6 +130,7 @@ namespace Ralrolio.Tests
             using (var context = new RalrolioUnitOfWork())
             {
                 Empresa empresa = EmpresaFactory.CreateEmpresa().WithName("CRT").WithRazonSocial("CRT").WithCodigo("CRT").WithCifNif(NifEmpresa);
+                empresa.DomicilioFiscal.WithProvincia(context.Set<Provincia>().First(p => p.Codigo == "28"));
                 var empresaLaboral = EmpresaLaboralFactory.CreateEmpresa(empresa,
                     context.Set<TipoCondicionCalculoEmpresa>().ToList().Select(CentroFactory.CreateCondicionCalculoEmpresa).ToList(),
                     context.Set<Regimen>().FirstOrDefault(), null, null, null, null, null);
@@ -150,7 +155,7 @@ namespace Ralrolio.Tests
             StartFixture.ChooseCompany(empresaId);
             var acumulados = ContainerBootstrapper.Resolve<IAcumuladoIRPFService>();
             var anyo = acumulados.GetDatosAcumuladoIRPF(trabajadorId, 2025).Single();
-            foreach (var mes in anyo.Acumulados.Where(a => a.Mes <= 3))
+            foreach (var mes in anyo.Acumulados.Where(a => a.Mes <= 6))
             {
                 mes.EnableTrackChanges(); // as the screen's grid tracks its rows
                 mes.IRPF = 15m;
@@ -182,6 +187,71 @@ namespace Ralrolio.Tests
                 new List<DeclaracionDto> { guardado }, typeof(PeriodoTrimestralDto), true, 2025);
             Assert.Equal(900m, resumen.T1);
             Assert.Equal("1T", Assert.Single(service.GetModelo111Declarado<Modelo111AEATDto, Modelo111AEAT>(empresaLaboral, 2025, typeof(PeriodoTrimestralDto), null), d => !d.IsNew).Periodo.Codigo);
+
+            // The 2T, as CalcularDeclaraciones goes on for it: the year's returns read again for the 2T, the chosen period's saved ones
+            // recalculated (none yet: the 1T's is not deleted), the 2T's new one saved (April to June: the same 6,000 and 900).
+            TipoPeriodoDto segundo = service.GetAllTiposPeriodo().Single(p => p.Codigo == "2T");
+            IList<Modelo111AEATDto> leidos = service.GetModelo111Declarado<Modelo111AEATDto, Modelo111AEAT>(empresaLaboral, 2025, typeof(PeriodoTrimestralDto), calculados, segundo);
+            Assert.Empty(leidos.Where(x => !x.IsNew && x.Periodo != null && x.Periodo.Codigo == segundo.Codigo && (x.Estado == null || x.Estado.SD || x.Estado.CD)));
+            service.SaveOrUpdate(Assert.Single(leidos, d => d.IsNew && d.Resumen != 0));
+            IList<Modelo111AEATDto> guardados = service.GetModelo111Declarado<Modelo111AEATDto, Modelo111AEAT>(empresaLaboral, 2025, typeof(PeriodoTrimestralDto), null);
+            Assert.Equal(new[] { "1T 900", "2T 900" }, guardados.Where(d => !d.IsNew).Select(d => d.Periodo.Codigo + " " + d.C_30.ToString("0")).OrderBy(x => x));
+            Assert.Equal(guardado.Id, guardados.Single(d => d.Periodo.Codigo == "1T").Id);
+        }
+
+        [Fact]
+        public void CertificadoRetencionesPrintsTheYearsCertificateOfTheTickedWorker()
+        {
+            // CertificadoRetencionesViewModel: the ticked company's workers of 2025, the ticked one's certificate from the company's
+            // form 190 (calculated: no 190 saved), printed into one PDF, on the common form signed on the date chosen, on Álava's,
+            // and on the non-residents' form.
+            EmpresaConAcumulados();
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            var centros = listado.GetEmpresasCentros().Single(e => e.IdEmpresaOriginal == empresaId).Centros.ToList();
+            List<TrabajadorListadoDto> trabajadores = listado.GetTrabajadores(centros, 2025).Where(t => t.Id == trabajadorId).ToList();
+            TrabajadorListadoDto trabajador = Assert.Single(trabajadores);
+
+            // Key A, January to June: 6 x 2,000 = 12,000 paid, 6 x 300 = 1,800 withheld.
+            CertificadoRetencionesDto certificado = service.DictionaryCertificadosRetenciones(trabajadores, 2025)["32222222G"];
+            Assert.Equal(new[] { 12000m, 1800m }, new[] { certificado.ImporteIntegroSatisfecho, certificado.RetencionesPracticadas });
+
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "h47retenciones")).FullName;
+            var helper = new DeclaracionHelper(service);
+            // The common form signed on 31 January: page 1 only (work income); its fields carry the worker's NIF as their suffix.
+            Dictionary<string, string> comun = Assert.Single(Paginas(helper.ImprimirCertificadoRetenciones(trabajadores, Path.Combine(carpeta, "comun.pdf"), 2025, new DateTime(2026, 1, 31))));
+            Assert.Equal(new[] { "32222222G", "B40000002", "12000.00", "1800.00", "2025", "31" }, new[] { "NIF", "NIF2", "Importe integro satisfecho",
+                "Retenciones practicadas", "Datos correspondientes al ejercicio", "día" }.Select(n => comun[n + "32222222G"]));
+            Assert.Equal("32222222G", Assert.Single(Paginas(helper.ImprimirCertificadoRetencionesAlava(trabajadores, Path.Combine(carpeta, "alava.pdf"), 2025, null)))["NIF32222222G"]);
+            Assert.Equal("32222222G", Assert.Single(Paginas(service.ImprimirCertificadoRetencionesNoResidentes(trabajadores, Path.Combine(carpeta, "noresidentes.pdf"), 2025)))["NIF32222222G"]);
+        }
+
+        /// <summary>
+        /// The pages of a printed file, each with the values of its form fields by name, read from the page's widgets (a merged
+        /// file holds no form of its own).
+        /// </summary>
+        internal static List<Dictionary<string, string>> Paginas(string fichero)
+        {
+            var reader = new PdfReader(fichero);
+            try
+            {
+                return Enumerable.Range(1, reader.NumberOfPages).Select(p =>
+                {
+                    var campos = new Dictionary<string, string>();
+                    PdfArray widgets = reader.GetPageN(p).GetAsArray(PdfName.Annots);
+                    for (int i = 0; widgets != null && i < widgets.Size; i++)
+                    {
+                        PdfDictionary widget = widgets.GetAsDict(i);
+                        PdfString nombre = widget.GetAsString(PdfName.T);
+                        if (nombre != null) campos[nombre.ToUnicodeString()] = (PdfReader.GetPdfObject(widget.Get(PdfName.V)) as PdfString)?.ToUnicodeString() ?? string.Empty;
+                    }
+                    return campos;
+                }).ToList();
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
     }
 }

@@ -63,8 +63,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
         /// <summary>
         /// One summary line per company with the declared form of the period: the forms of the year
-        /// calculated, those declared before and not yet filed recalculated, the new ones of a
-        /// non-zero result saved.
+        /// calculated, those of the period declared before and not yet filed recalculated (other
+        /// periods' saved forms are kept), the new ones of a non-zero result saved.
         /// </summary>
         public IList<DeclaracionResumenDto> CalcularDeclaraciones(IList<EmpresaLaboralListadoDto> empresas, int ejercicio, TipoPeriodoDto periodo, TipoDeclaracionEnum tipo)
         {
@@ -93,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 }
 
                 var leidos = declarados();
-                var recalculables = leidos.Where(x => !x.IsNew && (x.Estado == null || x.Estado.SD || x.Estado.CD)).Select(x => x.Id).ToList();
+                var recalculables = leidos.Where(x => !x.IsNew && x.Periodo != null && x.Periodo.Codigo == periodo.Codigo && (x.Estado == null || x.Estado.SD || x.Estado.CD)).Select(x => x.Id).ToList();
                 foreach (var id in recalculables)
                     DeclaracionService.Delete(id);
                 if (recalculables.Count > 0) leidos = declarados();
