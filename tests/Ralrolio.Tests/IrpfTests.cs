@@ -220,6 +220,39 @@ namespace Ralrolio.Tests
             Assert.Equal("", anual.Registros.Single(r => r.NIF == "60000000S").CodigoProvincia);
         }
 
+        [Fact]
+        public void Form190TakesAProfessionalsProvinceFromThePostcodeOfHisAddress()
+        {
+            // A company of its own and a resident professional saved by his edit screen with the postcode 28001 in the address box
+            // only, then his February invoice of 1,000 with 150 withheld from the invoice list: in the 190 he is of Madrid (28).
+            int empresaId;
+            using (var context = new RalrolioUnitOfWork())
+                empresaId = Datos.CrearEmpresa(context, "PROV", "B50000005").Empresa.Id;
+            StartFixture.ChooseCompany(empresaId);
+            var profesionales = ContainerBootstrapper.Resolve<IProfesionalService>();
+            ProfesionalDto profesional = profesionales.NewDto();
+            profesional.Nombre = "Profesional";
+            profesional.NifCif = "87654321X";
+            profesional.Residente = true;
+            profesional.DomicilioResidente = profesional.DomicilioResidente ?? new DomicilioDto();
+            profesional.DomicilioResidente.CodigoPostal = "28001";
+            profesional = profesionales.SaveOrUpdate(profesional);
+            var facturas = ContainerBootstrapper.Resolve<IFacturaProfesionalService>();
+            FacturaProfesionalDto factura = facturas.NewDto();
+            factura.Profesional = profesional;
+            factura.Empresa = new EmpresaListDto { Id = empresaId };
+            factura.ClavePercepcionIrpf = facturas.GetAllClaves().First(c => c.Codigo == "G");
+            factura.SubClavePercepcionIrpf = facturas.GetAllSubclaves().First();
+            factura.FechaFactura = factura.FechaLiquidacion = new DateTime(Ejercicio, 2, 15);
+            factura.NumFacturaDocumento = "PROV1";
+            factura.BaseRetencion = 1000m;
+            factura.ImporteRetencion = 150m;
+            facturas.SaveOrUpdate(factura);
+
+            Modelo190AEATDto anual = ContainerBootstrapper.Resolve<IDeclaracionService>().GetModelo190Calculado<Modelo190AEATDto, Modelo190AEAT>("B50000005", Ejercicio);
+            Assert.Equal("28", Assert.Single(anual.Registros).CodigoProvincia);
+        }
+
         /// <summary>
         /// The data the IRPF jobs read, made once a run: a company with two workers whose January to March accumulated amounts are saved through
         /// their screen's service, and a resident's and a non-resident's invoice saved through theirs.

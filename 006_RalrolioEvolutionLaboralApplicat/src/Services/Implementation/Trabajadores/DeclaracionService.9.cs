@@ -317,7 +317,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             }
             if (profesional != null)
             {
-                codigoPostal = profesional.CodigoPostal.Safe().Trim();
+                codigoPostal = !string.IsNullOrEmpty(profesional.CodigoPostal) ? profesional.CodigoPostal.Trim()
+                    : profesional.DomicilioResidente != null ? profesional.DomicilioResidente.CodigoPostal.Safe().Trim() : string.Empty;
             }
             return codigoPostal;
         }
