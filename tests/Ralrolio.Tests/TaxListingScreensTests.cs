@@ -77,6 +77,7 @@ namespace Ralrolio.Tests
         public void TheForm145OfATickedWorkerIsReadFromItsRecordAndPrintedIntoOnePdf()
         {
             // ListadoModelo145ViewModel: the current records of the ticked company's workers (the grid), the ticked one's form data, then the PDF.
+            // The worker was saved without a town (an optional field): the form leaves it blank.
             var listado = ContainerBootstrapper.Resolve<IListadoService>();
             TrabajadorListadoDto trabajador = Assert.Single(ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresByEmpresa(EmpresaListado().IdEmpresaOriginal));
             Assert.Equal("311", trabajador.CodigoTrabajador);
@@ -89,15 +90,9 @@ namespace Ralrolio.Tests
             Directory.CreateDirectory(directorio);
             string fichero = ContainerBootstrapper.Resolve<IDeclaracionService>().ImprimirModelo145(trabajadores, directorio);
             Assert.StartsWith(directorio, fichero);
-            var reader = new PdfReader(fichero);
-            try
-            {
-                Assert.Equal(1, reader.NumberOfPages);
-            }
-            finally
-            {
-                reader.Close();
-            }
+            Dictionary<string, string> pagina = Assert.Single(TaxProcessScreensTests.Paginas(fichero));
+            // The first worker's fields carry the index 0.
+            Assert.Equal(new[] { datos.NifTrabajador, "" }, new[] { pagina["NifCif0"], pagina["PoblacionTrabajador0"] });
         }
 
         [Fact]
@@ -170,7 +165,6 @@ namespace Ralrolio.Tests
                     Ficha ficha = TrabajadorFactory.CreateFicha(trabajador, context.Set<ClavePercepcionIrpf>().First(c => c.Codigo == "A"));
                     ficha.DatosIdentificacion.CentroTrabajo = empresaLaboral.MainCentro;
                     ficha.DatosContrato.FechaAlta = new DateTime(Ejercicio - 1, 1, 1);
-                    ficha.DatosIdentificacion.Domicilio.WithPoblacion(context.Set<Poblacion>().First());
                     trabajador.Fichas.Add(ficha);
                     context.Set<Trabajador>().Add(trabajador);
                     context.SaveChanges();

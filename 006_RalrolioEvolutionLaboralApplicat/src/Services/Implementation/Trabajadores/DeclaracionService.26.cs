@@ -120,14 +120,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // Only identity, place, company and date fields are filled. The family-situation,
                 // disability, descendant and ascendant fields are renamed but left empty.
                 acroFields.SetField("NifCif" + indice, trabajador.NifCif);
-                acroFields.SetField("PoblacionTrabajador" + indice, trabajador.PoblacionTrabajador);
+                acroFields.SetField("PoblacionTrabajador" + indice, trabajador.PoblacionTrabajador.Safe());
                 // This field receives only the four-digit birth year, for example 1985 for a birth
                 // date of 12 March 1985. It gets an empty string when there is no date.
                 acroFields.SetField("FechaNacimiento" + indice, trabajador.FechaNacimiento.HasValue ? trabajador.FechaNacimiento.Value.Year.ToString() : string.Empty);
-                acroFields.SetField("PoblacionTrabajador" + indice, trabajador.PoblacionTrabajador);
-                acroFields.SetField("PoblacionCentro" + indice, trabajador.PoblacionCentro);
+                acroFields.SetField("PoblacionTrabajador" + indice, trabajador.PoblacionTrabajador.Safe());
+                acroFields.SetField("PoblacionCentro" + indice, trabajador.PoblacionCentro.Safe());
                 acroFields.SetField("NombreEmpresa" + indice, trabajador.NombreEmpresa);
-                acroFields.SetField("RepresentanteCentro" + indice, trabajador.RepresentanteCentro);
+                acroFields.SetField("RepresentanteCentro" + indice, trabajador.RepresentanteCentro.Safe());
                 acroFields.SetField("NombreApellidos" + indice, trabajador.NombreCompleto);
                 acroFields.SetField("ApellidoSegundoApellidoNombre" + indice, trabajador.ApellidosNombre);
                 acroFields.SetField("DiaComunicacion" + indice, DateTime.Now.Day.ToString());
