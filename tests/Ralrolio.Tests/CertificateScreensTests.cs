@@ -117,6 +117,32 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheMassCompanyCertificateHoldsBothMonthsOfAWorkerPaidInMayAndJune()
+        {
+            // Greta, hired on 1 May at 1,800.00 a month, paid in May and June, leaves on 30 June.
+            TrabajadorDto greta = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Greta", "46464646W", new DateTime(2026, 5, 1), 1800m);
+            var junio = new DateTime(2026, 6, 1);
+            WorkerPayrollTests.Calcular(greta.Id, junio.AddMonths(-1));
+            WorkerPayrollTests.Calcular(greta.Id, junio);
+            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(greta.Id, new DateTime(2026, 6, 30), new DatosBajaDto { Causa = "Fin de contrato" });
+
+            // As CertificadoEmpresaMasivoViewModel.ExportData: June's workers of the ticked centres, Greta ticked, her SAE certificate
+            // of the month and the XML. 180 days back from 30 June reach 1 January: both payslips, 30 days each.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            var t = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), junio, false).Single(x => x.Id == greta.Id);
+            const TipoModeloCertificadoEmpresaEnum tipo = TipoModeloCertificadoEmpresaEnum.SAE;
+            CertificadoEmpresaDto datos = service.GetDatosCertificadoEmpresa(t.IdEmpresa, t.IdCentro, t.Id, t.IdFichaReferida,
+                new CertificadoEmpresaDto { CalculoBases = TipoCalculoBasesCertificadoEmpresaEnum.CalculoAutomatico, PeridoViewModel = junio }.WithDiasCertificado(tipo), false, tipo);
+            string fichero = Path.Combine(Carpeta(), "CertificadoEmpresa.xml");
+            service.GenerarCertificadoEmpresaXml(new List<CertificadoEmpresaDto> { datos }, fichero);
+
+            List<XElement> cotizaciones = XDocument.Load(fichero).Root.Element("Cuenta_cotizacion").Element("Datos_Trabajador").Elements("Cotizacion").ToList();
+            Assert.Equal(new[] { "06 030 000180000", "05 030 000180000" },
+                cotizaciones.Select(c => c.Element("Mes").Value + " " + c.Element("NumDiasCotizados").Value + " " + c.Element("BaseCotizacionDesempleo").Value));
+        }
+
+        [Fact]
         public void TheTAFormsScreenFillsOneTA2SPdfPerTickedWorkerWithHerLeave()
         {
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("TA1", "B76543214");
