@@ -230,7 +230,7 @@ namespace Ralrolio.Tests
         public void TheActivityPeriodsScreenWritesOneCommunicationPerAccountForTheTickedSeasonalWorker()
         {
             StartFixture.SignIn();
-            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().OrderBy(e => e.Id).First().Id);
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Paula", "Campos", "45678901G", new DateTime(2026, 4, 1), 300);
 
             // As PeriodosaActividadXMLViewModel: the company, April and the activity chosen, the
@@ -259,7 +259,7 @@ namespace Ralrolio.Tests
         public void TheSMACClaimScreenPrintsTheTickedWorkersClaimWithHerRecordAndCompany()
         {
             StartFixture.SignIn();
-            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().First().Id);
+            EmpresaSelectableDto empresa = StartFixture.ChooseCompany(ContainerBootstrapper.Resolve<IEmpresaService>().GetAllEmpresas().OrderBy(e => e.Id).First().Id);
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Sara", "Mena", "56789012B", new DateTime(2026, 6, 15));
 
             // As DemandaSMACViewModel: the company's centres ticked, June's workers listed, the new

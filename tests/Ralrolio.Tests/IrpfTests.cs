@@ -223,16 +223,14 @@ namespace Ralrolio.Tests
         [Fact]
         public void Form190TakesAProfessionalsProvinceFromThePostcodeOfHisAddress()
         {
-            // A company of its own and a resident professional saved by his edit screen with the postcode 28001 in the address box
-            // only, then his February invoice of 1,000 with 150 withheld from the invoice list: in the 190 he is of Madrid (28).
-            int empresaId;
-            using (var context = new RalrolioUnitOfWork())
-                empresaId = Datos.CrearEmpresa(context, "PROV", "B50000005").Empresa.Id;
+            // A resident professional saved by his edit screen with the postcode 28001 in the address box only, then his invoice of
+            // February of the year before (1,000 with 150 withheld) from the invoice list: in that year's 190 he is of Madrid (28).
+            int empresaId = Trimestre.Primero.EmpresaId;
             StartFixture.ChooseCompany(empresaId);
             var profesionales = ContainerBootstrapper.Resolve<IProfesionalService>();
             ProfesionalDto profesional = profesionales.NewDto();
             profesional.Nombre = "Profesional";
-            profesional.NifCif = "87654321X";
+            profesional.NifCif = "13579246T";
             profesional.Residente = true;
             profesional.DomicilioResidente = profesional.DomicilioResidente ?? new DomicilioDto();
             profesional.DomicilioResidente.CodigoPostal = "28001";
@@ -243,14 +241,14 @@ namespace Ralrolio.Tests
             factura.Empresa = new EmpresaListDto { Id = empresaId };
             factura.ClavePercepcionIrpf = facturas.GetAllClaves().First(c => c.Codigo == "G");
             factura.SubClavePercepcionIrpf = facturas.GetAllSubclaves().First();
-            factura.FechaFactura = factura.FechaLiquidacion = new DateTime(Ejercicio, 2, 15);
+            factura.FechaFactura = factura.FechaLiquidacion = new DateTime(Ejercicio - 1, 2, 15);
             factura.NumFacturaDocumento = "PROV1";
             factura.BaseRetencion = 1000m;
             factura.ImporteRetencion = 150m;
             facturas.SaveOrUpdate(factura);
 
-            Modelo190AEATDto anual = ContainerBootstrapper.Resolve<IDeclaracionService>().GetModelo190Calculado<Modelo190AEATDto, Modelo190AEAT>("B50000005", Ejercicio);
-            Assert.Equal("28", Assert.Single(anual.Registros).CodigoProvincia);
+            Modelo190AEATDto anual = ContainerBootstrapper.Resolve<IDeclaracionService>().GetModelo190Calculado<Modelo190AEATDto, Modelo190AEAT>(Trimestre.NifEmpresa, Ejercicio - 1);
+            Assert.Equal("28", anual.Registros.Single(r => r.NIF == "13579246T").CodigoProvincia);
         }
 
         /// <summary>
