@@ -7,6 +7,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Runtime.ExceptionServices;
 using System.ServiceModel;
 using System.ServiceModel.Description;
 using System.Threading;
@@ -88,7 +89,13 @@ namespace Servidores
         {
             var host = new ServiceHost(new ServicioConvenios(carpeta), new Uri(url));
             host.AddServiceEndpoint(typeof(IServicioConvenios), new BasicHttpBinding { MaxReceivedMessageSize = int.MaxValue }, "");
-            host.Open();
+            // Opened on a thread of its own: under Mono, Open leaves an ambient transaction (Transaction.Current) on the
+            // thread that opens it, and the caller's later database work on that thread would enlist in it.
+            ExceptionDispatchInfo error = null;
+            var hilo = new Thread(() => { try { host.Open(); } catch (Exception e) { error = ExceptionDispatchInfo.Capture(e); } });
+            hilo.Start();
+            hilo.Join();
+            if (error != null) error.Throw();
             return host;
         }
 
