@@ -29,24 +29,17 @@ namespace Servidores
         {
             this.carpeta = carpeta;
             listener.Prefixes.Add(url);
-            listener.Start();
-            new Thread(Atender) { IsBackground = true }.Start();
+            Program.Escuchar(listener, Atender);
         }
 
-        private void Atender()
+        private void Atender(HttpListenerContext context)
         {
-            while (listener.IsListening)
-            {
-                HttpListenerContext context;
-                try { context = listener.GetContext(); }
-                catch (Exception) { return; }
-                var fichero = Path.Combine(carpeta, Path.GetFileName(Uri.UnescapeDataString(context.Request.Url.AbsolutePath)));
-                var bytes = File.Exists(fichero) ? File.ReadAllBytes(fichero) : new byte[0];
-                context.Response.StatusCode = File.Exists(fichero) ? 200 : 404;
-                context.Response.ContentType = "text/xml";
-                context.Response.OutputStream.Write(bytes, 0, bytes.Length);
-                context.Response.Close();
-            }
+            var fichero = Path.Combine(carpeta, Path.GetFileName(Uri.UnescapeDataString(context.Request.Url.AbsolutePath)));
+            var bytes = File.Exists(fichero) ? File.ReadAllBytes(fichero) : new byte[0];
+            context.Response.StatusCode = File.Exists(fichero) ? 200 : 404;
+            context.Response.ContentType = "text/xml";
+            context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+            context.Response.Close();
         }
 
         public void Dispose()
