@@ -419,7 +419,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// <summary>
         /// Loads the stored contract data for each worker and overrides the type, incorporation
         /// flag and dates with the call-up values from the list. Writes one XML for all of them and
-        /// returns the path it was given.
+        /// returns the path it was given; when none is a discontinuous fixed-term contract, writes
+        /// nothing and returns null.
         /// </summary>
         public string GenerarLLamamientoXML(List<TrabajadorListadoDto> trabajadores, string rutaCompleta)
         {
@@ -438,6 +439,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 contratos.Add(contratoTrabajo);
             }
+            if (!contratos.Any(c => c.ClausulasContrato.EsContratoFijoDiscontinuo == true))
+                return null;
             // A new helper is built around the same service to produce the XML.
             var xmlHelper = new ContratoTrabajoHelper(ContratoTrabajoService);
             xmlHelper.LlamamientoXML(contratos, escritorio);
@@ -447,6 +450,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// <summary>
         /// Same preparation as the XML call-up, and as there only the discontinuous fixed-term
         /// contracts are called up; they go to the PDF generator, whose return value is passed back.
+        /// When none is, no file is written and null is returned.
         /// </summary>
         public string GenerarLlamamientoPDF(List<TrabajadorListadoDto> trabajadores, string rutaCompleta, string cultureCode = null)
         {
@@ -464,6 +468,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     contratos.Add(contratoTrabajo);
             }
 
+            if (contratos.Count == 0)
+                return null;
             return GenerarLlamamientoPdf(rutaCompleta, contratos, cultureCode);
         }
         #endregion

@@ -47,6 +47,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Contrat
             set { selectedTipoCertificado = value; NotifyOfPropertyChange(() => SelectedTipoCertificado); }
         }
 
+        /// <summary>One row per record: each record's leaving is certified on its own.</summary>
+        protected override bool ContainTrabajador(ObservableCollection<TrabajadorListadoDto> trabajadores, TrabajadorListadoDto t)
+        {
+            return trabajadores.Any(tr => tr.IdFichaReferida == t.IdFichaReferida);
+        }
+
         /// <summary>The certificates folder of the preferences; it must exist.</summary>
         public override string GetRuta()
         {

@@ -301,6 +301,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 return;
             }
             ruta = RunWithLoading(() => escribir(seleccionados, ruta));
+            if (string.IsNullOrEmpty(ruta))
+            {
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, ResourceProviderFactory.TranslateLabel("FicheroNoCreado"));
+                return;
+            }
             DisplayMessagesHelper.ShowMessageBox(string.Empty, string.Format(ResourceProviderFactory.TranslateLabel("FicheroGeneradoEn"), Path.GetFileName(ruta), Path.GetDirectoryName(ruta)));
         }
 
