@@ -532,13 +532,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
         /// <summary>
         /// The record takes the agreement just assigned: its extra pays are rebuilt from the
-        /// agreement's, and the salary items of the former agreement are dropped (the category copy
-        /// that follows fills them again).
+        /// agreement's. Its salary items stay while the category copy that follows runs, which
+        /// refreshes those the category pays and replaces the list.
         /// </summary>
         private void ActualizarConvenioFicha(Ficha ficha, ConvenioEmpresa convenioEmpresa)
         {
             ficha.WithPagasExtra(convenioEmpresa.PagasExtra.Select(p => TrabajadorFactory.CreatePagaExtra(ficha, p)).ToList());
-            ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Clear();
         }
 
         /// <summary>
