@@ -166,6 +166,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         public void SaveConvenioComparableDtoToConvenio(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto,
             OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
         {
+            // A comparison with nothing new (every master year already on the centre) saves nothing.
+            if (convenioComparableDto.Categorias.Count == 0)
+                return;
+
             //Creación del nuevo convenio.
             var convenioMaestro = RepositoryFactory.GetById<ConvenioMaestro>(convenioMaestroListDto.Id);
 
@@ -176,9 +180,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             var convenioNuevo = ConvenioFactory.CreateConvenioWithoutPagasExtra();
 
             // An updatable centre agreement is reused as the target entity, so the merge writes
-            // into it and the save below updates it in place.
+            // into it and the save below updates it in place; it takes the master's year and dates.
             if (convenioEmpresaActualizable != null)
+            {
                 convenioNuevo = convenioEmpresaActualizable;
+                convenioNuevo.Anyo = convenioMaestro.Anyo;
+                convenioNuevo.FechaPublicacion = convenioMaestro.FechaPublicacion;
+                convenioNuevo.FechaEntradaVigor = convenioMaestro.FechaEntradaVigor;
+                convenioNuevo.FechaAplicacion = convenioMaestro.FechaAplicacion;
+                convenioNuevo.FechaRevision = convenioMaestro.FechaRevision;
+                convenioNuevo.FechaCaducidad = convenioMaestro.FechaCaducidad;
+            }
             else
             {
                 DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(convenioNuevo, convenioMaestro, true);

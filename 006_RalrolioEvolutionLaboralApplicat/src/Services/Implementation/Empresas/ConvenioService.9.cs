@@ -249,12 +249,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     foreach (var categoriaConvenio in convenio.Categorias)
                     {
 
-                        // A category is identified by the pair contract key plus GrupoTarifa (a
-                        // category may have no contract: two without one match on the group). The
-                        // same tariff group under another contract is a different category. If
-                        // convenioEmpresa.Categorias is null, every category counts as new, and
-                        // the Add below then has no list to add to.
-                        Categoria categoriaEmpresa = convenioEmpresa.Categorias != null ? convenioEmpresa.Categorias.Where(ce => ce.Contrato?.Codigo == categoriaConvenio.Contrato?.Codigo && ce.GrupoTarifa == categoriaConvenio.GrupoTarifa).FirstOrDefault() : null;
+                        // A category is identified by its year and the pair contract key plus
+                        // GrupoTarifa (a category may have no contract: two without one match on
+                        // the group). The same tariff group under another contract or of another
+                        // year is a different category. If convenioEmpresa.Categorias is null,
+                        // every category counts as new, and the Add below then has no list to add to.
+                        Categoria categoriaEmpresa = convenioEmpresa.Categorias != null ? convenioEmpresa.Categorias.Where(ce => ce.Anyo == categoriaConvenio.Anyo && ce.Contrato?.Codigo == categoriaConvenio.Contrato?.Codigo && ce.GrupoTarifa == categoriaConvenio.GrupoTarifa).FirstOrDefault() : null;
                         if (categoriaEmpresa == null)
                         {
                             //Crear y añadir la categoria

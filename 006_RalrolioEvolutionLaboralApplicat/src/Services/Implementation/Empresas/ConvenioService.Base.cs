@@ -289,15 +289,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// Picks the workplace agreement to update: the same code as the master, a different year,
-        /// and the highest such year. It returns null when the workplace has none. It assumes the
-        /// centre id exists, because Convenios is read without a null check. The Where list is
-        /// materialised before ordering.
+        /// Picks the workplace agreement to update: the same code as the master, whatever its year
+        /// (the master's own year included), the highest year first. It returns null when the
+        /// workplace has none. It assumes the centre id exists, because Convenios is read without a
+        /// null check. The Where list is materialised before ordering.
         /// </summary>
         public ConvenioEmpresa GetConvenioEmpresaActualizable(CentroListDto centroListDto, ConvenioMaestro convenioMaestro)
         {
             return RepositoryFactory.GetById<Centro>(centroListDto.Id).Convenios.Where(
-                x => x.Codigo == convenioMaestro.Codigo && x.Anyo != convenioMaestro.Anyo).ToList().
+                x => x.Codigo == convenioMaestro.Codigo).ToList().
                 OrderByDescending(x => x.Anyo).FirstOrDefault();
         }
 
