@@ -4,7 +4,9 @@ using Ralrolio.Core.Application;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 
 namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresas
 {
@@ -16,7 +18,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// Updates the company category's salary items from the agreement category. The second flag
         /// keeps a higher company amount; the first flag keeps items the agreement no longer has.
         /// </summary>
-        private void ActualizarConceptosSalarialesCategoriaEmpresa(Categoria categoriaConvenio, Categoria categoriaEmpresa, bool mantenerDatosNoInformadosConvenioEmpresa, bool mantenerImportesMayorCuantiaCategoriaEmpresa)
+        private void ActualizarConceptosSalarialesCategoriaEmpresa(ConvenioEmpresa convenioEmpresa, Categoria categoriaConvenio, Categoria categoriaEmpresa, bool mantenerDatosNoInformadosConvenioEmpresa, bool mantenerImportesMayorCuantiaCategoriaEmpresa)
         {
             if (categoriaConvenio.ConceptosSalariales != null)
             {
@@ -72,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         conceptoCategoria.ClaveCalculo = concepto.ClaveCalculo;
                         conceptoCategoria.Formula = concepto.Formula;
                         conceptoCategoria.Importe = concepto.Importe;
-                        conceptoCategoria.WithConceptoSalarial(concepto.ConceptoSalarial);
+                        conceptoCategoria.WithConceptoSalarial(ConceptoSalarialDelCentro(convenioEmpresa, concepto.ConceptoSalarial));
 
                         if (concepto.ConceptosAsociados != null)
                         {
@@ -119,8 +121,22 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             }
         }
 
-
-
+        /// <summary>
+        /// The centre agreement's own concept of the agreement concept's code; one the centre lacks
+        /// is first copied there, as the centre's copy of the agreement copies its concepts.
+        /// </summary>
+        private ConceptoSalarial ConceptoSalarialDelCentro(ConvenioEmpresa convenioEmpresa, ConceptoSalarial concepto)
+        {
+            var conceptoCentro = convenioEmpresa.ConceptosSalariales.FirstOrDefault(x => x.Codigo == concepto.Codigo);
+            if (conceptoCentro == null)
+            {
+                conceptoCentro = ConceptoSalarialFactory.CreateConceptoSalarialConvenio(concepto.Codigo);
+                conceptoCentro.ConceptoCRA = concepto.ConceptoCRA;
+                conceptoCentro = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(conceptoCentro, concepto, true);
+                convenioEmpresa.AddConceptoSalarial(conceptoCentro);
+            }
+            return conceptoCentro;
+        }
 
         /// <summary>
         /// Copies the seniority settings and replaces the company's seniority bands with copies of

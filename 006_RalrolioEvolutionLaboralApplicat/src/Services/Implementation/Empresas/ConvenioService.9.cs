@@ -264,7 +264,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         else
                         {
                             //ACTUALIZAR CAMPOS DE LA LISTA DE CONCEPTOS SALARIALES
-                            ActualizarConceptosSalarialesCategoriaEmpresa(categoriaConvenio, categoriaEmpresa, mantenerDatosNoInformadosConvenioEmpresa, mantenerImportesMayorCuantiaCategoriaEmpresa);
+                            ActualizarConceptosSalarialesCategoriaEmpresa(convenioEmpresa, categoriaConvenio, categoriaEmpresa, mantenerDatosNoInformadosConvenioEmpresa, mantenerImportesMayorCuantiaCategoriaEmpresa);
 
                             //ACTUALIZAR DATOS RELATIVOS A LOS CAMPOS DE ANTIGUEDAD
                             ActualizarDatosAntiguedadCategoriaEmpresa(convenioEmpresa.ConceptosSalariales, categoriaConvenio, categoriaEmpresa);

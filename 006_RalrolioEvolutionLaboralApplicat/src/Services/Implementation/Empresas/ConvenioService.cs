@@ -153,6 +153,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             return (convenio != null);
         }
 
+        /// <summary>
+        /// The agreement and what depends on it are removed as one: a delete that fails stores
+        /// nothing, as the shared save does.
+        /// </summary>
+        public override void Delete(int entityId)
+        {
+            RepositoryFactory.AllOrNothing(() => { base.Delete(entityId); return true; });
+        }
+
         public override void BeforeDelete(int entityId)
         {
             // The dependent records are removed here, before the agreement itself is deleted, so
