@@ -269,12 +269,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// Applies the merged general data whose code matches the category; with several matches
-        /// the last one wins.
+        /// Applies the merged general data whose code and year match the category; with several
+        /// matches the last one wins.
         /// </summary>
         private void FillDatosGeneralesCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva)
         {
-            foreach (var datoGeneral in convenioComparableDto.DatosGenerales.Where(p => p.Codigo == categoriaNueva.Codigo))
+            foreach (var datoGeneral in convenioComparableDto.DatosGenerales.Where(p => p.Codigo == categoriaNueva.Codigo && p.Anyo == categoriaNueva.Anyo))
             {
                 var contrato = CopyReference<Categoria, DatosGeneralCategoriaComparableListDto, Contrato>(categoriaNueva, datoGeneral.DatosGeneralConvenioNuevo, "Contrato");
                 categoriaNueva.WithContrato(contrato);
@@ -288,12 +288,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// Copies the merged fixed values for the matching category code; with no match the values
-        /// copied from the base category remain.
+        /// Copies the merged fixed values for the matching category code and year; with no match
+        /// the values copied from the base category remain.
         /// </summary>
         private void FillValoresFijosCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva)
         {
-            foreach (var valorFijoCategoria in convenioComparableDto.ValoresFijos.Where(p => p.Codigo == categoriaNueva.Codigo))
+            foreach (var valorFijoCategoria in convenioComparableDto.ValoresFijos.Where(p => p.Codigo == categoriaNueva.Codigo && p.Anyo == categoriaNueva.Anyo))
             {
                 categoriaNueva.ValorHoraExtraNormalTipo1 = valorFijoCategoria.ValorFijoConvenioNuevo.ValorHoraExtraNormalTipo1;
                 categoriaNueva.ValorHoraExtraNormalTipo2 = valorFijoCategoria.ValorFijoConvenioNuevo.ValorHoraExtraNormalTipo2;
