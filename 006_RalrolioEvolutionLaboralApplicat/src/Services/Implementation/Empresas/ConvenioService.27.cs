@@ -118,12 +118,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// Clones the master's extra payments only when a master is given. With the flag also set,
-        /// it then adds any master payment whose Codigo the new agreement still lacks.
+        /// Clones the master's extra payments only when a master is given and there is no existing
+        /// agreement (an existing one keeps its payments, which its categories and the workers'
+        /// records name). With the flag also set, it then adds any master payment whose Codigo the
+        /// new agreement still lacks.
         /// </summary>
         private void AddPagasExtras(Convenio convenioNuevo, Convenio convenioExistente, Convenio convenioMaestro = null, bool actualizarDatosConvenioMaestroNoInformadosConvenioCentro = false)
         {
-            if (convenioMaestro != null)
+            if (convenioMaestro != null && convenioExistente == null)
             {
                 ConveniosCloner.ClonePagasExtras(convenioMaestro, convenioNuevo);
             }
