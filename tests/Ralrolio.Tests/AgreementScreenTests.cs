@@ -84,19 +84,7 @@ namespace Ralrolio.Tests
             var datos = EmpresaConConvenioYDosTrabajadores("A10", ConvenioDeDosConceptos("A10"));
             // EditConvenio: the agreement moves to 2027, its 2027 categories a 3 % raise on the 2026
             // ones (1,720.00 -> 1,771.60, 60.00 -> 61.80, 1,288.00 -> 1,326.64), which stay.
-            var maestro = Convenios.GetById(datos.Maestro.Id);
-            maestro.Anyo = "2027";
-            foreach (var anterior in maestro.Categorias.ToList())
-            {
-                var categoria = Categoria(anterior.Codigo, anterior.Descripcion, anterior.HorasTrabajo.Value);
-                categoria.Anyo = 2027;
-                categoria.FechaInicio = new DateTime(2027, 1, 1);
-                categoria.FechaFin = new DateTime(2027, 12, 31);
-                foreach (var linea in anterior.ConceptosSalariales)
-                    categoria.ConceptosSalariales.Add(new ConceptoSalarialCategoriaDto { ConceptoSalarial = linea.ConceptoSalarial, ClaveCalculo = linea.ClaveCalculo, Importe = Math.Round(linea.Importe * 1.03m, 2) });
-                maestro.Categorias.Add(categoria);
-            }
-            Convenios.SaveOrUpdate(maestro);
+            NuevoAnyo(datos, 2027, 1.03m);
 
             // ActualizacionConvenioEmpresa: the centre and the agreement chosen; the comparison offers
             // the 2027 categories, each line beside the centre's 2026 one.

@@ -177,16 +177,7 @@ namespace Ralrolio.Tests
             // its centre, the centre's workers of the month ticked, all categories; "update company
             // categories" and "workers' salary concepts" ticked beside the screen's defaults (keep
             // the category's usual working day, keep the worker's data the category lacks).
-            var convenio = Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id);
-            var listados = ContainerBootstrapper.Resolve<IListadoService>();
-            var empresas = listados.GetEmpresasCentros(convenio).Where(e => e.CodigoEmpresa == "A7").ToList();
-            foreach (var centro in empresas.SelectMany(e => e.Centros))
-                centro.IsSelected = true;
-            var trabajadores = listados.GetTrabajadores(empresas.SelectMany(e => e.Centros).ToList(), new DateTime(2026, 3, 1), convenio);
-            foreach (var trabajador in trabajadores)
-                trabajador.IsSelected = true;
-            Convenios.ActualizarConvenioYCategorias(convenio, ContainerBootstrapper.Resolve<ICategoriaService>().GetCategoriasByConvenioId(convenio.Id).ToList(), empresas, trabajadores,
-                false, false, false, false, true, false, false, true, false, true, false, true, false, false, false, false);
+            AplicarAlCentroYSusTrabajadores(datos, false);
 
             using (var context = new RalrolioUnitOfWork())
             {
