@@ -166,6 +166,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         public void SaveConvenioComparableDtoToConvenio(ConvenioListDto convenioMaestroListDto, EmpresaLaboralListDto empresaLaboralListDto, CentroListDto centroListDto,
             OpcionConvenioComparableDto opcion, ConvenioComparableDto convenioComparableDto)
         {
+            // A comparison with nothing new (every master year already on the centre) saves nothing.
+            if (convenioComparableDto.Categorias.Count == 0)
+                return;
+
             //Creación del nuevo convenio.
             var convenioMaestro = RepositoryFactory.GetById<ConvenioMaestro>(convenioMaestroListDto.Id);
 
@@ -176,9 +180,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             var convenioNuevo = ConvenioFactory.CreateConvenioWithoutPagasExtra();
 
             // An updatable centre agreement is reused as the target entity, so the merge writes
-            // into it and the save below updates it in place.
+            // into it and the save below updates it in place; it takes the master's year and dates.
             if (convenioEmpresaActualizable != null)
+            {
                 convenioNuevo = convenioEmpresaActualizable;
+                convenioNuevo.Anyo = convenioMaestro.Anyo;
+                convenioNuevo.FechaPublicacion = convenioMaestro.FechaPublicacion;
+                convenioNuevo.FechaEntradaVigor = convenioMaestro.FechaEntradaVigor;
+                convenioNuevo.FechaAplicacion = convenioMaestro.FechaAplicacion;
+                convenioNuevo.FechaRevision = convenioMaestro.FechaRevision;
+                convenioNuevo.FechaCaducidad = convenioMaestro.FechaCaducidad;
+            }
             else
             {
                 DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(convenioNuevo, convenioMaestro, true);
@@ -257,12 +269,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// Applies the merged general data whose code matches the category; with several matches
-        /// the last one wins.
+        /// Applies the merged general data whose code and year match the category; with several
+        /// matches the last one wins.
         /// </summary>
         private void FillDatosGeneralesCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva)
         {
-            foreach (var datoGeneral in convenioComparableDto.DatosGenerales.Where(p => p.Codigo == categoriaNueva.Codigo))
+            foreach (var datoGeneral in convenioComparableDto.DatosGenerales.Where(p => p.Codigo == categoriaNueva.Codigo && p.Anyo == categoriaNueva.Anyo))
             {
                 var contrato = CopyReference<Categoria, DatosGeneralCategoriaComparableListDto, Contrato>(categoriaNueva, datoGeneral.DatosGeneralConvenioNuevo, "Contrato");
                 categoriaNueva.WithContrato(contrato);
@@ -276,12 +288,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// Copies the merged fixed values for the matching category code; with no match the values
-        /// copied from the base category remain.
+        /// Copies the merged fixed values for the matching category code and year; with no match
+        /// the values copied from the base category remain.
         /// </summary>
         private void FillValoresFijosCategoria(ConvenioComparableDto convenioComparableDto, Categoria categoriaNueva)
         {
-            foreach (var valorFijoCategoria in convenioComparableDto.ValoresFijos.Where(p => p.Codigo == categoriaNueva.Codigo))
+            foreach (var valorFijoCategoria in convenioComparableDto.ValoresFijos.Where(p => p.Codigo == categoriaNueva.Codigo && p.Anyo == categoriaNueva.Anyo))
             {
                 categoriaNueva.ValorHoraExtraNormalTipo1 = valorFijoCategoria.ValorFijoConvenioNuevo.ValorHoraExtraNormalTipo1;
                 categoriaNueva.ValorHoraExtraNormalTipo2 = valorFijoCategoria.ValorFijoConvenioNuevo.ValorHoraExtraNormalTipo2;
