@@ -45,7 +45,8 @@ namespace Ralrolio.Tests
             Assert.Equal(310m, atraso.BrutoCotizableAtraso);
             Assert.Equal(50m, atraso.ImporteProrrataAtraso);
             Assert.Equal(360m, atraso.BCCAlta);
-            Assert.Equal(Math.Round(360m * 4.70m / 100, 2), atraso.DtoCC);
+            // DtoCC: common 4.70% 16.92 and MEI 0.15% 0.54.
+            Assert.Equal(17.46m, atraso.DtoCC);
             // IRPF on the arrears at the rate of the worker's record (the sample worker's 18%).
             Assert.Equal(Math.Round(310m * 18m / 100, 2), atraso.DtoIRPFDinerario);
 
@@ -109,7 +110,8 @@ namespace Ralrolio.Tests
             AtrasoDto calculado = service.CalcularAtrasoManual(datos, marzo);
 
             Assert.Equal(200m, calculado.BCCAlta);
-            Assert.Equal(Math.Round(200m * 4.70m / 100, 2), calculado.DtoCC);
+            // DtoCC: common 4.70% 9.40 and MEI 0.15% 0.30.
+            Assert.Equal(9.70m, calculado.DtoCC);
             Assert.Contains(calculado.Calculo.ConceptosSalariales, c => c.Codigo == "31" && c.Devengo == 200m);
         }
 
@@ -128,10 +130,9 @@ namespace Ralrolio.Tests
                 // base 175, each month against its own 3,000 + 500 (both months together, 7,000, would pass
                 // the maximum base of 5,101.20 and leave no base at all).
                 Assert.Equal(new[] { 150m, 25m, 175m, 175m }, new[] { atraso.BrutoCotizableAtraso, atraso.ImporteProrrataAtraso, atraso.BCCAlta, atraso.BCPAlta });
-                // The worker's share, once: common 4.70% 8.23; unemployment 1.55% 2.71 + training 0.10% 0.18 = 2.89;
-                // IRPF 15% of 150 = 22.50; the MEI 0.15% of the recalculated payslip (5.51 on 3,675 less 5.25 on
-                // 3,500 = 0.26): 33.88, and 150 - 33.88 = 116.12 net.
-                Assert.Equal(new[] { 8.23m, 2.89m, 22.50m }, new[] { atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario });
+                // The worker's share, once: common 4.70% 8.23 and MEI 0.15% 0.26 (DtoCC 8.49); unemployment 1.55%
+                // 2.71 + training 0.10% 0.18 = 2.89; IRPF 15% of 150 = 22.50: 33.88, and 150 - 33.88 = 116.12 net.
+                Assert.Equal(new[] { 8.49m, 2.89m, 22.50m }, new[] { atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario });
                 Assert.Equal(new[] { 150m, 33.88m, 116.12m }, new[] { atraso.Calculo.TotalDevengos, atraso.Calculo.TotalDeducciones, atraso.Calculo.LiquidoPercibir });
                 // The employer's, on 175: common 23.60% 41.30, AT/EP 0.65% 1.14 and 0.35% 0.61, unemployment 5.50%
                 // 9.63, training 0.60% 1.05, wage guarantee 0.20% 0.35, MEI 0.75% 1.31: 55.39.
@@ -147,6 +148,7 @@ namespace Ralrolio.Tests
                 ContainerBootstrapper.Resolve<IDatosAtrasoService>().GetById(guardado.Id),
                 ((DatosAtrasoService)ContainerBootstrapper.Resolve<IDatosAtrasoService>()).GetAll().Single(d => d.Id == guardado.Id)
             };
+            // Read back, DtoCC is the 400 line alone, 8.23.
             foreach (AtrasoDto atraso in leidos.SelectMany(d => d.Atrasos))
                 Assert.Equal(new[] { 175m, 175m, 150m, 8.23m, 2.89m, 22.50m, 55.39m },
                     new[] { atraso.BCCAlta, atraso.BCPAlta, atraso.IRPFDinerario, atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario, atraso.CosteEmpresaSegSocial });

@@ -45,7 +45,8 @@ namespace Ralrolio.Tests
             AtrasoDto atraso = Assert.Single(bonus.Atrasos);
             Assert.Equal(1000m, atraso.BrutoCotizableAtraso);
             Assert.Contains(atraso.Calculo.ConceptosSalariales, c => c.Codigo == ((int)ConceptosNominaEnum.Bonus).ToString() && c.Devengo == 1000m);
-            Assert.Equal(new[] { 0m, 0m, 0m }, new[] { atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC });
+            // DtoCC is the worker's solidarity of band 3 (her December is far above the maximum base): 0.24% of 1,000, 2.40.
+            Assert.Equal(new[] { 0m, 0m, 2.40m }, new[] { atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC });
             Assert.Equal(180.00m, atraso.DtoIRPFDinerario);
             BonusDto guardado = service.SaveOrUpdate(bonus);
 
@@ -78,11 +79,11 @@ namespace Ralrolio.Tests
 
             // 900 over the 60 contribution days, 15 a day: 450 a month, all of it contributing, since each month's
             // 3,000 + 500 (its share of the extra pays) leaves room under the maximum base of 5,101.20 (both
-            // months together, 7,000, would leave none). Common 4.70% 21.15; unemployment 1.55% 6.98 + training
-            // 0.10% 0.45 = 7.43; IRPF 15% 67.50.
+            // months together, 7,000, would leave none). Common 4.70% 21.15 and MEI 0.15% 0.68 (DtoCC 21.83);
+            // unemployment 1.55% 6.98 + training 0.10% 0.45 = 7.43; IRPF 15% 67.50.
             Assert.Equal(2, bonus.Atrasos.Count);
             foreach (AtrasoDto atraso in bonus.Atrasos)
-                Assert.Equal(new[] { 450m, 450m, 450m, 21.15m, 7.43m, 67.50m },
+                Assert.Equal(new[] { 450m, 450m, 450m, 21.83m, 7.43m, 67.50m },
                     new[] { atraso.BrutoCotizableAtraso, atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario });
         }
 
@@ -107,15 +108,15 @@ namespace Ralrolio.Tests
             service.CalcularBonus(bonus);
 
             // 1,400 over the 60 contribution days, 23.33 a day: 699.90 in October and the rest, 700.10, in September,
-            // all of it contributing (3,500 a month leaves room under 5,101.20). The worker's: common 4.70% 32.90;
+            // all of it contributing (3,500 a month leaves room under 5,101.20). The worker's: common 4.70% 32.90 (DtoCC 33.95 with the MEI);
             // unemployment 1.55% 10.85 + training 0.10% 0.70 = 11.55; MEI 0.15% 1.05; IRPF 15% 105.02 and 104.99:
             // deductions 150.52 (net 549.58) and 150.49 (net 549.41). The employer's: common 23.60% 165.22 and 165.18,
             // AT/EP 0.65% 4.55 and disability and death 0.35% 2.45, unemployment 5.50% 38.51 and 38.49, training 0.60%
             // 4.20, wage guarantee 0.20% 1.40, MEI 0.75% 5.25: 221.58 and 221.52. The TC1 adds the worker's 45.50.
             var esperado = new Dictionary<int, decimal[]>
             {
-                { 9, new[] { 700.10m, 32.90m, 11.55m, 1.05m, 105.02m, 221.58m, 150.52m, 549.58m, 267.08m } },
-                { 10, new[] { 699.90m, 32.90m, 11.55m, 1.05m, 104.99m, 221.52m, 150.49m, 549.41m, 267.02m } }
+                { 9, new[] { 700.10m, 33.95m, 11.55m, 1.05m, 105.02m, 221.58m, 150.52m, 549.58m, 267.08m } },
+                { 10, new[] { 699.90m, 33.95m, 11.55m, 1.05m, 104.99m, 221.52m, 150.49m, 549.41m, 267.02m } }
             };
             Assert.Equal(2, bonus.Atrasos.Count);
             foreach (AtrasoDto atraso in bonus.Atrasos)
@@ -131,7 +132,8 @@ namespace Ralrolio.Tests
             foreach (AtrasoListadoBonusDto leido in fila.Atrasos)
             {
                 decimal[] mes = esperado[leido.Atraso.FechaInicio.Month];
-                Assert.Equal(new[] { mes[0], mes[1], mes[2], mes[0], mes[4], mes[4], mes[5], mes[8] }, new[] { leido.Atraso.BCCAlta, leido.Atraso.DtoCC, leido.Atraso.DtoCP,
+                // Read back, DtoCC is the 400 line alone (DtoCC less the MEI).
+                Assert.Equal(new[] { mes[0], mes[1] - mes[3], mes[2], mes[0], mes[4], mes[4], mes[5], mes[8] }, new[] { leido.Atraso.BCCAlta, leido.Atraso.DtoCC, leido.Atraso.DtoCP,
                     leido.Atraso.IRPFDinerario, leido.Atraso.DtoIRPFDinerario, leido.DescuentoIRPF, leido.Atraso.CosteEmpresaSegSocial, leido.CosteTC1 });
             }
             IList<NominaDto> recibos = listado.GetDatosReciboBonus(trabajadores, noviembre, TipoImpresionReciboAtrasoEnum.UnReciboPorPeriodoAtraso, numero, 1);

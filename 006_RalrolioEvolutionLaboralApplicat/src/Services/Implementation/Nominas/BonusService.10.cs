@@ -138,21 +138,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         }
 
         /// <summary>
-        /// The worker's intergenerational equity (MEI, 430) beside the 400/401/402 lines: on the base of
-        /// the 400 line, at the rate the original payslip deducts it. Like the arrears' MEI line, it is
-        /// a line of the receipt and not part of DtoCC.
-        /// </summary>
-        private void AnyadirDtoMEI(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculo)
-        {
-            var conceptoMEI = nomina.ConceptosSalariales.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString());
-            if (conceptoMEI == null)
-                return;
-            decimal baseMEI = atraso.BCCAlta + (calculo.CalculoPrestacionesIT != null && calculo.CalculoPrestacionesIT.BCCIncapacidadTemporalPorTodosLosDias > 0 ? atraso.BCCIT : 0);
-            atraso.Calculo.Conceptos.Add(NominasFactory.CrearConceptoSalarialNomina(conceptoMEI.Codigo, conceptoMEI.Descripcion, conceptoMEI.Cantidad, baseMEI, 0,
-                (baseMEI * conceptoMEI.Cantidad / 100).Redondear(), true, false));
-        }
-
-        /// <summary>
         /// Returns the withheld amount, not the base, and also appends the IRPF line to the arrears
         /// payslip, so the line is duplicated if this runs twice on the same arrears.
         /// </summary>
@@ -341,6 +326,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                 result += importeLiquidacion;
             }
+
+            // The employer's solidarity (617-619): the lines GetDtoCC built on the bonus's part above the maximum base.
+            result += atraso.Calculo.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString() ||
+                x.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST2).ToString() || x.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST3).ToString()).Sum(x => x.Aportacion);
 
             return result;
         }

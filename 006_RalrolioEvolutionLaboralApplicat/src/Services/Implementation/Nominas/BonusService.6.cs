@@ -125,9 +125,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     // leave leaves 850 to cap.
                     atraso.BCCAlta = GetBCCAlta(calculo, bruto - atraso.BCCIT, importeContingenciasComunes);
                     atraso.BCPAlta = GetBCPAlta(calculo, bruto - atraso.BCPIT, importeContingenciasProfesionales);
+                    // Its part above the maximum base, for the solidarity lines GetDtoCC adds.
+                    atraso.BrutoCotizableAtrasosAnterioresCC = importeContingenciasComunes;
+                    CalcularCotizacionAdicionalSolidaridad(atraso, calculo);
                     atraso.DtoCC = GetDtoCC(nominaOriginal, atraso, calculo);
                     atraso.DtoCP = GetDtoCP(nominaOriginal, atraso, calculo);
-                    AnyadirDtoMEI(nominaOriginal, atraso, calculo);
                 }
                 // Income-tax base is the whole taxable gross, with no sick-leave split or cap
                 // applied.

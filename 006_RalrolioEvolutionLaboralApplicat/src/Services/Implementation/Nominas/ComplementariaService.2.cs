@@ -526,11 +526,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
 
         /// <summary>
-        /// The excess tramos are computed on the combined gross of this arrear and earlier CC
-        /// arrears. What other arrears already took is then subtracted, so each arrear adds only
-        /// its own increment. Example: a combined tramo 1 excess of 300, with 100 taken by other
-        /// arrears, adds 200. Values are added with +=, so calling this twice on the same atraso
-        /// counts the increment twice.
+        /// The excess tramos are computed on the combined gross of this arrear and the CC gross
+        /// contributed before it (BrutoCotizableAtrasosAnterioresCC). What that gross already took
+        /// is then subtracted, so each arrear holds only its own increment. Example: a combined
+        /// tramo 1 excess of 300, with 100 taken before, gives 200. The arrear's values are set, so
+        /// calculating it again gives the same; its calculation's (new with each) are added to.
         /// </summary>
         protected void CalcularCotizacionAdicionalSolidaridad(AtrasoDto atraso, CalculoNominaBase calculoSimulado)
         {
@@ -552,9 +552,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
             // The returned list needs at least three entries, one per tramo.
             IList<decimal> excesosTramos = calculoSimulado.CalcularTramosExcesoBCCAdicionalSolidaridad(bruto, maximoCotizacion);
-            atraso.ExcesoBCCTramo1 += excesosTramos[0] - atraso.ExcesoBCCTramo1OtrosAtrasos;
-            atraso.ExcesoBCCTramo2 += excesosTramos[1] - atraso.ExcesoBCCTramo2OtrosAtrasos;
-            atraso.ExcesoBCCTramo3 += excesosTramos[2] - atraso.ExcesoBCCTramo3OtrosAtrasos;
+            // What the gross contributed before the arrear already reached in each tramo is the others' share.
+            IList<decimal> excesosOtros = calculoSimulado.CalcularTramosExcesoBCCAdicionalSolidaridad(atraso.BrutoCotizableAtrasosAnterioresCC, maximoCotizacion);
+            atraso.ExcesoBCCTramo1OtrosAtrasos = excesosOtros[0];
+            atraso.ExcesoBCCTramo2OtrosAtrasos = excesosOtros[1];
+            atraso.ExcesoBCCTramo3OtrosAtrasos = excesosOtros[2];
+            atraso.ExcesoBCCTramo1 = excesosTramos[0] - atraso.ExcesoBCCTramo1OtrosAtrasos;
+            atraso.ExcesoBCCTramo2 = excesosTramos[1] - atraso.ExcesoBCCTramo2OtrosAtrasos;
+            atraso.ExcesoBCCTramo3 = excesosTramos[2] - atraso.ExcesoBCCTramo3OtrosAtrasos;
 
             // atraso.Calculo receives the same increment as atraso, keeping both in step.
             atraso.Calculo.ExcesoBCCTramo1 += excesosTramos[0] - atraso.ExcesoBCCTramo1OtrosAtrasos;

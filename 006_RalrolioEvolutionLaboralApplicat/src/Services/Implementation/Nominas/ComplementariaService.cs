@@ -172,7 +172,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                    sueldo.DatosCalculoNomina.BCPIncapacidadTemporal > 0 || sueldo.BCCERE.Safe() > 0 || sueldo.BCPEnAlta.Safe() > 0;
         }
 
-        protected decimal GetDtoCC(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculoSimulado)
+        // Private, as GetDtoCP below: the services call the fuller GetDtoCC of ComplementariaService.2
+        // (400 with 430 and the solidarity lines).
+        private decimal GetDtoCC(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculoSimulado)
         {
             //Se genera el concepto de la empresa 400%
             decimal dtoCC = 0;
@@ -198,7 +200,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             return dtoCC;
         }
 
-        protected decimal GetDtoCP(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculoSimulado)
+        private decimal GetDtoCP(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculoSimulado)
         {
             //Se genera el concepto de la empresa 401%, 402% y 409%
             decimal dtoCP = 0;

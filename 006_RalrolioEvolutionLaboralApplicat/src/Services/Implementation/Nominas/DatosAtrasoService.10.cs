@@ -271,6 +271,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 dtoEmpresa += importeEmpresa;
             }
 
+            // A manual arrear's employer solidarity (617-619) is the line GetDtoCC built on its excess.
+            if (calculoSimulado == null)
+                dtoEmpresa += atraso.Calculo.AportacionesEmpresa.Where(x => x.Codigo == ((int) ConceptosNominaEnum.AportacionEmpresaCAST1).ToString(CultureInfo.InvariantCulture) ||
+                    x.Codigo == ((int) ConceptosNominaEnum.AportacionEmpresaCAST2).ToString(CultureInfo.InvariantCulture) || x.Codigo == ((int) ConceptosNominaEnum.AportacionEmpresaCAST3).ToString(CultureInfo.InvariantCulture)).Sum(x => x.Aportacion);
+
             return dtoEmpresa;
         }
         /// <summary>  

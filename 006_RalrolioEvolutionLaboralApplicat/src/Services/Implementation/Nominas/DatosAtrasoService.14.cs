@@ -288,7 +288,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         private static bool EsDeduccionDelAtraso(ConceptoSalarialNomina concepto)
         {
             return concepto.EsIrpf || new[] { ConceptosNominaEnum.DeduccionBCCTrabajador, ConceptosNominaEnum.DeduccionDesempleoTrabajador, ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador,
-                ConceptosNominaEnum.DeduccionFogasaTrabajador, ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador, ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador }
+                ConceptosNominaEnum.DeduccionFogasaTrabajador, ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador, ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador,
+                ConceptosNominaEnum.DeduccionTrabajadorMEI }
                 .Any(c => concepto.Codigo == ((int)c).ToString());
         }
 

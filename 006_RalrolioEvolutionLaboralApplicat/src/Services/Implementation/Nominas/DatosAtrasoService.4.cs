@@ -99,6 +99,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     atraso.BCPAlta = GetBCPAlta(calculo, bccAlta + atraso.ImporteProrrataAtraso +
                         atraso.HorasExtraAtraso + atraso.HorasExtraEstructuralesAtraso, brutoCotizableAtrasosAnterioresCP);
 
+                    // Its part above the maximum base, for the solidarity lines GetDtoCC adds.
+                    atraso.BrutoCotizableAtrasosAnterioresCC = brutoCotizableAtrasosAnterioresCC;
+                    CalcularCotizacionAdicionalSolidaridad(atraso, calculo);
                     atraso.DtoCC = GetDtoCC(nomina, atraso, calculo);
                     atraso.DtoCP = GetDtoCP(nomina, atraso, calculo);
                 }

@@ -81,6 +81,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                 nominaRefundida.Conceptos.Add(conceptoNomina);
                             }
 
+                            nominaRefundida.TotalDevengos += nomina.TotalDevengos;
+                            nominaRefundida.TotalDeducciones += nomina.TotalDeducciones;
                             nominaRefundida.ImporteIrpf += nomina.ImporteIrpf;
                             nominaRefundida.ImporteMensualCC += nomina.ImporteMensualCC;
                             nominaRefundida.ImportePagasDistribuidas += nomina.ImportePagasDistribuidas;
@@ -112,7 +114,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                     // The arrears text is built from the whole input list, not just this worker's
                     // group, so with several workers every group gets the same date range.
-                    if (nominaRefundida.TextoEspecialNomina.Contains("Atraso") && nominas != null)
+                    if (nominaRefundida.TextoEspecialNomina.Safe().Contains("Atraso") && nominas != null)
                     {
                         //Cambiamos las fechas de los textos especiales.
                         string textoPrimerConcepto = nominas.Count > 1 ? "Atrasos" : "Atraso";

@@ -158,7 +158,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     desde, 
                     hasta, 
                     ficha, 
-                    ficha.DatosIdentificacion.CentroTrabajo);
+                    ficha.DatosIdentificacion.CentroTrabajo,
+                    guardar: false);
 
                 foreach (var itemDeuda in trabajador.Deudas)
                 {
@@ -171,7 +172,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 }
 
                 // The payroll is generated only after every other debt has been added, so its net
-                // amount already has them deducted.
+                // amount already has them deducted. It is a trial (guardar false): the stored debts
+                // are added as clones, so their discounts are not marked on them.
                 calculoNomina.GenerarNomina(false);
 
                 var diaFinAnticipo = anticipo.FechaInicio.EndOfDay();
@@ -186,9 +188,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 {
                     // The liquid pay is prorated by the days from the period start through the
                     // advance day over the active days. For example, 1500.00 net pay with 10 of 30
-                    // active days allows 500.00. The days are capped at the active days, so the
-                    // 31st of a month allows the month's net and no more.
-                    result = (calculoNomina.Nomina.LiquidoPercibir * (Math.Min(desde.TotalDays(diaFinAnticipo), calculoNomina.DiasActivos) / calculoNomina.DiasActivos)).Redondear();
+                    // active days allows 500.00. The period's last day (31 July, 28 February)
+                    // allows the month's net, and no day more than the active days.
+                    result = (calculoNomina.Nomina.LiquidoPercibir * ((diaFinAnticipo == hasta ? calculoNomina.DiasActivos : Math.Min(desde.TotalDays(diaFinAnticipo), calculoNomina.DiasActivos)) / calculoNomina.DiasActivos)).Redondear();
                 }
 
                 if (anticipo.DescontarPagaExtra && calculoNomina.CalculoPagasExtra.TienePagasNoDistribuidas)

@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Ralrolio.Core.Domain;
+using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
+using Xunit;
+
+namespace Ralrolio.Tests
+{
+    /// <summary>
+    /// Bonus and arrears receipts, the advance maximum, and the contributions of manual arrears and bonuses above the
+    /// maximum base (2026: common 4.70%, unemployment 1.55%, training 0.10%, MEI 0.15% the worker's; maximum base
+    /// 5,101.20; solidarity band 1 0.19% the worker's and 0.96% the employer's). Workers of their own, IRPF 18%.
+    /// </summary>
+    [Collection("Start")]
+    public class ReceiptsAndAdvancesTests
+    {
+        private static readonly DateTime Agosto = new DateTime(2026, 8, 1);
+        private static readonly DateTime Septiembre = new DateTime(2026, 9, 1);
+        private static readonly DateTime Octubre = new DateTime(2026, 10, 1);
+        private static readonly DateTime Noviembre = new DateTime(2026, 11, 1);
+
+        [Fact]
+        public void TheSingleReceiptOfABonusAddsUpBothMonthsAndPrintsAOneMonthBonus()
+        {
+            // Leire at 2,600, August and September calculated; a bonus of 1,250 over both, paid in October.
+            TrabajadorListadoDto leire = TrabajadorConNominas("Leire", "54000001A", 2600m, Agosto, Septiembre);
+            int numero = Bonus(leire, 1250m, Agosto, Octubre);
+            // 1,250 over the 60 days, 20.83 a day: 624.90 in September and the rest, 625.10, in August.
+            // August: common 4.70% 29.38, unemployment 1.55% 9.69 and training 0.10% 0.63, MEI 0.15% 0.94, IRPF 18%
+            // 112.52: 153.16. September: 29.37, 9.69 and 0.62, 0.94, 112.48: 153.10. Together 1,250.00, 306.26 and
+            // 943.74 (471.94 + 471.80).
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            NominaDto recibo = Assert.Single(listado.GetDatosReciboBonus(new List<TrabajadorListadoDto> { leire }, Octubre, TipoImpresionReciboAtrasoEnum.UnicoRecibo, numero, 1));
+            Assert.Equal(new[] { 1250m, 306.26m, 943.74m }, new[] { recibo.TotalDevengos, recibo.TotalDeducciones, recibo.LiquidoPercibir });
+
+            // Unai at 2,100 (above the group's minimum base), September calculated; a bonus of 360 in September alone, paid in October: one arrear,
+            // nothing merged. 4.70% 16.92, 1.55% 5.58 and 0.10% 0.36, 0.15% 0.54, IRPF 18% 64.80: 88.20, net 271.80.
+            TrabajadorListadoDto unai = TrabajadorConNominas("Unai", "54000002G", 2100m, Septiembre);
+            numero = Bonus(unai, 360m, Septiembre, Octubre);
+            recibo = Assert.Single(listado.GetDatosReciboBonus(new List<TrabajadorListadoDto> { unai }, Octubre, TipoImpresionReciboAtrasoEnum.UnicoRecibo, numero, 1));
+            Assert.Equal(new[] { 360m, 88.20m, 271.80m }, new[] { recibo.TotalDevengos, recibo.TotalDeducciones, recibo.LiquidoPercibir });
+        }
+
+        [Fact]
+        public void AskingTheAdvanceMaximumLeavesTheStoredAdvanceForThePayslipToDeduct()
+        {
+            // Iratxe at 2,600 (no extra pays' share in the base): common 4.70% 122.20, unemployment 1.55% 40.30,
+            // training 0.10% 2.60, MEI 0.15% 3.90 and IRPF 18% 468.00: October's net 1,963.00.
+            TrabajadorListadoDto iratxe = TrabajadorConNominas("Iratxe", "54000003M", 2600m);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Func<DateTime, decimal> maximo = dia => service.GetImporteMaximoAnticipo(new AnticipoDto { FechaInicio = dia, DescontarNomina = true }, service.GetDeudasTrabajador(iratxe.Id));
+
+            // On the 15th, 15 of the 30 days: 981.50; after an advance of 600, (1,963.00 - 600) x 15 / 30 = 681.50.
+            Assert.Equal(981.50m, maximo(new DateTime(2026, 10, 15)));
+            iratxe.Importe = 600m;
+            Assert.Equal(string.Empty, service.GenerarAnticipos(new DateTime(2026, 10, 15), true, false, new List<TrabajadorListadoDto> { iratxe }));
+            Assert.Equal(681.50m, maximo(new DateTime(2026, 10, 15)));
+
+            // Asked again on the 31st, twice: the month's net less the 600, each time (the asks discount nothing).
+            Assert.Equal(1363.00m, maximo(new DateTime(2026, 10, 31)));
+            Assert.Equal(1363.00m, maximo(new DateTime(2026, 10, 31)));
+            Anticipo anticipo = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Anticipo>().Single(a => a.Trabajador.Id == iratxe.Id);
+            Assert.False(anticipo.Cancelado);
+            Assert.Empty(anticipo.Descuentos ?? new List<DescuentoDeuda>());
+
+            // October's payslip deducts the 600 (concept 287): net 1,363.00.
+            Nomina octubre = WorkerPayrollTests.Calcular(iratxe.Id, Octubre);
+            Assert.Equal(600m, octubre.ConceptosSalariales.Where(c => c.Codigo == "287").Sum(c => c.Deduccion));
+            Assert.Equal(1363.00m, octubre.LiquidoPercibir);
+        }
+
+        [Fact]
+        public void OnTheLastDayOfFebruaryTheAdvanceMaximumIsTheMonthsNet()
+        {
+            // Ane at 2,600: February's net 1,963.00 (as October's above) over its 30 active days.
+            TrabajadorListadoDto ane = TrabajadorConNominas("Ane", "54000004Y", 2600m);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Func<DateTime, decimal> maximo = dia => service.GetImporteMaximoAnticipo(new AnticipoDto { FechaInicio = dia, DescontarNomina = true }, service.GetDeudasTrabajador(ane.Id));
+
+            // The 28th is the last day: the whole net; the 27th, 27 of the 30 days: 1,766.70.
+            Assert.Equal(1963.00m, maximo(new DateTime(2026, 2, 28)));
+            Assert.Equal(1766.70m, maximo(new DateTime(2026, 2, 27)));
+        }
+
+        [Fact]
+        public void AManualArrearAboveTheMaximumBaseDeductsMeiAndSolidarityAndCostsTheEmployersSolidarity()
+        {
+            // Aitor at 4,900, October calculated; 400 of manual arrears for October
+            // from the arrears edit screen, accrued in November.
+            TrabajadorListadoDto aitor = TrabajadorConNominas("Aitor", "54000005F", 4900m, Octubre);
+            var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
+            DatosAtrasoDto datos = service.NewDto();
+            datos.Ejercicio = 2026;
+            datos.PeriodoDevengo = Noviembre;
+            datos.Trabajador = new TrabajadorListDto { Id = aitor.Id };
+            datos.Revision = service.GetNextRevision(datos);
+            AtrasoDto octubre = Assert.Single(service.GetAtrasosManuales(datos), a => a.FechaInicio.Date == Octubre);
+            octubre.BrutoCotizableAtraso = 400m;
+            AtrasoDto atraso = service.CalcularAtrasoManual(datos, octubre);
+
+            // 201.20 up to the maximum base and 198.80 above it. The worker's: common 4.70% 9.46 and MEI 0.15% 0.30
+            // (DtoCC 9.76), solidarity 0.19% of 198.80 0.38, unemployment 1.55% 3.12 and training 0.10% 0.20, IRPF of
+            // the arrears at 15% of 400 60.00: 73.46. The employer's on 201.20: common 23.60% 47.48, AT/EP 0.65% 1.31 and 0.35% 0.70,
+            // unemployment 5.50% 11.07, training 0.60% 1.21, wage guarantee 0.20% 0.40, MEI 0.75% 1.51 (63.68), and
+            // solidarity 0.96% of 198.80 1.91: 65.59.
+            Assert.Equal(new[] { 201.20m, 9.76m, 3.32m }, new[] { atraso.BCCAlta, atraso.DtoCC, atraso.DtoCP });
+            Assert.Equal(new[] { 0.30m, 0.38m }, new[] { Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorMEI), Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorCAST1) });
+            ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            Assert.Equal(new[] { 198.80m, 1.91m }, new[] { solidaridad.Base, solidaridad.Aportacion });
+            Assert.Equal(new[] { 73.46m, 65.59m }, new[] { atraso.Calculo.TotalDeducciones, atraso.CosteEmpresaSegSocial });
+        }
+
+        [Fact]
+        public void ABonusAboveTheMaximumBaseDeductsSolidarityAndCostsTheEmployersSolidarity()
+        {
+            // Ibai at 4,900, October calculated; a bonus of 700 in October, paid in
+            // November: 201.20 up to the maximum base and 498.80 above it.
+            TrabajadorListadoDto ibai = TrabajadorConNominas("Ibai", "54000006P", 4900m, Octubre);
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            BonusDto bonus = Assert.Single(service.GetBonus(new List<TrabajadorListadoDto> { ibai }, Noviembre, new Random().Next(100, 100000), Octubre,
+                Noviembre.AddSeconds(-1), Noviembre, ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = 700m;
+            service.CalcularBonus(bonus);
+            AtrasoDto atraso = Assert.Single(bonus.Atrasos);
+
+            // The worker's solidarity 0.19% of 498.80: 0.95 (beside MEI 0.15% of 201.20, 0.30); the employer's 0.96%:
+            // 4.79, in the cost beside the 63.68 on 201.20 (as the manual arrear's above): 68.47.
+            Assert.Equal(201.20m, atraso.BCCAlta);
+            Assert.Equal(new[] { 0.30m, 0.95m }, new[] { Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorMEI), Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorCAST1) });
+            ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            Assert.Equal(new[] { 498.80m, 4.79m }, new[] { solidaridad.Base, solidaridad.Aportacion });
+            Assert.Equal(68.47m, atraso.CosteEmpresaSegSocial);
+        }
+
+        private static decimal Deduccion(AtrasoDto atraso, ConceptosNominaEnum concepto)
+        {
+            return atraso.Calculo.ConceptosSalariales.Single(c => c.Codigo == ((int)concepto).ToString()).Deduccion;
+        }
+
+        /// <summary>A bonus of the worker over the months from desde to the month before pago, paid in pago, calculated and saved as its screen does; its number.</summary>
+        private static int Bonus(TrabajadorListadoDto trabajador, decimal importe, DateTime desde, DateTime pago)
+        {
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            int numero = new Random().Next(100, 100000);
+            BonusDto bonus = Assert.Single(service.GetBonus(new List<TrabajadorListadoDto> { trabajador }, pago, numero, desde, pago.AddSeconds(-1), pago,
+                ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = importe;
+            service.CalcularBonus(bonus);
+            service.SaveOrUpdate(bonus);
+            return numero;
+        }
+
+        /// <summary>A worker of the sample centre at the monthly salary (IRPF 18%), the months calculated, as the listing screens list him.</summary>
+        private static TrabajadorListadoDto TrabajadorConNominas(string nombre, string nif, decimal salario, params DateTime[] meses)
+        {
+            TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2026, 1, 1), salario);
+            foreach (DateTime mes in meses)
+                WorkerPayrollTests.Calcular(trabajador.Id, mes);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            return listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), new DateTime(2026, 1, 1), false).Single(t => t.Id == trabajador.Id);
+        }
+    }
+}
