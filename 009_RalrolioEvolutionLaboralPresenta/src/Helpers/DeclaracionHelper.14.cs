@@ -20,7 +20,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// DeclaracionService.DictionaryCertificadosRetenciones, from the embedded regional form,
         /// and merges those pages into rutaFichero. Returns rutaFichero, or an empty string when
         /// the dictionary has no entries; in that case the temporary copy of the form is left on
-        /// disk. The fecha parameter is not read here.
+        /// disk. When fecha is given, it is the signing date printed.
         /// </summary>
         public string ImprimirCertificadoRetencionesAlava(IEnumerable<TrabajadorListadoDto> trabajadoresSeleccionados, string rutaFichero, int ejercicio, DateTime? fecha)
         {
@@ -80,12 +80,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     PdfHelper.SetField(formFields, "Teléfono", "Teléfono" + a.Key.ToString(), a.Value.TelefonoEmpresa.Safe());
 
                     PdfHelper.SetField(formFields, "En", "En" + a.Key.ToString(), a.Value.DomicilioEmpresa.Safe());
-                    PdfHelper.SetField(formFields, "a", "a" + a.Key.ToString(), a.Value.Dia.Safe());
-                    PdfHelper.SetField(formFields, "de", "de" + a.Key.ToString(), a.Value.Mes.Safe());
-                    PdfHelper.SetField(formFields, "año", "año" + a.Key.ToString(), a.Value.Anyo.Safe());
-                    // This call uses an empty field name while the new name starts with "a", so it
-                    // differs from the call just above it.
-                    PdfHelper.SetField(formFields, "", "a" + a.Key.ToString(), a.Value.Dia.Safe());
+                    // fecha, when it has a value, replaces the day, month and year of today, as on the
+                    // common form.
+                    PdfHelper.SetField(formFields, "a", "a" + a.Key.ToString(), fecha.HasValue ? fecha.Value.Day.ToString() : a.Value.Dia.Safe());
+                    PdfHelper.SetField(formFields, "de", "de" + a.Key.ToString(), fecha.HasValue ? fecha.Value.MonthName() : a.Value.Mes.Safe());
+                    PdfHelper.SetField(formFields, "año", "año" + a.Key.ToString(), fecha.HasValue ? fecha.Value.Year.ToString() : a.Value.Anyo.Safe());
 
                     // The signature field is renamed with the same suffix as the other fields, so
                     // AddImage must receive the renamed name.
@@ -100,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     //Importe integro perceprtor al que se le aplican las retenciones
                     //001    a) Retribuciones satisfechas por la propia entidad o pagadora.
-                    PdfHelper.SetField(formFields, "ImporteRD", "ImporteRD" + nameNif, a.Value.EjercicioDePercepcion.ToString());//+nifperceptor
+                    PdfHelper.SetField(formFields, "ImporteRD", "ImporteRD" + nameNif, a.Value.ImporteIntegroSatisfecho.ToString());//+nifperceptor
                     // Amounts in this form go through ToString() unrounded, so the output uses the
                     // current culture and whatever decimals the DTO holds, unlike the non-resident
                     // form.

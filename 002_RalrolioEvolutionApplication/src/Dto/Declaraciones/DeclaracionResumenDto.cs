@@ -67,9 +67,8 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
             // The list is stored as given, not copied, so later changes made by the caller show
             // through Declaraciones.
             Declaraciones = declaracionesDelEjercicio;
-            // Clearing every slot first is required. The Actualizar methods write into the first
-            // slot that is still null, so a second call without this reset would add to the
-            // leftovers of the first.
+            // Clearing every slot first is required, so a second call leaves none of the first
+            // call's amounts in the periods it has no declaration for.
             T1 = null;
             T2 = null;
             T3 = null;
@@ -96,9 +95,9 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
                 foreach (TipoPeriodoDto periodo in tiposPeriodos)
                 {
                     // Takes the first declaration whose Periodo id matches. Declarations with a
-                    // null Periodo never match, and a period with no declaration is skipped
-                    // without using up a slot. For example, with matches only for the second and
-                    // fourth quarters, they land in T1 and T2.
+                    // null Periodo never match, and a period with no declaration leaves its slot
+                    // empty. For example, with matches only for the second and fourth quarters,
+                    // they land in T2 and T4.
                     if ((actual = declaracionesDelEjercicio.Where(m => (m.Periodo != null) &&
                                                                        (m.Periodo.Id == periodo.Id)).FirstOrDefault()) ==
                         null) continue;
@@ -123,28 +122,27 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         }
 
         /// <summary>
-        /// Puts the declaration into the first quarter slot that is still null. Once T1 to T4 are
-        /// all set, further calls are ignored. A null Resumen leaves its slot free, so the next
-        /// declaration goes into that same slot and replaces the icon.
+        /// Puts the declaration into the slot of its own quarter (Periodo.Codigo "1T" to "4T"); a
+        /// declaration of any other period changes nothing.
         /// </summary>
         public void ActualizarDeclaracionResumenTrimestral(DeclaracionDto actual)
         {
-            if (T1 == null)
+            if (actual.Periodo.Codigo == "1T")
             {
                 T1 = actual.Resumen;
                 IconoT1 = actual.Icono;
             }
-            else if (T2 == null)
+            else if (actual.Periodo.Codigo == "2T")
             {
                 T2 = actual.Resumen;
                 IconoT2 = actual.Icono;
             }
-            else if (T3 == null)
+            else if (actual.Periodo.Codigo == "3T")
             {
                 T3 = actual.Resumen;
                 IconoT3 = actual.Icono;
             }
-            else if (T4 == null)
+            else if (actual.Periodo.Codigo == "4T")
             {
                 T4 = actual.Resumen;
                 IconoT4 = actual.Icono;
@@ -152,67 +150,67 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         }
 
         /// <summary>
-        /// Same rule as the quarterly version, over twelve month slots. The thirteenth and later
-        /// calls change nothing.
+        /// Same rule as the quarterly version, over the twelve month slots (Periodo.Codigo "01" to
+        /// "12").
         /// </summary>
         public void ActualizarDeclaracionResumenMensual(DeclaracionDto resumen)
         {
-            if (Enero == null)
+            if (resumen.Periodo.Codigo == "01")
             {
                 Enero = resumen.Resumen;
                 IconoEnero = resumen.Icono;
             }
-            else if (Febrero == null)
+            else if (resumen.Periodo.Codigo == "02")
             {
                 Febrero = resumen.Resumen;
                 IconoFebrero = resumen.Icono;
             }
-            else if (Marzo == null)
+            else if (resumen.Periodo.Codigo == "03")
             {
                 Marzo = resumen.Resumen;
                 IconoMarzo = resumen.Icono;
             }
-            else if (Abril == null)
+            else if (resumen.Periodo.Codigo == "04")
             {
                 Abril = resumen.Resumen;
                 IconoAbril = resumen.Icono;
             }
-            else if (Mayo == null)
+            else if (resumen.Periodo.Codigo == "05")
             {
                 Mayo = resumen.Resumen;
                 IconoMayo = resumen.Icono;
             }
-            else if (Junio == null)
+            else if (resumen.Periodo.Codigo == "06")
             {
                 Junio = resumen.Resumen;
                 IconoJunio = resumen.Icono;
             }
-            else if (Julio == null)
+            else if (resumen.Periodo.Codigo == "07")
             {
                 Julio = resumen.Resumen;
                 IconoJulio = resumen.Icono;
             }
-            else if (Agosto == null)
+            else if (resumen.Periodo.Codigo == "08")
             {
                 Agosto = resumen.Resumen;
                 IconoAgosto = resumen.Icono;
             }
-            else if (Septiembre == null)
+            else if (resumen.Periodo.Codigo == "09")
             {
                 Septiembre = resumen.Resumen;
                 IconoSeptiembre = resumen.Icono;
             }
-            else if (Octubre == null)
+            else if (resumen.Periodo.Codigo == "10")
             {
                 Octubre = resumen.Resumen;
                 IconoOctubre = resumen.Icono;
             }
-            else if (Noviembre == null)
+            else if (resumen.Periodo.Codigo == "11")
             {
                 Noviembre = resumen.Resumen;
                 IconoNoviembre = resumen.Icono;
             }
-            else if (Diciembre == null)
+            else if (resumen.Periodo.Codigo == "12")
             {
                 Diciembre = resumen.Resumen;
                 IconoDiciembre = resumen.Icono;

@@ -102,7 +102,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
                     certificadosMerge[trabajador.NifCif].Telefono = empresaLaboral.Empresa.DomicilioFiscal.Telefono.Safe();
                     certificadosMerge[trabajador.NifCif].Municipio = empresaLaboral.Empresa.DomicilioFiscal.PoblacionNombre.Safe();
-                    certificadosMerge[trabajador.NifCif].Provincia = empresaLaboral.Empresa.DomicilioFiscal.Provincia.Nombre.Safe();
+                    certificadosMerge[trabajador.NifCif].Provincia = empresaLaboral.Empresa.DomicilioFiscal.Provincia != null ? empresaLaboral.Empresa.DomicilioFiscal.Provincia.Nombre.Safe() : string.Empty;
                     certificadosMerge[trabajador.NifCif].CodigoPostal = empresaLaboral.Empresa.DomicilioFiscal.CodigoPostal.Safe();
                     certificadosMerge[trabajador.NifCif].Ciudad = empresaLaboral.Empresa.DomicilioFiscal.PoblacionNombre.Safe();
 
@@ -119,10 +119,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 }
 
 				var registros = modelo296.Registros;
-				// Only record types 2 and 5 add to the totals. Nature "D" adds to withholdings and
+				// Only the worker's own records add to the totals. Nature "D" adds to withholdings and
 				// gross amount, "E" to valuation and payments on account; any other nature is
 				// ignored.
-				var listaRegistros = registros.Where(x=>x.TipoRegistro == 2 || x.TipoRegistro == 5).ToList();
+				var listaRegistros = registros.Where(x => x.NIF == trabajador.NifCif).ToList();
 				if (null != listaRegistros)
 				{
 					foreach (RegistroModelo reg in listaRegistros)

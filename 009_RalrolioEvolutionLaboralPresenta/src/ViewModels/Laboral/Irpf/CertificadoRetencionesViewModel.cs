@@ -69,6 +69,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
             string generado = RunWithLoading(() => imprimir(trabajadores, fichero));
             if (!string.IsNullOrEmpty(generado))
                 DisplayMessagesHelper.ShowNotificationCustom(Labels.CertificadoRetenciones, generado, false, generado);
+            else
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, Labels.InformeSinDatos, System.Windows.MessageBoxImage.Warning);
         }
     }
 }
