@@ -49,7 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
         public BonusListadoDto(BonusDto bonus)
         {
             Periodo = bonus.PeriodoDevengo;
-            Empresa = bonus.Empresa.ToString();
+            Empresa = bonus.Empresa.NombreEmpresa;
             Trabajador = bonus.Trabajador.ToString();
             Atrasos = new List<AtrasoListadoBonusDto>();
             AddBonus(bonus);
@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
                     var b = new AtrasoListadoBonusDto();
                     b.Atraso = a;
                     b.NumeroBonus = bonus.Numero;
-                    b.Motivo = bonus.Motivo.GetIntValue().ToString();
+                    b.Motivo = bonus.Motivo.GetTranslatedValue();
                     b.Devengo = bonus.PeriodoDevengo;
                     b.FechaControl = bonus.FechaControl.EndOfMonth();
                     Atrasos.Add(b);

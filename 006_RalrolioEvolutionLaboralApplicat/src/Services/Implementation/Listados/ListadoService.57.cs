@@ -68,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             trabajadorListado.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "TOTAL DESCUENTO").Importe +=
                      CalculoImportesCostesNominaHelper.GetDeducciones(atrasos);
 
-            // Code 400 counts only when its deduction is positive. Codes 401–404 and 410–412 count
+            // Code 400 counts only when its deduction is positive. Codes 401–404, 410–412 and the MEI 430–431 count
             // whatever their sign, so a negative deduction on those lowers the total.
             trabajadorListado.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "TOTAL DESCUENTO S.S.").Importe +=
                 atrasos.SelectMany(x => x.ConceptosSalariales).Where(concepto =>
@@ -79,7 +79,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                          concepto.Codigo == "404" ||
                          concepto.Codigo == "410" ||
                          concepto.Codigo == "411" ||
-                         concepto.Codigo == "412"
+                         concepto.Codigo == "412" ||
+                         concepto.Codigo == "430" ||
+                         concepto.Codigo == "431"
                         ).Select(x => x.Deduccion).Sum();
 
             // Net is recomputed from the updated gross and discount rather than accumulated, so it

@@ -118,7 +118,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             //DEDUCCIONES SEGURIDAD SOCIAL DEVENGOS ATRASO
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += atrasos.SelectMany(x => x.ConceptosSalariales)
                 .Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == "400") || concepto.Codigo == "401" || concepto.Codigo == "402" || concepto.Codigo == "403" ||
-                concepto.Codigo == "404" || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412")
+                concepto.Codigo == "404" || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412" || concepto.Codigo == "430" || concepto.Codigo == "431")
                 .Sum(x => x.Deduccion);
 
             //TOTAL NETO DEVENGOS ATRASO

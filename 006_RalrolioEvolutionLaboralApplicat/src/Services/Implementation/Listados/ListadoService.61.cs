@@ -164,7 +164,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                                                                                 concepto.Codigo == "404" ||
                                                                                                 concepto.Codigo == "410" ||
                                                                                                 concepto.Codigo == "411" ||
-                                                                                                concepto.Codigo == "412")
+                                                                                                concepto.Codigo == "412" ||
+                                                                                                concepto.Codigo == "430" ||
+                                                                                                concepto.Codigo == "431")
                                                                                                 .Select(x => x.Deduccion).Sum();
 
             // The net is gross minus deductions plus the discount amount, which gives back what

@@ -52,9 +52,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe = CalculoImportesCostesNominaHelper.GetDevengos<ReciboPagaExtra>(pagas);
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe = CalculoImportesCostesNominaHelper.GetDeducciones(pagas);
 
-            // Code 400 counts only when its deduction is positive, while 410, 411 and 412 count
+            // Code 400 counts only when its deduction is positive, while 410, 411, 412 and the MEI 430, 431 count
             // whatever their sign.
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe = pagas.SelectMany(x => x.ConceptosSalariales).Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == "400") || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412").Select(x => x.Deduccion).Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe = pagas.SelectMany(x => x.ConceptosSalariales).Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == "400") || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412" || concepto.Codigo == "430" || concepto.Codigo == "431").Select(x => x.Deduccion).Sum();
             // Net must be computed after gross and deductions are set just above; moving it
             // earlier would read stale amounts.
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL NETO").FirstOrDefault().Importe = trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe - trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe;

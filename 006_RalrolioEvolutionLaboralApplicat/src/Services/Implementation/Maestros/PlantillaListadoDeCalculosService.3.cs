@@ -149,7 +149,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 nombreTrabajador = tipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador_NifTrabajador ? trabajador.CodigoTrabajador + "-" + trabajador.NifCif + "-" + trabajador.NombreCompleto : nombreTrabajador;
             }
 
-            var trabajadorListado = new ListadoTrabajadoresDetalleNominaDto(nombreTrabajador.Safe());
+            var trabajadorListado = new ListadoTrabajadoresDetalleNominaDto(nombreTrabajador.Safe(), trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 
 
             foreach (var column in plantilla.ColumnasPlantilla)

@@ -152,7 +152,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         {
             BonusListadoDto bonusListado = new BonusListadoDto();
             bonusListado.Periodo = bonus.PeriodoDevengo;
-            bonusListado.Empresa = bonus.Empresa.ToString();
+            bonusListado.Empresa = bonus.Empresa.NombreEmpresa;
             bonusListado.Trabajador = bonus.Trabajador.ToString();
             // The list must exist before AddBonus, which appends to it.
             bonusListado.Atrasos = new List<AtrasoListadoBonusDto>();
@@ -175,7 +175,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     nominas.Add(itemAtraso.Calculo ?? RepositoryFactory.GetById<Atraso>(itemAtraso.Id));
                     atrasoTemporal.Atraso = itemAtraso;
                     atrasoTemporal.NumeroBonus = bonus.Numero;
-                    atrasoTemporal.Motivo = bonus.Motivo.GetIntValue().ToString();
+                    atrasoTemporal.Motivo = bonus.Motivo.GetTranslatedValue();
                     atrasoTemporal.Devengo = bonus.PeriodoDevengo;
                     // The control date is moved to the last day of its month, so a control date of
                     // 10 March shows as 31 March.
