@@ -74,7 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesi
             profesional.Pais = CopyReference<Profesional, ProfesionalDto, Pais>(profesional, dto, "Pais");
             profesional.Pais2 = CopyReference<Profesional, ProfesionalDto, Pais>(profesional, dto, "Pais2");
             profesional.ResidenciaFiscal = CopyReference<Profesional, ProfesionalDto, Pais>(profesional, dto, "ResidenciaFiscal");
-            profesional.DomicilioResidente = GetDomicilioFromDomicilioDto(dto.DomicilioResidente);
+            profesional.DomicilioResidente = dto.DomicilioResidente != null ? GetDomicilioFromDomicilioDto(dto.DomicilioResidente) : null;
 
             return profesional;
         }
