@@ -486,14 +486,14 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>The payslip's worker as the listings' worker grid holds it (the workers of its centre in the month).</summary>
-        private static List<TrabajadorListadoDto> TrabajadoresDe(Nomina nomina, DateTime mes)
+        internal static List<TrabajadorListadoDto> TrabajadoresDe(Nomina nomina, DateTime mes)
         {
             var listado = ContainerBootstrapper.Resolve<IListadoService>();
             var centros = listado.GetEmpresasCentros().Where(e => e.Id == nomina.EmpresaLaboral.Id).SelectMany(e => e.Centros).ToList();
             return listado.GetTrabajadores(centros, mes, mes.EndOfMonth()).Where(t => t.Id == nomina.Trabajador.Id).ToList();
         }
 
-        private static List<CentroListadoDto> CentrosDe(Nomina nomina)
+        internal static List<CentroListadoDto> CentrosDe(Nomina nomina)
         {
             return ContainerBootstrapper.Resolve<IListadoService>().GetEmpresasCentros().Where(e => e.Id == nomina.EmpresaLaboral.Id).SelectMany(e => e.Centros).ToList();
         }
