@@ -8,6 +8,7 @@ using Ralrolio.Core.Domain.Exceptions;
 using Ralrolio.Core.Domain.Specification;
 using Ralrolio.Core.Infraestructure.Data;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
@@ -43,9 +44,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             return newMutua.ProjectedAs<MutuaAccidenteDto>(TypeAdapter);
         }
 
+        /// <summary>
+        /// A new row is projected from the DTO; an existing one is the stored entity (the list holds
+        /// it loaded already) with the DTO's values and the address records the DTO names.
+        /// </summary>
         public override MutuaAccidente EntityFromDto(MutuaAccidenteDto mutuaAccidenteDto)
         {
-            return mutuaAccidenteDto.ProjectedAs<MutuaAccidente>();
+            if (mutuaAccidenteDto.IsNew)
+            {
+                return mutuaAccidenteDto.ProjectedAs<MutuaAccidente>();
+            }
+            MutuaAccidente mutuaAccidente = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(RepositoryFactory.GetById<MutuaAccidente>(mutuaAccidenteDto.Id), mutuaAccidenteDto);
+            if (mutuaAccidenteDto.Via != null)
+                mutuaAccidente.Via = RepositoryFactory.GetById<TipoVia>(mutuaAccidenteDto.Via.Id);
+            if (mutuaAccidenteDto.PoblacionId.HasValue && mutuaAccidenteDto.PoblacionId != 0)
+                mutuaAccidente.Poblacion = RepositoryFactory.GetById<Poblacion>(mutuaAccidenteDto.PoblacionId.Value);
+            if (mutuaAccidenteDto.Provincia != null)
+                mutuaAccidente.Provincia = RepositoryFactory.GetById<Provincia>(mutuaAccidenteDto.Provincia.Id);
+            return mutuaAccidente;
         }
 
         public override MutuaAccidenteDto NewDto()
