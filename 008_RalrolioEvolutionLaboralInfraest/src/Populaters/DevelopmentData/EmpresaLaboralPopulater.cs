@@ -131,6 +131,14 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                     datosCalendario.Ejercicio = DateTime.Now.Year;
                     if (calendario != null) newEmpresaLaboral.MainCentro.DatosCalendarios.Add(datosCalendario);
 
+                    // 2021, the last year the automatic IRPF rules cover, whose calendar is seeded: a 2021
+                    // payslip with the automatic rate finds its year's line (no screen adds a past year's).
+                    datosCalendario = CentroFactory.CreateDatosCalendario();
+                    calendario = context.Set<Calendario>().Where(cal => cal.Anyo == 2021 && cal.Codigo.Equals("M")).FirstOrDefault();
+                    datosCalendario = datosCalendario.WithCalendario(calendario);
+                    datosCalendario.Ejercicio = 2021;
+                    if (calendario != null) newEmpresaLaboral.MainCentro.DatosCalendarios.Add(datosCalendario);
+
                     // Added before the workers are built so that they reference an entity already
                     // tracked by the context. Both are saved together by the save in
                     // CrearTrabajadores.
