@@ -296,7 +296,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
       bool existenIT = this.PeriodosCalculo.Any(x => x.EsPeriodoDeEREParcialIT);
 
       // Only periods outside active registration that come from layoff days, unpaid leave,
-      // abstention or IT count as candidates.
+      // abstention or IT count as candidates; an IT period only when it holds the month's last
+      // day: one that ends before it leaves the adjustment to the days at work after it, so that
+      // these count as the salary counts them (a 31-day month with IT of 10 days: 20 and 10).
       foreach (PeriodoCalculoNomina periodo in this.PeriodosCalculo.Where(x => !x.EsPeriodoDeAlta))
       {
         if (periodo.Variacion is VariacionDiaYHora vari && (
@@ -308,7 +310,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         {
           listaPeriodosNoAlta.Add(periodo);
         }
-        if (periodo.Variacion is VariacionPeriodoIT)
+        if (periodo.Variacion is VariacionPeriodoIT && periodo.FechaFin.Date == this.FechaFin.Date)
         {
           listaPeriodosNoAlta.Add(periodo);
         }
