@@ -43,7 +43,7 @@ namespace Ralrolio.Tests
         [Fact]
         public void AWorkerOfTheSampleCentreIsSavedAndTakesItsDailyHours()
         {
-            // The sample centre's calendar lines all have their calendar (2025 and 2026, 8 hours a day),
+            // The sample centre's calendar lines all have their calendar (2021, 2025 and 2026, 8 hours a day),
             // so the record's part-time figures are worked out from it: 4 of 8 hours is 500 thousandths.
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             TrabajadorDto marta = TrabajadorDelCentroDeEjemplo("Marta", "40404040D", new DateTime(2026, 1, 1), 1800m);
@@ -238,21 +238,12 @@ namespace Ralrolio.Tests
         [Fact]
         public void A2021PayslipTakesTheRateTheAutomaticIrpfWorksOut()
         {
-            // Vera, hired on 1 January 2021 at 2,400 a month (no extra pays), single, no children; the sample centre with a
-            // 2021 calendar line on the seeded Madrid calendar of 2021, as the centre screen adds one.
+            // Vera, hired on 1 January 2021 at 2,400 a month (no extra pays), single, no children; the sample centre with its seeded
+            // 2021 calendar line on the Madrid calendar of 2021.
             var enero = new DateTime(2021, 1, 1);
             TrabajadorDto vera = TrabajadorDelCentroDeEjemplo("Vera", "51515151F", enero, 2400m);
             var listado = ContainerBootstrapper.Resolve<IListadoService>();
             TrabajadorListadoDto trabajador = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), enero, false).Single(t => t.Id == vera.Id);
-            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
-            Centro centro = repositoryFactory.GetById<Centro>(trabajador.IdCentro);
-            if (!centro.DatosCalendarios.Any(d => d.Ejercicio == 2021))
-            {
-                DatosCalendario linea = CentroFactory.CreateDatosCalendario().WithCalendario(repositoryFactory.GetAll<Calendario>().Single(c => c.Anyo == 2021 && c.Codigo == "M"));
-                linea.Ejercicio = 2021;
-                centro.DatosCalendarios.Add(linea);
-                repositoryFactory.SaveOrUpdate(centro);
-            }
 
             // The mass IRPF screen's calculation of January, saved to her record. The year's pay 12 x 2,400 = 28,800, less
             // the contributions of 2021 (4.70 + 1.55 + 0.10 = 6.35%, no MEI) 1,828.80: 26,971.20 (no reduction above 16,825),
