@@ -148,9 +148,8 @@ namespace Ralrolio.Tests
                 ContainerBootstrapper.Resolve<IDatosAtrasoService>().GetById(guardado.Id),
                 ((DatosAtrasoService)ContainerBootstrapper.Resolve<IDatosAtrasoService>()).GetAll().Single(d => d.Id == guardado.Id)
             };
-            // Read back, DtoCC is the 400 line alone, 8.23.
             foreach (AtrasoDto atraso in leidos.SelectMany(d => d.Atrasos))
-                Assert.Equal(new[] { 175m, 175m, 150m, 8.23m, 2.89m, 22.50m, 55.39m },
+                Assert.Equal(new[] { 175m, 175m, 150m, 8.49m, 2.89m, 22.50m, 55.39m },
                     new[] { atraso.BCCAlta, atraso.BCPAlta, atraso.IRPFDinerario, atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario, atraso.CosteEmpresaSegSocial });
             Assert.Equal(6, leidos.Sum(d => d.Atrasos.Count));
             Assert.Contains(((IBaseService<DatosAtrasoDto, DatosAtrasoListDto>)ContainerBootstrapper.Resolve<IDatosAtrasoService>()).GetAll(), d => d.Id == guardado.Id);

@@ -132,8 +132,7 @@ namespace Ralrolio.Tests
             foreach (AtrasoListadoBonusDto leido in fila.Atrasos)
             {
                 decimal[] mes = esperado[leido.Atraso.FechaInicio.Month];
-                // Read back, DtoCC is the 400 line alone (DtoCC less the MEI).
-                Assert.Equal(new[] { mes[0], mes[1] - mes[3], mes[2], mes[0], mes[4], mes[4], mes[5], mes[8] }, new[] { leido.Atraso.BCCAlta, leido.Atraso.DtoCC, leido.Atraso.DtoCP,
+                Assert.Equal(new[] { mes[0], mes[1], mes[2], mes[0], mes[4], mes[4], mes[5], mes[8] }, new[] { leido.Atraso.BCCAlta, leido.Atraso.DtoCC, leido.Atraso.DtoCP,
                     leido.Atraso.IRPFDinerario, leido.Atraso.DtoIRPFDinerario, leido.DescuentoIRPF, leido.Atraso.CosteEmpresaSegSocial, leido.CosteTC1 });
             }
             IList<NominaDto> recibos = listado.GetDatosReciboBonus(trabajadores, noviembre, TipoImpresionReciboAtrasoEnum.UnReciboPorPeriodoAtraso, numero, 1);

@@ -8,7 +8,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
     /// <summary>
     /// How a saved arrear reads back into its DTO: the entity keeps the bases under the payslip's names
     /// (BCCEnAlta...) and the withholdings and employer cost as the lines the calculation wrote
-    /// (a contribution line holds its base in Importe and its amount in Deduccion).
+    /// (a contribution line holds its base in Importe and its amount in Deduccion); DtoCC, as GetDtoCC works it
+    /// out, is the common contingencies' line 400 with the MEI's 430.
     /// </summary>
     public class AtrasoProfile : Profile
     {
@@ -20,7 +21,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 .ForMember(d => d.BCCIT, o => o.MapFrom(s => s.BCCIncapacidadTemporal ?? 0))
                 .ForMember(d => d.BCPIT, o => o.MapFrom(s => s.BCPIncapacidadTemporal ?? 0))
                 .ForMember(d => d.IRPFDinerario, o => o.MapFrom(s => Lineas(s, ConceptosNominaEnum.DeduccionIRPFTrabajador).Sum(x => x.Importe)))
-                .ForMember(d => d.DtoCC, o => o.MapFrom(s => Cuota(s, ConceptosNominaEnum.DeduccionBCCTrabajador)))
+                .ForMember(d => d.DtoCC, o => o.MapFrom(s => Cuota(s, ConceptosNominaEnum.DeduccionBCCTrabajador) + Cuota(s, ConceptosNominaEnum.DeduccionTrabajadorMEI)))
                 .ForMember(d => d.DtoCP, o => o.MapFrom(s => Cuota(s, ConceptosNominaEnum.DeduccionDesempleoTrabajador) + Cuota(s, ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador)
                     + Cuota(s, ConceptosNominaEnum.DeduccionFogasaTrabajador)))
                 .ForMember(d => d.DtoHorasExtra, o => o.MapFrom(s => Cuota(s, ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador)))
