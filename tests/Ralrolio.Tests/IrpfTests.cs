@@ -232,7 +232,6 @@ namespace Ralrolio.Tests
             profesional.Nombre = "Profesional";
             profesional.NifCif = "13579246T";
             profesional.Residente = true;
-            profesional.DomicilioResidente = profesional.DomicilioResidente ?? new DomicilioDto();
             profesional.DomicilioResidente.CodigoPostal = "28001";
             profesional = profesionales.SaveOrUpdate(profesional);
             var facturas = ContainerBootstrapper.Resolve<IFacturaProfesionalService>();

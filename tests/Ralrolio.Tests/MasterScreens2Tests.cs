@@ -8,7 +8,7 @@ using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Application.Services.Interfaces.Notificacion;
-using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
+using Ralrolio.Evolution.Laboral.Application.Dto.Profesionales;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Profesionales;
 using Ralrolio.Evolution.Domain.Entities.Notificaciones;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -96,18 +96,34 @@ namespace Ralrolio.Tests
             Assert.False(profesional.IsValid);
             Assert.False(string.IsNullOrEmpty(profesional.Error));
             profesional.NifCif = "12345678Z";
-            // The address part of the screen, left empty.
-            profesional.DomicilioResidente = profesional.DomicilioResidente ?? new DomicilioDto();
-            // A resident with no postal code is refused by the service; with one, saved.
-            profesional.Residente = true;
+            // A new professional is resident: with the screen's resident postcode box empty the service refuses it; typed in, saved.
+            Assert.True(profesional.Residente);
             Assert.Throws<ValidationException>(() => profesionales.SaveOrUpdate(profesional));
             profesional.DomicilioResidente.CodigoPostal = "28001";
             Assert.True(profesional.IsValid, profesional.Error);
             profesional = profesionales.SaveOrUpdate(profesional);
             Assert.Contains(profesionales.GetAll(), p => p.NifCif == "12345678Z" && p.Nombre == "Ana");
+            // Opened again from the list, with its address.
+            Assert.Equal("28001", profesionales.GetById(profesional.Id).DomicilioResidente.CodigoPostal);
             // With no invoices, Delete removes it.
             profesionales.Delete(profesional.Id);
             Assert.DoesNotContain(profesionales.GetAll(), p => p.NifCif == "12345678Z");
+        }
+
+        [Fact]
+        public void AResidentMadeOnTheInvoicesListWithoutAnAddressIsSavedOnItsScreenWithThePostcodeTyped()
+        {
+            // A resident professional made on the residents' invoices list of a company of its own is stored without an address.
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("PR2", "B53053062");
+            IrpfTests.Datos.GuardarFactura(empresa.Id, true, "53053056Z", 1000m, 150m);
+            var profesionales = ContainerBootstrapper.Resolve<IProfesionalService>();
+            ProfesionalDto fila = profesionales.GetAll().Single(p => p.NifCif == "53053056Z");
+            Assert.Null(fila.DomicilioResidente);
+            // Opened on the professional's screen, 25001 typed in its resident postcode box, saved and opened again.
+            ProfesionalDto profesional = profesionales.GetById(fila.Id);
+            profesional.DomicilioResidente.CodigoPostal = "25001";
+            profesionales.SaveOrUpdate(profesional);
+            Assert.Equal("25001", profesionales.GetById(fila.Id).DomicilioResidente.CodigoPostal);
         }
     }
 

@@ -161,29 +161,6 @@ namespace Ralrolio.Tests
                 ReportTests.Impreso(PayrollListingsTests.Imprimir("DetalleActividadesEconomicasReport", filas).Bands, filas).Take(8));
         }
 
-        [Fact]
-        public void AProfessionalWithoutAnAddressIsRefusedAsResidentAndSavedAsNonResident()
-        {
-            StartFixture.SignIn();
-            // The professional's screen with the address left empty (a new professional has none).
-            var profesionales = ContainerBootstrapper.Resolve<IProfesionalService>();
-            ProfesionalDto profesional = profesionales.NewDto();
-            profesional.NifCif = "53053056Z";
-            profesional.Nombre = "Sin domicilio";
-            Assert.Null(profesional.DomicilioResidente);
-
-            // A resident needs the postal code of the address: refused with the check's message, nothing stored.
-            Assert.True(profesional.Residente);
-            Assert.NotEmpty(Assert.Throws<ValidationException>(() => profesionales.SaveOrUpdate(profesional)).Message);
-            Assert.DoesNotContain(profesionales.GetAll(), p => p.NifCif == "53053056Z");
-
-            // A non-resident is saved without one.
-            profesional.Residente = false;
-            profesionales.SaveOrUpdate(profesional);
-            ProfesionalDto leido = Assert.Single(profesionales.GetAll(), p => p.NifCif == "53053056Z");
-            Assert.Null(leido.DomicilioResidente);
-        }
-
         /// <summary>Anselmo's and Berta's May payslips, their workers made and the month calculated once a run.</summary>
         private static IList<Nomina> NominasDeMayo()
         {

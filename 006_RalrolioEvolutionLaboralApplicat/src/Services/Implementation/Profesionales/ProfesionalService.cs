@@ -112,9 +112,23 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesi
             return RepositoryFactory.GetAll<Profesional>().ProjectedAsCollection<Profesional, ProfesionalDto>();
         }
 
+        public override ProfesionalDto GetById(int entityId)
+        {
+            return ConDomicilioResidente(base.GetById(entityId));
+        }
+
         public override ProfesionalDto NewDto()
         {
-            return ProfesionalFactory.CreateProfesional().ProjectedAs<ProfesionalDto>(TypeAdapter);
+            return ConDomicilioResidente(ProfesionalFactory.CreateProfesional().ProjectedAs<ProfesionalDto>(TypeAdapter));
+        }
+
+        /// <summary>
+        /// A professional without a resident address gets an empty one, which the edit screen's address boxes fill.
+        /// </summary>
+        private static ProfesionalDto ConDomicilioResidente(ProfesionalDto dto)
+        {
+            if (dto != null && dto.DomicilioResidente == null) dto.DomicilioResidente = new DomicilioDto();
+            return dto;
         }
 
         private void AsignarProvincia(IList<Provincia> provincias, ProfesionalDto p)
