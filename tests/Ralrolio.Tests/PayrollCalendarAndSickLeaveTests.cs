@@ -6,6 +6,8 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
+using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE.FIE_20240611;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
@@ -30,9 +32,9 @@ namespace Ralrolio.Tests
         /// A worker of the sample centre hired on 1 February 2021 (salary base of its record, key F or M) who takes the
         /// agreement's extra pays, as the worker screen copies them on the record's agreement.
         /// </summary>
-        private static TrabajadorDto TrabajadorConPagas(string nombre, string nif, decimal salario, ClaveCalculoConceptoSalarial clave)
+        private static TrabajadorDto TrabajadorConPagas(string nombre, string nif, decimal salario, ClaveCalculoConceptoSalarial clave, int mesAlta = 2)
         {
-            TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2021, 2, 1), salario, clave);
+            TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2021, mesAlta, 1), salario, clave);
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             FichaDto ficha = service.GetFicha(trabajador.Fichas.Single().Id);
             foreach (var paga in service.GetPagasExtraConvenioCentro(ficha.DatosIdentificacion.ConvenioColectivo.Id))
@@ -89,6 +91,60 @@ namespace Ralrolio.Tests
             ConceptoSalarialNomina salario = mayo.ConceptosSalariales.Single(c => c.Codigo == "2");
             Assert.Equal(new[] { 20m, 1300m }, new[] { salario.Cantidad, salario.Devengo });
             Assert.Equal(new[] { 216.66m, 2274.99m }, new[] { mayo.ImporteProrrata, mayo.BCC });
+        }
+
+        /// <summary>
+        /// A worker on 2,100 a month (key F) with the agreement's two extra pays, given a NAF, and a common illness from
+        /// baja to alta read from an INSS notice and added as that screen adds the ticked ones.
+        /// </summary>
+        private static TrabajadorDto ConBajaINSS(string nombre, string nif, int mesAlta, string cuenta, DateTime baja, DateTime alta)
+        {
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto trabajador = TrabajadorConPagas(nombre, nif, 2100m, ClaveCalculoConceptoSalarial.F, mesAlta);
+            trabajador.NAFCodigoProvincia = "28";
+            trabajador.NAFCodigoCuentaCotizacion = cuenta;
+            trabajador = service.SaveOrUpdate(trabajador);
+            // The month before the leave first, the sick day's base its base over 30 days: 2,100 + 2 x 2,100 / 12 = 2,450, 81.6667.
+            Assert.Equal(2450m, WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2021, baja.Month - 1, 1)).BCC);
+            service.AgregarIncidenciasFicherosINSS(new List<VariacionPeriodoITListadoDto> { new VariacionPeriodoITListadoDto(new DatosIncapacidadTemporal_20240611Dto {
+                FechaBajaIT = baja, FechaFinIT = alta, IndicadorRecaida = "N", Contingencia = ContingenciaEnum.EnfermedadComun,
+                IndicadorCarencia = IndicadorCarenciaEnum.SeAcreditaCarencia }) { NAF = trabajador.NAF } });
+            return trabajador;
+        }
+
+        [Fact]
+        public void SickLeaveHoldingTheMonthsLastDayKeepsItsNaturalDaysAndTheDaysAtWorkTakeTheAdjustment()
+        {
+            // A leave of 18 to 31 May (31 days): 14 sick days; the salary pays 30 - 14 = 16 days at work, 2,100 / 30 x 16 =
+            // 1,120. The base counts them the same: the pay 1,120, 16/30 of each extra pay's monthly share 175, 93.33, twice
+            // 186.66, and the 14 sick days at 81.6667, 1,143.33: 2,449.99 (17 days' share and 13 sick days gave 2,380.01).
+            TrabajadorDto ana = ConBajaINSS("Ana", "62626262L", 2, "71234567", new DateTime(2021, 5, 18), new DateTime(2021, 5, 31));
+            Nomina mayo = WorkerPayrollTests.Calcular(ana.Id, new DateTime(2021, 5, 1));
+            ConceptoSalarialNomina salario = mayo.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Equal(new[] { 16m, 1120m }, new[] { salario.Cantidad, salario.Devengo });
+            Assert.Equal(new[] { 186.66m, 2449.99m, 30m }, new[] { mayo.ImporteProrrata, mayo.BCC, mayo.DiasCotizados });
+        }
+
+        [Fact]
+        public void ALeaveWhoseAltaFallsInTheNextMonthIsCarriedIntoIt()
+        {
+            // A leave of 16 February to 10 March, from an INSS notice, of a worker hired on 1 January.
+            TrabajadorDto leo = ConBajaINSS("Leo", "63636363C", 1, "81234567", new DateTime(2021, 2, 16), new DateTime(2021, 3, 10));
+            // February (28 days): 13 sick days (16-28), 30 - 13 = 17 days at work, 1,190; the base 1,190, 17/30 of 175 = 99.17,
+            // twice 198.34, and 13 x 81.6667 = 1,061.67: 2,450.01 (15 days' share and 15 sick days gave 2,590).
+            Nomina febrero = WorkerPayrollTests.Calcular(leo.Id, new DateTime(2021, 2, 1));
+            Assert.Equal(new[] { 17m, 1190m }, new[] { febrero.ConceptosSalariales.Single(c => c.Codigo == "2").Cantidad, febrero.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo });
+            Assert.Equal(2450.01m, febrero.BCC);
+
+            // March: the leave goes on to the 10th. 10 sick days; days at work 11-31, 21, counted 20 as the salary counts
+            // them: 1,400. 1 March is the leave's day 14: days 14-15 (1-2 March) at 60% of 81.6667, 49, by the employer, 98
+            // (46); days 16-23 (3-10 March) on the INSS's behalf, 5 x 49 + 3 x 61.25 (75% from day 21) = 428.75 (48). The
+            // base 1,400, 20/30 of 175 = 116.67, twice 233.34, and 10 x 81.6667 = 816.67: 2,450.01.
+            Nomina marzo = WorkerPayrollTests.Calcular(leo.Id, new DateTime(2021, 3, 1));
+            Func<int, ConceptoSalarialNomina> concepto = codigo => marzo.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString());
+            Assert.Equal(new[] { 20m, 1400m }, new[] { concepto(2).Cantidad, concepto(2).Devengo });
+            Assert.Equal(new[] { 2m, 98m, 8m, 428.75m }, new[] { concepto(46).Cantidad, concepto(46).Devengo, concepto(48).Cantidad, concepto(48).Devengo });
+            Assert.Equal(2450.01m, marzo.BCC);
         }
     }
 }

@@ -209,6 +209,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
       if (AjustarPeriodo())
       {
         PeriodoCalculoNomina ultimoPeriodo = BuscarPeriodoAAjustar();
+        // A total IT that holds the month's last day keeps its natural days: the days at work
+        // before it take the adjustment, as the salary counts them (30 less the sick days; May
+        // with IT 18-31: 16 and 14), save for a part-time worker, whose IT keeps its days as is.
+        if (ultimoPeriodo != null && ultimoPeriodo.EsPeriodoDeITTotal && !Ficha.EsCalculoTiempoParcial)
+          ultimoPeriodo = this.PeriodosCalculo.LastOrDefault(x => x.EsPeriodoDeAlta) ?? ultimoPeriodo;
         // For part-time workers, a period in total IT, partial IT or partial layoff with IT is
         // passed false; every other period is passed true.
         ultimoPeriodo?.AjustarA30Dias(!(Ficha.EsCalculoTiempoParcial && (ultimoPeriodo.EsPeriodoDeITTotal || ultimoPeriodo.EsPeriodoDeITParcial || ultimoPeriodo.EsPeriodoDeEREParcialIT)));

@@ -1246,9 +1246,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
         }
 
         /// <summary>
-        /// Carries an open IT leave (one with no alta date) from the month just calculated into the
-        /// next month, unless next month already has one with the same baja date and type. For
-        /// maternity or paternity it works out the alta date from the weeks left. Then it removes
+        /// Carries an IT leave that goes on past the month just calculated (one with no alta date or
+        /// an alta after the month's last day) into the next month, unless next month already has
+        /// one with the same baja date and type (an open one does not count for a leave with its
+        /// alta, which replaces it). For an open maternity or paternity leave it works out the
+        /// alta date from the weeks left. Then it removes
         /// any open leave in next month whose current-month version is now closed.
         /// ficha.Variaciones is not checked for null.
         /// </summary>
@@ -1264,13 +1266,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
             }
 
             // Buscar en las variciaciones la It del mes actual que se ha calculado 
-            var variacionITCalculoActual = variaciones.Where(x => x.Anyo == fechaInicio.Year && x.Mes == fechaInicio.Month && !x.FechaAlta.HasValue).FirstOrDefault();
+            var variacionITCalculoActual = variaciones.Where(x => x.Anyo == fechaInicio.Year && x.Mes == fechaInicio.Month && (!x.FechaAlta.HasValue || x.FechaAlta.Value > fechaInicio.EndOfMonth())).FirstOrDefault();
 
             DateTime periodoMesSiguiente = fechaInicio.AddMonths(1);
 
             // Comprobar que en las variaciones exista la misma it pero para el mes siguiente 
             if (variacionITCalculoActual != null
-                && variaciones.Where(x => x.Anyo == periodoMesSiguiente.Year && x.Mes == periodoMesSiguiente.Month && x.FechaBaja == variacionITCalculoActual.FechaBaja && x.Tipo == variacionITCalculoActual.Tipo).FirstOrDefault() == null)
+                && variaciones.Where(x => x.Anyo == periodoMesSiguiente.Year && x.Mes == periodoMesSiguiente.Month && x.FechaBaja == variacionITCalculoActual.FechaBaja && x.Tipo == variacionITCalculoActual.Tipo
+                    && (x.FechaAlta.HasValue || !variacionITCalculoActual.FechaAlta.HasValue)).FirstOrDefault() == null)
             {
                 // Si no está se copia la variación
                 VariacionPeriodoIT variacionMesSiguiente = TrabajadorFactory.CreateVariacionPeriodoIT(variacionITCalculoActual, true);
@@ -1286,7 +1289,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
                 variacionMesSiguiente.BaseRegDiariaPrestacion = variacionITCalculoActual.BaseRegDiariaPrestacion;
 
                 // Establecer la fecha de alta de la variación del mes siguiente
-                if (variacionITCalculoActual.Tipo == TipoSituacionPeriodoEnum.MaternidadPaternidad)
+                if (variacionITCalculoActual.Tipo == TipoSituacionPeriodoEnum.MaternidadPaternidad && !variacionITCalculoActual.FechaAlta.HasValue)
                 {
                     IEnumerable<VariacionPeriodoIT> variacionesByTipoITReferencias = 
                         trabajador.Fichas.SelectMany(x => x.Variaciones).OfType<VariacionPeriodoIT>().ToList().Where(

@@ -1161,7 +1161,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
 
             // A leave starting inside the period begins at day 1. Otherwise the day number is the
             // days elapsed since the leave start plus 1, counted in real workdays or distributed
-            // days for guarantees when those modes apply.
+            // days for guarantees when those modes apply; in calendar days, the days from the
+            // leave start to the period's first day, both included (25 May to 1 June: day 8).
             if (fechaDesdePrestacion > calculo.FechaInicio)
             {
                 diasDesde = 1;
@@ -1178,7 +1179,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                 }
                 else
                 {
-                    diasDesde = fechaDesdePrestacion.TotalDays(rangoFechaDesdePrestacion.StartOfDay()) + 1;
+                    diasDesde = fechaDesdePrestacion.TotalDays(rangoFechaDesdePrestacion.StartOfDay());
                 }
             }
 
@@ -1259,12 +1260,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                         }
                         else
                         {
-                            diasEntreBajaInicialYBajaFinal = this.variacion.FechaBaja.StartOfDay().TotalDays(rangoFechaDesdePrestacion);
+                            diasEntreBajaInicialYBajaFinal = this.variacion.FechaBaja.StartOfDay().TotalDays(rangoFechaDesdePrestacion) - 1;
                         }
                     }
                     else
                     {
-                        diasEntreBajaInicialYBajaFinal = this.variacion.FechaBaja.StartOfDay().TotalDays(rangoFechaDesdePrestacion);
+                        diasEntreBajaInicialYBajaFinal = this.variacion.FechaBaja.StartOfDay().TotalDays(rangoFechaDesdePrestacion) - 1;
                     }
 
                     diasHasta = diasHasta - diasEntreBajaInicialYBajaFinal;
