@@ -173,19 +173,7 @@ namespace Ralrolio.Tests
         [Fact]
         public void AnAgreementWithExtraPaysBroughtToACentreTwiceKeepsTheCentresPaysInUse()
         {
-            // A summer pay: the Oficial 1,720.00, the Peón 1,288.00, given to the centre and to Ana
-            // and Luis.
-            StartFixture.SignIn();
-            var dto = NuevoConvenio("K56");
-            dto.ConceptosSalariales.Add(SalarioBase());
-            var verano = new PagaExtraDto { Codigo = "1", Nombre = "Paga de verano" };
-            dto.PagasExtra.Add(verano);
-            dto.Categorias.Add(Categoria(1, "Oficial", 8, 1720m));
-            dto.Categorias.Add(Categoria(2, "Peón", 6, 1288m));
-            foreach (var categoria in dto.Categorias)
-                categoria.PagasExtra.Add(new PagaExtraCategoriaDto { PagaExtra = verano, ClaveCalculo = ClaveCalculo.F, Importe = categoria.ConceptosSalariales[0].Importe });
-            var datos = EmpresaConConvenioYDosTrabajadores("K56", Convenios.SaveOrUpdate(dto));
-            AsignarCategorias(datos, false, null, true);
+            var datos = ConvenioConPagaDeVeranoEnAnaYLuis("K56");
 
             // Brought to 2027 (3 %: pays 1,771.60 and 1,326.64), then to 2028 (2 %: 1,807.03 and 1,353.17).
             NuevoAnyo(datos, 2027, 1.03m);
@@ -205,6 +193,91 @@ namespace Ralrolio.Tests
                 var fichas = context.Set<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).ToList();
                 Assert.All(fichas, f => Assert.Same(paga, Assert.Single(f.PagasExtra).PagaExtraCentro));
             }
+        }
+
+        [Fact]
+        public void ARaiseOnTheScreensDefaultsKeepsTheWorkersExtraPays()
+        {
+            var datos = ConvenioConPagaDeVeranoEnAnaYLuis("K57");
+            // The master's lines and pays raised 3 % (1,720.00 -> 1,771.60, 1,288.00 -> 1,326.64) and
+            // applied with "keep not-informed data" unticked, the workers' pays not updated.
+            var maestro = Convenios.GetById(datos.Maestro.Id);
+            foreach (var categoria in maestro.Categorias)
+            {
+                categoria.ConceptosSalariales[0].Importe = Math.Round(categoria.ConceptosSalariales[0].Importe * 1.03m, 2);
+                categoria.PagasExtra[0].Importe = categoria.ConceptosSalariales[0].Importe;
+            }
+            Convenios.SaveOrUpdate(maestro);
+            AplicarAlCentroYSusTrabajadores(datos, false);
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                // The centre's pay lines raised on its own summer pay; Ana and Luis keep theirs.
+                var centro = context.Set<ConvenioEmpresa>().Find(datos.Convenio.Id);
+                var paga = Assert.Single(centro.PagasExtra);
+                Assert.Equal(new[] { "1 1771.60", "2 1326.64" }, centro.Categorias.OrderBy(c => c.Codigo).Select(c => c.Codigo + " " + Importe(Assert.Single(c.PagasExtra).Importe)));
+                Assert.All(centro.Categorias, c => Assert.Same(paga, c.PagasExtra.Single().PagaExtra));
+                var fichas = context.Set<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).ToList();
+                Assert.Equal(new[] { "F 1720.00", "F 1288.00" }, fichas.Select(f => Assert.Single(f.PagasExtra, p => p.PagaExtraCentro == paga)).Select(p => p.ClaveCalculo + " " + Importe(p.ImporteFijo)));
+            }
+        }
+
+        [Fact]
+        public void ACategoryAddedToTheMasterReachesTheCentreOnItsOwnConceptAndPayAndTheMasterIsThenDeleted()
+        {
+            var datos = ConvenioConPagaDeVeranoEnAnaYLuis("K58");
+            // EditConvenio: an Auxiliar added to the master, paid a 1,500.00 salary base and summer
+            // pay; raised with "update company categories" ticked; Ana given it with the assignment
+            // screen's starting options.
+            var maestro = Convenios.GetById(datos.Maestro.Id);
+            var auxiliar = Categoria(3, "Auxiliar", 7);
+            auxiliar.ConceptosSalariales.Add(new ConceptoSalarialCategoriaDto { ConceptoSalarial = maestro.ConceptosSalariales.Single(c => c.Codigo == 2), Importe = 1500m });
+            auxiliar.PagasExtra.Add(new PagaExtraCategoriaDto { PagaExtra = maestro.PagasExtra.Single(), ClaveCalculo = ClaveCalculo.F, Importe = 1500m });
+            maestro.Categorias.Add(auxiliar);
+            Convenios.SaveOrUpdate(maestro);
+            AplicarAlCentroYSusTrabajadores(datos, false);
+            AsignarConLasOpcionesIniciales(datos, 3, 2);
+
+            Assert.Equal(new[] { "2 1500.00", "2 1288.00" }, LineasDeLosTrabajadores(datos));
+            using (var context = new RalrolioUnitOfWork())
+            {
+                // The centre's Auxiliar and Ana's line and pay name the centre's concept 2 and summer pay.
+                var centro = context.Set<ConvenioEmpresa>().Find(datos.Convenio.Id);
+                var concepto = Assert.Single(centro.ConceptosSalariales, c => c.Codigo == 2);
+                var paga = Assert.Single(centro.PagasExtra);
+                var categoria = centro.Categorias.Single(c => c.Codigo == 3);
+                Assert.Same(concepto, Assert.Single(categoria.ConceptosSalariales).ConceptoSalarial);
+                Assert.Same(paga, Assert.Single(categoria.PagasExtra).PagaExtra);
+                var ana = context.Set<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).First();
+                Assert.Equal(concepto.Id, Assert.Single(ana.DatosConceptosSalariales.ConceptosSalarialesTrabajador).ConceptoSalarial.Id);
+                var pagaAna = Assert.Single(ana.PagasExtra);
+                Assert.Same(paga, pagaAna.PagaExtraCentro);
+                Assert.Equal("F 1500.00", pagaAna.ClaveCalculo + " " + Importe(pagaAna.ImporteFijo));
+            }
+
+            // ListConvenios.Delete: nothing of the centre names the master's rows.
+            Convenios.Delete(datos.Maestro.Id);
+            Assert.DoesNotContain(Convenios.GetAll(), c => c.Id == datos.Maestro.Id);
+        }
+
+        /// <summary>
+        /// An agreement with a summer pay (the Oficial 1,720.00 salary base and pay, the Peón
+        /// 1,288.00) given to a centre, Ana the Oficial and Luis the Peón with their lines and pays.
+        /// </summary>
+        private static DatosConvenio ConvenioConPagaDeVeranoEnAnaYLuis(string codigo)
+        {
+            StartFixture.SignIn();
+            var dto = NuevoConvenio(codigo);
+            dto.ConceptosSalariales.Add(SalarioBase());
+            var verano = new PagaExtraDto { Codigo = "1", Nombre = "Paga de verano" };
+            dto.PagasExtra.Add(verano);
+            dto.Categorias.Add(Categoria(1, "Oficial", 8, 1720m));
+            dto.Categorias.Add(Categoria(2, "Peón", 6, 1288m));
+            foreach (var categoria in dto.Categorias)
+                categoria.PagasExtra.Add(new PagaExtraCategoriaDto { PagaExtra = verano, ClaveCalculo = ClaveCalculo.F, Importe = categoria.ConceptosSalariales[0].Importe });
+            var datos = EmpresaConConvenioYDosTrabajadores(codigo, Convenios.SaveOrUpdate(dto));
+            AsignarCategorias(datos, false, null, true);
+            return datos;
         }
 
         /// <summary>

@@ -31,10 +31,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     if (paga.PagaExtra != null)
                     {
                         //Buscamos paga extra en datos categoria empresa
-                        PagaExtraCategoria pagaCategoriaEmpresa = categoriaEmpresa.PagasExtra?.Where(p => p.PagaExtra?.Id == paga.PagaExtra.Id).FirstOrDefault();
-                        // The company agreement's own PagaExtra with the same id is looked up, so
-                        // the category pay points to that instance rather than to the agreement's.
-                        PagaExtra pagaExtraEmpresa = convenioEmpresa.PagasExtra.Where(p => p.Id == paga.PagaExtra.Id).FirstOrDefault();
+                        PagaExtraCategoria pagaCategoriaEmpresa = categoriaEmpresa.PagasExtra?.Where(p => p.PagaExtra?.Codigo == paga.PagaExtra.Codigo).FirstOrDefault();
+                        // The company agreement's own PagaExtra of the same code (its copies of the
+                        // master's pays), so the category pay points to that instance rather than to the agreement's.
+                        PagaExtra pagaExtraEmpresa = PagaExtraDelCentro(convenioEmpresa, paga.PagaExtra);
 
                         // An existing pay is updated in place, so its id, and any records that
                         // point to it, stay as they are.
@@ -74,10 +74,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     {
                         if (paga.PagaExtra != null)
                         {
-                            // Pays are matched on the id of their PagaExtra. A company category
+                            // Pays are matched on the code of their PagaExtra. A company category
                             // pay whose PagaExtra is null never reaches this check, so it is never
                             // removed here.
-                            bool existe = categoriaConvenio.PagasExtra.Any(p => p.PagaExtra?.Id == paga.PagaExtra.Id);
+                            bool existe = categoriaConvenio.PagasExtra.Any(p => p.PagaExtra?.Codigo == paga.PagaExtra.Codigo);
 
                             if (!existe)
                                 listaPagasEliminar.Add(paga.Id);
@@ -152,16 +152,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     ConceptoSalarialCategoria conceptoCategoriaEmpresa = CategoriaFactory.CreateConceptoSalarialCategoria();
                     DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(conceptoCategoriaEmpresa, concepto, true);
 
-                    if (conceptoCategoriaEmpresa != null && conceptoCategoriaEmpresa.ConceptoSalarial == null
-                            && concepto != null && concepto.ConceptoSalarial != null)
-                    {
-                        // This runs only when the property copy left ConceptoSalarial empty. It
-                        // takes the company agreement's concept whose ConceptoSalarial has the
-                        // same id, and the result is null if there is none.
-                        ConceptoSalarial conceptoSalarial = convenioEmpresa.ConceptosSalariales.Where(c => c.Id == concepto.ConceptoSalarial.Id).FirstOrDefault();
-
-                        conceptoCategoriaEmpresa.ConceptoSalarial = conceptoSalarial;
-                    }
+                    // The line names the company agreement's own concept of that code, not the
+                    // master's that the property copy took.
+                    if (concepto.ConceptoSalarial != null)
+                        conceptoCategoriaEmpresa.ConceptoSalarial = ConceptoSalarialDelCentro(convenioEmpresa, concepto.ConceptoSalarial);
 
                     categoriaEmpresa.AddConceptoSalarial(conceptoCategoriaEmpresa);
                 }
@@ -209,9 +203,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     PagaExtraCategoria pagaCategoriaEmpresa = CategoriaFactory.CreatePagaExtraCategoria();
                     DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(pagaCategoriaEmpresa, paga, true);
 
-                    // A new category points straight at the agreement's PagaExtra. The update path
-                    // instead looks up the company agreement's PagaExtra by id.
-                    pagaCategoriaEmpresa.WithPagaExtra(paga.PagaExtra);
+                    // As on the update path, the company agreement's own PagaExtra of that code.
+                    pagaCategoriaEmpresa.WithPagaExtra(PagaExtraDelCentro(convenioEmpresa, paga.PagaExtra));
                     pagaCategoriaEmpresa.ClaveCalculo = paga.ClaveCalculo;
 
                     categoriaEmpresa.AddPagaExtra(pagaCategoriaEmpresa);
@@ -222,6 +215,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
 
             return categoriaEmpresa;
+        }
+
+        /// <summary>The centre agreement's own pay of the agreement pay's code; null when it has none.</summary>
+        private static PagaExtra PagaExtraDelCentro(ConvenioEmpresa convenioEmpresa, PagaExtra paga)
+        {
+            return paga == null ? null : convenioEmpresa.PagasExtra.FirstOrDefault(p => p.Codigo == paga.Codigo);
         }
     }
 }
