@@ -23,14 +23,18 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf;
+using Caliburn.Micro;
 using Xunit;
 
 namespace Ralrolio.Tests
 {
     /// <summary>
     /// The retention certificates screen (CertificadoRetencionesViewModel) on Álava's and the non-residents' forms, a selection
-    /// with nothing to certify, and the returns summary of the mass 111 calculation, for a company of its own.
+    /// with nothing to certify, the certificates after the 190 and 296 screens store their returns again, and the returns summary
+    /// of the mass 111 calculation, for a company of its own.
     /// </summary>
     [Collection("Start")]
     public class RetentionCertificateTests
@@ -124,7 +128,8 @@ namespace Ralrolio.Tests
         [Fact]
         public void TheNonResidentsFormPrintsEachWorkersOwn296FiguresWithAndWithoutTheCompanysProvince()
         {
-            // ClickImprimirNoResidentes for the two non-residents, from the company's 296 (calculated: none saved), one page each:
+            // ClickImprimirNoResidentes for the whole grid, from the company's 296 (calculated, or as the 296 screen stores it),
+            // one page for each non-resident and none for the resident (he printed 0/0):
             // non-resident 1: 6 x 1,500.00 = 9,000.00 paid, 6 x 360.00 = 2,160.00 withheld;
             // non-resident 2: 3 x 1,200.00 = 3,600.00 paid, 3 x 228.00 = 684.00 withheld.
             Empresa();
@@ -140,7 +145,7 @@ namespace Ralrolio.Tests
                 // (it threw NullReferenceException), with Álava's its name.
                 var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
                 List<Dictionary<string, string>> paginas = TaxProcessScreensTests.Paginas(service.ImprimirCertificadoRetencionesNoResidentes(
-                    Marcados(2026, NoResidente1, NoResidente2), Path.Combine(Carpeta, "noresidentes.pdf"), 2026));
+                    Marcados(2026, Residente, NoResidente1, NoResidente2), Path.Combine(Carpeta, "noresidentes.pdf"), 2026));
                 Assert.Equal(2, paginas.Count);
                 foreach (var (nif, pagado, retenido) in new[] { (NoResidente1, "9000.00", "2160.00"), (NoResidente2, "3600.00", "684.00") })
                 {
@@ -149,6 +154,41 @@ namespace Ralrolio.Tests
                         new[] { "NIF", "NIF2", "importeintegro", "retenciones", "provincia" }.Select(n => pagina[n + nif]));
                 }
             }
+        }
+
+        [Fact]
+        public void TheNonResidentsFormTakesThe296StoredLastByTheScreensTraspasarCalculos()
+        {
+            // Modelo296ViewModel on its unsaved, calculated return: the non-resident 1's amount paid corrected on the grid to
+            // 9,100.00 and the return stored (TraspasarDatosIdentificativos), then "Traspasar cálculos" (it threw
+            // NullReferenceException deleting the unsaved return, and saved the corrected one, not the one on screen): the
+            // calculation, 6 x 1,500.00 = 9,000.00 paid and 2,160.00 withheld, stored again. The certificate takes the latest
+            // stored 296 (it took the first).
+            Empresa();
+            var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            var pantalla = new Modelo296ViewModel<Modelo296AEATDto>(service.GetModelo296Calculado<Modelo296AEATDto, Modelo296AEAT>(NifEmpresa, 2026),
+                service, ContainerBootstrapper.Resolve<IAsesorDeskService>(), ContainerBootstrapper.Resolve<IEventAggregator>(), null, 2026);
+            pantalla.Modelo.Registros.First(r => r.NIF == NoResidente1).Percepcion = 9100m;
+            pantalla.TraspasarDatosIdentificativos();
+            pantalla.TraspasarCalculos();
+            var certificado = service.DictionaryCertificadosNoResidentes(Marcados(2026, NoResidente1), 2026)[NoResidente1];
+            Assert.Equal(new[] { 9000m, 2160m }, new[] { certificado.ImporteIntegro, certificado.Retenciones });
+        }
+
+        [Fact]
+        public void TheCommonFormTakesThe190StoredLastByTheScreensTraspasarCalculos()
+        {
+            // The same on Modelo190ViewModel: the resident's amount paid corrected to 16,600.00 and stored, then "Traspasar
+            // cálculos": 6 x 2,750.00 = 16,500.00 paid and 6 x 440.00 = 2,640.00 withheld stored again, and certified.
+            Empresa();
+            var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            var pantalla = new Modelo190ViewModel<Modelo190AEATDto>(service.GetModelo190Calculado<Modelo190AEATDto, Modelo190AEAT>(NifEmpresa, 2026),
+                service, ContainerBootstrapper.Resolve<IAsesorDeskService>(), ContainerBootstrapper.Resolve<IEventAggregator>(), null, 2026);
+            pantalla.Modelo.Registros.First(r => r.NIF == Residente).Percepcion = 16600m;
+            pantalla.TraspasarDatosIdentificativos();
+            pantalla.TraspasarCalculos();
+            var certificado = service.DictionaryCertificadosRetenciones(Marcados(2026, Residente), 2026)[Residente];
+            Assert.Equal(new[] { 16500m, 2640m }, new[] { certificado.ImporteIntegroSatisfecho, certificado.RetencionesPracticadas });
         }
 
         [Fact]

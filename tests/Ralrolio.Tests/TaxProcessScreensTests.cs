@@ -223,7 +223,8 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { "32222222G", "B40000002", "12000.00", "1800.00", "2025", "31" }, new[] { "NIF", "NIF2", "Importe integro satisfecho",
                 "Retenciones practicadas", "Datos correspondientes al ejercicio", "día" }.Select(n => comun[n + "32222222G"]));
             Assert.Equal("32222222G", Assert.Single(Paginas(helper.ImprimirCertificadoRetencionesAlava(trabajadores, Path.Combine(carpeta, "alava.pdf"), 2025, null)))["NIF32222222G"]);
-            Assert.Equal("32222222G", Assert.Single(Paginas(service.ImprimirCertificadoRetencionesNoResidentes(trabajadores, Path.Combine(carpeta, "noresidentes.pdf"), 2025)))["NIF32222222G"]);
+            // A resident has no record in the company's 296: no non-residents' certificate (it printed 0/0), the no-data message.
+            Assert.Equal(string.Empty, service.ImprimirCertificadoRetencionesNoResidentes(trabajadores, Path.Combine(carpeta, "noresidentes.pdf"), 2025));
         }
 
         /// <summary>

@@ -44,8 +44,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 					// calculated one, called with incluirEmpleadosHogar true.
 					if (trabajador.Regimen != RegimenEnum.EmpleadosHogar)
 					{
+						// The latest stored one: each save of the 296 screen stores a new return.
 						modelo296 = RepositoryFactory.GetAll<Modelo296>().Where(x => x.Ejercicio == ejercicio && x.NifCif == trabajador.CifEmpresa)
-							.FirstOrDefault();
+							.OrderByDescending(x => x.Id).FirstOrDefault();
 							
 						if(null == modelo296) {
 							//Si no hay datos en modelo calculado
@@ -67,6 +68,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 					empresa = string.Empty;
 					continue;
 				}
+
+				// A worker with no record in the declaration (a resident) has nothing to certify.
+				if (!modelo296.Registros.Any(x => x.NIF == trabajador.NifCif))
+					continue;
 
 				// Certificates are keyed by worker NIF, so a worker listed twice gets one
 				// certificate, and the record totals below are added again on each appearance.

@@ -54,7 +54,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 // runs after the change notification, every time a new model is set.
                 if (value != null)
                 {
-                    modelo = value;
+                    // The model shown is the declared return the screen saves and files.
+                    modelo = Declarado = value;
 
                     NotifyOfPropertyChange(() => Modelo);
 
@@ -293,9 +294,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
         public override void TraspasarCalculos()
         {
-            // The stored declaration is deleted before the recalculated one replaces Modelo. Any
+            // A stored declaration is deleted before the recalculated one replaces Modelo. Any
             // manual edits are lost, and Modelo then holds the freshly calculated instance.
-            DeclaracionService.Delete(Modelo.Id);
+            if (!Modelo.IsNew) DeclaracionService.Delete(Modelo.Id);
             Modelo = DeclaracionService.GetModelo190Calculado<TDto>(Modelo.NifCif, Modelo.Ejercicio);
             this.SaveDeclacionEstadoCD();
         }

@@ -115,7 +115,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 // InitializeModelo runs only for a real value.
                 if (value != null)
                 {
-                    modelo = value;
+                    // The model shown is the declared return the screen saves and files.
+                    modelo = Declarado = value;
                     NotifyOfPropertyChange(() => Modelo);
                     InitializeModelo();
                 }
@@ -314,11 +315,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
         public override void TraspasarCalculos()
         {
-            // The stored declaration is deleted before the recalculated one is loaded. The
-            // screen's model is therefore fully replaced by the payroll calculation and any manual
-            // edits are lost. The Modelo setter ignores null, so a null result leaves the previous
-            // object on screen although its record was deleted.
-            DeclaracionService.Delete(Modelo.Id);
+            // A stored declaration is deleted before the recalculated one is loaded (the screen
+            // opens an unsaved, calculated one). The screen's model is therefore fully replaced by
+            // the payroll calculation and any manual edits are lost. The Modelo setter ignores
+            // null, so a null result leaves the previous object on screen.
+            if (!Modelo.IsNew) DeclaracionService.Delete(Modelo.Id);
             Modelo = DeclaracionService.GetModelo296Calculado<TDto>(Modelo.NifCif,
                 Modelo.Ejercicio, false);
             SaveDeclacionEstadoCD();

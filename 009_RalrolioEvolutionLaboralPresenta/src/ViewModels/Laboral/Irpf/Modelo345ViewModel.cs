@@ -47,7 +47,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 // InitializeModelo again.
                 if (value != null)
                 {
-                    modelo = value;
+                    // The model shown is the declared return the screen saves and files.
+                    modelo = Declarado = value;
                     NotifyOfPropertyChange("Modelo");
                     InitializeModelo();
                 }
@@ -288,10 +289,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
         public override void TraspasarCalculos()
         {
-            // The stored declaration is deleted before the model is replaced by a new calculation.
+            // A stored declaration is deleted before the model is replaced by a new calculation.
             // The NIF and year are still read from the in-memory model, so this order works. After
             // the replacement, the Modelo setter re-initializes the screen.
-            this.DeclaracionService.Delete(Modelo.Id);
+            if (!Modelo.IsNew) this.DeclaracionService.Delete(Modelo.Id);
             Modelo = DeclaracionService.GetModelo345Calculado<TDto>(Modelo.NifCif, Modelo.Ejercicio, false);
             SaveDeclacionEstadoCD();
         }
