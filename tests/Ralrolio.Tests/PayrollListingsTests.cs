@@ -86,19 +86,8 @@ namespace Ralrolio.Tests
             var agosto = new DateTime(2026, 8, 1);
             Nomina julio = Assert.Single(Calcular(Julio, "Iker"));
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
-            // A manual arrears line over July paid in August, as the arrears edit screen saves it.
-            DatosAtrasoDto datos = service.NewDto();
-            datos.Ejercicio = 2026;
-            datos.PeriodoDevengo = agosto;
-            datos.Trabajador = new TrabajadorListDto { Id = julio.Trabajador.Id };
-            datos.Empresa = new EmpresaListDto { Id = julio.Empresa.Id };
-            datos.Centro = new CentroListDto { Id = julio.Ficha.DatosIdentificacion.CentroTrabajo.Id };
-            datos.Revision = service.GetNextRevision(datos);
-            AtrasoDto linea = Assert.Single(service.GetAtrasosManuales(datos), a => a.FechaInicio.Date == Julio);
-            linea.BrutoCotizableAtraso = 200m;
-            datos.Atrasos.Clear();
-            datos.Atrasos.Add(service.CalcularAtrasoManual(datos, linea));
-            DatosAtrasoDto guardado = service.SaveOrUpdate(datos);
+            // A manual arrears line of 200 over July paid in August, as the arrears edit screen saves it.
+            DatosAtrasoDto guardado = service.SaveOrUpdate(ReceiptsAndAdvancesTests.AtrasoManual(julio, 200m));
             Atraso atraso = Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<DatosAtraso>(guardado.Id).Atrasos);
 
             // ListadoReciboAtrasoViewModel: the companies and workers with arrears of the revision, their receipts.

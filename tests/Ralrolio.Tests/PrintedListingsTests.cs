@@ -96,24 +96,26 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void ThePayrollSummarysSocialSecurityTotalTakesInTheMeiLine()
+        public void ThePayrollSummarysSocialSecurityTotalTakesInTheMeiAndSolidarityLines()
         {
-            Nomina anselmo = NominasDeMayo()[0];
+            // Carmen at 5,300.00 a month, hired in the sample centre on 1 May 2026, May calculated.
+            Nomina carmen = WorkerPayrollTests.Calcular(WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Carmen", "53053057S", Mayo, 5300m).Id, Mayo);
             var listado = ContainerBootstrapper.Resolve<IListadoService>();
 
-            // ListadoResumenNominaViewModel over Anselmo's May.
-            IList<ListadoDetalleNominaDto> filas = listado.GetDatosResumenNominaDinamico(PayrollListingsTests.TrabajadoresDe(anselmo, Mayo), PayrollListingsTests.CentrosDe(anselmo),
+            // ListadoResumenNominaViewModel over Carmen's May.
+            IList<ListadoDetalleNominaDto> filas = listado.GetDatosResumenNominaDinamico(PayrollListingsTests.TrabajadoresDe(carmen, Mayo), PayrollListingsTests.CentrosDe(carmen),
                 true, false, false, false, false, TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, false, Mayo, Mayo.EndOfMonth(), ModoSalidaEnum.TrabajadoresEnFila,
                 TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador, false, false, false, false, false, false);
-            ListadoTrabajadoresDetalleNominaDto suya = Assert.Single(filas.SelectMany(f => f.Trabajadores), t => t.IdTrabajador == anselmo.Trabajador.Id);
+            ListadoTrabajadoresDetalleNominaDto suya = Assert.Single(filas.SelectMany(f => f.Trabajadores), t => t.IdTrabajador == carmen.Trabajador.Id);
 
-            // His contributions on his base of 2,350.00: common contingencies 4.70 % = 110.45 (400), unemployment 1.55 % = 36.43 (401),
-            // training 0.10 % = 2.35 (402) and the MEI 0.15 % = 3.53 (430): 152.76 (without the MEI, 149.23).
-            Assert.Equal(new[] { 110.45m, 36.43m, 2.35m, 3.53m }, new[] { "400", "401", "402", "430" }.Select(codigo => anselmo.ConceptosSalariales.Single(c => c.Codigo == codigo).Deduccion));
+            // Her contributions on the maximum base of 5,101.20: common contingencies 4.70 % = 239.76 (400), unemployment 1.55 % = 79.07 (401),
+            // training 0.10 % = 5.10 (402), the MEI 0.15 % = 7.65 (430) and the solidarity 0.19 % of the 198.80 above it = 0.38 (432):
+            // 331.96 (without the MEI and the solidarity, 323.93).
+            Assert.Equal(new[] { 239.76m, 79.07m, 5.10m, 7.65m, 0.38m }, new[] { "400", "401", "402", "430", "432" }.Select(codigo => carmen.ConceptosSalariales.Single(c => c.Codigo == codigo).Deduccion));
             decimal seguridadSocial = suya.ListaCSTrabajador.Single(c => c.NombreCS == "TOTAL DESCUENTO S.S.").Importe;
-            Assert.Equal(152.76m, seguridadSocial);
+            Assert.Equal(331.96m, seguridadSocial);
             // The same as the salary listing prints them.
-            Assert.Equal(152.76m, ContainerBootstrapper.Resolve<INominasService>().GetListadoSueldos(anselmo.Ficha.Id).Single(f => f.Periodo == "05/2026").DescuentosSS);
+            Assert.Equal(331.96m, ContainerBootstrapper.Resolve<INominasService>().GetListadoSueldos(carmen.Ficha.Id).Single(f => f.Periodo == "05/2026").DescuentosSS);
             Assert.Contains("|TOTAL DESCUENTO S.S.|" + seguridadSocial + "|", string.Join("|", ReportTests.Impreso(PayrollListingsTests.Imprimir("ListadoResumenNominaReport", filas).Bands, filas)));
         }
 

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
@@ -96,20 +98,13 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void AManualArrearAboveTheMaximumBaseDeductsMeiAndSolidarityAndCostsTheEmployersSolidarity()
+        public void AManualArrearAboveTheMaximumBaseDeductsMeiAndSolidarityAndCostsTheEmployersSolidarityAndASecondFindsNoRoom()
         {
             // Aitor at 4,900, October calculated; 400 of manual arrears for October
             // from the arrears edit screen, accrued in November.
-            TrabajadorListadoDto aitor = TrabajadorConNominas("Aitor", "54000005F", 4900m, Octubre);
-            var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
-            DatosAtrasoDto datos = service.NewDto();
-            datos.Ejercicio = 2026;
-            datos.PeriodoDevengo = Noviembre;
-            datos.Trabajador = new TrabajadorListDto { Id = aitor.Id };
-            datos.Revision = service.GetNextRevision(datos);
-            AtrasoDto octubre = Assert.Single(service.GetAtrasosManuales(datos), a => a.FechaInicio.Date == Octubre);
-            octubre.BrutoCotizableAtraso = 400m;
-            AtrasoDto atraso = service.CalcularAtrasoManual(datos, octubre);
+            Nomina octubre = WorkerPayrollTests.Calcular(TrabajadorConNominas("Aitor", "54000005F", 4900m).Id, Octubre);
+            DatosAtrasoDto datos = AtrasoManual(octubre, 400m);
+            AtrasoDto atraso = Assert.Single(datos.Atrasos);
 
             // 201.20 up to the maximum base and 198.80 above it. The worker's: common 4.70% 9.46 and MEI 0.15% 0.30
             // (DtoCC 9.76), solidarity 0.19% of 198.80 0.38, unemployment 1.55% 3.12 and training 0.10% 0.20, IRPF of
@@ -121,6 +116,33 @@ namespace Ralrolio.Tests
             ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
             Assert.Equal(new[] { 198.80m, 1.91m }, new[] { solidaridad.Base, solidaridad.Aportacion });
             Assert.Equal(new[] { 73.46m, 65.59m }, new[] { atraso.Calculo.TotalDeducciones, atraso.CosteEmpresaSegSocial });
+
+            // Saved; a second revision of 200 for October: the first took October up to the maximum base (4,900 + 400 =
+            // 5,300), so no base is left and all 200 is above it: the worker's solidarity 0.19% 0.38, the employer's
+            // 0.96% 1.92, his whole cost.
+            ContainerBootstrapper.Resolve<IDatosAtrasoService>().SaveOrUpdate(datos);
+            atraso = Assert.Single(AtrasoManual(octubre, 200m).Atrasos);
+            Assert.Equal(new[] { 0m, 0m, 0.38m }, new[] { atraso.BCCAlta, atraso.BCPAlta, Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorCAST1) });
+            solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            Assert.Equal(new[] { 200m, 1.92m, 1.92m }, new[] { solidaridad.Base, solidaridad.Aportacion, atraso.CosteEmpresaSegSocial });
+        }
+
+        [Fact]
+        public void ABonusAtTheMinimumBaseCostsTheEmployersMeiOnTheCommonContingenciesBase()
+        {
+            // Nerea at 1,875 (group 1, raised to its minimum base of 1,989.28), September calculated; a bonus of 180 in
+            // September, paid in October: 1,875 + 180 = 2,055, 65.72 above the minimum for the common contingencies; the
+            // professional contingencies' minimum is under 1,875, so all 180 for them.
+            TrabajadorListadoDto nerea = TrabajadorConNominas("Nerea", "54000007D", 1875m, Septiembre);
+            Bonus(nerea, 180m, Septiembre, Octubre);
+
+            // The bonus listing. The employer's: common 23.60% of 65.72 15.51 and MEI 0.75% of it 0.49 (not 1.35 on 180);
+            // on 180 AT/EP 0.65% 1.17 and 0.35% 0.63, unemployment 5.50% 9.90, training 0.60% 1.08, wage guarantee 0.20%
+            // 0.36: 29.14, cost 209.14. The worker's: common 4.70% 3.09 and MEI 0.15% 0.10 on 65.72, unemployment 1.55%
+            // 2.79 and training 0.10% 0.18 on 180: 6.16, TC1 35.30.
+            BonusListadoDto fila = Assert.Single(ContainerBootstrapper.Resolve<IBonusService>().GetBonusListado(new List<TrabajadorListadoDto> { nerea }, Octubre, Noviembre.AddSeconds(-1)));
+            AtrasoListadoBonusDto linea = Assert.Single(fila.Atrasos);
+            Assert.Equal(new[] { 35.30m, 209.14m }, new[] { linea.CosteTC1, linea.TotalCosteEmpresa });
         }
 
         [Fact]
@@ -148,6 +170,23 @@ namespace Ralrolio.Tests
         private static decimal Deduccion(AtrasoDto atraso, ConceptosNominaEnum concepto)
         {
             return atraso.Calculo.ConceptosSalariales.Single(c => c.Codigo == ((int)concepto).ToString()).Deduccion;
+        }
+
+        /// <summary>Manual arrears of the amount over the payslip's month, accrued in the next, calculated as the arrears edit screen does: a new revision.</summary>
+        internal static DatosAtrasoDto AtrasoManual(Nomina nomina, decimal importe)
+        {
+            var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
+            DatosAtrasoDto datos = service.NewDto();
+            datos.Ejercicio = 2026;
+            datos.PeriodoDevengo = nomina.FechaInicio.AddMonths(1);
+            datos.Trabajador = new TrabajadorListDto { Id = nomina.Trabajador.Id };
+            datos.Empresa = new EmpresaListDto { Id = nomina.Empresa.Id };
+            datos.Centro = new CentroListDto { Id = nomina.Ficha.DatosIdentificacion.CentroTrabajo.Id };
+            datos.Revision = service.GetNextRevision(datos);
+            AtrasoDto linea = Assert.Single(service.GetAtrasosManuales(datos), a => a.FechaInicio.Date == nomina.FechaInicio);
+            linea.BrutoCotizableAtraso = importe;
+            datos.Atrasos.Add(service.CalcularAtrasoManual(datos, linea));
+            return datos;
         }
 
         /// <summary>A bonus of the worker over the months from desde to the month before pago, paid in pago, calculated and saved as its screen does; its number.</summary>

@@ -54,10 +54,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += concepto.Deduccion;
 
-                    // Only codes 400, 401, 402 and 430 (MEI) feed TOTAL DESCUENTO S.S., which is a subset of
+                    // Only codes 400, 401, 402, 430 (MEI) and 432-434 (solidarity) feed TOTAL DESCUENTO S.S., which is a subset of
                     // TOTAL DESCUENTO. The match is an exact string comparison, so "0400" or "
                     // 400" would not be counted.
-                    if (concepto.Codigo == 400.ToString() || concepto.Codigo == 401.ToString() || concepto.Codigo == 402.ToString() || concepto.Codigo == 430.ToString())
+                    if (concepto.Codigo == 400.ToString() || concepto.Codigo == 401.ToString() || concepto.Codigo == 402.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 432.ToString() || concepto.Codigo == 433.ToString() || concepto.Codigo == 434.ToString())
                         categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += concepto.Deduccion;
                 }
 
@@ -117,7 +117,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += concepto.Deduccion;
 
-                    // For severance settlements the S.S. total takes 400 and 410 to 412 and their MEI (430, 431), not 401
+                    // For severance settlements the S.S. total takes 400 and 410 to 412 and their MEI (430, 431) and solidarity (432-437), not 401
                     // or 402. Any other deduction code still goes into TOTAL DESCUENTO but not
                     // into the S.S. total.
                     if (concepto.Codigo == 400.ToString() ||
@@ -125,7 +125,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         concepto.Codigo == 411.ToString() ||
                         concepto.Codigo == 412.ToString() ||
                         concepto.Codigo == 430.ToString() ||
-                        concepto.Codigo == 431.ToString())
+                        concepto.Codigo == 431.ToString() ||
+                        concepto.Codigo == 432.ToString() ||
+                        concepto.Codigo == 433.ToString() ||
+                        concepto.Codigo == 434.ToString() ||
+                        concepto.Codigo == 435.ToString() ||
+                        concepto.Codigo == 436.ToString() ||
+                        concepto.Codigo == 437.ToString())
                         categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += concepto.Deduccion;
                 }
 
@@ -154,8 +160,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += concepto.Deduccion;
 
                     // Back pay counts both code sets toward the S.S. total, 400 to 402 and 410 to
-                    // 412 with their MEI (430, 431), because it can carry either kind of deduction.
-                    if (concepto.Codigo == 400.ToString() || concepto.Codigo == 401.ToString() || concepto.Codigo == 402.ToString() || concepto.Codigo == 410.ToString() || concepto.Codigo == 411.ToString() || concepto.Codigo == 412.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 431.ToString())
+                    // 412 with their MEI (430, 431) and solidarity (432-437), because it can carry either kind of deduction.
+                    if (concepto.Codigo == 400.ToString() || concepto.Codigo == 401.ToString() || concepto.Codigo == 402.ToString() || concepto.Codigo == 410.ToString() || concepto.Codigo == 411.ToString() || concepto.Codigo == 412.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 431.ToString() || concepto.Codigo == 432.ToString() || concepto.Codigo == 433.ToString() || concepto.Codigo == 434.ToString() || concepto.Codigo == 435.ToString() || concepto.Codigo == 436.ToString() || concepto.Codigo == 437.ToString())
                         categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += concepto.Deduccion;
                 }
 
@@ -185,7 +191,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += concepto.Deduccion;
 
-                    if (concepto.Codigo == 400.ToString() || concepto.Codigo == 401.ToString() || concepto.Codigo == 402.ToString() || concepto.Codigo == 430.ToString())
+                    if (concepto.Codigo == 400.ToString() || concepto.Codigo == 401.ToString() || concepto.Codigo == 402.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 432.ToString() || concepto.Codigo == 433.ToString() || concepto.Codigo == 434.ToString())
                         categoriaNodo.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += concepto.Deduccion;
                 }
 

@@ -68,7 +68,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             trabajadorListado.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "TOTAL DESCUENTO").Importe +=
                      CalculoImportesCostesNominaHelper.GetDeducciones(atrasos);
 
-            // Code 400 counts only when its deduction is positive. Codes 401–404, 410–412 and the MEI 430–431 count
+            // Code 400 counts only when its deduction is positive. Codes 401–404, 410–412, the MEI 430–431 and the solidarity 432–437 count
             // whatever their sign, so a negative deduction on those lowers the total.
             trabajadorListado.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "TOTAL DESCUENTO S.S.").Importe +=
                 atrasos.SelectMany(x => x.ConceptosSalariales).Where(concepto =>
@@ -81,7 +81,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                          concepto.Codigo == "411" ||
                          concepto.Codigo == "412" ||
                          concepto.Codigo == "430" ||
-                         concepto.Codigo == "431"
+                         concepto.Codigo == "431" ||
+                         concepto.Codigo == "432" ||
+                         concepto.Codigo == "433" ||
+                         concepto.Codigo == "434" ||
+                         concepto.Codigo == "435" ||
+                         concepto.Codigo == "436" ||
+                         concepto.Codigo == "437"
                         ).Select(x => x.Deduccion).Sum();
 
             // Net is recomputed from the updated gross and discount rather than accumulated, so it

@@ -118,7 +118,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             //DEDUCCIONES SEGURIDAD SOCIAL DEVENGOS ATRASO
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += atrasos.SelectMany(x => x.ConceptosSalariales)
                 .Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == "400") || concepto.Codigo == "401" || concepto.Codigo == "402" || concepto.Codigo == "403" ||
-                concepto.Codigo == "404" || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412" || concepto.Codigo == "430" || concepto.Codigo == "431")
+                concepto.Codigo == "404" || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412" || concepto.Codigo == "430" || concepto.Codigo == "431" || concepto.Codigo == "432" || concepto.Codigo == "433" || concepto.Codigo == "434" || concepto.Codigo == "435" || concepto.Codigo == "436" || concepto.Codigo == "437")
                 .Sum(x => x.Deduccion);
 
             //TOTAL NETO DEVENGOS ATRASO

@@ -166,7 +166,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                                                                                 concepto.Codigo == "411" ||
                                                                                                 concepto.Codigo == "412" ||
                                                                                                 concepto.Codigo == "430" ||
-                                                                                                concepto.Codigo == "431")
+                                                                                                concepto.Codigo == "431" ||
+                                                                                                concepto.Codigo == "432" ||
+                                                                                                concepto.Codigo == "433" ||
+                                                                                                concepto.Codigo == "434" ||
+                                                                                                concepto.Codigo == "435" ||
+                                                                                                concepto.Codigo == "436" ||
+                                                                                                concepto.Codigo == "437")
                                                                                                 .Select(x => x.Deduccion).Sum();
 
             // The net is gross minus deductions plus the discount amount, which gives back what

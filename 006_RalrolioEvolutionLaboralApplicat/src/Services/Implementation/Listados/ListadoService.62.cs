@@ -36,9 +36,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetDevengos<ReciboPagaExtra>(pagas);
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetDeducciones<ReciboPagaExtra>(pagas);
-            // Concept 400 counts only when it has a positive deduction; 410, 411, 412 and the MEI 430, 431 count
+            // Concept 400 counts only when it has a positive deduction; 410, 411, 412, the MEI 430, 431 and the solidarity 432-437 count
             // whatever their deduction, including zero or negative.
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += pagas.SelectMany(x => x.ConceptosSalariales).Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == 400.ToString()) || concepto.Codigo == 410.ToString() || concepto.Codigo == 411.ToString() || concepto.Codigo == 412.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 431.ToString()).Select(x => x.Deduccion).Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += pagas.SelectMany(x => x.ConceptosSalariales).Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == 400.ToString()) || concepto.Codigo == 410.ToString() || concepto.Codigo == 411.ToString() || concepto.Codigo == 412.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 431.ToString() || concepto.Codigo == 432.ToString() || concepto.Codigo == 433.ToString() || concepto.Codigo == 434.ToString() || concepto.Codigo == 435.ToString() || concepto.Codigo == 436.ToString() || concepto.Codigo == 437.ToString()).Select(x => x.Deduccion).Sum();
             // Net is assigned, not accumulated, so it must come after the gross and deduction
             // totals are updated; it then reflects the running totals, e.g. 2000 gross minus 300
             // deductions gives 1700.

@@ -50,10 +50,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Total deduciones
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetDeducciones(finiquitos);
-            // Concept 400 counts only when its deduction is positive, while 410, 411, 412 and the MEI 430, 431 count
+            // Concept 400 counts only when its deduction is positive, while 410, 411, 412, the MEI 430, 431 and the solidarity 432-437 count
             // whatever their sign, so negative values there lower the total.
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe += finiquitos.SelectMany(x => x.ConceptosSalariales)
-                .Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == "400") || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412" || concepto.Codigo == "430" || concepto.Codigo == "431")
+                .Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == "400") || concepto.Codigo == "410" || concepto.Codigo == "411" || concepto.Codigo == "412" || concepto.Codigo == "430" || concepto.Codigo == "431" || concepto.Codigo == "432" || concepto.Codigo == "433" || concepto.Codigo == "434" || concepto.Codigo == "435" || concepto.Codigo == "436" || concepto.Codigo == "437")
                 .Select(x => x.Deduccion).Sum();
 
             // Total neto 

@@ -50,10 +50,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // replaced by the receipt figures.
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe = CalculoImportesCostesNominaHelper.GetDevengos(finiquitos);
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe = CalculoImportesCostesNominaHelper.GetDeducciones(finiquitos);
-            // Only deductions on codes 400, 410, 411, 412 and the MEI 430, 431 are summed here. In the condition,
+            // Only deductions on codes 400, 410, 411, 412, the MEI 430, 431 and the solidarity 432-437 are summed here. In the condition,
             // '&&' binds tighter than '||', so the 'Deduccion > 0' test is grouped with code 400
             // only.
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe = finiquitos.SelectMany(x => x.ConceptosSalariales).Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == 400.ToString() || concepto.Codigo == 410.ToString() || concepto.Codigo == 411.ToString() || concepto.Codigo == 412.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 431.ToString())).Select(x => x.Deduccion).Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe = finiquitos.SelectMany(x => x.ConceptosSalariales).Where(concepto => (concepto.Deduccion > 0 && concepto.Codigo == 400.ToString() || concepto.Codigo == 410.ToString() || concepto.Codigo == 411.ToString() || concepto.Codigo == 412.ToString() || concepto.Codigo == 430.ToString() || concepto.Codigo == 431.ToString() || concepto.Codigo == 432.ToString() || concepto.Codigo == 433.ToString() || concepto.Codigo == 434.ToString() || concepto.Codigo == 435.ToString() || concepto.Codigo == 436.ToString() || concepto.Codigo == 437.ToString())).Select(x => x.Deduccion).Sum();
             // This has to run after the gross and deduction totals are set, because it reads them
             // back from the list. For example, gross 1200 minus deductions 250 gives 950.
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL NETO").FirstOrDefault().Importe = trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe - trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe;

@@ -53,9 +53,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe = CalculoImportesCostesNominaHelper.GetDevengos(nominas);
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe = CalculoImportesCostesNominaHelper.GetDeducciones(nominas);
             // Operator precedence: && binds tighter than ||, so the Deduccion > 0 test applies
-            // only to code "400", and items coded 401 to 404 and 430 (MEI) are summed even when their deduction
+            // only to code "400", and items coded 401 to 404, 430 (MEI) and 432-434 (solidarity) are summed even when their deduction
             // is zero.
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe = nominas.SelectMany(x => x.ConceptosSalariales).Where((concepto) => concepto.Deduccion > 0 && concepto.Codigo == "400" || concepto.Codigo == "401" || concepto.Codigo == "402" || concepto.Codigo == "403" || concepto.Codigo == "404" || concepto.Codigo == "430").Select(x => x.Deduccion).Sum();
+            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO S.S.").FirstOrDefault().Importe = nominas.SelectMany(x => x.ConceptosSalariales).Where((concepto) => concepto.Deduccion > 0 && concepto.Codigo == "400" || concepto.Codigo == "401" || concepto.Codigo == "402" || concepto.Codigo == "403" || concepto.Codigo == "404" || concepto.Codigo == "430" || concepto.Codigo == "432" || concepto.Codigo == "433" || concepto.Codigo == "434").Select(x => x.Deduccion).Sum();
             // Net is read back from the two rows just set, so it must run after gross and total
             // deductions.
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL NETO").FirstOrDefault().Importe = trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL BRUTO").FirstOrDefault().Importe - trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "TOTAL DESCUENTO").FirstOrDefault().Importe;

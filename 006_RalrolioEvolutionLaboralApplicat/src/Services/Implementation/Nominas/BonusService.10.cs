@@ -306,11 +306,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 result += importeLiquidacion;
             }
 
-            //Mecanismo Equidad
+            //Mecanismo Equidad, on the common-contingency bases as the payslip takes it
             aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString()).FirstOrDefault();
             if (aportacion != null)
             {
-                importeCotization = atraso.BCPAlta + atraso.BCPIT;
+                importeCotization = atraso.BCCAlta + atraso.BCCIT;
                 importeLiquidacion = (importeCotization * aportacion.Porcentaje / 100).Redondear();
 
                 Concepto aportacionNomina = NominasFactory.CrearAportacionEmpresa(
@@ -320,7 +320,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     porcentaje: aportacion.Porcentaje,
                     aportacion: importeLiquidacion,
                     isPorcentaje: true,
-                    isHoraExtra: false, tipo: TipoConceptoEnum.PorcentajeBCP);
+                    isHoraExtra: false, tipo: TipoConceptoEnum.PorcentajeBCC);
 
                 ((Sueldo)atraso.Calculo).Conceptos.Add(aportacionNomina);
 

@@ -153,8 +153,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                                           .Where(x => x.FechaInicio == nomina.FechaInicio && x.FechaFin == nomina.FechaFin).ToList();
             IList<Nomina> nominas = new List<Nomina> { nomina };
 
-            decimal brutoCC = GetImporteBrutoContingenciasComunes(nominas) + GetImporteBrutoContingenciasComunes(atrasosBonus) + GetImporteBrutoContingenciasComunes(atrasosAnteriores);
-            decimal brutoCP = GetImporteBrutoContingenciasProfesionales(nominas) + GetImporteBrutoContingenciasProfesionales(atrasosBonus) + GetImporteBrutoContingenciasProfesionales(atrasosAnteriores);
+            // Earlier arrears and bonuses count by what they stored as contributing, as this arrear's bases take it: a manual
+            // arrear's line 31 has no master concept and a bonus's line 112 does not contribute, so their lines would count 0.
+            IList<Atraso> atrasosCotizados = atrasosBonus.Concat(atrasosAnteriores).ToList();
+            decimal brutoCC = GetImporteBrutoContingenciasComunes(nominas) + atrasosCotizados.Sum(x => x.BrutoCotizableAtraso + x.ImporteProrrataAtraso);
+            decimal brutoCP = GetImporteBrutoContingenciasProfesionales(nominas) + atrasosCotizados.Sum(x => x.BrutoCotizableAtraso + x.ImporteProrrataAtraso + x.HorasExtraAtraso + x.HorasExtraEstructuralesAtraso);
 
             CrearCalculoAtrasoManual(brutoCC, brutoCP, datosAtraso, atraso, nomina, atrasosBonus.SelectMany(x => x.Tramos).ToList(), new List<Tramo>(), atrasosAnteriores.SelectMany(x => x.Tramos).ToList());
             return atraso;
