@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
@@ -124,6 +126,36 @@ namespace Ralrolio.Tests
             profesional.DomicilioResidente.CodigoPostal = "25001";
             profesionales.SaveOrUpdate(profesional);
             Assert.Equal("25001", profesionales.GetById(fila.Id).DomicilioResidente.CodigoPostal);
+        }
+
+        [Fact]
+        public void AFileImportedOnTheResidentsInvoicesListStoresTheInvoicesOfAKnownAndANewProfessional()
+        {
+            // A company of its own with a resident professional already on its invoices list (1,000.00, 150.00 withheld).
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("FI9", "B69069060");
+            IrpfTests.Datos.GuardarFactura(empresa.Id, true, "69069001R", 1000m, 150m);
+            // The text file the user picks, written on a Spanish machine: an invoice of the known professional, one of a
+            // company the program lacks, one of a new professional.
+            string fichero = Path.GetTempFileName();
+            File.WriteAllLines(fichero, new[] { "B69069060;TALLERES FI9;69069001R;PROFESIONAL CONOCIDO;15/04/2026;FI-1;;;G;01;1800,00;270,00;0;;0;0;25;LAB;",
+                "B69069061;OTRA;69069003A;SIN EMPRESA;20/05/2026;FI-3;;;G;01;500,00;75,00;0;;0;0;08;LAB;",
+                "B69069060;TALLERES FI9;69069002W;MONTSERRAT FARRE;20/05/2026;FI-2;;;G;01;650,00;45,50;0;;0;0;08;LAB;" });
+            var facturas = ContainerBootstrapper.Resolve<IFacturaProfesionalService>();
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            try
+            {
+                // ImportDataOption: the file's lines read as text and imported, then the list read again.
+                Assert.True(facturas.ImportarFacturas(File.ReadAllLines(fichero).ToList(), false));
+            }
+            finally { CultureInfo.CurrentCulture = cultura; }
+
+            // 45.50 / 650.00 = 7 %, 270.00 / 1,800.00 = 15 %; no accrual year, as on a new invoice.
+            Assert.Equal(new[] { "FI-2 69069002W 650.00 45.50 7.00 ", "FI-1 69069001R 1800.00 270.00 15.00 " }, facturas.GetFacturasProfesional(null, empresa.Id, null, true)
+                .Where(f => f.NumFacturaDocumento.StartsWith("FI-")).Select(f => $"{f.NumFacturaDocumento} {f.Profesional.NifCif} {f.BaseRetencion:0.00} {f.ImporteRetencion:0.00} {f.PorcentajeRetencion:0.00} {f.EjercicioDevengo}"));
+            // The known professional is not made again; the line of no known company stores neither its invoice nor its professional.
+            Assert.Single(ContainerBootstrapper.Resolve<IProfesionalService>().GetAll(), p => p.NifCif == "69069001R");
+            Assert.Null(facturas.GetProfesionalByNif("69069003A", true));
         }
     }
 

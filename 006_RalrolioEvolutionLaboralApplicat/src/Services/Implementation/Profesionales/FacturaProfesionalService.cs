@@ -352,10 +352,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesi
 
 								factura.FechaFactura = fechaFactura.ToDateTime();
 								factura.FechaLiquidacion = factura.FechaFactura;
-								// The settlement date and accrual year always follow the invoice
-								// date, so any earlier settlement date on an existing invoice is
-								// overwritten.
-								factura.EjercicioDevengo = factura.FechaLiquidacion.Year;
+								// The settlement date always follows the invoice date, so any
+								// earlier settlement date on an existing invoice is overwritten.
+								// The line gives no accrual year: it stays as the invoice has it.
 								factura.NumFacturaDocumento = numeroFactura;
 								// An unknown key or subkey code leaves the reference null, and the
 								// line is still saved. Validation then decides what happens to it.
