@@ -178,14 +178,19 @@ namespace Ralrolio.Tests
         [Fact]
         public void TheCommonFormTakesThe190StoredLastByTheScreensTraspasarCalculos()
         {
-            // The same on Modelo190ViewModel: the resident's amount paid corrected to 16,600.00 and stored, then "Traspasar
-            // cálculos": 6 x 2,750.00 = 16,500.00 paid and 6 x 440.00 = 2,640.00 withheld stored again, and certified.
+            // The same on Modelo190ViewModel: the resident's amount paid corrected to 16,600.00 and stored. ClickImprimir for the
+            // whole grid, a non-resident first (no record in the 190), prints the stored 16,600.00 for the resident (it looked the
+            // 190 up by the first worker's NIF and printed the calculated 16,500.00). Then "Traspasar cálculos": 6 x 2,750.00 =
+            // 16,500.00 paid and 6 x 440.00 = 2,640.00 withheld stored again, and certified.
             Empresa();
             var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
             var pantalla = new Modelo190ViewModel<Modelo190AEATDto>(service.GetModelo190Calculado<Modelo190AEATDto, Modelo190AEAT>(NifEmpresa, 2026),
                 service, ContainerBootstrapper.Resolve<IAsesorDeskService>(), ContainerBootstrapper.Resolve<IEventAggregator>(), null, 2026);
-            pantalla.Modelo.Registros.First(r => r.NIF == Residente).Percepcion = 16600m;
+            pantalla.Modelo.Registros.First(r => r.NIF == Residente).Percepcion = 16600.00m;
             pantalla.TraspasarDatosIdentificativos();
+            Dictionary<string, string> pagina = Assert.Single(TaxProcessScreensTests.Paginas(new DeclaracionHelper(service).ImprimirCertificadoRetenciones(
+                Marcados(2026, Residente, NoResidente1, NoResidente2).OrderBy(t => t.NifCif == Residente), Path.Combine(Carpeta, "comun.pdf"), 2026, null)));
+            Assert.Equal("16600.00", pagina["Importe integro satisfecho" + Residente]);
             pantalla.TraspasarCalculos();
             var certificado = service.DictionaryCertificadosRetenciones(Marcados(2026, Residente), 2026)[Residente];
             Assert.Equal(new[] { 16500m, 2640m }, new[] { certificado.ImporteIntegroSatisfecho, certificado.RetencionesPracticadas });
