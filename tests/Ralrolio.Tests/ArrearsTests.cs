@@ -214,14 +214,15 @@ namespace Ralrolio.Tests
             return AtrasosAutomaticos(selina, Marzo, Marzo, revision);
         }
 
-        /// <summary>As above, distributed over the months from desde to hasta.</summary>
-        private static IList<DatosAtrasoDto> AtrasosAutomaticos(Trabajador selina, DateTime desde, DateTime hasta, int? revision = null)
+        /// <summary>As above, distributed over the months from desde to hasta (devengo in April, or the month given).</summary>
+        internal static IList<DatosAtrasoDto> AtrasosAutomaticos(Trabajador selina, DateTime desde, DateTime hasta, int? revision = null, DateTime? devengo = null)
         {
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
             TrabajadorListadoDto trabajador = Trabajadores(desde).Single(t => t.Id == selina.Id);
             int numero = revision ?? service.GetNextRevision(new DatosAtrasoDto { Ejercicio = 2026, Trabajador = new TrabajadorListDto { Id = selina.Id } });
-            return service.GetAtrasosAutomaticos(new List<TrabajadorListadoDto> { trabajador }, Abril, numero,
-                desde, hasta.AddMonths(1).AddDays(-1), Abril.AddMonths(1).AddDays(-1), MotivoAtrasoEnum.AtrasosConvenio,
+            DateTime pago = devengo ?? Abril;
+            return service.GetAtrasosAutomaticos(new List<TrabajadorListadoDto> { trabajador }, pago, numero,
+                desde, hasta.AddMonths(1).AddDays(-1), pago.AddMonths(1).AddDays(-1), MotivoAtrasoEnum.AtrasosConvenio,
                 CriterioDeCalculoEnum.ComparacionDeCalculosConFichaDelTrabajador, new ObservableCollection<ConceptoSalarialDto>(), false, false, false,
                 PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual).ToList();
         }

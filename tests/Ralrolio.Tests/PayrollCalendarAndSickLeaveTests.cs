@@ -30,17 +30,23 @@ namespace Ralrolio.Tests
     {
         /// <summary>
         /// A worker of the sample centre hired on 1 February 2021 (salary base of its record, key F or M) who takes the
-        /// agreement's extra pays, as the worker screen copies them on the record's agreement.
+        /// agreement's extra pays.
         /// </summary>
         private static TrabajadorDto TrabajadorConPagas(string nombre, string nif, decimal salario, ClaveCalculoConceptoSalarial clave, int mesAlta = 2)
         {
             TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2021, mesAlta, 1), salario, clave);
+            PagasDelConvenio(trabajador.Id);
+            return trabajador;
+        }
+
+        /// <summary>The agreement's extra pays (two, prorated) on the worker's record, as the worker screen copies them on the record's agreement.</summary>
+        internal static void PagasDelConvenio(int trabajadorId)
+        {
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
-            FichaDto ficha = service.GetFicha(trabajador.Fichas.Single().Id);
+            FichaDto ficha = service.GetFicha(service.GetById(trabajadorId).Fichas.Single().Id);
             foreach (var paga in service.GetPagasExtraConvenioCentro(ficha.DatosIdentificacion.ConvenioColectivo.Id))
                 ficha.PagasExtra.Add(service.NewPagaExtraTrabajador(ficha, paga));
-            service.SaveFicha(trabajador.Id, ficha);
-            return trabajador;
+            service.SaveFicha(trabajadorId, ficha);
         }
 
         [Fact]

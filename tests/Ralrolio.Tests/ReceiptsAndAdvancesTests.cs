@@ -167,6 +167,51 @@ namespace Ralrolio.Tests
             Assert.Equal(68.47m, atraso.CosteEmpresaSegSocial);
         }
 
+        [Fact]
+        public void ABonusAfterAManualArrearOfTheMonthCountsWhatTheArrearContributed()
+        {
+            // Lorea near the maximum base; a manual arrear of 300 for August, saved: 224.54 of base and 75.46 above it
+            // (4,876.66 + 300 = 5,176.66).
+            (TrabajadorListadoDto lorea, Nomina agosto) = CercaDelMaximo("Lorea", "70700001W");
+            ContainerBootstrapper.Resolve<IDatosAtrasoService>().SaveOrUpdate(AtrasoManual(agosto, 300m));
+
+            // A bonus of 200 in August, paid in September: August holds 5,176.66 already, so no base is left and all 200
+            // is above the maximum: the worker's solidarity 0.19% 0.38, the employer's 0.96% 1.92: TC1 0.38 + 1.92 = 2.30,
+            // cost 200 + 1.92 = 201.92.
+            Bonus(lorea, 200m, Agosto, Septiembre);
+            BonusListadoDto fila = Assert.Single(ContainerBootstrapper.Resolve<IBonusService>().GetBonusListado(new List<TrabajadorListadoDto> { lorea }, Septiembre, Octubre.AddSeconds(-1)));
+            AtrasoListadoBonusDto linea = Assert.Single(fila.Atrasos);
+            Assert.Equal(new[] { 0m, 0m, 2.30m, 201.92m }, new[] { linea.Atraso.BCCAlta, linea.Atraso.BCPAlta, linea.CosteTC1, linea.TotalCosteEmpresa });
+        }
+
+        [Fact]
+        public void AnAutomaticArrearAfterABonusOfTheMonthCountsWhatTheBonusContributed()
+        {
+            // Gorka near the maximum base; a bonus of 150 in August, paid in September: 4,876.66 + 150 = 5,026.66, 74.54
+            // below the maximum.
+            (TrabajadorListadoDto gorka, _) = CercaDelMaximo("Gorka", "70700002A");
+            Bonus(gorka, 150m, Agosto, Septiembre);
+
+            // Raised to 4,300 from August: 120 more and the pays' share of it (2 x 358.33 - 696.66 = 20), 140: 74.54 of base
+            // and 65.46 above it: the worker's solidarity 0.19% 0.12, the employer's 0.96% 0.63. The employer's on 74.54:
+            // common 23.60% 17.59, AT/EP 0.65% 0.48 and 0.35% 0.26, unemployment 5.50% 4.10, training 0.60% 0.45, wage
+            // guarantee 0.20% 0.15, MEI 0.75% 0.56 (23.59): 24.22.
+            ArrearsTests.SalarioBase(gorka.Id, 4300m);
+            Trabajador trabajador = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Trabajador>(gorka.Id);
+            AtrasoDto atraso = Assert.Single(Assert.Single(ArrearsTests.AtrasosAutomaticos(trabajador, Agosto, Agosto, devengo: Septiembre)).Atrasos);
+            Assert.Equal(new[] { 120m, 20m, 74.54m, 0.12m }, new[] { atraso.BrutoCotizableAtraso, atraso.ImporteProrrataAtraso, atraso.BCCAlta, Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorCAST1) });
+            ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            Assert.Equal(new[] { 65.46m, 0.63m, 24.22m }, new[] { solidaridad.Base, solidaridad.Aportacion, atraso.CosteEmpresaSegSocial });
+        }
+
+        /// <summary>A worker at 4,180 with the agreement's two extra pays prorated (2 x 348.33), August calculated: base 4,876.66, 5,101.20 - 4,876.66 = 224.54 below the maximum.</summary>
+        private static (TrabajadorListadoDto, Nomina) CercaDelMaximo(string nombre, string nif)
+        {
+            TrabajadorListadoDto trabajador = TrabajadorConNominas(nombre, nif, 4180m);
+            PayrollCalendarAndSickLeaveTests.PagasDelConvenio(trabajador.Id);
+            return (trabajador, WorkerPayrollTests.Calcular(trabajador.Id, Agosto));
+        }
+
         private static decimal Deduccion(AtrasoDto atraso, ConceptosNominaEnum concepto)
         {
             return atraso.Calculo.ConceptosSalariales.Single(c => c.Codigo == ((int)concepto).ToString()).Deduccion;

@@ -48,16 +48,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                                   .Where(x => x.FechaInicio == nominaOriginal.FechaInicio && x.FechaFin == nominaOriginal.FechaFin && x.Id != bonus.Id)
                                                   .ToList();
             // The period's common-contingency base already contributed: its payrolls, stored arrears, other
-            // bonuses' arrears for this period and this settlement's arrears stretches. GetBCCAlta
-            // caps the new base against this figure.
-            var importeContingenciasComunes = GetImporteBrutoContingenciasComunes(nominasEjercicioActual) + GetImporteBrutoContingenciasComunes(atrasosEjercicioActual) + GetImporteBrutoContingenciasComunes(atrasosNominaOriginal) +
+            // bonuses' arrears for this period (by what they stored as contributing, not by their lines) and this
+            // settlement's arrears stretches. GetBCCAlta caps the new base against this figure.
+            var importeContingenciasComunes = GetImporteBrutoContingenciasComunes(nominasEjercicioActual) + GetImporteCotizadoContingenciasComunes(atrasosEjercicioActual.Concat(atrasosNominaOriginal)) +
                                               tramosLiquidacionComplementaria.Where(x => x.TipoTramo == TipoTramoEnum.Atrasos).Sum(x => x.BCC).Safe();
             // Negative totals are floored at zero, so corrections that cancel out more than was
             // paid never lower the cap.
             importeContingenciasComunes = importeContingenciasComunes > 0 ? importeContingenciasComunes : 0;
             // Same build-up for the professional-contingency base, floored at zero
             // below.
-            var importeContingenciasProfesionales = GetImporteBrutoContingenciasProfesionales(nominasEjercicioActual) + GetImporteBrutoContingenciasProfesionales(atrasosEjercicioActual) + GetImporteBrutoContingenciasProfesionales(atrasosNominaOriginal) +
+            var importeContingenciasProfesionales = GetImporteBrutoContingenciasProfesionales(nominasEjercicioActual) + GetImporteCotizadoContingenciasProfesionales(atrasosEjercicioActual.Concat(atrasosNominaOriginal)) +
                                                      tramosLiquidacionComplementaria.Where(x => x.TipoTramo == TipoTramoEnum.Atrasos).Sum(x => x.BCP).Safe();
             importeContingenciasProfesionales = importeContingenciasProfesionales > 0 ? importeContingenciasProfesionales : 0;
             atraso.Calculo = new Atraso();

@@ -526,15 +526,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
 
         /// <summary>
-        /// The excess tramos are computed on the combined gross of this arrear and the CC gross
-        /// contributed before it (BrutoCotizableAtrasosAnterioresCC). What that gross already took
+        /// The excess tramos are computed on the combined gross of this arrear (its taxable gross and
+        /// prorated share, as its base takes them) and the CC gross contributed before it
+        /// (BrutoCotizableAtrasosAnterioresCC). What that gross already took
         /// is then subtracted, so each arrear holds only its own increment. Example: a combined
         /// tramo 1 excess of 300, with 100 taken before, gives 200. The arrear's values are set, so
         /// calculating it again gives the same; its calculation's (new with each) are added to.
         /// </summary>
         protected void CalcularCotizacionAdicionalSolidaridad(AtrasoDto atraso, CalculoNominaBase calculoSimulado)
         {
-            decimal bruto = atraso.BrutoCotizableAtraso + atraso.BrutoCotizableAtrasosAnterioresCC;
+            decimal bruto = atraso.BrutoCotizableAtraso + atraso.ImporteProrrataAtraso + atraso.BrutoCotizableAtrasosAnterioresCC;
 
 
             // The cap is the lower of the computed monthly CC maximum and the tariff group limit,
@@ -1216,6 +1217,24 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             }
 
             return (importeComplementaria + acumuladoContingenciasProfesionales + acumuladoProrrata);
+        }
+
+        /// <summary>
+        /// What earlier arrears and bonuses of a period stored as contributing to common contingencies, as an arrear's
+        /// bases take it: their taxable gross and prorated share. Their lines would count 0: a manual arrear's line 31
+        /// has no master concept and a bonus's line 112 does not contribute.
+        /// </summary>
+        protected static decimal GetImporteCotizadoContingenciasComunes(IEnumerable<Atraso> atrasos)
+        {
+            return atrasos.Sum(x => x.BrutoCotizableAtraso + x.ImporteProrrataAtraso);
+        }
+
+        /// <summary>
+        /// Same as GetImporteCotizadoContingenciasComunes, with the overtime professional contingencies take.
+        /// </summary>
+        protected static decimal GetImporteCotizadoContingenciasProfesionales(IEnumerable<Atraso> atrasos)
+        {
+            return atrasos.Sum(x => x.BrutoCotizableAtraso + x.ImporteProrrataAtraso + x.HorasExtraAtraso + x.HorasExtraEstructuralesAtraso);
         }
 
         #endregion Metodos

@@ -69,11 +69,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
 
             // The already-contributed common-risk base adds the original payslips, the bonus back
-            // pay for the same period and the ANT tranches. Earlier back-pay records are added
-            // only when they are being deducted. The sum is clamped to 0 on the next line.
-            var brutoCC = GetImporteBrutoContingenciasComunes(nominasOriginales) + GetImporteBrutoContingenciasComunes(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteBrutoContingenciasComunes(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCC).Safe();
+            // pay for the same period (by what it stored as contributing, not by its lines) and the
+            // ANT tranches. Earlier back-pay records are added only when they are being deducted. The
+            // sum is clamped to 0 on the next line.
+            var brutoCC = GetImporteBrutoContingenciasComunes(nominasOriginales) + GetImporteCotizadoContingenciasComunes(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteBrutoContingenciasComunes(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCC).Safe();
             brutoCC = brutoCC > 0 ? brutoCC : 0;
-            var brutoCP = GetImporteBrutoContingenciasProfesionales(nominasOriginales) + GetImporteBrutoContingenciasProfesionales(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteBrutoContingenciasProfesionales(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCP).Safe();
+            var brutoCP = GetImporteBrutoContingenciasProfesionales(nominasOriginales) + GetImporteCotizadoContingenciasProfesionales(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteBrutoContingenciasProfesionales(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCP).Safe();
             brutoCP = brutoCP > 0 ? brutoCP : 0;
 
 

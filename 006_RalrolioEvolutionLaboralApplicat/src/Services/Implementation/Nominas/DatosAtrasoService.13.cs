@@ -13,6 +13,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 using AutoMapper;
 using Ralrolio.Core.Application.Dto;
@@ -44,11 +45,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
         {
             atraso.Calculo = new Domain.Entities.Nominas.Atraso();
+            // The recalculated payslip never sees the month's bonuses: with bonuses, the part above the maximum base is
+            // taken as a manual arrear's, on what the month contributed before it, not from the payslips' difference.
+            bool solidaridadSobreAnteriores = tramosBonus.Count > 0;
 
             // Recorremos los conceptosSalariales y si no son porcentaje con cantidad > 0, los pasa a 1 día
             atraso.Calculo.Conceptos = new List<Concepto>();
             foreach (Domain.Entities.Nominas.ConceptoSalarialNomina concepto in conceptosSalarialesAtraso)
             {
+                // The worker's solidarity lines are then GetDtoCC's.
+                if (solidaridadSobreAnteriores && new[] { ConceptosNominaEnum.DeduccionTrabajadorCAST1, ConceptosNominaEnum.DeduccionTrabajadorCAST2, ConceptosNominaEnum.DeduccionTrabajadorCAST3 }
+                    .Any(c => concepto.Codigo == ((int)c).ToString()))
+                    continue;
                 // Non-percentage items with a positive quantity are reduced to one unit with a
                 // zero amount, so the arrears counts them once instead of per day; percentage
                 // items and those with zero or negative quantity pass through unchanged.
@@ -103,6 +111,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     // professional-contingency base but are not added to the common-contingency
                     // base above.
                     atraso.BCPAlta = GetBCPAlta(calculoSimulado, brutoCotizableAtrasoCP + atraso.HorasExtraAtraso + atraso.HorasExtraEstructuralesAtraso, brutoCotizableAtrasosAnterioresCP);
+                    if (solidaridadSobreAnteriores)
+                    {
+                        // Its part above the maximum base, for the solidarity lines GetDtoCC adds.
+                        atraso.BrutoCotizableAtrasosAnterioresCC = brutoCotizableAtrasosAnterioresCC;
+                        CalcularCotizacionAdicionalSolidaridad(atraso, calculoSimulado);
+                    }
                     atraso.DtoCC = GetDtoCC(nomina, atraso, calculoSimulado);
                     atraso.DtoCP = GetDtoCP(nomina, atraso, calculoSimulado);
                 }
@@ -118,7 +132,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 atraso.DtoHorasExtraEstructurales = GetDtoHorasExtraEstructurales(nomina, atraso);
                 atraso.DtoIRPFDinerario = GetDtoIRPFDinerario(datosAtraso, atraso);
                 atraso.DtoIRPFEspecie = GetDtoIRPFEspecie(nomina, datosAtraso, atraso);
-                atraso.CosteEmpresaSegSocial = GetCosteEmpresaSegSocial(nomina, atraso, calculoSimulado);
+                // With bonuses, the employer's solidarity is the lines GetDtoCC built, as a manual arrear's.
+                atraso.CosteEmpresaSegSocial = GetCosteEmpresaSegSocial(nomina, atraso, solidaridadSobreAnteriores ? null : calculoSimulado);
 
 
 

@@ -153,11 +153,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                                           .Where(x => x.FechaInicio == nomina.FechaInicio && x.FechaFin == nomina.FechaFin).ToList();
             IList<Nomina> nominas = new List<Nomina> { nomina };
 
-            // Earlier arrears and bonuses count by what they stored as contributing, as this arrear's bases take it: a manual
-            // arrear's line 31 has no master concept and a bonus's line 112 does not contribute, so their lines would count 0.
+            // Earlier arrears and bonuses count by what they stored as contributing, not by their lines.
             IList<Atraso> atrasosCotizados = atrasosBonus.Concat(atrasosAnteriores).ToList();
-            decimal brutoCC = GetImporteBrutoContingenciasComunes(nominas) + atrasosCotizados.Sum(x => x.BrutoCotizableAtraso + x.ImporteProrrataAtraso);
-            decimal brutoCP = GetImporteBrutoContingenciasProfesionales(nominas) + atrasosCotizados.Sum(x => x.BrutoCotizableAtraso + x.ImporteProrrataAtraso + x.HorasExtraAtraso + x.HorasExtraEstructuralesAtraso);
+            decimal brutoCC = GetImporteBrutoContingenciasComunes(nominas) + GetImporteCotizadoContingenciasComunes(atrasosCotizados);
+            decimal brutoCP = GetImporteBrutoContingenciasProfesionales(nominas) + GetImporteCotizadoContingenciasProfesionales(atrasosCotizados);
 
             CrearCalculoAtrasoManual(brutoCC, brutoCP, datosAtraso, atraso, nomina, atrasosBonus.SelectMany(x => x.Tramos).ToList(), new List<Tramo>(), atrasosAnteriores.SelectMany(x => x.Tramos).ToList());
             return atraso;
