@@ -18,6 +18,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariale
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Xunit;
 using TrabajadorDto = Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.TrabajadorDto;
+using Fie = Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
 
 namespace Ralrolio.Tests
 {
@@ -94,22 +95,34 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// A worker on 2,100 a month (key F) with the agreement's two extra pays, given a NAF, and a common illness from
-        /// baja to alta read from an INSS notice and added as that screen adds the ticked ones.
+        /// A worker on 2,100 a month (or the salary given; key F) with the agreement's two extra pays, given a NAF, and a
+        /// common illness from baja (to alta, or open) read from an INSS notice.
         /// </summary>
-        private static TrabajadorDto ConBajaINSS(string nombre, string nif, int mesAlta, string cuenta, DateTime baja, DateTime alta)
+        private static TrabajadorDto ConBajaINSS(string nombre, string nif, int mesAlta, string cuenta, DateTime baja, DateTime? alta, decimal salario = 2100m)
         {
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
-            TrabajadorDto trabajador = TrabajadorConPagas(nombre, nif, 2100m, ClaveCalculoConceptoSalarial.F, mesAlta);
+            TrabajadorDto trabajador = TrabajadorConPagas(nombre, nif, salario, ClaveCalculoConceptoSalarial.F, mesAlta);
             trabajador.NAFCodigoProvincia = "28";
             trabajador.NAFCodigoCuentaCotizacion = cuenta;
             trabajador = service.SaveOrUpdate(trabajador);
             // The month before the leave first, the sick day's base its base over 30 days: 2,100 + 2 x 2,100 / 12 = 2,450, 81.6667.
-            Assert.Equal(2450m, WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2021, baja.Month - 1, 1)).BCC);
-            service.AgregarIncidenciasFicherosINSS(new List<VariacionPeriodoITListadoDto> { new VariacionPeriodoITListadoDto(new DatosIncapacidadTemporal_20240611Dto {
-                FechaBajaIT = baja, FechaFinIT = alta, IndicadorRecaida = "N", Contingencia = ContingenciaEnum.EnfermedadComun,
-                IndicadorCarencia = IndicadorCarenciaEnum.SeAcreditaCarencia }) { NAF = trabajador.NAF } });
+            Assert.Equal(salario * 14 / 12, WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2021, baja.Month - 1, 1)).BCC);
+            AvisoINSS(trabajador, new DatosIncapacidadTemporalDto { FechaBajaIT = baja, FechaFinIT = alta, IndicadorRecaida = "N" });
             return trabajador;
+        }
+
+        /// <summary>
+        /// An INSS notice of the worker's common illness taken as the notices screen takes it: the leaves the program lacks
+        /// asked for (this one is offered) and added ticked.
+        /// </summary>
+        private static void AvisoINSS(TrabajadorDto trabajador, DatosIncapacidadTemporalDto it)
+        {
+            it.Contingencia = ContingenciaEnum.EnfermedadComun;
+            it.IndicadorCarencia = IndicadorCarenciaEnum.SeAcreditaCarencia;
+            var fichero = new FicheroINSSEmpresaDto { DatosINSSEmpresa = { new DatosINSSEmpresaDto { IdentificacionEmpresa = new IdentificacionEmpresaDto(), DatosTrabajadores = {
+                new DatosTrabajadorDto { Trabajador = new Fie.TrabajadorDto { Provincia = 28, Numero = long.Parse(trabajador.NAF.Substring(2)) }, DatosIncapacidadesTemporales = { it } } } } } };
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            service.AgregarIncidenciasFicherosINSS(new List<VariacionPeriodoITListadoDto> { Assert.Single(service.GetVariacionesFromDatosFicheroINSS(fichero, false)) });
         }
 
         [Fact]
@@ -145,6 +158,48 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 20m, 1400m }, new[] { concepto(2).Cantidad, concepto(2).Devengo });
             Assert.Equal(new[] { 2m, 98m, 8m, 428.75m }, new[] { concepto(46).Cantidad, concepto(46).Devengo, concepto(48).Cantidad, concepto(48).Devengo });
             Assert.Equal(2450.01m, marzo.BCC);
+        }
+
+        [Fact]
+        public void ARelapseCountsTheEarlierLeaveOnceThoughItStandsInTwoMonths()
+        {
+            // 1,980 a month: base 1,980 + 2 x 1,980 / 12 = 2,310, the sick day 77.00. Off 24 February to 6 March (5 + 6 = 11
+            // days), each month calculated: the leave stands in February and, carried, in March.
+            TrabajadorDto rosa = ConBajaINSS("Rosa", "72000001L", 1, "72123456", new DateTime(2021, 2, 24), new DateTime(2021, 3, 6), 1980m);
+            for (int mes = 2; mes <= 4; mes++)
+                WorkerPayrollTests.Calcular(rosa.Id, new DateTime(2021, mes, 1));
+            AvisoINSS(rosa, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 5, 25), IndicadorRecaida = "S", FechaProcesoInicial = new DateTime(2021, 2, 24) });
+
+            // The relapse from 25 May, open, goes on from the 11 days: 25 May is day 12. May, days 12-18: 12-15 at 60% of 77,
+            // 46.20, by the employer, 4 x 46.20 = 184.80 (46); 16-18 on the INSS's behalf, 3 x 46.20 = 138.60 (48). June, days
+            // 19-48: 2 x 46.20 + 28 x 57.75 (75% from day 21) = 92.40 + 1,617.00 = 1,709.40 (48). Counting the 11 days twice
+            // made 25 May day 23: May 46 none and 48 7 x 57.75 = 404.25, June 30 x 57.75 = 1,732.50.
+            Nomina mayo = WorkerPayrollTests.Calcular(rosa.Id, new DateTime(2021, 5, 1)), junio = WorkerPayrollTests.Calcular(rosa.Id, new DateTime(2021, 6, 1));
+            Func<Nomina, int, ConceptoSalarialNomina> concepto = (nomina, codigo) => nomina.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString());
+            Assert.Equal(new[] { 4m, 184.80m, 3m, 138.60m, 30m, 1709.40m }, new[] { concepto(mayo, 46).Cantidad, concepto(mayo, 46).Devengo,
+                concepto(mayo, 48).Cantidad, concepto(mayo, 48).Devengo, concepto(junio, 48).Cantidad, concepto(junio, 48).Devengo });
+        }
+
+        [Fact]
+        public void AnAltaInALaterInssNoticeClosesTheLeaveAndTheCopiesCarriedOn()
+        {
+            // A leave from 10 March, open in its notice; March and April calculated carry it into April and May.
+            TrabajadorDto luz = ConBajaINSS("Luz", "72000002C", 1, "72654321", new DateTime(2021, 3, 10), null);
+            WorkerPayrollTests.Calcular(luz.Id, new DateTime(2021, 3, 1));
+            WorkerPayrollTests.Calcular(luz.Id, new DateTime(2021, 4, 1));
+            // A later notice of the same leave with its alta on 20 April is offered and added: the leave and its April copy
+            // hold the alta, and the May copy is gone.
+            var alta = new DateTime(2021, 4, 20);
+            AvisoINSS(luz, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 3, 10), FechaFinIT = alta, IndicadorRecaida = "N" });
+            var variaciones = ContainerBootstrapper.Resolve<ITrabajadorService>().GetFicha(luz.Fichas.Single().Id).Variaciones.OfType<VariacionPeriodoITDto>();
+            Assert.Equal(new[] { "3 " + alta, "4 " + alta }, variaciones.OrderBy(v => v.Mes).Select(v => v.Mes + " " + v.FechaAlta));
+
+            // April again: sick to the 20th, at work 21-30, 10 days, 2,100 / 30 x 10 = 700. May: the whole month at work,
+            // 2,100, and the base 2,100 + 2 x 175 = 2,450, no sick days (without the alta both were months of sick leave).
+            Nomina abril = WorkerPayrollTests.Calcular(luz.Id, new DateTime(2021, 4, 1)), mayo = WorkerPayrollTests.Calcular(luz.Id, new DateTime(2021, 5, 1));
+            Func<Nomina, ConceptoSalarialNomina> salario = nomina => nomina.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Equal(new[] { 10m, 700m, 30m, 2100m, 2450m }, new[] { salario(abril).Cantidad, salario(abril).Devengo, salario(mayo).Cantidad, salario(mayo).Devengo, mayo.BCC });
+            Assert.DoesNotContain(mayo.ConceptosSalariales, c => (c.Codigo == "46" || c.Codigo == "48") && c.Devengo != 0);
         }
     }
 }

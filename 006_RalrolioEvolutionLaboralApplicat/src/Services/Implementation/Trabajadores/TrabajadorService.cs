@@ -242,7 +242,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
         /// <summary>
         /// The IT periods of an INSS company file (FIE) that are not yet recorded as a variation of
-        /// a worker with that NAF; forzarProceso lists them all.
+        /// a worker with that NAF, or that bring an alta the recorded one lacks; forzarProceso lists
+        /// them all.
         /// </summary>
         public IList<VariacionPeriodoITListadoDto> GetVariacionesFromDatosFicheroINSS(FicheroINSSEmpresaDto datosFichero, bool forzarProceso = false)
         {
@@ -264,7 +265,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         };
                         var listado = datos.CrearVariacionITListado20240611(empresa, trabajador);
                         if (forzarProceso || !RepositoryFactory.GetAll<Trabajador>().Where(t => t.NAF == listado.NAF).SelectMany(t => t.Fichas)
-                                .SelectMany(f => f.Variaciones).OfType<VariacionPeriodoIT>().Any(v => v.FechaBaja == datos.FechaBajaIT))
+                                .SelectMany(f => f.Variaciones).OfType<VariacionPeriodoIT>().Any(v => v.FechaBaja == datos.FechaBajaIT && (datos.FechaFinIT == null || v.FechaAlta == datos.FechaFinIT)))
                             result.Add(listado);
                     }
                 }
@@ -274,7 +275,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
         /// <summary>
         /// Records each chosen IT period of an INSS file as a variation of the last ficha of the
-        /// worker with its NAF; periods of unknown workers are skipped.
+        /// worker with its NAF; periods of unknown workers are skipped. A period already recorded
+        /// takes the file's alta, on the variation and on the copies the payslips carried into the
+        /// months after it; a copy in a month after the alta's is removed, as the payslip of the
+        /// month before removes it (AddVariacionITMesSiguiente).
         /// </summary>
         public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
         {
@@ -284,6 +288,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 var ficha = trabajador == null ? null : trabajador.Fichas.OrderByDescending(f => f.Numero).FirstOrDefault();
                 if (ficha == null) continue;
                 var datos = item.DatosIncapacidadTemporal;
+                var guardadas = ficha.Variaciones.OfType<VariacionPeriodoIT>().Where(v => v.FechaBaja == datos.FechaBajaIT).ToList();
+                if (guardadas.Count > 0)
+                {
+                    foreach (var guardada in guardadas)
+                    {
+                        guardada.FechaAlta = datos.FechaFinIT;
+                        guardada.ActualizarDescripcion();
+                        if (datos.FechaFinIT < new DateTime(guardada.Anyo, guardada.Mes, 1))
+                            ficha.RemoveVariacion(guardada);
+                    }
+                    RepositoryFactory.SaveOrUpdate(ficha);
+                    continue;
+                }
                 var variacionDto = new VariacionPeriodoITDto
                 {
                     Anyo = datos.FechaBajaIT.Year,

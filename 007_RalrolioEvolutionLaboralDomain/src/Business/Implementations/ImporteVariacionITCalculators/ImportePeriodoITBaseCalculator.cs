@@ -1217,8 +1217,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                 if (itsAnteriores.Count > 0)
                 {
                     // The second OrderByDescending replaces the first, so the order is by month
-                    // only. That is harmless because only the sum is used.
-                    foreach (var it in itsAnteriores.OrderByDescending(x => x.Anyo).OrderByDescending(x => x.Mes))
+                    // only. That is harmless because only the sum is used. A leave carried into the
+                    // next month stands in both: each leave counts once.
+                    foreach (var it in itsAnteriores.DistinctBy(x => x.FechaBaja).OrderByDescending(x => x.Anyo).OrderByDescending(x => x.Mes))
                     {
                         if (tipo == TipoImportePrestacionesGarantiasEnum.Garantia)
                         {
