@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.BoundedContext;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
@@ -8,6 +9,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
@@ -95,7 +97,7 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
-        public void AConceptAddedToTheMasterReachesTheCentreAsItsOwnAndTheMasterIsThenDeleted()
+        public void AConceptAddedToTheMasterReachesTheCentreAsItsOwnAndTheMasterIsThenDeletedLeavingItsCodeToTheCentre()
         {
             var datos = EmpresaConConvenioYDosTrabajadores("K54", ConvenioDeDosConceptos("K54"));
             AsignarCategorias(datos, false, null, true);
@@ -143,6 +145,10 @@ namespace Ralrolio.Tests
 
             Assert.DoesNotContain(Convenios.GetAll(), c => c.Id == datos.Maestro.Id);
             Assert.Equal(4, Convenios.GetConvenioEmpresa(datos.Convenio.Id).Categorias.SelectMany(c => c.ConceptosSalariales).Count());
+            // ListConvenios' New then offers a code that no agreement holds, not the centre copy's.
+            var codigo = Convenios.GetCodigoConvenioFactible();
+            Assert.NotEqual(datos.Convenio.Codigo, codigo);
+            Assert.DoesNotContain(r.GetAll<Convenio>(), c => c.Codigo == codigo);
         }
 
         [Fact]
@@ -260,6 +266,116 @@ namespace Ralrolio.Tests
             Assert.DoesNotContain(Convenios.GetAll(), c => c.Id == datos.Maestro.Id);
         }
 
+        [Fact]
+        public void APayTheCentreLacksGetsNoCategoryPayLineSoTheWorkersAreStillAssigned()
+        {
+            var datos = ConvenioConPagaDeVeranoEnAnaYLuis("K59");
+            // EditConvenio: a profit pay added to the master, F 600.00 for each category; raised with
+            // "update company pays" unticked (the centre lacks the pay), then ticked; Ana and Luis
+            // then given the categories swapped with the assignment screen's starting options.
+            var maestro = Convenios.GetById(datos.Maestro.Id);
+            var beneficios = new PagaExtraDto { Codigo = "3", Nombre = "Paga de beneficios" };
+            maestro.PagasExtra.Add(beneficios);
+            foreach (var categoria in maestro.Categorias)
+                categoria.PagasExtra.Add(new PagaExtraCategoriaDto { PagaExtra = beneficios, ClaveCalculo = ClaveCalculo.F, Importe = 600m });
+            Convenios.SaveOrUpdate(maestro);
+            AplicarAlCentroYSusTrabajadores(datos, false);
+            AplicarAlCentroYSusTrabajadores(datos, false, true);
+            AsignarConLasOpcionesIniciales(datos, 2, 1);
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                // Each centre category pays the centre's two pays, one line each; Ana (now Peón) and
+                // Luis (now Oficial) read back the summer pay of their category and 600.00 of profits.
+                var centro = context.Set<ConvenioEmpresa>().Find(datos.Convenio.Id);
+                Assert.Equal(2, centro.PagasExtra.Count);
+                Assert.All(centro.Categorias, c => Assert.Equal(centro.PagasExtra.OrderBy(p => p.Id), c.PagasExtra.Select(p => p.PagaExtra).OrderBy(p => p.Id)));
+                var fichas = context.Set<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).ToList();
+                Assert.Equal(new[] { "1 F 1288.00, 3 F 600.00", "1 F 1720.00, 3 F 600.00" }, fichas.Select(f => string.Join(", ",
+                    f.PagasExtra.Select(p => p.PagaExtraCentro.Codigo + " " + p.ClaveCalculo + " " + Importe(p.ImporteFijo)).OrderBy(x => x))));
+            }
+        }
+
+        [Fact]
+        public void ARaiseKeepsTheSeniorityLinesOnTheCentresSalaryBaseSoAWorkersSeniorityIsPaid()
+        {
+            var datos = ConvenioConTrieniosEnElCentroDeNuria("K60", "B71000012");
+            // EditConvenio: a Peón added to the master with the same seniority line; raised with
+            // "update company categories" ticked; Nuria then given the Oficial and its salary lines
+            // ("update not-informed data" ticked).
+            var maestro = Convenios.GetById(datos.Maestro.Id);
+            maestro.Categorias.Add(ConTrienios(Categoria(2, "Peón", 6), maestro));
+            Convenios.SaveOrUpdate(maestro);
+            AplicarAlCentroYSusTrabajadores(datos, false);
+            AsignarCategorias(datos, false, null, true);
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                // The raised Oficial's line and the new Peón's include the centre's own salary base.
+                var centro = context.Set<ConvenioEmpresa>().Find(datos.Convenio.Id);
+                var salarioBase = centro.ConceptosSalariales.Single(c => c.Codigo == 2);
+                Assert.Equal(2, centro.Categorias.Count);
+                Assert.All(centro.Categorias, c => Assert.Same(salarioBase, Assert.Single(Assert.Single(c.DatosAntiguedad.Lineas).ConceptosIncluidos)));
+            }
+            // March 2026, one trienio due (1-1-2022 to 1-1-2025): 4 % of the 1,720.00 salary base,
+            // 68.80, paid on concept 3.
+            var marzo = WorkerPayrollTests.Calcular(TrabajadoresDelCentro(datos).Single().Id, new DateTime(2026, 3, 1));
+            Assert.Equal(new[] { "2 1720.00", "3 68.80" }, marzo.ConceptosSalariales.Where(c => c.Codigo == "2" || c.Codigo == "3").Select(c => c.Codigo + " " + Importe(c.Devengo)).OrderBy(x => x));
+        }
+
+        /// <summary>
+        /// An agreement of salary base and seniority (concepts 2 and 3), its Oficial paid a 1,720.00
+        /// salary base with a line of trienios, given to the centre of a new company whose payslips
+        /// can be calculated, beside the centre's own agreement; its one worker, Nuria, hired in 2026,
+        /// counts her seniority from 1 January 2022.
+        /// </summary>
+        private static DatosConvenio ConvenioConTrieniosEnElCentroDeNuria(string codigo, string nif)
+        {
+            AutorizadoSistemaRedDto autorizado;
+            var nuria = SiltraScreensTests.TrabajadorDeEmpresaNueva(codigo, nif, "281234567840", 1720m, out autorizado);
+            var dto = NuevoConvenio(codigo);
+            var salarioBase = ConceptoDelMaestro(2);
+            dto.ConceptosSalariales.Add(salarioBase);
+            dto.ConceptosSalariales.Add(ConceptoDelMaestro(3));
+            dto.Categorias.Add(Categoria(1, "Oficial", 8));
+            dto.Categorias[0].ConceptosSalariales.Add(new ConceptoSalarialCategoriaDto { ConceptoSalarial = salarioBase, Importe = 1720m });
+            var maestro = Convenios.GetById(Convenios.SaveOrUpdate(dto).Id);
+            ConTrienios(maestro.Categorias.Single(), maestro);
+            maestro = Convenios.SaveOrUpdate(maestro);
+            var r = Repositorio;
+            var ficha = r.GetById<Trabajador>(nuria.Id).UltimaFicha();
+            ficha.DatosContrato.FechaAntiguedad = new DateTime(2022, 1, 1);
+            r.SaveOrUpdate(ficha);
+            var empresa = r.GetById<EmpresaLaboral>(nuria.Empresa.Id);
+            DarAlCentro(empresa, maestro);
+            return new DatosConvenio { Empresa = empresa, Centro = empresa.MainCentro, Maestro = Convenios.GetById(maestro.Id),
+                Convenio = Convenios.GetConveniosByCentroId(empresa.MainCentro.Id).Single(c => c.Codigo == maestro.Codigo) };
+        }
+
+        /// <summary>
+        /// An agreement's concept with the data of the master concept of its code (the months it is
+        /// paid in), as an agreement downloaded from the web takes them.
+        /// </summary>
+        private static ConceptoSalarialConvenioDto ConceptoDelMaestro(int codigo)
+        {
+            return new ConceptoSalarialConvenioDto().CopyPropertyValuesFromDto(Convenios.GetConceptosSalarialesMaestros().Single(c => c.Codigo == codigo), cloning: true);
+        }
+
+        /// <summary>
+        /// EditCategoria: the category's seniority applied by itself from the month it falls due, a
+        /// line of trienios at 4 % (key P) of the agreement's salary base.
+        /// </summary>
+        private static CategoriaDto ConTrienios(CategoriaDto categoria, ConvenioMaestroDto maestro)
+        {
+            categoria.DatosAntiguedad = categoria.DatosAntiguedad ?? new DatosAntiguedadDto();
+            categoria.DatosAntiguedad.AplicarDeFormaAutomatica = true;
+            categoria.DatosAntiguedad.PeriodoCambioAntiguedad = PeriodoCambioAntiguedad.MesVencimiento;
+            var trienios = new LineaAntiguedadCategoriaDto { NumeroPeriodos = 10, TipoPeriodoAntiguedad = TipoPeriodoAntiguedad.Trienios, ClaveCalculo = ClaveCalculoConceptoSalarial.P, Importe = 4m };
+            trienios.ConceptosIncluidos.Add(maestro.ConceptosSalariales.Single(c => c.Codigo == 2));
+            categoria.DatosAntiguedad.Lineas.Add(trienios);
+            return categoria;
+        }
+
         /// <summary>
         /// An agreement with a summer pay (the Oficial 1,720.00 salary base and pay, the Peón
         /// 1,288.00) given to a centre, Ana the Oficial and Luis the Peón with their lines and pays.
@@ -345,10 +461,10 @@ namespace Ralrolio.Tests
         /// <summary>
         /// AplicarConveniosCategorias: the master, its company ticked with its centre, the centre's
         /// workers of the month ticked, all categories; "update company categories" and "workers'
-        /// salary concepts" ticked beside the screen's defaults, and "update not-informed data" as
-        /// given.
+        /// salary concepts" ticked beside the screen's defaults, "update not-informed data" and
+        /// "update company pays" as given.
         /// </summary>
-        private static void AplicarAlCentroYSusTrabajadores(DatosConvenio datos, bool actualizarDatosNoInformadosTrabajador)
+        private static void AplicarAlCentroYSusTrabajadores(DatosConvenio datos, bool actualizarDatosNoInformadosTrabajador, bool actualizarPagasEmpresa = false)
         {
             var convenio = Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id);
             var listados = ContainerBootstrapper.Resolve<IListadoService>();
@@ -359,7 +475,7 @@ namespace Ralrolio.Tests
             foreach (var trabajador in trabajadores)
                 trabajador.IsSelected = true;
             Convenios.ActualizarConvenioYCategorias(convenio, ContainerBootstrapper.Resolve<ICategoriaService>().GetCategoriasByConvenioId(convenio.Id).ToList(), empresas, trabajadores,
-                false, false, false, false, true, false, false, true, false, true, actualizarDatosNoInformadosTrabajador, true, false, false, false, false);
+                false, false, actualizarPagasEmpresa, false, true, false, false, true, false, true, actualizarDatosNoInformadosTrabajador, true, false, false, false, false);
         }
 
         /// <summary>Each worker's salary lines (concept code and amount), read back in a new context.</summary>

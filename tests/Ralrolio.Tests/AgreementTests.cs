@@ -237,7 +237,7 @@ namespace Ralrolio.Tests
         /// </summary>
         private static Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto AsignarCategorias(DatosConvenio datos, bool duplicarFicha, DateTime? fecha, bool actualizarDatosNoInformados = false)
         {
-            var convenio = Convenios.GetConveniosByCentroId(datos.Centro.Id).Single();
+            var convenio = Convenios.GetConveniosByCentroId(datos.Centro.Id).Single(c => c.Id == datos.Convenio.Id);
             var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresAsignacionConveniosCategoria(datos.Empresa.Id, datos.Centro.Id).OrderBy(t => t.CodigoTrabajador).ToList();
             var categorias = convenio.Categorias.OrderBy(c => c.Codigo).ToList();
             for (int i = 0; i < trabajadores.Count; i++)
@@ -281,11 +281,7 @@ namespace Ralrolio.Tests
             var empresa = NuevaEmpresa(codigo);
             maestro = maestro ?? ConvenioConDosCategorias(codigo);
 
-            Convenios.AsignarConvenioAEmpresas(Convenios.GetAll().Single(c => c.Id == maestro.Id), new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto
-            {
-                Id = empresa.Id, CodigoEmpresa = empresa.Empresa.Codigo,
-                Centros = new ObservableCollection<CentroListadoDto> { new CentroListadoDto { Id = empresa.MainCentro.Id } }
-            } });
+            DarAlCentro(empresa, maestro);
             var r = Repositorio;
             empresa = r.GetById<EmpresaLaboral>(empresa.Id);
             var convenioEmpresa = r.GetAll<ConvenioEmpresa>().Single(c => c.Centro.Id == empresa.MainCentro.Id);
@@ -313,6 +309,16 @@ namespace Ralrolio.Tests
                 Maestro = Convenios.GetById(maestro.Id),
                 Convenio = Convenios.GetConvenioEmpresa(convenioEmpresa.Id)
             };
+        }
+
+        /// <summary>As the agreement list's assignment to companies: the master given to the company's main centre.</summary>
+        private static void DarAlCentro(EmpresaLaboral empresa, ConvenioMaestroDto maestro)
+        {
+            Convenios.AsignarConvenioAEmpresas(Convenios.GetAll().Single(c => c.Id == maestro.Id), new List<EmpresaLaboralListadoDto> { new EmpresaLaboralListadoDto
+            {
+                Id = empresa.Id, CodigoEmpresa = empresa.Empresa.Codigo,
+                Centros = new ObservableCollection<CentroListadoDto> { new CentroListadoDto { Id = empresa.MainCentro.Id } }
+            } });
         }
 
         private static ConvenioMaestroDto ConvenioConDosCategorias(string codigo)

@@ -177,10 +177,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     {
                         foreach (var asociado in lineaAntiguedadConvenio.ConceptosIncluidos)
                         {
-                            // Included items are linked by reference from the list passed in.
-                            // Items that are not in that list are dropped from the new band
+                            // Included items are the centre's own concepts of the agreement
+                            // item's code. Codes the centre lacks are dropped from the new band
                             // without notice.
-                            var conceptoIncluido = conceptosSalarialesConvenio.Where(o => o == asociado).FirstOrDefault();
+                            var conceptoIncluido = conceptosSalarialesConvenio.Where(o => o.Codigo == asociado.Codigo).FirstOrDefault();
 
                             if (conceptoIncluido != null)
                                 lineaAntiguedad.AddConceptoIncluido(conceptoIncluido);

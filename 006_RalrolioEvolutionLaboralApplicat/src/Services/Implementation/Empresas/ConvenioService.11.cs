@@ -26,7 +26,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 categoriaEmpresa.ClaveCalculoVacaciones = categoriaConvenio.ClaveCalculoVacaciones;
                 categoriaEmpresa.ImporteFijoVacaciones = categoriaConvenio.ImporteFijoVacaciones;
 
-                foreach (PagaExtraCategoria paga in categoriaConvenio.PagasExtra)
+                // A pay the company agreement lacks (its pays not updated) gets no category pay.
+                foreach (PagaExtraCategoria paga in categoriaConvenio.PagasExtra.Where(p => PagaExtraDelCentro(convenioEmpresa, p.PagaExtra) != null))
                 {
                     if (paga.PagaExtra != null)
                     {
@@ -176,10 +177,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     {
                         foreach (var conceptoIncluido in linea.ConceptosIncluidos)
                         {
-                            // Included concepts are matched by their own Id against the company
+                            // Included concepts are matched by their code against the company
                             // agreement's concepts. Any concept that is not found is left out of
                             // the new seniority line.
-                            ConceptoSalarialConvenio concepto = convenioEmpresa.ConceptosSalariales.Where(c => c.Id == conceptoIncluido.Id).FirstOrDefault();
+                            ConceptoSalarialConvenio concepto = convenioEmpresa.ConceptosSalariales.Where(c => c.Codigo == conceptoIncluido.Codigo).FirstOrDefault();
 
                             if (concepto != null)
                                 lineaAntiguedad.AddConceptoIncluido(concepto);
@@ -198,7 +199,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
             if (categoriaConvenio.PagasExtra != null)
             {
-                foreach (PagaExtraCategoria paga in categoriaConvenio.PagasExtra)
+                // As on the update path, none for a pay the company agreement lacks.
+                foreach (PagaExtraCategoria paga in categoriaConvenio.PagasExtra.Where(p => PagaExtraDelCentro(convenioEmpresa, p.PagaExtra) != null))
                 {
                     PagaExtraCategoria pagaCategoriaEmpresa = CategoriaFactory.CreatePagaExtraCategoria();
                     DtoEntityPropertyReplicator.CopyPropertyValuesEntityFromEntity(pagaCategoriaEmpresa, paga, true);

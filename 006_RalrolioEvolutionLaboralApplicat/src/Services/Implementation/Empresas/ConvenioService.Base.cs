@@ -108,11 +108,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// The lowest positive number that no master agreement uses as its code.
+        /// The lowest positive number that no agreement, master or centre copy, uses as its code.
         /// </summary>
         public string GetCodigoConvenioFactible()
         {
-            var codigos = RepositoryFactory.GetAll<ConvenioMaestro>().Select(x => x.Codigo).ToList();
+            var codigos = RepositoryFactory.GetAll<Convenio>().Select(x => x.Codigo).ToList();
             var codigo = 1;
             while (codigos.Contains(codigo.ToString()))
             {
