@@ -134,21 +134,12 @@ namespace Ralrolio.Tests
             // A company of its own with a resident professional already on its invoices list (1,000.00, 150.00 withheld).
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("FI9", "B69069060");
             IrpfTests.Datos.GuardarFactura(empresa.Id, true, "69069001R", 1000m, 150m);
-            // The text file the user picks, written on a Spanish machine: an invoice of the known professional, one of a
-            // company the program lacks, one of a new professional.
-            string fichero = Path.GetTempFileName();
-            File.WriteAllLines(fichero, new[] { "B69069060;TALLERES FI9;69069001R;PROFESIONAL CONOCIDO;15/04/2026;FI-1;;;G;01;1800,00;270,00;0;;0;0;25;LAB;",
-                "B69069061;OTRA;69069003A;SIN EMPRESA;20/05/2026;FI-3;;;G;01;500,00;75,00;0;;0;0;08;LAB;",
-                "B69069060;TALLERES FI9;69069002W;MONTSERRAT FARRE;20/05/2026;FI-2;;;G;01;650,00;45,50;0;;0;0;08;LAB;" });
+            // The text file the user picks: an invoice of the known professional, one of a company the program lacks, one of a
+            // new professional.
             var facturas = ContainerBootstrapper.Resolve<IFacturaProfesionalService>();
-            CultureInfo cultura = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
-            try
-            {
-                // ImportDataOption: the file's lines read as text and imported, then the list read again.
-                Assert.True(facturas.ImportarFacturas(File.ReadAllLines(fichero).ToList(), false));
-            }
-            finally { CultureInfo.CurrentCulture = cultura; }
+            Assert.True(Importar(facturas, "B69069060;TALLERES FI9;69069001R;PROFESIONAL CONOCIDO;15/04/2026;FI-1;;;G;01;1800,00;270,00;0;;0;0;25;LAB;",
+                "B69069061;OTRA;69069003A;SIN EMPRESA;20/05/2026;FI-3;;;G;01;500,00;75,00;0;;0;0;08;LAB;",
+                "B69069060;TALLERES FI9;69069002W;MONTSERRAT FARRE;20/05/2026;FI-2;;;G;01;650,00;45,50;0;;0;0;08;LAB;"));
 
             // 45.50 / 650.00 = 7 %, 270.00 / 1,800.00 = 15 %; no accrual year, as on a new invoice.
             Assert.Equal(new[] { "FI-2 69069002W 650.00 45.50 7.00 ", "FI-1 69069001R 1800.00 270.00 15.00 " }, facturas.GetFacturasProfesional(null, empresa.Id, null, true)
@@ -156,6 +147,59 @@ namespace Ralrolio.Tests
             // The known professional is not made again; the line of no known company stores neither its invoice nor its professional.
             Assert.Single(ContainerBootstrapper.Resolve<IProfesionalService>().GetAll(), p => p.NifCif == "69069001R");
             Assert.Null(facturas.GetProfesionalByNif("69069003A", true));
+        }
+
+        [Fact]
+        public void AResidentSavedOnHisScreenKeepsHisPostcodeAfterAnImportAndTakesTheLinesProvince()
+        {
+            // A resident saved on his own screen (EditProfesional) with postcode 25007: his address has no province (no box there).
+            WorkerTests.CompanyWithOneCentre("FI7", "B76076066");
+            var profesionales = ContainerBootstrapper.Resolve<IProfesionalService>();
+            ProfesionalDto profesional = profesionales.NewDto();
+            profesional.NifCif = "76076001M";
+            profesional.Nombre = "Jordi Puig";
+            profesional.DomicilioResidente.CodigoPostal = "25007";
+            profesional = profesionales.SaveOrUpdate(profesional);
+            // A line of his in a file, province 25.
+            Assert.True(Importar(ContainerBootstrapper.Resolve<IFacturaProfesionalService>(), "B76076066;TALLERES FI7;76076001M;JORDI PUIG;10/03/2026;FI7-1;;;G;01;1200,00;180,00;0;;0;0;25;LAB;"));
+            // Reopened on his screen: his postcode kept and the line's province (the import gave him a new address with only the province).
+            var domicilio = ContainerBootstrapper.Resolve<IProfesionalService>().GetById(profesional.Id).DomicilioResidente;
+            Assert.Equal("25007 25", $"{domicilio.CodigoPostal} {domicilio.Provincia?.Codigo}");
+        }
+
+        [Fact]
+        public void AStoredInvoiceWithAnAccrualYearRepeatedInAFileIsUpdated()
+        {
+            // An invoice entered on the residents' list and corrected there: invoice 22/12/2025, settled 14/01/2026, accrual year 2025.
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("FI8", "B76076074");
+            IrpfTests.Datos.GuardarFactura(empresa.Id, true, "76076002Y", 1000m, 150m);
+            var facturas = ContainerBootstrapper.Resolve<IFacturaProfesionalService>();
+            FacturaProfesionalDto factura = facturas.GetFacturasProfesional(null, empresa.Id, null, true).Single();
+            factura.FechaFactura = new DateTime(2025, 12, 22);
+            factura.FechaLiquidacion = new DateTime(2026, 1, 14);
+            factura.EjercicioDevengo = 2025;
+            facturas.SaveOrUpdate(factura);
+            // Repeated in a file (same date and number) with 1,400.00 / 210.00: settled on the invoice date, 22/12/2025, so the
+            // accrual year 2025 is no longer earlier and is cleared (the line was refused, 2025 not < 2025).
+            Assert.True(Importar(facturas, "B76076074;TALLERES FI8;76076002Y;PROFESIONAL;22/12/2025;76076002Y;;;G;01;1400,00;210,00;0;;0;0;25;LAB;"));
+            factura = facturas.GetFacturasProfesional(null, empresa.Id, null, true).Single();
+            Assert.Equal("2025-12-22 1400.00 210.00 ", $"{factura.FechaLiquidacion:yyyy-MM-dd} {factura.BaseRetencion:0.00} {factura.ImporteRetencion:0.00} {factura.EjercicioDevengo}");
+        }
+
+        /// <summary>
+        /// ImportDataOption on a text file the user picks, written on a Spanish machine: its lines read and imported by the list's service.
+        /// </summary>
+        private static bool Importar(IFacturaProfesionalService facturas, params string[] lineas)
+        {
+            string fichero = Path.GetTempFileName();
+            File.WriteAllLines(fichero, lineas);
+            CultureInfo cultura = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("es-ES");
+            try
+            {
+                return facturas.ImportarFacturas(File.ReadAllLines(fichero).ToList(), false);
+            }
+            finally { CultureInfo.CurrentCulture = cultura; }
         }
     }
 

@@ -343,18 +343,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Profesi
 								else
 									factura.Profesional = ProfesionalFactory.CreateProfesional(nifTrabajador.ToUpper(), nombreTrabajador.ToUpper());
 
-								//si el profesional no tiene domicilio, o éste no tiene provincia, le creamos uno con la provincia de la factura
-								if (factura.Profesional.DomicilioResidente == null || (factura.Profesional.DomicilioResidente != null && factura.Profesional.DomicilioResidente.Provincia == null && provincia != null))
-								{
+								//si el profesional no tiene domicilio le creamos uno, y si éste no tiene provincia le ponemos la provincia de la factura
+								if (factura.Profesional.DomicilioResidente == null)
 									factura.Profesional.DomicilioResidente = DomicilioFactory.CreateDomicilio();
+								if (factura.Profesional.DomicilioResidente.Provincia == null)
 									factura.Profesional.DomicilioResidente.WithProvincia(provincia);
-								}
 
 								factura.FechaFactura = fechaFactura.ToDateTime();
 								factura.FechaLiquidacion = factura.FechaFactura;
 								// The settlement date always follows the invoice date, so any
 								// earlier settlement date on an existing invoice is overwritten.
-								// The line gives no accrual year: it stays as the invoice has it.
+								// The line gives no accrual year: it stays as the invoice has it while
+								// earlier than the settlement's year, else it is cleared as on a new invoice.
+								if (factura.EjercicioDevengo >= factura.FechaLiquidacion.Year)
+									factura.EjercicioDevengo = null;
 								factura.NumFacturaDocumento = numeroFactura;
 								// An unknown key or subkey code leaves the reference null, and the
 								// line is still saved. Validation then decides what happens to it.

@@ -7,6 +7,8 @@ using Caliburn.Micro;
 using DevExpress.Xpf.Grid;
 using Microsoft.Win32;
 using Ralrolio.Core.Application.Interfaces;
+using Ralrolio.Core.Domain.Exceptions;
+using Ralrolio.Core.Presentation.Error;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Evolution.Application.Authorization;
@@ -121,9 +123,18 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Profesi
                 ? await ExcelManager.ReadAllLinesAsync(dialog.FileName, null, ColumnasExcel)
                 : File.ReadAllLines(dialog.FileName).ToList();
 
-            if (FacturaProfesionalService.ImportarFacturas(lineas, excel))
+            try
             {
+                if (FacturaProfesionalService.ImportarFacturas(lineas, excel))
+                {
+                    GetItems();
+                }
+            }
+            catch (ValidationException e)
+            {
+                // The toolbar drops the returned task: a refused line is shown here, after the lines stored before it.
                 GetItems();
+                ErrorHandler.HandleError(ErrorHandler.GetMostInnerMessage(e), e, true);
             }
         }
     }
