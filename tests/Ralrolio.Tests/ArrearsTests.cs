@@ -214,8 +214,8 @@ namespace Ralrolio.Tests
             return AtrasosAutomaticos(selina, Marzo, Marzo, revision);
         }
 
-        /// <summary>As above, distributed over the months from desde to hasta (devengo in April, or the month given).</summary>
-        internal static IList<DatosAtrasoDto> AtrasosAutomaticos(Trabajador selina, DateTime desde, DateTime hasta, int? revision = null, DateTime? devengo = null)
+        /// <summary>As above, distributed over the months from desde to hasta (devengo in April, or the month given; "DescontarAtrasosAnteriores" as given).</summary>
+        internal static IList<DatosAtrasoDto> AtrasosAutomaticos(Trabajador selina, DateTime desde, DateTime hasta, int? revision = null, DateTime? devengo = null, bool descontar = false)
         {
             var service = ContainerBootstrapper.Resolve<IDatosAtrasoService>();
             TrabajadorListadoDto trabajador = Trabajadores(desde).Single(t => t.Id == selina.Id);
@@ -223,7 +223,7 @@ namespace Ralrolio.Tests
             DateTime pago = devengo ?? Abril;
             return service.GetAtrasosAutomaticos(new List<TrabajadorListadoDto> { trabajador }, pago, numero,
                 desde, hasta.AddMonths(1).AddDays(-1), pago.AddMonths(1).AddDays(-1), MotivoAtrasoEnum.AtrasosConvenio,
-                CriterioDeCalculoEnum.ComparacionDeCalculosConFichaDelTrabajador, new ObservableCollection<ConceptoSalarialDto>(), false, false, false,
+                CriterioDeCalculoEnum.ComparacionDeCalculosConFichaDelTrabajador, new ObservableCollection<ConceptoSalarialDto>(), false, descontar, false,
                 PorcentajeIRPFAtrasoEnum.PorcentajeIRPFEjercicioActual).ToList();
         }
 

@@ -204,10 +204,69 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 65.46m, 0.63m, 24.22m }, new[] { solidaridad.Base, solidaridad.Aportacion, atraso.CosteEmpresaSegSocial });
         }
 
-        /// <summary>A worker at 4,180 with the agreement's two extra pays prorated (2 x 348.33), August calculated: base 4,876.66, 5,101.20 - 4,876.66 = 224.54 below the maximum.</summary>
-        private static (TrabajadorListadoDto, Nomina) CercaDelMaximo(string nombre, string nif)
+        [Fact]
+        public void AnAutomaticArrearDeductingAManualArrearOfTheMonthCountsWhatTheArrearContributed()
         {
-            TrabajadorListadoDto trabajador = TrabajadorConNominas(nombre, nif, 4180m);
+            // Nahia at 4,150 with two prorated pays (2 x 345.83), August: 4,841.66, 259.54 below the maximum; a manual
+            // arrear of 200 for August, saved: 59.54 left.
+            (TrabajadorListadoDto nahia, Nomina agosto) = CercaDelMaximo("Nahia", "77700001K", 4150m);
+            ContainerBootstrapper.Resolve<IDatosAtrasoService>().SaveOrUpdate(AtrasoManual(agosto, 200m));
+
+            // Raised to 4,250 from August, earlier arrears deducted: 100 more and the pays' share (2 x 354.17 - 691.66 =
+            // 16.68), 116.68: 59.54 of base and 57.14 above it: the worker's solidarity 0.19% 0.11, the employer's 0.96%
+            // 0.55. The employer's on 59.54: common 23.60% 14.05, AT/EP 0.65% 0.39 and 0.35% 0.21, unemployment 5.50%
+            // 3.27, training 0.60% 0.36, wage guarantee 0.20% 0.12, MEI 0.75% 0.45 (18.85): 19.40.
+            ArrearsTests.SalarioBase(nahia.Id, 4250m);
+            Trabajador trabajador = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Trabajador>(nahia.Id);
+            AtrasoDto atraso = Assert.Single(Assert.Single(ArrearsTests.AtrasosAutomaticos(trabajador, Agosto, Agosto, devengo: Septiembre, descontar: true)).Atrasos);
+            Assert.Equal(new[] { 100m, 16.68m, 59.54m, 0.11m }, new[] { atraso.BrutoCotizableAtraso, atraso.ImporteProrrataAtraso, atraso.BCCAlta, Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorCAST1) });
+            ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            Assert.Equal(new[] { 57.14m, 0.55m, 19.40m }, new[] { solidaridad.Base, solidaridad.Aportacion, atraso.CosteEmpresaSegSocial });
+        }
+
+        [Fact]
+        public void AManualArrearAndABonusOfAPayslipAboveTheMaximumCostTheEmployersSolidarity()
+        {
+            // Maite at 5,400, August calculated: base 5,101.20 and 298.80 above it, so the payslip holds the worker's 432.
+            TrabajadorListadoDto maite = TrabajadorConNominas("Maite", "77700002E", 5400m);
+            Nomina agosto = WorkerPayrollTests.Calcular(maite.Id, Agosto);
+
+            // A manual arrear of 120 for August, all above the maximum: the worker's 0.19% 0.23, the employer's 0.96% 1.15,
+            // his whole cost.
+            AtrasoDto atraso = Assert.Single(AtrasoManual(agosto, 120m).Atrasos);
+            ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            Assert.Equal(new[] { 0.23m, 120m, 1.15m, 1.15m }, new[] { Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorCAST1), solidaridad.Base, solidaridad.Aportacion, atraso.CosteEmpresaSegSocial });
+
+            // A bonus of 300 in August instead, paid in September: band 1 (510.12 wide) has 211.32 left, 88.68 go to band 2.
+            // The worker's 0.19% 0.40 and 0.21% 0.19, the employer's 0.96% 2.03 and 1.04% 0.92: TC1 3.54, cost 302.95.
+            Bonus(maite, 300m, Agosto, Septiembre);
+            BonusListadoDto fila = Assert.Single(ContainerBootstrapper.Resolve<IBonusService>().GetBonusListado(new List<TrabajadorListadoDto> { maite }, Septiembre, Octubre.AddSeconds(-1)));
+            AtrasoListadoBonusDto linea = Assert.Single(fila.Atrasos);
+            Assert.Equal(new[] { 3.54m, 302.95m }, new[] { linea.CosteTC1, linea.TotalCosteEmpresa });
+        }
+
+        [Fact]
+        public void AnAutomaticArrearAfterABonusWhollyAboveTheMaximumTakesTheNextBand()
+        {
+            // Ainhoa at 5,400 (298.80 above the maximum), August calculated; a bonus of 300 in August, paid in September:
+            // band 1 full (510.12) and 88.68 in band 2.
+            TrabajadorListadoDto ainhoa = TrabajadorConNominas("Ainhoa", "77700003T", 5400m, Agosto);
+            Bonus(ainhoa, 300m, Agosto, Septiembre);
+
+            // Raised to 5,500 from August: 100 more, no base left and all of it in band 2: the worker's 0.21% 0.21, the
+            // employer's 1.04% 1.04, his whole cost; nothing in band 1.
+            ArrearsTests.SalarioBase(ainhoa.Id, 5500m);
+            Trabajador trabajador = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Trabajador>(ainhoa.Id);
+            AtrasoDto atraso = Assert.Single(Assert.Single(ArrearsTests.AtrasosAutomaticos(trabajador, Agosto, Agosto, devengo: Septiembre)).Atrasos);
+            Assert.DoesNotContain(atraso.Calculo.Conceptos, c => c.Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST1).ToString() || c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString());
+            ConceptoAportacionEmpresa solidaridad = Assert.Single(atraso.Calculo.AportacionesEmpresa, c => c.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaCAST2).ToString());
+            Assert.Equal(new[] { 0m, 0.21m, 100m, 1.04m, 1.04m }, new[] { atraso.BCCAlta, Deduccion(atraso, ConceptosNominaEnum.DeduccionTrabajadorCAST2), solidaridad.Base, solidaridad.Aportacion, atraso.CosteEmpresaSegSocial });
+        }
+
+        /// <summary>A worker at 4,180 (or the salary given) with the agreement's two extra pays prorated (2 x 348.33), August calculated: base 4,876.66, 5,101.20 - 4,876.66 = 224.54 below the maximum.</summary>
+        private static (TrabajadorListadoDto, Nomina) CercaDelMaximo(string nombre, string nif, decimal salario = 4180m)
+        {
+            TrabajadorListadoDto trabajador = TrabajadorConNominas(nombre, nif, salario);
             PayrollCalendarAndSickLeaveTests.PagasDelConvenio(trabajador.Id);
             return (trabajador, WorkerPayrollTests.Calcular(trabajador.Id, Agosto));
         }

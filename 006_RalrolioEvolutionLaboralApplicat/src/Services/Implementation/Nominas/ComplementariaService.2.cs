@@ -355,9 +355,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         /// Adds the solidarity surcharge concepts for the three excess tramos. A tramo with no
         /// positive excess adds nothing. If the payslip already carries the tramo's concept (432,
         /// 433 or 434), its percentage is reused and the amount counts in the returned total.
-        /// Otherwise separate worker and employer concepts are built from the simulated
-        /// percentages, each only when its percentage is positive. These built concepts are not
-        /// added to the returned total.
+        /// Otherwise the worker's concept is built from the simulated percentage. The employer's
+        /// is built from the simulated percentage in both cases. Each built concept needs its
+        /// percentage positive and is not added to the returned total.
         /// </summary>
         protected decimal CalcularConceptosSolidaridad(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculoSimulado)
         {
@@ -384,11 +384,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                 atraso.Calculo.Conceptos.Add(concDtoSolidaridadTramo1);
             }
-            else if (atraso.ExcesoBCCTramo1 > 0)
+            if (atraso.ExcesoBCCTramo1 > 0)
             {
                 // Master concept codes come from ConceptosCalculadosService. Both built concepts
                 // go to atraso.Calculo.Conceptos.
-                if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1 > 0)
+                if (conceptoTramo1 == null && calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1 > 0)
                 {
                     // The percentage is divided by 100 first and the amount is rounded after
                     // multiplying. Example: 2 / 100 × 500 = 10.00.
@@ -424,9 +424,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                 atraso.Calculo.Conceptos.Add(concDtoSolidaridadTramo2);
             }
-            else if (atraso.ExcesoBCCTramo2 > 0)
+            if (atraso.ExcesoBCCTramo2 > 0)
             {
-                if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2 > 0)
+                if (conceptoTramo2 == null && calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2 > 0)
                 {
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2 / 100 * atraso.ExcesoBCCTramo2;
                     ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.DeduccionTrabajadorCAST2);
@@ -460,9 +460,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                 atraso.Calculo.Conceptos.Add(concDtoSolidaridadTramo3);
             }
-            else if (atraso.ExcesoBCCTramo3 > 0)
+            if (atraso.ExcesoBCCTramo3 > 0)
             {
-                if (calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3 > 0)
+                if (conceptoTramo3 == null && calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3 > 0)
                 {
                     decimal importe = calculoSimulado.PorcentajesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3 / 100 * atraso.ExcesoBCCTramo3;
                     ConceptoSalarial conceptoMaestro = this.ConceptosCalculadosService.ObtenerConceptoSalarial(Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.ConceptosNominaEnum.DeduccionTrabajadorCAST3);

@@ -30,8 +30,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                                                                            .SelectMany(x => x.Atrasos)
                                                                            .Where(x => x.FechaInicio == nominaOriginal.FechaInicio && x.FechaFin == nominaOriginal.FechaFin)
                                                                            .ToList();
-            
-            var tramosAtrasoBonus  = bonusAtrasoPendientesDeNominaModificada.SelectMany(x => x.Tramos).ToList();
 
 
             // Takes the payroll-type tranches that overlap the original payslip's period,
@@ -69,12 +67,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
 
             // The already-contributed common-risk base adds the original payslips, the bonus back
-            // pay for the same period (by what it stored as contributing, not by its lines) and the
-            // ANT tranches. Earlier back-pay records are added only when they are being deducted. The
-            // sum is clamped to 0 on the next line.
-            var brutoCC = GetImporteBrutoContingenciasComunes(nominasOriginales) + GetImporteCotizadoContingenciasComunes(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteBrutoContingenciasComunes(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCC).Safe();
+            // pay for the same period and the ANT tranches. Earlier back-pay records are added only
+            // when they are being deducted. Back pay counts by what it stored as contributing, not by
+            // its lines. The sum is clamped to 0 on the next line.
+            var brutoCC = GetImporteBrutoContingenciasComunes(nominasOriginales) + GetImporteCotizadoContingenciasComunes(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteCotizadoContingenciasComunes(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCC).Safe();
             brutoCC = brutoCC > 0 ? brutoCC : 0;
-            var brutoCP = GetImporteBrutoContingenciasProfesionales(nominasOriginales) + GetImporteCotizadoContingenciasProfesionales(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteBrutoContingenciasProfesionales(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCP).Safe();
+            var brutoCP = GetImporteBrutoContingenciasProfesionales(nominasOriginales) + GetImporteCotizadoContingenciasProfesionales(bonusAtrasoPendientesDeNominaModificada) + (descontarAtrasosAnteriores ? GetImporteCotizadoContingenciasProfesionales(atrasosPendientesDeNominaModificada) : 0) + tramosOriginales.Where(x => x.TipoTramo == TipoTramoEnum.ANT).Sum(x => x.BCP).Safe();
             brutoCP = brutoCP > 0 ? brutoCP : 0;
 
 
@@ -91,7 +89,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // importeProrrataDelta 120, the entry gets 120 prorated and 380 for common risks.
             // These results can be negative even though each input was clamped.
             var atrasoAutomatico = CreateAtrasoAutomaticoDto(nominaOriginal, datosAtrasoDto, importeProrrataDelta, brutoAtrasoCC - importeProrrataDelta, brutoAtrasoCP - importeProrrataDelta, horasExtraNormalesDelta, horasExtraDelta);
-            CrearCalculoAtrasoAutomatico(brutoAtrasoCC, brutoAtrasoCP, brutoCC, brutoCP, calculoSimulado, datosAtrasoDto, atrasoAutomatico, nominaOriginal, tramosAtrasoBonus, tramosOriginales, tramosAtrasos, conceptosSalariales, descontarAtrasosAnteriores);
+            CrearCalculoAtrasoAutomatico(brutoAtrasoCC, brutoAtrasoCP, brutoCC, brutoCP, calculoSimulado, datosAtrasoDto, atrasoAutomatico, nominaOriginal, bonusAtrasoPendientesDeNominaModificada, tramosOriginales, tramosAtrasos, conceptosSalariales,
+                descontarAtrasosAnteriores && atrasosPendientesDeNominaModificada.Count > 0);
 
             // Returns the entry built above; CrearCalculoAtrasoAutomatico fills in its calculation
             // but does not replace it.

@@ -40,14 +40,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
 
         private void CrearCalculoAtrasoAutomatico(decimal brutoCotizableAtrasoCC, decimal brutoCotizableAtrasoCP, decimal brutoCotizableAtrasosAnterioresCC, decimal brutoCotizableAtrasosAnterioresCP,
-            CalculoNominaBase calculoSimulado, DatosAtrasoDto datosAtraso, AtrasoDto atraso, Nomina nomina, IList<Tramo> tramosBonus,
+            CalculoNominaBase calculoSimulado, DatosAtrasoDto datosAtraso, AtrasoDto atraso, Nomina nomina, IList<Domain.Entities.Nominas.Atraso> atrasosBonus,
             IList<Tramo> tramosLiquidacionComplementaria, IList<Tramo> tramosAtrasosAnteriores, IList<ConceptoSalarialNomina> conceptosSalarialesAtraso, bool descontarAtrasosAnteriores)
 
         {
             atraso.Calculo = new Domain.Entities.Nominas.Atraso();
-            // The recalculated payslip never sees the month's bonuses: with bonuses, the part above the maximum base is
-            // taken as a manual arrear's, on what the month contributed before it, not from the payslips' difference.
-            bool solidaridadSobreAnteriores = tramosBonus.Count > 0;
+            // The recalculated payslip never sees the month's bonuses nor the earlier arrears deducted: with either, the part
+            // above the maximum base is taken as a manual arrear's, on what the month contributed before it, not from the
+            // payslips' difference (a bonus wholly above the maximum stores no tramos, so the bonuses themselves count).
+            bool solidaridadSobreAnteriores = atrasosBonus.Count > 0 || descontarAtrasosAnteriores;
 
             // Recorremos los conceptosSalariales y si no son porcentaje con cantidad > 0, los pasa a 1 día
             atraso.Calculo.Conceptos = new List<Concepto>();
