@@ -354,7 +354,8 @@ namespace Ralrolio.Tests
 
         /// <summary>
         /// An agreement's concept with the data of the master concept of its code (the months it is
-        /// paid in), as an agreement downloaded from the web takes them.
+        /// paid in), as an agreement downloaded from the web and the agreement screen's "Nuevo
+        /// concepto" take them.
         /// </summary>
         private static ConceptoSalarialConvenioDto ConceptoDelMaestro(int codigo)
         {

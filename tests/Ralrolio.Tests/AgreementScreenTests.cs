@@ -4,6 +4,7 @@ using System.Linq;
 using Ralrolio.Evolution.BoundedContext;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Xunit;
 
@@ -28,8 +29,7 @@ namespace Ralrolio.Tests
             dto.HorasTrabajoAnyo = 1760;
             dto.DiasTrabajoAnyo = 220;
             // EditConvenio.NuevoConcepto: the master salary base becomes the agreement's concept.
-            var maestro = Convenios.GetConceptosSalarialesMaestros().Single(c => c.Codigo == 2);
-            var concepto = new ConceptoSalarialConvenioDto { Codigo = maestro.Codigo, Descripcion = maestro.Descripcion, DescripcionReducida = maestro.DescripcionReducida };
+            var concepto = ConceptoDelMaestro(2);
             dto.ConceptosSalariales.Add(concepto);
             // NuevaCategoria twice, each row filled, and NuevoImporte: each pays the salary base.
             foreach (var fila in new[] { Tuple.Create(1, "Oficial", 1200m), Tuple.Create(2, "Peón", 950m) })
@@ -55,6 +55,38 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 1200m, 950m }, Convenios.GetConvenioEmpresa(datos.Convenio.Id).Categorias.OrderBy(c => c.Codigo).Select(c => Assert.Single(c.ConceptosSalariales).Importe));
             // A delete of the agreement now asks first: a centre uses it.
             Assert.NotEmpty(Convenios.CheckIfConvenioIsUsing(guardado.Codigo));
+        }
+
+        [Fact]
+        public void TheConceptsAddedOnTheAgreementScreenFromTheMastersArePaidOnTheWorkersPayslip()
+        {
+            // Nuria, of a new company whose payslips can be calculated (her own salary line of 1,200.00
+            // gives way to the category's lines).
+            AutorizadoSistemaRedDto autorizado;
+            var nuria = SiltraScreensTests.TrabajadorDeEmpresaNueva("K78", "B78000015", "281234567840", 1200m, out autorizado);
+            // EditConvenio (a WPF screen, not built here) through its steps: "Nuevo concepto" for the
+            // masters 2 (salary base) and 6 (plus convenio), a new category paid 1,566.90 and 85.00 of
+            // them ("Nuevo importe"), saved.
+            var dto = NuevoConvenio("K78");
+            var categoria = Categoria(1, "Oficial", 8);
+            foreach (var linea in new[] { Tuple.Create(2, 1566.90m), Tuple.Create(6, 85m) })
+            {
+                var concepto = ConceptoDelMaestro(linea.Item1);
+                dto.ConceptosSalariales.Add(concepto);
+                categoria.ConceptosSalariales.Add(new ConceptoSalarialCategoriaDto { ConceptoSalarial = concepto, Importe = linea.Item2 });
+            }
+            dto.Categorias.Add(categoria);
+            var maestro = Convenios.SaveOrUpdate(dto);
+            // Given to Nuria's centre, and its category to her with its salary lines.
+            var empresa = Repositorio.GetById<EmpresaLaboral>(nuria.Empresa.Id);
+            DarAlCentro(empresa, maestro);
+            AsignarCategorias(new DatosConvenio { Empresa = empresa, Centro = empresa.MainCentro,
+                Convenio = Convenios.GetConveniosByCentroId(empresa.MainCentro.Id).Single(c => c.Codigo == maestro.Codigo) }, false, null, true);
+
+            // April 2026 pays both, 1,651.90 (it paid neither: the concepts had no month ticked, so only
+            // the contributions on the minimum bases were deducted).
+            var abril = WorkerPayrollTests.Calcular(nuria.Id, new DateTime(2026, 4, 1));
+            Assert.Equal(new[] { "2 1566.90", "6 85.00" }, abril.ConceptosSalariales.Where(c => c.Codigo == "2" || c.Codigo == "6").Select(c => c.Codigo + " " + Importe(c.Devengo)).OrderBy(x => x));
         }
 
         [Fact]

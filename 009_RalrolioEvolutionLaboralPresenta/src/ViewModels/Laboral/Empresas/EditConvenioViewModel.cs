@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Caliburn.Micro;
+using Ralrolio.Core.Application;
 using Ralrolio.Core.Presentation.BaseViewModel.Edit;
 using Ralrolio.Core.Presentation.Restricters;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
@@ -45,14 +46,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         }
 
         /// <summary>
-        /// The chosen master concept becomes one of the agreement's concepts, once.
+        /// The chosen master concept becomes one of the agreement's concepts, once: a copy of its
+        /// values (months, contribution and IRPF flags), as a downloaded agreement takes it, not a master.
         /// </summary>
         public void NuevoConcepto()
         {
             var maestro = SelectedConceptoMaestro;
             if (maestro == null || SelectedItem.ConceptosSalariales.Any(c => c.Codigo == maestro.Codigo))
                 return;
-            SelectedItem.ConceptosSalariales.Add(new ConceptoSalarialConvenioDto { Codigo = maestro.Codigo, Descripcion = maestro.Descripcion, DescripcionReducida = maestro.DescripcionReducida });
+            var concepto = new ConceptoSalarialConvenioDto().CopyPropertyValuesFromDto(maestro, cloning: true);
+            concepto.EsMaestro = false;
+            SelectedItem.ConceptosSalariales.Add(concepto);
             NotifyOfPropertyChange(() => IsDirty);
         }
 
