@@ -4,6 +4,7 @@ using System.Linq;
 using Ralrolio.Core.Application;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
@@ -320,6 +321,25 @@ namespace Ralrolio.Tests
             // March 2026, one trienio due (1-1-2022 to 1-1-2025): 4 % of the 1,720.00 salary base,
             // 68.80, paid on concept 3.
             var marzo = WorkerPayrollTests.Calcular(TrabajadoresDelCentro(datos).Single().Id, new DateTime(2026, 3, 1));
+            Assert.Equal(new[] { "2 1720.00", "3 68.80" }, marzo.ConceptosSalariales.Where(c => c.Codigo == "2" || c.Codigo == "3").Select(c => c.Codigo + " " + Importe(c.Devengo)).OrderBy(x => x));
+        }
+
+        [Fact]
+        public void AssigningWithADuplicatedRecordKeepsTheWorkersKeyAndContractSoItsFirstMonthIsPaid()
+        {
+            var datos = ConvenioConTrieniosEnElCentroDeNuria("K80", "B80000011");
+            int nuria = TrabajadoresDelCentro(datos).Single().Id;
+            int claves = Repositorio.GetAll<ClavePercepcionIrpf>().Count();
+
+            // The Oficial given with "Duplicar ficha" from 1 March and "update not-informed data" ticked: record 1
+            // ends on 28 February, record 2 starts on 1 March.
+            Assert.Empty(AsignarCategorias(datos, true, new DateTime(2026, 3, 1), true).Lineas);
+
+            // The copy keeps Nuria's key A (no second A in the table, so a new worker is made) and her contract data:
+            // March pays the Oficial's 1,720.00 and one trienio from her seniority of 1 January 2022, 4 % = 68.80.
+            Assert.Equal(claves, Repositorio.GetAll<ClavePercepcionIrpf>().Count());
+            Assert.NotNull(ContainerBootstrapper.Resolve<ITrabajadorService>().NewTrabajadorDto(StartFixture.ChooseCompany(datos.Empresa.Empresa.Id)));
+            var marzo = WorkerPayrollTests.Calcular(nuria, new DateTime(2026, 3, 1));
             Assert.Equal(new[] { "2 1720.00", "3 68.80" }, marzo.ConceptosSalariales.Where(c => c.Codigo == "2" || c.Codigo == "3").Select(c => c.Codigo + " " + Importe(c.Devengo)).OrderBy(x => x));
         }
 

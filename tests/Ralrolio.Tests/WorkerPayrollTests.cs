@@ -97,6 +97,31 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ARecordDuplicatedForAChangeOfConditionsIsCalculatedForItsFirstMonth()
+        {
+            // 2,100.00 a month (key F), hired 1 December 2025. The worker screen's "Duplicar ficha" for a change of
+            // contract conditions: record 1 ends on 28 February and is saved, the copy starts on 1 March with
+            // record 1's seniority and first expiry, and is saved as record 2.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto olga = TrabajadorDelCentroDeEjemplo("Olga", "80808080H", new DateTime(2025, 12, 1), 2100m);
+            FichaDto primera = service.GetFicha(olga.Fichas.Single().Id);
+            primera.DatosContrato.FechaBaja = new DateTime(2026, 2, 28);
+            service.SaveFicha(olga.Id, primera);
+            FichaDto nueva = service.DuplicateFicha(service.GetById(olga.Id));
+            nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
+            nueva.DatosContrato.FechaAlta = new DateTime(2026, 3, 1);
+            nueva.DatosContrato.FechaAntiguedad = primera.DatosContrato.FechaAntiguedad;
+            nueva.DatosContrato.FechaPrimerVencimientoContrato = primera.DatosContrato.FechaPrimerVencimientoContrato;
+            service.SaveFicha(olga.Id, nueva);
+
+            // March is paid on record 2 as on record 1 (its group, regime and 18 % rate): the 2,100.00 salary, base
+            // 2,100.00, IRPF 378.00 and the worker's 6.50 % (4.70 + 1.55 + 0.10 + 0.15 MEI) 136.50: net 1,585.50.
+            Nomina marzo = Calcular(olga.Id, new DateTime(2026, 3, 1));
+            Assert.Equal(new[] { 2100m, 2100m, 378m, 1585.50m }, new[] { marzo.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo,
+                marzo.BCC, marzo.ConceptosSalariales.Single(c => c.Codigo == "420").Deduccion, marzo.LiquidoPercibir });
+        }
+
+        [Fact]
         public void ALeaveOnTheFifteenthPaysAndContributesTheFifteenDaysInAlta()
         {
             // 5,400 a month (180 a day), leaving on 15 March (a 31-day month): the days in alta are the 1st to the 15th,

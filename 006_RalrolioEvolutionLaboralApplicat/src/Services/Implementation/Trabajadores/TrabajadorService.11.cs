@@ -37,11 +37,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
     /// always copied.
     /// </summary>
     public Ficha CloneFicha(Ficha sourceFicha, Trabajador trabajador, bool enMismaEmpresa = true) {
-      // The copy starts from a fresh card with the same number and the default tax key, so values
-      // the replicator leaves untouched keep their factory defaults.
-      var copy = TrabajadorFactory.CreateFicha(sourceFicha.Numero, GetDefaultClavePercepcionIrpf());
+      // The copy starts from a fresh card with the same number and the worker's own tax key, as held
+      // by the context that read the source (and saves the copy).
+      var copy = TrabajadorFactory.CreateFicha(sourceFicha.Numero, sourceFicha.DatosIrpf.ClavePercepcionIrpf);
       // The copy is a new record: it keeps no Id of the source.
       copy = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(copy, sourceFicha, isNew: true);
+      // The replicator leaves the record's own parts alone: their values go into the copy's parts,
+      // with the masters marked Clonable (regime, occupation...) within the same company.
+      copy.DatosIdentificacion.CopyPropertyValuesFromDto(sourceFicha.DatosIdentificacion, cloning: enMismaEmpresa, isNew: true);
+      copy.DatosIdentificacion.Domicilio.CopyPropertyValuesFromDto(sourceFicha.DatosIdentificacion.Domicilio, cloning: enMismaEmpresa, isNew: true);
+      copy.DatosContrato.CopyPropertyValuesFromDto(sourceFicha.DatosContrato, cloning: enMismaEmpresa, isNew: true);
+      copy.DatosContrato.DatosContratoAfiliacion.CopyPropertyValuesFromDto(sourceFicha.DatosContrato.DatosContratoAfiliacion, cloning: enMismaEmpresa, isNew: true);
+      copy.DatosContrato.DatosContratoAdicionales.CopyPropertyValuesFromDto(sourceFicha.DatosContrato.DatosContratoAdicionales, cloning: enMismaEmpresa, isNew: true);
+      copy.DatosParametros.FormasPago.CopyPropertyValuesFromDto(sourceFicha.DatosParametros.FormasPago, cloning: enMismaEmpresa, isNew: true);
+      copy.DatosParametros.IndicadoresCalculo.CopyPropertyValuesFromDto(sourceFicha.DatosParametros.IndicadoresCalculo, cloning: enMismaEmpresa, isNew: true);
+      copy.DatosIrpf.CopyPropertyValuesFromDto(sourceFicha.DatosIrpf, cloning: enMismaEmpresa, isNew: true);
       // The tax subkey is set only when both key and subkey exist on the source, so a subkey is
       // never attached without its key.
       if
