@@ -102,9 +102,10 @@ namespace Ralrolio.Tests
 
         /// <summary>
         /// A worker on 2,100 a month (or the salary given; key F) with the agreement's two extra pays, given a NAF, and a
-        /// common illness from baja (to alta, or open) read from an INSS notice.
+        /// common illness (or the contingency given) from baja (to alta, or open) read from an INSS notice.
         /// </summary>
-        private static TrabajadorDto ConBajaINSS(string nombre, string nif, int mesAlta, string cuenta, DateTime baja, DateTime? alta, decimal salario = 2100m)
+        private static TrabajadorDto ConBajaINSS(string nombre, string nif, int mesAlta, string cuenta, DateTime baja, DateTime? alta, decimal salario = 2100m,
+            ContingenciaEnum contingencia = ContingenciaEnum.EnfermedadComun)
         {
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             TrabajadorDto trabajador = TrabajadorConPagas(nombre, nif, salario, ClaveCalculoConceptoSalarial.F, mesAlta);
@@ -113,17 +114,16 @@ namespace Ralrolio.Tests
             trabajador = service.SaveOrUpdate(trabajador);
             // The month before the leave first, the sick day's base its base over 30 days: 2,100 + 2 x 2,100 / 12 = 2,450, 81.6667.
             Assert.Equal(salario * 14 / 12, WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2021, baja.Month - 1, 1)).BCC);
-            AvisoINSS(trabajador, new DatosIncapacidadTemporalDto { FechaBajaIT = baja, FechaFinIT = alta, IndicadorRecaida = "N" });
+            AvisoINSS(trabajador, new DatosIncapacidadTemporalDto { FechaBajaIT = baja, FechaFinIT = alta, IndicadorRecaida = "N", Contingencia = contingencia });
             return trabajador;
         }
 
         /// <summary>
-        /// An INSS notice of the worker's common illness taken as the notices screen takes it: the leaves the program lacks
-        /// asked for (this one is offered) and added ticked.
+        /// An INSS notice of the worker's leave (a common illness unless it says otherwise) taken as the notices screen takes
+        /// it: the leaves the program lacks asked for (this one is offered) and added ticked.
         /// </summary>
         private static void AvisoINSS(TrabajadorDto trabajador, DatosIncapacidadTemporalDto it)
         {
-            it.Contingencia = ContingenciaEnum.EnfermedadComun;
             it.IndicadorCarencia = IndicadorCarenciaEnum.SeAcreditaCarencia;
             var fichero = new FicheroINSSEmpresaDto { DatosINSSEmpresa = { new DatosINSSEmpresaDto { IdentificacionEmpresa = new IdentificacionEmpresaDto(), DatosTrabajadores = {
                 new DatosTrabajadorDto { Trabajador = new Fie.TrabajadorDto { Provincia = 28, Numero = long.Parse(trabajador.NAF.Substring(2)) }, DatosIncapacidadesTemporales = { it } } } } } };
@@ -206,6 +206,40 @@ namespace Ralrolio.Tests
             Func<Nomina, ConceptoSalarialNomina> salario = nomina => nomina.ConceptosSalariales.Single(c => c.Codigo == "2");
             Assert.Equal(new[] { 10m, 700m, 30m, 2100m, 2450m }, new[] { salario(abril).Cantidad, salario(abril).Devengo, salario(mayo).Cantidad, salario(mayo).Devengo, mayo.BCC });
             Assert.DoesNotContain(mayo.ConceptosSalariales, c => (c.Codigo == "46" || c.Codigo == "48") && c.Devengo != 0);
+        }
+
+        [Fact]
+        public void AWorkAccidentsMonthIsCalculatedWithItsInssBenefitLine()
+        {
+            // 2,400 a month: base 2,400 + 2 x 2,400 / 12 = 2,800, the day 93.3333. An accident at work (contingency 3) of
+            // 20 April to 8 May. April: the accident's day is paid as a day at work, 1-20, 20 x 80 = 1,600; 21-30 on the
+            // INSS's behalf at 75% of 93.3333, 70.00, 10 x 70 = 700 (47). Without the masters 47 and 51 the payslip refused.
+            TrabajadorDto teo = ConBajaINSS("Teo", "79000001S", 1, "79123456", new DateTime(2021, 4, 20), new DateTime(2021, 5, 8), 2400m, ContingenciaEnum.AccidenteTrabajo);
+            Nomina abril = WorkerPayrollTests.Calcular(teo.Id, new DateTime(2021, 4, 1));
+            Func<int, ConceptoSalarialNomina> concepto = codigo => abril.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString());
+            Assert.Equal(new[] { 20m, 1600m, 10m, 700m }, new[] { concepto(2).Cantidad, concepto(2).Devengo, concepto(47).Cantidad, concepto(47).Devengo });
+        }
+
+        [Fact]
+        public void AnAltaReachesTheLeaveOnTheWorkersEarlierRecord()
+        {
+            // 2,250 a month: the sick day 2,625 / 30 = 87.50, at 60% 52.50. Off from 2 March, open; record 1 ends on 15 March
+            // holding the leave, and the screen's contract change copies it as record 2 from 1 April.
+            TrabajadorDto iris = ConBajaINSS("Iris", "79000002Q", 1, "79654321", new DateTime(2021, 3, 2), null, 2250m);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            service.ModificarBaja(iris.Id, new DateTime(2021, 3, 15), new DatosBajaDto { Causa = "Fin de contrato" });
+            FichaDto nueva = service.DuplicateFicha(service.GetById(iris.Id));
+            nueva.DatosContrato.FechaAlta = new DateTime(2021, 4, 1);
+            service.SaveFicha(iris.Id, nueva);
+            // A later notice brings the alta on 9 March.
+            AvisoINSS(iris, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 3, 2), FechaFinIT = new DateTime(2021, 3, 9), IndicadorRecaida = "N" });
+
+            // Record 1's March (1-15): sick 2-9, 8 days; at work the 1st and 10-15, 7 x 75 = 525. Days 1-3 of the leave
+            // (2-4 March) unpaid, days 4-8 (5-9 March) by the employer, 5 x 52.50 = 262.50 (46). With the alta looked for on
+            // record 2 only, record 1 stayed sick to the 15th: 1 day 75.00 and 46 11 days 577.50.
+            Nomina marzo = WorkerPayrollTests.Calcular(iris.Id, new DateTime(2021, 3, 1));
+            Func<int, ConceptoSalarialNomina> concepto = codigo => marzo.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString());
+            Assert.Equal(new[] { 7m, 525m, 5m, 262.50m }, new[] { concepto(2).Cantidad, concepto(2).Devengo, concepto(46).Cantidad, concepto(46).Devengo });
         }
     }
 }

@@ -277,8 +277,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// Records each chosen IT period of an INSS file as a variation of the last ficha of the
         /// worker with its NAF; periods of unknown workers are skipped. A period already recorded
         /// takes the file's alta, on the variation and on the copies the payslips carried into the
-        /// months after it; a copy in a month after the alta's is removed, as the payslip of the
-        /// month before removes it (AddVariacionITMesSiguiente).
+        /// months after it or a duplicated record took, on any of the worker's records; a copy in
+        /// a month after the alta's is removed from its record, as the payslip of the month before
+        /// removes it (AddVariacionITMesSiguiente).
         /// </summary>
         public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
         {
@@ -288,17 +289,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 var ficha = trabajador == null ? null : trabajador.Fichas.OrderByDescending(f => f.Numero).FirstOrDefault();
                 if (ficha == null) continue;
                 var datos = item.DatosIncapacidadTemporal;
-                var guardadas = ficha.Variaciones.OfType<VariacionPeriodoIT>().Where(v => v.FechaBaja == datos.FechaBajaIT).ToList();
+                var guardadas = trabajador.Fichas.SelectMany(f => f.Variaciones.OfType<VariacionPeriodoIT>().Where(v => v.FechaBaja == datos.FechaBajaIT)
+                    .Select(v => new { Ficha = f, Variacion = v })).ToList();
                 if (guardadas.Count > 0)
                 {
                     foreach (var guardada in guardadas)
                     {
-                        guardada.FechaAlta = datos.FechaFinIT;
-                        guardada.ActualizarDescripcion();
-                        if (datos.FechaFinIT < new DateTime(guardada.Anyo, guardada.Mes, 1))
-                            ficha.RemoveVariacion(guardada);
+                        guardada.Variacion.FechaAlta = datos.FechaFinIT;
+                        guardada.Variacion.ActualizarDescripcion();
+                        if (datos.FechaFinIT < new DateTime(guardada.Variacion.Anyo, guardada.Variacion.Mes, 1))
+                            guardada.Ficha.RemoveVariacion(guardada.Variacion);
                     }
-                    RepositoryFactory.SaveOrUpdate(ficha);
+                    RepositoryFactory.SaveOrUpdate(trabajador);
                     continue;
                 }
                 var variacionDto = new VariacionPeriodoITDto
