@@ -4,12 +4,14 @@ using System.Linq;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE;
 using Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE.FIE_20240611;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
@@ -223,23 +225,35 @@ namespace Ralrolio.Tests
         [Fact]
         public void AnAltaReachesTheLeaveOnTheWorkersEarlierRecord()
         {
-            // 2,250 a month: the sick day 2,625 / 30 = 87.50, at 60% 52.50. Off from 2 March, open; record 1 ends on 15 March
-            // holding the leave, and the screen's contract change copies it as record 2 from 1 April.
+            // 2,250 a month: a day 75, the sick day 2,625 / 30 = 87.50, at 60% 52.50. Off from 2 March, open; her own agreement
+            // assigned with "Duplicar ficha" from 16 March ends record 1 on 15 March holding the leave to the 15th, and gives
+            // record 2 (from the 16th) an open copy.
             TrabajadorDto iris = ConBajaINSS("Iris", "79000002Q", 1, "79654321", new DateTime(2021, 3, 2), null, 2250m);
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
-            service.ModificarBaja(iris.Id, new DateTime(2021, 3, 15), new DatosBajaDto { Causa = "Fin de contrato" });
-            FichaDto nueva = service.DuplicateFicha(service.GetById(iris.Id));
-            nueva.DatosContrato.FechaAlta = new DateTime(2021, 4, 1);
-            service.SaveFicha(iris.Id, nueva);
+            var convenios = ContainerBootstrapper.Resolve<IConvenioService>();
+            FichaDto ficha = service.GetFicha(iris.Fichas.Single().Id);
+            int centro = ficha.DatosIdentificacion.CentroTrabajo.Id;
+            TrabajadorListDto fila = service.GetTrabajadoresAsignacionConveniosCategoria(iris.Empresa.Id, centro).Single(t => t.Id == iris.Id);
+            fila.ConvenioAAsignar = convenios.GetConveniosByCentroId(centro).Single(c => c.Id == ficha.DatosIdentificacion.ConvenioColectivo.Id);
+            Assert.Empty(convenios.AsignacionConvenioYCategorias(new EmpresaLaboralListDto { Id = iris.Empresa.Id }, new CentroListDto { Id = centro },
+                fila.ConvenioAAsignar, null, true, new DateTime(2021, 3, 16), new List<TrabajadorListDto> { fila }, false, false, false).Lineas);
             // A later notice brings the alta on 9 March.
             AvisoINSS(iris, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 3, 2), FechaFinIT = new DateTime(2021, 3, 9), IndicadorRecaida = "N" });
 
             // Record 1's March (1-15): sick 2-9, 8 days; at work the 1st and 10-15, 7 x 75 = 525. Days 1-3 of the leave
             // (2-4 March) unpaid, days 4-8 (5-9 March) by the employer, 5 x 52.50 = 262.50 (46). With the alta looked for on
             // record 2 only, record 1 stayed sick to the 15th: 1 day 75.00 and 46 11 days 577.50.
-            Nomina marzo = WorkerPayrollTests.Calcular(iris.Id, new DateTime(2021, 3, 1));
-            Func<int, ConceptoSalarialNomina> concepto = codigo => marzo.ConceptosSalariales.Single(c => c.Codigo == codigo.ToString());
-            Assert.Equal(new[] { 7m, 525m, 5m, 262.50m }, new[] { concepto(2).Cantidad, concepto(2).Devengo, concepto(46).Cantidad, concepto(46).Devengo });
+            // Record 2's March (16-31) loses its copy, wholly before it: 16 days 1,200.00, prorated 2 x 2,250 / 12 x 16 / 30
+            // = 200.00, no 46; with the copy kept it paid 22 days 1,650.00, prorated 275.00.
+            var marzo = new DateTime(2021, 3, 1);
+            Assert.DoesNotContain(ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = iris.Id } },
+                marzo, marzo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true), c => c.HasError);
+            List<Nomina> nominas = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>()
+                .Where(n => n.Trabajador.Id == iris.Id && n.FechaInicio >= marzo && n.FechaInicio < new DateTime(2021, 4, 1)).OrderBy(n => n.FechaInicio).ToList();
+            Func<Nomina, int, ConceptoSalarialNomina> concepto = (nomina, codigo) => nomina.ConceptosSalariales.SingleOrDefault(c => c.Codigo == codigo.ToString());
+            Assert.Equal(new[] { 7m, 525m, 5m, 262.50m }, new[] { concepto(nominas[0], 2).Cantidad, concepto(nominas[0], 2).Devengo, concepto(nominas[0], 46).Cantidad, concepto(nominas[0], 46).Devengo });
+            Assert.Equal(new[] { 16m, 1200m, 200m }, new[] { concepto(nominas[1], 2).Cantidad, concepto(nominas[1], 2).Devengo, nominas[1].ImporteProrrata });
+            Assert.Null(concepto(nominas[1], 46));
         }
     }
 }

@@ -279,7 +279,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// takes the file's alta, on the variation and on the copies the payslips carried into the
         /// months after it or a duplicated record took, on any of the worker's records; a copy in
         /// a month after the alta's is removed from its record, as the payslip of the month before
-        /// removes it (AddVariacionITMesSiguiente).
+        /// removes it (AddVariacionITMesSiguiente), and so is a copy on a record that starts after
+        /// the alta.
         /// </summary>
         public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
         {
@@ -297,7 +298,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     {
                         guardada.Variacion.FechaAlta = datos.FechaFinIT;
                         guardada.Variacion.ActualizarDescripcion();
-                        if (datos.FechaFinIT < new DateTime(guardada.Variacion.Anyo, guardada.Variacion.Mes, 1))
+                        if (datos.FechaFinIT < new DateTime(guardada.Variacion.Anyo, guardada.Variacion.Mes, 1) || datos.FechaFinIT < guardada.Ficha.FechaInicio)
                             guardada.Ficha.RemoveVariacion(guardada.Variacion);
                     }
                     RepositoryFactory.SaveOrUpdate(trabajador);
