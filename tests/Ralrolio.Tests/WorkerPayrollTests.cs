@@ -104,21 +104,32 @@ namespace Ralrolio.Tests
             // record 1's seniority and first expiry, and is saved as record 2.
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             TrabajadorDto olga = TrabajadorDelCentroDeEjemplo("Olga", "80808080H", new DateTime(2025, 12, 1), 2100m);
-            FichaDto primera = service.GetFicha(olga.Fichas.Single().Id);
-            primera.DatosContrato.FechaBaja = new DateTime(2026, 2, 28);
-            service.SaveFicha(olga.Id, primera);
-            FichaDto nueva = service.DuplicateFicha(service.GetById(olga.Id));
-            nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
-            nueva.DatosContrato.FechaAlta = new DateTime(2026, 3, 1);
-            nueva.DatosContrato.FechaAntiguedad = primera.DatosContrato.FechaAntiguedad;
-            nueva.DatosContrato.FechaPrimerVencimientoContrato = primera.DatosContrato.FechaPrimerVencimientoContrato;
-            service.SaveFicha(olga.Id, nueva);
+            DuplicarFichaPorVariacionDeCondiciones(service, olga.Id, service.GetFicha(olga.Fichas.Single().Id), new DateTime(2026, 2, 28));
 
             // March is paid on record 2 as on record 1 (its group, regime and 18 % rate): the 2,100.00 salary, base
             // 2,100.00, IRPF 378.00 and the worker's 6.50 % (4.70 + 1.55 + 0.10 + 0.15 MEI) 136.50: net 1,585.50.
             Nomina marzo = Calcular(olga.Id, new DateTime(2026, 3, 1));
             Assert.Equal(new[] { 2100m, 2100m, 378m, 1585.50m }, new[] { marzo.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo,
                 marzo.BCC, marzo.ConceptosSalariales.Single(c => c.Codigo == "420").Deduccion, marzo.LiquidoPercibir });
+        }
+
+        [Fact]
+        public void ARecordDuplicatedWithASalaryReductionKeepsItAndPaysTheReducedSalary()
+        {
+            // 2,000.00 a month (key F) with "% reducción salarios" 50, the share kept: the screen sets the salary
+            // base's reduced amount to 1,000.00. Record 1 ends on 31 March; the worker screen's "Duplicar ficha" for a
+            // change of conditions starts record 2 on 1 April.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto reme = TrabajadorDelCentroDeEjemplo("Reme", "83838383W", new DateTime(2026, 1, 1), 2000m);
+            FichaDto primera = service.GetFicha(reme.Fichas.Single().Id);
+            primera.DatosConceptosSalariales.PorcentajeReduccionSalarios = 50;
+            primera.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single().ImporteReducido = 1000m;
+            FichaDto nueva = DuplicarFichaPorVariacionDeCondiciones(service, reme.Id, primera, new DateTime(2026, 3, 31));
+
+            // Record 2 keeps the 50 % and April pays 2,000.00 x 50 % = 1,000.00 (was 2,000.00: no reduction).
+            Assert.Equal(50m, nueva.DatosConceptosSalariales.PorcentajeReduccionSalarios);
+            Nomina abril = Calcular(reme.Id, new DateTime(2026, 4, 1));
+            Assert.Equal(1000m, abril.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo);
         }
 
         [Fact]
@@ -315,6 +326,24 @@ namespace Ralrolio.Tests
             Assert.Equal(ResultadoCalculoNomina.NoCalculado, linea.Resultado);
             Assert.Equal("NominaExistente", linea.MensajeError);
             Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == rosa.Id && n.FechaInicio == marzo).ToList(), n => n.Id == calculada.Id);
+        }
+
+        /// <summary>
+        /// The worker screen's "Duplicar ficha" for a change of contract conditions: the record ends on the given day
+        /// and is saved, the copy starts the day after with the record's seniority and first expiry, and is saved as
+        /// the next record.
+        /// </summary>
+        private static FichaDto DuplicarFichaPorVariacionDeCondiciones(ITrabajadorService service, int trabajadorId, FichaDto ficha, DateTime baja)
+        {
+            ficha.DatosContrato.FechaBaja = baja;
+            service.SaveFicha(trabajadorId, ficha);
+            FichaDto nueva = service.DuplicateFicha(service.GetById(trabajadorId));
+            nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
+            nueva.DatosContrato.FechaAlta = baja.AddDays(1);
+            nueva.DatosContrato.FechaAntiguedad = ficha.DatosContrato.FechaAntiguedad;
+            nueva.DatosContrato.FechaPrimerVencimientoContrato = ficha.DatosContrato.FechaPrimerVencimientoContrato;
+            service.SaveFicha(trabajadorId, nueva);
+            return nueva;
         }
 
         /// <summary>The month's payslip of the worker as the results screen calculates it, keeping the record's IRPF rate.</summary>

@@ -94,13 +94,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
           copy1.CodigoConvenio = copy.DatosIdentificacion.ConvenioColectivo == null ? string.Empty : ((Convenio) copy.DatosIdentificacion.ConvenioColectivo).Codigo;
           copy1.CodigoEmpresa = trabajador == null || trabajador.Empresa == null || trabajador.Empresa.Empresa == null ? string.Empty : trabajador.Empresa.Empresa.Codigo;
         }
-        // Estimated gross salaries are copied only when at least one salary item was copied, so a
-        // copy without items keeps the factory values.
-        if (copy.DatosConceptosSalariales.ConceptosSalarialesTrabajador != null && copy.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Count > 0)
-        {
-          copy.DatosConceptosSalariales.SalarioBrutoMensualEstimado = sourceFicha.DatosConceptosSalariales.SalarioBrutoMensualEstimado;
-          copy.DatosConceptosSalariales.SalarioBrutoAnualEstimado = sourceFicha.DatosConceptosSalariales.SalarioBrutoAnualEstimado;
-        }
+        // The record's salary data (salary reduction, estimated salaries, overtime, night and holiday
+        // hour prices, day values, fixed contribution bases) go into the copy's part as well.
+        copy.DatosConceptosSalariales.CopyPropertyValuesFromDto(sourceFicha.DatosConceptosSalariales, cloning: enMismaEmpresa, isNew: true);
 
         CloneList(sourceFicha.PagasExtra, () => TrabajadorFactory.CreatePagaExtra(), copy.AddPagaExtra);
 
