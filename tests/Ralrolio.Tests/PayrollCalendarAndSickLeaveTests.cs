@@ -222,6 +222,16 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 20m, 1600m, 10m, 700m }, new[] { concepto(2).Cantidad, concepto(2).Devengo, concepto(47).Cantidad, concepto(47).Devengo });
         }
 
+        /// <summary>The month calculated for the worker as the results screen calculates it: each record's payslip, in order.</summary>
+        private static List<Nomina> NominasDelMes(int trabajadorId, DateTime mes)
+        {
+            Assert.DoesNotContain(ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = trabajadorId } },
+                mes, mes.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true), c => c.HasError);
+            DateTime siguiente = mes.AddMonths(1);
+            return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>()
+                .Where(n => n.Trabajador.Id == trabajadorId && n.FechaInicio >= mes && n.FechaInicio < siguiente).OrderBy(n => n.FechaInicio).ToList();
+        }
+
         [Fact]
         public void AnAltaReachesTheLeaveOnTheWorkersEarlierRecord()
         {
@@ -245,15 +255,36 @@ namespace Ralrolio.Tests
             // record 2 only, record 1 stayed sick to the 15th: 1 day 75.00 and 46 11 days 577.50.
             // Record 2's March (16-31) loses its copy, wholly before it: 16 days 1,200.00, prorated 2 x 2,250 / 12 x 16 / 30
             // = 200.00, no 46; with the copy kept it paid 22 days 1,650.00, prorated 275.00.
-            var marzo = new DateTime(2021, 3, 1);
-            Assert.DoesNotContain(ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = iris.Id } },
-                marzo, marzo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true), c => c.HasError);
-            List<Nomina> nominas = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>()
-                .Where(n => n.Trabajador.Id == iris.Id && n.FechaInicio >= marzo && n.FechaInicio < new DateTime(2021, 4, 1)).OrderBy(n => n.FechaInicio).ToList();
+            List<Nomina> nominas = NominasDelMes(iris.Id, new DateTime(2021, 3, 1));
             Func<Nomina, int, ConceptoSalarialNomina> concepto = (nomina, codigo) => nomina.ConceptosSalariales.SingleOrDefault(c => c.Codigo == codigo.ToString());
             Assert.Equal(new[] { 7m, 525m, 5m, 262.50m }, new[] { concepto(nominas[0], 2).Cantidad, concepto(nominas[0], 2).Devengo, concepto(nominas[0], 46).Cantidad, concepto(nominas[0], 46).Devengo });
             Assert.Equal(new[] { 16m, 1200m, 200m }, new[] { concepto(nominas[1], 2).Cantidad, concepto(nominas[1], 2).Devengo, nominas[1].ImporteProrrata });
             Assert.Null(concepto(nominas[1], 46));
+        }
+
+        [Fact]
+        public void AnAltaAfterAChangeOfConditionsOnTheWorkerScreenReachesTheNewRecord()
+        {
+            // 1,950 a month: a day 65, the sick day March's base 2,275 / 30 = 75.8333, at 60% 45.50. Off from 6 April, open;
+            // the worker screen's "Duplicar ficha" for a change of conditions: record 1 ends on 15 April and is saved, the
+            // copy (no leave: the screen carries none) starts on the 16th on 2,100 and is saved as record 2.
+            TrabajadorDto pia = ConBajaINSS("Pia", "84000001E", 2, "84123456", new DateTime(2021, 4, 6), null, 1950m);
+            WorkerPayrollTests.CambioDeCondiciones(pia.Id, new DateTime(2021, 4, 15),
+                nueva => nueva.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single(c => c.CodigoConceptoSalarial == "2").Importe = 2100m);
+            // A later notice brings the alta on 24 April.
+            AvisoINSS(pia, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 4, 6), FechaFinIT = new DateTime(2021, 4, 24), IndicadorRecaida = "N" });
+
+            // Record 1's April (1-15): at work 1-5, 5 x 65 = 325; sick 6-15, days 1-3 of the leave (6-8) unpaid, days 4-10
+            // (9-15) by the employer, 7 x 45.50 = 318.50 (46).
+            // Record 2's April (16-30): at work 25-30, 6 x 2,100 / 30 = 420; sick 16-24, the leave's days 11-19: 11-15
+            // (16-20 April) by the employer, 5 x 45.50 = 227.50 (46), 16-19 (21-24) on the INSS's behalf, still at 60%
+            // (75% from day 21), 4 x 45.50 = 182.00 (48). With the alta set on record 1's leave only, record 2 had no leave:
+            // 15 days 1,050.00, no 46 or 48.
+            List<Nomina> nominas = NominasDelMes(pia.Id, new DateTime(2021, 4, 1));
+            Func<Nomina, int, decimal[]> concepto = (nomina, codigo) => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString())
+                .Select(c => new[] { c.Cantidad, c.Devengo }).SingleOrDefault() ?? new decimal[0];
+            Assert.Equal(new[] { 5m, 325m, 7m, 318.50m }, concepto(nominas[0], 2).Concat(concepto(nominas[0], 46)));
+            Assert.Equal(new[] { 6m, 420m, 5m, 227.50m, 4m, 182m }, concepto(nominas[1], 2).Concat(concepto(nominas[1], 46)).Concat(concepto(nominas[1], 48)));
         }
     }
 }

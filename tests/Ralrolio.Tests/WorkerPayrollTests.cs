@@ -102,17 +102,8 @@ namespace Ralrolio.Tests
             // 2,100.00 a month (key F), hired 1 December 2025. The worker screen's "Duplicar ficha" for a change of
             // contract conditions: record 1 ends on 28 February and is saved, the copy starts on 1 March with
             // record 1's seniority and first expiry, and is saved as record 2.
-            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             TrabajadorDto olga = TrabajadorDelCentroDeEjemplo("Olga", "80808080H", new DateTime(2025, 12, 1), 2100m);
-            FichaDto primera = service.GetFicha(olga.Fichas.Single().Id);
-            primera.DatosContrato.FechaBaja = new DateTime(2026, 2, 28);
-            service.SaveFicha(olga.Id, primera);
-            FichaDto nueva = service.DuplicateFicha(service.GetById(olga.Id));
-            nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
-            nueva.DatosContrato.FechaAlta = new DateTime(2026, 3, 1);
-            nueva.DatosContrato.FechaAntiguedad = primera.DatosContrato.FechaAntiguedad;
-            nueva.DatosContrato.FechaPrimerVencimientoContrato = primera.DatosContrato.FechaPrimerVencimientoContrato;
-            service.SaveFicha(olga.Id, nueva);
+            CambioDeCondiciones(olga.Id, new DateTime(2026, 2, 28));
 
             // March is paid on record 2 as on record 1 (its group, regime and 18 % rate): the 2,100.00 salary, base
             // 2,100.00, IRPF 378.00 and the worker's 6.50 % (4.70 + 1.55 + 0.10 + 0.15 MEI) 136.50: net 1,585.50.
@@ -315,6 +306,25 @@ namespace Ralrolio.Tests
             Assert.Equal(ResultadoCalculoNomina.NoCalculado, linea.Resultado);
             Assert.Equal("NominaExistente", linea.MensajeError);
             Assert.Single(ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == rosa.Id && n.FechaInicio == marzo).ToList(), n => n.Id == calculada.Id);
+        }
+
+        /// <summary>
+        /// The worker screen's "Duplicar ficha" for a change of contract conditions: the record ends on fin and is saved, the
+        /// copy starts the day after with the record's seniority and first expiry, takes the change, and is saved as record 2.
+        /// </summary>
+        internal static void CambioDeCondiciones(int trabajadorId, DateTime fin, Action<FichaDto> cambio = null)
+        {
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            FichaDto primera = service.GetFicha(service.GetById(trabajadorId).Fichas.Single().Id);
+            primera.DatosContrato.FechaBaja = fin;
+            service.SaveFicha(trabajadorId, primera);
+            FichaDto nueva = service.DuplicateFicha(service.GetById(trabajadorId));
+            nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
+            nueva.DatosContrato.FechaAlta = fin.AddDays(1);
+            nueva.DatosContrato.FechaAntiguedad = primera.DatosContrato.FechaAntiguedad;
+            nueva.DatosContrato.FechaPrimerVencimientoContrato = primera.DatosContrato.FechaPrimerVencimientoContrato;
+            cambio?.Invoke(nueva);
+            service.SaveFicha(trabajadorId, nueva);
         }
 
         /// <summary>The month's payslip of the worker as the results screen calculates it, keeping the record's IRPF rate.</summary>

@@ -280,7 +280,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// months after it or a duplicated record took, on any of the worker's records; a copy in
         /// a month after the alta's is removed from its record, as the payslip of the month before
         /// removes it (AddVariacionITMesSiguiente), and so is a copy on a record that starts after
-        /// the alta.
+        /// the alta. A last ficha that holds no copy and starts by the alta (the worker screen's
+        /// duplicate carries none) is given the period as a new one is.
         /// </summary>
         public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
         {
@@ -302,7 +303,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             guardada.Ficha.RemoveVariacion(guardada.Variacion);
                     }
                     RepositoryFactory.SaveOrUpdate(trabajador);
-                    continue;
+                    if (guardadas.Any(g => g.Ficha == ficha) || datos.FechaFinIT < ficha.FechaInicio)
+                        continue;
                 }
                 var variacionDto = new VariacionPeriodoITDto
                 {
