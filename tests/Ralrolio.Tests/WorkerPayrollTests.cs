@@ -102,9 +102,8 @@ namespace Ralrolio.Tests
             // 2,100.00 a month (key F), hired 1 December 2025. The worker screen's "Duplicar ficha" for a change of
             // contract conditions: record 1 ends on 28 February and is saved, the copy starts on 1 March with
             // record 1's seniority and first expiry, and is saved as record 2.
-            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             TrabajadorDto olga = TrabajadorDelCentroDeEjemplo("Olga", "80808080H", new DateTime(2025, 12, 1), 2100m);
-            DuplicarFichaPorVariacionDeCondiciones(service, olga.Id, service.GetFicha(olga.Fichas.Single().Id), new DateTime(2026, 2, 28));
+            CambioDeCondiciones(olga.Id, new DateTime(2026, 2, 28));
 
             // March is paid on record 2 as on record 1 (its group, regime and 18 % rate): the 2,100.00 salary, base
             // 2,100.00, IRPF 378.00 and the worker's 6.50 % (4.70 + 1.55 + 0.10 + 0.15 MEI) 136.50: net 1,585.50.
@@ -124,7 +123,8 @@ namespace Ralrolio.Tests
             FichaDto primera = service.GetFicha(reme.Fichas.Single().Id);
             primera.DatosConceptosSalariales.PorcentajeReduccionSalarios = 50;
             primera.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single().ImporteReducido = 1000m;
-            FichaDto nueva = DuplicarFichaPorVariacionDeCondiciones(service, reme.Id, primera, new DateTime(2026, 3, 31));
+            service.SaveFicha(reme.Id, primera);
+            FichaDto nueva = CambioDeCondiciones(reme.Id, new DateTime(2026, 3, 31));
 
             // Record 2 keeps the 50 % and April pays 2,000.00 x 50 % = 1,000.00 (was 2,000.00: no reduction).
             Assert.Equal(50m, nueva.DatosConceptosSalariales.PorcentajeReduccionSalarios);
@@ -329,19 +329,21 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// The worker screen's "Duplicar ficha" for a change of contract conditions: the record ends on the given day
-        /// and is saved, the copy starts the day after with the record's seniority and first expiry, and is saved as
-        /// the next record.
+        /// The worker screen's "Duplicar ficha" for a change of contract conditions: the record ends on fin and is saved, the
+        /// copy starts the day after with the record's seniority and first expiry, takes the change, and is saved as record 2.
         /// </summary>
-        private static FichaDto DuplicarFichaPorVariacionDeCondiciones(ITrabajadorService service, int trabajadorId, FichaDto ficha, DateTime baja)
+        internal static FichaDto CambioDeCondiciones(int trabajadorId, DateTime fin, Action<FichaDto> cambio = null)
         {
-            ficha.DatosContrato.FechaBaja = baja;
-            service.SaveFicha(trabajadorId, ficha);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            FichaDto primera = service.GetFicha(service.GetById(trabajadorId).Fichas.Single().Id);
+            primera.DatosContrato.FechaBaja = fin;
+            service.SaveFicha(trabajadorId, primera);
             FichaDto nueva = service.DuplicateFicha(service.GetById(trabajadorId));
             nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
-            nueva.DatosContrato.FechaAlta = baja.AddDays(1);
-            nueva.DatosContrato.FechaAntiguedad = ficha.DatosContrato.FechaAntiguedad;
-            nueva.DatosContrato.FechaPrimerVencimientoContrato = ficha.DatosContrato.FechaPrimerVencimientoContrato;
+            nueva.DatosContrato.FechaAlta = fin.AddDays(1);
+            nueva.DatosContrato.FechaAntiguedad = primera.DatosContrato.FechaAntiguedad;
+            nueva.DatosContrato.FechaPrimerVencimientoContrato = primera.DatosContrato.FechaPrimerVencimientoContrato;
+            cambio?.Invoke(nueva);
             service.SaveFicha(trabajadorId, nueva);
             return nueva;
         }
