@@ -104,12 +104,7 @@ namespace Ralrolio.Tests
             // record 1's seniority and first expiry, and is saved as record 2.
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
             TrabajadorDto olga = TrabajadorDelCentroDeEjemplo("Olga", "80808080H", new DateTime(2025, 12, 1), 2100m);
-            FichaDto primera = service.GetFicha(olga.Fichas.Single().Id);
-            primera.DatosContrato.FechaBaja = new DateTime(2026, 2, 28);
-            service.SaveFicha(olga.Id, primera);
-            FichaDto nueva = service.DuplicateFicha(service.GetById(olga.Id));
-            nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
-            nueva.DatosContrato.FechaAlta = new DateTime(2026, 3, 1);
+            FichaDto nueva = CambioDeCondiciones(olga, new DateTime(2026, 3, 1), out FichaDto primera);
             nueva.DatosContrato.FechaAntiguedad = primera.DatosContrato.FechaAntiguedad;
             nueva.DatosContrato.FechaPrimerVencimientoContrato = primera.DatosContrato.FechaPrimerVencimientoContrato;
             service.SaveFicha(olga.Id, nueva);
@@ -119,6 +114,41 @@ namespace Ralrolio.Tests
             Nomina marzo = Calcular(olga.Id, new DateTime(2026, 3, 1));
             Assert.Equal(new[] { 2100m, 2100m, 378m, 1585.50m }, new[] { marzo.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo,
                 marzo.BCC, marzo.ConceptosSalariales.Single(c => c.Codigo == "420").Deduccion, marzo.LiquidoPercibir });
+        }
+
+        [Fact]
+        public void AMonthOfTwoRecordsCalculatedAgainKeepingTheIrpfRateStoresBothPayslipsAgain()
+        {
+            // 1,800.00 a month at 18%, a change of conditions from 16 May 2026: record 1 ends on 15 May, the copy starts
+            // on 16 May at 1,900.00 and 20% and is saved as record 2.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto tere = TrabajadorDelCentroDeEjemplo("Tere", "85858585E", new DateTime(2026, 1, 1), 1800m);
+            FichaDto nueva = CambioDeCondiciones(tere, new DateTime(2026, 5, 16), out _);
+            nueva.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single(c => c.CodigoConceptoSalarial == "2").Importe = 1900m;
+            nueva.DatosIrpf.PorcentajeAplicado = 20m;
+            service.SaveFicha(tere.Id, nueva);
+
+            // May as the results screen calculates it with "Repetir" and "Mantener porcentaje IRPF calculado", the
+            // month's payslips stored then: record, salary days and amount, contribution base, IRPF, net.
+            var mayo = new DateTime(2026, 5, 1);
+            Func<string> calcular = () =>
+            {
+                IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = tere.Id } },
+                    mayo, mayo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
+                Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
+                return string.Join(", ", ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == tere.Id).ToList()
+                    .OrderBy(n => n.Ficha.Numero).Select(n => n.Ficha.Numero + " " + string.Join(" ", new[] { n.ConceptosSalariales.Single(c => c.Codigo == "2").Cantidad,
+                        n.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo, n.BCC, n.ConceptosSalariales.Single(c => c.Codigo == "420").Deduccion, n.LiquidoPercibir }
+                        .Select(x => x.ToString("0.00")))));
+            };
+            // Record 1: 15 days of 1,800.00, 900.00; base group 1's 2026 minimum for 15 days, 1,989.28 / 30 x 15 = 994.64,
+            // 4.70% 46.75 and MEI 0.15% 1.49, on the 900.00 of professional contingencies 1.55% 13.95 and 0.10% 0.90; IRPF
+            // 18% 162.00: net 674.91. Record 2: 15 days of 1,900.00, 950.00; 46.75, 1.49, 14.73, 0.95, IRPF 20% 190.00: 696.08.
+            string calculada = calcular();
+            Assert.Equal("1 15.00 900.00 994.64 162.00 674.91, 2 15.00 950.00 994.64 190.00 696.08", calculada);
+
+            // Calculated again: both records' payslips are replaced by the same figures, each at its own record's rate.
+            Assert.Equal(calculada, calcular());
         }
 
         [Fact]
@@ -324,6 +354,22 @@ namespace Ralrolio.Tests
                 mes, mes.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
             Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
             return ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Nomina>(calculos.Single().Nomina.Id);
+        }
+
+        /// <summary>
+        /// The worker screen's "Duplicar ficha" for a change of contract conditions from the given day: record 1 ends the day
+        /// before and is saved; the copy, starting on the day, is given back unsaved.
+        /// </summary>
+        private static FichaDto CambioDeCondiciones(TrabajadorDto trabajador, DateTime desde, out FichaDto primera)
+        {
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            primera = service.GetFicha(trabajador.Fichas.Single().Id);
+            primera.DatosContrato.FechaBaja = desde.AddDays(-1);
+            service.SaveFicha(trabajador.Id, primera);
+            FichaDto nueva = service.DuplicateFicha(service.GetById(trabajador.Id));
+            nueva.RazonDuplicacion = RazonDuplicacionEnum.VariacionCondicionesContrato;
+            nueva.DatosContrato.FechaAlta = desde;
+            return nueva;
         }
 
         /// <summary>

@@ -263,10 +263,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
                     // 24/07/2015 mantener el porcentaje de IRPF de las nóminas a recalcular
                     if (mantenerPorcentajeIrpf || !recalcularPagaExtra)
                     {
-                        // The keys are concept codes, not payslip ids. A range covering more than
-                        // one payslip, or two extra-pay receipts with the same IRPF code, would
-                        // call Add twice with one key. Dictionary.Add throws ArgumentException on
-                        // that.
+                        // The keys are concept codes, not payslip ids. Over a range covering more
+                        // than one payslip, or two extra-pay receipts with the same IRPF code, the
+                        // later one's amount is the one kept under the key.
                         irpfsCalculados = new Dictionary<int, decimal>();
 
                         if (nominasPrevias != null && nominasPrevias.Count > 0)
@@ -280,7 +279,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
                                     // The IRPF quantity of the monthly payslip is stored under the
                                     // code of the worker's IRPF deduction. A missing concept is
                                     // stored as 0.
-                                    irpfsCalculados.Add(ConceptosNominaEnum.DeduccionIRPFTrabajador.GetIntValue(), conceptoSalarialNomina != null ? conceptoSalarialNomina.Cantidad : 0.0m);
+                                    irpfsCalculados[ConceptosNominaEnum.DeduccionIRPFTrabajador.GetIntValue()] = conceptoSalarialNomina != null ? conceptoSalarialNomina.Cantidad : 0.0m;
 
                                     if (nominaP.HasFiniquito && nominaP.ReciboFiniquito != null)
                                     {
@@ -288,7 +287,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
                                         nominaP.ReciboFiniquito.ConceptosSalariales.Where(x => x.Codigo == ConceptosNominaEnum.DeduccionIRPFFiniquito.GetIntValue().ToString()).FirstOrDefault();
                                         // The settlement IRPF is kept apart under its own code,
                                         // and only when the payslip has a settlement receipt.
-                                        irpfsCalculados.Add(ConceptosNominaEnum.DeduccionIRPFFiniquito.GetIntValue(), conceptoFiniquitoSalarialNomina != null ? conceptoFiniquitoSalarialNomina.Cantidad : 0.0m);
+                                        irpfsCalculados[ConceptosNominaEnum.DeduccionIRPFFiniquito.GetIntValue()] = conceptoFiniquitoSalarialNomina != null ? conceptoFiniquitoSalarialNomina.Cantidad : 0.0m;
                                     }
                                 }
 
@@ -304,7 +303,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations
                                             // Each extra-pay receipt keys its IRPF amount by the
                                             // numeric value of its own deduction code.
                                             // Convert.ToInt32 throws if that code is not numeric.
-                                            irpfsCalculados.Add(Convert.ToInt32(codigoDtoIrpf), conceptoSalarialNomina != null ? conceptoSalarialNomina.Cantidad : 0.0m);
+                                            irpfsCalculados[Convert.ToInt32(codigoDtoIrpf)] = conceptoSalarialNomina != null ? conceptoSalarialNomina.Cantidad : 0.0m;
                                         }
                                     }
                                 }
