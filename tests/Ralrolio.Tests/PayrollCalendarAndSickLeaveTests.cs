@@ -223,7 +223,7 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>The month calculated for the worker as the results screen calculates it: each record's payslip, in order.</summary>
-        private static List<Nomina> NominasDelMes(int trabajadorId, DateTime mes)
+        internal static List<Nomina> NominasDelMes(int trabajadorId, DateTime mes)
         {
             Assert.DoesNotContain(ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = trabajadorId } },
                 mes, mes.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true), c => c.HasError);

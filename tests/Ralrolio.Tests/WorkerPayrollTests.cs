@@ -147,16 +147,9 @@ namespace Ralrolio.Tests
             // May as the results screen calculates it with "Repetir" and "Mantener porcentaje IRPF calculado", the
             // month's payslips stored then: record, salary days and amount, contribution base, IRPF, net.
             var mayo = new DateTime(2026, 5, 1);
-            Func<string> calcular = () =>
-            {
-                IList<CalculoNominaDto> calculos = ContainerBootstrapper.Resolve<INominasService>().CalcularNominas(new List<BaseDto> { new TrabajadorListadoDto { Id = tere.Id } },
-                    mayo, mayo.AddMonths(1).AddSeconds(-1), true, true, mantenerPorcentajeIrpf: true).ToList();
-                Assert.True(calculos.All(c => !c.HasError), string.Join(" | ", calculos.Select(c => c.MensajeError)));
-                return string.Join(", ", ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Nomina>().Where(n => n.Trabajador.Id == tere.Id).ToList()
-                    .OrderBy(n => n.Ficha.Numero).Select(n => n.Ficha.Numero + " " + string.Join(" ", new[] { n.ConceptosSalariales.Single(c => c.Codigo == "2").Cantidad,
-                        n.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo, n.BCC, n.ConceptosSalariales.Single(c => c.Codigo == "420").Deduccion, n.LiquidoPercibir }
-                        .Select(x => x.ToString("0.00")))));
-            };
+            Func<string> calcular = () => string.Join(", ", PayrollCalendarAndSickLeaveTests.NominasDelMes(tere.Id, mayo).Select(n => n.Ficha.Numero + " " + string.Join(" ",
+                new[] { n.ConceptosSalariales.Single(c => c.Codigo == "2").Cantidad, n.ConceptosSalariales.Single(c => c.Codigo == "2").Devengo, n.BCC,
+                    n.ConceptosSalariales.Single(c => c.Codigo == "420").Deduccion, n.LiquidoPercibir }.Select(x => x.ToString("0.00")))));
             // Record 1: 15 days of 1,800.00, 900.00; base group 1's 2026 minimum for 15 days, 1,989.28 / 30 x 15 = 994.64,
             // 4.70% 46.75 and MEI 0.15% 1.49, on the 900.00 of professional contingencies 1.55% 13.95 and 0.10% 0.90; IRPF
             // 18% 162.00: net 674.91. Record 2: 15 days of 1,900.00, 950.00; 46.75, 1.49, 14.73, 0.95, IRPF 20% 190.00: 696.08.
