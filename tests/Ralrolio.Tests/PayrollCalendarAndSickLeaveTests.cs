@@ -286,5 +286,29 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 5m, 325m, 7m, 318.50m }, concepto(nominas[0], 2).Concat(concepto(nominas[0], 46)));
             Assert.Equal(new[] { 6m, 420m, 5m, 227.50m, 4m, 182m }, concepto(nominas[1], 2).Concat(concepto(nominas[1], 46)).Concat(concepto(nominas[1], 48)));
         }
+
+        [Fact]
+        public void AnAltaReachesANewRecordThatStartsAfterTheLeavesMonth()
+        {
+            // 2,160 a month: the sick day February's base 2,520 / 30 = 84.00, at 60% 50.40, at 75% 63.00. Off from 23 March,
+            // open; March calculated carries the leave into April on record 1. A change of conditions on the worker screen:
+            // record 1 ends on 7 April, record 2 from the 8th on 2,340 (a day 78). A later notice brings the alta on 27 April.
+            TrabajadorDto noa = ConBajaINSS("Noa", "89000001Y", 2, "89123456", new DateTime(2021, 3, 23), null, 2160m);
+            WorkerPayrollTests.Calcular(noa.Id, new DateTime(2021, 3, 1));
+            WorkerPayrollTests.CambioDeCondiciones(noa.Id, new DateTime(2021, 4, 7),
+                nueva => nueva.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single(c => c.CodigoConceptoSalarial == "2").Importe = 2340m);
+            AvisoINSS(noa, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 3, 23), FechaFinIT = new DateTime(2021, 4, 27), IndicadorRecaida = "N" });
+
+            // Record 1's April (1-7): the leave's days 10-15 (1-6 April) by the employer, 6 x 50.40 = 302.40 (46), day 16
+            // (7 April) 50.40 (48). Record 2's April (8-30): at work 28-30, 3 x 78 = 234; sick 8-27, the leave's days 17-36
+            // on the INSS's behalf, 4 x 50.40 + 16 x 63.00 (75% from day 21, 12 April) = 1,209.60 (48; 46 stands at 0); the
+            // base 234, 3/30 of the extra pays' 390 = 39, and 20 x 84 = 1,680: 1,953. With record 2's copy dated in March,
+            // April missed it: 23 days 1,794.00, no 46 or 48, BCC 2,093.00.
+            List<Nomina> nominas = NominasDelMes(noa.Id, new DateTime(2021, 4, 1));
+            Func<Nomina, int, decimal[]> concepto = (nomina, codigo) => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString())
+                .Select(c => new[] { c.Cantidad, c.Devengo }).SingleOrDefault() ?? new decimal[0];
+            Assert.Equal(new[] { 6m, 302.40m, 1m, 50.40m }, concepto(nominas[0], 46).Concat(concepto(nominas[0], 48)));
+            Assert.Equal(new[] { 3m, 234m, 20m, 1209.60m, 1953m }, concepto(nominas[1], 2).Concat(concepto(nominas[1], 48)).Concat(new[] { nominas[1].BCC }));
+        }
     }
 }

@@ -281,7 +281,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// a month after the alta's is removed from its record, as the payslip of the month before
         /// removes it (AddVariacionITMesSiguiente), and so is a copy on a record that starts after
         /// the alta. A last ficha that holds no copy and starts by the alta (the worker screen's
-        /// duplicate carries none) is given the period as a new one is.
+        /// duplicate carries none) is given the period as a new one is, dated on the month the
+        /// ficha starts where that is after the leave's, as its payslips read their own month's.
         /// </summary>
         public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
         {
@@ -306,10 +307,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     if (guardadas.Any(g => g.Ficha == ficha) || datos.FechaFinIT < ficha.FechaInicio)
                         continue;
                 }
+                var mes = guardadas.Count > 0 && ficha.FechaInicio > datos.FechaBajaIT ? ficha.FechaInicio.Value : datos.FechaBajaIT;
                 var variacionDto = new VariacionPeriodoITDto
                 {
-                    Anyo = datos.FechaBajaIT.Year,
-                    Mes = datos.FechaBajaIT.Month,
+                    Anyo = mes.Year,
+                    Mes = mes.Month,
                     Tipo = datos.GetTipoSituacionPeriodo(),
                     FechaBaja = datos.FechaBajaIT,
                     FechaAlta = datos.FechaFinIT,
