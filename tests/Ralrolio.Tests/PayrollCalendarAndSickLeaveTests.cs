@@ -253,12 +253,13 @@ namespace Ralrolio.Tests
             // Record 1's March (1-15): sick 2-9, 8 days; at work the 1st and 10-15, 7 x 75 = 525. Days 1-3 of the leave
             // (2-4 March) unpaid, days 4-8 (5-9 March) by the employer, 5 x 52.50 = 262.50 (46). With the alta looked for on
             // record 2 only, record 1 stayed sick to the 15th: 1 day 75.00 and 46 11 days 577.50.
-            // Record 2's March (16-31) loses its copy, wholly before it: 16 days 1,200.00, prorated 2 x 2,250 / 12 x 16 / 30
-            // = 200.00, no 46; with the copy kept it paid 22 days 1,650.00, prorated 275.00.
+            // Record 2's March (16-31) loses its copy, wholly before it: 16-31 less the 31st (the month counts 30), 15 days
+            // 1,125.00, prorated 2 x 2,250 / 12 x 15 / 30 = 187.50, no 46; with the copy kept it paid 22 days 1,650.00,
+            // prorated 275.00.
             List<Nomina> nominas = NominasDelMes(iris.Id, new DateTime(2021, 3, 1));
             Func<Nomina, int, ConceptoSalarialNomina> concepto = (nomina, codigo) => nomina.ConceptosSalariales.SingleOrDefault(c => c.Codigo == codigo.ToString());
             Assert.Equal(new[] { 7m, 525m, 5m, 262.50m }, new[] { concepto(nominas[0], 2).Cantidad, concepto(nominas[0], 2).Devengo, concepto(nominas[0], 46).Cantidad, concepto(nominas[0], 46).Devengo });
-            Assert.Equal(new[] { 16m, 1200m, 200m }, new[] { concepto(nominas[1], 2).Cantidad, concepto(nominas[1], 2).Devengo, nominas[1].ImporteProrrata });
+            Assert.Equal(new[] { 15m, 1125m, 187.50m }, new[] { concepto(nominas[1], 2).Cantidad, concepto(nominas[1], 2).Devengo, nominas[1].ImporteProrrata });
             Assert.Null(concepto(nominas[1], 46));
         }
 
@@ -285,6 +286,26 @@ namespace Ralrolio.Tests
                 .Select(c => new[] { c.Cantidad, c.Devengo }).SingleOrDefault() ?? new decimal[0];
             Assert.Equal(new[] { 5m, 325m, 7m, 318.50m }, concepto(nominas[0], 2).Concat(concepto(nominas[0], 46)));
             Assert.Equal(new[] { 6m, 420m, 5m, 227.50m, 4m, 182m }, concepto(nominas[1], 2).Concat(concepto(nominas[1], 46)).Concat(concepto(nominas[1], 48)));
+        }
+
+        [Fact]
+        public void AMonthSplitAtTheAltaDayOfASickLeaveCountsThirtyDaysAsOneRecordDoes()
+        {
+            // 1,860 a month: a day 62, the sick day April's base 2,170 / 30 = 72.3333, at 60% 43.40. Off from 4 May, open;
+            // the worker screen's change of conditions from 18 May on 1,950 (a day 65); a later notice brings the alta on 18 May.
+            TrabajadorDto eva = ConBajaINSS("Eva", "90000010K", 2, "90123456", new DateTime(2021, 5, 4), null, 1860m);
+            WorkerPayrollTests.CambioDeCondiciones(eva.Id, new DateTime(2021, 5, 17),
+                nueva => nueva.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single(c => c.CodigoConceptoSalarial == "2").Importe = 1950m);
+            AvisoINSS(eva, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 5, 4), FechaFinIT = new DateTime(2021, 5, 18), IndicadorRecaida = "N" });
+
+            // May (31 days) counts 30, as with one record: record 1 (1-17) at work 1-3, 3 x 62 = 186, sick 4-17, 17 days.
+            // Record 2 (18-31) sick the 18th, at work 19-31 less the 31st, 12 x 65 = 780; 13 contribution days; the base 780,
+            // 12/30 of each pay's 162.50, 65.00, twice 130.00, and the sick day 72.33: 982.33 (it paid 13 days 845.00, 14
+            // contribution days, base 1,058.17: the month counted 31 days).
+            List<Nomina> nominas = NominasDelMes(eva.Id, new DateTime(2021, 5, 1));
+            Func<Nomina, ConceptoSalarialNomina> salario = nomina => nomina.ConceptosSalariales.Single(c => c.Codigo == "2");
+            Assert.Equal(new[] { 3m, 186m, 17m, 12m, 780m, 13m, 982.33m }, new[] { salario(nominas[0]).Cantidad, salario(nominas[0]).Devengo,
+                nominas[0].DiasCotizados, salario(nominas[1]).Cantidad, salario(nominas[1]).Devengo, nominas[1].DiasCotizados, nominas[1].BCC });
         }
     }
 }

@@ -393,7 +393,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             ajustado = (periodo.EsPeriodoDeERETotal || periodo.EsPeriodoDeITTotal || periodo.EsPeriodoDeEREParcial) && periodo.Variacion != null && periodo.Variacion == GetVariacionEREAAjustar(VariacionesEREDelMes);
         }
         else
-          ajustado = periodo.Variacion != null && periodo.Variacion == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this) || (periodo.VariacionTramoParcial != null && periodo.VariacionTramoParcial == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this));
+          // With leave in the month, a period at work that ends the month takes the adjustment, as
+          // with none; else a period of the month's last leave, on the record that ends the month
+          // only (an earlier record's leave ending with it holds no day past the 30th).
+          ajustado = periodo.EsPeriodoDeAlta && periodo.FechaFin == fechaFinMes || this.Ficha == FichasDelMes[FichasDelMes.Count - 1] && (periodo.Variacion != null && periodo.Variacion == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this) || (periodo.VariacionTramoParcial != null && periodo.VariacionTramoParcial == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this)));
       }
       return ajustado;
     }
