@@ -14,6 +14,7 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Remesas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Deudas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
@@ -22,6 +23,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Remesas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Remesas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Xunit;
 
@@ -147,6 +149,63 @@ namespace Ralrolio.Tests
                 TipoSecuencia1Enum.PorEmpresa, false, true, true, true, true));
             Assert.Equal(300m, prestamo.ImporteTotal);
             Assert.Equal(200m, prestamo.ImportePendiente);
+        }
+
+        [Fact]
+        public void AWorkerWithTwoPayslipsInTheMonthRemittedWithRefundirTransferenciasIsPaidOnceTheSumFromTheCentresAccount()
+        {
+            // Two workers paid 100 % to one IBAN, as the worker screen's payment tab saves it: A on 2,400.00 a month with a
+            // change of conditions from 21 April 2026, B on 2,000.00 with one record; April calculated as the results screen does.
+            var abril = new DateTime(2026, 4, 1);
+            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Func<string, string, decimal, string, int> porTransferencia = (nombre, nif, salario, iban) =>
+            {
+                TrabajadorDto t = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2026, 1, 1), salario);
+                FichaDto ficha = trabajadorService.GetFicha(t.Fichas.Single().Id);
+                ficha.DatosParametros.FormasPago.EnableTrackChanges(); // as the worker screen tracks the tab
+                ficha.DatosParametros.FormasPago.FormaDePago = FormaPagoTrabajador.TransferenciaSoporteMagnetico;
+                ficha.DatosParametros.FormasPago.DatosCCCPago.Add(new DatosCCCPagoDto { CodigoIban = iban, CodigoSwift = "CAIXESBBXXX", Importe = 100 });
+                trabajadorService.SaveFicha(t.Id, ficha);
+                return t.Id;
+            };
+            int a = porTransferencia("Abel", "86868686D", 2400m, "ES4421000418450200051111"), b = porTransferencia("Bruna", "87878787L", 2000m, "ES2021000418450200052222");
+            WorkerPayrollTests.CambioDeCondiciones(a, new DateTime(2026, 4, 20));
+            PayrollCalendarAndSickLeaveTests.NominasDelMes(a, abril);
+            PayrollCalendarAndSickLeaveTests.NominasDelMes(b, abril);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            EmpresaLaboral empresa = repositoryFactory.GetById<Trabajador>(a).Empresa;
+            string cuentaCentro = DarCuentaDePagoDeNominas(empresa);
+
+            // GeneracionRemesasMasivasViewModel, "Refundir transferencias" ticked: April's workers each given the centre's
+            // account (ObtenerTrabajadores), A's two rows and B's ticked; the file (CreateFile) and Save merge them by account.
+            var remesaService = ContainerBootstrapper.Resolve<IRemesaService>();
+            IList<EmpresaLaboralListadoDto> empresas = ContainerBootstrapper.Resolve<IListadoService>().GetEmpresasCentros(TipoCuentaBanco.PagoNominas).Where(e => e.Id == empresa.Id).ToList();
+            List<TrabajadorListadoDto> filas = remesaService.GetTrabajadoresByCuentaEmpresa(empresas, remesaService.GetTrabajadoresConNominasSEPA(empresas.SelectMany(e => e.Centros).ToList(), abril,
+                true, false, false, false, false, false, false, false, false, false, MetodoPagoEnum.TRF), null, null, false, true).Where(t => t.CuentaPagoRemesaDto != null && (t.Id == a || t.Id == b)).ToList();
+            Func<List<TrabajadorListadoDto>> refundidas = () => remesaService.RefundirTransferenciasByIBAN(remesaService.GetTrabajadoresByCuentaEmpresa(empresas, filas, null, null, false, true), true);
+            Func<decimal, string> importe = x => x.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+            // A's record 1 (1-20 April): 20 / 30 x 2,400.00 = 1,600.00, less the worker's 6.50 % (4.70 + 1.55 + 0.10 + 0.15 MEI)
+            // 104.00 and IRPF 18 % 288.00: 1,208.00; record 2 (21-30): 800.00 less 52.00 and 144.00: 604.00; one transfer of
+            // 1,812.00. B: 2,000.00 less 130.00 and 360.00: 1,510.00. Both from the centre's account (A's had none).
+            Assert.Equal(new[] { "1208.00", "604.00", "1510.00" }, filas.Select(t => importe(t.Importe)));
+            Assert.Equal(new[] { $"ES4421000418450200051111 1812.00 {cuentaCentro}", $"ES2021000418450200052222 1510.00 {cuentaCentro}" },
+                refundidas().OrderBy(t => t.Id).Select(t => t.IBAN + " " + importe(t.Importe) + " " + t.CuentaPagoRemesaDto?.IBAN));
+
+            // CreateFile: one file an account, two transfers, 3,322.00 in all, from the centre's account.
+            var fichero = Assert.Single(refundidas().GroupBy(x => x.CuentaPagoRemesaDto).ToDictionary(x => x.Key, x => x.ToList()));
+            XNamespace pain = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
+            XElement pago = XDocument.Parse(remesaService.GetXMLTransferenciasNorma34SEPA(new DateTime(2026, 4, 30), fichero.Value, fichero.Key, MetodoPagoEnum.TRF, "NOMINA ABRIL"))
+                .Root.Element(pain + "CstmrCdtTrfInitn").Element(pain + "PmtInf");
+            Assert.Equal(new[] { cuentaCentro, "3322.00" }, new[] { (string)pago.Element(pain + "DbtrAcct").Element(pain + "Id").Element(pain + "IBAN"), (string)pago.Element(pain + "CtrlSum") });
+            Assert.Equal(new[] { "ES2021000418450200052222 1510.00", "ES4421000418450200051111 1812.00" }, pago.Elements(pain + "CdtTrfTxInf").Select(t =>
+                (string)t.Element(pain + "CdtrAcct").Element(pain + "Id").Element(pain + "IBAN") + " " + (string)t.Element(pain + "Amt").Element(pain + "InstdAmt")).OrderBy(x => x));
+
+            // Save: one remittance an account, holding A once and B.
+            var porCuenta = Assert.Single(refundidas().Where(t => t.CuentaPagoRemesaDto != null).GroupBy(t => t.CuentaPagoRemesaDto, new CuentaBancoDtoComparer()));
+            Remesa remesa = repositoryFactory.GetById<Remesa>(remesaService.SaveRemesa(new DateTime(2026, 4, 30), abril, "NOMINA ABRIL", porCuenta.ToList(), porCuenta.Key,
+                true, false, false, false, false, false, false, false, true, false, MetodoPagoEnum.TRF));
+            Assert.Equal(cuentaCentro, remesa.IBAN);
+            Assert.Equal(new[] { a + " 1812.00", b + " 1510.00" }, remesa.Trabajadores.OrderBy(t => t.TrabajadorId).Select(t => t.TrabajadorId + " " + importe(t.Importe)));
         }
 
         /// <summary>

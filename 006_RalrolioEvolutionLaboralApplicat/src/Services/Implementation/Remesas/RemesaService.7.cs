@@ -185,9 +185,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 {
                     var trabajador = grupoByIbanAndNif.ToList().FirstOrDefault();
 
-                    // Identity and bank data come from the first entry and the amounts are summed,
-                    // e.g. ImporteNominas of 1000 and 250 give 1250. Reference and account fields
-                    // are not set, so the merged entry carries none.
+                    // Identity, bank data and the paying accounts come from the first entry and the
+                    // amounts are summed, e.g. ImporteNominas of 1000 and 250 give 1250. Reference
+                    // fields are not set, so the merged entry carries none.
                     var refundido = new TrabajadorListadoDto() 
                     { 
                         Id = trabajador.Id, 
@@ -211,6 +211,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                         IBAN = trabajador.IBAN,
                         NumeroTarjeta = trabajador.NumeroTarjeta,
                         Token = trabajador.Token,
+                        CuentaPagoRemesaDto = trabajador.CuentaPagoRemesaDto,
+                        CuentaPagoCentro = trabajador.CuentaPagoCentro,
                         ImporteNominas = grupoByIbanAndNif.ToList().Sum(x => x.ImporteNominas),
                         ImportePagasExtra = grupoByIbanAndNif.ToList().Sum(x => x.ImportePagasExtra),
                         ImporteFiniquitosLiquidacion = grupoByIbanAndNif.ToList().Sum(x => x.ImporteFiniquitosLiquidacion),
