@@ -232,6 +232,10 @@ namespace Ralrolio.Tests
                 .Where(n => n.Trabajador.Id == trabajadorId && n.FechaInicio >= mes && n.FechaInicio < siguiente).OrderBy(n => n.FechaInicio).ToList();
         }
 
+        /// <summary>A concept's days and amount on the payslip; none where the payslip holds no such line.</summary>
+        private static decimal[] Concepto(Nomina nomina, int codigo) => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString())
+            .Select(c => new[] { c.Cantidad, c.Devengo }).SingleOrDefault() ?? new decimal[0];
+
         [Fact]
         public void AnAltaReachesTheLeaveOnTheWorkersEarlierRecord()
         {
@@ -282,10 +286,8 @@ namespace Ralrolio.Tests
             // (75% from day 21), 4 x 45.50 = 182.00 (48). With the alta set on record 1's leave only, record 2 had no leave:
             // 15 days 1,050.00, no 46 or 48.
             List<Nomina> nominas = NominasDelMes(pia.Id, new DateTime(2021, 4, 1));
-            Func<Nomina, int, decimal[]> concepto = (nomina, codigo) => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString())
-                .Select(c => new[] { c.Cantidad, c.Devengo }).SingleOrDefault() ?? new decimal[0];
-            Assert.Equal(new[] { 5m, 325m, 7m, 318.50m }, concepto(nominas[0], 2).Concat(concepto(nominas[0], 46)));
-            Assert.Equal(new[] { 6m, 420m, 5m, 227.50m, 4m, 182m }, concepto(nominas[1], 2).Concat(concepto(nominas[1], 46)).Concat(concepto(nominas[1], 48)));
+            Assert.Equal(new[] { 5m, 325m, 7m, 318.50m }, Concepto(nominas[0], 2).Concat(Concepto(nominas[0], 46)));
+            Assert.Equal(new[] { 6m, 420m, 5m, 227.50m, 4m, 182m }, Concepto(nominas[1], 2).Concat(Concepto(nominas[1], 46)).Concat(Concepto(nominas[1], 48)));
         }
 
         [Fact]
@@ -306,10 +308,8 @@ namespace Ralrolio.Tests
             // base 234, 3/30 of the extra pays' 390 = 39, and 20 x 84 = 1,680: 1,953. With record 2's copy dated in March,
             // April missed it: 23 days 1,794.00, no 46 or 48, BCC 2,093.00.
             List<Nomina> nominas = NominasDelMes(noa.Id, new DateTime(2021, 4, 1));
-            Func<Nomina, int, decimal[]> concepto = (nomina, codigo) => nomina.ConceptosSalariales.Where(c => c.Codigo == codigo.ToString())
-                .Select(c => new[] { c.Cantidad, c.Devengo }).SingleOrDefault() ?? new decimal[0];
-            Assert.Equal(new[] { 6m, 302.40m, 1m, 50.40m }, concepto(nominas[0], 46).Concat(concepto(nominas[0], 48)));
-            Assert.Equal(new[] { 3m, 234m, 20m, 1209.60m, 1953m }, concepto(nominas[1], 2).Concat(concepto(nominas[1], 48)).Concat(new[] { nominas[1].BCC }));
+            Assert.Equal(new[] { 6m, 302.40m, 1m, 50.40m }, Concepto(nominas[0], 46).Concat(Concepto(nominas[0], 48)));
+            Assert.Equal(new[] { 3m, 234m, 20m, 1209.60m, 1953m }, Concepto(nominas[1], 2).Concat(Concepto(nominas[1], 48)).Concat(new[] { nominas[1].BCC }));
         }
 
         [Fact]
