@@ -313,6 +313,36 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void AFirstNoticeReadAfterAChangeOfConditionsReachesBothRecords()
+        {
+            // 2,040 a month (a day 68): the sick day February's base 2,380 / 30 = 79.3333, at 60% 47.60, at 75% 59.50. February
+            // and March calculated; a change of conditions on the worker screen: record 1 ends on 7 April, record 2 from the
+            // 8th on 2,190 (a day 73). Then the first notice of the leave, from 24 March to its alta on 21 April.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto ivo = TrabajadorConPagas("Ivo", "93000001F", 2040m, ClaveCalculoConceptoSalarial.F);
+            ivo.NAFCodigoProvincia = "28";
+            ivo.NAFCodigoCuentaCotizacion = "93123456";
+            ivo = service.SaveOrUpdate(ivo);
+            WorkerPayrollTests.Calcular(ivo.Id, new DateTime(2021, 2, 1));
+            WorkerPayrollTests.Calcular(ivo.Id, new DateTime(2021, 3, 1));
+            WorkerPayrollTests.CambioDeCondiciones(ivo.Id, new DateTime(2021, 4, 7),
+                nueva => nueva.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single(c => c.CodigoConceptoSalarial == "2").Importe = 2190m);
+            AvisoINSS(ivo, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 3, 24), FechaFinIT = new DateTime(2021, 4, 21), IndicadorRecaida = "N" });
+
+            // March again (record 1): sick 24-31, 8 days, at work 30 - 8 = 22, 22 x 68 = 1,496; the leave's days 4-8 (27-31)
+            // by the employer, 5 x 47.60 = 238.00 (46). April: record 1 (1-7) the leave's days 9-15, 7 x 47.60 = 333.20 (46);
+            // record 2 (8-30) at work 22-30, 9 x 73 = 657; sick 8-21, the leave's days 16-29 on the INSS's behalf, 5 x 47.60
+            // + 9 x 59.50 (75% from day 21, 13 April) = 773.50 (48); the base 657, 9/30 of the extra pays' 365 = 109.50, and
+            // 14 x 79.3333 = 1,110.67: 1,877.17. With the leave stored on record 2 only, dated March, it was paid nowhere:
+            // March 30 days 2,040.00, no 46; April record 1 7 days 476.00, record 2 23 days 1,679.00.
+            Nomina marzo = NominasDelMes(ivo.Id, new DateTime(2021, 3, 1)).Single();
+            List<Nomina> abril = NominasDelMes(ivo.Id, new DateTime(2021, 4, 1));
+            Assert.Equal(new[] { 22m, 1496m, 5m, 238m }, Concepto(marzo, 2).Concat(Concepto(marzo, 46)));
+            Assert.Equal(new[] { 7m, 333.20m }, Concepto(abril[0], 46));
+            Assert.Equal(new[] { 9m, 657m, 14m, 773.50m, 1877.17m }, Concepto(abril[1], 2).Concat(Concepto(abril[1], 48)).Concat(new[] { abril[1].BCC }));
+        }
+
+        [Fact]
         public void AMonthSplitAtTheAltaDayOfASickLeaveCountsThirtyDaysAsOneRecordDoes()
         {
             // 1,860 a month: a day 62, the sick day April's base 2,170 / 30 = 72.3333, at 60% 43.40. Off from 4 May, open;

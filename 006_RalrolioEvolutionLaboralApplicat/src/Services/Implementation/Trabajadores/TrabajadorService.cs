@@ -283,6 +283,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// the alta. A last ficha that holds no copy and starts by the alta (the worker screen's
         /// duplicate carries none) is given the period as a new one is, dated on the month the
         /// ficha starts where that is after the leave's, as its payslips read their own month's.
+        /// A new period that begins on an earlier ficha is also added to that ficha, dated in the
+        /// leave's month, and the last ficha takes its copy as above: GenerarVariacion, which stores
+        /// the last ficha's, refuses a ficha that ends before the alta (so the earlier one's is
+        /// added here) or starts after it (so the last one then takes none).
         /// </summary>
         public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
         {
@@ -307,11 +311,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     if (guardadas.Any(g => g.Ficha == ficha) || datos.FechaFinIT < ficha.FechaInicio)
                         continue;
                 }
-                var mes = guardadas.Count > 0 && ficha.FechaInicio > datos.FechaBajaIT ? ficha.FechaInicio.Value : datos.FechaBajaIT;
+                var anterior = guardadas.Count > 0 ? null : trabajador.Fichas.FirstOrDefault(f => f != ficha && f.FechaInicio <= datos.FechaBajaIT && f.FechaFin >= datos.FechaBajaIT);
+                var mes = (guardadas.Count > 0 || anterior != null) && ficha.FechaInicio > datos.FechaBajaIT ? ficha.FechaInicio.Value : datos.FechaBajaIT;
                 var variacionDto = new VariacionPeriodoITDto
                 {
-                    Anyo = mes.Year,
-                    Mes = mes.Month,
+                    Anyo = datos.FechaBajaIT.Year,
+                    Mes = datos.FechaBajaIT.Month,
                     Tipo = datos.GetTipoSituacionPeriodo(),
                     FechaBaja = datos.FechaBajaIT,
                     FechaAlta = datos.FechaFinIT,
@@ -319,6 +324,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     Recaida = datos.IndicadorRecaida == "S",
                     ParteAccidente = new DatosParteAccidenteDto()
                 };
+                if (anterior != null)
+                {
+                    anterior.AddVariacion(VariacionesBinder.GetVariacionFromDto(variacionDto));
+                    RepositoryFactory.SaveOrUpdate(trabajador);
+                }
+                variacionDto.Anyo = mes.Year;
+                variacionDto.Mes = mes.Month;
                 GenerarVariacion(trabajador.Id, new List<VariacionBaseDto> { variacionDto }, ficha.Numero);
             }
         }
