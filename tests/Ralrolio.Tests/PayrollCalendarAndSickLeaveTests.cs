@@ -331,5 +331,28 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 3m, 186m, 17m, 12m, 780m, 13m, 982.33m }, new[] { salario(nominas[0]).Cantidad, salario(nominas[0]).Devengo,
                 nominas[0].DiasCotizados, salario(nominas[1]).Cantidad, salario(nominas[1]).Devengo, nominas[1].DiasCotizados, nominas[1].BCC });
         }
+
+        [Fact]
+        public void AMonthSplitInASickLeaveRunningToItsEndCountsThirtyDaysAsOneRecordDoes()
+        {
+            // 2,100 a month: a day 70, the sick day June's base 2,450 / 30 = 81.6667, at 60% 49.00. Off from 16 July, open;
+            // the worker screen's change of conditions from 24 July on 2,250; a later notice brings the alta on 10 August.
+            TrabajadorDto gala = ConBajaINSS("Gala", "94000001J", 2, "94123456", new DateTime(2021, 7, 16), null);
+            WorkerPayrollTests.CambioDeCondiciones(gala.Id, new DateTime(2021, 7, 23),
+                nueva => nueva.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single(c => c.CodigoConceptoSalarial == "2").Importe = 2250m);
+            AvisoINSS(gala, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 7, 16), FechaFinIT = new DateTime(2021, 8, 10), IndicadorRecaida = "N" });
+
+            // July (31 days) counts 30, as with one record: 14 days at work and 16 sick. Record 1 (1-23) at work 1-15 less
+            // a day, 14 x 70 = 980; sick 16-23, the leave's days 1-3 unpaid, 4-8 by the employer, 5 x 49 = 245 (46); 22
+            // contribution days; the base 980, 14/30 of each pay's 175, 81.67, twice 163.34, and 8 x 81.6667 = 653.33:
+            // 1,796.67. Record 2 (24-31) sick all 8 days, the leave's days 9-15 by the employer, 7 x 49 = 343 (46), day 16
+            // 49 (48); 8 contribution days, the base 653.33. It paid record 1 15 days 1,050.00, 23 contribution days, base
+            // 1,878.33, and record 2 7 contribution days, base 571.67: 31 days.
+            List<Nomina> nominas = NominasDelMes(gala.Id, new DateTime(2021, 7, 1));
+            Assert.Equal(new[] { 14m, 980m, 5m, 245m, 22m, 1796.67m },
+                Concepto(nominas[0], 2).Concat(Concepto(nominas[0], 46)).Concat(new[] { nominas[0].DiasCotizados, nominas[0].BCC }));
+            Assert.Equal(new[] { 7m, 343m, 1m, 49m, 8m, 653.33m },
+                Concepto(nominas[1], 46).Concat(Concepto(nominas[1], 48)).Concat(new[] { nominas[1].DiasCotizados, nominas[1].BCC }));
+        }
     }
 }

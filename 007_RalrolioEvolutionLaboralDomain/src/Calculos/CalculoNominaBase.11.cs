@@ -393,10 +393,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             ajustado = (periodo.EsPeriodoDeERETotal || periodo.EsPeriodoDeITTotal || periodo.EsPeriodoDeEREParcial) && periodo.Variacion != null && periodo.Variacion == GetVariacionEREAAjustar(VariacionesEREDelMes);
         }
         else
+        {
           // With leave in the month, a period at work that ends the month takes the adjustment, as
           // with none; else a period of the month's last leave, on the record that ends the month
-          // only (an earlier record's leave ending with it holds no day past the 30th).
-          ajustado = periodo.EsPeriodoDeAlta && periodo.FechaFin == fechaFinMes || this.Ficha == FichasDelMes[FichasDelMes.Count - 1] && (periodo.Variacion != null && periodo.Variacion == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this) || (periodo.VariacionTramoParcial != null && periodo.VariacionTramoParcial == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this)));
+          // only (an earlier record's leave ending with it holds no day past the 30th). Where that
+          // record has no day at work (all of it lies in the month's last leave, begun after the
+          // month's first day and running to its end), the earlier record takes it, on its days at
+          // work before the leave (AjustarPeridodosA30Dias), and the last keeps its days.
+          VariacionPeriodoIT ultimaIT = VariacionesITDelMes[VariacionesITDelMes.Count - 1];
+          bool ultimaFichaDeBaja = ultimaIT.FechaBaja > fechaInicioMes && ultimaIT.EvaluarInicioDeLaBaja(this) <= FichasDelMes[FichasDelMes.Count - 1].DatosContrato.FechaAlta.Value && (ultimaIT.FechaAlta == null || ultimaIT.FechaAlta.Value.EndOfDay() >= fechaFinMes);
+          ajustado = periodo.EsPeriodoDeAlta && periodo.FechaFin == fechaFinMes || (this.Ficha == FichasDelMes[FichasDelMes.Count - 1] ? !ultimaFichaDeBaja && (periodo.Variacion != null && periodo.Variacion == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this) || (periodo.VariacionTramoParcial != null && periodo.VariacionTramoParcial == VariacionesITDelMes[VariacionesITDelMes.Count - 1] && periodo.FechaInicio == VariacionesITDelMes[VariacionesITDelMes.Count - 1].EvaluarInicioDeLaBaja(this))) : ultimaFichaDeBaja);
+        }
       }
       return ajustado;
     }
