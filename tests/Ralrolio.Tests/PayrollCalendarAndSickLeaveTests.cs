@@ -342,6 +342,42 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 9m, 657m, 14m, 773.50m, 1877.17m }, Concepto(abril[1], 2).Concat(Concepto(abril[1], 48)).Concat(new[] { abril[1].BCC }));
         }
 
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ALeaveAcrossTwoChangesOfConditionsReachesTheRecordBetweenThem(bool avisoAbiertoAntes)
+        {
+            // 1,950 a month: the sick day February's base 2,275 / 30 = 75.8333, at 60% 45.50, at 75% 56.875. February and
+            // March calculated; two changes of conditions on the worker screen: record 2 from 8 April on 2,010, record 3 from
+            // 20 April on 2,070 (a day 69). The leave, from 25 March to its alta on 24 April, is read in one notice after
+            // both changes, or opened by a notice before March is calculated and closed by a later one after them.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto rut = TrabajadorConPagas("Rut", avisoAbiertoAntes ? "97000002D" : "97000001P", 1950m, ClaveCalculoConceptoSalarial.F);
+            rut.NAFCodigoProvincia = "28";
+            rut.NAFCodigoCuentaCotizacion = avisoAbiertoAntes ? "97654321" : "97123456";
+            rut = service.SaveOrUpdate(rut);
+            WorkerPayrollTests.Calcular(rut.Id, new DateTime(2021, 2, 1));
+            if (avisoAbiertoAntes)
+                AvisoINSS(rut, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 3, 25), IndicadorRecaida = "N" });
+            WorkerPayrollTests.Calcular(rut.Id, new DateTime(2021, 3, 1));
+            foreach (var cambio in new[] { new { Fin = new DateTime(2021, 4, 7), Salario = 2010m }, new { Fin = new DateTime(2021, 4, 19), Salario = 2070m } })
+                WorkerPayrollTests.CambioDeCondiciones(rut.Id, cambio.Fin,
+                    nueva => nueva.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Single(c => c.CodigoConceptoSalarial == "2").Importe = cambio.Salario);
+            AvisoINSS(rut, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2021, 3, 25), FechaFinIT = new DateTime(2021, 4, 24), IndicadorRecaida = "N" });
+
+            // March again, then April: record 1 (1-7) the leave's days 8-14, 7 x 45.50 = 318.50 (46). Record 2 (8-19) sick
+            // all 12 days, its salary at 0 days 0.00: the leave's day 15 (8 April) by the employer, 45.50 (46), days 16-26 on the INSS's
+            // behalf, 5 x 45.50 + 6 x 56.875 (75% from day 21, 14 April) = 568.75 (48); 12 contribution days, the base 12 x
+            // 75.8333 = 910.00. Record 3 (20-30) at work 25-30, 6 x 69 = 414; sick 20-24, the leave's days 27-31, 5 x
+            // 56.875 = 284.38 (48). With no copy of the leave on record 2 it paid 12 days 804.00, base 938.00.
+            NominasDelMes(rut.Id, new DateTime(2021, 3, 1));
+            List<Nomina> abril = NominasDelMes(rut.Id, new DateTime(2021, 4, 1));
+            Assert.Equal(new[] { 7m, 318.50m }, Concepto(abril[0], 46));
+            Assert.Equal(new[] { 0m, 0m, 1m, 45.50m, 11m, 568.75m, 12m, 910m }, Concepto(abril[1], 2).Concat(Concepto(abril[1], 46)).Concat(Concepto(abril[1], 48))
+                .Concat(new[] { abril[1].DiasCotizados, abril[1].BCC }));
+            Assert.Equal(new[] { 6m, 414m, 5m, 284.38m }, Concepto(abril[2], 2).Concat(Concepto(abril[2], 48)));
+        }
+
         [Fact]
         public void AMonthSplitAtTheAltaDayOfASickLeaveCountsThirtyDaysAsOneRecordDoes()
         {

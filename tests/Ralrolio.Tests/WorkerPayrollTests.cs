@@ -363,7 +363,7 @@ namespace Ralrolio.Tests
         internal static FichaDto CambioDeCondiciones(int trabajadorId, DateTime fin, Action<FichaDto> cambio = null)
         {
             var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
-            FichaDto primera = service.GetFicha(service.GetById(trabajadorId).Fichas.Single().Id);
+            FichaDto primera = service.GetFicha(service.GetById(trabajadorId).Fichas.OrderBy(f => f.Numero).Last().Id);
             primera.DatosContrato.FechaBaja = fin;
             service.SaveFicha(trabajadorId, primera);
             FichaDto nueva = service.DuplicateFicha(service.GetById(trabajadorId));

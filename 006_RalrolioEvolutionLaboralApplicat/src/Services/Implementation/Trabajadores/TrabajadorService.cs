@@ -283,10 +283,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// the alta. A last ficha that holds no copy and starts by the alta (the worker screen's
         /// duplicate carries none) is given the period as a new one is, dated on the month the
         /// ficha starts where that is after the leave's, as its payslips read their own month's.
-        /// A new period that begins on an earlier ficha is also added to that ficha, dated in the
-        /// leave's month, and the last ficha takes its copy as above: GenerarVariacion, which stores
-        /// the last ficha's, refuses a ficha that ends before the alta (so the earlier one's is
-        /// added here) or starts after it (so the last one then takes none).
+        /// Every earlier ficha that the period overlaps and that holds no copy of it (a new period's
+        /// first, a change of conditions made during the leave) is given the period too, dated on the
+        /// later of the leave's month and the month the ficha starts, and the last ficha takes its
+        /// copy as above: GenerarVariacion, which stores the last ficha's, refuses a ficha that ends
+        /// before the alta (so the earlier ones' are added here) or starts after it (so the last one
+        /// then takes none).
         /// </summary>
         public void AgregarIncidenciasFicherosINSS(List<VariacionPeriodoITListadoDto> list)
         {
@@ -308,11 +310,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             guardada.Ficha.RemoveVariacion(guardada.Variacion);
                     }
                     RepositoryFactory.SaveOrUpdate(trabajador);
-                    if (guardadas.Any(g => g.Ficha == ficha) || datos.FechaFinIT < ficha.FechaInicio)
-                        continue;
                 }
-                var anterior = guardadas.Count > 0 ? null : trabajador.Fichas.FirstOrDefault(f => f != ficha && f.FechaInicio <= datos.FechaBajaIT && f.FechaFin >= datos.FechaBajaIT);
-                var mes = (guardadas.Count > 0 || anterior != null) && ficha.FechaInicio > datos.FechaBajaIT ? ficha.FechaInicio.Value : datos.FechaBajaIT;
+                var anteriores = trabajador.Fichas.Where(f => f != ficha && f.EstaActiva(datos.FechaBajaIT, datos.FechaFinIT ?? DateTime.MaxValue)
+                    && !guardadas.Any(g => g.Ficha == f)).ToList();
                 var variacionDto = new VariacionPeriodoITDto
                 {
                     Anyo = datos.FechaBajaIT.Year,
@@ -324,11 +324,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     Recaida = datos.IndicadorRecaida == "S",
                     ParteAccidente = new DatosParteAccidenteDto()
                 };
-                if (anterior != null)
+                foreach (var anterior in anteriores)
                 {
+                    var desde = anterior.FechaInicio > datos.FechaBajaIT ? anterior.FechaInicio.Value : datos.FechaBajaIT;
+                    variacionDto.Anyo = desde.Year;
+                    variacionDto.Mes = desde.Month;
                     anterior.AddVariacion(VariacionesBinder.GetVariacionFromDto(variacionDto));
-                    RepositoryFactory.SaveOrUpdate(trabajador);
                 }
+                if (anteriores.Count > 0)
+                    RepositoryFactory.SaveOrUpdate(trabajador);
+                if (guardadas.Count > 0 && (guardadas.Any(g => g.Ficha == ficha) || datos.FechaFinIT < ficha.FechaInicio))
+                    continue;
+                var mes = (guardadas.Count > 0 || anteriores.Count > 0) && ficha.FechaInicio > datos.FechaBajaIT ? ficha.FechaInicio.Value : datos.FechaBajaIT;
                 variacionDto.Anyo = mes.Year;
                 variacionDto.Mes = mes.Month;
                 GenerarVariacion(trabajador.Id, new List<VariacionBaseDto> { variacionDto }, ficha.Numero);
