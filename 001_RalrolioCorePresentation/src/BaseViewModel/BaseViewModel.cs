@@ -67,14 +67,15 @@ namespace Ralrolio.Core.Presentation.BaseViewModel
 
         protected override void OnActivate() {
             base.OnActivate();
-            // The subscription exists only while active, so inactive tabs receive no delete or
-            // company messages; Handle activates the tab again when it needs to.
+            // The subscription is kept until the tab closes, so inactive tabs also receive delete
+            // and company messages; Handle activates the tab again when it needs to.
             EventAggregator.Subscribe(this);
         }
 
         protected override void OnDeactivate(bool close) {
             base.OnDeactivate(close);
-            EventAggregator.Unsubscribe(this);
+            if (close)
+                EventAggregator.Unsubscribe(this);
         }
 
         protected virtual void OnActivated(object sender, ActivationEventArgs activationEventArgs) {
