@@ -34,7 +34,8 @@ namespace Ralrolio.Core.Presentation.BaseViewModel
                     Criterias.Add(criteriaBuilder.PropertyToFilter, criteriaBuilder.BuildCriteria(selectedItem));
             } else {
                 //Si no hay nada seleccionado se inicializa con null
-                Criterias.Add(criteriaBuilder.PropertyToFilter, null);
+                if (!Criterias.ContainsKey(criteriaBuilder.PropertyToFilter))
+                    Criterias.Add(criteriaBuilder.PropertyToFilter, null);
             }
         }
 
