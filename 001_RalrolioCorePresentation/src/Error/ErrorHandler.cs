@@ -73,12 +73,15 @@ namespace Ralrolio.Core.Presentation.Error
         /// </summary>
         public static void HandleError(string message, string caption, object[] parameters, Exception ex, bool showMessage = false, System.Windows.MessageBoxImage icon = System.Windows.MessageBoxImage.Exclamation)
         {
-            // Each parameter formats the message again with {0} as that parameter and {1} as the
-            // innermost exception text; braces left in an earlier result are read by the next
-            // pass. A null array throws here.
-            foreach (var param in parameters)
+            // The message is formatted once, with the parameters as {0}, {1}, ... and the
+            // innermost exception text as the placeholder after the last parameter. A null array
+            // throws here.
+            if (parameters.Length > 0)
             {
-                message = string.Format(CultureInfo.CurrentCulture, message, param, GetMostInnerMessage(ex));
+                var args = new object[parameters.Length + 1];
+                Array.Copy(parameters, args, parameters.Length);
+                args[parameters.Length] = GetMostInnerMessage(ex);
+                message = string.Format(CultureInfo.CurrentCulture, message, args);
             }
 
             // Logging always happens, whether or not the message box is shown.
