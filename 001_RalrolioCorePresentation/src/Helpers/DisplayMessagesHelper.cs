@@ -99,10 +99,9 @@ namespace Ralrolio.Core.Presentation.Helpers
         public static bool ShowMessageConfirmation(string message)
         {
             bool result = false;
-            // string.Format with no arguments still parses the format string. Literal braces in
-            // the message or title throw FormatException unless they are written doubled, as {{
-            // }}.
-            Application.Current.Dispatcher.Invoke(() => result = DXMessageBox.Show(string.Format(CultureInfo.CurrentCulture, message), string.Format(CultureInfo.CurrentCulture, ResourceProviderFactory.TranslateLabel("Advertencia")), MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes);
+            // The message and title are shown as given and are not parsed as format strings, so
+            // literal braces in them are displayed as they are.
+            Application.Current.Dispatcher.Invoke(() => result = DXMessageBox.Show(message, ResourceProviderFactory.TranslateLabel("Advertencia"), MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes);
             return result;
         }
 
@@ -115,7 +114,7 @@ namespace Ralrolio.Core.Presentation.Helpers
         public static bool ShowMessageConfirmation(string message, string title)
         {
             bool result = false;
-            Application.Current.Dispatcher.Invoke(() => result = DXMessageBox.Show(string.Format(CultureInfo.CurrentCulture, message), string.Format(CultureInfo.CurrentCulture, title), MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes);
+            Application.Current.Dispatcher.Invoke(() => result = DXMessageBox.Show(message, title, MessageBoxButton.YesNo, MessageBoxImage.Question) == MessageBoxResult.Yes);
             return result;
         }
 
