@@ -57,11 +57,13 @@ namespace Ralrolio.Core.Presentation.Helpers
 
                 smtpClient.Send(message);
             }
-            catch (Exception)
+            // Only a failed send is retried, a refused TLS handshake included (Send lets it through as an
+            // AuthenticationException); an error in building the message keeps its own exception.
+            catch (Exception e) when (e is SmtpException || e is System.Security.Authentication.AuthenticationException)
             {
                 try
                 {
-                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11
+                    ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11
                         | SecurityProtocolType.Tls12;
                     smtpClient.Send(message);
                 }
