@@ -69,11 +69,14 @@ namespace Ralrolio.Core.Presentation.Helpers
             var textEdit = (TextEdit)sender;
 
             // Restores only when the user left the field empty; a typed value replaces the zero
-            // and the saved entry stays.
-            if (textEdit.MaskType == MaskType.Numeric && textEdit.EditValue == null && OriginalValues.ContainsKey(textEdit))
+            // and the saved entry is dropped.
+            if (textEdit.MaskType == MaskType.Numeric && OriginalValues.ContainsKey(textEdit))
             {
                 textEdit.CausesValidation = true;
-                textEdit.SetValue(BaseEdit.EditValueProperty, OriginalValues[textEdit]);
+                if (textEdit.EditValue == null)
+                {
+                    textEdit.SetValue(BaseEdit.EditValueProperty, OriginalValues[textEdit]);
+                }
                 OriginalValues.Remove(textEdit);
             }
         }
