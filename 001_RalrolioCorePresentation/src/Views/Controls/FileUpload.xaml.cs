@@ -82,21 +82,33 @@ namespace Ralrolio.Core.Presentation.Views.Controls
                 // Only the bare file name is kept; the full path is used just for reading.
                 string file = Path.GetFileName(dialog.FileName);
 
-                // FileName is set before the read. If opening or copying throws, the new name
-                // stays while Data keeps its earlier bytes.
-                SetCurrentValue(FileNameProperty, file);
-
+                // FileName is set only after the read succeeds. If opening or copying throws,
+                // both FileName and Data keep their earlier values.
                 byte[] bytes;
 
-                // Read file from selected path
-                using (FileStream fs = File.Open(dialog.FileName, FileMode.Open, FileAccess.Read))
+                try
                 {
-                    // The whole file is held in memory before it is stored in Data.
-                    MemoryStream memoryStream = new MemoryStream();
-                    fs.CopyTo(memoryStream);
-                    bytes = memoryStream.ToArray();
+                    // Read file from selected path
+                    using (FileStream fs = File.Open(dialog.FileName, FileMode.Open, FileAccess.Read))
+                    {
+                        // The whole file is held in memory before it is stored in Data.
+                        MemoryStream memoryStream = new MemoryStream();
+                        fs.CopyTo(memoryStream);
+                        bytes = memoryStream.ToArray();
+                    }
+                }
+                catch (IOException ex)
+                {
+                    DXMessageBox.Show(ex.Message, "", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
+                }
+                catch (UnauthorizedAccessException ex)
+                {
+                    DXMessageBox.Show(ex.Message, "", MessageBoxButton.OK, MessageBoxImage.Error);
+                    return;
                 }
 
+                SetCurrentValue(FileNameProperty, file);
                 SetCurrentValue(DataProperty, bytes);
             }
         }
