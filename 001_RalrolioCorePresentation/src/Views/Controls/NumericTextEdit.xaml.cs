@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Windows;
 using DevExpress.Xpf.Editors;
 
@@ -278,7 +279,7 @@ namespace Ralrolio.Core.Presentation.Views.Controls
         private void ValidatePercentage(NumericTextEdit control, EditValueChangingEventArgs e)
         {
             if (!(control.Type == NumericTextEditType.Percentage || control.Type == NumericTextEditType.PercentageInteger)) return;
-            var value = Convert.ToString(e.NewValue).Replace(".", ",");
+            var value = Convert.ToString(e.NewValue).Replace(".", CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             if (string.IsNullOrEmpty(value)) return;
             var integerPositions = IntegerPositions >= 2 && IntegerPositions <= 10 ? IntegerPositions : 2;
             double maxValue = MaxValue;
