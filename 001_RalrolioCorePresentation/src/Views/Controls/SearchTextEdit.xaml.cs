@@ -18,15 +18,20 @@ namespace Ralrolio.Core.Presentation.Views.Controls
     /// </summary>
     public partial class SearchTextEdit : UserControl, ISearchTextEdit
     {
-        public static readonly DependencyProperty TextoProperty = DependencyProperty.Register("Texto", typeof(string), typeof(SearchTextEdit), new PropertyMetadata(null));
+        public static readonly DependencyProperty TextoProperty = DependencyProperty.Register("Texto", typeof(string), typeof(SearchTextEdit), new PropertyMetadata(null, OnTextoChanged));
+
+        private static void OnTextoChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
+        {
+            ((SearchTextEdit)d).txtBuscar.Text = (string)e.NewValue;
+        }
         public string Texto
         {
             get { return (string)GetValue(TextoProperty); }
             set
             {
                 SetValue(TextoProperty, value);
-                // Only this setter copies the value into the text box; bindings and SetValue write
-                // the property directly and leave the box unchanged.
+                // The change callback also copies the value into the text box when bindings,
+                // styles or SetValue write the property directly.
                 this.txtBuscar.Text = value;
             }
         }
@@ -135,6 +140,7 @@ namespace Ralrolio.Core.Presentation.Views.Controls
         {
             // Every change with non-null text is published, so each keystroke sends a search, and
             // an empty string is sent too.
+            SetCurrentValue(TextoProperty, txtBuscar.Text);
             if (txtBuscar.Text != null)
             {
                 if (SearchTextEditType == SearchTextEditType.None)
