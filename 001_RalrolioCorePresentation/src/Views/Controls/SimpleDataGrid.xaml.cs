@@ -23,6 +23,9 @@ namespace Ralrolio.Core.Presentation.Views.Controls
 
             foreach (DataGridColumn item in this.Columns)
             {
+                if (item.Header is StackPanel)
+                    continue;
+
                 StackPanel sp = new StackPanel();
                 TextBlock lbl = new TextBlock();
                 lbl.Text = item.Header.ToString();
