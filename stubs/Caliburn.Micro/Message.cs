@@ -1,7 +1,7 @@
 // Stand-in for Caliburn.Micro written for this project: holds a Message.Attach action text on an element; actions are not parsed nor run (nothing attaches one).
 using System.Windows;
 
-namespace Caliburn.Micro.FrameworkContentElement
+namespace Caliburn.Micro
 {
     public static class Message
     {

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Ralrolio.Core.Presentation.Menu;
 using Ralrolio.Core.Presentation.Views.Interfaces;
-using Caliburn.Micro.FrameworkContentElement;
+using Caliburn.Micro;
 
 namespace Ralrolio.Core.Presentation.Views
 {
