@@ -64,6 +64,8 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
 
                 // Recalculamos C_25
                 NotifyOfPropertyChange(() => C_25);
+                NotifyOfPropertyChange(() => C_30);
+                Resumen = C_30;
             }
         }
 
@@ -97,6 +99,8 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
 
                 // Recalculamos C_25
                 NotifyOfPropertyChange(() => C_25);
+                NotifyOfPropertyChange(() => C_30);
+                Resumen = C_30;
             }
         }
 
@@ -165,13 +169,13 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
 
                 // Recalculamos C_30
                 NotifyOfPropertyChange(() => C_30);
+                Resumen = C_30;
             }
         }
 
         public override decimal C_30
         {
-            // For example C_25 of 500 and C_29 of 120 give 380; C_03 and C_06 do not notify C_30
-            // directly.
+            // For example C_25 of 500 and C_29 of 120 give 380; C_03 and C_06 also notify C_30.
             get { return this.C_25 - this.C_29; }
             set
             {

@@ -56,6 +56,7 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
                 NotifyOfPropertyChange("C_03");
                 // Recalculamos C_14
                 NotifyOfPropertyChange(() => C_14);
+                Resumen = C_14;
             }
         }
 
