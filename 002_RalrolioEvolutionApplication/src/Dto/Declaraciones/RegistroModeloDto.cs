@@ -214,6 +214,7 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
                     // EnableOtrosDatos296 is derived from Clave and has no setter of its own, so
                     // it is announced only from here.
                     NotifyOfPropertyChange(() => EnableOtrosDatos296);
+                    NotifyOfPropertyChange(() => EnableMediador);
                 }
             }
         }
