@@ -237,7 +237,7 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Articulos
                 // example, a date of 5 day, 3 month, year 2024 at 9:07 prints as "05/03/2024
                 // 09:07".
                 if (FechaCreacion.HasValue)
-                    return FechaCreacion.Value.ToString("dd/MM/yyyy hh:mm");
+                    return FechaCreacion.Value.ToString("dd/MM/yyyy HH:mm");
                 else
                     return String.Empty;
             }
@@ -261,7 +261,7 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Articulos
             get
             {
                 if (FechaModificacion.HasValue)
-                    return FechaModificacion.Value.ToString("dd/MM/yyyy hh:mm");
+                    return FechaModificacion.Value.ToString("dd/MM/yyyy HH:mm");
                 else
                     return String.Empty;
             }
@@ -284,7 +284,7 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Articulos
             get
             {
                 if (FechaUltimaSalida.HasValue)
-                    return FechaUltimaSalida.Value.ToString("dd/MM/yyyy hh:mm");
+                    return FechaUltimaSalida.Value.ToString("dd/MM/yyyy HH:mm");
                 else
                     return String.Empty;
             }
