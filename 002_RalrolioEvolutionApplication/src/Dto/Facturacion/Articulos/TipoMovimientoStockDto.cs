@@ -71,7 +71,7 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Articulos
         public override string ToString()
         {
             // Only the description is shown, without the code.
-            return string.Format("{0}", this.Descripcion.ToString());
+            return string.Format("{0}", this.Descripcion);
         }
     }
 }

@@ -498,12 +498,9 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Ventas
             get => cantidadEntregada;
             set { cantidadEntregada = value; }
         }
-        /// <summary>
-        /// Throws if Estado is null.
-        /// </summary>
         public override string ToString()
         {
-            return string.Format("{0}", this.Estado.ToString());
+            return string.Format("{0}", this.Estado);
         }
     }
 
@@ -530,7 +527,7 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Ventas
 
         public override string ToString()
         {
-            return string.Format("{0}", this.Estado.ToString());
+            return string.Format("{0}", this.Estado);
         }
     }
 
