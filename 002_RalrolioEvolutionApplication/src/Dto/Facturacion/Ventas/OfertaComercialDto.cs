@@ -116,15 +116,15 @@ namespace Ralrolio.Evolution.Application.Dto.Facturacion.Ventas
         }
 
         /// <summary>
-        /// Adds every quote line to the base set so the lines are validated with the header. Throws
-        /// if Lineas was not expanded and is still null.
+        /// Adds every quote line to the base set so the lines are validated with the header. Adds
+        /// no lines if Lineas was not expanded and is still null.
         /// </summary>
         public override IList<BaseDtoWithTypeId<int>> ToValidate
         {
             get
             {
                 IList<BaseDtoWithTypeId<int>> result = base.ToValidate;
-                this.Lineas.ToList().ForEach(x => result.Add(x));
+                this.Lineas?.ToList().ForEach(x => result.Add(x));
                 return result;
             }
         }
