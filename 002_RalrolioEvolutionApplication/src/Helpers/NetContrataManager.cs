@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Application.Helpers
             string certificate = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "user.pfx");
             string certPass = "<certificate-password>";
 
-            ServicePointManager.SecurityProtocol = SecurityProtocolType.Ssl3 | SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
+            ServicePointManager.SecurityProtocol = SecurityProtocolType.Tls | SecurityProtocolType.Tls11 | SecurityProtocolType.Tls12;
 
             // Obtenemos el X509Certificate2 (como en SendRequest, si el fichero está)
             X509Certificate2 cert = File.Exists(certificate) ? new X509Certificate2(certificate, certPass) : null;
