@@ -98,21 +98,24 @@ namespace Ralrolio.Evolution.Application.Helpers
             System.Collections.Generic.List<byte[]> sourceFiles = new System.Collections.Generic.List<byte[]>();
             byte[] buffer;
 
-            // Paths that do not exist are skipped, and each source is deleted as soon as its bytes
-            // are read, before merging.
+            // Paths that do not exist are skipped, and the sources are deleted only after the
+            // merged file is written.
             foreach (string path in paths) 
             {
                 if (File.Exists(path))
                 {
                     buffer = File.ReadAllBytes(path);
                     sourceFiles.Add(buffer);
-                    if (borrarLosIndividuales)
-                        File.Delete(path);
                 }
             }
             byte[] pdf = MergeFiles(sourceFiles, encrypt, passwordEncrypt);
 
             File.WriteAllBytes(pathPdfUnido, pdf);
+
+            if (borrarLosIndividuales)
+                foreach (string path in paths)
+                    if (path != pathPdfUnido)
+                        DeleteFile(path);
 
             // The merged file opens in the program associated with its extension.
             if (abrirTrasUnir)
