@@ -63,8 +63,7 @@ namespace Ralrolio.Evolution.Application.Helpers
 
         public static void RemoveSession(Guid sessionToken)
         {
-            var session = Sessions.FirstOrDefault(x => x.SessionToken == sessionToken);
-            if (session != null)
+            foreach (var session in Sessions.Where(x => x.SessionToken == sessionToken).ToList())
                 sessions.Remove(session);
         }
     }
