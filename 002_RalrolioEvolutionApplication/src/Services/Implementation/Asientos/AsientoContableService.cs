@@ -106,9 +106,6 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Asientos
             if (dto.IsNew)
             {
                 entity = AsientoContableFactory.CreateAsientoContable();
-                // Only new entries get a number here, before the DTO values are copied, so an
-                // existing entry keeps the number stored with it.
-                entity.NumeroAsiento = CalculaSiguienteNumeroAsiento(dto.Empresa);
             }
             else
                 entity = this.RepositoryFactory.GetById<AsientoContable>(dto.Id);
@@ -117,6 +114,10 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Asientos
             // before the references below are resolved, so the fiscal year, journal type and
             // company always come from the repository rather than the DTO.
             entity = entity.CopyPropertyValuesFromDto(dto, false);
+            // Only new entries get a number here, after the DTO values are copied, so an
+            // existing entry keeps the number stored with it.
+            if (dto.IsNew)
+                entity.NumeroAsiento = CalculaSiguienteNumeroAsiento(dto.Empresa);
 
             entity.EjercicioFiscal = dto.EjercicioFiscal == null ? null : this.RepositoryFactory.GetById<EjercicioFiscal>(dto.EjercicioFiscal.Id);
             entity.TipoDiario = dto.TipoDiario == null ? null : this.RepositoryFactory.GetById<Domain.Entities.Asientos.TipoDiario>(dto.TipoDiario.Id);
@@ -468,6 +469,8 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Asientos
                 // before its balances are read.
                 if (subcuenta.Id == 0)
                     subcuenta = GetCuentaContableByCodeSubcuenta(subcuenta.Subcuenta, ejercicio.Empresa);
+                if (subcuenta == null)
+                    return valor;
 
                 var saldos = this.RepositoryFactory.GetById<CuentaContableEmpresa>(subcuenta.Id).Saldos;
 
