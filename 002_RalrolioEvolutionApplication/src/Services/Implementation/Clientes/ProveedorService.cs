@@ -94,6 +94,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
 
             //Datos Proveedor
             entity.Datos = entity.Datos.CopyPropertyValuesFromDto(baseEntity.Datos);
+            entity.Datos.SetId(0);
             entity.Datos.Actividad = baseEntity.Datos.Actividad;
             entity.Datos.Zona = baseEntity.Datos.Zona;
             entity.Datos.Cadena = baseEntity.Datos.Cadena;
