@@ -145,6 +145,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
                 {
                     domicilio.AssignPais(empresa.DomicilioFiscal.Pais);
                 }
+                entidad.DomicilioFiscal = domicilio;
             }
 			// The entity type is assigned by reference only when set, so a null never overwrites
 			// the factory default.
