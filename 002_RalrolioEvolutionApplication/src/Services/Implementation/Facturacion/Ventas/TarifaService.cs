@@ -96,9 +96,12 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
 			else
 				tarifa = RepositoryFactory.GetById<Tarifa>(dto.Id);
 
-			// The company is always reloaded from the repository by id, so dto.Empresa must not be
-			// null even when editing.
-			tarifa.Empresa = RepositoryFactory.GetById<Domain.Entities.Empresas.Empresa>(dto.Empresa.Id);
+			// The company is always reloaded from the repository by id; a shared price list has
+			// no company.
+			if (dto.Empresa != null)
+				tarifa.Empresa = RepositoryFactory.GetById<Domain.Entities.Empresas.Empresa>(dto.Empresa.Id);
+			else
+				tarifa.Empresa = null;
 
 			tarifa = tarifa.CopyPropertyValuesFromDto(dto);
 
@@ -167,12 +170,13 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
 						escalaTarifaPrecio = null;
 
 						// A new tier comes from the factory, an existing one is reloaded by id;
-						// nothing in this loop copies values from the tier DTO.
+						// the tier DTO's values are then copied onto it.
 						if (rng.IsNew)
 							escalaTarifaPrecio = EscaladoLineaTarifaPrecioFactory.CreateEscaladoLineaTarifaPrecio();
 						else
 							escalaTarifaPrecio = RepositoryFactory.GetById<Domain.Entities.Facturacion.Ventas.EscaladoLineaTarifaPrecio>(rng.Id);
 
+						escalaTarifaPrecio = escalaTarifaPrecio.CopyPropertyValuesFromDto(rng);
 						lineaTPrecio.Escalado.Add(escalaTarifaPrecio);
 					}
 				}
@@ -225,12 +229,13 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
 						escalaTarifaDescuento = null;
 
 						// As with price tiers, new discount tiers come from the factory and
-						// existing ones are reloaded by id, with no values copied from the DTO.
+						// existing ones are reloaded by id, then the DTO's values are copied onto them.
 						if (rng.IsNew)
 							escalaTarifaDescuento = EscaladoLineaTarifaDescuentoFactory.CreateEscaladoLineaTarifaDescuento();
 						else
 							escalaTarifaDescuento = RepositoryFactory.GetById<Domain.Entities.Facturacion.Ventas.EscaladoLineaTarifaDescuento>(rng.Id);
 
+						escalaTarifaDescuento = escalaTarifaDescuento.CopyPropertyValuesFromDto(rng);
 						lineaTDescuento.Escalado.Add(escalaTarifaDescuento);
 					}
 				}
