@@ -49,8 +49,8 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
 
         public override CalendarioDto NewDto()
         {
-            // The new calendar is seeded with the highest year already stored; Max over an empty
-            // table throws, so this needs at least one existing calendar.
+            // The new calendar is seeded with the highest year already stored; with no stored
+            // calendar the current year is used instead.
             return Ralrolio.Evolution.Domain.Factories.Maestros.CalendarioFactory.CreateCalendario(GetMaxAnyo()).ProjectedAs<CalendarioDto>(TypeAdapter);
         }
 
@@ -108,7 +108,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
 
         private int GetMaxAnyo()
         {
-            return RepositoryFactory.GetAll<Calendario>().Max(x => x.Anyo);
+            return RepositoryFactory.GetAll<Calendario>().Max(x => (int?)x.Anyo) ?? DateTime.UtcNow.Year;
         }
 
         /// <summary>
