@@ -22,14 +22,14 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
 
         /// <summary>
         /// Copies the stored rating's values onto a new factory entity and returns it as a DTO
-        /// without saving; unlike the payment method clone, no third argument is passed to the
-        /// replicator.
+        /// without saving; the values are copied as a new record (isNew), so the copy does not keep
+        /// the source's Id.
         /// </summary>
         public override CalificacionNumeroDto Clone(int entityId)
         {
             var productoCalificacionNumero = RepositoryFactory.GetById<CalificacionNumero>(entityId);
             var clonedCalificacionNumero = CalificacionNumeroFactory.CreateCalificacionNumero();
-            clonedCalificacionNumero = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto<CalificacionNumero, CalificacionNumero>(clonedCalificacionNumero, productoCalificacionNumero);
+            clonedCalificacionNumero = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto<CalificacionNumero, CalificacionNumero>(clonedCalificacionNumero, productoCalificacionNumero, isNew: true);
 
             return clonedCalificacionNumero.ProjectedAs<CalificacionNumeroDto>(TypeAdapter);
         }

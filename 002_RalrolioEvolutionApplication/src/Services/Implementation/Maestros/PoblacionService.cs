@@ -28,14 +28,14 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
         }
 
         /// <summary>
-        /// This clone copies values without the extra true argument used by the other services and
-        /// is not saved.
+        /// This clone copies values as a new record (isNew), so it does not keep the source's Id,
+        /// and is not saved.
         /// </summary>
         public override PoblacionDto Clone(int entityId)
         {
             var retrievedEntity = this.RepositoryFactory.GetById<Poblacion>(entityId);
             Poblacion poblacion = PoblacionFactory.CreatePoblacion();
-            poblacion = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto<Poblacion, Poblacion>(poblacion, retrievedEntity);
+            poblacion = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto<Poblacion, Poblacion>(poblacion, retrievedEntity, isNew: true);
             return poblacion.ProjectedAs<PoblacionDto>(this.TypeAdapter);
         }
 

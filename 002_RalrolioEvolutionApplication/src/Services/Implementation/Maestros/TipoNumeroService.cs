@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
             var original = RepositoryFactory.GetById<TipoNumero>(entityId);
 
             var duplicada = TipoNumeroFactory.CreateTipoNumero();
-            duplicada = duplicada.CopyPropertyValuesFromDto(original, false);
+            duplicada = duplicada.CopyPropertyValuesFromDto(original, true);
             return duplicada.ProjectedAs<TipoNumeroDto>(TypeAdapter);
         }
 
@@ -64,7 +64,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
                 entity = RepositoryFactory.GetById<TipoNumero>(dto.Id);
             }
 
-            // Values are copied with false as the second argument, which matches the call in
+            // Values are copied with false as the second argument, unlike the call in
             // Clone.
             entity = entity.CopyPropertyValuesFromDto(dto, false);
             return entity;

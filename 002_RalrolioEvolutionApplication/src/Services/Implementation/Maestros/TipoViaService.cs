@@ -26,9 +26,9 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
             TipoVia entity = RepositoryFactory.GetById<TipoVia>(entityId);
             // Street types are built by the town factory; there is no separate one for them.
             TipoVia tipoVia = PoblacionFactory.CreateTipoVia();
-            // No isNew flag is passed here, unlike the country and calendar clones, so the copy
-            // may keep the source's identity and be treated as an existing record.
-            tipoVia = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(tipoVia, entity);
+            // As in the country and calendar clones, isNew keeps the copy from taking the source's
+            // identity, so saving it adds a new record.
+            tipoVia = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(tipoVia, entity, isNew: true);
 
             return tipoVia.ProjectedAs<TipoViaDto>(TypeAdapter);
         }

@@ -24,7 +24,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             var lineaCodigosOpenBudget = RepositoryFactory.GetById<LineaCodigosOpenBudget>(entityId);
             if (lineaCodigosOpenBudget != null)
             {
-                nuevoValor = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(nuevoValor, lineaCodigosOpenBudget, false);
+                nuevoValor = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(nuevoValor, lineaCodigosOpenBudget, isNew: true);
                
             }
 

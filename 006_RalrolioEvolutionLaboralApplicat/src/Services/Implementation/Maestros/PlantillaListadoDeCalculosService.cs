@@ -38,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             var plantillaOut = new PlantillaListadoDeCalculos();
             // The new instance receives the copied values; replicator output replaces it, so use
             // the returned object.
-            plantillaOut = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(plantillaOut, plantillaIn);
+            plantillaOut = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(plantillaOut, plantillaIn, isNew: true);
             //Copiamos las Columnas
             if (plantillaIn.ColumnasPlantilla != null && plantillaIn.ColumnasPlantilla.Count > 0)
             {
@@ -47,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     // Each column is created new so the copy gets its own column rows instead of
                     // sharing them with the source template.
                     var columnaOut = new ColumnaPlantilla();
-                    columnaOut = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(columnaOut, columnaIn);
+                    columnaOut = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(columnaOut, columnaIn, isNew: true);
                     // Formula is assigned by hand after the property copy, so both templates point
                     // to the same Formula instance rather than a copy of it.
                     columnaOut.Formula = columnaIn.Formula;
