@@ -61,7 +61,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
 
             if (!string.IsNullOrEmpty(ralrolioUserDto.UserName) && !string.IsNullOrEmpty(ralrolioUserDto.Password))
             {
-                ralrolioUserDto.HashedPassword = AuthenticationUtils.CalculateHash(ralrolioUserDto.UserName, ralrolioUserDto.Password);
+                ralrolioUserDto.HashedPassword = AuthenticationUtils.CalculateHash(ralrolioUserDto.Password, ralrolioUserDto.UserName);
 
             }
 
