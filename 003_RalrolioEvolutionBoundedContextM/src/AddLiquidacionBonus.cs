@@ -25,7 +25,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         {
             // The old link values are not copied back from Bonus.VariacionAsociada_Id; that column
             // is dropped below.
-            AddColumn("dbo.VariacionesConceptoSalarialTrabajador", "Bonus_Id", c => c.Int(nullable: false));
+            AddColumn("dbo.VariacionesConceptoSalarialTrabajador", "Bonus_Id", c => c.Int());
             DropForeignKey("dbo.Bonus", "VariacionAsociada_Id", "dbo.VariacionesConceptoSalarialTrabajador");
             DropForeignKey("dbo.Sueldoes", "Bonus_Id", "dbo.Bonus");
             DropIndex("dbo.Bonus", new[] { "VariacionAsociada_Id" });
