@@ -38,6 +38,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             DropIndex("dbo.DepartamentoAsociadoes", new[] { "Departamento_Id" });
             DropTable("dbo.DepartamentoAsociadoes");
             CreateIndex("dbo.Departamentoes", "Ficha_Id");
+            AddForeignKey("dbo.Departamentoes", "Ficha_Id", "dbo.Fichas", "Id");
         }
     }
 }
