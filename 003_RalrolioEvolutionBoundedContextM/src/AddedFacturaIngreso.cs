@@ -147,6 +147,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // whole type hierarchy. It is non-nullable, so every existing row must receive a value
             // when the column is added.
             AddColumn("dbo.TipoOperacionVentas", "Discriminator", c => c.String(nullable: false, maxLength: 128));
+            Sql("update [dbo].[TipoOperacionVentas] set [Discriminator] = N'TipoOperacionVentaIGIC';");
             // The column is nullable so existing summary rows, which belong to expense invoices,
             // can stay without an income invoice. The index is created before the foreign key that
             // uses this column.
