@@ -85,6 +85,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             AddForeignKey("dbo.ClaseArticuloes", "Empresa_Id", "dbo.Empresas", "Id");
             AddForeignKey("dbo.TipoArticuloes", "Empresa_Id", "dbo.Empresas", "Id");
             AddForeignKey("dbo.CaracteristicaArticuloes", "Empresa_Id", "dbo.Empresas", "Id");
+            Sql("UPDATE dbo.CategoriaFicheroAdjuntoes SET [UsuarioModificacion] = [UsuarioModificacíon]");
             DropColumn("dbo.CategoriaFicheroAdjuntoes", "UsuarioModificacíon");
         }
         
