@@ -27,10 +27,11 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         
         public override void Up()
         {
+            AddColumn("dbo.DatosCalendarios", "Centro_Id", c => c.Int(nullable: false));
+            Sql("update d set d.Centro_Id = c.Id from dbo.DatosCalendarios d inner join dbo.Centroes c on c.DatosCalendario_Id = d.Id;");
             Sql("update dbo.Centroes set DatosCalendario_Id = null;");
             DropForeignKey("dbo.Centroes", "DatosCalendario_Id", "dbo.DatosCalendarios");
             DropIndex("dbo.Centroes", new[] { "DatosCalendario_Id" });
-            AddColumn("dbo.DatosCalendarios", "Centro_Id", c => c.Int(nullable: false));
             CreateIndex("dbo.DatosCalendarios", "Centro_Id");
             AddForeignKey("dbo.DatosCalendarios", "Centro_Id", "dbo.Centroes", "Id");
             DropColumn("dbo.Centroes", "DatosCalendario_Id");
@@ -38,7 +39,8 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         
         public override void Down()
         {
-            AddColumn("dbo.Centroes", "DatosCalendario_Id", c => c.Int(nullable: false));
+            AddColumn("dbo.Centroes", "DatosCalendario_Id", c => c.Int());
+            Sql("update c set c.DatosCalendario_Id = d.Id from dbo.Centroes c inner join dbo.DatosCalendarios d on d.Centro_Id = c.Id;");
             DropForeignKey("dbo.DatosCalendarios", "Centro_Id", "dbo.Centroes");
             DropIndex("dbo.DatosCalendarios", new[] { "Centro_Id" });
             DropColumn("dbo.DatosCalendarios", "Centro_Id");
