@@ -46,16 +46,16 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // ClienteFacturacions, as recreated by Down, the same flags are non-nullable.
             AddColumn("dbo.Terceroes", "RecargoEquivalencia", c => c.Boolean());
             AddColumn("dbo.Terceroes", "PrevaleceIVACliente", c => c.Boolean());
-            // These links are non-nullable on Terceroes, whereas Down recreates them as optional
-            // in ClienteFacturacions. Almacen_Id and Almacen_Id1 are two separate links to
+            // These links are optional on Terceroes, as Down also recreates them in
+            // ClienteFacturacions. Almacen_Id and Almacen_Id1 are two separate links to
             // Almacens.
-            AddColumn("dbo.Terceroes", "Almacen_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Terceroes", "Almacen_Id1", c => c.Int(nullable: false));
-            AddColumn("dbo.Terceroes", "AlmacenDeposito_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Terceroes", "Idioma_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Terceroes", "Representante_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Terceroes", "TarifaDescuentos_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Terceroes", "TarifaPrecios_Id", c => c.Int(nullable: false));
+            AddColumn("dbo.Terceroes", "Almacen_Id", c => c.Int());
+            AddColumn("dbo.Terceroes", "Almacen_Id1", c => c.Int());
+            AddColumn("dbo.Terceroes", "AlmacenDeposito_Id", c => c.Int());
+            AddColumn("dbo.Terceroes", "Idioma_Id", c => c.Int());
+            AddColumn("dbo.Terceroes", "Representante_Id", c => c.Int());
+            AddColumn("dbo.Terceroes", "TarifaDescuentos_Id", c => c.Int());
+            AddColumn("dbo.Terceroes", "TarifaPrecios_Id", c => c.Int());
             // Indexes are built before the foreign keys they back, the reverse of the drop order
             // above.
             CreateIndex("dbo.Terceroes", "Almacen_Id");
