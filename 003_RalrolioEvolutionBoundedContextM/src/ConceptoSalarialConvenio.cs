@@ -47,11 +47,15 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // then removes their concept links.
             AddForeignKey("dbo.LineaAntiguedadCategorias", "Categoria_Id", "dbo.Categorias", "Id", cascadeDelete: true);
             // Both copies must run before the old columns are dropped below. Only concepts with a
-            // Convenio_Id get a row here.
+            // Convenio_Id or a seniority line get a row here.
             Sql(@"INSERT INTO ConceptosSalarialesConvenios (Id, Convenio_Id)
                             SELECT Id, Convenio_Id
                             FROM [ConceptoSalarials]
                             WHERE Convenio_Id IS NOT NULL");
+            Sql(@"INSERT INTO ConceptosSalarialesConvenios (Id, Convenio_Id)
+                            SELECT Id, Convenio_Id
+                            FROM [ConceptoSalarials]
+                            WHERE Convenio_Id IS NULL AND LineaAntiguedadCategoria_Id IS NOT NULL");
             // Each concept tied to a seniority line becomes one join row.
             Sql(@"INSERT INTO LineaAntiguedadCategoriaConceptoSalarialConvenio (ConceptoSalarialConvenio_Id, LineaAntiguedadCategoria_Id)
                             SELECT Id, LineaAntiguedadCategoria_Id
@@ -87,6 +91,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             CreateIndex("dbo.ConceptoSalarials", "LineaAntiguedadCategoria_Id");
             AddForeignKey("dbo.LineaAntiguedadCategorias", "Categoria_Id", "dbo.Categorias", "Id");
             AddForeignKey("dbo.ConceptoSalarials", "LineaAntiguedadCategoria_Id", "dbo.LineaAntiguedadCategorias", "Id");
+            AddForeignKey("dbo.ConceptoSalarials", "Convenio_Id", "dbo.Convenios", "Id");
         }
     }
 }
