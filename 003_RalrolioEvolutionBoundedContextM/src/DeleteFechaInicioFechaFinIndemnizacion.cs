@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         {
             // The old index and key are rebuilt only at the end, after VariacionAsociada_Id exists
             // again.
-            AddColumn("dbo.Bonus", "VariacionAsociada_Id", c => c.Int(nullable: false));
+            AddColumn("dbo.Bonus", "VariacionAsociada_Id", c => c.Int());
             AddColumn("dbo.Conceptoes", "FechaFinIndemnizacion", c => c.DateTime());
             AddColumn("dbo.Conceptoes", "FechaInicioIndemnizacion", c => c.DateTime());
             AddColumn("dbo.ConceptoSalarials", "FechaFinIndemnizacion", c => c.DateTime());
