@@ -129,6 +129,11 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         public override void Down()
         {
             DropTable("evol.Perfil");
+            DropTable("evol.Ocupacion");
+            DropTable("dbo.Entitydocumentdates");
+            DropTable("evol.CentroTrabajo");
+            DropTable("evol.CapacidadSuma");
+            DropTable("evol.Agrupa");
         }
     }
 }
