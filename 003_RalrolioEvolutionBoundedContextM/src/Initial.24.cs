@@ -347,7 +347,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                         IdCharacteristic = c.Int(),
                     })
                 .PrimaryKey(t => t.Id)
-                .ForeignKey("Common.Products", t => t.IdAccesory, cascadeDelete: true)
+                .ForeignKey("Common.Products", t => t.IdAccesory)
                 .ForeignKey("Common.Characteristics", t => t.IdCharacteristic)
                 .ForeignKey("Common.Products", t => t.IdProduct, cascadeDelete: true)
                 .Index(t => t.IdProduct)
