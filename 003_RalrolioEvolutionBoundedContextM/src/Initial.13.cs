@@ -127,7 +127,9 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                     })
                 .PrimaryKey(t => t.PaisId);
             
-            // Deleting a Banco or a TipoProductoFinanciero deletes the products that reference it.
+            // Deleting a TipoProductoFinanciero deletes the products that reference it. Only that
+            // link cascades, so deleting a Banco removes products through its product types, and
+            // fails while a product still names it under another bank's product type.
             // Both reference columns are required, so each product must name an existing bank and
             // product type.
             CreateTable(
@@ -147,7 +149,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                         UsuarioModificacionId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.ProductoFinancieroId)
-                .ForeignKey("Banc.Banco", t => t.BancoId, cascadeDelete: true)
+                .ForeignKey("Banc.Banco", t => t.BancoId, cascadeDelete: false)
                 .ForeignKey("Banc.TipoProductoFinanciero", t => t.TipoProductoFinancieroId, cascadeDelete: true)
                 .Index(t => t.TipoProductoFinancieroId)
                 .Index(t => t.BancoId);
