@@ -35,7 +35,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                 c => new
                     {
                         AlmacenId = c.Int(nullable: false),
-                        Codigo = c.String(),
+                        Codigo = c.String(nullable: false, maxLength: 128),
                         Descripcion = c.String(),
                         Valor = c.String(),
                     })
