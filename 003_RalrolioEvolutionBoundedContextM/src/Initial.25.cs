@@ -100,7 +100,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                         TiempoEsperaSesionMin = c.Int(nullable: false),
                         LimiteTamanoConsultasKB = c.Int(nullable: false),
                         EjecucionesPorMinutoPorUsuario = c.Int(nullable: false),
-                        ClienteId = c.Int(nullable: false, identity: true),
+                        ClienteId = c.Int(nullable: false),
                     })
                 .PrimaryKey(t => t.OficinaVirtualId)
                 .ForeignKey("evolution.Cliente", t => t.ClienteId)
@@ -363,7 +363,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                     })
                 .PrimaryKey(t => t.Id);
             
-            AddForeignKey("evolution.DominioCorreo", "Id", "evolution.Cliente", "ClienteId");
+            AddForeignKey("evolution.DominioCorreo", "ClienteId", "evolution.Cliente", "ClienteId");
             AddForeignKey("evolution.DominioIntranet", "Id", "evolution.Cliente", "DominioIntranetId");
         }
         
@@ -376,7 +376,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // All foreign keys are dropped first so that no table is still referenced when it is
             // dropped. Once this block has run, the order of the table drops no longer matters.
             DropForeignKey("evolution.DominioIntranet", "Id", "evolution.Cliente");
-            DropForeignKey("evolution.DominioCorreo", "Id", "evolution.Cliente");
+            DropForeignKey("evolution.DominioCorreo", "ClienteId", "evolution.Cliente");
             DropForeignKey("facturacion.LogoEmpresa", "ClienteId", "facturacion.Cliente");
             DropForeignKey("facturacion.LineasFactura", "FacturaId", "facturacion.Factura");
             DropForeignKey("facturacion.LineasAbono", "AbonoId", "facturacion.Abono");
