@@ -139,7 +139,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                         ConsolidaTicketPrevioSegundaVez = c.Boolean(nullable: false),
                     })
                 .PrimaryKey(t => new { t.idSociedad, t.idEstablecimiento })
-                .ForeignKey("AGP.AgrupacionesPrecios", t => new { t.idSociedad, t.idEstablecimiento }, cascadeDelete: true)
                 .Index(t => t.CUIT, name: "IEstablecimientoCUIT");
             AlterTableAnnotations(
                 "AGP.AgrupacionesPrecios",
@@ -222,7 +221,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         
         public override void Down()
         {
-            DropForeignKey("GRAL.Establecimientos", new[] { "idSociedad", "idEstablecimiento" }, "AGP.AgrupacionesPrecios");
             DropForeignKey("AGP.Precios", "AmbitoID", "AGP.Ambitos");
             DropForeignKey("AGP.AgrupacionesPrecios", new[] { "Establecimiento_idSociedad", "Establecimiento_idEstablecimiento" }, "GRAL.Establecimientos");
             DropForeignKey("AGP.AgrupacionesPrecios", "PrecioID", "AGP.Precios");
