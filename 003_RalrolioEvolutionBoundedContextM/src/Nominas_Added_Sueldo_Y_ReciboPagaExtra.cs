@@ -184,6 +184,8 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // Deleting a Sueldoes row also deletes its Conceptoes rows that point to it through
             // Sueldo_Id.
             AddForeignKey("dbo.Conceptoes", "Sueldo_Id", "dbo.Sueldoes", "Id", cascadeDelete: true);
+            AddForeignKey("dbo.Conceptoes", "Nomina_Id", "dbo.Sueldoes", "Id");
+            AddForeignKey("dbo.Tramoes", "Nomina_Id", "dbo.Sueldoes", "Id");
 
             // The scratch copy is dropped only after its rows have been reinserted.
             DropTable("Nominas_Temp");
@@ -198,6 +200,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             DropForeignKey("dbo.Conceptoes", "Sueldo_Id", "dbo.Sueldoes");
             DropForeignKey("dbo.Sueldoes", "Nomina_Id", "dbo.Sueldoes");
             DropForeignKey("dbo.Conceptoes", "ReciboPagaExtra_Id", "dbo.Sueldoes");
+            DropForeignKey("dbo.Conceptoes", "Nomina_Id1", "dbo.Sueldoes");
             DropIndex("dbo.Conceptoes", new[] { "Nomina_Id1" });
             DropIndex("dbo.Conceptoes", new[] { "ReciboPagaExtra_Id" });
             DropIndex("dbo.Conceptoes", new[] { "Sueldo_Id" });
@@ -224,15 +227,14 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             AlterColumn("dbo.Sueldoes", "DiasCotizados", c => c.Decimal(nullable: false, precision: 18, scale: 4));
             AlterColumn("dbo.Sueldoes", "FechaEntrega", c => c.DateTime(nullable: false));
             DropColumn("dbo.Conceptoes", "ReciboPagaExtra_Id");
-            DropColumn("dbo.Conceptoes", "Sueldo_Id");
             DropColumn("dbo.Sueldoes", "Nomina_Id");
             DropColumn("dbo.Sueldoes", "Discriminator");
             
-            // The rename runs before the AddColumn on the next line, which reuses the name
+            // The rename runs before the rename of Sueldo_Id below, which reuses the name
             // Nomina_Id1.
             RenameColumn(table: "dbo.Conceptoes", name: "Nomina_Id1", newName: "Nomina_Id2");
             
-            AddColumn("dbo.Conceptoes", "Nomina_Id1", c => c.Int(nullable: false));
+            RenameColumn(table: "dbo.Conceptoes", name: "Sueldo_Id", newName: "Nomina_Id1");
             CreateIndex("dbo.Conceptoes", "Nomina_Id2");
             CreateIndex("dbo.Conceptoes", "Nomina_Id1");
             AddForeignKey("dbo.Conceptoes", "Nomina_Id1", "dbo.Nominas", "Id", cascadeDelete: true);
