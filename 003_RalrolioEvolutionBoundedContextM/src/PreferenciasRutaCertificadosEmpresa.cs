@@ -4,9 +4,10 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations {
     
     public partial class PreferenciasRutaCertificadosEmpresa : DbMigration {
         public override void Up() {
-            // Both path columns are nullable, so existing preference rows start with null paths.
+            // Both path columns are nullable; RutaInformes takes the existing report path values.
             AddColumn("dbo.Preferencias", "RutaInformes", c => c.String());
             AddColumn("dbo.Preferencias", "RutaCertificadosEmpresa", c => c.String());
+            Sql("UPDATE dbo.Preferencias SET RutaInformes = RutaDeInformes");
             DropColumn("dbo.Preferencias", "RutaDeInformes");
         }
         
