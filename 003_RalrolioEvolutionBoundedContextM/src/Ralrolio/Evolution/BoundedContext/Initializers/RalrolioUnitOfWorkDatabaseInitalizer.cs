@@ -33,7 +33,7 @@ namespace Ralrolio.Evolution.BoundedContext.Initializers
                 // Single-user mode with immediate rollback disconnects other sessions so the
                 // delete is not blocked; a "]" in the name is doubled so it stays inside the
                 // brackets.
-                context.Database.ExecuteSqlCommand ( TransactionalBehavior.EnsureTransaction , "ALTER DATABASE [" + context.Database.Connection.Database.Replace ( "]" , "]]" ) + "] SET SINGLE_USER WITH ROLLBACK IMMEDIATE" );
+                context.Database.ExecuteSqlCommand ( TransactionalBehavior.DoNotEnsureTransaction , "ALTER DATABASE [" + context.Database.Connection.Database.Replace ( "]" , "]]" ) + "] SET SINGLE_USER WITH ROLLBACK IMMEDIATE" );
                 context.Database.Delete ();
                 base.InitializeDatabase ( context );
             }
@@ -60,7 +60,7 @@ namespace Ralrolio.Evolution.BoundedContext.Initializers
                                 {
                                     if ( typeof ( IMigrationMetadata ).IsAssignableFrom ( type ) )
                                     {
-                                        migrations.Add ( type.Name );
+                                        migrations.Add ( ( ( IMigrationMetadata ) Activator.CreateInstance ( type ) ).Id );
                                     }
 
                                 }
