@@ -27,10 +27,12 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         public override void Down()
         {
             AddColumn("dbo.CodigoCNOes", "DatosIdentificacion_Id", c => c.Int());
+            Sql("UPDATE [CodigoCNOes] SET [DatosIdentificacion_Id] = [DatosIdentificacions].[Id]\r\n                  FROM [DatosIdentificacions]\r\n                  WHERE [CodigoCNOes].[Id] = [DatosIdentificacions].[CodigoCNO_Id]");
             DropIndex("dbo.DatosIdentificacions", new[] { "CodigoCNO_Id" });
             DropColumn("dbo.DatosIdentificacions", "CodigoCNO_Id");
 
             CreateIndex("dbo.CodigoCNOes", "DatosIdentificacion_Id");
+            AddForeignKey("dbo.CodigoCNOes", "DatosIdentificacion_Id", "dbo.DatosIdentificacions", "Id");
         }
     }
 }
