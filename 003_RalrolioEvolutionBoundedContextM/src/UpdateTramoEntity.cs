@@ -6,8 +6,9 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
     {
         public override void Up()
         {
-            // Keeps each Nomina_Id before that column is dropped, for copying into Sueldo_Id at
-            // the end. A # table lasts only for its connection, so all of Up must share one.
+            // Keeps each Nomina_Id before that column is dropped, for copying into Sueldo_Id
+            // before its foreign key is added. A # table lasts only for its connection, so all of
+            // Up must share one.
             Sql("Create table #TramosTemp (Id int, Nomina_Id int);");
             Sql("INSERT INTO #TramosTemp SELECT Id, Nomina_Id FROM Tramoes;");
 
@@ -23,10 +24,11 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             DropColumn("dbo.Tramoes", "Atraso_Id");
             DropColumn("dbo.Tramoes", "Liquidacion_Id");
             AddColumn("dbo.Tramoes", "Sueldo_Id", c => c.Int(nullable: false));
-            CreateIndex("dbo.Tramoes", "Sueldo_Id");
-            AddForeignKey("dbo.Tramoes", "Sueldo_Id", "dbo.Sueldoes", "Id");
 
             Sql("UPDATE Tramoes SET Sueldo_Id = t2.Nomina_Id FROM  Tramoes t1 JOIN #TramosTemp t2 ON t1.Id = t2.Id");
+
+            CreateIndex("dbo.Tramoes", "Sueldo_Id");
+            AddForeignKey("dbo.Tramoes", "Sueldo_Id", "dbo.Sueldoes", "Id");
         }
         
         public override void Down()
@@ -35,9 +37,10 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // values.
             DropForeignKey("dbo.Tramoes", "Sueldo_Id", "dbo.Sueldoes");
             DropIndex("dbo.Tramoes", new[] { "Sueldo_Id" });
-            AddColumn("dbo.Tramoes", "Nomina_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Tramoes", "Liquidacion_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Tramoes", "Atraso_Id", c => c.Int(nullable: false));
+            DropColumn("dbo.Tramoes", "Sueldo_Id");
+            AddColumn("dbo.Tramoes", "Nomina_Id", c => c.Int());
+            AddColumn("dbo.Tramoes", "Liquidacion_Id", c => c.Int());
+            AddColumn("dbo.Tramoes", "Atraso_Id", c => c.Int());
             CreateIndex("dbo.Tramoes", "Nomina_Id");
             CreateIndex("dbo.Tramoes", "Liquidacion_Id");
             CreateIndex("dbo.Tramoes", "Atraso_Id");
