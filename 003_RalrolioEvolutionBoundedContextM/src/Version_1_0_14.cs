@@ -75,9 +75,9 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations {
         /// </summary>
         public override void Down()
         {
-            // Like the other columns re-added without a default, existing rows receive 0. The
-            // foreign key restored at the end of Down then needs matching Sueldoes rows.
-            AddColumn("dbo.BonificacionNominas", "Nomina_Id", c => c.Int(nullable: false));
+            // Re-added as nullable, so existing rows receive null, which the foreign key restored
+            // at the end of Down accepts without matching Sueldoes rows.
+            AddColumn("dbo.BonificacionNominas", "Nomina_Id", c => c.Int());
             AddColumn("dbo.AcumuladoIRPFs", "OtrasRetribucionesEnEspecie", c => c.Decimal(nullable: false, precision: 18, scale: 4, defaultValueSql: "0.0000"));
             AddColumn("dbo.AcumuladoIRPFs", "ValoracionPagasEnEspecie", c => c.Decimal(nullable: false, precision: 18, scale: 4, defaultValueSql: "0.0000"));
             AddColumn("dbo.AcumuladoIRPFs", "AtrasosAnyoMenos3", c => c.Decimal(nullable: false, precision: 18, scale: 4, defaultValueSql: "0.0000"));
