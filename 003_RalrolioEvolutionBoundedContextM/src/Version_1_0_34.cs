@@ -192,6 +192,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                         CategoriaConvenio_Id = c.Int(nullable: false),
                         TipoSubcontratacionCesion_Id = c.Int(nullable: false),
                         TipoReduccionJornada_Id = c.Int(nullable: false),
+                        RegimenSS_Id = c.Int(),
                         CaracteristicaContingencias = c.Int(nullable: false),
                         Once_Nombre = c.String(),
                         BajaFchIni = c.DateTime(),
