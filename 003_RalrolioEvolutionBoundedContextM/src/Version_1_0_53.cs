@@ -37,6 +37,10 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             DropColumn("dbo.FacturaProfesionals", "SegundoApellido");
             DropColumn("dbo.FacturaProfesionals", "AcumuladoIRPF_Id");
 
+            // The dates below are built as 'year-month-01' text, which datetime reads in the
+            // session's date format (year-day-month under a day-first language): year-month-day is
+            // set for the insert, and the language's own format is put back after it.
+            Sql("SET DATEFORMAT ymd;");
             Sql(@"INSERT INTO dbo.FacturaProfesionals(CeutaOMelilla,FechaLiquidacion,NumFacturaDocumento,TipoFactura,BaseRetencion,ImporteRetencion,Valoracion,IngresoACuenta,IngresoACuentaRepercutido,Version,Centro_Id,Empresa_Id,Provincia_Id,ClavePercepcionIrpf_Id,SubClavePercepcionIrpf_Id,PorcentajeRetencion,FechaFactura,Origen,Profesional_Id)
 select 0 as CeutaOMelilla, CONVERT(varchar(10), L.Ejercicio) + '-' + CONVERT(varchar(10), L.Mes) + '-01 12:00:00.000' as FechaLiquidacion, L.Id as NumFacturaDocumento, case when L.BaseRetencion is not null and L.BaseRetencion = 0 and L.Valoracion is not null and L.Valoracion > 0 then 2 else 1 end as TipoFactura, L.BaseRetencion, L.ImporteRetencion, L.Valoracion, L.IngresoACuenta, L.IngresoACuentaRepercutido, L.Version, P.Centro_Id, P.Empresa_Id, V.Id as Provincia_Id, L.ClavePercepcionIrpf_Id, L.SubClavePercepcionIrpf_Id, L.PorcentajeRetencion, CONVERT(varchar(10), L.Ejercicio) + '-' + CONVERT(varchar(10), L.Mes) + '-01 12:00:00.000' as FecjaFactura, 0 as Origen, (Select Min(Id) from Profesionals where NifCif = p.NifCif) as Profesional_Id
 from LineaFichaProfesionals L
@@ -44,6 +48,7 @@ inner join FichaProfesionals F on L.FichaProfesional_Id = F.Id
 inner join Profesionals P on F.IdProfesional = P.Id
 left outer join Provincias V on P.Provincia = V.Codigo
 WHERE L.BaseRetencion > 0 OR L.ImporteRetencion > 0  OR L.Valoracion > 0 OR L.IngresoACuenta > 0 OR L.IngresoACuentaRepercutido > 0");
+            Sql("DECLARE @idioma sysname = @@LANGUAGE; SET LANGUAGE @idioma;");
         }
         
         public override void Down()
