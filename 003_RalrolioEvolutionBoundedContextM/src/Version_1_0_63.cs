@@ -19,6 +19,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         public override void Down()
         {
             AddColumn("dbo.BloqueoDeProcesos", "Periodo", c => c.DateTime());
+            Sql("Update dbo.BloqueoDeProcesos set Periodo = PeriodoInicial;");
             DropColumn("dbo.BloqueoDeProcesos", "PeriodoFinal");
             DropColumn("dbo.BloqueoDeProcesos", "PeriodoInicial");
         }
