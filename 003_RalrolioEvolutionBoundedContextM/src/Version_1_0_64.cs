@@ -162,6 +162,14 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             DropColumn("dbo.RegistroRetencions", "SubClavePercepcionIrpf_Id");
             DropColumn("dbo.RegistroRetencions", "ClavePercepcionIrpfNoResidente_Id");
             DropColumn("dbo.RegistroRetencions", "ClavePercepcionIrpf_Id");
+            DropForeignKey("dbo.LineaFacturaContables", "SubclaveRetencion_Id", "dbo.SubClavePercepcionIrpfs");
+            DropForeignKey("dbo.LineaFacturaContables", "ClaveRetencion_Id", "dbo.ClavePercepcionIrpfs");
+            DropIndex("dbo.LineaFacturaContables", new[] { "SubclaveRetencion_Id" });
+            DropIndex("dbo.LineaFacturaContables", new[] { "ClaveRetencion_Id" });
+            CreateIndex("dbo.LineaFacturaContables", "SubclaveRetencion_Id");
+            CreateIndex("dbo.LineaFacturaContables", "ClaveRetencion_Id");
+            CreateIndex("dbo.ConceptoSalarials", "OtrasRetribucionesClaveL_Id");
+            CreateIndex("dbo.AcumuladoIRPFs", "OtrasRetribucionesImporteSubclaveClaveL_Id");
             CreateIndex("dbo.Conceptoes", "OtrasRetribucionesClaveL_Id");
             CreateIndex("dbo.AcumuladoIRPFs", "SubClavePercepcionIrpf_Id");
             CreateIndex("dbo.AcumuladoIRPFs", "ClavePercepcionIrpf_Id");
@@ -177,6 +185,12 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             AddForeignKey("dbo.RegistroRetencions", "ClaveRetencionNoResidente_Id", "dbo.ClaveRetencions", "Id");
             AddForeignKey("dbo.RegistroRetencions", "ClaveRetencion_Id", "dbo.ClaveRetencions", "Id");
             AddForeignKey("dbo.SubclaveRetencions", "ClaveRetencion_Id", "dbo.ClaveRetencions", "Id");
+            // These columns keep their values, ids of the new catalogue that the recreated tables
+            // lack, so their keys are restored without checking the existing rows.
+            Sql("ALTER TABLE [dbo].[LineaFacturaContables] WITH NOCHECK ADD CONSTRAINT [FK_dbo.LineaFacturaContables_dbo.SubclaveRetencions_SubclaveRetencion_Id] FOREIGN KEY ([SubclaveRetencion_Id]) REFERENCES [dbo].[SubclaveRetencions] ([Id])");
+            Sql("ALTER TABLE [dbo].[LineaFacturaContables] WITH NOCHECK ADD CONSTRAINT [FK_dbo.LineaFacturaContables_dbo.ClaveRetencions_ClaveRetencion_Id] FOREIGN KEY ([ClaveRetencion_Id]) REFERENCES [dbo].[ClaveRetencions] ([Id])");
+            Sql("ALTER TABLE [dbo].[ConceptoSalarials] WITH NOCHECK ADD CONSTRAINT [FK_dbo.ConceptoSalarials_dbo.SubclaveRetencions_OtrasRetribucionesClaveL_Id] FOREIGN KEY ([OtrasRetribucionesClaveL_Id]) REFERENCES [dbo].[SubclaveRetencions] ([Id])");
+            Sql("ALTER TABLE [dbo].[AcumuladoIRPFs] WITH NOCHECK ADD CONSTRAINT [FK_dbo.AcumuladoIRPFs_dbo.SubclaveRetencions_OtrasRetribucionesImporteSubclaveClaveL_Id] FOREIGN KEY ([OtrasRetribucionesImporteSubclaveClaveL_Id]) REFERENCES [dbo].[SubclaveRetencions] ([Id])");
         }
     }
 }
