@@ -15,6 +15,10 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // Must run before the next update, which overwrites FechaInicio.
             Sql("update sueldoes set FechaCreacion = FechaInicio where Discriminator = 'Liquidacion'");
             Sql("update sueldoes set FechaInicio = t.FechaInicio, FechaFin = t.FechaFin from (select Min(t.FechaInicio) as FechaInicio, max(t.FechaFin) as FechaFin from Sueldoes s, Tramoes t where s.Discriminator = 'Liquidacion' and s.Id = t.Sueldo_Id) T where Discriminator = 'Liquidacion'");
+            // The update above gives every settlement the dates of all settlements' segments
+            // together; each settlement with segments then takes the first start and last end of
+            // its own.
+            Sql("update sueldoes set FechaInicio = t.FechaInicio, FechaFin = t.FechaFin from (select s.Id as Sueldo_Id, Min(t.FechaInicio) as FechaInicio, max(t.FechaFin) as FechaFin from Sueldoes s, Tramoes t where s.Discriminator = 'Liquidacion' and s.Id = t.Sueldo_Id group by s.Id) T where Discriminator = 'Liquidacion' and sueldoes.Id = T.Sueldo_Id");
         }
         
         public override void Down()
