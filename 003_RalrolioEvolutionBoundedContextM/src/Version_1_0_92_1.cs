@@ -43,10 +43,12 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             AddColumn("dbo.DatosTrabajadorAFIs", "AFI_Id", c => c.Int());
             CreateIndex("dbo.DatosTrabajadorAFIs", "AFI_Id");
             AddForeignKey("dbo.DatosTrabajadorAFIs", "AFI_Id", "dbo.AFIs", "Id");
-            DropColumn("dbo.AFIs", "DatosTrabajador_Id");
-            // Relinks by equal Id: a row gets AFI_Id only when an AFI with the same Id exists, so
-            // the new foreign key holds. Other rows stay null.
+            // Relinks by equal Id: a row gets AFI_Id only when an AFI with the same Id exists. The
+            // next update, run before the old column is dropped, then gives each row the Id of the
+            // AFI that pointed to it, or null, so the links are the old ones and the key holds.
             Sql("update dbo.DatosTrabajadorAFIs set AFI_Id = Id where id  in (select id from AFIs)");
+            Sql("update d set AFI_Id = a.Id from dbo.DatosTrabajadorAFIs d left join dbo.AFIs a on a.DatosTrabajador_Id = d.Id");
+            DropColumn("dbo.AFIs", "DatosTrabajador_Id");
         }
         
         public override void Down()
