@@ -30,6 +30,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         {
             AddColumn("dbo.Declaracions", "UrlPdf", c => c.String());
             AddColumn("dbo.ConceptoSalarials", "ComplementoNoSalarial", c => c.Boolean(nullable: false));
+            Sql("UPDATE dbo.ConceptoSalarials SET ComplementoNoSalarial = CASE WHEN PercepcionSalarial = 1 THEN 0 ELSE 1 END");
             DropColumn("dbo.ConceptoSalarials", "PercepcionSalarial");            
         }
         
