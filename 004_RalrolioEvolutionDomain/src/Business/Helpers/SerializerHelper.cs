@@ -31,9 +31,9 @@ namespace Ralrolio.Evolution.Domain.Business.Helpers
             where TClass : Entity
         {
             XmlSerializer serializer = new XmlSerializer(entidad.GetType());
-            FileStream reader = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read);
-            TClass tipo = (TClass)serializer.Deserialize(reader);
-            reader.Close();
+            TextWriter filestream = new StreamWriter(path);
+            serializer.Serialize(filestream, entidad);
+            filestream.Close();
         }
     }
 }
