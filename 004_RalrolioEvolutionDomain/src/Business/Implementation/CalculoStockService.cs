@@ -51,10 +51,10 @@ namespace Ralrolio.Evolution.Domain.Business.Implementation
         almacenDestino.PaquetesArticulos.Add(paqueteArticulo);
       }
 
-      // The double quantity is truncated to int, so 2.7 adds 2. The stock changes before the
+      // The double quantity is truncated to int, so 2.7 adds 2. The stock changes after the
       // weighted average is computed.
-      paqueteArticulo.Articulo.Stock += (int)cantidad;
       articulo.PrecioMedioPonderado = this.CalcularPrecioMedioPonderado(articulo, (double)cantidad, precio);
+      paqueteArticulo.Articulo.Stock += (int)cantidad;
       // An empty Cantidad is treated as starting from the incoming quantity.
       paqueteArticulo.Cantidad = (int)(paqueteArticulo.Cantidad.HasValue ? paqueteArticulo.Cantidad.Value + cantidad : cantidad);
 
@@ -88,17 +88,16 @@ namespace Ralrolio.Evolution.Domain.Business.Implementation
 
       if (paqueteArticulo != null && paqueteArticulo.Articulo != null && paqueteArticulo.Articulo.Tipo != null)
       {
-        // The check compares the article's total Stock against the quantity, not this package's
-        // Cantidad. When Articulo or Tipo is null, the whole block is skipped and nothing is
-        // changed or saved.
-        if (!paqueteArticulo.Articulo.Tipo.PermiteStockNegativo && paqueteArticulo.Articulo.Stock < cantidad)
+        // The check compares this package's Cantidad against the quantity. When Articulo or Tipo
+        // is null, the whole block is skipped and nothing is changed or saved.
+        if (!paqueteArticulo.Articulo.Tipo.PermiteStockNegativo && (paqueteArticulo.Cantidad ?? 0) < cantidad)
           throw new Exception(string.Format("No se permite Stock negativo para este artículo. Stock disponible en este almacén: {0}",
-            paqueteArticulo.Articulo.Stock));
+            paqueteArticulo.Cantidad ?? 0));
 
-        paqueteArticulo.Articulo.Stock -= (int)cantidad;
         // The exit reuses the entry formula with negative units, so the removed value is
         // subtracted at the exit price.
         articulo.PrecioMedioPonderado = this.CalcularPrecioMedioPonderado(articulo, ((double)cantidad) * -1, precio);
+        paqueteArticulo.Articulo.Stock -= (int)cantidad;
         paqueteArticulo.Cantidad -= (int)cantidad;
 
         this.RepositoryFactory.SaveOrUpdate(paqueteArticulo);
