@@ -85,6 +85,7 @@ namespace Ralrolio.Evolution.Domain.Business.Implementation
                 conexion.Open();                
 
 
+                comando.Transaction = conexion.BeginTransaction();
                 //eliminiamos los saldos de las subcuentas y de sus cuentas
                 comando.CommandText = String.Format("DELETE from [dbo].[Saldoes] where Ejercicio_Id={0} and (CuentaContableEmpresa_Id in ({1}) or CuentaContableEmpresa_Id in ({2}) );", IdEjercicio, subcuentas,listaCuentas);
                 comando.ExecuteNonQuery();
@@ -118,6 +119,7 @@ namespace Ralrolio.Evolution.Domain.Business.Implementation
                         " group by Id;", IdEjercicio, ef.Empresa.Id, listaCuentas);
 
                 comando.ExecuteNonQuery();
+                comando.Transaction.Commit();
                 conexion.Close();
 
             }
