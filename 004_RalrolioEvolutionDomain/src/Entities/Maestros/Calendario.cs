@@ -169,10 +169,10 @@ namespace Ralrolio.Evolution.Domain.Entities.Maestros
         /// </summary>
         public int NumDiasFestivos(DateTime desde, DateTime hasta, DayOfWeek dia)
         {
-            // Only the calendar's own year is counted: when the period starts in another year the
-            // result is 0, even if it reaches into this year. A period from 2023-12-20 to
-            // 2024-01-10 on a 2024 calendar therefore gives 0.
-            if (Anyo != desde.Year) return 0;
+            // Only the calendar's own year is counted: when the period does not reach into this
+            // year the result is 0. A period from 2023-12-20 to 2024-01-10 on a 2024 calendar
+            // counts the 2024 holidays up to 2024-01-10.
+            if (Anyo < desde.Year || Anyo > hasta.Year) return 0;
             if (Festivos == null) return 0;
 
             // Both ends are inclusive and compared with the full DateTime, so a holiday stored

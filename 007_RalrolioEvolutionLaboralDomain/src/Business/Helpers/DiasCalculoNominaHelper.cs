@@ -356,7 +356,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
         }
         /// <summary>
         /// Counts the master (EsMaestro) holidays within the range whose weekday flag is set. A
-        /// calendar for another year gives 0 rather than an error.
+        /// calendar of a year the range does not reach gives 0 rather than an error.
         /// </summary>
         public static int ObtenerNumDiasFestivoCalendario(Ralrolio.Evolution.Domain.Entities.Maestros.Calendario calendario, DateTime fechaInicio, DateTime fechaFin,
             bool incluirLunes,
@@ -372,8 +372,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
                 throw new NoHayCalendarioException(fechaInicio.Year);
             }
 
-            var añoEvaluado = fechaInicio.Year;
-            if (calendario.Anyo != añoEvaluado)
+            if (calendario.Anyo < fechaInicio.Year || calendario.Anyo > fechaFin.Year)
             {
                 return 0;
             }
@@ -453,8 +452,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
                 throw new InvalidOperationException(string.Format(ResourceProviderFactory.TranslateLabel("CentroSinCalendario"), fechaInicio.Year));
             }
 
-            var añoEvaluado = fechaInicio.Year;
-            if (calendario.Anyo != añoEvaluado)
+            if (calendario.Anyo < fechaInicio.Year || calendario.Anyo > fechaFin.Year)
             {
                 return 0;
             }

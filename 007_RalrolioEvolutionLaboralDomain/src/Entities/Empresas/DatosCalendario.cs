@@ -264,11 +264,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         /// </summary>
         public int NumDiasFestivosConJornadaReal(Calendario calendario , DateTime desde, DateTime hasta, DayOfWeek dia, IList<DiaVariacion> diasJornadaReal)
         {
-            int anyo = desde.Year;
-
-            // Only the year of desde is checked against the calendar, so a range crossing into
-            // another year is counted only when desde is in the calendar's year.
-            if (calendario.Anyo != anyo)
+            // A calendar of a year the range does not reach counts nothing; a range from the
+            // previous year counts this year's holidays up to its end.
+            if (calendario.Anyo < desde.Year || calendario.Anyo > hasta.Year)
             {
                 return 0;
             }
