@@ -17,8 +17,8 @@ namespace Ralrolio.Evolution.Domain.Factories.Facturacion.Ventas
             return new LineaTarifaPrecio
                    {
                        Escalado = new List<EscaladoLineaTarifaPrecio>(),
-                       FechaInicio = DateTime.Parse(string.Format("01/01/{0}", DateTime.Now.Year)),
-                       FechaFin = DateTime.Parse(string.Format("31/12/2100")),
+                       FechaInicio = new DateTime(DateTime.Now.Year, 1, 1),
+                       FechaFin = new DateTime(2100, 12, 31),
                        Presentacion = ".UD"
                    };
         }
