@@ -96,7 +96,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
 
             if (dtoPeriodo.ParteAccidente != null)
             {
-                ActualizarParte(dtoPeriodo.ParteAccidente);
+                entity.AnyadirParteAccidente(ActualizarParte(dtoPeriodo.ParteAccidente));
             }
             if (dtoPeriodo.DocumentosINSS != null)
             {
@@ -145,6 +145,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
                 ? new DatosTrabajadorFDI()
                 : repositoryFactory.GetById<DatosTrabajadorFDI>(dto.DatosTrabajador.Id) : null;
             entity.DatosTrabajador = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(entity.DatosTrabajador, dto.DatosTrabajador);
+            if (dto.DatosTrabajador == null)
+                return;
 
             entity.DatosTrabajador.Trabajador = dto.DatosTrabajador.Trabajador != null ? dto.DatosTrabajador.Trabajador.IsNew
                 ? new TRA()
