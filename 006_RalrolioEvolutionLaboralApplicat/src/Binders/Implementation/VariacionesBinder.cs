@@ -51,7 +51,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Binders.Implementation
                 var vEntityFound = variacionesEntity.FirstOrDefault(x => x.Id == variacionDto.Id);
                 if (vEntityFound == null)
                 {
-                    ficha.AddVariacion(vEntityFound);
+                    ficha.AddVariacion(variacion);
+                    vEntityFound = variacion;
                 }
                 variacion = DtoEntityPropertyReplicator.CopyPropertyValuesFromDto(vEntityFound, variacionDto, false);
                 variacionesEntity[variacionesEntity.IndexOf(variacion)] = variacion;
