@@ -28,9 +28,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.ClockIn
         private decimal horasFestivaComputadas;
 
         /// <summary>
-        /// Unlike the other counted hours, these two carry no [DataMember].
+        /// Like the other counted hours, these two carry [DataMember].
         /// </summary>
+        [DataMember]
         private decimal horasExtraNocturnasComputadas;
+        [DataMember]
         private decimal horasExtraFestivoComputadas;
 
         #endregion
