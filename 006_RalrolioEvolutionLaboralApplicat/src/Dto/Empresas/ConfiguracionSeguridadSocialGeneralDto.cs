@@ -6,8 +6,8 @@ using Ralrolio.Core.Domain.Entities;
 namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
 {
     /// <summary>
-    /// Social-security settings for the general scheme. Every setter except the two sector flags
-    /// raises a change notification, and only when the new value differs from the stored one.
+    /// Social-security settings for the general scheme. Every setter raises a change notification;
+    /// all but the two sector flags do so only when the new value differs from the stored one.
     /// </summary>
     [MapFromAttribute(typeof(ConfiguracionSeguridadSocialGeneral))]
     public class ConfiguracionSeguridadSocialGeneralDto : ConfiguracionSeguridadSocialDto
@@ -48,6 +48,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
             set
             {
                 sectorLanero = value;
+                NotifyOfPropertyChange("SectorLanero");
                 // Goes through the other property's setter, which assigns false and so never sets
                 // this flag back.
                 if (SectorLanero) SectorSedero = false;
@@ -59,6 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
             set
             {
                 sectorSedero = value;
+                NotifyOfPropertyChange("SectorSedero");
                 if (SectorSedero) SectorLanero = false;
             }
         }
