@@ -717,13 +717,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios
         {
 
             var item = changed as ConceptoSalarialConvenioDto;
-            // Further property changes from the same concept are ignored until another concept
+            // Further Especial changes from the same concept are ignored until another concept
             // changes. Switching between two concepts A and B checks each switch, but editing A
-            // twice in a row checks only the first edit. Changes to any property of the concept
-            // count, not only Especial.
-            if (item != null && ultimoCodigoEspecialModificado != item.Codigo)
+            // twice in a row checks only the first edit. Only changes to Especial count.
+            if (item != null && eventArgs.PropertyName == nameof(ConceptoSalarialConvenioDto.Especial)
+                && ultimoCodigoEspecialModificado != item.Codigo)
             {
-                // Holds the Codigo of the last concept whose change reached
+                // Holds the Codigo of the last concept whose Especial change reached
                 // OnConceptoSalarialConvenioChanged. The constructor sets it to -1 so that the
                 // first change from any concept is checked.
                 ultimoCodigoEspecialModificado = item.Codigo;
