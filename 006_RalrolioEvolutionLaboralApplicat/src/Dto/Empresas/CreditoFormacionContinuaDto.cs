@@ -142,16 +142,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
                 {
                     this.creditoAdicional = value;
                     NotifyOfPropertyChange(() => CreditoAdicional);
-                    // This raises Credito rather than CreditoAnual, so a change to the additional
-                    // credit alone does not signal that the annual total changed.
-                    NotifyOfPropertyChange(() => Credito);
+                    // CreditoAnual is derived from CreditoAdicional, so bound views are told to
+                    // re-read it here as well.
+                    NotifyOfPropertyChange(() => CreditoAnual);
                 }
             }
         }
 
         /// <summary>
         /// Derived total with no field of its own, for example Credito 1000.00 plus
-        /// CreditoAdicional 250.00 gives 1250.00. Its change is raised from the Credito setter.
+        /// CreditoAdicional 250.00 gives 1250.00. Its change is raised from the Credito and
+        /// CreditoAdicional setters.
         /// </summary>
         public Decimal CreditoAnual
         {
