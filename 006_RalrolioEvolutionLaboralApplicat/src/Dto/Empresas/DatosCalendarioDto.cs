@@ -428,8 +428,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas
                     
                     // Holidays from another year move to the same month and day of the calendar's
                     // year, and the time of day is dropped. A 29 February moved to a non-leap year
-                    // throws ArgumentOutOfRangeException.
-                    festivoDto.Fecha = new DateTime(Calendario.Anyo, festivoDto.Fecha.Month, festivoDto.Fecha.Day);
+                    // becomes 28 February.
+                    festivoDto.Fecha = new DateTime(Calendario.Anyo, festivoDto.Fecha.Month,
+                        Math.Min(festivoDto.Fecha.Day, DateTime.DaysInMonth(Calendario.Anyo, festivoDto.Fecha.Month)));
                 }
                 // Changing Fecha does not change the list count, so the totals are recomputed
                 // explicitly here.
