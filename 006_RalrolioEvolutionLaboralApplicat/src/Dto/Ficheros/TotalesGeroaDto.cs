@@ -86,6 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Ficheros
         {
             // 222 blanks close the TOT record.
             get { return string.Empty.PadRight(222); }
+            private set { }
         }
 
         /// <summary>
