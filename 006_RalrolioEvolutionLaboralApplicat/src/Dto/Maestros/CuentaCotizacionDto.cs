@@ -63,11 +63,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
             {
                 // The control digit is assigned last because setting the province or the
                 // sequential recalculates it, and this way the digits taken from the incoming code
-                // win.
+                // win. A code too short to carry them keeps the recalculated digit.
                 this.codigo = value;
-                this.DigitoProvincia = GetDigitoProvincia(this.codigo);
-                this.CodigoSinDigitoControl = GetCuentaCotizacionSinDigitos(this.codigo);
-                this.DigitoControl = GetDigitoControl(this.codigo);
+                this.DigitoProvincia = GetDigitoProvincia(value);
+                this.CodigoSinDigitoControl = GetCuentaCotizacionSinDigitos(value);
+                if (String.IsNullOrEmpty(value) || value.Length >= 11)
+                {
+                    this.DigitoControl = GetDigitoControl(value);
+                }
                 this.NotifyOfPropertyChange(() => this.Codigo);
             }
         }
