@@ -149,14 +149,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Maestros
 		#endregion
 
 		/// <summary>
-		/// Requires Limites to be set, since every limit is queried for pending changes.
+		/// When Limites is set, every limit is queried for pending changes.
 		/// </summary>
 		public override bool AggregatesHasChanges
 		{
 			get
 			{
 				return base.AggregatesHasChanges ||
-					   Limites.Any(x => x.HasChangesWithAggregates);
+					   (Limites != null && Limites.Any(x => x.HasChangesWithAggregates));
 			}
 		}
 
