@@ -538,7 +538,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
         {
             get
             {
-                var conceptosContingenciasComunesAportacionEmpresa = Conceptos.Where(x => x.Codigo == 601.ToString()).ToList();
+                var conceptosContingenciasComunesAportacionEmpresa = (Conceptos ?? new List<ConceptoDto>()).Where(x => x.Codigo == 601.ToString()).ToList();
 
                 decimal? total = 0;
 
@@ -808,34 +808,44 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                             if (r.Codigo == 602.ToString())
                             {
                                 var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 610.ToString()).FirstOrDefault();
-                                // If the settlement slip has no matching code, this row is left
-                                // out completely rather than shown without the settlement amounts.
+                                // If the settlement slip has no matching code, this row is shown
+                                // without the settlement amounts.
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
+                                else
+                                    resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
                             else if (r.Codigo == 603.ToString())
                             {
                                 var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 611.ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
+                                else
+                                    resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
                             else if (r.Codigo == 604.ToString())
                             {
                                 var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 612.ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
+                                else
+                                    resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
                             else if (r.Codigo == 605.ToString())
                             {
                                 var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 613.ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
+                                else
+                                    resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
                             else if (r.Codigo == 606.ToString())
                             {
                                 var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 614.ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
+                                else
+                                    resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
                             else
                                 resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
@@ -2218,7 +2228,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
         {
             get
             {
-                // NoEstructural is included in totalAportacionesReciboNominaTres but not in this
+                // NoEstructural is included both in totalAportacionesReciboNominaTres and in this
                 // total.
                 return
                     (
@@ -2226,6 +2236,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                     (this.Desempleo != null ? this.Desempleo.Deduccion : 0) +
                     (this.FormacionProfesional != null ? this.FormacionProfesional.Deduccion : 0) +
                     (this.FuerzaMayorOEstructural != null ? this.FuerzaMayorOEstructural.Deduccion : 0) +
+                    (this.NoEstructural != null ? this.NoEstructural.Deduccion : 0) +
                     (this.IRPFReciboNominaTres != null ? this.IRPFReciboNominaTres.Deduccion : 0) +
                     (this.Anticipos != null ? this.Anticipos.Deduccion : 0) +
                     (this.ValorProductosRecibidosEnEspecie != null ? this.ValorProductosRecibidosEnEspecie.Deduccion : 0) +
@@ -2355,7 +2366,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                     aportacion = new AportacionContingenciasProfesionales(string.Empty, 0, 0, 0);
 
                 AportacionContingenciasProfesionales aportacionHoraExtra = null;
-                // Code 603 also takes the settlement amounts of code 610, not 611. Only the base
+                // Code 603 takes the settlement amounts of code 611. Only the base
                 // of the 602 row is carried into the result, while the contributions of both rows
                 // are added.
                 var resultadoHoraExtra = this.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 603.ToString());
@@ -2365,7 +2376,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                     decimal aportacionFiniquito = 0;
                     if (this.ReciboFiniquito != null && !this.ReciboFiniquito.ReciboSeparado)
                     {
-                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 610.ToString());
+                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 611.ToString());
                         if (concepto != null)
                         {
                             baseFiniquito = concepto.Base;
