@@ -17,11 +17,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.OpenBudget
     public string TableName
     {
       get { return "hdic_extcostdata"; }
+      private set { }
     }
     [DataMember]
     public string SourceName
     {
       get { return "ESPP"; }
+      private set { }
     }
     [DataMember]
     public string CodigoConceptoSalarial { get; set; }
@@ -34,26 +36,31 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.OpenBudget
     public string Field5
     {
       get { return string.Empty; }
+      private set { }
     }
     [DataMember]
     public string Field6
     {
       get { return string.Empty; }
+      private set { }
     }
     [DataMember]
     public string Field7
     {
       get { return string.Empty; }
+      private set { }
     }
     [DataMember]
     public string Field8
     {
       get { return string.Empty; }
+      private set { }
     }
     [DataMember]
     public string Field9
     {
       get { return string.Empty; }
+      private set { }
     }
 
     /// <summary>
