@@ -63,8 +63,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.OpenBudget
       get { return ficha; }
     }
 
-    public int TrabajadorId { get; set; }
-    public int FichaId { get; set; }
+    public int TrabajadorId { get { return trabajadorId; } set { trabajadorId = value; } }
+    public int FichaId { get { return fichaId; } set { fichaId = value; } }
 
     public TipoMedidaEnum TipoMedida
     {
