@@ -83,9 +83,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE
             salida += "Fecha fin pago prestación: " + FechaFinPagoPrestacion.SafeString() + System.Environment.NewLine;
             salida += "Causa fin pago prestación: " + (CausaFinPagoPrestacion.HasValue ? CausaFinPagoPrestacion.GetDescription() : string.Empty) + System.Environment.NewLine;
             // Shown only when both parts have a value, joined with a dot. For example, 1234 and 56
-            // give "1234.56". The decimal part is printed as an int, so 5 gives "1234.5".
-            salida += "Base reguladora: " + (BaseReguladoraParteEntera.HasValue && BaseReguladoraParteDecimal.HasValue ? BaseReguladoraParteEntera + "." + BaseReguladoraParteDecimal : string.Empty) + System.Environment.NewLine;
-            salida += "Porcentaje parcialidad: " + (PorcentajeParcialidadParteEntera.HasValue && PorcentajeParcialidadParteDecimal.HasValue ? PorcentajeParcialidadParteEntera + "." + PorcentajeParcialidadParteDecimal : string.Empty);
+            // give "1234.56". The decimal part is padded to two digits, so 5 gives "1234.05".
+            salida += "Base reguladora: " + (BaseReguladoraParteEntera.HasValue && BaseReguladoraParteDecimal.HasValue ? BaseReguladoraParteEntera + "." + BaseReguladoraParteDecimal.Value.ToString("00") : string.Empty) + System.Environment.NewLine;
+            salida += "Porcentaje parcialidad: " + (PorcentajeParcialidadParteEntera.HasValue && PorcentajeParcialidadParteDecimal.HasValue ? PorcentajeParcialidadParteEntera + "." + PorcentajeParcialidadParteDecimal.Value.ToString("00") : string.Empty);
             return salida;
         }
     }

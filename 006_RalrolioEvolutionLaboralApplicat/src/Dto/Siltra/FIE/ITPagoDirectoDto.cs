@@ -67,11 +67,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Siltra.FIE {
                 FechaInicioPagoEntidadResponsable.SafeString() + Environment.NewLine;
             str += "Fecha fin pago directo: " +
                 FechaFinPagoPagoDirecto.SafeString() + Environment.NewLine;
-            // Only printed when both parts are present. The decimal part is printed as a plain
-            // int, so 1234 and 5 give "1234.5", not "1234.05". This is the last line and has no
-            // trailing newline.
+            // Only printed when both parts are present. The decimal part is padded to two
+            // digits, so 1234 and 5 give "1234.05". This is the last line and has no trailing
+            // newline.
             str += "Base reguladora pago directo:" +
-                ((ParteEntera != null && ParteDecimal != null) ? ParteEntera + "." + ParteDecimal : string.Empty);
+                ((ParteEntera != null && ParteDecimal != null) ? ParteEntera + "." + ParteDecimal.Value.ToString("00") : string.Empty);
 
             return str;
         }
