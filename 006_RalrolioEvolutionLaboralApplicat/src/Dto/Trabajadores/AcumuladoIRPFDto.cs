@@ -693,6 +693,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_1PercepcionesDinerarias) {
                     this.atrasosAnterior_1PercepcionesDinerarias = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_1PercepcionesDinerarias);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_1PercepcionesDinerarias");
                 }
             }
@@ -712,6 +713,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_1RetencionesDinerarias) {
                     this.atrasosAnterior_1RetencionesDinerarias = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_1RetencionesDinerarias);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_1RetencionesDinerarias");
                 }
             }
@@ -731,6 +733,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_1DescuentoSegSocial) {
                     this.atrasosAnterior_1DescuentoSegSocial = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_1DescuentoSegSocial);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_1DescuentoSegSocial");
                 }
             }
@@ -750,6 +753,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_1ValoracionEnEspecie) {
                     this.atrasosAnterior_1ValoracionEnEspecie = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_1ValoracionEnEspecie);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_1ValoracionEnEspecie");
                 }
             }
@@ -769,6 +773,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_1IngresoACuenta) {
                     this.atrasosAnterior_1IngresoACuenta = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_1IngresoACuenta);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_1IngresoACuenta");
                 }
             }
@@ -788,6 +793,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_2PercepcionesDinerarias) {
                     this.atrasosAnterior_2PercepcionesDinerarias = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_2PercepcionesDinerarias);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_2PercepcionesDinerarias");
                 }
             }
@@ -807,6 +813,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_2RetencionesDinerarias) {
                     this.atrasosAnterior_2RetencionesDinerarias = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_2RetencionesDinerarias);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_2RetencionesDinerarias");
                 }
             }
@@ -826,6 +833,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_2DescuentoSegSocial) {
                     this.atrasosAnterior_2DescuentoSegSocial = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_2DescuentoSegSocial);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_2DescuentoSegSocial");
                 }
             }
@@ -845,6 +853,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_2ValoracionEnEspecie) {
                     this.atrasosAnterior_2ValoracionEnEspecie = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_2ValoracionEnEspecie);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_2ValoracionEnEspecie");
                 }
             }
@@ -864,6 +873,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_2IngresoACuenta) {
                     this.atrasosAnterior_2IngresoACuenta = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_2IngresoACuenta);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_2IngresoACuenta");
                 }
             }
@@ -883,6 +893,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_3PercepcionesDinerarias) {
                     this.atrasosAnterior_3PercepcionesDinerarias = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_3PercepcionesDinerarias);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_3PercepcionesDinerarias");
                 }
             }
@@ -902,6 +913,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_3RetencionesDinerarias) {
                     this.atrasosAnterior_3RetencionesDinerarias = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_3RetencionesDinerarias);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_3RetencionesDinerarias");
                 }
             }
@@ -921,6 +933,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_3DescuentoSegSocial) {
                     this.atrasosAnterior_3DescuentoSegSocial = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_3DescuentoSegSocial);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_3DescuentoSegSocial");
                 }
             }
@@ -940,6 +953,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_3ValoracionEnEspecie) {
                     this.atrasosAnterior_3ValoracionEnEspecie = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_3ValoracionEnEspecie);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_3ValoracionEnEspecie");
                 }
             }
@@ -959,6 +973,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 if (value != this.atrasosAnterior_3IngresoACuenta) {
                     this.atrasosAnterior_3IngresoACuenta = value;
                     NotifyOfPropertyChange(() => CambiadoAtrasosAnterior_3IngresoACuenta);
+                    RecargarTotales();
                     NotifyOfPropertyChange("AtrasosAnterior_3IngresoACuenta");
                 }
             }
@@ -1559,12 +1574,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
 
         public bool CambiadoDescuentosSeguridadSocial
         {
-            get { return Original != null && Original.DescuentosSeguridadSocial != descuentosSeguridadSocial; }
+            get { return Original != null && Original.DescuentosSeguridadSocial.Safe() != descuentosSeguridadSocial.Safe(); }
         }
 
         public bool CambiadoReduccionesIrregulares
         {
-            get { return Original != null && Original.ReduccionesIrregulares != reduccionesIrregulares; }
+            get { return Original != null && Original.ReduccionesIrregulares.Safe() != reduccionesIrregulares.Safe(); }
         }
 
         /// <summary>
