@@ -940,7 +940,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalar
                 {
                     return false;
                 }
-                return ConceptoSalarialMaestro.AfectaAsuntosPropios ?? false;
+                return ConceptoSalarialMaestro.AfectaDiasVacaciones ?? false;
             }
         }
 
@@ -1041,7 +1041,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalar
                 {
                     return false;
                 }
-                return ConceptoSalarialMaestro.DietaSinPernoctacionExtranjero ?? false;
+                return ConceptoSalarialMaestro.DietaPernoctacionExtranjero ?? false;
             }
         }
 
