@@ -39,9 +39,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalar
         /// </summary>
         public DatosConceptosSalarialesTrabajadorDto()
         {
-            ConceptosSalarialesTrabajador = new ObservableCollection<ConceptoSalarialTrabajadorDto>();
-            // This handler is attached only to the collection created here; a collection assigned
-            // later through the setter does not get it.
+            conceptosSalarialesTrabajador = new ObservableCollection<ConceptoSalarialTrabajadorDto>();
+            // This handler is attached here to the collection created here; a collection assigned
+            // later through the setter gets it from the setter.
             ConceptosSalarialesTrabajador.CollectionChanged += NotifyCollectionChanged;
         }
 
@@ -122,7 +122,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalar
             {
                 // Unlike the scalar setters, this one has no equality check and always raises the
                 // notification, even when the same instance is assigned again.
+                if (conceptosSalarialesTrabajador != null)
+                    conceptosSalarialesTrabajador.CollectionChanged -= NotifyCollectionChanged;
                 conceptosSalarialesTrabajador = value;
+                if (conceptosSalarialesTrabajador != null)
+                    conceptosSalarialesTrabajador.CollectionChanged += NotifyCollectionChanged;
                 NotifyOfPropertyChange(() => ConceptosSalarialesTrabajador);
             }
         }
