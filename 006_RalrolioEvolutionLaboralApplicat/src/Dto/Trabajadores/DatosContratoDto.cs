@@ -1288,7 +1288,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             if (calendario == null) return;
 
             if (this.FichaQueMeContiene != null && this.FichaQueMeContiene.DatosIdentificacion.CentroTrabajo != null
-                && this.FichaQueMeContiene.DatosIdentificacion.CentroTrabajo.DatosCalendarios != null)
+                && this.FichaQueMeContiene.DatosIdentificacion.CentroTrabajo.DatosCalendarios != null
+                && this.DiasTrabajoSemana != 0)
             {
                 var horasTrabajoDia = this.GetHorasTrabajoDia(calendario);
                 var diasTrabajoSemana = this.GetDiasTrabajoSemana(calendario);
@@ -1300,7 +1301,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 // Coefficient from weekly hours, in thousandths of a full day: weekly hours * 1000
                 // / reference daily hours / working days. Example: 20 weekly hours, 8-hour
                 // reference day, 5 days gives 20*1000/8/5 = 500. Null weekly hours leave the
-                // coefficient null; a zero reference day or zero days divides by zero.
+                // coefficient null; zero days on the record skip this block, and a zero reference
+                // day, or zero calendar days when the record gives none, divides by zero.
                 this.coeficienteTiempoParcial = ((this.HorasTrabajoSemana * 1000) / horasTrabajoDia) / (this.DiasTrabajoSemana.HasValue ? this.DiasTrabajoSemana.Value : diasTrabajoSemana);
 
                 // The CalculoCoeficiente and CalculoHoras methods call each other only through
@@ -1463,10 +1465,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 this.NotifyOfPropertyChange(() => this.DiasTrabajoSemana);
                 this.NotifyOfPropertyChange(() => this.HorasTrabajoSemana);
                 var dias = this.DiasTrabajoSemana.Value;
-                // With a single working day (or none), the hours passed are 0.
+                // With no working days, the hours passed are 0.
                 // ActualizarHorasDePresencia then leaves every day at zero except for any rounding
                 // adjustment.
-                if (this.HorasTrabajoSemana.HasValue) this.ActualizarHorasDePresencia((dias - 1) <= 0 ? 0 : (this.HorasTrabajoSemana.Value / DiasTrabajoSemana.Value).Redondear(), this.DiasTrabajoSemana.Value);
+                if (this.HorasTrabajoSemana.HasValue) this.ActualizarHorasDePresencia(dias <= 0 ? 0 : (this.HorasTrabajoSemana.Value / DiasTrabajoSemana.Value).Redondear(), this.DiasTrabajoSemana.Value);
             }
         }
 
