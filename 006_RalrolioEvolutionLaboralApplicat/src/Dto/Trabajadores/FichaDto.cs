@@ -370,8 +370,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             {
                 // Returns the first VariacionSalariosTramitacionDto found in Variaciones. The
                 // field is overwritten on each step of the scan, so when the list has entries but
-                // none of this type it ends up null. When Variaciones is null or empty, the value
-                // stored by an earlier read is returned unchanged.
+                // none of this type it ends up null. When Variaciones is null or empty, the field
+                // is cleared and null is returned.
+                salariosTramitacion = null;
                 if (Variaciones != null)
                 {
                     foreach (var variacion in Variaciones)
@@ -501,10 +502,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
 
         public void ComprobarDatos()
         {
-            // Only checked when a contract with a modality is present. DatosContrato itself must
-            // not be null. An Interinidad contract without affiliation data, or without a
-            // substitution cause, raises ValidationException.
-            if (DatosContrato.Contrato != null)
+            // Only checked when a contract with a modality is present. An Interinidad contract
+            // without affiliation data, or without a substitution cause, raises
+            // ValidationException.
+            if (DatosContrato != null && DatosContrato.Contrato != null)
             {
                 if (DatosContrato.Contrato.Modalidad != null && DatosContrato.Contrato.Modalidad.Value == ModalidadContratoEnum.Interinidad)
                 {
@@ -520,18 +521,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
         {
             // Combines the aggregate flag and this object's own flag, then checks each part in
             // turn until one reports a change. The result is written back with SetHasChanges, so
-            // calling this also updates the record's state. datosContrato, datosIrpf and
-            // datosConceptosSalariales are dereferenced without a null check, so they must be
-            // assigned before calling.
+            // calling this also updates the record's state. Parts that were not loaded are
+            // skipped.
             bool hayCambios = AggregatesHasChanges || HasChanges;
 
             if (!hayCambios)
-                hayCambios = datosContrato.HayCambios();
+                hayCambios = datosContrato != null && datosContrato.HayCambios();
             if (!hayCambios)
-                hayCambios = datosIrpf.HayCambios();
+                hayCambios = datosIrpf != null && datosIrpf.HayCambios();
 
             if (!hayCambios)
-                hayCambios = datosConceptosSalariales.HayCambios();
+                hayCambios = datosConceptosSalariales != null && datosConceptosSalariales.HayCambios();
 
             if (!hayCambios)
                 hayCambios = datosParametros != null && datosParametros.HayCambios();
@@ -539,11 +539,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
             if (!hayCambios)
                 hayCambios = datosIdentificacion != null && datosIdentificacion.HasChanges;
 
-            if (!hayCambios)
+            if (!hayCambios && pagasExtra != null)
             {
-                // Reads the backing fields directly rather than the lazy getters. PagasExtra and
-                // Departamentos must therefore have been read or assigned at least once before
-                // this runs.
+                // Reads the backing fields directly rather than the lazy getters. PagasExtra,
+                // Departamentos and Variaciones are skipped when they were never read or assigned.
                 foreach (PagaExtraTrabajadorDto pagaTrabajador in pagasExtra)
                 {
                     if (!hayCambios)
@@ -551,7 +550,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 }
             }
 
-            if (!hayCambios)
+            if (!hayCambios && departamentos != null)
             {
                 foreach (DepartamentoAsociadoDto departamentoAsociado in departamentos)
                 {
@@ -560,7 +559,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores
                 }
             }
 
-            if (!hayCambios)
+            if (!hayCambios && variaciones != null)
             {
                 foreach (VariacionBaseDto r in variaciones)
                 {
