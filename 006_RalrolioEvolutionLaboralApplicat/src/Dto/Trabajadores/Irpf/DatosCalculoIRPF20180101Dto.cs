@@ -56,14 +56,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             MINDES = MINDESG + MINDES3;
             i = 0;
             _65AS = 0;
+            _75AS = 0;
             // Only ascendants with nonzero CONVIVENCIA are counted, and the amount is divided
             // among the people they live with. Integer division of 1150 by 3 gives 383.
             foreach (DatosCalculoAscendienteDto ascendiente in ASCENDIENTES.Where(asc => asc.CONVIVENCIA != 0))
             {
                 if (ascendiente.EDADAS >= 65 || ascendiente.DISCAS != DISCAPACIDAD.SinDiscapacidad)
                     _65AS += 1150 / ascendiente.CONVIVENCIA;
-                // _75AS is never reset in this method, so it adds onto whatever value it already
-                // holds.
+                // _75AS is reset together with _65AS before this loop.
                 if (ascendiente.EDADAS >= 75)
                     _75AS += 1400 / ascendiente.CONVIVENCIA;
             }
@@ -84,9 +84,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                 ASISPER = 0;
             MINDISC = DISPER + ASISPER;
             DISDES = 0;
+            ASISDES = 0;
             i = 0;
             // This loop walks the whole DESCENDIENTES list with no age filter, so disability
-            // amounts apply at any age. ASISDES is not reset before it.
+            // amounts apply at any age. ASISDES is reset before it.
             foreach (DatosCalculoDescendienteDto descendiente in DESCENDIENTES)
             {
                 if (i < 16)
@@ -107,10 +108,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
             DISDES = REDONDEAR1(DISDES);
             ASISDES = REDONDEAR1(ASISDES);
             DISAS = 0;
+            ASISAS = 0;
             i = 0;
-            // This loop includes ascendants with CONVIVENCIA zero, and a disabled one of them
-            // would make the division throw.
-            foreach (DatosCalculoAscendienteDto ascendiente in ASCENDIENTES)
+            // Like the earlier loop, this one skips ascendants with CONVIVENCIA zero.
+            foreach (DatosCalculoAscendienteDto ascendiente in ASCENDIENTES.Where(asc => asc.CONVIVENCIA != 0))
             {
                 if (i < 7)
                 {

@@ -1330,6 +1330,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             //Ascendientes computables
             x = 0;
             _65AS = 0;
+            _75AS = 0;
             // Ascendants with CONVIVENCIA 0 are skipped, which avoids dividing by zero here.
             // Otherwise each amount is divided by CONVIVENCIA: a value of 2 turns 1150 into 575.
             foreach (var ascendiente in ASCENDIENTES.Where(asc => asc.CONVIVENCIA != 0))
@@ -1369,6 +1370,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
             // Descendientes discapacitados
             DISDES = 0;
+            ASISDES = 0;
 
             x = 0;
             // Only the first 16 descendants are considered. The descendant amounts are weighted by
@@ -1398,9 +1400,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
 
             // Ascendientes discapacitados
             DISAS = 0;
+            ASISAS = 0;
 
             x = 0;
-            foreach (var ascendiente in ASCENDIENTES)
+            foreach (var ascendiente in ASCENDIENTES.Where(asc => asc.CONVIVENCIA != 0))
             {
                 if (x < 7)
                 {
