@@ -383,7 +383,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                         {
                             REVISAR = true;
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
+                            if (RETRIB - PERCIBIDO != 0)
+                                TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
                             if (TIPOREG < 0)
                                 TIPOREG = 0;
                             else
@@ -394,7 +395,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf {
                             }
                         }
 
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && RETRIB - PERCIBIDO != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }

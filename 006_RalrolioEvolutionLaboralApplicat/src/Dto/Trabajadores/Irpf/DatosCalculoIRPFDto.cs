@@ -1785,7 +1785,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                             REVISAR = true;
 
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
+                            if (RETRIB - PERCIBIDO != 0)
+                                TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
                             if (TIPOREG < 0)
                                 TIPOREG = 0;
                             else
@@ -1797,7 +1798,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                             }
                         }
 
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && RETRIB - PERCIBIDO != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }
