@@ -12,8 +12,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
         }
 
         /// <summary>
-        /// Full reduction of 5565 up to 13115 of net income, tapering by 0.15 per unit above; e.g.
-        /// RNT 15000 gives 5565 - 0.15 * 1885 = 5282.25. At 16825 the taper reaches 0, which
+        /// Full reduction of 5565 up to 13115 of net income, tapering by 1.5 per unit above; e.g.
+        /// RNT 15000 gives 5565 - 1.5 * 1885 = 2737.5. At 16825 the taper reaches 0, which
         /// matches the final branch, so the steps join without a jump.
         /// </summary>
         protected override void ReduccionPorObtencionDeRendimientosDelTrabajo()
@@ -21,7 +21,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
             if (RNT <= 13115)
                 RED20 = 5565;
             else if (RNT <= 16825)
-                RED20 = 5565 - 0.15m * (RNT - 13115);
+                RED20 = 5565 - 1.5m * (RNT - 13115);
             else
                 RED20 = 0;
 
@@ -174,8 +174,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     }
                 }
                 // For these causes the reduction for housing payment moves by 2% of the change in
-                // RETRIB from RETRIBA. The branch for a lower RETRIB subtracts a negative
-                // difference, so it also increases MINOPAGOA.
+                // RETRIB from RETRIBA. The branch for a lower RETRIB subtracts the drop, so it
+                // lowers MINOPAGOA.
                 if (CAUSA1 || CAUSA2 || CAUSA3 || CAUSA4 || CAUSA5 || CAUSA6 || CAUSA7 || CAUSA8) //art.19.5.a), b), c), d), e), f) y h)
                 {
                     if (MINORADO && PRESVIV && RETRIB < 33007.2m)
@@ -186,7 +186,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         else if (RETRIB < RETRIBA)
                         {
-                            MINOPAGO = MINOPAGOA - 0.02m * (RETRIB - RETRIBA);
+                            MINOPAGO = MINOPAGOA - 0.02m * (RETRIBA - RETRIB);
                         }
                         else
                         {
@@ -279,13 +279,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         INCREIMPORTE = IMPORTE - IMPORTEA;
                         INCREBASEMIN = BASE - MINPERFA - DIFERENCIA;
                         // The increase in the amount is limited to the increase in base less
-                        // minimum, and the rate is recomputed from that capped amount. RETRIB -
-                        // PERCIBIDO must be nonzero here, or the division throws.
+                        // minimum, and the rate is recomputed from that capped amount. With
+                        // RETRIB equal to PERCIBIDO the rate keeps its value.
                         if (INCREIMPORTE > INCREBASEMIN)
                         {
                             REVISAR = true;
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
+                            if (RETRIB - PERCIBIDO != 0)
+                                TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
                             if (TIPOREG < 0)
                                 TIPOREG = 0;
                             else
@@ -297,7 +298,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         // After truncation, if the amount still exceeds the cap, the rate is
                         // derived once more from the capped amount.
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && RETRIB - PERCIBIDO != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }

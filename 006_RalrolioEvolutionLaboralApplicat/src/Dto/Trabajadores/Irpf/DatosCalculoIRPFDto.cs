@@ -1663,7 +1663,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         else if (RETRIB < RETRIBA)
                         {
-                            MINOPAGO = MINOPAGOA - (decimal)0.02 * (RETRIB - RETRIBA);
+                            MINOPAGO = MINOPAGOA - (decimal)0.02 * (RETRIBA - RETRIB);
                         }
                         else
                         {
