@@ -110,7 +110,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         else if (RETRIB < RETRIBA)
                         {
-                            MINOPAGO = MINOPAGOA - 0.02m * (RETRIB - RETRIBA);
+                            MINOPAGO = MINOPAGOA - 0.02m * (RETRIBA - RETRIB);
                         }
                         else
                         {
@@ -202,7 +202,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         {
                             REVISAR = true;
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
+                            if (RETRIB - PERCIBIDO == 0) { } else TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
                             if (TIPOREG < 0)
                                 TIPOREG = 0;
                             else
@@ -212,7 +212,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                                 INCREIMPORTE = IMPORTE - IMPORTEA;
                             }
                         }
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && RETRIB - PERCIBIDO != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }
