@@ -56,15 +56,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                 if (CAUSA1 || CAUSA2 || CAUSA3 || CAUSA4 || CAUSA5 || CAUSA6 || CAUSA7 || CAUSA8)
                 {
                     // The housing-loan reduction only changes while RETRIB is under 33007.2. It
-                    // moves by 2% of the change in pay. When RETRIB is below RETRIBA, subtracting
-                    // the negative difference raises MINOPAGO.
+                    // moves by 2% of the change in pay. When RETRIB is below RETRIBA, adding
+                    // the negative difference lowers MINOPAGO.
                     if (MINORADO && PRESVIV && RETRIB < 33007.2M)
                     {
                         if (RETRIB > RETRIBA)
                             MINOPAGO = MINOPAGOA + 0.02M * (RETRIB - RETRIBA);
 
                         else if (RETRIB < RETRIBA)
-                            MINOPAGO = MINOPAGOA - 0.02M * (RETRIB - RETRIBA);
+                            MINOPAGO = MINOPAGOA + 0.02M * (RETRIB - RETRIBA);
                         else
                             MINOPAGO = MINOPAGOA;
                     }
@@ -189,7 +189,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                             IMPORTE = IMPORTEA + INCREBASEMIN;
                             // The rate is recomputed from the capped amount. After truncation,
                             // IMPORTE is rebuilt from that rate so the two stay consistent.
-                            TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
+                            if (RETRIB - PERCIBIDO != 0) TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
                             if (TIPOREG < 0) TIPOREG = 0;
                             else
                             {
@@ -200,7 +200,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         // If the truncated result still exceeds the cap, the rate is derived
                         // directly from the capped amount once more.
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && RETRIB - PERCIBIDO != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }
