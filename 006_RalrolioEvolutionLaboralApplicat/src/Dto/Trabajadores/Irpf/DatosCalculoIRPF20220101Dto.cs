@@ -198,8 +198,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         {
                             REVISAR = true;
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            // This path needs RETRIB - PERCIBIDO to be nonzero.
-                            TIPOREG = ((IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO)) * 100;
+                            // With RETRIB equal to PERCIBIDO the rate keeps its value.
+                            if ((RETRIB - PERCIBIDO) != 0)
+                                TIPOREG = ((IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO)) * 100;
                             if (TIPOREG < 0)
                             {
                                 TIPOREG = 0;
@@ -213,7 +214,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         // If the truncated rate still leaves the increase above INCREBASEMIN, the
                         // rate is recomputed directly from the limit and then truncated.
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && (RETRIB - PERCIBIDO) != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }
