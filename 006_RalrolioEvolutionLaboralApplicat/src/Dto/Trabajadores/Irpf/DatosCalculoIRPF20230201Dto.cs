@@ -240,9 +240,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         {
                             REVISAR = true;
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            // This divides by RETRIB − PERCIBIDO, which must not be zero on this
-                            // path.
-                            TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
+                            // This divides by RETRIB − PERCIBIDO, so it runs only when that is not
+                            // zero; otherwise the rate keeps its prior value.
+                            if ((RETRIB - PERCIBIDO) != decimal.Zero) TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100;
 
                             if (TIPOREG < 0M) TIPOREG = 0M;
                             else
@@ -255,7 +255,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                             }
                         }
 
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > decimal.Zero)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > decimal.Zero && (RETRIB - PERCIBIDO) != decimal.Zero)
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
 
                         TIPOREG = TRUNCAR(TIPOREG);
