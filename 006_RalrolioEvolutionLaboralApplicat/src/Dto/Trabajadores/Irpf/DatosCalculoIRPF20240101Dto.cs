@@ -128,7 +128,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                             {
                                 REVISAR = true;
                                 IMPORTE = IMPORTEA + INCREBASEMIN;
-                                TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100.00M;
+                                if ((RETRIB - PERCIBIDO) != Decimal.Zero) { TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100.00M; }
                                 if (TIPOREG < Decimal.Zero) { TIPOREG = Decimal.Zero; }
                                 else
                                 {
@@ -137,7 +137,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                                     INCREIMPORTE = IMPORTE - IMPORTEA;
                                 }
                             }
-                            if (INCREIMPORTE > INCREBASEMIN && TIPOREG > Decimal.Zero)
+                            if (INCREIMPORTE > INCREBASEMIN && TIPOREG > Decimal.Zero && (RETRIB - PERCIBIDO) != Decimal.Zero)
                             {
                                 TIPOREG = 100.00M * ((IMPORTEA + INCREBASEMIN) - RETENIDO) / (RETRIB - PERCIBIDO);
                             }
