@@ -16,13 +16,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
         /// <summary>
         /// Reduction over net work income RNT in three bands, then rounded with REDONDEAR1. RNT up
         /// to 14852.00 gets the full 7302.00, and from 19747.50 up it is zero. Example: RNT
-        /// 15852.00 gives 7302.00 - 0.175 * 1000.00 = 7127.00.
+        /// 15852.00 gives 7302.00 - 1.75 * 1000.00 = 5552.00.
         /// </summary>
         protected override void ReduccionPorObtencionDeRendimientosDelTrabajo()
         {
             if (RNT <= 14852.00M) { RED20 = 7302.00M; }
-            else if (RNT > 14852.00M && RNT <= 17673.52M) { RED20 = 7302.00M - 0.175M * (RNT - 14852.00M); }
-            else if (RNT > 17673.52M && RNT < 19747.50M) { RED20 = 2364.34M - 0.114M * (RNT - 17673.52M); }
+            else if (RNT > 14852.00M && RNT <= 17673.52M) { RED20 = 7302.00M - 1.75M * (RNT - 14852.00M); }
+            else if (RNT > 17673.52M && RNT < 19747.50M) { RED20 = 2364.34M - 1.14M * (RNT - 17673.52M); }
             else RED20 = Decimal.Zero;
 
             RED20 = REDONDEAR1(RED20);
@@ -244,7 +244,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                             {
                                 REVISAR = true;
                                 IMPORTE = IMPORTEA + INCREBASEMIN;
-                                TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100.00M;
+                                if ((RETRIB - PERCIBIDO) != Decimal.Zero) { TIPOREG = (IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO) * 100.00M; }
                                 if (TIPOREG < Decimal.Zero) { TIPOREG = Decimal.Zero; }
                                 else
                                 {
@@ -253,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                                     INCREIMPORTE = IMPORTE - IMPORTEA;
                                 }
                             }
-                            if (INCREIMPORTE > INCREBASEMIN && TIPOREG > Decimal.Zero)
+                            if (INCREIMPORTE > INCREBASEMIN && TIPOREG > Decimal.Zero && (RETRIB - PERCIBIDO) != Decimal.Zero)
                             {
                                 TIPOREG = 100.00M * ((IMPORTEA + INCREBASEMIN) - RETENIDO) / (RETRIB - PERCIBIDO);
                             }

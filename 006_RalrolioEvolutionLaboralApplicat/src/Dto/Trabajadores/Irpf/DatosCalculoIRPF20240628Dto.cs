@@ -193,14 +193,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     {
                         // The rise of IMPORTE over IMPORTEA is kept within INCREBASEMIN. For
                         // example, with IMPORTEA 800, IMPORTE 1290 and INCREBASEMIN 200, IMPORTE
-                        // becomes 1000. RETRIB - PERCIBIDO must be nonzero here.
+                        // becomes 1000. With RETRIB equal to PERCIBIDO the rate keeps its value.
                         INCREIMPORTE = IMPORTE - IMPORTEA;
                         INCREBASEMIN = BASE - MINPERFA - DIFERENCIA;
                         if (INCREIMPORTE > INCREBASEMIN)
                         {
                             REVISAR = true;
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            TIPOREG = ((IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO)) * 100;
+                            if ((RETRIB - PERCIBIDO) != 0)
+                                TIPOREG = ((IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO)) * 100;
                             if (TIPOREG < 0)
                             {
                                 TIPOREG = 0;
@@ -214,7 +215,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         // The rate is recomputed directly from the limit when a truncated rate
                         // still exceeds it.
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && (RETRIB - PERCIBIDO) != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }

@@ -182,15 +182,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                     if (DIFERENCIA < BASE - MINPERFA && IMPORTEA < IMPORTE)
                     {
                         // For example, IMPORTEA 500, IMPORTE 900 and INCREBASEMIN 250 give IMPORTE
-                        // 750, and the rate is rebuilt from that amount. RETRIB - PERCIBIDO must
-                        // be nonzero on this path.
+                        // 750, and the rate is rebuilt from that amount. With RETRIB equal to
+                        // PERCIBIDO the rate keeps its value.
                         INCREIMPORTE = IMPORTE - IMPORTEA;
                         INCREBASEMIN = BASE - MINPERFA - DIFERENCIA;
                         if (INCREIMPORTE > INCREBASEMIN)
                         {
                             REVISAR = true;
                             IMPORTE = IMPORTEA + INCREBASEMIN;
-                            TIPOREG = ((IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO)) * 100;
+                            if ((RETRIB - PERCIBIDO) != 0)
+                                TIPOREG = ((IMPORTE - RETENIDO) / (RETRIB - PERCIBIDO)) * 100;
                             if (TIPOREG < 0)
                             {
                                 TIPOREG = 0;
@@ -204,7 +205,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Irpf
                         }
                         // A second pass covers a truncated rate that still overshoots
                         // INCREBASEMIN.
-                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0)
+                        if (INCREIMPORTE > INCREBASEMIN && TIPOREG > 0 && (RETRIB - PERCIBIDO) != 0)
                         {
                             TIPOREG = 100 * (IMPORTEA + INCREBASEMIN - RETENIDO) / (RETRIB - PERCIBIDO);
                         }
