@@ -181,7 +181,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
         }
 
         /// <summary>
-        /// This is appended as stored. The one-character code is not padded.
+        /// This is zero-filled to three characters in ToString, the width of the relation-type
+        /// code the movement builder stores here ("000" when none is set).
         /// </summary>
         private string exclusionCotizacion;
         /// <summary>
@@ -362,7 +363,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
         public override string ToString()
         {
             // Fields concatenated without padding (FICEspecifico, the two coefficient parts,
-            // Relevo, DiasTrabajados, ExclusionCotizacion, NSSPersonaFisicaVinculada) add nothing
+            // Relevo, DiasTrabajados, NSSPersonaFisicaVinculada) add nothing
             // to the line when null, because C# concatenation treats a null string as empty, and
             // the following fields move left.
             string linea = CabeceraSegmentoDAM
@@ -376,7 +377,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
                        + Relevo
                        + DiasTrabajados
                        + SistemaEspecial.Safe().PadLeft(2, '0')
-                       + ExclusionCotizacion
+                       + ExclusionCotizacion.Safe().PadLeft(3, '0')
                        + CambioPuestoTrabajo.Safe().PadLeft(2, '0')
                        + IndicativoPerdidaBeneficios.Safe().PadLeft(2, '0')
                        + VinculoFamiliar.Safe().PadLeft(1)
