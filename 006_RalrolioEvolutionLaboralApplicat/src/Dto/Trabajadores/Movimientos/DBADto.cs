@@ -34,7 +34,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Movimientos
                             (RetribucionesAnualesPrevistas.Safe().ToString().PadLeft(8,'0')) +
                             (HorasTrabajoAnualesPrevistas.Safe().ToString().PadLeft(4, '0')) +
                             (FechaHasta).ValorSiltra() +
-                            ((int)(TipoInformacion.Value)).ToString().PadLeft(3, '0') +
+                            ((int?)(TipoInformacion)).Safe().ToString().PadLeft(3, '0') +
                             (FechaDesdeTipoInformacion).ValorSiltra() +
                             Reservado;
 
