@@ -57,12 +57,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros
         {
             get
             {
-                // Own changes of IndicadoresCalculo count as well as its conditions, but for
-                // FormasPago only its accounts count.
+                // Own changes of IndicadoresCalculo count as well as its conditions, and own
+                // changes of FormasPago count as well as its accounts.
                 return 
                     (IndicadoresCalculo != null && (IndicadoresCalculo.CondicionesCalculoTrabajador.Any(x => x.HasChangesWithAggregates) ||
                         IndicadoresCalculo.HasChanges)) ||
-                            (FormasPago != null && FormasPago.DatosCCCPago.Any(x => x.HasChangesWithAggregates));
+                            (FormasPago != null && (FormasPago.DatosCCCPago.Any(x => x.HasChangesWithAggregates) ||
+                                FormasPago.HasChanges));
             }
         }
 
