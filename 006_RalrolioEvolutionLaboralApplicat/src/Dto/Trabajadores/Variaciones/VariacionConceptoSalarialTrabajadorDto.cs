@@ -265,8 +265,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones
 
                 formula = value;
 
-                // The summary is not rebuilt here, so a formula set after the key keeps the old
-                // formula text in Descripcion until another property triggers a rebuild.
+                // The summary is rebuilt here so Descripcion shows the current formula text.
+                this.ActualizarDescripcion();
+
                 this.NotifyOfPropertyChange("Formula");
             }
         }
