@@ -483,8 +483,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Asiento
                             mes = 1;
                             string[] split = movPorEmpresa.Key.Split('_');
                             var cifEmpresa = split.First();
-                            var actividadEmpresa = split.Count() >= 2 ? split[2] : string.Empty;
-                            actividadEmpresa = actividadEmpresa == "X" ? string.Empty : actividadEmpresa;
+                            var actividadClave = split.Count() >= 2 ? split[2] : string.Empty;
+                            var actividadEmpresa = actividadClave == "X" ? string.Empty : actividadClave;
                             var modelo = split.Count() >= 3 ? split[3] : string.Empty;
                             var cifTrabajador = split.Last().Trim();
                             // The header ("S;" if a company code exists, then "K;") and the
@@ -502,7 +502,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Asiento
                                 {
                                     foreach (var kvp in trabajadoresPerceptores)
                                     {
-                                        if (kvp.Key.Contains(cifEmpresa + "_" + actividadEmpresa))
+                                        if (kvp.Key.EndsWith("_" + cifEmpresa + "_" + actividadClave))
                                             if (!string.IsNullOrEmpty(kvp.Value))
                                             {
                                                 sw.WriteLine(kvp.Value);
