@@ -165,9 +165,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Asiento
                             disenyoEntity.Cuentas.Add(cuenta);
                         }
                     }
-                    // When an existing account was not found, cuenta is still null here, so a
-                    // non-null Conceptos list on that DTO reaches Clear on a null reference.
-                    if (cuentaDto.Conceptos != null)
+                    // When an existing account was not found, cuenta is still null here, so the
+                    // Conceptos list on that DTO is skipped.
+                    if (cuenta != null && cuentaDto.Conceptos != null)
                     {
                         // Same replace-all rule as for accounts: a null Conceptos keeps the stored
                         // concepts, an empty list removes them all.
