@@ -214,7 +214,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Asiento
                     foreach (var conceptoCuentaContableDto in cuentaDto.Conceptos)
                     {
                         var entityconceptoCuentaContable = new ConceptoSalarialCuentaContable();
-                        if (conceptoCuentaContableDto.IsNew)
+                        if (dto.IsNew || conceptoCuentaContableDto.IsNew)
                         {
                             entityconceptoCuentaContable =
                                 entityconceptoCuentaContable.
