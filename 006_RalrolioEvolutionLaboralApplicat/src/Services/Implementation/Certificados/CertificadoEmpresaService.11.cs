@@ -63,8 +63,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 fields.SetField("2. Pis", datos.Trabajador.DomicilioPiso.Safe());
                 fields.SetField("2. Pue", datos.Trabajador.DomicilioPuerta.Safe());
                 fields.SetField("2. Cod_pos", datos.Trabajador.CodigoPostal.Safe());
-                fields.SetField("2. Pro", datos.Trabajador.Localidad.Safe());
-                fields.SetField("2. Num_soc", datos.Trabajador.Provincia.Safe());
+                fields.SetField("2. Loc", datos.Trabajador.Localidad.Safe());
+                fields.SetField("2. Pro", datos.Trabajador.Provincia.Safe());
                 fields.SetField("2. Num_soc", datos.Trabajador.NAF.Safe());
                 fields.SetField("2. Prf", datos.Trabajador.PuestroTrabajo.Safe());
                 fields.SetField("2. Gru_cot", datos.Trabajador.GrupoCotizacion.HasValue ? datos.Trabajador.GrupoCotizacion.Value.ToString() : string.Empty);
