@@ -81,9 +81,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             {
                 // Numbers longer than five characters are only left-padded to nine. Shorter ones
                 // are padded to five and followed by the four-digit year of the suspension date,
-                // so "42" becomes "00042" plus that year. This branch requires FechaSuspension to
-                // be set.
-                trabajador.ERE = (certificado.Trabajador.NumeroERE != null && certificado.Trabajador.NumeroERE.Count() > 5) ? certificado.Trabajador.NumeroERE.PadLeft(9, '0') : certificado.Trabajador.NumeroERE.PadLeft(5, '0') + certificado.Trabajador.FechaSuspension.Value.Year.ToString();
+                // so "42" becomes "00042" plus that year; without a suspension date no year
+                // follows.
+                trabajador.ERE = (certificado.Trabajador.NumeroERE != null && certificado.Trabajador.NumeroERE.Count() > 5) ? certificado.Trabajador.NumeroERE.PadLeft(9, '0') : certificado.Trabajador.NumeroERE.PadLeft(5, '0') + (certificado.Trabajador.FechaSuspension != null ? certificado.Trabajador.FechaSuspension.Value.Year.ToString() : string.Empty);
             }
             // Both reductions present takes priority over either one alone. Null and zero both
             // count as no reduction, and if none applies CodCausaPorcentReduccion stays null.

@@ -63,7 +63,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             retorno.FechaSuspensionExtincion = certificado.Trabajador.FechaSuspension.HasValue ? certificado.Trabajador.FechaSuspension.Value.ToString("yyyyMMdd") : string.Empty;
             retorno.FechaFinSuspension = certificado.Trabajador.FechaFinSuspension.HasValue ? certificado.Trabajador.FechaFinSuspension.Value.ToString("yyyyMMdd") : null;
             if (!string.IsNullOrEmpty(certificado.Trabajador.NumeroERE))
-                retorno.ERE = certificado.Trabajador.NumeroERE != null ? (certificado.Trabajador.NumeroERE.Count() <= 5 ? certificado.Trabajador.NumeroERE.PadLeft(5, '0') + certificado.Trabajador.FechaSuspension.Value.Year.ToString() : certificado.Trabajador.NumeroERE.PadLeft(9, '0')) : null;
+                retorno.ERE = certificado.Trabajador.NumeroERE != null ? (certificado.Trabajador.NumeroERE.Count() <= 5 ? certificado.Trabajador.NumeroERE.PadLeft(5, '0') + (certificado.Trabajador.FechaSuspension.HasValue ? certificado.Trabajador.FechaSuspension.Value.Year.ToString() : string.Empty) : certificado.Trabajador.NumeroERE.PadLeft(9, '0')) : null;
 
             // Both reductions present gives the combined cause, otherwise the single cause that
             // applies. With neither, CodCausaPorcentReduccion stays unset and no percentage fields
