@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 // falling back to the main centre only when that is the centre requested. The
                 // group key (the account) is prefixed with the centre's regime code when one
                 // exists.
-                var centro = empresaLaboral.Centros.Where(x => x.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial == dictionaryValue.Value.FirstOrDefault().Trabajador.RegimenSeguridadSocial.CodigoSeguridadSocial).FirstOrDefault();
+                var centro = empresaLaboral.Centros.Where(x => x.ConfiguracionSeguridadSocial.RegimenLaboral != null && x.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial == dictionaryValue.Value.FirstOrDefault().Trabajador.RegimenSeguridadSocial.CodigoSeguridadSocial).FirstOrDefault();
                 if (centro == null && idCentro == empresaLaboral.MainCentro.Id) { centro = empresaLaboral.MainCentro; }
                 if (centro != null && centro.ConfiguracionSeguridadSocial.RegimenLaboral != null)
                     xlRange.Cells[5, 2] = centro.ConfiguracionSeguridadSocial.RegimenLaboral.CodigoSeguridadSocial.Safe() + dictionaryValue.Key;
@@ -98,10 +98,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     {
                         // Only reached when some day-and-hour variation has no regulation start
                         // date; this takes the first workforce-regulation days variation and uses
-                        // its own start date when present. A ficha with no such variation would
-                        // make this null.
+                        // its own start date when present. A ficha with no such variation gets
+                        // the given start date, as one without its own date does.
                         var fichaVariacionRegularizada = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo).FirstOrDefault();
-                        if (fichaVariacionRegularizada.FechaInicioExpedienteRegulacion.HasValue)
+                        if (fichaVariacionRegularizada != null && fichaVariacionRegularizada.FechaInicioExpedienteRegulacion.HasValue)
                             xlRange.Cells[i, 10] = fichaVariacionRegularizada.FechaInicioExpedienteRegulacion.Value;
                         else xlRange.Cells[i, 10] = fechaInicialSuspension;
                     }
