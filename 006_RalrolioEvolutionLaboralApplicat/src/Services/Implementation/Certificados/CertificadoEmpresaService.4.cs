@@ -136,8 +136,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         linea.Dias = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
                          x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.DiasCotizados.Safe()) + sueldo.DatosCalculoNomina.DiasAbsentismo.Redondear()
                          + sueldo.DatosCalculoNomina.DiasPermisoNoRetribuido.Redondear();
-                        // The minimum base is added to both BCC and the unemployment base only on
-                        // unprorated lines. The prorated branch leaves it out.
+                        // The minimum base is added to both BCC and the unemployment base. The
+                        // prorated branch prorates it together with the other bases.
                         linea.BCC = tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
                          x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) + bccHorasExtra.Safe() +
                                         basesMinimas;
@@ -165,11 +165,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         // decimal division throws DivideByZeroException.
                         linea.BCC = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
                          x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCC.Safe() + x.BCCParcial.Safe()) +
-                                      bccHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
+                                      bccHorasExtra.Safe() + basesMinimas) / diasNormalMasDiasPartePro) *
                                         diasImputables;
                         linea.BaseDesempleo = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
                           x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BCP.Safe() + x.BCPParcial.Safe()) +
-                                      bcpHorasExtra.Safe()) / diasNormalMasDiasPartePro) *
+                                      bcpHorasExtra.Safe() + basesMinimas) / diasNormalMasDiasPartePro) *
                                               diasImputables;
                         linea.BaseHorasExtras = ((tramos.Where(x => x.TipoLiquidacion == TipoLiquidacionEnum.L00 ||
                                                                x.TipoLiquidacion == TipoLiquidacionEnum.L03).Sum(x => x.BaseHorasExtra.Safe()) +
