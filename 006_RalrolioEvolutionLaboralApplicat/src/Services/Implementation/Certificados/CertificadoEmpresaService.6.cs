@@ -99,9 +99,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 datosCentroTrabajoAfectado.Domicilio = domicilio != null ? domicilio.ComponerDireccion().SubstringPadRightSafe(60) : string.Empty;
                 datosCentroTrabajoAfectado.Localidad = domicilio != null && domicilio.Poblacion != null ? domicilio.Poblacion.Codigo.SubstringPadLeftSafe(5, '0') : string.Empty;
 
-                // This passes every worker of the centre, selected or not, so unselected workers
-                // of an affected centre are also reported.
-                datosCentroTrabajoAfectado.Datos_Trabajador_Afectado = GetDatosTrabajadoresAfectados(procedimientoERE.Trabajadores.Where(x => x.CentroId == centroId).ToList());
+                // This passes only the selected workers of the centre, so unselected workers
+                // of an affected centre are not reported.
+                datosCentroTrabajoAfectado.Datos_Trabajador_Afectado = GetDatosTrabajadoresAfectados(procedimientoERE.Trabajadores.Where(x => x.CentroId == centroId && x.IsSelected).ToList());
 
                 datosCentroTrabajoLaboral.Add(datosCentroTrabajoAfectado);
             }
