@@ -244,28 +244,28 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 {
                     if (@datos.Trabajador.LineasDistribucionJornada.Count > 0)
                     {
-                        campos.SetField("Texto9-ce", ((int)@datos.Trabajador.LineasDistribucionJornada[0].Tipo.Value).ToString());
+                        campos.SetField("Texto9-ce", @datos.Trabajador.LineasDistribucionJornada[0].Tipo.HasValue ? ((int)@datos.Trabajador.LineasDistribucionJornada[0].Tipo.Value).ToString() : string.Empty);
                         campos.SetField("Text-ce", @datos.Trabajador.LineasDistribucionJornada[0].Dias.HasValue ? @datos.Trabajador.LineasDistribucionJornada[0].Dias.Value.ToString() : string.Empty);
                         campos.SetField("Texto12-ce", @datos.Trabajador.LineasDistribucionJornada[0].Desde.HasValue ? @datos.Trabajador.LineasDistribucionJornada[0].Desde.Value.ToString("dd/MM/yyyy") : string.Empty);
                         campos.SetField("Texto13-ce", @datos.Trabajador.LineasDistribucionJornada[0].Hasta.HasValue ? @datos.Trabajador.LineasDistribucionJornada[0].Hasta.Value.ToString("dd/MM/yyyy") : string.Empty);
                     }
                     if (@datos.Trabajador.LineasDistribucionJornada.Count > 1)
                     {
-                        campos.SetField("Texto9a-ce", ((int)@datos.Trabajador.LineasDistribucionJornada[1].Tipo.Value).ToString());
+                        campos.SetField("Texto9a-ce", @datos.Trabajador.LineasDistribucionJornada[1].Tipo.HasValue ? ((int)@datos.Trabajador.LineasDistribucionJornada[1].Tipo.Value).ToString() : string.Empty);
                         campos.SetField("Texto10a-ce", @datos.Trabajador.LineasDistribucionJornada[1].Dias.HasValue ? @datos.Trabajador.LineasDistribucionJornada[1].Dias.Value.ToString() : string.Empty);
                         campos.SetField("Texto12a-ce", @datos.Trabajador.LineasDistribucionJornada[1].Desde.HasValue ? @datos.Trabajador.LineasDistribucionJornada[1].Desde.Value.ToString("dd/MM/yyyy") : string.Empty);
                         campos.SetField("Texto13a-ce", @datos.Trabajador.LineasDistribucionJornada[1].Hasta.HasValue ? @datos.Trabajador.LineasDistribucionJornada[1].Hasta.Value.ToString("dd/MM/yyyy") : string.Empty);
                     }
                     if (@datos.Trabajador.LineasDistribucionJornada.Count > 2)
                     {
-                        campos.SetField("Texto9b-ce", ((int)@datos.Trabajador.LineasDistribucionJornada[2].Tipo.Value).ToString());
+                        campos.SetField("Texto9b-ce", @datos.Trabajador.LineasDistribucionJornada[2].Tipo.HasValue ? ((int)@datos.Trabajador.LineasDistribucionJornada[2].Tipo.Value).ToString() : string.Empty);
                         campos.SetField("Texto10b-ce", @datos.Trabajador.LineasDistribucionJornada[2].Dias.HasValue ? @datos.Trabajador.LineasDistribucionJornada[2].Dias.Value.ToString() : string.Empty);
                         campos.SetField("Texto12b-ce", @datos.Trabajador.LineasDistribucionJornada[2].Desde.HasValue ? @datos.Trabajador.LineasDistribucionJornada[2].Desde.Value.ToString("dd/MM/yyyy") : string.Empty);
                         campos.SetField("Texto13b-ce", @datos.Trabajador.LineasDistribucionJornada[2].Hasta.HasValue ? @datos.Trabajador.LineasDistribucionJornada[2].Hasta.Value.ToString("dd/MM/yyyy") : string.Empty);
                     }
                     if (@datos.Trabajador.LineasDistribucionJornada.Count > 3)
                     {
-                        campos.SetField("Texto9c-ce", ((int)@datos.Trabajador.LineasDistribucionJornada[3].Tipo.Value).ToString());
+                        campos.SetField("Texto9c-ce", @datos.Trabajador.LineasDistribucionJornada[3].Tipo.HasValue ? ((int)@datos.Trabajador.LineasDistribucionJornada[3].Tipo.Value).ToString() : string.Empty);
                         campos.SetField("Texto10c-ce", @datos.Trabajador.LineasDistribucionJornada[3].Dias.HasValue ? @datos.Trabajador.LineasDistribucionJornada[3].Dias.Value.ToString() : string.Empty);
                         campos.SetField("Texto12c-ce", @datos.Trabajador.LineasDistribucionJornada[3].Desde.HasValue ? @datos.Trabajador.LineasDistribucionJornada[3].Desde.Value.ToString("dd/MM/yyyy") : string.Empty);
                         campos.SetField("Texto13c-ce", @datos.Trabajador.LineasDistribucionJornada[3].Hasta.HasValue ? @datos.Trabajador.LineasDistribucionJornada[3].Hasta.Value.ToString("dd/MM/yyyy") : string.Empty);
