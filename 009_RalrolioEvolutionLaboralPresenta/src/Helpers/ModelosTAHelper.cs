@@ -232,7 +232,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             {
                                 situacion = "violencia género";
                             }
-                            if (datosTA2STrabajador.TrabajadorEnSituacionExclusionsocial != null)
+                            if (datosTA2STrabajador.TrabajadorEnSituacionExclusionsocial != null && datosTA2STrabajador.TrabajadorEnSituacionExclusionsocial != TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero)
                             {
                                 situacion = "exclusión social";
                             }

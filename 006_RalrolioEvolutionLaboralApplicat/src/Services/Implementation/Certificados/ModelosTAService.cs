@@ -286,9 +286,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                             {
                                 strSitLaboral = "violencia género";
                             }
-                            // This check is true whenever any social-exclusion value is set, so it
-                            // replaces the "violencia género" text set just above.
-                            if (fichaEntity.DatosContrato.DatosContratoAfiliacion.TrabajadorEnSituacionExclusionsocial != null)
+                            // This check covers every other social-exclusion value, so the
+                            // "violencia género" text set just above is kept.
+                            if (fichaEntity.DatosContrato.DatosContratoAfiliacion.TrabajadorEnSituacionExclusionsocial != null && fichaEntity.DatosContrato.DatosContratoAfiliacion.TrabajadorEnSituacionExclusionsocial.Value != TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero)
                             {
                                 strSitLaboral = "exclusión social";
                             }
