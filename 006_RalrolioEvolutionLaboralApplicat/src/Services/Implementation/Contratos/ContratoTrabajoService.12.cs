@@ -748,7 +748,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         // The research subtype follows from the contract code and the working day.
                         // Codes without a case leave BOTON_INVTIPO blank.
                         if (datos.CodigoContrato == 401)
-                            formEmplazamiento.SetField("BOTON_INVTIPO", "I");
+                            formEmplazamiento.SetField("BOTON_INVTIPO", "1");
                         else if (datos.CodigoContrato == 404)
                             formEmplazamiento.SetField("BOTON_INVTIPO", "2");
                         else if (datos.CodigoContrato == 420)
