@@ -329,7 +329,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 currentFields.SetField("IdentificadorContrato", datos.ClausulasContrato.NumeroRegistroContratoTrabajador.Safe());
                 currentFields.SetField("Fecha de inicio", datos.FechaInicioContrato == null ? string.Empty : datos.FechaInicioContrato.Value.ToString("dd/MM/yyyy"));
                 currentFields.SetField("Fecha de fin", datos.FechaFinContrato == null ? string.Empty : datos.FechaFinContrato.Value.ToString("dd/MM/yyyy"));
-                currentFields.SetField("IdentificadorContrato", datos.ClausulasContrato.PuestoTrabajo.Safe());
+                currentFields.SetField("IdentificadorContrato", datos.ClausulasContrato.NumeroRegistroContratoTrabajador.Safe());
                 currentFields.SetField("CodigoCNO", datos.CodigoCNO != null ? datos.CodigoCNO.Codigo.Safe() : string.Empty);
                 currentFields.SetField("Provincia del centro de trabajo", datos.PoblacionCentroTrabajo != null ? datos.PoblacionCentroTrabajo.Nombre.Safe() : string.Empty);
                 // Hours for each contract year are a share of full-time hours: 75% in the first
