@@ -198,9 +198,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 if (datos.ClausulasContrato.JornadaDeTrabajo == "1")
                 {
                     fields.SetField("HOR_COMPLETA", datos.JornadaTiempoParcialHoras.ToString());
-                    // This writes HOR_COMPLETA a second time, so the hours value set on the
-                    // previous line is replaced by this one.
-                    fields.SetField("HOR_COMPLETA", datos.JornadaTiempoParcialMinutos != 0 ? (datos.ClausulasContrato.HorasJornadaCompleta * 0.75m).GetMinutes().ToString() : "00");
+                    fields.SetField("MM_COMPLETA", datos.JornadaTiempoParcialMinutos != 0 ? (datos.ClausulasContrato.HorasJornadaCompleta * 0.75m).GetMinutes().ToString() : "00");
                     fields.SetField("INI_JORN_COMPLETA", datos.ClausulasContrato.InicioJornadaCompleta.Safe());
                     fields.SetField("FIN_JORN_COMPLETA", datos.ClausulasContrato.FinjornadaCompleta.Safe());
                 }

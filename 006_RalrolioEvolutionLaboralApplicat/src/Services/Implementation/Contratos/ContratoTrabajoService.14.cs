@@ -145,7 +145,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 if (datos.ClausulasContrato.JornadaDeTrabajo == "1")
                 {
                     campos.SetField("HOR_COMPLETA", datos.JornadaTiempoParcialHoras.ToString());
-                    campos.SetField("HOR_COMPLETA", datos.JornadaTiempoParcialMinutos != 0 ? (datos.ClausulasContrato.HorasJornadaCompleta * 0.75M).GetMinutes().ToString() : "00");
+                    campos.SetField("MM_COMPLETA", datos.JornadaTiempoParcialMinutos != 0 ? (datos.ClausulasContrato.HorasJornadaCompleta * 0.75M).GetMinutes().ToString() : "00");
                     campos.SetField("INI_JORN_COMPLETA", datos.ClausulasContrato.InicioJornadaCompleta.Safe());
                     campos.SetField("FIN_JORN_COMPLETA", datos.ClausulasContrato.FinjornadaCompleta.Safe());
                 }
