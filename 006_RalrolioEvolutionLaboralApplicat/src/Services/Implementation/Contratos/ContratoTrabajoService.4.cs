@@ -841,9 +841,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                     ficha.DatosContrato.DatosContratoAfiliacion.
                         NumeroRegistroContrato;
                 // All of the "FichaAnterior" fields read the second-to-last entry of Fichas, so
-                // with zero or one ficha they fall back to empty or null. Here Contrato on that
-                // ficha must be non-null.
+                // with zero or one ficha they fall back to empty or null. Here a previous ficha
+                // without Contrato also gives empty.
                 contratoTrabajo.ClausulasContrato.ContratoFichaAnterior = trabajador.Fichas != null && trabajador.Fichas.Count > 1
+                                                                                    && trabajador.Fichas[trabajador.Fichas.Count - 2].DatosContrato.Contrato != null
                                                                                     ? trabajador.Fichas[trabajador.Fichas.Count - 2].
                                                                                           DatosContrato.Contrato.
                                                                                           ToString()
@@ -967,21 +968,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
 
                 if (contratoMaestro != null && contratoMaestro.Clausulas != null)
                 {
-                    // The master contract is keyed by naf.Id, whereas the other two sources are
-                    // keyed by ClausulaContratoMaestro.Id. Duplicates are therefore only detected
-                    // when those Ids coincide.
+                    // The master contract is keyed by the assigned clause Id, like the other two
+                    // sources, so clauses already claimed there are detected.
                     foreach (var naf in contratoMaestro.Clausulas.OrderBy(x => x.ClausulaAsignada.Numero))
                     {
-                        if (!clausulas.ContainsKey(naf.Id))
+                        if (!clausulas.ContainsKey(naf.ClausulaAsignada.Id))
                         {
                             if (naf.ClausulaAsignada.IsApplied)
                             {
-                                clausulas.Add(naf.Id, count.ToString() + ". " + naf.ClausulaAsignada.Titulo + ": " + naf.ClausulaAsignada.Descripcion);
+                                clausulas.Add(naf.ClausulaAsignada.Id, count.ToString() + ". " + naf.ClausulaAsignada.Titulo + ": " + naf.ClausulaAsignada.Descripcion);
                                 count++;
                             }
                             else
                             {
-                                clausulas.Add(naf.Id, string.Empty);
+                                clausulas.Add(naf.ClausulaAsignada.Id, string.Empty);
                             }
                         }
                     }
