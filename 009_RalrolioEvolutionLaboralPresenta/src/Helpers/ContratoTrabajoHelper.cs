@@ -49,10 +49,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // gives "001205". "n0" inserts a group separator at 1000 hours or more, which makes
             // the string longer than six characters.
             datosHorasComplementarias.HORAS_TOTAL = datos.ClausulasContrato.HorasComplementarias.ToString("n0").PadLeft(4, '0') + datos.ClausulasContrato.MinutosHorasComplementarias.ToString("n0").PadLeft(2, '0');
-            // The percentage is rounded, its decimal comma removed and then right-padded to four
-            // digits, so 30,00 becomes "3000". This only holds where the current culture uses a
-            // comma as the decimal separator.
-            datosHorasComplementarias.PORCENTAJE_HORAS = datos.ClausulasContrato.PorcentajeHorasComplementarias.Redondear().ToString().Replace(",","").PadRight(4, '0');
+            // The percentage is rounded, written with two decimals, its decimal mark removed and
+            // then left-padded to four digits, so 30 becomes "3000" and 5 becomes "0500".
+            datosHorasComplementarias.PORCENTAJE_HORAS = datos.ClausulasContrato.PorcentajeHorasComplementarias.Redondear().ToString("0.00").Replace(",","").Replace(".","").PadLeft(4, '0');
 
             return datosHorasComplementarias;
         }

@@ -193,7 +193,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             {
                 HORAS_TOTAL = datos.ClausulasContrato.HorasComplementarias.ToString("n0").PadLeft(4, '0')
                 + datos.ClausulasContrato.MinutosHorasComplementarias.ToString("n0").PadLeft(2, '0'),
-                PORCENTAJE_HORAS = datos.ClausulasContrato.PorcentajeHorasComplementarias.ToString().Replace(",", "").PadRight(4, '0')
+                PORCENTAJE_HORAS = datos.ClausulasContrato.PorcentajeHorasComplementarias.ToString("0.00").Replace(",", "").Replace(".", "").PadLeft(4, '0')
             };
         }
 
