@@ -146,6 +146,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                         var c441 = Contrato441Xml(datos);
                         contrato441.Add(c441);
                         break;
+                    case 450:
+                        var c450 = Contrato450Xml(datos);
+                        contrato450.Add(c450);
+                        break;
                     case 452:
                         var c452 = Contrato452Xml(datos);
                         contrato452.Add(c452);
@@ -214,6 +218,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
             CONTRATO.CONTRATO_421 = contrato421.ToArray();
             CONTRATO.CONTRATO_430 = contrato430.ToArray();
             CONTRATO.CONTRATO_441 = contrato441.ToArray();
+            CONTRATO.CONTRATO_450 = contrato450.ToArray();
             CONTRATO.CONTRATO_452 = contrato452.ToArray();
             CONTRATO.CONTRATO_501 = contrato501.ToArray();
             CONTRATO.CONTRATO_502 = contrato502.ToArray();
