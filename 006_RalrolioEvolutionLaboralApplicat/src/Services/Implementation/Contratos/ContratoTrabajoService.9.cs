@@ -385,7 +385,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                 var datosB = new DATOS_ADICIONALES_TRANSFORMACIONTYPE()
                 {
                 IND_DISCAPACIDAD = datos.IndicadorDiscapacidad.HasValue ? datos.IndicadorDiscapacidad.Value.ToString() : null,
-                CODIGO_COLECTIVO_REDUCCION = ((int)datos.ColectivoReduccionCuotas.Value).ToString("D2")
+                CODIGO_COLECTIVO_REDUCCION = datos.ColectivoReduccionCuotas.HasValue ? ((int)datos.ColectivoReduccionCuotas.Value).ToString("D2") : null
                 };
 
                 return datosB;
