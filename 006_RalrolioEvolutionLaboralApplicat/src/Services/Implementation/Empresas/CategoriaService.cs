@@ -364,7 +364,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 return new List<CategoriaDto>();
             }
 
-            IList<Categoria> categoriasConvenio = RepositoryFactory.GetAll<Categoria>().ToList();
+            var idCategoria = categoriaMaestra.Id;
+            Convenio convenio = RepositoryFactory.GetAll<Convenio>().Where(c => c.Categorias.Any(x => x.Id == idCategoria)).FirstOrDefault();
+            IList<Categoria> categoriasConvenio = convenio != null ? convenio.Categorias.Where(x => x.Id != idCategoria).ToList() : new List<Categoria>();
             return categoriasConvenio.ProjectedAsCollection<Categoria, CategoriaDto>(TypeAdapter);
         }
 
