@@ -149,7 +149,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 && categoriaEmpresa.DatosAntiguedad != null)
             {
                 // The settings are copied only when both categories already hold seniority data.
-                // Data created further down receives bands but not these two settings.
+                // Data created further down receives these two settings when it is created.
                 categoriaEmpresa.DatosAntiguedad.AplicarDeFormaAutomatica = categoriaConvenio.DatosAntiguedad.AplicarDeFormaAutomatica;
                 categoriaEmpresa.DatosAntiguedad.PeriodoCambioAntiguedad = categoriaConvenio.DatosAntiguedad.PeriodoCambioAntiguedad;
             }
@@ -190,7 +190,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     // Seniority data is created on the first band only, so an agreement with no
                     // bands never creates it.
                     if (categoriaEmpresa.DatosAntiguedad == null)
+                    {
                         categoriaEmpresa.WithDatosAntiguedad(CategoriaFactory.CreateDatosAntiguedad());
+                        categoriaEmpresa.DatosAntiguedad.AplicarDeFormaAutomatica = categoriaConvenio.DatosAntiguedad.AplicarDeFormaAutomatica;
+                        categoriaEmpresa.DatosAntiguedad.PeriodoCambioAntiguedad = categoriaConvenio.DatosAntiguedad.PeriodoCambioAntiguedad;
+                    }
 
                     categoriaEmpresa.DatosAntiguedad.AddLineaAntiguedad(lineaAntiguedad);
                 }
