@@ -51,7 +51,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             foreach (var idBorrar in idsBorrar)
             {
                 var lineaSeleccionada = ficha.DatosAntiguedad.Lineas.Where(x => x.Id == idBorrar).FirstOrDefault<LineaAntiguedadCategoria>();
-                if (lineaSeleccionada != null) RepositoryFactory.Delete<LineaAntiguedadCategoria>(idBorrar);
+                if (lineaSeleccionada != null)
+                {
+                    ficha.DatosAntiguedad.Lineas.Remove(lineaSeleccionada);
+                    RepositoryFactory.Delete<LineaAntiguedadCategoria>(idBorrar);
+                }
             }
 
             // The lines are cloned so the employee record gets its own copies and never shares
