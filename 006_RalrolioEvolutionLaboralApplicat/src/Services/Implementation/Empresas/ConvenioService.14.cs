@@ -76,15 +76,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 ficha.Categoria = categoriaConvenio.ToString();
             }
 
-            if (ficha.DatosIdentificacion.CategoriaConvenio != null)
+            if (ficha.DatosIdentificacion.CategoriaConvenio != null &&
+                convenioEmpresa.Categorias.Select(x => x.Id).Contains(ficha.DatosIdentificacion.CategoriaConvenio.Id))
             {                
                 ActualizarCategoriaFicha(ficha, mantenerImportesMayorCuantia, mantenerDatosTrabajadoresNoInformadosCategoria, actualizarDatosNoInformadosTrabajador);
             }
 
            
-            // This runs after the category data was copied, so a category outside the agreement is
-            // dropped from the record but the vacation, tariff, seniority and extra-pay values
-            // copied from it stay.
+            // A category outside the agreement was not copied above and is dropped from the
+            // record here.
             if (ficha.DatosIdentificacion.CategoriaConvenio != null &&
                 !convenioEmpresa.Categorias.Select(x => x.Id).Contains(ficha.DatosIdentificacion.CategoriaConvenio.Id))
             {
@@ -176,22 +176,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 }
             }
 
-            // The conditions test the category, not the record. A field is touched only when the
-            // category lacks it, and then the record gets that empty value (null, or 0 days).
-            // Example: category DiasVacaciones null clears the record's annual vacation days. The
-            // tariff group is the exception: it copies only when the category has one.
+            // The conditions test the category, not the record. A field is copied only when the
+            // category informs it; otherwise the record keeps its own value.
             if (mantenerDatosTrabajadoresNoInformadosCategoria)
             {
-                if (ficha.DatosIdentificacion.CategoriaConvenio.ClaveCalculoVacaciones == null)
+                if (ficha.DatosIdentificacion.CategoriaConvenio.ClaveCalculoVacaciones != null)
                     ficha.ClaveCalculoVacaciones = ficha.DatosIdentificacion.CategoriaConvenio.ClaveCalculoVacaciones;
 
-                if (ficha.DatosIdentificacion.CategoriaConvenio.ImporteFijoVacaciones == null)
+                if (ficha.DatosIdentificacion.CategoriaConvenio.ImporteFijoVacaciones != null)
                     ficha.ImporteFijoVacaciones = ficha.DatosIdentificacion.CategoriaConvenio.ImporteFijoVacaciones;
 
-                if (ficha.DatosIdentificacion.CategoriaConvenio.DiasVacaciones == null)
+                if (ficha.DatosIdentificacion.CategoriaConvenio.DiasVacaciones != null)
                     ficha.DatosContrato.DiasVacacionesAnuales = ficha.DatosIdentificacion.CategoriaConvenio.DiasVacaciones;
 
-                if (ficha.DatosIdentificacion.CategoriaConvenio.DiasPeriodoPrueba == 0)
+                if (ficha.DatosIdentificacion.CategoriaConvenio.DiasPeriodoPrueba != null && ficha.DatosIdentificacion.CategoriaConvenio.DiasPeriodoPrueba != 0)
                     ficha.DatosContrato.DiasPeriodoPrueba = ficha.DatosIdentificacion.CategoriaConvenio.DiasPeriodoPrueba == null ? 0 : (int)ficha.DatosIdentificacion.CategoriaConvenio.DiasPeriodoPrueba;
 
                 if (ficha.DatosIdentificacion.CategoriaConvenio.GrupoTarifa != null)
