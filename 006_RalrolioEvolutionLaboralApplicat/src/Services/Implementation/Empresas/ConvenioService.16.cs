@@ -152,44 +152,44 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             // for any rate it touches. Its test is on the category's value, not the worker's.
             if (mantenerDatosTrabajadoresNoInformadosCategoria)
             {
-                // The higher-amount comparison here uses the worker's current value against an
-                // empty category value.
+                // A rate the category informs becomes the larger of the category's and the
+                // worker's value.
                 if (mantenerImportesMayorCuantia)
                 {
-                    if (!categoria.ValorDiaAbsentismo.HasValue || categoria.ValorDiaAbsentismo.Value == 0)
+                    if (categoria.ValorDiaAbsentismo.HasValue && categoria.ValorDiaAbsentismo.Value != 0)
                         ficha.DatosConceptosSalariales.ValorDiaAbsentismo = (categoria.ValorDiaAbsentismo.Safe() > ficha.DatosConceptosSalariales.ValorDiaAbsentismo.Safe() ? categoria.ValorDiaAbsentismo.Safe() : ficha.DatosConceptosSalariales.ValorDiaAbsentismo.Safe());
-                    if (!categoria.ValorDiaHuelga.HasValue || categoria.ValorDiaHuelga.Value == 0)
+                    if (categoria.ValorDiaHuelga.HasValue && categoria.ValorDiaHuelga.Value != 0)
                         ficha.DatosConceptosSalariales.ValorDiaHuelga = (categoria.ValorDiaHuelga.Safe() > ficha.DatosConceptosSalariales.ValorDiaHuelga.Safe() ? categoria.ValorDiaHuelga.Safe() : ficha.DatosConceptosSalariales.ValorDiaHuelga.Safe());
-                    if (!categoria.ValorDiaSancion.HasValue || categoria.ValorDiaSancion.Value == 0)
+                    if (categoria.ValorDiaSancion.HasValue && categoria.ValorDiaSancion.Value != 0)
                         ficha.DatosConceptosSalariales.ValorDiaSancion = (categoria.ValorDiaSancion.Safe() > ficha.DatosConceptosSalariales.ValorDiaSancion.Safe() ? categoria.ValorDiaSancion.Safe() : ficha.DatosConceptosSalariales.ValorDiaSancion.Safe());
-                    if (!categoria.ValorHoraNocturna.HasValue || categoria.ValorHoraNocturna.Value == 0)
+                    if (categoria.ValorHoraNocturna.HasValue && categoria.ValorHoraNocturna.Value != 0)
                         ficha.DatosConceptosSalariales.ValorHoraNocturna = (categoria.ValorHoraNocturna.Safe() > ficha.DatosConceptosSalariales.ValorHoraNocturna.Safe() ? categoria.ValorHoraNocturna.Safe() : ficha.DatosConceptosSalariales.ValorHoraNocturna.Safe());
-                    if (!categoria.ValorHoraExtraEstructuralTipo1.HasValue || categoria.ValorHoraExtraEstructuralTipo1.Value == 0)
+                    if (categoria.ValorHoraExtraEstructuralTipo1.HasValue && categoria.ValorHoraExtraEstructuralTipo1.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo1 = (categoria.ValorHoraExtraEstructuralTipo1.Safe() > ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo1.Safe() ? categoria.ValorHoraExtraEstructuralTipo1.Safe() : ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo1.Safe());
-                    if (!categoria.ValorHoraExtraEstructuralTipo2.HasValue || categoria.ValorHoraExtraEstructuralTipo2.Value == 0)
+                    if (categoria.ValorHoraExtraEstructuralTipo2.HasValue && categoria.ValorHoraExtraEstructuralTipo2.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo2 = (categoria.ValorHoraExtraEstructuralTipo2.Safe() > ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo2.Safe() ? categoria.ValorHoraExtraEstructuralTipo2.Safe() : ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo2.Safe());
-                    if (!categoria.ValorHoraExtraNormalTipo1.HasValue || categoria.ValorHoraExtraNormalTipo1.Value == 0)
+                    if (categoria.ValorHoraExtraNormalTipo1.HasValue && categoria.ValorHoraExtraNormalTipo1.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraNormalTipo1 = (categoria.ValorHoraExtraNormalTipo1.Safe() > ficha.DatosConceptosSalariales.HoraExtraNormalTipo1.Safe() ? categoria.ValorHoraExtraNormalTipo1.Safe() : ficha.DatosConceptosSalariales.HoraExtraNormalTipo1.Safe());
-                    if (!categoria.ValorHoraExtraNormalTipo2.HasValue || categoria.ValorHoraExtraNormalTipo2.Value == 0)
+                    if (categoria.ValorHoraExtraNormalTipo2.HasValue && categoria.ValorHoraExtraNormalTipo2.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraNormalTipo2 = (categoria.ValorHoraExtraNormalTipo2.Safe() > ficha.DatosConceptosSalariales.HoraExtraNormalTipo2.Safe() ? categoria.ValorHoraExtraNormalTipo2.Safe() : ficha.DatosConceptosSalariales.HoraExtraNormalTipo2.Safe());
                 }
                 else
                 {
-                    if (!categoria.ValorDiaAbsentismo.HasValue || categoria.ValorDiaAbsentismo.Value == 0)
+                    if (categoria.ValorDiaAbsentismo.HasValue && categoria.ValorDiaAbsentismo.Value != 0)
                         ficha.DatosConceptosSalariales.ValorDiaAbsentismo = categoria.ValorDiaAbsentismo;
-                    if (!categoria.ValorDiaHuelga.HasValue || categoria.ValorDiaHuelga.Value == 0)
+                    if (categoria.ValorDiaHuelga.HasValue && categoria.ValorDiaHuelga.Value != 0)
                         ficha.DatosConceptosSalariales.ValorDiaHuelga = categoria.ValorDiaHuelga;
-                    if (!categoria.ValorDiaSancion.HasValue || categoria.ValorDiaSancion.Value == 0)
+                    if (categoria.ValorDiaSancion.HasValue && categoria.ValorDiaSancion.Value != 0)
                         ficha.DatosConceptosSalariales.ValorDiaSancion = categoria.ValorDiaSancion;
-                    if (!categoria.ValorHoraNocturna.HasValue || categoria.ValorHoraNocturna.Value == 0)
+                    if (categoria.ValorHoraNocturna.HasValue && categoria.ValorHoraNocturna.Value != 0)
                         ficha.DatosConceptosSalariales.ValorHoraNocturna = categoria.ValorHoraNocturna;
-                    if (!categoria.ValorHoraExtraEstructuralTipo1.HasValue || categoria.ValorHoraExtraEstructuralTipo1.Value == 0)
+                    if (categoria.ValorHoraExtraEstructuralTipo1.HasValue && categoria.ValorHoraExtraEstructuralTipo1.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo1 = categoria.ValorHoraExtraEstructuralTipo1;
-                    if (!categoria.ValorHoraExtraEstructuralTipo2.HasValue || categoria.ValorHoraExtraEstructuralTipo2.Value == 0)
+                    if (categoria.ValorHoraExtraEstructuralTipo2.HasValue && categoria.ValorHoraExtraEstructuralTipo2.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraEstructuralTipo2 = categoria.ValorHoraExtraEstructuralTipo2;
-                    if (!categoria.ValorHoraExtraNormalTipo1.HasValue || categoria.ValorHoraExtraNormalTipo1.Value == 0)
+                    if (categoria.ValorHoraExtraNormalTipo1.HasValue && categoria.ValorHoraExtraNormalTipo1.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraNormalTipo1 = categoria.ValorHoraExtraNormalTipo1;
-                    if (!categoria.ValorHoraExtraNormalTipo2.HasValue || categoria.ValorHoraExtraNormalTipo2.Value == 0)
+                    if (categoria.ValorHoraExtraNormalTipo2.HasValue && categoria.ValorHoraExtraNormalTipo2.Value != 0)
                         ficha.DatosConceptosSalariales.HoraExtraNormalTipo2 = categoria.ValorHoraExtraNormalTipo2;
                 }
             }
