@@ -50,6 +50,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     // The client is closed once the remote list has been read. Only the single
                     // selected agreement is used afterwards.
                     clientConvenio.Close();
+                    if (convenioResult == null)
+                        return conceptosEquivalente;
 
                     foreach (var conceptoServidor in convenioResult.ConceptosSalariales)
                     {
@@ -118,6 +120,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                             .Where(z => z.CodCuestionario == conveniomaestro.CodCuestionario)
                             .FirstOrDefault();
                     clientConvenio.Close();
+                    if (convenioResult == null)
+                        return categoriaRelacion;
 
                     // Remote categories are reduced to one per Codigo, keeping the first
                     // occurrence. This gives each code a single relation row even when the remote
