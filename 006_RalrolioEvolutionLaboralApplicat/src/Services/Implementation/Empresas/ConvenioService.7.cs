@@ -94,12 +94,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 if (dtoLinea.IsNew)
                 {
                     linea = null;
-                    // The factory receives the guarantee's amount type, so a new line starts with
-                    // the parent's TipoImporte before the DTO values are copied over it.
+                    // The factory receives the guarantee's amount type, and the line DTO is given
+                    // it too, as for existing lines, so the copy keeps the parent's TipoImporte.
                     linea = ConvenioFactory.CreateLineaGarantiaIt(garantiaItDto.TipoImporte);
                     
                     // The copy returns the line to use from here on. Its result is kept so that
                     // it, and not the factory instance, is added and given its formula.
+                    dtoLinea.TipoImporte = garantiaItDto.TipoImporte;
                     linea = linea.CopyPropertyValuesFromDto(dtoLinea);
                     garantia.Lineas.Add(linea);
 
