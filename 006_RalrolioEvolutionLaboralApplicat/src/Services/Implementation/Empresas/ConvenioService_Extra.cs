@@ -61,7 +61,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 AddDatosGenerales(convenioServer.Descripcion, convenioServer.Anyo, convenioServer.FechaAplicacion,
                     convenioServer.FechaEntradaVigor, convenioServer.FechaCaducidad, convenioServer.AmbitoAplicacion,
                     convenioServer.Boletin, convenioServer.ConvenioSeguridadSocial.Descripcion, convenioServer.ConvenioSeguridadSocial.Codigo,
-                    convenioNuevo, convenioExistente, convenioServer.HorasTrabajoAnyo, convenioServer.FechaRevision, convenioServer.DiasTrabajoAnyo, convenioNuevo.PeriodoCambioAntiguedad
+                    convenioNuevo, convenioExistente, convenioServer.HorasTrabajoAnyo, convenioServer.FechaRevision, convenioServer.DiasTrabajoAnyo, convenioServer.PeriodoCambioAntiguedad
                     );
 
                 AddDiasPermiso(convenioServer, convenioNuevo);
