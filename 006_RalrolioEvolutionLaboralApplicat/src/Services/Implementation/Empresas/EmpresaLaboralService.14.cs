@@ -28,6 +28,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                       Representantes =c.MainCentro.Representantes,
                       c.RegularizacionRetencion
                   }).FirstOrDefault();
+            if (result == null)
+                return null;
              
             // IBAN_MainCentro is the IBAN of the first account that is both principal and of type
             // ABONOS or TODAS, or null when there is none. Representante_MainCentro is the first
