@@ -133,16 +133,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 {
                     var result = RepositoryFactory.GetAll<Centro>().Where(c => c.Id == centro.Id).SelectMany(v => v.Variaciones).ToList();
 
-                    // Null bonuses are skipped. A centre with no bonuses sums to 0, so the full
-                    // annual credit is left.
+                    // Null bonuses are skipped. A centre with no bonuses sums to 0, so nothing
+                    // is subtracted for it.
                     decimal? sumaCredito = result.Where(x => x.BonificacionFormacionContinua != null).Select(x => x.BonificacionFormacionContinua).Sum();
 
-                    creditoPendiente = creditoFormacionContinua.CreditoAnual - (sumaCredito.HasValue ? sumaCredito.Value : 0);
+                    creditoPendiente = creditoPendiente - (sumaCredito.HasValue ? sumaCredito.Value : 0);
                 }
                 else
                 {
                     decimal? sumaCredito = centroSeleccionado.Variaciones.Where(x => x.BonificacionFormacionContinua != null).Select(x => x.BonificacionFormacionContinua).Sum();
-                    creditoPendiente = creditoFormacionContinua.CreditoAnual - (sumaCredito.HasValue ? sumaCredito.Value : 0);
+                    creditoPendiente = creditoPendiente - (sumaCredito.HasValue ? sumaCredito.Value : 0);
                 }
             }
             return creditoPendiente;
