@@ -153,7 +153,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             {
                 // A centre that already holds the new agreement is skipped, so it never ends up
                 // with the same agreement twice.
-                if (centro.Convenios.ToList().Exists(x => x.Id == newConvenio.Id)) continue;
+                if (centro.Convenios.ToList().Exists(x => x.Codigo == newConvenio.Codigo)) continue;
 
                 // The clone is built before the old agreement is removed, using the centre code
                 // and the owning company code.
