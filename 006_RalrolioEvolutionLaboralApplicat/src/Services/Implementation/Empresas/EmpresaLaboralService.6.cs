@@ -45,12 +45,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     }
 
                     RepositoryFactory.Delete<ContratoCentro>(id);
+                    centro.Contratos.Remove(oldContrato);
                 }
             }
 
             // Stored contracts still in the collection with a non-zero id are rebuilt from the
-            // dto; FirstOrDefault on the dto returns null for an id it lacks, which
-            // GetContratoFromDto then dereferences.
+            // dto; contracts missing from the dto have already left the collection above.
             List<int> idUpdate = centro.Contratos.Select(x => x.Id).Where(x => x != 0).ToList();
             foreach (int id in idUpdate)
             {
@@ -127,7 +127,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             foreach (int id in ids)
             {
                 if (!dto.ClausulasAsociadas.Select(x => x.Id).Contains(id))
+                {
                     RepositoryFactory.Delete<ClausulaContratoCentro>(id);
+                    contrato.ClausulasAsociadas.Remove(contrato.ClausulasAsociadas.Where(o => o.Id == id).FirstOrDefault());
+                }
             }
 
             // Only clauses with id 0 that are also marked IsNew are added; an id-0 clause without
