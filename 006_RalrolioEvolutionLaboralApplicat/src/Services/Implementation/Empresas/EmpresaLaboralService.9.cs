@@ -50,10 +50,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 					foreach (TrabajadorBonificacionFormacionContinuaDto tbfcDto in
 						variacionDto.TrabajadoresBonificacionFormacionContinua)
 					{
-						// New DTO rows carry Id 0, so they only match entity rows that also still
-						// have Id 0; otherwise a new entity row is created.
+						// New DTO rows carry Id 0, so they never match an entity row and a new
+						// entity row is created for each of them.
 						TrabajadorBonificacionFormacionContinua tbfc = variacion.TrabajadoresBonificacionFormacionContinua.Where(
-							v => v.Id == tbfcDto.Id).FirstOrDefault();
+							v => tbfcDto.Id != 0 && v.Id == tbfcDto.Id).FirstOrDefault();
 						if (tbfc == null)
 						{
 							tbfc = TrabajadorFactory.CreateTrabajadorBonificacionFormacionContinua();
