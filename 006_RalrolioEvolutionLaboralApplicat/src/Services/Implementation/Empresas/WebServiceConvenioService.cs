@@ -95,6 +95,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     FechaCaducidad = conveniosMaestroEnt.FechaCaducidad,
                     ConvenioSeguridadSocial=conveniosMaestroEnt.ConvenioSeguridadSocial
                 };
+                conveniosMaestroDto.SetId(conveniosMaestroEnt.Id);
                 result.Add(conveniosMaestroDto);
             }
 
