@@ -32,9 +32,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
         public static string DirectoryPathAbsentismos = ConfigurationManager.AppSettings["DirectoryPathAbsentismos"];
 
         /// <summary>
-        /// This is static, so each construction replaces the factory used by every instance.
+        /// Each instance keeps the factory it was constructed with.
         /// </summary>
-        private static IRepositoryFactory RepositoryFactory { get; set; }
+        private IRepositoryFactory RepositoryFactory { get; set; }
       
         public HRInfinityService(IRepositoryFactory repositoryFactory)
         {
@@ -274,7 +274,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
             result.Add(newInfoTypes8);
 
             //AA. 0009. Bank Detail
-            if (ficha.DatosParametros.FormasPago.DatosCCCPago != null && ficha.DatosParametros.FormasPago.DatosCCCPago.Count > 0 && string.IsNullOrEmpty(ficha.DatosParametros.FormasPago.DatosCCCPago.FirstOrDefault().CodigoIban))
+            if (ficha.DatosParametros.FormasPago.DatosCCCPago != null && ficha.DatosParametros.FormasPago.DatosCCCPago.Count > 0 && !string.IsNullOrEmpty(ficha.DatosParametros.FormasPago.DatosCCCPago.FirstOrDefault().CodigoIban))
             {
                 var newInfoTypes9 = HRInfinityFactory.CreateInfoType9(trabajador, ficha, FechaAlta);
                 result.Add(newInfoTypes9);
@@ -367,7 +367,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Interop
                                     // subtype, so both are matched that way here. If several
                                     // records match, the last one in list order wins.
                                     HRInfinity = data.Value.Where(x => x.Trabajador.Id.ToString() == data1.Empleado && x.Trabajador.Empresa.Empresa.Codigo == data1.Empresa
-                                                            && x.Ficha.DatosContrato.FechaBaja.Value.AddDays(1) == data1.FechaIni &&
+                                                            && x.Ficha.DatosContrato.FechaBaja?.AddDays(1) == data1.FechaIni &&
                                                              x.TipoMedida == medida && x.SubtipoMedida == subTipoMedida).ToList().LastOrDefault();
                                 }
                                 else if (medida == null && subTipoMedida == null)
