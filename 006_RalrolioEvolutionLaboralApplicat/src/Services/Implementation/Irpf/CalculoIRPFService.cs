@@ -146,13 +146,18 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
 
                     // A forced rate is never overwritten, but UltimoPorcentajeCalculado is always
                     // updated. The agreed minimum acts as a floor. For example, with a minimum of
-                    // 15 and a calculated 12.5, 15 is applied. When the minimum is used, the
-                    // finiquito's ficha is not updated.
+                    // 15 and a calculated 12.5, 15 is applied. The finiquito's ficha receives
+                    // the applied rate.
                     if (!ficha.DatosIrpf.PorcentajeIrpfForzado)
                     {
                         if (irpf.PorcentajeMinimoPactado.HasValue
                             && irpf.PorcentajeMinimoPactado.Value > porcentajeIRPF)
+                        {
                             irpf.PorcentajeAplicado = irpf.PorcentajeMinimoPactado.Value;
+
+                            if (calculoFiniquito != null)
+                                calculoFiniquito.CalculoNomina.Ficha.DatosIrpf.PorcentajeAplicado = irpf.PorcentajeMinimoPactado.Value;
+                        }
                         else
                         {
                             irpf.PorcentajeAplicado = porcentajeIRPF;
