@@ -95,7 +95,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         };
                         if (descendientes.Count > 4)
                         {
-                            generarNuevoRegistroDescendientes = true;
+                            generarNuevoRegistroDescendientes = descendientes.Count > 8;
                             // The second record takes descendants from index 4 on. With 10
                             // descendants it gets indexes 4 to 9.
                             datos2.Ficha.DatosIrpf.Descendientes = new System.Collections.ObjectModel.ObservableCollection<DescendienteDto>(descendientes
@@ -103,7 +103,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         }
                         if (ascendientes.Count > 2)
                         {
-                            generarNuevoRegistroAscendientes = true;
+                            generarNuevoRegistroAscendientes = ascendientes.Count > 4;
                             // Ascendants from index 2 on go into the second record.
                             datos2.Ficha.DatosIrpf.Ascendientes = new System.Collections.ObjectModel.ObservableCollection<AscendienteDto>(ascendientes
                                 .Where((x, index) => index > 1).ToList());
