@@ -38,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 t.Apellido,
                                 t.SegundoApellido,
                                 t.CodigoTrabajador,
-                                Fichas = t.Fichas.Where(ficha => (!ficha.DatosContrato.FechaAlta.HasValue || ficha.DatosContrato.FechaAlta <= fechaFin) && (!ficha.DatosContrato.FechaBaja.HasValue || ficha.DatosContrato.FechaBaja >= fechaInicio)).OrderBy(f => f.Numero).Select(f => new
+                                Fichas = t.Fichas.Where(ficha => ficha.DatosIdentificacion.CentroTrabajo.Id == centro.Id && (!ficha.DatosContrato.FechaAlta.HasValue || ficha.DatosContrato.FechaAlta <= fechaFin) && (!ficha.DatosContrato.FechaBaja.HasValue || ficha.DatosContrato.FechaBaja >= fechaInicio)).OrderBy(f => f.Numero).Select(f => new
                             {
                                 FechaAlta = f.DatosContrato.FechaAlta,
                                 FechaBaja = f.DatosContrato.FechaBaja,
