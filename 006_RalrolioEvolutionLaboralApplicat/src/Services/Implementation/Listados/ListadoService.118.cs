@@ -125,9 +125,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 			if (transferencias != null && transferencias.Count > 0)
 			{
 				nifCifEmpresa = transferencias[0].CifEmpresa;
-				// The company name has accents and commas removed. The same value is used as both
-				// InitgPty and Dbtr Nm.
-				nombreEmpresa = StringExtensions.RemoveComas(StringExtensions.RemoveAccents(transferencias[0].NombreEmpresa));
+				// The company name has accents and commas removed and is escaped for XML. The same
+				// value is used as both InitgPty and Dbtr Nm.
+				nombreEmpresa = System.Security.SecurityElement.Escape(StringExtensions.RemoveComas(StringExtensions.RemoveAccents(transferencias[0].NombreEmpresa)));
 			}
 
 			string content = "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"no\"?>" +
@@ -256,7 +256,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         		result += "<Cdtr>";
                 // Safe is applied before the accent and comma removal, so a null worker name can
                 // be cleaned.
-                result += "<Nm>" + StringExtensions.RemoveComas(StringExtensions.RemoveAccents(StringExtensions.Safe(transf.NombreTrabajador))) + "</Nm>";
+                result += "<Nm>" + System.Security.SecurityElement.Escape(StringExtensions.RemoveComas(StringExtensions.RemoveAccents(StringExtensions.Safe(transf.NombreTrabajador)))) + "</Nm>";
         		result += "<PstlAdr>";
                 result += "<Ctry>ES</Ctry>";
 				result += "</PstlAdr>";
@@ -276,7 +276,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 result += "<RmtInf>";
                 // If the worker has an Expediente, it is placed before the concept, separated by
                 // one space. Otherwise only the cleaned concept is written.
-                result += "<Ustrd>" + (!string.IsNullOrEmpty(transf.Expediente) ? transf.Expediente + " " : string.Empty) + StringExtensions.RemoveComas(StringExtensions.RemoveAccents(StringExtensions.Safe(conceptoTransferencia))) + "</Ustrd>";
+                result += "<Ustrd>" + System.Security.SecurityElement.Escape((!string.IsNullOrEmpty(transf.Expediente) ? transf.Expediente + " " : string.Empty) + StringExtensions.RemoveComas(StringExtensions.RemoveAccents(StringExtensions.Safe(conceptoTransferencia)))) + "</Ustrd>";
                 result += "</RmtInf>";
 		        result += "</CdtTrfTxInf>" + SEPARADORLINEA;
 		    }

@@ -192,11 +192,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 
             // The company NIF and name come from the first transfer, and all transfers are taken
             // to be from one company. With no transfers both keep their initial values. Accents
-            // and commas are stripped from the name.
+            // and commas are stripped from the name, which is then escaped for XML.
             if (transferencias != null && transferencias.Count > 0)
             {
                 nifCifEmpresa = transferencias[0].CifEmpresa;
-                nombreEmpresa = transferencias[0].NombreEmpresa.RemoveAccents().RemoveComas();
+                nombreEmpresa = System.Security.SecurityElement.Escape(transferencias[0].NombreEmpresa.RemoveAccents().RemoveComas());
             }
 
             return "<?xml version=\"1.0\" encoding=\"UTF-8\" standalone=\"no\"?>" +
@@ -306,7 +306,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 SEPA_info += "</FinInstnId>";
                 SEPA_info += "</CdtrAgt>";
                 SEPA_info += "<Cdtr>";
-                SEPA_info += "<Nm>" + t.Titular.Safe().Trim().RemoveAccents().RemoveComas() + "</Nm>";
+                SEPA_info += "<Nm>" + System.Security.SecurityElement.Escape(t.Titular.Safe().Trim().RemoveAccents().RemoveComas()) + "</Nm>";
                 SEPA_info += "<PstlAdr>";
                 SEPA_info += "<Ctry>ES</Ctry>";
                 SEPA_info += "</PstlAdr>";
@@ -325,8 +325,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 SEPA_info += "</CdtrAcct>";
                 SEPA_info += "<RmtInf>";
                 // When a file number is present, it is put before the concept with one space
-                // between them. Accents and commas are stripped from the concept.
-                SEPA_info += "<Ustrd>" + (!string.IsNullOrEmpty(t.Expediente) ? t.Expediente + " " : string.Empty) + conceptoTransferencia.Safe().RemoveAccents().RemoveComas() + "</Ustrd>";
+                // between them. Accents and commas are stripped from the concept, and the text is
+                // escaped for XML.
+                SEPA_info += "<Ustrd>" + System.Security.SecurityElement.Escape((!string.IsNullOrEmpty(t.Expediente) ? t.Expediente + " " : string.Empty) + conceptoTransferencia.Safe().RemoveAccents().RemoveComas()) + "</Ustrd>";
                 // The structured creditor reference is written only when the worker has a
                 // garnishment reference. Otherwise RmtInf carries only the unstructured text.
                 if (!string.IsNullOrEmpty(t.ReferenciaEmbargo))
