@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // together.
                         var totalPorcentaje = departamentos.Where(r => r.IdDepartamento == idDepartamento).Sum(r => r.PorcentajeParticipacion)/ndias;
                         var dto = new DepartamentoTrabajadorListDto();
-                        dto.PorcentajeParticipacion = Math.Round(totalPorcentaje, 25);
+                        dto.PorcentajeParticipacion = Math.Round(totalPorcentaje, 2);
                         dto.IdTrabajador = idTrabajador;
                         // The work centre comes from the first daily row for that department.
                         dto.IdCentro = departamentos.Where(r => r.IdDepartamento == idDepartamento).Select(r=>r.IdCentro).FirstOrDefault();
