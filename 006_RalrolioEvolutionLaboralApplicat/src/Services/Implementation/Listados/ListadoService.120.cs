@@ -66,9 +66,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         var centro = empresaLaboral.MainCentro;
 
                         form.SetField("Empresa", empresaLaboral.Empresa.RazonSocial.Safe());
-                        // If the activity code list exists but is empty, FirstOrDefault returns
-                        // null and reading Codigo throws.
-                        form.SetField("CNAE", centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CodigosCnae != null ? centro.ConfiguracionSeguridadSocial.CodigosCnae.FirstOrDefault().Codigo.Safe() : string.Empty);
+                        // If the activity code list exists but is empty, the field is left
+                        // blank.
+                        form.SetField("CNAE", centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CodigosCnae != null ? centro.ConfiguracionSeguridadSocial.CodigosCnae.FirstOrDefault()?.Codigo.Safe() ?? string.Empty : string.Empty);
                         form.SetField("EntidadATEP", centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.MutuaAccidente != null ? centro.ConfiguracionSeguridadSocial.MutuaAccidente.Nombre : string.Empty);
                         form.SetField("Domicilio", empresaLaboral.Empresa.DomicilioFiscal == null ? string.Empty : empresaLaboral.Empresa.DomicilioFiscal.ToString());
                         form.SetField("LocalidadCPostal", empresaLaboral.Empresa.DomicilioFiscal == null || empresaLaboral.Empresa.DomicilioFiscal.Poblacion == null ? string.Empty : $"{empresaLaboral.Empresa.DomicilioFiscal.Poblacion.Nombre.Safe()} CP:{empresaLaboral.Empresa.DomicilioFiscal.CodigoPostal.Safe()}");

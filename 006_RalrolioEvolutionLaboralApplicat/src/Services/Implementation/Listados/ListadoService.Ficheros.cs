@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 result.Add(new DatosModeloFPHIBDto
                 {
                     RazonSocial = empresaLaboral.Empresa.RazonSocial.Safe(),
-                    CodigoCNAE = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CodigosCnae != null ? centro.ConfiguracionSeguridadSocial.CodigosCnae.FirstOrDefault().Codigo.Safe() : string.Empty,
+                    CodigoCNAE = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.CodigosCnae != null ? centro.ConfiguracionSeguridadSocial.CodigosCnae.FirstOrDefault()?.Codigo.Safe() ?? string.Empty : string.Empty,
                     MutuaAccidente = centro.ConfiguracionSeguridadSocial != null && centro.ConfiguracionSeguridadSocial.MutuaAccidente != null ? centro.ConfiguracionSeguridadSocial.MutuaAccidente.Nombre : string.Empty,
                     DomicilioFiscal = domicilio == null ? string.Empty : domicilio.ToString(),
                     LocalidadCPPostal = domicilio == null || domicilio.Poblacion == null ? string.Empty : $"{domicilio.Poblacion.Nombre.Safe()} CP:{domicilio.CodigoPostal.Safe()}",
