@@ -55,9 +55,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     new OpcionesListado.Opcion
                     {Codigo = ((int)OpcionesListado.Opciones.OpcionSupervisionEnvioTC2DetalleSinEnviarTodas), Descripcion = OpcionesListado.Opciones.OpcionSupervisionEnvioTC2DetalleSinEnviarTodasDescripcion()},
                     new OpcionesListado.Opcion
-                    {Codigo = ((int)OpcionesListado.Opciones.OpcionSupervisionEnvioTC2ResumenSinEnviarEmpresas), Descripcion = OpcionesListado.Opciones.OpcionSupervisionEnvioTC2DetalleSinEnviarEmpreasDescripcion() },
+                    {Codigo = ((int)OpcionesListado.Opciones.OpcionSupervisionEnvioTC2ResumenSinEnviarEmpresas), Descripcion = OpcionesListado.Opciones.OpcionSupervisionEnvioTC2ResumenSinEnviarEmpresasDescripcion() },
                     new OpcionesListado.Opcion
-                    {Codigo = ((int)OpcionesListado.Opciones.OpcionSupervisionEnvioTC2ResumenSinEnviarTodas), Descripcion = OpcionesListado.Opciones.OpcionSupervisionEnvioTC2DetalleSinEnviarTodasDescripcion()}
+                    {Codigo = ((int)OpcionesListado.Opciones.OpcionSupervisionEnvioTC2ResumenSinEnviarTodas), Descripcion = OpcionesListado.Opciones.OpcionSupervisionEnvioTC2ResumenSinEnviarTodasDescripcion()}
 
                 };
 
