@@ -100,10 +100,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     nominas.Add(group.First().Nomina);
                 }
 
-                // Both bounds compare against the same FechaListado() value. A payslip passes only
-                // when its period start is not before that date and its end is not after it.
+                // A payslip passes when its period overlaps the listing window: it starts no later
+                // than FechaFinListado() and ends no earlier than FechaListado().
                 var listaNominas =
-                    nominas.FindAll(x => x.Periodo.PeriodoInicio >= FechaListado() && x.Periodo.PeriodoFin <= FechaListado());
+                    nominas.FindAll(x => x.Periodo.PeriodoInicio <= FechaFinListado() && x.Periodo.PeriodoFin >= FechaListado());
 
                 // Agrupar por Sueldo.Id las Nominas del departamento buscado
                 var nominasSueldoGroups = listaNominas
@@ -247,11 +247,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 listaExtras.Add(group.FirstOrDefault());
             }
 
-            // The date window compares FechaPago with the same FechaListado() value on both sides.
+            // A receipt passes when its FechaPago falls between FechaListado() and FechaFinListado().
             var listaPuestosExtra =
                 listaExtras.Where(x => x.Sueldo.Ficha.DatosIdentificacion.CentroTrabajo.Departamentos.Select(y => y.Id)
                         .Contains(busquedaDepartamento.Id) && x.FechaPago >= FechaListado()
-                                       && x.FechaPago <= FechaListado()).GroupBy(x => x.SueldoId).Select(group =>
+                                       && x.FechaPago <= FechaFinListado()).GroupBy(x => x.SueldoId).Select(group =>
                     {
                         var nomina = group.First();
 
@@ -277,7 +277,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 informes = informes.Where(x =>
                     x.Sueldo.Ficha.DatosIdentificacion.CentroTrabajo.Departamentos.Select(y => y.Id)
                         .Contains(busquedaDepartamento.Id) && x.FechaPago >= FechaListado()
-                    && x.FechaPago <= FechaListado()).ToList();
+                    && x.FechaPago <= FechaFinListado()).ToList();
 
             nuevaLista.InformeTrabajadores.AddRange(informes);
             // Sorted into a copy, then cleared and refilled, so the existing InformeTrabajadores
@@ -346,7 +346,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         }
 
         /// <summary>
-        /// Arrears listing; rows are kept only when FechaPago falls in the FechaListado() window.
+        /// Arrears listing; rows are kept only when FechaPago falls between FechaListado() and
+        /// FechaFinListado().
         /// </summary>
         public AtrasoListadoDto ObtenerInformeAtraso(TrabajadorListadoDto trabajador,
             BusquedaCriterioDto filtroGenericoById)
@@ -369,7 +370,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             var listaPuestosAtraso =
                 listaAtraso.Where(x => x.Sueldo.Ficha.DatosIdentificacion.CentroTrabajo.Departamentos.Select(y => y.Id)
                         .Contains(filtroGenericoById.Id) && x.FechaPago >= FechaListado()
-                                       && x.FechaPago <= FechaListado())
+                                       && x.FechaPago <= FechaFinListado())
                     .GroupBy(x => x.SueldoId).Select(group =>
                     {
                         var nomina = group.First();
@@ -391,7 +392,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             if (filtroGenericoById.Id > 0)
                 informes = informes.Where(x => x.Sueldo.Ficha.DatosIdentificacion.CentroTrabajo.Departamentos
                     .Select(y => y.Id).Contains(filtroGenericoById.Id) && x.FechaPago >= FechaListado()
-                                               && x.FechaPago <= FechaListado()).ToList();
+                                               && x.FechaPago <= FechaFinListado()).ToList();
 
 
             nuevaLista.InformeTrabajadores.AddRange(informes);
