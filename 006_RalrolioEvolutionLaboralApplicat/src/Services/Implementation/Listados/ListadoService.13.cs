@@ -32,9 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // directly.
             if (centro != null)
             {
-                // Any exception during the query or mapping is caught and discarded, so the caller
-                // receives whatever rows were added before the failure, possibly none, with no way
-                // to tell a failure from an empty centre.
+                // Any exception during the query or mapping is passed on to the caller, so a
+                // failure is never returned as a partial or empty list.
                 try
                 {
                     // Filtramos los trabajadores cuyas fichas están vinculadas al centro,
@@ -144,7 +143,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         }
                     }                  
                 }
-                catch (Exception) { }
+                catch (Exception) { throw; }
             }
 
             // Rows follow the order the repository returns employees and, within each, the order

@@ -97,8 +97,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         }
 
         /// <summary>
-        /// Unlike the other DSS listings, any exception from the repository or the cast is
-        /// swallowed. The caller gets an empty list and cannot tell a failure from an empty result.
+        /// As with the other DSS listings, any exception from the repository or the cast is passed
+        /// on to the caller, so a failure is never returned as an empty list.
         /// </summary>
         public async Task<IList<DocumentoSeguroSocialDerechoDto>> ListadoDSSListaNinosAsync(DateTime fechaEjecucion,
             long codigoOrganizacion)
@@ -112,8 +112,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             catch(Exception)
             {
-                var documento =new List< DocumentoSeguroSocialDerechoDto>();
-                return documento;
+                throw;
             }
         }
 
