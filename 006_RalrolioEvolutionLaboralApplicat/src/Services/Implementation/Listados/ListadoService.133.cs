@@ -167,7 +167,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         {
                             Nombre = x.Nombre
                         }).ToDictionary(g1 => new { g1.Key.Nombre }, g1 => g1.Sum(x => x.Importe)),
-                        Atrasos = g.SelectMany(x => x.Nomina.Atrasos.Where(z => z.ConceptosSalariales.Any(
+                        Atrasos = g.Take(1).SelectMany(x => x.Nomina.Atrasos.Where(z => z.ConceptosSalariales.Any(
                                         a => a.Deduccion > 0 && a.ImportePendiente == false &&
                                     a.Concepto.Codigo != 420.ToString() && a.Concepto.Codigo != 428.ToString() &&
                                     a.Concepto.Codigo != 421.ToString()
@@ -199,7 +199,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         CodigoGrupoCotizacion = centrosFormacion,
                         Apellido = item2.Apellido1,
                         SegundoApellido = item2.Apellido2,
-                        ConceptosAtrasos = item2.Atrasos.Union(item2.ConceptosSalariales).GroupBy(g => g.Key.Nombre).Select(g => new
+                        ConceptosAtrasos = item2.Atrasos.Concat(item2.ConceptosSalariales).GroupBy(g => g.Key.Nombre).Select(g => new
                         {
                             g.Key,
                             ImporteTotal = g.Sum(x => x.Value)
@@ -300,7 +300,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             var liquidacion = _liquidacionRepository.FindByIdList(lista);
             var listadoCSCuadro = new List<ListadoCSCuadroDto>();
 
-            var finalTmp = new List<ListadoCSCuadroDto>();
+            var finalTmp = listadoCSCuadro;
 
             //Recorremos la lista de los trabajadores agrupados para concatenar el listado.
             foreach (var item in liquidacion)
@@ -361,10 +361,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                         listadoCSCuadro.Add(listadoCS);
                     }
-                    // finalTmp becomes the same list object as listadoCSCuadro, not a copy. From
-                    // this point, every row added to listadoCSCuadro, arrears included, is also in
-                    // the result. If no liquidation ever reaches this line, the method returns an
-                    // empty list even when arrear rows were built.
+                    // finalTmp is the same list object as listadoCSCuadro from the start, not a
+                    // copy, so every row added to listadoCSCuadro, arrears included, is also in
+                    // the result.
                     finalTmp = listadoCSCuadro;
 
                 }
@@ -387,10 +386,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                                          }))
                 {
                      
-                        // The match is by concept name alone across every row built so far, with
-                        // no check on worker or company. An arrear can therefore add into another
-                        // worker's row that has the same concept name.
-                        var i = listadoCSCuadro.FirstOrDefault(x => x.NombreCS == concepto.Key.Nombre);
+                        // The match is by concept name, worker code and company code across every
+                        // row built so far, so an arrear adds only into its own worker's row.
+                        var i = listadoCSCuadro.FirstOrDefault(x => x.NombreCS == concepto.Key.Nombre && Equals(x.CodigoTrabajador, trabajador) && Equals(x.CodigoEmpresa, empresa));
                         
                             if (i != null) {
                                 // Both Cantidad and Importe take the deducted amount, so after
@@ -456,7 +454,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         {
             var atraso = _atrasoRepository.FindByAtrasoAsync(lista);
             var listadoCSCuadro = new List<ListadoCSCuadroDto>();
-            var finalTmp = new List<ListadoCSCuadroDto>();
+            var finalTmp = listadoCSCuadro;
             //Recorremos la lista de los trabajadores agrupados para concatenar el listado.
             foreach (var item in atraso)
             {
@@ -513,9 +511,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                         listadoCSCuadro.Add(listadoCS);
                     }
-                    // Same aliasing as in the liquidation listing. The result shares the list with
-                    // listadoCSCuadro only once some arrear has a qualifying positive amount.
-                    // Otherwise the result stays empty.
+                    // Same aliasing as in the liquidation listing. The result already shares the
+                    // list with listadoCSCuadro from the start.
                     finalTmp = listadoCSCuadro;
 
                 }
@@ -528,9 +525,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 }))
                 {
 
-                    // The match uses concept name and quotation group, but not the worker. Two
-                    // workers in the same group with the same concept name share one row.
-                    var i = listadoCSCuadro.FirstOrDefault(x => x.NombreCS == concepto.Key.Nombre && x.CodigoGrupoCotizacion == centro);
+                    // The match uses concept name, quotation group and worker code, so each
+                    // worker keeps its own row.
+                    var i = listadoCSCuadro.FirstOrDefault(x => x.NombreCS == concepto.Key.Nombre && x.CodigoGrupoCotizacion == centro && Equals(x.CodigoTrabajador, trabajador));
                         
                     if (i != null)
                     {
@@ -795,7 +792,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                             !a.Concepto.Codigo.Equals("2800") && !a.Concepto.Codigo.Equals("2801") && !a.Concepto.Codigo.Equals("6718")))
                                             .GroupBy(x => new { x.Nombre })
                                             .ToDictionary(g1 => new { g1.Key.Nombre }, g1 => g1.Sum(x => x.Importe)),
-                        Atrasos = g.SelectMany(x => x.Nomina.Atrasos
+                        Atrasos = g.Take(1).SelectMany(x => x.Nomina.Atrasos
                                     .Where(z => z.ConceptosSalariales.Any(a => a.Deduccion > 0 && !a.ImportePendiente &&
                                       !a.Concepto.Codigo.Equals("420") && !a.Concepto.Codigo.Equals("428") &&
                                       !a.Concepto.Codigo.Equals("421")
@@ -934,7 +931,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         {
             var atraso = _atrasoRepository.FindByAtrasoAsync2(lista);
             var listadoCSCuadro = new List<ListadoCSAtrasoCuadroDto>();
-            var finalTmp = new List<ListadoCSAtrasoCuadroDto>();
+            var finalTmp = listadoCSCuadro;
 
             // All worker group assignments are loaded once and searched in memory for each arrear.
             // The first assignment found for the worker wins, and "" is used when there is none.
@@ -1005,10 +1002,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                         listadoCSCuadro.Add(listadoCS);
                     }
-                    // finalTmp becomes the same list object as listadoCSCuadro. Deduction rows
-                    // join the result only after some arrear has had qualifying positive amounts.
-                    // With none, the method returns an empty list. No names are removed in this
-                    // variant.
+                    // finalTmp is the same list object as listadoCSCuadro from the start, so
+                    // deduction rows are in the result even when no arrear has qualifying
+                    // positive amounts. No names are removed in this variant.
                     finalTmp = listadoCSCuadro;
 
                 }
