@@ -27,9 +27,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // Excludes the given record by reference, so it can never be picked as its own
                 // predecessor.
                 var fichas = fichasTrabajador.Where(F => F != ficha).ToList();
-                // Takes the first match in collection order whose validity ended before this one
-                // began, not necessarily the closest; open-ended records are skipped.
-                var anteriorFicha = fichas.Where(F => F.FechaVigenciaHasta != null && F.FechaVigenciaHasta < ficha.FechaVigenciaDesde).FirstOrDefault();
+                // Takes the closest record whose validity ended before this one began;
+                // open-ended records are skipped.
+                var anteriorFicha = fichas.Where(F => F.FechaVigenciaHasta != null && F.FechaVigenciaHasta < ficha.FechaVigenciaDesde).OrderByDescending(F => F.FechaVigenciaHasta).FirstOrDefault();
 
                 while (anteriorFicha != null)
                 {
@@ -39,7 +39,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         || anteriorFicha.RazonDuplicacion.Value != RazonDuplicacionEnum.Vencimientos)
                         return anteriorFicha;
 
-                    anteriorFicha = fichas.Where(F => F.FechaVigenciaHasta != null && F.FechaVigenciaHasta < anteriorFicha.FechaVigenciaDesde).FirstOrDefault();
+                    anteriorFicha = fichas.Where(F => F.FechaVigenciaHasta != null && F.FechaVigenciaHasta < anteriorFicha.FechaVigenciaDesde).OrderByDescending(F => F.FechaVigenciaHasta).FirstOrDefault();
                 }
             }
 
