@@ -30,14 +30,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                   .GroupBy(x => x.Ficha.DatosIdentificacion.CategoriaConvenio != null ? x.Ficha.DatosIdentificacion.CategoriaConvenio.Codigo.ToString() : string.Empty)
                                   .ToDictionary(x => !string.IsNullOrEmpty(x.Key) ? x.FirstOrDefault().Ficha.DatosIdentificacion.CategoriaConvenio.ToString() : string.Empty, x => x.ToList());
                 case TipoAgrupacionSociedades.TipoListadoDeSociedadesEnum_CodigoContrato:
-                    // Only the sort key guards against a missing contract. GroupBy reads
-                    // Contrato.Codigo directly, so a payslip without a contract throws.
+                    // Payslips without a contract fall into the empty-label group.
                     return nominas.OrderBy(x => x.Ficha.DatosContrato.Contrato != null ? x.Ficha.DatosContrato.Contrato.Codigo.ToString() : string.Empty, new CustomSort())
-                                  .GroupBy(x => x.Ficha.DatosContrato.Contrato.Codigo)
+                                  .GroupBy(x => x.Ficha.DatosContrato.Contrato != null ? x.Ficha.DatosContrato.Contrato.Codigo.ToString() : string.Empty)
                                   .ToDictionary(x =>
                                   {
                                       var primerNomina = x.FirstOrDefault();
-                                      return primerNomina.Ficha.DatosContrato.Contrato.ToString();
+                                      return primerNomina.Ficha.DatosContrato.Contrato != null ? primerNomina.Ficha.DatosContrato.Contrato.ToString() : string.Empty;
                                   }, x => x.ToList());
                 case TipoAgrupacionSociedades.TipoListadoDeSociedadesEnum_PuestoTrabajo:
                     // Groups by the job position object itself, so payslips with equal codes land
