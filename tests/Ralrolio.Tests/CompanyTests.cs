@@ -121,6 +121,24 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ACompanyDuplicatedOnItsListKeepsItsFiscalAddress()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            // A company whose fiscal address, typed on its edit screen, is Mayor 5, 28013.
+            EmpresaLaboralDto empresa = CompanyScreen.Create("00037", "EMPRESA DUPLICADA", "B12345765", service: service, masDatos: dto =>
+            {
+                dto.Empresa.DomicilioFiscal.NombreVia = "MAYOR";
+                dto.Empresa.DomicilioFiscal.Numero = "5";
+                dto.Empresa.DomicilioFiscal.CodigoPostal = "28013";
+            });
+
+            // ListEmpresaLaboral's Duplicate: the edit screen opens the service's copy, which shows the same address.
+            DomicilioDto copia = service.Clone(empresa.Id).Empresa.DomicilioFiscal;
+            Assert.Equal("MAYOR 5 28013", copia.NombreVia + " " + copia.Numero + " " + copia.CodigoPostal);
+        }
+
+        [Fact]
         public void AnIrpfTableIsValidForEveryProvinceFromAlmeriaOnAndNoOther()
         {
             Assert.True(PorcentajeIRPFFactory.CreatePorcentajeIRPF(2026, 1, DiputacionEnum.AL).Validate().IsValid);
