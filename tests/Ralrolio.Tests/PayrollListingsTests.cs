@@ -323,6 +323,39 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ATemplateDuplicatedOnItsListIsSavedAsANewOneAndTheOriginalStaysAsItWas()
+        {
+            StartFixture.SignIn();
+            FormulaDto formula = ContainerBootstrapper.Resolve<IFormulaService>().NewDto();
+            formula.Descripcion = "Salario base";
+            formula.Expresion = "[2]";
+            formula = ContainerBootstrapper.Resolve<IFormulaService>().SaveOrUpdate(formula);
+            var plantillas = ContainerBootstrapper.Resolve<IPlantillaListadoDeCalculosService>();
+            PlantillaListadoDeCalculosDto plantilla = plantillas.NewDto();
+            plantilla.Descripcion = plantilla.TituloListado = "Salario";
+            plantilla.ColumnasPlantilla.Add(new ColumnaPlantillaDto { Columna = 1, NombreColumna = "Base", Formula = formula });
+            plantilla = plantillas.SaveOrUpdate(plantilla);
+
+            // ListPlantillaListadoDeCalculos's Duplicate: the copy (the next free code) opens on the edit screen,
+            // is renamed and saved.
+            PlantillaListadoDeCalculosDto copia = plantillas.Clone(plantilla.Id);
+            copia.Descripcion = "Salario copia";
+            copia = plantillas.SaveOrUpdate(copia);
+
+            // Two templates, each with its own code, name and column.
+            IList<PlantillaListadoDeCalculosDto> todas = ContainerBootstrapper.Resolve<IPlantillaListadoDeCalculosService>().GetAll();
+            Func<int, string> leida = id =>
+            {
+                PlantillaListadoDeCalculosDto p = todas.Single(t => t.Id == id);
+                return p.Codigo + " " + p.Descripcion + " " + string.Join(",", p.ColumnasPlantilla.Select(c => c.Columna + " " + c.NombreColumna));
+            };
+            Assert.NotEqual(plantilla.Id, copia.Id);
+            Assert.Equal(plantilla.Codigo + " Salario 1 Base", leida(plantilla.Id));
+            Assert.Equal(copia.Codigo + " Salario copia 1 Base", leida(copia.Id));
+            Assert.NotEqual(plantilla.Codigo, copia.Codigo);
+        }
+
+        [Fact]
         public void ThePayRegisterBySexGroupsTheMonthsPayslipsByTariffGroup()
         {
             // A woman at 2,100.00 and a man at 1,750.00 a month from 1 June, both of tariff group 1, entered
