@@ -75,6 +75,18 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void AContributionAccountEnteredWithoutItsControlDigitsIsSavedWithTheCalculatedOnes()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            // The account typed as its province and sequential only, 28 1234567: control digits 281234567 mod 97 = 42.
+            EmpresaLaboralDto empresa = CompanyScreen.Create("00036", "EMPRESA CUENTA", "B12345757", "281234567", service);
+
+            CentroDto centro = service.GetByListDto(service.GetAll().Single(e => e.Id == empresa.Id)).SelectedCentro;
+            Assert.Equal("28123456742", Assert.Single(centro.ConfiguracionSeguridadSocial.CuentasCotizacion).Codigo);
+        }
+
+        [Fact]
         public void ANewCompanyIsGivenTheCalendarOfItsSocialAddresssRegion()
         {
             StartFixture.SignIn();
