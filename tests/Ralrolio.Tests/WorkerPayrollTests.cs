@@ -329,6 +329,28 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void A2021RateInTheTaperOfTheWorkIncomeReductionTakesOneAndAHalfTimesTheExcess()
+        {
+            // Lidia, hired on 1 January 2021 at 1,480 a month (no extra pays), no children. The year's pay 12 x 1,480 = 17,760,
+            // less the contributions of 2021 (6.35%) 1,127.76: net work income 16,632.24, between 13,115 and 16,825, so the
+            // reduction is 5,565 - 1.5 x (16,632.24 - 13,115) = 5,565 - 5,275.86 = 289.14. Base 16,632.24 - 2,000 - 289.14 =
+            // 14,343.10; scale of 2021: 12,450 x 19% + 1,893.10 x 24% = 2,819.844, less the personal minimum's 1,054.50:
+            // 1,765.344, above the limit of 43% of the pay over 14,000, 3,760 x 43% = 1,616.80; of 17,760 9.10360%.
+            var enero = new DateTime(2021, 1, 1);
+            TrabajadorDto lidia = TrabajadorDelCentroDeEjemplo("Lidia", "57575757H", enero, 1480m);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto trabajador = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), enero, false).Single(t => t.Id == lidia.Id);
+            var causas = new ObservableCollection<CausaRegularizacionImporteIrpfCalculadoDto>(Enum.GetValues(typeof(CausaRegularizacion)).Cast<CausaRegularizacion>()
+                .Select(c => new CausaRegularizacionImporteIrpfCalculadoDto { CausaRegularizacion = c }));
+            TrabajadorListadoDto calculado = ContainerBootstrapper.Resolve<ICalculoIRPFService>().CalculateIRPF(trabajador, enero, true, false, causas);
+
+            DatosCalculoIRPF guardado = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<DatosCalculoIRPF>()
+                .Single(d => d.IdFicha == trabajador.IdFichaReferida && d.ANYO == 2021 && d.Mes == 1);
+            Assert.Equal(new[] { 17760m, 16632.24m, 289.14m, 1616.80m }, new[] { guardado.RETRIB, guardado.RNT, guardado.RED20, guardado.CUOTA });
+            Assert.Equal(9.10360m, Math.Round(calculado.IRPFAplicado, 5));
+        }
+
+        [Fact]
         public void TheAutomaticIrpfOfTheFirstMonthWorksFromTheYearsTaxablePay()
         {
             // A worker hired on 1 January with 1,800 a month and no extra pays: the data of January's automatic
