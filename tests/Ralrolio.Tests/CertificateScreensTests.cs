@@ -16,6 +16,7 @@ using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Certificados;
 using iTextSharp.text.pdf;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
@@ -140,6 +141,37 @@ namespace Ralrolio.Tests
             List<XElement> cotizaciones = XDocument.Load(fichero).Root.Element("Cuenta_cotizacion").Element("Datos_Trabajador").Elements("Cotizacion").ToList();
             Assert.Equal(new[] { "06 030 000180000", "05 030 000180000" },
                 cotizaciones.Select(c => c.Element("Mes").Value + " " + c.Element("NumDiasCotizados").Value + " " + c.Element("BaseCotizacionDesempleo").Value));
+        }
+
+        [Fact]
+        public void TheEreCertificateOfAWorkerWithNoSuspensionDateSendsHerEreNumberWithoutAYear()
+        {
+            // Olga, hired on 1 September, has an ERE variation in October, suspended (100 %) on 5 October, with
+            // the ERE's number, 42, and no start date yet.
+            TrabajadorDto olga = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Olga", "73737373V", new DateTime(2026, 9, 1), 1800m);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador entidad = repositoryFactory.GetById<Trabajador>(olga.Id);
+            VariacionDiaYHora ere = TrabajadorFactory.CreateVariacionDiaYHora(2026, 10, "ERE", 1, 0, string.Empty, TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo);
+            ere.AnyadirDiaDeVariacion(new DateTime(2026, 10, 5), 100, string.Empty);
+            ere.NumeroERE = "42";
+            entidad.UltimaFicha().AddVariacion(ere);
+            repositoryFactory.SaveOrUpdate(entidad);
+
+            // As CertificadoEmpresaMasivoViewModel: October's row of the worker, her ERE certificate, the XML.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            var octubre = new DateTime(2026, 10, 1);
+            var t = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), octubre, false).Single(x => x.Id == olga.Id);
+            const TipoModeloCertificadoEmpresaEnum tipo = TipoModeloCertificadoEmpresaEnum.ModeloinormalERE;
+            CertificadoEmpresaDto datos = service.GetDatosCertificadoEmpresa(t.IdEmpresa, t.IdCentro, t.Id, t.IdFichaReferida,
+                new CertificadoEmpresaDto { CalculoBases = TipoCalculoBasesCertificadoEmpresaEnum.CalculoAutomatico, PeridoViewModel = octubre }.WithDiasCertificado(tipo), false, tipo);
+            Assert.Equal("42", datos.Trabajador.NumeroERE);
+            Assert.Null(datos.Trabajador.FechaSuspension);
+            string fichero = Path.Combine(Carpeta(), "CertificadoEmpresa.xml");
+            service.GenerarCertificadoEmpresaXml(new List<CertificadoEmpresaDto> { datos }, fichero);
+
+            // The number padded to five digits; with no suspension date no year follows it.
+            Assert.Equal("00042", XDocument.Load(fichero).Root.Element("Cuenta_cotizacion").Element("Datos_Trabajador").Element("ERE").Value);
         }
 
         [Fact]
