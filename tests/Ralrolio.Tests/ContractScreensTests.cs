@@ -177,6 +177,29 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheMassContractScreenWritesATemporaryContract450InItsOwnSection()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("C45", "B45045044");
+            WorkerTests.CreateWorkerWithContract(empresa, "Lucas", "Ferrer", "71717171C", new DateTime(2026, 3, 2), 450, new DateTime(2026, 9, 1));
+
+            // As ContratoTrabajoMasivoViewModel: the ticked centre's new hire of March, its contract data, the file, its check.
+            var listados = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto listada = Assert.Single(listados.GetEmpresasCentros(), e => e.CodigoEmpresa == "C45");
+            TrabajadorListadoDto fila = Assert.Single(listados.GetTrabajadoresConNuevaContratacion(listada.Centros, new DateTime(2026, 3, 1), new DateTime(2026, 3, 31)));
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            ContratoTrabajoDto datos = service.GetDatosContrato(fila.Id, fila.IdFichaReferida);
+            datos.TipoComunicacion = TipoComunicacionContratoEnum.InicioBase;
+            var contratos = new List<ContratoTrabajoDto> { datos };
+            string fichero = service.GenerarContratoTrabajoXml(contratos, Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "c450_" + Guid.NewGuid().ToString("N"))).FullName);
+
+            // The 450 contract has its section, CONTRATO_450, which the schema knows.
+            XElement contrato = Assert.Single(XDocument.Load(fichero).Root.Elements());
+            Assert.Equal("CONTRATO_450", contrato.Name.LocalName);
+            Assert.EndsWith("71717171C", contrato.Element("DATOS_TRABAJADOR").Element("IDENTIFICADORPFISICA").Value);
+            Assert.Equal(string.Empty, service.ValidarContratoTrabajoXml(fichero, contratos));
+        }
+
+        [Fact]
         public void TheCallUpScreenWritesTheFixedDiscontinuousWorkersCallUpAndLeavesOutTheOthers()
         {
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("LLM", "B48260376");
