@@ -222,6 +222,38 @@ namespace Ralrolio.Tests
             }
         }
 
+        [Fact]
+        public void AssigningWithTheWorkersDataTheCategoryLacksKeptKeepsItAndTakesWhatTheCategoryGives()
+        {
+            // The Oficial gives a 15-day trial period and a night hour of 12.50, no vacation days and
+            // no strike-day value; Ana, its worker, has 30 vacation days and a strike day of 40.00.
+            StartFixture.SignIn();
+            var dto = NuevoConvenio("A8");
+            dto.Categorias.Add(Categoria(1, "Oficial", 8));
+            dto.Categorias.Add(Categoria(2, "Peón", 6));
+            dto.Categorias[0].DiasPeriodoPrueba = 15;
+            dto.Categorias[0].ValorHoraNocturna = 12.50m;
+            var datos = EmpresaConConvenioYDosTrabajadores("A8", Convenios.SaveOrUpdate(dto));
+            var r = Repositorio;
+            var ana = r.GetAll<Ficha>().Where(f => f.DatosIdentificacion.CentroTrabajo.Id == datos.Centro.Id).OrderBy(f => f.Id).First();
+            ana.DatosContrato.DiasVacacionesAnuales = 30;
+            ana.DatosConceptosSalariales.ValorDiaHuelga = 40m;
+            r.SaveOrUpdate(ana);
+
+            // Assigned with "keep the worker's data the category lacks" ticked.
+            AsignarCategorias(datos, false, null, false, true);
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                // Ana keeps her 30 days and 40.00, and takes the Oficial's 15 days and 12.50.
+                var ficha = context.Set<Ficha>().Find(ana.Id);
+                Assert.Equal(30, ficha.DatosContrato.DiasVacacionesAnuales);
+                Assert.Equal(15, ficha.DatosContrato.DiasPeriodoPrueba);
+                Assert.Equal(40m, ficha.DatosConceptosSalariales.ValorDiaHuelga);
+                Assert.Equal(12.50m, ficha.DatosConceptosSalariales.ValorHoraNocturna);
+            }
+        }
+
         private class DatosConvenio
         {
             public EmpresaLaboral Empresa;
@@ -235,7 +267,8 @@ namespace Ralrolio.Tests
         /// for it (the first worker the first category, the second the second), then saved; with
         /// "update not-informed data" ticked the workers take the category's salary concepts.
         /// </summary>
-        private static Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto AsignarCategorias(DatosConvenio datos, bool duplicarFicha, DateTime? fecha, bool actualizarDatosNoInformados = false)
+        private static Ralrolio.Evolution.Application.Dto.Auxiliar.ResultadoCalculoDto AsignarCategorias(DatosConvenio datos, bool duplicarFicha, DateTime? fecha, bool actualizarDatosNoInformados = false,
+            bool mantenerDatosNoInformadosCategoria = false)
         {
             var convenio = Convenios.GetConveniosByCentroId(datos.Centro.Id).Single(c => c.Id == datos.Convenio.Id);
             var trabajadores = ContainerBootstrapper.Resolve<ITrabajadorService>().GetTrabajadoresAsignacionConveniosCategoria(datos.Empresa.Id, datos.Centro.Id).OrderBy(t => t.CodigoTrabajador).ToList();
@@ -246,7 +279,7 @@ namespace Ralrolio.Tests
                 trabajadores[i].CategoriaAAsignar = categorias[i];
             }
             return Convenios.AsignacionConvenioYCategorias(EmpresaListDto(datos), new CentroListDto { Id = datos.Centro.Id }, convenio, null,
-                duplicarFicha, fecha, trabajadores, false, false, actualizarDatosNoInformados);
+                duplicarFicha, fecha, trabajadores, false, mantenerDatosNoInformadosCategoria, actualizarDatosNoInformados);
         }
 
         private static IList<TrabajadorListDto> TrabajadoresDelCentro(DatosConvenio datos)

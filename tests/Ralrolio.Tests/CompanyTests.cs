@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
@@ -8,9 +9,12 @@ using Ralrolio.Evolution.Presentation.Helpers;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Maestros;
 using Xunit;
@@ -148,6 +152,58 @@ namespace Ralrolio.Tests
             // ListEmpresaLaboral's Duplicate: the edit screen opens the service's copy, which shows the same address.
             DomicilioDto copia = service.Clone(empresa.Id).Empresa.DomicilioFiscal;
             Assert.Equal("MAYOR 5 28013", copia.NombreVia + " " + copia.Numero + " " + copia.CodigoPostal);
+        }
+
+        [Fact]
+        public void ThePendingTrainingCreditTakesOffTheBonusesOfEveryOtherCentre()
+        {
+            StartFixture.SignIn();
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            EmpresaLaboralDto empresa = CompanyScreen.Create("00071", "EMPRESA FORMACION", "B71000079", service: service);
+            // The centres list's New, twice: centres 2 and 3, each with a training bonus in January
+            // (200.00 and 300.00).
+            foreach (var centro in new[] { Tuple.Create("2", "28710000180", 200m), Tuple.Create("3", "28710000281", 300m) })
+            {
+                EmpresaLaboralDto dto = service.GetById(empresa.Id);
+                dto.SelectedCentro = service.NewCentro(dto);
+                dto.SelectedCentro.Codigo = centro.Item1;
+                dto.SelectedCentro.Nombre = "CENTRO " + centro.Item1;
+                dto.SelectedCentro.ConfiguracionSeguridadSocial.CuentasCotizacion.Add(new CuentaCotizacionDto { Codigo = centro.Item2 });
+                dto.SelectedCentro.Variaciones.Add(new VariacionDto { Anyo = 2026, Mes = 1, BonificacionFormacionContinua = centro.Item3 });
+                service.SaveOrUpdate(dto);
+            }
+
+            // On the main centre (no bonus), the year's credit of 1,000.00 less the other two centres'
+            // bonuses: 1,000.00 - 200.00 - 300.00 = 500.00.
+            EmpresaLaboralDto leida = service.GetById(empresa.Id);
+            Assert.Equal(3, leida.Centros.Count);
+            var credito = new CreditoFormacionContinuaDto { Anyo = 2026, Credito = 1000m };
+            Assert.Equal(500m, service.GetCreditoPendiente(leida, leida.SelectedCentro, credito));
+        }
+
+        [Fact]
+        public void TwoWorkersTickedForTrainingInOneSaveKeepEachTheirBonus()
+        {
+            EmpresaSelectableDto seleccionada = WorkerTests.CompanyWithOneCentre("00072", "B71000087");
+            TrabajadorDto ana = WorkerTests.CreateWorkerWithContract(seleccionada, "Ana", "Garcia", "71000071Z", new DateTime(2026, 1, 1));
+            TrabajadorDto luis = WorkerTests.CreateWorkerWithContract(seleccionada, "Luis", "Perez", "71000072S", new DateTime(2026, 1, 1));
+            var service = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+
+            // A month's bonus of 300.00 on the centre, Ana and Luis ticked in the training workers'
+            // window (150.00 each), then the company saved.
+            EmpresaLaboralDto dto = service.GetById(service.GetAll().Single(e => e.Codigo == "00072").Id);
+            var variacion = new VariacionDto { Anyo = 2026, Mes = 3, BonificacionFormacionContinua = 300m, TrabajadoresBonificacionFormacionContinua = new ObservableCollection<TrabajadorBonificacionFormacionContinuaDto>() };
+            foreach (TrabajadorDto trabajador in new[] { ana, luis })
+                variacion.TrabajadoresBonificacionFormacionContinua.Add(new TrabajadorBonificacionFormacionContinuaDto { Trabajador = new TrabajadorListDto { Id = trabajador.Id }, Importe = 150m });
+            dto.SelectedCentro.Variaciones.Add(variacion);
+            service.SaveOrUpdate(dto);
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                var guardada = context.Set<Centro>().Find(dto.SelectedCentro.Id).Variaciones.Single();
+                Assert.Equal(new[] { ana.Id + " 150.00", luis.Id + " 150.00" }.OrderBy(x => x), guardada.TrabajadoresBonificacionFormacionContinua
+                    .Select(t => t.Trabajador.Id + " " + t.Importe.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)).OrderBy(x => x));
+            }
         }
 
         [Fact]
