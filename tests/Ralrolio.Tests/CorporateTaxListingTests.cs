@@ -5,6 +5,7 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Xunit;
 
@@ -53,6 +54,22 @@ namespace Ralrolio.Tests
             Assert.True(total.IsTotalAgrupacion);
             Assert.Empty(total.Datos);
             Assert.Equal(6, total.Fijos.Count);
+        }
+
+        [Fact]
+        public void AnAdultOnAPermanentContractIsListedOfAgeAndFijo()
+        {
+            // Iker, born 12/04/1981, on contract 100 (indefinido, full time): his May line is not a minor's ("N") and is "Fijo".
+            Nomina nomina = Assert.Single(PayrollListingsTests.Calcular(Mayo, "Iker"));
+            Assert.Equal(TipoContratoEnum.Indefinido, nomina.Ficha.DatosContrato.Contrato.Tipo.Value);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            EmpresaLaboralListadoDto empresa = listado.GetEmpresasCentros().Single(e => e.Id == nomina.EmpresaLaboral.Id);
+            List<TrabajadorListadoDto> trabajadores = PayrollListingsTests.TrabajadoresDe(nomina, Mayo);
+            Assert.Single(trabajadores).IsSelected = true;
+
+            DatosTrabajadorSociedadDto linea = Assert.Single(listado.GetNominasByEmpresaIDAndPeriodos(empresa.Id, Mayo, Mayo.EndOfMonth(), trabajadores,
+                TipoListadoDeSociedadesEnum.ListadoSociedades, empresa.NombreEmpresa, empresa.NifCif, null).Datos);
+            Assert.Equal(new[] { "N", "Fijo" }, new[] { linea.EsMenorEdad, linea.TipoContrato });
         }
     }
 }
