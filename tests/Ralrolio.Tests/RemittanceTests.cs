@@ -208,6 +208,23 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { a + " 1812.00", b + " 1510.00" }, remesa.Trabajadores.OrderBy(t => t.TrabajadorId).Select(t => t.TrabajadorId + " " + importe(t.Importe)));
         }
 
+        [Fact]
+        public void TheSepaFileOfACompanyWhoseNameHoldsAnAmpersandIsWellFormed()
+        {
+            // One transfer of 1,000.00 from the account of "Garcia & Hijos SL" (an ordinary business name) for "NOMINA MAYO",
+            // written by the remittance screens' writer (RemesaService) and by the listings' one (ListadoService): the name is
+            // escaped, so each file parses and its debtor reads back as the company's name.
+            StartFixture.SignIn();
+            var transferencias = new List<TrabajadorListadoDto> { new TrabajadorListadoDto { CifEmpresa = "B12345674", NombreEmpresa = "Garcia & Hijos SL",
+                NifCif = "12345678Z", IdFichaReferida = 1, Importe = 1000m, Titular = "Ana Garcia", NombreTrabajador = "Ana Garcia", BIC = "CAIXESBBXXX", IBAN = "ES9121000418450200051332" } };
+            var cuenta = new Ralrolio.Evolution.Application.Dto.Bancos.CuentaBancoDto { IBAN = "ES7921000813610123456789", CodigoSwiftBic = "CAIXESBBXXX", Sufijo = "000" };
+            XNamespace pain = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
+            foreach (string xml in new[] {
+                ContainerBootstrapper.Resolve<IRemesaService>().GetXMLTransferenciasNorma34SEPA(new DateTime(2026, 5, 29), transferencias, cuenta, MetodoPagoEnum.TRF, "NOMINA MAYO"),
+                ContainerBootstrapper.Resolve<IListadoService>().GetXMLTransferenciasNorma34SEPA(new DateTime(2026, 5, 29), transferencias, cuenta, MetodoPagoNorma34SEPAEnum.TRF, "NOMINA MAYO") })
+                Assert.Equal("Garcia & Hijos SL", (string)XDocument.Parse(xml).Root.Element(pain + "CstmrCdtTrfInitn").Element(pain + "PmtInf").Element(pain + "Dbtr").Element(pain + "Nm"));
+        }
+
         /// <summary>
         /// The sample worker's December 2026, calculated as the results screen calculates it (as PayrollTests does).
         /// </summary>
