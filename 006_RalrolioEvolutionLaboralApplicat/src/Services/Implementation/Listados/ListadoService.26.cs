@@ -75,6 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 // Company name and period are copied from every row, so the last row of the group
                 // decides them.
+                var costesDiariosEmpresa = new List<ConceptoDetalleNomina>();
                 foreach (var item in listaPorEmpresa.ToList())
                 {
                     nuevoResumen.NombreEmpresa = item.NombreEmpresa;
@@ -148,14 +149,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     // Coste Diario is not summed like the other concepts. After the loop above has
                     // added it in, it is overwritten with the mean of the Coste Diario values on
-                    // this item's selected total lines. For example, 40 and 60 give 50. It is set
+                    // the selected total lines of all of this company's rows so far. For example,
+                    // 40 and 60 give 50. It is set
                     // only when both the company line and at least one selected line carry that
                     // concept.
-                    if (nuevoResumen.Trabajadores[0].ListaCSTrabajador.Where(x => x.NombreCS == "Coste Diario").FirstOrDefault() != null && listaTrabajador.SelectMany(x => x.ListaCSTrabajador.Where(y => y.NombreCS == "Coste Diario")).ToList().Count > 0)
+                    costesDiariosEmpresa.AddRange(listaTrabajador.SelectMany(x => x.ListaCSTrabajador.Where(y => y.NombreCS == "Coste Diario")));
+                    if (nuevoResumen.Trabajadores[0].ListaCSTrabajador.Where(x => x.NombreCS == "Coste Diario").FirstOrDefault() != null && costesDiariosEmpresa.Count > 0)
                     {
                         nuevoResumen.Trabajadores[0].ListaCSTrabajador.Where(x => x.NombreCS == "Coste Diario").FirstOrDefault().Importe =
-                            listaTrabajador.SelectMany( x => x.ListaCSTrabajador.Where(y => y.NombreCS == "Coste Diario") )
-                                            .Select(z => z.Importe).Average();
+                            costesDiariosEmpresa.Select(z => z.Importe).Average();
                     }
 
                     if (imprimirSoloTotales) 
