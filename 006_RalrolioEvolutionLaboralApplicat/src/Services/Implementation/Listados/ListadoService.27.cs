@@ -247,10 +247,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             listado.ListaCSTrabajador[26].Importe += CalculoImportesCostesNominaHelper.GetCosteTC1(nominas, RepositoryFactory, false);
 
             listado.ListaCSTrabajador[28].Importe += CalculoImportesCostesNominaHelper.GetTotalCosteEmpresa(nominas, RepositoryFactory);
-            // Cantidad is set to this call's payslip count instead of being accumulated, while
-            // ImporteTotal keeps accumulating. For example, 100 and then 80 from two calls with 2
-            // payslips each give ImporteTotal 180, Cantidad 2 and a daily cost of 90.
-            listado.ListaCSTrabajador[29].Cantidad = nominas.Count();
+            // Cantidad accumulates the payslip count, just as ImporteTotal accumulates. For
+            // example, 100 and then 80 from two calls with 2 payslips each give ImporteTotal 180,
+            // Cantidad 4 and a daily cost of 45.
+            listado.ListaCSTrabajador[29].Cantidad += nominas.Count();
             listado.ListaCSTrabajador[29].ImporteTotal += CalculoImportesCostesNominaHelper.GetCosteDiario(nominas);
             // Skips the average when there are no payslips, so there is no division by zero. The
             // previous Importe is then kept.

@@ -63,14 +63,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // as for settlements.
             listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteTC1].Importe += CalculoImportesCostesNominaHelper.GetCosteTC1(pagas, RepositoryFactory, false);
             listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteTotalEmpresa].Importe += CalculoImportesCostesNominaHelper.GetTotalCosteEmpresa(pagas, RepositoryFactory);
-            // Cantidad is the number of extra-pay receipts in this call only. It is assigned
-            // rather than added, so the divisor below never includes receipts counted elsewhere.
-            listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Cantidad = pagas.Count;
+            // Cantidad accumulates the number of receipts, just as ImporteTotal accumulates.
+            listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Cantidad += pagas.Count;
             listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].ImporteTotal += CalculoImportesCostesNominaHelper.GetCosteDiario(pagas);
-            // The daily cost is an average: ImporteTotal accumulates across calls, but Cantidad is
-            // overwritten with this call's receipt count. For example, 300 already accumulated
-            // plus 200 here over 2 receipts gives 500 / 2 = 250. The guard skips the division when
-            // there are no receipts, leaving Importe unchanged.
+            // The daily cost is an average: ImporteTotal and Cantidad both accumulate across calls.
+            // For example, 300 already accumulated over 3 receipts plus 200 here over 2 receipts
+            // gives 500 / 5 = 100. The guard skips the division when nothing has been counted,
+            // leaving Importe unchanged.
             if (listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Cantidad > 0)
                 listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Importe =
                     listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].ImporteTotal
@@ -140,12 +139,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.TotalBonificaciones].Importe += CalculoImportesCostesNominaHelper.GetTotalBonificaciones(finiquitos).Sum();
             listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteTC1].Importe += CalculoImportesCostesNominaHelper.GetCosteTC1(finiquitos, RepositoryFactory, false);
             listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteTotalEmpresa].Importe += CalculoImportesCostesNominaHelper.GetTotalCosteEmpresa(finiquitos, RepositoryFactory);
-            // Assigned with this call's settlement count, so the average below divides the
-            // accumulated ImporteTotal by this count only.
-            listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Cantidad = finiquitos.Count;
+            // Accumulated like ImporteTotal, so the average below divides the accumulated
+            // ImporteTotal by the accumulated count.
+            listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Cantidad += finiquitos.Count;
             listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].ImporteTotal += CalculoImportesCostesNominaHelper.GetCosteDiario(finiquitos);
-            // With no settlements, Cantidad is zero and the average is not recalculated, which
-            // avoids dividing by zero.
+            // While nothing has been counted, Cantidad is zero and the average is not
+            // recalculated, which avoids dividing by zero.
             if (listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Cantidad > 0)
                 listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].Importe =
                     listado.ListaCSTrabajador[(int)ConceptosDetallesNomina.CosteDiario].ImporteTotal
