@@ -29,10 +29,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         {
   
             // Variations are gathered through each record's Ficha. If several records share the
-            // same Ficha, its variations appear once per record and their days are counted that
-            // many times.
+            // same Ficha, its variations are taken only once.
             var variaciones = atrasos
                 .Select(x => x.Ficha)
+                .Distinct()
                 .SelectMany(x => x.Variaciones)
                 .Where(amhc => EntityFn.AplicaMesHastaCumplimento(amhc, inicio, fin) && true)
                 .ToList();

@@ -21,7 +21,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         private void CalcularDiasHorasResumenNomina(ListadoTrabajadoresDetalleNominaDto listado, List<Nomina> nominas, DateTime inicio, DateTime fin)
         {
             // Sacamos las variaciones de todas las fichas de las nominas de tipo día y hora que estan DENTRO del mes
-            List<VariacionBase> variaciones = nominas.Select(x => ((Sueldo)x).Ficha).SelectMany(x => x.Variaciones).Where(x => inicio <= x.Valor.Inicio && x.Valor.Fin <= fin).ToList();
+            List<VariacionBase> variaciones = nominas.Select(x => ((Sueldo)x).Ficha).Distinct().SelectMany(x => x.Variaciones).Where(x => inicio <= x.Valor.Inicio && x.Valor.Fin <= fin).ToList();
 
             // OfType keeps only day-and-hour variations and drops any null entries. Variations
             // that only partly overlap the period are not counted at all, because the filter above
