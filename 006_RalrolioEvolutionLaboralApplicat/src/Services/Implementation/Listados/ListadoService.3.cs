@@ -39,7 +39,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // code.
             foreach (var empresa in empresasLaborales.OrderBy(x => x.EmpresaCodigo))
             {
-                if (empresasWithoutAccess.Any(x => x == empresa.Id)) continue;
+                if (empresasWithoutAccess.Any(x => x == empresa.EmpresaId)) continue;
                 EmpresaLaboralListadoDto empresaLaboral = new EmpresaLaboralListadoDto
                 {
                     Id = empresa.Id,
