@@ -20,7 +20,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         /// <summary>
         /// Adds back-pay payslip amounts into the worker's summary rows, which are addressed by
         /// fixed index; ListaCSTrabajador must already hold at least 31 entries or this throws.
-        /// Rows 17, 25 and 29's Cantidad are overwritten rather than accumulated.
+        /// Rows 17 and 25 are overwritten rather than accumulated.
         /// </summary>
         private void CalcularDatosAtrasosResumenNomina(ListadoTrabajadoresDetalleNominaDto listado, List<Atraso> atrasos, DateTime inicio, DateTime fin, IList<DatosAtraso> datosAtraso = null)
         {
@@ -150,10 +150,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             listado.ListaCSTrabajador[28].Importe += CalculoImportesCostesNominaHelper.GetTotalCosteEmpresa(atrasos, RepositoryFactory);
 
-            // Cantidad is replaced with this call's payslip count, while ImporteTotal keeps
-            // accumulating. After repeated calls the average divides the running total by only the
-            // latest count. Example: a running total of 300 plus 60 with 2 payslips gives 180.
-            listado.ListaCSTrabajador[29].Cantidad = atrasos.Count;
+            // Cantidad and ImporteTotal both accumulate across calls, so the average divides the
+            // running total by the running payslip count.
+            listado.ListaCSTrabajador[29].Cantidad += atrasos.Count;
             listado.ListaCSTrabajador[29].ImporteTotal = listado.ListaCSTrabajador[29].ImporteTotal + CalculoImportesCostesNominaHelper.GetCosteDiario(atrasos);
             // Guards the division. With no payslips, Importe keeps its earlier value.
             if (listado.ListaCSTrabajador[29].Cantidad > 0)
