@@ -118,11 +118,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             var porcentajeIrpf = irpfNomina.Sum();
 
-            // The four normal and holiday bases are written only when settlements are included;
-            // with incluirFiniquito false they are reported as zero even though the payslip bases
-            // were summed.
-            trabajadorResumen.BaseSSNormalizada = incluirFiniquito ? baseSSNormalizada : 0;
-            trabajadorResumen.BaseATNormalizada = incluirFiniquito ? baseATNormalizada : 0;
+            // The two holiday bases are written only when settlements are included;
+            // with incluirFiniquito false they are reported as zero.
+            trabajadorResumen.BaseSSNormalizada = baseSSNormalizada;
+            trabajadorResumen.BaseATNormalizada = baseATNormalizada;
             trabajadorResumen.BaseSSNormalizadaVacaciones = incluirFiniquito ? baseSSNormalizadaVacaciones : 0;
             trabajadorResumen.BaseATNormalizadaVacaciones = incluirFiniquito ? baseATNormalizadaVacaciones : 0;
             trabajadorResumen.ProrrataPagasExtras = prorrataPagasExtras;
