@@ -106,9 +106,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 #region Atraso
 
-                // When both arrears flags are set, the calculated query below overwrites the
-                // accrued list instead of adding to it. Only one of the two sources ever reaches
-                // the result.
+                // When both arrears flags are set, the calculated query below adds to the
+                // accrued list instead of replacing it. Both sources reach the result.
                 if (incluirAtrasoDevengado || incluirAtrasoCalculado)
                 {
                     var atrasos = new List<Atraso>();
@@ -127,12 +126,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     if (incluirAtrasoCalculado)
                     {
                         // Calculated arrears are chosen by the start date of each Atraso itself.
-                        atrasos = RepositoryFactory.GetAll<Atraso>()
+                        atrasos.AddRange(RepositoryFactory.GetAll<Atraso>()
                             .Where(
                                 x =>
                                     x.Trabajador.Id == trabajador.Id
                                         && x.FechaInicio >= fechaInicio && x.FechaInicio <= fechaFin)
-                            .ToList();
+                            .ToList());
                     }
 
                     conceptosTrabajador.AddRange(
@@ -148,7 +147,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 #region Bonus
 
                 // The bonus lists are held as Atraso objects because they come from Bonus.Atrasos.
-                // As with arrears, when both flags are set the accrued query replaces the
+                // As with arrears, when both flags are set the accrued query adds to the
                 // calculated one.
                 if (incluirBonusCalculado || incluirBonusDevengado)
                 {
@@ -170,11 +169,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     if (incluirBonusDevengado)
                     {
-                        atrasos = RepositoryFactory.GetAll<Bonus>()
+                        atrasos.AddRange(RepositoryFactory.GetAll<Bonus>()
                             .Where(x => x.Trabajador.Id == trabajador.Id
                                 && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin)
                             .SelectMany(y => y.Atrasos)
-                            .ToList();
+                            .ToList());
                     }
 
                     conceptosTrabajador.AddRange(
@@ -189,8 +188,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 #region Liquidación
 
-                // As with bonuses, when both flags are set the accrued settlement list replaces
-                // the calculated one.
+                // As with bonuses, when both flags are set the accrued settlement list is added
+                // to the calculated one.
                 if (incluirLiquidacionCalculada || incluirLiquidacionDevengada)
                 {
                     var liquidaciones = new List<Liquidacion>();
@@ -210,11 +209,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     if (incluirLiquidacionDevengada)
                     {
-                        liquidaciones = RepositoryFactory.GetAll<DatosLiquidacion>()
+                        liquidaciones.AddRange(RepositoryFactory.GetAll<DatosLiquidacion>()
                             .Where(x => x.Trabajador.Id == trabajador.Id
                                 && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin)
                             .SelectMany(y => y.Liquidaciones)
-                            .ToList();
+                            .ToList());
                     }
 
                     conceptosTrabajador.AddRange(
