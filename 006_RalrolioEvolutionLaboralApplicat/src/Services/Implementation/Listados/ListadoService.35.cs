@@ -89,13 +89,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     if (incluirAtrasoCalculado) {
                         // Calculated arrears are chosen by their own start date, not by a header.
-                        atrasos = RepositoryFactory.GetAll<Atraso>().Where(
+                        atrasos.AddRange(RepositoryFactory.GetAll<Atraso>().Where(
                             x => x.Trabajador.Id == trabajador.Id
                             && x.FechaInicio >= fechaInicio && x.FechaInicio <= fechaFin
-                        ).ToList();
+                        ).ToList());
                     }
 
-                    // Whichever arrears list was built above, only its positive deduction lines
+                    // Of the arrears gathered above, only the positive deduction lines
                     // are kept.
                     lstTemp.AddRange(atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Deduccion > 0).ToList());
                 }
@@ -114,10 +114,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     if (incluirBonusDevengado) {
                         // An accrued bonus is chosen by its accrual period alone.
-                        atrasos = RepositoryFactory.GetAll<Bonus>().Where(
+                        atrasos.AddRange(RepositoryFactory.GetAll<Bonus>().Where(
                                 x => x.Trabajador.Id == trabajador.Id
                                 && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin
-                            ).SelectMany(y => y.Atrasos).ToList();
+                            ).SelectMany(y => y.Atrasos).ToList());
                     }
 
                     lstTemp.AddRange(atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Deduccion > 0).ToList());
@@ -136,10 +136,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     }
 
                     if (incluirLiquidacionDevengada) {
-                        lst1 = RepositoryFactory.GetAll<DatosLiquidacion>().Where(
+                        lst1.AddRange(RepositoryFactory.GetAll<DatosLiquidacion>().Where(
                             x => x.Trabajador.Id == trabajador.Id
                             && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin
-                        ).SelectMany(y => y.Liquidaciones).ToList();
+                        ).SelectMany(y => y.Liquidaciones).ToList());
                     }
 
                     lstTemp.AddRange(lst1.SelectMany(x => x.ConceptosSalariales).Where(x => x.Deduccion > 0).ToList());
