@@ -54,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 foreach (var empresa in query.OrderBy(x => x.EmpresaCodigo))
                 {
-                    if(idsEmpresasUsuario.Any(x => x == empresa.Id)) continue;
+                    if(idsEmpresasUsuario.Any(x => x == empresa.EmpresaId)) continue;
 
                     var dto = new EmpresaLaboralListadoDto { Id 
                         = empresa.Id, CodigoEmpresa = empresa.EmpresaCodigo,
