@@ -818,7 +818,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             .Where(c => c.Codigo == C.BonificacionFormacion).FirstOrDefault();
                         csFormacionPresencial.Importe +=
                             AplicarPorcentajeDepartamento(departamento,
-                                CalculoImportesCostesNominaHelper.GetFormacionADistancia(atrasos).Sum(),
+                                CalculoImportesCostesNominaHelper.GetFormacionPresencial(atrasos).Sum(),
                                 DateTime.DaysInMonth(atrasoAto.FechaInicio.Year, atrasoAto.FechaInicio.Month),
                                 atrasoAto.FechaInicio, atrasoAto.FechaFin);
 
