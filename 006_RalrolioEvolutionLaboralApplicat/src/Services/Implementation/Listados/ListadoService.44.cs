@@ -32,9 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // ToList iterates a copy of the department list.
                 foreach (var departamentoAsociado in nomina.Ficha.Departamentos.ToList())
                 {
-                    // In this branch the concept's own row and the 399 row are chosen by Devengos
-                    // the opposite way to the other slip kinds. Earnings go to the Devengos ==
-                    // false row and their total goes to the 399 entry of the Devengos == true row.
+                    // As for the other slip kinds, earnings go to the Devengos == true row and
+                    // their total goes to the 399 entry of the Devengos == false row.
                     foreach (var concepto in nomina.ConceptosSalariales.Where(x => x.Devengo != null))
                     {
                         // The Any check only proves that the Devengos == false row exists. Line 32
@@ -44,8 +43,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         {
                             // The month length comes from FechaInicio, so a period starting in
                             // February 2024 passes 29, even when FechaFin falls in another month.
-                            listadoDetalleNominaDto.Trabajadores.Where(x => x.Devengos == false).FirstOrDefault().ListaCSTrabajador.Where(x => x.Codigo == concepto.Devengo.Codigo.ToString()).FirstOrDefault().Importe += AplicarPorcentajeDepartamento(departamentoAsociado, concepto.Devengo, (DateTime.DaysInMonth(nomina.FechaInicio.Year, nomina.FechaInicio.Month)), nomina.FechaInicio, nomina.FechaFin);
-                            listadoDetalleNominaDto.Trabajadores.Where(x => x.Devengos == true).FirstOrDefault().ListaCSTrabajador.Where(x => x.Codigo == 399.ToString()).FirstOrDefault().Importe += AplicarPorcentajeDepartamento(departamentoAsociado, concepto.Devengo, (DateTime.DaysInMonth(nomina.FechaInicio.Year, nomina.FechaInicio.Month)), nomina.FechaInicio, nomina.FechaFin);
+                            listadoDetalleNominaDto.Trabajadores.Where(x => x.Devengos == true).FirstOrDefault().ListaCSTrabajador.Where(x => x.Codigo == concepto.Devengo.Codigo.ToString()).FirstOrDefault().Importe += AplicarPorcentajeDepartamento(departamentoAsociado, concepto.Devengo, (DateTime.DaysInMonth(nomina.FechaInicio.Year, nomina.FechaInicio.Month)), nomina.FechaInicio, nomina.FechaFin);
+                            listadoDetalleNominaDto.Trabajadores.Where(x => x.Devengos == false).FirstOrDefault().ListaCSTrabajador.Where(x => x.Codigo == 399.ToString()).FirstOrDefault().Importe += AplicarPorcentajeDepartamento(departamentoAsociado, concepto.Devengo, (DateTime.DaysInMonth(nomina.FechaInicio.Year, nomina.FechaInicio.Month)), nomina.FechaInicio, nomina.FechaFin);
                         }
                     }
 
