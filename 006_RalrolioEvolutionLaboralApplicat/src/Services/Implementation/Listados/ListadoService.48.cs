@@ -37,9 +37,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             var fechaFinDepartamentoAsociado = departamentoAsociado.FechaFin.HasValue ? departamentoAsociado.FechaFin.Value.EndOfDay() : fechaFinNomina;
             var diasTotalesMes = fechaInicioNomina.TotalDays(fechaFinNomina);
             decimal diasResultado = 0;
-            // An assignment that ended before the period starts gets nothing, so the day ratio is
-            // never computed for it.
-            if (fechaInicioNomina > fechaFinDepartamentoAsociado)
+            // An assignment that ended before the period starts, or starts after it ends, gets
+            // nothing, so the day ratio is never computed for it.
+            if (fechaInicioNomina > fechaFinDepartamentoAsociado || fechaInicioDepartamentoAsociado > fechaFinNomina)
             {
                 factorDia = 0;
                 return 0;
