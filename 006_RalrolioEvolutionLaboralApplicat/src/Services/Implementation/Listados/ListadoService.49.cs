@@ -56,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     }
                     if (IncluirAtrasoCalculado)
                     {
-                        atrasos = RepositoryFactory.GetAll<Atraso>().Where(x => x.Trabajador.Id == trabajador.Id && x.FechaInicio >= fechaInicio && x.FechaInicio <= fechaFin).ToList();
+                        atrasos.AddRange(RepositoryFactory.GetAll<Atraso>().Where(x => x.Trabajador.Id == trabajador.Id && x.FechaInicio >= fechaInicio && x.FechaInicio <= fechaFin).ToList());
                     }
                     lista.AddRange(atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Deduccion > 0).ToList());
                 }
@@ -71,7 +71,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     }
                     if (incluirBonusDevengado)
                     {
-                        atrasos = RepositoryFactory.GetAll<Bonus>().Where(x => x.Trabajador.Id == trabajador.Id && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin).SelectMany(y => y.Atrasos).ToList();
+                        atrasos.AddRange(RepositoryFactory.GetAll<Bonus>().Where(x => x.Trabajador.Id == trabajador.Id && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin).SelectMany(y => y.Atrasos).ToList());
                     }
                     lista.AddRange(atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Deduccion > 0).ToList());
                 }
@@ -86,7 +86,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     }
                     if (incluirLiquidacionDevengada)
                     {
-                        atrasos = RepositoryFactory.GetAll<DatosLiquidacion>().Where(x => x.Trabajador.Id == trabajador.Id && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin).SelectMany(y => y.Liquidaciones).ToList();
+                        atrasos.AddRange(RepositoryFactory.GetAll<DatosLiquidacion>().Where(x => x.Trabajador.Id == trabajador.Id && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin).SelectMany(y => y.Liquidaciones).ToList());
                     }
                     lista.AddRange(atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Deduccion > 0).ToList());
                 }
