@@ -87,9 +87,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                         if (IncluirAtrasoCalculado)
                         {
-                            datosAtrasos = RepositoryFactory.GetAll<Atraso>()
+                            datosAtrasos.AddRange(RepositoryFactory.GetAll<Atraso>()
                                 .Where(x => x.Trabajador.Id == trabajador.Id && x.FechaInicio >= fechaInicio && x.FechaInicio <= fechaFin)
-                                .ToList();
+                                .ToList());
                         }
 
                         // Applies the same positive-earning filter as the other document kinds to
@@ -117,10 +117,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         if (incluirBonusDevengado)
                         {
                             // Selected by the accrual period instead of the compensation window.
-                            datosBonos = RepositoryFactory.GetAll<Bonus>()
+                            datosBonos.AddRange(RepositoryFactory.GetAll<Bonus>()
                              .Where(x => x.Trabajador.Id == trabajador.Id && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin)
                             .SelectMany(y => y.Atrasos)
-                            .ToList();
+                            .ToList());
                         }
 
                         reportLine.AddRange(datosBonos
@@ -144,10 +144,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                         if (incluirLiquidacionDevengada)
                         {
-                            datosLiquidacion = RepositoryFactory.GetAll<DatosLiquidacion>()
+                            datosLiquidacion.AddRange(RepositoryFactory.GetAll<DatosLiquidacion>()
                              .Where(x => x.Trabajador.Id == trabajador.Id && x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin)
                             .SelectMany(y => y.Liquidaciones)
-                            .ToList();
+                            .ToList());
                         }
 
                         reportLine.AddRange(datosLiquidacion
