@@ -123,11 +123,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Seg. Social Empresa Nómina").Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa(listaPagas, RepositoryFactory).Sum();
 
-                // Adds the same employer social-security amount to the same row a second time, so
-                // the row receives twice the helper's result for this receipt. Removing either
-                // line halves the total shown.
-                categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Seg. Social Empresa Nómina").Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa(listaPagas, RepositoryFactory).Sum();
-
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "TOTAL COSTE EMPRESA").Importe += CalculoImportesCostesNominaHelper.GetTotalCosteEmpresa(listaPagas, RepositoryFactory);
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Coste TC1").Importe += CalculoImportesCostesNominaHelper.GetCosteTC1(listaPagas, RepositoryFactory, false);
@@ -168,10 +163,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Seg. Social Empresa Vacaciones").Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa(listaFiniquitos, RepositoryFactory).Sum();
 
-                // As with extra pay, the employer social-security amount is added twice into the
-                // holidays row. Both lines feed the shown total.
-                categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Seg. Social Empresa Vacaciones").Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa(listaFiniquitos, RepositoryFactory).Sum();
-
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Bonif. y Reducc. de la Seg. Social").Importe += CalculoImportesCostesNominaHelper.GetBonifReduccSegSocial(listaFiniquitos).Sum();
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Bonif. Garantía Juvenil").Importe += CalculoImportesCostesNominaHelper.GetBonifGarantiaJuvenil(listaFiniquitos).Sum();
@@ -209,10 +200,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Bonif. y Reducc. de la Seg. Social").Importe += CalculoImportesCostesNominaHelper.GetBonifReduccSegSocial(listaAtrasos).Sum();
 
-                // Second addition of the same helper result into "Seg. Social Empresa Atrasos";
-                // the row receives double the amount.
-                categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Seg. Social Empresa Atrasos").Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa(listaAtrasos, RepositoryFactory).Sum();
-
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Bonif. Garantía Juvenil").Importe += CalculoImportesCostesNominaHelper.GetBonifGarantiaJuvenil(listaAtrasos).Sum();
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Reduccion SEA").Importe += CalculoImportesCostesNominaHelper.GetReduccionSEA(listaAtrasos).Sum();
@@ -223,11 +210,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Formación Tutoría").Importe += CalculoImportesCostesNominaHelper.GetFormacionTutoria(listaAtrasos).Sum();
 
-                // Only the lookup has an effect here. Formación Continua is assigned its own
-                // value, so arrears leave the row unchanged. The row must still exist, because a
-                // missing row throws on the next line.
+                // The arrears' continuous-training cost is added to Formación Continua. The row
+                // must exist, because a missing row throws on the next line.
                 var formacionContinua = categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Formación Continua");
-                formacionContinua.Importe = formacionContinua.Importe;
+                formacionContinua.Importe += CalculoImportesCostesNominaHelper.GetFormacionContinua(listaAtrasos, RepositoryFactory, false).Sum();
             }
             else if (typeof(TMyDto) == typeof(Liquidacion))
             {
@@ -275,7 +261,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "BASE I.R.P.F. NOMINA").Importe += basesIRPF;
 
-                // The employer social-security amount is added once here, unlike the extra-pay,
+                // The employer social-security amount is added once here, as in the extra-pay,
                 // severance and arrears branches. No rebate or training rows are updated for
                 // settlement records.
                 categoriaNodo.ListaCSTrabajador.FirstOrDefault(x => x.NombreCS == "Seg. Social Empresa Nómina").Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa(listaLiquidaciones, RepositoryFactory).Sum();
