@@ -302,11 +302,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         continue;
                                     }
 
-                                    // Compared with the PeriodoInicial and PeriodoFinal values as
-                                    // passed in, not with the widened month range. A variation
-                                    // dated to the 1st of the month falls outside when
-                                    // PeriodoInicial is later in that same month.
-                                    if (variacion2.Ticks >= PeriodoInicial.Ticks && variacion2.Ticks <= PeriodoFinal.Ticks)
+                                    // Compared with the widened month range, so a variation
+                                    // dated to the 1st of any month in the period falls inside.
+                                    if (variacion2.Ticks >= fechaInicio.Ticks && variacion2.Ticks <= fechaFin.Ticks)
                                     {
                                         totalesCentro.ListaCSTrabajador.Where(x => x.NombreCS == "Formación Continua").FirstOrDefault().Importe += item2.BonificacionFormacionContinua.HasValue ? item2.BonificacionFormacionContinua.Value : 0;
                                         restar += item2.BonificacionFormacionContinua.HasValue ? item2.BonificacionFormacionContinua.Value : 0;
@@ -319,7 +317,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                                 decimal costeTC1 = totalFromacionConiua - restar;
 
-                                totalesCentro.ListaCSTrabajador.Where(x => x.NombreCS == "Coste TC1").FirstOrDefault().Importe += costeTC1;
+                                var conceptoTC1 = totalesCentro.ListaCSTrabajador.Where(x => x.NombreCS == "Coste TC1").FirstOrDefault();
+                                if (conceptoTC1 != null)
+                                    conceptoTC1.Importe += costeTC1;
                             }
                         }
                     }
