@@ -212,19 +212,17 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     Dictionary<int, List<Liquidacion>> liquidacionesPorFicha = trabajadorBttasos.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).OrderBy(x => x.Key).ToDictionary(x => x.Key, x => x.ToList());
                                     foreach (var liquidacionesByFicha in liquidacionesPorFicha)
                                     {
-                                        // The worker is matched through Equals against the
-                                        // Trabajador entity of the settlement. If no
-                                        // TrabajadorListadoDto matches, trabajadorListado is null
-                                        // and building the name throws.
-                                        var trabajadorListado = trabajadores.Where(x => x.Equals(trabajadorBttasos.Value.FirstOrDefault().Trabajador)).FirstOrDefault();
+                                        // The worker is matched by the id the settlements are
+                                        // grouped by. If no TrabajadorListadoDto has it,
+                                        // trabajadorListado is null and building the name throws.
+                                        var trabajadorListado = trabajadores.Where(x => x.Id == trabajadorBttasos.Key).FirstOrDefault();
                                         // The record number is 0 when there is no first settlement
                                         // or it has no Ficha. It appears in the label as
                                         // "code.number".
                                         int nFicha = liquidacionesByFicha.Value.FirstOrDefault() == null || ((Sueldo)liquidacionesByFicha.Value.FirstOrDefault()).Ficha == null ? 0 : ((Sueldo)liquidacionesByFicha.Value.FirstOrDefault()).Ficha.Numero;
                                         string trabajador;
-                                        // The label has to match the one used when the row was
-                                        // first built, because the existing worker row is looked
-                                        // up with Equals on a new DTO built from it.
+                                        // The label is built as for the worker's row, which is
+                                        // then found by the worker id of a new DTO built here.
                                         if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                             trabajador = trabajadorListado.NombreCompleto;
                                         else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
@@ -239,9 +237,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         var tra = new ListadoTrabajadoresDetalleNominaDto(trabajador, trabajadorListado.Apellido, trabajadorListado.SegundoApellido, 0, trabajadorListado.Id, trabajadorListado.CodigoTrabajador, trabajadorListado.NifCif);
                                         if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
-                                            // If no existing row equals tra, trabajadorDe is null
-                                            // and is still passed on.
-                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
+                                            // If no existing row has tra's worker id, trabajadorDe
+                                            // is null and is still passed on.
+                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == tra.IdTrabajador).FirstOrDefault();
 
                                             CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, liquidacionesByFicha.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                         }
@@ -253,7 +251,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         }
                                         else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
-                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
+                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == tra.IdTrabajador).FirstOrDefault();
 
                                             CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, liquidacionesByFicha.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                         }
@@ -263,7 +261,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 else
                                 {
                                     //Generar El nombre del trabajador. En función de la ordenación elegida: Apellidos,Nombre / Nif,Apellidos + Nombre/Código
-                                    var trabajadorListado = trabajadores.Where(x => x.Equals(trabajadorBttasos.Key)).FirstOrDefault();
+                                    var trabajadorListado = trabajadores.Where(x => x.Id == trabajadorBttasos.Key).FirstOrDefault();
                                     string trabajador;
                                     if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                         trabajador = trabajadorListado.NombreCompleto;
@@ -277,7 +275,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     var tra = new ListadoTrabajadoresDetalleNominaDto(trabajador, trabajadorListado.Apellido, trabajadorListado.SegundoApellido, 0, trabajadorListado.Id, trabajadorListado.CodigoTrabajador, trabajadorListado.NifCif);
                                     if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                     {
-                                        var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
+                                        var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == tra.IdTrabajador).FirstOrDefault();
 
                                         CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, trabajadorBttasos.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                     }
@@ -288,7 +286,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     }
                                     else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                     {
-                                        var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.Equals(tra)).FirstOrDefault();
+                                        var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == tra.IdTrabajador).FirstOrDefault();
 
                                         CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, trabajadorBttasos.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                     }
