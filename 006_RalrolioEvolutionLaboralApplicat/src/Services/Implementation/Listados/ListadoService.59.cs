@@ -15,7 +15,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
         /// <summary>
         /// Builds one worker's report line from the arrears grouped under one record number (the
-        /// key of atrasosByFicha). The worker is looked up through the first arrear's record, so
+        /// key of atrasosByFicha). The worker is looked up through the first arrear's worker, so
         /// the group must not be empty.
         /// </summary>
         private ListadoTrabajadoresDetalleNominaDto AddTrabajadorDetalleIncluirAtraso(IEnumerable<TrabajadorListadoDto> trabajadores,
@@ -31,7 +31,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             if (listadoPorFichas)
             {
-                trabajador = trabajadores.Where(e => e.Id == atrasosByFicha.Value.FirstOrDefault().Ficha.Id).FirstOrDefault();
+                trabajador = trabajadores.Where(e => e.Id == atrasosByFicha.Value.FirstOrDefault()?.Trabajador.Id).FirstOrDefault();
                 // The label uses the record number shown on the arrear's record, which is 0 when
                 // the first arrear has no record. The group key is kept separately in ficha.
                 fichaTrabajador = atrasosByFicha.Value.FirstOrDefault()?.Ficha != null ? atrasosByFicha.Value.FirstOrDefault().Ficha.Numero : 0;
@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             }
             else
             {
-                trabajador = trabajadores.Where(e => e.Id == atrasosByFicha.Value.FirstOrDefault().Ficha.Id).FirstOrDefault();
+                trabajador = trabajadores.Where(e => e.Id == atrasosByFicha.Value.FirstOrDefault()?.Trabajador.Id).FirstOrDefault();
                 nombreYCodigo = SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador
                     ? trabajador.NombreCompleto
                     : SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador
