@@ -126,7 +126,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         CalculoIRPFAutomatico = ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionIrpf.CalculoAutomatico,
                         Email = ficha.DatosIdentificacion.Domicilio.Email,
                         TrabajadorNoResidente = ficha.DatosIrpf != null ? ficha.DatosIrpf.TrabajadorNoResidente : false,
-                        CondicionCalculo31Empresa = ficha.DatosIdentificacion.CentroTrabajo.CondicionesCalculo.FirstOrDefault(x => x.CondicionCalculo.Codigo == 31).IsApplied,
+                        CondicionCalculo31Empresa = (bool?)ficha.DatosIdentificacion.CentroTrabajo.CondicionesCalculo.FirstOrDefault(x => x.CondicionCalculo.Codigo == 31).IsApplied,
                         CondicionCalculo28Trabajador = ficha.DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador.Where(x => x.CondicionCalculo.Codigo == "28").FirstOrDefault().IsApplied,
                         CondicionCalculo07Trabajdor = ficha.DatosParametros.IndicadoresCalculo.CondicionesCalculoTrabajador.Where(x => x.CondicionCalculo.Codigo == "07").FirstOrDefault().IsApplied,
                     }),
@@ -206,7 +206,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     CalculoIRPFAutomatico = ficha.CalculoIRPFAutomatico,
                                     Email = ficha.Email,
                                     TrabajadorNoResidente = ficha.TrabajadorNoResidente,
-                                    AplicaBasesCotizacion = (ficha.CondicionCalculo28Trabajador != null && ficha.CondicionCalculo28Trabajador.Value == true) || (ficha.CondicionCalculo28Trabajador == null && ficha.CondicionCalculo31Empresa),
+                                    AplicaBasesCotizacion = (ficha.CondicionCalculo28Trabajador != null && ficha.CondicionCalculo28Trabajador.Value == true) || (ficha.CondicionCalculo28Trabajador == null && ficha.CondicionCalculo31Empresa == true),
                                     IsBecario = ficha.CondicionCalculo07Trabajdor != null && ficha.CondicionCalculo07Trabajdor.Value == true
                                 };
 
