@@ -103,7 +103,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // handling.
             foreach (var codigoConcepto in codigosDeducciones)
             {
-                var conceptos = atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Devengo > 0 && x.Codigo == codigoConcepto).ToList();
+                var conceptos = atrasos.SelectMany(x => x.ConceptosSalariales).Where(x => x.Deduccion > 0 && x.Codigo == codigoConcepto).ToList();
                 trabajadorListado.ListaCSTrabajador.Where(y => y.CodigoCS == codigoConcepto).FirstOrDefault().Importe += conceptos.Select(x => x.Deduccion).Sum();
             }
 
@@ -166,7 +166,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             //Formación
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación Presencial").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetFormacionPresencial(atrasos).Sum();
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación a Distancia").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetFormacionADistancia(atrasos).Sum();
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación a Distancia").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetFormacionADistancia(atrasos).Sum();
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación Tutoría").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetFormacionTutoria(atrasos).Sum();
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación Continua").FirstOrDefault().Importe = trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación Continua").FirstOrDefault().Importe;
