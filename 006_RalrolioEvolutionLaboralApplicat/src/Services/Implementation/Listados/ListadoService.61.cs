@@ -261,8 +261,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación a Distancia").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetFormacionADistancia(atrasos).Sum();
 
-            trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación a Distancia").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetFormacionADistancia(atrasos).Sum();
-
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación Tutoría").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetFormacionTutoria(atrasos).Sum();
 
             var formacionContinua = trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Formación Continua").FirstOrDefault();
