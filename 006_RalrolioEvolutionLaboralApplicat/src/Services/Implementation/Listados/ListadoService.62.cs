@@ -56,9 +56,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // leave it at zero.
                 if (pagas.SelectMany(x => x.ConceptosSalariales).Where(y => y.Codigo == 421.ToString() || y.Codigo == 422.ToString() || y.Codigo == 423.ToString() || y.Codigo == 424.ToString() || y.Codigo == 425.ToString() || y.Codigo == 426.ToString() || y.Codigo == 427.ToString()).Select(z => z.Cantidad).Distinct().ToList().Count <= 1)
                 {
-                    // Summing all rows, not taking the distinct value, means two receipts at 15
-                    // give 30, and no rows give 0.
-                    trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "PORCENTAJE I.R.P.F.").FirstOrDefault().Importe = pagas.SelectMany(x => x.ConceptosSalariales).Where(y => y.Codigo == 421.ToString() || y.Codigo == 422.ToString() || y.Codigo == 423.ToString() || y.Codigo == 424.ToString() || y.Codigo == 425.ToString() || y.Codigo == 426.ToString() || y.Codigo == 427.ToString()).Select(z => z.Cantidad).ToList().Sum();
+                    // Taking the distinct value means two receipts at 15
+                    // give 15, and no rows give 0.
+                    trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "PORCENTAJE I.R.P.F.").FirstOrDefault().Importe = pagas.SelectMany(x => x.ConceptosSalariales).Where(y => y.Codigo == 421.ToString() || y.Codigo == 422.ToString() || y.Codigo == 423.ToString() || y.Codigo == 424.ToString() || y.Codigo == 425.ToString() || y.Codigo == 426.ToString() || y.Codigo == 427.ToString()).Select(z => z.Cantidad).Distinct().ToList().Sum();
                 }
             }
             trabajadorListado.ListaCSTrabajador.Where(x => x.NombreCS == "Seg. Social Empresa").FirstOrDefault().Importe += CalculoImportesCostesNominaHelper.GetSegSocialEmpresa<ReciboPagaExtra>(pagas, RepositoryFactory).Sum();
