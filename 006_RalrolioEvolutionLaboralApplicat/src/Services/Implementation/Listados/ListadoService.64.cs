@@ -70,7 +70,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // The percentage is only filled when every withholding line (codes 421 to 427)
                 // across the payments carries the same quantity, or there are none; differing
                 // rates leave it at zero. Since distinct values number at most one, the sum of
-                // equal values is that value times its count, e.g. two lines at 15 give 30.
+                // distinct values is that single rate, e.g. two lines at 15 give 15.
                 if(pagas.SelectMany(x => x.ConceptosSalariales).Where(y => y.Codigo == "421"
                                                                 || y.Codigo == "422"
                                                                 || y.Codigo == "423"
@@ -85,7 +85,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                                                 || y.Codigo == "424"
                                                                  || y.Codigo == "425"
                                                                 || y.Codigo == "426"
-                                                                || y.Codigo == "427").Select(z => z.Cantidad).ToList().Sum();
+                                                                || y.Codigo == "427").Select(z => z.Cantidad).Distinct().ToList().Sum();
 
                 }
 
