@@ -326,7 +326,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                                                                    .ToDictionary(x => x.Key, x => x.ToList());
                                     foreach (var finqutisoByFicha in finiqutisoByFicha)
                                     {
-                                        var filtroTrabajadro = trabajadores.Where(t => t.Id == finqutisoByFicha.Key).FirstOrDefault();
+                                        var filtroTrabajadro = trabajadores.Where(t => t.Id == finqutisoByEmpresaAndTrabajador.Key).FirstOrDefault();
 
                                         // The record number is 0 when the first receipt has no
                                         // record. The label then ends in ".0".
