@@ -188,8 +188,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     datoAtraso = RepositoryFactory.GetAll<Domain.Entities.Nominas.DatosAtraso>().Where(x => x.Atrasos.Any(y => y.FechaInicio.Year >= periodo && y.FechaFin.Year <= periodo) && trabajadoresId.Any(y => y == x.Trabajador.Id)).ToList();
 
                     // Only arrears from the matched data are flattened here. Individual arrears
-                    // are not filtered again by year.
-                    diccionarioAtrasoAnyo = datoAtraso.SelectMany(x => x.Atrasos).OrderBy(x => x.FechaInicio).GroupBy(x => x.Empresa.Id).ToDictionary(x => x.Key, x => x.ToList());
+                    // are filtered again by year.
+                    diccionarioAtrasoAnyo = datoAtraso.SelectMany(x => x.Atrasos).Where(x => x.FechaInicio.Year >= periodo && x.FechaFin.Year <= periodo).OrderBy(x => x.FechaInicio).GroupBy(x => x.Empresa.Id).ToDictionary(x => x.Key, x => x.ToList());
                 }
                 else
                 {
