@@ -193,7 +193,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     }
                     
                     listado.Empresa_Id = nominasByEmpresaAndTrabajador.Key;
-                    listado.Trabajador_Id = nominasByEmpresaAndTrabajador.Key;
+                    listado.Trabajador_Id = trabajador.Id;
                     // The centre is read after the per-record override, so it reflects the
                     // record's centre when one was found.
                     listado.Centro_Id = trabajador.IdCentro;
