@@ -407,10 +407,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         //usamos DaysInMonth y DaysInYear para no tener problemas en los aï¿½os bisiestos, o cuando el 
                         //periodo lo pone sobre febrero y la fecha de nacimiento es de 31, pero en febrero no hay
                         //dï¿½as superiores a 28 o 29 (Problemï¿½s).
-                        if (fechaNac.HasValue && DateTime.DaysInMonth(periodo.Year, periodo.Month) >= fechaNac.Value.Day)
+                        if (fechaNac.HasValue)
                         {
                             //Aviso cumpleaños (para el mes facilitado)
-                            var fechaCumpleanios = new DateTime(periodo.Year, periodo.Month, fechaNac.Value.Day);
+                            var fechaCumpleanios = new DateTime(periodo.Year, periodo.Month, Math.Min(fechaNac.Value.Day, DateTime.DaysInMonth(periodo.Year, periodo.Month)));
                             // Age at periodo: subtract one if this year's birthday falls after
                             // periodo. Born 20/06/1960 with periodo 10/06/2024 gives 63, not 64.
                             var years = periodo.Year - fechaNac.Value.Year;
