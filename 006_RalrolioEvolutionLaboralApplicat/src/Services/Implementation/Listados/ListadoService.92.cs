@@ -139,11 +139,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                             case TipoDiaYHoraEnum.PermisoTrabajadorPorHoras:
                                                 if (variacion.Dias != null && diaVariacion!=null )
                                                 {
-                                                    // Subtracts the whole accrued day rather than
-                                                    // Cantidad, so one such variation takes the total to
-                                                    // zero, and a second one drives it negative, which
-                                                    // is then reported as null.
-                                                    horasTotales -= horasDevengadasDia;
+                                                    // Subtracts the hours in Cantidad from the total;
+                                                    // a total driven to zero or below is then
+                                                    // reported as null.
+                                                    horasTotales -= diaVariacion.Cantidad;
                                                 }
                                                 break;
                                             case TipoDiaYHoraEnum.VacacionesPorHoras:
