@@ -60,8 +60,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Value is read without a check, so a file with no hire date throws here.
             resultado.FechaAlta = dato.FechaAlta.Value.ToString("dd/MM/yyyy");
 
-            // Value is read without a check, so a file with no termination date throws here.
-            resultado.FechaBaja = dato.FechaBaja.Value.ToString("dd/MM/yyyy");
+            // The termination date stays empty when the file has none recorded.
+            if (dato.FechaBaja.HasValue)
+                resultado.FechaBaja = dato.FechaBaja.Value.ToString("dd/MM/yyyy");
             resultado.Numero = dato.Numero;
             // Tarifa stays empty unless both the Social Security regime and the rate are present.
             resultado.Tarifa = dato.RegimenSS != null && dato.Tarifa.HasValue ? Ralrolio.Evolution.Laboral.Domain.Business.Helpers.TarifaToStringInListHelper.GetTarifa(dato.RegimenSS, dato.Tarifa) : string.Empty;
