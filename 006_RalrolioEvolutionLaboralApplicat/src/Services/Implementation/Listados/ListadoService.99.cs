@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // The workplace address is the one whose DomicilioSocial description is exactly
             // "Social", using case-sensitive string Equals. If none matches, every Centro* field
             // below becomes an empty string.
-            var centroDomicilioFiscal = fichaModel.DatosIdentificacion.CentroTrabajo.Domicilios.Where(d => d.DomicilioSocial.Descripcion.Equals("Social")).FirstOrDefault();
+            var centroDomicilioFiscal = fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.CentroTrabajo == null ? null : fichaModel.DatosIdentificacion.CentroTrabajo.Domicilios.Where(d => d.DomicilioSocial.Descripcion.Equals("Social")).FirstOrDefault();
 
             var report = new TrabajadorFinContratoDto
             {
@@ -87,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 CentroPais = centroDomicilioFiscal == null || centroDomicilioFiscal.Pais == null ? string.Empty : centroDomicilioFiscal.Pais.Nombre,
                 CentroPoblacion = centroDomicilioFiscal == null || centroDomicilioFiscal.Poblacion == null ? string.Empty : centroDomicilioFiscal.Poblacion.Nombre,
                 CentroDomicilio = centroDomicilioFiscal == null ? string.Empty : centroDomicilioFiscal.CrearStringDeDomicilio(),
-                Domicilio = fichaModel.DatosIdentificacion == null ? string.Empty : fichaModel.DatosIdentificacion.Domicilio.CrearStringDeDomicilio(),
+                Domicilio = fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.Domicilio == null ? string.Empty : fichaModel.DatosIdentificacion.Domicilio.CrearStringDeDomicilio(),
                 Poblacion = fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.Domicilio == null || fichaModel.DatosIdentificacion.Domicilio.Poblacion == null ? null : fichaModel.DatosIdentificacion.Domicilio.Poblacion.Nombre,
                 Provincia = fichaModel.DatosIdentificacion == null || fichaModel.DatosIdentificacion.Domicilio == null || fichaModel.DatosIdentificacion.Domicilio.Provincia == null ? null : fichaModel.DatosIdentificacion.Domicilio.Provincia.Nombre,
                 // Datos de contratación
