@@ -227,13 +227,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
             // Slot 29 averages daily cost per settlement: e.g. 3 settlements with daily cost
             // totalling 150 give 50; with no settlements the average is left as it was.
-            listado.ListaCSTrabajador[29].Cantidad = liquidaciones.Count;
+            listado.ListaCSTrabajador[29].Cantidad += liquidaciones.Count;
             listado.ListaCSTrabajador[29].ImporteTotal += CalculoImportesCostesNominaHelper.GetCosteDiario(liquidaciones);
 
-            // Cantidad is overwritten with this call's settlement count while ImporteTotal
-            // accumulates, so when this runs again on the same row for arrears the average divides
-            // the combined total by the latest count only. Example: 300 over 3 settlements, then
-            // 100 over 1 arrear gives 400 / 1 = 400.
+            // Cantidad accumulates the settlement count alongside ImporteTotal, so when this runs
+            // again on the same row for arrears the average divides the combined total by the
+            // combined count. Example: 300 over 3 settlements, then 100 over 1 arrear gives
+            // 400 / 4 = 100.
             if (listado.ListaCSTrabajador[29].Cantidad > 0)
                 listado.ListaCSTrabajador[29].Importe = listado.ListaCSTrabajador[29].ImporteTotal /
                                                         listado.ListaCSTrabajador[29].Cantidad;
