@@ -95,9 +95,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
             IList<GrupoCNODto> grupos = new List<GrupoCNODto>();
 
-            // Flat codes from the DTO are regrouped by CodigoGrupo. All codes with an empty or
-            // null group code fall into one bucket, and its first code supplies the group.
-            foreach (var groupedCodes in dto.CodigosCNO.GroupBy(x => x.CodigoGrupo))
+            // Flat codes from the DTO are regrouped by CodigoGrupo. Codes with an empty or null
+            // group code are bucketed by the first two characters of their Codigo, and each
+            // bucket's first code supplies the group.
+            foreach (var groupedCodes in dto.CodigosCNO.GroupBy(x =>
+                string.IsNullOrEmpty(x.CodigoGrupo) && x.Codigo != null && x.Codigo.Length >= 2
+                    ? x.Codigo.Substring(0, 2)
+                    : x.CodigoGrupo))
             {
                 var first = groupedCodes.First();
                 // With no group code, the first two characters of the first code's Codigo are
