@@ -286,7 +286,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                         foreach (ClausulaContrato cla in todasClausulas)
                         {
                             //Si la clausula no esta incluida, la añadimos
-                            if (!fichaTrabajador.DatosContrato.ClausulasTrabajador.Any(x => x.ClausulaContratoMaestro.Id == cla.Id))
+                            if (!fichaTrabajador.DatosContrato.ClausulasTrabajador.Any(x => x.ClausulaContratoMaestro != null && x.ClausulaContratoMaestro.Id == cla.Id))
                             {
                                 //Creamos la nueva clausula de la ficha
                                 ClausulaContratoTrabajador ccn = new ClausulaContratoTrabajador();
