@@ -190,7 +190,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         public IList<ConceptoSalarialDto> GetConceptosSalarialesMaestrosNoFijos()
         {
-            IList<ConceptoSalarialDto> result = this.GetConceptosSalarialesMaestrosListDto().Where(x => x.Fijo == false).ToList();
+            IList<ConceptoSalarialDto> result = RepositoryFactory.GetAllMatching<ConceptoSalarial>(ConceptoSalarialSpecification.ConceptosSalarialesMaestro()).ToList().Distinct(new ConceptoSalarialComparer()).Where(x => x.Fijo == false).Select(x => new ConceptoSalarialDto { Id = x.Id, Codigo = x.Codigo, DescripcionReducida = x.DescripcionReducida }).ToList();
 
             return result;
         }
