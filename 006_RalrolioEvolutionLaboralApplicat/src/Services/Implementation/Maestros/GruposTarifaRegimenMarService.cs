@@ -221,9 +221,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 GrupoTarifaRegimenMarDto dto = null;
 
                 // Groups with no contribution group get generated limits for the regime value; the
-                // three maritime kinds get zones with empty limits instead. Any other value leaves
-                // dto null and null is returned.
-                switch ((entity.Regimen.GrupoCotizacion.Value))
+                // three maritime kinds get zones with empty limits instead. Any other value, or no
+                // value, leaves dto null and null is returned.
+                switch ((entity.Regimen.GrupoCotizacion))
                 {
                     case GrupoCotizacionEnum.Ninguno:
                         entity.Limites = GrupoTarifaFactory.CreateLimites(entity.Regimen.Value);
