@@ -270,8 +270,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         public IList<LimiteRegimenEmpleadosHogarDto> GetLimitesEmpleadosHogar(Int32 idGrupoTarifa)
         {
             var data = RepositoryFactory.GetAll<LimiteRegimenEmpleadosHogar>()
-                .Where(r => r.Id == idGrupoTarifa)
-                .SelectMany(r => r.GrupoTarifa.LimitesEmpleadosHogar)
+                .Where(r => r.GrupoTarifa != null && r.GrupoTarifa.Id == idGrupoTarifa)
                 .ToList();
 
             return data == null ? new List<LimiteRegimenEmpleadosHogarDto>() : data.ProjectedAsCollection<LimiteRegimenEmpleadosHogarDto>(TypeAdapter);
