@@ -117,9 +117,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         public int GetNumTrabajadoresAsignados(int idCentro, int idPlanPension)
         {
-            // Counts assignment records whose company plan points to the given plan. This covers
-            // every centre.
-            return RepositoryFactory.GetAll<PlanPensionTrabajador>().Count(x => x.PlanPensionEmpresa != null && x.PlanPensionEmpresa.PlanPension.Id == idPlanPension);
+            // Counts assignment records whose company plan points to the given plan and belongs
+            // to the given centre.
+            var centro = RepositoryFactory.GetById<Centro>(idCentro);
+            if (centro == null)
+            {
+                return 0;
+            }
+            var idsPlanesCentro = centro.PlanesPensionEmpresa.Select(p => p.Id).ToList();
+            return RepositoryFactory.GetAll<PlanPensionTrabajador>().Count(x => x.PlanPensionEmpresa != null && x.PlanPensionEmpresa.PlanPension.Id == idPlanPension
+                                                                              && idsPlanesCentro.Contains(x.PlanPensionEmpresa.Id));
         }
 
         public IList<DatosG1GeroaDto> GetDatosG1Geroa(List<EmpresaLaboralListadoDto> empresas, DateTime periodo, bool incluirAportaciones)
