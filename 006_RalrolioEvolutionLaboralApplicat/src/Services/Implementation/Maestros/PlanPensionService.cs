@@ -104,10 +104,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             // Only ids above zero count as kept, so a new concept in the DTO never protects an
             // existing row. For example, stored concepts 3, 5 and 8 with DTO concepts 3 and 0
             // delete 5 and 8, keep 3 and add the 0 as new.
-            var idsConceptosMantener = new HashSet<int>(dto.Conceptos.Select(x => x.Id).Where(id => id > 0).ToList()); ;
+            var idsConceptosMantener = dto.Conceptos == null ? new HashSet<int>() : new HashSet<int>(dto.Conceptos.Select(x => x.Id).Where(id => id > 0).ToList()); ;
             // The ids are materialised with ToList before deleting, so the loop does not enumerate
             // the collection it removes from.
-            foreach (var id in entity.Conceptos.Select(x=>x.Id).Where(id => !idsConceptosMantener.Contains(id)).ToList())
+            foreach (var id in entity.Conceptos.Select(x=>x.Id).Where(id => dto.Conceptos != null && !idsConceptosMantener.Contains(id)).ToList())
             {
                 RepositoryFactory.Delete<ConceptoSalarialPlanPension>(id);
             }
