@@ -82,12 +82,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             //Obtener los atrasos calculados.
             if (incluirAtrasoCalculado)
             {
-                // Selects a DatosAtraso if any of its Atrasos falls in range, then expands all of
-                // its Atrasos. This can include individual arrears whose own dates lie outside the
-                // period.
+                // Selects a DatosAtraso if any of its Atrasos falls in range, then expands its
+                // Atrasos and keeps only those whose own dates lie inside the period.
                 var atrasos = RepositoryFactory.GetAll<DatosAtraso>()
                     .Where(x => x.Atrasos.Any(a => a.FechaInicio >= fechaInicio && a.FechaFin <= fechaFin) && trabajadoresId.Any(y => y == x.Trabajador.Id) && x.Ficha != null && x.Ficha.DatosIdentificacion != null && x.Ficha.DatosIdentificacion.CentroTrabajo != null && centrosID.Contains(x.Ficha.DatosIdentificacion.CentroTrabajo.Id))
-                    .SelectMany(a => a.Atrasos).ToList();
+                    .SelectMany(a => a.Atrasos)
+                    .Where(a => a.FechaInicio >= fechaInicio && a.FechaFin <= fechaFin).ToList();
                 if (atrasos != null && atrasos.Count > 0)
                 {
                     informeConDatos = true;
@@ -99,15 +99,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
             if (incluirAtrasoDevengado)
             {
                 // Filters the parent by PeriodoDevengo instead of by the arrears' own dates. If
-                // both arrears flags are set, the same arrears can be added twice and counted
-                // twice in the totals.
+                // both arrears flags are set, arrears already added are not added again.
                 var atrasos = RepositoryFactory.GetAll<DatosAtraso>()
                     .Where(x => x.PeriodoDevengo >= fechaInicio && x.PeriodoDevengo <= fechaFin && trabajadoresId.Any(y => y == x.Trabajador.Id) && x.Ficha != null && x.Ficha.DatosIdentificacion != null && x.Ficha.DatosIdentificacion.CentroTrabajo != null && centrosID.Contains(x.Ficha.DatosIdentificacion.CentroTrabajo.Id))
                     .SelectMany(a => a.Atrasos).ToList();
                 if (atrasos != null && atrasos.Count > 0)
                 {
                     informeConDatos = true;
-                    datos.AddRange(atrasos);
+                    datos.AddRange(atrasos.Where(a => !datos.Contains(a)).ToList());
                 }
             }
 
@@ -137,7 +136,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 if (liquidaciones != null && liquidaciones.Count > 0)
                 {
                     informeConDatos = true;
-                    datos.AddRange(liquidaciones);
+                    datos.AddRange(liquidaciones.Where(l => !datos.Contains(l)).ToList());
                 }
             }
 
@@ -188,10 +187,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     var sueldosByCentro = sueldosByEmpresaItem.Value.GroupBy(x => x.CodigoCentro).ToDictionary(x => x.Key, x => x.ToList());
                     foreach (var sueldosByCentroItem in sueldosByCentro)
                     {
-                        // Looks the centre up by code among the selected centres. Only the first
-                        // match is taken. If nothing matches, Centro is null and the lines that
-                        // read it below will throw.
-                        var Centro = Centros.Where(c => c.CodigoCentro == sueldosByCentroItem.Key).FirstOrDefault();
+                        // Looks the centre up by code among the selected centres, preferring one
+                        // that the group's records belong to. Only the first match is taken. If
+                        // nothing matches, Centro is null and the lines that read it below will throw.
+                        var Centro = Centros.Where(c => c.CodigoCentro == sueldosByCentroItem.Key && sueldosByCentroItem.Value.Any(s => s.Ficha != null && s.Ficha.DatosIdentificacion != null && s.Ficha.DatosIdentificacion.CentroTrabajo != null && s.Ficha.DatosIdentificacion.CentroTrabajo.Id == c.Id)).FirstOrDefault()
+                            ?? Centros.Where(c => c.CodigoCentro == sueldosByCentroItem.Key).FirstOrDefault();
 
                         var listadoTrabajadoresDetalleNomina = new ListadoDetalleNominaDto();
 
