@@ -307,7 +307,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
         private static IList<TDtoResult> ConvertFlattenedDtos<TDtoResult, TDtoSource>(TDtoSource source,
             string flattenedPropertyNamePrefix) where TDtoResult : class
         {
-            IList<TDtoResult> result = new List<TDtoResult>();
+            var result = new List<KeyValuePair<int, TDtoResult>>();
 
             // The child DTOs travel as separate properties on the parent DTO. Each property whose
             // name starts with the prefix holds one child, and the rest of its name is the child's
@@ -332,13 +332,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                     continue;
                 }
 
-                // List.Insert requires index to be no greater than the current count, otherwise it
-                // throws ArgumentOutOfRangeException. The resulting order therefore depends on the
-                // order in which reflection returns the properties and on which slots are null.
-                result.Insert(index, dto);
+                // Each child is kept with its index, and the list is ordered by index at the end,
+                // so the order does not depend on reflection order or on which slots are null.
+                result.Add(new KeyValuePair<int, TDtoResult>(index, dto));
             }
 
-            return result;
+            return result.OrderBy(x => x.Key).Select(x => x.Value).ToList();
         }
 
         /// <summary>
