@@ -305,7 +305,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.NetCont
                     break;
                 case OpcionesNetContrataEnum.ConsultarCertificacionDeEstarAlCorrienteEnElPagoDeLasCotizaciones:
                     {
-                        _9_certificado_situacion_cotizacion_empresa.DATOS dato = CreateCertificadoSituacionCotizacionEmpresa("");
+                        _9_certificado_situacion_cotizacion_empresa.DATOS dato = CreateCertificadoSituacionCotizacionEmpresa(consultaAutorizado != null ? consultaAutorizado.CCCEmpresa : "");
                         xmlString = FileHelper.GetXml(dato);
                     }
                     break;
