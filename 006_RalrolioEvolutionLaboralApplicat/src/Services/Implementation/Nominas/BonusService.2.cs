@@ -67,9 +67,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     entity.Atrasos.Clear();
             }
           
-            // Runs even when dto.Atrasos is null; the null check above only guards the reset of
-            // entity.Atrasos, so a null list fails here.
-            foreach (var atrasoDto in dto.Atrasos)
+            // When dto.Atrasos is null the loop walks an empty sequence and entity.Atrasos is
+            // left as it is.
+            foreach (var atrasoDto in dto.Atrasos ?? Enumerable.Empty<AtrasoDto>())
             {
                 Atraso atraso = new Atraso();
                 if (!atrasoDto.IsNew)
