@@ -86,21 +86,21 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 atraso.DiferenciaLimiteMaximoBCAtraso = limite - bcAtrasoCalculado;
             }
 
-            // This total is the denominator of every proportional share. If it is zero, the
-            // divisions that follow throw DivideByZeroException whenever there is at least one
+            // This total is the denominator of every proportional share. If it is zero, every
+            // share is zero and the rounding residue places the whole difference on the last
             // capped period.
             var diferenciaLimiteMaximoBCAtrasoTotal = atrasosMaximoBC.Sum(x => x.DiferenciaLimiteMaximoBCAtraso);
             // Each share is rounded on its own, so the shares can sum to more or less than the
             // difference. For example, 100 split over three equal headrooms gives 33.33 three
             // times, which is 99.99.
-            var importeTotalAtrasosSinMaximoBC = atrasosMaximoBC.Sum(x => (difereciaBonusImporteBaseTotal * x.DiferenciaLimiteMaximoBCAtraso / diferenciaLimiteMaximoBCAtrasoTotal).Redondear());
+            var importeTotalAtrasosSinMaximoBC = atrasosMaximoBC.Sum(x => diferenciaLimiteMaximoBCAtrasoTotal == 0 ? 0m : (difereciaBonusImporteBaseTotal * x.DiferenciaLimiteMaximoBCAtraso / diferenciaLimiteMaximoBCAtrasoTotal).Redondear());
             // Rounded shares minus the target amount. At the end this residue is taken off the
             // last capped period so that the shares add up to the target exactly.
             var difereciaRedondeoNeto = importeTotalAtrasosSinMaximoBC - difereciaBonusImporteBaseTotal;
 
             foreach (var atraso in atrasosMaximoBC)
             {
-                decimal importeSumarNuevo = (difereciaBonusImporteBaseTotal * atraso.DiferenciaLimiteMaximoBCAtraso / diferenciaLimiteMaximoBCAtrasoTotal).Redondear();
+                decimal importeSumarNuevo = diferenciaLimiteMaximoBCAtrasoTotal == 0 ? 0m : (difereciaBonusImporteBaseTotal * atraso.DiferenciaLimiteMaximoBCAtraso / diferenciaLimiteMaximoBCAtrasoTotal).Redondear();
                 atraso.BrutoCotizableAtraso = atraso.BrutoCotizableAtraso + importeSumarNuevo;
                 if (difereciaRedondeoNeto != 0 && atrasosMaximoBC.IndexOf(atraso) == atrasosMaximoBC.Count - 1) atraso.BrutoCotizableAtraso -= difereciaRedondeoNeto; //último elemento
 
@@ -115,18 +115,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // This pass makes sure the running total never exceeds the bonus amount. A period that
             // would push the total over the amount is cut down to what the earlier periods leave.
             // This relies on the periods being in chronological order.
-            foreach (var atraso in bonus.Atrasos)
+            var atrasosOrdenados = atrasosProcesados.OrderBy(x => x.FechaInicio).ToList();
+            foreach (var atraso in atrasosOrdenados)
             {
                 importeBrutoCotizableBonus += atraso.BrutoCotizableAtraso;
                 if (importeBrutoCotizableBonus > bonus.Importe)
                 {
                     // Only periods that ended before this one started count as already consumed.
-                    atraso.BrutoCotizableAtraso = bonus.Importe - bonus.Atrasos.Where(x => atraso.FechaInicio > x.FechaFin).Sum(x => x.BrutoCotizableAtraso);
+                    atraso.BrutoCotizableAtraso = bonus.Importe - atrasosOrdenados.Where(x => atraso.FechaInicio > x.FechaFin).Sum(x => x.BrutoCotizableAtraso);
 
                     atraso.Calculo = new Ralrolio.Evolution.Laboral.Domain.Entities.Nominas.Atraso();
                     var nomina = nominas.Where(x => x.FechaInicio <= atraso.FechaFin && atraso.FechaInicio <= x.FechaFin).FirstOrDefault();
                     RellenarDatosCalculo(bonus, atraso, nomina);
                     var atrasoNuevo = CalcularAtraso(bonus, atraso, nomina, nominas);
+                    atrasosProcesados[atrasosProcesados.IndexOf(atraso)] = atrasoNuevo;
                 }
             }
 
