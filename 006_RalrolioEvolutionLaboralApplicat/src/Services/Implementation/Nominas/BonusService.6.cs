@@ -43,9 +43,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // Arrears from this worker's other bonuses in the same year and period; the Id filter
             // keeps the current bonus from being counted against itself.
             var atrasosNominaOriginal = RepositoryFactory.GetAll<Bonus>()
-                                                  .Where(x => x.Trabajador.Id == bonus.Trabajador.Id && x.PeriodoDevengo.Year == bonus.FechaCompensacionDesde.Year)
+                                                  .Where(x => x.Trabajador.Id == bonus.Trabajador.Id && x.PeriodoDevengo.Year == bonus.FechaCompensacionDesde.Year && x.Id != bonus.Id)
                                                   .SelectMany(x => x.Atrasos)
-                                                  .Where(x => x.FechaInicio == nominaOriginal.FechaInicio && x.FechaFin == nominaOriginal.FechaFin && x.Id != bonus.Id)
+                                                  .Where(x => x.FechaInicio == nominaOriginal.FechaInicio && x.FechaFin == nominaOriginal.FechaFin)
                                                   .ToList();
             // The period's common-contingency base already contributed: its payrolls, stored arrears, other
             // bonuses' arrears for this period (by what they stored as contributing, not by their lines) and this
