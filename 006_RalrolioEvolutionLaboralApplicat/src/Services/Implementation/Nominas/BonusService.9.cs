@@ -72,7 +72,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     .Where(x =>
                             x.Trabajador.Id == bonus.Trabajador.Id &&
                             (x.PeriodoDevengo.Year == inicioMesAnterioALaIncidencia.Year ||
-                            x.PeriodoDevengo.Year == finMesAnteriorALaIncidencia.Year))
+                            x.PeriodoDevengo.Year == finMesAnteriorALaIncidencia.Year) &&
+                            x.Id != bonus.Id)
                     .SelectMany(x => x.Atrasos)
                     .Where(x=>x.FechaInicio >= inicioMesAnterioALaIncidencia && x.FechaFin <= fechaIncidencia)
                     .ToList();
@@ -122,7 +123,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                         / GetDiasNaturalesCotizadosMesesCalculados(bonificacionesDelAnioAnterior, ficha);
 
                 // 6.Si es tramo obtenemos la base reguladora dividida por dias cotizados
-                if (tramos.Any() && tramos.Any(x => x.TipoTramo == TipoTramoEnum.Secundario))
+                if (tramos.Any() && tramos.Any(x => x.TipoTramo == TipoTramoEnum.Secundario) &&
+                    tramos.Where(x => x.TipoTramo == TipoTramoEnum.Secundario).Sum(x => x.DiasCotizados).Safe() > 0)
                     mismaEmpresa = tramos
                         .Where(x => x.TipoTramo == TipoTramoEnum.Secundario)
                         .Sum(x => x.BCP).Safe() / tramos.Where(x => x.TipoTramo == TipoTramoEnum.Secundario)
