@@ -869,6 +869,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             }
             //Si es negativo se trunca a cero
             result = result < 0 ? 0 : result;
+            bcpItPagoDirecto = bcpItPagoDirecto < 0 ? 0 : bcpItPagoDirecto;
 
             return result.Redondear();
         }
