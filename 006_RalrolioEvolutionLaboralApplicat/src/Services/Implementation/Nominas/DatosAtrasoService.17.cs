@@ -46,30 +46,28 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     IntervaloComentario = atrasoDto.Comentario
                 });
 
-                // Amount-based payslips add each period's arrears onto the original amounts.
+                // Amount-based payslips add each period's arrears onto the running amounts.
                 // Day-based payslips rebuild the days instead.
                 if (!CalculaPorDias(nominaCalculada))
                 {
-                    // Each assignment starts from the original value, not the running value, so
-                    // with several periods only the last period's arrears remain.
-                    nominaCalculada.SueldoBaseNomina.Importe = nominaOriginal.SueldoBaseNomina.Importe +
+                    // Each amount builds on the running value, so the arrears of every period add
+                    // up.
+                    nominaCalculada.SueldoBaseNomina.Importe = nominaCalculada.SueldoBaseNomina.Importe +
                                                                (atrasoDto.SueldoBase ?? 0);
-                    nominaCalculada.ComplementoPuestoNomina.Importe = nominaOriginal.ComplementoPuestoNomina.Importe +
+                    nominaCalculada.ComplementoPuestoNomina.Importe = nominaCalculada.ComplementoPuestoNomina.Importe +
                                                                       (atrasoDto.ComplementoPuesto ?? 0);
-                    nominaCalculada.PlusConvenioNomina.Importe = nominaOriginal.PlusConvenioNomina.Importe +
+                    nominaCalculada.PlusConvenioNomina.Importe = nominaCalculada.PlusConvenioNomina.Importe +
                                                                  (atrasoDto.AntiguedadPagaExtra ?? 0);
-                    // This assignment overwrites the ComplementoPuesto value set two statements
-                    // above, so the line that stays in effect adds PluriEmpleo.
-                    nominaCalculada.ComplementoPuestoNomina.Importe = nominaOriginal.ComplementoPuestoNomina.Importe +
+                    // This assignment adds PluriEmpleo onto the ComplementoPuesto value set two
+                    // statements above.
+                    nominaCalculada.ComplementoPuestoNomina.Importe = nominaCalculada.ComplementoPuestoNomina.Importe +
                                                                       (atrasoDto.PluriEmpleo ?? 0);
 
                     var antiguedadPE =
                         nominaCalculada.ConceptosSalariales.FirstOrDefault(x => x.Descripcion.Contains("euadelant"));
                     if (antiguedadPE != null)
                     {
-                        antiguedadPE.Importe = (nominaOriginal.ConceptosSalariales.FirstOrDefault(x =>
-                                                   x.Descripcion.Contains("euadelant"))?.Importe ?? 0) +
-                                               (atrasoDto.AntiguedadPagaExtra ?? 0);
+                        antiguedadPE.Importe = antiguedadPE.Importe + (atrasoDto.AntiguedadPagaExtra ?? 0);
                     }
 
                     nominaCalculada.CalcularImporteTotalAlIniciar();
@@ -145,8 +143,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 foreach (var conceptoCalculado in conceptosCalculadosPlanPensiones)
                 {
                     // The same original non-manual concept is used for every calculated match. If
-                    // there is none, conceptoOriginal is null and the next line throws.
+                    // there is none, the calculated concept is left as it is.
                     var conceptoOriginal = conceptosOriginalesPlanPensiones.FirstOrDefault();
+                    if (conceptoOriginal == null)
+                    {
+                        continue;
+                    }
 
                     decimal importeConceptoOriginal = conceptoOriginal.Importe;
 
