@@ -61,8 +61,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     entity.Atrasos.Clear();
             }
 
-            // If dto.Atrasos is null this loop throws, so the null check above only decides
-            // whether the list is reset, not whether entries are processed.
+            // If dto.Atrasos is null no entries are processed and the existing list is kept.
+            if (dto.Atrasos != null)
             foreach (var atrasoDto in dto.Atrasos)
             {
                 var atraso = new Atraso();
