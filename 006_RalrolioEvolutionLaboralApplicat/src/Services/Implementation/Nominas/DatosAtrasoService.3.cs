@@ -107,8 +107,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             else
                 datosAtraso.Ficha = null;
 
-            // This line reads datosAtraso.Trabajador.Id directly, so it needs a worker even though
-            // the branch above allows a null Trabajador.
+            // Without a worker there are no payslips to read, so the empty list is returned.
+            if (datosAtraso.Trabajador == null)
+                return ItemsLista;
+
             IList<Nomina> nominasEntityDelPeriodo = NominasService.ObtenerNominasEntityDelPeriodo(fInicio, fFin, datosAtraso.Trabajador.Id).OrderBy(x => x.FechaInicio).ToList();
 
             if (nominasEntityDelPeriodo != null && nominasEntityDelPeriodo.Count > 0)
