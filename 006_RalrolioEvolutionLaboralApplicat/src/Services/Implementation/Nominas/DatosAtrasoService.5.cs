@@ -95,7 +95,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     baseAtrasoFinContrato = bonosDeEjercicio.Sum(x => x.BCCEnAlta.Safe() + x.BCCIncapacidadTemporal.Safe()) / diasCotizadosAtrasosDelUltimoMes;
                 }
 
-                if (tramosMesAnterior.Any() && tramosMesAnterior.Any(x => x.TipoTramo == TipoTramoEnum.Cotizado))
+                if (tramosMesAnterior.Any() && tramosMesAnterior.Any(x => x.TipoTramo == TipoTramoEnum.Cotizado) &&
+                    tramosMesAnterior.Where(x => x.TipoTramo == TipoTramoEnum.Cotizado).Sum(x => x.DiasCotizados).Safe() > 0)
                 {
                     // Both sums come from the same filtered set, and the Any check above
                     // guarantees at least one contributed period, so this divides by the days
