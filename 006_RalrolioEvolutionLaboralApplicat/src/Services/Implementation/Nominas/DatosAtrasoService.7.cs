@@ -96,14 +96,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     BCPatrasosEspeciales = atrasosEspecialesAIgnorar.Sum(x => x.BCPEnAlta.Safe() + x.BCPIncapacidadTemporal.Safe()) / GetDiasNaturalesCotizadosMesesCalculados(atrasosEspecialesAIgnorar, ficha);
 
                 diasNaturalesCotizados = GetDiasNaturalesCotizadosMesesCalculados(incidenciasPeriodo, ficha);
-                // This sum adds BCPIncapacidadTemporal twice per item.
+                // This sum adds BCPEnAlta and BCPIncapacidadTemporal per item.
                 if (incidenciasPeriodo.Any() && diasNaturalesCotizados > 0)
-                    BCPVariableNoCotizada = incidenciasPeriodo.Sum(x => x.BCPIncapacidadTemporal.Safe() + x.BCPIncapacidadTemporal.Safe()) / GetDiasNaturalesCotizadosMesesCalculados(incidenciasPeriodo, ficha);
+                    BCPVariableNoCotizada = incidenciasPeriodo.Sum(x => x.BCPEnAlta.Safe() + x.BCPIncapacidadTemporal.Safe()) / GetDiasNaturalesCotizadosMesesCalculados(incidenciasPeriodo, ficha);
 
                 // Only periods of type REGIMEN_GENERAL_DENTRO_CONSORCIO count, both for the base
-                // and for the days; its divisor is days contributed, not calendar days, and it has
-                // no zero check.
-                if (tramosEnAlta.Any() && tramosEnAlta.Any(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO))
+                // and for the days; its divisor is days contributed, not calendar days, and it is
+                // skipped when those days sum to zero.
+                if (tramosEnAlta.Any() && tramosEnAlta.Any(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO)
+                    && tramosEnAlta.Where(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO).Sum(x => x.DiasCotizados).Safe() > 0)
                     BCPEnAlta = tramosEnAlta.Where(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO).Sum(x => x.BCP).Safe() / tramosEnAlta.Where(x => x.TipoTramo == TipoTramoEnum.REGIMEN_GENERAL_DENTRO_CONSORCIO).Sum(x => x.DiasCotizados).Safe();
 
                 // The payslip base is only added when at least one extra source contributed;
