@@ -180,6 +180,7 @@ using Ralrolio.Core.Application.Interfaces;
                 }
 
                 #region Ajustes Contra Conceptos Nomina de Origen - CasoIT-18450
+                if (calculo.CalculoPrestacionesIT != null)
                 foreach (var concepto in ((Sueldo)atraso.Calculo).Conceptos )
                 {
                     decimal sum =  nominaOriginal.ConceptosSalariales.Where(x => x.Codigo == concepto.Codigo).Sum(x => x.Devengo);
