@@ -67,7 +67,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 								catch (TrabajadorTieneMasDeUnaFichaActivaException ex) {
 									try {
 										IList<Nomina> nominas2 = new List<Nomina>();
-										nominas2 = CrearNominasParaUnPeriodo(ex, trabajador, fechaInicio, fechaFin).ToList();
+										nominas2 = CrearNominasParaUnPeriodo(ex, trabajador, ((Sueldo)nomina).FechaInicio, ((Sueldo)nomina).FechaFin).ToList();
 										foreach (var nomina2 in nominas2) {
 											var nuevaNomina = nomina2;
 											var dto = GenerarHistorico(trabajador, nomina, paga, nuevaNomina);
