@@ -171,10 +171,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                         continue;
 
                     var bGeneraPagasExtras = true;
-                    // Takes the first stored payslip whose ficha id is at least the current one,
-                    // so the check below that its ficha id is lower can never be true for the
-                    // payslip this returns.
-                    var nominaOriginal = nominas.FirstOrDefault(x => ((Sueldo)x).Ficha.Id >= ficha.Id);
+                    // Takes the stored payslip of the simulated month; when it belongs to an
+                    // earlier ficha, that month is counted from its stored records.
+                    var nominaOriginal = nominas.FirstOrDefault(x => x.FechaInicio.Month == n.FechaInicio.Month && x.FechaInicio.Year == n.FechaInicio.Year);
                     if (nominaOriginal != null)
                     {
                         if (nominaOriginal.Ficha.Id < ficha.Id)
