@@ -127,10 +127,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                             remesa.CuentaBanco = new Evolution.Application.Dto.Bancos.CuentaBancoDto { IBAN = remesaEntity.IBAN, Sufijo = "000" };
 
                             // Poniendo la entidad, un poco enrevesado
-                            string codigoEntidad = remesaEntity.IBAN.Substring(4, 4).Safe();
+                            string codigoEntidad = remesaEntity.IBAN != null && remesaEntity.IBAN.Length >= 8 ? remesaEntity.IBAN.Substring(4, 4).Safe() : string.Empty;
                             // Characters 5 to 8 of a Spanish IBAN are the bank entity code, so
-                            // "ES0012345678…" gives "1234". Substring throws if the stored IBAN is
-                            // shorter than 8 characters.
+                            // "ES0012345678…" gives "1234". A missing stored IBAN, or one shorter
+                            // than 8 characters, gives an empty code.
                             Banco banco = bancos.Where(x => x.Codigo == codigoEntidad).FirstOrDefault();
 
                             if (banco != null)
@@ -172,8 +172,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             trabajadoresRemesa = new List<TrabajadorListadoDto>();
             foreach (TrabajadorRemesa tr in remesa.Trabajadores)
             {
-                // Lines whose worker was not loaded are skipped, so the result can be shorter than
-                // remesa.Trabajadores.
+                // Lines whose worker was not loaded, or whose worker has no record to refer to, are
+                // skipped, so the result can be shorter than remesa.Trabajadores.
                 Trabajador trabajadorEntity = trabajadores.Where(x => x.Id == tr.TrabajadorId).FirstOrDefault();
 
                 if (trabajadorEntity != null)
@@ -188,6 +188,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                     else
                     {
                         fichaReferida = trabajadorEntity.GetFichaDelPeriodo(remesa.Periodo.StartOfMonth(), remesa.Periodo.EndOfMonth());
+                    }
+
+                    if (fichaReferida == null)
+                    {
+                        continue;
                     }
 
                     var listado = new TrabajadorListadoDto(false)
