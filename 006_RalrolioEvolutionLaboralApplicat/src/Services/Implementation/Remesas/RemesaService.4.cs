@@ -227,14 +227,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                     if (descuentodeuda != null && descuentodeuda.Deuda is Embargo)
                     {
                         TrabajadorListadoDto trabajadorDictionaryDeudas = null;
+                        bool nuevaDeuda = false;
                         // There is one entry per debt Id, so discounts for the same debt from
                         // several receipts add up in a single entry.
                         if (dictionaryDeudas.ContainsKey(descuentodeuda.Deuda.Id))
                         {
                             trabajadorDictionaryDeudas = dictionaryDeudas[descuentodeuda.Deuda.Id];
+                            if (string.IsNullOrEmpty((descuentodeuda.Deuda as Embargo).CodigoIBAN) && (metodoPago == MetodoPagoEnum.TRF || metodoPago == MetodoPagoEnum.SEPA))
+                            {
+                                continue;
+                            }
                         }
                         else
                         {
+                            nuevaDeuda = true;
                             trabajadorDictionaryDeudas = CrearTrabajadorPagoSueldo(trabajador, nomina, null);
                             dictionaryDeudas.Add(descuentodeuda.Deuda.Id, trabajadorDictionaryDeudas);
                             trabajadorDictionaryDeudas.Expediente = (descuentodeuda.Deuda as Embargo).Expediente.Safe();
@@ -246,7 +252,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                                 trabajadorDictionaryDeudas.Aviso = "Deuda sin código IBAN";
                                 // The first discount of a debt without an IBAN, paid by transfer
                                 // or SEPA, adds no amount and leaves only the warning. Later
-                                // discounts of the same debt find the entry and are added.
+                                // discounts of the same debt add no amount either.
                                 continue;
                             }
                             trabajadorDictionaryDeudas.IBAN = (descuentodeuda.Deuda as Embargo).CodigoIBAN;
@@ -256,8 +262,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 
                         trabajadorDictionaryDeudas.ImporteEmbargos += descuentodeuda.Importe.Redondear();
                         // Earlier remittances are matched by the garnishment's case number. Their
-                        // total is subtracted once for each discount of this debt.
-                        TrabajadorListadoDto trabajadorRemesasAnteriores = GetTrabajadorRemesasAnteriores(trabajador, periodo, trabajador.IdEmpresaLaboral, null, ((Sueldo)nomina).Ficha, trabajadorDictionaryDeudas.Expediente);
+                        // total is subtracted once per debt.
+                        TrabajadorListadoDto trabajadorRemesasAnteriores = nuevaDeuda ? GetTrabajadorRemesasAnteriores(trabajador, periodo, trabajador.IdEmpresaLaboral, null, ((Sueldo)nomina).Ficha, trabajadorDictionaryDeudas.Expediente) : null;
                         if (trabajadorRemesasAnteriores != null)
                         {
                             trabajadorDictionaryDeudas.ImporteEmbargos -= trabajadorRemesasAnteriores.Importe.Redondear();
