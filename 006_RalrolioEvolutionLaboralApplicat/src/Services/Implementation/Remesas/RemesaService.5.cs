@@ -319,9 +319,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                     var cuenta = datosCCCPagos.FirstOrDefault(x => x.Excesos);
                     if (cuenta != null)
                     {
-                        // If result already holds a row with the same IBAN and BIC, the remainder
-                        // is added to that row instead of creating a second row for the account.
-                        var nuevo = result.Where(x => x.IBAN == cuenta.CodigoIban && x.BIC == cuenta.CodigoSwift)
+                        // If result already holds a row of this worker with the same IBAN and BIC,
+                        // the remainder is added to that row instead of creating a second row for
+                        // the account.
+                        var nuevo = result.Where(x => x.Id == trabajador.Id && x.IBAN == cuenta.CodigoIban && x.BIC == cuenta.CodigoSwift)
                                           .FirstOrDefault();
                         if (nuevo == null)
                         {
