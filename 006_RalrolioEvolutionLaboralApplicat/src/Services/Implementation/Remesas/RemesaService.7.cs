@@ -143,9 +143,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             }
 
             // Se desglosan las dietas a transferencias aparte
-            foreach (var grupo in gruposTrabajador)
+            foreach (var grupo in refundidos)
             {
-                foreach (var trabajador in grupo.Value)
+                foreach (var trabajador in grupo.Value.ToList())
                 {
                     if (!string.IsNullOrEmpty(trabajador.ReferenciaDietas) && !string.IsNullOrEmpty(trabajador.ReferenciaEmbargo))
                     {
