@@ -77,8 +77,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 
                             // Takes the four characters after the country code and check digits as
                             // the bank entity code. For example, "ES0012345678..." gives "1234".
-                            // An IBAN shorter than eight characters makes Substring throw.
-                            string codigoEntidad = remesa.IBAN.Substring(4, 4).Safe();
+                            // A missing IBAN, or one shorter than eight characters, gives an empty code.
+                            string codigoEntidad = remesa.IBAN != null && remesa.IBAN.Length >= 8 ? remesa.IBAN.Substring(4, 4).Safe() : string.Empty;
 
                             Banco banco = bancos.Where(x => x.Codigo == codigoEntidad).FirstOrDefault();
 

@@ -87,9 +87,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                             bancoPagoRemesa = new CuentaBancoDto() { IBAN = remesa.IBAN, Sufijo = "000" };
 
                             // For a Spanish IBAN the entity code is characters 4 to 7, so "ES12
-                            // 3456 ..." gives "3456"; an IBAN shorter than 8 characters throws
-                            // here.
-                            string codigoEntidad = remesa.IBAN.Substring(4, 4).Safe();
+                            // 3456 ..." gives "3456"; a missing IBAN, or one shorter than 8
+                            // characters, gives an empty code.
+                            string codigoEntidad = remesa.IBAN != null && remesa.IBAN.Length >= 8 ? remesa.IBAN.Substring(4, 4).Safe() : string.Empty;
 
                             var bancoED = bancosPIla.Where(x => x.Codigo == codigoEntidad).FirstOrDefault();
 
