@@ -176,9 +176,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 };
 
                 // Characters 5 to 8 of the IBAN come after the country code and check digits, so
-                // "ES0012345678..." gives "1234" as the bank code. An IBAN shorter than 8
-                // characters throws here.
-                var codigoEntidad = entity.IBAN.Substring(4, 4).Safe();
+                // "ES0012345678..." gives "1234" as the bank code. A missing IBAN, or one
+                // shorter than 8 characters, gives an empty code.
+                var codigoEntidad = entity.IBAN != null && entity.IBAN.Length >= 8 ? entity.IBAN.Substring(4, 4).Safe() : string.Empty;
                 var banco = bancos.Where(x => x.Codigo == codigoEntidad).FirstOrDefault();
 
                 if (banco != null)
@@ -360,7 +360,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             var centrosEmpresa = empresa.Centros.Where(x => x.CuentasBanco.Any(y => y.IBAN == cuenta.IBAN)).ToList();
             // The period is normalised to the first of its month, so any date within the month
             // selects the same payroll.
-            var trabajadoresPeriodo = GetTrabajadoresConNominasSEPA(centrosEmpresa, periodo.StartOfMonth(), nominasDelPeriodo, pagasExtra, embargosJudiciales, finiquitosImportesNominas, finiquitosImportesLiquidacion, atrasos, utilizarCuentaBancoCentroTrabajador, bonus, anticipos, true, metodoPago).ToList();
+            var trabajadoresPeriodo = GetTrabajadoresConNominasSEPA(centrosEmpresa, periodo.StartOfMonth(), nominasDelPeriodo, pagasExtra, embargosJudiciales, finiquitosImportesNominas, finiquitosImportesLiquidacion, atrasos, utilizarCuentaBancoCentroTrabajador, bonus, anticipos, visualizarTrabajadoresConFechaDeBaja, metodoPago).ToList();
 
             if (utilizarCuentaBancoCentroTrabajador)
             {
