@@ -616,7 +616,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             var devengoDiarioExcluido = (decimal)0;
             // A worker-level concept setting takes precedence over the collective agreement.
             // Within each source, the first flag set in the order listed decides the daily amount.
-            var conceptoSalarialTrabajador = sueldo.Ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Where(x => x.ConceptoSalarialMaestro.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
+            var conceptoSalarialTrabajador = sueldo.Ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Where(x => x.ConceptoSalarialMaestro != null && x.ConceptoSalarialMaestro.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
             if (conceptoSalarialTrabajador != null)
             {
                 if (conceptoSalarialTrabajador.DietaPernoctacionExtranjeroTrabajadorOrCentro)
