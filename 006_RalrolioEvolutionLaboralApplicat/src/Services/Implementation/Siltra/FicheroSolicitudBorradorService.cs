@@ -23,7 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 
         public virtual IEnumerable<EmpresaSolicitudBorradorDto> ObtenerEmpresas(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion)
         {
-            IList<EmpresaSolicitudBorradorDto> lSolicitudes = null;
+            IList<EmpresaSolicitudBorradorDto> lSolicitudes = new List<EmpresaSolicitudBorradorDto>();
 
             IQueryable<Sueldo> nominas = ObtenerSueldos(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion);
 
