@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                                                                         DateTime fechaInicio, DateTime fechaFin,
                                                                         TipoLiquidacionEnum liquidacion)
 		{
-            IList<EmpresaSolicitudCalculosDto> result = null;
+            IList<EmpresaSolicitudCalculosDto> result = new List<EmpresaSolicitudCalculosDto>();
 
             var nominas = ObtenerSueldos(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion);
             if (nominas != null)

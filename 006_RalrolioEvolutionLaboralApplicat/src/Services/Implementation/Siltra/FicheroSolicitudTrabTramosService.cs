@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                                                                           DateTime fechaInicio, DateTime fechaFin,
                                                                           TipoLiquidacionEnum liquidacion)
         {
-            IList<EmpresaSolicitudTrabTramosDto> result = null;
+            IList<EmpresaSolicitudTrabTramosDto> result = new List<EmpresaSolicitudTrabTramosDto>();
 
             var nominas = ObtenerSueldos(autorizadoSistemaRedId, fechaInicio, fechaFin, liquidacion);
             if (nominas != null)
