@@ -591,12 +591,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
 			{
 				List<EmpresaLaboral> empresas = this.repositoryFactory.GetAllMatching<EmpresaLaboral>(EmpresaLaboralSpecification.GetEmpresaByCcc(ccc), x => x.Empresa, x => x.Empresa.ParametrizacionAsesorDesk).ToList();
 				// A company is kept when its main centre, or any of its centres, is not excluded,
-				// and when it has no leave date or that date falls on or before the end of the
+				// and when it has no leave date or that date falls on or after the start of the
 				// period month.
 				empresa = empresas
 					.Where(x => x.MainCentro.ConfiguracionSeguridadSocial.NoIncluirProyectoCreta == false
 						|| x.Centros.Where(cen => cen.ConfiguracionSeguridadSocial.NoIncluirProyectoCreta == false).Count() > 0)
-					.Where(x => x.FechaBaja == null || x.FechaBaja <= fechaPeriodo.EndOfMonth())
+					.Where(x => x.FechaBaja == null || x.FechaBaja >= new DateTime(fechaPeriodo.Year, fechaPeriodo.Month, 1))
 					.OrderByDescending(x => x.Id)
 					.FirstOrDefault();
 
