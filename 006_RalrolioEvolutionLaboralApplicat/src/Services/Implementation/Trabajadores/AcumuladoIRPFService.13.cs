@@ -102,7 +102,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
         /// <summary>
         /// Builds a new dto from a stored record; Id is not set, so saving it creates a separate
-        /// record that points back through IdOriginal. Returns null when no record has this id.
+        /// record that points back through IdOriginal: to the record's own original, or to the
+        /// record itself when it is an original. Returns null when no record has this id.
         /// </summary>
         public override AcumuladoIRPFDto Clone(int entityId)
         {
@@ -170,7 +171,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 CDImagenEnEspecie = entity.CDImagenEnEspecie,
                 ImgresoACuentaEnEspecie = entity.ImgresoACuentaEnEspecie,
                 IngresoRepercutidoCDImagenEnEspecie = entity.IngresoRepercutidoCDImagenEnEspecie,
-                IdOriginal = entity.IdOriginal
+                IdOriginal = entity.IdOriginal ?? entity.Id
 
             };
         }
