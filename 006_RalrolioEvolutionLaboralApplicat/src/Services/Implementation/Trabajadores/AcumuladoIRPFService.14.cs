@@ -77,13 +77,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         #region Compobar existencia
 
         /// <summary>
-        /// Only the month is compared, not the year. A record for the same month in any year of
-        /// this sheet counts as existing.
+        /// Both the month and the year are compared. Only a record of this sheet for the same
+        /// month and year counts as existing.
         /// </summary>
         public bool ExisteAcumuladoIRPFDeMes(int idFicha, DateTime periodo)
         {
             var all = this.BaseRepository.GetAll(a => a.IdFicha == idFicha);
-            return all.Any(a => a.Mes == periodo.Month);
+            return all.Any(a => a.Mes == periodo.Month && a.Anyo == periodo.Year);
         }
 
         #endregion
@@ -122,11 +122,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     }
                 }
 
-                // This query filters by month only, not by year, so sheets with amounts in the
-                // same month of any year are taken. When only declared records count, rows flagged
-                // NoDeclarar111 are left out.
+                // This query filters by month, by year and by the given sheets, so only those
+                // sheets with amounts in this month of the given year are taken. When only
+                // declared records count, rows flagged NoDeclarar111 are left out.
                 IList<int> fichasConAcumuladosConRetribucionesOrdinarias = BaseRepository.GetAll()
-                    .Where(a => a.Mes == i && (!tenerEnCuentaSoloDeclarados || !a.NoDeclarar111))
+                    .Where(a => a.Mes == i && a.Anyo == ejercicio && idsFichas.Contains(a.IdFicha) && (!tenerEnCuentaSoloDeclarados || !a.NoDeclarar111))
                     .Where(a => (a.Retribuciones.HasValue && a.Retribuciones.Value > 0)
                         || (a.Retenciones.HasValue && a.Retenciones.Value > 0)
                         || (a.ValoracionEnEspecie.HasValue && a.ValoracionEnEspecie.Value > 0)
@@ -157,13 +157,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             ////Encontrar la misma ficha en el periodo anterior entre 1 de enero y mes anterior
             if (mes > 1)
             {
-                IList<int> mesesAcumulados = BaseRepository.GetAll().ToList().FindAll(a => a.IdFicha == fichaIdDesde && a.Mes >= 1 && a.Mes < mes).Select(t => t.Id).ToList();
+                IList<int> mesesAcumulados = BaseRepository.GetAll().ToList().FindAll(a => a.IdFicha == fichaIdDesde && a.Mes >= 1 && a.Mes < mes).OrderByDescending(t => t.Mes).Select(t => t.Id).ToList();
 
                 int acumuladoId = 0;
                 if (mesesAcumulados.Count() > 0)
                 {
-                    // The first matching id in repository order is used; it is not always the
-                    // latest earlier month.
+                    // The id of the latest earlier month is used.
                     acumuladoId = mesesAcumulados[0];
                 }
 
@@ -172,6 +171,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 if (acumuladoId > 0)
                 {
                     acumuladoIRPFAnterior = Get(acumuladoId);
+                    if (acumuladoIRPFAnterior != null)
+                    {
+                        acumuladoIRPFAnterior.Id = 0;
+                    }
                 }
 
                 return (acumuladoIRPFAnterior == null) ? false : CrearAcumuladoIRPF(acumuladoIRPFAnterior, idTrabajador);
@@ -190,7 +193,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             ////Encontrar la misma ficha en el periodo anterior entre 1 de enero y mes anterior
             if (mes > 1)
             {
-                IList<int> mesesAcumulados = BaseRepository.GetAll().ToList().FindAll(a => a.IdFicha == fichaIdDesde && a.Mes >= 1 && a.Mes < mes).Select(t => t.Id).ToList();
+                IList<int> mesesAcumulados = BaseRepository.GetAll().ToList().FindAll(a => a.IdFicha == fichaIdDesde && a.Mes >= 1 && a.Mes < mes).OrderByDescending(t => t.Mes).Select(t => t.Id).ToList();
 
                 int acumuladoId = 0;
                 if (mesesAcumulados.Count() > 0)
@@ -203,6 +206,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 if (acumuladoId > 0)
                 {
                     acumuladoIRPFAnterior = Get(acumuladoId);
+                    if (acumuladoIRPFAnterior != null)
+                    {
+                        acumuladoIRPFAnterior.Id = 0;
+                    }
                 }
 
                 return (acumuladoIRPFAnterior == null) ? false : CrearAcumuladoIRPF(acumuladoIRPFAnterior, idTrabajador);
