@@ -47,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // record; a start in an earlier year opens from January and an end in a later year
                 // runs to December. Example: start 15/03 of the year and end 10/10 of the year
                 // give editable months 3 to 10.
-                actual.Editable = i >= (fechaAlta.Year < ejercicio ? 1 : fechaAlta.Month) && i <= (fechaBaja.Year > ejercicio ? 12 : fechaBaja.Month);
+                actual.Editable = fechaAlta.Year <= ejercicio && fechaBaja.Year >= ejercicio && i >= (fechaAlta.Year < ejercicio ? 1 : fechaAlta.Month) && i <= (fechaBaja.Year > ejercicio ? 12 : fechaBaja.Month);
                 if (actual.IdOriginal != null)
                 {
                     // A saved entry takes its original values from the row its IdOriginal points
