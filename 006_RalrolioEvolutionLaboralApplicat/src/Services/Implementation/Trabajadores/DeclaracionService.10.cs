@@ -311,7 +311,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             if (acumulado != null && origen!=OrigenRegistro.DeclaracionComplementariaSustitutiva
                 && (clave == "A"
-                    || (clave == "B" && (clave == "01" || subclave == "03"))
+                    || (clave == "B" && (subclave == "01" || subclave == "03"))
                     || clave == "C"
                     || (clave == "E" && (subclave == "01" || subclave == "02")))) {
 
