@@ -207,14 +207,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     || ficha.DatosIrpf.ClavePercepcionIrpf.Codigo == "C")
                 && ficha.DatosIrpf.Descendientes != null && ficha.DatosIrpf.Descendientes.Count > 0)
             {
-                // The same filter gives both lists, so a descendant passing it appears once
-                // ordered by birth year and once, copied, by adoption year. The shared parameters
-                // 2 and 3 are passed after index to GetComputaDescendiente.
+                // Births under three use the pair 1,1 and adoptions under three use the pair 6,7,
+                // both with a limit of 3, as in GetDescendientesMenores3Anyos.
                 var descendn = ficha.DatosIrpf.Descendientes
-                    .Where(d => BaseAcumuladoMovimientoIRPFService.GetComputaDescendiente(d, acumulado.Trabajador, ejercicio, index, 2, 3, acumulado.FechaAlta, acumulado.FechaBaja))
+                    .Where(d => BaseAcumuladoMovimientoIRPFService.GetComputaDescendiente(d, acumulado.Trabajador, ejercicio, 1, 1, 3, acumulado.FechaAlta, acumulado.FechaBaja))
                     .OrderBy(x => x.AnyoNacimiento).ToList();
                 var descenda = ficha.DatosIrpf.Descendientes
-                    .Where(d => BaseAcumuladoMovimientoIRPFService.GetComputaDescendiente(d, acumulado.Trabajador, ejercicio, index, 2, 3, acumulado.FechaAlta, acumulado.FechaBaja))
+                    .Where(d => BaseAcumuladoMovimientoIRPFService.GetComputaDescendiente(d, acumulado.Trabajador, ejercicio, 6, 7, 3, acumulado.FechaAlta, acumulado.FechaBaja))
                     .OrderBy(x => x.AnyoAdopcion).ToList();
 
                 //Se juntan en una sola lista los menores de 3 por nacimiento y por adopcion
