@@ -402,9 +402,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 }
                 else if (origen == OrigenRegistro.ClaveL_25)
                 {
-                    // The VALOR_RD439 origin adds the company contribution to the general value in
-                    // kind. OTRAS reports only EnEspecie, so both origins include EnEspecie.
-                    percepcion = acumulado.EnEspecie.Safe() + acumulado.AportacionEmpresaRD4392007.Safe();
+                    // The VALOR_RD439 origin reports only the company contribution. The general
+                    // value in kind is reported by OTRAS alone.
+                    percepcion = acumulado.AportacionEmpresaRD4392007.Safe();
                 }
                 else if (origen == OrigenRegistro.ClaveL_15)
                 {
