@@ -131,7 +131,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     {
                         // If there is no per-file log, the tool's general log in %TEMP% is used.
                         // If neither exists, a generic message is thrown, so a failing exit code
-                        // always raises an exception unless the log read leaves an empty line.
+                        // always raises an exception.
                         string tempFolder = Environment.GetEnvironmentVariable("TEMP");
 
                         string logErrorTempFile = Path.Combine(tempFolder, "AEATCom.log");
@@ -157,9 +157,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     }
 
                     // A log whose last line is empty gives an empty error. In that case the
-                    // failure is not thrown.
-                    if (!string.IsNullOrEmpty(error))
-                        throw new InvalidOperationException(error);
+                    // generic message is thrown instead.
+                    if (string.IsNullOrEmpty(error))
+                        error = "Error desconocido";
+
+                    throw new InvalidOperationException(error);
                 }
                 else if (processExitCode == 0)
                 {
