@@ -132,8 +132,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Fecha and Lugar get the same text, such as "Bilbao a 05 de marzo de 2024". The
                 // month name comes from the current culture, and the place and date are the time
                 // of printing, not the period's.
-                form.SetField("Fecha", empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd de MMMM de yyyy"));
-                form.SetField("Lugar", empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd de MMMM de yyyy"));
+                form.SetField("Fecha", empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy"));
+                form.SetField("Lugar", empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy"));
                 form.SetField("Anyo", DateTime.Now.Year.ToString());
                 form.SetField("Mes", DateTime.Now.Month.ToString());
                 form.SetField("Dia", DateTime.Now.Day.ToString());

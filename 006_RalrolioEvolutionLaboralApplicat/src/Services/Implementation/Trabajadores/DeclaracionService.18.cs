@@ -125,7 +125,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
                 // The month name comes from the current culture. The " de " wording only reads
                 // correctly under a Spanish culture.
-                form.SetField("LugarFecha", ((empresa.Empresa.DomicilioFiscal.PoblacionNombre).Safe() + " a " + DateTime.Now.ToString("dd de MMMM de yyyy")));
+                form.SetField("LugarFecha", ((empresa.Empresa.DomicilioFiscal.PoblacionNombre).Safe() + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy")));
 
                 // The signature image is stamped only when the company has one. Otherwise the
                 // image field is left as it is.
@@ -208,7 +208,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 form.SetField("29", (modelo.C_30.Redondear().ToString("0.00")).Safe());
 
                 // The month name depends on the current culture.
-                form.SetField("LugarFecha", ((empresa.Empresa.DomicilioFiscal.PoblacionNombre).Safe() + " a " + DateTime.Now.ToString("dd de MMMM de yyyy")));
+                form.SetField("LugarFecha", ((empresa.Empresa.DomicilioFiscal.PoblacionNombre).Safe() + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy")));
 
                 if (empresa.Empresa.Firma != null)
                     PdfHelper.AddImage(pts, form, "Firma_af_image", empresa.Empresa.Firma.Data);
