@@ -92,10 +92,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 entity = EntityFromDto(dto);
                 return InternalSaveOrUpdate(entity).ProjectedAs<Modelo296NavarraDto>(TypeAdapter);
             }
-            if (dto is Modelo296Dto)
+            if (dto is Modelo296AEATDto)
             {
                 entity = EntityFromDto(dto);
-                return InternalSaveOrUpdate(entity).ProjectedAs<Modelo296Dto>(TypeAdapter);
+                return InternalSaveOrUpdate(entity).ProjectedAs<Modelo296AEATDto>(TypeAdapter);
             }
             // A DTO matching none of the checks is neither mapped nor saved, and the caller gets
             // null.
