@@ -231,7 +231,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             pdfFormFields.SetField("IngresosACuentaEfectuado" + (i == 1 ? string.Empty : i.ToString()) + pagina, modelo.Registros[RegistrosIndice].IngresoACuenta.Redondear().ToString());
                             SumaRetencion = SumaRetencion + modelo.Registros[RegistrosIndice].IngresoACuenta.Redondear();
                             pdfFormFields.RenameField("IngresosACuentaRepercutido" + (i == 1 ? string.Empty : i.ToString()), "IngresosACuentaRepercutido" + (i == 1 ? string.Empty : i.ToString()) + pagina);
-                            pdfFormFields.SetField("IngresosACuentaRepercutido" + (i == 1 ? string.Empty : i.ToString()) + pagina, modelo.Registros[RegistrosIndice].ILTIngresoACuentaRepercutido.Redondear().ToString());
+                            pdfFormFields.SetField("IngresosACuentaRepercutido" + (i == 1 ? string.Empty : i.ToString()) + pagina, modelo.Registros[RegistrosIndice].IngresoACuentaRepercutido.Redondear().ToString());
                             pdfFormFields.RenameField("Descendientes" + (i == 1 ? string.Empty : i.ToString()), "Descendientes" + (i == 1 ? string.Empty : i.ToString()) + pagina);
                             pdfFormFields.SetField("Descendientes" + (i == 1 ? string.Empty : i.ToString()) + pagina, modelo.Registros[RegistrosIndice].TotalDescendientes.ToString());
                             pdfFormFields.RenameField("Discapacidad" + (i == 1 ? string.Empty : i.ToString()), "Discapacidad" + (i == 1 ? string.Empty : i.ToString()) + pagina);
