@@ -167,8 +167,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                                 // "NIFperceptor21".
                                 pdfFormFields.RenameField("NIFperceptor" + (j == 1 ? string.Empty : j.ToString()), "NIFperceptor" + (j == 1 ? string.Empty : j.ToString()) + i);
                                 pdfFormFields.SetField("NIFperceptor" + (j == 1 ? string.Empty : j.ToString()) + i, modelo.Registros[indiceRegistro].NIF.Safe());
-                                pdfFormFields.RenameField("NIFrepresentante" + (j == 1 ? string.Empty : j.ToString()), "NIFrepresentante" + (j == 1 ? string.Empty : j.ToString()) + i);
-                                pdfFormFields.SetField("NIFrepresentante" + (j == 1 ? string.Empty : j.ToString()) + i, modelo.Registros[indiceRegistro].NifRepresentante.Safe());
+                                // The representative's field takes an underscore too, since the
+                                // summary page already holds "NIFrepresentante0".
+                                pdfFormFields.RenameField("NIFrepresentante" + (j == 1 ? string.Empty : j.ToString()), "NIFrepresentante_" + (j == 1 ? string.Empty : j.ToString()) + i);
+                                pdfFormFields.SetField("NIFrepresentante_" + (j == 1 ? string.Empty : j.ToString()) + i, modelo.Registros[indiceRegistro].NifRepresentante.Safe());
                                 pdfFormFields.RenameField("f/j" + (j == 1 ? string.Empty : j.ToString()), "f/j" + (j == 1 ? string.Empty : j.ToString()) + i);
                                 pdfFormFields.SetField("f/j" + (j == 1 ? string.Empty : j.ToString()) + i, modelo.Registros[indiceRegistro].FisicaJuridica.Safe());
                                 // The name and withholding fields get an underscore before the

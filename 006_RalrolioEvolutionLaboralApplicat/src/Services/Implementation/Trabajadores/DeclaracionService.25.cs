@@ -147,42 +147,42 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     {
                         // Slot 1 uses the bare field name, and slots 2 and 3 add "2" and "3"
                         // before the sheet suffix. For example, slot 3 on sheet 1 becomes
-                        // "NIFperceptor31". The suffix is appended to the slot name, so
-                        // "NIFperceptor1" plus j = 1 is the same text as slot 1 plus j = 11. Keep
-                        // this scheme in step with the template's field names.
-                        f2.RenameField("NIFperceptor" + (i == 1 ? String.Empty : i.ToString()), "NIFperceptor" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("NIFperceptor" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].NIF.Safe());
+                        // "NIFperceptor3_1". Here an "_" separates the slot name from the sheet
+                        // index, so a renamed name cannot match another slot's or the header's
+                        // field. Keep this scheme in step with the template's field names.
+                        f2.RenameField("NIFperceptor" + (i == 1 ? String.Empty : i.ToString()), "NIFperceptor" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("NIFperceptor" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].NIF.Safe());
 
-                        f2.RenameField("NIFrepresentante" + (i == 1 ? String.Empty : i.ToString()), "NIFrepresentante" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("NIFrepresentante" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].NifRepresentante.Safe());
+                        f2.RenameField("NIFrepresentante" + (i == 1 ? String.Empty : i.ToString()), "NIFrepresentante" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("NIFrepresentante" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].NifRepresentante.Safe());
 
-                        f2.RenameField("f/j" + (i == 1 ? String.Empty : i.ToString()), "f/j" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("f/j" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].FisicaJuridica.Safe());
+                        f2.RenameField("f/j" + (i == 1 ? String.Empty : i.ToString()), "f/j" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("f/j" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].FisicaJuridica.Safe());
 
-                        f2.RenameField("apellidosnombre_razonsocial" + (i == 1 ? String.Empty : i.ToString()), "apellidosnombre_razonsocial" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("apellidosnombre_razonsocial" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].NombreCompleto.Safe());
+                        f2.RenameField("apellidosnombre_razonsocial" + (i == 1 ? String.Empty : i.ToString()), "apellidosnombre_razonsocial" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("apellidosnombre_razonsocial" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].NombreCompleto.Safe());
 
-                        f2.RenameField("fechadevengo" + (i == 1 ? String.Empty : i.ToString()), "fechadevengo" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("fechadevengo" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].FechaDevengo.SafeString());
+                        f2.RenameField("fechadevengo" + (i == 1 ? String.Empty : i.ToString()), "fechadevengo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("fechadevengo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].FechaDevengo.SafeString());
 
-                        f2.RenameField("naturaleza" + (i == 1 ? String.Empty : i.ToString()), "naturaleza" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("naturaleza" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Naturaleza.Safe());
+                        f2.RenameField("naturaleza" + (i == 1 ? String.Empty : i.ToString()), "naturaleza" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("naturaleza" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Naturaleza.Safe());
 
 
-                        f2.RenameField("clave" + (i == 1 ? String.Empty : i.ToString()), "clave" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("clave" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Clave.Safe());
+                        f2.RenameField("clave" + (i == 1 ? String.Empty : i.ToString()), "clave" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("clave" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Clave.Safe());
 
-                        f2.RenameField("subclave" + (i == 1 ? String.Empty : i.ToString()), "subclave" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("subclave" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Subclave.Safe());
+                        f2.RenameField("subclave" + (i == 1 ? String.Empty : i.ToString()), "subclave" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("subclave" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Subclave.Safe());
 
-                        f2.RenameField("base2" + (i == 1 ? String.Empty : i.ToString()), "base2" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("base2" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Percepcion.Redondear().ToString());
+                        f2.RenameField("base2" + (i == 1 ? String.Empty : i.ToString()), "base2" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("base2" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Percepcion.Redondear().ToString());
 
-                        f2.RenameField("%retencion" + (i == 1 ? String.Empty : i.ToString()), "%retencion" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("%retencion" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].PorcentajeIRPF.Redondear().ToString());
+                        f2.RenameField("%retencion" + (i == 1 ? String.Empty : i.ToString()), "%retencion" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("%retencion" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].PorcentajeIRPF.Redondear().ToString());
 
-                        f2.RenameField("retencioneseingresos" + (i == 1 ? String.Empty : i.ToString()), "retencioneseingresos" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("retencioneseingresos" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Retenciones.Redondear().ToString());
+                        f2.RenameField("retencioneseingresos" + (i == 1 ? String.Empty : i.ToString()), "retencioneseingresos" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("retencioneseingresos" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Retenciones.Redondear().ToString());
 
                         // The sheet totals add up each row's value after Redondear. They therefore
                         // match the figures printed on that sheet, not a rounded sum of raw
@@ -190,62 +190,62 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         basesRetenciones += modelo.Registros[contadorRegistro].Percepcion.Redondear();
                         retencionesIngresados += modelo.Registros[contadorRegistro].Retenciones.Redondear();
 
-                        f2.RenameField("mediador" + (i == 1 ? String.Empty : i.ToString()), "mediador" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("mediador" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Mediador.Safe());
+                        f2.RenameField("mediador" + (i == 1 ? String.Empty : i.ToString()), "mediador" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("mediador" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Mediador.Safe());
 
-                        f2.RenameField("codigo" + (i == 1 ? String.Empty : i.ToString()), "codigo" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("codigo" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Codigo.SafeString());
+                        f2.RenameField("codigo" + (i == 1 ? String.Empty : i.ToString()), "codigo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("codigo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Codigo.SafeString());
 
-                        f2.RenameField("codigoemisor" + (i == 1 ? String.Empty : i.ToString()), "codigoemisor" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("codigoemisor" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].CodigoEmisor.Safe());
+                        f2.RenameField("codigoemisor" + (i == 1 ? String.Empty : i.ToString()), "codigoemisor" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("codigoemisor" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].CodigoEmisor.Safe());
 
-                        f2.RenameField("pago" + (i == 1 ? String.Empty : i.ToString()), "pago" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("pago" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Pago.SafeString());
+                        f2.RenameField("pago" + (i == 1 ? String.Empty : i.ToString()), "pago" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("pago" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Pago.SafeString());
 
-                        f2.RenameField("tipocodigo" + (i == 1 ? String.Empty : i.ToString()), "tipocodigo" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("tipocodigo" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].TipoCodigo.Safe());
+                        f2.RenameField("tipocodigo" + (i == 1 ? String.Empty : i.ToString()), "tipocodigo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("tipocodigo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].TipoCodigo.Safe());
 
-                        f2.RenameField("codcuentavalores" + (i == 1 ? String.Empty : i.ToString()), "codcuentavalores" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("codcuentavalores" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].CodigoCuentaValores.Safe());
+                        f2.RenameField("codcuentavalores" + (i == 1 ? String.Empty : i.ToString()), "codcuentavalores" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("codcuentavalores" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].CodigoCuentaValores.Safe());
 
-                        f2.RenameField("PTE" + (i == 1 ? String.Empty : i.ToString()), "PTE" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("PTE" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Pendiente.Safe());
+                        f2.RenameField("PTE" + (i == 1 ? String.Empty : i.ToString()), "PTE" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("PTE" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Pendiente.Safe());
 
-                        f2.RenameField("ejercdevengo" + (i == 1 ? String.Empty : i.ToString()), "ejercdevengo" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("ejercdevengo" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].EjercicioDevengo.SafeString());
+                        f2.RenameField("ejercdevengo" + (i == 1 ? String.Empty : i.ToString()), "ejercdevengo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("ejercdevengo" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].EjercicioDevengo.SafeString());
 
-                        f2.RenameField("domicilio" + (i == 1 ? String.Empty : i.ToString()), "domicilio" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("domicilio" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Domicilio.Safe());
+                        f2.RenameField("domicilio" + (i == 1 ? String.Empty : i.ToString()), "domicilio" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("domicilio" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Domicilio.Safe());
 
-                        f2.RenameField("datosadicionalesdomicilio" + (i == 1 ? String.Empty : i.ToString()), "datosadicionalesdomicilio" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("datosadicionalesdomicilio" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].ComplementoDomicilio.Safe());
+                        f2.RenameField("datosadicionalesdomicilio" + (i == 1 ? String.Empty : i.ToString()), "datosadicionalesdomicilio" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("datosadicionalesdomicilio" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].ComplementoDomicilio.Safe());
 
-                        f2.RenameField("poblacion" + (i == 1 ? String.Empty : i.ToString()), "poblacion" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("poblacion" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Poblacion.Safe());
+                        f2.RenameField("poblacion" + (i == 1 ? String.Empty : i.ToString()), "poblacion" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("poblacion" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Poblacion.Safe());
 
-                        f2.RenameField("provincia" + (i == 1 ? String.Empty : i.ToString()), "provincia" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("provincia" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].Provincia.Safe());
+                        f2.RenameField("provincia" + (i == 1 ? String.Empty : i.ToString()), "provincia" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("provincia" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].Provincia.Safe());
 
-                        f2.RenameField("CP" + (i == 1 ? String.Empty : i.ToString()), "CP" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("CP" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].CodigoPostal.Safe());
+                        f2.RenameField("CP" + (i == 1 ? String.Empty : i.ToString()), "CP" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("CP" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].CodigoPostal.Safe());
 
-                        f2.RenameField("cpais" + (i == 1 ? String.Empty : i.ToString()), "cpais" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("cpais" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].CodigoPais.Safe());
+                        f2.RenameField("cpais" + (i == 1 ? String.Empty : i.ToString()), "cpais" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("cpais" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].CodigoPais.Safe());
 
-                        f2.RenameField("NIFpais" + (i == 1 ? String.Empty : i.ToString()), "NIFpais" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("NIFpais" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].NifPaisResidencia.Safe());
+                        f2.RenameField("NIFpais" + (i == 1 ? String.Empty : i.ToString()), "NIFpais" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("NIFpais" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].NifPaisResidencia.Safe());
 
-                        f2.RenameField("fechanacimiento" + (i == 1 ? String.Empty : i.ToString()), "fechanacimiento" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("fechanacimiento" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].FechaNacimiento.SafeString());
+                        f2.RenameField("fechanacimiento" + (i == 1 ? String.Empty : i.ToString()), "fechanacimiento" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("fechanacimiento" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].FechaNacimiento.SafeString());
 
-                        f2.RenameField("ciudadnacimiento" + (i == 1 ? String.Empty : i.ToString()), "ciudadnacimiento" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("ciudadnacimiento" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].CiudadNacimiento.Safe());
+                        f2.RenameField("ciudadnacimiento" + (i == 1 ? String.Empty : i.ToString()), "ciudadnacimiento" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("ciudadnacimiento" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].CiudadNacimiento.Safe());
 
-                        f2.RenameField("paisnacimiento" + (i == 1 ? String.Empty : i.ToString()), "paisnacimiento" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("paisnacimiento" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].CodigoPaisNacimiento.Safe());
+                        f2.RenameField("paisnacimiento" + (i == 1 ? String.Empty : i.ToString()), "paisnacimiento" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("paisnacimiento" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].CodigoPaisNacimiento.Safe());
 
-                        f2.RenameField("paisresidencia" + (i == 1 ? String.Empty : i.ToString()), "paisresidencia" + (i == 1 ? String.Empty : i.ToString()) + j);
-                        f2.SetField("paisresidencia" + (i == 1 ? String.Empty : i.ToString()) + j, modelo.Registros[contadorRegistro].PaisResidenciaFiscal.Safe());
+                        f2.RenameField("paisresidencia" + (i == 1 ? String.Empty : i.ToString()), "paisresidencia" + (i == 1 ? String.Empty : i.ToString()) + "_" + j);
+                        f2.SetField("paisresidencia" + (i == 1 ? String.Empty : i.ToString()) + "_" + j, modelo.Registros[contadorRegistro].PaisResidenciaFiscal.Safe());
                     }
                     contadorRegistro++;
                 }
