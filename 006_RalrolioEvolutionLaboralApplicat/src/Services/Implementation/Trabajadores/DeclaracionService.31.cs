@@ -89,6 +89,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 case "02":
                 case "03":
                 case "04":
+                case "05":
+                case "06":
+                case "07":
+                case "08":
+                case "09":
+                case "10":
+                case "11":
+                case "12":
                     // Only the listed codes get here, so the conversion cannot fail. "03" becomes
                     // 3 before its month name is looked up.
                     periodo = Convert.ToInt32(codigoPeriodo).GetMonthName(); break;
