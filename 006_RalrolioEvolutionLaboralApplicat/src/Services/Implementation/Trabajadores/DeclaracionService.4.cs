@@ -110,15 +110,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     }
 
                     // Estado is required; a return without it is neither carried nor adjusted.
-                    if (empresaLaboral.RegularizacionRetencion && modeloDeclarado != null && modeloDeclarado.Estado!=null)
+                    if (empresaLaboral.RegularizacionRetencion && modeloDeclarado != null && modeloDeclarado.Estado!=null && modeloCalculado != null)
                     {
                         if (modeloDeclarado.Estado.CD)
                         {
                             // With regularisation on, a return marked CD is overwritten with this
                             // period's calculated amounts plus every difference carried from
                             // earlier unfiled periods; the carry is then cleared so it lands in
-                            // exactly one return. modeloCalculado is dereferenced here, so a CD
-                            // return for a period with no calculated model throws.
+                            // exactly one return. A period with no calculated model is skipped.
                             modeloDeclarado.C_01 = modeloCalculado.C_01 + acumuladoRegularizacion.C_01;
                             modeloDeclarado.C_02 = modeloCalculado.C_02 + acumuladoRegularizacion.C_02;
                             modeloDeclarado.C_03 = modeloCalculado.C_03 + acumuladoRegularizacion.C_03;
@@ -157,9 +156,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             modeloDeclarado.C_26 = modeloCalculado.C_26 + acumuladoRegularizacion.C_26;
                             modeloDeclarado.C_27 = modeloCalculado.C_27 + acumuladoRegularizacion.C_27;
 
-                            // C_28 and C_30 are not rebuilt here, so they keep whatever the copied
-                            // or filed return held.
+                            // C_28 and C_30 take the calculated totals plus the carried totals.
+                            modeloDeclarado.C_28 = modeloCalculado.C_28 + acumuladoRegularizacion.C_28;
                             modeloDeclarado.C_29 = modeloCalculado.C_29 + acumuladoRegularizacion.C_29;
+                            modeloDeclarado.C_30 = modeloCalculado.C_30 + acumuladoRegularizacion.C_30;
 
                             acumuladoRegularizacion = new TDto();
                         }
@@ -209,7 +209,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             acumuladoRegularizacion.C_26 = acumuladoRegularizacion.C_26 + (modeloCalculado.C_26 - modeloDeclarado.C_26);
                             acumuladoRegularizacion.C_27 = acumuladoRegularizacion.C_27 + (modeloCalculado.C_27 - modeloDeclarado.C_27);
 
+                            acumuladoRegularizacion.C_28 = acumuladoRegularizacion.C_28 + (modeloCalculado.C_28 - modeloDeclarado.C_28);
                             acumuladoRegularizacion.C_29 = acumuladoRegularizacion.C_29 + (modeloCalculado.C_29 - modeloDeclarado.C_29);
+                            acumuladoRegularizacion.C_30 = acumuladoRegularizacion.C_30 + (modeloCalculado.C_30 - modeloDeclarado.C_30);
                         }
                     }
                 }
