@@ -140,16 +140,38 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         private Ralrolio.Evolution.Domain.Entities.Declaraciones.Declaracion CloneDeclaracionEntity(Ralrolio.Evolution.Domain.Entities.Declaraciones.Declaracion baseEntity)
         {
             Ralrolio.Evolution.Domain.Entities.Declaraciones.Declaracion entity = null;
-            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111)
-            {
-                // The cast is to the base form type, so CloneModelo is instantiated for Modelo111
-                // and the factory builds that type, not the regional subtype of the source.
-                entity = CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111)baseEntity);
-                return entity;
-            }
+            // Regional subtypes are tested first so the clone keeps the runtime type of the source.
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Guipuzcoa)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Guipuzcoa)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Navarra)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Navarra)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Vizcaya)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Vizcaya)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Alava)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111Alava)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111AEAT)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111AEAT)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Navarra)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Navarra)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216AEAT)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216AEAT)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Guipuzcoa)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Guipuzcoa)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Vizcaya)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Vizcaya)baseEntity);
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Alava)
+                return CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216Alava)baseEntity);
+            // Modelo216 derives from Modelo111, so it is tested first.
             if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216)
             {
                 entity = CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo216)baseEntity);
+                return entity;
+            }
+            if (baseEntity is Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111)
+            {
+                // Reached only for a source that is none of the subtypes above, so CloneModelo is
+                // instantiated for the base form type Modelo111.
+                entity = CloneModelo((Ralrolio.Evolution.Domain.Entities.Declaraciones.Modelo111)baseEntity);
                 return entity;
             }
             return entity;
@@ -168,7 +190,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
             // The status is copied into a new record instead of being shared, so deleting either
             // return later does not remove the other's status.
-            entity.Estado = CloneEstadoDeclaracion(baseEntity.Estado);
+            if (baseEntity.Estado != null)
+                entity.Estado = CloneEstadoDeclaracion(baseEntity.Estado);
 
             return entity;
         }
