@@ -23,7 +23,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 			// given and some record carries variations. In every other case null is returned.
 			if (trabajador.Fichas.Any(x => x.Variaciones != null) && periodo.HasValue) {
 				if (TipoMovimientoAfiliacionEnum.AltaDefMasivoTrabajadoresTransformadosSR == tipoMovimientoAFI) {
-					var vbs = trabajador.Fichas.SelectMany(x => x.Variaciones).ToList();
+					var vbs = trabajador.Fichas.Where(x => x.Variaciones != null).SelectMany(x => x.Variaciones).ToList();
 					VariacionDiaYHora variacionDiaYHora = null;
 					// A Rea employed regime takes precedence over the fruit and vegetable system
 					// check. When neither applies, tipo stays null and no block is built.
@@ -131,7 +131,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 		private Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionDiaYHora GetVariacionDiaYHoraUnificada(DateTime? periodo, Trabajador trabajador, TipoDiaYHoraEnum tipo) {
 			VariacionDiaYHora variacionDiaYHora = null;
 			if (periodo.HasValue) {
-				var vbs = trabajador.Fichas.SelectMany(x => x.Variaciones).ToList();
+				var vbs = trabajador.Fichas.Where(x => x.Variaciones != null).SelectMany(x => x.Variaciones).ToList();
 				var variacionesDiaYHora = vbs.OfType<VariacionDiaYHora>().ToList();
 				var variacionesDiaYHoraFinales = variacionesDiaYHora.Where(x => x.Tipo == tipo).ToList();
 				if (variacionesDiaYHoraFinales != null && variacionesDiaYHoraFinales.Count() > 0) {
