@@ -225,6 +225,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             resultado += string.Empty.PadRight(3);
 
             StreamWriter f = null;
+            bool escrito = false;
             try
             {
                 // Accents are stripped from the whole text at once, after all segments are joined,
@@ -232,6 +233,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 resultado = resultado.RemoveAccents();
                 f = new StreamWriter(ficheroFinal);
                 f.Write(resultado);
+                escrito = true;
             }
             catch (Exception ex)
             {                
@@ -239,18 +241,19 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             }
             finally
             {
-                // This block runs whether or not writing succeeded, so every movement passed in is
-                // marked ProcesadoCorrectamente and saved either way.
+                // This block runs whether or not writing succeeded; movements are marked
+                // ProcesadoCorrectamente and saved only when the file was written.
                 if (f != null)
                     f.Close();
                 // Each DTO's state is set before it is turned back into an entity, so the saved
                 // row carries the new state.
-                foreach (var item in movimientos)
-                {
-                    item.Estado = EstadoEnum.ProcesadoCorrectamente;
-                    var movDto = EntityFromDto(item);
-                    RepositoryFactory.SaveOrUpdate<AFI>(movDto);
-                }
+                if (escrito)
+                    foreach (var item in movimientos)
+                    {
+                        item.Estado = EstadoEnum.ProcesadoCorrectamente;
+                        var movDto = EntityFromDto(item);
+                        RepositoryFactory.SaveOrUpdate<AFI>(movDto);
+                    }
             }
 
             return ficheroFinal;
