@@ -27,12 +27,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         private IRepositoryFactory _repositoryFactory;
         private ITypeAdapter _typeAdapter;
         private IConceptosSalarialesService _conceptosSalarialesService;
+        private Task _cargaConceptosTask;
         public PlantillaVariacionService(IRepositoryFactory repositoryFactory, ITypeAdapter typeAdapter, IAuthorizationManager authorizationManager, IEntityDuplicateChecker duplicateChecker)
             : base(repositoryFactory, typeAdapter, authorizationManager, duplicateChecker)
         {
-            // The concept service is resolved on a background task, so ConceptosSalarialesService
-            // stays null until that task has run.
-            Task.Run(() => CargaConceptosSalarialesService());
+            // The concept service is resolved on a background task; ConceptosSalarialesService
+            // waits for that task before it returns the service.
+            _cargaConceptosTask = Task.Run(() => CargaConceptosSalarialesService());
         }
 
         [Dependency]
@@ -54,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
         private IConceptosSalarialesService ConceptosSalarialesService
         {
-            get { return _conceptosSalarialesService; }
+            get { _cargaConceptosTask.Wait(); return _conceptosSalarialesService; }
             set { _conceptosSalarialesService = value; }
         }
 
@@ -148,9 +149,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         .SelectMany(t => t.Fichas.Where(f => f.Numero == numeroFicha)).FirstOrDefault();
             if (ficha == null) return string.Format("La ficha {0} no existe", numeroFicha);
             if (ficha.DatosIdentificacion.ConvenioColectivo == null) return string.Format("La ficha {0} no tiene un convenio asociado", numeroFicha);
-            // Int32.Parse throws on a non-numeric code instead of returning a message. Codes such
-            // as "007" parse to 7.
-            int codigoConceptoInt = Int32.Parse(codigoConcepto);
+            // A non-numeric code returns a message. Codes such as "007" parse to 7.
+            int codigoConceptoInt;
+            if (!Int32.TryParse(codigoConcepto, out codigoConceptoInt)) return string.Format("El concepto {0} no es correcto", codigoConcepto);
             var concepto = ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.Where(cs => cs.Codigo == codigoConceptoInt).FirstOrDefault();
             if (concepto == null) return string.Format("El concepto {0} no existe en el convenio de la ficha {1}", codigoConcepto, numeroFicha);
             ConceptoSalarialConvenioDto conceptoSalarialDto = concepto.ProjectedAs<ConceptoSalarialConvenioDto>(TypeAdapter);
@@ -207,10 +208,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             if (String.IsNullOrEmpty(importe))
             {
                 var cons = ficha.DatosConceptosSalariales.ConceptosSalarialesTrabajador;
-                // The stored concept code is padded to three digits before comparison, so the
-                // input must match that form: stored code 7 becomes "007" and matches only "007",
-                // not "7".
-                ConceptoSalarialTrabajador concepto = cons.Where(x => x.ConceptoSalarialMaestro.Codigo.ToString("000") == codigoConcepto).FirstOrDefault();
+                // The input code is compared numerically, so "7" and "007" both match stored
+                // code 7.
+                int codigoConceptoBuscado;
+                Int32.TryParse(codigoConcepto, out codigoConceptoBuscado);
+                ConceptoSalarialTrabajador concepto = cons.Where(x => x.ConceptoSalarialMaestro.Codigo == codigoConceptoBuscado).FirstOrDefault();
                 if (concepto == null) 
                     importe = "0"; 
                 else
@@ -225,9 +227,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             if (!decimal.TryParse(importe, out valorImporte)) return "El importe no es correcto";
             decimal valorUnidades;
             if (!decimal.TryParse(unidades, out valorUnidades)) return "Las unidades no son correctas";
-            // Int32.Parse throws on a non-numeric code. This runs only after the amount and units
+            // A non-numeric code returns a message. This runs only after the amount and units
             // have been accepted.
-            int codigoConceptoInt = Int32.Parse(codigoConcepto);
+            int codigoConceptoInt;
+            if (!Int32.TryParse(codigoConcepto, out codigoConceptoInt)) return string.Format("El concepto {0} no es correcto", codigoConcepto);
+            if (ficha.DatosIdentificacion.ConvenioColectivo == null) return string.Format("La ficha {0} no tiene un convenio asociado", numeroFicha);
             var concepto1 = ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.Where(cs => cs.Codigo == codigoConceptoInt).FirstOrDefault();
             if (concepto1 == null) return string.Format("El concepto {0} no existe en el convenio de la ficha {1}", codigoConcepto, numeroFicha);
             ConceptoSalarialConvenioDto conceptoSalarialDto = concepto1.ProjectedAs<ConceptoSalarialConvenioDto>(TypeAdapter);
@@ -406,6 +410,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         .Where(t => t.Id.Equals(infoTrabajador.Id))
                         .SelectMany(t => t.Fichas.Where(f => f.Numero == numeroFicha)).FirstOrDefault();
             if (ficha == null) return string.Format("La ficha {0} no existe", numeroFicha);
+            if (GetDateFromExcelWithoutError(fechaBaja) == null)
+                return string.Format("Error en campo {0} en tipo {1}", "Fecha de Baja", ResourceProviderFactory.TranslateLabel(tipoSituacionPeriodoEnum.ToString()));
 
             DateTime? fInicio = null;
             DateTime? fBaja = null;
