@@ -70,9 +70,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     dto.PuestoTrabajo = ficha.DatosIdentificacion.PuestoTrabajo;
                     dto.PuestoTrabajoValor = ficha.DatosIdentificacion.PuestoDeTrabajo == null ? string.Empty : ficha.DatosIdentificacion.PuestoDeTrabajo.ToString() + " - " + ficha.DatosIdentificacion.PuestoDeTrabajo.Valor;
                     dto.Matricula = ficha.DatosIdentificacion.NumeroMatricula;
-                    // This reads DatosContrato inside the identification block, so it runs even
-                    // when the contract block above was skipped.
-                    dto.CodigoOcupacion = ficha.DatosContrato.CodigoOcupacion.Safe();
+                    // This reads DatosContrato inside the identification block, so it checks for
+                    // the contract data itself in case the contract block above was skipped.
+                    if (ficha.DatosContrato != null) dto.CodigoOcupacion = ficha.DatosContrato.CodigoOcupacion.Safe();
                     // Only the General contribution account code is shown, even when the workplace
                     // has other account types.
                     dto.CCCEmpresa = ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General);
