@@ -29,13 +29,15 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             var resultComplete = new List<TrabajadorListadoDto>();
 
             // Only the first EmpresaLaboral of the company is used. If the company has none,
-            // centros is null and the next lines throw a NullReferenceException.
+            // centros is null and an empty list is returned.
             var centros = RepositoryFactory.GetAll<EmpresaLaboral>().Where(e => e.Empresa.Id == idEmpresa).Select(e =>
                 new
                 {
                     MainCentroId = e.MainCentro.Id,
                     Centros = e.Centros.Select(c => c.Id)
                 }).FirstOrDefault();
+            if (centros == null)
+                return resultComplete;
 
             // The main centre is listed together with the other centres, so records in either
             // count. A duplicate id only repeats in the Contains check and adds no rows.
