@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         CIFEmpresa = trabajador.Empresa.Empresa.NifCif,
                         CodigoEmpresa = trabajador.Empresa.Empresa.Codigo,
                         Fichas = trabajador.Fichas.Select(ficha => new { ficha.Numero, ficha.DatosContrato.FechaBaja, ficha.DatosContrato.FechaAlta,
-                            EstaActiva = (!ficha.DatosContrato.FechaBaja.HasValue ? true : (ficha.DatosContrato.FechaAlta.HasValue ? ficha.DatosContrato.FechaAlta.Value <= fechaActual && ficha.DatosContrato.FechaBaja.Value >= fechaInicial : true)) 
+                            EstaActiva = (!ficha.DatosContrato.FechaBaja.HasValue ? (ficha.DatosContrato.FechaAlta.HasValue ? ficha.DatosContrato.FechaAlta.Value <= fechaActual : true) : (ficha.DatosContrato.FechaAlta.HasValue ? ficha.DatosContrato.FechaAlta.Value <= fechaActual && ficha.DatosContrato.FechaBaja.Value >= fechaInicial : true)) 
                         }).ToList()
                     })
                 .ToList();
