@@ -82,7 +82,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
            
             // With a company and a centre, only the centre is used; the company is not checked
             // against it.
-            if (empresa != null && centro != null) listCentros.Add(centro.Id);
+            if (centro != null) listCentros.Add(centro.Id);
             else if (empresa == null && centro == null) listCentros = RepositoryFactory.GetAll<Centro>().Select(c => c.Id).ToList();
             else if (empresa != null && centro == null)
             {
@@ -98,8 +98,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     listCentros.AddRange(centroAndCentros.Centros);
                 }
             }
-            // A centre without a company falls through every branch, so the list passed on is
-            // empty.
+            // A centre without a company is taken by the first branch, so only that centre is
+            // passed on.
             return GetListadoFichasTrabajadores(PeriodoAMostrar, listCentros, mostrarSoloUltimaFicha);
         }
 
