@@ -362,20 +362,20 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                                 && variacionPeriodoIT.Tipo == TipoDiaYHoraEnum.BajaIPALU)
                                             {
                                                 ficha = f;
+                                                existeFicha = true;
                                                 break;
                                             }
                                         }
                                     }
-                                    if (ficha != null)
+                                    if (existeFicha)
                                     {
                                         break;
                                     }
                                 }
 
-                                // The search only breaks once a record is set, and it starts from
-                                // the termination-month match, so this fallback runs only when
-                                // neither a termination in the month nor an IPALU variation was
-                                // found.
+                                // The search breaks at the first record with an IPALU variation,
+                                // so this fallback runs only when neither a termination in the
+                                // month nor an IPALU variation was found.
                                 if (ficha == null)  // utima ficha por defecto
                                     ficha = t.Fichas.Where(x => x.DatosContrato.FechaBaja.HasValue
                                         && x.DatosContrato.FechaBaja.Value.Year == periodo.Year
@@ -410,7 +410,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                         item.FechaNacimiento = t.FechaNacimiento;
                         item.Matricula = ficha.DatosIdentificacion.NumeroMatricula;
                         item.CodigoOcupacion = ficha.DatosIdentificacion.CodigoOcupacionProfesional;
-                        item.Email = ficha.DatosIdentificacion.Domicilio.Email;
+                        item.Email = ficha.DatosIdentificacion.Domicilio == null ?
+                            null : ficha.DatosIdentificacion.Domicilio.Email;
                         item.Poblacion = ficha.DatosIdentificacion.Domicilio == null || ficha.DatosIdentificacion.Domicilio.Poblacion == null ?
                             string.Empty : ficha.DatosIdentificacion.Domicilio.Poblacion.Nombre;
                         // The text has the form "code - value" and is empty when the record has no
