@@ -159,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                 // Coefficient is "02" when weekly hours divided by daily hours is
                                 // at least 6 (40 / 6.5 ≈ 6.15), otherwise "01"; missing hours also
                                 // give "01".
-                                trabajadorListado.CoeficienteActividadFrutasHortalizas = ultimaFicha.DatosContrato.HorasTrabajoSemana.HasValue && ultimaFicha.DatosContrato.HorasTrabajoDia.HasValue && ultimaFicha.DatosContrato.HorasTrabajoSemana.Value / ultimaFicha.DatosContrato.HorasTrabajoDia.Value >= 6 ? "02" : "01";
+                                trabajadorListado.CoeficienteActividadFrutasHortalizas = ultimaFicha.DatosContrato.HorasTrabajoSemana.HasValue && ultimaFicha.DatosContrato.HorasTrabajoDia.HasValue && ultimaFicha.DatosContrato.HorasTrabajoDia.Value != 0 && ultimaFicha.DatosContrato.HorasTrabajoSemana.Value / ultimaFicha.DatosContrato.HorasTrabajoDia.Value >= 6 ? "02" : "01";
                             }
 
                             // The period starts on the first ficha's FechaAlta when it falls in
