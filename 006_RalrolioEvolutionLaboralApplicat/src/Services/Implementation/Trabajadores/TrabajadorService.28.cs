@@ -216,6 +216,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial != null
                     && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral != null
                     && ficha.DatosIdentificacion.CentroTrabajo.ConfiguracionSeguridadSocial.RegimenLaboral.Value == RegimenEnum.General
+                    && ficha.DatosContrato != null && ficha.DatosContrato.DatosContratoAfiliacion != null
                     && ficha.DatosContrato.DatosContratoAfiliacion.TipoDeCotizacionTrabajador == null)
                 {
                     // The default is set only for the GENERAL regime and only when no type is
