@@ -40,8 +40,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 				// the id of the ConvenioEmpresa passed in.
 				var conceptos = RepositoryFactory.GetAll<Domain.Entities.Empresas.Convenios.Convenio>()
 					.Where(c => c.Id == convenio.Id)
-					.Select(c=>c.ConceptosSalariales)
-					.FirstOrDefault().ToList();
+					.SelectMany(c=>c.ConceptosSalariales)
+					.ToList();
 
 				ret = conceptos.ProjectedAsCollection<ConceptoSalarialConvenio, ConceptoSalarialConvenioDto>(TypeAdapter);
 			}
@@ -169,7 +169,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             mayorEncontrado++;
             string codigoNuevo = mayorEncontrado.ToString();
             //Mientras exista:
-         	while (traba.Any(codigo => codigo.Equals(codigoNuevo)))
+         	while (traba.Any(codigo => codigoNuevo.Equals(codigo)))
             {
                 codigoNuevo = codigoNuevo.Safe().PadLeft(48);
                 if (codigoNuevo.Length >= 8) break;
