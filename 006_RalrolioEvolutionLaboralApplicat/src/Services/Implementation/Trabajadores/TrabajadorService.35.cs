@@ -161,7 +161,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                     Descripcion = d.Descripcion,
                                     Fecha = d.Fecha
                                 };
-                                if (!(var as VariacionDiaYHoraDto).Dias.Any(dia => dia.Fecha == diaNuevo.Fecha)) variacionDiaYHora.Dias.Add(diaNuevo);
+                                if (!variacionDiaYHora.Dias.Any(dia => dia.Fecha == diaNuevo.Fecha)) variacionDiaYHora.Dias.Add(diaNuevo);
                             }
                         }
 
