@@ -70,9 +70,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                     var i = 0;
                     codigoEmpresa = FileHelper.GetDatoLineaFichero(obj, i++);//0
                     nifCifEmpleado = FileHelper.GetDatoLineaFichero(obj, i++);//1
-                    // Convert.ToDateTime parses with the current culture, and a malformed date
-                    // throws and aborts the whole read rather than producing an error row.
-                    fechaEvento = Convert.ToDateTime(FileHelper.GetDatoLineaFichero(obj, i++));// 2
+                    // The date is parsed with the current culture; a malformed date yields an
+                    // error row for that line.
+                    if (!DateTime.TryParse(FileHelper.GetDatoLineaFichero(obj, i++), out fechaEvento))// 2
+                    {
+                        incidencias.Add(new IncidenciaImportacionDto { Observacion = "Error: Fecha no válida en la línea: " + cadenaLine, IsError = true });
+                        continue;
+                    }
                     codigoIncidencia = FileHelper.GetDatoLineaFichero(obj, i++);//3
                     // Dots are turned into commas before parsing so that "7.5" and "7,5" both read
                     // as 7.5 under a comma-decimal culture. A value with a dot as thousands
@@ -219,9 +223,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                             {
                                 variacionToDelete = ficha.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Id == incidencia.VariacionIdToReplace.Value).FirstOrDefault();
                                 // The day rows of a day/hour absence are deleted explicitly before
-                                // the parent is removed. On the id path this assumes the id was
-                                // found, because a null here throws.
-                                RepositoryFactory.DeleteRange((variacionToDelete as VariacionDiaYHora).Dias);
+                                // the parent is removed, when the id was found.
+                                if (variacionToDelete != null) RepositoryFactory.DeleteRange((variacionToDelete as VariacionDiaYHora).Dias);
                             }
                             else
                             {
