@@ -91,10 +91,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
          // A zero or negative id returns an empty list without querying.
          if (trabajadorId > 0)
          {
-            // FirstOrDefault yields null when no worker has this id, so the next line needs an
-            // existing worker.
+            // FirstOrDefault yields null when no worker has this id, and the list then stays
+            // empty.
             var trabajador = RepositoryFactory.GetAll<Trabajador>(x => x.Fichas).Where(x => x.Id == trabajadorId).FirstOrDefault();
-            fichaller = trabajador.Fichas.ProjectedAsCollection<Ficha, FichaListDto>();
+            if (trabajador != null)
+               fichaller = trabajador.Fichas.ProjectedAsCollection<Ficha, FichaListDto>();
          }
          return fichaller;
       }
