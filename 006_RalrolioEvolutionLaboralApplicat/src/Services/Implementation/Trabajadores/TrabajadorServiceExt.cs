@@ -326,8 +326,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
 
                             case TipoModeloCertificadoEmpresaEnum.Huelga:
                                 // An entry is added for the record where the month's strike
-                                // variation was found. The variable keeps that value, so records
-                                // visited after it are listed with the same record.
+                                // variation was found. The variable keeps the last such record,
+                                // and each record is listed only when it matched itself.
                                 foreach (Ficha fichaAux in trabajador.Fichas)
                                 {
                                     var variaciones = fichaAux.Variaciones.OfType<VariacionDiaYHora>().ToList();
@@ -344,7 +344,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                                         }
                                     }
 
-                                    if (ficha != null)
+                                    if (ficha != null && ficha == fichaAux)
                                     {
                                         listado.Add(CreateTrabajadorListadoDto(primerDiaMes, ultimoDiaMes, trabajador, ficha));
                                     }
