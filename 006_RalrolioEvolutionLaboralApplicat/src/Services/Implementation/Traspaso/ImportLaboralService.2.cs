@@ -59,12 +59,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
         {
             IList<Trabajador> trabajadores = new List<Trabajador>();
 
-            // Rows are grouped by company code followed by worker code. A null code counts as
-            // empty via Safe(), so rows with a missing code group together instead of failing the
-            // concatenation.
+            // Rows are grouped by the pair of company code and worker code. A null code counts as
+            // empty via Safe(), so rows with a missing code group together.
             var dicTrabajadores =
             (from DataRow row in trabajadoresTable.Rows
-             group row by string.Concat(row.Field<string>("CodigoEmpresa").Safe(), row.Field<string>("CodigoTrabajador").Safe())
+             group row by new { CodigoEmpresa = row.Field<string>("CodigoEmpresa").Safe(), CodigoTrabajador = row.Field<string>("CodigoTrabajador").Safe() }
                  into g
                  select new { g.Key, rows = g.ToList() }).ToDictionary(k => k.Key, v => v.rows);
 
