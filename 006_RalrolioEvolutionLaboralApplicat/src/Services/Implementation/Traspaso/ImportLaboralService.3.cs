@@ -248,7 +248,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
 
                 var epigrafeFiscal = CentroRow.Field<string>("EpigrafeFiscal");
                 // A value such as "651.2" is split into heading code "651" and section "2"; a null
-                // value in an existing column throws here.
+                // value in an existing column assigns no economic activity.
+                if (epigrafeFiscal == null)
+                    return;
+
                 if (epigrafeFiscal.Contains("."))
                 {
                     var epigrafeSplit = epigrafeFiscal.Split('.').ToList();
