@@ -84,7 +84,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 // This is true only for "N" or "NO", in any case. Blank or any other text gives
                 // false.
                 var residencia = row.Table.Columns.Contains("Residente") ? row.Field<string>("Residente").Safe().ToUpper() == "N" || row.Field<string>("Residente").Safe().ToUpper() == "NO" ? true : false : false;
-                ficha.DatosIrpf.TrabajadorNoResidente = !residencia;
+                ficha.DatosIrpf.TrabajadorNoResidente = residencia;
 
                 if (row.Table.Columns.Contains("SubclaveIRPF") && clavePercepcion != null)
                 {
