@@ -118,7 +118,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
             // Both values are reset before parsing, so a row with no usable ratio always ends as
             // zero ratio and not part-time, whatever the record held before.
             ficha.DatosContrato.CoeficienteTiempoParcial = 0;
-            ficha.DatosContrato.Contrato.TiempoParcial = false;
+            ficha.DatosContrato.ContratoTiempoParcial = false;
 
             if (decimal.TryParse(coeficienteTParcialString, out coeficienteTParcialDecimal))
             {
