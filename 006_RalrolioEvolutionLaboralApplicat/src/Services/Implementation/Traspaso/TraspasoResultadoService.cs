@@ -148,7 +148,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                 resultadoTraspaso = new TraspasoResultadoDto()
                 {
                     CodigoEmpresa = trabajadorDto.Empresa.Empresa.Codigo,
-                    CodigoCentro = trabajadorDto.Fichas[0].CodigoCentro,
+                    CodigoCentro = trabajadorDto.Fichas.Select(f => f.CodigoCentro).FirstOrDefault(),
                     CodigoTrabajador = trabajadorDto.CodigoTrabajador,
 
                     Error = BuildErrorMessage(errores),
@@ -179,7 +179,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Traspas
                     TraspasoResultadoDto resultadoTraspaso = new TraspasoResultadoDto()
                     {
                         CodigoEmpresa = trabajadorDto.Empresa.Empresa.Codigo,
-                        CodigoCentro = trabajadorDto.Ficha.DatosIdentificacion.CentroTrabajo.Codigo,
+                        CodigoCentro = trabajadorDto.Fichas.Select(f => f.CodigoCentro).FirstOrDefault(),
                         CodigoTrabajador = trabajadorDto.CodigoTrabajador,
 
                         Error = BuildErrorMessage(errores),
