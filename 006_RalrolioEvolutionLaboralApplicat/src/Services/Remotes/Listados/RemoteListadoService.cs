@@ -517,7 +517,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Remotes.Listados
 
         public IList<TrabajadorListadoDto> GetTrabajadoresConAnticipos(CentroListadoDto centro, DateTime periodo)
         {
-            return Invoke<IListadoService, IList<TrabajadorListadoDto>>(p => p.GetTrabajadores(centro, periodo));
+            return Invoke<IListadoService, IList<TrabajadorListadoDto>>(p => p.GetTrabajadoresConAnticipos(centro, periodo));
         }
 
         public IList<TrabajadorListadoDto> GetTrabajadoresConAnticipos(IList<CentroListadoDto> centros, DateTime periodo)
