@@ -43,6 +43,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula
 
         private Stack<string> OperatorStack { get; set; }
 
+        private HashSet<int> FormulasEnCurso { get; set; }
+
         /// <summary>
         /// A ParseException is thrown here for unexpected characters or invalid tokens. Without a
         /// repository factory, stored formula references (F_n) never resolve.
@@ -56,6 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula
             Postfix = new List<string>();
             Tokens = new List<string>();
             OperatorStack = new Stack<string>();
+            FormulasEnCurso = new HashSet<int>();
             InitializeOperators();
             Tokenize(expression);
         }
@@ -670,7 +673,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula
 
             if (calculo != null)
             {
-                value = GetValueConceptoSalarial(calculo, codigoConceptoSalarial, vacaciones, pagaExtra, garantia, diaGarantia);
+                value = GetValueConceptoSalarial(calculo, codigoConceptoSalarial, vacaciones, pagaExtra, garantia || finiquito, diaGarantia);
             }
             else if(sueldo != null)
             {
@@ -773,13 +776,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Compiler.CompilerFormula
         }
 
         /// <summary>
-        /// Nested formulas are evaluated by a new compiler instance. A formula that refers to
-        /// itself, directly or through others, recurses without limit. diaGarantia, concepto and
-        /// importeTeorico are not passed on, so they fall back to their defaults.
+        /// Nested formulas are evaluated by a new compiler instance. A stored formula reached again
+        /// within its own nested evaluation, directly or through others, is not followed: the
+        /// ParseException is swallowed by the caller and that reference counts as 0. diaGarantia,
+        /// concepto and importeTeorico are not passed on, so they fall back to their defaults.
         /// </summary>
         private decimal GetValueFromFormula(decimal value, CalculoNominaBase calculo, bool finiquito, bool vacaciones, bool pagaExtra, bool garantia, Sueldo sueldo, Formula formula)
         {
+            if (FormulasEnCurso.Contains(formula.Codigo))
+            {
+                throw new ParseException(string.Format(ResourceProviderFactory.TranslateLabel("InesperadoToken"), "F_" + formula.Codigo));
+            }
             var translater = new CompilerFormula(formula.Expresion, this.RepositoryFactory);
+            translater.FormulasEnCurso = new HashSet<int>(FormulasEnCurso) { formula.Codigo };
             value = translater.Execute(calculo, finiquito, vacaciones, pagaExtra, garantia, sueldo);
             return value;
         }
