@@ -524,14 +524,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
                                 (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.SiguienteMesVencimiento && periodoACalcular.AddMonths(-1).Month == fechaAntiguedad.Value.Month) ||
                                 (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.AnteriorMesVencimiento && periodoACalcular.AddMonths(1).Month == fechaAntiguedad.Value.Month) ||
                                 (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.EneroAnyoVencimiento && periodoACalcular.Month == 1) ||
-                                (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.EneroAnyoSiguienteVencimientoSiVenceEnSegundoSemestre && fechaAntiguedad.Value.Month < 7) ||
-                                (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.EneroAnyoSiguienteVencimientoSiVenceEnSegundoSemestre && (fechaAntiguedad.Value.Month >= 7 && fechaAntiguedad.Value.Year < (periodoACalcular.Year - 1))) ||
+                                (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.EneroAnyoSiguienteVencimientoSiVenceEnSegundoSemestre && periodoACalcular.Month == 1 && fechaAntiguedad.Value.Month < 7) ||
+                                (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.EneroAnyoSiguienteVencimientoSiVenceEnSegundoSemestre && periodoACalcular.Month == 1 && (fechaAntiguedad.Value.Month >= 7 && fechaAntiguedad.Value.Year < (periodoACalcular.Year - 1))) ||
                                 (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.InicioSemestreSiVenceEnPrimerOSegundoSemestre && (periodoACalcular.Month == 1 && fechaAntiguedad.Value.Month < 7)) ||
                                 (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.InicioSemestreSiVenceEnPrimerOSegundoSemestre && (periodoACalcular.Month == 7 && fechaAntiguedad.Value.Month >= 7)) ||
                                 (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.SegunQuincenaVencimientoMesVencimientoOMesSiguiente &&
                                     (periodoACalcular.Month == fechaAntiguedad.Value.Month && fechaAntiguedad.Value.Day <= DateTime.DaysInMonth(periodoACalcular.Year, fechaAntiguedad.Value.Month) / 2)) ||
                                 (datos.PeriodoCambioAntiguedad == PeriodoCambioAntiguedad.SegunQuincenaVencimientoMesVencimientoOMesSiguiente &&
-                                    (periodoACalcular.AddMonths(1).Month == fechaAntiguedad.Value.Month && fechaAntiguedad.Value.Day > (DateTime.DaysInMonth(periodoACalcular.Year, fechaAntiguedad.Value.Month) / 2)))
+                                    (periodoACalcular.AddMonths(-1).Month == fechaAntiguedad.Value.Month && fechaAntiguedad.Value.Day > (DateTime.DaysInMonth(periodoACalcular.Year, fechaAntiguedad.Value.Month) / 2)))
                                 )
                             {
                                 return true;
