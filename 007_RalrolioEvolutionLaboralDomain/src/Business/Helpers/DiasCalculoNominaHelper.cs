@@ -114,6 +114,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
                 return 0;
             }
 
+            if (referenciaInicio > referenciaFin)
+            {
+                return 0;
+            }
+
             return ObtenerNumeroDiasLunesASabado(calendario, referenciaInicio, referenciaFin);
         }
         /// <summary>
@@ -211,6 +216,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
             }
 
             if (!EvaluarFechaFinValida(datosContrato, fechaFin, out referenciaFin))
+            {
+                return 0;
+            }
+
+            if (referenciaInicio > referenciaFin)
             {
                 return 0;
             }
@@ -627,7 +637,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
             DateTime referenciaInicio;
             DateTime referenciaFin;
             var fechasValidas = EvaluarFechasValidas(fechaInicio, fechaFin, datosContrato, out referenciaInicio, out referenciaFin);
-            if (fechasValidas)
+            if (fechasValidas && referenciaInicio <= referenciaFin)
             {
                 return ObtenerDiasDescanso(calendario, referenciaInicio, referenciaFin);
             }
