@@ -62,8 +62,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Helpers
                 FechaInicio = inicio,
                 FechaFin = fin,
                 Anyos = anyos,
-                MesesEnteros = mesesNoEnteros,
-                MesesNoEnteros = mesesEnteros,
+                MesesEnteros = mesesEnteros,
+                MesesNoEnteros = mesesNoEnteros,
                 Dias = totalDias.Days + 1
             };
         }
