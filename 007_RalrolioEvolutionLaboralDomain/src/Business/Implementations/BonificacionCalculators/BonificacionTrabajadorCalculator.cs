@@ -413,7 +413,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
         public void CalcularPeriodosERE(CalculoNominaBase calculoNominaBase, DateTime fechaInicio, DateTime fechaFin)
         {
             IEnumerable<PeriodoCalculoNomina> periodos = calculoNominaBase.PeriodosCalculo
-                .Where(x => ((x.EsPeriodoDeERETotal || x.EsPeriodoDeEREParcial) && (fechaInicio >= x.FechaInicio || x.FechaInicio <= fechaFin)));
+                .Where(x => ((x.EsPeriodoDeERETotal || x.EsPeriodoDeEREParcial) && (x.FechaInicio <= fechaFin && x.FechaFin >= fechaInicio)));
 
             decimal bccAcumulada = 0;
             decimal bcpAcumulada = 0;
@@ -422,7 +422,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
             {
                 if (periodo.Variacion is VariacionDiaYHora)
                 {
-                    if (periodo.FechaInicio.Between(fechaInicio, fechaFin) || periodo.FechaFin.Between(fechaInicio, fechaFin))
+                    if (periodo.FechaInicio <= fechaFin && periodo.FechaFin >= fechaInicio)
                     {
                         if ((periodo.Variacion as VariacionDiaYHora).Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo)
                         {
