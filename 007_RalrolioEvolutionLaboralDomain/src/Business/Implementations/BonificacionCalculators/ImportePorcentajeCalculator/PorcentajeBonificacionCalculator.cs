@@ -204,19 +204,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
                                 {
                                     if (alta && periodoBonificacion.DiasAltaBonificados > decimal.Zero && this.calculator.DiasAltaBonificados > decimal.Zero)
                                     {
-                                        // This day gap is measured with sick-leave days in all
-                                        // three branches, including the active and layoff ones.
-                                        var dias = this.calculator.DiasBajaITBonificados - periodoBonificacion.DiasBajaITBonificados;
-                                        var diasBajaIT = periodoBonificacion.DiasBajaITBonificados;
+                                        // Each branch measures this day gap with its own day
+                                        // type.
+                                        var dias = this.calculator.DiasAltaBonificados - periodoBonificacion.DiasAltaBonificados;
+                                        var diasBajaIT = periodoBonificacion.DiasAltaBonificados;
                                         resultado = ((((resultado * 100) / (this.bonificacion.Importe + periodoBonificacion.Bonificacion.Importe)) * 100).Redondear() / 100);
-                                        if (periodoBonificacion.DiasBajaITBonificados != this.calculator.DiasBajaITBonificados && dias > 0)
+                                        if (periodoBonificacion.DiasAltaBonificados != this.calculator.DiasAltaBonificados && dias > 0)
                                         {
-                                            // When the other rebate covers fewer sick-leave days,
-                                            // the rate is blended over a 30-day month: the
-                                            // uncovered days count at full weight and the shared
-                                            // days at the trimmed rate. Example: 10 vs 4 days at
-                                            // 0.5 gives (6 + 4*0.5)/30 ≈ 0.267.
-                                            resultado = ((dias + (diasBajaIT * resultado)) / 30);
+                                            // When the other rebate covers fewer days, the rate is
+                                            // blended over this rebate's days: the uncovered days
+                                            // keep the full rate and the shared days take the
+                                            // trimmed rate. Example: 10 vs 4 days, 0.6 trimmed to
+                                            // 0.5, gives (6*0.6 + 4*0.5)/10 = 0.56.
+                                            resultado = (((dias * importeBonificacion) + (diasBajaIT * resultado)) / this.calculator.DiasAltaBonificados);
                                         }
                                     }
                                     else if (it && periodoBonificacion.DiasBajaITBonificados > decimal.Zero && this.calculator.DiasBajaITBonificados > decimal.Zero)
@@ -226,18 +226,18 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
                                         resultado = ((resultado * 100) / (this.bonificacion.Importe + periodoBonificacion.Bonificacion.Importe) * 100).Redondear() / 100;
                                         if (periodoBonificacion.DiasBajaITBonificados != this.calculator.DiasBajaITBonificados && dias > 0)
                                         {
-                                            resultado = ((dias + (diasBajaIT * resultado)) / 30);
+                                            resultado = (((dias * importeBonificacion) + (diasBajaIT * resultado)) / this.calculator.DiasBajaITBonificados);
                                         }
 
                                     }
                                     else if (ere && periodoBonificacion.DiasBajaEREBonificados > decimal.Zero && this.calculator.DiasBajaEREBonificados > decimal.Zero)
                                     {
-                                        var dias = this.calculator.DiasBajaITBonificados - periodoBonificacion.DiasBajaITBonificados;
-                                        var diasBajaIT = periodoBonificacion.DiasBajaITBonificados;
+                                        var dias = this.calculator.DiasBajaEREBonificados - periodoBonificacion.DiasBajaEREBonificados;
+                                        var diasBajaIT = periodoBonificacion.DiasBajaEREBonificados;
                                         resultado = ((resultado * 100) / (this.bonificacion.Importe + periodoBonificacion.Bonificacion.Importe) * 100).Redondear() / 100;
-                                        if (periodoBonificacion.DiasBajaITBonificados != this.calculator.DiasBajaITBonificados && dias > 0)
+                                        if (periodoBonificacion.DiasBajaEREBonificados != this.calculator.DiasBajaEREBonificados && dias > 0)
                                         {
-                                            resultado = ((dias + (diasBajaIT * resultado)) / 30);
+                                            resultado = (((dias * importeBonificacion) + (diasBajaIT * resultado)) / this.calculator.DiasBajaEREBonificados);
                                         }
 
                                     }
