@@ -93,11 +93,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.Bonificacio
             // A full short month (28, 29 or 30 bonified days equal to the month's last day) is
             // raised to 30 so the whole monthly amount is granted. Example: 28 days in February
             // times amount/28 would already total the amount, but 30 days times amount/30 keeps
-            // the same result when NormaCC forced the 30 divisor.
+            // the same result when NormaCC forced the 30 divisor. With a 28 divisor, 30 days would
+            // give 30/28 of the amount, so the result is capped at the monthly amount.
             if (diasCotizados == calculoNominaBase.FechaFin.EndOfMonth().Day && diasCotizados < 30)
             {
                 diasCotizados = 30; //Último día del mes. Lo igualamos a 30 para que le aplique la bonificación completa.
-                importeBonificacion = diasCotizados * importeDiario;
+                importeBonificacion = Math.Min(diasCotizados * importeDiario, importe);
             
             }
             else
