@@ -281,7 +281,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.CalculosInd
             {
                 var periodoDespuesReforma = CalcularIndemnizacionPeriodo(FechaInicioIndeminizacion, DatosContrato.FechaBaja.Value.EndOfDay(),
                                 diasAnyoProporcional, diasXAnyoDespuesDeRL,
-                                numMaxDiasIndemnizacion, result.Sum(x => x.DiasNoTributables));
+                                numMaxDiasIndemnizacion, result.Sum(x => x.DiasNoTributables), MesesTrabajadosTotales, null,
+                                DiasActivosFijosDiscontinuos);
                 result.Add(periodoDespuesReforma);
 
                 return result;
