@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Domain.Exceptions;
@@ -133,8 +134,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
         /// </summary>
         private IList<string> ParseTokens(IList<string> tokens)
         {
-            // Declared outside the loop, so a token that matches no column reuses the previous
-            // column's value (0 before any match). That includes numeric literals.
+            // Holds the value of each operand token: a column's computed value or a numeric
+            // literal. Any other token is rejected.
             var operadorColumna = 0m;
             var OperatorStack = new Stack<string>();
             var Postfix = new List<string>();
@@ -179,6 +180,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                     if (columnaPlantilla != null)
                         operadorColumna = new ColumnaPlantillaCalculator(Plantilla, columnaPlantilla, Sueldo,
                             RepositoryFactory).Calcular();
+                    else if (!decimal.TryParse(token, NumberStyles.Number, CultureInfo.InvariantCulture, out operadorColumna))
+                        throw new InvalidOperationException(ResourceProviders.ResourceProviderFactory.TranslateLabel("NoCompilarExpresionTokenDesconocido") + " '" + token + "'.");
 
                     //Si no es comprueba si es literal lo metes en postfix
                     Postfix.Add(operadorColumna.ToString());
@@ -244,8 +247,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
         }
 
         /// <summary>
-        /// Splits the formula into bracketed column names, operators and parentheses. Characters
-        /// that belong to no column are dropped, and strLiteral is never filled.
+        /// Splits the formula into bracketed column names, numeric literals, operators and
+        /// parentheses. Other characters that belong to no column are dropped.
         /// </summary>
         private IList<string> GetTokens()
         {
@@ -273,6 +276,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ColumnaPlan
                         continue;
                     }
 
+                }
+
+                if (string.IsNullOrEmpty(strColumna) && (char.IsDigit(formula[i]) || formula[i] == '.'))
+                {
+                    strLiteral += formula[i].ToString();
+                    continue;
                 }
 
                 // An operator inside an open "[...", before its "]", is not treated as a
