@@ -139,7 +139,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             {
                 IList<ConceptoSalarialTrabajador> conceptosAsociadosNoAfectadosPorVacaciones = this.ObtenerConceptosAsociadosNoAfectadosDiasVacaciones();
 
-                conceptosAsociados = conceptosAsociados.Except(conceptosAsociadosNoAfectadosPorVacaciones).ToList();
+                if (conceptosAsociados != null)
+                {
+                    conceptosAsociados = conceptosAsociados.Except(conceptosAsociadosNoAfectadosPorVacaciones).ToList();
+                }
 
                 decimal importeConceptosAsociadosNoAfectados = this.ObtenerImporteConceptosAsociadosNoAfectadosDiasVacaciones(conceptosAsociadosNoAfectadosPorVacaciones, calculo, dias, finiquito, vacaciones, pagaExtra, garantia, diaGarantia);
 
