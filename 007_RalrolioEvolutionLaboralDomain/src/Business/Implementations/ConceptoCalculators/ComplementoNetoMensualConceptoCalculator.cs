@@ -315,9 +315,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                 // For per-day runs, extra pays are divided by the day count. A missing or
                 // non-positive count divides by 1, so the monthly amount is kept.
                 importePagasDistribuidas = nominaPorComplemento.ImportePagasDistribuidas / (dias.HasValue && dias.Value > 0 ? dias.Value : 1);
-                // Unlike the monthly path, CalculoPagasExtra of the simulation is used here
-                // without a null check.
-                importeProrrata = nominaPorComplemento.CalculoPagasExtra.ImporteProrrata / (dias.HasValue && dias.Value > 0 ? dias.Value : 1);
+                // As in the monthly path, the proration of the simulation is only used when it
+                // has an extra-pay calculation.
+                if (nominaPorComplemento.CalculoPagasExtra != null)
+                {
+                    importeProrrata = nominaPorComplemento.CalculoPagasExtra.ImporteProrrata / (dias.HasValue && dias.Value > 0 ? dias.Value : 1);
+                }
             }
             else
             {
@@ -1309,7 +1312,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             {
                 importeMinimoTrabajadorCC = baseMinimaCC;
                 importeMinimoTrabajadorCP = baseMinimaCP;
-                importeMaximoTrabajadorCC = baseMaximaCP;
+                importeMaximoTrabajadorCC = baseMaximaCC;
                 importeMaximoTrabajadorCP = baseMaximaCP;
 
                 importeMinimoIRPFTrabajadorCC = importeIndemnizacionesYGarantias + importePagasDistribuidas;
@@ -1679,7 +1682,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                         // difference.
                         if (deduccionesHorasExtra == 0 || (deduccionesHorasExtra > 0 && diferenciaLiquido != deduccionesHorasExtra))
                         {
-                            liquido = totalDevengos - totalDeducciones;
+                            liquido = totalDevengos - totalDeducciones + totalDeudas;
                             diferenciaLiquido = importeComplementoNeto - liquido;
 
                             //25/09/2014 - 12654 - Tocamos la diferencia si hay deducciones
