@@ -177,7 +177,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                     foreach (ConceptoSalarialTrabajador conceptoAsociado in conceptoTrabajador.ConceptosAsociados)
                     {
                         decimal importe = CalcularImporteDelConcepto(conceptoAsociado, calculo);
-                        importe = conceptoTrabajador.EsDescuentoTrabajadorOrCentro ? (-1) * importe : importe;
+                        importe = conceptoAsociado.EsDescuentoTrabajadorOrCentro ? (-1) * importe : importe;
                         baseCalc += importe;
                     }
                     // ImporteInformado is a percentage, e.g. 5 over a base of 200 gives 10.
