@@ -154,8 +154,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
                                                                 calculo.FechaInicio);
 
                         // Open leave with no FechaAlta runs to the period end. A FechaAlta after
-                        // the period end is not clipped here.
-                        var fechaFinDiasITParaDescontar = (variacionIT.FechaAlta != null ? variacionIT.FechaAlta.Value.EndOfDay() : calculo.FechaFin);
+                        // the period end is clipped to the period end.
+                        var fechaFinDiasITParaDescontar = (variacionIT.FechaAlta != null && variacionIT.FechaAlta.Value < calculo.FechaFin ? variacionIT.FechaAlta.Value.EndOfDay() : calculo.FechaFin);
 
                         resultado = (decimal)DiasCalculoNominaHelper.ObtenerNumeroDiasDevengadosConDistribucionJornadaYHoras(fechaInicioDiasITParaDescontar.StartOfDay(),
                                                                                                                      fechaFinDiasITParaDescontar.EndOfDay(),
