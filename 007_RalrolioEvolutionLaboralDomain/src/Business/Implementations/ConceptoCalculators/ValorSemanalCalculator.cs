@@ -26,14 +26,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             }
 
             var importeConcepto = this.concepto.Importe;
-            var numSemanas = calculo.NumSemanas;
-            // With this option the weeks would come from accrued days plus leave days minus ERE
-            // days over 7, but the result is not kept; the amount always uses calculo.NumSemanas.
+            decimal numSemanas = calculo.NumSemanas;
+            // With this option the weeks come from accrued days plus leave days minus ERE
+            // days over 7; otherwise the amount uses calculo.NumSemanas.
             if (HasGarantizarBrutosLiquidosEnITyVacaciones && calculo.AplicaParticularidad(ParticularidadesEnum.GarantizarBrutosLiquidosEnPeriodosITyVacaciones)) {
-                decimal.Round((calculo.DiasDevengados + calculo.DiasBajaDevengados - calculo.DiasEreDevengados) / 7);
+                numSemanas = decimal.Round((calculo.DiasDevengados + calculo.DiasBajaDevengados - calculo.DiasEreDevengados) / 7);
             }
 
-            return importeConcepto * calculo.NumSemanas;
+            return importeConcepto * numSemanas;
         }
 
         public override Concepto DoCrearConcepto(ICalculoNomina calculo) {
