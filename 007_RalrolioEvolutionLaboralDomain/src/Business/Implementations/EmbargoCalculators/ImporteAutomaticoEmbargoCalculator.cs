@@ -259,11 +259,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalc
 
             decimal importeEmbargoNominasAnteriores = GetImporteEmbargoNominasAnteriores(calculo);
             // Garnishment already taken on earlier payslips is added back, so earlier deductions
-            // do not lower the base of the current bands. This severance sum has no start-date
-            // filter, unlike the other sums in this method.
+            // do not lower the base of the current bands. Like the other sums in this method, the
+            // severance sum leaves out the current payslip.
             decimal liquidoPagasExtras = calculo.NominasDelMes.Where(x => x.FechaInicio != calculo.FechaInicio)
                                                               .Sum(x => x.LiquidoPercibir) 
-                                       + calculo.NominasDelMes.Where(x => x.HasFiniquito)
+                                       + calculo.NominasDelMes.Where(x => x.HasFiniquito && x.FechaInicio != calculo.FechaInicio)
                                                               .Select(x => x.ReciboFiniquito)
                                                               .ToList()
                                                               .Sum(x => x.LiquidoPercibir) 
@@ -336,10 +336,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalc
                 foreach (var importePagaExtra in pagasDeLaNomina)
                 {
                     // The receipt can be null when no receipt matches the payment code.
-                    // GetLiquidoPagaExtra then fails on it.
+                    // Such a payment then adds nothing.
                     ReciboPagaExtra recibo = calculo.Nomina.RecibosPagaExtra.FirstOrDefault(x => x.CodigoPagaExtra == importePagaExtra.PagaExtra.Codigo);
                     
-                    if (Embargo.AplicaCalcularDescuentoEnPagaExtra(importePagaExtra))
+                    if (recibo != null && Embargo.AplicaCalcularDescuentoEnPagaExtra(importePagaExtra))
                     {
                         liquidoPagasExtras += GetLiquidoPagaExtra(recibo);
                     }
