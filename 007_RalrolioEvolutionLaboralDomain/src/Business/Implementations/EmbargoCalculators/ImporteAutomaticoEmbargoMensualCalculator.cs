@@ -259,7 +259,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalc
 
 			decimal importeEmbargoNominasAnteriores = GetImporteEmbargoNominasAnteriores(calculo);
 
-			decimal importeNominasNoBrutoEmbargablePDTE = calculo.NominasDelMes.Where(x => x.FechaInicio != calculo.FechaInicio).Sum(x => x.LiquidoPercibir) + calculo.NominasDelMes.Where(x => x.HasFiniquito).Select(x => x.ReciboFiniquito).ToList().Sum(x => x.LiquidoPercibir) + cnaConceptosPropios + importeEmbargoNominasAnteriores;
+			decimal importeNominasNoBrutoEmbargablePDTE = calculo.NominasDelMes.Where(x => x.FechaInicio != calculo.FechaInicio).Sum(x => x.LiquidoPercibir) + calculo.NominasDelMes.Where(x => x.FechaInicio != calculo.FechaInicio && x.HasFiniquito).Select(x => x.ReciboFiniquito).ToList().Sum(x => x.LiquidoPercibir) + cnaConceptosPropios + importeEmbargoNominasAnteriores;
 
 
 			importeNominasNoBrutoEmbargablePDTE = importeNominasNoBrutoEmbargablePDTE < 0 ? 0 : importeNominasNoBrutoEmbargablePDTE;
@@ -354,7 +354,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalc
 				foreach (var pagaExtraNoDistribuida in calculo.CalculoPagasExtra.PagasExtraNoDistribuidaQueSeAbonanEnElPeriodo.Where(x=>x.PagaExtra != null).OrderBy(x=>x.PagaExtra.FechaInicioDeLaPaga(calculo, false)))
 				{
 					ReciboPagaExtra reciboPagaExtra = calculo.Nomina.RecibosPagaExtra.FirstOrDefault(x => x.CodigoPagaExtra == pagaExtraNoDistribuida.PagaExtra.Codigo);
-					if (Embargo.AplicaCalcularDescuentoEnPagaExtra(pagaExtraNoDistribuida))
+					if (reciboPagaExtra != null && Embargo.AplicaCalcularDescuentoEnPagaExtra(pagaExtraNoDistribuida))
 					{
 						importePagaExtra += this.GetLiquidoPagaExtra(reciboPagaExtra);
 					}
