@@ -1465,14 +1465,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
             }
             else if (pagaExtra.TipoDescuentoIt == TipoDescuentoIt.DescuentaDias60)
             {
-                // These literals are parsed with the current culture, so the decimal comma only
-                // works under a culture that uses a comma. The 75 case multiplies by 0.7, not
-                // 0.75.
-                diasADescontar = diasBaja * decimal.Parse("0,6");
+                // These literals are culture-independent decimal constants. The 75 case
+                // multiplies by 0.75.
+                diasADescontar = diasBaja * 0.6m;
             }
             else if (pagaExtra.TipoDescuentoIt == TipoDescuentoIt.DescuentaDias75)
             {
-                diasADescontar = diasBaja * decimal.Parse("0,7");
+                diasADescontar = diasBaja * 0.75m;
             }
             else if (pagaExtra.TipoDescuentoIt == TipoDescuentoIt.NoDescuenta)
             {
