@@ -121,6 +121,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
                         // The raw professional-contingency quotient is replaced by its normalised
                         // value.
                         this.calculo.BRDCPSimulada = calculoBRD.NormalizarBRDCP(this.calculo.BRDCPSimulada, diasCotizados);
+                        this.BRD = this.calculo.BRDCPSimulada;
                     }
                     else
                     {
