@@ -16,7 +16,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
 
         /// <summary>
         /// Picks the daily base in priority order: arrears override, then the benefit BRD for
-        /// part-time contracts, then the sickness BRD, then the one worked out from the payroll. A
+        /// contracts that are not part-time, then the sickness BRD, then the one worked out from the payroll. A
         /// value of zero or less counts as not given.
         /// </summary>
         public TablaRiesgoEmbarazoMaternidadYPaternidad(VariacionPeriodoIT variacion, CalculoNominaBase calculo, decimal? baseRegDiariaAtrasoCC = null) : base(variacion, calculo)
@@ -30,7 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
             {
                 this.BRD = baseRegDiariaAtrasoCC.Value;
             }
-            else if (variacion.BaseRegDiariaPrestacion != null && variacion.BaseRegDiariaPrestacion.Value > 0 && calculo.Ficha.DatosContrato.ContratoTiempoParcial)
+            else if (variacion.BaseRegDiariaPrestacion != null && variacion.BaseRegDiariaPrestacion.Value > 0 && !calculo.Ficha.DatosContrato.ContratoTiempoParcial)
             {
                 this.BRD = variacion.BaseRegDiariaPrestacion.Value;
             }
