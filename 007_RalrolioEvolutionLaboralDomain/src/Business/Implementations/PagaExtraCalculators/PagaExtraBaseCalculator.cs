@@ -460,9 +460,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                             importePagaExtra = this.CalcularImporteTotalPaga(this.ImporteFijo.ImporteDiario, calculoNomina, true, esImporteAnual, esCalculoFiniquito);
                         }
                     }
-                    // ClaveCalculo.Value is read without checking for a value. A fixed amount with
-                    // no calculation key reaching this line throws.
-                    if (ClaveCalculo.Value == Entities.Trabajadores.PagasExtra.ClaveCalculo.L)
+                    // A fixed amount with no calculation key does not take the key L branch.
+                    if (ClaveCalculo.HasValue && ClaveCalculo.Value == Entities.Trabajadores.PagasExtra.ClaveCalculo.L)
                     {
                         // Key L prorates a total worked out from the daily amount without
                         // deducting absence days, because descontarBajas is false.
@@ -748,8 +747,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                         }
 
                         // The collection date is rebuilt in the payroll year. A 29 February
-                        // collection date in a non-leap year would throw here.
-                        var fechaCobroDelPeriodo = new DateTime(calculoNomina.FechaInicio.Year, result.PagaExtra.FechaCobro.Value.Month, result.PagaExtra.FechaCobro.Value.Day);
+                        // collection date in a non-leap year becomes the last day of that month.
+                        var fechaCobroDelPeriodo = new DateTime(calculoNomina.FechaInicio.Year, result.PagaExtra.FechaCobro.Value.Month, Math.Min(result.PagaExtra.FechaCobro.Value.Day, DateTime.DaysInMonth(calculoNomina.FechaInicio.Year, result.PagaExtra.FechaCobro.Value.Month)));
                         // The sum of prorated amounts already paid is taken only in the collection
                         // month and only when this calculator applies.
                         if (this.Aplica(calculoNomina) && calculoNomina.FechaInicio.StartOfMonth() == fechaCobroDelPeriodo.StartOfMonth())
@@ -963,10 +962,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             {
                 if (calculoNomina.Variaciones != null && calculoNomina.Variaciones.Count > 0)
                 {
-                    // This filter does not check PagaExtra for null, unlike the one in DiasDePaga.
-                    // A days variation without a bonus throws here.
+                    // This filter checks PagaExtra for null, like the one in DiasDePaga.
+                    // A days variation without a bonus is skipped.
                     var existeVariacion = calculoNomina.Variaciones.OfType<VariacionDiaYHora>().Where(x => x.Mes == calculoNomina.FechaInicio.Month
-                                && x.Anyo == calculoNomina.FechaInicio.Year && x.Tipo == TipoDiaYHoraEnum.DiasPagaExtra
+                                && x.Anyo == calculoNomina.FechaInicio.Year && x.Tipo == TipoDiaYHoraEnum.DiasPagaExtra && x.PagaExtra != null
                                 && x.PagaExtra.Codigo == this.PagaExtra.Codigo).FirstOrDefault();
                     if (existeVariacion != null)
                     {

@@ -320,7 +320,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
             // example, calculation 01/12/2023, payment 15/01/2024 and a period starting in 2024
             // give 15/01/2025. FechaCalculo must have a value here, or reading .Value throws.
             if (!esCalculoProrrata && this.FechaCalculo.Value.Year < this.FechaCobro.Value.Year)
-                resultado = new DateTime(calculo.FechaInicio.Year + 1, this.FechaCobro.Value.Month, this.FechaCobro.Value.Day).EndOfDay();
+                resultado = new DateTime(calculo.FechaInicio.Year + 1, this.FechaCobro.Value.Month, Math.Min(this.FechaCobro.Value.Day, DateTime.DaysInMonth(calculo.FechaInicio.Year + 1, this.FechaCobro.Value.Month))).EndOfDay();
             else
             {
                 try
@@ -529,9 +529,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
             }
 
             var mesDelPeriodoPagar = calculo.FechaInicio;
-            // This throws for 29 February when the period's year is not a leap year, because there
-            // is no fallback here as in FechaCobroPeriodo.
-            var mesDelPagoDelaPaga = new DateTime(calculo.FechaInicio.Year, FechaCobro.Value.Month, FechaCobro.Value.Day);
+            // A 29 February payment date in a period year that is not a leap year becomes the last
+            // day of that month.
+            var mesDelPagoDelaPaga = new DateTime(calculo.FechaInicio.Year, FechaCobro.Value.Month, Math.Min(FechaCobro.Value.Day, DateTime.DaysInMonth(calculo.FechaInicio.Year, FechaCobro.Value.Month)));
 
             // Only the month and year are compared, so any period starting in the payment month
             // counts. For example, a period starting 01/06 matches a payment date of 30/06.
