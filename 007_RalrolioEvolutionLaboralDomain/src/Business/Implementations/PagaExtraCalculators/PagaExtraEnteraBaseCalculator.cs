@@ -85,7 +85,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
             if (calculo.Ficha.DatosContrato.FechaAlta.Value.StartOfMonth() >= inicioPaga
                 && (calculo.AplicaCalculoPagasExtraPorFechaAlta() || !calculo.Ficha.RazonDuplicacion.HasValue || (calculo.Ficha.RazonDuplicacion.HasValue && calculo.Ficha.RazonDuplicacion.Value == 0)))
             {
-                calculo.Ficha.DatosContrato.FechaAlta.Value.StartOfMonth();
+                fechaAlta = calculo.Ficha.DatosContrato.FechaAlta.Value.StartOfMonth();
             }
             else if (calculo.Ficha.DatosContrato.FechaBaja.HasValue
                     && finPagaExtra < calculo.Ficha.DatosContrato.FechaBaja.Value)
