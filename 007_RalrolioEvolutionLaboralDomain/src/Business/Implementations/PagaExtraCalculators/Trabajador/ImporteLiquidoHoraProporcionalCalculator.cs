@@ -27,9 +27,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PagaExtraCa
                 var calculatorPaga = PagaExtraCalculatorFactory.ObtenerCalculador(this.pagaExtra.PagaExtraCentro);
                 calculatorPaga.WithDistribucionPagaExtra(this.pagaExtra.DistribucionPagasExtraTrabajadorOrCentro);
                 var importePagaExtra = calculatorPaga.CalcularImporte(calculoNomina, false, false).ImporteTotal;
-                // Daily share of the centre payment total. Zero payment days throws
-                // DivideByZeroException.
-                decimal importeDiarioTotalPagaExtra = importePagaExtra / diasDePaga;
+                // Daily share of the centre payment total. Zero payment days gives a daily
+                // share of zero.
+                decimal importeDiarioTotalPagaExtra = diasDePaga != 0 ? importePagaExtra / diasDePaga : 0;
                 string codigoConcepto = ReciboPagaExtra.GetCodigoConceptoDtoIRPF(this.pagaExtra.PagaExtraCentro.Codigo);
                 decimal porcentajeIRPF = calculoNomina.GetPorcentajeIRPF(Convert.ToInt32(codigoConcepto));
                 // The net hourly rate is grossed up for IRPF, then multiplied by the accrued
