@@ -104,7 +104,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.VariacionDi
 
                     // Holidays are checked before the weekday, so a holiday falling on a Saturday
                     // counts as a holiday, not a Saturday.
-                    if (datosCalendario1.EvaluarSiEsUnDiaFestivo(diaVariacion.Fecha))
+                    if (datosCalendario1 != null && datosCalendario1.EvaluarSiEsUnDiaFestivo(diaVariacion.Fecha))
                     {
                         // Under real-day contribution every full day, weekend or holiday alike,
                         // goes into the weekday count.
@@ -209,7 +209,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.VariacionDi
                     }
 
 
-                    if (datosCalendario1.EvaluarSiEsUnDiaFestivo(diaVariacion.Fecha))
+                    if (datosCalendario1 != null && datosCalendario1.EvaluarSiEsUnDiaFestivo(diaVariacion.Fecha))
                     {
                         this.NumFestivosEreParcial += cantidad;
                     }
