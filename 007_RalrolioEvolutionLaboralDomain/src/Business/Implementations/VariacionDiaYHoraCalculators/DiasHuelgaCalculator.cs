@@ -134,6 +134,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.VariacionDi
             else
             {
                 DatosCalendario datosCalendario1 = datosCalendarios.Where(c => c.Ejercicio == calculoNomina.FechaInicio.Year).FirstOrDefault();
+                if (datosCalendario1 == null)
+                {
+                    throw new InvalidOperationException(ResourceProviderFactory.TranslateLabel("CentroSinInfoCalendario"));
+                }
                 
                 diasTrabajoSemana = datosCalendario1.DiasTrabajo;
             }
