@@ -45,7 +45,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
                 
             if (ids != null && ids.Count > 0)
             {
-                recibosPagaExtra = nomina.RecibosPagaExtra != null && nomina.RecibosPagaExtra.Count > 0 ? new List<DescuentoDeuda>() : this.RepositoryFactory.GetAll<Embargo>().Where(p => p.Descuentos.Any(d => ids.Contains(d.Sueldo.Id))).Select(p => p.Descuentos.Where(d => ids.Contains(d.Sueldo.Id))).SelectMany(p => p).ToList();
+                recibosPagaExtra = nomina.RecibosPagaExtra == null || nomina.RecibosPagaExtra.Count == 0 ? new List<DescuentoDeuda>() : this.RepositoryFactory.GetAll<Embargo>().Where(p => p.Descuentos.Any(d => ids.Contains(d.Sueldo.Id))).Select(p => p.Descuentos.Where(d => ids.Contains(d.Sueldo.Id))).SelectMany(p => p).ToList();
             }
             else
             {
