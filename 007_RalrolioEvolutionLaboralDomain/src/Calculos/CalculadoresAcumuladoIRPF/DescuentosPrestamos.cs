@@ -43,7 +43,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos.CalculadoresAcumuladoIRPF
             IList<int> ids = nomina.RecibosPagaExtra != null && nomina.RecibosPagaExtra.Count > 0 ? nomina.RecibosPagaExtra.Select(r => r.Id).ToList() : null;
             if (ids != null && ids.Count > 0)
             {
-                recibosPagaExtra = nomina.RecibosPagaExtra != null && nomina.RecibosPagaExtra.Count > 0 ? new List<DescuentoDeuda>() : this.RepositoryFactory.GetAll<Prestamo>().Where(p => p.Descuentos.Any(d => ids.Contains(d.Sueldo.Id))).Select(p => p.Descuentos.Where(d => ids.Contains(d.Sueldo.Id))).SelectMany(p => p).ToList();
+                recibosPagaExtra = nomina.RecibosPagaExtra != null && nomina.RecibosPagaExtra.Count > 0 ? this.RepositoryFactory.GetAll<Prestamo>().Where(p => p.Descuentos.Any(d => ids.Contains(d.Sueldo.Id))).Select(p => p.Descuentos.Where(d => ids.Contains(d.Sueldo.Id))).SelectMany(p => p).ToList() : new List<DescuentoDeuda>();
             }
             else
             {
