@@ -185,7 +185,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         }
         
         /// <summary>
-        /// Recomputes the stored record for the payslip's worker, ficha and FechaInicio year and
+        /// Recomputes the stored record for the payslip's worker, ficha and accrual year and
         /// month, or creates one, and saves it. It overwrites the payslip amounts. Any arrear
         /// totals already on the record stay.
         /// </summary>
@@ -193,10 +193,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         {
                Nomina nomina = nominaReferida != null ? nominaReferida : CalculoNominaBase.Nomina;
 
+               DateTime periodoDevengoCorrespondiente = !nomina.Ficha.IsSalariosTramitacion ? new DateTime(nomina.FechaInicio.Year, nomina.FechaInicio.Month, 1) : new DateTime(nomina.FechaEntrega.Value.Year, nomina.FechaEntrega.Value.Month, 1);
 
                var variables = new
                {
-                   acumulado = RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.AcumuladoIRPF>().Where(ac => ac.IdTrabajador == nomina.Trabajador.Id && ac.IdFicha == nomina.Ficha.Id && ac.Anyo == nomina.FechaInicio.Year && ac.Mes == nomina.FechaInicio.Month).FirstOrDefault()
+                   acumulado = RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.AcumuladoIRPF>().Where(ac => ac.IdTrabajador == nomina.Trabajador.Id && ac.IdFicha == nomina.Ficha.Id && ac.Anyo == periodoDevengoCorrespondiente.Year && ac.Mes == periodoDevengoCorrespondiente.Month).FirstOrDefault()
 
                };
 
@@ -439,10 +440,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     RepositoryFactory.SaveOrUpdate(myNewAcumulado);
 
                     // Reads the just-saved original back for its Id. If several originals match,
-                    // the first after ordering is taken. If none does, the next line throws on
-                    // null.
+                    // the one with the highest Id, the latest saved, is taken. If none does, the
+                    // next line throws on null.
                     myNewAcumulado = RepositoryFactory.GetAll<Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.AcumuladoIRPF>()
-                    .Where(ac => ac.Anyo == datosAtraso.PeriodoDevengo.Year && ac.Mes == datosAtraso.PeriodoDevengo.Month && ac.IdFicha == datosAtraso.Ficha.Id && ac.Trabajador.Id == datosAtraso.Trabajador.Id && ac.IdOriginal == null).ToList().OrderByDescending(x => x.IdFicha).FirstOrDefault();
+                    .Where(ac => ac.Anyo == datosAtraso.PeriodoDevengo.Year && ac.Mes == datosAtraso.PeriodoDevengo.Month && ac.IdFicha == datosAtraso.Ficha.Id && ac.Trabajador.Id == datosAtraso.Trabajador.Id && ac.IdOriginal == null).ToList().OrderByDescending(x => x.Id).FirstOrDefault();
 
                     int IdOriginal = myNewAcumulado.Id;
                     
