@@ -496,7 +496,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     {
                         this.importeNoTributable = this.CalculoNomina.CalcularImporteIndemnizacionByVariacion(ConceptosNominaEnum.IndemnizacionFiniquito);
                     }
-                    else
+                    else if (this.CalculoIndemnizacion != null)
                     {
                         importeNoTributable = CalculoIndemnizacion.Importes.Sum(x => x.ImporteNoTributable);
                     }
@@ -525,7 +525,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     {
                         importeIndemnizacionTributable = this.CalculoNomina.CalcularImporteIndemnizacionByVariacion(ConceptosNominaEnum.OtrasIndemnizaciones);
                     }
-                    else
+                    else if (this.CalculoIndemnizacion != null)
                     {
                         importeIndemnizacionTributable = this.CalculoIndemnizacion.Importes.Sum(x => x.ImporteTributable);
                     }
@@ -1352,9 +1352,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             // Permitir el recálculo de los importes de los datos el finiquito.
             this.Calculada = false;
-            // The stored months figure is passed on, so a value set through MesesTrabajadosTotales
-            // survives the recalculation.
-            this.CalcularImportes(this.mesesTrabajadosTotales);
+            // The months figure given by the caller is passed on to the recalculation.
+            this.CalcularImportes(mesesTrabajados);
 
             return this;
         }
@@ -1772,8 +1771,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
         private void CalcularSalarioBrutoAnualConPagasExtra()
         {
-            // The spread-payment total is reset before it is added up, so a recalculation does not
-            // double it.
+            // The spread-payment and prorated-payment totals are reset before they are added up, so
+            // a recalculation does not double them.
+            this.CalculoNomina.ImporteProrrataPagasFiniquito = decimal.Zero;
             this.CalculoNomina.ImportePagasDistribuidasFiniquito = decimal.Zero; 
             
             if (this.PagasExtra != null)
