@@ -168,9 +168,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 if (poraplicarAjustes && NominasDelMes != null && NominasDelMes.Count > 0 && LimiteGrupoTarifa != null)
                 {
                     bcc = NominasDelMes.Sum(x => x.BCC);                    
-                    // Exact equality only: if the earlier payrolls already exceed the maximum, the
-                    // else branch yields a negative base.
-                    if (bcc == LimiteGrupoTarifa.MaximoMes.Value)
+                    // If the earlier payrolls already reach or exceed the maximum, the current
+                    // base is zero.
+                    if (bcc >= LimiteGrupoTarifa.MaximoMes.Value)
                     {
                         BCCNormalizada = 0;
                         return;
@@ -240,7 +240,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 if (poraplicarAjustes && NominasDelMes != null && NominasDelMes.Count > 0 && PorcentajesCotizacion != null)
                 {
                     bccp = NominasDelMes.Sum(x => x.BCP);
-                    if (PorcentajesCotizacion != null && bccp == LimiteMaximoMensualBAT)
+                    if (PorcentajesCotizacion != null && bccp >= LimiteMaximoMensualBAT)
                     {
                         BCPNormalizada = 0;
                     }
@@ -252,7 +252,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     // Earlier bases for unemployment, training and the wage guarantee fund are
                     // summed from company contributions with codes 604, 605 and 606 respectively.
                     desempleo = this.nominasDelMes.SelectMany(n => n.AportacionesEmpresa).Where(a => a.Codigo == "604").Sum(x => x.Base);
-                    if (desempleo == LimiteMaximoMensualBAT)
+                    if (desempleo >= LimiteMaximoMensualBAT)
                     {
                         BaseDesempleoNormalizada = 0;
                     }
@@ -262,7 +262,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     }
 
                     fp = this.nominasDelMes.SelectMany(n => n.AportacionesEmpresa).Where(a => a.Codigo == "605").Sum(x => x.Base);
-                    if (fp == LimiteMaximoMensualBAT)
+                    if (fp >= LimiteMaximoMensualBAT)
                     {
                         BaseFormacionProfesionalNormalizada = 0;
                     }
@@ -272,7 +272,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     }
 
                     fg = this.nominasDelMes.SelectMany(n => n.AportacionesEmpresa).Where(a => a.Codigo == "606").Sum(x => x.Base);
-                    if (fg == LimiteMaximoMensualBAT)
+                    if (fg >= LimiteMaximoMensualBAT)
                     {
                         BaseFogasaNormalizada = 0;
                         // This return is the last statement in its branch, so removing it changes
