@@ -174,7 +174,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 // A variation code is counted when it already has a payroll line, or when the
                 // worker has no assigned concept with the same code; the second loop below sums
                 // the worker's assigned concepts.
-                if (concepto1 != null || !this.ConceptosHorasExtraEstructuralesTrabajador.Any(x => x.ConceptoSalarialMaestro.Codigo == concepto.Codigo))
+                if (concepto1 != null || !this.ConceptosHorasExtraEstructuralesTrabajador.Any(x => x.ConceptoSalarialMaestro != null && x.ConceptoSalarialMaestro.Codigo == concepto.Codigo))
                 {
                     // When there is no payroll line, the null-coalescing adds zero, so a variation
                     // with no matching line never contributes to the base.
@@ -227,7 +227,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 ConceptoSalarialNomina concepto1 = ObtenerConceptoNominaPorCodigo(concepto.Codigo.ToString());
                 // Same rule as for structural overtime: a variation counts if it has a payroll
                 // line or no worker concept shares its code.
-                if (concepto1 != null || !ConceptosHorasExtraNormalesTrabajador.Any(x => x.ConceptoSalarialMaestro.Codigo == concepto.Codigo))
+                if (concepto1 != null || !ConceptosHorasExtraNormalesTrabajador.Any(x => x.ConceptoSalarialMaestro != null && x.ConceptoSalarialMaestro.Codigo == concepto.Codigo))
                 {
                     baseHoraExtraNormal += concepto1?.Devengo ?? default(decimal);
                 }
@@ -399,10 +399,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     porcentajeContingenciasComunesEmpresa = porcentajeContingenciasComunesEmpresa * (1 + (IncrementoCotizacionContingenciasComunesContratosMenos7o6Dias / 100));
                 }
 
-                // The cache keeps the unrounded value, so the first read returns the rounded
-                // figure while later reads return the cached value unrounded.
-                this.porcentajeContingenciasComunesEmpresa = porcentajeContingenciasComunesEmpresa;
-                return this.porcentajeContingenciasComunesEmpresa.Value.Redondear();
+                // The cache keeps the rounded value, so every read returns the same rounded
+                // figure.
+                this.porcentajeContingenciasComunesEmpresa = porcentajeContingenciasComunesEmpresa.Redondear();
+                return this.porcentajeContingenciasComunesEmpresa.Value;
             }
         }
 
