@@ -323,9 +323,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     diasCotizados *= CoeficienteDiasCotizacion;
                 }
 
-                // No zero check: if the payslips report no contributed days, this division throws
-                // a DivideByZeroException.
-                return baseCotizacionContingenciasComunes / diasCotizados;
+                // If the payslips report no contributed days, the base is zero.
+                return diasCotizados != 0 ? baseCotizacionContingenciasComunes / diasCotizados : 0;
             }
 
             if (variacion != null)
