@@ -468,6 +468,22 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheNoticesListingWarnsOfWorkersOverTheAgeInAShortMonth()
+        {
+            StartFixture.SignIn();
+            Trabajador selina = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina");
+            StartFixture.ChooseCompany(selina.Empresa.Empresa.Id);
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            CentroListadoDto centro = listado.GetEmpresasCentros().Single(e => e.Id == selina.Empresa.Id).Centros.Single(c => c.Id == selina.UltimaFicha().DatosIdentificacion.CentroTrabajo.Id);
+
+            // Born 30/03/1987; in February 2026 (28 days) she is 2026 - 1987 - 1 = 38, over 30, and her day is
+            // shown as the month's last, 28/02/2026.
+            IList<AvisosVencimientosListadoDto> avisos = listado.GetAvisosVencimientos(centro, new DateTime(2026, 2, 1), false, false, false, false, false, false, true, 30, false, false);
+            AvisosVencimientosListadoDto aviso = Assert.Single(avisos, a => a.Trabajador != null && a.Trabajador.Contains(selina.CodigoTrabajador));
+            Assert.Equal("28/02/2026", aviso.FechaAvisoVencimiento);
+        }
+
+        [Fact]
         public void TheWorkingDayRecordListingGivesEachTickedWorkerTheDaysOfTheMonth()
         {
             Nomina nomina = Assert.Single(Calcular(Mayo, "Iker"));
