@@ -214,14 +214,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             // three-character value padded with '0'.
             var nifBanco = nifCifEmpresa + (!string.IsNullOrEmpty(bancoOrigen.Sufijo) ? bancoOrigen.Sufijo : string.Empty.SubstringPadLeftSafe(3, '0'));
             var dateNow = DateTime.Now;
-            // NbOfTxs counts only positive amounts, the same filter GetPmtInf applies to the
-            // transactions it writes. CtrlSum sums every amount, and zero amounts add nothing to
-            // it.
+            // NbOfTxs and CtrlSum count only positive amounts, the same filter GetPmtInf applies
+            // to the transactions it writes.
             return "<GrpHdr>" +
                 "<MsgId>" + string.Format("{0}{1}", nifBanco, dateNow.ToString("yyyyMMddhhmmss")) + "</MsgId>" +
                 "<CreDtTm>" + dateNow.ToString("s") + "</CreDtTm>" +
                 "<NbOfTxs>" + transferencias.Count(t => t.Importe > 0).ToString() + "</NbOfTxs>" +
-                "<CtrlSum>" + string.Format("{0:0.00}", transferencias.Sum(t => t.Importe)).Replace(",", ".") + "</CtrlSum>" +
+                "<CtrlSum>" + string.Format("{0:0.00}", transferencias.Where(t => t.Importe > 0).Sum(t => t.Importe)).Replace(",", ".") + "</CtrlSum>" +
                 "<InitgPty>" +
                     "<Nm>" + nombreEmpresa + "</Nm>" +
                     "<Id>" +
@@ -251,7 +250,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             // 1234.5 becomes "1234,50", and the replace turns it into "1234.50" as the XML
             // expects. The pattern has no group separator, so only the decimal separator is
             // affected.
-            SEPA_info += "<CtrlSum>" + string.Format("{0:0.00}", transferencias.Sum(t => t.Importe)).Replace(",", ".") + "</CtrlSum>\r\n";
+            SEPA_info += "<CtrlSum>" + string.Format("{0:0.00}", transferencias.Where(t => t.Importe > 0).Sum(t => t.Importe)).Replace(",", ".") + "</CtrlSum>\r\n";
             SEPA_info += "<PmtTpInf>";
             SEPA_info += "<SvcLvl>";
             SEPA_info += "<Cd>SEPA</Cd>";
