@@ -225,6 +225,36 @@ namespace Ralrolio.Tests
                 Assert.Equal("Garcia & Hijos SL", (string)XDocument.Parse(xml).Root.Element(pain + "CstmrCdtTrfInitn").Element(pain + "PmtInf").Element(pain + "Dbtr").Element(pain + "Nm"));
         }
 
+        [Fact]
+        public void TheSepaFileControlSumsAddOnlyTheTransfersItWrites()
+        {
+            // One file for two workers: Ana nets 1,000.00, Luis -50.00 (his advance exceeded the month's pay). Only amounts above
+            // zero are written, so Ana's is the one transfer: NbOfTxs 1 and both CtrlSums 1000.00 (not 1,000.00 - 50.00 = 950.00).
+            StartFixture.SignIn();
+            Func<string, string, decimal, string, TrabajadorListadoDto> pago = (nif, nombre, importe, iban) => new TrabajadorListadoDto { CifEmpresa = "B12345674",
+                NombreEmpresa = "Garcia Hijos SL", NifCif = nif, IdFichaReferida = 1, Importe = importe, Titular = nombre, NombreTrabajador = nombre, BIC = "CAIXESBBXXX", IBAN = iban };
+            var transferencias = new List<TrabajadorListadoDto> { pago("12345678Z", "Ana Garcia", 1000m, "ES9121000418450200051332"), pago("87654321X", "Luis Perez", -50m, "ES4421000418450200051111") };
+            var cuenta = new Ralrolio.Evolution.Application.Dto.Bancos.CuentaBancoDto { IBAN = "ES7921000813610123456789", CodigoSwiftBic = "CAIXESBBXXX", Sufijo = "000" };
+            XNamespace pain = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03";
+            XElement inicio = XDocument.Parse(ContainerBootstrapper.Resolve<IRemesaService>().GetXMLTransferenciasNorma34SEPA(new DateTime(2026, 5, 29), transferencias, cuenta, MetodoPagoEnum.TRF, "NOMINA MAYO"))
+                .Root.Element(pain + "CstmrCdtTrfInitn");
+            Assert.Equal(new[] { "1 1000.00", "1 1000.00" }, new[] { inicio.Element(pain + "GrpHdr"), inicio.Element(pain + "PmtInf") }
+                .Select(x => (string)x.Element(pain + "NbOfTxs") + " " + (string)x.Element(pain + "CtrlSum")));
+        }
+
+        [Fact]
+        public void AGarnishmentWithSalariesAndDietsReferencesIsPaidAsTwoTransfers()
+        {
+            // A garnishment of 300.00 paid to the court's account, with a salaries reference (260.00 withheld from pay) and a
+            // diets reference (40.00 from diets and mileage): the remittance pays it as two transfers, 260.00 and 40.00.
+            StartFixture.SignIn();
+            var cuenta = new Ralrolio.Evolution.Application.Dto.Bancos.CuentaBancoDto { IBAN = "ES7921000813610123456789", CodigoSwiftBic = "CAIXESBBXXX", Sufijo = "000" };
+            var embargo = new TrabajadorListadoDto { NifCif = "12345678Z", Titular = "Juzgado 1", IBAN = "ES9121000418450200051332", BIC = "CAIXESBBXXX", CuentaPagoRemesaDto = cuenta,
+                ReferenciaEmbargo = "EXP 12/2026", ReferenciaSueldos = "S-1", ReferenciaDietas = "D-1", ImporteEmbargosSalarios = 260m, ImporteEmbargosDietas = 40m, ImporteEmbargos = 300m };
+            List<TrabajadorListadoDto> pagos = ContainerBootstrapper.Resolve<IRemesaService>().RefundirTransferenciasByIBAN(new List<TrabajadorListadoDto> { embargo }, false);
+            Assert.Equal(new[] { "260.00 S-1", "40.00 D-1" }, pagos.Select(t => t.Importe.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + " " + t.ReferenciaSueldos + t.ReferenciaDietas));
+        }
+
         /// <summary>
         /// The sample worker's December 2026, calculated as the results screen calculates it (as PayrollTests does).
         /// </summary>
