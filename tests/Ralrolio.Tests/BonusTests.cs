@@ -87,6 +87,38 @@ namespace Ralrolio.Tests
                     new[] { atraso.BrutoCotizableAtraso, atraso.BCCAlta, atraso.BCPAlta, atraso.DtoCC, atraso.DtoCP, atraso.DtoIRPFDinerario });
         }
 
+        [Fact]
+        public void ASavedBonusRecalculatedDoesNotCountItsOwnArrearsAgainstTheMaximumBase()
+        {
+            // Máximo at 3,900 a month (4,550 with the extra pays' share of 650), April and May calculated; a bonus of
+            // 900 paid in June: 450 a month, all of it contributing (4,550 + 450 = 5,000, under the maximum base of
+            // 5,101.20). Recalculated once saved, its own 450 must not count as already contributed (5,000 + 450 would
+            // leave only 101.20 of room).
+            var abril = new DateTime(2026, 4, 1);
+            var junio = new DateTime(2026, 6, 1);
+            Trabajador maximo = ArrearsTests.TrabajadorConNominas("Máximo", 3900m, abril, abril.AddMonths(1));
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto trabajador = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), abril, false).First(t => t.Id == maximo.Id);
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            BonusDto bonus = Assert.Single(service.GetBonus(new List<TrabajadorListadoDto> { trabajador }, junio, new Random().Next(100, 100000), abril,
+                junio.AddSeconds(-1), junio, ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = 900m;
+            service.CalcularBonus(bonus);
+            Assert.All(bonus.Atrasos, a => Assert.Equal(new[] { 450m, 450m }, new[] { a.BCCAlta, a.BCPAlta }));
+            BonusDto guardado = service.SaveOrUpdate(bonus);
+            try
+            {
+                BonusDto recalculado = service.GetById(guardado.Id);
+                service.CalcularBonus(recalculado);
+                Assert.Equal(2, recalculado.Atrasos.Count);
+                Assert.All(recalculado.Atrasos, a => Assert.Equal(new[] { 450m, 450m, 450m }, new[] { a.BrutoCotizableAtraso, a.BCCAlta, a.BCPAlta }));
+            }
+            finally
+            {
+                service.Delete(guardado.Id);
+            }
+        }
+
         private static readonly DateTime Febrero = new DateTime(2026, 2, 1);
         private static readonly DateTime Marzo = new DateTime(2026, 3, 1);
         private static readonly DateTime Abril = new DateTime(2026, 4, 1);
