@@ -221,6 +221,28 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void Form190CountsAWorkersOnlyChildUnderThreeOnce()
+        {
+            // A worker (key A) whose IRPF data hold one child, born the year before and counted in full, paid January to March.
+            int trabajadorId;
+            using (var context = new RalrolioUnitOfWork())
+            {
+                EmpresaLaboral empresaLaboral = Datos.CrearEmpresa(context, "HIJO", "B30000004");
+                Descendiente hijo = DatosIrpfFactory.CreateDescendiente();
+                hijo.AnyoNacimiento = Ejercicio - 1;
+                hijo.DescendientePorEntero = true;
+                trabajadorId = Datos.CrearTrabajador(context, empresaLaboral, "30000000L", d => d.AddDescendiente(hijo));
+            }
+            Datos.GuardarAcumulados(trabajadorId, 15m, 2000m, 300m);
+
+            RegistroModeloDto registro = Assert.Single(ContainerBootstrapper.Resolve<IDeclaracionService>()
+                .GetModelo190Calculado<Modelo190AEATDto, Modelo190AEAT>("B30000004", Ejercicio).Registros);
+            // Aged 2026 - 2025 = 1: one child under three, the first child counted in full (1), no second child (0).
+            Assert.Equal(1, registro.DescendientesMenos3);
+            Assert.Equal(new[] { 1, 0 }, new[] { registro.ComputoHijo1, registro.ComputoHijo2 });
+        }
+
+        [Fact]
         public void Form190TakesAProfessionalsProvinceFromThePostcodeOfHisAddress()
         {
             // A resident professional saved by his edit screen with the postcode 28001 in the address box only, then his invoice of
