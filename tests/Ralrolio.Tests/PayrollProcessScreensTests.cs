@@ -65,6 +65,16 @@ namespace Ralrolio.Tests
         }
     
         [Fact]
+        public void ProcVariacionesMasivasAnswersARowWithAnEmptyConceptWithAMessage()
+        {
+            // Mariana's spreadsheet row for November 2026 with the concept cell left empty: the row gets a message, the import goes on.
+            TrabajadorListadoDto trabajador = ComoLoListaLaPantalla("Mariana", new DateTime(2026, 11, 1), out Trabajador mariana);
+            string aviso = ContainerBootstrapper.Resolve<IPlantillaVariacionService>().IntroducirVariacion(trabajador.CodigoEmpresa, trabajador.CodigoTrabajador,
+                trabajador.NumeroFicha, string.Empty, 250m, 2026, 11, ClaveCalculoConceptoSalarial.F);
+            Assert.Equal("El concepto  no es correcto", aviso);
+        }
+
+        [Fact]
         public void ListRectificacionCalculoSavesTheCorrectedCalculationAndDeletesTheLaterPayslips()
         {
             // Mariana at 3,000 a month, July and August 2026 calculated; July's payslip chosen in the screen.
