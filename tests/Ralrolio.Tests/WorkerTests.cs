@@ -199,6 +199,34 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void AWorkerHiredLaterThanTodayIsNotYetActiveInTheShortList()
+        {
+            EmpresaSelectableDto empresa = CompanyWithOneCentre("W4", "B55555551");
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            // Both contracts are open-ended. Today's window ends at 23:59:59 today: a hire date of
+            // 1/3/2024 falls before it (active), a hire date ten days from today falls after it.
+            TrabajadorDto ana = CreateWorkerWithContract(empresa, "Ana", "Garcia", "12345678Z", new DateTime(2024, 3, 1));
+            TrabajadorDto eva = CreateWorkerWithContract(empresa, "Eva", "Lopez", "55555555K", DateTime.Today.AddDays(10));
+
+            IList<TrabajadorListDto> lista = service.GetAllTrabajadoresListShort(empresa.Id);
+            Assert.True(lista.Single(t => t.Id == ana.Id).EstaActivo);
+            Assert.False(lista.Single(t => t.Id == eva.Id).EstaActivo);
+        }
+
+        [Fact]
+        public void AnInvalidWorkerWithNoRecordGetsATransferCheckResult()
+        {
+            EmpresaSelectableDto empresa = CompanyWithOneCentre("W5", "B66666660");
+            // A new worker of the company with no name or NIF fails validation; its record list is
+            // emptied, so there is no centre code to report.
+            TrabajadorDto trabajador = ContainerBootstrapper.Resolve<ITrabajadorService>().NewTrabajadorDto(empresa);
+            trabajador.Fichas.Clear();
+
+            TraspasoResultadoDto resultado = ContainerBootstrapper.Resolve<ITraspasoResultadoService>().ValidarTrabajador(trabajador);
+            Assert.Equal(new[] { "W5", null, "REVISAR" }, new[] { resultado.CodigoEmpresa, resultado.CodigoCentro, resultado.ExtraLog });
+        }
+
+        [Fact]
         public void ANewRecordWithNoCentreHasNoTariffYet()
         {
             Assert.Equal(string.Empty, TrabajadorFactory.CreateFicha(1).GetTarifa());
