@@ -222,6 +222,25 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 20m, 1600m, 10m, 700m }, new[] { concepto(2).Cantidad, concepto(2).Devengo, concepto(47).Cantidad, concepto(47).Devengo });
         }
 
+        [Fact]
+        public void AWorkAccidentInTheHiringMonthIsPaidOnTheProfessionalBaseOfTheSimulatedMonth()
+        {
+            // 1,500 a month from 1 April 2026 with the agreement's two extra pays; an accident at work of 20 April to 8 May.
+            // No payslip before it, so the month is simulated: professional base 1,500 + 2 x 1,500 / 12 = 1,750, the day
+            // 58.3333, 75% 43.75; 21-30 April 10 x 43.75 = 437.50 (47). The common base (group 1's minimum, 1,989.28, the
+            // day 66.3093, 75% 49.732) gave 497.32.
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto pia = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Pía", "79000003V", new DateTime(2026, 4, 1), 1500m);
+            PagasDelConvenio(pia.Id);
+            pia.NAFCodigoProvincia = "28";
+            pia.NAFCodigoCuentaCotizacion = "79765432";
+            pia = service.SaveOrUpdate(pia);
+            AvisoINSS(pia, new DatosIncapacidadTemporalDto { FechaBajaIT = new DateTime(2026, 4, 20), FechaFinIT = new DateTime(2026, 5, 8), IndicadorRecaida = "N",
+                Contingencia = ContingenciaEnum.AccidenteTrabajo });
+            ConceptoSalarialNomina indemnizacion = WorkerPayrollTests.Calcular(pia.Id, new DateTime(2026, 4, 1)).ConceptosSalariales.Single(c => c.Codigo == "47");
+            Assert.Equal(new[] { 10m, 437.50m }, new[] { indemnizacion.Cantidad, indemnizacion.Devengo });
+        }
+
         /// <summary>The month calculated for the worker as the results screen calculates it: each record's payslip, in order.</summary>
         internal static List<Nomina> NominasDelMes(int trabajadorId, DateTime mes)
         {
