@@ -187,7 +187,8 @@ namespace Ralrolio.Tests
             // A's record 1 (1-20 April): 20 / 30 x 2,400.00 = 1,600.00, less the worker's 6.50 % (4.70 + 1.55 + 0.10 + 0.15 MEI)
             // 104.00 and IRPF 18 % 288.00: 1,208.00; record 2 (21-30): 800.00 less 52.00 and 144.00: 604.00; one transfer of
             // 1,812.00. B: 2,000.00 less 130.00 and 360.00: 1,510.00. Both from the centre's account (A's had none).
-            Assert.Equal(new[] { "1208.00", "604.00", "1510.00" }, filas.Select(t => importe(t.Importe)));
+            // The listing gives a worker's records in no set order, so the rows are read by worker and record.
+            Assert.Equal(new[] { "1208.00", "604.00", "1510.00" }, filas.OrderBy(t => t.Id).ThenBy(t => t.IdFichaReferida).Select(t => importe(t.Importe)));
             Assert.Equal(new[] { $"ES4421000418450200051111 1812.00 {cuentaCentro}", $"ES2021000418450200052222 1510.00 {cuentaCentro}" },
                 refundidas().OrderBy(t => t.Id).Select(t => t.IBAN + " " + importe(t.Importe) + " " + t.CuentaPagoRemesaDto?.IBAN));
 
