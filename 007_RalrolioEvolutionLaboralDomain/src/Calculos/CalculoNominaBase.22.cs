@@ -254,12 +254,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
             if (variacionesDias != null && variacionesDias.Count() > 0)
             {
-                // Year and month are bounded separately, so a range that crosses a year boundary
-                // matches no months. For example, 11/2023 to 02/2024 needs a month that is both at
-                // least 11 and at most 2.
+                // Year and month are bounded together, so a range that crosses a year boundary,
+                // such as 11/2023 to 02/2024, includes every month in between.
                 retVal = variacionesDias.OfType<VariacionDiaYHora>().Where(v => v.Tipo == TipoDiaYHoraEnum.DiasVacacionesDisfrutadasPeriodo
-                                        && v.Anyo >= fechaInicio.Year && v.Anyo <= fechaFinal.Year
-                                        && v.Mes >= fechaInicio.Month && v.Mes <= fechaFinal.Month)
+                                        && v.Anyo * 100 + v.Mes >= fechaInicio.Year * 100 + fechaInicio.Month
+                                        && v.Anyo * 100 + v.Mes <= fechaFinal.Year * 100 + fechaFinal.Month)
                                         .ToList()
                                         .Sum(x => x.TotalDias);
             }
@@ -280,8 +279,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (variacionesDias != null && variacionesDias.Count() > 0)
             {
                 retVal = variacionesDias.OfType<VariacionDiaYHora>().Where(v => v.Tipo == TipoDiaYHoraEnum.DiasExpedienteRegulacionEmpleo
-                                        && v.Anyo >= fechaInicio.Year && v.Anyo <= fechaFinal.Year
-                                        && v.Mes >= fechaInicio.Month && v.Mes <= fechaFinal.Month)
+                                        && v.Anyo * 100 + v.Mes >= fechaInicio.Year * 100 + fechaInicio.Month
+                                        && v.Anyo * 100 + v.Mes <= fechaFinal.Year * 100 + fechaFinal.Month)
                                         .ToList()
                                         .SelectMany(x => x.Dias)
                                         .Count(x => x.Fecha.Between(fechaInicio, fechaFinal) && x.Cantidad == 100);
