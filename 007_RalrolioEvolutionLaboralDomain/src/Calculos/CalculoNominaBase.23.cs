@@ -58,11 +58,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // date triggers a severance calculation. The current file is always kept.
             var lista = Trabajador.Fichas.Where(x => !x.DatosContrato.DatosBaja.CalcularFiniquitoDeFechaBaja || Ficha.Id == x.Id).ToList().SelectMany(x => x.Variaciones).ToList();
 
-            // The year and month are checked on their own, not as one date. For a range running
-            // from November to February, no month can satisfy both month limits, so the sum is
-            // zero.
+            // The year and month are checked together as one period, so a range running from
+            // November to February takes in the months on both sides of the year boundary.
             if (lista != null && lista.Count() > 0)
-                result = lista.OfType<VariacionDiaYHora>().ToList().Where(v => v.Tipo == TipoDiaYHoraEnum.DiasHuelgaTotal && v.Anyo >= fechaInicio.Year && v.Anyo <= fechaFinal.Year && v.Mes >= fechaInicio.Month && v.Mes <= fechaFinal.Month).ToList().Sum(x => x.TotalDias);
+                result = lista.OfType<VariacionDiaYHora>().ToList().Where(v => v.Tipo == TipoDiaYHoraEnum.DiasHuelgaTotal && (v.Anyo * 12 + v.Mes) >= (fechaInicio.Year * 12 + fechaInicio.Month) && (v.Anyo * 12 + v.Mes) <= (fechaFinal.Year * 12 + fechaFinal.Month)).ToList().Sum(x => x.TotalDias);
 
             return result;
         }
@@ -231,7 +230,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
 
                         // Si las pagas extras están calculadas con diferentes distribuciones, hay que regularizarlas.
-                        if (listaPagasExtra.GroupBy(x => x.TipoDistribucion).Count() > 0)
+                        if (listaPagasExtra.Any(x => x.TipoDistribucion != result.TipoDistribucion))
                         {
                             // Hallamos el importe que ya ha sido prorrateado según la distribución anterior.
                             resultadotemp = listaPagasExtra.Where(x => x.TipoDistribucion != result.TipoDistribucion).Sum(x => x.ImporteProrrateado);
