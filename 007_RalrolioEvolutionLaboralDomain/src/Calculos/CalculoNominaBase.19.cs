@@ -66,11 +66,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             if (importeConceptosDescuentoCP > 0)
                 importeConceptosCP -= importeConceptosDescuentoCP;
             
-            if (ConceptosVariaciones == null)
-                return importeConceptosCP;
-
-            var conceptosCPAdicionales = ConceptosVariaciones.Where(x => x.ContingenciasProfesionales != null && x.ContingenciasProfesionales.Value);
-            var importeConceptosCPAdicionales = CalcularImporteConceptosAdicionales(conceptosCPAdicionales);
+            decimal importeConceptosCPAdicionales = 0;
+            if (ConceptosVariaciones != null)
+            {
+                var conceptosCPAdicionales = ConceptosVariaciones.Where(x => x.ContingenciasProfesionales != null && x.ContingenciasProfesionales.Value);
+                importeConceptosCPAdicionales = CalcularImporteConceptosAdicionales(conceptosCPAdicionales);
+            }
 
             // Pension plan reductions are taken off only when some contribution days exist and the
             // employee has pension plans. The additional variation amounts are added after this

@@ -153,13 +153,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             {
                 bcc -= descuentos;
             }
-            // When there are no variations, the pension-plan adjustment below is skipped entirely.
-            if (ConceptosVariaciones == null)
+            // When there are no variations, no variation amount is added.
+            decimal importe = decimal.Zero;
+            if (ConceptosVariaciones != null)
             {
-                return bcc;
+                IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContigenciasComunes.HasValue && x.ContigenciasComunes.Value);
+                importe = CalcularImporteConceptosAdicionales(conceptosVariaciones);
             }
-            IEnumerable<ConceptoSalarial> conceptosVariaciones = ConceptosVariaciones.Where(x => x.ContigenciasComunes.HasValue && x.ContigenciasComunes.Value);
-            decimal importe = CalcularImporteConceptosAdicionales(conceptosVariaciones);
             //ACCIONES SOBRE EL BCC POR EL PLAN DE PENSIONES
             if (HasPlanesPension && DiasCotizadosAlta > decimal.Zero)
             {
