@@ -241,7 +241,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 var conceptoDiasSalarioEnEspecie = ObtenerConceptoSalarialPorCodigo(292);
                 AnyadirConceptoPorPagoEnEspecie(conceptoDiasSalarioEnEspecie);
             }
-            else if (concepto.PagoEnEspecieTrabajadorOrCentro)
+            else if (concepto.PagoEnEspecieTrabajadorOrCentro && concepto.ConceptoSalarialMaestro.Codigo != 111)
             {
                 if (conceptosSalariales.Where(cs => cs.ConceptoSalarialMaestro.Codigo == 291).Count() == 0)
                 {
@@ -497,6 +497,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 nuevo.Variacion = alta.Variacion != null ? alta.Variacion : alta.VariacionTramoParcial;
             }
 
+            DateTime finAlta = alta.FechaFin;
+
             if (alta.FechaInicio == nuevo.FechaInicio && alta.FechaFin == nuevo.FechaFin)
             {
                 this.PeriodosCalculo.Remove(alta);
@@ -524,9 +526,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             {
                 PeriodoCalculoNomina periodoalta = new PeriodoCalculoNomina();
                 periodoalta.FechaInicio = nuevo.FechaFin.AddDays(1).StartOfDay();
-                // If alta ended before nuevo, the tail extends to the evaluated end; otherwise it
+                // If alta ended no later than nuevo, the tail extends to the evaluated end; otherwise it
                 // keeps alta's original end.
-                periodoalta.FechaFin = alta.FechaFin < nuevo.FechaFin ? fechaFinNomina : alta.FechaFin;
+                periodoalta.FechaFin = finAlta <= nuevo.FechaFin ? fechaFinNomina : finAlta;
                 // A partial IT or ERE variation continues into the tail. A plain alta tail has no
                 // variation. Anything else keeps alta's variation.
                 periodoalta.Variacion = alta.EsPeriodoDeEREParcial || alta.EsPeriodoDeITParcial
