@@ -60,16 +60,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     VariacionPeriodoIT variacionIt;
 
-                    if (periodo.Variacion != null)
+                    if (periodo.Variacion != null || periodo.VariacionTramoParcial != null)
                     {
-                        // Only periods with a non-null Variacion are considered here, so a partial
-                        // ERE or partial IT period whose Variacion is null is dropped whenever a
-                        // type filter is passed, even though the unfiltered query would return it.
+                        // Periods with a Variacion or a VariacionTramoParcial are considered here,
+                        // so a partial ERE or partial IT period whose Variacion is null is still
+                        // checked against the type filter.
                         variacionIt = periodo.Variacion as VariacionPeriodoIT;
 
                         if (variacionIt == null)
                         {
-                            // When Variacion is not an IT variation, the IT data of a partial
+                            // When Variacion is null or not an IT variation, the IT data of a partial
                             // period sits in VariacionTramoParcial, so the type is read from
                             // there; a period with neither is skipped.
                             variacionIt = periodo.VariacionTramoParcial as VariacionPeriodoIT;
