@@ -117,6 +117,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         if (acumuladoHorasComplementarias > HorasComplementariasTotal.RedondearCeiling())
                         {
                             tramoEnAlta.HorasComplementarias -= (acumuladoHorasComplementarias - HorasComplementariasTotal.RedondearCeiling());
+                            acumuladoHorasComplementarias = HorasComplementariasTotal.RedondearCeiling();
                         }                      
                             
 
@@ -370,9 +371,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                 ((VariacionDiaYHora)variacion).Tipo == TipoDiaYHoraEnum.DiasPermisoNoRetribuido ||
                                 ((VariacionDiaYHora)variacion).Tipo == TipoDiaYHoraEnum.DiasSancion)
                             {
-                                // Each match overwrites the result instead of adding to it, so
-                                // when several variations match only the last one is returned.
-                                horasBajaTrabajadas = DiasCalculoNominaHelper.ObtenerNumeroHorasDevengadosConDistribucionJornada((VariacionDiaYHora)variacion,
+                                // Each match adds its hours to the result, so when several
+                                // variations match all of them are counted.
+                                horasBajaTrabajadas += DiasCalculoNominaHelper.ObtenerNumeroHorasDevengadosConDistribucionJornada((VariacionDiaYHora)variacion,
                                 fechaInicio, fechaFin, calendario,
                                 Ficha.DatosContrato, dias, this);
 
