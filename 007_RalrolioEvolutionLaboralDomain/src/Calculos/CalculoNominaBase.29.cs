@@ -205,9 +205,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // supplement and its gross/net type is cleared.
             if (conceptosAsociadosANeto == null || conceptosAsociadosANeto.Count == 0)
             {
-                ConceptoSalarialTrabajador conceptoExistente = ConceptosSalariales.Where(x => x.BrutoNetoTrabajador.Value == BrutoNetoTrabajador.ND ||
-                                                                                              x.BrutoNetoTrabajador.Value == BrutoNetoTrabajador.NH ||
-                                                                                              x.BrutoNetoTrabajador.Value == BrutoNetoTrabajador.NM)
+                ConceptoSalarialTrabajador conceptoExistente = ConceptosSalariales.Where(x => x.BrutoNetoTrabajador == BrutoNetoTrabajador.ND ||
+                                                                                              x.BrutoNetoTrabajador == BrutoNetoTrabajador.NH ||
+                                                                                              x.BrutoNetoTrabajador == BrutoNetoTrabajador.NM)
                                                                                    .FirstOrDefault();
 
                 ConceptoSalarialTrabajador complemento = TrabajadorFactory.CreateConceptoSalarialTrabajador().CopiarCaracteristicas(conceptoExistente);
