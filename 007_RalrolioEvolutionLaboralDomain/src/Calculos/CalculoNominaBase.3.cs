@@ -581,13 +581,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         {
             get
             {
-                // A variation of contributed days replaces the derived calculation. Note that
-                // DiasBajaCotizados is added here, while every other branch subtracts it.
+                // A variation of contributed days replaces the derived calculation.
+                // DiasBajaCotizados is subtracted here, as in every other branch.
                 if (VariacionDiasCotizados != null)
                 {
                     //Si son días completo hay que truncar, porque quitamos la parte decimal correspondiente a las horas.
                     //Los días BaAc sí se cogen enteros, no se calculan por horas.
-                    return Decimal.Truncate(VariacionDiasCotizados.TotalDias) + DiasBajaCotizados;
+                    return Decimal.Truncate(VariacionDiasCotizados.TotalDias) - DiasBajaCotizados;
                 }
 
                 // Agrarian regime with real-worked-days variation: DiasAjustadosEnBaja is not
