@@ -192,8 +192,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 			decimal importeTotalCalculado = decimal.Zero;
             // Los conceptos 131 a 137 los tratamos aparte en el caso de la absorcion o en el a cta convenio
             decimal importeConceptosNominaOriginal = nominaOriginal.ConceptosSalariales.Where(x => 
-                conceptoAExcluir != null && 
-                x.Codigo != conceptoAExcluir.ConceptoSalarialMaestro.Codigo.ToString() && 
+                (conceptoAExcluir == null || 
+                x.Codigo != conceptoAExcluir.ConceptoSalarialMaestro.Codigo.ToString()) && 
                 x.Codigo!="131" && x.Codigo!="132" && x.Codigo!="133" 
                 && x.Codigo!="134" && x.Codigo!="135" && x.Codigo!="136" 
                 && x.Codigo!="137" && x.Devengo > 0).Sum(x => x.Devengo);
