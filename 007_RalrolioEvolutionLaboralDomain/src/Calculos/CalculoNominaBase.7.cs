@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     FechaInicio.TotalDays(FechaFin) == DateTime.DaysInMonth(FechaInicio.Year, FechaInicio.Month)
                     && variaciones != null)
                 {
-                    resultado = !variaciones.OfType<VariacionPeriodoIT>().ToList().Any(x =>
+                    resultado = !(variaciones.OfType<VariacionPeriodoIT>().ToList().Any(x =>
                         ((x.Tipo != TipoSituacionPeriodoEnum.AccidenteLaboral &&
                          x.Tipo != TipoSituacionPeriodoEnum.InterrupcionEmbarazo &&
                          x.Tipo != TipoSituacionPeriodoEnum.GestacionSemana39 &&
@@ -53,7 +53,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                          x.Tipo == TipoSituacionPeriodoEnum.InterrupcionEmbarazo ||
                          x.Tipo == TipoSituacionPeriodoEnum.GestacionSemana39) &&
                          x.EvaluarInicioDeLaBaja(this).TotalDays(x.EvaluarFinDeLaBaja(this)) > 1))) ||
-                         (VariacionDiasExpedienteRegulacion != null && VariacionDiasExpedienteRegulacion.Dias.Count > 0);
+                         (VariacionDiasExpedienteRegulacion != null && VariacionDiasExpedienteRegulacion.Dias.Count > 0));
                 }
                 return resultado;
             }
