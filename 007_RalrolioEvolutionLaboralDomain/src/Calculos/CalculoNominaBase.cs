@@ -108,7 +108,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 }
 
                 var fechaInicioAux = FechaInicio;
-                DiasCalculoNominaHelper.EvaluarFechaDeInicioValida(Ficha.DatosContrato, FechaFin, out fechaInicioAux);
+                DiasCalculoNominaHelper.EvaluarFechaDeInicioValida(Ficha.DatosContrato, FechaInicio, out fechaInicioAux);
                 return fechaInicioAux;
             }
         }
