@@ -302,7 +302,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 if (CalculoPrestacionesIT != null && normalizado)
                 {
-                    resultado -= this.CalculoPrestacionesIT.BCCIncapacidadTemporalPorDiasEnAlta;
+                    resultado -= this.CalculoPrestacionesIT.BCPIncapacidadTemporalPorDiasEnAlta;
                 }
             }
             else
@@ -359,7 +359,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 if (CalculoPrestacionesIT != null && normalizado)
                 {
-                    resultado -= this.CalculoPrestacionesIT.BCCIncapacidadTemporalPorDiasEnAlta;
+                    resultado -= this.CalculoPrestacionesIT.BCPIncapacidadTemporalPorDiasEnAlta;
                 }
             }
             else
@@ -413,7 +413,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 if (CalculoPrestacionesIT != null && normalizado)
                 {
-                    resultado -= this.CalculoPrestacionesIT.BCCIncapacidadTemporalPorDiasEnAlta;
+                    resultado -= this.CalculoPrestacionesIT.BCPIncapacidadTemporalPorDiasEnAlta;
                 }
             }
             else
@@ -467,7 +467,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 if (CalculoPrestacionesIT != null && normalizado)
                 {
-                    resultado -= this.CalculoPrestacionesIT.BCCIncapacidadTemporalPorDiasEnAlta;
+                    resultado -= this.CalculoPrestacionesIT.BCPIncapacidadTemporalPorDiasEnAlta;
                 }
             }
             else
