@@ -127,7 +127,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 }
                 if (this.BCPDiasEre > 0)
                 {
-                    result = this.BCPTotal - this.BCPDiasEre;
+                    result -= this.BCPDiasEre;
                 }
                 return result;
             }
@@ -517,47 +517,47 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                     // exceso de base de cálculo por tramos.
 
-                    if (this.ExcesoBCCTramo1 > 0)
+                    if (this.ExcesoBCCVacacionesTramo1 > 0)
                     {
                         // trabajador
                         var deduccionTrabajador = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1);
                         CrearYAnyadirConceptoDeduccionSeguridadSocial(deduccionTrabajador.Codigo.ToString(),
                             deduccionTrabajador.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1,
-                            this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                         // empresa
                         var aportacionEmpresa = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST1);
                         CrearYAnyadirAportacionSeguridadSocialEmpresa(aportacionEmpresa.Codigo.ToString(), aportacionEmpresa.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, this.ExcesoBCCVacacionesTramo1,
-                            false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo2 > 0)
+                    if (this.ExcesoBCCVacacionesTramo2 > 0)
                     {
                         // trabajador
                         var deduccionTrabajador = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2);
                         CrearYAnyadirConceptoDeduccionSeguridadSocial(deduccionTrabajador.Codigo.ToString(),
                             deduccionTrabajador.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2,
-                            this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                         // empresa
                         var aportacionEmpresa = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST2);
                         CrearYAnyadirAportacionSeguridadSocialEmpresa(aportacionEmpresa.Codigo.ToString(), aportacionEmpresa.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, this.ExcesoBCCVacacionesTramo2,
-                            false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo3 > 0)
+                    if (this.ExcesoBCCVacacionesTramo3 > 0)
                     {
                         // trabajador
                         var deduccionTrabajador = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3);
                         CrearYAnyadirConceptoDeduccionSeguridadSocial(deduccionTrabajador.Codigo.ToString(),
                             deduccionTrabajador.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3,
-                            this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
 
                         // empresa
                         var aportacionEmpresa = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST3);
                         CrearYAnyadirAportacionSeguridadSocialEmpresa(aportacionEmpresa.Codigo.ToString(), aportacionEmpresa.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, this.ExcesoBCCVacacionesTramo3,
-                            false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
                     // Aportación adicional de solidaridad para Jubilación del RGSA
