@@ -466,7 +466,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
     /// <summary>
     /// Returns 0 when the tariff is not an artists' tariff. A daily base outside every configured
-    /// band makes the lookup null and throws.
+    /// band falls back to the group's daily maximum.
     /// </summary>
     public override decimal ObtenerBaseCotizacionDiaria(decimal baseDiaria)
     {
@@ -475,7 +475,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
       if (tarifa != null)
       {
         LimiteRegimenArtistas limiteRegimenArtistas = tarifa.LimitesArtistas.Where(x => x.DesdeRetribucion <= baseDiaria && x.HastaRetribucion >= baseDiaria).FirstOrDefault();
-        baseCotizacionDiaria = limiteRegimenArtistas.CotizacionDiaria;
+        if (limiteRegimenArtistas != null)
+          baseCotizacionDiaria = limiteRegimenArtistas.CotizacionDiaria;
+        else if (this.LimiteGrupoTarifa.MaximoDia.HasValue)
+          baseCotizacionDiaria = this.LimiteGrupoTarifa.MaximoDia.Value;
       }
       return baseCotizacionDiaria;
     }
