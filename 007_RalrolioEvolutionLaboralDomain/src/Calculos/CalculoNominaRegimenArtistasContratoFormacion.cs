@@ -477,31 +477,31 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     }
 
                     // Cotización solidaridad para bases superiores a bases máximas
-                    if (ExcesoBCCTramo1 > 0)
+                    if (ExcesoBCCVacacionesTramo1 > 0)
                     {
                         var conceptoSalarial = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1);
-                        CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1, ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, Nomina);
+                        CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1, ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
 
                         var conceptoSalarial2 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST1);
-                        CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarial2.Codigo.ToString(), conceptoSalarial2.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, Nomina);
+                        CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarial2.Codigo.ToString(), conceptoSalarial2.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (ExcesoBCCTramo2 > 0)
+                    if (ExcesoBCCVacacionesTramo2 > 0)
                     {
                         var conceptoSalarial = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2);
-                        CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2, ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, Nomina);
+                        CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2, ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
 
                         var conceptoSalarial2 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST2);
-                        CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarial2.Codigo.ToString(), conceptoSalarial2.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, Nomina);
+                        CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarial2.Codigo.ToString(), conceptoSalarial2.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (ExcesoBCCTramo3 > 0)
+                    if (ExcesoBCCVacacionesTramo3 > 0)
                     {
                         var conceptoSalarial = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3);
-                        CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3, ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, Nomina);
+                        CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3, ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
 
                         var conceptoSalarial2 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST3);
-                        CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarial2.Codigo.ToString(), conceptoSalarial2.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, Nomina);
+                        CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarial2.Codigo.ToString(), conceptoSalarial2.Descripcion, BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
                     // These adjustments read the holiday concepts just posted to the settlement.
