@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 				this.BCCNormalizada = Normalizar(BCC, MinimoMesCalculadoCC, MaximoMesCalculadoCC);
 
 				this.BCP = BasesInformadas.BCP;
-				this.BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCC, MaximoMesCalculadoCP);
+				this.BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCP, MaximoMesCalculadoCP);
 
 				// Unemployment, vocational training and wage-guarantee fund bases all reuse
 				// BCPTrabajador instead of being derived separately.
