@@ -487,7 +487,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         //Sumatorio de los días cotizados
                         diasCotizadosAlta = diasCotizadosAlta + nomOb.DiasCotizadosAlta;
                         //Se actualiza el límite de retribución
-                        maximo1 = ObtenerBaseCotizacionMensual(base1, diasCotizadosAlta);
+                        maximo1 = ((GrupoTarifaRegimenEmpleadosHogar)Tarifa).LimitesEmpleadosHogar.Last().CotizacionMensual / DiasMes * diasCotizadosAlta;
 
                         //Sumatorio de los importes de los conceptos de exceso teorico calculados en las diferentes nominas
                         excesoTeoricoTramo1 += nomOb.ConceptosSalariales.Where(x => x.Codigo == ConceptosNominaEnum.DeduccionTrabajadorCAST1.GetIntValue().ToString()).Sum(x => x.Importe);
