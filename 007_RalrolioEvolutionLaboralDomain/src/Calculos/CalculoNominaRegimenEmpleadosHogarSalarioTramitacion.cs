@@ -79,9 +79,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 BCP = BasesInformadas.BCP;
 
-                // The lower limit here is the common-contingency monthly minimum, paired with the
-                // professional-contingency maximum.
-                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCC, MaximoMesCalculadoCP);
+                // The limits here are the professional-contingency monthly minimum and maximum.
+                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCP, MaximoMesCalculadoCP);
 
                 // Unemployment, training and wage-guarantee bases all take the worker's
                 // professional-contingency base, not the normalised one.

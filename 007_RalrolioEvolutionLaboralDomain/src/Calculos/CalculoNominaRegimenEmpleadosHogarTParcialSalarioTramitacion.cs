@@ -77,9 +77,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 BCP = BasesInformadas.BCP;
 
-                // The minimum comes from the common-contingency limits while the maximum is the
-                // professional-contingency one.
-                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCC, MaximoMesCalculadoCP);
+                // The minimum and the maximum both come from the professional-contingency
+                // limits.
+                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCP, MaximoMesCalculadoCP);
 
                 // These three bases mirror the worker's professional-contingency base rather than
                 // the normalised figure.
