@@ -465,36 +465,36 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos {
                         this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(), conceptoSalarial.Descripcion, cuotaMEITrabajador, baseVacacionesCC, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    // The bracket check uses the monthly excess, but the amount recorded is the
-                    // holiday excess, and it is added to Nomina instead of the settlement.
-                    if (this.ExcesoBCCTramo1 > 0) {
+                    // The bracket check and the amount recorded both use the holiday excess, and
+                    // the concepts are added to the settlement.
+                    if (this.ExcesoBCCVacacionesTramo1 > 0) {
                         var conceptoSalarial = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1);
                         this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(),
-                              conceptoSalarial.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC,Nomina);
+                              conceptoSalarial.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC,finiquito);
 
                         var conceptoSalarialEmpresa = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST1);
                         this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresa.Codigo.ToString(),
-                              conceptoSalarialEmpresa.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC,Nomina);
+                              conceptoSalarialEmpresa.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC,finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo2 > 0) {
+                    if (this.ExcesoBCCVacacionesTramo2 > 0) {
                         var conceptoSalarial = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2);
                         this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(),
-                              conceptoSalarial.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC,Nomina);
+                              conceptoSalarial.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC,finiquito);
 
                         var conceptoSalarialEmpresa = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST2);
                         this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresa.Codigo.ToString(),
-                              conceptoSalarialEmpresa.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC,Nomina);
+                              conceptoSalarialEmpresa.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC,finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo3 > 0) {
+                    if (this.ExcesoBCCVacacionesTramo3 > 0) {
                         var conceptoSalarial = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3);
                         this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarial.Codigo.ToString(),
-                              conceptoSalarial.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC,Nomina);
+                              conceptoSalarial.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC,finiquito);
 
                         var conceptoSalarialEmpresa = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST3);
                         this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresa.Codigo.ToString(),
-                              conceptoSalarialEmpresa.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC,Nomina);
+                              conceptoSalarialEmpresa.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC,finiquito);
 
                     }
 
