@@ -130,7 +130,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         }
                     }
                 }
-                this.importeCotizadoBaseMinimaCC = 0;
+                else
+                {
+                    this.importeCotizadoBaseMinimaCC = 0;
+                }
                 return importeCotizadoBaseMinimaCC.Value.Redondear();
             }
         }
@@ -157,7 +160,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         }
                     }
                 }
-                this.importeCotizadoBaseMinimaPermisoNoRetribuidoCC = 0;
+                else
+                {
+                    this.importeCotizadoBaseMinimaPermisoNoRetribuidoCC = 0;
+                }
                 return importeCotizadoBaseMinimaPermisoNoRetribuidoCC.Value.Redondear();
             }
         }
@@ -184,7 +190,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         }
                     }
                 }
-                this.importeCotizadoBaseMinimaAbsentismoCC = 0;
+                else
+                {
+                    this.importeCotizadoBaseMinimaAbsentismoCC = 0;
+                }
                 return this.importeCotizadoBaseMinimaAbsentismoCC.Value.Redondear();
             }
         }
@@ -211,7 +220,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         }
                     }
                 }
-                this.importeCotizadoBaseMinimaCP = 0;
+                else
+                {
+                    this.importeCotizadoBaseMinimaCP = 0;
+                }
                 return this.importeCotizadoBaseMinimaCP.Value.Redondear();
             }
         }
@@ -238,7 +250,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         }
                     }
                 }
-                this.importeCotizadoBaseMinimaPermisoNoRetribuidoCP = 0;
+                else
+                {
+                    this.importeCotizadoBaseMinimaPermisoNoRetribuidoCP = 0;
+                }
                 return importeCotizadoBaseMinimaPermisoNoRetribuidoCP.Value.Redondear();
             }
         }
@@ -265,7 +280,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                         }
                     }
                 }
-                this.importeCotizadoBaseMinimaAbsentismoCP = 0;
+                else
+                {
+                    this.importeCotizadoBaseMinimaAbsentismoCP = 0;
+                }
                 return importeCotizadoBaseMinimaAbsentismoCP.Value.Redondear();
             }
         }
@@ -654,7 +672,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         /// <summary>
         /// The daily professional base is clamped between one day's minimum and maximum, each
         /// divided by 30. For the group regimes both limits come from the same tariff value, so
-        /// they coincide. The total days argument is not used here.
+        /// they coincide. The total days argument is only passed on to the base for other workers.
         /// </summary>
         public override decimal NormalizarBRDCP(decimal brdcp, decimal? totaldiasCotizados = null)
         {
@@ -675,7 +693,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             }
             else
             {
-                return base.NormalizarBRDCP(brdcp);
+                return base.NormalizarBRDCP(brdcp, totaldiasCotizados);
             }
         }
 
