@@ -427,37 +427,37 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     }
 
                     // cotizacion Adicional Solidaridad
-                    if (this.ExcesoBCCTramo1 > 0)
+                    if (this.ExcesoBCCVacacionesTramo1 > 0)
                     {
                         var conceptoSalarialTrabajadorTramo1 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1);
 
-                        this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarialTrabajadorTramo1.Codigo.ToString(), conceptoSalarialTrabajadorTramo1.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                        this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarialTrabajadorTramo1.Codigo.ToString(), conceptoSalarialTrabajadorTramo1.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
 
                         var conceptoSalarialEmpresaTramo1 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST1);
 
-                        this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresaTramo1.Codigo.ToString(), conceptoSalarialEmpresaTramo1.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                        this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresaTramo1.Codigo.ToString(), conceptoSalarialEmpresaTramo1.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1, this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo2 > 0)
+                    if (this.ExcesoBCCVacacionesTramo2 > 0)
                     {
                         var conceptoSalarialTrabajadorTramo2 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2);
 
-                        this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarialTrabajadorTramo2.Codigo.ToString(), conceptoSalarialTrabajadorTramo2.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                        this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarialTrabajadorTramo2.Codigo.ToString(), conceptoSalarialTrabajadorTramo2.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
 
                         var conceptoSalarialEmpresaTramo2 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST2);
 
-                        this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresaTramo2.Codigo.ToString(), conceptoSalarialEmpresaTramo2.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                        this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresaTramo2.Codigo.ToString(), conceptoSalarialEmpresaTramo2.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2, this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo3 > 0)
+                    if (this.ExcesoBCCVacacionesTramo3 > 0)
                     {
                         var conceptoSalarialTrabajadorTramo3 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3);
 
-                        this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarialTrabajadorTramo3.Codigo.ToString(), conceptoSalarialTrabajadorTramo3.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                        this.CrearYAnyadirConceptoDeduccionSeguridadSocial(conceptoSalarialTrabajadorTramo3.Codigo.ToString(), conceptoSalarialTrabajadorTramo3.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
 
                         var conceptoSalarialEmpresaTramo3 = this.ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST3);
 
-                        this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresaTramo3.Codigo.ToString(), conceptoSalarialEmpresaTramo3.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                        this.CrearYAnyadirAportacionSeguridadSocialEmpresa(conceptoSalarialEmpresaTramo3.Codigo.ToString(), conceptoSalarialEmpresaTramo3.Descripcion, this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3, this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
                     if (this.AplicaCotizacionAdicionalSolidaridadPorJubililacion())
