@@ -52,9 +52,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         BCC = BasesInformadas.BCC;
         BCCNormalizada = Normalizar(BCC, MinimoMesCalculadoCC, MaximoMesCalculadoCC);
         BCP = BasesInformadas.BCP;
-        // The professional base is normalised with the common-contingency minimum and the
+        // The professional base is normalised with the professional minimum and the
         // professional maximum.
-        BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCC, MaximoMesCalculadoCP);
+        BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCP, MaximoMesCalculadoCP);
         // Unemployment, training and Fogasa bases all take the worker's professional base directly
         // instead of being normalised separately.
         BaseDesempleoNormalizada = this.BCPTrabajador;

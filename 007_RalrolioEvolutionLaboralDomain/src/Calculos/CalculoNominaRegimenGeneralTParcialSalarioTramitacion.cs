@@ -75,9 +75,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 BCP = BasesInformadas.BCP;
 
-                // The normalisation takes the common-contingency minimum together with the
+                // The normalisation takes the professional-contingency minimum together with the
                 // professional-contingency maximum.
-                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCC, MaximoMesCalculadoCP);
+                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCP, MaximoMesCalculadoCP);
 
                 // Unemployment, training and wage-guarantee bases copy the worker's
                 // professional-contingency base, not the normalised one.

@@ -89,7 +89,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 BCC = BasesInformadas.BCC;
                 BCCNormalizada = Normalizar(BCC, MinimoMesCalculadoCC, MaximoMesCalculadoCC);
                 BCP = BasesInformadas.BCP;
-                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCC, MaximoMesCalculadoCP);
+                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCP, MaximoMesCalculadoCP);
 
                 // The unemployment, training and wage-guarantee bases all take the worker's
                 // professional-contingencies base.

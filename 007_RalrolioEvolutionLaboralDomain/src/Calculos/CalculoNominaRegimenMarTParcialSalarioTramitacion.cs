@@ -77,9 +77,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
 
                 BCP = BasesInformadas.BCP;
 
-                // The lower limit is the common-contingency monthly minimum, while the upper limit
+                // The lower limit is the professional-contingency monthly minimum, while the upper limit
                 // is the professional-contingency maximum.
-                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCC, MaximoMesCalculadoCP);
+                BCPNormalizada = Normalizar(BCP, MinimoMesCalculadoCP, MaximoMesCalculadoCP);
 
                 // These bases follow the worker's professional-contingency base rather than its
                 // normalised value.
