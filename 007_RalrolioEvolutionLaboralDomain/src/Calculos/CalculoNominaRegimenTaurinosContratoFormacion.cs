@@ -578,54 +578,54 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                             cuota_mei_trabajador, baseVacacionesCC, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    // These checks use the month's excess per band, but the amounts use the
-                    // holiday excess and are added to Nomina, not to the settlement.
-                    if (this.ExcesoBCCTramo1 > 0)
+                    // These checks and amounts use the holiday excess per band, and the lines are
+                    // added to the settlement.
+                    if (this.ExcesoBCCVacacionesTramo1 > 0)
                     {
                         //Cotización adic solid PGE trab ExcesoBCCTramo1
                         ConceptoSalarial concepto_cotizacion_trab_tramo1 = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1);
                         CrearYAnyadirConceptoDeduccionSeguridadSocial(concepto_cotizacion_trab_tramo1.Codigo.ToString(),
                             concepto_cotizacion_trab_tramo1.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo1,
-                            this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                         //Cotización adic solid PGE empr ExcesoBCCTramo1
                         ConceptoSalarial concepto_cotizacion_empr_tramo1 = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST1);
                         CrearYAnyadirAportacionSeguridadSocialEmpresa(concepto_cotizacion_empr_tramo1.Codigo.ToString(),
                             concepto_cotizacion_empr_tramo1.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo1,
-                            this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo1, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo2 > 0)
+                    if (this.ExcesoBCCVacacionesTramo2 > 0)
                     {
                         //Cotización adic solid PGE trab ExcesoBCCTramo2
                         ConceptoSalarial concepto_cotizacion_trab_tramo2 = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2);
                         CrearYAnyadirConceptoDeduccionSeguridadSocial(concepto_cotizacion_trab_tramo2.Codigo.ToString(),
                             concepto_cotizacion_trab_tramo2.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo2,
-                            this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                         //Cotización adic solid PGE empr ExcesoBCCTramo2
                         ConceptoSalarial concepto_cotizacion_empr_tramo2 = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST2);
                         CrearYAnyadirAportacionSeguridadSocialEmpresa(concepto_cotizacion_empr_tramo2.Codigo.ToString(),
                             concepto_cotizacion_empr_tramo2.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo2,
-                            this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo2, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
 
-                    if (this.ExcesoBCCTramo3 > 0)
+                    if (this.ExcesoBCCVacacionesTramo3 > 0)
                     {
                         //Cotización adic solid PGE trab ExcesoBCCTramo3
                         ConceptoSalarial concepto_cotizacion_trab_tramo3 = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3);
                         CrearYAnyadirConceptoDeduccionSeguridadSocial(concepto_cotizacion_trab_tramo3.Codigo.ToString(),
                             concepto_cotizacion_trab_tramo3.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadTrabajadorTramo3,
-                            this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                         //Cotización adic solid PGE empr ExcesoBCCTramo3
                         ConceptoSalarial concepto_cotizacion_empr_tramo3 = ConceptosCalculadosService.ObtenerConceptoSalarial(ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST3);
                         CrearYAnyadirAportacionSeguridadSocialEmpresa(concepto_cotizacion_empr_tramo3.Codigo.ToString(),
                             concepto_cotizacion_empr_tramo3.Descripcion,
                             this.BasesCotizacion.CotizacionAdicionalSolidaridadEmpresaTramo3,
-                            this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, this.Nomina);
+                            this.ExcesoBCCVacacionesTramo3, false, TipoConceptoEnum.PorcentajeBCC, finiquito);
                     }
                     // Bonuses and reductions look up the holiday lines already added to the
                     // settlement, so they must run after those lines.
