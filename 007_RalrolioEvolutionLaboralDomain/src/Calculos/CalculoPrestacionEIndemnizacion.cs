@@ -683,6 +683,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 );
             // Periods are matched with ==, so only an amount created for this same period object
             // is found.
+            if (ImportePrestaciones == null)
+                return null;
             return ImportePrestaciones.FirstOrDefault(x => x.Variacion == variacion);
         }
         public void CalcularImportes(decimal? baseRegDiariaAtrasoCC = null, decimal? baseRegDiariaAtrasoCP = null)
