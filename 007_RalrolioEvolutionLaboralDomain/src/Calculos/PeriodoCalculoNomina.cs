@@ -431,7 +431,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     {
                         // Under the same multi-employment rule, when contribution for this item
                         // does not apply, the base takes BCP unprorated.
-                        baseDesempleo = (calculo.DiasCotizadosAlta == 0 ? 0 : baseDesempleo / horasCotizadas * horasConContratoTiempoParcial) ?? 0;
+                        baseDesempleo = (calculo.DiasCotizadosAlta == 0 || horasCotizadas == 0 ? 0 : baseDesempleo / horasCotizadas * horasConContratoTiempoParcial) ?? 0;
                     }
                     else
                     {
@@ -447,7 +447,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     if (calculo.AplicaCotizacionFondoGarantiaSocial())
                     {
-                        baseFogasa = (calculo.DiasCotizadosAlta == 0 ? 0 : baseFogasa / horasCotizadas * horasConContratoTiempoParcial) ?? 0;
+                        baseFogasa = (calculo.DiasCotizadosAlta == 0 || horasCotizadas == 0 ? 0 : baseFogasa / horasCotizadas * horasConContratoTiempoParcial) ?? 0;
                     }
                     else
                     {
@@ -463,7 +463,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     if (calculo.AplicaCotizacionFormacionProfesional())
                     {
-                        baseFormacionProfesional = (calculo.DiasCotizadosAlta == 0 ? 0 : baseFormacionProfesional / horasCotizadas * horasConContratoTiempoParcial) ?? 0;
+                        baseFormacionProfesional = (calculo.DiasCotizadosAlta == 0 || horasCotizadas == 0 ? 0 : baseFormacionProfesional / horasCotizadas * horasConContratoTiempoParcial) ?? 0;
                     }
                     else
                     {
