@@ -45,7 +45,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk.MarcalAsesor {
             {
                 case "Nomina": return TipoDocumentoMarcalEnum.Nomina.GetIntValue();
                 case "PagasExtra": return TipoDocumentoMarcalEnum.PagasExtra.GetIntValue();
-                case "Finiquiito": return TipoDocumentoMarcalEnum.Finiquito.GetIntValue();
+                case "Finiquiito":
+                case "Finiquito": return TipoDocumentoMarcalEnum.Finiquito.GetIntValue();
                 default: return TipoDocumentoMarcalEnum.Nomina.GetIntValue();
             }
         }
@@ -55,7 +56,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk.MarcalAsesor {
             {
                 case "Nomina": return TipoDocumentoMarcalEnum.Nomina.GetDescription();
                 case "PagasExtra": return TipoDocumentoMarcalEnum.PagasExtra.GetDescription();
-                case "Finiquiito": return TipoDocumentoMarcalEnum.Finiquito.GetDescription();
+                case "Finiquiito":
+                case "Finiquito": return TipoDocumentoMarcalEnum.Finiquito.GetDescription();
                 default: return TipoDocumentoMarcalEnum.Nomina.GetDescription();
             }
         }
