@@ -410,7 +410,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
                 // month end.
                 int dia1 = fechafin.EndOfMonth().Day;
                 int dia2 = fechafin.AddMonths(12).EndOfMonth().Day;
-                if (dia1 != dia2)
+                if (dia1 != dia2 && fechafin.Day == dia1)
                 {
                     if(dia2 != fechafin.AddMonths(12).EndOfDay().Day)
                     {
@@ -423,7 +423,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
             {
                 int dia1 = fechafin.EndOfMonth().Day;
                 int dia2 = fechafin.AddMonths(6).EndOfMonth().Day;
-                if (dia1 != dia2)
+                if (dia1 != dia2 && fechafin.Day == dia1)
                 {
                     if(dia2 != fechafin.AddMonths(6).EndOfDay().Day)
                     {
@@ -437,7 +437,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
             {
                 int dia1 = fechafin.EndOfMonth().Day;
                 int dia2 = fechafin.AddMonths(3).EndOfMonth().Day;
-                if (dia1 != dia2)
+                if (dia1 != dia2 && fechafin.Day == dia1)
                 {
                     if(dia2 != fechafin.AddMonths(3).EndOfDay().Day)
                     {
@@ -470,7 +470,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
                 int dia1 = fecha.EndOfMonth().Day; // dia1 y dia 2 son para saber si la paga a de estar a fin de mes o no para que cuadre con las fechas de fin de paga
                 int dia2 = fecha.AddMonths(-12).EndOfMonth().Day;
 
-                if (dia1 != dia2)
+                if (dia1 != dia2 && fecha.Day == dia1)
                 {
                     // This is the backwards counterpart of the end-date adjustment. If AddMonths
                     // clamped the day, as with 31/08 - 6 months giving 28/02, one day is added.
@@ -486,7 +486,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
             {
                 int dia1 = fecha.EndOfMonth().Day;
                 int dia2 = fecha.AddMonths(-6).EndOfMonth().Day;
-                if (dia1 != dia2)
+                if (dia1 != dia2 && fecha.Day == dia1)
                 {
                     if(dia2 != fecha.AddMonths(-6).EndOfDay().Day)
                     {
@@ -502,7 +502,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios
             {
                 int dia1 = fecha.EndOfMonth().Day;
                 int dia2 = fecha.AddMonths(-3).EndOfMonth().Day;
-                if (dia1 != dia2)
+                if (dia1 != dia2 && fecha.Day == dia1)
                 {
                     if (dia2 != fecha.AddMonths(-3).EndOfDay().Day)
                     {
