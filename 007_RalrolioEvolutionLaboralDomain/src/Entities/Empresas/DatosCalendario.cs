@@ -169,7 +169,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
 		{
 			int diasTrabajoSemana = ficha != null && ficha.DatosContrato.DiasTrabajoSemana.HasValue
 				? ficha.DatosContrato.DiasTrabajoSemana.Value
-				: ficha.DatosIdentificacion.CategoriaConvenio != null &&
+				: ficha != null && ficha.DatosIdentificacion.CategoriaConvenio != null &&
 				  ficha.DatosIdentificacion.CategoriaConvenio.DiasTrabajo.HasValue
 					? ficha.DatosIdentificacion.CategoriaConvenio.DiasTrabajo.Value
 					: DiasTrabajo;
@@ -193,7 +193,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         {
             int diasTrabajoSemana = ficha != null && ficha.DatosContrato.DiasTrabajoSemana.HasValue
                 ? ficha.DatosContrato.DiasTrabajoSemana.Value
-                : ficha.DatosIdentificacion.CategoriaConvenio != null &&
+                : ficha != null && ficha.DatosIdentificacion.CategoriaConvenio != null &&
                   ficha.DatosIdentificacion.CategoriaConvenio.DiasTrabajo.HasValue
                     ? ficha.DatosIdentificacion.CategoriaConvenio.DiasTrabajo.Value
                     : DiasTrabajo;
