@@ -197,11 +197,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
             }
 
             // An instance cannot be added twice
-            if (this.Centros.ToList().Exists(x => x.Id != centro.Id && x.Codigo == centro.Codigo && x.Nombre == centro.Nombre))
+            if (this.Centros.ToList().Exists(x => x.Codigo == centro.Codigo && x.Nombre == centro.Nombre))
             {
-                // A duplicate here means a different Id with the same Codigo and the same Nombre.
-                // Adding the very same centro again (same Id) is not rejected and puts it in the
-                // list twice.
+                // A duplicate here means the same Codigo and the same Nombre, whatever the Id,
+                // so adding the very same centro again is rejected too.
                 throw new DuplicateException(
                     string.Format(CultureInfo.CurrentCulture, "Centro {0} already is assigned to {1}", centro, this), "Centro", centro.ToString());
             }
@@ -287,7 +286,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
             if (this.CentrosCoste.ToList().Any(x => x.Codigo == centroCoste.Codigo))
             {
                 // Any cost centre with the same Codigo counts as a duplicate, including the same
-                // instance. This is stricter than AddCentro, which also compares Id and Nombre.
+                // instance. This is stricter than AddCentro, which also compares Nombre.
                 throw new DuplicateException(
                     string.Format(
                         CultureInfo.CurrentCulture, "Cost center {0} already is assigned to {1}", centroCoste, this),
