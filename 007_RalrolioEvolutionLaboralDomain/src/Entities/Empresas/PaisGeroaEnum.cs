@@ -164,7 +164,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         [Value("882")]
         SAMOA = 53,
 
-        [Value("581")]
+        [Value("840")]
         EEUU = 54,
 
         [Value("384")]
