@@ -187,7 +187,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
             }
             // Comparing Id lets the same line be added again without error, but two distinct lines
             // sharing a number throw, with a translated message.
-            if (LineasBonificacion.ToList().Exists(x => x.Linea == linea.Linea && x.Id != linea.Id))
+            if (LineasBonificacion.ToList().Exists(x => ReferenceEquals(x, linea) ||
+                (x.Linea == linea.Linea && x.Id == linea.Id && !object.Equals(linea.Id, ValorPorDefecto(linea.Id)))))
+            {
+                return this;
+            }
+            if (LineasBonificacion.ToList().Exists(x => x.Linea == linea.Linea &&
+                (x.Id != linea.Id || object.Equals(linea.Id, ValorPorDefecto(linea.Id)))))
             {
                 throw new InvalidOperationException(string.Format(ResourceProviderFactory.TranslateLabel("BonificacionYaContieneLienaX"), linea.Linea));
             }
@@ -197,6 +203,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
             }
 
             return this;
+        }
+
+        private static T ValorPorDefecto<T>(T valor)
+        {
+            return default(T);
         }
 
         public override InternalValidationResult Validate()
