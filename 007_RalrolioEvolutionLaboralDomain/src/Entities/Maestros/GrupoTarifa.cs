@@ -64,6 +64,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
             {
                 throw new ArgumentNullException("limite");
             }
+            if (Limites == null)
+            {
+                Limites = new List<LimiteGrupoTarifa>();
+            }
             Limites.Add(limite);
             return this;
         }
