@@ -88,11 +88,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         internal LineaBonificacionNomina AnyadirBonificacionValorFijo(decimal totalBonificacion, CalculoNominaBase calculoNominaBase,
                                                                       decimal proporcion, decimal cuotaBonificacion, Bonificacion bonificacion)
         {
-            // Note the argument order. cuotaBonificacion is passed before proporcion, unlike the
+            // Note the argument order. proporcion is passed before cuotaBonificacion, as in the
             // abstract signature.
             LineaBonificacionNomina linea = NominasFactory.CrearLineaBonificacion();
             linea.Concepto = this;
-            AplicarBonificacionValorFijo(totalBonificacion, linea, calculoNominaBase, cuotaBonificacion, proporcion, bonificacion);
+            AplicarBonificacionValorFijo(totalBonificacion, linea, calculoNominaBase, proporcion, cuotaBonificacion, bonificacion);
             AnyadirLineaBonificacion(linea);
             return linea;
         }
