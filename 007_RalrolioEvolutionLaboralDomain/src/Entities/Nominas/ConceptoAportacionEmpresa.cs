@@ -60,8 +60,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
             var importeBonificacion = (totalAplicar * porcentaje).Redondear(); 
             linea.Importe = importeBonificacion > totalAplicar.Redondear() ? totalAplicar.Redondear() : importeBonificacion;
             // When this rebate plus the rebates already applied (cuotaBonificacion) exceed the
-            // contribution, the result is negative. The next line clamps it to 0.
-            linea.Importe = linea.Importe + cuotaBonificacion <= aportacion ? linea.Importe : aportacion - (linea.Importe + cuotaBonificacion);
+            // contribution, it is capped at the contribution still left. The next line clamps it to 0.
+            linea.Importe = linea.Importe + cuotaBonificacion <= aportacion ? linea.Importe : aportacion - cuotaBonificacion;
             linea.Importe = linea.Importe < 0 ? 0 : linea.Importe;
             linea.Porcentaje = porcentaje;                
         }
