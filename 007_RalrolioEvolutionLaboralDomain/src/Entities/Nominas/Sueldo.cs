@@ -1432,10 +1432,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
                 ConceptoSalarialConvenio cctoConvenio = Ficha.DatosIdentificacion.ConvenioColectivo.ConceptosSalariales.Where(x => x.Codigo.ToString() == conceptoSalarial.Codigo).FirstOrDefault();
                 if (cctoConvenio != null)
                 {
-                    // The Spain-without-overnight flag is checked twice, and the
-                    // Spain-with-overnight agreement flag is not checked here, so agreement items
-                    // with only that flag do not count as allowances.
-                    marcaDieta = cctoConvenio.DietaPernoctacionExtranjero.Safe() || cctoConvenio.DietaSinPernoctacionEspaña.Safe() || cctoConvenio.DietaSinPernoctacionEspaña.Safe() || cctoConvenio.DietaSinPernoctacionExtranjero.Safe();
+                    // Any of the four agreement allowance flags marks the item as an allowance.
+                    marcaDieta = cctoConvenio.DietaPernoctacionExtranjero.Safe() || cctoConvenio.DietaPernoctacionEspaña.Safe() || cctoConvenio.DietaSinPernoctacionEspaña.Safe() || cctoConvenio.DietaSinPernoctacionExtranjero.Safe();
                 }
             }
 
