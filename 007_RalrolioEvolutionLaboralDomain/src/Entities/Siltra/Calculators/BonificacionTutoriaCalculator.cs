@@ -29,24 +29,24 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     returnValue = lstBonificaciones.Sum(c => c.Importe);
             }
 
-            // Each later source assigns rather than adds, so a non-empty settlement total replaces
-            // the payslip total. With payslips 100 and settlements 40, the result is 40.
+            // Each later source adds to the running total, so a settlement total is summed with
+            // the payslip total. With payslips 100 and settlements 40, the result is 140.
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
                 var lstBonificaciones = Finiquitos.SelectMany(n => n.Bonificaciones.Where(c => c.Tipo == TipoBonificacionEnum.Tutoria));
 
                 if (lstBonificaciones != null && lstBonificaciones.Count() > 0)
-                    returnValue = lstBonificaciones.Sum(c => c.Importe);
+                    returnValue += lstBonificaciones.Sum(c => c.Importe);
             }
 
-            // Arrears run last and so win over both earlier sources whenever they hold any
+            // Arrears run last and are added to both earlier sources whenever they hold any
             // tutoring bonus.
             if (Atrasos != null && Atrasos.Count() > 0)
             {
                 var lstBonificaciones = Atrasos.SelectMany(n => n.Bonificaciones.Where(c => c.Tipo == TipoBonificacionEnum.Tutoria));
 
                 if (lstBonificaciones != null && lstBonificaciones.Count() > 0)
-                    returnValue = lstBonificaciones.Sum(c => c.Importe);
+                    returnValue += lstBonificaciones.Sum(c => c.Importe);
             }
 
             return returnValue;
