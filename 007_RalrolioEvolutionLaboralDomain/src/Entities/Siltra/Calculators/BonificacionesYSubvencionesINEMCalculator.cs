@@ -49,13 +49,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                             codigoBonificaciones.Contains(c.Codigo)));
 		        if (bonificaciones != null && bonificaciones.Count() > 0)
 		        {
-                    result = bonificaciones.Select(c => c.Importe).Sum();
+                    result += bonificaciones.Select(c => c.Importe).Sum();
 		        }
 		    }
 
 		    if (Atrasos != null && Atrasos.Count() > 0)
 		    {
-		        result = GetCuota(bonificacionesList, codigoBonificaciones, Atrasos);
+		        result += GetCuota(bonificacionesList, codigoBonificaciones, Atrasos);
 		    }
 
 			return result;
