@@ -1233,7 +1233,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                     .Where(s => s.Tramos.Any(x => (x.FechaInicio <= fechaIni && x.FechaFin >= fechaIni)
                        || (x.FechaInicio >= fechaIni && x.FechaFin <= fechaFin)
                     || (x.FechaFin >= fechaIni && x.FechaFin <= fechaFin)
-                    || (x.FechaInicio <= fechaIni && x.FechaFin >= fechaFin))).ToList()
+                    || (x.FechaInicio <= fechaIni && x.FechaFin >= fechaFin)
+                    || (x.FechaInicio >= fechaIni && x.FechaInicio <= fechaFin))).ToList()
                        .Where(s => s.CccFicheroBases() == selectedFichero.CCC)
                        .AsQueryable();
                 liquidaciones = horasExtras;
