@@ -220,8 +220,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     if (contratoPagoDirecto > 0)
                     {
                         // When the contract has a direct-payment base, the rate-based figure is
-                        // replaced by the running total plus the company contribution amount.
-                        calculo = importe + (aportacionEmpresa != null ? aportacionEmpresa.Aportacion : 0);
+                        // replaced by the company contribution amount.
+                        calculo = (aportacionEmpresa != null ? aportacionEmpresa.Aportacion : 0);
                     }
 
                     // Bonuses for temporary incapacity, work accident and pregnancy risk lower the
