@@ -29,8 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 resultado -= Nominas.Select(x => x.ImporteCotizadoBaseMinimaPermisoNoRetribuidoCP).Sum();
             }
 
-            // This block assigns rather than adds, so when back-pay records exist the payslip
-            // total computed above is discarded.
+            // This block adds the back-pay base to the payslip total computed above.
             if (Atrasos != null && Atrasos.Count() > 0)
             {
                 var aportEmpreACtrPP = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()))).ToList();
@@ -39,7 +38,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 // subtracted together with the worker IT amount.
                 var aportEmpreACtrSS3 = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()))).ToList();
 
-                resultado = aportEmpreACtrPP.Select(c => c.Base).Sum() - (aportEmpreACtrSS2.Select(c => c.Importe).Sum() +
+                resultado += aportEmpreACtrPP.Select(c => c.Base).Sum() - (aportEmpreACtrSS2.Select(c => c.Importe).Sum() +
                     aportEmpreACtrSS3.Select(c => c.Base).Sum());
             }
             return resultado;
