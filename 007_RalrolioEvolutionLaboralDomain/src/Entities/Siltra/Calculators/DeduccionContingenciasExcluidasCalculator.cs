@@ -49,7 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 IQueryable<BonificacionNomina> bonificacionesFiniquito = this.Finiquitos.SelectMany(n => n.Bonificaciones.Where(c => (c.Codigo == 661))).AsQueryable();
                 if (bonificacionesFiniquito != null && bonificacionesFiniquito.Count() > 0)
                 {
-                    result = bonificacionesFiniquito.Select(c => c.Importe).Sum();
+                    result += bonificacionesFiniquito.Select(c => c.Importe).Sum();
                 }
             }
             if (this.Atrasos != null && this.Atrasos.Count() > 0)
@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 IQueryable<BonificacionNomina> bonificacionesAtrasos = this.Atrasos.SelectMany(n => n.Bonificaciones.Where(c => (c.Codigo == 661))).AsQueryable();
                 if (bonificacionesAtrasos != null && bonificacionesAtrasos.Count() > 0)
                 {
-                    result = bonificacionesAtrasos.Select(c => c.Importe).Sum();
+                    result += bonificacionesAtrasos.Select(c => c.Importe).Sum();
                 }
             }
             return result;
