@@ -1149,8 +1149,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             {
                 nominas = repositoryFactory.GetAll<Nomina>().Where(s =>
                        (s.NumeroAfiliacionSeguridadSocialEmpresa.Equals(selectedFichero.CCC)
-                       && (((s.TipoLiquidacion.HasValue) && (s.TipoLiquidacion.Value == 0))
-                       && ((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaIni))
+                       && ((s.TipoLiquidacion.HasValue) && (s.TipoLiquidacion.Value == 0))
+                       && (((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaIni))
                        || ((s.FechaInicio >= fechaIni) && (s.FechaFin <= fechaFin))
                        || ((s.FechaFin >= fechaIni) && (s.FechaFin <= fechaFin))
                        || ((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaFin)))));
@@ -1159,8 +1159,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             {
                 nominas = repositoryFactory.GetAll<Nomina>().Where(s =>
                        (s.NumeroAfiliacionSeguridadSocialEmpresa.Equals(selectedFichero.CCC)
-                       && (((s.TipoLiquidacion.HasValue) && (s.TipoLiquidacion.Value == TipoLiquidacionEnum.L13))
-                       && ((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaIni))
+                       && ((s.TipoLiquidacion.HasValue) && (s.TipoLiquidacion.Value == TipoLiquidacionEnum.L13))
+                       && (((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaIni))
                        || ((s.FechaInicio >= fechaIni) && (s.FechaFin <= fechaFin))
                        || ((s.FechaFin >= fechaIni) && (s.FechaFin <= fechaFin))
                        || ((s.FechaInicio <= fechaIni) && (s.FechaFin >= fechaFin)))));

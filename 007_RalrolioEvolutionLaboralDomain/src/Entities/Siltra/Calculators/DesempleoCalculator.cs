@@ -61,7 +61,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                 if (conceptos != null && conceptos.Count() > 0)
                 {
-                    importe = conceptos.Sum(c => c.Importe);
+                    importe += conceptos.Sum(c => c.Importe);
                 }
             }
             if (Atrasos != null && Atrasos.Count() > 0)
@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                 if (conceptos != null && conceptos.Count() > 0)
                 {
-                    importe = conceptos.Sum(c => c.Importe);
+                    importe += conceptos.Sum(c => c.Importe);
                 }
             }
 
@@ -134,11 +134,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                 if (trabajador != null && trabajador.Count() > 0)
                 {
-                    importe = trabajador.Sum(c => c.Deduccion);
+                    importe += trabajador.Sum(c => c.Deduccion);
                 }
                 if (empresa != null && empresa.Count() > 0)
                 {
-                    importeEmpresa = empresa.Sum(c => c.Aportacion);
+                    importeEmpresa += empresa.Sum(c => c.Aportacion);
                 }
             }
             // Back-pay records use the same codes as payslips, 401 and 604.
@@ -156,11 +156,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                 if (trabajador != null && trabajador.Count() > 0)
                 {
-                    importe = trabajador.Sum(c => c.Deduccion);
+                    importe += trabajador.Sum(c => c.Deduccion);
                 }
                 if (empresa != null && empresa.Count() > 0)
                 {
-                    importeEmpresa = empresa.Sum(c => c.Aportacion);
+                    importeEmpresa += empresa.Sum(c => c.Aportacion);
                 }
             }
 
