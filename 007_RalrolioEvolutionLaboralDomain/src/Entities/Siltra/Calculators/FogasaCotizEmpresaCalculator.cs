@@ -167,7 +167,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     // For workers on a training contract the fixed contribution amount is taken as
                     // it is. Everyone else gets a base times a percentage. For example, a base of
                     // 1500 with Porcentaje 0.2 gives 1500 × 0.002 = 3.00.
-                    importe = importe + ((nomina.EsTrabajadorFormacion.HasValue && nomina.EsTrabajadorFormacion.Value) ? aportacion.Aportacion :
+                    importe = importe + ((nomina.EsTrabajadorFormacion.HasValue && nomina.EsTrabajadorFormacion.Value) ? (aportacion != null ? aportacion.Aportacion : 0) :
                         ((nomina.ImporteCotizadoBaseMinimaAbsentismoCC + atbcc) * (aportacion != null ? (aportacion.Porcentaje / 100) : 0)));
 
 
@@ -228,7 +228,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                         // Only the direct-pay base is used here. There is no absenteeism amount as
                         // there is for payslips.
-                        importe = importe + ((niq.EsTrabajadorFormacion.HasValue && niq.EsTrabajadorFormacion.Value) ? aportacion.Aportacion :
+                        importe = importe + ((niq.EsTrabajadorFormacion.HasValue && niq.EsTrabajadorFormacion.Value) ? (aportacion != null ? aportacion.Aportacion : 0) :
                             ((atbcc) * (aportacion != null ? (aportacion.Porcentaje / 100) : 0)));
 
 
@@ -256,6 +256,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         BonificacionNomina breTE = atr.Bonificaciones.Where(x => x.Codigo == 658).FirstOrDefault();//(658,659, 660) ERE
                         BonificacionNomina breTP = atr.Bonificaciones.Where(x => x.Codigo == 659).FirstOrDefault();//(658,659, 660) ERE
                         BonificacionNomina bit = atr.Bonificaciones.Where(x => x.Codigo == 660).FirstOrDefault();//(658,659, 660) ERE
+                        ininc = ImporteLinea(breTE, 606.ToString());
+                        rh = ImporteLinea(breTP, 606.ToString());
+                        ri = ImporteLinea(bit, 606.ToString());
                         IEnumerable<BonificacionNomina> atbo = atr.Bonificaciones.Where(c => codigoBonificaciones.Contains(c.Codigo));
                         if (atbo != null && atbo.Count() > 0)
                         {
@@ -279,7 +282,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                     // As with severance, the percentage applies only to the maternity and
                     // direct-pay base.
-                    importe = importe + ((atr.EsTrabajadorFormacion.HasValue && atr.EsTrabajadorFormacion.Value) ? aportacion.Aportacion :
+                    importe = importe + ((atr.EsTrabajadorFormacion.HasValue && atr.EsTrabajadorFormacion.Value) ? (aportacion != null ? aportacion.Aportacion : 0) :
                         ((atbcc) * (aportacion != null ? (aportacion.Porcentaje / 100) : 0)));
 
 
@@ -290,6 +293,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             }
             // No source has records, so the amount is 0.
             return 0;
+        }
+
+        private static decimal ImporteLinea(BonificacionNomina bonificacion, string codigoConcepto)
+        {
+            if (bonificacion == null || bonificacion.Lineas == null)
+            {
+                return 0;
+            }
+            LineaBonificacionNomina linea = bonificacion.Lineas.Where(x => x.Concepto.Codigo == codigoConcepto).FirstOrDefault();
+            return linea != null ? linea.Importe : 0;
         }
 
     }
