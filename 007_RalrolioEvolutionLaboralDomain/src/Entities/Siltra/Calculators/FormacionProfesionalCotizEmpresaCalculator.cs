@@ -59,7 +59,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 IQueryable<ConceptoSalarialNomina> conceptoSalarial = Finiquitos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals("412")));
                 if (conceptoAportacion != null && conceptoAportacion.Count() > 0 && conceptoSalarial != null && conceptoSalarial.Count() > 0)
                 {
-                    baseD = conceptoAportacion.Sum(c => c.Base) - conceptoSalarial.Sum(c => c.Importe);
+                    baseD += conceptoAportacion.Sum(c => c.Base) - conceptoSalarial.Sum(c => c.Importe);
                 }
             }
 
@@ -69,7 +69,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 IQueryable<ConceptoSalarialNomina> conceptoSalarial = Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals("402")));
                 if (conceptoAportacion != null && conceptoAportacion.Count() > 0 && conceptoSalarial != null && conceptoSalarial.Count() > 0)
                 {
-                    baseD = conceptoAportacion.Sum(c => c.Base) - conceptoSalarial.Sum(c => c.Importe);
+                    baseD += conceptoAportacion.Sum(c => c.Base) - conceptoSalarial.Sum(c => c.Importe);
                 }
 			}
 			return baseD;
@@ -183,14 +183,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 						// percentage, which is stored as a whole number, so 0.60 means 0.6 % and
 						// 1000 * 0.60 / 100 = 6. If there is no contribution line, the rate is 0
 						// and this payslip adds nothing.
-						importe = importe + ((conceptoAportacion != null ? conceptoAportacion.Base : 0) - (conceptoSalarial != null ? conceptoSalarial.Importe : 0) + nomina.ImporteCotizadoBaseMinimaAbsentismoCC)
+						importe = importe + ((conceptoAportacion != null ? conceptoAportacion.Base : 0) - (conceptoSalarial != null ? conceptoSalarial.Importe : 0) + nomina.ImporteCotizadoBaseMinimaAbsentismoCP)
                                                                                                         * (conceptoAportacion != null ? conceptoAportacion.Porcentaje / 100 : 0);
 					}
 					else
 					{
 						// Training-contract workers take the fixed amount already stored on the
 						// contribution line instead of base times rate.
-						importe = importe + conceptoAportacion.Aportacion;
+						importe = importe + (conceptoAportacion != null ? conceptoAportacion.Aportacion : 0);
 					}
 					// The three specific bonuses lower the contribution, while the configured
 					// deduction-key bonuses in bonTOTAL are added back. Changing these signs
