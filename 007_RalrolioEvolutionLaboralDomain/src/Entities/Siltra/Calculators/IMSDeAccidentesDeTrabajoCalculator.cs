@@ -75,10 +75,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             if (Liquidaciones != null && Liquidaciones.Count() > 0)
             {
                 // A period is kept if it overlaps the filing window in any way. For a 1–31 window,
-                // a period from the 20th to the next month's 10th passes the first test. Safe()
+                // a period from the 20th to the next month's 10th passes the second test. Safe()
                 // lets an empty set yield zero.
                 result = Liquidaciones.SelectMany(y => y.Tramos.Where(x => x.FechaInicio <= FechaInicio && x.FechaFin >= FechaInicio
-                                                                           || x.FechaInicio >= FechaInicio && x.FechaFin <= FechaFin
+                                                                           || x.FechaInicio >= FechaInicio && x.FechaInicio <= FechaFin
                                                                            || x.FechaFin >= FechaInicio && x.FechaFin <= FechaFin
                                                                            || x.FechaInicio <= FechaInicio && x.FechaFin >= FechaFin
                 )).Sum(x => x.BCP).Safe();
@@ -122,8 +122,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 foreach (var liquidacion in Liquidaciones)
                 {
                     // Payslips are loaded per worker for the filing window. The settlement amount
-                    // is added once for each payslip found, using the 603 percentage of that
-                    // payslip.
+                    // is added once, using the 603 percentage of the first payslip that carries
+                    // concept 603.
                     var nominas = RepositoryFactory.GetAllMatching(NominaSpecification.GetNominasByDateAndTrabajador(liquidacion.Trabajador, FechaInicio, FechaFin));
 
                     if (nominas != null && nominas.Count() > 0)
@@ -131,7 +131,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         foreach (var nomina in nominas)
                         {
                                 var totalBCC = (liquidacion.Tramos.Where(x => x.FechaInicio <= FechaInicio && x.FechaFin >= FechaInicio
-                                                                               || x.FechaInicio >= FechaInicio && x.FechaFin <= FechaFin
+                                                                               || x.FechaInicio >= FechaInicio && x.FechaInicio <= FechaFin
                                                                                || x.FechaFin >= FechaInicio && x.FechaFin <= FechaFin
                                                                                || x.FechaInicio <= FechaInicio && x.FechaFin >= FechaFin
                                                                                ).Sum(x => x.BCP)).Safe();
@@ -140,6 +140,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                 // Example: 6.70 % of a 1,500 BCP gives 100.50, rounded through
                                 // Redondear. Payslips without concept 603 add nothing.
                                 result += conceptoEmpresa != null ? (conceptoEmpresa.Porcentaje / 100M * totalBCC).Redondear() : 0;
+                                if (conceptoEmpresa != null) break;
                         }
                     }
                 }
