@@ -74,10 +74,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     // Counts a settlement tranche when its dates overlap the period in any way.
                     // For a period of 1–31 March, a tranche from 15 Feb to 10 Mar or one from 20
-                    // Mar to 5 Apr both qualify. Safe wraps the summed BCP values. This assignment
-                    // replaces the value built up above.
-                    basecuota = DecimalExtensions.Safe(Liquidaciones.SelectMany(y => y.Tramos.Where(x => (x.FechaInicio <= FechaInicio && x.FechaFin >= FechaInicio)
-                                                || (x.FechaInicio >= FechaInicio && x.FechaFin <= FechaFin)
+                    // Mar to 5 Apr both qualify. Safe wraps the summed BCP values. This sum is
+                    // added to the value built up above.
+                    basecuota += DecimalExtensions.Safe(Liquidaciones.SelectMany(y => y.Tramos.Where(x => (x.FechaInicio <= FechaInicio && x.FechaFin >= FechaInicio)
+                                                || (x.FechaInicio >= FechaInicio && x.FechaInicio <= FechaFin)
                                                 || (x.FechaFin >= FechaInicio && x.FechaFin <= FechaFin)
                                                 || (x.FechaInicio <= FechaInicio && x.FechaFin >= FechaFin)
                                                 )).Sum(x => x.BCP));
