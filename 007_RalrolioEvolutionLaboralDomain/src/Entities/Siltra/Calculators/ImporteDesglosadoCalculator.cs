@@ -307,7 +307,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
         protected decimal GetBCCMaternidadPaternidad<TSueldo>(IList<TSueldo> sueldos) where TSueldo : Sueldo
         {
             decimal retorno = 0;
-            IList<Tramo> tramos = sueldos.SelectMany(n => n.Tramos).ToList().Where(x => x.TipoTramo == TipoTramoEnum.Maternidad).ToList();
+            IList<Tramo> tramos = sueldos.SelectMany(n => n.Tramos).ToList().Where(x => x.TipoTramo == TipoTramoEnum.Maternidad || x.TipoTramo == TipoTramoEnum.RiesgoEmbarazo || x.TipoTramo == TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado || x.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado).ToList();
             if (tramos != null)
             {
                 foreach (Tramo tramo in tramos)
@@ -328,7 +328,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
         protected decimal GetBCPMaternidadPaternidad<TSueldo>(IList<TSueldo> sueldos) where TSueldo : Sueldo
         {
             decimal retorno = 0;
-            IList<Tramo> tramos = sueldos.SelectMany(n => n.Tramos).ToList().Where(x => x.TipoTramo == TipoTramoEnum.Maternidad).ToList();
+            IList<Tramo> tramos = sueldos.SelectMany(n => n.Tramos).ToList().Where(x => x.TipoTramo == TipoTramoEnum.Maternidad || x.TipoTramo == TipoTramoEnum.RiesgoEmbarazo || x.TipoTramo == TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado || x.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado).ToList();
             if (tramos != null)
             {
                 foreach (Tramo tramo in tramos)
