@@ -72,8 +72,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
         }
 
         /// <summary>
-        /// The amount is the sum of bonus 658 amounts. Each later source replaces the earlier total
-        /// instead of adding to it.
+        /// The amount is the sum of bonus 658 amounts. Each later source adds to the earlier total.
         /// </summary>
         public override decimal CalcularImporte()
         {
@@ -88,7 +87,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 if (TipoDCL != null)
                 {
                     // With filing type E4, the payslip part is zeroed, although severance or back
-                    // pay sums found afterwards can still set it again.
+                    // pay sums found afterwards are still added.
                     if (TipoDCL == TipoDCLRLCEnum.E4)
                     {
                         result = 0;
@@ -100,7 +99,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 var bonificacionesfiniquitos = Finiquitos.SelectMany(n => n.Bonificaciones.Where(c => c.Codigo == 658));
                 if (bonificacionesfiniquitos != null && bonificacionesfiniquitos.Count() > 0)
                 {
-                    result = bonificacionesfiniquitos.Sum(c => c.Importe);
+                    result += bonificacionesfiniquitos.Sum(c => c.Importe);
                 }
             }
             if (Atrasos != null && Atrasos.Count() > 0)
@@ -108,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 var bonificacionesatrasos = Atrasos.SelectMany(n => n.Bonificaciones.Where(c => c.Codigo == 658));
                 if (bonificacionesatrasos != null && bonificacionesatrasos.Count() > 0)
                 {
-                    result = bonificacionesatrasos.Sum(c => c.Importe);
+                    result += bonificacionesatrasos.Sum(c => c.Importe);
                 }
             }
 
