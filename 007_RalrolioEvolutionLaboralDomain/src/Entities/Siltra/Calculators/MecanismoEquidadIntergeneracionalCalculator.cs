@@ -149,7 +149,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 // 430 company contribution exists. Otherwise the worker share is the 430/431
                 // amount plus BCC, times the 615/616 percentage. With a 1,000 amount, 2,000 BCC
                 // and 0.1 %, that gives 3.
-                var totalTrabajador = (sueldo.EsTrabajadorFormacion.HasValue && sueldo.EsTrabajadorFormacion.Value && desempleoTrabajadorEmpresa != null) || desempleoTrabajadorEmpresaBonifacion != null ? desempleoTrabajadorEmpresa.Aportacion :
+                var totalTrabajador = (sueldo.EsTrabajadorFormacion.HasValue && sueldo.EsTrabajadorFormacion.Value && desempleoTrabajadorEmpresa != null) || desempleoTrabajadorEmpresaBonifacion != null ? (desempleoTrabajadorEmpresa != null ? desempleoTrabajadorEmpresa.Aportacion : decimal.Zero) :
                     ((desempleoEmpresa != null ? desempleoEmpresa.Importe + BCC : decimal.Zero) * (desempleoTrabajadorEmpresa != null ? desempleoTrabajadorEmpresa.Porcentaje / 100 : decimal.Zero));
 
                 // Any company contribution on concept 430 is added on top of both shares.
