@@ -67,7 +67,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 // add to it. A segment counts if it overlaps the period at all. For example, a
                 // segment from the 20th of last month to the 10th of this month meets the first
                 // condition and adds its whole BCP.
-                result = Liquidaciones.SelectMany(y => y.Tramos.Where(x => (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaInicio) || (x.FechaInicio >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaFin >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaFin))).Select(x => x.BCP).Sum().Safe();
+                result = Liquidaciones.SelectMany(y => y.Tramos.Where(x => (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaInicio) || (x.FechaInicio >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaFin >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaFin) || (x.FechaInicio >= this.FechaInicio && x.FechaInicio <= this.FechaFin))).Select(x => x.BCP).Sum().Safe();
             }
 
             return result;
@@ -188,7 +188,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         {
                             // This uses the same overlap test as in CalcularBase, so base and
                             // amount cover the same segments.
-                            decimal bcp = liquidacion.Tramos.Where(x => (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaInicio) || (x.FechaInicio >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaFin >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaFin)).Select(x => x.BCP).Sum().Safe();
+                            decimal bcp = liquidacion.Tramos.Where(x => (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaInicio) || (x.FechaInicio >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaFin >= this.FechaInicio && x.FechaFin <= this.FechaFin) || (x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaFin) || (x.FechaInicio >= this.FechaInicio && x.FechaInicio <= this.FechaFin)).Select(x => x.BCP).Sum().Safe();
 
                             ConceptoAportacionEmpresa cotEmpresaER = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals("604")).FirstOrDefault();
                             ConceptoAportacionEmpresa cotEmpresaCF = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals("605")).FirstOrDefault();
