@@ -58,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                                                         .Contains(c.Codigo)));
                if (bonificacionesFiniquitos != null && bonificacionesFiniquitos.Count() > 0)
                {
-                   totalIT = bonificacionesFiniquitos.Sum(c => c.Importe);
+                   totalIT += bonificacionesFiniquitos.Sum(c => c.Importe);
 
 
                }
@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                                                         .Contains(c.Codigo)));
                 if (bonificacionesAtrasos != null && bonificacionesAtrasos.Count() > 0)
                 {
-                    totalIT = bonificacionesAtrasos.Sum(c => c.Importe);
+                    totalIT += bonificacionesAtrasos.Sum(c => c.Importe);
 
 
                 }
