@@ -49,8 +49,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 resultado = GetCuota(bonificacionesList, codigoBonificaciones, this.Nominas);
             }
 
-            // Each non-empty source overwrites the result rather than adding to it, so with
-            // payslips, final settlements and arrears all present, the arrears total is returned.
+            // Each non-empty source adds to the result, so with payslips, final settlements
+            // and arrears all present, their totals are summed.
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
                 var bonificacionNomina = Finiquitos.SelectMany(n => n.Bonificaciones.Where(c => codigoBonificaciones.Contains(c.Codigo)));
@@ -58,13 +58,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     // Final settlements always use the plain sum of bonus amounts, with no
                     // adjustment by settlement type.
-                    resultado = bonificacionNomina.Select(c => c.Importe).Sum();
+                    resultado += bonificacionNomina.Select(c => c.Importe).Sum();
                 }
             }
 
             if (Atrasos != null && Atrasos.Count() > 0)
             {
-                resultado = GetCuota(bonificacionesList, codigoBonificaciones, Atrasos);
+                resultado += GetCuota(bonificacionesList, codigoBonificaciones, Atrasos);
             }
 
             return resultado;
@@ -108,8 +108,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                 }
                             }
                             break;
-                        // For E4 each bonus overwrites the result, so only the exempted part of
-                        // the last matching bonus with a master record is returned.
+                        // For E4 the result is the sum of the exempted parts of every matching
+                        // bonus with a master record.
                         case TipoDCLRLCEnum.E4:
                             resultado = 0;
                             foreach (TSueldo sued in sueldos)
@@ -122,7 +122,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                     if (bonificacion != null)
                                     {
                                         decimal diasBajaEREBonificados = sueldo.DatosCalculoNomina.DiasEreParcial > 0 ? bonificacionNom.DiasBajaEREBonificados : 0;
-                                        resultado = GetImporteExoneradoReduccion(sueldo, bonificacionNom, bonificacion, diasBajaEREBonificados);
+                                        resultado += GetImporteExoneradoReduccion(sueldo, bonificacionNom, bonificacion, diasBajaEREBonificados);
                                     }
                                 }
                             }
