@@ -69,7 +69,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                                                         .Where(c => c.Codigo == 657));
                 if (bonificacionesAtrasos != null && bonificacionesAtrasos.Count() > 0)
                 {
-                    totalIT = bonificacionesAtrasos.Sum(c => c.Importe);
+                    totalIT += bonificacionesAtrasos.Sum(c => c.Importe);
 
 
                 }
