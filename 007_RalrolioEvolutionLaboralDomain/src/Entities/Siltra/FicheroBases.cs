@@ -161,9 +161,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
 		        // the file.
 		        ccc = ccc.PadLeft(11, '0');
                 
-				// This filter matches on the unpadded ccc only, not on the regimen. It groups by
+				// This filter matches on the unpadded ccc and on the regimen. It groups by
 				// settlement type, so each type gets its own Liquidacion list.
-				var TramosPorCuentaCotizacionYTipoLiquidacion = Tramos.Where(tramo => tramo.Trabajador != null && cuentaCotizacion.ccc == tramo.Sueldo.CccFicheroBases()).GroupBy(x => x.TipoLiquidacion).ToList();
+				var TramosPorCuentaCotizacionYTipoLiquidacion = Tramos.Where(tramo => tramo.Trabajador != null && cuentaCotizacion.ccc == tramo.Sueldo.CccFicheroBases() && cuentaCotizacion.regimen == tramo.Sueldo.RegimenFicheroBases()).GroupBy(x => x.TipoLiquidacion).ToList();
 	
 				foreach(IGrouping< TipoLiquidacionEnum, Tramo > tramos in TramosPorCuentaCotizacionYTipoLiquidacion)
 				{
@@ -248,8 +248,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra
 var ListaTrabajadoresTramos = tramosList.GroupBy(x => x.Sueldo.Trabajador).ToList();
 				foreach (var tramosTrabjador in ListaTrabajadoresTramos)
 				{
-					// The key is the month number alone; the year is not part of it.
-					var ListaMesLiquidativoTramos = tramosTrabjador.GroupBy(x => x.FechaInicio.Month).ToList();
+					// The key is the month number together with the year.
+					var ListaMesLiquidativoTramos = tramosTrabjador.GroupBy(x => new { x.FechaInicio.Year, x.FechaInicio.Month }).ToList();
 
 					foreach (var trabajadorHaberes in ListaMesLiquidativoTramos)
 					{
