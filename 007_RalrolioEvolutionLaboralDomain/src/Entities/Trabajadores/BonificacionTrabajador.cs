@@ -528,6 +528,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
                         decimal importeBonificacioneMesInicialNomina = calculoNominaBase.Nomina.Bonificaciones.Where(x => x.Codigo == bonificacion.Codigo).Sum(x => x.Importe);
                         if (bonificacionTotal + importeBonificacioneMesInicialNomina > Importe)
                             bonificacionTotal = Importe - importeBonificacioneMesInicialNomina;
+                        bonificacionTotal = bonificacionTotal < 0 ? 0 : bonificacionTotal;
                     }
                 }
 
