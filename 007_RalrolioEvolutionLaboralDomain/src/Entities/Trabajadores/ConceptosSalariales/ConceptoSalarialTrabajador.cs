@@ -608,11 +608,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
             // either way excluded items keep their entered amount.
             if (ExcluidoReduccionSalarialTrabajador.GetValueOrDefault() || ExcluidoReduccionSalarialTrabajadorOrCentro)
                 return;
-            // Reads Importe, which after a first reduction is already reduced, so a forced repeat
-            // of 75 on 900 gives 675, not 900 again.
+            // Reads ImporteInformado, so a forced repeat of 75 on an entered 1200 gives 900 again,
+            // not a compounded cut.
             if (!reducidoTParcial || forzarReduccion)
             {
-                ImporteReducido = Importe * porcentajeReduccionSalarios / 100;
+                ImporteReducido = ImporteInformado * porcentajeReduccionSalarios / 100;
                 reducidoTParcial = true;
             }
         }
