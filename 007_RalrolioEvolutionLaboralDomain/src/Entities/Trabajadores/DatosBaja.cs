@@ -152,10 +152,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
                 {
                     // no de la lista, se ponen los que tenga
                     case DiasPorAnyo.EscogerDiasPorAnyo:
-                        // The free-choice option resets both values to zero so the user enters
-                        // them by hand.
-                        NumDiasPorAnyo = 0;
-                        ImporteMaximoIndemnizacion = 0;
+                        // The free-choice option keeps the values the user entered by hand,
+                        // using zero only where none was entered.
+                        NumDiasPorAnyo = NumDiasPorAnyo ?? 0;
+                        ImporteMaximoIndemnizacion = ImporteMaximoIndemnizacion ?? 0;
                         break;
                     // Despido improcedente (45 días por año / máximo 24 meses)
                     case DiasPorAnyo.DespidoImprocedente:
