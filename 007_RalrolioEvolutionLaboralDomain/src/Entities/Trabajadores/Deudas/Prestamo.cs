@@ -60,8 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
         }
 
          /// <summary>
-         /// Unlike the payslip path, there is no zero floor here, so a negative net pay gives a
-         /// negative deduction.
+         /// As in the payslip path, the amount never goes below zero.
          /// </summary>
          internal override DescuentoDeuda CalcularEnPagaExtraFiniquito(Sueldo recibo, CalculoNominaBase calculo, decimal? factor = null)
          {
@@ -75,6 +74,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Deudas
              if (importeADescontar > recibo.LiquidoPercibir)
              {
                  importeADescontar = recibo.LiquidoPercibir;
+             }
+
+             if (importeADescontar < 0)
+             {
+                 importeADescontar = 0;
              }
 
              return DeudasFactory.CrearDescuento(importeADescontar);
