@@ -152,7 +152,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
                 Fichas = new ObservableCollection<Ficha>();
             }
 
-            foreach (var ficha1 in Fichas.Where(buf => !ficha.Bloqueado))
+            foreach (var ficha1 in Fichas.Where(buf => !buf.Bloqueado))
             {
                 ficha1.BlockFicha();
             }
