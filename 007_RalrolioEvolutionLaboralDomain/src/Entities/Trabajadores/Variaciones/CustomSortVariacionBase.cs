@@ -112,6 +112,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                     
                     return xInicioDia.CompareTo(yBaja);
                 }
+                else
+                {
+                    // With no days, the IT period goes first.
+                    return 1;
+                }
             }
             else if((x is VariacionDiaYHora || x is VariacionPeriodoIT) && y is VariacionConceptoSalarialTrabajador)
             {
