@@ -93,9 +93,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
         [EnumMember]
         DeduccionHorasExtraEstructuralesTrabajador = 498,
         [EnumMember]
-        AportacionHorasExtraNormalesEmpresa = ConceptosNominaEnum.AportacionHorasExtraEstructuralesEmpresa,
+        AportacionHorasExtraNormalesEmpresa = ConceptosNominaEnum.AportacionHorasExtraNormalesEmpresa,
         [EnumMember]
-        AportacionHorasExtraEstructuralesEmpresa = ConceptosNominaEnum.AportacionHorasExtraNormalesEmpresa,
+        AportacionHorasExtraEstructuralesEmpresa = ConceptosNominaEnum.AportacionHorasExtraEstructuralesEmpresa,
         [EnumMember]
         DeduccionIRPFEspecieTrabajador = ConceptosNominaEnum.DeduccionIRPFEspecieTrabajador,
         [EnumMember]
