@@ -301,9 +301,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                 {
                     numeroDiasEreTotal = calculo.DiasEreTotalDevengados;
                     diasDevengoEreParcial = calculo.DiasEreParcialDevengados * coeficienteParcialEreParcial;
-                    // Here the worked-day count is also multiplied by the layoff coefficient, not
-                    // by the worked percentage.
-                    diasIrDevengoEreParcial = calculo.DiasEreParcialDevengados * coeficienteParcialEreParcial;
+                    // The worked-day count is multiplied by the worked percentage.
+                    diasIrDevengoEreParcial = calculo.DiasEreParcialDevengados * porcentajeDevengoEreParcialDecimal;
                 }
 
                 if (numeroDiasEreTotal > 0)
@@ -472,10 +471,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
 
                                 // Same hourly-minimum rule as in ModificarTramo, applied first to
                                 // the common base and then to the professional base.
-                                if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && horasTrabajadasConHuelgaParcial.RedondearCeiling() > 0 && BCCTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.LimiteGrupoTarifa.MinimoHora || horasTrabajadasConHuelgaParcial.RedondearCeiling() == 0)
+                                if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && (horasTrabajadasConHuelgaParcial.RedondearCeiling() > 0 && BCCTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.LimiteGrupoTarifa.MinimoHora || horasTrabajadasConHuelgaParcial.RedondearCeiling() == 0))
                                     horasTrabajadasConHuelgaParcial = (BCCTotalEreParcialDevengado / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
 
-                                if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > decimal.Zero && horasTrabajadasConHuelgaParcial.RedondearCeiling() > decimal.Zero && BCPTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() || horasTrabajadasConHuelgaParcial.RedondearCeiling() == decimal.Zero)
+                                if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > decimal.Zero && (horasTrabajadasConHuelgaParcial.RedondearCeiling() > decimal.Zero && BCPTotalEreParcialDevengado / horasTrabajadasConHuelgaParcial.RedondearCeiling() < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() || horasTrabajadasConHuelgaParcial.RedondearCeiling() == decimal.Zero))
                                     horasTrabajadasConHuelgaParcial = (BCPTotalEreParcialDevengado / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).TruncateDecimal();
                             }
                         }
@@ -603,9 +602,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
             {
                 // If the tramo base divided by the worked hours falls below the group's hourly
                 // minimum, or the hours round to zero, the hours are reduced so the base still
-                // meets the minimum. Example: BCC 600 with minimum 10 per hour gives 60 hours. The
-                // || binds loosest, so zero hours always triggers the recalculation.
-                if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && horasTrabajadas.RedondearCeiling() > 0 && ((tramo.BCC.Safe() / horasTrabajadas.RedondearCeiling()) < (decimal)calculo.LimiteGrupoTarifa.MinimoHora) || horasTrabajadas.RedondearCeiling() == 0)
+                // meets the minimum. Example: BCC 600 with minimum 10 per hour gives 60 hours. Zero
+                // hours triggers the recalculation only when a minimum is set.
+                if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && (horasTrabajadas.RedondearCeiling() > 0 && ((tramo.BCC.Safe() / horasTrabajadas.RedondearCeiling()) < (decimal)calculo.LimiteGrupoTarifa.MinimoHora) || horasTrabajadas.RedondearCeiling() == 0))
                     horasTrabajadas = (tramo.BCC.Safe() / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
 
             }
