@@ -1288,13 +1288,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                         baseH3 = (calculo.DiasCotizadosAlta == 0 || !calculo.AplicaContingenciasProfesionalesTramo()) ? 0 : ((calculo.BCPDiasAlta / calculo.DiasCotizadosAlta) * diasTrabajadosParcial);
 
                         // Corregir tramos en que, por prácticas, no se ha cotizado todos los días 
-                        if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH1 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.LimiteGrupoTarifa.MinimoHora
-                            || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0)
+                        if (calculo.LimiteGrupoTarifa.MinimoHora > 0 && (DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH1 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.LimiteGrupoTarifa.MinimoHora
+                            || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0))
                         {
                             baseHorasMes = (baseH1 / calculo.LimiteGrupoTarifa.MinimoHora.Safe()).TruncateDecimal();
                         }
-                        if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > 0 && DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH3 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()
-                                        || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0)
+                        if (calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos() > 0 && (DecimalExtensions.RedondearCeiling(baseHorasMes) > 0 && baseH3 / DecimalExtensions.RedondearCeiling(baseHorasMes) < calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()
+                                        || DecimalExtensions.RedondearCeiling(baseHorasMes) == 0))
                         {
                             baseHorasMes = (baseH3 / calculo.Tarifa.ObtenerMinimoHoraMensualDeMinimos()).TruncateDecimal();
                         }
@@ -1308,9 +1308,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                                                                 ref bccdesTH, ref bccfogasaTH, ref baseH2, calculo.Ficha.EsCalculoTiempoParcial);
                     }
 
-                    // The first segment always uses the pregnancy-risk partial type, even for
-                    // maternity/paternity.
-                    var tramoPrimero = periodo.CrearTramoTrabajadoYParcial(TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado, periodo,
+                    // The first segment uses the partial segment type that matches the leave type.
+                    var tramoPrimero = periodo.CrearTramoTrabajadoYParcial(this.TipoTramoParcial, periodo,
                         calculo, diasBajaParcial, diasTrabajadosParcial, tipoT, null, baseHorasMes,
                         baseH1, baseH3, BCCAt100, BCPAt100, bccdesTH, bccfogasaTH, baseH2);
 
@@ -1326,7 +1325,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                         periodo.GetTramoParcialOtrasSituaciones(listaTramosAgendados, 1, diasTrabajadosParcial, ref tipoT, ref baseH1, ref baseH3,
                                                                 ref bccdesTH, ref bccfogasaTH, ref baseH2, calculo.Ficha.EsCalculoTiempoParcial);
 
-                        var tramoSegundo = periodo.CrearTramoTrabajadoYParcial(TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado, periodo,
+                        var tramoSegundo = periodo.CrearTramoTrabajadoYParcial(this.TipoTramoParcial, periodo,
                             calculo, diasBajaParcial, diasTrabajadosParcial, tipoT, null, baseHorasMes,
                             baseH1, baseH3, BCCAt100, BCPAt100, bccdesTH, bccfogasaTH, baseH2);
 
@@ -1337,7 +1336,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones
                             periodo.GetTramoParcialOtrasSituaciones(listaTramosAgendados, 2, diasTrabajadosParcial, ref tipoT, ref baseH1, ref baseH3,
                                                                     ref bccdesTH, ref bccfogasaTH, ref baseH2, calculo.Ficha.EsCalculoTiempoParcial);
 
-                            var tramoTercero = periodo.CrearTramoTrabajadoYParcial(TipoTramoEnum.RiesgoEmbarazoParcial_Trabajado, periodo,
+                            var tramoTercero = periodo.CrearTramoTrabajadoYParcial(this.TipoTramoParcial, periodo,
                                 calculo, diasBajaParcial, diasTrabajadosParcial, tipoT, null, baseHorasMes,
                                 baseH1, baseH3, BCCAt100, BCPAt100, bccdesTH, bccfogasaTH, baseH2);
 
