@@ -587,14 +587,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Tramos
                     clon.Bonificacion = bonificacionOriginal - this.Bonificacion;
                 }
 
-                if (this.HorasTiempoParcial != null && this.HorasTiempoParcial > 0)
+                if (horasTiempoParcialOriginal != null && horasTiempoParcialOriginal > 0)
                 {
                     // The remainder hours start from the original rounded up, matching the
                     // rounding used for this part's share.
                     clon.HorasTiempoParcial = horasTiempoParcialOriginal.Safe().RedondearCeiling() - this.HorasTiempoParcial;
                 }
 
-                if (this.Horas != null && this.Horas > 0)
+                if (horasOriginal != null && horasOriginal > 0)
                 {
                     clon.Horas = horasOriginal - this.Horas;
                 }
