@@ -101,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Interoperability
 			InfoType infoType = new InfoType(trabajador.Id, "0006", fecha, null);
 
 			// If the street type has no mapped code, it defaults to "CL".
-			infoType.Valor01 = (ficha.DatosIdentificacion.Domicilio.TipoVia != null) ? ficha.DatosIdentificacion.Domicilio.TipoVia.GetCodigoSiltra() : "CL";
+			infoType.Valor01 = (ficha.DatosIdentificacion.Domicilio != null && ficha.DatosIdentificacion.Domicilio.TipoVia != null) ? ficha.DatosIdentificacion.Domicilio.TipoVia.GetCodigoSiltra() : "CL";
 			infoType.Valor01 = !string.IsNullOrEmpty(infoType.Valor01) ? infoType.Valor01 : "CL";
 
 			// Each address field below falls back to the company's fiscal address on its own. The
