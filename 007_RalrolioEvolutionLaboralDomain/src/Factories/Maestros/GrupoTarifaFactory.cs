@@ -1,5 +1,6 @@
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Factories.Maestros
 {
@@ -215,7 +216,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Maestros
         {
             return new ZonaGrupoRegimenMar()
             {
-                LimitesGrupoRegimenMar = CreateLimitesGrupoRegimenMar()
+                LimitesGrupoRegimenMar = GrupoTarifaFactory.LimitesGrupoRegimenMar
+                    .Select(l => CreateLimiteGrupoRegimenMar(l.GrupoCotizacion, l.Descripcion))
+                    .ToList()
             };
         }
     }
