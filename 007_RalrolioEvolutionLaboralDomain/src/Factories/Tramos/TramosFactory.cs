@@ -172,8 +172,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Tramos
                                     // the worker go into result, i skips past them, and the whole
                                     // result is passed through RefundirTramos again. This lets a
                                     // chain of three or more consecutive tramos collapse one pair
-                                    // per pass. The recursive call drops esFicheroBases, so it
-                                    // runs with the default false.
+                                    // per pass. The recursive call keeps the same esFicheroBases
+                                    // value.
                                     var refundido = RefundirTramo(tramosPeriodo[i], tramosPeriodo[i + 1], esL03);
                                     result.Add(refundido);
                                     if (i + 2 < tramosPeriodo.Count)
@@ -190,7 +190,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Tramos
                                     // tramos of workers handled earlier in this loop. That is why
                                     // the Contains check below guards against adding the same
                                     // instance twice.
-                                    result = RefundirTramos(result, refundidoForzado, unificar, esL03);
+                                    result = RefundirTramos(result, refundidoForzado, unificar, esL03, esFicheroBases);
 
                                     continue;
                                 }
