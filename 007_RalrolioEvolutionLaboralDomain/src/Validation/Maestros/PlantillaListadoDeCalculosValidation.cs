@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
         /// <summary>
         /// Scans each column expression for names written between square brackets. For example,
         /// "[A]+[B]" yields the names A and B, and each is looked up among the template's columns.
-        /// The method always returns true, so this rule never fails.
+        /// The method returns false when a bracketed name does not match any column.
         /// </summary>
         private bool ValidarExpresion(PlantillaListadoDeCalculos plantillaListadoDeCalculos, IList<ColumnaPlantilla> columnasPlantilla)
         {
@@ -58,12 +58,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Maestros
                             var existeColumna = false;
                             foreach (var col in columnasPlantilla)
                             {
-                                if (col.NombreColumna == columnaModificada)
+                                if (col.NombreColumna.FormatExpresionColumna() == columnaModificada.FormatExpresionColumna())
                                 {
                                     existeColumna = true;
                                     break;
                                 }
                             }
+                            if (!existeColumna) return false;
                             // Clears the state after each ']' so that the next bracketed name
                             // starts empty.
                             estaRellenandoNombreColumna = false;
