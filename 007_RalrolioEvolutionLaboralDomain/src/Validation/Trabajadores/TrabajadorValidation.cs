@@ -35,9 +35,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores
         {
             foreach (var ficha in fichas)
             {
-                // Assumes every sheet has DatosContrato; unlike ValidarFechasFichas, this loop
-                // does not filter null ones out.
-                if (ficha.DatosContrato.FechaAlta.HasValue)
+                // Like ValidarFechasFichas, sheets without DatosContrato are skipped.
+                if (ficha.DatosContrato != null && ficha.DatosContrato.FechaAlta.HasValue)
                 {
                     if (trabajador.FechaNacimiento.HasValue)
                     {
