@@ -44,9 +44,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Validation.Trabajadores.Variaciones
 
                 case TipoDiaYHoraEnum.HorasCotizadas:
                     // The limit is the calendar of the current system year, not the year of the
-                    // variation. If no calendar matches that year, FirstOrDefault returns null and
-                    // HorasTrabajo throws.
-                    if (centro.DatosCalendarios != null)
+                    // variation. If no calendar matches that year, the check is skipped.
+                    if (centro.DatosCalendarios != null && centro.DatosCalendarios.Any(c => c.Ejercicio == DateTime.Now.Year))
                         if (v.TotalHoras > decimal.Parse(this.centro.DatosCalendarios.Where(c => c.Ejercicio == DateTime.Now.Year).FirstOrDefault().HorasTrabajo.ToString()))
                         {
                             return new FluentValidation.Results.ValidationFailure("TotalHoras", string.Format("Se ha indicado un número de horas superior a la jornada habitual del centro ({0})", this.centro.DatosCalendarios.Where(c => c.Ejercicio == DateTime.Now.Year).FirstOrDefault().HorasTrabajo));
