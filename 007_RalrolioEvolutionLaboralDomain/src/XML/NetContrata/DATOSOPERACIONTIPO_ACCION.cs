@@ -10,13 +10,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata {
     [System.Xml.Serialization.XmlTypeAttribute(AnonymousType=true)]
     public partial class DATOSOPERACIONTIPO_ACCION {
         
-        private string itemField;
+        private object itemField;
         
         /// <remarks/>
         [System.Xml.Serialization.XmlElementAttribute("ALTA", typeof(DATOSOPERACIONTIPO_ACCIONALTA), Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.Xml.Serialization.XmlElementAttribute("BAJA", typeof(DATOSOPERACIONTIPO_ACCIONBAJA), Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         [System.Xml.Serialization.XmlElementAttribute("MODIFICACION", typeof(DATOSOPERACIONTIPO_ACCIONMODIFICACION), Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
-        public string Item {
+        public object Item {
             get {
                 return this.itemField;
             }
