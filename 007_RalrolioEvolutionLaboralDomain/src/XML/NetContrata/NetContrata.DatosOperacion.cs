@@ -513,14 +513,19 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.NetContrata {
     [System.Runtime.Serialization.DataContractAttribute()]
     public enum DOC_TYPE {
         
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         D=0,
         
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         E=1,
         
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         N=2,
         
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         U=3,
         
+        [System.Runtime.Serialization.EnumMemberAttribute()]
         W=4,
     }
     
