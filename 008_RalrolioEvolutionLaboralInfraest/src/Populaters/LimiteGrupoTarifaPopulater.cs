@@ -70,9 +70,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                     limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 1);
                     break;
                 case ("13"):
-                    // Code "13" matches any Regimen with value 2 regardless of GrupoCotizacion, so
-                    // FirstOrDefault picks whichever such row comes first.
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 2);
+                    // Code "13" matches the Regimen with value 2 and GrupoCotizacion 0.
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 2 && (Int32)x.GrupoCotizacion == 0);
                     break;
                 
             }

@@ -60,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 1);
                     break;
                 case "13":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 0);
                     break;
             }
             return grupoTarifa;

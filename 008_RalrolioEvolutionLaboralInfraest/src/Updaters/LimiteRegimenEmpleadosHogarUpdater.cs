@@ -78,7 +78,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 1);
                     break;
                 case "13":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 0);
                     break;
             }
             return limite;
