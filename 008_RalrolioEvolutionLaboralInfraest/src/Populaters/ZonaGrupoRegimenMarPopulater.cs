@@ -99,6 +99,10 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             // code 13, year 2020, start month 1.
             string[] codigoRegimen = o.ToString().Split('_');
             Regimen regimen = GetRegimen(codigoRegimen[0], context);
+            if (regimen == null)
+            {
+                return zonaGrupo;
+            }
             int anyo = Convert.ToInt32(codigoRegimen[1]);
             int mesInicioAplicacion = Convert.ToInt32(codigoRegimen[2]);
 
