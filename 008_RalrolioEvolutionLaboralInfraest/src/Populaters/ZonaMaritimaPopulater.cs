@@ -35,12 +35,13 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 
             try
             {
-                // Any exception from saving is swallowed, so a failed save leaves the method
-                // without any signal to the caller.
+                // Any exception from saving is passed on, so a failed save is signalled
+                // to the caller.
                 context.SaveChanges();
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
