@@ -966,7 +966,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data
             modelBuilder.Entity<PagaExtraTrabajador>().HasMany(x => x.DiasDescuentoPagaExtra).WithOptional().WillCascadeOnDelete();
 
             modelBuilder.Entity<DatosIdentificacion>().HasOptional(x => x.Logo).WithOptionalPrincipal().WillCascadeOnDelete();
-            modelBuilder.Entity<DatosIdentificacion>().HasOptional(x => x.CodigoCNO).WithMany().WillCascadeOnDelete();
+            modelBuilder.Entity<DatosIdentificacion>().HasOptional(x => x.CodigoCNO).WithMany().WillCascadeOnDelete(false);
 
             modelBuilder.Entity<DatosIRPF>().HasMany(x => x.CausasAAplicar).WithOptional().WillCascadeOnDelete();
             modelBuilder.Entity<DatosIRPF>().HasMany(x => x.ImportesFijosIrpf).WithOptional().WillCascadeOnDelete();
