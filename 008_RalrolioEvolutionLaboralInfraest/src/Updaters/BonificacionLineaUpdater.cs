@@ -44,12 +44,13 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
 			try
 			{
-				// Any save failure is swallowed, so the update ends without error even if nothing
-				// was stored.
+				// Any save failure is passed on to the caller, so the update does not end quietly
+				// when nothing was stored.
 				context.SaveChanges();
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 			finally
 			{
