@@ -78,8 +78,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 }
             }
 
-            // Any exception from here on is swallowed. If a save fails, the later steps are
-            // skipped and no error reaches the caller. Changes from a SaveChanges call that
+            // Any exception from here on is passed on to the caller. If a save fails, the later
+            // steps are skipped. Changes from a SaveChanges call that
             // already succeeded stay saved.
             try
             {
@@ -113,10 +113,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
-                // The empty message is sent in every case, including after a swallowed failure.
+                // The empty message is sent in every case, including after a failure.
                 PublisherInicioViewMessage.Send(string.Empty);
             }
         }
