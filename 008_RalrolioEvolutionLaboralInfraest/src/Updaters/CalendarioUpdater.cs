@@ -29,14 +29,16 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     context.Set<Calendario>().AddOrUpdate(calendario);
                 }
             }
-            // Any save failure is swallowed, so a failed batch leaves no new calendars and raises
-            // nothing to the caller.
+            // Any save failure is raised to the caller, so a failed batch leaves no new calendars
+            // and is not reported as a success.
             try
             {
                 context.SaveChanges();
             }
             catch(Exception ex)
-            {}
+            {
+                throw;
+            }
         }
     
         protected override Expression<Func<Calendario, object>> Identifier
