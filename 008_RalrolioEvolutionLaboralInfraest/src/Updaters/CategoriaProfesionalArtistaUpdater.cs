@@ -36,8 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 }
             }
 
-            // Any failure while saving or assigning groups is swallowed, so the update ends
-            // without signalling an error.
+            // Any failure while saving or assigning groups is passed on to the caller.
             try
             {
                 // New categories must be saved before the batch updates below, which run straight
@@ -67,6 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
