@@ -495,7 +495,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 // Dcto seguridad social cuota autónomo
                 ConceptoSalarial conceptoSalarial = ConceptoSalarialFactory.CreateConceptoSalarial(292, true);
 
-                ConceptoSalarial conceptoSalarial111 = conceptoSalarialSet.Where(x => x.Codigo == 292).FirstOrDefault();
+                ConceptoSalarial conceptoSalarial111 = conceptoSalarialSet.Where(x => x.Codigo == 111).FirstOrDefault();
                 if (conceptoSalarial111 != null)
                 {
                     // The copy passes the tracked entity as the source. Codigo is reassigned right
