@@ -330,9 +330,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
 
             // This entry is stored with this 13-digit code. ModificarConvenioSeguridadSocial
-            // rewrites it to 79000375011994 in the next step. Because of that, the code checked
-            // here is the 13-digit one, not the final one.
-            var oficinasDespachos = convenioSeguridadSocialSet.Where(x => x.Codigo == "7900037501994").FirstOrDefault();
+            // rewrites it to 79000375011994 in the next step. Because of that, both the 13-digit
+            // code and the final one are checked here.
+            var oficinasDespachos = convenioSeguridadSocialSet.Where(x => x.Codigo == "7900037501994" || x.Codigo == "79000375011994").FirstOrDefault();
             if (oficinasDespachos == null)
             {
                 var convenio = new ConvenioSeguridadSocial();
