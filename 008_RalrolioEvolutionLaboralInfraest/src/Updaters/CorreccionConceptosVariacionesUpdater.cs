@@ -73,14 +73,14 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 				}
 				else if(ficha == null)
 				{
-					// A variation with no ficha keeps its current item, yet that item is still
-					// queued for removal.
+					// A variation with no ficha keeps its current item; it is collected here but
+					// left out of the removal below.
 					conceptosSalariales.Add(variacion.Concepto);
 					variacionesCorregidas.Add(variacion);
 				}
 			}
 
-			// Actualizamos las variaciones y eliminamos los conceptos con id´s no válidos
+			// Actualizamos las variaciones
 			context.SaveChanges();
 			// Duplicates here are the same tracked instance added by several variations. Distinct
 			// compares by reference, so each item is listed once.
@@ -95,7 +95,10 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 			conceptosSalariales.Remove(salarioBase);
 			conceptosSalariales.Remove(valorBruto);
 			conceptosSalariales.Remove(valorNeto);
+			conceptosSalariales.RemoveAll(c => variacionesConceptoSalarialTrabajador.Any(v => v.Concepto == c));
 			context.Set<ConceptoSalarial>().RemoveRange(conceptosSalariales);
+			// Eliminamos los conceptos con id´s no válidos
+			context.SaveChanges();
 			
 		}
 
