@@ -56,22 +56,20 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
                     if (maestros != null)
                     {
-                        var idconcepto292 = context.Set<ConceptoSalarial>().Where(x => x.Codigo == 292).Select(x => x.Id).FirstOrDefault();
-                        var idconcepto429 = context.Set<ConceptoSalarial>().Where(x => x.Codigo == 429).Select(x => x.Id).FirstOrDefault();
-                        var idconcepto114 = context.Set<ConceptoSalarial>().Where(x => x.Codigo == 114).Select(x => x.Id).FirstOrDefault();
-                        // Deletes every link whose concept is not in the kept set. It reads
-                        // IdConceptoSalarial on each captured link, so if any of them is null (the
-                        // concept exists but has no link) this fails before the null check below.
+                        var idconcepto292 = empresa.ConceptosSalariales.Where(x => x.Codigo == 292).Select(x => x.Id).FirstOrDefault();
+                        var idconcepto429 = empresa.ConceptosSalariales.Where(x => x.Codigo == 429).Select(x => x.Id).FirstOrDefault();
+                        var idconcepto114 = empresa.ConceptosSalariales.Where(x => x.Codigo == 114).Select(x => x.Id).FirstOrDefault();
+                        // Deletes every link of this company's concepts whose concept is not in the
+                        // kept set. A kept concept with no link adds nothing to the kept set.
                         // The ids for 292, 429 and 114 are 0 when not found.
+                        var idsEmpresa = empresa.ConceptosSalariales.Select(c => c.Id).ToList();
+                        var idsConservados = new[] { concepto650, concepto651, concepto652, concepto653, conceptoNetoADevengarDto, conceptoNetoADevengar653 }
+                            .Where(e => e != null).Select(e => e.IdConceptoSalarial).ToList();
                         var enlaces = context.Set<ConceptoSalarialCuentaContable>().Where(x => x.IdConceptoSalarial != idconcepto292 &&
                                                                                                 x.IdConceptoSalarial != idconcepto429 && 
                                                                                                 x.IdConceptoSalarial != idconcepto114 &&
-                                                                                                x.IdConceptoSalarial != concepto650.IdConceptoSalarial &&
-                                                                                                x.IdConceptoSalarial != concepto651.IdConceptoSalarial &&
-                                                                                                x.IdConceptoSalarial != concepto652.IdConceptoSalarial &&
-                                                                                                x.IdConceptoSalarial != concepto653.IdConceptoSalarial
-                                                                                                && x.IdConceptoSalarial != conceptoNetoADevengarDto.IdConceptoSalarial
-                                                                                                && x.IdConceptoSalarial != conceptoNetoADevengar653.IdConceptoSalarial
+                                                                                                !idsConservados.Contains(x.IdConceptoSalarial)
+                                                                                                && idsEmpresa.Contains(x.IdConceptoSalarial)
                                                                             ).ToList();
                         if (enlaces != null && enlaces.Any()) { context.Set<ConceptoSalarialCuentaContable>().RemoveRange(enlaces); }
 
@@ -226,7 +224,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         {
             if (cuenta != null && conceptoSalarial != null)
             {
-                var enlace = context.Set<ConceptoSalarialCuentaContable>().Where(x => x.IdConceptoSalarial == conceptoSalarial.Id).FirstOrDefault();
+                var enlace = context.Set<ConceptoSalarialCuentaContable>().Where(x => x.IdConceptoSalarial == conceptoSalarial.Id).AsEnumerable()
+                    .FirstOrDefault(x => context.Entry(x).State != EntityState.Deleted);
                 if (enlace == null)
                 {
                     if (cuenta != null)
