@@ -36,10 +36,10 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     if (sueldo is Nomina)
                     {
                         decimal? lBCP = (sueldo as Nomina).BCP;
-                        // Takes the lowest MesInicioAplicacion not after the payslip month; First
+                        // Takes the highest MesInicioAplicacion not after the payslip month; First
                         // throws if no 2023 rate qualifies, so the null check below never sees
                         // null.
-                        CotizacionRegimenGeneral mes = lCotizaciones.Where(x => sueldo.FechaInicio.Month >= x.MesInicioAplicacion).OrderBy(x => x.MesInicioAplicacion).First();
+                        CotizacionRegimenGeneral mes = lCotizaciones.Where(x => sueldo.FechaInicio.Month >= x.MesInicioAplicacion).OrderByDescending(x => x.MesInicioAplicacion).First();
                         if (mes != null)
                         {
                             // A missing BCP counts as zero, so the quota becomes 0 rather than
@@ -52,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                         // Settlement base is the sum of employer contribution bases coded 610;
                         // with no such lines the sum is 0 and so is the quota.
                         decimal lBCP = (sueldo as ReciboFiniquito).AportacionesEmpresa.Where(y => y.Codigo == (610).ToString()).Select(x => x.Base).Sum();
-                        CotizacionRegimenGeneral mes = lCotizaciones.Where(x => sueldo.FechaInicio.Month >= x.MesInicioAplicacion).OrderBy(x => x.MesInicioAplicacion).First();
+                        CotizacionRegimenGeneral mes = lCotizaciones.Where(x => sueldo.FechaInicio.Month >= x.MesInicioAplicacion).OrderByDescending(x => x.MesInicioAplicacion).First();
                         if (mes != null)
                         {
                             sueldo.CuotaFLC = lBCP * mes.PorcentajeCotizacionEmpresaModeloFPHIB;
