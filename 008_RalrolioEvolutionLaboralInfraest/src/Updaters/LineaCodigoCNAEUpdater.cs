@@ -42,6 +42,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
