@@ -288,7 +288,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     context.SaveChanges();
                 }
                 catch(Exception)
-                { }
+                {
+                    context.Entry(permisoDesactivado).State = EntityState.Unchanged;
+                }
             }
 
             // Peticiones DSM-7759
