@@ -40,7 +40,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
