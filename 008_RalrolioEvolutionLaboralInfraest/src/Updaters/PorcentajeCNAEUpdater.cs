@@ -43,14 +43,14 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 }
             }
 
-            // Any failure while saving is swallowed, so none of the added rows are kept and no
-            // error reaches the caller.
+            // Any failure while saving is passed on to the caller, and none of the added rows are
+            // kept.
             try
             {
                 context.SaveChanges();
             }
             // ReSharper disable EmptyGeneralCatchClause
-            catch (Exception) { }
+            catch (Exception) { throw; }
             // ReSharper restore EmptyGeneralCatchClause
         }
 
