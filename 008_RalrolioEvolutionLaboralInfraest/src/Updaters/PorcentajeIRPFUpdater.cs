@@ -32,12 +32,12 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         };
 
         /// <summary>
-        /// Existing rows are matched by Anyo alone, so rows with the same year share one
-        /// identifier.
+        /// Existing rows are matched by Anyo and Diputacion, so each diputacion keeps its own
+        /// rate per year.
         /// </summary>
         protected override Expression<Func<PorcentajeIRPF, object>> Identifier
         {
-            get { return x => x.Anyo; }
+            get { return x => new { x.Anyo, x.Diputacion }; }
         }
     }
 }
