@@ -119,12 +119,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
         private void CCCPorDefectoVariaciones(System.Data.Entity.DbContext context)
         {
-            // Only centres with at least one change lacking an account code are loaded, but inside
-            // the loop every change of such a centre is reassigned, including ones that already
-            // had a code.
+            // Only centres with at least one change lacking an account code are loaded, and inside
+            // the loop only the changes of such a centre that lack a code are reassigned.
             foreach (Centro centro in context.Set<Centro>().Where(c => c.Variaciones.Where(v => v.CuentaCotizacion == null || v.CuentaCotizacion.Length == 0).Count() > 0).ToList())
             {
-                foreach (Variacion variacion in centro.Variaciones)
+                foreach (Variacion variacion in centro.Variaciones.Where(v => v.CuentaCotizacion == null || v.CuentaCotizacion.Length == 0))
                 {
                     // Accounts are tried in a fixed order, Provisional first, then General,
                     // Agraria, Mina and Mar; the first non-empty code wins, and if all are empty
