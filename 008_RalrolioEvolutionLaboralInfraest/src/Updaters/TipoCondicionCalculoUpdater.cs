@@ -293,7 +293,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 dbSolicitudes.Add(condicion);
             }
 
-            condicion = new TipoCondicionCalculoTrabajador("44", "El trabajador no se informará en plataformas web", 44);
+            condicion = new TipoCondicionCalculoTrabajador("44", "El trabajador no se informará en plataformas web", 38);
             if (!dbSolicitudes.Any(x => x.Codigo == condicion.Codigo))
             {
                 dbSolicitudes.Add(condicion);
