@@ -42,13 +42,13 @@ public class TipoTrabajadoresExcluidosCotizacionDesempleoUpdater : CsvUpdater<Ti
 
         try
         {
-            // Any save failure, such as a duplicate code, is swallowed, so a failed insert leaves
-            // no rows from this run and raises no error.
+            // Any save failure, such as a duplicate code, leaves no rows from this run and is
+            // passed on to the caller.
             context.SaveChanges();
         }
         catch (Exception)
         {
-            // ignore
+            throw;
         }
     }
 
