@@ -242,7 +242,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 {
                     var vacacionescotizadas_REA = new TRABAJADOR_TYPEDatos_VacacionesCotizadas_REA();
                     vacacionescotizadas_REA.GrupoCotizacion = null;
-                    vacacionescotizadas_REA.BaseCotizacionDesempleo = certificado.Trabajador.VacacionesBCC.ObtenerValorDeDecimal(false).PadLeft(9, '0');
+                    vacacionescotizadas_REA.BaseCotizacionDesempleo = certificado.Trabajador.VacacionesBCP.ObtenerValorDeDecimal(false).PadLeft(9, '0');
                     vacacionescotizadas_REA.NumDiasCotizados = certificado.Trabajador.VacacionesDias.ObtenerValorDeEntero().PadLeft(2, '0');
                     vacacionescotizadas_REA.NumJornadasCotizadas = "00";
                     vacacionescotizadas_REA.Observaciones = null;

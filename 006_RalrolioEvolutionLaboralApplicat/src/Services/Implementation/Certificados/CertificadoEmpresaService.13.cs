@@ -204,9 +204,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                     var vacacion_rea = new TRABAJADOR_TYPEDatos_VacacionesCotizadas_REA();
                     vacacion_rea.GrupoCotizacion = null;
                     // For daily contributors the agrarian vacation unemployment base is taken from
-                    // VacacionesBCC, not VacacionesBCP.
+                    // VacacionesBCP, as in the general branch.
                     if (certificado.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.PorDias)
-                        vacacion_rea.BaseCotizacionDesempleo = certificado.Trabajador.VacacionesBCC.ObtenerValorDeDecimal().PadLeft(9, '0');
+                        vacacion_rea.BaseCotizacionDesempleo = certificado.Trabajador.VacacionesBCP.ObtenerValorDeDecimal().PadLeft(9, '0');
                     vacacion_rea.NumDiasCotizados = ((decimal)certificado.Trabajador.VacacionesDias).ObtenerValorDeEntero().PadLeft(2, '0');
                     // Cotized workdays are always sent as "00" here, whatever the contribution
                     // type.
