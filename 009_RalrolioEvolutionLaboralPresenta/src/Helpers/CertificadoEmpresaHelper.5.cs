@@ -26,15 +26,15 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             if (datos.Trabajador.LineasBaseCotizacion != null)
                 if (datos.Trabajador.LineasBaseCotizacion.Count > tope)
-                    divisor = datos.Trabajador.LineasBaseCotizacion.Count / tope;
+                    divisor = (datos.Trabajador.LineasBaseCotizacion.Count - 1) / tope;
 
             // These running totals live outside the loop so they add up across every copy, not per
             // copy.
             decimal diasCotizados = 0;
             decimal salarioBase = 0;
 
-            // One copy per block of tope lines; divisor = Count / tope, so 8 lines give divisor 1
-            // and two copies, the second with an empty block. 17 lines give divisor 2 and three
+            // One copy per block of tope lines; divisor = (Count - 1) / tope, so 16 lines give
+            // divisor 1 and two copies of 8. 17 lines give divisor 2 and three
             // copies of 8, 8 and 1.
             for (int i = 0; i <= divisor; i++)
             {
@@ -191,7 +191,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         // that every copy's signature field has a different name.
                         form.RenameField("Firma_af_image", "Firma_af_image" + n);
 
-                        PdfHelper.AddImage(stamper, form, "Firma_af_image", datos.Empresa.Firma.Data);
+                        PdfHelper.AddImage(stamper, form, "Firma_af_image" + n, datos.Empresa.Firma.Data);
                     }
 
                     // The form stays unflattened, so the fields remain editable in the merged
