@@ -316,7 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     var num = 1;
                     // Up to seven rows, newest first, go into box 3. Row 8 is kept for holidays.
-                    foreach (var linea in datos.Trabajador.LineasBaseCotizacion.OrderByDescending(x => x.PeriodoBaseCotizacion))
+                    foreach (var linea in datos.Trabajador.LineasBaseCotizacionAntesDeLaFechaBaja.OrderByDescending(x => x.PeriodoBaseCotizacion))
                     {
                         var anio = "LET_3." + num.ToString() + "_Anio";
                         var mes = "LET_3." + num.ToString() + "_Mes";
