@@ -345,7 +345,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         }
 
                         // A total of zero or less leaves the field blank rather than printing 0.
-                        fields.SetField("3.3 Bas_pro", BaseDesempleoTotal > 0 ? BaseDesempleoTotal.Redondear().ToString() : string.Empty);
+                        fields.SetField("3.4 Bas_pro", BaseDesempleoTotal > 0 ? BaseDesempleoTotal.Redondear().ToString() : string.Empty);
                         fields.SetField("3.4 Obs", "");
                     }
                 }

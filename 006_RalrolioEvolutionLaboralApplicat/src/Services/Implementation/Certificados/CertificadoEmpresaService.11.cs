@@ -134,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                             break;
                         }
                     }
-                    fields.SetField("3.3 Bas_pro", basecotmes3 > 0 ? basecotmes3.ToString() : string.Empty);
+                    fields.SetField("3.4 Bas_pro", basecotmes3 > 0 ? basecotmes3.ToString() : string.Empty);
                     fields.SetField("3.4 Obs", "");
                 }
 
