@@ -709,10 +709,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     fields.SetField("BOTON_TPCON19", datos.CodigoContrato.ToString());
                     fields.SetField("Texto69360", datos.ClausulasContrato.PuestoTrabajo.Safe());
                     fields.SetField("Texto70", datos.ClausulasContrato.Categoria != null ? datos.ClausulasContrato.Categoria.Descripcion.Safe() : string.Empty);
-                    // This writes to the caller's DTO, replacing DireccionDomSocCentro with just
-                    // the bracketed town. The address itself is lost for later use.
-                    datos.ClausulasContrato.DireccionDomSocCentro = (datos.PoblacionCentroTrabajo != null ? "  (" + datos.PoblacionCentroTrabajo.Nombre.Safe() + ")" : string.Empty);
-                    fields.SetField("Texto88", datos.ClausulasContrato.DireccionDomSocCentro.Safe());
+                    // The address is shown with the bracketed town after it, without changing
+                    // DireccionDomSocCentro on the caller's DTO.
+                    var direccionCentro = datos.ClausulasContrato.DireccionDomSocCentro.Safe() + (datos.PoblacionCentroTrabajo != null ? "  (" + datos.PoblacionCentroTrabajo.Nombre.Safe() + ")" : string.Empty);
+                    fields.SetField("Texto88", direccionCentro);
                 }
                 else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_MenoresJovenesCentrosMenosres)
                 {
@@ -721,8 +721,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     fields.SetField("BOTON_TPCON20", datos.CodigoContrato.ToString());
                     fields.SetField("Texto91", datos.ClausulasContrato.PuestoTrabajo.Safe());
                     fields.SetField("Texto92", datos.ClausulasContrato.Categoria != null ? datos.ClausulasContrato.Categoria.Descripcion.Safe() : string.Empty);
-                    datos.ClausulasContrato.DireccionDomSocCentro = (datos.PoblacionCentroTrabajo != null ? "  (" + datos.PoblacionCentroTrabajo.Nombre.Safe() + ")" : string.Empty);
-                    fields.SetField("Texto94", datos.ClausulasContrato.DireccionDomSocCentro.Safe());
+                    var direccionCentro = datos.ClausulasContrato.DireccionDomSocCentro.Safe() + (datos.PoblacionCentroTrabajo != null ? "  (" + datos.PoblacionCentroTrabajo.Nombre.Safe() + ")" : string.Empty);
+                    fields.SetField("Texto94", direccionCentro);
                 }
                 else if (datos.ModalidadContrato == ModalidadContratoEnum.ModalidadContratoEnum_Temporal_OtrasSituaciones)
                 {
