@@ -160,7 +160,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     reader = new PdfReader(file);
 
-                    foreach (var formName in reader.AcroFields.Fields.Keys)
+                    foreach (var formName in reader.AcroFields.Fields.Keys.ToList())
                     {
                         // Each temporary PDF comes from the same template and carries the same
                         // field names. Adding a suffix unique to this file keeps PdfCopy from
@@ -331,7 +331,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                     reader = new PdfReader(file);
 
-                    foreach (var formName in reader.AcroFields.Fields.Keys)
+                    foreach (var formName in reader.AcroFields.Fields.Keys.ToList())
                     {
                         // Field names from every notice get the suffix "_1", "_2" and so on in
                         // file order, so the forms stay distinct once they are copied into one
