@@ -290,10 +290,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Si movemos movemos trabajadores de Marruecos, el contrato sera generado con el lenguaje correspondiente
                 if (agregarIdiomaCorrespondiente && t.Nacionalidad == "MARRUECOS")
                 {
-                    // The Arabic file uses the same second-level timestamp, so several Moroccan
-                    // workers processed within one second share this path and each overwrites the
-                    // previous one's file, while the path is added to the list again.
-                    var rutaArabe = rutaInformes + "\\_ContratosArabe_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".pdf";
+                    // The Arabic file uses a second-level timestamp plus the current list position,
+                    // so several Moroccan workers processed within one second get distinct paths.
+                    var rutaArabe = rutaInformes + "\\_ContratosArabe_" + DateTime.Now.ToString("yyyyMMddHHmmss") + "_" + rutasArchivos.Count.ToString() + ".pdf";
 
                     // Contract code 402 always gets the Arabic contract; other codes get it only
                     // if permanent with a discontinuous schedule, and every other combination gets
