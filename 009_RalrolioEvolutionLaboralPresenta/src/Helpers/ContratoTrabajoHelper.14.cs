@@ -351,7 +351,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             TipoComunicacionContratoEnum tipoComunicacion, bool fijoDiscontinuo = false)
         {
             // Filtramos el proceso en función del código de contrato que le corresponda
-            var anyosLaborales = datos.FechaInicioContrato.Value.AddTicks(-datos.FechaNacimiento.Value.Ticks);
+            var anyosLaborales = datos.FechaInicioContrato.Value.AddTicks(-datos.FechaNacimiento.GetValueOrDefault().Ticks);
             int edad = anyosLaborales.Year;
             var artd = string.Empty;
             if (fijoDiscontinuo)

@@ -22,8 +22,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 		/// <summary>
 		/// Fills the seasonal-permanent contract form into a temporary file, then copies pages 1-3,
 		/// page 4 only for ModalidadContratoEnum.ModalidadContratoEnum_Indefinido_IndefinidoOrdinario, and page 5 into rutaFichero, deleting
-		/// the temporary files afterwards. FechaNacimiento and FechaInicioContrato must both have
-		/// values, or reading .Value throws before any field is written.
+		/// the temporary files afterwards. FechaInicioContrato must have a value, or reading
+		/// .Value throws before any field is written.
 		/// </summary>
 		private void GenerarContratoTrabajoArabeFijoDiscontinuoPdf(ContratoTrabajoDto datos, string rutaFichero, TipoComunicacionContratoEnum tipoComunicacion)
         {
@@ -53,7 +53,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 var form = stamper.AcroFields;
 
                 
-                var fechaNacimiento = datos.FechaNacimiento.Value;
+                var fechaNacimiento = datos.FechaNacimiento.GetValueOrDefault();
 
                 var fechaInicioContrato = datos.FechaInicioContrato.Value;
 
@@ -211,9 +211,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 form.SetField("FX_INICIO", datos.FechaInicioContrato.HasValue ? datos.FechaInicioContrato.Value.ToString("dd/MM/yyyy") : string.Empty);
                 form.SetField("Texto 38", datos.ClausulasContrato.DiasPeriodoPrueba.Safe() + (!string.IsNullOrEmpty(datos.ClausulasContrato.DiasPeriodoPrueba) ? " día/s" : string.Empty));
                 string cadenaSegunConvenio = ResourceProviderFactory.TranslateLabel("SegunConvenio");
-                // RetribucionTotal in the caller's DTO is always overwritten with the "per
-                // agreement" label, so Texto 39 shows that label whether or not IsJaltaTo is set.
-                datos.ClausulasContrato.RetribucionTotal = cadenaSegunConvenio;
+                // When IsJaltaTo is set, RetribucionTotal in the caller's DTO is overwritten with
+                // the "per agreement" label, which Texto 39 then shows.
+                if (isJaltaTo)
+                    datos.ClausulasContrato.RetribucionTotal = cadenaSegunConvenio;
 
                 form.SetField("Texto 39", isJaltaTo ? cadenaSegunConvenio : datos.ClausulasContrato.RetribucionTotal.Safe());
                 form.SetField("Texto 40", isJaltaTo ? cadenaSegunConvenio : datos.ClausulasContrato.TipoRetribucionTotal.Safe());
