@@ -177,7 +177,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                         // Each field gets a "__X" suffix before copying, so the copied pages keep
                         // no names that clash with other forms merged later.
-                        foreach (string name in readerPantallas.AcroFields.Fields.Keys)
+                        foreach (string name in new System.Collections.Generic.List<string>(readerPantallas.AcroFields.Fields.Keys))
                         {
                             readerPantallas.AcroFields.RenameField(name, name + "__X");
                         }
