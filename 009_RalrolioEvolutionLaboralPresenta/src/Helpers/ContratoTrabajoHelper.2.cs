@@ -293,8 +293,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             contratos.CONTRATO_405 = contrato405List.ToArray();
             contratos.CONTRATO_406 = contrato406List.ToArray();
             contratos.CONTRATO_407 = contrato407List.ToArray();
+            contratos.CONTRATO_409 = contrato409List.ToArray();
             contratos.CONTRATO_410 = contrato410List.ToArray();
             contratos.CONTRATO_412 = contrato412List.ToArray();
+            contratos.CONTRATO_413 = contrato413List.ToArray();
             contratos.CONTRATO_420 = contrato420List.ToArray();
             contratos.CONTRATO_421 = contrato421List.ToArray();
             contratos.CONTRATO_430 = contrato430List.ToArray();
@@ -306,7 +308,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             contratos.CONTRATO_503 = contrato503List.ToArray();
             contratos.CONTRATO_505 = contrato505List.ToArray();
             contratos.CONTRATO_506 = contrato506List.ToArray();
+            contratos.CONTRATO_507 = contrato507List.ToArray();
+            contratos.CONTRATO_509 = contrato509List.ToArray();
             contratos.CONTRATO_510 = contrato510List.ToArray();
+            contratos.CONTRATO_513 = contrato513List.ToArray();
             contratos.CONTRATO_520 = contrato520List.ToArray();
             contratos.CONTRATO_521 = contrato521List.ToArray();
             contratos.CONTRATO_530 = contrato530List.ToArray();

@@ -39,9 +39,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
         
         private CONTRATO407TYPE[] cONTRATO_407Field;
         
+        private CONTRATO409TYPE[] cONTRATO_409Field;
+        
         private CONTRATO410TYPE[] cONTRATO_410Field;
         
         private CONTRATO412TYPE[] cONTRATO_412Field;
+        
+        private CONTRATO413TYPE[] cONTRATO_413Field;
         
         private CONTRATO420TYPE[] cONTRATO_420Field;
         
@@ -65,7 +69,13 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
         
         private CONTRATO506TYPE[] cONTRATO_506Field;
         
+        private CONTRATO507TYPE[] cONTRATO_507Field;
+        
+        private CONTRATO509TYPE[] cONTRATO_509Field;
+        
         private CONTRATO510TYPE[] cONTRATO_510Field;
+        
+        private CONTRATO513TYPE[] cONTRATO_513Field;
         
         private CONTRATO520TYPE[] cONTRATO_520Field;
         
@@ -247,6 +257,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
             }
         }
         
+        [System.Xml.Serialization.XmlElementAttribute("CONTRATO_409", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public CONTRATO409TYPE[] CONTRATO_409 {
+            get {
+                return this.cONTRATO_409Field;
+            }
+            set {
+                this.cONTRATO_409Field = value;
+            }
+        }
+        
         [System.Xml.Serialization.XmlElementAttribute("CONTRATO_410", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public CONTRATO410TYPE[] CONTRATO_410 {
             get {
@@ -264,6 +284,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
             }
             set {
                 this.cONTRATO_412Field = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("CONTRATO_413", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public CONTRATO413TYPE[] CONTRATO_413 {
+            get {
+                return this.cONTRATO_413Field;
+            }
+            set {
+                this.cONTRATO_413Field = value;
             }
         }
         
@@ -377,6 +407,26 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
             }
         }
         
+        [System.Xml.Serialization.XmlElementAttribute("CONTRATO_507", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public CONTRATO507TYPE[] CONTRATO_507 {
+            get {
+                return this.cONTRATO_507Field;
+            }
+            set {
+                this.cONTRATO_507Field = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("CONTRATO_509", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public CONTRATO509TYPE[] CONTRATO_509 {
+            get {
+                return this.cONTRATO_509Field;
+            }
+            set {
+                this.cONTRATO_509Field = value;
+            }
+        }
+        
         [System.Xml.Serialization.XmlElementAttribute("CONTRATO_510", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
         public CONTRATO510TYPE[] CONTRATO_510 {
             get {
@@ -384,6 +434,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
             }
             set {
                 this.cONTRATO_510Field = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute("CONTRATO_513", Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public CONTRATO513TYPE[] CONTRATO_513 {
+            get {
+                return this.cONTRATO_513Field;
+            }
+            set {
+                this.cONTRATO_513Field = value;
             }
         }
         
