@@ -421,6 +421,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 DATOS_RDL_4_2013 = GetDatosRDL42013(datos),
                 DATOS_RDL_GARANTIA_JUVENIL = GetDatosRDLGarantiaJuvenil(datos),
                 DATOS_RDL_13_2020 = GetDatosRDL132020(datos),
+                DATOS_AYUDA_ACOMP_SNGJ = GetDatosAyudaSNGJ(datos),
                 DATOS_COMUNICA_COPIA_BASICA = GetDatosComunicaCopiaBasica(datos),
                 DATOS_USOLIBRE_EMPRESA = GetDatosUsoLibreEmpresa(datos)
 

@@ -45,6 +45,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
         
         private DATOS_RDL_13_2020TYPE dATOS_RDL_13_2020Field;
         
+        private DATOS_AYUDA_ACOMP_SNGJTYPE dATOS_AYUDA_ACOMP_SNGJField;
+        
         private DATOS_COMUNICA_COPIA_BASICATYPE dATOS_COMUNICA_COPIA_BASICAField;
         
         private DATOS_USOLIBRE_EMPRESATYPE dATOS_USOLIBRE_EMPRESAField;
@@ -236,6 +238,16 @@ namespace Ralrolio.Evolution.Laboral.Domain.XML.Contratos {
             }
             set {
                 this.dATOS_RDL_13_2020Field = value;
+            }
+        }
+        
+        [System.Xml.Serialization.XmlElementAttribute(Form=System.Xml.Schema.XmlSchemaForm.Unqualified)]
+        public DATOS_AYUDA_ACOMP_SNGJTYPE DATOS_AYUDA_ACOMP_SNGJ {
+            get {
+                return this.dATOS_AYUDA_ACOMP_SNGJField;
+            }
+            set {
+                this.dATOS_AYUDA_ACOMP_SNGJField = value;
             }
         }
         
