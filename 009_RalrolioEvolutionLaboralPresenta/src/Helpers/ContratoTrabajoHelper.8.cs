@@ -49,12 +49,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Subtracting the birth ticks from the start date gives a DateTime counted from
                 // year 1, so Year - 1 is the number of full years. For a birth date of 15/06/1980
                 // and a start of 14/06/2025 the result falls in year 45, giving an age of 44; from
-                // 15/06/2025 onward it gives 45. Both dates must have values here, or .Value
-                // throws before any field is written.
-                var edad = datos.FechaInicioContrato.Value.AddTicks(-datos.FechaNacimiento.Value.Ticks);
+                // 15/06/2025 onward it gives 45. When either date is missing, no age is computed.
+                var edad = datos.FechaInicioContrato.HasValue && datos.FechaNacimiento.HasValue ? datos.FechaInicioContrato.Value.AddTicks(-datos.FechaNacimiento.Value.Ticks) : (DateTime?)null;
                 // This age is the only one used by the incentive rules below: the cut at 45 for
                 // Interinidad and Desempleados, and the cut at 30 for Especial.
-                var difSexage = edad.Year -1;
+                var difSexage = edad.HasValue ? edad.Value.Year - 1 : (int?)null;
 
                 if (tipoComunicacion == TipoComunicacionContratoEnum.CopiaBasica)
                 {
