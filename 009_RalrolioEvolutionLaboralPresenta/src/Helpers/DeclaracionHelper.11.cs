@@ -123,8 +123,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 for (int i = 0; i < numDocumentos; i++)
                 {
                     var indiceActual = i;
-                    // The working-page index is remapped for the values 2, 3, 22, 33, 222 and 333
-                    // before it is used as a suffix for file names and renamed fields; the
+                    // The working-page index is given a leading digit 1 before it is used as a
+                    // suffix for file names and renamed fields; the
                     // original index is kept in indiceActual and restored at the end of each pass,
                     // so the loop still runs exactly numDocumentos times.
                     if (i == 2) { i = 8888; }
@@ -133,6 +133,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     if (i == 33) { i = 99999; }
                     if (i == 222) { i = 888888; }
                     if (i == 333) { i = 999999; }
+                    i = int.Parse("1" + indiceActual);
                     // temporary path for each iTextSharp working document. Each loop adds a new working document to list
                     string fullFileName2 = PdfHelper.GetTempFilePath("Modelo296_" + i + DateTime.Now.ToString("ddMMyyyyhhmmss") + ".pdf");
 
@@ -163,8 +164,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             {
                                 // For the first recipient slot on a page the template field has no
                                 // number suffix, and for slots 2 and 3 it ends in "2" or "3"; the
-                                // page index is then appended. Example: on page 1, slot 2 becomes
-                                // "NIFperceptor21".
+                                // page suffix is then appended. Example: on page 1 (suffix 11),
+                                // slot 2 becomes "NIFperceptor211".
                                 pdfFormFields.RenameField("NIFperceptor" + (j == 1 ? string.Empty : j.ToString()), "NIFperceptor" + (j == 1 ? string.Empty : j.ToString()) + i);
                                 pdfFormFields.SetField("NIFperceptor" + (j == 1 ? string.Empty : j.ToString()) + i, modelo.Registros[indiceRegistro].NIF.Safe());
                                 // The representative's field takes an underscore too, since the
