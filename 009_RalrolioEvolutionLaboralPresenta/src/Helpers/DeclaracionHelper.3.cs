@@ -56,8 +56,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 fields.SetField("Trimestre", modelo.Periodo != null && modelo.Periodo.EsTrimestral ? modelo.Periodo.Codigo.Safe().ToString() : string.Empty);
                 fields.SetField("Nombre", modelo.Apellidos.Safe() + " " + modelo.Nombre.Safe());
                 fields.SetField("NifCif", modelo.NifCif.Safe());
-                // Telephone is guarded against a missing company or tax address, but the town
-                // field below dereferences both without a check.
+                // Telephone is guarded against a missing company or tax address, as is the town
+                // field below.
                 fields.SetField("Telefono", (dto.Empresa != null && dto.Empresa.DomicilioFiscal != null) ? dto.Empresa.DomicilioFiscal.Telefono.Safe() : string.Empty);
 
                 //Formas De Pago
@@ -75,7 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 }
                 fields.SetField("CCC", modelo.IBAN.Safe());
 
-                fields.SetField("poblacion", dto.Empresa.DomicilioFiscal.PoblacionNombre.Safe());
+                fields.SetField("poblacion", (dto.Empresa != null && dto.Empresa.DomicilioFiscal != null) ? dto.Empresa.DomicilioFiscal.PoblacionNombre.Safe() : string.Empty);
                 fields.SetField("dia", DateTime.Now.ToString("dd"));
                 // "MMMM" gives the month name in the current culture, so the language of the
                 // printed month follows the user's culture settings.
