@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 // The date text uses the current culture's month names. A Spanish culture gives
                 // text such as "Donostia a 05 de marzo de 2024".
-                string lugarfecha = empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd de MMMM de yyyy");
+                string lugarfecha = empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy");
                 formdata.SetField("LugarFecha", lugarfecha);
 
                 //Firma imagen

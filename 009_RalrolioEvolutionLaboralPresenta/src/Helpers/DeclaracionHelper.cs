@@ -269,7 +269,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
                 // The place and date are written as one line: the town, then " a ", then today's
                 // date with a four-digit year.
-                form.SetField("LugarFecha", (string)ObjectExtensions.Safe((object)dto.Empresa.DomicilioFiscal.PoblacionNombre) + " a " + DateTime.Now.ToString("dd de MMMM de yyyy"));
+                form.SetField("LugarFecha", (string)ObjectExtensions.Safe((object)dto.Empresa.DomicilioFiscal.PoblacionNombre) + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy"));
 
                 if (dto.Empresa.Firma != null)
                 {

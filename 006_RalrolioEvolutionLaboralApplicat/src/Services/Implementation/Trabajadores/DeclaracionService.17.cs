@@ -447,7 +447,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 // The place is taken from the fiscal address of the company. The date is the print
                 // date, written in the current culture, for example "Donostia a 05 de marzo de
                 // 2024".
-                pdfFormFields.SetField("LugarFecha", empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd de MMMM de yyyy"));
+                pdfFormFields.SetField("LugarFecha", empresa.Empresa.DomicilioFiscal.PoblacionNombre.Safe() + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy"));
 
                 if (empresa.Empresa.Firma != null)
                     PdfHelper.AddImage(pdfStamper, pdfFormFields, "Firma_af_image", empresa.Empresa.Firma.Data);
