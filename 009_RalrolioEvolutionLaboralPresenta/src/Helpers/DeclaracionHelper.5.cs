@@ -342,7 +342,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             pdfFormFields.SetField("Ascendientes <75 años entero" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesMenos75Entero.ToString());
 
                             pdfFormFields.RenameField("Ascendientes >75 años total" + (registro == 1 ? string.Empty : registro.ToString()), "Ascendientes >75 años total" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString());
-                            pdfFormFields.SetField("Ascendientes >75 años total" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesMenos75.ToString());
+                            pdfFormFields.SetField("Ascendientes >75 años total" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesMas75.ToString());
 
                             pdfFormFields.RenameField("Ascendientes >75 años entero" + (registro == 1 ? string.Empty : registro.ToString()), "Ascendientes >75 años entero" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString());
                             pdfFormFields.SetField("Ascendientes >75 años entero" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesMas75Entero.ToString());
@@ -357,7 +357,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             pdfFormFields.SetField("Ascendientes MovRed total" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesDisc33_65MovRed.ToString());
 
                             pdfFormFields.RenameField("Ascendientes MovRed entero" + (registro == 1 ? string.Empty : registro.ToString()), "Ascendientes MovRed entero" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString());
-                            pdfFormFields.SetField("Ascendientes MovRed entero" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesDisc33_65Entero.ToString());
+                            pdfFormFields.SetField("Ascendientes MovRed entero" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesDisc33_65MovRedEntero.ToString());
 
                             pdfFormFields.RenameField("Ascendientes >65 total" + (registro == 1 ? string.Empty : registro.ToString()), "Ascendientes >65 total" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString());
                             pdfFormFields.SetField("Ascendientes >65 total" + (registro == 1 ? string.Empty : registro.ToString()) + j1.ToString(), modelo.Registros[p1].AscendientesDiscMas65.ToString());
