@@ -116,22 +116,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // restore i afterwards. From here on, i serves only as the field-name and
                 // file-name suffix.
                 int numhoja = i;
-                // Slot fields 2 and 3 are already named "Clave2" or "Clave3". With suffix 2 the
-                // slot-2 field would become "Clave22", which is the name slot 1 gets on sheet 22.
-                // Suffixes 2, 3, 22, 33, 222 and 333 are swapped for values that cannot produce
-                // such clashes.
-                if (i == 2)
-                    i = 8888;
-                if (i == 3)
-                    i = 9999;
-                if (i == 22)
-                    i = 88888;
-                if (i == 33)
-                    i = 99999;
-                if (i == 222)
-                    i = 888888;
-                if (i == 333)
-                    i = 999999;
+                // Slot fields 2 and 3 are already named "Clave2" or "Clave3". The suffix is
+                // offset so every sheet's suffix has the same number of digits, and a slot-2 or
+                // slot-3 name can never equal the slot-1 name of another sheet.
+                i = numhoja + 1000000;
 
                 // Per-sheet totals add the unrounded amounts and are rounded once at the end. So a
                 // sheet total can differ slightly from the sum of the rounded figures printed on
@@ -292,8 +280,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 PDFparaImposicionesModelo.Add(PDFpara3DatosIndv);
                 // cerramos plantilla individual a la hoja actual
                 reader1.Close();
-                // For a swapped suffix, i is set back to the real sheet index so that the loop's
-                // i++ moves on to the next sheet. Other values go straight to the next pass.
+                // i is set back to the real sheet index so that the loop's i++ moves on to the
+                // next sheet.
                 switch (i)
                 {
                     case 8888:
@@ -307,6 +295,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             break;
                         }
                     default:
+                        i = numhoja;
                         continue;
                 }
             }
