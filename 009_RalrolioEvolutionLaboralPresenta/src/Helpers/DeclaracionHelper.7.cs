@@ -143,6 +143,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     i = 888888;
                 if (i == 333)
                     i = 999999;
+                // Every other sheet gets a leading 1 in its suffix, so a slot 2 or 3 name of one
+                // sheet (e.g. sheet 0 slot 2) can never equal the slot 1 name of another (sheet 20).
+                if (i == j)
+                    i = int.Parse("1" + j);
 
                 // The file name uses the suffix and a timestamp with second resolution, so sheets
                 // made in the same second still get distinct temp files.
@@ -310,6 +314,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Set the pointer back.
                 if (i == 8888 || i == 88888 || i == 888888) { i = j; }
                 if (i == 9999 || i == 99999 || i == 999999) { i = j; }
+                i = j;
             }
 
             PdfImportedPage pdfContentMerge = null;
