@@ -427,7 +427,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
                             form.SetField(("IngresosACuentaRepercutidos" 
                                             + (((i == 1) 
                                             ? string.Empty
-                                            : i.ToString()) + c.ToString())), modelo.Registros[count].ILTIngresoACuentaRepercutido.Redondear().ToString());
+                                            : i.ToString()) + c.ToString())), modelo.Registros[count].IngresoACuentaRepercutido.Redondear().ToString());
                             form.RenameField(("PercepcionILT" 
                                             + ((i == 1) 
                                             ? string.Empty
