@@ -143,7 +143,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // also end in "2", so the raw index could rebuild a name used on another page. For
                 // example, "NIF perceptor" + "2" on page 2 gives "NIF perceptor22", which equals
                 // "NIF perceptor" + page 22. The indexes 2, 3, 20–29, 33, 222 and 333 are
-                // therefore mapped to large, distinct numbers.
+                // therefore mapped to large, distinct numbers, and every other index gets a
+                // leading 1.
                 if (j1 == 2)
                 {
                     j1 = 8888;
@@ -169,6 +170,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 if (j1 >= 20 && j1 < 30)
                 {
                     j1 = 7777 + j1;
+                }
+                if (j1 == f1)
+                {
+                    j1 = int.Parse("1" + f1);
                 }
 
                 // The remapped index and a timestamp go into the temp name, so each page gets its

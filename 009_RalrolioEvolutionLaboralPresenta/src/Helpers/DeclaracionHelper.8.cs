@@ -245,6 +245,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
                 if ((c == 333)) {
                     c = 999999;
                 }
+                // Every other page gets a leading 1, so slot 2 of one page (e.g. page 0) never
+                // takes the slot 1 name of another (page 20).
+                if ((c == cx)) {
+                    c = int.Parse(("1" + cx));
+                }
                 decimal percepcionesPag = 0;
                 decimal retencionesPag = 0;
                 // The temp name includes c and a timestamp to the second. Each page therefore gets
@@ -280,8 +285,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers {
                         if ((modelo.Registros.Count > count)) {
                             // The template's second payee slot uses the same field names with "2"
                             // appended, while the first slot has no number. For example, slot 2 on
-                            // the page with c = 1 becomes "NIFDeclarado21" and slot 1 becomes
-                            // "NIFDeclarado1". Renaming must happen before SetField, because the
+                            // the page with c = 11 becomes "NIFDeclarado211" and slot 1 becomes
+                            // "NIFDeclarado11". Renaming must happen before SetField, because the
                             // new name is the one that gets filled.
                             form.RenameField(("NIFDeclarado" 
                                             + ((i == 1) 
