@@ -41,6 +41,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         this.importe = m;
                         this.IsSelected = true;
                         this.NotifyChanges();
+                        this.NotifyOfPropertyChange(() => this.Importe);
                     }
                     else
                     {
