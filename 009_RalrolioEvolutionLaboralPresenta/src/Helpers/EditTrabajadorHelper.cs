@@ -215,11 +215,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 				return;
 
 			// Only one item keeps BrutoNetoTrabajador; items with another master code are cleared.
-			// The current item's master must be non-null because its Codigo is read here.
+			// An item with no master yet counts as a different code from every other item.
 			var setBrutoNetoNulls = SelectedFicha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Where(
 				x => x.ConceptoSalarialMaestro != null
 				     && x.BrutoNetoTrabajador.HasValue
-				     && x.ConceptoSalarialMaestro.Codigo != concepto.ConceptoSalarialMaestro.Codigo).ToList();
+				     && (concepto.ConceptoSalarialMaestro == null
+				         || x.ConceptoSalarialMaestro.Codigo != concepto.ConceptoSalarialMaestro.Codigo)).ToList();
 
 			if (setBrutoNetoNulls.Any())
 			{
