@@ -44,7 +44,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // The company is looked up by the province followed by the account number, without the
             // regime, which only appears in the report's CCC parameter.
             var empresaLaboralDto = ContainerBootstrapper.Resolve<ILecturaFicheroRLCService>().ObtenerEmpresaPorCcc(fichero.RLC.Liquidacion.Ccc.Provincia + fichero.RLC.Liquidacion.Ccc.Numero);
-            if ((empresaLaboralDto != null && empresaLaboralDto.ParametrizacionAsesorDesk != null && empresaLaboralDto.ParametrizacionAsesorDesk.UpSegurosSocialesAutomatico) || isManual)
+            if (empresaLaboralDto != null && ((empresaLaboralDto.ParametrizacionAsesorDesk != null && empresaLaboralDto.ParametrizacionAsesorDesk.UpSegurosSocialesAutomatico) || isManual))
             {
                 var ccc = fichero.RLC.Liquidacion.Ccc.Provincia + fichero.RLC.Liquidacion.Ccc.Numero;
                 // The period is always the first day of the "from" month; a non-numeric year or
