@@ -194,8 +194,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Helpers
 
         private void MonitorDirectoryAEAT_OnCreated(object source, FileSystemEventArgs e)
         {
-            // Any failure while importing a declaration is swallowed, so one bad file does not
-            // stop the watcher, and nothing is reported.
+            // Any failure while importing a declaration is logged and not rethrown, so one bad
+            // file does not stop the watcher.
             try
             {
                 #region Declaraciones Laborales
@@ -204,8 +204,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Helpers
 
                 #endregion
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError("Declaration file '{0}' could not be stored: {1}", e.FullPath, ex);
             }
         }
     }

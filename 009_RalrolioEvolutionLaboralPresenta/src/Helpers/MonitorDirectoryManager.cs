@@ -193,16 +193,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// </summary>
         private void MonitorDirectoryAEAT_OnCreated(object source, FileSystemEventArgs e)
         {
-            // Failures while filing a declaration are swallowed so one bad file does not stop the
-            // watcher or surface on its thread.
+            // Failures while filing a declaration are logged and not rethrown so one bad file does
+            // not stop the watcher or surface on its thread.
             try
             {
                 // A fresh helper per event, built with the currently resolved service.
                 var declaracionHelper = new DeclaracionHelper(DeclaracionService);
                 declaracionHelper.UpDocumentoLaboralDeclaracionAsesorDesk(e.FullPath);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                System.Diagnostics.Trace.TraceError("Declaration file '{0}' could not be stored: {1}", e.FullPath, ex);
             }
         }
 
