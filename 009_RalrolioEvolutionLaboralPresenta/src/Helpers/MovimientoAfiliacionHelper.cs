@@ -25,8 +25,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         }
 
         /// <summary>
-        /// Every movement in the list is marked as sent once writing is attempted, even if the file
-        /// could not be written.
+        /// Every movement in the list is marked as sent once the content has been written to the
+        /// file.
         /// </summary>
         public string CrearFicheroMovimientoAfiliacion(IList<AFIDto> movimientos, string winSuitVersion, AutorizadoSistemaRedDto autorizado)
         {
@@ -268,6 +268,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             #endregion
 
             StreamWriter swFicheroMensaje = null;
+            bool escrito = false;
             try
             {
                 // Accents are stripped from the whole content before writing.
@@ -277,6 +278,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // existing file with the same name.
                 swFicheroMensaje = new StreamWriter(fullFileName);
                 swFicheroMensaje.Write(contenido);
+                escrito = true;
             }
             catch(Exception ex)
             {
@@ -290,8 +292,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     swFicheroMensaje.Close();
                 }
 
-                // Runs in the finally block, so status is saved as sent whether the write
-                // succeeded or threw.
+                // Runs in the finally block, but status is only saved as sent when the write
+                // succeeded.
+                if (escrito)
                 foreach (var mov in movimientos)
                 {
                     mov.Estado = EstadoEnum.Enviado;
