@@ -308,9 +308,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             if (incluirCartaFiniquitos)
             {
-                // The letter is built from the first receipt only, so callers passing the flag
-                // must supply a non-empty list whose first item is the severance receipt.
-                var cartaFiniquitoReport = this.GetCartaFiniquito(nominaDto, sueldos[0], cultureCode);
+                // The letter is built from the severance receipt of the record, or from the first
+                // receipt when the record has none.
+                var cartaFiniquitoReport = this.GetCartaFiniquito(nominaDto, nominaDto.ReciboFiniquito ?? sueldos[0], cultureCode);
                 reportBase.Pages.AddRange(cartaFiniquitoReport.Pages);
             }
 

@@ -504,7 +504,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
         /// <summary>
         /// Renders one page set per payroll, in list order. When incluirCartaFiniquitos is set, the
-        /// letter is built from sueldos[0] only, so the list must not be empty.
+        /// letter is built from the severance receipt of sueldos[0], or from sueldos[0] itself when
+        /// it has none, so the list must not be empty.
         /// </summary>
         public void ExportPdf(
             string rutaFichero,
@@ -526,7 +527,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
             if (incluirCartaFiniquitos)
             {
-                var reportFiniquitos = this.GetCartaFiniquito(sueldos[0], cultureCode);                
+                var reportFiniquitos = this.GetCartaFiniquito(sueldos[0].ReciboFiniquito ?? sueldos[0], cultureCode);                
                 report.Pages.AddRange(reportFiniquitos.Pages);
             }
 
