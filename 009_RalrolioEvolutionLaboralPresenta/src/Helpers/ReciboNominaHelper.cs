@@ -765,10 +765,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 nominasDelMes.Add(nominaDto);
             }
 
-            // The main file holds only this payroll. The settlement letter goes into it only when
-            // the settlement is not separate.
+            // The main file holds this payroll, merged with the month's other payrolls and
+            // liquidations when that applies. The settlement letter goes into it only when the
+            // settlement is not separate.
             string rutaMesFicheroNomina = Path.Combine(path, nombreFichero + "_Nomina.pdf");
-            this.ExportPdf(rutaMesFicheroNomina, new List<NominaDto> { nominaDto }, nominaDto.ImprimirCartaDeFiniquitos && nominaDto.ReciboFiniquito != null && !nominaDto.ReciboFiniquito.ReciboSeparado, cultureCode);
+            this.ExportPdf(rutaMesFicheroNomina, nominasDelMes, nominaDto.ImprimirCartaDeFiniquitos && nominaDto.ReciboFiniquito != null && !nominaDto.ReciboFiniquito.ReciboSeparado, cultureCode);
             if (File.Exists(rutaMesFicheroNomina))
             {
                 resultado.Add(rutaMesFicheroNomina);
