@@ -51,15 +51,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         public RegimenEnum? Regimen
         {
             get { return regimen; }
-            // Only a real change is processed. Switching to Agrario changes what
+            // Only a real change is processed. Switching to or from Agrario changes what
             // CausasBajaCertEmpresa returns, so views bound to it are told to read it again.
             set
             {
                 if (regimen != value)
                 {
+                    RegimenEnum? anterior = regimen;
                     regimen = value;
 
-                    if (regimen == RegimenEnum.Agrario)
+                    if (regimen == RegimenEnum.Agrario || anterior == RegimenEnum.Agrario)
                     {
                         this.NotifyOfPropertyChange(() => CausasBajaCertEmpresa);
                     }
