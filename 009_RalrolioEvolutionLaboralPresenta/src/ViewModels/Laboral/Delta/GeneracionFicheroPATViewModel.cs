@@ -38,6 +38,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Delta
         {
             // Always reads as the start of the stored date's month.
             get => this.fechaDesde.StartOfMonth();
+            set
+            {
+                if (value != this.fechaDesde)
+                {
+                    this.fechaDesde = value;
+                    NotifyOfPropertyChange("FechaDesde");
+                }
+            }
         }
         public DateTime FechaHasta
         { 
