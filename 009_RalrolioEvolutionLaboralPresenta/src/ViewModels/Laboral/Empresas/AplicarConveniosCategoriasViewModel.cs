@@ -577,7 +577,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                     {
                         ConvenioService.ActualizarConvenioYCategorias(Convenio,
                                                                       categorias,
-                                                                      empresas.ToList(),
+                                                                      new List<EmpresaLaboralListadoDto> { empresa },
                                                                       trabajadores.ToList(),
                                                                       ActualizarDatosGeneralesEmpresa,
                                                                       ActualizarDatosGarantiasITEmpresa,
@@ -709,7 +709,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                         // Inactive workers not already in the grid are added preselected, matched
                         // by Id so none appears twice.
                         IEnumerable<TrabajadorListadoDto> tempTrabajadoresBaja = ListadoService.GetTrabajadoresNoActivos(c, PeriodoInicial, Convenio)
-                                .Where(l => l.CodigoCategoria == CodigoCategoria && l.AnyoCategoria == AnyoCategoria).ToList();
+                                .Where(l => Categoria == null || (l.CodigoCategoria == CodigoCategoria && l.AnyoCategoria == AnyoCategoria)).ToList();
 
                         foreach (var item in tempTrabajadoresBaja)
                         {
@@ -731,9 +731,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                         }
                     }
 
-                    // The bound collection is replaced only when the number of workers has
+                    // The bound collection is replaced only when the list of workers has
                     // changed.
-                    if (t.Count != Trabajadores.Count)
+                    if (t.Count != Trabajadores.Count || !t.SequenceEqual(Trabajadores))
                         Trabajadores = new ObservableCollection<TrabajadorListadoDto>(t);
                 }
 
@@ -764,7 +764,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                         if (TrabajadoresFiltrados == null)
                             TrabajadoresFiltrados = new ObservableCollection<TrabajadorListadoDto>(temporal);
                         else if (temporal != null && temporal.Count > 0)
-                            TrabajadoresFiltrados.ToList().AddRange(temporal);
+                            foreach (var item in temporal)
+                                TrabajadoresFiltrados.Add(item);
 
                         // The list is created only if this centre brought at least one worker.
                         if (Trabajadores == null && temporal.Count > 0)
@@ -777,7 +778,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 
                         if (ActualizarTrabajadoresBaja)
                         { 
-                            var bajas = ListadoService.GetTrabajadoresNoActivos(centro, PeriodoInicial, Convenio).Where(t => t.CodigoCategoria == CodigoCategoria && t.AnyoCategoria == AnyoCategoria).ToList();
+                            var bajas = ListadoService.GetTrabajadoresNoActivos(centro, PeriodoInicial, Convenio).Where(t => Categoria == null || (t.CodigoCategoria == CodigoCategoria && t.AnyoCategoria == AnyoCategoria)).ToList();
                             if (Trabajadores == null)
                                 Trabajadores = new ObservableCollection<TrabajadorListadoDto>();
 
