@@ -76,6 +76,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 				// Always cleared, because LoadCategoriasMaestras only fetches when this is null;
 				// leaving it would reuse the previous agreement's categories.
 				CategoriasMaestras = null;
+				ConceptosMaestros = null;
 				base.SelectedConvenio = value;
 
 				if ( value != null )
@@ -101,6 +102,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 				if ( value != null )
 				{
 					base.SelectedConvenioMaestro = value;
+					CategoriasMaestras = null;
+					ConceptosMaestros = null;
 					LoadCategoriasMaestras();
 					LoadSelectableConceptosSalariales();
 					LoadConceptosRelacionYCategoriasRelacion();
@@ -294,20 +297,28 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 		{
 			// DistinctBy keeps the first row per origin category code, so duplicates from the
 			// service show as one row.
-			Categorias = await Task<List<CategoriaConvenioRelacionDto>>.Run( () => ConvenioService
+			ConvenioWebListDto convenio = SelectedConvenio;
+			ConvenioMaestroDto convenioMaestro = SelectedConvenioMaestro;
+			var result = await Task<List<CategoriaConvenioRelacionDto>>.Run( () => ConvenioService
 												   .GetCategoriaConvenioRelacion(
-													   SelectedConvenio, SelectedConvenioMaestro )
+													   convenio, convenioMaestro )
 												   .DistinctBy( x => x.CategoriaOrigen.Codigo )
 												   .ToList() );
+			if ( convenio == SelectedConvenio && convenioMaestro == SelectedConvenioMaestro )
+				Categorias = result;
 		}
 
 		private async void LoadConceptosConvenioRelacion()
 		{
-			Conceptos =
+			ConvenioWebListDto convenio = SelectedConvenio;
+			ConvenioMaestroDto convenioMaestro = SelectedConvenioMaestro;
+			var result =
 				await Task<List<ConceptoSalarialConvenioRelacionDto>>.Run( () =>
-					ConvenioService.GetConceptosSalarialConvenioRelacionClienteWeb( SelectedConvenio, SelectedConvenioMaestro )
+					ConvenioService.GetConceptosSalarialConvenioRelacionClienteWeb( convenio, convenioMaestro )
 								   .DistinctBy( x => x.ConceptoOrigen.Codigo )
 								   .ToList() );
+			if ( convenio == SelectedConvenio && convenioMaestro == SelectedConvenioMaestro )
+				Conceptos = result;
 		}
 
 		private void RefreshConceptosMaestros( object obj )
@@ -319,9 +330,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 		{
 			if ( ConceptosMaestros == null )
 			{
-				ConceptosMaestros = await Task.Run( () =>
+				ConvenioWebListDto convenio = SelectedConvenio;
+				ConvenioMaestroDto convenioMaestro = SelectedConvenioMaestro;
+				var result = await Task.Run( () =>
 												ConvenioService.GetConceptosSalarialesMaestroList(
-													SelectedConvenio, SelectedConvenioMaestro ) );
+													convenio, convenioMaestro ) );
+				if ( convenio == SelectedConvenio && convenioMaestro == SelectedConvenioMaestro )
+					ConceptosMaestros = result;
 			}
 		}
 
@@ -329,9 +344,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 		{
 			if ( CategoriasMaestras == null )
 			{
-				CategoriasMaestras = await Task.Run( () =>
+				ConvenioWebListDto convenio = SelectedConvenio;
+				ConvenioMaestroDto convenioMaestro = SelectedConvenioMaestro;
+				var result = await Task.Run( () =>
 											 ConvenioService.GetCategoriasMaestrasRelacion(
-												 SelectedConvenio, SelectedConvenioMaestro ) );
+												 convenio, convenioMaestro ) );
+				if ( convenio == SelectedConvenio && convenioMaestro == SelectedConvenioMaestro )
+					CategoriasMaestras = result;
 			}
 		}
 
