@@ -250,7 +250,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
 		{
 			// An item without a centre gets a new main centre before the base handler and the
 			// SelectedCentro copy below run.
-			if (SelectedItem.SelectedCentro == null)
+			if (SelectedItem != null && SelectedItem.SelectedCentro == null)
 			{
 				SelectedItem.SelectedCentro = ((IEmpresaLaboralService)this.Service).NewMainCentro(SelectedItem);
 			}
