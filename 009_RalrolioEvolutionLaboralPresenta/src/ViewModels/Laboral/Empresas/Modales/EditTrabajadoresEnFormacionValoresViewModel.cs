@@ -30,9 +30,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             SelectedVariacion = selectedVariacion;
             EmpresaLaboralService = service;
 
-            // GetList runs on a thread-pool thread, so the amounts may still be recalculating
-            // after the constructor returns.
-            Task.Run(() => GetList(null));
+            // GetList runs on the calling thread, so the amounts are calculated before the
+            // constructor returns.
+            GetList(null);
         }
         #endregion
 
