@@ -181,6 +181,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
             // This assigns the backing field directly, replacing any empty collection the getter
             // created earlier.
             trabajadores = new ObservableCollection<TrabajadorListadoDto>(trabajadoresComposite);
+            NotifyOfPropertyChange(() => Trabajadores);
 
             if (SelectedVariacion.TrabajadoresBonificacionFormacionContinua != null && SelectedVariacion.TrabajadoresBonificacionFormacionContinua.Count > 0)
             {
