@@ -132,6 +132,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 // SetFichas runs first, so the ficha chosen for the new year is in place before
                 // the amounts are loaded for it.
                 SetFichas();
+                Calculados.Clear();
                 ActualizarListaImportesCalculados();
             }
         }
@@ -161,14 +162,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 // The value must not be null, because its Id is read straight away.
                 CentrosList = EmpresaLaboralService.GetCentrosByEmpresa(SelectedEmpresa.Id);
                 // A single centre is selected automatically, and its setter resets the worker,
-                // ficha and list. Otherwise the reset happens here and SelectedCentro keeps its
-                // previous value.
+                // ficha and list. Otherwise the reset happens here and SelectedCentro is cleared.
                 if (CentrosList.Count == 1)
                 {
                     SelectedCentro = CentrosList[0];
                 }
                 else
                 {
+                    SelectedCentro = null;
                     SelectedTrabajador = null;
                     SelectedFicha = null;
                     Fichas = null;
@@ -479,7 +480,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 var selected = EmpresasList.Where(e => e.Codigo.Equals(empresaSeleccionada.Codigo))?.FirstOrDefault();
                 if (null != selected)
                 {
-                    SelectedEmpresa = selected;
+                    Execute.OnUIThread(() => SelectedEmpresa = selected);
                 }
             }
         }
@@ -529,11 +530,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
                 DisplayMessagesHelper.ShowMessageBox(string.Empty, Ralrolio.Evolution.Laboral.Presentation.WPF.Resources.Labels.SeleccionePeriodo, System.Windows.MessageBoxImage.Warning);
                 SelectedTrabajador = null;
             }
+            else if (null == SelectedCentro)
+            {
+                SelectedTrabajador = null;
+            }
             else
             {
                 var trabajadorSearchDto = new EmpresaLaboralDto { Id = SelectedEmpresa.Id };
-                // SelectedCentro is read without a null check, so a centre must already be chosen
-                // here.
+                // A centre has already been chosen here.
                 IList<TrabajadorListDto> trabajadorDtoList = TrabajadorService.GetTrabajadoresByEmpresaCentroEjercicio(SelectedEmpresa.Id, SelectedCentro.Id, SelectedPeriodo.Value);
 
                 // No results shows a message and clears the worker, one result is taken directly,
