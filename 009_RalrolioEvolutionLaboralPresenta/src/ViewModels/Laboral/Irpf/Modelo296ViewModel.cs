@@ -43,6 +43,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
             EmpresaSelectableDto selectedEmpresa, int ejercicio) :
             base(declaracionService, asesorDeskService, modelo, modelo, eventAggregator, ejercicio, "Anual")
         {
+            TotalesChanged = OnTotalesChanged;
+            SustitutivaChanged = OnSustitutivaChanged;
             Initialize(modelo, declaracionService, asesorDeskService, selectedEmpresa, ejercicio);
         }
 
