@@ -104,10 +104,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
             // The pattern is "<NifCif>_-0A_<year>" plus a per-type suffix. For NIF X and 2023 this
             // gives "X_-0A_2023.345". The Alava branch alone uses an underscore and a ".txt"
             // extension. Path.Combine with a single argument returns that string unchanged.
-            if (typeof(TDto) == typeof(Modelo190NavarraDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + ".345Navarra");
-            if (typeof(TDto) == typeof(Modelo190GuipuzcoaDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + ".345Guipuzcoa");
-            if (typeof(TDto) == typeof(Modelo190VizcayaDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + ".345Vizcaya");
-            if (typeof(TDto) == typeof(Modelo190AlavaDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + "_345Alava.txt");
+            if (typeof(TDto) == typeof(Modelo345NavarraDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + ".345Navarra");
+            if (typeof(TDto) == typeof(Modelo345GuipuzcoaDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + ".345Guipuzcoa");
+            if (typeof(TDto) == typeof(Modelo345VizcayaDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + ".345Vizcaya");
+            if (typeof(TDto) == typeof(Modelo345AlavaDto)) return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + "_345Alava.txt");
             return Path.Combine(Declarado.NifCif + "_-0A_" + Declarado.Ejercicio.ToString() + ".345");
         }
 
