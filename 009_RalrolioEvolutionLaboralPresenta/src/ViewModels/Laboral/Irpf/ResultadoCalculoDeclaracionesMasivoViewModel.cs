@@ -252,7 +252,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
         /// </summary>
         private void PresentacionFicheroTelematico(string path, DeclaracionDto declaracion)
         {
-            if (!DisplayMessagesHelper.ShowMessageConfirmation(Resources.Labels.PreguntaDeseaPresentarFicheroGenerado))
+            if (DisplayMessagesHelper.ShowMessageConfirmation(Resources.Labels.PreguntaDeseaPresentarFicheroGenerado))
             {
                 // A non-empty string from validation means failure. Null or empty means the file
                 // may be submitted.
