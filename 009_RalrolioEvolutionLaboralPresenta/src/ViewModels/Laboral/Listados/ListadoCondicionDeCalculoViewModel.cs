@@ -82,7 +82,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 
             Func<ReportBase> func = () => CreateReport();
             // The report is built off the UI thread while the loading decorator is shown.
-            ReportBase report = await Task.Factory.StartNew(func);
+            ReportBase report;
+            try
+            {
+                report = await Task.Factory.StartNew(func);
+            }
+            catch (Exception ex)
+            {
+                IsLoadingDecoratorVisible = false;
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, ex.Message, MessageBoxImage.Error);
+                return;
+            }
 
             IsLoadingDecoratorVisible = false;
 
