@@ -101,7 +101,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             get { return this.periodoFinal.EndOfMonth(); }
             set
             {
-                if (value != this.periodoFinal && this.periodoFinal >= this.periodoinicial)
+                if (value != this.periodoFinal && value >= this.PeriodoInicial)
                 {
                     this.periodoFinal = value;
                     NotifyOfPropertyChange("PeriodoFinal");
