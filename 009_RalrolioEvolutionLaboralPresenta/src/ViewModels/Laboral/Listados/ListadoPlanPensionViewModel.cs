@@ -364,17 +364,23 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                     System.Windows.MessageBoxImage.Exclamation);
                 return;
             }
+            if (!PeriodoFinal.HasValue)
+            {
+                DisplayMessagesHelper.ShowConfirmationBox("", "Debe indicar un periodo final");
+                return;
+            }
             string tempDirectory = Path.GetTempPath();
             ResultMessage message = new ResultMessage();
-            // Companies are picked by their own IsSelected flag. Centres inside are then iterated
-            // whatever their flag, so every centre of a ticked company gets a file.
+            string errores = "";
+            // Companies are picked by their own IsSelected flag. Only the ticked centres inside
+            // are then iterated, so each selected centre of a ticked company gets a file.
             foreach (var empresaLaboral in Empresas.Where(x => x.IsSelected))
             {
                 var trabajadoresSeleccionados = OrdenarTrabajadores(Trabajadores.Where(x => x.IsSelected && x.IdEmpresaLaboral == empresaLaboral.Id).ToList());
                 var exportados = 0;
                 // Each centre is queried on its own, so its report holds only that centre's rows.
                 // An exception for one centre moves on to the next without stopping the export.
-                foreach (var empresa in empresaLaboral.Centros)
+                foreach (var empresa in empresaLaboral.Centros.Where(x => x.IsSelected))
                 {
                     try
                     {
@@ -402,8 +408,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                             exportados++;
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        errores += ex.Message + Environment.NewLine;
                     }
                 }
                 // The combined company file is only built when at least two centre files were
@@ -432,13 +439,18 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                             ExportPDF(planPensionReportEmpresa, exportPathEmpresa);
                         }
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
+                        errores += ex.Message + Environment.NewLine;
                     }
                 }
             }
-            DisplayMessagesHelper.ShowNotificationCustom(Resources.Labels.AsesorDesk, message.BuildMessage(),
-                  message.HasErrors());
+            if (errores.Length > 0)
+                DisplayMessagesHelper.ShowMessageBox(Resources.Labels.Error, errores,
+                    System.Windows.MessageBoxImage.Exclamation);
+            else
+                DisplayMessagesHelper.ShowNotificationCustom(Resources.Labels.AsesorDesk, message.BuildMessage(),
+                      message.HasErrors());
         }
 
 
@@ -558,6 +570,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
                 trabajadoresSeleccionados = Trabajadores.Where(w => w.IsSelected && w.CodigoEmpresa == codigoEmpresa).OrderBy(x => x.CodigoEmpresa, new CustomSort())
                                                       .ThenBy(y => y.CodigoCentro, new CustomSort())
                                                       .ThenBy(b => b.NombreTrabajador).ToList();
+
+            if (!PeriodoFinal.HasValue)
+            {
+                DisplayMessagesHelper.ShowConfirmationBox("", "Debe indicar un periodo final");
+                return null;
+            }
 
             var result = PlanPensionService.GetListadoPlanPension(PeriodoInicial, PeriodoFinal.Value,
                     Empresas.SelectMany(x => x.Centros).Where(y => y.IsSelected).ToList(),
