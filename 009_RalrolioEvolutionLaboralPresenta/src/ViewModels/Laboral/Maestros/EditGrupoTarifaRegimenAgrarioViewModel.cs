@@ -21,6 +21,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
     public class EditGrupoTarifaRegimenAgrarioViewModel : EditGrupoTarifaViewModel
     {
         public EditGrupoTarifaRegimenAgrarioViewModel(IGruposTarifaService<GrupoTarifaDto> service, IEventAggregator eventAggregator, GrupoTarifaDto currentItem, EditGrupoTarifaHeaderViewModel parentView)
+            : this(service, eventAggregator, currentItem, parentView, currentItem != null && (currentItem.Limites == null || currentItem.Limites.Count == 0))
+        {
+        }
+
+        private EditGrupoTarifaRegimenAgrarioViewModel(IGruposTarifaService<GrupoTarifaDto> service, IEventAggregator eventAggregator, GrupoTarifaDto currentItem, EditGrupoTarifaHeaderViewModel parentView, bool sinLimites)
             : base(service, eventAggregator, currentItem, parentView, RegimenEnum.Agrario.ToString())
         {
             // Existing rows are reloaded through the service, so Limites come from the stored
@@ -28,6 +33,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
             if (SelectedItem != null && !SelectedItem.IsNew)
             {
                 SelectedItem = this.Service.GetById(SelectedItem.Id);
+            }
+            else if (sinLimites && SelectedItem != null && SelectedItem.Limites != null)
+            {
+                SelectedItem.Limites.Clear();
             }
 
             FillLimites();
