@@ -120,14 +120,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Maestro
                 }
 
                 var codSeleccionados = new List<int>();
-                foreach (var codigos in this.SelectedItem.Conceptos.Select(cs => cs.CodigoConceptoSalarial))
+                foreach (var codigos in this.SelectedItem.Conceptos.Select(cs => cs.CodigoConceptoSalarial).Where(c => !string.IsNullOrEmpty(c)))
                 {
                     codSeleccionados.Add(int.Parse(codigos));
                 }
 
                 // Pay items already linked to the plan are left out, so each item can be linked
                 // only once. Codes are stored as strings on the link and as ints on the pay item,
-                // so every linked code must parse as an integer or this getter throws.
+                // so every non-empty linked code must parse as an integer or this getter throws.
                 var noSeleccionados = entnidad.Where(cs => !codSeleccionados.Contains(cs.Codigo)).ToList();
                 // The currently selected row's own item is put back into the list, or its combo
                 // would show no value. For example, with items 10, 20 and 30 where 10 and 20 are
