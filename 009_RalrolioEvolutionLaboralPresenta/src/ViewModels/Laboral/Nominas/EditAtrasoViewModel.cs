@@ -353,6 +353,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
                         // deleted.
                         DatosAtrasoService.EliminarAtraso(this.SelectedItem.Id, atrasoId);
                     }
+                    AtrasosIdAEliminar.Clear();
                     this.EventAggregator.PublishOnUIThread(new DtoUpdatedMessage<DatosAtrasoDto>());
                 }
 
@@ -583,7 +584,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
                 {
                     this.SelectedItem.Atrasos = new System.Collections.ObjectModel.ObservableCollection<AtrasoDto>(atrasos);
                 }
-                InitializeAtrasos();
+                if (this.SelectedItem.Atrasos != null)
+                {
+                    InitializeAtrasos();
+                }
             }
         }
 
@@ -591,16 +595,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
         {
             try
             {
-                if (!SelectedAtraso.IsNew)
+                var atrasoAnterior = SelectedAtraso;
+                int i = this.SelectedItem.Atrasos.IndexOf(SelectedAtraso);
+                SelectedAtraso = this.DatosAtrasoService.CalcularAtrasoManual(this.SelectedItem, SelectedAtraso);
+                if (!atrasoAnterior.IsNew)
                 {
                     if (AtrasosIdAEliminar == null)
                     {
                         AtrasosIdAEliminar = new List<int>();
                     }
-                    AtrasosIdAEliminar.Add(SelectedAtraso.Id);
+                    AtrasosIdAEliminar.Add(atrasoAnterior.Id);
                 }
-                int i = this.SelectedItem.Atrasos.IndexOf(SelectedAtraso);
-                SelectedAtraso = this.DatosAtrasoService.CalcularAtrasoManual(this.SelectedItem, SelectedAtraso);
                 this.SelectedItem.Atrasos[i] = SelectedAtraso;
 
                 InitializeAtraso(this.SelectedItem.Atrasos[i]);
@@ -659,6 +664,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
             {
                 // A stored row is replaced by the newly calculated one, so its id is queued for
                 // deletion on save.
+                var atraso = this.DatosAtrasoService.CalcularAtrasoManual(this.SelectedItem, this.SelectedItem.Atrasos[i]);
+
                 if (!this.SelectedItem.Atrasos[i].IsNew)
                 {
                     if (AtrasosIdAEliminar == null)
@@ -668,7 +675,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Nominas
                     AtrasosIdAEliminar.Add(this.SelectedItem.Atrasos[i].Id);
                 }
 
-                var atraso = this.DatosAtrasoService.CalcularAtrasoManual(this.SelectedItem, this.SelectedItem.Atrasos[i]);
                 this.SelectedItem.Atrasos[i] = atraso;
 
                 InitializeAtraso(this.SelectedItem.Atrasos[i]);
