@@ -384,7 +384,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
             // clause and contract check above always runs first.
             if (NoModificarClausulasMaestras)
             {
-                if (!empresas.Any(x => x.isSelected ))
+                if (!empresas.Any(x => x.IsSelected ))
                 {
                     DisplayMessagesHelper.ShowMessageBox(Resources.Labels.Error, Resources.Labels.CentrosError, System.Windows.MessageBoxImage.Warning);
                     return;
