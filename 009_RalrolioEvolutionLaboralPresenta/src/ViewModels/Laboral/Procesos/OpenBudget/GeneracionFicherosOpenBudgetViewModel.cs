@@ -245,10 +245,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
                 // Widens the message column so full file paths in the summary lines fit.
                 resultado.Columna02Tamanyo = 580;
 
-                // Walks the range one month at a time from the start day. Each pass covers the
-                // whole calendar month holding that date, so 01/01 to 31/03 gives three passes:
-                // January, February and March.
-                for (var date = PeriodoInicial.StartOfDay(); date < PeriodoFinal.Value.EndOfDay(); date = date.AddMonths(1))
+                // Walks the range one month at a time from the first day of the start month. Each
+                // pass covers the whole calendar month holding that date, so 01/01 to 31/03 gives
+                // three passes: January, February and March.
+                for (var date = PeriodoInicial.StartOfMonth(); date < PeriodoFinal.Value.EndOfDay(); date = date.AddMonths(1))
                 {
                     //Generar del rango de periodos y de los seleccionados
                     var result = ListadoService.GetRegistrosOpenBudget(date.StartOfMonth(), date.EndOfMonth(), 
