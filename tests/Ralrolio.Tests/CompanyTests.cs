@@ -155,6 +155,20 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheSameCentreIsNotAddedTwiceToACompany()
+        {
+            StartFixture.SignIn();
+            // A new company (its centre 1 the main one, Centros empty); centre 1 added to Centros once, then again: the
+            // second is the same Codigo 1 and Nombre, already assigned, so it is refused and Centros keeps one.
+            EmpresaLaboralDto dto = CompanyScreen.Create("00038", "EMPRESA CENTRO", "B12345898");
+            EmpresaLaboral empresa = ContainerBootstrapper.Resolve<Ralrolio.Core.Domain.IRepositoryFactory>().GetById<EmpresaLaboral>(dto.Id);
+            Centro centro = empresa.MainCentro;
+            empresa.AddCentro(centro);
+            Assert.Throws<Ralrolio.Core.Domain.Exceptions.DuplicateException>(() => empresa.AddCentro(centro));
+            Assert.Single(empresa.Centros);
+        }
+
+        [Fact]
         public void ThePendingTrainingCreditTakesOffTheBonusesOfEveryOtherCentre()
         {
             StartFixture.SignIn();
