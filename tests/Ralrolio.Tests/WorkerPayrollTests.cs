@@ -201,6 +201,21 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ALeaveChangedToTheFreeChoiceOfDaysKeepsTheDaysAndMaximumEntered()
+        {
+            // The leave entered at 12 days a year; the mass-leave screen then picks the free choice of days with a
+            // maximum of 12 monthly payments and no days: the 12 days already there and the maximum typed stay.
+            TrabajadorDto rita = TrabajadorDelCentroDeEjemplo("Rita", "39393939E", new DateTime(2026, 1, 1), 1800m);
+            var service = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            service.ModificarBaja(rita.Id, new DateTime(2026, 3, 15), new DatosBajaDto { Causa = "Fin de contrato",
+                SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada, NumDiasPorAnyo = 12 });
+            service.ModificarBaja(rita.Id, new DateTime(2026, 3, 15), new DatosBajaDto { Causa = "Fin de contrato",
+                SelDiasPorAnyo = DiasPorAnyo.EscogerDiasPorAnyo, ImporteMaximoIndemnizacion = 12 });
+            DatosBajaDto baja = service.GetFicha(rita.Fichas.Single().Id).DatosContrato.DatosBaja;
+            Assert.Equal(new int?[] { 12, 12 }, new[] { baja.NumDiasPorAnyo, baja.ImporteMaximoIndemnizacion });
+        }
+
+        [Fact]
         public void ASickLeaveMonthIsCalculatedWithItsBenefit()
         {
             TrabajadorDto ines = TrabajadorDelCentroDeEjemplo("Ines", "43434343Q", new DateTime(2026, 1, 1), 3000m);
