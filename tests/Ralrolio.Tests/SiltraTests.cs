@@ -33,6 +33,9 @@ using Ralrolio.Evolution.BoundedContext;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Recibidos;
 using Xunit;
+using Ralrolio.Core.Domain;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators;
+using N = Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Borrador = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudBorrador;
 using Calculos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudCalculos;
 using Tramos = Ralrolio.Evolution.Laboral.Domain.Siltra.XMLEntities.SolicitudTrabajadoresTramos;
@@ -395,6 +398,23 @@ namespace Ralrolio.Tests
 
             Assert.Equal(TipoEnvioAutorizadoSistemaRedEnum.Normal, autorizado.TipoEnvioRed.Value);
             Assert.Equal(TipoEnvioAutorizadoSistemaSiltraEnum.Practicas, autorizado.TipoEnvioSiltra.Value);
+        }
+
+        [Fact]
+        public void TheRlcUnemploymentLineSumsPayslipsAndSettlementsAndATraineeWithoutFogasaLineAddsNothing()
+        {
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            var nomina = new N.Nomina { EsTrabajadorFormacion = true, Bonificaciones = new List<N.BonificacionNomina>(), Conceptos = new List<N.Concepto> {
+                new N.ConceptoSalarialNomina { Codigo = "401", Importe = 1000m, Deduccion = 12.50m }, new N.ConceptoAportacionEmpresa { Codigo = "604", Aportacion = 55m } } };
+            var finiquito = new N.ReciboFiniquito { Conceptos = new List<N.Concepto> {
+                new N.ConceptoSalarialNomina { Codigo = "411", Importe = 200m, Deduccion = 3m }, new N.ConceptoAportacionEmpresa { Codigo = "612", Aportacion = 10m } } };
+            var desempleo = new DesempleoCalculator(repositoryFactory, new[] { nomina }.AsQueryable(), null, new[] { finiquito }.AsQueryable());
+
+            // Base 401 + 411: 1000 + 200 = 1200. Amount 12.50 + 55 + 3 + 10 = 80.50 (the settlement alone gave 200 and 13).
+            Assert.Equal(1200m, desempleo.CalcularBase());
+            Assert.Equal(80.50m, desempleo.CalcularImporte());
+            // A trainee's payslip without the FOGASA line 606 adds 0 instead of throwing.
+            Assert.Equal(0m, new FogasaCotizEmpresaCalculator(repositoryFactory, new[] { nomina }.AsQueryable(), null, null).CalcularImporte());
         }
     }
 }
