@@ -78,6 +78,15 @@ namespace Ralrolio.Tests
             }
         }
 
+        [Fact]
+        public void TheSeedLinksTheWorkersWebPlatformsConditionToTheCompanysOne()
+        {
+            // worker condition 44 "no se informará en plataformas web" takes the centre's condition 38
+            // "no se informarán en plataformas web"; the centre's 44 is the agrarian real days
+            using (var context = new RalrolioUnitOfWork())
+                Assert.Equal(38, context.Set<TipoCondicionCalculoTrabajador>().Single(t => t.Codigo == "44").CodigoCondicionCalculoCentro);
+        }
+
         private static int Porcentajes2025(DbContext context)
         {
             return context.Set<PorcentajeCNAE>().Count(p => p.LineaCodigoCnae.CodigoCnae.Anyo == 2025 && p.Anyo == 2026);
