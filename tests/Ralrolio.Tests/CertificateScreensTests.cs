@@ -32,6 +32,7 @@ using Ralrolio.Evolution.Reports;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -336,5 +337,36 @@ namespace Ralrolio.Tests
             // A worker that is not there (deleted meanwhile) gives an empty claim, not an error.
             Assert.Null(listados.GetDemandaSMAC(-1, -1).NifTrabajador);
         }
+
+        /// <summary>
+        /// A certificate of the agrarian scheme made by hand: a worker contributing by days with
+        /// the given number of monthly lines (newest May 2026, 100.00 unemployment base each).
+        /// </summary>
+        private static CertificadoEmpresaDto CertificadoAgrario(int lineas)
+        {
+            var trabajador = new TrabajadorCertificadoEmpresaDto { NIF = "34567890V", Nombre = "Rosa", Apellido1 = "Campo", GrupoCotizacion = 10, TipoCotizacionTrabajador = TipoCotizacionTrabajadorEnum.PorDias,
+                LineasBaseCotizacion = new ObservableCollection<LineaBaseCotizacionCertificadoEmpresaDto>(Enumerable.Range(0, lineas).Select(i =>
+                    new LineaBaseCotizacionCertificadoEmpresaDto { PeriodoBaseCotizacion = new DateTime(2026, 5, 1).AddMonths(-i), Dias = 30, BaseDesempleo = 100m })) };
+            return new CertificadoEmpresaDto { Fecha = new DateTime(2026, 6, 1), Trabajador = trabajador, Representante = new RepresentanteCertificadoEmpresaDto { NifCif = "12345678Z", Nombre = "Ana", Apellido1 = "Ruiz" },
+                Empresa = new EmpresaCertificadoEmpresaDto { Id = 1, NifCif = "B12345678", CCC = "28123456789", Regimen = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Regimen>().First(r => r.CodigoSeguridadSocial == "0163") } };
+        }
+
+        [Fact]
+        public void TheCompanyCertificateOfAnAgrarianWorkerSendsTheUnemploymentBaseOfHerHolidays()
+        {
+            StartFixture.SignIn();
+            // 5 days of paid holidays: common-contingencies base 300.00, unemployment (BCP) base 320.00.
+            CertificadoEmpresaDto datos = CertificadoAgrario(1);
+            datos.Trabajador.VacacionesDias = 5;
+            datos.Trabajador.VacacionesBCC = 300m;
+            datos.Trabajador.VacacionesBCP = 320m;
+            string fichero = Path.Combine(Carpeta(), "CertificadoEmpresa.xml");
+            ContainerBootstrapper.Resolve<ICertificadoEmpresaService>().GenerarCertificadoEmpresaXml(new List<CertificadoEmpresaDto> { datos }, fichero);
+
+            // The holidays' unemployment base is the BCP in cents to 9 digits, 000032000 (not the BCC's 000030000).
+            XElement vacaciones = XDocument.Load(fichero).Root.Element("Cuenta_cotizacion").Element("Datos_Trabajador").Element("Datos_VacacionesCotizadas_REA");
+            Assert.Equal("000032000", vacaciones.Element("BaseCotizacionDesempleo").Value);
+        }
+
     }
 }
