@@ -368,5 +368,18 @@ namespace Ralrolio.Tests
             Assert.Equal("000032000", vacaciones.Element("BaseCotizacionDesempleo").Value);
         }
 
+        [Fact]
+        public void TheAgrarianUnemploymentCertificateOfSixteenMonthsIsTwoCopiesOfEight()
+        {
+            StartFixture.SignIn();
+            string fichero = Path.Combine(Carpeta(), "CE_SEA.pdf");
+            new CertificadoEmpresaHelper(ContainerBootstrapper.Resolve<ICertificadoEmpresaService>(), ContainerBootstrapper.Resolve<ITrabajadorService>())
+                .GenerarSolicitudPrestacionDesempleoRegulacionEmpleo(CertificadoAgrario(16), fichero, 2026);
+
+            // 16 lines: two copies of 8 (their first pages) and the closing second page once, 3 pages.
+            var pdf = new PdfReader(fichero);
+            Assert.Equal(3, pdf.NumberOfPages);
+            pdf.Close();
+        }
     }
 }
