@@ -235,6 +235,25 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void Modelo190SheetShowsEachAscendantCountInItsOwnBox()
+        {
+            // One payee: 1 ascendant under 75, 2 over 75, 3 disabled counted whole, 4 of reduced mobility counted whole.
+            // Each box shows its own figure: over 75 "2" (not the under-75 "1"), reduced mobility whole "4" (not "3").
+            var modelo = new Modelo190AEATDto
+            {
+                NifCif = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Trabajador>().First(t => t.Nombre == "Selina").Empresa.Empresa.NifCif,
+                Ejercicio = 2026,
+                Registros = new ObservableCollection<RegistroModeloDto> { new RegistroModeloDto { NIF = "X0000001R", AscendientesMenos75 = 1,
+                    AscendientesMas75 = 2, AscendientesDisc33_65Entero = 3, AscendientesDisc33_65MovRedEntero = 4 } }
+            };
+
+            Dictionary<string, string> campos = CamposRellenados(new DeclaracionHelper(ContainerBootstrapper.Resolve<IDeclaracionService>()).ImprimirModelo190(modelo, Ruta(p => p.RutaInformes)), 2);
+
+            Assert.Equal("2", campos.Single(c => c.Key.StartsWith("Ascendientes >75 años total") && c.Value != "").Value);
+            Assert.Equal("4", campos.Single(c => c.Key.StartsWith("Ascendientes MovRed entero") && c.Value != "").Value);
+        }
+
+        [Fact]
         public void ListadoPrevisionPagosPrintsEachCompanyByNameAndPeriodWithItsWorkersPay()
         {
             Nomina nomina = CalcularDiciembreDeSelina();
