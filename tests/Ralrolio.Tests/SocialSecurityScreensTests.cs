@@ -80,5 +80,25 @@ namespace Ralrolio.Tests
             Assert.EndsWith("00001" + lineas.Length.ToString().PadLeft(8, '0') + "   ", lineas.Last());
             Assert.Equal(EstadoEnum.Enviado, service.GetById(alta.Id).Estado);
         }
+
+        [Fact]
+        public void AnAFIFileThatCannotBeWrittenLeavesItsMovementsUnsent()
+        {
+            // The sender's AFI folder is gone when the file is written: the write fails, so the hire stays unsent and is listed again.
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("AFG", "B24681357");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Pablo", "Soto", "33333333P", new DateTime(2026, 2, 2));
+            AutorizadoSistemaRedDto autorizado = AutorizadoDe(empresa);
+            var service = ContainerBootstrapper.Resolve<IMovimientoAfiliacionService>();
+            AFIDto alta = service.CrearMovimientoAfiliacion(trabajador.Id, trabajador.Fichas.Single().Id,
+                TipoMovimientoAfiliacionEnum.MA, null, null, null, null, null, "28001234011981", null, null);
+
+            StartFixture.SignIn();
+            AutorizadoSistemaRedDto elegido = ContainerBootstrapper.Resolve<IFicheroSiltraService>().GetAutorizadosSistemaRed().Single(a => a.Id == autorizado.Id);
+            AFIListDto fila = Assert.Single(service.GetMovimientosAfiliacion(DateTime.Today, elegido.Id));
+            Directory.Delete(elegido.DirectorioFicherosAfi);
+
+            Assert.ThrowsAny<IOException>(() => new MovimientoAfiliacionHelper(service).CrearFicheroMovimientoAfiliacion(new[] { fila.Movimiento }, "123", elegido));
+            Assert.NotEqual(EstadoEnum.Enviado, service.GetById(alta.Id).Estado);
+        }
     }
 }
