@@ -176,6 +176,21 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheNonResidentsFormMarkedSubstituteTakesTheNextReceiptNumber()
+        {
+            // Modelo296ViewModel, built as the returns screen builds it, on the calculated return with receipt 2960000000123:
+            // ticking "Sustitutiva" keeps that receipt as the previous return's and numbers the new one 2960000000123 + 1 =
+            // 2960000000124 (the screen's constructor wired no handler, so nothing moved).
+            Empresa();
+            var service = ContainerBootstrapper.Resolve<IDeclaracionService>();
+            var pantalla = new Modelo296ViewModel<Modelo296AEATDto>(service.GetModelo296Calculado<Modelo296AEATDto, Modelo296AEAT>(NifEmpresa, 2026),
+                service, ContainerBootstrapper.Resolve<IAsesorDeskService>(), ContainerBootstrapper.Resolve<IEventAggregator>(), null, 2026);
+            pantalla.Modelo.Justificante = "2960000000123";
+            pantalla.Modelo.Sustitutiva = true;
+            Assert.Equal(new[] { "2960000000123", "2960000000124" }, new[] { pantalla.Modelo.JustificanteDeclaracionAnterior, pantalla.Modelo.Justificante });
+        }
+
+        [Fact]
         public void TheCommonFormTakesThe190StoredLastByTheScreensTraspasarCalculos()
         {
             // The same on Modelo190ViewModel: the resident's amount paid corrected to 16,600.00 and stored. ClickImprimir for the
