@@ -24,6 +24,9 @@ using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf;
+using Caliburn.Micro;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -134,6 +137,17 @@ namespace Ralrolio.Tests
             Assert.Equal(factura.Id, Assert.Single(primerTrimestre.Facturas).Id);
             var segundoTrimestre = Assert.Single(listados.GeDtoListadoDetalleActividadesEconomicas(profesionales, Ejercicio, declaraciones.GetTiposPeriodoTrimestrales().Single(p => p.Codigo == "2T"), empresas));
             Assert.Empty(segundoTrimestre.Facturas);
+        }
+
+        [Fact]
+        public void NavarrasForm345IsFiledUnderItsOwnName()
+        {
+            // The returns screen opens Navarra's 345 of the company for 2026 (CalculoDeclaracionesViewModel.AbrirModelo345): its
+            // file is "<NIF>_-0A_2026.345Navarra" (the checks named the 190's types, so it got the common "<NIF>_-0A_2026.345").
+            var pantalla = new Modelo345ViewModel<Modelo345NavarraDto>(new Modelo345NavarraDto { NifCif = Datos.NifEmpresa, Ejercicio = Ejercicio },
+                ContainerBootstrapper.Resolve<IDeclaracionService>(), ContainerBootstrapper.Resolve<IAsesorDeskService>(),
+                ContainerBootstrapper.Resolve<IEventAggregator>(), null, Ejercicio);
+            Assert.Equal(Datos.NifEmpresa + "_-0A_2026.345Navarra", pantalla.GetNombreFichero());
         }
 
         [Fact]
