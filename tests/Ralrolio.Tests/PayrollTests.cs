@@ -143,6 +143,17 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ThePayslipsSegmentsAccrueFromTheFirstDayOfTheMonth()
+        {
+            Nomina nomina = CalcularDiciembreDeSelina();
+
+            // Selina was hired in 2024, so December's accrual runs from 1 December (start of day)
+            // to 31 December, not from the start of the 31st.
+            Assert.NotEmpty(nomina.Tramos);
+            Assert.All(nomina.Tramos, t => Assert.Equal(new DateTime(2026, 12, 1), t.InicioPeriodoDevengo));
+        }
+
+        [Fact]
         public void RepeatingAMonthWithoutItsExtraPayKeepsTheReceipt()
         {
             ReciboPagaExtra calculado = Assert.Single(CalcularDiciembreDeSelina().RecibosPagaExtra);
