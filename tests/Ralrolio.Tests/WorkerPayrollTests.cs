@@ -161,6 +161,25 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void AContributedDaysVariationKeepsItsDaysWithSanctionDaysInTheMonth()
+        {
+            // March 2026: a contributed-days variation of 25 days and a sanction on 10 and 11 March.
+            TrabajadorDto sara = TrabajadorDelCentroDeEjemplo("Sara", "58585858M", new DateTime(2026, 1, 1), 1800m);
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador entidad = repositoryFactory.GetById<Trabajador>(sara.Id);
+            entidad.UltimaFicha().AddVariacion(TrabajadorFactory.CreateVariacionDiaYHora(2026, 3, "Cotizados", 25, 0, string.Empty, TipoDiaYHoraEnum.DiasCotizacionAlta));
+            VariacionDiaYHora sancion = TrabajadorFactory.CreateVariacionDiaYHora(2026, 3, "Sancion", 2, 0, string.Empty, TipoDiaYHoraEnum.DiasSancion);
+            sancion.AnyadirDiaDeVariacion(new DateTime(2026, 3, 10), 100, string.Empty);
+            sancion.AnyadirDiaDeVariacion(new DateTime(2026, 3, 11), 100, string.Empty);
+            entidad.UltimaFicha().AddVariacion(sancion);
+            repositoryFactory.SaveOrUpdate(entidad);
+
+            // 25 - 2 = 23 days in alta, the 2 sanction days counted back: 25 contributed days (not 25 + 2 + 2 = 29).
+            Nomina marzo = Calcular(sara.Id, new DateTime(2026, 3, 1));
+            Assert.Equal(new[] { 23m, 25m }, new[] { marzo.DatosCalculoNomina.DiasCotizadosAlta, marzo.DatosCalculoNomina.DiasCotizados });
+        }
+
+        [Fact]
         public void ALeaveOnTheFifteenthPaysAndContributesTheFifteenDaysInAlta()
         {
             // 5,400 a month (180 a day), leaving on 15 March (a 31-day month): the days in alta are the 1st to the 15th,
