@@ -176,9 +176,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                             // Every branch below assigns the same variable, so the last condition
                             // that matches wins. The flags and exclusion checks that follow
                             // override the unemployment type, and "parto 24 meses" takes priority
-                            // over everything else. Because any non-null exclusion value matches
-                            // the check at 197, the plan-integral and gender-violence texts are
-                            // always replaced by "exclusión social".
+                            // over everything else. Any exclusion value other than gender violence
+                            // gives "exclusión social".
                             if (situacionDemp == TipoSituacionDesempleoContratacion.DesempleadoMenosDeUnMesYMasDe12Meses)
                             {
                                 situacion = "desempleado";
