@@ -206,7 +206,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Helpers
             }
             catch (Exception ex)
             {
-                System.Diagnostics.Trace.TraceError("Declaration file '{0}' could not be stored: {1}", e.FullPath, ex);
+                Ralrolio.Core.Infraestructure.CrossCutting.Logging.LoggerManager.GetLogger<MonitorDirectoryManager>().Error("Declaration file '" + e.FullPath + "' could not be stored", ex);
             }
         }
     }

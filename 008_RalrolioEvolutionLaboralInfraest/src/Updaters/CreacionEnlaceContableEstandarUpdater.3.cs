@@ -123,8 +123,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     }
 
                     // Runs even if the earlier block was skipped; the link is built from the 653
-                    // link, which always exists at this point or the method would have failed on
-                    // line 53.
+                    // link, which may be missing (null) here.
                     var paraCrear653 = maestros.Where(m => m.Codigo == 653 && !m.ErrorValidacion && !m.CuentasContables.Any()).ToList();
                     if (paraCrear653 != null && paraCrear653.Any())
                     {

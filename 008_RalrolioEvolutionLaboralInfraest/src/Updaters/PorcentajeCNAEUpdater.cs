@@ -49,9 +49,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             {
                 context.SaveChanges();
             }
-            // ReSharper disable EmptyGeneralCatchClause
             catch (Exception) { throw; }
-            // ReSharper restore EmptyGeneralCatchClause
         }
 
         public override CsvColumnMapping<PorcentajeCNAE>[] CustomMappings<TContext>(TContext context)

@@ -295,10 +295,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // Runs in the finally block, but status is only saved as sent when the write
                 // succeeded.
                 if (escrito)
-                foreach (var mov in movimientos)
                 {
-                    mov.Estado = EstadoEnum.Enviado;
-                    MovimientoAfiliacionService.SaveOrUpdate(mov);
+                    foreach (var mov in movimientos)
+                    {
+                        mov.Estado = EstadoEnum.Enviado;
+                        MovimientoAfiliacionService.SaveOrUpdate(mov);
+                    }
                 }
 
             }

@@ -189,8 +189,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Empresas
         /// <returns>Empresa que se ha agregado el centro.</returns>
         public EmpresaLaboral AddCentro(Centro centro)
         {
-            // A null centro is rejected before the duplicate check, which reads its Id, Codigo and
-            // Nombre.
+            // A null centro is rejected before the duplicate check, which reads its Codigo and Nombre.
             if (centro == null)
             {
                 throw new ArgumentNullException("centro");

@@ -171,7 +171,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
 
         /// <summary>
         /// Adds a line, rejecting null and any line whose Linea number is already used by a
-        /// different line (different Id).
+        /// different line (a different Id, or the new line still unsaved).
         /// </summary>
         public Bonificacion AddLineaBonificacion(BonificacionLinea linea)
         {
@@ -185,15 +185,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
             {
                 LineasBonificacion = new List<BonificacionLinea>();
             }
-            // Comparing Id lets the same line be added again without error, but two distinct lines
-            // sharing a number throw, with a translated message.
+            // The same line added again is ignored; another line with the same number, or an
+            // unsaved line with a used number, throws with a translated message.
             if (LineasBonificacion.ToList().Exists(x => ReferenceEquals(x, linea) ||
-                (x.Linea == linea.Linea && x.Id == linea.Id && !object.Equals(linea.Id, ValorPorDefecto(linea.Id)))))
+                (x.Linea == linea.Linea && x.Id == linea.Id && !linea.IsTransient())))
             {
                 return this;
             }
-            if (LineasBonificacion.ToList().Exists(x => x.Linea == linea.Linea &&
-                (x.Id != linea.Id || object.Equals(linea.Id, ValorPorDefecto(linea.Id)))))
+            if (LineasBonificacion.ToList().Exists(x => x.Linea == linea.Linea))
             {
                 throw new InvalidOperationException(string.Format(ResourceProviderFactory.TranslateLabel("BonificacionYaContieneLienaX"), linea.Linea));
             }
@@ -203,11 +202,6 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Maestros
             }
 
             return this;
-        }
-
-        private static T ValorPorDefecto<T>(T valor)
-        {
-            return default(T);
         }
 
         public override InternalValidationResult Validate()

@@ -744,7 +744,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores
                         {
                             lin.AddConceptoIncluido(conceptoIncluido);
                         }
-                        datosAntiguedad.Lineas.Add(lin);
+                        datosAntiguedad.AddLineaAntiguedad(lin);
                     }
                 }
             }

@@ -73,7 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 // Liquidaciones are checked last, so when present they overwrite whatever
                 // payslips, settlements or arrears gave. Tranches count if they overlap the filing
                 // period in any way: starting before and ending inside, lying fully inside, ending
-                // inside, or spanning it.
+                // inside, starting inside, or spanning it.
                 result = Liquidaciones.SelectMany(y => y.Tramos.Where(x => x.FechaInicio <= this.FechaInicio && x.FechaFin >= this.FechaInicio || x.FechaInicio >= this.FechaInicio && x.FechaFin <= this.FechaFin || x.FechaFin >= this.FechaInicio && x.FechaFin <= this.FechaFin || x.FechaInicio <= FechaInicio && x.FechaFin >= this.FechaFin || x.FechaInicio >= this.FechaInicio && x.FechaInicio <= this.FechaFin)).Sum(x => x.BCC).Safe();
             }
 

@@ -743,8 +743,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalar
 
         /// <summary>
         /// Example: ImporteInformado 1000 at 80 gives 800. A zero or negative percentage leaves the
-        /// old value. Unlike AplicarReduccionTParcial, it ignores the exclusion flags, does not set
-        /// the reduced state, and always starts from the entered amount.
+        /// old value. Unlike AplicarReduccionTParcial, it ignores the exclusion flags and does not
+        /// set the reduced state; both start from the entered amount.
         /// </summary>
         public void ActualizarImporteReducido(decimal porcentajeReduccionSalarios)
         {

@@ -764,8 +764,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                         if (TrabajadoresFiltrados == null)
                             TrabajadoresFiltrados = new ObservableCollection<TrabajadorListadoDto>(temporal);
                         else if (temporal != null && temporal.Count > 0)
-                            foreach (var item in temporal)
-                                TrabajadoresFiltrados.Add(item);
+                            TrabajadoresFiltrados.AddRange(temporal);
 
                         // The list is created only if this centre brought at least one worker.
                         if (Trabajadores == null && temporal.Count > 0)
