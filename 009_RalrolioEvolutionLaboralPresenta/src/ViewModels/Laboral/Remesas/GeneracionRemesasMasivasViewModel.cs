@@ -653,6 +653,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                             // thread even when Validate runs elsewhere.
                             System.Windows.Application.Current.Dispatcher.Invoke(() => windowManager.ShowDialog(listDialog));
                         }
+                        validado = false;
                         #endregion
                     }
                 }
