@@ -715,11 +715,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                 }
 
                 // The name is the folder name, then the payment date as yyyyMMdd, then the current
-                // time down to ten-thousandths of a second. Successive files in the loop therefore
-                // get distinct names.
+                // time down to ten-thousandths of a second. A name already taken within the clock's
+                // resolution gets a suffix ("..._1.xml"), so successive files in the loop get distinct names.
                 string archivoXmlName = workName + "_" + this.FechaPago.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".xml";
                 // Se obtiene la nueva ruta donde currará el nuevo fichero
                 string rutaArchivo = System.IO.Path.Combine(rutaFinal, archivoXmlName);
+                int sufijo = 1;
+                while (System.IO.File.Exists(rutaArchivo))
+                {
+                    rutaArchivo = System.IO.Path.Combine(rutaFinal, System.IO.Path.GetFileNameWithoutExtension(archivoXmlName) + "_" + sufijo++ + ".xml");
+                }
                 // Only the last file's path is returned, even when several accounts produce files.
                 lastUri = rutaArchivo;
 

@@ -385,9 +385,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
         {
             Dictionary<DateTime, List<Ralrolio.Evolution.Laboral.Application.Dto.Listados.TrabajadorListadoDto>> listados = null;
 
-            // The company and centre arguments are not passed on here, so every call exports all
-            // selected batches regardless of which company or centre asked for them.
-            listados = RemesaService.GetRemesas(Remesas.Where(x => x.IsSelected).ToList(), null, null, true);
+            // The company and centre arguments are handed to the service, which keeps that company's
+            // batches and that centre's workers; when both are null all selected batches are exported.
+            listados = RemesaService.GetRemesas(Remesas.Where(x => x.IsSelected).ToList(), empresa, centro, true);
 
             string ficheroItem = string.Empty;
             foreach (var remesa in listados)
@@ -419,11 +419,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
 
                         // The name joins the sanitized company, the batch date and a timestamp
                         // down to ten-thousandths of a second, e.g.
-                        // "AcmeSL_20240131_202402051430125678.xml", so repeated exports do not
-                        // overwrite each other.
+                        // "AcmeSL_20240131_202402051430125678.xml"; a name already taken within the
+                        // clock's resolution gets a suffix ("..._1.xml"), so no file overwrites another.
                         string fileName = empresaName + "_" + remesa.Key.ToString("yyyyMMdd") + "_" + DateTime.Now.ToString("yyyyMMddHHmmssffff") + ".xml";
 
                         ficheroItem = Path.Combine(rutaEmpresa, fileName);
+                        int sufijo = 1;
+                        while (File.Exists(ficheroItem))
+                        {
+                            ficheroItem = Path.Combine(rutaEmpresa, Path.GetFileNameWithoutExtension(fileName) + "_" + sufijo++ + ".xml");
+                        }
 
                         //Escribir algo en el fichero
                         System.IO.StreamWriter sw = new StreamWriter(ficheroItem);
@@ -605,9 +610,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
                     // only sends centres marked as selected.
                     foreach (var centro in empresa.Centros)
                     {
-                        // This call is not wrapped, so a centre with no data raises
-                        // ReportEmptyException and stops the remaining sends.
-                        var report = CreateReportEmpresaCentroTrabajador(empresa, centro,null, Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.GetCultureCodeReport(empresa.Idioma, centro.Idioma, null));
+                        Ralrolio.Evolution.Reports.ReportBase report = null;
+                        try
+                        {
+                            report = CreateReportEmpresaCentroTrabajador(empresa, centro,null, Ralrolio.Core.Infraestructure.Utils.ResourceProviders.ResourceProviderFactory.GetCultureCodeReport(empresa.Idioma, centro.Idioma, null));
+                        }
+                        catch (ReportEmptyException)
+                        {
+                            // A centre with no data is recorded and the remaining sends carry on.
+                            resultadoCalculo.AnyadirLinea(new LineaResultadoCalculoDto(empresa.CodigoEmpresa + " - " + empresa.NombreEmpresa + " - " + centro.CodigoCentro, Resources.Labels.InformeSinDatos));
+                            continue;
+                        }
                         if (report.Pages.Count == 0 || report.DataSource == null)
                         {
                             resultadoCalculo.AnyadirLinea(new LineaResultadoCalculoDto(empresa.CodigoEmpresa + " - " + empresa.NombreEmpresa, Resources.Labels.InformeSinDatos));
