@@ -134,15 +134,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
             set
             {
                 // Centros and SelectedCentro are reset before loading because LoadCentros only
-                // queries when Centros is null. Clearing a previous centre also starts a reload of
-                // the periods.
+                // queries when Centros is null. The periods are reloaded once: by selecting the
+                // main centre, or here when there is none.
                 if (selectedEmpresa != value)
                 {
                     selectedEmpresa = value;
                     NotifyOfPropertyChange(() => SelectedEmpresa);
 
                     Centros = null;
-                    SelectedCentro = null;
+                    selectedCentro = null;
+                    NotifyOfPropertyChange(() => SelectedCentro);
                     if (value != null)
                     {
                         LoadCentros();
@@ -152,6 +153,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
                             // there is no main centre, the selection stays null.
                             SelectedCentro = Centros.Where(item => item.IsMainCentro).FirstOrDefault();
                         }
+                    }
+                    if (SelectedCentro == null)
+                    {
+                        ActualizarListaTramos();
                     }
                 }
             }
@@ -412,9 +417,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
         /// </summary>
         private void Initialize()
         {
-            // The date is set before the company so that the loads triggered by selecting the
-            // company and centre use it.
-            SelectedPeriodo = DateTime.Now;
+            // The date is set before the company so that the load triggered by selecting the
+            // company and centre uses it. It is set through the field so that it starts no load of
+            // its own.
+            selectedPeriodo = DateTime.Now;
+            NotifyOfPropertyChange("SelectedPeriodo");
             LoadEmpresas();
             if (RalrolioUserProvider.GetCurrentUser().SelectedEmpresa != null)
             {
@@ -428,7 +435,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
         private void ActualizarListaTramos()
         {
             // The query runs on a thread-pool thread, not on the calling thread.
-            Task.Run(() => { RunActualizarListaTramos(); });
+            Task.Run(() => { RunActualizarListaTramos(); }).ContinueWith(t =>
+            {
+                LoadingIndicatorVisible = false;
+                GeneralPanelVisibility = Visibility.Visible;
+                DisplayMessagesHelper.ShowMessageBoxError(t.Exception.GetBaseException());
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         private void RunActualizarListaTramos()
@@ -438,7 +450,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
             GeneralPanelVisibility = Visibility.Hidden;
             // Emptying the list first clears the grid while the query runs.
             Tramos = null;
-            var tramolist = NominasService.GetTramosDeCentro(SelectedEmpresa, SelectedCentro, SelectedPeriodo);
+            // Without a company there is nothing to query.
+            var tramolist = SelectedEmpresa != null ? NominasService.GetTramosDeCentro(SelectedEmpresa, SelectedCentro, SelectedPeriodo) : null;
 
             // A null result is treated as no periods.
             if (tramolist == null)
@@ -494,7 +507,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
 
             // Produces "code - name", with an empty string in place of a missing part. For
             // example, code "07" with no name gives "07 - ".
-            string Empresa = string.Format("{0} - {1}", !string.IsNullOrEmpty(SelectedEmpresa.Codigo) ? SelectedEmpresa.Codigo : string.Empty, !string.IsNullOrEmpty(SelectedEmpresa.NombreEmpresa) ? SelectedEmpresa.NombreEmpresa : string.Empty);
+            string Empresa = string.Format("{0} - {1}", SelectedEmpresa != null && !string.IsNullOrEmpty(SelectedEmpresa.Codigo) ? SelectedEmpresa.Codigo : string.Empty, SelectedEmpresa != null && !string.IsNullOrEmpty(SelectedEmpresa.NombreEmpresa) ? SelectedEmpresa.NombreEmpresa : string.Empty);
             report.Parameters["Empresa"].Value = Empresa;
             report.Parameters["Periodo"].Value = SelectedPeriodo;
 
