@@ -211,12 +211,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
             {
                 // Runs on a pool thread. A sender is chosen only if none was preset, and setting
                 // it triggers CambiaAutorizado and a reload.
-                this.AutorizadosSistemaRed = this.service.GetAutorizadosSistemaRed();
+                this.autorizadosSistemaRed = this.service.GetAutorizadosSistemaRed();
 
-                if (this.AutorizadosSistemaRed.Count > 0 && !this.autorizadoSistemaRedId.HasValue)
+                if (this.autorizadosSistemaRed.Count > 0 && !this.autorizadoSistemaRedId.HasValue)
                 {
                     this.AutorizadoSistemaRedId = this.autorizadosSistemaRed.First().Id;
                 }
+
+                this.NotifyOfPropertyChange(() => this.AutorizadosSistemaRed);
             });
         }
 
