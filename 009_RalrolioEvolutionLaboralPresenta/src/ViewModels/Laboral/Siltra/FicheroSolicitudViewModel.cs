@@ -72,14 +72,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
                     this.fechaInicio = fechaInicio;
                     this.NotifyOfPropertyChange(() => this.FechaInicio);
 
-                    // The reload is started before the end date is adjusted below.
-                    RunWithLoading(() =>
-                    {
-                        this.ActualizarLista();
-                    },
-                    DevExpress.Xpf.Core.SplashScreenLock.Full);
-
-
                     // Keeps start not after end by moving end to the last second of the start
                     // month. Moving start to the 1st of month 5 while end is in month 4 makes end
                     // the 31st of month 5 at 23:59:59.
@@ -88,6 +80,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
                         this.fechaFin = new DateTime(fechaInicio.Year, fechaInicio.Month, DateTime.DaysInMonth(fechaInicio.Year, fechaInicio.Month), 23, 59, 59);
                         this.NotifyOfPropertyChange(() => this.FechaFin);
                     }
+
+                    // The reload is started after the end date has been adjusted above.
+                    RunWithLoading(() =>
+                    {
+                        this.ActualizarLista();
+                    },
+                    DevExpress.Xpf.Core.SplashScreenLock.Full);
                 }
             }
         }
@@ -112,13 +111,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
                 {
                     this.fechaFin = fechaFin;
                     this.NotifyOfPropertyChange(() => this.FechaFin);
-                    // Unlike FechaInicio, the reload runs on a pool thread without the loading
-                    // screen.
-                    Task.Run(() =>
-                        {
-                            this.ActualizarLista();
-                        });
-
                     // If end falls before start, start becomes the 1st of the end month. It is set
                     // through the field, so no second reload occurs.
                     if (fechaFin < this.FechaInicio)
@@ -126,6 +118,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
                         this.fechaInicio = new DateTime(value.Year, value.Month, 1);
                         this.NotifyOfPropertyChange(() => this.FechaInicio);
                     }
+
+                    // As in FechaInicio, the reload runs with the loading screen.
+                    RunWithLoading(() =>
+                    {
+                        this.ActualizarLista();
+                    },
+                    DevExpress.Xpf.Core.SplashScreenLock.Full);
                 }
             }
         }
@@ -298,9 +297,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
         {
             IList<T> items = null;
             IList rows = grid.DataController.GetAllFilteredAndSortedRows();
-            // The type is checked on the first row only. An empty grid or rows of another type
-            // give null rather than an empty list.
-            if (rows.Count > 0 && rows[0].GetType() == typeof(T))
+            // The type is checked on the first row only. An empty grid gives an empty list; rows
+            // of another type give null.
+            if (rows.Count == 0)
+            {
+                items = new List<T>();
+            }
+            else if (rows[0].GetType() == typeof(T))
             {
                 items = rows.Cast<T>().ToList<T>();
             }
