@@ -193,9 +193,19 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                     foreach (FicheroRespuestaSiltraListDto fich in selectedFicheros)
                     {
                         var selectedEmpresafichero = EmpresaLaboralService.GetAllEmpresas().Where(e => e.Codigo == fich.CodigoEmpresa).FirstOrDefault();
+                        if (selectedEmpresafichero == null)
+                        {
+                            DisplayMessagesHelper.ShowMessageBoxError(Labels.Error, fich.FicheroRespuesta + " - " + fich.RazonSocialEmpresa + " " + Labels.BusquedaEmpresaError);
+                            continue;
+                        }
                         // Mail settings and the report folder are looked up per company and per
                         // current user's mail address.
                         PreferenciaDto preferencias = PreferenciaService.GetPreferenciasDeEmpresa(selectedEmpresafichero.Id, RalrolioUserProvider.GetCurrentUser().Mail);
+                        if (preferencias == null)
+                        {
+                            DisplayMessagesHelper.ShowMessageBoxError(Labels.Error, selectedEmpresafichero.Codigo + " - " + selectedEmpresafichero.NombreEmpresa + " " + Labels.ErrorRutaInformes);
+                            continue;
+                        }
 
                         IList<string> filesToZip = new List<string>();
                         // GetRuta throws when the report folder is not set or does not exist. The
@@ -269,7 +279,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                     // The recipient is the first centre flagged IsMainCentro.
                     var selectedCentroPorcedimiento = EmpresaLaboralService.GetCentros(selectedEmpresaFichero.EmpresaLaboralId).Where(c => c.IsMainCentro).FirstOrDefault();
 
-                    if (String.IsNullOrEmpty(selectedCentroPorcedimiento.Email))
+                    if (selectedCentroPorcedimiento == null)
+                    {
+                        message += Labels.Error + ": " + selectedEmpresaFichero.Codigo + " - " + selectedEmpresaFichero.NombreEmpresa + " " + Labels.EmailNoConfigurado;
+                    }
+                    else if (String.IsNullOrEmpty(selectedCentroPorcedimiento.Email))
                     {
                         message += Labels.Error + ": " + selectedEmpresaFichero.Codigo + " - " + selectedEmpresaFichero.NombreEmpresa + " - " + selectedCentroPorcedimiento.Codigo + " " + Labels.EmailNoConfigurado;
                     }
