@@ -123,10 +123,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             LoadingIndicatorVisible = true;
             LabelDeLaColeccion = "RNT";
 
-            // With no authorised selected, this returns early and leaves the panel collapsed and
-            // the loading indicator on.
+            // With no authorised selected there is no folder to read: the panel is shown again, the
+            // loading indicator goes off and this returns early.
             if (SelectedAutorizado == null)
             {
+                GeneralPanelVisibility = System.Windows.Visibility.Visible;
+                LoadingIndicatorVisible = false;
                 return;
             }
 
@@ -147,7 +149,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             // content.
             if (files.Count() == 0)
             {
-                DevExpress.Xpf.Core.DXMessageBox.Show(string.Format(Labels.NoFicherosRNTConsolidados, RutaSiltraRNT), "", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, string.Format(Labels.NoFicherosRNTConsolidados, RutaSiltraRNT), System.Windows.MessageBoxImage.Information);
             }
             else
             {

@@ -53,6 +53,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             LabelDeLaColeccion = "RNT";
             if (SelectedAutorizado == null)
             {
+                GeneralPanelVisibility = Visibility.Visible;
+                LoadingIndicatorVisible = false;
                 return;
             }
 
@@ -72,10 +74,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             FileInfo[] files = directoryInfo.GetFiles();
             if (files.Count() == 0)
             {
-                DXMessageBox.Show(string.Format(Resources.Labels.NoFicherosRNTBorrador, RutaSiltraRNT),
-                                                      "",
-                                                      MessageBoxButton.OK,
-                                                      MessageBoxImage.Information);
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, string.Format(Resources.Labels.NoFicherosRNTBorrador, RutaSiltraRNT), MessageBoxImage.Information);
 
             }
             else
