@@ -95,6 +95,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
             // here.
             if (this.SelectedAutorizado == null)
             {
+                this.GeneralPanelVisibility = Visibility.Visible;
+                LoadingIndicatorVisible = false;
                 return;
             }
 
@@ -236,7 +238,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                         // The company is matched by code among all companies, and its preferences
                         // are read for the current user's mail.
                         var selectedEmpresafichero = this.EmpresaLaboralService.GetAllEmpresas().Where(e => e.Codigo == fich.CodigoEmpresa).FirstOrDefault();
+                        if (selectedEmpresafichero == null)
+                        {
+                            DisplayMessagesHelper.ShowMessageBoxError(Resources.Labels.Error, fich.FicheroRespuesta + " - " + fich.RazonSocialEmpresa + " " + Resources.Labels.BusquedaEmpresaError);
+                            continue;
+                        }
                         var preferencias = this.PreferenciaService.GetPreferenciasDeEmpresa(selectedEmpresafichero.Id, Ralrolio.Evolution.Application.Authorization.RalrolioUserProvider.GetCurrentUser().Mail);
+                        if (preferencias == null)
+                        {
+                            DisplayMessagesHelper.ShowMessageBoxError(Resources.Labels.Error, selectedEmpresafichero.Codigo + " - " + selectedEmpresafichero.NombreEmpresa + " " + Resources.Labels.ErrorRutaInformes);
+                            continue;
+                        }
 
                         IList<string> attachedFilesList = new List<string>();
 
@@ -312,9 +324,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                 {
                     // The main centre is the first one flagged IsMainCentro.
                     CentroListDto selectedCentro = this.EmpresaLaboralService.GetCentros(selectedEmpresafichero.Id).Where(c => c.IsMainCentro).FirstOrDefault();
-                    if (string.IsNullOrEmpty(selectedCentro.Email))
+                    if (selectedCentro == null || string.IsNullOrEmpty(selectedCentro.Email))
                     {
-                        mensaje += Resources.Labels.Error + ": " + selectedEmpresafichero.Codigo + " - " + selectedEmpresafichero.NombreEmpresa + " - " + selectedCentro.Codigo + " " + Resources.Labels.EmailNoConfigurado;
+                        mensaje += Resources.Labels.Error + ": " + selectedEmpresafichero.Codigo + " - " + selectedEmpresafichero.NombreEmpresa + " - " + selectedCentro?.Codigo + " " + Resources.Labels.EmailNoConfigurado;
                     }
                     else
                     {
