@@ -78,13 +78,21 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra.
                 {
                     // Only ticked changes are passed; Validate has already ensured there is at
                     // least one when the collection exists.
-                    TrabajadorService.AgregarIncidenciasFicherosINSS(Variaciones.Where(x => x.IsSelected).ToList());
-                }, SplashScreenLock.Full, false);
+                    try
+                    {
+                        TrabajadorService.AgregarIncidenciasFicherosINSS(Variaciones.Where(x => x.IsSelected).ToList());
+                    }
+                    catch (System.Exception ex)
+                    {
+                        DisplayMessagesHelper.ShowMessageBoxError(ex);
+                        return;
+                    }
 
-                // The screen closes and the success notice shows right after the background task
-                // is started.
-                TryClose();
-                DisplayMessagesHelper.ShowNotification(Labels.ImportacionIncidenciasCorrecto);
+                    // The screen closes and the success notice shows once the import has finished;
+                    // both go to the UI thread themselves.
+                    TryClose();
+                    DisplayMessagesHelper.ShowNotification(Labels.ImportacionIncidenciasCorrecto);
+                }, SplashScreenLock.Full, false);
 
                 return true;
             }
