@@ -229,10 +229,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
 
         private async Task InternalLoadTipoLiquidacion()
         {
-            Task.Run(() =>
+            await Task.Run(() =>
             {
                 this.tiposLiquidacion = EnumExtensions.GetTranslatedValues<TipoLiquidacionEnum>(false);
             });
+            this.NotifyOfPropertyChange(() => this.TiposLiquidacion);
         }
 
         public override void Handle(CalculoNominaDtoMessage message)

@@ -298,21 +298,24 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
 
         private async System.Threading.Tasks.Task InternalEstadosFicherosRespuestaMostrar()
         {
-            System.Threading.Tasks.Task.Run(() =>
+            await System.Threading.Tasks.Task.Run(() =>
             {
                 // Built once per instance. Each label is looked up under the key
                 // "EstadoFicherosRespuestaMostrar" plus the enum name, so every enum value needs a
                 // matching resource.
                 if (estadosFicherosRespuestaMostrar == null)
                 {
-                    estadosFicherosRespuestaMostrar = new Dictionary<EstadoFicherosRespuestaMostrar, string>();
+                    var estados = new Dictionary<EstadoFicherosRespuestaMostrar, string>();
 
                     foreach (EstadoFicherosRespuestaMostrar item in Enum.GetValues(typeof(EstadoFicherosRespuestaMostrar)).Cast<EstadoFicherosRespuestaMostrar>())
                     {
-                        estadosFicherosRespuestaMostrar.Add(item, ResourceProviderFactory.TranslateLabel("EstadoFicherosRespuestaMostrar" + item.ToString()));
+                        estados.Add(item, ResourceProviderFactory.TranslateLabel("EstadoFicherosRespuestaMostrar" + item.ToString()));
                     }
+
+                    estadosFicherosRespuestaMostrar = estados;
                 }
             });
+            NotifyOfPropertyChange(() => EstadosFicherosRespuestaMostrar);
         }
 
         private async void LoadTiposFicherosRespuestaMostrar()
@@ -322,20 +325,23 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Siltra
 
         private async System.Threading.Tasks.Task InternalTiposFicherosRespuestaMostrar()
         {
-            System.Threading.Tasks.Task.Run(() =>
+            await System.Threading.Tasks.Task.Run(() =>
             {
                 // Same pattern as the status list, with keys prefixed
                 // "TipoFicherosRespuestaMostrar".
                 if (tiposFicherosRespuestaMostrar == null)
                 {
-                    tiposFicherosRespuestaMostrar = new Dictionary<TipoFicherosRespuestaMostrar, string>();
+                    var tipos = new Dictionary<TipoFicherosRespuestaMostrar, string>();
 
                     foreach (TipoFicherosRespuestaMostrar item in Enum.GetValues(typeof(TipoFicherosRespuestaMostrar)).Cast<TipoFicherosRespuestaMostrar>())
                     {
-                        tiposFicherosRespuestaMostrar.Add(item, ResourceProviderFactory.TranslateLabel("TipoFicherosRespuestaMostrar" + item.ToString()));
+                        tipos.Add(item, ResourceProviderFactory.TranslateLabel("TipoFicherosRespuestaMostrar" + item.ToString()));
                     }
+
+                    tiposFicherosRespuestaMostrar = tipos;
                 }
             });
+            NotifyOfPropertyChange(() => TiposFicherosRespuestaMostrar);
         }
 
         public void MouseDoubleClick(MouseButtonEventArgs e)
