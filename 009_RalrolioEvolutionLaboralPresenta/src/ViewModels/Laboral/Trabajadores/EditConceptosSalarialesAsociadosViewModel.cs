@@ -173,8 +173,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // left.
             SelectedConceptoSalarial = SelectableConceptosSalariales.FirstOrDefault();
 
-            if (SelectedConceptoSalarial != null)
-                SelectedConceptoSalarial.SetHasChanges(true);
+            ConceptoSalarialTrabajador.SetHasChanges(true);
 
         }
 
