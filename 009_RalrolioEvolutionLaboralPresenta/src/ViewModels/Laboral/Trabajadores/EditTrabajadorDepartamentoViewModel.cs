@@ -52,6 +52,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // when the binding rereads Departamentos after the completion notification.
             Task.Run(() => LoadDepartamentos());
 
+            foreach (DepartamentoAsociadoDto departamento in SelectedFicha.Departamentos)
+            {
+                InitDepartamentoAsociado(departamento);
+            }
+
             // Added rows are wired whether they come from the grid's new-row path or from code.
             SelectedFicha.Departamentos.CollectionChanged += DepartamentosCollectionChanged;
         }
