@@ -44,14 +44,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         /// </summary>
         public void AbrirHistoricoCotizacion()
         {
+            // A record with no work centre still opens the pane, on the company with no centre
+            // or worker chosen: the pane looks the worker up within the centre it is given.
+            int idCentro = SelectedFicha.DatosIdentificacion.CentroTrabajo != null ? SelectedFicha.DatosIdentificacion.CentroTrabajo.Id : 0;
             IScreen screen = Conductor.GetScreenByKey(typeof(ListadoCotizacionTrabajadorViewModel).Name);
             if (screen == null)
             {
-                OpenHistoricoCotizacion(SelectedItem.EmpresaId, SelectedFicha.DatosIdentificacion.CentroTrabajo.Id, SelectedItem.Id, SelectedFicha.Id);
+                OpenHistoricoCotizacion(SelectedItem.EmpresaId, idCentro, SelectedItem.Id, SelectedFicha.Id);
             }
             else
             {
-                ChangeHistoricoCotizacion(screen, SelectedItem.EmpresaId, SelectedFicha.DatosIdentificacion.CentroTrabajo.Id, SelectedItem.Id, SelectedFicha.Id);
+                ChangeHistoricoCotizacion(screen, SelectedItem.EmpresaId, idCentro, SelectedItem.Id, SelectedFicha.Id);
             }
         }
 
