@@ -472,8 +472,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                                 // The base is the sum of Devengo over salary concepts whose code
                                 // matches a Normalizada contribution concept of the plan. Only
                                 // payslips with a tramo whose BCCSinPPE is above zero are counted.
-                                // For example, matching concepts of 100 and 50 give 150.
-                                baseComunicar = nominasDelPeriodo
+                                // For example, matching concepts of 100 and 50 give 150. Each
+                                // plan of the entity adds its sum to the entity's base.
+                                baseComunicar += nominasDelPeriodo
                                                .Where(x => x.Tramos != null && x.Tramos.Any(y => y.BCCSinPPE > 0))
                                                .SelectMany(x => x.Conceptos.OfType<ConceptoSalarialNominaDto>())
                                                .Where(x => planPension.Conceptos.Any(z =>
