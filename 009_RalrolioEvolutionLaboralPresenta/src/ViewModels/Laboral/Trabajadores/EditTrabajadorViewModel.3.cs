@@ -66,7 +66,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     //Ahora comprobammos los conceptos asociados
 
                     //Para igualar la referencia al maestro de sus asociados a la recién creada al refrescar
-                    SelectedFicha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.SelectMany(x => x.ConceptosAsociados)
+                    SelectedFicha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Where(x => x.ConceptosAsociados != null).SelectMany(x => x.ConceptosAsociados)
                         .ToList().ForEach(x => x.ConceptoSalarialMaestro = conceptosConvenio.First(y => x.ConceptoSalarialMaestro.Codigo == y.Codigo));
 
                 }
@@ -416,6 +416,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             if (SelectedFicha.DatosConceptosSalariales != null &&
                 selectedFicha.DatosConceptosSalariales.ConceptosSalarialesTrabajador.Where(x =>
                     x.ConceptoSalarialMaestro != null &&
+                    concepto.ConceptoSalarialMaestro != null &&
                     x.ConceptoSalarialMaestro.Codigo != concepto.ConceptoSalarialMaestro.Codigo &&
                     x.ClaveCalculo.HasValue &&
                     (x.ClaveCalculo.Value == ClaveCalculoConceptoSalarial.SumaAportacionEmpresaProrrateo ||
