@@ -314,8 +314,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             var result = DisplayMessagesHelper.ShowMessageConfirmation(Resources.Dialogs.NoCotizaDesempleoTiempoCompletoParcial, Resources.Dialogs.ContratoModified);
             if (result)
             {
-                condicionCalculo3.IsApplied = null;
-                condicionCalculo4.IsApplied = null;
+                if (condicionCalculo3 != null) condicionCalculo3.IsApplied = null;
+                if (condicionCalculo4 != null) condicionCalculo4.IsApplied = null;
             }
         }
 
