@@ -64,10 +64,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     // si hay fecha de baja, se comprueba que la variación sea menor a la fecha de baja
                     if (SelectedFicha.DatosContrato.FechaBaja != null)
                     {
-                        // Only day variations in the end date's year, from its month onward, are
-                        // checked. Months before the end month are not looked at.
-                        variacionesDias = variacionesDias.Where(x => x.Anyo == SelectedFicha.DatosContrato.FechaBaja.Value.Year
-                                                   && x.Mes >= SelectedFicha.DatosContrato.FechaBaja.Value.Month).ToList();
+                        // Only day variations from the end date's month onward, in that year or
+                        // later ones, are checked. Months before the end month are not looked at.
+                        variacionesDias = variacionesDias.Where(x => x.Anyo > SelectedFicha.DatosContrato.FechaBaja.Value.Year
+                                                   || (x.Anyo == SelectedFicha.DatosContrato.FechaBaja.Value.Year
+                                                   && x.Mes >= SelectedFicha.DatosContrato.FechaBaja.Value.Month)).ToList();
                     }
                     else // si no hay fecha de baja, entonces se comprueba que las variaciones sean a años vista actual
                     {
