@@ -114,7 +114,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // Duplicating is only allowed when every record has a FechaBaja.
             if (SelectedItem.Fichas.Where(f => string.IsNullOrEmpty(f.FechaBaja)).Count() > 0)
             {
-                DisplayMessagesHelper.ShowMessageBox(string.Empty, string.Format(Labels.FichaSinFechaBaja), MessageBoxImage.Exclamation);
+                DisplayMessagesHelper.ShowMessageBox(string.Empty, string.Format(Labels.FichaSinFechaBaja, SelectedItem.Fichas.Where(f => string.IsNullOrEmpty(f.FechaBaja)).FirstOrDefault().Numero), MessageBoxImage.Exclamation);
                 return;
             }
 
