@@ -189,7 +189,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                             //anteriores para la ficha, en el caso de que esos cálculos estén asignados a la ficha
                             calculadoConAnterior = calculadoConAnterior || CalculoIRPFService.TieneRetribucionesAnteriores(DateTime.Now.Month, DateTime.Now.Year, SelectedItem.Id);
 
-                            CalcularIRPF(!periodo.HasValue ? DateTime.Now : periodo.Value, calculadoConAnterior, recalculoPagas);
+                            CalcularIRPF(!periodo.HasValue ? DateTime.Now : periodo.Value, calculadoConAnterior, recalculoPagas: recalculoPagas);
                         }
                         catch (FichaSinContratoException ex)
                         {
