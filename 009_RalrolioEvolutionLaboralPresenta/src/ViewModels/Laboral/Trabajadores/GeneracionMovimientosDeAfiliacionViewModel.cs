@@ -393,7 +393,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                         $"{Labels.Empresa} {trabajadorListado.NombreEmpresa} - {Labels.Trabajador} {trabajadorListado.NombreTrabajador}";
                 });
 
-                result = GenerarMovimientoAfiliacion(trabajadorListado);
+                var resultadoTrabajador = GenerarMovimientoAfiliacion(trabajadorListado);
+                if (resultadoTrabajador != null)
+                {
+                    SendAFIMessage(resultadoTrabajador);
+                    result = resultadoTrabajador;
+                }
             }
 
             // The loading text is restored once all workers have been processed.
@@ -401,7 +406,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
             if (result != null)
             {
-                SendAFIMessage(result);
                 DisplayMessagesHelper.ShowMessageBox(Labels.MovimientosDeAfiliacion, Labels.GeneradoCorrectamenteMovimientosAfiliacion);
             }
             else
@@ -477,7 +481,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                             // employer-contribution concepts configured in the plan are added up;
                             // for example, concepts accruing 120 and 80 give an employer
                             // contribution of 200.
-                            aportacionEmpresarial = nominas.Where(x => x.Tramos != null && x.Tramos.Any(y => y.BCCSinPPE > 0m)).SelectMany(x => x.Conceptos.OfType<ConceptoSalarialNominaDto>()).Where(x => plan.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && x.Codigo == z.CodigoConceptoSalarial)).Sum(x => x.Devengo);
+                            aportacionEmpresarial += nominas.Where(x => x.Tramos != null && x.Tramos.Any(y => y.BCCSinPPE > 0m)).SelectMany(x => x.Conceptos.OfType<ConceptoSalarialNominaDto>()).Where(x => plan.Conceptos.Any(z => z.TipoAportacion == TipoAportacionPlanPensionEnum.Empresa && x.Codigo == z.CodigoConceptoSalarial)).Sum(x => x.Devengo);
                         }
 
                         // No movement is requested for an entity whose employer contribution comes
