@@ -96,7 +96,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         public void MostrarTrabajadoresEnBaja(bool value)
         {
             ListViewModelProviderByEmpresaCentro lvm = ((ListViewModelProviderByEmpresaCentro)ListViewModel);
-            lvm.OcultarTrabajadoresEnBaja = value;
+            lvm.OcultarTrabajadoresEnBaja = !value;
             ItemsList = new ObservableCollection<TrabajadorListDto>(lvm.ItemsList);
         }
 
