@@ -35,6 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 if (value != selectedEmpresa)
                 {
                     selectedEmpresa = value;
+                    AllList = null;
                     GetItems();
                 }
             }
