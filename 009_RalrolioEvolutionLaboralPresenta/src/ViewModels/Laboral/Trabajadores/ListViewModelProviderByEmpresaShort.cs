@@ -75,6 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 if (value != selectedEmpresa)
                 {
                   selectedEmpresa = value;
+                  AllList = null;
                   GetItems();
                 }
             }
@@ -92,7 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
         public override void GetItems()
         {
-            // Loads once; later calls only re-run Filtrar on the cached list.
+            // Loads once per company; later calls only re-run Filtrar on the cached list.
             if ( AllList == null)
             {
                 if ( SelectedEmpresa == null)
