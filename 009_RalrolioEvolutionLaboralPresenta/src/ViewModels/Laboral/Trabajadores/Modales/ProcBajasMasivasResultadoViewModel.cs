@@ -1,6 +1,7 @@
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
+using Ralrolio.Core.Presentation.Error;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
@@ -137,8 +138,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         private void GuardarBajas()
         {
             // The task is not awaited. The constructor returns while the terminations are still
-            // being written.
-            Task.Run(() => RunGuardarBajas());
+            // being written. A failure stops the run: the error is logged and shown, and Texto
+            // keeps the worker the run stopped at.
+            Task.Run(() => RunGuardarBajas()).ContinueWith(t =>
+            {
+                LoadingIndicatorVisible = false;
+                ErrorHandler.HandleError(t.Exception.GetBaseException().Message, t.Exception.GetBaseException(), true);
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
         private void RunGuardarBajas()
         {
