@@ -1,4 +1,5 @@
 using Ralrolio.Core.Presentation;
+using Ralrolio.Core.Presentation.Error;
 using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
@@ -131,8 +132,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
         private void GuardarVariaciones()
         {
             // Not awaited, so the constructor returns while the variations are still being
-            // generated.
-            Task.Run(() => RunGuardarVariaciones());
+            // generated. A failure stops the run: the error is logged and shown, and Texto keeps
+            // the worker the run stopped at.
+            Task.Run(() => RunGuardarVariaciones()).ContinueWith(t =>
+            {
+                LoadingIndicatorVisible = false;
+                ErrorHandler.HandleError(t.Exception.GetBaseException().Message, t.Exception.GetBaseException(), true);
+            }, TaskContinuationOptions.OnlyOnFaulted);
         }
         private void RunGuardarVariaciones()
         {
