@@ -212,7 +212,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // copied with ToList before each notice's rest start is set.
             if (variacionChanged is VariacionPeriodoITDto && (variacionChanged as VariacionPeriodoITDto).Tipo == TipoSituacionPeriodoEnum.MaternidadPaternidad && ((VariacionPeriodoITDto)variacionChanged).DocumentosINSS != null && ((VariacionPeriodoITDto)variacionChanged).DocumentosINSS.Count > 0)
             {
-                ((VariacionPeriodoITDto)variacionChanged).DocumentosINSS.ToList().ForEach(x => x.DatosTrabajador.DatosMaternidadPaternidad.FechaInicioDescanso = (variacionChanged as VariacionPeriodoIT).FechaBajaInicial);
+                ((VariacionPeriodoITDto)variacionChanged).DocumentosINSS.ToList().ForEach(x => x.DatosTrabajador.DatosMaternidadPaternidad.FechaInicioDescanso = (variacionChanged as VariacionPeriodoITDto).FechaBajaInicial);
             }
         }
 
@@ -570,7 +570,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                 // also leaves the period with no notices.
                 if (value == null)
                 {
-                    this.Variacion.DocumentosINSS.Clear();
+                    if (this.Variacion.DocumentosINSS != null)
+                        this.Variacion.DocumentosINSS.Clear();
                     this.ParteAltaVisibility = Visibility.Collapsed;
                     this.ParteBajaVisibility = Visibility.Collapsed;
                     this.ParteConfirmacionVisibility = Visibility.Collapsed;
