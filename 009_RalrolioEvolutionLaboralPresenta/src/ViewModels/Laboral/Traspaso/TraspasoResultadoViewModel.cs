@@ -9,6 +9,7 @@ using System.Windows.Input;
 using Caliburn.Micro;
 using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Core.Presentation;
+using Ralrolio.Core.Presentation.Helpers;
 using Ralrolio.Core.Presentation.Messages.Operations;
 using Ralrolio.Core.Application.Dto.Base;
 using Ralrolio.Evolution.Application.Dto.Empresas;
@@ -411,7 +412,19 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
         private void LoadResultadoTraspasoTrabajadores()
         {
             // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadResultadoTraspasoTrabajadores());
+            Task.Run(() => RunLoadResultadoTraspasoTrabajadores()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
+        }
+
+        /// <summary>
+        /// When a load's task fails: hides the loading indicator and the progress text, shows the
+        /// panel again and the error to the user.
+        /// </summary>
+        private void MostrarError(Task tarea)
+        {
+            LoadingIndicatorVisible = false;
+            GeneralPanelVisibility = Visibility.Visible;
+            InfoVisibility = Visibility.Collapsed;
+            DisplayMessagesHelper.ShowMessageBoxError(tarea.Exception.GetBaseException());
         }
 
         /// <summary>
@@ -442,7 +455,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
         private void LoadResultadoTraspasoCentros()
         {
             // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadResultadoTraspasoCentros());
+            Task.Run(() => RunLoadResultadoTraspasoCentros()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -472,7 +485,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
             // when the info panel becomes visible.
             TrabajadorActual = string.Empty;
             // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadValidacionTrabajadores());
+            Task.Run(() => RunLoadValidacionTrabajadores()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -532,7 +545,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
         {
             TrabajadorActual = string.Empty;
             // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadValidacionCentros());
+            Task.Run(() => RunLoadValidacionCentros()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
