@@ -59,7 +59,7 @@ namespace Ralrolio.Tests
         {
             StartFixture.SignIn();
             Servidores.Program.Arrancar();
-            string programa = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "010_RalrolioEvolutionPresentation", "App.config");
+            string programa = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "..", "Ralrolio.Evolution.Presentation", "App.config");
             string enviado = (string)XDocument.Load(programa).Descendants("appSettings").Elements("add").Single(a => (string)a.Attribute("key") == "NifRalrolio").Attribute("value");
             string delTest = Ajustar("NifRalrolio", enviado);
             try

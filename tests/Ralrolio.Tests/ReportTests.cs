@@ -506,8 +506,8 @@ namespace Ralrolio.Tests
         private static ISet<string> NombresDeInformesResueltos()
         {
             var nombres = new SortedSet<string>();
-            foreach (string[] parte in new[] { new[] { "006_RalrolioEvolutionLaboralApplicat", "Ralrolio.Evolution.Laboral.Application.dll" },
-                         new[] { "009_RalrolioEvolutionLaboralPresenta", "Ralrolio.Evolution.Laboral.Presentation.WPF.dll" } })
+            foreach (string[] parte in new[] { new[] { "Ralrolio.Evolution.Laboral.Application", "Ralrolio.Evolution.Laboral.Application.dll" },
+                         new[] { "Ralrolio.Evolution.Laboral.Presentation.WPF", "Ralrolio.Evolution.Laboral.Presentation.WPF.dll" } })
             {
                 string dir = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "Ralrolio.Tests"), parte[0]);
                 var resolver = new DefaultAssemblyResolver();

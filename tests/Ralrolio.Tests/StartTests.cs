@@ -96,7 +96,7 @@ namespace Ralrolio.Tests
         /// </summary>
         private static ISet<string> ScreensInTheBuild()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "Ralrolio.Tests"), "009_RalrolioEvolutionLaboralPresenta");
+            string dir = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "Ralrolio.Tests"), "Ralrolio.Evolution.Laboral.Presentation.WPF");
             var resolver = new DefaultAssemblyResolver();
             resolver.AddSearchDirectory(dir);
             using (ModuleDefinition module = ModuleDefinition.ReadModule(Path.Combine(dir, "Ralrolio.Evolution.Laboral.Presentation.WPF.dll"), new ReaderParameters { AssemblyResolver = resolver }))
