@@ -25,7 +25,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         }
 
         /// <summary>
-        /// No screen asks for the payroll detail by department: its pieces (ListadoService.42 to .47)
+        /// No screen asks for the payroll detail by department: its pieces (ListadoService.AnyadirCalculoDetalleTrabajador to .CalcularDevengosDeduccionesDepartamentos)
         /// come from another version of the listing DTOs and stay out of the build.
         /// </summary>
         public IList<ListadoDetalleNominaDto> GetDatosDepartamentos(IEnumerable<EmpresaLaboralListadoDto> enumerable1, IEnumerable<TrabajadorListadoDto> enumerable2, bool IncluirNomina, bool IncluirPagaExtra, bool IncluirFiniquito, bool IncluirAtrasoDevengado, bool IncluirAtrasoCalculado, TipoDatosListadoEnum? SelectedTipoDatosListado, DateTime PeriodoInicial, DateTime PeriodoFinal, bool IncluirLiquidacionCalculado, bool IncluirLiquidacionDevengado, bool IncluirBonusCalculado, bool IncluirBonusDevengado, TipoSecuencia1Enum SelectedTipoSecuencia)

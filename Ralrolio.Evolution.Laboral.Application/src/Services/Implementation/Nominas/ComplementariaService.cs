@@ -172,7 +172,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                    sueldo.DatosCalculoNomina.BCPIncapacidadTemporal > 0 || sueldo.BCCERE.Safe() > 0 || sueldo.BCPEnAlta.Safe() > 0;
         }
 
-        // Private, as GetDtoCP below: the services call the fuller GetDtoCC of ComplementariaService.2
+        // Private, as GetDtoCP below: the services call the fuller GetDtoCC of ComplementariaService.Base
         // (400 with 430 and the solidarity lines).
         private decimal GetDtoCC(Nomina nomina, AtrasoDto atraso, CalculoNominaBase calculoSimulado)
         {
