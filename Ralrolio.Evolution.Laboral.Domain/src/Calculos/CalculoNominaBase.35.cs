@@ -1,8 +1,0 @@
-using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
-
-namespace Ralrolio.Evolution.Laboral.Domain.Calculos
-{
-	public abstract partial class CalculoNominaBase : ICalculoNomina
-	{
-	}
-}
