@@ -16,7 +16,7 @@ namespace Ralrolio.Core.Presentation.Helpers
             var smtpClient = new SmtpClient(rutasSmpt, puerto);
             smtpClient.EnableSsl = ssl; smtpClient.UseDefaultCredentials = false;
             smtpClient.Credentials = new NetworkCredential(userName, password);
-            LoggerManager.GetLogger<SmtpClient>().Info($"Envio de correo -> smpt:{((String)rutasSmpt).Safe()}   puerto:{((int)puerto).Safe()}   ssl:{((bool)ssl).Safe()}   user:{((string)userName).Safe()}   pwd:***");
+            LoggerManager.GetLogger<SmtpClient>().Info($"Envio de correo -> smpt:{rutasSmpt.Safe()}   puerto:{puerto.Safe()}   ssl:{ssl.Safe()}   user:{userName.Safe()}   pwd:***");
             return smtpClient;
         }
 
@@ -26,7 +26,7 @@ namespace Ralrolio.Core.Presentation.Helpers
 
             try
             {
-                LoggerManager.GetLogger<MailMessage>().Info($"Envio de correo -> to:{ ((string)toEmail).Safe()}   from:{ ((string)fromEmail).Safe()}   cc:{ ((string)cc).Safe()}   bbc:{ ((string)bcc).Safe()}");
+                LoggerManager.GetLogger<MailMessage>().Info($"Envio de correo -> to:{ toEmail.Safe()}   from:{ fromEmail.Safe()}   cc:{ cc.Safe()}   bbc:{ bcc.Safe()}");
                 try
                 {
                     message.From = new MailAddress(fromEmail);
