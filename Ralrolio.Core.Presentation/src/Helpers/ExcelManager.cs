@@ -79,8 +79,7 @@ namespace Ralrolio.Core.Presentation.Helpers
             // returns.
             var excelLinesTask = ReadAllLines(path, workSheet, numColumnsToRead, rowPositionToRead, columnPositionToRead);
             
-            var excelLines = await excelLinesTask;
-            return excelLines;
+            return await excelLinesTask;
         }
 
         /// <summary>
