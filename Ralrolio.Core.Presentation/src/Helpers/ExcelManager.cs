@@ -104,8 +104,8 @@ namespace Ralrolio.Core.Presentation.Helpers
                     // throws.
                     for (var j = columnPositionToRead; j < numColumnsToRead; j++)
                     {
-                        var it = rows[i][j].ToString();
-                        line += it + ";";
+                        var cellText = rows[i][j].ToString();
+                        line += cellText + ";";
                     }
                     excelLines.Add(line);
                 }   
