@@ -13,9 +13,7 @@ namespace Ralrolio.Evolution.Domain.Factories
         /// </summary>
         public static Departamento CreateDepartamento()
         {
-            var departamento = new Departamento();
-
-            return departamento;
+            return new Departamento();
         }
 
         /// <summary>
@@ -24,8 +22,7 @@ namespace Ralrolio.Evolution.Domain.Factories
         /// </summary>
         public static Departamento CreateDepartamento(string codigo, string descripcion, Empresa empresa)
         {
-            var departamento =
-                new Departamento
+            return new Departamento
                     {
                         Codigo = codigo,
                         Descripcion = descripcion,
@@ -33,8 +30,6 @@ namespace Ralrolio.Evolution.Domain.Factories
                         FechaAlta = DateTime.Now,
                         FechaUltimaModificacion = DateTime.Now
                     };
-
-            return departamento;
         }
 
         /// <summary>
@@ -42,9 +37,7 @@ namespace Ralrolio.Evolution.Domain.Factories
         /// </summary>
         public static DepartamentoAsociado CreateDepartamentoAsociado()
         {
-            var departamentoAsociado = new DepartamentoAsociado();
-
-            return departamentoAsociado;
+            return new DepartamentoAsociado();
         }
 
         #endregion

@@ -39,7 +39,7 @@ namespace Ralrolio.Evolution.Domain.Entities.Authentication
 
         public static RalrolioUser CreateUser(string login, string name, string surname, string hashedPassword, string tema, string idioma)
         {
-            var user = new RalrolioUser
+            return new RalrolioUser
             {
                 UserName = login,
                 Name = name,
@@ -48,8 +48,6 @@ namespace Ralrolio.Evolution.Domain.Entities.Authentication
                 Tema = tema,
                 Idioma = idioma
 			};
-
-            return user;
         }
 
         public static RalrolioUser CreateUser(string userName, string name, string surname, string hashedPassword, RalrolioRole role)
@@ -155,20 +153,17 @@ namespace Ralrolio.Evolution.Domain.Entities.Authentication
 
         public static RalrolioPermission CreatePermission()
         {
-            var acc = new RalrolioPermission()
+            return new RalrolioPermission()
             {
                 Name = "AccesoEmpresas",
                 Identifier = "AccesoEmpresas",
                 Module = "iEvolution"
             };
-
-            return acc;
         }
 
         public static Certificado CreateCertificado()
         {
-            var certificado = new Certificado();
-            return certificado;
+            return new Certificado();
         }
     }
 }

@@ -9,9 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static FicheroAdjunto CreateFicheroAdjunto()
         {
-            var ficheroAdjunto = new FicheroAdjunto();
-
-            return ficheroAdjunto;
+            return new FicheroAdjunto();
         }
     }
 }

@@ -9,9 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static FormatoImpresion CreateFormatoImpresion()
         {
-            var formatoImpresion = new FormatoImpresion();
-
-            return formatoImpresion;
+            return new FormatoImpresion();
         }
     }
 }

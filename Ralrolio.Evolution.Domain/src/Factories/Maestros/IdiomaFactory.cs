@@ -9,8 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static Idioma CreateIdioma()
         {
-            var idioma = new Idioma();
-            return idioma;
+            return new Idioma();
         }
     }
 }

@@ -9,9 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static InfoCentroDeCoste CreateInfoCentroDeCoste()
         {
-            var infoCentroDeCoste = new InfoCentroDeCoste();
-
-            return infoCentroDeCoste;
+            return new InfoCentroDeCoste();
         }
     }
 }

@@ -9,9 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static Moneda CreateMoneda()
         {
-            var moneda = new Moneda();
-
-            return moneda;
+            return new Moneda();
         }
     }
 }

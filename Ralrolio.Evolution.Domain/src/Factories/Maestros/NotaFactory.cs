@@ -9,9 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static Nota CreateNota()
         {
-            var nota = new Nota();
-
-            return nota;
+            return new Nota();
         }
     }
 }

@@ -28,9 +28,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
 
         public static Tercero CreateTercero()
         {
-            var tercero = InitializeTercero(new Tercero());
-
-            return tercero;
+            return InitializeTercero(new Tercero());
         }
     }
 }

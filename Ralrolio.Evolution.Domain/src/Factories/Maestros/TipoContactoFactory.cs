@@ -9,9 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static TipoContacto CreateTipoContacto()
         {
-            var tipoContactoEntity = new TipoContacto();
-
-            return tipoContactoEntity;
+            return new TipoContacto();
         }
     }
 }

@@ -9,16 +9,12 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static TipoDocumentoNif CreateTipoDocumentoNif(TipoDocumentoNifEnum TipoDocumentoNif)
         {
-            var _tipodoc = new TipoDocumentoNif(TipoDocumentoNif);
-
-            return _tipodoc;
+            return new TipoDocumentoNif(TipoDocumentoNif);
         }
 
         public static TipoDocumentoNif CreateTipoDocumentoNif()
         {
-            var _tipodoc = new TipoDocumentoNif();
-            
-            return _tipodoc;
+            return new TipoDocumentoNif();
         }
     }
 }

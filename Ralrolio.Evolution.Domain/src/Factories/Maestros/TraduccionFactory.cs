@@ -9,8 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static Traduccion CreateTraduccion()
         {
-            var traduccion = new Traduccion();
-            return traduccion;
+            return new Traduccion();
         }
     }
 }

@@ -9,8 +9,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Maestros
     {
         public static UnidadDeMedida CreateUnidadDeMedida()
         {
-            var unidadDeMedida = new UnidadDeMedida();
-            return unidadDeMedida;
+            return new UnidadDeMedida();
         }
     }
 }

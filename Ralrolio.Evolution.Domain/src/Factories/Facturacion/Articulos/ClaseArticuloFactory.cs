@@ -11,8 +11,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Facturacion.Articulos
     {
         public static ClaseArticulo CreateClaseArticulo()
         {
-            var claseArticulo = new ClaseArticulo();
-            return claseArticulo;
+            return new ClaseArticulo();
         }
     }
 }

@@ -11,8 +11,7 @@ namespace Ralrolio.Evolution.Domain.Factories.Facturacion.Articulos
     {
         public static TipoArticulo CreateTipoArticulo()
         {
-            var tipoArticulo = new TipoArticulo();
-            return tipoArticulo;
+            return new TipoArticulo();
         }
     }
 }
