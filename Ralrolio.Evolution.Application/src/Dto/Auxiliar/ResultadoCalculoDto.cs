@@ -100,7 +100,7 @@ namespace Ralrolio.Evolution.Application.Dto.Auxiliar
 	    {
 	        // Lines, FicheroResultante and all ColumnButton settings are not copied; the clone
 	        // starts with an empty line list from the default constructor.
-	        var resultado = new ResultadoCalculoDto
+	        return new ResultadoCalculoDto
 	            {
 	                // Configuraciones de visibilidad tamaño y titulo de columnas
 	                Columna01Tamanyo = Columna01Tamanyo,
@@ -127,7 +127,6 @@ namespace Ralrolio.Evolution.Application.Dto.Auxiliar
 	                Columna06Titulo = Columna06Titulo,
 	                Columna06Visible = Columna06Visible
 	            };
-	        return resultado;
 	    }
 
 	    /// <summary>

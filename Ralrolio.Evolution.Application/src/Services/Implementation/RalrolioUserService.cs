@@ -137,8 +137,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
             IList<Empresa> empresas = RepositoryFactory.GetAll<Empresa>().ToList();
             var defaultRole = RepositoryFactory.GetAll<RalrolioRole>().Where(x => x.Name == "User").FirstOrDefault();
             var entity = RalrolioUserFactory.CreateUser(defaultRole,empresas);
-            var mapped = entity.ProjectedAs<RalrolioUserDto>(TypeAdapter);
-            return mapped;
+            return entity.ProjectedAs<RalrolioUserDto>(TypeAdapter);
         }
 
         /// <summary>
@@ -154,8 +153,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
         {
             var entity = GetEntityById(entityId);
             IList<Empresa> empresas = RepositoryFactory.GetAll<Empresa>().ToList();
-            var mapped = entity.ProjectedAs<RalrolioUserDto>(TypeAdapter);
-            return mapped;
+            return entity.ProjectedAs<RalrolioUserDto>(TypeAdapter);
         }
 
         protected override bool Validate(RalrolioUser entity)

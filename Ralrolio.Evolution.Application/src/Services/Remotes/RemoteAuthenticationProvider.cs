@@ -35,8 +35,7 @@ namespace Ralrolio.Evolution.Application.Services.Remotes
 		/// </summary>
 		public RalrolioUserDto AuthenticateUser(string login, string password, bool windowsAuthentication = false, bool setUserIntoPrincipal = true)
 		{
-			var result = Invoke<IRalrolioAuthenticationProvider, RalrolioUserDto>(t => t.AuthenticateUser(login, password, windowsAuthentication, setUserIntoPrincipal));
-			return result;
+			return Invoke<IRalrolioAuthenticationProvider, RalrolioUserDto>(t => t.AuthenticateUser(login, password, windowsAuthentication, setUserIntoPrincipal));
 		}
 		public bool CurrentUserIsSuperAdmin()
 		{

@@ -59,9 +59,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Asientos
 
         public ApunteContableDto NewApunteContable()
         {
-            var cp = ApunteContableFactory.CreateApunteContable().ProjectedAs<ApunteContableDto>(this.TypeAdapter);
-            
-            return cp;
+            return ApunteContableFactory.CreateApunteContable().ProjectedAs<ApunteContableDto>(this.TypeAdapter);
         }
 
         public CuentaContableEmpresaListDto NewCuentaContable(EmpresaDto empresa)
@@ -550,7 +548,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Asientos
             if (dto == null)
                 return null;
 
-            var cc = new CuentaContableEmpresaListDto()
+            return new CuentaContableEmpresaListDto()
             {
                 Id = dto.Id,
                 Cuenta = dto.Cuenta,
@@ -559,7 +557,6 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Asientos
                 Subcuenta = dto.Subcuenta,
                 Saldo = 0
             };
-            return cc;
         }
 
         public TipoDiarioDto GetLastTipoDiario(EmpresaDto empresa)

@@ -58,8 +58,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
             Proveedor entity = RepositoryFactory.GetById<Proveedor>(entityId);
 
             Proveedor clonedEntity = CloneProveedorEntity(entity);
-            var dto = clonedEntity.ProjectedAs<ProveedorDto>(TypeAdapter);
-            return dto;
+            return clonedEntity.ProjectedAs<ProveedorDto>(TypeAdapter);
         }
         /// <summary>
         /// Makes a detached copy of a supplier: the scalar values and shared lookups (company,
@@ -289,9 +288,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
             newEntity.IdentificacionFiscal = RepositoryFactory.GetById<IdentificacionFiscal>(1);
             newEntity.Pais = RepositoryFactory.GetById<Pais>(61);
 
-            var dto = newEntity.ProjectedAs<ProveedorDto>(TypeAdapter);
-
-            return dto;
+            return newEntity.ProjectedAs<ProveedorDto>(TypeAdapter);
         }
 
         /// <summary>
@@ -360,9 +357,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
 
             }
 
-            var queryResult = dto.OrderBy(c => c.Codigo).ToList();
-
-            return queryResult;
+            return dto.OrderBy(c => c.Codigo).ToList();
 
         }
 
@@ -511,9 +506,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
         {
             var newEntity = ProveedorFactory.CreateProveedorDatos();
 
-            var dto = newEntity.ProjectedAs<ProveedorDatosDto>(TypeAdapter);
-
-            return dto;
+            return newEntity.ProjectedAs<ProveedorDatosDto>(TypeAdapter);
         }
 
         #endregion

@@ -430,8 +430,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
         public IList<RepresentanteComercialDto> GetRepresentantes(EmpresaDto empresa)
         {
             DirectSpecification<RepresentanteComercial> spec = new DirectSpecification<RepresentanteComercial>(x => x.Empresa.Id == empresa.Id);
-            var r= RepositoryFactory.GetAllMatching(spec).ProjectedAsCollection<RepresentanteComercial, RepresentanteComercialDto>();
-            return r;
+            return RepositoryFactory.GetAllMatching(spec).ProjectedAsCollection<RepresentanteComercial, RepresentanteComercialDto>();
         }
         #endregion
 

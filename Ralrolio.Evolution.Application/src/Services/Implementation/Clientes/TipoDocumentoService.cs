@@ -93,8 +93,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Clientes
             // The factory's defaults define what a blank form shows, so new DTOs and new entities
             // from EntityFromDto start from the same state.
             var TipoDocumento = TipoDocumentoFactory.CreateTipoDocumento();
-            var dto = TipoDocumento.ProjectedAs<TipoDocumentoDto>(TypeAdapter);
-            return dto;
+            return TipoDocumento.ProjectedAs<TipoDocumentoDto>(TypeAdapter);
         }
 
         /// <summary>

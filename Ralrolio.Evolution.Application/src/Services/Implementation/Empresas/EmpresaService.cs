@@ -414,8 +414,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Empresas
 				.Where(c => c.Empresa.Id == empresaId)
 				.Select(c => c.Actividades)
 				.FirstOrDefault();  
-			var dtoActividades = entityActividades.ProjectedAsCollection<Actividad, ActividadDto>(TypeAdapter);
-			return dtoActividades;
+			return entityActividades.ProjectedAsCollection<Actividad, ActividadDto>(TypeAdapter);
 		} 
 
 

@@ -99,8 +99,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion
             DirectSpecification<Articulo> especificacion =
                 new DirectSpecification<Articulo>(x => x.Empresa.Id == Empresa.Id);
 
-            var items = RepositoryFactory.GetAllMatching(especificacion).ProjectedAsCollection<ArticuloDto>();
-            return items;
+            return RepositoryFactory.GetAllMatching(especificacion).ProjectedAsCollection<ArticuloDto>();
         }
 
 
@@ -189,9 +188,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion
             DirectSpecification<EnvaseArticulo> especificacion =
                 new DirectSpecification<EnvaseArticulo>(x => x.Empresa.Id == empresa.Id);
 
-            var items = RepositoryFactory.GetAllMatching(especificacion).ProjectedAsCollection<EnvaseArticuloDto>();
-
-            return items;
+            return RepositoryFactory.GetAllMatching(especificacion).ProjectedAsCollection<EnvaseArticuloDto>();
         }
 
         public IList<ProveedorDto> GetProveedores(EmpresaDto Empresa)
@@ -249,9 +246,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion
             DirectSpecification<ClaseArticulo> especificacion =
                 new DirectSpecification<ClaseArticulo>(x => x.Empresa.Id == empresa.Id);
 
-            var items = RepositoryFactory.GetAllMatching(especificacion).ProjectedAsCollection<ClaseArticuloDto>();
-
-            return items;
+            return RepositoryFactory.GetAllMatching(especificacion).ProjectedAsCollection<ClaseArticuloDto>();
         }
 
         public IList<MonedaDto> GetMonedas()
@@ -581,7 +576,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion
         {
             if (articuloDto == null) return null;
 
-            var result = new ArticuloListDto()
+            return new ArticuloListDto()
             {
                 Id = articuloDto.Id,
                 Codigo = articuloDto.Codigo,
@@ -596,8 +591,6 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion
                 ClaseArticulo = articuloDto.ClaseArticulo == null ? string.Empty : articuloDto.ClaseArticulo.Descripcion
 
             };
-
-            return result;
         }
 
         /// <summary>
@@ -714,8 +707,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion
                 }
             }
 
-            var listado = resultado;
-            return listado;
+            return resultado;
         }
 
 

@@ -51,8 +51,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
         public DomicilioDto NewDomicilio()
         {
             var entity = DomicilioFactory.CreateDomicilio();
-            var result = entity.ProjectedAs<DomicilioDto>(TypeAdapter);
-            return result;
+            return entity.ProjectedAs<DomicilioDto>(TypeAdapter);
         }
 
         /// <summary>
@@ -141,29 +140,24 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
             var criteria = new DirectSpecification<EmpresaConEjercicioFiscalYActividad>(
                 x => x.Empresa.Id == empresa.Id);
 
-            var result = this.RepositoryFactory.GetAllMatching<EmpresaConEjercicioFiscalYActividad>(criteria).FirstOrDefault();
-
-            return result;
+            return this.RepositoryFactory.GetAllMatching<EmpresaConEjercicioFiscalYActividad>(criteria).FirstOrDefault();
         }
         #endregion
 
         public ActividadDto NewActividadDto()
         {
             var entity = ActividadFactory.CreateActividad();
-            var result = entity.ProjectedAs<ActividadDto>(TypeAdapter);
-            return result;
+            return entity.ProjectedAs<ActividadDto>(TypeAdapter);
         }
         public PeriodoDto NewPeriodoActividadDto()
         {
             var entity = ActividadFactory.CreatePeriodo();
-            var result = entity.ProjectedAs<PeriodoDto>(TypeAdapter);
-            return result;
+            return entity.ProjectedAs<PeriodoDto>(TypeAdapter);
         }
         public CuentaBancoDto NewCuentaBancoDto()
         {
             var entity = CuentaBancoFactory.CreateCuentaBanco();
-            var result = entity.ProjectedAs<CuentaBancoDto>(TypeAdapter);
-            return result;
+            return entity.ProjectedAs<CuentaBancoDto>(TypeAdapter);
         }
         public EjercicioFiscalDto NewEjercicioFiscalDto()
         {
@@ -173,8 +167,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
         public LocalDto NewLocalDto()
         {
             var entity = LocalFactory.CreateLocal();
-            var result = entity.ProjectedAs<LocalDto>(TypeAdapter);
-            return result;
+            return entity.ProjectedAs<LocalDto>(TypeAdapter);
         }
         public IList<TipoEntidadDto> GetTiposEntidad()
         {
@@ -458,8 +451,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
         }
         private CuentaBanco GetCuentaBanco(int id)
         {
-            var result = RepositoryFactory.GetById<CuentaBanco>(id);
-            return result;
+            return RepositoryFactory.GetById<CuentaBanco>(id);
         }
 
         private void FillLocales(EmpresaConEjercicioFiscalYActividad entity, EmpresaConEjercicioFiscalYActividadDto dto)
@@ -523,8 +515,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
         }
         private Local GetLocal(int id)
         {
-            var result = RepositoryFactory.GetById<Local>(id);
-            return result;
+            return RepositoryFactory.GetById<Local>(id);
         }
         #endregion
     }

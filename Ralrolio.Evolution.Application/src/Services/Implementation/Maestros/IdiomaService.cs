@@ -63,8 +63,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Maestros
 
         public override IdiomaDto NewDto()
         {
-            var idiomaDto = (IdiomaFactory.CreateIdioma()).ProjectedAs<IdiomaDto>(this.TypeAdapter);
-            return idiomaDto;
+            return (IdiomaFactory.CreateIdioma()).ProjectedAs<IdiomaDto>(this.TypeAdapter);
         }
         /// <summary>
         /// Returns false both when the validator yields no result and when the result reports

@@ -55,8 +55,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Art
 
         public override CaracteristicaArticuloDto NewDto()
         {
-            var dto = CaracteristicaArticuloFactory.CreateCaracteristicaArticulo().ProjectedAs<CaracteristicaArticuloDto>(TypeAdapter);
-            return dto;
+            return CaracteristicaArticuloFactory.CreateCaracteristicaArticulo().ProjectedAs<CaracteristicaArticuloDto>(TypeAdapter);
         }
 
         public override CaracteristicaArticulo EntityFromDto(CaracteristicaArticuloDto dto)

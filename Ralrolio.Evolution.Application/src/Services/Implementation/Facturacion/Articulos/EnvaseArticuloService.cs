@@ -37,16 +37,12 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Art
         {
             // Filters on the company Id only; a null Empresa argument fails before any query runs.
             var specification = new DirectSpecification<EnvaseArticulo>(x => x.Empresa.Id == Empresa.Id);
-            var returnValue = RepositoryFactory.GetAllMatching(specification).ProjectedAsCollection<EnvaseArticuloDto>();
-
-            return returnValue;
+            return RepositoryFactory.GetAllMatching(specification).ProjectedAsCollection<EnvaseArticuloDto>();
         }
         public IList<ArticuloListDto> GetAllArticuloByEmpresa(EmpresaDto Empresa)
         {
             var specification = new DirectSpecification<Articulo>(x => x.Empresa.Id == Empresa.Id);
-            var returnValue = RepositoryFactory.GetAllMatching(specification).ProjectedAsCollection<ArticuloListDto>();
-           
-            return returnValue;
+            return RepositoryFactory.GetAllMatching(specification).ProjectedAsCollection<ArticuloListDto>();
         }
 
         IRepositoryFactoryWithTypeId<string> RepositoryFactoryString
@@ -115,13 +111,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Art
 
         public override EnvaseArticuloDto NewDto()
         {
-            var dto = EnvaseArticuloFactory.CreateEnvaseArticulo().ProjectedAs<EnvaseArticuloDto>(TypeAdapter);
-            return dto;
+            return EnvaseArticuloFactory.CreateEnvaseArticulo().ProjectedAs<EnvaseArticuloDto>(TypeAdapter);
         }
         public PaqueteArticuloDto NewPaqueteArticulo()
         {
-            var dto = PaqueteArticuloFactory.CreatePaqueteArticulo().ProjectedAs<PaqueteArticuloDto>(TypeAdapter);
-            return dto;
+            return PaqueteArticuloFactory.CreatePaqueteArticulo().ProjectedAs<PaqueteArticuloDto>(TypeAdapter);
         }
         protected override bool Validate(EnvaseArticulo entity)
         {

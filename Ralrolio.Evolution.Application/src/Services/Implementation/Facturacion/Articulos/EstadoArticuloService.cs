@@ -77,8 +77,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Art
 
         public override EstadoArticuloDto NewDto()
         {
-            var dto = EstadoArticuloFactory.CreateEstadoArticulo().ProjectedAs<EstadoArticuloDto>(TypeAdapter);
-            return dto;
+            return EstadoArticuloFactory.CreateEstadoArticulo().ProjectedAs<EstadoArticuloDto>(TypeAdapter);
         }
 
         protected override bool Validate(EstadoArticulo entity)

@@ -130,10 +130,9 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Com
             if (proveedor == null) return new List<DomicilioTerceroDto>();
             var Domicilios =
                 RepositoryFactory.GetAllMatching<Domain.Entities.Maestros.Proveedor>(new DirectSpecification<Domain.Entities.Maestros.Proveedor>(x => x.Id == proveedor.Id)).Select(x => x.Domicilios).FirstOrDefault();
-            var Result = Domicilios == null
+            return Domicilios == null
                              ? new List<DomicilioTerceroDto>()
                              : Domicilios.ProjectedAsCollection<Domain.Entities.Clientes.DomicilioTercero, DomicilioTerceroDto>(TypeAdapter);
-            return Result;
         }
         /// <summary>
         /// Se retornará la Serie Comercial a definir por Defecto en el Ciclo de Compra en orden de preferencia: 
@@ -234,24 +233,21 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Com
             // Returns every article of the given company; empresa must not be null.
             var Articulos = RepositoryFactory.GetAllMatching<Articulo>(
                 new DirectSpecification<Articulo>(x => x.Empresa.Id == empresa.Id));
-            var Result = Articulos.ProjectedAsCollection<Articulo, ArticuloDto>();
-            return Result;
+            return Articulos.ProjectedAsCollection<Articulo, ArticuloDto>();
         }
 
         public IList<ProveedorDto> GetProveedores(EmpresaDto empresa)
         {
             var Proveedor = RepositoryFactory.GetAllMatching<Domain.Entities.Maestros.Proveedor>(
                 new DirectSpecification<Domain.Entities.Maestros.Proveedor>(x => x.Empresa.Id == empresa.Id));
-            var Result = Proveedor.ProjectedAsCollection<Domain.Entities.Maestros.Proveedor, ProveedorDto>();
-            return Result;
+            return Proveedor.ProjectedAsCollection<Domain.Entities.Maestros.Proveedor, ProveedorDto>();
         }
 
         public IList<AlmacenDto> GetAlmacenes(EmpresaDto empresa)
         {
             var almacenes = RepositoryFactory.GetAllMatching<Almacen>(
                 new DirectSpecification<Almacen>(x => x.Empresa.Id == empresa.Id));
-            var Result = almacenes.ProjectedAsCollection<Almacen, AlmacenDto>();
-            return Result;
+            return almacenes.ProjectedAsCollection<Almacen, AlmacenDto>();
         }
 
         public IList<RepresentanteComercialDto> GetRepresentantes(EmpresaDto empresa)
@@ -259,8 +255,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Com
             var representantescomerciales =
                 RepositoryFactory.GetAllMatching<RepresentanteComercial>(
                     new DirectSpecification<RepresentanteComercial>(x => x.Empresa.Id == empresa.Id));
-            var Result = representantescomerciales.ProjectedAsCollection<RepresentanteComercial, RepresentanteComercialDto>();
-            return Result;
+            return representantescomerciales.ProjectedAsCollection<RepresentanteComercial, RepresentanteComercialDto>();
         }
 
         public IList<MonedaDto> GetMonedas()
@@ -318,8 +313,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Com
             // Every TipoOperacionCompraIVA row is returned; no filter is applied here.
             IList<TipoOperacionCompraIVA> ListFiltered = RepositoryFactory.GetAll<TipoOperacionCompraIVA>().ToList();
 
-            var ListTiposOperacionIVADto = ListFiltered.ProjectedAsCollection<TipoOperacionCompraIVA, TipoOperacionCompraIVADto>();
-            return ListTiposOperacionIVADto;
+            return ListFiltered.ProjectedAsCollection<TipoOperacionCompraIVA, TipoOperacionCompraIVADto>();
         }
 
 
