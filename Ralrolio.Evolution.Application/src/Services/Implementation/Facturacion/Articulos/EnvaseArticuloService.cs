@@ -27,7 +27,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Art
     /// </summary>
     public class EnvaseArticuloService : BaseService<EnvaseArticulo, EnvaseArticuloDto>, IEnvaseArticuloService
     {
-        IRepositoryFactoryWithTypeId<string> bcr;
+        IRepositoryFactoryWithTypeId<string> repositoryFactoryString;
         public EnvaseArticuloService(IRepositoryFactory repositoryFactory, ITypeAdapter typeAdapter, IAuthorizationManager authorizationManager, IEntityDuplicateChecker duplicateChecker, IRepositoryFactoryWithTypeId<string> repositoryFactoryString)
             : base(repositoryFactory, typeAdapter, authorizationManager, duplicateChecker)
         {
@@ -47,8 +47,8 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Art
 
         IRepositoryFactoryWithTypeId<string> RepositoryFactoryString
         {
-            get { return bcr; }
-            set { bcr = value; }
+            get { return repositoryFactoryString; }
+            set { repositoryFactoryString = value; }
         }
 
         /// <summary>

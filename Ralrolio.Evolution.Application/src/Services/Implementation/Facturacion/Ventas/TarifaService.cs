@@ -40,11 +40,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
             return false;
 		}
 
-        private IRepositoryFactoryWithTypeId<string> bdr;
+        private IRepositoryFactoryWithTypeId<string> repositoryFactoryString;
         private IRepositoryFactoryWithTypeId<string> RepositoryFactoryString
         {
-            get { return bdr; }
-            set { bdr = value; }
+            get { return repositoryFactoryString; }
+            set { repositoryFactoryString = value; }
         }
         public IList<ArticuloDto> GetArticulosByEmpresa(EmpresaDto Empresa)  
         {

@@ -36,11 +36,11 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
             RepositoryFactoryString = repositoryFactoryString; 
 		}
 
-        private IRepositoryFactoryWithTypeId<string> bds; 
+        private IRepositoryFactoryWithTypeId<string> repositoryFactoryString; 
         private IRepositoryFactoryWithTypeId<string> RepositoryFactoryString
         {
-            get { return bds; }
-            set { bds = value; }
+            get { return repositoryFactoryString; }
+            set { repositoryFactoryString = value; }
         }
 
 		public override ViaEnvioDto Clone(int entityId)
