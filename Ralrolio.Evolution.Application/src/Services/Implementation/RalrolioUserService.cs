@@ -228,10 +228,10 @@ namespace Ralrolio.Evolution.Application.Services.Implementation
         public EjercicioFiscalDto GetEjercicioFiscalConAsiento(EmpresaDto empresa)
         {
             if (empresa == null) return null;
-            EjercicioFiscal ep =  RepositoryFactory.GetAll<AsientoContable>()
+            EjercicioFiscal ejercicioFiscal =  RepositoryFactory.GetAll<AsientoContable>()
                 .Where(c=> c.Empresa.Id == empresa.Id)
                 .Select(c => c.EjercicioFiscal).OrderByDescending(c=> c.Descripcion).FirstOrDefault();
-            return (ep == null ? null : ep.ProjectedAs<EjercicioFiscalDto>(TypeAdapter));
+            return (ejercicioFiscal == null ? null : ejercicioFiscal.ProjectedAs<EjercicioFiscalDto>(TypeAdapter));
         }
 
         public bool UsernameExists(string username)

@@ -519,8 +519,8 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Asientos
             // Next number is the company's highest number plus one, across all fiscal years:
             // numbers 1, 2 and 5 give 6; no entries give 1; a null company gives -1. Two saves
             // that read the same highest number get the same result.
-            var lid = this.RepositoryFactory.GetAllMatching<AsientoContable>(spec).OrderBy(c => c.NumeroAsiento).Select(c => c.NumeroAsiento).ToList();
-            return lid.Count > 0 ? lid[lid.Count - 1] + 1 : 1;
+            var numerosAsiento = this.RepositoryFactory.GetAllMatching<AsientoContable>(spec).OrderBy(c => c.NumeroAsiento).Select(c => c.NumeroAsiento).ToList();
+            return numerosAsiento.Count > 0 ? numerosAsiento[numerosAsiento.Count - 1] + 1 : 1;
         }
 
         public CuentaContableEmpresaListDto GetCuentaContableByCodeSubcuenta(string Subcuenta, EmpresaDto empresa)
