@@ -53,7 +53,7 @@ namespace Ralrolio.Evolution.Domain.Business.Implementation
 
       // The double quantity is truncated to int, so 2.7 adds 2. The stock changes after the
       // weighted average is computed.
-      articulo.PrecioMedioPonderado = this.CalcularPrecioMedioPonderado(articulo, (double)cantidad, precio);
+      articulo.PrecioMedioPonderado = this.CalcularPrecioMedioPonderado(articulo, cantidad, precio);
       paqueteArticulo.Articulo.Stock += (int)cantidad;
       // An empty Cantidad is treated as starting from the incoming quantity.
       paqueteArticulo.Cantidad = (int)(paqueteArticulo.Cantidad.HasValue ? paqueteArticulo.Cantidad.Value + cantidad : cantidad);
@@ -96,7 +96,7 @@ namespace Ralrolio.Evolution.Domain.Business.Implementation
 
         // The exit reuses the entry formula with negative units, so the removed value is
         // subtracted at the exit price.
-        articulo.PrecioMedioPonderado = this.CalcularPrecioMedioPonderado(articulo, ((double)cantidad) * -1, precio);
+        articulo.PrecioMedioPonderado = this.CalcularPrecioMedioPonderado(articulo, cantidad * -1, precio);
         paqueteArticulo.Articulo.Stock -= (int)cantidad;
         paqueteArticulo.Cantidad -= (int)cantidad;
 
