@@ -26,10 +26,10 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
             Flush<TContext>(context);
 
 
-            var codigoCnae11 = CodigoCNAEFactory.CreateCodigoCNAE(2009, 1, "Código CNAE 09");
-            context.Set<CodigoCNAE>().Add(codigoCnae11);
+            var codigoCnae2009 = CodigoCNAEFactory.CreateCodigoCNAE(2009, 1, "Código CNAE 09");
+            context.Set<CodigoCNAE>().Add(codigoCnae2009);
 
-            PopulateLineasCodigoCnae<TContext>(context, codigoCnae11);
+            PopulateLineasCodigoCnae<TContext>(context, codigoCnae2009);
 
             // The header is saved with its lines so the percentages loaded next can rely on them.
             context.SaveChanges();
@@ -49,7 +49,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
             EFBatchOperation.For(context, context.Set<CodigoCNAE>()).Where(x => x.Anyo != 0).Delete();
         }
 
-        private static void PopulateLineasCodigoCnae<TContext>(TContext context, CodigoCNAE codigoCnae11) where TContext : DbContext
+        private static void PopulateLineasCodigoCnae<TContext>(TContext context, CodigoCNAE codigoCnae2009) where TContext : DbContext
         {
             // Bulk insert bypasses change tracking, so the lines come in without a link to the
             // header.
@@ -67,7 +67,7 @@ namespace Ralrolio.Evolution.Infraestructure.Data.Populaters
             EFBatchOperation.For(context, context.Set<LineaCodigoCNAE>())
                             .Where(x => x.Codigo != null)
                             .Update(cnae => cnae.CodigoCnae.Id,
-                                    cnae => codigoCnae11.Id);
+                                    cnae => codigoCnae2009.Id);
         }
 
         private static void PopulatePorcentajes<TContext>(TContext context) where TContext : DbContext

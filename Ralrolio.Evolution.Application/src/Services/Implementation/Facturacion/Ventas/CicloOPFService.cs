@@ -417,10 +417,10 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
         {
             var specification = new DirectSpecification<Cliente>(x => x.Id == cliente.Id);
 
-            var consulta2 = this.RepositoryFactory.GetAllMatching(specification)
+            var datos = this.RepositoryFactory.GetAllMatching(specification)
                 .Select(x => x.Datos).FirstOrDefault();
 
-            return consulta2 == null ? null : consulta2.ProjectedAs<ClienteDatosDto>(this.TypeAdapter);
+            return datos == null ? null : datos.ProjectedAs<ClienteDatosDto>(this.TypeAdapter);
         }
 
         /// <summary>
