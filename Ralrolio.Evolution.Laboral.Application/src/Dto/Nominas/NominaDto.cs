@@ -5,6 +5,7 @@ using Ralrolio.Core.Infraestructure.Utils.ResourceProviders;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Nominas;
 using System;
@@ -538,7 +539,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
         {
             get
             {
-                var conceptosContingenciasComunesAportacionEmpresa = (Conceptos ?? new List<ConceptoDto>()).Where(x => x.Codigo == 601.ToString()).ToList();
+                var conceptosContingenciasComunesAportacionEmpresa = (Conceptos ?? new List<ConceptoDto>()).Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).ToList();
 
                 decimal? total = 0;
 
@@ -566,7 +567,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
         {
             get
             {
-                var conceptosBasesAccidentesTrabajo = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 602.ToString()).ToList();
+                var conceptosBasesAccidentesTrabajo = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresa).ToString()).ToList();
 
                 return conceptosBasesAccidentesTrabajo.Sum(x => x.Base);
             }
@@ -579,7 +580,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
         {
             get
             {
-                var conceptosRetencionIRPF = ConceptosSalariales.Where(x => x.Codigo == 420.ToString()).ToList();
+                var conceptosRetencionIRPF = ConceptosSalariales.Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFTrabajador).ToString()).ToList();
 
                 return conceptosRetencionIRPF.Sum(x => x.Importe);
             }
@@ -739,8 +740,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                     // separately in TotalBaseSeguridadSocial.
                     if (conceptoAportacionEmpresa == null ||
                         conceptoAportacionEmpresa.IsHoraExtra ||
-                        conceptoAportacionEmpresa.Codigo == 601.ToString() ||
-                        conceptoAportacionEmpresa.Codigo == 609.ToString())
+                        conceptoAportacionEmpresa.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString() ||
+                        conceptoAportacionEmpresa.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())
                         continue;
 
                     result.Add(conceptoAportacionEmpresa);
@@ -805,9 +806,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                         // are added, and the rate of the normal slip is kept.
                         if (this.ReciboFiniquito != null && !this.ReciboFiniquito.ReciboSeparado)
                         {
-                            if (r.Codigo == 602.ToString())
+                            if (r.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresa).ToString())
                             {
-                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 610.ToString()).FirstOrDefault();
+                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault();
                                 // If the settlement slip has no matching code, this row is shown
                                 // without the settlement amounts.
                                 if (concepto != null)
@@ -815,33 +816,33 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                                 else
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
-                            else if (r.Codigo == 603.ToString())
+                            else if (r.Codigo == ((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString())
                             {
-                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 611.ToString()).FirstOrDefault();
+                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionIMSEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
                                 else
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
-                            else if (r.Codigo == 604.ToString())
+                            else if (r.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString())
                             {
-                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 612.ToString()).FirstOrDefault();
+                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
                                 else
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
-                            else if (r.Codigo == 605.ToString())
+                            else if (r.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())
                             {
-                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 613.ToString()).FirstOrDefault();
+                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
                                 else
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base, r.Porcentaje, r.Aportacion));
                             }
-                            else if (r.Codigo == 606.ToString())
+                            else if (r.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())
                             {
-                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 614.ToString()).FirstOrDefault();
+                                var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas).ToString()).FirstOrDefault();
                                 if (concepto != null)
                                     resultado.Add(new AportacionContingenciasProfesionales(r.Descripcion, r.Base + concepto.Base, r.Porcentaje, r.Aportacion + concepto.Aportacion));
                                 else
@@ -1499,16 +1500,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 decimal resultado =
                     this.ConceptosSalarialesUnificados != null ?
                     this.ConceptosSalarialesUnificados.
-                                               Where(x => x.Codigo == 420.ToString() ||
-                                                          x.Codigo == 421.ToString() ||
-                                                          x.Codigo == 422.ToString() ||
-                                                          x.Codigo == 423.ToString() ||
-                                                          x.Codigo == 424.ToString() ||
-                                                          x.Codigo == 425.ToString() ||
-                                                          x.Codigo == 426.ToString() ||
-                                                          x.Codigo == 427.ToString() ||
-                                                          x.Codigo == 428.ToString() ||
-                                                          x.Codigo == 429.ToString()).Select(x => x.Deduccion).Sum() : 0;
+                                               Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaVeranoTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaNavidadTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaBeneficiosActualTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaBeneficiosAnteriorTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaEspecial1Trabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaEspecial2Trabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaEspecial3Trabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFEspecieTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFFiniquito).ToString()).Select(x => x.Deduccion).Sum() : 0;
                 // Only the withholding total is rounded. The worker social-security total is not.
                 return resultado.Redondear();
             } 
@@ -1524,14 +1525,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 decimal resultado =
                     this.ConceptosSalarialesUnificados != null ?
                     this.ConceptosSalarialesUnificados.
-                                               Where(x => x.Codigo == 400.ToString() ||
-                                                          x.Codigo == 401.ToString() ||
-                                                          x.Codigo == 402.ToString() ||
-                                                          x.Codigo == 410.ToString() ||
-                                                          x.Codigo == 411.ToString() ||
-                                                          x.Codigo == 412.ToString() ||
-                                                          x.Codigo == 403.ToString() ||
-                                                          x.Codigo == 404.ToString()
+                                               Where(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionDesempleoTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionDesempleoTrabajadorVacacionesNoDisfrutadas).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajadorVacacionesNoDisfrutadas).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador).ToString() ||
+                                                          x.Codigo == ((int)ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador).ToString()
                                                           ).Select(x => x.Deduccion).Sum() : 0;
 
                 return resultado;
@@ -1571,8 +1572,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
             {
                 return 
                     this.ConceptosSalarialesUnificados != null  ? 
-                    this.ConceptosSalarialesUnificados.Where(y => y.Codigo == 47.ToString() || 
-                                                                  y.Codigo == 48.ToString()).Select(x => x.Importe).Sum() : 0;
+                    this.ConceptosSalarialesUnificados.Where(y => y.Codigo == ((int)ConceptosNominaEnum.IndemnizacionAccidenteINSS).ToString() || 
+                                                                  y.Codigo == ((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS).ToString()).Select(x => x.Importe).Sum() : 0;
             }
         }
 
@@ -1666,7 +1667,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 if (!this.EsReciboNominaOficialTres)
                     return null;
 
-                var result = this.ConceptosSalarialesUnificados.Where(x => x.Codigo == 2.ToString()).FirstOrDefault();
+                var result = this.ConceptosSalarialesUnificados.Where(x => x.Codigo == ((int)ConceptosNominaEnum.SalarioBase).ToString()).FirstOrDefault();
 
                 // Setting IsPorcentaje here changes the item held in the unified list. The base
                 // salary is null when code 2 is missing, and the helper methods accept null.
@@ -1700,8 +1701,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 // Complements include salary items with a positive accrual, plus code 58 whatever
                 // its accrual or type. Code 2, the base salary, and in-kind codes are excluded.
                 // CodigosConceptosEnEspecie must not be null here.
-                var devengos = this.ConceptosSalarialesUnificados.Where(x =>(x.Devengo > 0 && x.EsPercepcionSalarial || x.Codigo.Equals(58.ToString())) && 
-                                                                             x.Codigo != 2.ToString() && 
+                var devengos = this.ConceptosSalarialesUnificados.Where(x =>(x.Devengo > 0 && x.EsPercepcionSalarial || x.Codigo.Equals(((int)ConceptosNominaEnum.VacacionesDisfrutadas).ToString())) && 
+                                                                             x.Codigo != ((int)ConceptosNominaEnum.SalarioBase).ToString() && 
                                                                              !CodigosConceptosEnEspecie.Contains(x.Codigo.ToString())).ToList();
 
                 IList<ConceptoSalarialNominaDto> resultado = new List<ConceptoSalarialNominaDto>();
@@ -2346,14 +2347,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
 
                 AportacionContingenciasProfesionales aportacion = null;
 
-                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 602.ToString()).FirstOrDefault();
+                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresa).ToString()).FirstOrDefault();
                 if (resultado != null)
                 {
                     decimal baseFiniquito = 0;
                     decimal aportacionFiniquito = 0;
                     if (this.ReciboFiniquito != null && !this.ReciboFiniquito.ReciboSeparado) 
                     {
-                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 610.ToString());
+                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresaVacacionesNoDisfrutadas).ToString());
                         if (concepto != null)
                         {
                             baseFiniquito = concepto.Base;
@@ -2369,14 +2370,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 // Code 603 takes the settlement amounts of code 611. Only the base
                 // of the 602 row is carried into the result, while the contributions of both rows
                 // are added.
-                var resultadoHoraExtra = this.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 603.ToString());
+                var resultadoHoraExtra = this.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString());
                 if (resultadoHoraExtra != null)
                 {
                     decimal baseFiniquito = 0;
                     decimal aportacionFiniquito = 0;
                     if (this.ReciboFiniquito != null && !this.ReciboFiniquito.ReciboSeparado)
                     {
-                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 611.ToString());
+                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionIMSEmpresaVacacionesNoDisfrutadas).ToString());
                         if (concepto != null)
                         {
                             baseFiniquito = concepto.Base;
@@ -2402,14 +2403,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 if (!this.EsReciboNominaOficialTres)
                     return null;
 
-                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 604.ToString()).FirstOrDefault();
+                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString()).FirstOrDefault();
                 if (resultado != null)
                 {
                     decimal baseFiniquito = 0;
                     decimal aportacionFiniquito = 0;
                     if (this.ReciboFiniquito != null && !this.ReciboFiniquito.ReciboSeparado)
                     {
-                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 612.ToString());
+                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresaVacacionesNoDisfrutadas).ToString());
                         if (concepto != null)
                         {
                             baseFiniquito = concepto.Base;
@@ -2433,14 +2434,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 if (!this.EsReciboNominaOficialTres)
                     return null;
 
-                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 605.ToString()).FirstOrDefault();
+                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString()).FirstOrDefault();
                 if (resultado != null)
                 {
                     decimal baseFiniquito = 0;
                     decimal aportacionFiniquito = 0;
                     if (this.ReciboFiniquito != null && !this.ReciboFiniquito.ReciboSeparado)
                     {
-                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 613.ToString());
+                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresaVacacionesNoDisfrutadas).ToString());
                         if (concepto != null)
                         {
                             baseFiniquito = concepto.Base;
@@ -2464,14 +2465,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Nominas
                 if (!this.EsReciboNominaOficialTres)
                     return null;
 
-                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == 606.ToString()).FirstOrDefault();
+                var resultado = this.ConceptosAportacionesEmpresa.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString()).FirstOrDefault();
                 if (resultado != null)
                 {
                     decimal baseFiniquito = 0;
                     decimal aportacionFiniquito = 0;
                     if (this.ReciboFiniquito != null && !this.ReciboFiniquito.ReciboSeparado)
                     {
-                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == 614.ToString());
+                        var concepto = this.ReciboFiniquito.ConceptosAportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas).ToString());
                         if (concepto != null)
                         {
                             baseFiniquito = concepto.Base;
