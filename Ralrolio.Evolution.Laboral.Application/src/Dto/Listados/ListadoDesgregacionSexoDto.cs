@@ -168,8 +168,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if (SalariosHombreTotal != 0)
                 {
-                    decimal salario = ((SalariosHombreTotal - SalariosMujerTotal) / SalariosHombreTotal) * 100;
-                    return salario;
+                    return ((SalariosHombreTotal - SalariosMujerTotal) / SalariosHombreTotal) * 100;
                 }
                 return 0;
             }
@@ -184,8 +183,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if (ComplementosSalarialesHombreTotal != 0)
                 {
-                    decimal complementosSalariales = ((ComplementosSalarialesHombreTotal - ComplementosSalarialesMujerTotal) / ComplementosSalarialesHombreTotal) * 100;
-                    return complementosSalariales;
+                    return ((ComplementosSalarialesHombreTotal - ComplementosSalarialesMujerTotal) / ComplementosSalarialesHombreTotal) * 100;
                 }
                 return 0;
             }
@@ -200,8 +198,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if (ComplementosNoSalarialesHombreTotal != 0)
                 {
-                    decimal complementosnoSalariales = ((ComplementosNoSalarialesHombreTotal - ComplementosNoSalarialesMujerTotal) / ComplementosNoSalarialesHombreTotal) * 100;
-                    return complementosnoSalariales;
+                    return ((ComplementosNoSalarialesHombreTotal - ComplementosNoSalarialesMujerTotal) / ComplementosNoSalarialesHombreTotal) * 100;
                 }
                 return 0;
             }
@@ -216,8 +213,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if (SalariosMasComplementosHombreTotal != 0)
                 {
-                    decimal Total = ((SalariosMasComplementosHombreTotal - SalariosMasComplementosMujerTotal) / SalariosMasComplementosHombreTotal) * 100;
-                    return Total;
+                    return ((SalariosMasComplementosHombreTotal - SalariosMasComplementosMujerTotal) / SalariosMasComplementosHombreTotal) * 100;
                 }
                 return 0;
             }
@@ -306,8 +302,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if ((this.SalariosHombre != 0) && (this.NumeroHombres != 0) && (this.NumeroMujeres != 0) && (this.SalariosHombre != 0))
                 {
-                    decimal salario = (((this.SalariosHombre / this.NumeroHombres) - (this.SalariosMujer / this.NumeroMujeres)) / (this.SalariosHombre / this.NumeroHombres)) * 100;
-                    return salario;
+                    return (((this.SalariosHombre / this.NumeroHombres) - (this.SalariosMujer / this.NumeroMujeres)) / (this.SalariosHombre / this.NumeroHombres)) * 100;
                 }
                 return 0;
             }
@@ -321,8 +316,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if ((this.ComplementosSalarialesHombre != 0) && (this.NumeroHombres != 0) && (this.NumeroMujeres != 0) && (this.ComplementosSalarialesHombre != 0))
                 {
-                    decimal complementosSalariales = (((this.ComplementosSalarialesHombre / this.NumeroHombres) - (this.ComplementosSalarialesMujer / this.NumeroMujeres)) / (this.ComplementosSalarialesHombre / this.NumeroHombres)) * 100;
-                    return complementosSalariales;
+                    return (((this.ComplementosSalarialesHombre / this.NumeroHombres) - (this.ComplementosSalarialesMujer / this.NumeroMujeres)) / (this.ComplementosSalarialesHombre / this.NumeroHombres)) * 100;
                 }
                 return 0;
             }
@@ -336,8 +330,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if ((this.ComplementosNoSalarialesHombre != 0) && (this.NumeroHombres != 0) && (this.NumeroMujeres != 0) && (this.ComplementosNoSalarialesHombre != 0))
                 {
-                    decimal complementosnoSalariales = (((this.ComplementosNoSalarialesHombre / this.NumeroHombres) - (this.ComplementosNoSalarialesMujer / this.NumeroMujeres)) / (this.ComplementosNoSalarialesHombre / this.NumeroHombres)) * 100;
-                    return complementosnoSalariales;
+                    return (((this.ComplementosNoSalarialesHombre / this.NumeroHombres) - (this.ComplementosNoSalarialesMujer / this.NumeroMujeres)) / (this.ComplementosNoSalarialesHombre / this.NumeroHombres)) * 100;
                 }
                 return 0;
             }
@@ -352,8 +345,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             {
                 if ((this.SalariosMasComplementosHombre != 0) && (this.NumeroHombres != 0) && (this.NumeroMujeres != 0) && (this.SalariosMasComplementosHombre != 0))
                 {
-                    decimal Total = (((this.SalariosMasComplementosHombre / this.NumeroHombres) - (this.SalariosMasComplementosMujer / this.NumeroMujeres)) / (this.SalariosMasComplementosHombre / this.NumeroHombres)) * 100;
-                    return Total;
+                    return (((this.SalariosMasComplementosHombre / this.NumeroHombres) - (this.SalariosMasComplementosMujer / this.NumeroMujeres)) / (this.SalariosMasComplementosHombre / this.NumeroHombres)) * 100;
                 }
                 return 0;
             }

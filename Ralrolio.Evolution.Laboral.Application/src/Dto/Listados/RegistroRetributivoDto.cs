@@ -386,8 +386,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
 
             // OrderBy is a stable sort, so for each description the man's entry stays ahead of the
             // woman's, in the order they were added.
-            IList<GraficaRetribucionMediaGroupDto> results = items.OrderBy(x => x.Descripcion).ToList();
-            return results;
+            return items.OrderBy(x => x.Descripcion).ToList();
         }
 
         private List<IGrouping<string, ConceptoRetributivoDto>> GetRetribucionAgrupada(TipoAgrupacionEnum tipoAgrupacionEnum, Func<ConceptoRetributivoDto, string> key, Func<ConceptoRetributivoDto, bool> key2 = null)

@@ -737,8 +737,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados {
     /// name.
     /// </summary>
     public string GetFileName(DateTime fecha, string extension) {
-      var ret = string.Format("{0}_{1}_{2}_{3}_{4}_{5}_{6}.{7}", fecha.Year, fecha.Month, CifEmpresa.Safe(), CodigoEmpresa.Safe(), CodigoCentro.Safe(), CodigoTrabajador.Safe(), NumeroFicha, extension);
-      return ret;
+      return string.Format("{0}_{1}_{2}_{3}_{4}_{5}_{6}.{7}", fecha.Year, fecha.Month, CifEmpresa.Safe(), CodigoEmpresa.Safe(), CodigoCentro.Safe(), CodigoTrabajador.Safe(), NumeroFicha, extension);
     }
 
     public override string ToString() {

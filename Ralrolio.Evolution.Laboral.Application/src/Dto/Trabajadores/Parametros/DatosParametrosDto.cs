@@ -75,8 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Parametros
         {
             // Only the children are checked here; changes made to this object's own properties are
             // not included.
-            var hayCambios = (this.AggregatesHasChanges);
-            return hayCambios; 
+            return this.AggregatesHasChanges;
         }
     }
 }
