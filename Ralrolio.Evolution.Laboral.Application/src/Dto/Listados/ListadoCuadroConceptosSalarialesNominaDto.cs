@@ -557,7 +557,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
         /// </summary>
         internal ListadoCSCuadroDto Clone()
         {
-            var asd = new ListadoCSCuadroDto
+            return new ListadoCSCuadroDto
             {
                  NombreCS = NombreCS,
                  Enero = Enero,
@@ -574,7 +574,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
                  Diciembre = Diciembre,
                  CodigoConceptoSalarial = CodigoConceptoSalarial
             };
-            return asd;
         }
 
         /// <summary>
