@@ -40,7 +40,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             // Social security is a flat 6.35% of the monthly base, clamped to the category limits,
             // then multiplied by 12. Gross 30,000 gives 2,500 a month, 158.75 a month, 1,905 a
             // year. GrupoTarifa must not be null.
-            var cuota_mensual_pagar = this.f_calcuar_cuota_mensual_pagar((decimal)simulacion.SueldoBrutoAnual, simulacion.GrupoTarifa);
+            var cuota_mensual_pagar = this.f_calcuar_cuota_mensual_pagar(simulacion.SueldoBrutoAnual, simulacion.GrupoTarifa);
             var cuota_anual1 = cuota_mensual_pagar * 12;
             var rendimiento_neto = simulacion.SueldoBrutoAnual - cuota_anual1;
             var reduccion_rendimiento_neto = this.f_calcular_reduccion_rendimiento_neto(simulacion, rendimiento_neto);
@@ -59,12 +59,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             var minimo_descendientes = this.f_calcular_minimo_descendientes(simulacion.HijosMenores25);
             // By default the child minimum is split between two parents; exclusive custody keeps
             // it whole. The same split is applied to the under-3 and disabled-descendant amounts.
-            var minimo_descendientes_final1 = (decimal)(minimo_descendientes / 2);
+            var minimo_descendientes_final1 = minimo_descendientes / 2;
 
             if (simulacion.TieneHijosEnExclusiva)
-                minimo_descendientes_final1 = (decimal)minimo_descendientes;
+                minimo_descendientes_final1 = minimo_descendientes;
 
-            var menores_3_anos = ((int)simulacion.HijosMenores3 * 2800);
+            var menores_3_anos = (simulacion.HijosMenores3 * 2800);
             var minimo_descendientes_menores_3_anios = (decimal)menores_3_anos / 2;
             if (simulacion.TieneHijosEnExclusiva)
                 minimo_descendientes_menores_3_anios = (decimal)menores_3_anos;
@@ -108,10 +108,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
 
             // Divides by gross salary, so a gross of zero throws DivideByZeroException; the rate
             // is a percentage, e.g. quota 2,400 on gross 30,000 gives 8.
-            decimal tipo_retencion = cuota1 / (decimal)(simulacion.SueldoBrutoAnual) * 100;
-            decimal tipo_retencion_truncado = cuota1 / (decimal)(simulacion.SueldoBrutoAnual) * 100;
+            decimal tipo_retencion = cuota1 / simulacion.SueldoBrutoAnual * 100;
+            decimal tipo_retencion_truncado = cuota1 / simulacion.SueldoBrutoAnual * 100;
 
-            decimal cuota_final = (decimal)(tipo_retencion_truncado / 100) * (decimal)simulacion.SueldoBrutoAnual;
+            decimal cuota_final = (tipo_retencion_truncado / 100) * simulacion.SueldoBrutoAnual;
             int cuota_final_sin_decimales = 0;
 
             // Subtracting zero leaves this equal to the rate on cuota_final; only tipo_final2
@@ -126,12 +126,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
 
             // The returned rate and its quota are computed but not used in the result; the rate
             // actually applied comes from the situation check below.
-            decimal tipo_retencion_minimos_tributacion = this.f_calcular_tipo_retencion_minimos_tributacion((SituacionFamiliar)simulacion.SituacionFamiliar, simulacion.SueldoBrutoAnual, tipo_final2, simulacion.HijosMenores25);
+            decimal tipo_retencion_minimos_tributacion = this.f_calcular_tipo_retencion_minimos_tributacion(simulacion.SituacionFamiliar, simulacion.SueldoBrutoAnual, tipo_final2, simulacion.HijosMenores25);
             decimal cuota_retencion_minimos_tributacion = tipo_retencion_minimos_tributacion / 100 * simulacion.SueldoBrutoAnual;
 
             decimal cuota_ss_final_ss = cuota_anual1;
 
-            decimal tipo_desc_irpf = this.f_calcular_tipo_retencion_situacion_contribuyente(tipo_final2, (SituacionFamiliar)simulacion.SituacionFamiliar, simulacion.HijosMenores25, (decimal)simulacion.SueldoBrutoAnual);
+            decimal tipo_desc_irpf = this.f_calcular_tipo_retencion_situacion_contribuyente(tipo_final2, simulacion.SituacionFamiliar, simulacion.HijosMenores25, simulacion.SueldoBrutoAnual);
 
             // Permanent ordinary contracts keep at least a 2% rate even when the family thresholds
             // would give zero, because this floor is applied after that check.
@@ -142,12 +142,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             if (tipo_desc_irpf < 0)
                 tipo_desc_irpf = 0;
 
-            decimal cuota_irpf = tipo_desc_irpf / 100 * (decimal)simulacion.SueldoBrutoAnual;
-            decimal neto_anual = (decimal)simulacion.SueldoBrutoAnual - cuota_ss_final_ss - cuota_irpf;
+            decimal cuota_irpf = tipo_desc_irpf / 100 * simulacion.SueldoBrutoAnual;
+            decimal neto_anual = simulacion.SueldoBrutoAnual - cuota_ss_final_ss - cuota_irpf;
             decimal neto_mensual = neto_anual / 12;
             // Spreads gross minus withholding over 14 payments; this and the value below it are
             // not returned.
-            decimal base_cotizacion_ss2 = ((decimal)simulacion.SueldoBrutoAnual - cuota_irpf) / 14;
+            decimal base_cotizacion_ss2 = (simulacion.SueldoBrutoAnual - cuota_irpf) / 14;
             decimal neto_mensual_14_pagas = base_cotizacion_ss2 - cuota_ss_final_ss / 12;
 
             return new ResultadoSimulacionSalarioDto {  CuotasSeguridadSocial = cuota_ss_final_ss, 
