@@ -122,7 +122,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // Part-time records count calendar days from each salary's start to its end, truncated
             // to whole days. Other records add up the contributed days stored on each salary. An
             // empty sequence gives 0.
-            if (ficha.EsCalculoTiempoParcial) return sueldos.Select(x => new { fechaInicio = x.FechaInicio, fechaFin = x.FechaFin }).Sum(x => (int)DateTimeExtensions.TotalDays(x.fechaInicio.StartOfDay(), x.fechaFin.EndOfDay()));
+            if (ficha.EsCalculoTiempoParcial) return sueldos.Select(x => new { fechaInicio = x.FechaInicio, fechaFin = x.FechaFin }).Sum(x => DateTimeExtensions.TotalDays(x.fechaInicio.StartOfDay(), x.fechaFin.EndOfDay()));
             else return sueldos.Sum(x => x.DatosCalculoNomina.DiasCotizados);
         }
 

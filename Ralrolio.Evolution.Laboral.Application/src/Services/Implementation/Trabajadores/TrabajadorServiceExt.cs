@@ -32,7 +32,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
             // records from other centres are still examined by the filters below. An empty centre
             // list yields no workers.
             var trabajadoresByCentros = this.RepositoryFactory.GetAll<Trabajador>()
-                .Where(t => t.Fichas.Select(f => f.DatosIdentificacion).Count(d => idsCentros.Contains((int)d.CentroTrabajo.Id)) > 0);
+                .Where(t => t.Fichas.Select(f => f.DatosIdentificacion).Count(d => idsCentros.Contains(d.CentroTrabajo.Id)) > 0);
 
             // The query is only deferred at this point. Count runs it once here, and the filters
             // run it again when they iterate.
