@@ -102,7 +102,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         {
             // The sending mode whose Value is 0 becomes the default for a new sender; First throws
             // if no such mode exists, so that row must be present.
-            var immediateType = new DirectSpecification<TipoEnvioAutorizadoSistemaRed>(x => (int)x.Value == 0);
+            var immediateType = new DirectSpecification<TipoEnvioAutorizadoSistemaRed>(x => x.Value == TipoEnvioAutorizadoSistemaRedEnum.Normal);
             TipoEnvioAutorizadoSistemaRed tipoEnvio = RepositoryFactory.GetAllMatching(immediateType).First();
             return AutorizadoSistemaRedFactory.CreateAutorizadoSistemaRed().WithTipoEnvioRed(tipoEnvio).ProjectedAs<AutorizadoSistemaRedDto>(TypeAdapter);
         }
