@@ -240,8 +240,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         public CategoriaDto CloneDto(CategoriaDto dto)
         {
             Categoria entity = CloneEntityFromDto(dto);
-            CategoriaDto categoriaDto = entity.ProjectedAs<CategoriaDto>(TypeAdapter);
-            return categoriaDto;
+            return entity.ProjectedAs<CategoriaDto>(TypeAdapter);
         }
 
         /// <summary>

@@ -170,8 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             // Only the current agreement exists, so it is returned unchanged.
             if (c == null)
                 return actual;
-            ConvenioMaestroDto t2 = GetById(c.Id);
-            return t2;
+            return GetById(c.Id);
         }
 
         /// <summary>
@@ -309,9 +308,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         {
             ConvenioEmpresa convenioEmpresaActualizable = GetConvenioEmpresaActualizable(centroListDto, convenioMaestro);
 
-            IList<int> anyosEmpresa = convenioEmpresaActualizable != null ? convenioEmpresaActualizable.Categorias.Select(x => x.Anyo).Distinct().ToList() : new List<int>();
-
-            return anyosEmpresa;
+            return convenioEmpresaActualizable != null ? convenioEmpresaActualizable.Categorias.Select(x => x.Anyo).Distinct().ToList() : new List<int>();
         }
 
         /// <summary>

@@ -122,8 +122,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                                                    .FirstOrDefault();
             // Among rows sharing the code, the one with the highest Id is taken as the latest
             // version of the agreement.
-            var convdto = ConvenioMaestro.ProjectedAs<ConvenioMaestroDto>(this.TypeAdapter);
-            return convdto;
+            return ConvenioMaestro.ProjectedAs<ConvenioMaestroDto>(this.TypeAdapter);
         }
 
         //PAGAS GARANTIAS

@@ -232,8 +232,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Irpf
             decimal reduccion_adicional_decendientes = 0;
             decimal reduccion_descendientes_nacidos_2023 = 0;
 
-            decimal reduccion_total = reduccion_rendimientos_trabajo + reduccion_prolongacion_vida_laboral + reduccion_movilidad_geografica + reduccion_discapacidad_33_65 + reduccion_discapacidad_mayor_65 + reduccion_adicional_decendientes + reduccion_descendientes_nacidos_2023;
-            return reduccion_total;
+            return reduccion_rendimientos_trabajo + reduccion_prolongacion_vida_laboral + reduccion_movilidad_geografica + reduccion_discapacidad_33_65 + reduccion_discapacidad_mayor_65 + reduccion_adicional_decendientes + reduccion_descendientes_nacidos_2023;
         }
 
         /// <summary>

@@ -119,14 +119,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
                 
             }
 
-            var listDto = list.ProjectedAsCollection<OcupacionDto, OcupacionListDto>(this.TypeAdapter);
-            return listDto;
+            return list.ProjectedAsCollection<OcupacionDto, OcupacionListDto>(this.TypeAdapter);
         }
 
         public PorcentajeOcupacionDto CreatePorcentajeOcupacionDto()
         {
-            var porntajeOcupacion = OcupacionFactory.CreatePorcentajeOcupacion(GetMaxAnyo(), 0, 0).ProjectedAs<PorcentajeOcupacionDto>(TypeAdapter);
-            return  porntajeOcupacion;
+            return OcupacionFactory.CreatePorcentajeOcupacion(GetMaxAnyo(), 0, 0).ProjectedAs<PorcentajeOcupacionDto>(TypeAdapter);
         }
 
         /// <summary>

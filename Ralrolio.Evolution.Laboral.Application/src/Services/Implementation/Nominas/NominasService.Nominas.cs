@@ -59,9 +59,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             }
 
             // The record is projected to its dto through the TypeAdapter.
-            Application.Dto.Trabajadores.FichaDto fichaDto = ficha.ProjectedAs<Application.Dto.Trabajadores.FichaDto>(TypeAdapter); 
-
-            return fichaDto;                               
+            return ficha.ProjectedAs<Application.Dto.Trabajadores.FichaDto>(TypeAdapter);
         }        
     }
 }

@@ -93,9 +93,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
         {
             fichero.ReferenciaExterna = referenciaExterna;
             // The request builds its own XML; the helper of the screen writes it to disk.
-            string ret = fichero.GenerarXML();
-
-            return ret;
+            return fichero.GenerarXML();
         }
 
         protected IQueryable<Sueldo> ObtenerSueldos(int autorizadoSistemaRedId, DateTime fechaInicio, DateTime fechaFin, TipoLiquidacionEnum liquidacion)

@@ -73,9 +73,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
             // fails those drafts stay marked confirmed without a saved request.
             FicheroBasesService.ConfirmarFicherosRNTBorrador(ficherosYaConfirmados);
 
-            var res = Guardar(ficheroSolicitudConfirmacion, referenciaExterna);
-
-            return res;
+            return Guardar(ficheroSolicitudConfirmacion, referenciaExterna);
         }
 
         #endregion

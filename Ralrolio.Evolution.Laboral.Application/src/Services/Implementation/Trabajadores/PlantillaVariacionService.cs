@@ -65,14 +65,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         /// </summary>
         public IList<ConceptoSalarialDto> GetConceptosSalarialesMaestros()
         {
-            var conceptosMaestroDto = ConceptosSalarialesService.GetConceptosSalarialesMaestro();
-            return conceptosMaestroDto;
+            return ConceptosSalarialesService.GetConceptosSalarialesMaestro();
         }
         public IList<PlantillaVariacionMasivaDto> GetAllPlantillas()
         {
             var list = RepositoryFactory.GetAll<PlantillaVariacionMasiva>().ToList();
-            var dtos = list.ProjectedAsCollection<PlantillaVariacionMasiva, PlantillaVariacionMasivaDto>(TypeAdapter);
-            return dtos;
+            return list.ProjectedAsCollection<PlantillaVariacionMasiva, PlantillaVariacionMasivaDto>(TypeAdapter);
         }
 
         public PlantillaVariacionMasivaDto CreatePlantillaVariacionMasiva()
