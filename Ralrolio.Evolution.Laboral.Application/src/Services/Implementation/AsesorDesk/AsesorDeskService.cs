@@ -316,14 +316,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.AsesorD
             }
         }
 
-        void WithCIFAsesoriaCIFClienteActivo(ConceptoSalarialConvenio obj1, ConceptoSalarialAsesorDesk obj2)
+        void WithCIFAsesoriaCIFClienteActivo(ConceptoSalarialConvenio conceptoConvenio, ConceptoSalarialAsesorDesk conceptoAsesorDesk)
         {
-            obj2.CIFAsesoria = CIFAsesoria;
-            obj2.CIFCliente = CIFEmpresa;
-            obj2.CodigoConvenio = CodigoConvenio;
+            conceptoAsesorDesk.CIFAsesoria = CIFAsesoria;
+            conceptoAsesorDesk.CIFCliente = CIFEmpresa;
+            conceptoAsesorDesk.CodigoConvenio = CodigoConvenio;
             // A concept is sent as active only when it is both variable and flagged for the
             // portal. Any other concept is sent as inactive.
-            obj2.Activo = obj1.Variable && obj1.AsesorDESK ? "1" : "0";
+            conceptoAsesorDesk.Activo = conceptoConvenio.Variable && conceptoConvenio.AsesorDESK ? "1" : "0";
         }
 
         void WithCIFCliente(ConceptoSalarialAsesorDesk obj, string cifEmpresa)

@@ -111,11 +111,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         }
 
         /// <summary>
-        /// Clones the associated concepts of the source concept (arg1) onto the new concept (arg2).
+        /// Clones the associated concepts of the source concept onto the new concept.
         /// </summary>
-        private void FillConceptoAsociado(ConceptoSalarialCategoria arg1, ConceptoSalarialCategoria arg2)
+        private void FillConceptoAsociado(ConceptoSalarialCategoria conceptoOrigen, ConceptoSalarialCategoria conceptoNuevo)
         {
-            CloneList<ConceptoSalarialCategoria, ConceptoSalarialCategoria>(arg1.ConceptosAsociados, CategoriaFactory.CreateConceptoSalarialCategoria, arg2.AddConceptoAsociado, true);
+            CloneList<ConceptoSalarialCategoria, ConceptoSalarialCategoria>(conceptoOrigen.ConceptosAsociados, CategoriaFactory.CreateConceptoSalarialCategoria, conceptoNuevo.AddConceptoAsociado, true);
         }
 
         /// <summary>
