@@ -316,13 +316,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     Dictionary<int, List<ReciboPagaExtra>> pagasGroupByFicha = pagasByEmpresaAndTrabajador.Value.GroupBy(x => x.Ficha.Id).
                                      ToDictionary(x => x.Key, x => x.ToList());
 
-                                    foreach (KeyValuePair<int, List<ReciboPagaExtra>> finiqutisoByFicha in pagasGroupByFicha)
+                                    foreach (KeyValuePair<int, List<ReciboPagaExtra>> pagasByFicha in pagasGroupByFicha)
                                     {
-                                        var trabajador = trabajadores.Where(t => t.Id == ((ReciboPagaExtra)finiqutisoByFicha.Value.FirstOrDefault()).Trabajador.Id).FirstOrDefault();
+                                        var trabajador = trabajadores.Where(t => t.Id == ((ReciboPagaExtra)pagasByFicha.Value.FirstOrDefault()).Trabajador.Id).FirstOrDefault();
                                         // The record number shown is Ficha.Numero, not Ficha.Id.
                                         // It falls back to 0 when the first receipt has no record.
-                                        int idFicha = ((finiqutisoByFicha.Value.FirstOrDefault()) != null && ((Sueldo)finiqutisoByFicha.Value.FirstOrDefault()).Ficha != null) ?
-                                                ((Sueldo)finiqutisoByFicha.Value.FirstOrDefault()).Ficha.Numero : 0;
+                                        int idFicha = ((pagasByFicha.Value.FirstOrDefault()) != null && ((Sueldo)pagasByFicha.Value.FirstOrDefault()).Ficha != null) ?
+                                                ((Sueldo)pagasByFicha.Value.FirstOrDefault()).Ficha.Numero : 0;
 
                                         // Builds the display name according to the chosen
                                         // sequence. Every option other than name-only or NIF-name
@@ -350,7 +350,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                             // This may be null when the worker has no row yet
                                             // under this key. The null is passed on unchanged.
                                             ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NifCif == trabajador.NifCif).FirstOrDefault();
-                                            CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, finiqutisoByFicha.Value.ToList(),
+                                            CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, pagasByFicha.Value.ToList(),
                                            fechaInicio,
                                            fechaFin,
                                            codigosConceptosDevengos,
@@ -370,7 +370,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                             // with the same name format, including the record
                                             // number in per-record mode.
                                             ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreTrabajador == Nombre).FirstOrDefault();
-                                            CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, finiqutisoByFicha.Value.ToList(),
+                                            CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, pagasByFicha.Value.ToList(),
                                             fechaInicio,
                                             fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
 
@@ -467,10 +467,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                 // Receipts are split by record id, so each record becomes its own
                                 // worker row. The cast assumes every receipt is a Sueldo with a
                                 // record set.
-                                Dictionary<int, List<ReciboPagaExtra>> repreagsa = item.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).
+                                Dictionary<int, List<ReciboPagaExtra>> pagasGroupByFicha = item.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).
                                  ToDictionary(x => x.Key, x => x.ToList());
 
-                                foreach (KeyValuePair<int, List<ReciboPagaExtra>> item1 in repreagsa)
+                                foreach (KeyValuePair<int, List<ReciboPagaExtra>> item1 in pagasGroupByFicha)
                                 {
                                     trabajadorDetalle = AddTrabajadorDetalleIncluirPaga(trabajadores,
                                              empresas,
