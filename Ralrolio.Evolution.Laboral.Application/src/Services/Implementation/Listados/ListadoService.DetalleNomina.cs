@@ -47,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Companies are visited in order of the company code on the first receipt of each
             // group. The cast to Sueldo and the .Empresa access assume every group is non-empty
             // and its first receipt has a company set.
-            foreach (KeyValuePair<int, List<ReciboPagaExtra>> pagasByËmpresa in dictionaryPagasGroupByEmpresaId.OrderBy(x => ((Sueldo)x.Value.FirstOrDefault()).Empresa.Codigo))
+            foreach (KeyValuePair<int, List<ReciboPagaExtra>> pagasByËmpresa in dictionaryPagasGroupByEmpresaId.OrderBy(x => x.Value.FirstOrDefault().Empresa.Codigo))
             {
                 // This may be null when the receipts name a company that is not in the empresas
                 // list. The company name and id then come from the center instead.
@@ -318,11 +318,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                                     foreach (KeyValuePair<int, List<ReciboPagaExtra>> pagasByFicha in pagasGroupByFicha)
                                     {
-                                        var trabajador = trabajadores.Where(t => t.Id == ((ReciboPagaExtra)pagasByFicha.Value.FirstOrDefault()).Trabajador.Id).FirstOrDefault();
+                                        var trabajador = trabajadores.Where(t => t.Id == pagasByFicha.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
                                         // The record number shown is Ficha.Numero, not Ficha.Id.
                                         // It falls back to 0 when the first receipt has no record.
-                                        int idFicha = ((pagasByFicha.Value.FirstOrDefault()) != null && ((Sueldo)pagasByFicha.Value.FirstOrDefault()).Ficha != null) ?
-                                                ((Sueldo)pagasByFicha.Value.FirstOrDefault()).Ficha.Numero : 0;
+                                        int idFicha = ((pagasByFicha.Value.FirstOrDefault()) != null && pagasByFicha.Value.FirstOrDefault().Ficha != null) ?
+                                                pagasByFicha.Value.FirstOrDefault().Ficha.Numero : 0;
 
                                         // Builds the display name according to the chosen
                                         // sequence. Every option other than name-only or NIF-name
@@ -387,7 +387,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                                     // Same flow as the per-record branch, but across all of the
                                     // worker's receipts. The name here has no record number.
-                                    var trabajador = trabajadores.Where(t => t.Id == ((ReciboPagaExtra)pagasByEmpresaAndTrabajador.Value.FirstOrDefault()).Trabajador.Id).FirstOrDefault();
+                                    var trabajador = trabajadores.Where(t => t.Id == pagasByEmpresaAndTrabajador.Value.FirstOrDefault().Trabajador.Id).FirstOrDefault();
 
                                     string Nombre = (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                             ? trabajador.NombreCompleto
@@ -465,9 +465,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             if (listadoPorFichas)
                             {
                                 // Receipts are split by record id, so each record becomes its own
-                                // worker row. The cast assumes every receipt is a Sueldo with a
+                                // worker row. The grouping assumes every receipt has a
                                 // record set.
-                                Dictionary<int, List<ReciboPagaExtra>> pagasGroupByFicha = item.Value.GroupBy(x => ((Sueldo)x).Ficha.Id).
+                                Dictionary<int, List<ReciboPagaExtra>> pagasGroupByFicha = item.Value.GroupBy(x => x.Ficha.Id).
                                  ToDictionary(x => x.Key, x => x.ToList());
 
                                 foreach (KeyValuePair<int, List<ReciboPagaExtra>> item1 in pagasGroupByFicha)
