@@ -246,10 +246,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         public void CloneCategorias<T>(T convenioBase, T cloned)
             where T : Convenio
         {
-            foreach (var categoriaConv in ((Convenio)convenioBase).Categorias)
+            foreach (var categoriaConv in convenioBase.Categorias)
             {
                 var categoriaClon = this.CloneCategoria(cloned, categoriaConv);
-                ((Convenio)cloned).Categorias.Add(categoriaClon);
+                cloned.Categorias.Add(categoriaClon);
             }
         }
 

@@ -63,9 +63,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     // A concept id not among the payslip's own salary concepts is looked for among
                     // the severance receipt's concepts; ids found in neither are ignored, so no
                     // new concept is ever added here.
-                    if (nomina.ReciboFiniquito != null && ((Sueldo)nomina.ReciboFiniquito).Conceptos != null)
+                    if (nomina.ReciboFiniquito != null && nomina.ReciboFiniquito.Conceptos != null)
                     {
-                        var conceptoTotal = ((Sueldo)nomina.ReciboFiniquito).Conceptos.Where(fd => fd.Id == csDto.Id).FirstOrDefault();
+                        var conceptoTotal = nomina.ReciboFiniquito.Conceptos.Where(fd => fd.Id == csDto.Id).FirstOrDefault();
                         // Only concepts of type ConceptoSalarialNomina are updated; other concept
                         // types with a matching id are left unchanged.
                         var conceptoSalarialNomina = conceptoTotal as ConceptoSalarialNomina;

@@ -158,7 +158,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Siltra
                 // Settlement receipts attached to payrolls carry their own segments, and GetTramos
                 // only reads the payroll list, so these segments are added here or they would not
                 // reach the file.
-                tramosCompletos.AddRange(nominas.Where(x => x.HasFiniquito).SelectMany(n => ((Sueldo)n.ReciboFiniquito).Tramos));
+                tramosCompletos.AddRange(nominas.Where(x => x.HasFiniquito).SelectMany(n => n.ReciboFiniquito.Tramos));
 
                 tramosCompletos = tramosCompletos.Where(t => t.CodigoTipoLiquidacion != "61").ToList();
                 empresasBorrador = ObtenerEmpresasBorrador(nominasSolicitudBorrador);
