@@ -1,6 +1,7 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
 using System.Linq;
 
@@ -26,7 +27,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             if (this.Nominas != null && this.Nominas.Count() > 0)
             {
                 // The concept is matched by comparing its code with the text "47".
-                var conceptoAsistenciasSUA = this.Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(47.ToString())));
+                var conceptoAsistenciasSUA = this.Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.IndemnizacionAccidenteINSS).ToString())));
 
                 if (conceptoAsistenciasSUA != null && conceptoAsistenciasSUA.Count() > 0)
                     asistenciasSUA = conceptoAsistenciasSUA.Sum(c => c.Devengo);

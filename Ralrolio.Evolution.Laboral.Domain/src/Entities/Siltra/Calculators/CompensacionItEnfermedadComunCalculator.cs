@@ -1,6 +1,7 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System.Linq;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
@@ -25,7 +26,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (this.Nominas != null && this.Nominas.Count() > 0)
             {
-                var asistenciasSUA = this.Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(48.ToString())));
+                var asistenciasSUA = this.Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS).ToString())));
 
                 if (asistenciasSUA != null && asistenciasSUA.Count() > 0)
                     returnValue = asistenciasSUA.Sum(c => c.Devengo);

@@ -29,7 +29,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (Nominas != null && Nominas.Count() > 0)
             {
-                var conceptos400 = Nominas.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(400.ToString())));
+                var conceptos400 = Nominas.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())));
                 if (conceptos400 != null && conceptos400.Count() > 0)
                 {
                     // Salary concepts contribute their Importe and company-contribution concepts
@@ -46,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
-                var conceptos410 = Finiquitos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(410.ToString())));
+                var conceptos410 = Finiquitos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString())));
                 if (conceptos410 != null && conceptos410.Count() > 0)
                 {
                     // This assignment replaces the payslip total rather than adding to it, so when
@@ -57,7 +57,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (Atrasos != null && Atrasos.Count() > 0)
             {
-                var conceptos400 = Atrasos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(400.ToString())));
+                var conceptos400 = Atrasos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())));
                 if (conceptos400 != null && conceptos400.Count() > 0)
                 {
                     // Also an assignment, so arrears concepts 400 discard any payslip or
@@ -113,9 +113,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     if (reciboFiniquito.HasReciboFiniquito)
                     {
-                        var conceptoSalarialNomina = reciboFiniquito.ReciboFiniquito.ConceptosSalariales.Where(x => x.Codigo.Equals(410.ToString())).FirstOrDefault();
-                        var conceptoAportacion400 = reciboFiniquito.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(400.ToString())).FirstOrDefault();
-                        var conceptoAportacion609 = reciboFiniquito.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(609.ToString())).FirstOrDefault();
+                        var conceptoSalarialNomina = reciboFiniquito.ReciboFiniquito.ConceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString())).FirstOrDefault();
+                        var conceptoAportacion400 = reciboFiniquito.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())).FirstOrDefault();
+                        var conceptoAportacion609 = reciboFiniquito.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())).FirstOrDefault();
 
                         var reduccionSubvencion = 0.0m;
                         var reduccionSubvencionTrabajadorFormacion = 0.0m;
@@ -166,12 +166,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                                 // Settlements use concept 410 where payslips use
                                                 // 400, so the practice lines are matched on 410
                                                 // here.
-                                                addPracticasAFinaniqueits += bonificacion.Lineas.Where(x => x.Concepto.Codigo == 410.ToString()).Sum(x => x.Importe);
+                                                addPracticasAFinaniqueits += bonificacion.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString()).Sum(x => x.Importe);
                                             }
 
                                             if (bonificacion.Lineas != null && bonificacion.Lineas.Count > 0 && bonificacion.Codigo == ConceptosNominaEnum.ReduccionPracticas.GetIntValue())
                                             {
-                                                reduccionPracticasPagoDirecto += bonificacion.Lineas.Where(x => x.Concepto.Codigo == 410.ToString()).Sum(x => x.Importe);
+                                                reduccionPracticasPagoDirecto += bonificacion.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString()).Sum(x => x.Importe);
                                             }
                                         }
                                     }
@@ -290,9 +290,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 aportacionesEmpresa = (sueldo as Liquidacion).AportacionesEmpresa;
             }
 
-            var conceptoSalarialNomina = conceptosSalariales.Where(x => x.Codigo.Equals(400.ToString())).FirstOrDefault();
-            var conceptoAportacion400 = aportacionesEmpresa.Where(x => x.Codigo.Equals(400.ToString())).FirstOrDefault();
-            var conceptoAportacion601 = aportacionesEmpresa.Where(x => x.Codigo.Equals(601.ToString())).FirstOrDefault();
+            var conceptoSalarialNomina = conceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())).FirstOrDefault();
+            var conceptoAportacion400 = aportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())).FirstOrDefault();
+            var conceptoAportacion601 = aportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())).FirstOrDefault();
 
             var reduccionSubvencion = 0.0m;
             var reduccionSubvencionTrabajadorFormacion = 0.0m;
@@ -317,7 +317,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     foreach (var bonificacionExoneracion in bonificacionesExoneracion)
                     {
-                        var lineas601 = bonificacionExoneracion.Lineas.ToList().Where(x => x.Concepto.Codigo == 601.ToString());
+                        var lineas601 = bonificacionExoneracion.Lineas.ToList().Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString());
                         if (lineas601 != null && lineas601.Count() > 0)
                         {
                             foreach (var linea in lineas601)
@@ -366,12 +366,12 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                             {
                                 if (bonificacion.Lineas != null && bonificacion.Lineas.Count > 0 && codigoBonificacionesReducciones.Contains(bonificacion.Codigo))
                                 {
-                                    addPracticasAFinaniqueits += bonificacion.Lineas.Where(x => x.Concepto.Codigo == 400.ToString()).Sum(x => x.Importe);
+                                    addPracticasAFinaniqueits += bonificacion.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()).Sum(x => x.Importe);
                                 }
 
                                 if (bonificacion.Lineas != null && bonificacion.Lineas.Count > 0 && bonificacion.Codigo == ConceptosNominaEnum.ReduccionPracticas.GetIntValue())
                                 {
-                                    reduccionPracticasPagoDirecto += bonificacion.Lineas.Where(x => x.Concepto.Codigo == 400.ToString()).Sum(x => x.Importe);
+                                    reduccionPracticasPagoDirecto += bonificacion.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString()).Sum(x => x.Importe);
                                 }
                             }
                         }

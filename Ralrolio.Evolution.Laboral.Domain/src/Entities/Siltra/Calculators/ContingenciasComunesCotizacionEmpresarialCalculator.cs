@@ -7,6 +7,7 @@ using Ralrolio.Evolution.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -31,8 +32,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             // sources are present the last non-empty one determines the result.
             if (Nominas != null && Nominas.Count() > 0)
             {
-                var cotizaciones = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(601.ToString())));
-                var extraordinaria = Nominas.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(400.ToString())));
+                var cotizaciones = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())));
+                var extraordinaria = Nominas.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())));
 
                 // The base is the 601 contribution bases minus concept 400. That concept may
                 // appear as a salary concept, counted by its amount, or as a company contribution,
@@ -47,8 +48,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
-                var cotizaciones = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(609.ToString())));
-                var extraordinaria = Finiquitos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(410.ToString())));
+                var cotizaciones = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())));
+                var extraordinaria = Finiquitos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString())));
 
                 // Settlements use contribution 609 and concept 410, and have no absence top-up or
                 // direct-payment adjustment.
@@ -59,8 +60,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             if (Atrasos != null && Atrasos.Count() > 0)
             {
 
-                var cotizaciones = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(601.ToString())));
-                var extraordinaria = Atrasos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(400.ToString())));
+                var cotizaciones = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())));
+                var extraordinaria = Atrasos.SelectMany(n => n.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())));
 
                 importe = cotizaciones.ToList().Select(c => c.Base).Sum()
                           - (extraordinaria.ToList().OfType<ConceptoSalarialNomina>().ToList().Select(c => c.Importe).Sum() + extraordinaria.ToList().OfType<ConceptoAportacionEmpresa>().ToList().Select(c => c.Base).Sum())
@@ -86,8 +87,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                 foreach (var nomina in Nominas)
                 {
-                    var concepto = nomina.ConceptosSalariales.Where(x => x.Codigo.Equals(400.ToString())).FirstOrDefault();
-                    var aportacionEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(601.ToString())).FirstOrDefault();
+                    var concepto = nomina.ConceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())).FirstOrDefault();
+                    var aportacionEmpresa = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())).FirstOrDefault();
 
                     decimal incapacidadTemporal = 0;
                     decimal atep = 0;
@@ -103,7 +104,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                          var codigoAccidentado = nomina.Bonificaciones.Where(x => x.Codigo == 658).FirstOrDefault();
                         if (codigoAccidentado != null && codigoAccidentado.Lineas != null && codigoAccidentado.Lineas.Count > 0)
                         {
-                            var lineaConceptoAccidentado = codigoAccidentado.Lineas.Where(x => x.Concepto.Codigo == 601.ToString()).FirstOrDefault();
+                            var lineaConceptoAccidentado = codigoAccidentado.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault();
 
                             if (lineaConceptoAccidentado != null)
                             {
@@ -115,7 +116,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         var codigoAtep = nomina.Bonificaciones.Where(x => x.Codigo == 659).FirstOrDefault();
                         if (codigoAtep != null && codigoAtep.Lineas != null && codigoAtep.Lineas.Count > 0)
                         {
-                            var lineaConceptoAtep = codigoAtep.Lineas.Where(x => x.Concepto.Codigo == 601.ToString()).FirstOrDefault();
+                            var lineaConceptoAtep = codigoAtep.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault();
 
                             if (lineaConceptoAtep != null)
                             {
@@ -127,7 +128,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         var codigoRiesgoEmbarazo = nomina.Bonificaciones.Where(x => x.Codigo == 660).FirstOrDefault();
                         if (codigoRiesgoEmbarazo != null && codigoRiesgoEmbarazo.Lineas != null && codigoRiesgoEmbarazo.Lineas.Count > 0)
                         {
-                            var lineaConceptoRiesgoEmbarazo = codigoRiesgoEmbarazo.Lineas.Where(x => x.Concepto.Codigo == 601.ToString()).FirstOrDefault();
+                            var lineaConceptoRiesgoEmbarazo = codigoRiesgoEmbarazo.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault();
 
                             if (lineaConceptoRiesgoEmbarazo != null)
                             {
@@ -144,7 +145,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                             var lineas =
                                 codigoMaternidad.ToList()
                                     .SelectMany(c => c.Lineas)
-                                    .Where(x => x.Concepto.Codigo == 601.ToString());
+                                    .Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString());
                             if (lineas != null && lineas.Count() > 0)
                             {
                                 maternidad = lineas.Select(x => x.Importe).Sum();
@@ -160,7 +161,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                             {
                                 var lineas =
                                     item.Lineas.ToList()
-                                        .Where(x => x.Concepto.Codigo == 601.ToString());
+                                        .Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString());
                                 if (lineas != null && lineas.Count() > 0)
                                 {
                                     foreach (var ls in lineas)
@@ -257,8 +258,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     if (nomina.HasReciboFiniquito)
                     {
-                        var concepto = nomina.ReciboFiniquito.ConceptosSalariales.Where(x => x.Codigo.Equals(410.ToString())).FirstOrDefault();
-                        var aportacionEmpresa = nomina.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(609.ToString())).FirstOrDefault();
+                        var concepto = nomina.ReciboFiniquito.ConceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString())).FirstOrDefault();
+                        var aportacionEmpresa = nomina.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())).FirstOrDefault();
 
                         decimal incapacidadTemporal = 0;
                         decimal atep = 0;
@@ -316,8 +317,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 foreach (var atraso in Atrasos)
                 {
-                    var concepto = atraso.ConceptosSalariales.Where(x => x.Codigo.Equals(400.ToString())).FirstOrDefault();
-                    var aportacionEmpresa = atraso.AportacionesEmpresa.Where(x => x.Codigo.Equals(601.ToString())).FirstOrDefault();
+                    var concepto = atraso.ConceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString())).FirstOrDefault();
+                    var aportacionEmpresa = atraso.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())).FirstOrDefault();
 
                     decimal incapacidadTemporal = 0;
                     decimal atep = 0;

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Core.Domain;
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -53,7 +54,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     // The codes are compared as strings, so a concept code of "432" matches but a
                     // padded or differently formatted code does not.
-                    var conceptos = n.Conceptos.Where(c => c.Codigo.Equals(432.ToString()) || c.Codigo.Equals(435.ToString()));
+                    var conceptos = n.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST1).ToString()) || c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1).ToString()));
 
                     if (conceptos != null && conceptos.Count() > 0)
                         bcc += conceptos.OfType<ConceptoSalarialNomina>().ToList().Select(c => c.Importe).Sum() +
@@ -122,9 +123,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // Only the first matching concept of each kind is taken, so a duplicate 432 or 435
                 // concept on one slip is not summed.
-                ConceptoSalarialNomina cd = sueldo.Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(432.ToString()) || x.Codigo.Equals(435.ToString())).FirstOrDefault();
-                ConceptoAportacionEmpresa cp = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(617.ToString()) || x.Codigo.Equals(620.ToString())).FirstOrDefault();
-                ConceptoAportacionEmpresa ce = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(432.ToString())).FirstOrDefault();
+                ConceptoSalarialNomina cd = sueldo.Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST1).ToString()) || x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1).ToString())).FirstOrDefault();
+                ConceptoAportacionEmpresa cp = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaCAST1).ToString()) || x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST1).ToString())).FirstOrDefault();
+                ConceptoAportacionEmpresa ce = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST1).ToString())).FirstOrDefault();
 
                 // Example: a deduction of 10, a 617 contribution of 4 and a 432 contribution of 6
                 // give 20; a missing concept counts as zero.

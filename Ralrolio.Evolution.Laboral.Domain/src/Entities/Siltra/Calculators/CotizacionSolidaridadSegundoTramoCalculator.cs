@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -51,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     // A string match on 433 or 436; a code padded or formatted differently is left
                     // out of the base.
-                    var data = ((Sueldo)sueldo).Conceptos.Where(c => c.Codigo.Equals(433.ToString()) || c.Codigo.Equals(436.ToString()));
+                    var data = ((Sueldo)sueldo).Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST2).ToString()) || c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2).ToString()));
 
                     if (data != null && data.Count() > 0)
                     {
@@ -124,11 +125,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // FirstOrDefault keeps just one concept of each kind per payslip, so duplicates do
                 // not double the quota.
-                var conceptoSalarialTrabajador = ((Sueldo)sueldo).Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(433.ToString()) || x.Codigo.Equals(436.ToString())).FirstOrDefault();
-                var conceptoAportacionEmpresa1 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(618.ToString()) || x.Codigo.Equals(621.ToString())).FirstOrDefault();
+                var conceptoSalarialTrabajador = ((Sueldo)sueldo).Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST2).ToString()) || x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2).ToString())).FirstOrDefault();
+                var conceptoAportacionEmpresa1 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaCAST2).ToString()) || x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST2).ToString())).FirstOrDefault();
                 // Both employer lookups are added; e.g. 618 at 12 plus 433 at 4 gives an employer
                 // part of 16.
-                var conceptoAportacionEmpresa2 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(433.ToString())).FirstOrDefault();
+                var conceptoAportacionEmpresa2 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST2).ToString())).FirstOrDefault();
                 
                 //Cuota total= cuota trabajador + cuota empresa
                 res = (conceptoSalarialTrabajador != null ? conceptoSalarialTrabajador.Deduccion : decimal.Zero) + (conceptoAportacionEmpresa1 != null ? conceptoAportacionEmpresa1.Aportacion : decimal.Zero) + (conceptoAportacionEmpresa2 != null ? conceptoAportacionEmpresa2.Aportacion : decimal.Zero);

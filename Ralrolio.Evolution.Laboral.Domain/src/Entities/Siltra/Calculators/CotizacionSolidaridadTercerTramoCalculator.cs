@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -51,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     // Codes are compared as strings, so a concept coded "0434" or with spaces
                     // would not match.
-                    var data = ((Sueldo)sueldo).Conceptos.Where(c => c.Codigo.Equals(434.ToString()) || c.Codigo.Equals(437.ToString()));
+                    var data = ((Sueldo)sueldo).Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST3).ToString()) || c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3).ToString()));
 
                     if (data != null && data.Count() > 0)
                     {
@@ -127,11 +128,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // Only the first matching concept of each kind is taken; a second 434 or 437
                 // deduction on the same payslip is ignored.
-                var conceptoSalarialTrabajador = ((Sueldo)sueldo).Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(434.ToString()) || x.Codigo.Equals(437.ToString())).FirstOrDefault();
-                var conceptoAportacionEmpresa1 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(619.ToString()) || x.Codigo.Equals(622.ToString())).FirstOrDefault();
+                var conceptoSalarialTrabajador = ((Sueldo)sueldo).Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST3).ToString()) || x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3).ToString())).FirstOrDefault();
+                var conceptoAportacionEmpresa1 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaCAST3).ToString()) || x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasCAST3).ToString())).FirstOrDefault();
                 // The employer quota may appear under 619/622 or under 434, and both are added,
                 // e.g. 10 + 5 + 3 gives 18 when all three exist.
-                var conceptoAportacionEmpresa2 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(434.ToString())).FirstOrDefault();
+                var conceptoAportacionEmpresa2 = ((Sueldo)sueldo).Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorCAST3).ToString())).FirstOrDefault();
 
                 //Cuota total= cuota trabajador + cuota empresa
                 res = (conceptoSalarialTrabajador != null ? conceptoSalarialTrabajador.Deduccion : decimal.Zero) + (conceptoAportacionEmpresa1 != null ? conceptoAportacionEmpresa1.Aportacion : decimal.Zero) + (conceptoAportacionEmpresa2 != null ? conceptoAportacionEmpresa2.Aportacion : decimal.Zero);

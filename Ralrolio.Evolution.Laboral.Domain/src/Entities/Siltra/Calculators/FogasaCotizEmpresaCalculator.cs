@@ -5,6 +5,7 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 {
@@ -29,7 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 // A payslip source counts only if at least one payslip carries employer
                 // contribution concept 606. Otherwise the base stays 0.
-                IQueryable<ConceptoAportacionEmpresa> aportaciones = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(606.ToString())));
+                IQueryable<ConceptoAportacionEmpresa> aportaciones = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())));
                 if (aportaciones != null && aportaciones.Count() > 0)
                 {
 
@@ -45,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
                 // Severance settlements are matched on concept 614, not 606.
-                IQueryable<ConceptoAportacionEmpresa> aportacionesfiniquitos = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(614.ToString())));
+                IQueryable<ConceptoAportacionEmpresa> aportacionesfiniquitos = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas).ToString())));
                 if (aportacionesfiniquitos != null && aportacionesfiniquitos.Count() > 0)
                 {
                     importe = GetBCPMaternidadPaternidad(Finiquitos.ToList()) +
@@ -55,7 +56,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (Atrasos != null && Atrasos.Count() > 0)
             {
-                IQueryable<ConceptoAportacionEmpresa> aportacionesatrasos = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(606.ToString())));
+                IQueryable<ConceptoAportacionEmpresa> aportacionesatrasos = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())));
                 if (aportacionesatrasos != null && aportacionesatrasos.Count() > 0)
                 {
                     importe = GetBCPMaternidadPaternidad(Atrasos.ToList()) +
@@ -81,7 +82,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     // May be null when the payslip has no 606 concept. The percentage branch then
                     // multiplies by 0.
-                    ConceptoAportacionEmpresa aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(606.ToString())).FirstOrDefault();
+                    ConceptoAportacionEmpresa aportacion = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())).FirstOrDefault();
                     decimal ininc = 0;
                     decimal rh = 0;
                     decimal ri = 0;
@@ -94,7 +95,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         BonificacionNomina breTE = nomina.Bonificaciones.Where(x => x.Codigo == 658).FirstOrDefault();//(658,659, 660) ERE
                         if (breTE != null && breTE.Lineas != null && breTE.Lineas.Count > 0)
                         {
-                            LineaBonificacionNomina lineaERETE = breTE.Lineas.Where(x => x.Concepto.Codigo == 606.ToString()).FirstOrDefault();
+                            LineaBonificacionNomina lineaERETE = breTE.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString()).FirstOrDefault();
                             if (lineaERETE != null)
                             {
                                 ininc = lineaERETE.Importe;
@@ -104,7 +105,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         BonificacionNomina breTP = nomina.Bonificaciones.Where(x => x.Codigo == 659).FirstOrDefault();//(658,659, 660) ERE
                         if (breTP != null && breTP.Lineas != null && breTP.Lineas.Count > 0)
                         {
-                            LineaBonificacionNomina lineaERETP = breTP.Lineas.Where(x => x.Concepto.Codigo == 606.ToString()).FirstOrDefault();
+                            LineaBonificacionNomina lineaERETP = breTP.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString()).FirstOrDefault();
                             if (lineaERETP != null)
                             {
                                 rh = lineaERETP.Importe;
@@ -114,7 +115,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         BonificacionNomina bit = nomina.Bonificaciones.Where(x => x.Codigo == 660).FirstOrDefault();//(658,659, 660) ERE
                         if (bit != null && bit.Lineas != null && bit.Lineas.Count > 0)
                         {
-                            LineaBonificacionNomina lineaBoti = bit.Lineas.Where(x => x.Concepto.Codigo == 606.ToString()).FirstOrDefault();
+                            LineaBonificacionNomina lineaBoti = bit.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString()).FirstOrDefault();
                             if (lineaBoti != null)
                             {
                                 ri = lineaBoti.Importe;
@@ -129,7 +130,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         {
                             // ToList moves the filtering into memory before the concept code is
                             // compared.
-                            IEnumerable<LineaBonificacionNomina> losbonCE = atbo.SelectMany(c => c.Lineas).ToList().Where(x => x.Concepto.Codigo == 606.ToString());
+                            IEnumerable<LineaBonificacionNomina> losbonCE = atbo.SelectMany(c => c.Lineas).ToList().Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString());
                             if (losbonCE != null && losbonCE.Count() > 0)
                             {
                                 ele = losbonCE.Select(x => x.Importe).Sum();
@@ -189,7 +190,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
                         // Concept, rebates and key-"17" amounts come from the settlement receipt,
                         // while the day counts come from the payslip's sections.
-                        ConceptoAportacionEmpresa aportacion = niq.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(614.ToString())).FirstOrDefault();
+                        ConceptoAportacionEmpresa aportacion = niq.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresaVacacionesNoDisfrutadas).ToString())).FirstOrDefault();
                         decimal ininc = 0;
                         decimal rh = 0;
                         decimal ri = 0;
@@ -243,7 +244,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 foreach (Atraso atr in Atrasos)
                 {
                     // Back-pay records use concept 606, as payslips do.
-                    ConceptoAportacionEmpresa aportacion = atr.AportacionesEmpresa.Where(x => x.Codigo.Equals(606.ToString())).FirstOrDefault();
+                    ConceptoAportacionEmpresa aportacion = atr.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())).FirstOrDefault();
                     decimal ininc = 0;
                     decimal rh = 0;
                     decimal ri = 0;
@@ -256,9 +257,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                         BonificacionNomina breTE = atr.Bonificaciones.Where(x => x.Codigo == 658).FirstOrDefault();//(658,659, 660) ERE
                         BonificacionNomina breTP = atr.Bonificaciones.Where(x => x.Codigo == 659).FirstOrDefault();//(658,659, 660) ERE
                         BonificacionNomina bit = atr.Bonificaciones.Where(x => x.Codigo == 660).FirstOrDefault();//(658,659, 660) ERE
-                        ininc = ImporteLinea(breTE, 606.ToString());
-                        rh = ImporteLinea(breTP, 606.ToString());
-                        ri = ImporteLinea(bit, 606.ToString());
+                        ininc = ImporteLinea(breTE, ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString());
+                        rh = ImporteLinea(breTP, ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString());
+                        ri = ImporteLinea(bit, ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString());
                         IEnumerable<BonificacionNomina> atbo = atr.Bonificaciones.Where(c => codigoBonificaciones.Contains(c.Codigo));
                         if (atbo != null && atbo.Count() > 0)
                         {

@@ -2,6 +2,7 @@ using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Specifications;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -36,7 +37,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (Nominas != null && Nominas.Count() > 0)
             {
-                var aportacionempresa = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(603.ToString())));
+                var aportacionempresa = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString())));
                 if (aportacionempresa != null && aportacionempresa.Count() > 0)
                 {
                     result = aportacionempresa.Sum(c => c.Base);
@@ -51,7 +52,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
-                var aportacionempresafiniquitos = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(611.ToString())));
+                var aportacionempresafiniquitos = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionIMSEmpresaVacacionesNoDisfrutadas).ToString())));
                 if (aportacionempresafiniquitos != null && aportacionempresafiniquitos.Count() > 0)
                 {
                     // Assignment, not addition: severance concept 611 bases replace whatever the
@@ -61,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             }
             if (Atrasos != null && Atrasos.Count() > 0)
             {
-                var aportacionempresaatrasos = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(603.ToString())));
+                var aportacionempresaatrasos = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString())));
                 if (aportacionempresaatrasos != null && aportacionempresaatrasos.Count() > 0)
                 {
                     // Also an assignment. The back pay 603 sum replaces previous totals, then the
@@ -102,7 +103,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             }
             if (Finiquitos != null && Finiquitos.Count() > 0)
             {
-                var aportacionempresafiniquitos = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(611.ToString())));
+                var aportacionempresafiniquitos = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionIMSEmpresaVacacionesNoDisfrutadas).ToString())));
                 if (aportacionempresafiniquitos != null && aportacionempresafiniquitos.Count() > 0)
                 {
                     // Assignment: the severance contribution overwrites the quotas already summed
@@ -136,7 +137,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                                                                || x.FechaInicio <= FechaInicio && x.FechaFin >= FechaFin
                                                                                ).Sum(x => x.BCP)).Safe();
 
-                                var conceptoEmpresa = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(603.ToString()));
+                                var conceptoEmpresa = nomina.AportacionesEmpresa.FirstOrDefault(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString()));
                                 // Example: 6.70 % of a 1,500 BCP gives 100.50, rounded through
                                 // Redondear. Payslips without concept 603 add nothing.
                                 result += conceptoEmpresa != null ? (conceptoEmpresa.Porcentaje / 100M * totalBCC).Redondear() : 0;
@@ -166,7 +167,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 conceptosEmpresa = (sueldo as Atraso).AportacionesEmpresa;
             }
-            var conceptoEmpresa = conceptosEmpresa.Where(c => c.Codigo.Equals(603.ToString())).FirstOrDefault();
+            var conceptoEmpresa = conceptosEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString())).FirstOrDefault();
             if (conceptoEmpresa != null)
             {
                 var cuota = conceptoEmpresa.Aportacion;
@@ -179,7 +180,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     {
                         foreach (var bonificacion in bonificaciones)
                         {
-                            var lineas = bonificacion.Lineas.ToList().Where(x => x.Concepto.Codigo == 603.ToString());
+                            var lineas = bonificacion.Lineas.ToList().Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString());
                             if (lineas != null && lineas.Count() > 0)
                             {
                                 foreach (var linea in lineas)

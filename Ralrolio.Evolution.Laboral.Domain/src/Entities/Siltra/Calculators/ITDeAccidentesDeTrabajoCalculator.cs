@@ -1,6 +1,7 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 if (Nominas.Count() > 0)
                 {
                     // Payslips and arrears use concept code 602. Severance receipts use 610.
-                    var conceptosNomina = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(602.ToString())));
+                    var conceptosNomina = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionITEmpresa).ToString())));
                     if (conceptosNomina != null && conceptosNomina.Count() > 0)
                         basecuota += conceptosNomina.Sum(c => c.Base);
 
@@ -49,7 +50,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {
                 if (Finiquitos.Count() > 0)
                 {
-                    var conceptosFiniquito = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(610.ToString())));
+                    var conceptosFiniquito = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionITEmpresaVacacionesNoDisfrutadas).ToString())));
                     if (conceptosFiniquito != null && conceptosFiniquito.Count() > 0)
                         basecuota += conceptosFiniquito.Sum(c => c.Base);
                 }
@@ -61,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     // En atrasos sólo se computan los conceptos que afectan a los períodos regularizados
                     // Los efectos en liquidaciones o finiquitos se reflejan atrasos específicos para esos cálculos.
                     var conceptosAtrasos = Atrasos.SelectMany(n => n.AportacionesEmpresa
-                                        .Where(c => c.Codigo.Equals(602.ToString())));
+                                        .Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionITEmpresa).ToString())));
                     if (conceptosAtrasos != null && conceptosAtrasos.Count() > 0)
                         basecuota += conceptosAtrasos.Sum(c => c.Base);
                     basecuota += GetBCPPagoDirecto(Atrasos, false);
@@ -114,7 +115,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     //No se consideran los atrasos porque son conceptos de finiquitos que han sido
                     //saneados, es decir han sido imputados a los períodos regularizados
                     //y ya están recogidos a través de nóminas y atrasos
-                    var conceptosFiniquito = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(610.ToString())));
+                    var conceptosFiniquito = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionITEmpresaVacacionesNoDisfrutadas).ToString())));
                     if (conceptosFiniquito != null && conceptosFiniquito.Count() > 0)
                         importeCuota += conceptosFiniquito.Sum(c => c.Aportacion);
                 }
@@ -159,7 +160,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             else if(typeof(TSueldo) == typeof(Liquidacion))
                 conceptosAportacion = (sueldo as Liquidacion).AportacionesEmpresa;
 
-            var conceptoNomina = conceptosAportacion.Where(c => c.Codigo.Equals(602.ToString())).FirstOrDefault();
+            var conceptoNomina = conceptosAportacion.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionITEmpresa).ToString())).FirstOrDefault();
             if (conceptoNomina != default(ConceptoAportacionEmpresa))
             {
                 var aportacion = conceptoNomina.Aportacion;
@@ -178,7 +179,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     {
                         foreach (var entrega in entregas)
                         {
-                            var lineasEntrega = entrega.Lineas.ToList().Where(x => x.Concepto.Codigo == 602.ToString());
+                            var lineasEntrega = entrega.Lineas.ToList().Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresa).ToString());
                             if(lineasEntrega != null && lineasEntrega.Count() > 0)
                             {
                                 foreach (var lineaEntrega in lineasEntrega)

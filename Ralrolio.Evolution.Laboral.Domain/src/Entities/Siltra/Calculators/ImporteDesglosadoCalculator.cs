@@ -143,11 +143,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                     // Each concept code is looked up once per qualifying tramo. A
                                     // missing code adds 0 to the rate instead of failing. If a
                                     // code is repeated, only the first match is used.
-                                    ConceptoAportacionEmpresa concepto604 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(604.ToString())).FirstOrDefault();
-                                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(605.ToString())).FirstOrDefault();
-                                    ConceptoAportacionEmpresa concepto606 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(606.ToString())).FirstOrDefault();
-                                    ConceptoSalarialNomina concepto401 = nomina.ConceptosSalariales.Where(c => c.Codigo.Equals(401.ToString())).FirstOrDefault();
-                                    ConceptoSalarialNomina concepto402 = nomina.ConceptosSalariales.Where(c => c.Codigo.Equals(402.ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto604 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto606 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())).FirstOrDefault();
+                                    ConceptoSalarialNomina concepto401 = nomina.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionDesempleoTrabajador).ToString())).FirstOrDefault();
+                                    ConceptoSalarialNomina concepto402 = nomina.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString())).FirstOrDefault();
 
                                     // Employer percentages from concepts 604 to 606 are added to
                                     // the quantities of salary concepts 401 and 402, then turned
@@ -190,9 +190,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                             {
                                 if (tramo.Sueldo.DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().ToList().Any(x => x.SinPrestacion.HasValue && x.SinPrestacion.Value))
                                 {
-                                    ConceptoAportacionEmpresa concepto604 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(604.ToString())).FirstOrDefault();
-                                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(605.ToString())).FirstOrDefault();
-                                    ConceptoAportacionEmpresa concepto606 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(606.ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto604 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto606 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())).FirstOrDefault();
 
                                     decimal porcentaje = ((concepto604 != null ? concepto604.Porcentaje : 0)
                                         + (concepto605 != null ? concepto605.Porcentaje : 0)
@@ -221,9 +221,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                 {
                     // The rate is built once per payslip because it is the same for all of its
                     // tramos. It is kept as a percentage and divided by 100 later, per tramo.
-                    ConceptoAportacionEmpresa concepto604 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(604.ToString())).FirstOrDefault();
-                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(605.ToString())).FirstOrDefault();
-                    ConceptoAportacionEmpresa concepto606 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(606.ToString())).FirstOrDefault();
+                    ConceptoAportacionEmpresa concepto604 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString())).FirstOrDefault();
+                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())).FirstOrDefault();
+                    ConceptoAportacionEmpresa concepto606 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString())).FirstOrDefault();
                     decimal porcentaje = ((concepto604 != null ? concepto604.Porcentaje : 0)
                         + (concepto605 != null ? concepto605.Porcentaje : 0)
                         + (concepto606 != null ? concepto606.Porcentaje : 0));
@@ -279,7 +279,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     {
                         if (tramo.TipoTramo == TipoTramoEnum.Maternidad || tramo.TipoTramo == TipoTramoEnum.MaternidadParcial_Trabajado || tramo.TipoTramo == TipoTramoEnum.RiesgoEmbarazo || tramo.TipoTramo == TipoTramoEnum.EnfermedadPagoDirecto || tramo.TipoTramo == TipoTramoEnum.AccidentePagoDirecto)
                         {
-                            ConceptoAportacionEmpresa concepto601 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(601.ToString())).FirstOrDefault();
+                            ConceptoAportacionEmpresa concepto601 = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())).FirstOrDefault();
                             decimal BCCTotal = 0;
                             if (tramo.TipoTramo == TipoTramoEnum.RiesgoEmbarazo || tramo.TipoTramo == TipoTramoEnum.Maternidad || tramo.TipoTramo == TipoTramoEnum.EnfermedadPagoDirecto
                                 || tramo.TipoTramo == TipoTramoEnum.AccidentePagoDirecto)
@@ -549,7 +549,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                 // for the regime check to run.
                                 if (!tramo.TieneContratoFormacionoEsBecario() && tramo.Sueldo != null && tramo.Sueldo.DatosCalculoNomina != null && tramo.Sueldo.DatosCalculoNomina.Variaciones != null && (tramo.Sueldo.DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().ToList().Any(x => x.SinPrestacion.HasValue && x.SinPrestacion.Value) || tramo.Sueldo.Trabajador.RegimenEnumBases(tramo.Sueldo.Ficha) == RegimenEnum.Agrario))
                                 {
-                                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(605.ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto605 = nomina.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())).FirstOrDefault();
                                     // No per-tramo rounding here. Example: a BCP of 1200 at 5.5
                                     // adds 66, and only the final total is rounded.
                                     retorno += tramo.BCP.Safe() * (concepto605 != null ? concepto605.Porcentaje : 0) / 100;
@@ -573,7 +573,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                                 {
                                     // Arrears take the rate from their own employer concepts, not
                                     // from a payslip's.
-                                    ConceptoAportacionEmpresa concepto605 = atraso.AportacionesEmpresa.Where(c => c.Codigo.Equals(605.ToString())).FirstOrDefault();
+                                    ConceptoAportacionEmpresa concepto605 = atraso.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString())).FirstOrDefault();
                                     retorno += tramo.BCP.Safe() * (concepto605 != null ? concepto605.Porcentaje : 0) / 100;
                                 }
                             }

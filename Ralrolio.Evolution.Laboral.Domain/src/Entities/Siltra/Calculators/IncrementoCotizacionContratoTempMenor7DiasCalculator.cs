@@ -1,5 +1,6 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
 using System.Linq;
 
@@ -35,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     {
                         // This assumes concept 601 is present whenever bonus 658 is.
                         // FirstOrDefault returns null otherwise and the next line dereferences it.
-                        var aportacionempresa = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(601.ToString())).FirstOrDefault(); ;
+                        var aportacionempresa = nomina.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())).FirstOrDefault(); ;
                         result += aportacionempresa.Aportacion - bonificacion.Importe;
                     }
                 }
@@ -49,7 +50,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     var bonificacion = finiquito.Bonificaciones.Where(c => c.Codigo == 658).FirstOrDefault();
                     if (bonificacion != null)
                     {
-                        var aportacionempresa = finiquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(609.ToString())).FirstOrDefault(); ;
+                        var aportacionempresa = finiquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())).FirstOrDefault(); ;
                         result += aportacionempresa.Aportacion - bonificacion.Importe;
                     }
                 }
@@ -61,7 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     var bonificacion = atraso.Bonificaciones.Where(c => c.Codigo == 658).FirstOrDefault();
                     if (bonificacion != null)
                     {
-                        var aportacionempresa = atraso.AportacionesEmpresa.Where(x => x.Codigo.Equals(601.ToString())).FirstOrDefault(); ;
+                        var aportacionempresa = atraso.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString())).FirstOrDefault(); ;
                         result += aportacionempresa.Aportacion - bonificacion.Importe;
                     }
                 }

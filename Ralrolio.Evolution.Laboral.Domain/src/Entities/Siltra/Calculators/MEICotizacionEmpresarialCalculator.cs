@@ -4,6 +4,7 @@ using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Tramos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
 using System.Linq;
 
@@ -28,8 +29,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
 
       if (Nominas != null && Nominas.Count() > 0)
       {
-        var ccIT = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(615.ToString())));
-        var gto = Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(430.ToString())));
+        var ccIT = Nominas.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString())));
+        var gto = Nominas.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString())));
 
         // Payslip base: the employer contribution base of concept 615, minus concept 430, plus the
         // amount contributed on the absenteeism minimum base, plus the directly paid base.
@@ -40,15 +41,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
       if (Finiquitos != null && Finiquitos.Count() > 0)
       {
         // Settlement receipts use concepts 616 and 431 in place of 615 and 430.
-        var ccIT = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(616.ToString())));
-        var gto = Finiquitos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(431.ToString())));
+        var ccIT = Finiquitos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasMEI).ToString())));
+        var gto = Finiquitos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasMEI).ToString())));
 
         baseTotal = ccIT.ToList().Select(c => c.Base).Sum() - (gto.Select(c => c.Importe)).ToList().Sum();
       }
       if (Atrasos != null && Atrasos.Count() > 0)
       {
-        var ccIT = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(615.ToString())));
-        var gto = Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(430.ToString())));
+        var ccIT = Atrasos.SelectMany(n => n.AportacionesEmpresa.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString())));
+        var gto = Atrasos.SelectMany(n => n.ConceptosSalariales.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString())));
         baseTotal = ccIT.ToList().Select(c => c.Base).Sum() - (gto.Select(c => c.Importe)).ToList().Sum()
                     + GetBCCPagoDirectoMEI(Atrasos, false);
       }
@@ -70,8 +71,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
       {
         foreach (var n in Nominas)
         {
-          var concGTO = n.ConceptosSalariales.Where(x => x.Codigo.Equals(430.ToString())).FirstOrDefault();
-          var concPago = n.AportacionesEmpresa.Where(x => x.Codigo.Equals(615.ToString())).FirstOrDefault();
+          var concGTO = n.ConceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString())).FirstOrDefault();
+          var concPago = n.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString())).FirstOrDefault();
           decimal bonifPagoIT = 0;
           decimal bonifPagoITEconomico = 0;
           decimal bonifPagoDirectoBonificado100 = 0;
@@ -84,21 +85,21 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             var bonif575 = n.Bonificaciones.Where(x => x.Codigo == 658).FirstOrDefault();
             if (bonif575 != null && bonif575.Lineas != null && bonif575.Lineas.Count > 0)
             {
-              var conceptPago10 = bonif575.Lineas.Where(x => x.Concepto.Codigo == 615.ToString()).FirstOrDefault();
+              var conceptPago10 = bonif575.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString()).FirstOrDefault();
               if (conceptPago10 != null) { bonifPagoIT = conceptPago10.Importe; }
             }
 
             var bonif575Econmica = n.Bonificaciones.Where(x => x.Codigo == 659).FirstOrDefault();
             if (bonif575Econmica != null && bonif575Econmica.Lineas != null && bonif575Econmica.Lineas.Count > 0)
             {
-              var conceptPago10Economico = bonif575Econmica.Lineas.Where(x => x.Concepto.Codigo == 615.ToString()).FirstOrDefault();
+              var conceptPago10Economico = bonif575Econmica.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString()).FirstOrDefault();
               if (conceptPago10Economico != null) { bonifPagoITEconomico = conceptPago10Economico.Importe; }
             }
 
             var bonif575Directo = n.Bonificaciones.Where(x => x.Codigo == 660).FirstOrDefault();
             if (bonif575Directo != null && bonif575Directo.Lineas != null && bonif575Directo.Lineas.Count > 0)
             {
-              var conceptPago10Directo = bonif575Directo.Lineas.Where(x => x.Concepto.Codigo == 615.ToString()).FirstOrDefault();
+              var conceptPago10Directo = bonif575Directo.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString()).FirstOrDefault();
               if (conceptPago10Directo != null) { bonifPagoDirectoBonificado100 = conceptPago10Directo.Importe; }
             }
 
@@ -108,7 +109,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             if (BonificacionesConcpet != null && BonificacionesConcpet.Count() > 0)
             {
               var conceptos = BonificacionesConcpet.Select(c => c.Lineas).ToList()
-                               .SelectMany(c => c).Where(x => x.Concepto.Codigo == 615.ToString());
+                               .SelectMany(c => c).Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString());
               
                 if (conceptos != null && conceptos.Count() > 0)
                 {
@@ -122,7 +123,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             {              
               foreach(var itm in bonificacionesPagoDirecto)
               {
-                var conceptosGeneral = itm.Lineas.Where(x => x.Concepto.Codigo == 615.ToString());
+                var conceptosGeneral = itm.Lineas.Where(x => x.Concepto.Codigo == ((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString());
                 if(conceptosGeneral != null && conceptosGeneral.Count() > 0)
                 {
                   foreach(var z in conceptosGeneral)
@@ -194,8 +195,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
           if (n.HasReciboFiniquito)
           {
 
-            var concGTO = n.ReciboFiniquito.ConceptosSalariales.Where(x => x.Codigo.Equals(431.ToString())).FirstOrDefault();
-            var concPago = n.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(616.ToString())).FirstOrDefault();
+            var concGTO = n.ReciboFiniquito.ConceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasMEI).ToString())).FirstOrDefault();
+            var concPago = n.ReciboFiniquito.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasMEI).ToString())).FirstOrDefault();
 
             decimal bonifPagoIT = 0;
             decimal bonifPagoITEconomico = 0;
@@ -245,8 +246,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
       {
         foreach (var n in Atrasos)
         {
-          var concGTO = n.ConceptosSalariales.Where(x => x.Codigo.Equals(430.ToString())).FirstOrDefault();
-          var concPago = n.AportacionesEmpresa.Where(x => x.Codigo.Equals(615.ToString())).FirstOrDefault();
+          var concGTO = n.ConceptosSalariales.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString())).FirstOrDefault();
+          var concPago = n.AportacionesEmpresa.Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString())).FirstOrDefault();
           decimal bonifPagoIT = 0;
           decimal bonifPagoITEconomico = 0;
           decimal bonifPagoDirectoBonificado100 = 0;

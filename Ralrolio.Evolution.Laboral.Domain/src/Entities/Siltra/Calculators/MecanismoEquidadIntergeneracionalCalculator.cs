@@ -1,5 +1,6 @@
 using Ralrolio.Core.Domain;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,7 +58,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
                     }
                     else
                     {
-                        var conceptos = sueldo.Conceptos.Where(c => c.Codigo.Equals(430.ToString()) || c.Codigo.Equals(431.ToString()));
+                        var conceptos = sueldo.Conceptos.Where(c => c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString()) || c.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasMEI).ToString()));
                         if (conceptos != null && conceptos.Count() > 0)
                         {
                             // Salary concepts count by their amount, and company contributions by
@@ -127,11 +128,11 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Siltra.Calculators
             // A null payslip contributes zero.
             if (sueldo != null)
             {
-                var desempleoEmpresa = sueldo.Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(430.ToString()) || x.Codigo.Equals(431.ToString())).FirstOrDefault();
+                var desempleoEmpresa = sueldo.Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString()) || x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasMEI).ToString())).FirstOrDefault();
 
-                var desempleoTrabajadorEmpresa = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(615.ToString())
-                    || x.Codigo.Equals(616.ToString())).FirstOrDefault();
-                var desempleoTrabajadorEmpresaBonifacion = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(430.ToString())).FirstOrDefault();
+                var desempleoTrabajadorEmpresa = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaMEI).ToString())
+                    || x.Codigo.Equals(((int)ConceptosNominaEnum.AportacionEmpresaVacacionesNoDisfrutadasMEI).ToString())).FirstOrDefault();
+                var desempleoTrabajadorEmpresaBonifacion = sueldo.Conceptos.OfType<ConceptoAportacionEmpresa>().Where(x => x.Codigo.Equals(((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString())).FirstOrDefault();
 
                 List<Sueldo> modificadorSueldos = new List<Sueldo>();
                 modificadorSueldos.Add(sueldo);
