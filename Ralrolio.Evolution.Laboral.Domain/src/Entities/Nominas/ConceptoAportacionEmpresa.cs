@@ -1,6 +1,7 @@
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 {
@@ -45,7 +46,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
             // Codes 601 and 609 are also recomputed from Base in GetAportacionBonificacion. Here
             // the agrarian-regime IT reduction of the base is taken off before the percentage is
             // applied.
-            if (Codigo == 601.ToString() || Codigo == 609.ToString())
+            if (Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString() || Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())
             {
                 if (calculoNominaBase is CalculoNominaRegimenAgrario
                     && ((CalculoNominaRegimenAgrario)calculoNominaBase).PorcentajeReduccionBCCEmpresaIT > 0)
@@ -105,7 +106,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         {
             decimal aportacion = Aportacion;
 
-            if (Codigo == 601.ToString() || Codigo == 609.ToString())
+            if (Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString() || Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())
             {
                 if (calculoNominaBase.Trabajador.EsFormacion(calculoNominaBase.Ficha))
                 {
@@ -133,7 +134,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
                 aportacion = (Base * (Porcentaje - calculoNominaBase.PorcentajesCotizacion.EspecialSolidaridadEmpresa) / 100).Redondear();
             }
             // Cálculo de la aportación de la contingecias comunes de formacion y desempleo cuando está bonificado los CC
-            else if (Codigo == 601.ToString() || Codigo == 609.ToString())
+            else if (Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString() || Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())
             {
                 if (calculoNominaBase.AplicaTrabajadorCotizacionEmpresaContingenciasComunesAdicionalHasta30122021()
                     || calculoNominaBase.AplicaTrabajadorCotizacionEmpresaContingenciasComunesAdicionalDesde31122021())

@@ -6,6 +6,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Core.Infraestructure.Utils;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
@@ -26,15 +27,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
             {
                 // A listed code only counts as days of compensation when Cantidad is positive.
                 // With a zero Cantidad, CantidadFormatted shows no "días" suffix.
-                return (Codigo.Equals(48.ToString()) ||
-                        Codigo.Equals(46.ToString()) ||
-                        Codigo.Equals(49.ToString()) ||
-                        Codigo.Equals(55.ToString()) ||
-                        Codigo.Equals(47.ToString()) ||
-                        Codigo.Equals(50.ToString()) ||
-                        Codigo.Equals(51.ToString()) ||
-                        Codigo.Equals(52.ToString()) ||
-                        Codigo.Equals(58.ToString()))
+                return (Codigo.Equals(((int)ConceptosNominaEnum.IndemnizacionEnfermedadINSS).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.PrestacionITEmpresa).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.IndemnizacionMaternidadINSS).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.IndemnizacionRiesgoEmbarazoINSS).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.IndemnizacionAccidenteINSS).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.GarantiaEnfermedad).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.GarantiaAccidente).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.GarantiaMaternidad).ToString()) ||
+                        Codigo.Equals(((int)ConceptosNominaEnum.VacacionesDisfrutadas).ToString()))
                         && Cantidad > 0;
             }
         }
@@ -197,15 +198,15 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         decimal GetDeduccionBonificacion(CalculoNominaBase calculoNominaBase, decimal proporcion, decimal? cuota, Bonificacion bonificacion = null)
         {
             decimal deduccion = cuota.Safe();
-            if (Codigo == 400.ToString() || Codigo == 410.ToString()
-                || Codigo == 430.ToString() 
-                || Codigo == 431.ToString()
-                || Codigo == 432.ToString()
-                || Codigo == 433.ToString()
-                || Codigo == 434.ToString()
-                || Codigo == 435.ToString()
-                || Codigo == 436.ToString()
-                || Codigo == 437.ToString())
+            if (Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString() || Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString()
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString() 
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasMEI).ToString()
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST1).ToString()
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST2).ToString()
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST3).ToString()
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1).ToString()
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2).ToString()
+                || Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3).ToString())
             {
                 if (calculoNominaBase.Trabajador.EsFormacion(calculoNominaBase.Ficha))
                 {
@@ -274,10 +275,10 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         {
             get
             {
-                if (Codigo == 287.ToString() ||
-                    Codigo == 288.ToString() ||
-                    Codigo == 289.ToString() ||
-                    Codigo == 290.ToString())
+                if (Codigo == ((int)ConceptosNominaEnum.AnticiposNomina).ToString() ||
+                    Codigo == ((int)ConceptosNominaEnum.AnticiposPagaExtra).ToString() ||
+                    Codigo == ((int)ConceptosNominaEnum.PrestamosNomina).ToString() ||
+                    Codigo == ((int)ConceptosNominaEnum.PrestamosPagaExtra).ToString())
                 {
                     return true;
                 }
@@ -289,8 +290,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
         {
             get
             {
-                return Codigo == 291.ToString() ||
-                       Codigo == 292.ToString();
+                return Codigo == ((int)ConceptosNominaEnum.DtoValoresEnEspecie).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DtoValoresEnEspecieAutonomo).ToString();
             }
         }
 
@@ -300,27 +301,27 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
             {
                 // Codes 214 to 230 are absent from this list and only count as deductions through
                 // the zero-Devengo rule in EsDeduccion.
-                if (Codigo == 200.ToString() ||
-                   Codigo == 201.ToString() ||
-                   Codigo == 202.ToString() ||
-                   Codigo == 203.ToString() ||
-                   Codigo == 204.ToString() ||
-                   Codigo == 205.ToString() ||
-                   Codigo == 206.ToString() ||
-                   Codigo == 207.ToString() ||
-                   Codigo == 208.ToString() ||
-                   Codigo == 209.ToString() ||
-                   Codigo == 210.ToString() ||
-                   Codigo == 211.ToString() ||
-                   Codigo == 212.ToString() ||
-                   Codigo == 231.ToString() ||
-                   Codigo == 232.ToString() ||
-                   Codigo == 233.ToString() ||
-                   Codigo == 234.ToString() ||
-                   Codigo == 235.ToString() ||
-                   Codigo == 236.ToString() ||
-                   Codigo == 237.ToString() ||
-                   Codigo == 213.ToString())
+                if (Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos1).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos2).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos3).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos4).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos5).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos6).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos7).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos8).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos9).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentos10).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentosPaga1).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentosPaga2).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.OtrosDescuentosPaga3).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.DescuentoPagaVerano).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.DescuentoPagaNavidad).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.DescuentoPaga1).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.DescuentoPaga2).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.DescuentoPaga3).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.DescuentoPaga4).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.DescuentoPaga5).ToString() ||
+                   Codigo == ((int)ConceptosNominaEnum.FaltaPreavisoFiniquitoTrabajador).ToString())
                 {
                     return true;
                 }
@@ -330,28 +331,28 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
 
         public bool EsDesempleo
         {
-            get { return Codigo == 401.ToString() || Codigo == 411.ToString(); }
+            get { return Codigo == ((int)ConceptosNominaEnum.DeduccionDesempleoTrabajador).ToString() || Codigo == ((int)ConceptosNominaEnum.DeduccionDesempleoTrabajadorVacacionesNoDisfrutadas).ToString(); }
         }
 
         public bool EsFormacionProfesional
         {
-            get { return Codigo == 402.ToString() || Codigo == 412.ToString(); }
+            get { return Codigo == ((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString() || Codigo == ((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajadorVacacionesNoDisfrutadas).ToString(); }
         }
 
         public bool EsIrpf
         {
             get
             {
-                return Codigo == 420.ToString() ||
-                       Codigo == 421.ToString() ||
-                       Codigo == 422.ToString() ||
-                       Codigo == 423.ToString() ||
-                       Codigo == 424.ToString() ||
-                       Codigo == 425.ToString() ||
-                       Codigo == 426.ToString() ||
-                       Codigo == 427.ToString() ||
-                       Codigo == 428.ToString() ||
-                       Codigo == 429.ToString();
+                return Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFTrabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaVeranoTrabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaNavidadTrabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaBeneficiosActualTrabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaBeneficiosAnteriorTrabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaEspecial1Trabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaEspecial2Trabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFPagaEspecial3Trabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFEspecieTrabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionIRPFFiniquito).ToString();
             }
         }
 
@@ -361,26 +362,26 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Nominas
             {
                 // These are the same codes that GetDeduccionBonificacion recomputes from Importe
                 // and Cantidad. Both lists have to stay in step.
-                return Codigo == 400.ToString() ||
-                       Codigo == 410.ToString() ||
-                       Codigo == 430.ToString() ||
-                       Codigo == 431.ToString() ||
-                       Codigo == 432.ToString() ||
-                       Codigo == 433.ToString() ||
-                       Codigo == 434.ToString() ||
-                       Codigo == 435.ToString() ||
-                       Codigo == 436.ToString() ||
-                       Codigo == 437.ToString();
+                return Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorMEI).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasMEI).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST1).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST2).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorCAST3).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST1).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST2).ToString() ||
+                       Codigo == ((int)ConceptosNominaEnum.DeduccionTrabajadorVacacionesNoDisfrutadasCAST3).ToString();
             }
         }
 
         public bool EsFuerzaMayorOEstructural
         {
-            get { return Codigo == 404.ToString(); }
+            get { return Codigo == ((int)ConceptosNominaEnum.DeduccionHorasExtraEstructuralesTrabajador).ToString(); }
         }
         public bool EsNoEstructural
         {
-            get { return Codigo == 403.ToString(); }
+            get { return Codigo == ((int)ConceptosNominaEnum.DeduccionHorasExtraNormalesTrabajador).ToString(); }
         }
 
     }

@@ -605,7 +605,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
             if (conceptoSalarial is ConceptoSalarialNomina)
             {
-                if (conceptoSalarial.Codigo == 400.ToString() || conceptoSalarial.Codigo == 410.ToString())
+                if (conceptoSalarial.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString() || conceptoSalarial.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajadorVacacionesNoDisfrutadas).ToString())
                 {
                     if (calculoNominaBase.Trabajador.EsFormacion(calculoNominaBase.Ficha))
                         valor = ((ConceptoSalarialNomina)conceptoSalarial).Deduccion;
@@ -618,7 +618,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores
 
             if (conceptoSalarial is ConceptoAportacionEmpresa)
             {
-                if (conceptoSalarial.Codigo == 601.ToString() || conceptoSalarial.Codigo == 609.ToString())
+                if (conceptoSalarial.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString() || conceptoSalarial.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresaVacacionesNoDisfrutadas).ToString())
                 {
                     if (calculoNominaBase.Trabajador.EsFormacion(calculoNominaBase.Ficha))
                         valor = ((ConceptoAportacionEmpresa)conceptoSalarial).Aportacion;

@@ -222,42 +222,42 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             // Each code is read once, first match only; absent codes add nothing. For example 601
             // = 300.00 and 603 = 20.50 with the rest absent gives 320.50. Throws if
             // AportacionesEmpresa is null.
-            var aportacion601 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == 601.ToString());
+            var aportacion601 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString());
 
             if (aportacion601 != null)
             {
                 totalCotizacion += aportacion601.Aportacion;
             }
 
-            var aportacion602 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == 602.ToString());
+            var aportacion602 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionITEmpresa).ToString());
 
             if (aportacion602 != null)
             {
                 totalCotizacion += aportacion602.Aportacion;
             }
 
-            var aportacion603 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == 603.ToString());
+            var aportacion603 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionIMSEmpresa).ToString());
 
             if (aportacion603 != null)
             {
                 totalCotizacion += aportacion603.Aportacion;
             }
 
-            var aportacion604 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == 604.ToString());
+            var aportacion604 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionDesempleoEmpresa).ToString());
 
             if (aportacion604 != null)
             {
                 totalCotizacion += aportacion604.Aportacion;
             }
 
-            var aportacion605 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == 605.ToString());
+            var aportacion605 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFormacionProfesionalEmpresa).ToString());
 
             if (aportacion605 != null)
             {
                 totalCotizacion += aportacion605.Aportacion;
             }
 
-            var aportacion606 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == 606.ToString());
+            var aportacion606 = aportacionesEmpresa.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionFogasaEmpresa).ToString());
 
             if (aportacion606 != null)
             {

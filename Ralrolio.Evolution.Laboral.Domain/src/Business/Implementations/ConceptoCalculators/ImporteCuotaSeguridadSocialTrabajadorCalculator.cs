@@ -4,6 +4,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using System;
 using System.Linq;
 
@@ -51,20 +52,20 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ConceptoCal
             var conceptosNomina = calculo.Nomina.ConceptosSalariales;
             // Codes are compared as strings because payroll line codes are stored as text; a
             // missing code simply adds nothing.
-            ConceptoSalarialNomina contingenciaProfesional = conceptosNomina.FirstOrDefault(x => x.Codigo == 400.ToString());
+            ConceptoSalarialNomina contingenciaProfesional = conceptosNomina.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionBCCTrabajador).ToString());
 
             if (contingenciaProfesional != null)
             {
                 importe += contingenciaProfesional.Deduccion;
             }
 
-            ConceptoSalarialNomina desempleo = conceptosNomina.FirstOrDefault(x => x.Codigo == 401.ToString());
+            ConceptoSalarialNomina desempleo = conceptosNomina.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionDesempleoTrabajador).ToString());
             if (desempleo != null)
             {
                 importe += desempleo.Deduccion;
             }
 
-            ConceptoSalarialNomina formacionProfesional = conceptosNomina.FirstOrDefault(x => x.Codigo == 402.ToString());
+            ConceptoSalarialNomina formacionProfesional = conceptosNomina.FirstOrDefault(x => x.Codigo == ((int)ConceptosNominaEnum.DeduccionFormacionProfesionalTrabajador).ToString());
             if (formacionProfesional != null)
             {
                 importe += formacionProfesional.Deduccion;

@@ -156,7 +156,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.PlanPension
 			linea.Porcentaje = 100;
 			// The line is tied to the concept with code "601" on the payslip, or to null if there
 			// is no such concept.
-			linea.Concepto = calculoNominaBase.Nomina.Conceptos.Where(x => x.Codigo == 601.ToString()).FirstOrDefault();
+			linea.Concepto = calculoNominaBase.Nomina.Conceptos.Where(x => x.Codigo == ((int)ConceptosNominaEnum.AportacionBCCEmpresa).ToString()).FirstOrDefault();
 
 			bonificacionNomina.AnyadirLineaBonificacion(linea);
 
