@@ -62,8 +62,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.EmbargoCalc
 			// Tramos is set to null from outside.
 			get
 			{
-				bool b = Tramos != null;
-				return b;
+				return Tramos != null;
 			}
 		}
 
