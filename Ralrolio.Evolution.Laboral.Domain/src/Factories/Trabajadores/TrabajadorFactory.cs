@@ -226,14 +226,14 @@ namespace Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores
         {
             var fechaAlta = DateTime.UtcNow;
 
-            var id = trabajador.GetLastFicha();
-            var ficha = CreateFicha(id)
+            var numeroFicha = trabajador.GetLastFicha();
+            var ficha = CreateFicha(numeroFicha)
                 .WithDatosIrpf(DatosIrpfFactory.CreateDatosIrpf(defaultClavePercepcionIrpf, false))
                 .WithFechaAlta(fechaAlta);
             // This relies on WithFechaAlta having set FechaAlta just above; otherwise .Value would
             // throw. Seniority starts at the beginning of the registration day.
             ficha.DatosContrato.FechaAntiguedad = ficha.DatosContrato.FechaAlta.Value.StartOfDay();
-            ficha.DatosContrato.FechaBaja = trabajador.GetNextFechaBaja(id);
+            ficha.DatosContrato.FechaBaja = trabajador.GetNextFechaBaja(numeroFicha);
 
             // These replace the instances built by CreateFicha(int), so any defaults set on the
             // earlier ones are discarded. DatosAntiguedad gets the same defaults from
