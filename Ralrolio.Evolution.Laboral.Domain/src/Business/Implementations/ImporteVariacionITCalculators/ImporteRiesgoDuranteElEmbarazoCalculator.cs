@@ -2,7 +2,7 @@ using System.Linq;
 using Ralrolio.Evolution.Laboral.Domain.Business.Interfaces;
 using Ralrolio.Evolution.Laboral.Domain.Calculos;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
-using Retroactivos = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionPeriodoIT;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVariacionITCalculators
 {
@@ -13,9 +13,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
     /// </summary>
     class ImporteRiesgoDuranteElEmbarazoCalculator : ImportePeriodoITBaseCalculator, IImporteVariacionITCalculator
     {
-        private Retroactivos variacion;
+        private VariacionPeriodoIT variacion;
 
-        internal ImporteRiesgoDuranteElEmbarazoCalculator(Retroactivos variacion)
+        internal ImporteRiesgoDuranteElEmbarazoCalculator(VariacionPeriodoIT variacion)
             : base(variacion)
         {
             this.variacion = variacion;

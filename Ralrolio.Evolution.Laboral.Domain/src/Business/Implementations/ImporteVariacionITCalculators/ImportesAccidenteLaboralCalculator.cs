@@ -8,7 +8,6 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Nominas;
-using Retroactivos = Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.Variaciones.VariacionPeriodoIT;
 
 namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVariacionITCalculators
 {
@@ -18,9 +17,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
     /// </summary>
     class ImportesAccidenteLaboralCalculator : ImportePeriodoITBaseCalculator, IImporteVariacionITCalculator
     {
-        private Retroactivos variacion;
+        private VariacionPeriodoIT variacion;
         
-        internal ImportesAccidenteLaboralCalculator(Retroactivos variacion) : base(variacion)
+        internal ImportesAccidenteLaboralCalculator(VariacionPeriodoIT variacion) : base(variacion)
         {
             this.variacion = variacion;
         }
@@ -56,7 +55,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
 
     public class TablaAccidenteLaboral : TablaPorcentajesIT
     {
-        private Retroactivos variacion;
+        private VariacionPeriodoIT variacion;
         private CalculoNominaBase calculo;
         private ImporteVariacionIT importeVariacionIT;
 
@@ -65,7 +64,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Business.Implementations.ImporteVari
         /// base for part-time contracts, then the accident base, then the base computed by the
         /// payroll calculation.
         /// </summary>
-        public TablaAccidenteLaboral(Retroactivos variacion, CalculoNominaBase calculo, decimal? baseRegDiariaAtrasoCP = null)
+        public TablaAccidenteLaboral(VariacionPeriodoIT variacion, CalculoNominaBase calculo, decimal? baseRegDiariaAtrasoCP = null)
             : base(variacion, calculo)
         {
             this.variacion = variacion;
