@@ -13,27 +13,27 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         public void Update<TContext>(TContext context) where TContext : DbContext
         {
             // Only 2024 arrears whose record has at least one pension plan are visited.
-            foreach (DatosAtraso _a in context.Set<DatosAtraso>().Where(x => x.PeriodoDevengo.Year == 2024 && x.Ficha.DatosParametros.PlanesPension.Count > 0))
+            foreach (DatosAtraso datosAtraso in context.Set<DatosAtraso>().Where(x => x.PeriodoDevengo.Year == 2024 && x.Ficha.DatosParametros.PlanesPension.Count > 0))
             {
-                foreach (Sueldo _ in _a.Atrasos)
+                foreach (Sueldo atraso in datosAtraso.Atrasos)
                 {
                     // Sums the employer pension-plan concepts of each arrears payslip; zero or
                     // negative totals change nothing.
-                    decimal _adec = _.GetConceptosPlanPensionEmpresa().Sum(x => x.Devengo);
+                    decimal aportacionEmpresa = atraso.GetConceptosPlanPensionEmpresa().Sum(x => x.Devengo);
 
-                    if (_adec > 0)
+                    if (aportacionEmpresa > 0)
                     {
-                        foreach (var _acumIrpf in context.Set<Domain.Entities.Trabajadores.AcumuladoIRPF>().Where(ac => ac.IdTrabajador == _a.Trabajador.Id && ac.IdFicha == _a.Ficha.Id
-                                                && ac.Mes == _a.PeriodoDevengo.Month && ac.Anyo == _a.PeriodoDevengo.Year))
+                        foreach (var acumuladoIrpf in context.Set<Domain.Entities.Trabajadores.AcumuladoIRPF>().Where(ac => ac.IdTrabajador == datosAtraso.Trabajador.Id && ac.IdFicha == datosAtraso.Ficha.Id
+                                                && ac.Mes == datosAtraso.PeriodoDevengo.Month && ac.Anyo == datosAtraso.PeriodoDevengo.Year))
                         {
                             // The column is nullable, and null plus a value stays null, so it is
                             // set to zero before adding.
-                            if (_acumIrpf.AportacionEmpresaPlanesPensiones == null)
+                            if (acumuladoIrpf.AportacionEmpresaPlanesPensiones == null)
                             {
-                                _acumIrpf.AportacionEmpresaPlanesPensiones = 0;
+                                acumuladoIrpf.AportacionEmpresaPlanesPensiones = 0;
                             }
 
-                            _acumIrpf.AportacionEmpresaPlanesPensiones += _adec;
+                            acumuladoIrpf.AportacionEmpresaPlanesPensiones += aportacionEmpresa;
                         }
                     }
                 }

@@ -14,48 +14,48 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         {
             // Materialised with ToList so the AcumuladoIRPF queries and SaveChanges inside the
             // loop run while no reader on Nomina is still open.
-            foreach (Nomina _n in context.Set<Nomina>().Where(x => x.FechaInicio.Year == 2024 && x.Ficha.DatosParametros.PlanesPension.Count > 0).ToList())
+            foreach (Nomina nomina in context.Set<Nomina>().Where(x => x.FechaInicio.Year == 2024 && x.Ficha.DatosParametros.PlanesPension.Count > 0).ToList())
             {
-                decimal _adec = _n.GetConceptosPlanPensionEmpresa().Sum(x => x.Devengo);
+                decimal aportacionEmpresa = nomina.GetConceptosPlanPensionEmpresa().Sum(x => x.Devengo);
 
-                if (_adec > 0)
+                if (aportacionEmpresa > 0)
                 {
-                    foreach (var _acumIrpf in context.Set<Domain.Entities.Trabajadores.AcumuladoIRPF>().Where(x => x.IdTrabajador == _n.Trabajador.Id && x.IdFicha == _n.Ficha.Id
-                                            && x.Mes == _n.FechaInicio.Month && x.Anyo == _n.FechaInicio.Year))
+                    foreach (var acumuladoIrpf in context.Set<Domain.Entities.Trabajadores.AcumuladoIRPF>().Where(x => x.IdTrabajador == nomina.Trabajador.Id && x.IdFicha == nomina.Ficha.Id
+                                            && x.Mes == nomina.FechaInicio.Month && x.Anyo == nomina.FechaInicio.Year))
                     {
                         // When EnEspecie holds a positive amount, the contribution is taken out of
                         // it and added to the pension total, so the sum stays the same.
-                        if (_acumIrpf.EnEspecie != null && _acumIrpf.EnEspecie > 0)
+                        if (acumuladoIrpf.EnEspecie != null && acumuladoIrpf.EnEspecie > 0)
                         {
-                            _acumIrpf.EnEspecie -= _adec;
+                            acumuladoIrpf.EnEspecie -= aportacionEmpresa;
 
                             // Clamped at zero; with EnEspecie 30 and a contribution of 50 it ends
                             // at 0, not -20.
-                            if (_acumIrpf.EnEspecie < 0)
+                            if (acumuladoIrpf.EnEspecie < 0)
                             {
-                                _acumIrpf.EnEspecie = 0;
+                                acumuladoIrpf.EnEspecie = 0;
                             }
 
-                            if (_acumIrpf.AportacionEmpresaPlanesPensiones == null)
+                            if (acumuladoIrpf.AportacionEmpresaPlanesPensiones == null)
                             {
-                                _acumIrpf.AportacionEmpresaPlanesPensiones = 0;
+                                acumuladoIrpf.AportacionEmpresaPlanesPensiones = 0;
                             }
 
-                            _acumIrpf.AportacionEmpresaPlanesPensiones += _adec;
+                            acumuladoIrpf.AportacionEmpresaPlanesPensiones += aportacionEmpresa;
                         }
                         else
                         {
-                            if (_acumIrpf.AportacionEmpresaPlanesPensiones == null)
+                            if (acumuladoIrpf.AportacionEmpresaPlanesPensiones == null)
                             {
-                                _acumIrpf.AportacionEmpresaPlanesPensiones = 0;
+                                acumuladoIrpf.AportacionEmpresaPlanesPensiones = 0;
                             }
 
                             // Skipped when the total already equals the contribution, so a rerun
                             // on a row that holds just this amount does not double it; any other
                             // value still gets the amount added.
-                            if (_acumIrpf.AportacionEmpresaPlanesPensiones != _adec)
+                            if (acumuladoIrpf.AportacionEmpresaPlanesPensiones != aportacionEmpresa)
                             {
-                                _acumIrpf.AportacionEmpresaPlanesPensiones += _adec;
+                                acumuladoIrpf.AportacionEmpresaPlanesPensiones += aportacionEmpresa;
                             }
                         }
                     }
