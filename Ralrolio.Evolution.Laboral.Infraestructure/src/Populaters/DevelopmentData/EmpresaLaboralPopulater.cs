@@ -170,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
         private void CrearTrabajadores(DbContext context, EmpresaLaboral empresaLaboral)
         {
             // Every worker gets a single transfer line with this amount.
-            int valuteChange = 100;
+            int importeTransferencia = 100;
 
             // Read once and shared by all seven workers. CrearFichaDeEjemplo reads the same key
             // again for each ficha.
@@ -199,7 +199,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             DatosCCCPago datosCCCPago = TrabajadorFactory.CreateDatosCuentaPago();
             datosCCCPago.CodigoIban = "ES79.0049.0001.5321.1003.3332";
             datosCCCPago.CodigoSwift = "BSCHESMMXXX";
-            datosCCCPago.Importe = valuteChange;
+            datosCCCPago.Importe = importeTransferencia;
             fichaTrabajadorMariana.DatosParametros.FormasPago.DatosCCCPago.Add(datosCCCPago);
 
             // Si el primer trabajador se crea la ficha con alguna antigüedad.
@@ -237,7 +237,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             datosCCCPago = TrabajadorFactory.CreateDatosCuentaPago();
             datosCCCPago.CodigoIban = "ES43.0182.2329.9800.1000.0883";
             datosCCCPago.CodigoSwift = "BBVAESMMXXX";
-            datosCCCPago.Importe = valuteChange;
+            datosCCCPago.Importe = importeTransferencia;
             fichaTrabajadorJorge.DatosParametros.FormasPago.DatosCCCPago.Add(datosCCCPago);
 
             // This worker starts on the first day of the current month of last year. In a month
@@ -276,7 +276,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             datosCCCPago = TrabajadorFactory.CreateDatosCuentaPago();
             datosCCCPago.CodigoIban = "ES68.2038.0603.2160.0510.7867";
             datosCCCPago.CodigoSwift = "CAHMESMMXXX";
-            datosCCCPago.Importe = valuteChange;
+            datosCCCPago.Importe = importeTransferencia;
             fichaTrabajadorIsidro.DatosParametros.FormasPago.DatosCCCPago.Add(datosCCCPago);
 
             // This worker starts 937 days back.
@@ -312,7 +312,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             datosCCCPago = TrabajadorFactory.CreateDatosCuentaPago();
             datosCCCPago.CodigoIban = "ES88.0075.0125.4406.0020.0041"; ;
             datosCCCPago.CodigoSwift = "POPUESMMXXX";
-            datosCCCPago.Importe = valuteChange;
+            datosCCCPago.Importe = importeTransferencia;
             fichaTrabajadorSelina.DatosParametros.FormasPago.DatosCCCPago.Add(datosCCCPago);
 
             fichaTrabajadorSelina.DatosContrato.FechaAlta = DateTime.Now.AddDays(-1037);
@@ -348,7 +348,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             datosCCCPago = TrabajadorFactory.CreateDatosCuentaPago();
             datosCCCPago.CodigoIban = "ES98.3035.0058.3905.8070.4714";
             datosCCCPago.CodigoSwift = "CLPEES2MXXX";
-            datosCCCPago.Importe = valuteChange;
+            datosCCCPago.Importe = importeTransferencia;
             fichaTrabajadorPippiHippiHippiPippi.DatosParametros.FormasPago.DatosCCCPago.Add(datosCCCPago);
 
             // This worker starts 737 days back and leaves today, so FechaBaja equals the run time.
@@ -386,7 +386,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             datosCCCPago = TrabajadorFactory.CreateDatosCuentaPago();
             datosCCCPago.CodigoIban = "ES15.2038.4503.6160.0006.1861";
             datosCCCPago.CodigoSwift = "CAHMESMMXXX";
-            datosCCCPago.Importe = valuteChange;
+            datosCCCPago.Importe = importeTransferencia;
             fichaTrabajadorWalleySterling.DatosParametros.FormasPago.DatosCCCPago.Add(datosCCCPago);
 
             // This worker starts today, so only the current month's payslip can include them.
@@ -422,7 +422,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             datosCCCPago = TrabajadorFactory.CreateDatosCuentaPago();
             datosCCCPago.CodigoIban = "ES97.0049.1821.0724.1055.2888";
             datosCCCPago.CodigoSwift = "BSCHESMMXXX";
-            datosCCCPago.Importe = valuteChange;
+            datosCCCPago.Importe = importeTransferencia;
             fichaTrabajadorHansChristian.DatosParametros.FormasPago.DatosCCCPago.Add(datosCCCPago);
 
             // This worker starts six months back. AddMonths clamps the day to the last day of a
@@ -511,7 +511,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
             // numHorasSemana.
             int numHorasEnDia = 8;
             int numHorasSemana = 40;
-            int numCatgand = 50;
+            int importeAntiguedad = 50;
 
             var clavePercepcion = context.Set<ClavePercepcionIrpf>().Where(x => x.Codigo == "A").FirstOrDefault();
             // Runs once per worker, so each ficha reads the first Contrato row again. A null here
@@ -562,7 +562,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
 
             // The seniority line pays 50 per period of 10 years, entered manually.
             var antiguedad = CategoriaFactory.CreateLineaAntiguedadCategoria();
-            antiguedad.Importe = numCatgand;
+            antiguedad.Importe = importeAntiguedad;
             antiguedad.NumeroPeriodos = 10;
             antiguedad.TipoPeriodoAntiguedad = TipoPeriodoAntiguedad.Anual;
             antiguedad.ClaveCalculo = ClaveCalculoConceptoSalarial.F;
