@@ -143,7 +143,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             var laboralTablas = listaMenu.Single(x => x.Name == Resources.Common.TablasMayus);
             var laboralVideo = listaMenu.Single(x => x.Name == Resources.Common.VideoTutorialMayus);
             var laboralAsesorDesk = listaMenu.Single(x => x.Name == Resources.Common.AsesorDeskMayus);
-            var lboralClockIn = listaMenu.Single(x => x.Name == Resources.Common.ClockInMayus);
+            var laboralClockIn = listaMenu.Single(x => x.Name == Resources.Common.ClockInMayus);
 
             // ToList copies only the references. The parent objects found above are the same
             // instances that end up in the new list, so Father still points into it.
@@ -648,7 +648,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                     Action = ListadosLaboralesConstantes.CreaClockInImportacionIncidenciasDiasYHorasViewModelName(),
                     AccesoPermission = Common.Enums.Configuration.Permission.AccesoClockInImportacionIncidenciasDiasYHoras.ToString(),
                     CrudPermission = Common.Enums.Configuration.Permission.CrudClockInImportacionIncidenciasDiasYHoras.ToString(),
-                    Father = lboralClockIn,
+                    Father = laboralClockIn,
                     Weight = 1
                 },
                 new MenuOption 
@@ -657,7 +657,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                     Action = ListadosLaboralesConstantes.CreaParametrizacionClockInViewModelName(),
                     AccesoPermission = Common.Enums.Configuration.Permission.AccesoParametrizacionAsientoContable.ToString(),
                     CrudPermission = Common.Enums.Configuration.Permission.AccesoParametrizacionAsientoContable.ToString(),
-                    Father = lboralClockIn,
+                    Father = laboralClockIn,
                     Weight = 2
                 },
                 //83 Menu Configuracion
