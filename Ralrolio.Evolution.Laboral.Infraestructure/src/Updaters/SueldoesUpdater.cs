@@ -68,9 +68,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             {
                 foreach (var sueldo in sueldos)
                 {
-                    var conveni = sueldo.Ficha.DatosIdentificacion.ConvenioColectivo;
+                    var convenio = sueldo.Ficha.DatosIdentificacion.ConvenioColectivo;
                     // The agreement is cast to Convenio, so any other agreement type throws here.
-                    var conceptos = ((Convenio)conveni).ConceptosSalariales;
+                    var conceptos = ((Convenio)convenio).ConceptosSalariales;
 
                     foreach (var concepto in sueldo.Conceptos.OfType<ConceptoSalarialNomina>().Where(x => x.Devengo > 0))
                     {                        
