@@ -79,31 +79,31 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (o.ToString())
             {
                 case ("1"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.General);
                     break;
                 case ("2"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 3);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Artistas);
                     break;
                 case ("3"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 4);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Taurinos);
                     break;
                 case ("9"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 5);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.EmpleadosHogar);
                     break;
                 case ("11"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 1);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Agrario);
                     break;
                 case ("13"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 2 && (Int32)x.GrupoCotizacion.Value == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoI);
                     break;
                 case ("14"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 2 && (Int32)x.GrupoCotizacion.Value == 1);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoIIA);
                     break;
                 case ("15"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 2 && (Int32)x.GrupoCotizacion.Value == 2);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoIIB);
                     break;
                 case ("16"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 2 && (Int32)x.GrupoCotizacion.Value == 3);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoIII);
                     break;
             }
 

@@ -55,23 +55,23 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (o.ToString())
             {
                 case ("1"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.General);
                     break;
                 case ("2"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 3);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Artistas);
                     break;
                 case ("3"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 4);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Taurinos);
                     break;
                 case ("9"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 5);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.EmpleadosHogar);
                     break;
                 case ("11"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 1);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Agrario);
                     break;
                 case ("13"):
                     // Code "13" matches the Regimen with value 2 and GrupoCotizacion 0.
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == 2 && (Int32)x.GrupoCotizacion == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion == (Int32)GrupoCotizacionEnum.GrupoI);
                     break;
                 
             }
@@ -97,32 +97,32 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                     // Matching also requires Anyo, so limite.Anyo must already hold the row's year
                     // when this column is processed.
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == 0 
+                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.General 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("2"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == 3 
+                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Artistas 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("3"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == 4 
+                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Taurinos 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("9"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == 5 
+                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.EmpleadosHogar 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("11"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == 1 
+                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Agrario 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("13"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == 2 
+                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Mar 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 

@@ -70,23 +70,23 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (regimenCode)
             {
                 case "1":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 0);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
                 case "2":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 3);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
                 case "3":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 4);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
                 case "9":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 5);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
                 case "11":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 1);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
                 case "13":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 0);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
                 case "14":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 1);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIA);
                 case "15":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 2);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIB);
                 case "16":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 3);
+                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIII);
                 default:
                     return null;
             }

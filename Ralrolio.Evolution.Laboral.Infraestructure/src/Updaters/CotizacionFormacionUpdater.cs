@@ -49,39 +49,39 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             {
                 //General  0
                 case "1":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 0);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
                     break;
                 //Regimen especial agrario  3
                 case "2":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 3);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
                     break;
                 //Régimen especial de Trabajadores por Cuenta Ajena del Mar 4
                 case "3":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 4);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
                     break;
                 //Especial Carbón 5
                 case "9":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 5);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
                     break;
                 //Hogar         1
                 case "11":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 1);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
                     break;
                 //Autonomos     2   0 - No hay cambios en el grupo de cotizacion
                 case "13":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 0);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
                     break;
                 //Autonomos     2   1 - Autonomos   Grupo 1
                 case "14":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 1);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIA);
                     break;
                 //Autonomos     2   2 - Autonomos   Grupo 2
                 case "15":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 2);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIB);
                     break;
                 //Autonomos     2   31 - Autonomos  Grupo 3
                 case "16":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 3);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIII);
                     break;
             }
             return cotizacionFormacion;
@@ -107,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             cotizacionFormacionSet = context.Set<CotizacionFormacion>();
 
             //el porcentaje de AT/EP del ejercicio 2025 debe ser de 0,399%
-            var cotizacionFormacionAt = cotizacionFormacionSet.Where(x => (int)x.Regimen.Value == 1 && x.Ejercicio == 2025).FirstOrDefault();
+            var cotizacionFormacionAt = cotizacionFormacionSet.Where(x => (int)x.Regimen.Value == (int)RegimenEnum.Agrario && x.Ejercicio == 2025).FirstOrDefault();
 
             if (cotizacionFormacionAt != null)
             {

@@ -57,16 +57,16 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                 case "13":
                     // Dereferences GrupoCotizacion inside the query, so it is translated to SQL
                     // rather than run in memory.
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 0);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
                     break;
                 case "14":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 1);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIA);
                     break;
                 case "15":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 2);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIB);
                     break;
                 case "16":
-                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == 3);
+                    grupoTarifa.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIII);
                     break;
             }
 

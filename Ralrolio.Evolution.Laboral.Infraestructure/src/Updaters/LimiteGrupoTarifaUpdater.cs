@@ -70,22 +70,22 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             switch (o.ToString())
             {
                 case "1":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
                     break;
                 case "2":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 3);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
                     break;
                 case "3":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 4);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
                     break;
                 case "9":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 5);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
                     break;
                 case "11":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 1);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
                     break;
                 case "13":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
                     break;
             }
             return limite;
@@ -114,32 +114,32 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     // Anyo must already be set on the entity. No match gives null, and an unlisted
                     // code leaves GrupoTarifa unchanged.
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == 0 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.General 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "2":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == 3 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Artistas 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "3":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == 4 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Taurinos 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "9":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == 5 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.EmpleadosHogar 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "11":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == 1 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Agrario 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "13":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == 2 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Mar 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
             }

@@ -63,22 +63,22 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             switch (o.ToString())
             {
                 case "1":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
                     break;
                 case "2":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 3);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
                     break;
                 case "3":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 4);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
                     break;
                 case "9":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 5);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
                     break;
                 case "11":                    
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 1);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
                     break;
                 case "13":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == 2 && (int)x.GrupoCotizacion.Value == 0);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
                     break;
             }
             return limite;

@@ -67,7 +67,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                     // Kept in a field because CrearTrabajadores reads it for every worker's
                     // affiliation data. It must be assigned before that call. A null result is
                     // passed along as is.
-                    regimenElegido = context.Set<Regimen>().Where(x => (int) x.Value == 0 && x.CodigoSeguridadSocial == "0111").FirstOrDefault();
+                    regimenElegido = context.Set<Regimen>().Where(x => (int) x.Value == (int)RegimenEnum.General && x.CodigoSeguridadSocial == "0111").FirstOrDefault();
                     var newEmpresaLaboral = Domain.Factories.Empresas.EmpresaLaboralFactory.CreateEmpresa(empresaBase,
                         GetNewListCondicionCalculoEmpresas(context),
                         regimenElegido,
