@@ -57,8 +57,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                ,TiposituacionExclusionSocialFactory.CreateTiposituacionExclusionSocial(TiposituacionExclusionSocialEnum.SITUACIÓN_JUBILACION)
             };
 
-            ((DbContext)context).Set<TiposituacionExclusionSocial>().AddRange(collection);
-            ((DbContext)context).SaveChanges();
+            context.Set<TiposituacionExclusionSocial>().AddRange(collection);
+            context.SaveChanges();
         }
     }
 }

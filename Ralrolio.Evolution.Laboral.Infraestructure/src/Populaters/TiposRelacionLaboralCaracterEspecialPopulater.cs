@@ -75,8 +75,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                 ,TipoRelacionLaboralCaracterEspecialFactory.CreateTipoRelacionLaboralCaracterEspecial("9929", TipoRelacionLaboralCaracterEspecialEnum.ContratoPredectoralNoIncentivado)
             };
 
-            ((DbContext)context).Set<TipoRelacionLaboralCaracterEspecial>().AddRange(collection);
-            ((DbContext)context).SaveChanges();
+            context.Set<TipoRelacionLaboralCaracterEspecial>().AddRange(collection);
+            context.SaveChanges();
         }
     }
 }
