@@ -75,8 +75,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         private ClavePercepcionIrpf AssignClave<TContext>(object o, SubClavePercepcionIrpf subclave, TContext context) where TContext:DbContext
         {
             var codigoClave = o.ToString();
-            var clavePercepcion = context.Set<ClavePercepcionIrpf>().FirstOrDefault(x => x.Codigo == codigoClave && x.TrabajadorNoResidente == subclave.TrabajadorNoResidente);
-            return clavePercepcion;
+            return context.Set<ClavePercepcionIrpf>().FirstOrDefault(x => x.Codigo == codigoClave && x.TrabajadorNoResidente == subclave.TrabajadorNoResidente);
         }
 
         protected override Expression<Func<SubClavePercepcionIrpf, object>> Identifier => x => x.Descripcion;
