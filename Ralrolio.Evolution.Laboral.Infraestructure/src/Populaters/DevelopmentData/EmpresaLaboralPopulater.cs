@@ -71,9 +71,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                     var newEmpresaLaboral = Domain.Factories.Empresas.EmpresaLaboralFactory.CreateEmpresa(empresaBase,
                         GetNewListCondicionCalculoEmpresas(context),
                         regimenElegido,
-                        context.Set<PeriodoPresentacionIrpf>().Where(x => (int) x.Value == 0).FirstOrDefault(),
-                        context.Set<FormatoPresentacionIrpf>().Where(x => (int) x.Value == 1).FirstOrDefault(),
-                        context.Set<AgenciaTributariaPresentacionIrpf>().Where(x => (int) x.Value == 0).FirstOrDefault(),
+                        context.Set<PeriodoPresentacionIrpf>().Where(x => (int) x.Value == (int)EPeriodoPresentacionIrpf.DeclaracionTrimestral).FirstOrDefault(),
+                        context.Set<FormatoPresentacionIrpf>().Where(x => (int) x.Value == (int)EFormatoPresentacionIrpf.Telematica).FirstOrDefault(),
+                        context.Set<AgenciaTributariaPresentacionIrpf>().Where(x => (int) x.Value == (int)EAgenciaTributariaPresentacionIrpf.AEAT).FirstOrDefault(),
                         context.Set<Pais>().Where(x => x.Codigo == 724).FirstOrDefault(),
                         context.Set<ConceptosPagasGarantias>().Where(x => x.Codigo == 2).FirstOrDefault());
 
