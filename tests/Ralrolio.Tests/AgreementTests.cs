@@ -303,8 +303,8 @@ namespace Ralrolio.Tests
         }
 
         /// <summary>
-        /// A company (made with the domain factories and saved as the development-data seeder does,
-        /// issue 20 seeds a sample one), a master agreement with two categories saved through
+        /// A company (made with the domain factories and saved as the development-data seeder does
+        /// when it seeds a sample one), a master agreement with two categories saved through
         /// ConvenioService as the agreement screen does and given to the company's centre, and two
         /// workers whose records are at that centre under that agreement, with no category.
         /// </summary>

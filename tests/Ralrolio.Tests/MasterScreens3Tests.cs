@@ -18,7 +18,7 @@ using Xunit;
 namespace Ralrolio.Tests
 {
     /// <summary>
-    /// The master screens on BaseListMasterDetailViewModel written for issue 39 (contracts, calendars,
+    /// The master screens on BaseListMasterDetailViewModel (contracts, calendars,
     /// CNAE codes, certificates), followed through their service calls in their order.
     /// </summary>
     [Collection("Start")]
