@@ -639,7 +639,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                     // already taken. For example, 30 days a year over 365 days with 146 days
                     // employed and 5 taken gives 30 / 365 × 146 − 5 = 7.
                     this.vacacionesNoDisfrutadas = (decimal)this.DiasVacacionesAnuales / (decimal)diasTotales *
-                                              (decimal)this.DiasAltaPeriodo - this.VacacionesDisfrutadas;
+                                              this.DiasAltaPeriodo - this.VacacionesDisfrutadas;
 
                     // The previous year's balance is added only when DatosBaja asks for it. It
                     // uses the previous year's annual days, day count and days employed in that
@@ -650,7 +650,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                                 CalculoNomina.FechaInicio.EndOfYear().EndOfDay().AddYears(-1));
 
                         this.vacacionesNoDisfrutadas += (decimal)this.DiasVacacionesAnualesEjercicioAnterior / (decimal)diasTotalesEjercicioAnterior *
-                                                  (decimal)this.DiasAltaEjercicioAnteriorEnPeriodoVacaciones - this.VacacionesDisfrutadasEjercicioAnterior;
+                                                  this.DiasAltaEjercicioAnteriorEnPeriodoVacaciones - this.VacacionesDisfrutadasEjercicioAnterior;
                     }
                 }
 

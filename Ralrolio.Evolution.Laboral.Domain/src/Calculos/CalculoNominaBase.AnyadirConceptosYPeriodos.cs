@@ -300,7 +300,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 }
                 return false;
             }
-            else if (PeriodosCalculo != null && PeriodosCalculo.Count > (int)FechaInicio.TotalDays(FechaFin))
+            else if (PeriodosCalculo != null && PeriodosCalculo.Count > FechaInicio.TotalDays(FechaFin))
             {
                 throw new InvalidOperationException(String.Format(ResourceProviderFactory.TranslateLabel("ErrorCreacionPeriodosMalaConfigIncidenciasPeriodoX"), this.FechaInicio.ToShortDateString()));
             }

@@ -224,7 +224,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         private int GetDiasNaturalesMesesCalculados(IEnumerable<Sueldo> sueldos)
         {
             return sueldos.Select(x => new { fechaInicio = x.FechaInicio, fechaFin = x.FechaFin })
-                    .Sum(x => (int)DateTimeExtensions.TotalDays(x.fechaInicio.StartOfDay(), x.fechaFin.EndOfDay()));
+                    .Sum(x => DateTimeExtensions.TotalDays(x.fechaInicio.StartOfDay(), x.fechaFin.EndOfDay()));
         }
 
         internal decimal ObtenerSumaDiasAltaPeriodoVacaciones(DateTime fechaInicio, DateTime fechaFinal)

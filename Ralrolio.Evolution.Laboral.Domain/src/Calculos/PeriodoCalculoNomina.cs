@@ -487,7 +487,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     if (calculo.AplicaCotizacionDesempleo())
                     {
-                        baseDesempleo = (calculo.DiasCotizadosAlta == 0 ? 0 : baseDesempleo / (decimal)calculo.DiasCotizadosAlta * (decimal)dias) ?? 0;
+                        baseDesempleo = (calculo.DiasCotizadosAlta == 0 ? 0 : baseDesempleo / calculo.DiasCotizadosAlta * dias) ?? 0;
                     }
                     else
                     {
@@ -503,7 +503,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     if (calculo.AplicaCotizacionFondoGarantiaSocial())
                     {
-                        baseFogasa = (calculo.DiasCotizadosAlta == 0 ? 0 : baseFogasa / (decimal)calculo.DiasCotizadosAlta * (decimal)dias) ?? 0;
+                        baseFogasa = (calculo.DiasCotizadosAlta == 0 ? 0 : baseFogasa / calculo.DiasCotizadosAlta * dias) ?? 0;
                     }
                     else
                     {
@@ -519,7 +519,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 {
                     if (calculo.AplicaCotizacionFormacionProfesional())
                     {
-                        baseFormacionProfesional = (calculo.DiasCotizadosAlta == 0 ? 0 : baseFormacionProfesional / (decimal)calculo.DiasCotizadosAlta * (decimal)dias) ?? 0;
+                        baseFormacionProfesional = (calculo.DiasCotizadosAlta == 0 ? 0 : baseFormacionProfesional / calculo.DiasCotizadosAlta * dias) ?? 0;
                     }
                     else
                     {
