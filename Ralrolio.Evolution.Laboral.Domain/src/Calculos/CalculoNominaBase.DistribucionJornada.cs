@@ -80,8 +80,8 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         {
             // Only the calendar of the start date's year is used, so a range spanning two years is
             // counted against the first year's calendar.
-            var drngCal = Centro.DatosCalendarios.Where(c => c.Ejercicio == desde.Year).FirstOrDefault();
-            if (drngCal == null)
+            var datosCalendario = Centro.DatosCalendarios.Where(c => c.Ejercicio == desde.Year).FirstOrDefault();
+            if (datosCalendario == null)
             {
                 throw new NoHayCalendarioException(desde.Year);
             }
@@ -92,7 +92,7 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
                 .ObtenerNumeroDiasDevengadosConDistribucionJornadaYHoras(
                     fechaInicio: desde,
                     fechaFin: hasta,
-                    calendario: drngCal,
+                    calendario: datosCalendario,
                     datosContrato: Ficha.DatosContrato,
                     diasExcluir: new System.Collections.Generic.List<DayOfWeek>());
 
@@ -457,9 +457,9 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
         public int GetDiasVacacionesAnuales(int anyoCalendario)
         {
             decimal? diasVacacionesAnualesAjustado = null;
-            var drngCal = Centro.DatosCalendarios.Where(c => c.Ejercicio == anyoCalendario).FirstOrDefault();
+            var datosCalendario = Centro.DatosCalendarios.Where(c => c.Ejercicio == anyoCalendario).FirstOrDefault();
 
-            if (drngCal == null)
+            if (datosCalendario == null)
             {
                 throw new NoHayCalendarioException(anyoCalendario);
             }
@@ -467,17 +467,17 @@ namespace Ralrolio.Evolution.Laboral.Domain.Calculos
             // A contract value above zero overrides the calendar's holiday days.
             diasVacacionesAnualesAjustado = Ficha.DatosContrato.DiasVacacionesAnuales > 0 ?
                     Ficha.DatosContrato.DiasVacacionesAnuales
-                    : drngCal.DiasVacaciones;
+                    : datosCalendario.DiasVacaciones;
 
-            if (drngCal.TipoDiasVacaciones == TipoDiasVacaciones.DiasLaborables)
+            if (datosCalendario.TipoDiasVacaciones == TipoDiasVacaciones.DiasLaborables)
             {
-                decimal coeficiente = (drngCal.Coeficiente);
+                decimal coeficiente = (datosCalendario.Coeficiente);
                 // Working-day holidays are scaled by the calendar coefficient and rounded; e.g. 22
                 // days × 1.4 = 30.8, which gives 31.
                 return (int)((diasVacacionesAnualesAjustado * coeficiente).Value).Redondear();
             }
 
-            if (drngCal.TipoDiasVacaciones == TipoDiasVacaciones.DiasNaturales)
+            if (datosCalendario.TipoDiasVacaciones == TipoDiasVacaciones.DiasNaturales)
             {
                 return (int)diasVacacionesAnualesAjustado;
             }
