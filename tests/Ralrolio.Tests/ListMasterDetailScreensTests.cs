@@ -22,7 +22,7 @@ namespace Ralrolio.Tests
     /// CNAE codes, certificates), followed through their service calls in their order.
     /// </summary>
     [Collection("Start")]
-    public class MasterScreens3Tests
+    public class ListMasterDetailScreensTests
     {
         [Fact]
         public void AContractTemplateIsMadeWithAClauseEditedRefusedAndDeleted()

@@ -29,7 +29,7 @@ namespace Ralrolio.Tests
     /// groups, wage items, notifications) followed through their service calls, in their order.
     /// </summary>
     [Collection("Start")]
-    public class MasterScreens2Tests
+    public class EditableListScreensTests
     {
         [Fact]
         public void AnExtraPayGroupKeepsTheItemsAddedToItEachOnAMasterWageItem()
