@@ -99,43 +99,43 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 AcroFields form = stamper.AcroFields;
 
                 form.SetField("Ejercicio", modelo.Ejercicio.ToString());
-                form.SetField("Periodo", ObjectExtensions.Safe((object)modelo.Periodo.Codigo).ToString());
-                form.SetField("NIF", ((string)ObjectExtensions.Safe((object)modelo.NifCif)));
-                form.SetField("Apellidos v nombre o razón social", (string)ObjectExtensions.Safe((object)modelo.Apellidos) + " " + (string)ObjectExtensions.Safe((object)modelo.Nombre));
+                form.SetField("Periodo", ObjectExtensions.Safe(modelo.Periodo.Codigo).ToString());
+                form.SetField("NIF", ObjectExtensions.Safe(modelo.NifCif));
+                form.SetField("Apellidos v nombre o razón social", ObjectExtensions.Safe(modelo.Apellidos) + " " + ObjectExtensions.Safe(modelo.Nombre));
                 // Count boxes (01, 04, 07, ...) print as whole numbers. Amount boxes are rounded
                 // with Redondear and print with two decimals.
-                form.SetField("C_01", (string)ObjectExtensions.Safe((object)modelo.C_01.ToString("0")));
-                form.SetField("C_02", (string)ObjectExtensions.Safe((object)modelo.C_02.Redondear().ToString("0.00")));
-                form.SetField("C_03", (string)ObjectExtensions.Safe((object)modelo.C_03.Redondear().ToString("0.00")));
-                form.SetField("C_04", (string)ObjectExtensions.Safe((object)modelo.C_04.ToString("0")));
-                form.SetField("C_05", (string)ObjectExtensions.Safe((object)modelo.C_05.Redondear().ToString("0.00")));
-                form.SetField("C_06", (string)ObjectExtensions.Safe((object)modelo.C_06.Redondear().ToString("0.00")));
-                form.SetField("C_07", (string)ObjectExtensions.Safe((object)modelo.C_07.ToString("0")));
-                form.SetField("C_08", (string)ObjectExtensions.Safe((object)modelo.C_08.Redondear().ToString("0.00")));
-                form.SetField("C_09", (string)ObjectExtensions.Safe((object)modelo.C_09.Redondear().ToString("0.00")));
-                form.SetField("C_10", (string)ObjectExtensions.Safe((object)modelo.C_10.ToString("0")));
-                form.SetField("C_11", (string)ObjectExtensions.Safe((object)modelo.C_11.Redondear().ToString("0.00")));
-                form.SetField("C_12", (string)ObjectExtensions.Safe((object)modelo.C_12.Redondear().ToString("0.00")));
-                form.SetField("C_13", (string)ObjectExtensions.Safe((object)modelo.C_13.ToString("0")));
-                form.SetField("C_14", (string)ObjectExtensions.Safe((object)modelo.C_14.Redondear().ToString("0.00")));
-                form.SetField("C_15", (string)ObjectExtensions.Safe((object)modelo.C_15.Redondear().ToString("0.00")));
-                form.SetField("C_16", (string)ObjectExtensions.Safe((object)modelo.C_16.ToString("0")));
-                form.SetField("C_17", (string)ObjectExtensions.Safe((object)modelo.C_17.Redondear().ToString("0.00")));
-                form.SetField("C_18", (string)ObjectExtensions.Safe((object)modelo.C_18.Redondear().ToString("0.00")));
-                form.SetField("C_19", (string)ObjectExtensions.Safe((object)modelo.C_19.ToString("0")));
-                form.SetField("C_20", (string)ObjectExtensions.Safe((object)modelo.C_20.Redondear().ToString("0.00")));
-                form.SetField("C_21", (string)ObjectExtensions.Safe((object)modelo.C_21.Redondear().ToString("0.00")));
-                form.SetField("C_22", (string)ObjectExtensions.Safe((object)modelo.C_22.ToString("0")));
-                form.SetField("C_23", (string)ObjectExtensions.Safe((object)modelo.C_23.Redondear().ToString("0.00")));
-                form.SetField("C_24", (string)ObjectExtensions.Safe((object)modelo.C_24.Redondear().ToString("0.00")));
-                form.SetField("C_25", (string)ObjectExtensions.Safe((object)modelo.C_25.ToString("0")));
-                form.SetField("C_26", (string)ObjectExtensions.Safe((object)modelo.C_26.Redondear().ToString("0.00")));
-                form.SetField("C_27", (string)ObjectExtensions.Safe((object)modelo.C_27.Redondear().ToString("0.00")));
-                form.SetField("C_28", (string)ObjectExtensions.Safe((object)modelo.C_28.Redondear().ToString("0.00")));
-                form.SetField("C_29", (string)ObjectExtensions.Safe((object)modelo.C_29.Redondear().ToString("0.00")));
-                form.SetField("C_30", (string)ObjectExtensions.Safe((object)modelo.C_30.Redondear().ToString("0.00")));
+                form.SetField("C_01", ObjectExtensions.Safe(modelo.C_01.ToString("0")));
+                form.SetField("C_02", ObjectExtensions.Safe(modelo.C_02.Redondear().ToString("0.00")));
+                form.SetField("C_03", ObjectExtensions.Safe(modelo.C_03.Redondear().ToString("0.00")));
+                form.SetField("C_04", ObjectExtensions.Safe(modelo.C_04.ToString("0")));
+                form.SetField("C_05", ObjectExtensions.Safe(modelo.C_05.Redondear().ToString("0.00")));
+                form.SetField("C_06", ObjectExtensions.Safe(modelo.C_06.Redondear().ToString("0.00")));
+                form.SetField("C_07", ObjectExtensions.Safe(modelo.C_07.ToString("0")));
+                form.SetField("C_08", ObjectExtensions.Safe(modelo.C_08.Redondear().ToString("0.00")));
+                form.SetField("C_09", ObjectExtensions.Safe(modelo.C_09.Redondear().ToString("0.00")));
+                form.SetField("C_10", ObjectExtensions.Safe(modelo.C_10.ToString("0")));
+                form.SetField("C_11", ObjectExtensions.Safe(modelo.C_11.Redondear().ToString("0.00")));
+                form.SetField("C_12", ObjectExtensions.Safe(modelo.C_12.Redondear().ToString("0.00")));
+                form.SetField("C_13", ObjectExtensions.Safe(modelo.C_13.ToString("0")));
+                form.SetField("C_14", ObjectExtensions.Safe(modelo.C_14.Redondear().ToString("0.00")));
+                form.SetField("C_15", ObjectExtensions.Safe(modelo.C_15.Redondear().ToString("0.00")));
+                form.SetField("C_16", ObjectExtensions.Safe(modelo.C_16.ToString("0")));
+                form.SetField("C_17", ObjectExtensions.Safe(modelo.C_17.Redondear().ToString("0.00")));
+                form.SetField("C_18", ObjectExtensions.Safe(modelo.C_18.Redondear().ToString("0.00")));
+                form.SetField("C_19", ObjectExtensions.Safe(modelo.C_19.ToString("0")));
+                form.SetField("C_20", ObjectExtensions.Safe(modelo.C_20.Redondear().ToString("0.00")));
+                form.SetField("C_21", ObjectExtensions.Safe(modelo.C_21.Redondear().ToString("0.00")));
+                form.SetField("C_22", ObjectExtensions.Safe(modelo.C_22.ToString("0")));
+                form.SetField("C_23", ObjectExtensions.Safe(modelo.C_23.Redondear().ToString("0.00")));
+                form.SetField("C_24", ObjectExtensions.Safe(modelo.C_24.Redondear().ToString("0.00")));
+                form.SetField("C_25", ObjectExtensions.Safe(modelo.C_25.ToString("0")));
+                form.SetField("C_26", ObjectExtensions.Safe(modelo.C_26.Redondear().ToString("0.00")));
+                form.SetField("C_27", ObjectExtensions.Safe(modelo.C_27.Redondear().ToString("0.00")));
+                form.SetField("C_28", ObjectExtensions.Safe(modelo.C_28.Redondear().ToString("0.00")));
+                form.SetField("C_29", ObjectExtensions.Safe(modelo.C_29.Redondear().ToString("0.00")));
+                form.SetField("C_30", ObjectExtensions.Safe(modelo.C_30.Redondear().ToString("0.00")));
                 // "Ingreso" repeats the result box C_30.
-                form.SetField("Ingreso", (string)ObjectExtensions.Safe((object)modelo.C_30.Redondear().ToString("0.00")));
+                form.SetField("Ingreso", ObjectExtensions.Safe(modelo.C_30.Redondear().ToString("0.00")));
 
                 // If both Ingreso and Domiciliacion are set, the second assignment wins and the
                 // field shows DOMICILIACIÓN.
@@ -148,25 +148,25 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     form.SetField("Forma de pago", "DOMICILIACIÓN");
                 }
 
-                form.SetField("CCC", (string)ObjectExtensions.Safe((object)modelo.IBAN));
+                form.SetField("CCC", ObjectExtensions.Safe(modelo.IBAN));
                 if (modelo.Negativa)
                 {
                     form.SetField("Negativa", "1");
                 }
                 // The return is always printed as not complementary.
                 form.SetField("Complementaria", "0");
-                form.SetField("Justificante", (string)ObjectExtensions.Safe((object)modelo.Justificante));
+                form.SetField("Justificante", ObjectExtensions.Safe(modelo.Justificante));
                 // The company is looked up by NIF and fiscal year. The result is dereferenced
                 // without a null check, so a company missing for that year throws here.
                 EmpresaLaboralDto dto = EmpresaLaboralService.GetEmpresaLaboralWithoutCentros(modelo.NifCif, modelo.Ejercicio);
-                form.SetField("Población", (string)ObjectExtensions.Safe((object)dto.Empresa.DomicilioFiscal.PoblacionNombre));
+                form.SetField("Población", ObjectExtensions.Safe(dto.Empresa.DomicilioFiscal.PoblacionNombre));
                 // The date is the moment of printing, not the period date. The month name follows
                 // the current culture, and the year prints with two digits.
                 form.SetField("Día", DateTime.Now.ToString("dd"));
                 form.SetField("Mes", DateTime.Now.ToString("MMMM"));
                 form.SetField("Año", DateTime.Now.ToString("yy"));
                 // The signer name stays empty when the main centre has no representative.
-                form.SetField("Firma", dto.Representante_MainCentro != null ? (string)ObjectExtensions.Safe((object)dto.Representante_MainCentro.NombreCompleto) : String.Empty);
+                form.SetField("Firma", dto.Representante_MainCentro != null ? ObjectExtensions.Safe(dto.Representante_MainCentro.NombreCompleto) : String.Empty);
                 if (dto.Empresa.Firma != null)
                 {
                     // The signature image is placed only when the company has one stored. The form
@@ -225,51 +225,51 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // starting with "2" prints "02". A monthly code is padded whole, so "3" prints
                 // "03". With no period the field stays empty.
                 form.SetField("Periodo", modelo.Periodo != null ? modelo.Periodo.EsTrimestral ? modelo.Periodo.Codigo.SubstringSafe(0, 1).PadLeft(2, '0') : modelo.Periodo.Codigo.PadLeft(2, '0') : string.Empty);
-                form.SetField("NifCif", (string)ObjectExtensions.Safe((object)modelo.NifCif));
-                form.SetField("ApellidosNombreRazonSocial", (string)ObjectExtensions.Safe((object)modelo.Apellidos) + " " + (string)ObjectExtensions.Safe((object)modelo.Nombre));
-                form.SetField("01", (string)ObjectExtensions.Safe((object)modelo.C_01.ToString("0")));
-                form.SetField("02", (string)ObjectExtensions.Safe((object)modelo.C_02.Redondear().ToString("0.00")));
-                form.SetField("03", (string)ObjectExtensions.Safe((object)modelo.C_03.Redondear().ToString("0.00")));
+                form.SetField("NifCif", ObjectExtensions.Safe(modelo.NifCif));
+                form.SetField("ApellidosNombreRazonSocial", ObjectExtensions.Safe(modelo.Apellidos) + " " + ObjectExtensions.Safe(modelo.Nombre));
+                form.SetField("01", ObjectExtensions.Safe(modelo.C_01.ToString("0")));
+                form.SetField("02", ObjectExtensions.Safe(modelo.C_02.Redondear().ToString("0.00")));
+                form.SetField("03", ObjectExtensions.Safe(modelo.C_03.Redondear().ToString("0.00")));
                 // Gipuzkoa box 04 merges two national groups: worker count C_07 plus C_25. Boxes
                 // 05 and 06 merge the matching amounts (C_08+C_26, C_09+C_27) the same way, so the
                 // national layout must keep these pairs aligned.
-                form.SetField("04", (string)ObjectExtensions.Safe((object)(modelo.C_07 + modelo.C_25).ToString("0")));
-                form.SetField("05", (string)ObjectExtensions.Safe((object)(modelo.C_08 + modelo.C_26).Redondear().ToString("0.00")));
-                form.SetField("06", (string)ObjectExtensions.Safe((object)(modelo.C_09 + modelo.C_27).Redondear().ToString("0.00")));
-                form.SetField("07", (string)ObjectExtensions.Safe((object)modelo.C_19.ToString("0")));
-                form.SetField("08", (string)ObjectExtensions.Safe((object)modelo.C_20.Redondear().ToString("0.00")));
-                form.SetField("09", (string)ObjectExtensions.Safe((object)modelo.C_21.Redondear().ToString("0.00")));
-                form.SetField("10", (string)ObjectExtensions.Safe((object)modelo.C_13.ToString("0")));
-                form.SetField("11", (string)ObjectExtensions.Safe((object)modelo.C_14.Redondear().ToString("0.00")));
-                form.SetField("12", (string)ObjectExtensions.Safe((object)modelo.C_15.Redondear().ToString("0.00")));
+                form.SetField("04", ObjectExtensions.Safe((modelo.C_07 + modelo.C_25).ToString("0")));
+                form.SetField("05", ObjectExtensions.Safe((modelo.C_08 + modelo.C_26).Redondear().ToString("0.00")));
+                form.SetField("06", ObjectExtensions.Safe((modelo.C_09 + modelo.C_27).Redondear().ToString("0.00")));
+                form.SetField("07", ObjectExtensions.Safe(modelo.C_19.ToString("0")));
+                form.SetField("08", ObjectExtensions.Safe(modelo.C_20.Redondear().ToString("0.00")));
+                form.SetField("09", ObjectExtensions.Safe(modelo.C_21.Redondear().ToString("0.00")));
+                form.SetField("10", ObjectExtensions.Safe(modelo.C_13.ToString("0")));
+                form.SetField("11", ObjectExtensions.Safe(modelo.C_14.Redondear().ToString("0.00")));
+                form.SetField("12", ObjectExtensions.Safe(modelo.C_15.Redondear().ToString("0.00")));
                 // Box 13 totals the perceptions of boxes 02, 05, 08 and 11, recomputed from the
                 // raw fields and rounded once at the end. For example, 100.004 + 200.004 gives
                 // 300.01 here, while summing the rounded boxes would give 300.00.
-                form.SetField("13", (string)ObjectExtensions.Safe((object)(modelo.C_02 + modelo.C_08 + modelo.C_26 + modelo.C_14 + modelo.C_20).Redondear().ToString("0.00")));
+                form.SetField("13", ObjectExtensions.Safe((modelo.C_02 + modelo.C_08 + modelo.C_26 + modelo.C_14 + modelo.C_20).Redondear().ToString("0.00")));
                 // Box 14 totals the withholdings of boxes 03, 06, 09 and 12, using the same single
                 // rounding of the raw sum.
-                form.SetField("14", (string)ObjectExtensions.Safe((object)(modelo.C_03 + modelo.C_09 + modelo.C_27 + modelo.C_15 + modelo.C_21).Redondear().ToString("0.00")));
-                form.SetField("15", (string)ObjectExtensions.Safe((object)modelo.C_04.ToString("0")));
-                form.SetField("16", (string)ObjectExtensions.Safe((object)modelo.C_05.Redondear().ToString("0.00")));
-                form.SetField("17", (string)ObjectExtensions.Safe((object)modelo.C_06.Redondear().ToString("0.00")));
-                form.SetField("18", (string)ObjectExtensions.Safe((object)modelo.C_10.ToString("0")));
-                form.SetField("19", (string)ObjectExtensions.Safe((object)modelo.C_11.Redondear().ToString("0.00")));
-                form.SetField("20", (string)ObjectExtensions.Safe((object)modelo.C_12.Redondear().ToString("0.00")));
-                form.SetField("21", (string)ObjectExtensions.Safe((object)modelo.C_22.ToString("0")));
-                form.SetField("22", (string)ObjectExtensions.Safe((object)modelo.C_23.Redondear().ToString("0.00")));
-                form.SetField("23", (string)ObjectExtensions.Safe((object)modelo.C_24.Redondear().ToString("0.00")));
-                form.SetField("24", (string)ObjectExtensions.Safe((object)modelo.C_16.ToString("0")));
-                form.SetField("25", (string)ObjectExtensions.Safe((object)modelo.C_17.Redondear().ToString("0.00")));
-                form.SetField("26", (string)ObjectExtensions.Safe((object)modelo.C_18.Redondear().ToString("0.00")));
+                form.SetField("14", ObjectExtensions.Safe((modelo.C_03 + modelo.C_09 + modelo.C_27 + modelo.C_15 + modelo.C_21).Redondear().ToString("0.00")));
+                form.SetField("15", ObjectExtensions.Safe(modelo.C_04.ToString("0")));
+                form.SetField("16", ObjectExtensions.Safe(modelo.C_05.Redondear().ToString("0.00")));
+                form.SetField("17", ObjectExtensions.Safe(modelo.C_06.Redondear().ToString("0.00")));
+                form.SetField("18", ObjectExtensions.Safe(modelo.C_10.ToString("0")));
+                form.SetField("19", ObjectExtensions.Safe(modelo.C_11.Redondear().ToString("0.00")));
+                form.SetField("20", ObjectExtensions.Safe(modelo.C_12.Redondear().ToString("0.00")));
+                form.SetField("21", ObjectExtensions.Safe(modelo.C_22.ToString("0")));
+                form.SetField("22", ObjectExtensions.Safe(modelo.C_23.Redondear().ToString("0.00")));
+                form.SetField("23", ObjectExtensions.Safe(modelo.C_24.Redondear().ToString("0.00")));
+                form.SetField("24", ObjectExtensions.Safe(modelo.C_16.ToString("0")));
+                form.SetField("25", ObjectExtensions.Safe(modelo.C_17.Redondear().ToString("0.00")));
+                form.SetField("26", ObjectExtensions.Safe(modelo.C_18.Redondear().ToString("0.00")));
                 // Box 27 totals the perceptions of boxes 16, 19, 22 and 25, and box 28 below
                 // totals their withholdings.
-                form.SetField("27", (string)ObjectExtensions.Safe((object)(modelo.C_05 + modelo.C_11 + modelo.C_23 + modelo.C_17).Redondear().ToString("0.00")));
-                form.SetField("28", (string)ObjectExtensions.Safe((object)(modelo.C_06 + modelo.C_12 + modelo.C_24 + modelo.C_18).Redondear().ToString("0.00")));
-                form.SetField("29", (string)ObjectExtensions.Safe((object)modelo.C_30.Redondear().ToString("0.00")));
+                form.SetField("27", ObjectExtensions.Safe((modelo.C_05 + modelo.C_11 + modelo.C_23 + modelo.C_17).Redondear().ToString("0.00")));
+                form.SetField("28", ObjectExtensions.Safe((modelo.C_06 + modelo.C_12 + modelo.C_24 + modelo.C_18).Redondear().ToString("0.00")));
+                form.SetField("29", ObjectExtensions.Safe(modelo.C_30.Redondear().ToString("0.00")));
 
                 // The place and date are written as one line: the town, then " a ", then today's
                 // date with a four-digit year.
-                form.SetField("LugarFecha", (string)ObjectExtensions.Safe((object)dto.Empresa.DomicilioFiscal.PoblacionNombre) + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy"));
+                form.SetField("LugarFecha", ObjectExtensions.Safe(dto.Empresa.DomicilioFiscal.PoblacionNombre) + " a " + DateTime.Now.ToString("dd 'de' MMMM 'de' yyyy"));
 
                 if (dto.Empresa.Firma != null)
                 {
