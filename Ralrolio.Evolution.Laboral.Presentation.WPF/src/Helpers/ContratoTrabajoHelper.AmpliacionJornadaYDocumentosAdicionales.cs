@@ -347,20 +347,20 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
         /// fijoDiscontinuo picks the template: true for the permanent discontinuous contract,
         /// otherwise the 402 layout. The method always returns true.
         /// </summary>
-        private bool GenerarContratoTrabajoArabePdf(ContratoTrabajoDto datos, string rutaFichero, string p1, string p2, string p3, int p4,
+        private bool GenerarContratoTrabajoArabePdf(ContratoTrabajoDto datos, string rutaFichero, string codigoEmpresa, string codigoCentro, string codigoTrabajador, int numeroFicha,
             TipoComunicacionContratoEnum tipoComunicacion, bool fijoDiscontinuo = false)
         {
             // Filtramos el proceso en función del código de contrato que le corresponda
             var anyosLaborales = datos.FechaInicioContrato.Value.AddTicks(-datos.FechaNacimiento.GetValueOrDefault().Ticks);
             int edad = anyosLaborales.Year;
-            var artd = string.Empty;
+            var pathTemp = string.Empty;
             if (fijoDiscontinuo)
             {
                 GenerarContratoTrabajoArabeFijoDiscontinuoPdf(datos, rutaFichero, tipoComunicacion);
             }
             else
             {
-                GenerarContratoTrabajoArabe402Pdf(datos, rutaFichero, tipoComunicacion, artd);
+                GenerarContratoTrabajoArabe402Pdf(datos, rutaFichero, tipoComunicacion, pathTemp);
             }
             return true; 
         }
