@@ -391,8 +391,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
         private DATOS_JUBILACION_PARCIALTYPE GetDatosJubilacion(ContratoTrabajoDto datos)
         {
-            var retorno = new DATOS_JUBILACION_PARCIALTYPE();
-            return retorno;
+            return new DATOS_JUBILACION_PARCIALTYPE();
         }
 
         #endregion

@@ -142,8 +142,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // Random.Next excludes max, so the number runs from 1000000 to 9999998: always seven
             // digits, giving e.g. "R1234567". A new Random per call is seeded from the clock, so
             // rapid calls can return the same value.
-            String result = "R" + new Random().Next(min, max).ToString();
-            return result;
+            return "R" + new Random().Next(min, max).ToString();
         }
 
     }

@@ -109,8 +109,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
             // All variants share the folder Root\AEAT\190\<Ejercicio>. Only the file name tells
             // them apart.
             var directoryList = new[] { Root, "AEAT", "190", Ejercicio.ToString() };
-            var localFolder = Path.Combine(directoryList);
-            return localFolder;
+            return Path.Combine(directoryList);
         }
 
         public override string GetNombreFichero()

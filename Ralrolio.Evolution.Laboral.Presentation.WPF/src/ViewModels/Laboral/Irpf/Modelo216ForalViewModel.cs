@@ -30,8 +30,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Irpf
 
         public override string GetDirectory()
         {
-            var path = Path.Combine(Root, @"AEAT\216\", Ejercicio.ToString());
-            return path;
+            return Path.Combine(Root, @"AEAT\216\", Ejercicio.ToString());
         }
 
         public override string GetNombreFichero()

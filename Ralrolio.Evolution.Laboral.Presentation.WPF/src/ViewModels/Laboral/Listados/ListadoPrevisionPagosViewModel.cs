@@ -170,8 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
             IsLoadingDecoratorVisible = true;
             try
             {
-                ReportBase report = CreateReportEmpresaCentroTrabajador();
-                return report;
+                return CreateReportEmpresaCentroTrabajador();
             }
             finally
             {

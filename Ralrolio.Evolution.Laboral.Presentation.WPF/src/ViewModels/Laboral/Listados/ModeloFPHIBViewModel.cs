@@ -190,8 +190,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Listado
 
         private LineaResultadoCalculoDto CrearLineaResultado(string c1, string c2, string c3)
         {
-            var linea = new LineaResultadoCalculoDto(c1, c2, c3);
-            return linea;
+            return new LineaResultadoCalculoDto(c1, c2, c3);
         }
 
         public void ClickCrearFichero()

@@ -750,8 +750,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Remesas
 
             Boolean generadoXML = false;
 
-            string lastUri = this.CreateFile(ruta, ref generadoXML, empresa, centro);
-            return lastUri;
+            return this.CreateFile(ruta, ref generadoXML, empresa, centro);
         }
 
         public void Save()

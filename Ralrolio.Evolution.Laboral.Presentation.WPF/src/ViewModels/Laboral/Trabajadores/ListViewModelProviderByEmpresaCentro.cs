@@ -180,8 +180,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
             // company in that order.
             return (await Task.WhenAll(empresasIds.Select(async empresaId =>
             {
-                var list = TrabajadorService.GetListTrabajadorListDto(empresaId);
-                return list;
+                return TrabajadorService.GetListTrabajadorListDto(empresaId);
             }))).SelectMany(x => x).ToList();
         }
 

@@ -309,8 +309,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Fichero
             var trabajadores = Trabajadores.Where(x => x.IsSelected).ToList();
 
 
-            var direccionContratos = new ContratoTrabajoHelper(ContratoTrabajoService).GenerarContratoPDFDocumentosAdicionales(trabajadores, rutaInformes, AgregarIdiomaCorrespondiente, CultureCode); ;
-            return direccionContratos;
+            return new ContratoTrabajoHelper(ContratoTrabajoService).GenerarContratoPDFDocumentosAdicionales(trabajadores, rutaInformes, AgregarIdiomaCorrespondiente, CultureCode);
         }
 
         /// <summary>
