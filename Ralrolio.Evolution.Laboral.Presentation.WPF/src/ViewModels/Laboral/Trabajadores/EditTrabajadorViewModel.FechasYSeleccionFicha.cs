@@ -123,14 +123,14 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                     }
 
                     int dias = Domain.Business.Helpers.DiasCalculoNominaHelper.ObtenerNumDiasNaturalesEntreFechas(SelectedFicha.DatosContrato.FechaAlta.Value, SelectedFicha.DatosContrato.FechaBaja.Value);
-                    DateTime var2021 = new DateTime(2021, 12, 31);
+                    DateTime finDe2021 = new DateTime(2021, 12, 31);
 
                     if (SelectedFicha != null && SelectedFicha.DatosContrato != null && SelectedFicha.DatosContrato.Contrato != null && SelectedFicha.DatosContrato.Contrato.Tipo != null && SelectedFicha.DatosContrato.Contrato.Tipo.Value == TipoContratoEnum.Temporal && SelectedFicha.DatosContrato.Contrato.Codigo != 410 && SelectedFicha.DatosContrato.Contrato.Codigo != 510)
                     {
                         // The increased-contribution condition is offered for temporary contracts
                         // other than codes 410 and 510. It applies when they last under 7 days, or
                         // under 30 days with a baja on or after 31/12/2021.
-                        if (dias < 7 || (dias < 6 && SelectedFicha.DatosContrato.FechaAlta.Value.Year >= 2019 || dias < 30 && SelectedFicha.DatosContrato.FechaBaja.Value.StartOfDay() >= var2021))
+                        if (dias < 7 || (dias < 6 && SelectedFicha.DatosContrato.FechaAlta.Value.Year >= 2019 || dias < 30 && SelectedFicha.DatosContrato.FechaBaja.Value.StartOfDay() >= finDe2021))
                         {
                             if (condicionCalculoDto.IsApplied == null || condicionCalculoDto.IsApplied.Value != true)
                             {
