@@ -414,7 +414,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     form.SetField("BOTON_TPCON12", datos.CodigoContrato.ToString());
                     // BOTON_EXCL is left empty when no situation is set. BOTON_INS below then
                     // writes "2", and BOTON_EX44 stays empty.
-                    if ((EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null)
+                    if (datos.ClausulasContrato.TipoExclusionSocialVictimas != null)
                     {
                         if (datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimasterrorismo
                             || datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimasdeviolenciadomestica
@@ -435,8 +435,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     }
                     // "1" is written only for gender violence victims. A missing situation or any
                     // other situation gives "2".
-                    form.SetField("BOTON_INS", (EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null && datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero ? "1" : "2"); //El trabajador/a relevado/a tiene alguna de las situaciones que permiten acceder a las bonificaciones previstas en el artículo 44.2 del Real Decreto 1/2015, de 24 de julio: Víctima de violencia de género, Víctima de terrorismo o Personas en riesgo de exclusión social
-                    form.SetField("BOTON_EX44", (EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null ? ((int)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value).ToString() : string.Empty);
+                    form.SetField("BOTON_INS", datos.ClausulasContrato.TipoExclusionSocialVictimas != null && datos.ClausulasContrato.TipoExclusionSocialVictimas.Value == TiposituacionExclusionSocialEnum.Victimadeviolenciadegenero ? "1" : "2"); //El trabajador/a relevado/a tiene alguna de las situaciones que permiten acceder a las bonificaciones previstas en el artículo 44.2 del Real Decreto 1/2015, de 24 de julio: Víctima de violencia de género, Víctima de terrorismo o Personas en riesgo de exclusión social
+                    form.SetField("BOTON_EX44", datos.ClausulasContrato.TipoExclusionSocialVictimas != null ? ((int)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value).ToString() : string.Empty);
 
                 }
                 else if (datos.ModalidadContrato == ModalidadContratoEnum.Minusvalidos)
@@ -472,7 +472,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     form.SetField("NUMPAGINA_12", "4");
                     form.SetField("Texto verificación 93", "Sí");
                     form.SetField("BOTON_TPCON13", datos.CodigoContrato.ToString());
-                    form.SetField("BOTON_EX44", (EntityWithTypedId<int>)datos.ClausulasContrato.TipoExclusionSocialVictimas != null ? ((int)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value).ToString() : string.Empty);
+                    form.SetField("BOTON_EX44", datos.ClausulasContrato.TipoExclusionSocialVictimas != null ? ((int)datos.ClausulasContrato.TipoExclusionSocialVictimas.Value).ToString() : string.Empty);
                     if (datos.ClausulasContrato.Bonificaciones != null)
                     {
                         // Bonificaciones coincidencia certificado contrato
@@ -582,7 +582,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     form.SetField("Texto de verificación 102bis", "Sí");
                     // BOTON_OTR is only set for that one special relationship. Otherwise it is
                     // left blank.
-                    if ((EntityWithTypedId<int>)datos.ClausulasContrato.RelacionLaboralCaracterEspecial != null && datos.ClausulasContrato.RelacionLaboralCaracterEspecial.Value == TipoRelacionLaboralCaracterEspecialEnum.ClaustralDesempañaCargoRetribuidoAyuntamiento)
+                    if (datos.ClausulasContrato.RelacionLaboralCaracterEspecial != null && datos.ClausulasContrato.RelacionLaboralCaracterEspecial.Value == TipoRelacionLaboralCaracterEspecialEnum.ClaustralDesempañaCargoRetribuidoAyuntamiento)
                     {
                         form.SetField("BOTON_OTR", "2");
                     }

@@ -113,7 +113,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 fields.SetField("DC_CCC", datos.Ccc.Safe().SubstringSafe(9, 2));
                 // The cast to object makes ToString run on the value itself rather than on any
                 // overload.
-                fields.SetField("Texto3331", datos.ActividadEconomica != null ? ((object)datos.ActividadEconomica).ToString().Safe() : string.Empty);
+                fields.SetField("Texto3331", datos.ActividadEconomica != null ? datos.ActividadEconomica.ToString().Safe() : string.Empty);
                 fields.SetField("Texto3441", string.Empty);
                 fields.SetField("DEN_PAISCT", datos.NacionalidadCentroTrabajo != null ? datos.NacionalidadCentroTrabajo.Nombre.Safe() : string.Empty);
                 fields.SetField("COD_PAISCT", datos.NacionalidadCentroTrabajo != null ? datos.NacionalidadCentroTrabajo.Codigo.ToString() : string.Empty);
