@@ -22,13 +22,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 	        // Companies are processed in order of the code of the first arrear in each list. Each
 	        // list must hold at least one arrear with an Empresa, or FirstOrDefault yields null
 	        // and the access throws.
-	        foreach(KeyValuePair<int, List<Atraso>> atrasosByËmpresa in dictionaryAtrasosGroupByEmpresaId.OrderBy(x=> x.Value.FirstOrDefault().Empresa.Codigo))
+	        foreach(KeyValuePair<int, List<Atraso>> atrasosByEmpresa in dictionaryAtrasosGroupByEmpresaId.OrderBy(x=> x.Value.FirstOrDefault().Empresa.Codigo))
 	        {	        	
-	        	EmpresaLaboralListadoDto empresa = empresas.Where(x => x.Id == atrasosByËmpresa.Key).FirstOrDefault();
+	        	EmpresaLaboralListadoDto empresa = empresas.Where(x => x.Id == atrasosByEmpresa.Key).FirstOrDefault();
 	        	
 	        	// Centres are ordered with CustomSort rather than plain string order. The
 	        	// resulting dictionary keeps that insertion order for the loop below.
-	        	Dictionary<string, List<Atraso>> atrasosGroupByCentro = atrasosByËmpresa.Value.GroupBy(x => x.CodigoCentro).OrderBy(x => x.Key, new CustomSort()).ToDictionary(x => x.Key, x => x.ToList());
+	        	Dictionary<string, List<Atraso>> atrasosGroupByCentro = atrasosByEmpresa.Value.GroupBy(x => x.CodigoCentro).OrderBy(x => x.Key, new CustomSort()).ToDictionary(x => x.Key, x => x.ToList());
 	        	
 				foreach(KeyValuePair<string, List<Atraso>> atrasosByCentro in atrasosGroupByCentro)
 				{	
@@ -212,7 +212,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
            			// example company 12 and centre "3" give "12_3". A group that already exists
            			// under this key is calculated in place; otherwise a new group is built and
            			// stored under the key.
-           			string arg = atrasosByËmpresa.Key.ToString() + "_" + atrasosByCentro.Key.ToString();
+           			string arg = atrasosByEmpresa.Key.ToString() + "_" + atrasosByCentro.Key.ToString();
 
                     // Arrears are regrouped by worker id within the centre. A worker then gets one
                     // line, or one line per record when listing by record.
@@ -313,7 +313,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 	                    dnomina.NombreCentro = centro.ToString() ;
 	                    dnomina.NombreEmpresa = centro.NombreEmpresa;
 	                    dnomina.Periodo = periodo;
-	                    dnomina.Empresa_Id = atrasosByËmpresa.Key;
+	                    dnomina.Empresa_Id = atrasosByEmpresa.Key;
 	                    dnomina.Centro_Id = centro.Id;
 
 	                    foreach (KeyValuePair<int, List<Atraso>> pagasByEmpresaAndTrabajador in AtrasosFicha)

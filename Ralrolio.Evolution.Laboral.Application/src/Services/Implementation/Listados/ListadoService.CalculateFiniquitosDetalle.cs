@@ -57,14 +57,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Companies are visited in the order of the company code on each group's first
             // receipt. Every group must hold at least one receipt, or FirstOrDefault yields null
             // and reading Empresa throws.
-            foreach (var finiquitosByËmpresa in dictionaryFiniquitosGroupByEmpresaId.OrderBy(x => x.Value.FirstOrDefault().Empresa.Codigo))
+            foreach (var finiquitosByEmpresa in dictionaryFiniquitosGroupByEmpresaId.OrderBy(x => x.Value.FirstOrDefault().Empresa.Codigo))
             {
                 // The company may not be among the listed ones. In that case its name and id are
                 // taken from the centre further down.
-                var empresa = empresas.Where(e => e.Id == finiquitosByËmpresa.Key).FirstOrDefault();
+                var empresa = empresas.Where(e => e.Id == finiquitosByEmpresa.Key).FirstOrDefault();
                 // Receipts are grouped by centre code and put in CustomSort order before the
                 // dictionary is built. The centres are then walked in that order.
-                var finiquitosGroupByCentro = finiquitosByËmpresa.Value.GroupBy(x => x.CodigoCentro)
+                var finiquitosGroupByCentro = finiquitosByEmpresa.Value.GroupBy(x => x.CodigoCentro)
                                                        .OrderBy(x => x.Key, new CustomSort())
                                                        .ToDictionary(x => x.Key, x => x.ToList()); ;
                 foreach (var finiquitosByCentro in finiquitosGroupByCentro)
@@ -301,7 +301,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // The dictionary key joins the company id with the centre code as grouped,
                     // unpadded. For example, company 5 and centre "012" give "5_012". A centre
                     // given as "12" in other receipts would produce a different key.
-                    var idEmpresaCentro = finiquitosByËmpresa.Key + "_" + finiquitosByCentro.Key;
+                    var idEmpresaCentro = finiquitosByEmpresa.Key + "_" + finiquitosByCentro.Key;
 
                     // Receipts are grouped by worker, so each worker yields one row, or one row
                     // per record when listing by records.
@@ -439,7 +439,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         listadoResumen.NombreCentro = centro.ToString();
                         listadoResumen.NombreEmpresa = centro.NombreEmpresa;
                         listadoResumen.Periodo = periodo;
-                        listadoResumen.Empresa_Id = finiquitosByËmpresa.Key;
+                        listadoResumen.Empresa_Id = finiquitosByEmpresa.Key;
                         listadoResumen.Centro_Id = centro.Id;
 
                         // For a new centre, rows are created from the receipts and added to the

@@ -24,16 +24,16 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Employers are visited in order of the Codigo of the employer on their first
             // settlement. Each group is cast to Sueldo, so every Liquidacion in the dictionary is
             // expected to be a Sueldo, and an empty list would throw here.
-            foreach (var atrasosByËmpresa in dictionaryLiquidacionesGroupByEmpresaId.OrderBy(x => ((Sueldo)x.Value.FirstOrDefault()).Empresa.Codigo))
+            foreach (var atrasosByEmpresa in dictionaryLiquidacionesGroupByEmpresaId.OrderBy(x => ((Sueldo)x.Value.FirstOrDefault()).Empresa.Codigo))
             {
                 // The employer is found through the centre of the first settlement, not through
                 // the dictionary key. When no employer DTO owns that centre, empresa stays null
                 // and the centre's own employer data is used further down.
-                var empresa = empresas.Where(x => x.Centros.Any(y => y.Id == atrasosByËmpresa.Value.FirstOrDefault().Ficha.DatosIdentificacion.CentroTrabajo.Id)).FirstOrDefault();
+                var empresa = empresas.Where(x => x.Centros.Any(y => y.Id == atrasosByEmpresa.Value.FirstOrDefault().Ficha.DatosIdentificacion.CentroTrabajo.Id)).FirstOrDefault();
                 // Settlements are grouped by centre code, and CustomSort orders the codes. The
                 // dictionary keeps that order while it is only built and read, so centres come out
                 // in that sequence.
-                Dictionary<string, List<Liquidacion>> liquidacionesGroupByCentro = atrasosByËmpresa.Value.GroupBy(x => ((Sueldo)x).CodigoCentro).OrderBy(x => x.Key, new CustomSort()).ToDictionary(x => x.Key, x => x.ToList());
+                Dictionary<string, List<Liquidacion>> liquidacionesGroupByCentro = atrasosByEmpresa.Value.GroupBy(x => ((Sueldo)x).CodigoCentro).OrderBy(x => x.Key, new CustomSort()).ToDictionary(x => x.Key, x => x.ToList());
                 foreach (var liquidacionesByCentro in liquidacionesGroupByCentro)
                 {
                     // Only the first settlement of the group decides the centre. If no
@@ -186,7 +186,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // The key combines the employer id from the dictionary with the centre code,
                     // for example "12_003". It must match the keys already in dictionaryListado
                     // for the update branch to be taken.
-                    string idCentroKey = atrasosByËmpresa.Key.ToString() + "_" + liquidacionesByCentro.Key.ToString();
+                    string idCentroKey = atrasosByEmpresa.Key.ToString() + "_" + liquidacionesByCentro.Key.ToString();
                     // Settlements of this centre grouped by worker id.
                     Dictionary<int, List<Liquidacion>> liquidacionesByEmpresaAndTrabajador = liquidacionesByCentro.Value.GroupBy(x => ((Sueldo)x).Trabajador.Id).ToDictionary(x => x.Key, x => x.ToList());
 
@@ -308,7 +308,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         detalleNomina.Periodo = periodo;
                         // Here the employer id comes from the dictionary key, while the branch
                         // above takes it from the DTO or the centre.
-                        detalleNomina.Empresa_Id = atrasosByËmpresa.Key;
+                        detalleNomina.Empresa_Id = atrasosByEmpresa.Key;
                         detalleNomina.Centro_Id = centro.Id;
 
                         foreach (var trabajadorBttasos in liquidacionesByEmpresaAndTrabajador)

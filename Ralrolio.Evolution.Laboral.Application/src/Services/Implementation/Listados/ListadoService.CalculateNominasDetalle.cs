@@ -21,12 +21,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Companies are visited in order of the Empresa.Codigo of their first payslip. Every
             // payslip is cast to Sueldo, so a company whose list is empty makes the key selector
             // throw.
-            foreach (var nominasByËmpresa in dictionaryNominasGroupByEmpresaId.OrderBy(x => ((Sueldo)x.Value.FirstOrDefault()).Empresa.Codigo))
+            foreach (var nominasByEmpresa in dictionaryNominasGroupByEmpresaId.OrderBy(x => ((Sueldo)x.Value.FirstOrDefault()).Empresa.Codigo))
             {
                 // FirstOrDefault gives null when the company id is not in empresas, and that null
                 // is passed on.
-                var empresa = empresas.Where(x => x.Id == nominasByËmpresa.Key).FirstOrDefault();
-                var centrosNominasDictionary = nominasByËmpresa.Value.GroupBy(x => ((Sueldo)x).CodigoCentro).OrderBy(x => x.Key, new CustomSort()).ToDictionary(x => x.Key, x => x.ToList());
+                var empresa = empresas.Where(x => x.Id == nominasByEmpresa.Key).FirstOrDefault();
+                var centrosNominasDictionary = nominasByEmpresa.Value.GroupBy(x => ((Sueldo)x).CodigoCentro).OrderBy(x => x.Key, new CustomSort()).ToDictionary(x => x.Key, x => x.ToList());
 
                 foreach (var nominasByCentro in centrosNominasDictionary)
                 {
@@ -35,7 +35,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // The report key is companyId_centreCode, for example 12_3. Adding an existing
                     // key to dictionaryListado throws, so each company and centre pair must appear
                     // only once.
-                    var key = nominasByËmpresa.Key.ToString() + "_" + nominasByCentro.Key.ToString();
+                    var key = nominasByEmpresa.Key.ToString() + "_" + nominasByCentro.Key.ToString();
 
                     ListadoDetalleNominaDto listadoDetalle;
                     string[] listaCSYLiquidacionAlt;

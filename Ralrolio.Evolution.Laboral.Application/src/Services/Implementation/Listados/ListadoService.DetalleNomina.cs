@@ -47,13 +47,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
             // Companies are visited in order of the company code on the first receipt of each
             // group. The cast to Sueldo and the .Empresa access assume every group is non-empty
             // and its first receipt has a company set.
-            foreach (KeyValuePair<int, List<ReciboPagaExtra>> pagasByËmpresa in dictionaryPagasGroupByEmpresaId.OrderBy(x => x.Value.FirstOrDefault().Empresa.Codigo))
+            foreach (KeyValuePair<int, List<ReciboPagaExtra>> pagasByEmpresa in dictionaryPagasGroupByEmpresaId.OrderBy(x => x.Value.FirstOrDefault().Empresa.Codigo))
             {
                 // This may be null when the receipts name a company that is not in the empresas
                 // list. The company name and id then come from the center instead.
-                var empresa = empresas.Where(e => e.Id == pagasByËmpresa.Key).FirstOrDefault();
+                var empresa = empresas.Where(e => e.Id == pagasByEmpresa.Key).FirstOrDefault();
 
-                Dictionary<string, List<ReciboPagaExtra>> pagasGroupByCentro = pagasByËmpresa.Value.GroupBy(p => p.CodigoCentro).
+                Dictionary<string, List<ReciboPagaExtra>> pagasGroupByCentro = pagasByEmpresa.Value.GroupBy(p => p.CodigoCentro).
                     ToDictionary(x => x.Key, x => x.ToList());
 
                 foreach (KeyValuePair<string, List<ReciboPagaExtra>> pagasByCentro in pagasGroupByCentro)
@@ -290,7 +290,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     // This key identifies one company and center pair, e.g. company 12 and center
                     // "01" give "12_01". It must match the key used when the listing was first
                     // built, or the lookup below falls into the new-detail branch.
-                    string row = pagasByËmpresa.Key.ToString() + "_" + pagasByCentro.Key.ToString();
+                    string row = pagasByEmpresa.Key.ToString() + "_" + pagasByCentro.Key.ToString();
 
                     // Receipts are grouped by worker id, so each worker's bonuses are handled
                     // together.
@@ -457,7 +457,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                         // This uses the caller's periodo string rather than the month range set on
                         // detalleCentro.
                         detalleException.Periodo = periodo;
-                        detalleException.Empresa_Id = pagasByËmpresa.Key;
+                        detalleException.Empresa_Id = pagasByEmpresa.Key;
                         detalleException.Centro_Id = centro.Id;
 
                         foreach (KeyValuePair<int, List<ReciboPagaExtra>> item in pagasGroupByTrabajador)
