@@ -107,9 +107,9 @@ namespace Ralrolio.Tests
             Assert.Contains(profesionales.GetAll(), p => p.NifCif == "12345678Z" && p.Nombre == "Ana");
             // Opened again from the list, with its address.
             Assert.Equal("28001", profesionales.GetById(profesional.Id).DomicilioResidente.CodigoPostal);
-            // With no invoices, Delete removes it.
+            // With no invoices, Delete removes it (IrpfTests leaves another professional with this tax number).
             profesionales.Delete(profesional.Id);
-            Assert.DoesNotContain(profesionales.GetAll(), p => p.NifCif == "12345678Z");
+            Assert.DoesNotContain(profesionales.GetAll(), p => p.Id == profesional.Id);
         }
 
         [Fact]
