@@ -79,31 +79,31 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (o.ToString())
             {
                 case ("1"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.General);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.General);
                     break;
                 case ("2"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Artistas);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Artistas);
                     break;
                 case ("3"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Taurinos);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Taurinos);
                     break;
                 case ("9"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.EmpleadosHogar);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.EmpleadosHogar);
                     break;
                 case ("11"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Agrario);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Agrario);
                     break;
                 case ("13"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoI);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoI);
                     break;
                 case ("14"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoIIA);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIA);
                     break;
                 case ("15"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoIIB);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIB);
                     break;
                 case ("16"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion.Value == (Int32)GrupoCotizacionEnum.GrupoIII);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIII);
                     break;
             }
 

@@ -55,23 +55,23 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (o.ToString())
             {
                 case ("1"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.General);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.General);
                     break;
                 case ("2"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Artistas);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Artistas);
                     break;
                 case ("3"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Taurinos);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Taurinos);
                     break;
                 case ("9"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.EmpleadosHogar);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.EmpleadosHogar);
                     break;
                 case ("11"):
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Agrario);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Agrario);
                     break;
                 case ("13"):
                     // Code "13" matches the Regimen with value 2 and GrupoCotizacion 0.
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (Int32)x.Value == (Int32)RegimenEnum.Mar && (Int32)x.GrupoCotizacion == (Int32)GrupoCotizacionEnum.GrupoI);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && (Int32)x.GrupoCotizacion == (Int32)GrupoCotizacionEnum.GrupoI);
                     break;
                 
             }
@@ -97,32 +97,32 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                     // Matching also requires Anyo, so limite.Anyo must already hold the row's year
                     // when this column is processed.
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.General 
+                                                                                        && x.Regimen.Value == RegimenEnum.General 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("2"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Artistas 
+                                                                                        && x.Regimen.Value == RegimenEnum.Artistas 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("3"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Taurinos 
+                                                                                        && x.Regimen.Value == RegimenEnum.Taurinos 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("9"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.EmpleadosHogar 
+                                                                                        && x.Regimen.Value == RegimenEnum.EmpleadosHogar 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("11"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Agrario 
+                                                                                        && x.Regimen.Value == RegimenEnum.Agrario 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case ("13"):
                     limite.GrupoTarifa = context.Set<GrupoTarifa>().FirstOrDefault(x => x.Anyo == limite.Anyo 
-                                                                                        && (Int32)x.Regimen.Value == (Int32)RegimenEnum.Mar 
+                                                                                        && x.Regimen.Value == RegimenEnum.Mar 
                                                                                         && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 

@@ -70,23 +70,23 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
             switch (regimenCode)
             {
                 case "1":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.General);
                 case "2":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Artistas);
                 case "3":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Taurinos);
                 case "9":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.EmpleadosHogar);
                 case "11":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Agrario);
                 case "13":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoI);
                 case "14":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIA);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIA);
                 case "15":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIB);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIB);
                 case "16":
-                    return context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIII);
+                    return context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIII);
                 default:
                     return null;
             }

@@ -49,39 +49,39 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             {
                 //General  0
                 case "1":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.General);
                     break;
                 //Regimen especial agrario  3
                 case "2":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Artistas);
                     break;
                 //Régimen especial de Trabajadores por Cuenta Ajena del Mar 4
                 case "3":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Taurinos);
                     break;
                 //Especial Carbón 5
                 case "9":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.EmpleadosHogar);
                     break;
                 //Hogar         1
                 case "11":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Agrario);
                     break;
                 //Autonomos     2   0 - No hay cambios en el grupo de cotizacion
                 case "13":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoI);
                     break;
                 //Autonomos     2   1 - Autonomos   Grupo 1
                 case "14":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIA);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIA);
                     break;
                 //Autonomos     2   2 - Autonomos   Grupo 2
                 case "15":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIIB);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIIB);
                     break;
                 //Autonomos     2   31 - Autonomos  Grupo 3
                 case "16":
-                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoIII);
+                    cotizacionFormacion.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoIII);
                     break;
             }
             return cotizacionFormacion;
@@ -107,7 +107,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             cotizacionFormacionSet = context.Set<CotizacionFormacion>();
 
             //el porcentaje de AT/EP del ejercicio 2025 debe ser de 0,399%
-            var cotizacionFormacionAt = cotizacionFormacionSet.Where(x => (int)x.Regimen.Value == (int)RegimenEnum.Agrario && x.Ejercicio == 2025).FirstOrDefault();
+            var cotizacionFormacionAt = cotizacionFormacionSet.Where(x => x.Regimen.Value == RegimenEnum.Agrario && x.Ejercicio == 2025).FirstOrDefault();
 
             if (cotizacionFormacionAt != null)
             {

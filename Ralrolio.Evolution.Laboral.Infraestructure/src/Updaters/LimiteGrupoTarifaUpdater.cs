@@ -70,22 +70,22 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             switch (o.ToString())
             {
                 case "1":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.General);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.General);
                     break;
                 case "2":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Artistas);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Artistas);
                     break;
                 case "3":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Taurinos);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Taurinos);
                     break;
                 case "9":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.EmpleadosHogar);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.EmpleadosHogar);
                     break;
                 case "11":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Agrario);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Agrario);
                     break;
                 case "13":
-                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => (int)x.Value == (int)RegimenEnum.Mar && (int)x.GrupoCotizacion.Value == (int)GrupoCotizacionEnum.GrupoI);
+                    limite.Regimen = context.Set<Regimen>().FirstOrDefault(x => x.Value == RegimenEnum.Mar && x.GrupoCotizacion.Value == GrupoCotizacionEnum.GrupoI);
                     break;
             }
             return limite;
@@ -114,32 +114,32 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     // Anyo must already be set on the entity. No match gives null, and an unlisted
                     // code leaves GrupoTarifa unchanged.
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.General 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Value == RegimenEnum.General 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "2":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Artistas 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Value == RegimenEnum.Artistas 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "3":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Taurinos 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Value == RegimenEnum.Taurinos 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "9":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.EmpleadosHogar 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Value == RegimenEnum.EmpleadosHogar 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "11":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Agrario 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Value == RegimenEnum.Agrario 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "13":
                     limite.GrupoTarifa = context.Set<GrupoTarifa>()
-                        .FirstOrDefault(x => x.Anyo == limite.Anyo && (int)x.Regimen.Value == (int)RegimenEnum.Mar 
+                        .FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Value == RegimenEnum.Mar 
                             && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
             }

@@ -67,13 +67,13 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters.Development
                     // Kept in a field because CrearTrabajadores reads it for every worker's
                     // affiliation data. It must be assigned before that call. A null result is
                     // passed along as is.
-                    regimenElegido = context.Set<Regimen>().Where(x => (int) x.Value == (int)RegimenEnum.General && x.CodigoSeguridadSocial == "0111").FirstOrDefault();
+                    regimenElegido = context.Set<Regimen>().Where(x => x.Value == RegimenEnum.General && x.CodigoSeguridadSocial == "0111").FirstOrDefault();
                     var newEmpresaLaboral = Domain.Factories.Empresas.EmpresaLaboralFactory.CreateEmpresa(empresaBase,
                         GetNewListCondicionCalculoEmpresas(context),
                         regimenElegido,
-                        context.Set<PeriodoPresentacionIrpf>().Where(x => (int) x.Value == (int)EPeriodoPresentacionIrpf.DeclaracionTrimestral).FirstOrDefault(),
-                        context.Set<FormatoPresentacionIrpf>().Where(x => (int) x.Value == (int)EFormatoPresentacionIrpf.Telematica).FirstOrDefault(),
-                        context.Set<AgenciaTributariaPresentacionIrpf>().Where(x => (int) x.Value == (int)EAgenciaTributariaPresentacionIrpf.AEAT).FirstOrDefault(),
+                        context.Set<PeriodoPresentacionIrpf>().Where(x => x.Value == EPeriodoPresentacionIrpf.DeclaracionTrimestral).FirstOrDefault(),
+                        context.Set<FormatoPresentacionIrpf>().Where(x => x.Value == EFormatoPresentacionIrpf.Telematica).FirstOrDefault(),
+                        context.Set<AgenciaTributariaPresentacionIrpf>().Where(x => x.Value == EAgenciaTributariaPresentacionIrpf.AEAT).FirstOrDefault(),
                         context.Set<Pais>().Where(x => x.Codigo == 724).FirstOrDefault(),
                         context.Set<ConceptosPagasGarantias>().Where(x => x.Codigo == 2).FirstOrDefault());
 
