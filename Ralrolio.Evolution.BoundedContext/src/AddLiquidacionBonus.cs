@@ -10,10 +10,10 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // either still refers to it.
             DropForeignKey("dbo.VariacionesConceptoSalarialTrabajador", "Bonus_Id", "dbo.Bonus");
             DropIndex("dbo.VariacionesConceptoSalarialTrabajador", new[] { "Bonus_Id" });
-            // Existing rows get the int default, and the foreign keys added below require those
-            // values to match an existing Id.
-            AddColumn("dbo.Sueldoes", "Bonus_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Bonus", "VariacionAsociada_Id", c => c.Int(nullable: false));
+            // Both columns are nullable, so existing rows get NULL, which the foreign keys added
+            // below accept without a matching Id.
+            AddColumn("dbo.Sueldoes", "Bonus_Id", c => c.Int());
+            AddColumn("dbo.Bonus", "VariacionAsociada_Id", c => c.Int());
             CreateIndex("dbo.Sueldoes", "Bonus_Id");
             CreateIndex("dbo.Bonus", "VariacionAsociada_Id");
             AddForeignKey("dbo.Sueldoes", "Bonus_Id", "dbo.Bonus", "Id");

@@ -14,7 +14,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // Scale 4 with precision 18 leaves 14 integer digits, so the largest limit is
             // 99999999999999.9999.
             AddColumn("dbo.Sueldoes", "LimiteMaximo", c => c.Decimal(nullable: false, precision: 18, scale: 4));
-            AddColumn("dbo.VariacionesConceptoSalarialTrabajador", "Bonus_Id", c => c.Int(nullable: false));
+            AddColumn("dbo.VariacionesConceptoSalarialTrabajador", "Bonus_Id", c => c.Int());
             CreateIndex("dbo.VariacionesConceptoSalarialTrabajador", "Bonus_Id");
             AddForeignKey("dbo.VariacionesConceptoSalarialTrabajador", "Bonus_Id", "dbo.Bonus", "Id");
             // These dates are dropped with their data. Down re-adds them as nullable columns left
