@@ -10,7 +10,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
     {
         string IMigrationMetadata.Id
         {
-            get { return "Initial"; }
+            get { return "201101010000000_Initial"; }
         }
         
         string IMigrationMetadata.Source
