@@ -45,10 +45,9 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations {
             AddColumn("dbo.AcumuladoIRPFs", "NoDeclarar190", c => c.Boolean(nullable: false, defaultValue: false));
             AddColumn("dbo.AcumuladoIRPFs", "NoDeclarar216", c => c.Boolean(nullable: false, defaultValue: false));
             AddColumn("dbo.AcumuladoIRPFs", "NoDeclarar296", c => c.Boolean(nullable: false, defaultValue: false));
-            // No default is given, so Entity Framework fills existing Fichas rows with 0. The
-            // foreign key added below checks those rows, so every existing row must then hold a
-            // value present in Epigrafes.Id.
-            AddColumn("dbo.Fichas", "ActividadEconomica_Id", c => c.Int(nullable: false));
+            // Nullable, so existing Fichas rows get NULL, which the foreign key added below
+            // accepts without a matching Epigrafes row.
+            AddColumn("dbo.Fichas", "ActividadEconomica_Id", c => c.Int());
             AddColumn("dbo.DatosBajas", "NoCalcularVacacionesNoDisfrutadas", c => c.Boolean(nullable: false, defaultValue: false));
             AddColumn("dbo.DatosIRPFs", "NumAfectadosRealDecreto439", c => c.Int(nullable: false));
             // The index is created before the foreign key that uses the same column, mirroring the
