@@ -36,7 +36,6 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                         AnualidadesAlimentos = c.Decimal(nullable: false, precision: 18, scale: 4),
                         ReduccionesAplicables = c.Decimal(nullable: false, precision: 18, scale: 4),
                         Subclave = c.Int(),
-                        CodigoProvincia = c.String(),
                         AnoNacimiento = c.Int(),
                         SituacionFamiliar = c.Int(nullable: false),
                         NifConyuge = c.String(),
