@@ -12,7 +12,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             // their stored values.
             Sql("update [dbo].[AcumuladoIRPFs] set Retenciones = ROUND(Retribuciones * IRPF / 100, 2), ILTRetencionesDinerarias = ROUND(ILTPercepcionesDinerarias* IRPF / 100 , 2) WHERE Anyo = 2018 and Mes in (4,5) and IRPF is not null");
             // These dates now live on EmpresaLaborals while Empresas drops its own below; Up
-            // copies no values across.
+            // copies each company's values across before the drop.
             AddColumn("dbo.EmpresaLaborals", "FechaAltaAsesorDesk", c => c.DateTime());
             AddColumn("dbo.EmpresaLaborals", "FechaBajaAsesorDesk", c => c.DateTime());
             AddColumn("dbo.EmpresaLaborals", "FechaBaja", c => c.DateTime());
@@ -22,15 +22,17 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             AddColumn("dbo.DatosBajas", "BloquearCalculoFiniquito", c => c.Boolean(nullable: false));
             AddColumn("dbo.DatosAfiliacions", "DireccionObra", c => c.String());
             AddColumn("dbo.CuentaContableLaborals", "CentroCoste", c => c.Boolean(nullable: false));
+            Sql("update el set FechaAltaAsesorDesk = e.FechaAltaAsesorDesk, FechaBajaAsesorDesk = e.FechaBajaAsesorDesk from [dbo].[EmpresaLaborals] el inner join [dbo].[Empresas] e on e.Id = el.Empresa_Id");
             DropColumn("dbo.Empresas", "FechaAltaAsesorDesk");
             DropColumn("dbo.Empresas", "FechaBajaAsesorDesk");
         }
         
         public override void Down()
         {
-            // Recreated as nullable, so rolled-back rows come back with no dates.
+            // Recreated as nullable and filled back from EmpresaLaborals before those columns go.
             AddColumn("dbo.Empresas", "FechaBajaAsesorDesk", c => c.DateTime());
             AddColumn("dbo.Empresas", "FechaAltaAsesorDesk", c => c.DateTime());
+            Sql("update e set FechaAltaAsesorDesk = el.FechaAltaAsesorDesk, FechaBajaAsesorDesk = el.FechaBajaAsesorDesk from [dbo].[Empresas] e inner join [dbo].[EmpresaLaborals] el on el.Empresa_Id = e.Id");
             DropColumn("dbo.CuentaContableLaborals", "CentroCoste");
             DropColumn("dbo.DatosAfiliacions", "DireccionObra");
             DropColumn("dbo.DatosBajas", "BloquearCalculoFiniquito");
