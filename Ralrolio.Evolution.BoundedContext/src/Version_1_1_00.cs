@@ -26,7 +26,6 @@ public partial class Version_1_1_00 : DbMigration
 
         // The zeroing runs after all seven copies. It sets each listed box to 0 on every Modelo216
         // row, whatever the box held before.
-        Sql("Update dbo.Declaracions set C_07 = 0 where Discriminator = 'Modelo216'");
         Sql("Update dbo.Declaracions set C_08 = 0 where Discriminator = 'Modelo216'");
         Sql("Update dbo.Declaracions set C_09 = 0 where Discriminator = 'Modelo216'");
         Sql("Update dbo.Declaracions set C_10 = 0 where Discriminator = 'Modelo216'");
