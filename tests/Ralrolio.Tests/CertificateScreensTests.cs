@@ -381,5 +381,29 @@ namespace Ralrolio.Tests
             Assert.Equal(3, pdf.NumberOfPages);
             pdf.Close();
         }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void TheEarlyRetirementCertificatePrintsTheNewestContributionMonths(bool comoLaPantalla)
+        {
+            StartFixture.SignIn();
+            // Two monthly lines, May and April 2026, 30 days and 1,500.00 each.
+            CertificadoEmpresaDto datos = CertificadoAgrario(2);
+            foreach (var linea in datos.Trabajador.LineasBaseCotizacion) linea.BCC = 1500m;
+            datos.Empresa.Provincia = "Madrid";
+            string fichero = Path.Combine(Carpeta(), "CE_Jubilacion_Anticipada.pdf");
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            if (comoLaPantalla)
+                new CertificadoEmpresaHelper(service, ContainerBootstrapper.Resolve<ITrabajadorService>()).GenerarJubilacionAnticipada(datos, fichero);
+            else
+                service.GenerarJubilacionAnticipada(datos, fichero);
+
+            // May in the first row with its days and base, April in the second; the rows left over stay blank.
+            var pdf = new PdfReader(fichero);
+            Assert.Equal(new[] { "2026", "5", "30", "1500", "2026", "4", "" },
+                new[] { "3. Año", "3. Mes", "3. Día_cot", "3. Bas_cot", "3.1 Año", "3.1 Mes", "3.2 Mes" }.Select(c => pdf.AcroFields.GetField(c)));
+            pdf.Close();
+        }
     }
 }

@@ -310,6 +310,42 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 acroFields.SetField("1. Fec_baj", datos.Trabajador.FechaBaja.HasValue ? datos.Trabajador.FechaBaja.Value.ToString("dd/MM/yyyy") : string.Empty);
                 acroFields.SetField("2. Hij", "");
                 #region Base cotización
+                // Every contribution row is cleared first, so the loop below writes the newest
+                // periods over the cleared rows and the rows it does not reach stay blank.
+                acroFields.SetField("3. Año", "");
+                acroFields.SetField("3. Mes", "");
+                acroFields.SetField("3. Día_cot", "");
+                acroFields.SetField("3. Bas_cot", "");
+                acroFields.SetField("3.1 Año", "");
+                acroFields.SetField("3.1 Mes", "");
+                acroFields.SetField("3.1 Día_cot", "");
+                acroFields.SetField("3.1 Bas_cot", "");
+                acroFields.SetField("3.2 Año", "");
+                acroFields.SetField("3.2 Mes", "");
+                acroFields.SetField("3.2 Día_cot", "");
+                acroFields.SetField("3.2 Bas_cot", "");
+                acroFields.SetField("3.3 Año", "");
+                acroFields.SetField("3.3 Mes", "");
+                acroFields.SetField("3.3 Día_cot", "");
+                acroFields.SetField("3.3 Bas_cot", "");
+                acroFields.SetField("3.4 Año", "");
+                acroFields.SetField("3.4 Mes", "");
+                acroFields.SetField("3.4 Día_cot", "");
+                acroFields.SetField("3.4 Bas_cot", "");
+                acroFields.SetField("3.5 Año", "");
+                acroFields.SetField("3.5 Mes", "");
+                // This field name contains a space before "_cot". It has to match the template
+                // character for character.
+                acroFields.SetField("3.5 Día _cot", "");
+                acroFields.SetField("3.5 Bas_cot", "");
+                acroFields.SetField("3.6 Año", "");
+                acroFields.SetField("3.6 Mes", "");
+                acroFields.SetField("3.6 Día_cot", "");
+                acroFields.SetField("3.6 Bas_cot", "");
+                acroFields.SetField("3.7 Año", "");
+                acroFields.SetField("3.7 Mes", "");
+                acroFields.SetField("3.7 Día_cot", "");
+                acroFields.SetField("3.7 Bas_cot", "");
                 if (datos.Trabajador.LineasBaseCotizacion != null)
                 {
                     int i = 0;
@@ -350,41 +386,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
 
                 }
-
-                acroFields.SetField("3. Año", "");
-                acroFields.SetField("3. Mes", "");
-                acroFields.SetField("3. Día_cot", "");
-                acroFields.SetField("3. Bas_cot", "");
-                acroFields.SetField("3.1 Año", "");
-                acroFields.SetField("3.1 Mes", "");
-                acroFields.SetField("3.1 Día_cot", "");
-                acroFields.SetField("3.1 Bas_cot", "");
-                acroFields.SetField("3.2 Año", "");
-                acroFields.SetField("3.2 Mes", "");
-                acroFields.SetField("3.2 Día_cot", "");
-                acroFields.SetField("3.2 Bas_cot", "");
-                acroFields.SetField("3.3 Año", "");
-                acroFields.SetField("3.3 Mes", "");
-                acroFields.SetField("3.3 Día_cot", "");
-                acroFields.SetField("3.3 Bas_cot", "");
-                acroFields.SetField("3.4 Año", "");
-                acroFields.SetField("3.4 Mes", "");
-                acroFields.SetField("3.4 Día_cot", "");
-                acroFields.SetField("3.4 Bas_cot", "");
-                acroFields.SetField("3.5 Año", "");
-                acroFields.SetField("3.5 Mes", "");
-                // This field name contains a space before "_cot". It has to match the template
-                // character for character.
-                acroFields.SetField("3.5 Día _cot", "");
-                acroFields.SetField("3.5 Bas_cot", "");
-                acroFields.SetField("3.6 Año", "");
-                acroFields.SetField("3.6 Mes", "");
-                acroFields.SetField("3.6 Día_cot", "");
-                acroFields.SetField("3.6 Bas_cot", "");
-                acroFields.SetField("3.7 Año", "");
-                acroFields.SetField("3.7 Mes", "");
-                acroFields.SetField("3.7 Día_cot", "");
-                acroFields.SetField("3.7 Bas_cot", "");
 
                 // Section 4 fields have no source in the data and are written empty.
                 acroFields.SetField("4. Fec_con", "");

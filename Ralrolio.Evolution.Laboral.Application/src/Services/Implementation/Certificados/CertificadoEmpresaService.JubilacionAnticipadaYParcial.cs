@@ -62,6 +62,40 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 pdfFormFields.SetField(@"1. Fec_nac", datos.Trabajador.FechaNacimiento.HasValue ? datos.Trabajador.FechaNacimiento.Value.ToString("dd/MM/yyyy") : string.Empty);
                 pdfFormFields.SetField(@"1. Fec_baj", datos.Trabajador.FechaBaja.HasValue ? datos.Trabajador.FechaBaja.Value.ToString("dd/MM/yyyy") : string.Empty);
                 pdfFormFields.SetField(@"2. Hij", "");
+                // Every contribution row is cleared first, so the loop below writes the newest
+                // periods over the cleared rows and the rows it does not reach stay blank.
+                pdfFormFields.SetField(@"3. Año", "");
+                pdfFormFields.SetField(@"3. Mes", "");
+                pdfFormFields.SetField(@"3. Día_cot", "");
+                pdfFormFields.SetField(@"3. Bas_cot", "");
+                pdfFormFields.SetField(@"3.1 Año", "");
+                pdfFormFields.SetField(@"3.1 Mes", "");
+                pdfFormFields.SetField(@"3.1 Día_cot", "");
+                pdfFormFields.SetField(@"3.1 Bas_cot", "");
+                pdfFormFields.SetField(@"3.2 Año", "");
+                pdfFormFields.SetField(@"3.2 Mes", "");
+                pdfFormFields.SetField(@"3.2 Día_cot", "");
+                pdfFormFields.SetField(@"3.2 Bas_cot", "");
+                pdfFormFields.SetField(@"3.3 Año", "");
+                pdfFormFields.SetField(@"3.3 Mes", "");
+                pdfFormFields.SetField(@"3.3 Día_cot", "");
+                pdfFormFields.SetField(@"3.3 Bas_cot", "");
+                pdfFormFields.SetField(@"3.4 Año", "");
+                pdfFormFields.SetField(@"3.4 Mes", "");
+                pdfFormFields.SetField(@"3.4 Día_cot", "");
+                pdfFormFields.SetField(@"3.4 Bas_cot", "");
+                pdfFormFields.SetField(@"3.5 Año", "");
+                pdfFormFields.SetField(@"3.5 Mes", "");
+                pdfFormFields.SetField(@"3.5 Día _cot", "");
+                pdfFormFields.SetField(@"3.5 Bas_cot", "");
+                pdfFormFields.SetField(@"3.6 Año", "");
+                pdfFormFields.SetField(@"3.6 Mes", "");
+                pdfFormFields.SetField(@"3.6 Día_cot", "");
+                pdfFormFields.SetField(@"3.6 Bas_cot", "");
+                pdfFormFields.SetField(@"3.7 Año", "");
+                pdfFormFields.SetField(@"3.7 Mes", "");
+                pdfFormFields.SetField(@"3.7 Día_cot", "");
+                pdfFormFields.SetField(@"3.7 Bas_cot", "");
                 if (datos.Trabajador.LineasBaseCotizacion != null)
                 {
                     int i = 0;
@@ -106,38 +140,6 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         }
                     }
                 }
-                pdfFormFields.SetField(@"3. Año", "");
-                pdfFormFields.SetField(@"3. Mes", "");
-                pdfFormFields.SetField(@"3. Día_cot", "");
-                pdfFormFields.SetField(@"3. Bas_cot", "");
-                pdfFormFields.SetField(@"3.1 Año", "");
-                pdfFormFields.SetField(@"3.1 Mes", "");
-                pdfFormFields.SetField(@"3.1 Día_cot", "");
-                pdfFormFields.SetField(@"3.1 Bas_cot", "");
-                pdfFormFields.SetField(@"3.2 Año", "");
-                pdfFormFields.SetField(@"3.2 Mes", "");
-                pdfFormFields.SetField(@"3.2 Día_cot", "");
-                pdfFormFields.SetField(@"3.2 Bas_cot", "");
-                pdfFormFields.SetField(@"3.3 Año", "");
-                pdfFormFields.SetField(@"3.3 Mes", "");
-                pdfFormFields.SetField(@"3.3 Día_cot", "");
-                pdfFormFields.SetField(@"3.3 Bas_cot", "");
-                pdfFormFields.SetField(@"3.4 Año", "");
-                pdfFormFields.SetField(@"3.4 Mes", "");
-                pdfFormFields.SetField(@"3.4 Día_cot", "");
-                pdfFormFields.SetField(@"3.4 Bas_cot", "");
-                pdfFormFields.SetField(@"3.5 Año", "");
-                pdfFormFields.SetField(@"3.5 Mes", "");
-                pdfFormFields.SetField(@"3.5 Día _cot", "");
-                pdfFormFields.SetField(@"3.5 Bas_cot", "");
-                pdfFormFields.SetField(@"3.6 Año", "");
-                pdfFormFields.SetField(@"3.6 Mes", "");
-                pdfFormFields.SetField(@"3.6 Día_cot", "");
-                pdfFormFields.SetField(@"3.6 Bas_cot", "");
-                pdfFormFields.SetField(@"3.7 Año", "");
-                pdfFormFields.SetField(@"3.7 Mes", "");
-                pdfFormFields.SetField(@"3.7 Día_cot", "");
-                pdfFormFields.SetField(@"3.7 Bas_cot", "");
                 pdfFormFields.SetField(@"4. Fec_con", "");
                 pdfFormFields.SetField(@"4. Fec_año", "");
                 pdfFormFields.SetField(@"4. Fec_día", "");
