@@ -399,10 +399,10 @@ namespace Ralrolio.Tests
             else
                 service.GenerarJubilacionAnticipada(datos, fichero);
 
-            // May in the first row with its days and base, April in the second; the rows left over stay blank.
+            // May in the first row, April in the second, each with its days and base; the rows left over stay blank.
             var pdf = new PdfReader(fichero);
-            Assert.Equal(new[] { "2026", "5", "30", "1500", "2026", "4", "" },
-                new[] { "3. Año", "3. Mes", "3. Día_cot", "3. Bas_cot", "3.1 Año", "3.1 Mes", "3.2 Mes" }.Select(c => pdf.AcroFields.GetField(c)));
+            Assert.Equal(new[] { "2026", "5", "30", "1500", "2026", "4", "30", "1500", "" },
+                new[] { "3. Año", "3. Mes", "3. Día_cot", "3. Bas_cot", "3.1 Año", "3.1 Mes", "3.1 Día_cot", "3.1 Bas_cot", "3.2 Mes" }.Select(c => pdf.AcroFields.GetField(c)));
             pdf.Close();
         }
     }

@@ -365,14 +365,13 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                         else
                         {
 
-                            // In this template the year and month fields put the index after the
-                            // section number ("3.1 Año"), while the days and base fields use a
-                            // suffix ("3. Día_cot_1"). Both patterns are dictated by the
-                            // template's field names.
+                            // In this template every field puts the index after the section
+                            // number ("3.1 Año", "3.1 Día_cot"); row 5's days field has a space
+                            // before "_cot", as the template names it.
                             campo1 = "3." + i.ToString() + " Año";
                             campo2 = "3." + i.ToString() + " Mes";
-                            campo3 = "3. Día_cot_" + i.ToString();
-                            campo4 = "3. Bas_cot_" + i.ToString();
+                            campo3 = i == 5 ? "3.5 Día _cot" : "3." + i.ToString() + " Día_cot";
+                            campo4 = "3." + i.ToString() + " Bas_cot";
                         }
                         acroFields.SetField(campo1, baseCotizacion.PeriodoBaseCotizacion.Value.Year.ToString());
                         acroFields.SetField(campo2, baseCotizacion.PeriodoBaseCotizacion.Value.Month.ToString());

@@ -107,9 +107,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         string mes = "";
                         string dia = "";
                         string base_ = "";
-                        // The template names the first row without a suffix and the later rows
-                        // inconsistently. For example, i = 2 gives "3.2 Año", "3.2 Mes", "3.
-                        // Día_cot_2" and "3. Bas_cot_2".
+                        // The template names the first row without a number and the later rows
+                        // after their index. For example, i = 2 gives "3.2 Año", "3.2 Mes", "3.2
+                        // Día_cot" and "3.2 Bas_cot"; row 5's days field has a space, "3.5 Día _cot".
                         if (i == 0)
                         {
                             año = "3. Año";
@@ -121,8 +121,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                         {
                             año = $"3.{i} Año";
                             mes = $"3.{i} Mes";
-                            dia = $"3. Día_cot_{i}";
-                            base_ = $"3. Bas_cot_{i}";
+                            dia = i == 5 ? "3.5 Día _cot" : $"3.{i} Día_cot";
+                            base_ = $"3.{i} Bas_cot";
                         }
                         pdfFormFields.SetField(año, item.PeriodoBaseCotizacion.Value.Year.ToString());
                         pdfFormFields.SetField(mes, item.PeriodoBaseCotizacion.Value.Month.ToString());
