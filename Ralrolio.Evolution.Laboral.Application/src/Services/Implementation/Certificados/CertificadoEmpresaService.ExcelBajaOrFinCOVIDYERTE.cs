@@ -252,7 +252,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             var xlRangeEmpresa = wSheetEmpresa.UsedRange;
 
             // The centre with code "0" supplies the company's contribution account and its
-            // representative. If no centre has that code, centre stays null.
+            // representative. If no centre has that code, centre stays null and no representative
+            // is written.
             int? rCentroTrabajo = firstEmpresa.Centros.Any(x => x.CodigoCentro == "0") ? (firstEmpresa.Centros
                        .FirstOrDefault(x => x.CodigoCentro == "0").Id) : (int?)null;
 
@@ -262,7 +263,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 centro = RepositoryFactory.GetById<Centro>(rCentroTrabajo.Value);
 
             // The representative used is the first one with neither a start date nor an end date.
-            Representante rp = centro.Representantes.Where(x => (x.Desde == null) && (x.Hasta == null)).FirstOrDefault();
+            Representante rp = centro != null ? centro.Representantes.Where(x => (x.Desde == null) && (x.Hasta == null)).FirstOrDefault() : null;
 
 
             // The email on the company sheet comes from the company entity's tax address, loaded
