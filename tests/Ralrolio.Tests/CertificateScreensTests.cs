@@ -176,6 +176,33 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheCertificateOfABackPayRecordCarriesItsBackPayPeriod()
+        {
+            // Irene, hired on 1 September, leaves on 20 October; her record holds back pay from 1 to 20 October.
+            TrabajadorDto irene = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Irene", "74747474G", new DateTime(2026, 9, 1), 1800m);
+            ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(irene.Id, new DateTime(2026, 10, 20), new DatosBajaDto { Causa = "Despido" });
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Trabajador entidad = repositoryFactory.GetById<Trabajador>(irene.Id);
+            entidad.UltimaFicha().AddVariacion(TrabajadorFactory.CreateVariacionSalariosTramitacion(2026, 10, "Salarios de tramitación",
+                new DateTime(2026, 10, 1), new DateTime(2026, 10, 20), new DateTime(2026, 10, 20)));
+            repositoryFactory.SaveOrUpdate(entidad);
+
+            // As CertificadoEmpresaMasivoViewModel: October's row of the worker and her SAE certificate.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            var octubre = new DateTime(2026, 10, 1);
+            var t = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), octubre, false).Single(x => x.Id == irene.Id);
+            const TipoModeloCertificadoEmpresaEnum tipo = TipoModeloCertificadoEmpresaEnum.SAE;
+            CertificadoEmpresaDto datos = service.GetDatosCertificadoEmpresa(t.IdEmpresa, t.IdCentro, t.Id, t.IdFichaReferida,
+                new CertificadoEmpresaDto { CalculoBases = TipoCalculoBasesCertificadoEmpresaEnum.CalculoAutomatico, PeridoViewModel = octubre }.WithDiasCertificado(tipo), false, tipo);
+
+            // The leaving day, 20 October, falls in the back pay: its dates and its 19 days are certified.
+            Assert.Equal(new DateTime(2026, 10, 20), datos.Fecha);
+            Assert.Equal(new DateTime?[] { new DateTime(2026, 10, 1), new DateTime(2026, 10, 20) }, new[] { datos.Trabajador.SalarioTramitacionFechaDesde, datos.Trabajador.SalarioTramitacionFechaHasta });
+            Assert.Equal(19, datos.Trabajador.SalarioTramitacionDias);
+        }
+
+        [Fact]
         public void TheTAFormsScreenFillsOneTA2SPdfPerTickedWorkerWithHerLeave()
         {
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("TA1", "B76543214");

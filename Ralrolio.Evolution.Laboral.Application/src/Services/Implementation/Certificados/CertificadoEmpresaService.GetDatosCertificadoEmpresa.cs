@@ -446,7 +446,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             foreach (var incidencia in ficha.Variaciones)
             {
                 var variacionStal = incidencia as VariacionSalariosTramitacion;
-                if (variacionStal != null && variacionStal.FechaInicio >= datos.Fecha.Value && variacionStal.FechaFin <= datos.Fecha.Value)
+                if (variacionStal != null && variacionStal.FechaInicio <= datos.Fecha.Value && variacionStal.FechaFin >= datos.Fecha.Value)
                 {
                     datos.Trabajador.SalarioTramitacionFechaDesde = variacionStal.FechaInicio;
                     datos.Trabajador.SalarioTramitacionFechaHasta = variacionStal.FechaFin;
