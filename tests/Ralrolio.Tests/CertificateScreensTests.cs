@@ -432,5 +432,23 @@ namespace Ralrolio.Tests
                 new[] { "3. Año", "3. Mes", "3. Día_cot", "3. Bas_cot", "3.1 Año", "3.1 Mes", "3.1 Día_cot", "3.1 Bas_cot", "3.2 Mes" }.Select(c => pdf.AcroFields.GetField(c)));
             pdf.Close();
         }
+
+        [Fact]
+        public void TheUnemploymentCertificateUpTo2018PrintsTheHolidaysBelowTheEighthMonth()
+        {
+            StartFixture.SignIn();
+            // A general-regime worker with eight monthly lines of 30 days and 5 days of holidays.
+            CertificadoEmpresaDto datos = CertificadoAgrario(8);
+            datos.Empresa.Regimen = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Regimen>().First(r => r.CodigoSeguridadSocial == "0111");
+            datos.Trabajador.VacacionesDias = 5;
+            string fichero = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>()
+                .GenerarSolicitudPrestacionDesempleoRegulacionEmpleo(datos, Path.Combine(Carpeta(), "CE_Desempleo.pdf"), 2018);
+
+            // The 2018 form has eight month rows: the eighth keeps its 30 days, the holidays' 5 go in the row
+            // below, and the total, 8 x 30 + 5 = 245, is the sum of the printed rows.
+            var pdf = new PdfReader(fichero);
+            Assert.Equal(new[] { "30", "5", "245" }, new[] { "77-ce", "78-ce", "Texto35-ce" }.Select(c => pdf.AcroFields.GetField(c)));
+            pdf.Close();
+        }
     }
 }

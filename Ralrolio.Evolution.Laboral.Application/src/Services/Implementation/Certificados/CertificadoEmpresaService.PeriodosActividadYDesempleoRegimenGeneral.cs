@@ -415,11 +415,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                     #region Asignacion Vacaciones
 
-                    // Holidays go in the row-7 fields. When there is no value, the fields show "0"
-                    // or "0,00" instead of being left blank.
-                    campos.SetField("77-ce", datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : "0");
-                    campos.SetField("67-ce", datos.Trabajador.VacacionesBCC.HasValue ? datos.Trabajador.VacacionesBCC.Value.Redondear().ToString() : "0,00");
-                    campos.SetField("57-ce", datos.Trabajador.VacacionesBCP.HasValue ? datos.Trabajador.VacacionesBCP.Value.Redondear().ToString() : "0,00");
+                    // Holidays go in the row after the last month row: row 8 up to 2018 and row 7
+                    // after. When there is no value, the fields show "0" or "0,00" instead of being
+                    // left blank.
+                    campos.SetField("7" + numeroLineas + "-ce", datos.Trabajador.VacacionesDias.HasValue ? datos.Trabajador.VacacionesDias.Value.Truncate().ToString() : "0");
+                    campos.SetField("6" + numeroLineas + "-ce", datos.Trabajador.VacacionesBCC.HasValue ? datos.Trabajador.VacacionesBCC.Value.Redondear().ToString() : "0,00");
+                    campos.SetField("5" + numeroLineas + "-ce", datos.Trabajador.VacacionesBCP.HasValue ? datos.Trabajador.VacacionesBCP.Value.Redondear().ToString() : "0,00");
 
                     // The holiday figures are added to the same totals as the monthly lines.
                     diasAcumulado += datos.Trabajador.VacacionesDias.Safe();
