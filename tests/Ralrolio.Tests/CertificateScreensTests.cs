@@ -450,5 +450,22 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { "30", "5", "245" }, new[] { "77-ce", "78-ce", "Texto35-ce" }.Select(c => pdf.AcroFields.GetField(c)));
             pdf.Close();
         }
+
+        [Theory]
+        [InlineData(TipoCotizacionTrabajadorEnum.CotizacionMensual, "Cotización mensual", "NO")]
+        [InlineData(TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales, "NO", "Cotización por jornadas reales")]
+        public void TheHouseholdSickLeaveCertificateTicksTheBoxOfTheWorkersContributionType(TipoCotizacionTrabajadorEnum cotizacion, string mensual, string jornadasReales)
+        {
+            StartFixture.SignIn();
+            CertificadoEmpresaDto datos = CertificadoAgrario(1);
+            datos.Empresa.Regimen = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetAll<Regimen>().First(r => r.CodigoSeguridadSocial == "0138");
+            datos.Trabajador.TipoCotizacionTrabajador = cotizacion;
+            string fichero = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>()
+                .GenerarSolicitudPrestacionIncapacidadTemporal(datos, Path.Combine(Carpeta(), "CE_Incapacidad_Temporal_SEA.pdf"));
+
+            var pdf = new PdfReader(fichero);
+            Assert.Equal(new[] { mensual, jornadasReales }, new[] { "CotM", "CotJR" }.Select(c => pdf.AcroFields.GetField(c)));
+            pdf.Close();
+        }
     }
 }

@@ -84,9 +84,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
 
                 fields.SetField("ConInd", (datos.Trabajador.TipoContrato == TipoContratoEnum.Indefinido) ? "Contrato indefinido" : NO);
                 fields.SetField("ConDD", (datos.Trabajador.TipoContrato == TipoContratoEnum.Temporal) ? "Contrato de duración determinada" : NO);
-                // Both cotización boxes test JornadaReal. A worker on any other
-                // TipoCotizacionTrabajador leaves both unticked.
-                fields.SetField("CotM", (datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales) ? "Cotización mensual" : NO);
+                // Each cotización box tests its own TipoCotizacionTrabajador. A worker on any other
+                // type leaves both unticked.
+                fields.SetField("CotM", (datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionMensual) ? "Cotización mensual" : NO);
                 fields.SetField("CotJR", (datos.Trabajador.TipoCotizacionTrabajador == TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales) ? "Cotización por jornadas reales" : NO);
                 fields.SetField("NumJR", datos.Trabajador.NumeroJornadasRealesMesAnterior.ToString("n0"));
                 #endregion Apartado 2
