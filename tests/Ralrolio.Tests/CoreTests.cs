@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
 using Ralrolio.Core.Application;
@@ -98,6 +99,18 @@ namespace Ralrolio.Tests
             watch.OnTaskCompleted += (resultado, e) => recibido = resultado;
 
             Assert.Equal(5, recibido);
+        }
+
+        [Fact]
+        public void CaptchaCipherGivesTheSameMessageADifferentTextEachTimeAndReadsItBack()
+        {
+            Type helper = Type.GetType("Ralrolio.Core.Presentation.ViewModels.Controls.CaptchaHelper, Ralrolio.Core.Presentation", true);
+            Func<string, string, string> cifrar = (metodo, texto) => (string)helper.GetMethod(metodo, BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, new object[] { texto, "clave" });
+
+            string primero = cifrar("EncryptString", "AB12C"), segundo = cifrar("EncryptString", "AB12C");
+
+            Assert.NotEqual(primero, segundo);
+            Assert.Equal("AB12C", cifrar("DecryptString", segundo));
         }
 
         private static T New<T>(int id) where T : Core.Domain.Entities.Entity

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -85,37 +86,39 @@ namespace Ralrolio.Core.Presentation.ViewModels.Controls
             byte[] results;
             UTF8Encoding UTF8 = new UTF8Encoding();
 
-            // Step 1. We hash the passphrase using MD5
-            // We use the MD5 hash generator as the result is a 128 bit byte array
-            // which is a valid length for the TripleDES encoder we use below
+            // Step 1. We derive the keys from the passphrase with PBKDF2 and a new random salt:
+            // 256 bits for the AES encoder we use below and 256 bits for the HMAC that seals the result
 
-            MD5CryptoServiceProvider HashProvider = new MD5CryptoServiceProvider();
-            byte[] TDESKey = HashProvider.ComputeHash(UTF8.GetBytes(Passphrase));
+            Rfc2898DeriveBytes HashProvider = new Rfc2898DeriveBytes(Passphrase, 16, 100000, HashAlgorithmName.SHA256);
+            byte[] AESKey = HashProvider.GetBytes(32);
+            byte[] MACKey = HashProvider.GetBytes(32);
 
-            // Step 2. Create a new TripleDESCryptoServiceProvider object
-            TripleDESCryptoServiceProvider TDESAlgorithm;
-            TDESAlgorithm = new TripleDESCryptoServiceProvider();
+            // Step 2. Create a new Aes object (it comes with a new random IV)
+            Aes AESAlgorithm;
+            AESAlgorithm = Aes.Create();
 
             // Step 3. Setup the encoder
-            TDESAlgorithm.Key = TDESKey;
-            TDESAlgorithm.Mode = CipherMode.ECB;
-            TDESAlgorithm.Padding = PaddingMode.PKCS7;
+            AESAlgorithm.Key = AESKey;
+            AESAlgorithm.Mode = CipherMode.CBC;
+            AESAlgorithm.Padding = PaddingMode.PKCS7;
 
             // Step 4. Convert the input string to a byte[]
             byte[] DataToEncrypt = UTF8.GetBytes(Message);
             try
             {
-                // Step 5. Attempt to encrypt the string
-                ICryptoTransform Encryptor = TDESAlgorithm.CreateEncryptor();
-                results = Encryptor.TransformFinalBlock(DataToEncrypt, 0, DataToEncrypt.Length);
+                // Step 5. Attempt to encrypt the string, after the salt and the IV, and seal the three with the HMAC
+                ICryptoTransform Encryptor = AESAlgorithm.CreateEncryptor();
+                results = HashProvider.Salt.Concat(AESAlgorithm.IV).Concat(Encryptor.TransformFinalBlock(DataToEncrypt, 0, DataToEncrypt.Length)).ToArray();
+                using (HMACSHA256 MAC = new HMACSHA256(MACKey))
+                    results = results.Concat(MAC.ComputeHash(results)).ToArray();
             }
             finally
             {
-                // Clear the TripleDes and Hashprovider services of any sensitive information
-                TDESAlgorithm.Clear();
-                HashProvider.Clear();
+                // Clear the Aes and Hashprovider services of any sensitive information
+                AESAlgorithm.Clear();
+                HashProvider.Dispose();
             }
-            // Step 6. Return the encrypted string as a base64 encoded string
+            // Step 6. Return the salt, IV, encrypted string and HMAC as a base64 encoded string
             return Convert.ToBase64String(results);
         }
 
@@ -124,36 +127,40 @@ namespace Ralrolio.Core.Presentation.ViewModels.Controls
             byte[] results;
             UTF8Encoding UTF8 = new UTF8Encoding();
 
-            // Step 1. We hash the passphrase using MD5
-            // We use the MD5 hash generator as the result is a 128 bit byte array
-            // which is a valid length for the TripleDES encoder we use below
+            // Step 1. Convert the input string to a byte[] and derive the keys from the passphrase with PBKDF2 and
+            // the salt the message starts with, as EncryptString does: 256 bits for the AES decoder we use below
+            // and 256 bits for the HMAC
 
-            MD5CryptoServiceProvider HashProvider = new MD5CryptoServiceProvider();
-            byte[] TDESKey = HashProvider.ComputeHash(UTF8.GetBytes(Passphrase));
-
-            // Step 2. Create a new TripleDESCryptoServiceProvider object
-            TripleDESCryptoServiceProvider TDESAlgorithm;
-            TDESAlgorithm = new TripleDESCryptoServiceProvider();
-
-            // Step 3. Setup the decoder
-            TDESAlgorithm.Key = TDESKey;
-            TDESAlgorithm.Mode = CipherMode.ECB;
-            TDESAlgorithm.Padding = PaddingMode.PKCS7;
-
-            // Step 4. Convert the input string to a byte[]
             byte[] DataToDecrypt = Convert.FromBase64String(Message);
+            Rfc2898DeriveBytes HashProvider = new Rfc2898DeriveBytes(Passphrase, DataToDecrypt.Take(16).ToArray(), 100000, HashAlgorithmName.SHA256);
+            byte[] AESKey = HashProvider.GetBytes(32);
+            byte[] MACKey = HashProvider.GetBytes(32);
 
-            // Step 5. Attempt to decrypt the string
+            // Step 2. Create a new Aes object
+            Aes AESAlgorithm;
+            AESAlgorithm = Aes.Create();
+
+            // Step 3. Setup the decoder, with the IV that follows the salt
+            AESAlgorithm.Key = AESKey;
+            AESAlgorithm.Mode = CipherMode.CBC;
+            AESAlgorithm.Padding = PaddingMode.PKCS7;
+            AESAlgorithm.IV = DataToDecrypt.Skip(16).Take(16).ToArray();
+
+            // Step 4. Check the HMAC that ends the message
+            // Step 5. Attempt to decrypt the string between the IV and it
             try
             {
-                ICryptoTransform Decryptor = TDESAlgorithm.CreateDecryptor();
-                results = Decryptor.TransformFinalBlock(DataToDecrypt, 0, DataToDecrypt.Length);
+                using (HMACSHA256 MAC = new HMACSHA256(MACKey))
+                    if (!MAC.ComputeHash(DataToDecrypt, 0, DataToDecrypt.Length - 32).SequenceEqual(DataToDecrypt.Skip(DataToDecrypt.Length - 32)))
+                        throw new CryptographicException("The message was not encrypted with this passphrase or has been altered.");
+                ICryptoTransform Decryptor = AESAlgorithm.CreateDecryptor();
+                results = Decryptor.TransformFinalBlock(DataToDecrypt, 32, DataToDecrypt.Length - 64);
             }
             finally
             {
-                // Clear the TripleDes and Hashprovider services of any sensitive information
-                TDESAlgorithm.Clear();
-                HashProvider.Clear();
+                // Clear the Aes and Hashprovider services of any sensitive information
+                AESAlgorithm.Clear();
+                HashProvider.Dispose();
             }
             // Step 6. Return the decrypted string in UTF8 format
             return UTF8.GetString(results);
