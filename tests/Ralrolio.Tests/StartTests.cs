@@ -1,10 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Mono.Cecil;
 using Ralrolio.Core.Application.Authorization.Interfaces;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
+using Ralrolio.Core.Infraestructure.Utils;
+using Ralrolio.Evolution.Application.Authorization;
 using Ralrolio.Evolution.Application.Dto.Maestros;
 using Ralrolio.Evolution.Application.Dto.Security;
 using Ralrolio.Evolution.Application.Services.Interfaces;
@@ -67,6 +71,29 @@ namespace Ralrolio.Tests
                 new UserPermissionsUpdater().Update(context);
 
                 Assert.Single(context.Set<RalrolioUser>().Where(u => u.UserName == "useradmin").ToList());
+            }
+        }
+
+        [Fact]
+        public void TheSuperAdministratorIsTheOneTheSettingsName()
+        {
+            // Under Mono the settings are read each time from the configuration the process loaded: they are added there.
+            object sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            KeyValueConfigurationCollection settings = ((System.Configuration.Configuration)sistema.GetType()
+                .GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sistema)).AppSettings.Settings;
+            PropertyInfo construido = typeof(SuperAdminProvider).GetProperty("SuperAdminUser", BindingFlags.Static | BindingFlags.NonPublic);
+            settings.Add("SuperAdminUserName", "superadmin");
+            settings.Add("SuperAdminHashedPassword", AuthenticationUtils.CalculateHash("clave", "superadmin"));
+            construido.SetValue(null, null);
+            try
+            {
+                Assert.True(ContainerBootstrapper.Resolve<IRalrolioAuthenticationProvider>().IsSuperAdmin("superadmin", "clave"));
+            }
+            finally
+            {
+                settings.Remove("SuperAdminUserName");
+                settings.Remove("SuperAdminHashedPassword");
+                construido.SetValue(null, null);
             }
         }
 

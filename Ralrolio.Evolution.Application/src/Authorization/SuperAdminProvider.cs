@@ -1,3 +1,4 @@
+using System.Configuration;
 using Ralrolio.Core.Application.Authentication;
 using Ralrolio.Evolution.Domain.Entities.Authentication;
 using Ralrolio.Evolution.Domain.Entities.Authorization;
@@ -7,7 +8,9 @@ using Ralrolio.Evolution.Domain.Factories.Authorization;
 namespace Ralrolio.Evolution.Application.Authorization
 {
     /// <summary>
-    /// Holds the one built-in super administrator and checks sign-in credentials against it.
+    /// Holds the one built-in super administrator and checks sign-in credentials against it. Its
+    /// user name and password hash are the settings SuperAdminUserName and SuperAdminHashedPassword,
+    /// when the configuration gives them.
     /// </summary>
     public class SuperAdminProvider : IRalrolioSuperAdminProvider
     {
@@ -50,10 +53,10 @@ namespace Ralrolio.Evolution.Application.Authorization
                 .WithTema("DXStyle")
                 .WithIdioma("es-ES")
                 .WithMail("superadmin@mail.com")
-                .WithHashedPassword("SUPERADMIN_PASSWORD_HASH")
+                .WithHashedPassword(ConfigurationManager.AppSettings["SuperAdminHashedPassword"] ?? "SUPERADMIN_PASSWORD_HASH")
                 .WithName("Admin")
                 .WithSurname("User")
-                .WithUserName("user01");
+                .WithUserName(ConfigurationManager.AppSettings["SuperAdminUserName"] ?? "user01");
 
 
             SuperAdminUser.IsAdmin = true;
