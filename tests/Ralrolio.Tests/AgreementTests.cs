@@ -20,6 +20,7 @@ using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas.Convenios;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Xunit;
@@ -140,6 +141,28 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { 1, 2 }, comparable.Categorias.Select(c => c.Codigo));
             var convenioCentro = Convenios.GetConveniosByCentroId(otroCentro.Id).Single();
             Assert.Equal(new[] { "Oficial", "Peón" }, convenioCentro.Categorias.OrderBy(c => c.Codigo).Select(c => c.Descripcion));
+        }
+
+        [Fact]
+        public void TheComparisonOpensTheAssociatedConceptsOfAnAverageLineAsItsCategoryDoes()
+        {
+            StartFixture.SignIn();
+            // A category line paying the average of its associated concepts, compared with a
+            // centre without the agreement.
+            var dto = NuevoConvenio("A11");
+            dto.ConceptosSalariales.Add(SalarioBase());
+            dto.Categorias.Add(Categoria(1, "Oficial", 8, 1000m));
+            dto.Categorias[0].ConceptosSalariales[0].ClaveCalculo = ClaveCalculoConceptoSalarial.Media;
+            int id = Convenios.SaveOrUpdate(dto).Id;
+            var maestro = Convenios.GetAll().Single(c => c.Id == id);
+            var centro = new CentroListDto { Id = NuevaEmpresa("A11").MainCentro.Id };
+
+            var comparable = Convenios.GetConvenioComparableDto(maestro, new EmpresaLaboralListDto(), centro, new OpcionConvenioComparableDto());
+
+            var linea = Assert.Single(comparable.ConceptosSalariales).ConceptoSalarialCategoriaConvenioMaestro;
+            Assert.Equal(ClaveCalculoConceptoSalarial.Media, linea.ClaveCalculo);
+            Assert.True(dto.Categorias[0].ConceptosSalariales[0].ConceptosSalarialesAsociadosEnabled);
+            Assert.True(linea.ConceptosSalarialesAsociadosEnabled);
         }
 
         [Fact]

@@ -102,11 +102,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Empresas.Convenios {
 
 
         /// <summary>
-        /// Linked items apply only to the PorValor and ValorAdicional keys. A null key gives false.
+        /// Linked items apply only to the Media and Suma keys, as on the category line. A null key gives false.
         /// </summary>
         public bool ConceptosSalarialesAsociadosEnabled {
             get { 
-                return ClaveCalculo == ClaveCalculoConceptoSalarial.PorValor || ClaveCalculo == ClaveCalculoConceptoSalarial.ValorAdicional ;
+                return ClaveCalculo == ClaveCalculoConceptoSalarial.Media || ClaveCalculo == ClaveCalculoConceptoSalarial.Suma ;
             }
         }
 
