@@ -181,6 +181,8 @@ namespace Ralrolio.Tests
             var salarioBase = nomina.ConceptosSalariales.Single(c => c.Codigo == "2");
             ListadoCuadroConceptosSalarialesNominaDto fila = rows.First(r => r.Trabajador_Id == nomina.Trabajador.Id);
             Assert.Equal(salarioBase.Devengo, fila.ConceptosSalarialesNomina.Single(c => c.NombreCS == salarioBase.Descripcion).Diciembre);
+            // The header holds the company's tax id and the worker's apart.
+            Assert.Equal(new[] { nomina.EmpresaLaboral.Empresa.NifCif, nomina.Trabajador.NifCif }, new[] { fila.NifEmpresa, fila.NifTrabajador });
             AssertPrinted("ListadoCuadroConceptosSalariales", rows);
         }
 

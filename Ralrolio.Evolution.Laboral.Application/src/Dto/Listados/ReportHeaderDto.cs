@@ -47,7 +47,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Dto.Listados
             NombreTrabajador = trabajador.NombreCompleto;
             Apellido = trabajador.Apellido;
             SegundoApellido = trabajador.SegundoApellido;
-            NifEmpresa = trabajador.NifCif;
+            NifEmpresa = trabajador.CifEmpresa;
             NAF = trabajador.NAF;
             Contrato = trabajador.TipoContrato;
             // This shares the array reference with trabajador, so byte changes made through either
