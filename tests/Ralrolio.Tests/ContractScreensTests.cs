@@ -248,6 +248,34 @@ namespace Ralrolio.Tests
             Assert.DoesNotContain("77777777B", campos.Values);
         }
 
+        [Fact]
+        public void TheTrainingContractFormKeepsTheWorkersRepresentativesNifApartFromTheCompanyRepresentatives()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("CFR", "B51627384");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Irene", "Pardo", "12121212D", new DateTime(2026, 3, 2), 421, new DateTime(2027, 3, 1));
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            // As the contract screen: the record's contract data, the training contract type chosen,
+            // the company's and the worker's representatives typed in.
+            ContratoTrabajoDto datos = service.GetDatosContrato(trabajador.Id, trabajador.Fichas.Single().Id);
+            datos.TipoContrato = TipoContratoEnum.TipoContratoEnum_Formacion;
+            datos.NifRepresentanteEmpresa = "33445566W";
+            datos.NifRepresentanteTrabajador = "77889900S";
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cfr_" + Guid.NewGuid().ToString("N"))).FullName;
+
+            // The service's form and the helper's, each with the worker's representative on page 1
+            // and the company's on the training agreement page.
+            foreach (string pdf in new[]
+            {
+                service.GenerarContratoTrabajoPdf(datos, carpeta, "CFR", "1", "1", 1, TipoComunicacionContratoEnum.InicioBase),
+                new ContratoTrabajoHelper(service).GenerarContratoTrabajoPdf(datos, carpeta, "CFR", "1", "2", 1, TipoComunicacionContratoEnum.InicioBase)
+            })
+            {
+                Dictionary<string, string> campos = CamposPdf(pdf);
+                Assert.Equal("77889900S", campos["Texto14"]);
+                Assert.Equal("33445566W", campos["NIFNIE_2"]);
+            }
+        }
+
         /// <summary>
         /// The form fields of a PDF by name, read from its pages' widgets (a merged copy keeps the
         /// widgets, not the form's catalogue entry).

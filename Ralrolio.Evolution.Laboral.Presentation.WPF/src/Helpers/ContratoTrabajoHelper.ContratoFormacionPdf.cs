@@ -319,7 +319,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 currentFields.SetField("CIFNIFNIE", datos.CifNif.Safe());
                 currentFields.SetField("DDña", datos.NombreRepresentanteEmpresa.Safe());
                 currentFields.SetField("en concepto de", datos.CargoRepresentanteEmpresa.Safe());
-                currentFields.SetField("Texto14", datos.NifRepresentanteEmpresa.Safe());
+                currentFields.SetField("NIFNIE_2", datos.NifRepresentanteEmpresa.Safe());
                 currentFields.SetField("Correo electrónico de la empresa", datos.ClausulasContrato.Email.Safe());
                 currentFields.SetField("Tfno empresa", datos.ClausulasContrato.Telefono);
                 currentFields.SetField("D Dña", datos.Nombre.Safe() + " " + datos.PrimerApellido.Safe() + " " + datos.SegundoApellido.Safe());
