@@ -343,6 +343,38 @@ namespace Ralrolio.Tests
             Assert.Equal(new[] { "2 1720.00", "3 68.80" }, marzo.ConceptosSalariales.Where(c => c.Codigo == "2" || c.Codigo == "3").Select(c => c.Codigo + " " + Importe(c.Devengo)).OrderBy(x => x));
         }
 
+        [Fact]
+        public void ACentreCategoryTheMastersNewYearLacksIsComparedOnTheCentresOwnDataWhenASectionsOptionChanges()
+        {
+            // The master moves to 2027 (3 %) with its Oficial only; the centre's Peón, 1,288.00 of
+            // salary base and of summer pay, is its own.
+            var datos = ConvenioConPagaDeVeranoEnAnaYLuis("K61");
+            NuevoAnyo(datos, 2027, 1.03m, codigos: new[] { 1 });
+            var empresa = new EmpresaLaboralListDto { Id = datos.Empresa.Id };
+            var centro = new CentroListDto { Id = datos.Centro.Id };
+            var convenio = Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id);
+
+            // ActualizacionConvenioEmpresa: the centre's own categories kept, the comparison shown;
+            // then the salary lines', pays' and seniority's options ticked, each section merged again.
+            var opcion = new OpcionConvenioComparableDto { MantenerDatosConvenioCentroNoInformadosConvenioMaestro = true };
+            var comparable = Convenios.GetConvenioComparableDto(convenio, empresa, centro, opcion);
+            Assert.Equal(new[] { "2027 1", "2027 2" }, comparable.Categorias.Select(c => c.Anyo + " " + c.Codigo));
+            opcion.MantenerDatosConvenioCentroNoInformadosConvenioMaestroConceptoCategoria = true;
+            comparable = Convenios.FillConceptosSalarialesCategoriaComparableOpcionChanged(convenio, empresa, centro, opcion, comparable);
+            opcion.MantenerDatosConvenioCentroNoInformadosConvenioMaestroPagaExtraCategoria = true;
+            comparable = Convenios.FillPagasExtrasCategoriaComparableOpcionChanged(convenio, empresa, centro, opcion, comparable);
+            opcion.MantenerDatosConvenioCentroNoInformadosConvenioMaestroLineaAntiguedadCategoria = true;
+            comparable = Convenios.FillLineasAntiguedadCategoriaComparableOpcionChanged(convenio, empresa, centro, opcion, comparable);
+
+            // The Peón's 2027 rows: no master column, the centre's amounts proposed.
+            var linea = Assert.Single(comparable.ConceptosSalariales, c => c.Codigo == 2);
+            Assert.Equal("2027 - 1288.00 1288.00", linea.Anyo + " " + (linea.ConceptoSalarialCategoriaConvenioMaestro == null ? "-" : "M") + " "
+                + Importe(linea.ConceptoSalarialCategoriaConvenioCentro.Importe) + " " + Importe(linea.ConceptoSalarialCategoriaConvenioNuevo.Importe));
+            var paga = Assert.Single(comparable.PagasExtra, p => p.Codigo == 2);
+            Assert.Equal("2027 - 1288.00 1288.00", paga.Anyo + " " + (paga.PagaExtraConvenioMaestro == null ? "-" : "M") + " "
+                + Importe(paga.PagaExtraConvenioCentro.Importe) + " " + Importe(paga.PagaExtraConvenioNuevo.Importe));
+        }
+
         /// <summary>
         /// An agreement of salary base and seniority (concepts 2 and 3), its Oficial paid a 1,720.00
         /// salary base with a line of trienios, given to the centre of a new company whose payslips
@@ -419,17 +451,18 @@ namespace Ralrolio.Tests
 
         /// <summary>
         /// EditConvenio: the master agreement moves to a new year (its dates that year's), each
-        /// category of its newest year copied to it with its salary and pay lines raised by the
-        /// factor (to the cent), and the working hours and first normal overtime value given.
+        /// category of its newest year (or those of the codes given) copied to it with its salary
+        /// and pay lines raised by the factor (to the cent), and the working hours and first normal
+        /// overtime value given.
         /// </summary>
-        private static void NuevoAnyo(DatosConvenio datos, int anyo, decimal factor, decimal? horas = null, decimal? horaExtra = null)
+        private static void NuevoAnyo(DatosConvenio datos, int anyo, decimal factor, decimal? horas = null, decimal? horaExtra = null, int[] codigos = null)
         {
             var maestro = Convenios.GetById(datos.Maestro.Id);
             maestro.Anyo = anyo.ToString();
             maestro.FechaAplicacion = new DateTime(anyo, 1, 1);
             maestro.FechaCaducidad = new DateTime(anyo, 12, 31);
             var ultimo = maestro.Categorias.Max(c => c.Anyo);
-            foreach (var anterior in maestro.Categorias.Where(c => c.Anyo == ultimo).ToList())
+            foreach (var anterior in maestro.Categorias.Where(c => c.Anyo == ultimo && (codigos == null || codigos.Contains(c.Codigo))).ToList())
             {
                 var categoria = Categoria(anterior.Codigo, anterior.Descripcion, horas ?? anterior.HorasTrabajo.Value);
                 categoria.Anyo = anyo;

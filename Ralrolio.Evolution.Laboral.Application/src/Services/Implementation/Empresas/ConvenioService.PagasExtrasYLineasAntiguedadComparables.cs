@@ -106,7 +106,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                                 opcion.MantenerValoresFijosDeMayorValorConvenioCentroPagaExtraCategoria,
                                 opcion.IncrementarPorcentajeValoresFijosDeMayorValorConvenioCentroPagaExtraCategoria,
                                 opcion.PorcentajeValoresFijosDeMayorValorConvenioCentroPagaExtraCategoria,
-                                categoria.Anyo, categoria.Codigo, categoria.Descripcion));
+                                categoriaComparableList.Anyo, categoriaComparableList.Codigo, categoriaComparableList.Descripcion));
                     }
                 }
                 // The old list is emptied before it is replaced, so any other holder of that list
@@ -133,7 +133,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             IList<PagaExtraCategoriaComparableDto> destination = new List<PagaExtraCategoriaComparableDto>();
 
             // ToList takes a snapshot, so the loop iterates a fixed copy of the collection.
-            foreach (var pagaExtraCategoriaMaestro in categoriaMaestra.PagasExtra.ToList())
+            foreach (var pagaExtraCategoriaMaestro in categoriaMaestra != null ? categoriaMaestra.PagasExtra.ToList() : new List<PagaExtraCategoria>())
             {
                 PagaExtraCategoriaComparableDto pagaExtraCategoria = new PagaExtraCategoriaComparableDto(anyo, codigo, descripcion);
                 pagaExtraCategoria.PagaExtraConvenioMaestro = FillPagaExtraCategoriaComparableList(pagaExtraCategoriaMaestro);
@@ -154,13 +154,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     // A centre payment counts as already present when both its code and its name
                     // equal those of a master payment. If either differs, it is appended as
                     // centre-only.
-                    if (!categoriaMaestra.PagasExtra.ToList().Any(x =>
+                    if (categoriaMaestra == null || !categoriaMaestra.PagasExtra.ToList().Any(x =>
                         x.PagaExtra.Codigo == pagaExtraCategoriaEmpresa.PagaExtra.Codigo &&
                         x.PagaExtra.Nombre == pagaExtraCategoriaEmpresa.PagaExtra.Nombre))
                     {
-                        // Centre-only rows take year, code and description from the master
-                        // category, so they group under the same category as the master rows.
-                        PagaExtraCategoriaComparableDto pagaExtraCategoria = new PagaExtraCategoriaComparableDto(categoriaMaestra.Anyo, categoriaMaestra.Codigo, categoriaMaestra.Descripcion);
+                        // Centre-only rows take the year, code and description passed in, as the
+                        // master rows do, so they group under the same category.
+                        PagaExtraCategoriaComparableDto pagaExtraCategoria = new PagaExtraCategoriaComparableDto(anyo, codigo, descripcion);
                         pagaExtraCategoria.PagaExtraConvenioCentro = FillPagaExtraCategoriaComparableList(pagaExtraCategoriaEmpresa);
                         pagaExtraCategoria.PagaExtraConvenioNuevo = FillPagaExtraCategoriaComparableList(pagaExtraCategoria, mantenerDatosConvenioCentroNoInformadosConvenioMaestro, mantenerValoresFijosDeMayorValorConvenioCentro, incrementarPorcentajeValoresFijosDeMayorValorConvenioCentro, porcentajeValoresFijosDeMayorValorConvenioCentro);
                         destination.Add(pagaExtraCategoria);
@@ -297,7 +297,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                                 opcion.MantenerValoresFijosDeMayorValorConvenioCentroLineaAntiguedadCategoria,
                                 opcion.IncrementarPorcentajeValoresFijosDeMayorValorConvenioCentroLineaAntiguedadCategoria,
                                 opcion.PorcentajeValoresFijosDeMayorValorConvenioCentroLineaAntiguedadCategoria,
-                                categoria.Anyo, categoria.Codigo, categoria.Descripcion));
+                                categoriaComparableList.Anyo, categoriaComparableList.Codigo, categoriaComparableList.Descripcion));
                     }
                 }
                 // The previous list instance is emptied before the rebuilt one replaces it.

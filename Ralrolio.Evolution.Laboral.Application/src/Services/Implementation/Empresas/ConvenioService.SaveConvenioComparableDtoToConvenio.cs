@@ -28,7 +28,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         {
             var ret = new List<LineaAntiguedadCategoriaComparableDto>();
 
-            foreach (var lineaAntiguedadCategoria in categoriaMaestra.DatosAntiguedad.Lineas.ToList())
+            foreach (var lineaAntiguedadCategoria in categoriaMaestra != null ? categoriaMaestra.DatosAntiguedad.Lineas.ToList() : new List<LineaAntiguedadCategoria>())
             {
                 var lineaAntiguedad = new LineaAntiguedadCategoriaComparableDto(anyo, codigo, descripcion);
                 lineaAntiguedad.LineaAntiguedadCategoriaConvenioMaestro = FillLineaAntiguedadCategoriaComparableList(lineaAntiguedadCategoria);
@@ -50,12 +50,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 {
                     // Lines are matched by number and type of periods, as the first loop pairs them;
                     // a centre line that appears in the master category is already covered by that loop.
-                    if (categoriaMaestra.DatosAntiguedad.Lineas.ToList().Any(l => l.NumeroPeriodos == lineaAntiguedadCategoriaConvenioCentro.NumeroPeriodos && l.TipoPeriodoAntiguedad == lineaAntiguedadCategoriaConvenioCentro.TipoPeriodoAntiguedad) == false)
+                    if (categoriaMaestra == null || categoriaMaestra.DatosAntiguedad.Lineas.ToList().Any(l => l.NumeroPeriodos == lineaAntiguedadCategoriaConvenioCentro.NumeroPeriodos && l.TipoPeriodoAntiguedad == lineaAntiguedadCategoriaConvenioCentro.TipoPeriodoAntiguedad) == false)
                     {
-                        // These rows carry the master category's year, code and description, not
-                        // the values passed in, and have no master line, so the new line is built
-                        // from the centre line alone.
-                        var lineaAntiguedad = new LineaAntiguedadCategoriaComparableDto(categoriaMaestra.Anyo, categoriaMaestra.Codigo, categoriaMaestra.Descripcion);
+                        // These rows carry the year, code and description passed in, as the master
+                        // rows do, and have no master line, so the new line is built from the
+                        // centre line alone.
+                        var lineaAntiguedad = new LineaAntiguedadCategoriaComparableDto(anyo, codigo, descripcion);
                         lineaAntiguedad.LineaAntiguedadCategoriaConvenioCentro = FillLineaAntiguedadCategoriaComparableList(lineaAntiguedadCategoriaConvenioCentro);
                         lineaAntiguedad.LineaAntiguedadCategoriaConvenioNuevo = FillLineaAntiguedadCategoriaComparableList(lineaAntiguedad, mantenerDatosConvenioCentroNoInformadosConvenioMaestro,
                             mantenerValoresFijosDeMayorValorConvenioCentro, incrementarPorcentajeValoresFijosDeMayorValorConvenioCentro, porcentajeValoresFijosDeMayorValorConvenioCentro);

@@ -154,7 +154,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                         Categoria categoriaEmpresa = convenioEmpresa.Categorias.OrderByDescending(x => x.Anyo).Where(x => x.Codigo == categoriaComparableListDto.Codigo && x.Descripcion == categoriaComparableListDto.Descripcion).FirstOrDefault();
 
                         // Obtener los conceptos salariales del convenio maestro
-                        conceptosSalarialesComprables.AddRange(FillConceptosSalarialesCategoriaComparable(categoriaMaestra, categoriaEmpresa, opcion.MantenerDatosConvenioCentroNoInformadosConvenioMaestroConceptoCategoria, opcion.MantenerValoresFijosDeMayorValorConvenioCentroConceptoCategoria, opcion.IncrementarPorcentajeValoresFijosDeMayorValorConvenioCentroConceptoCategoria, opcion.PorcentajeValoresFijosDeMayorValorConvenioCentroConceptoCategoria, categoriaMaestra.Anyo, categoriaMaestra.Codigo, categoriaMaestra.Descripcion));
+                        conceptosSalarialesComprables.AddRange(FillConceptosSalarialesCategoriaComparable(categoriaMaestra, categoriaEmpresa, opcion.MantenerDatosConvenioCentroNoInformadosConvenioMaestroConceptoCategoria, opcion.MantenerValoresFijosDeMayorValorConvenioCentroConceptoCategoria, opcion.IncrementarPorcentajeValoresFijosDeMayorValorConvenioCentroConceptoCategoria, opcion.PorcentajeValoresFijosDeMayorValorConvenioCentroConceptoCategoria, categoriaComparableListDto.Anyo, categoriaComparableListDto.Codigo, categoriaComparableListDto.Descripcion));
                     }
                 }
 
@@ -170,7 +170,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
         /// <summary>
         /// Returns one row per master salary item, each holding the master, workplace and proposed
         /// values, followed by workplace-only items when these are requested. The anyo, codigo and
-        /// descripcion passed in label the master rows.
+        /// descripcion passed in label every row.
         /// </summary>
         private IList<ConceptoSalarialCategoriaComparableDto> FillConceptosSalarialesCategoriaComparable(
             Categoria categoriaMaestra,
@@ -184,7 +184,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
             IList<ConceptoSalarialCategoriaComparableDto> conceptosSalarialesComprables = new List<ConceptoSalarialCategoriaComparableDto>();
 
             // Recorrer los conceptos salariales de convenio maestro
-            foreach (ConceptoSalarialCategoria conceptoSalarialCategoriaConvenioMaestro in categoriaMaestra.ConceptosSalariales.ToList<ConceptoSalarialCategoria>())
+            foreach (ConceptoSalarialCategoria conceptoSalarialCategoriaConvenioMaestro in categoriaMaestra != null ? categoriaMaestra.ConceptosSalariales.ToList<ConceptoSalarialCategoria>() : new List<ConceptoSalarialCategoria>())
             {
                 // Each row is labelled with the category passed in by the caller, not with the
                 // category held in the salary item.
@@ -213,13 +213,13 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     // A workplace concept counts as already present when the master category has a
                     // concept with the same code and description; only unmatched ones are added,
                     // so a concept is never listed twice for the same category.
-                    if (!categoriaMaestra.ConceptosSalariales.ToList<ConceptoSalarialCategoria>().Any(x => x.ConceptoSalarial.Codigo == conceptoSalarialCategoriaConvenioCentro.ConceptoSalarial.Codigo &&
+                    if (categoriaMaestra == null || !categoriaMaestra.ConceptosSalariales.ToList<ConceptoSalarialCategoria>().Any(x => x.ConceptoSalarial.Codigo == conceptoSalarialCategoriaConvenioCentro.ConceptoSalarial.Codigo &&
                                                                                                            x.ConceptoSalarial.Descripcion == conceptoSalarialCategoriaConvenioCentro.ConceptoSalarial.Descripcion))
                     {
-                        // Workplace-only rows take the year, code and description of the master
-                        // category so they group with it. This block runs only when keeping
-                        // workplace-only data is requested.
-                        ConceptoSalarialCategoriaComparableDto conceptoSalarialCategoriaComparableDto = new ConceptoSalarialCategoriaComparableDto(categoriaMaestra.Anyo, categoriaMaestra.Codigo, categoriaMaestra.Descripcion);
+                        // Workplace-only rows take the year, code and description passed in, as
+                        // the master rows do, so they group with them. This block runs only when
+                        // keeping workplace-only data is requested.
+                        ConceptoSalarialCategoriaComparableDto conceptoSalarialCategoriaComparableDto = new ConceptoSalarialCategoriaComparableDto(anyo, codigo, descripcion);
                         
                         // Asignar concepto salarial convenio centro
                         conceptoSalarialCategoriaComparableDto.ConceptoSalarialCategoriaConvenioCentro = FillConceptoSalarialCategoriaComparableList(conceptoSalarialCategoriaConvenioCentro);
