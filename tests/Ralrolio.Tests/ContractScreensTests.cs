@@ -254,8 +254,8 @@ namespace Ralrolio.Tests
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("CFR", "B51627384");
             TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Irene", "Pardo", "12121212D", new DateTime(2026, 3, 2), 421, new DateTime(2027, 3, 1));
             var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
-            // As the contract screen: the record's contract data, the training contract type chosen,
-            // the company's and the worker's representatives typed in.
+            // As the contract screen: the record's contract data (its centre has no telephone), the
+            // training contract type chosen, the company's and the worker's representatives typed in.
             ContratoTrabajoDto datos = service.GetDatosContrato(trabajador.Id, trabajador.Fichas.Single().Id);
             datos.TipoContrato = TipoContratoEnum.TipoContratoEnum_Formacion;
             datos.NifRepresentanteEmpresa = "33445566W";

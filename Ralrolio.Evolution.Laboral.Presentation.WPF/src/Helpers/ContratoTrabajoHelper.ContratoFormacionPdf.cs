@@ -321,7 +321,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 currentFields.SetField("en concepto de", datos.CargoRepresentanteEmpresa.Safe());
                 currentFields.SetField("NIFNIE_2", datos.NifRepresentanteEmpresa.Safe());
                 currentFields.SetField("Correo electrónico de la empresa", datos.ClausulasContrato.Email.Safe());
-                currentFields.SetField("Tfno empresa", datos.ClausulasContrato.Telefono);
+                currentFields.SetField("Tfno empresa", datos.ClausulasContrato.Telefono.Safe());
                 currentFields.SetField("D Dña", datos.Nombre.Safe() + " " + datos.PrimerApellido.Safe() + " " + datos.SegundoApellido.Safe());
                 currentFields.SetField("NIFNIE_3", datos.DniNif.Safe());
                 currentFields.SetField("Casilla de verificación8", datos.GarantiaJuvenil ? "Sí" : string.Empty);
