@@ -60,12 +60,11 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                 .ForeignKey("dbo.TipoPeriodoes", t => t.Periodo_Id)
                 .Index(t => t.Periodo_Id);
             
-            // These columns are non-nullable, so rows already in EmpresaLaborals and Conceptoes
-            // need a value for them. The foreign keys added below then require every such value to
-            // exist as an Id in the referenced table.
-            AddColumn("dbo.EmpresaLaborals", "AgenciaTributariaPresentacionIrpf_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.EmpresaLaborals", "PeriodoPresentacionIrpf_Id", c => c.Int(nullable: false));
-            AddColumn("dbo.Conceptoes", "OtrasRetribucionesClaveL_Id", c => c.Int(nullable: false));
+            // Nullable, so rows already in EmpresaLaborals and Conceptoes get NULL, which the
+            // foreign keys added below accept without a matching row in the referenced table.
+            AddColumn("dbo.EmpresaLaborals", "AgenciaTributariaPresentacionIrpf_Id", c => c.Int());
+            AddColumn("dbo.EmpresaLaborals", "PeriodoPresentacionIrpf_Id", c => c.Int());
+            AddColumn("dbo.Conceptoes", "OtrasRetribucionesClaveL_Id", c => c.Int());
             CreateIndex("dbo.EmpresaLaborals", "AgenciaTributariaPresentacionIrpf_Id");
             CreateIndex("dbo.EmpresaLaborals", "PeriodoPresentacionIrpf_Id");
             CreateIndex("dbo.Conceptoes", "OtrasRetribucionesClaveL_Id");
