@@ -13,11 +13,13 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             DropForeignKey("dbo.Sueldoes", "DatosCalculoNomina_Id", "dbo.DatosCalculoNominas");
             AddColumn("dbo.Convenios", "EsOriginal", c => c.Boolean(nullable: false));
             AddColumn("dbo.Categorias", "Grupo", c => c.String());
-            AddColumn("dbo.BonificacionNominas", "Sueldo_Id", c => c.Int(nullable: false));
+            // Nullable, so existing BonificacionNominas and Tramoes rows get NULL, which the foreign
+            // keys added below accept.
+            AddColumn("dbo.BonificacionNominas", "Sueldo_Id", c => c.Int());
             // Scale 4 with precision 18 leaves 14 integer digits, so a value such as 37.5000 is
             // stored exactly.
             AddColumn("dbo.Tramoes", "PorcentajeTrabajado", c => c.Decimal(nullable: false, precision: 18, scale: 4));
-            AddColumn("dbo.Tramoes", "Atraso_Id", c => c.Int(nullable: false));
+            AddColumn("dbo.Tramoes", "Atraso_Id", c => c.Int());
             CreateIndex("dbo.BonificacionNominas", "Sueldo_Id");
             CreateIndex("dbo.Tramoes", "Atraso_Id");
             AddForeignKey("dbo.Tramoes", "Atraso_Id", "dbo.Sueldoes", "Id");
