@@ -6,8 +6,9 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
     {
         public override void Up()
         {
-            // Non-nullable, so every withholding record must reference a withholding key.
-            AddColumn("dbo.RegistroRetencions", "ClaveRetencionNoResidente_Id", c => c.Int(nullable: false));
+            // Nullable, so existing withholding records get NULL, which the foreign key added below
+            // accepts without a matching ClaveRetencions row.
+            AddColumn("dbo.RegistroRetencions", "ClaveRetencionNoResidente_Id", c => c.Int());
             CreateIndex("dbo.RegistroRetencions", "ClaveRetencionNoResidente_Id");
             AddForeignKey("dbo.RegistroRetencions", "ClaveRetencionNoResidente_Id", "dbo.ClaveRetencions", "Id");
         }
