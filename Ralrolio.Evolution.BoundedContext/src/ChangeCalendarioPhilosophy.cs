@@ -27,7 +27,9 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         
         public override void Up()
         {
-            AddColumn("dbo.DatosCalendarios", "Centro_Id", c => c.Int(nullable: false));
+            // Nullable, so a calendar that no centre points to, which the update below skips, keeps
+            // NULL instead of 0, which the foreign key added below would reject.
+            AddColumn("dbo.DatosCalendarios", "Centro_Id", c => c.Int());
             Sql("update d set d.Centro_Id = c.Id from dbo.DatosCalendarios d inner join dbo.Centroes c on c.DatosCalendario_Id = d.Id;");
             Sql("update dbo.Centroes set DatosCalendario_Id = null;");
             DropForeignKey("dbo.Centroes", "DatosCalendario_Id", "dbo.DatosCalendarios");
