@@ -19,7 +19,9 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         
         public override void Down()
         {
-            AddColumn("dbo.AcumuladoIRPFs", "Original_Id", c => c.Int(nullable: false));
+            // Nullable, as AddAcumuladoIRPFToNomina created it, so rows present at rollback get
+            // NULL, which the self-referencing key added below accepts.
+            AddColumn("dbo.AcumuladoIRPFs", "Original_Id", c => c.Int());
             DropColumn("dbo.AcumuladoIRPFs", "IdOriginal");
             CreateIndex("dbo.AcumuladoIRPFs", "Original_Id");
             AddForeignKey("dbo.AcumuladoIRPFs", "Original_Id", "dbo.AcumuladoIRPFs", "Id");
