@@ -87,7 +87,7 @@ namespace Ralrolio.Tests
         /// Under Mono the settings are read each time from the configuration the process loaded once
         /// (RefreshSection reloads nothing), so the value is set there.
         /// </summary>
-        private static string Ajustar(string clave, string valor)
+        internal static string Ajustar(string clave, string valor)
         {
             object sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             var configuracion = (System.Configuration.Configuration)sistema.GetType().GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sistema);

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -77,13 +76,9 @@ namespace Ralrolio.Tests
         [Fact]
         public void TheSuperAdministratorIsTheOneTheSettingsName()
         {
-            // Under Mono the settings are read each time from the configuration the process loaded: they are added there.
-            object sistema = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
-            KeyValueConfigurationCollection settings = ((System.Configuration.Configuration)sistema.GetType()
-                .GetProperty("Configuration", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(sistema)).AppSettings.Settings;
             PropertyInfo construido = typeof(SuperAdminProvider).GetProperty("SuperAdminUser", BindingFlags.Static | BindingFlags.NonPublic);
-            settings.Add("SuperAdminUserName", "superadmin");
-            settings.Add("SuperAdminHashedPassword", AuthenticationUtils.CalculateHash("clave", "superadmin"));
+            string usuario = MutualsAndSettingsTests.Ajustar("SuperAdminUserName", "superadmin");
+            string hash = MutualsAndSettingsTests.Ajustar("SuperAdminHashedPassword", AuthenticationUtils.CalculateHash("clave", "superadmin"));
             construido.SetValue(null, null);
             try
             {
@@ -91,8 +86,8 @@ namespace Ralrolio.Tests
             }
             finally
             {
-                settings.Remove("SuperAdminUserName");
-                settings.Remove("SuperAdminHashedPassword");
+                MutualsAndSettingsTests.Ajustar("SuperAdminUserName", usuario);
+                MutualsAndSettingsTests.Ajustar("SuperAdminHashedPassword", hash);
                 construido.SetValue(null, null);
             }
         }
