@@ -83,6 +83,34 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheSickLeaveGuaranteesAppliedToACentreRefreshThoseTheMasterHoldsAndKeepTheOneItLacks()
+        {
+            // The master with guarantees for sickness without hospital and maternity, given to the
+            // centre; the master then drops maternity and pays sickness as a fixed monthly amount.
+            StartFixture.SignIn();
+            var dto = NuevoConvenio("A12");
+            foreach (var situacion in new[] { TipoSituacionIt.EnfermedadSinHospitalizacion, TipoSituacionIt.Maternidad })
+                dto.GarantiasIt.Add(new GarantiaItDto { TipoGarantiaSituacion = situacion });
+            var datos = EmpresaConConvenioYDosTrabajadores("A12", Convenios.SaveOrUpdate(dto));
+            var maestro = Convenios.GetById(datos.Maestro.Id);
+            maestro.GarantiasIt.Remove(maestro.GarantiasIt.Single(g => g.TipoGarantiaSituacion == TipoSituacionIt.Maternidad));
+            maestro.GarantiasIt.Single(g => g.TipoGarantiaSituacion == TipoSituacionIt.EnfermedadSinHospitalizacion).TipoImporte = TipoImporte.ImporteFijoMensual;
+            Convenios.SaveOrUpdate(maestro);
+
+            // As the apply screen with "sick-leave guarantees" ticked for the company.
+            Convenios.ActualizarConvenioYCategorias(Convenios.GetAll().Single(c => c.Id == datos.Maestro.Id), new List<CategoriaDto>(), new List<EmpresaLaboralListadoDto> { EmpresaListado(datos) },
+                new List<TrabajadorListadoDto>(), false, true, false, false, false, false, false, false, false, false, false, false, false, false, false, false);
+
+            using (var context = new RalrolioUnitOfWork())
+            {
+                var garantias = context.Set<ConvenioEmpresa>().Find(datos.Convenio.Id).GarantiasIt;
+                Assert.Equal(2, garantias.Count);
+                Assert.Equal(TipoImporte.ImporteFijoMensual, garantias.Single(g => g.TipoGarantiaSituacion == TipoSituacionIt.EnfermedadSinHospitalizacion).TipoImporte);
+                Assert.Single(garantias, g => g.TipoGarantiaSituacion == TipoSituacionIt.Maternidad);
+            }
+        }
+
+        [Fact]
         public void TheAgreementWebCatalogueIsReadFromItsServer()
         {
             StartFixture.SignIn();

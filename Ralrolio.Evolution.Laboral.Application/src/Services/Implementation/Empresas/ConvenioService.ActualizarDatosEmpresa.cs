@@ -106,6 +106,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                 {
                     //Buscarla en las garantías del convenio maestro
                     var garantiaItConvenio = convenio.GarantiasIt.Where(item => item.TipoGarantiaSituacion == garantiaConvenioEmpresa.TipoGarantiaSituacion).FirstOrDefault();
+                    if (garantiaItConvenio == null)
+                    {
+                        continue;
+                    }
 
                     // The replacement line list is built first and assigned at the end. Company
                     // lines can be re-added from the old collection while it is still intact,
@@ -113,8 +117,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
                     var listaLineas = new List<LineaGarantiaIt>();
 
                     // Only guarantees the company copy already holds are refreshed, and each one
-                    // is matched to the master by its situation (TipoGarantiaSituacion). If no master
-                    // guarantee has that situation, garantiaItConvenio is null at this point. The master's
+                    // is matched to the master by its situation (TipoGarantiaSituacion). A company
+                    // guarantee whose situation no master guarantee has is kept as it is. The master's
                     // guarantees that the company lacks are never added here.
                     foreach (var lineaGarantiaItConvenio in garantiaItConvenio.Lineas)
                     {
