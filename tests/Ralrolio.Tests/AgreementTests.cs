@@ -154,6 +154,26 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void AnAgreementDownloadedAgainFromTheWebLeavesOutACategoryWhoseCodeIsNotANumber()
+        {
+            StartFixture.SignIn();
+            Servidores.Program.Arrancar();
+            {
+                // The download screen's row of the cleaning agreement, whose file has the categories 1 and 2B;
+                // downloaded and saved, then downloaded again onto the saved one.
+                var convenioWeb = new ConvenioWebListDto { CodigoWebExterno = "c9900021", Descripcion = "LIMPIEZA", Anyo = "2026" };
+                var conceptos = Convenios.GetConceptosSalarialConvenioRelacion(convenioWeb);
+                var guardado = Convenios.SaveOrUpdate(Convenios.GetConvenioWebDownloader(convenioWeb, conceptos, null));
+
+                var otraVez = Convenios.GetConvenioWebDownloader(convenioWeb, conceptos, null);
+
+                // Both times the category 2B is left out and the category 1 kept.
+                Assert.Equal(guardado.Id, otraVez.Id);
+                Assert.Equal(new[] { 1 }, otraVez.Categorias.Select(c => c.Codigo));
+            }
+        }
+
+        [Fact]
         public void TheComparisonOfAMasterAgreementWithACentreWithoutItOffersEveryMasterCategoryAndSavesThem()
         {
             var datos = EmpresaConConvenioYDosTrabajadores("A4");

@@ -141,10 +141,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Empresa
 
 
         private void AddCategoria(ConvenioMaestro convenioMaestro, ConvenioMaestro convenioExistente, IList<ConceptoSalarialWebConvenioRelacionDto> conceptosRelacion, TAB_SAL_IT tablaSalarialWeb, CAT_PROF_IT categoriaWeb, DatosAntiguedadDto datosAntiguedad) {
-            // Takes the latest-year category with the same code from the existing agreement. Its
-            // extra pay and seniority data are passed on to the new category.
-            Categoria convenioExistenteCategoriaAnyoMasReciente = convenioExistente != null ? convenioExistente.Categorias.OrderByDescending(x => x.Anyo).Where(x => x.Codigo == Convert.ToInt32(StringExtensions.Safe(categoriaWeb.CODIGO).Trim())).FirstOrDefault() : null;
             try {
+                // Takes the latest-year category with the same code from the existing agreement. Its
+                // extra pay and seniority data are passed on to the new category.
+                Categoria convenioExistenteCategoriaAnyoMasReciente = convenioExistente != null ? convenioExistente.Categorias.OrderByDescending(x => x.Anyo).Where(x => x.Codigo == Convert.ToInt32(StringExtensions.Safe(categoriaWeb.CODIGO).Trim())).FirstOrDefault() : null;
                 Categoria categoria = CategoriaFactory.CreateCategoria();
                 // The web code is trimmed and parsed as an integer; null becomes an empty string
                 // first. A code that is not numeric throws, and the category is then skipped.
