@@ -9,6 +9,7 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
+using Ralrolio.Evolution.Laboral.Application.Dto.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Certificados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
@@ -243,6 +244,28 @@ namespace Ralrolio.Tests
             // No worker ticked: no form is written.
             Assert.Empty(service.GenerarTA2S(Path.Combine(carpeta, "TA_2S.pdf"), new List<TrabajadorListadoDto>(), new List<EmpresaLaboralListadoDto> { empresaListado }, marzo));
             Assert.Single(Directory.GetFiles(carpeta));
+        }
+
+        [Fact]
+        public void TheStateFLCScreenListsACompanyBySecondCentresPaymentMethod()
+        {
+            StartFixture.SignIn();
+            // The main centre pays no FLC; centre 2, added on the centres list, pays it every six months.
+            var empresas = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            EmpresaLaboralDto empresa = CompanyScreen.Create("FL3", "CONSTRUCCIONES FL3", "B11111127", service: empresas);
+            EmpresaLaboralDto dto = empresas.GetById(empresa.Id);
+            dto.SelectedCentro = empresas.NewCentro(dto);
+            dto.SelectedCentro.Codigo = "2";
+            dto.SelectedCentro.Nombre = "CENTRO 2";
+            dto.SelectedCentro.ConfiguracionSeguridadSocial.CuentasCotizacion.Add(new CuentaCotizacionDto { Codigo = "280011223341" });
+            dto.SelectedCentro.FLCPagoSemestral = true;
+            empresas.SaveOrUpdate(dto);
+
+            // As ModeloFLCEstatalViewModel with each payment method chosen: listed as paying every
+            // six months, not as paying monthly.
+            var service = ContainerBootstrapper.Resolve<IFLCService>();
+            Assert.Contains(service.GetEmpresas(FormaPagoFLCEnum.PagoFLCSemestral), e => e.IdEmpresaOriginal == empresa.Empresa.Id);
+            Assert.DoesNotContain(service.GetEmpresas(FormaPagoFLCEnum.PagoFLCMensual), e => e.IdEmpresaOriginal == empresa.Empresa.Id);
         }
 
         [Fact]

@@ -57,8 +57,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
         {
             var query = new List<EmpresaLaboralListadoDto>();
             // Selects companies whose main centre or any other centre has an FLC flag set. The
-            // optional payment method narrows the match through the main centre's monthly or
-            // semestral flag.
+            // optional payment method narrows the match to a centre whose own monthly or
+            // semestral flag is set.
             var data = RepositoryFactory.GetAll<EmpresaLaboral>().Where(el => (el.MainCentro.FLCPagoMensual ||
                                                                               el.MainCentro.FLCPagoSemestral ||
                                                                               el.MainCentro.FLCPagoAnual ||
@@ -66,11 +66,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Impreso
                                                                               (!formaPago.HasValue ||
                                                                                (formaPago.Value == FormaPagoFLCEnum.PagoFLCMensual && el.MainCentro.FLCPagoMensual) ||
                                                                                (formaPago.Value == FormaPagoFLCEnum.PagoFLCSemestral && el.MainCentro.FLCPagoSemestral)) ||
-                                                                               el.Centros.Any(x => x.FLCPagoMensual || x.FLCPagoSemestral || x.FLCPagoAnual ||
-                                                                                  (x.FLC1FundacionLaboralConstruccionAsturias &&
+                                                                               el.Centros.Any(x => (x.FLCPagoMensual || x.FLCPagoSemestral || x.FLCPagoAnual ||
+                                                                                  x.FLC1FundacionLaboralConstruccionAsturias) &&
                                                                                    (!formaPago.HasValue ||
-                                                                                    (formaPago.Value == FormaPagoFLCEnum.PagoFLCMensual && el.MainCentro.FLCPagoMensual) ||
-                                                                                    (formaPago.Value == FormaPagoFLCEnum.PagoFLCSemestral && el.MainCentro.FLCPagoSemestral)))))
+                                                                                    (formaPago.Value == FormaPagoFLCEnum.PagoFLCMensual && x.FLCPagoMensual) ||
+                                                                                    (formaPago.Value == FormaPagoFLCEnum.PagoFLCSemestral && x.FLCPagoSemestral))))
                 .Select(el => new { empresa = el.Empresa, empresaLaboralId = el.Id }).ToList();
 
             foreach (var x in data)
