@@ -9,12 +9,16 @@ using Ralrolio.Evolution.Application.Dto.Empresas;
 using Ralrolio.Evolution.BoundedContext;
 using Ralrolio.Evolution.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Dto.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Contratos;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Enums.Contratos;
+using Ralrolio.Evolution.Laboral.Domain.Factories.Trabajadores;
 using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Xunit;
 
@@ -274,6 +278,43 @@ namespace Ralrolio.Tests
                 Assert.Equal("77889900S", campos["Texto14"]);
                 Assert.Equal("33445566W", campos["NIFNIE_2"]);
             }
+        }
+
+        [Fact]
+        public void TheExpiryListingGivesASecondCentreTheKeyOfItsOwnSender()
+        {
+            // A company whose main centre and second centre (with social security settings of its own)
+            // are each sent by a sender of their own, as the centres' social security tab assigns them.
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("VSR", "B63636360");
+            var empresas = ContainerBootstrapper.Resolve<IEmpresaLaboralService>();
+            EmpresaLaboralDto dto = empresas.GetById(empresas.GetAll().Single(e => e.Codigo == "VSR").Id);
+            dto.SelectedCentro = empresas.NewCentro(dto);
+            dto.SelectedCentro.Codigo = "2";
+            dto.SelectedCentro.Nombre = "CENTRO 2";
+            empresas.SaveOrUpdate(dto);
+            AutorizadoSistemaRedDto delPrincipal = SiltraScreensTests.NuevoAutorizado(), delSegundo = SiltraScreensTests.NuevoAutorizado();
+            // Its worker, on the second centre, on a contract first expiring on 3 November 2026, under an
+            // extension from 4 May 2026 whose end is not typed in yet.
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Marta", "Soler", "63636363D", new DateTime(2026, 5, 4), 402, new DateTime(2026, 11, 3));
+            using (var context = new RalrolioUnitOfWork())
+            {
+                EmpresaLaboral laboral = context.Set<EmpresaLaboral>().Find(dto.Id);
+                laboral.MainCentro.ConfiguracionSeguridadSocial.AssignAutorizadoSistemaRed(context.Set<AutorizadoSistemaRed>().Find(delPrincipal.Id));
+                Centro segundo = laboral.Centros.Single(c => c.Codigo == "2");
+                segundo.ConfiguracionSeguridadSocial.AssignAutorizadoSistemaRed(context.Set<AutorizadoSistemaRed>().Find(delSegundo.Id));
+                Ficha ficha = context.Set<Ficha>().Find(trabajador.Fichas.Single().Id);
+                ficha.DatosIdentificacion.CentroTrabajo = segundo;
+                ProrrogaContrato prorroga = TrabajadorFactory.CreateProrroga();
+                prorroga.Inicio = new DateTime(2026, 5, 4);
+                ficha.DatosContrato.AddProrogaContrato(prorroga);
+                context.SaveChanges();
+            }
+
+            // November 2026 lists the company with its second centre alone, under that centre's sender.
+            EmpresaLaboralListadoDto listada = Assert.Single(ContainerBootstrapper.Resolve<IListadoService>().GetEmpresasCentrosConFechaVencimiento(DelMes, new DateTime(2026, 11, 1)),
+                e => e.CodigoEmpresa == "VSR");
+            CentroListadoDto centro = Assert.Single(listada.Centros);
+            Assert.Equal("2 " + delSegundo.ClaveAutorizacion, centro.CodigoCentro + " " + centro.ClaveAutorizadoSistemaRed);
         }
 
         /// <summary>

@@ -55,7 +55,7 @@ namespace Ralrolio.Tests
         private static int claves = 3000;
 
         /// <summary>A sender as its edit screen makes it, with its SILTRA folder on this machine.</summary>
-        private static AutorizadoSistemaRedDto NuevoAutorizado()
+        internal static AutorizadoSistemaRedDto NuevoAutorizado()
         {
             StartFixture.SignIn();
             var autorizados = ContainerBootstrapper.Resolve<IAutorizadoSistemaRedService>();

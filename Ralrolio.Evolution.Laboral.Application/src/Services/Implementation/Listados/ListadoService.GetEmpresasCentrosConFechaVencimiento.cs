@@ -142,8 +142,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             CodigoCuentaCotizacion = c.CCC.GetCodigoCuentaCotizacion(TipoCuentaCotizacionEnum.General, false, false),
                             NombreEmpresa = empresa.EmpresaCodigo + " - " + empresa.NombreEmpresa,
                             IdEmpresa = empresa.EmpresaId,
-                            ClaveAutorizadoSistemaRed = empresa.MainCentroCCC.AutorizadoSistemaRed != null
-                                ? empresa.MainCentroCCC.AutorizadoSistemaRed.ClaveAutorizacion
+                            ClaveAutorizadoSistemaRed = c.CCC.AutorizadoSistemaRed != null
+                                ? c.CCC.AutorizadoSistemaRed.ClaveAutorizacion
                                 : autorizado?.ClaveAutorizacion
                         };
 
