@@ -117,6 +117,18 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheCompanysWorkersOfAPeriodAreThoseInServiceInIt()
+        {
+            EmpresaSelectableDto empresa = CompanyWithOneCentre("W6", "B63636378");
+            TrabajadorDto ana = CreateWorkerWithContract(empresa, "Ana", "Garcia", "85858585E", new DateTime(2024, 3, 1));
+            CreateWorkerWithContract(empresa, "Luis", "Perez", "74747474G", new DateTime(2024, 5, 15));
+
+            // April 2024: Ana, hired on 1 March, is in service; Luis, hired on 15 May, is not yet.
+            IList<TrabajadorListDto> abril = ContainerBootstrapper.Resolve<IListadoService>().GetTrabajadores(ana.Empresa.Id, new DateTime(2024, 4, 1), new DateTime(2024, 4, 30));
+            Assert.Equal(new[] { ana.Id }, abril.Select(t => t.Id));
+        }
+
+        [Fact]
         public void MassOperationsGiveTheSelectedWorkersTheirLeaveAndTheirVariation()
         {
             EmpresaSelectableDto empresa = CompanyWithOneCentre("W3", "B11111112");

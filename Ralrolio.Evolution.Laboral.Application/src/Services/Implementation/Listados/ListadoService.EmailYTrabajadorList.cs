@@ -58,9 +58,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
         public IList<TrabajadorListDto> GetTrabajadores(int idEmpresa, DateTime fechaInicio, DateTime fechaFin)
         {
 
-            // fechaInicio and fechaFin do not filter the query; every employee of the company is
-            // returned, whatever the dates.
-            var resultado = RepositoryFactory.GetAll<Trabajador>().Where(x => x.EmpresaId == idEmpresa);
+            // Employees of the company with a record in force at some day of the range, both ends
+            // inclusive: hired on or before fechaFin and not left before fechaInicio.
+            var resultado = RepositoryFactory.GetAll<Trabajador>().Where(x => x.EmpresaId == idEmpresa
+                && x.Fichas.Any(f => f.DatosContrato.FechaAlta.HasValue && f.DatosContrato.FechaAlta.Value <= fechaFin
+                    && (!f.DatosContrato.FechaBaja.HasValue || f.DatosContrato.FechaBaja >= fechaInicio)));
 
             return resultado
                 .Select(x => new TrabajadorListDto
