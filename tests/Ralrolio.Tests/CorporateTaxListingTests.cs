@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Maestros;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
@@ -54,6 +56,25 @@ namespace Ralrolio.Tests
             Assert.True(total.IsTotalAgrupacion);
             Assert.Empty(total.Datos);
             Assert.Equal(6, total.Fijos.Count);
+        }
+
+        [Fact]
+        public void TheTickedCompaniesJointTotalsCarryTheNameGivenAndThePriorYearOfEachOfThem()
+        {
+            // A second company, with no payslips, ticked first; then Iker's, whose May 2026 payslip is the
+            // prior year of May 2027.
+            WorkerTests.CompanyWithOneCentre("IS2", "B63636386");
+            int otra = ContainerBootstrapper.Resolve<IEmpresaLaboralService>().GetAll().Single(e => e.Codigo == "IS2").Id;
+            Nomina nomina = Assert.Single(PayrollListingsTests.Calcular(Mayo, "Iker"));
+            List<TrabajadorListadoDto> trabajadores = PayrollListingsTests.TrabajadoresDe(nomina, Mayo);
+            Assert.Single(trabajadores).IsSelected = true;
+
+            DatosTrabajadorImpuestoSociedadesDto total = ContainerBootstrapper.Resolve<IListadoService>().GetNominasByEmpresaIDAndPeriodos(otra, Mayo.AddYears(1),
+                Mayo.AddYears(1).EndOfMonth(), trabajadores, TipoListadoDeSociedadesEnum.ImpuestoSociedadesYCuentas, "GRUPO IS", "B63636386", new List<int> { otra, nomina.EmpresaLaboral.Id });
+
+            // Iker, permanent and full time, 30 days contributed in May 2026 of a 360-day year: 30 / 360 = 0.0833.
+            Assert.Equal("GRUPO IS B63636386 0.0833", total.NombreEmpresa + " " + total.CifEmpresa + " "
+                + Math.Round(total.CifraMediaPersonalFijoEjercicioAnterior, 4).ToString(CultureInfo.InvariantCulture));
         }
 
         [Fact]

@@ -53,7 +53,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 // The group report carries no per-employee rows, only the permanent/temporary
                 // totals, and IsTotalAgrupacion marks it as such.
                 datosMod.Datos = new List<DatosTrabajadorSociedadDto>();
-                datosMod.NombreEmpresa = nifEmpresa;
+                datosMod.NombreEmpresa = NombreEmpresa;
                 datosMod.CifEmpresa = nifEmpresa;
                 datosMod.IsTotalAgrupacion = true;
             }
@@ -74,9 +74,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                 var PeriodoInicial = PeriodoDesde.AddYears(-1);
                 var PeriodoFinal = PeriodoHasta.AddYears(-1);
 
-                // This query filters on idEmpresa alone, whatever empresaLaboralsId holds.
+                // The same companies as the current period: the listed ids for a group report,
+                // else idEmpresa.
+                var empresasIds = empresaLaboralsId ?? new List<int> { idEmpresa };
                 nominas = RepositoryFactory.GetAll<Nomina>()
-                    .Where(x => x.EmpresaLaboral.Id == idEmpresa && x.FechaInicio >= PeriodoInicial && x.FechaFin <= PeriodoFinal
+                    .Where(x => empresasIds.Contains(x.EmpresaLaboral.Id) && x.FechaInicio >= PeriodoInicial && x.FechaFin <= PeriodoFinal
                         && trabajadoresId.Any(y => y == x.Trabajador.Id)).OrderBy(x => x.FechaInicio).ToList();
 
                 // Overwrites both out variables with the prior-year results.
