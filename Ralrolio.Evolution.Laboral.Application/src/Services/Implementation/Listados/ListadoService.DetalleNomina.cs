@@ -58,11 +58,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                 foreach (KeyValuePair<string, List<ReciboPagaExtra>> pagasByCentro in pagasGroupByCentro)
                 {
-                    // Inside this lambda, empresa is dereferenced without a null check, even
-                    // though the branch below allows for a null empresa. The center is matched on
-                    // both company id and center code, because center codes can repeat across
-                    // companies.
-                    var centro = Centros.Where(ct => ct.IdEmpresa == empresa.Id && ct.CodigoCentro == pagasByCentro.Key).FirstOrDefault();
+                    // The center is matched on both the receipts' company id and center code,
+                    // because center codes can repeat across companies; it is found even when the
+                    // company is not in the empresas list.
+                    var centro = Centros.Where(ct => ct.IdEmpresa == pagasByEmpresa.Key && ct.CodigoCentro == pagasByCentro.Key).FirstOrDefault();
 
                     ListadoDetalleNominaDto detalleCentro = new ListadoDetalleNominaDto();
 
