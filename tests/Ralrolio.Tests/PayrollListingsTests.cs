@@ -279,6 +279,27 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ThePayrollDetailByRecordsAddsTheArrearsToTheirRecordsLine()
+        {
+            // 1,800.00 a month from 1 January; a change of conditions from 1 April saved as record 2, April paid on
+            // it, and a manual arrears line of 200.00 over April.
+            var abril = new DateTime(2026, 4, 1);
+            TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Tadeo", "76767676R", new DateTime(2026, 1, 1), 1800m);
+            WorkerPayrollTests.CambioDeCondiciones(trabajador.Id, abril.AddDays(-1));
+            Nomina nomina = WorkerPayrollTests.Calcular(trabajador.Id, abril);
+            ContainerBootstrapper.Resolve<IDatosAtrasoService>().SaveOrUpdate(ReceiptsAndAdvancesTests.AtrasoManual(nomina, 200m));
+
+            // ListadoDetalleNominaViewModel by records: April's payslips and calculated arrears.
+            IList<ListadoDetalleNominaDto> filas = ContainerBootstrapper.Resolve<IListadoService>().GetDatosDetalleNominaDinamico(
+                ContainerBootstrapper.Resolve<IListadoService>().GetEmpresasCentros().Where(e => e.Id == nomina.EmpresaLaboral.Id).ToList(), CentrosDe(nomina),
+                TrabajadoresDe(nomina, abril), true, false, false, false, true, TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, false,
+                TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador, abril, abril.EndOfMonth(), true, false, false, false, false, false);
+            // Record 2's line: the 1,800.00 of April and the 200.00 of arrears, 2,000.00 gross.
+            ListadoTrabajadoresDetalleNominaDto fila = Assert.Single(filas.SelectMany(f => f.Trabajadores), f => f.IdTrabajador == nomina.Ficha.Id);
+            Assert.Equal(2000m, fila.ListaCSTrabajador.Single(c => c.NombreCS == "TOTAL BRUTO").Importe);
+        }
+
+        [Fact]
         public void ThePayrollSummaryTotalsTheMonthsPayslipsOfTheTickedWorkers()
         {
             Nomina nomina = Assert.Single(Calcular(Mayo, "Selina"));

@@ -253,7 +253,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        ListadoTrabajadoresDetalleNominaDto total = new ListadoTrabajadoresDetalleNominaDto(descripcion, trabajador.Apellido, trabajador.SegundoApellido, 0, trabajador.Id, trabajador.CodigoTrabajador, trabajador.NifCif);
 				                        if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
 				                        {
-				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(finiqutisoByFicha.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
 				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_DiasHoras)
 				                        {
@@ -264,7 +264,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 				                        }
 				                        else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
 				                        {
-				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(pagasByEmpresaAndTrabajador.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
+				                            CalcularDatosAtrasosDetalleNomina(dictionaryListado[arg].Trabajadores.Where(x => x.IdTrabajador.ToString().Equals(finiqutisoByFicha.Key.ToString())).FirstOrDefault(), finiqutisoByFicha.Value.ToList(),  fechaInicio, fechaFin, Codigos, CodigosDescuento, datosAtraso, soloAtrasos, listaTotalAtrasos, isBonus);
 				                        }
 				                    }
 

@@ -221,8 +221,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         // "code.number".
                                         int nFicha = liquidacionesByFicha.Value.FirstOrDefault() == null || ((Sueldo)liquidacionesByFicha.Value.FirstOrDefault()).Ficha == null ? 0 : ((Sueldo)liquidacionesByFicha.Value.FirstOrDefault()).Ficha.Numero;
                                         string trabajador;
-                                        // The label is built as for the worker's row, which is
-                                        // then found by the worker id of a new DTO built here.
+                                        // The label is built as for the record's row, which is
+                                        // then found by the record id it carries when listing by
+                                        // records.
                                         if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NombreTrabajador)
                                             trabajador = trabajadorListado.NombreCompleto;
                                         else if (SelectedTipoSecuencia == TipoSecuencia1Enum.TipoSecuencia1Enum_NifNombreTrabajador)
@@ -237,9 +238,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         var tra = new ListadoTrabajadoresDetalleNominaDto(trabajador, trabajadorListado.Apellido, trabajadorListado.SegundoApellido, 0, trabajadorListado.Id, trabajadorListado.CodigoTrabajador, trabajadorListado.NifCif);
                                         if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes)
                                         {
-                                            // If no existing row has tra's worker id, trabajadorDe
+                                            // If no existing row has the record's id, trabajadorDe
                                             // is null and is still passed on.
-                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == tra.IdTrabajador).FirstOrDefault();
+                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == liquidacionesByFicha.Key).FirstOrDefault();
 
                                             CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, liquidacionesByFicha.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                         }
@@ -251,7 +252,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         }
                                         else if (SelectedImportesDiasHoras == TipoImportesDiasEnum.TipoImportesDiasEnum_Importes_DiasHoras)
                                         {
-                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == tra.IdTrabajador).FirstOrDefault();
+                                            var trabajadorDe = dictionaryListado[idCentroKey].Trabajadores.Where(x => x.IdTrabajador == liquidacionesByFicha.Key).FirstOrDefault();
 
                                             CalcularDatosLiquidacionesDetalleNomina(trabajadorDe, liquidacionesByFicha.Value.ToList(), fechaInicio, fechaFin, codigosDevengos, codigosDescuentos, datosLiquidacion);
                                         }

@@ -348,7 +348,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                         {
                                             // This may be null when the worker has no row yet
                                             // under this key. The null is passed on unchanged.
-                                            ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NifCif == trabajador.NifCif).FirstOrDefault();
+                                            ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == pagasByFicha.Key && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NifCif == trabajador.NifCif).FirstOrDefault();
                                             CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, pagasByFicha.Value.ToList(),
                                            fechaInicio,
                                            fechaFin,
@@ -368,7 +368,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                             // name. It only finds the row if that row was created
                                             // with the same name format, including the record
                                             // number in per-record mode.
-                                            ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == trabajador.Id && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreTrabajador == Nombre).FirstOrDefault();
+                                            ListadoTrabajadoresDetalleNominaDto trabajadorDetalleexistente = dictionaryListado[row].Trabajadores.Where(x => x.IdTrabajador == pagasByFicha.Key && x.CodigoTrabajador == trabajador.CodigoTrabajador && x.NombreTrabajador == Nombre).FirstOrDefault();
                                             CalcularDatosPagasDetalleNomina(trabajadorDetalleexistente, pagasByFicha.Value.ToList(),
                                             fechaInicio,
                                             fechaFin, codigosConceptosDevengos, codigosConceptosDescuentos);
