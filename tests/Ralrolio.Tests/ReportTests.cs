@@ -187,6 +187,32 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void CuadroConceptoSalarialOfSettlementsTotalsTheCentresSettlements()
+        {
+            // Two workers of the sample centre at 5,400.00 a month from 1 January, each leaving on 15 March at the end of a
+            // fixed-term contract with the settlement asked for, March calculated: each settlement pays 30 x 74 / 365 = 6.08
+            // unused holiday days at 5,400 / 30 = 180.00, 1,094.40.
+            var trabajadores = new List<TrabajadorListadoDto>();
+            foreach (var alta in new[] { Tuple.Create("Fidel", "64646464L"), Tuple.Create("Gala", "65656565Y") })
+            {
+                TrabajadorDto trabajador = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(alta.Item1, alta.Item2, new DateTime(2026, 1, 1), 5400m);
+                ContainerBootstrapper.Resolve<ITrabajadorService>().ModificarBaja(trabajador.Id, new DateTime(2026, 3, 15), new DatosBajaDto { Causa = "Fin de contrato",
+                    CalcularFiniquitoDeFechaBaja = true, FormaCalculoIndemnizacion = FormasCalculoIndemnizacion.PorDiasTrabajados,
+                    FechaCalculoParaIndemnizacion = FechasCalculoParaIndemnizacion.DesdeFechaAlta, SelDiasPorAnyo = DiasPorAnyo.FinContratoDuracionDeterminada, NumDiasPorAnyo = 12 });
+                Nomina marzo = WorkerPayrollTests.Calcular(trabajador.Id, new DateTime(2026, 3, 1));
+                trabajadores.AddRange(TrabajadoresDeLaEmpresa(marzo, new DateTime(2026, 1, 1), null).Where(t => t.Id == trabajador.Id));
+            }
+
+            // The screen with only the settlements ticked: both lines in the company's centre and the centre's total,
+            // 2 x 1,094.40 = 2,188.80 of unused holidays in March.
+            IList<ListadoCuadroConceptosSalarialesNominaDto> rows = ContainerBootstrapper.Resolve<IListadoService>().GetCuadroConceptoSalarialTotalesDos(trabajadores,
+                2026, TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, false, false, true, false, false, TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador,
+                false, false, false, false, false, false);
+            ListadoCuadroConceptosSalarialesNominaDto total = Assert.Single(rows, r => r.NombreTrabajador == "TOTAL CENTRO");
+            Assert.Equal(2188.80m, total.ConceptosSalarialesNomina.Single(c => c.NombreCS == "Vacaciones No Disfrutadas").Marzo);
+        }
+
+        [Fact]
         public void RegistroRetributivoPrintsTheCompanysPayOfTheYear()
         {
             // As the screen loads: the year, the company with its centres, its workers but interns,

@@ -192,7 +192,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                             listado.NombreTrabajador = string.Format("{0} - {1} - {2}", trabajador.CodigoTrabajador, trabajador.NifCif, trabajador.NombreCompleto);
                     }
                     
-                    listado.Empresa_Id = nominasByEmpresaAndTrabajador.Key;
+                    listado.Empresa_Id = trabajador.IdEmpresa;
                     listado.Trabajador_Id = trabajador.Id;
                     // The centre is read after the per-record override, so it reflects the
                     // record's centre when one was found.

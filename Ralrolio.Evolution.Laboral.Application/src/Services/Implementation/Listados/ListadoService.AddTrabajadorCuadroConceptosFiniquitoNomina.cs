@@ -15,9 +15,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
         /// <summary>
         /// Builds one summary row from a worker's severance settlements. The pair's Key is used
-        /// both to find the worker and as the company id, so both must share the same value. Unlike
-        /// the payslip variant, Periodo is never set and amounts are always filled; no days or
-        /// hours are added.
+        /// to find the worker, and the company id is the worker's. Unlike the payslip variant,
+        /// Periodo is never set and amounts are always filled; no days or hours are added.
         /// </summary>
         private ListadoCuadroConceptosSalarialesNominaDto AddTrabajadorCuadroConceptosFiniquito(IList<TrabajadorListadoDto> trabajadores, int periodo, TipoSecuencia1Enum tipoSecuencia, KeyValuePair<int, List<ReciboFiniquito>> nominasByEmpresaAndTrabajador, Boolean TrabajadoresPorFichas)
         {
@@ -73,9 +72,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                     listado.NombreTrabajador = string.Format("{0} - {1} - {2}", trabajador.CodigoTrabajador, trabajador.NifCif, trabajador.NombreCompleto);
             }
 
-            // Both ids take the same Key here, while the payslip variant takes the company from a
-            // separate pair.
-            listado.Empresa_Id = nominasByEmpresaAndTrabajador.Key;
+            // The company is the worker's, while the payslip variant takes it from a separate
+            // pair.
+            listado.Empresa_Id = trabajador.IdEmpresa;
             listado.Trabajador_Id = nominasByEmpresaAndTrabajador.Key;
             listado.Centro_Id = trabajador.IdCentro;
 
