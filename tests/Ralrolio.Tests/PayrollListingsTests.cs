@@ -267,15 +267,17 @@ namespace Ralrolio.Tests
         {
             var diciembre = new DateTime(2026, 12, 1);
             Nomina nomina = Assert.Single(Calcular(diciembre, "Selina"));
+            ReciboPagaExtra navidad = Assert.Single(nomina.RecibosPagaExtra);
 
             // ListadoDetalleNominaViewModel with the company's centre ticked but not the company itself: no companies,
             // the centre, her; the extra pays of December.
             IList<ListadoDetalleNominaDto> filas = ContainerBootstrapper.Resolve<IListadoService>().GetDatosDetalleNominaDinamico(new List<EmpresaLaboralListadoDto>(),
                 CentrosDe(nomina), TrabajadoresDe(nomina, diciembre), false, true, false, false, false, TipoImportesDiasEnum.TipoImportesDiasEnum_Importes, false,
                 TipoSecuencia1Enum.TipoSecuencia1Enum_CodigoTrabajador, diciembre, diciembre.EndOfMonth(), false, false, false, false, false, false);
-            // Her line holds the Christmas pay: a month of her salary base, 1,396.22.
+            // Her line holds the Christmas pay as its receipt has it (a month of her salary base; other tests change her salary).
             ListadoTrabajadoresDetalleNominaDto fila = Assert.Single(filas.SelectMany(f => f.Trabajadores), f => f.IdTrabajador == nomina.Trabajador.Id);
-            Assert.Equal(1396.22m, fila.ListaCSTrabajador.Single(c => c.NombreCS == "TOTAL BRUTO").Importe);
+            Assert.True(navidad.TotalDevengos > 0);
+            Assert.Equal(navidad.TotalDevengos, fila.ListaCSTrabajador.Single(c => c.NombreCS == "TOTAL BRUTO").Importe);
         }
 
         [Fact]
