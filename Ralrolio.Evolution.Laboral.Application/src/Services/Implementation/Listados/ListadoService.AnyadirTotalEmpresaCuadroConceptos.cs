@@ -65,10 +65,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
 
                     count++;
                     int i = 0;
-                    // isFirst is reset for every centre, so the company-level "Formación Continua"
-                    // base is zeroed again each time a centre is adjusted. The company row
-                    // therefore keeps only the bonuses added after the last zeroing, not a sum
-                    // over all centres.
+                    // The company-level "Formación Continua" base as it stood before this centre's
+                    // rows, so that adjusting this centre replaces only its own share of the
+                    // company row and keeps what the earlier centres left there.
+                    var formacionContinuaEmpresa = item.CSBases.Where(x => x.NombreCS == "Formación Continua").FirstOrDefault()?.Clone();
                     bool isFirst = true;
 
                     foreach (var t in trabajador)
@@ -209,6 +209,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Listado
                                     if (isFirst && item.CSBases.Any(x => x.NombreCS == "Formación Continua")) {
                                         isFirst = false;
                                         item.CSBases.Where(x => x.NombreCS == "Formación Continua").FirstOrDefault().SetToCero();
+                                        if (formacionContinuaEmpresa != null) item.CSBases.Where(x => x.NombreCS == "Formación Continua").FirstOrDefault().SumarConcepto(formacionContinuaEmpresa);
                                     }
 
                                     foreach (Variacion variacion in centroRetencionIrpf) {
