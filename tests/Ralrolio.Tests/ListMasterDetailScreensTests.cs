@@ -148,5 +148,29 @@ namespace Ralrolio.Tests
             codigos.Delete(codigo.Id);
             Assert.DoesNotContain(codigos.GetAll(), c => c.Id == codigo.Id);
         }
+
+        [Fact]
+        public void AHouseholdRateGroupsLimitsAreReadOnceEachThroughTheSeaRegimesService()
+        {
+            StartFixture.SignIn();
+            // A household group with three pay bands, saved as EditGrupoTarifaRegimenEmpleadosHogar saves it.
+            var hogar = ContainerBootstrapper.Resolve<IGruposTarifaService<GrupoTarifaRegimenEmpleadosHogarDto>>();
+            var grupo = hogar.NewDto();
+            grupo.Anyo = 2001;
+            grupo.RegimenId = hogar.GetRegimenes().Single(r => r.CodigoSeguridadSocial == "0138").Id;
+            foreach (decimal desde in new[] { 0m, 300m, 600m })
+                grupo.LimitesEmpleadosHogar.Add(new LimiteRegimenEmpleadosHogarDto { DesdeRetribucion = desde, HastaRetribucion = desde + 299.99m, CotizacionMensual = desde + 250m });
+            grupo = hogar.SaveOrUpdate(grupo);
+            try
+            {
+                // Three bands stored, three read: each once (not once per band, nine).
+                var limites = ContainerBootstrapper.Resolve<IGruposTarifaService<GrupoTarifaRegimenMarDto>>().GetLimitesEmpleadosHogar(grupo.Id);
+                Assert.Equal(new[] { 250m, 550m, 850m }, limites.Select(l => l.CotizacionMensual).OrderBy(c => c));
+            }
+            finally
+            {
+                hogar.Delete(grupo.Id);
+            }
+        }
     }
 }

@@ -264,10 +264,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Maestro
 
         public IList<LimiteRegimenEmpleadosHogarDto> GetLimitesEmpleadosHogar(int idGrupoTarifa)
         {
-            // Every limit row of the group repeats the same group's full list through SelectMany,
-            // so the result holds that list once per row (three rows give nine items).
-            IList<LimiteRegimenEmpleadosHogar> lista = RepositoryFactory.GetAll<LimiteRegimenEmpleadosHogar>().Where(r => r.GrupoTarifa.Id == idGrupoTarifa)
-                                                                        .SelectMany(r => r.GrupoTarifa.LimitesEmpleadosHogar)
+            // Selecting by id yields the limits of at most one household group, each once; a sea
+            // group has none, so its list is empty.
+            IList<LimiteRegimenEmpleadosHogar> lista = RepositoryFactory.GetAll<GrupoTarifaRegimenEmpleadosHogar>().Where(r => r.Id == idGrupoTarifa)
+                                                                        .SelectMany(r => r.LimitesEmpleadosHogar)
                                                                         .ToList();
 
             if (lista == null)
