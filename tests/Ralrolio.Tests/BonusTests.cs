@@ -7,10 +7,12 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Dto.Nominas;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores;
+using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.Variaciones;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Irpf;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
@@ -172,6 +174,41 @@ namespace Ralrolio.Tests
             foreach (NominaDto recibo in recibos)
                 Assert.Equal(new[] { esperado[recibo.FechaInicio.Month][0], esperado[recibo.FechaInicio.Month][6], esperado[recibo.FechaInicio.Month][7] },
                     new[] { recibo.TotalDevengos, recibo.TotalDeducciones, recibo.LiquidoPercibir });
+        }
+
+        [Fact]
+        public void ABonusOverAMonthWithTwoSickLeavesRaisesEachLeavesOwnDaysAtTheRaisedDailyBase()
+        {
+            // Inés at 3,000 a month (key F), April calculated; two common illnesses in May, 5 to 9 and 18 to 22,
+            // entered on the IT screen, and May calculated.
+            var abril = new DateTime(2026, 4, 1);
+            var junio = new DateTime(2026, 6, 1);
+            TrabajadorDto ines = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo("Inés", "90909090A", new DateTime(2026, 1, 1), 3000m);
+            WorkerPayrollTests.Calcular(ines.Id, abril);
+            var fichas = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            FichaDto ficha = fichas.GetFicha(ines.Fichas.Single().Id);
+            foreach (int dia in new[] { 5, 18 })
+                ficha.Variaciones.Add(new VariacionPeriodoITDto { Anyo = 2026, Mes = 5, Tipo = TipoSituacionPeriodoEnum.EnfermedadComunOAccidenteNoLaboral,
+                    ParteAccidente = new DatosParteAccidenteDto(), FechaBaja = new DateTime(2026, 5, dia), FechaAlta = new DateTime(2026, 5, dia + 4) });
+            fichas.SaveFicha(ines.Id, ficha);
+            WorkerPayrollTests.Calcular(ines.Id, abril.AddMonths(1));
+
+            // A bonus of 600 over April and May, paid in June.
+            var listado = ContainerBootstrapper.Resolve<IListadoService>();
+            TrabajadorListadoDto trabajador = listado.GetTrabajadores(listado.GetEmpresasCentros().SelectMany(e => e.Centros).ToList(), abril, false).First(t => t.Id == ines.Id);
+            var service = ContainerBootstrapper.Resolve<IBonusService>();
+            BonusDto bonus = Assert.Single(service.GetBonus(new List<TrabajadorListadoDto> { trabajador }, junio, new Random().Next(100, 100000), abril,
+                junio.AddSeconds(-1), junio, ModoGeneracionBonus.BonusProrrateado, MotivoAtrasoEnum.AtrasosConvenio, null));
+            bonus.Importe = 600m;
+            service.CalcularBonus(bonus);
+
+            // 600 over the 50 days contributed at work (April's 30 and May's 20), 12 a day: April 360 and May 240.
+            // April's 360 raises each leave's daily regulatory base from 3,000 / 30 = 100 to (3,000 + 360) / 30 = 112:
+            // 12 more a day for each leave's own 5 days, 60 + 60 = 120, both common and professional (each leave's
+            // difference over all 10 sick days gave 240).
+            AtrasoDto mayo = bonus.Atrasos.Single(a => a.FechaInicio.Month == 5);
+            Assert.Equal(new[] { 360m, 240m, 120m, 120m }, new[] { bonus.Atrasos.Single(a => a.FechaInicio.Month == 4).BrutoCotizableAtraso,
+                mayo.BrutoCotizableAtraso, mayo.BCCIT, mayo.BCPIT });
         }
 
         [Fact]

@@ -202,8 +202,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             var result = new decimal(0);
 
             // The sick-leave days are what remains of the contributed days once employed and ERE
-            // days are removed. Example: 30 contributed, 20 employed, 0 ERE gives 10. The count is
-            // only used when DiasBajaCotizadosIT is positive.
+            // days are removed. Example: 30 contributed, 20 employed, 0 ERE gives 10. The base is
+            // only worked out when DiasBajaCotizadosIT is positive and this count is too.
             var diasIT = calculo.DiasBajaCotizadosIT > new decimal(0) ? calculo.DiasCotizados - calculo.DiasCotizadosAlta - calculo.DiasEreCotizados : new decimal(0);
             if (diasIT > new decimal(0))
             {
@@ -221,12 +221,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                             // the difference for that period is negative.
                             var baseReguladora = GetBaseReguladoraAtrasosAnterioresCCIT(calculo, bonus, calculo.Nomina.DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().FirstOrDefault(v => v.FechaBaja == importe.FechaBajaInicial));
 
-                            // The differences from every sick-leave period are added together and
-                            // then multiplied by the day count once, so each period's difference
-                            // applies to all the sick-leave days.
-                            bcc = bcc + (baseReguladora - importe.BRDCC);
+                            // Each period's daily difference applies to that period's own
+                            // sick-leave days, and the periods are added together.
+                            bcc = bcc + (baseReguladora - importe.BRDCC) * importe.DiasBaja;
                         }
-                        result = bcc * diasIT;
+                        result = bcc;
                     }
                 }
             }
@@ -260,9 +259,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
 
                             // Same accumulation as GetBCCIT, using the professional-contingency
                             // daily base BRDCP.
-                            bcp = bcp + (baseReguladora - importe.BRDCP);
+                            bcp = bcp + (baseReguladora - importe.BRDCP) * importe.DiasBaja;
                         }
-                        result = bcp * diasIT;
+                        result = bcp;
                     }
                 }
             }

@@ -69,13 +69,13 @@ using Ralrolio.Core.Application.Interfaces;
                                 baseCC = GetBaseReguladoraAtrasosAnterioresCCIT(
                                     calculo, datosAtraso, ((Sueldo)calculo.Nomina).DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().FirstOrDefault(p => p.Id == importePeriodo.Id));
 
-                                //importeBCC = baseCC - importe Concepto atraso 
-                                importeBCC += baseCC - importePeriodo.BRDCC;
+                                //importeBCC = (baseCC - importe Concepto atraso) * dias de baja del periodo
+                                importeBCC += (baseCC - importePeriodo.BRDCC) * importePeriodo.DiasBaja;
                             }
                         }
 
                         //Calculo del importe atraso a 2 decimales
-                        importe = importeBCC * diasAtrasoCC;
+                        importe = importeBCC;
                     }
                 }
 
@@ -121,13 +121,13 @@ using Ralrolio.Core.Application.Interfaces;
                                 baseCP = GetBaseReguladoraAtrasosAnterioresCPIT(
                                     calculo, datosAtraso, ((Sueldo)calculo.Nomina).DatosCalculoNomina.Variaciones.OfType<VariacionPeriodoIT>().FirstOrDefault(p => p.Id == importePeriodo.Id));
 
-                                //importeBCP = baseCP - importe Concepto atraso 
-                                importeBCP = importeBCP + baseCP - importePeriodo.BRDCP;
+                                //importeBCP = (baseCP - importe Concepto atraso) * dias de baja del periodo
+                                importeBCP = importeBCP + (baseCP - importePeriodo.BRDCP) * importePeriodo.DiasBaja;
                             }
                         }
 
                         //Calculo del importe atraso a 2 decimales
-                        importe = importeBCP * diasAtraso;
+                        importe = importeBCP;
                     }
                 }
 
