@@ -83,10 +83,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 if (atrasosPagadosAlMismoTiempo.Any() && diasNaturalesMismoDevengo > 0)
                     bccAtrasoMismoDevengo = atrasosPagadosAlMismoTiempo.Sum(x => x.BCCEnAlta.Safe() + x.BCCIncapacidadTemporal.Safe())/diasNaturalesMismoDevengo;
 
-                // The divisor is not checked for zero. If the hourly segments have 0 contributed
-                // days, the division throws DivideByZeroException. For example, BCC 300 over 10
-                // days gives a daily rate of 30.
-                if (tramosMesMesAnterior.Any() && tramosMesMesAnterior.Any(x => x.TipoTramo == TipoTramoEnum.Horas))
+                // Hourly segments whose contributed days add up to 0 give no daily rate, as in the
+                // professional base. For example, BCC 300 over 10 days gives a daily rate of 30.
+                if (tramosMesMesAnterior.Any() && tramosMesMesAnterior.Any(x => x.TipoTramo == TipoTramoEnum.Horas) &&
+                    tramosMesMesAnterior.Where(x => x.TipoTramo == TipoTramoEnum.Horas).Sum(x => x.DiasCotizados).Safe() > 0)
                     bccIt = tramosMesMesAnterior.Where(x => x.TipoTramo == TipoTramoEnum.Horas).Sum(x => x.BCC).Safe()
                         /tramosMesMesAnterior.Where(x => x.TipoTramo == TipoTramoEnum.Horas).Sum(x => x.DiasCotizados).Safe();
 
