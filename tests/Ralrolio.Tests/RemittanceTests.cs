@@ -210,6 +210,52 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TwoRemittancesPaidOnTheSameDayKeepEachItsOwnMergeSetting()
+        {
+            // June 2026, paid by transfer from the centre's account on 30 June: Ciro on 2,400.00 with a change of conditions from
+            // 21 June, remitted without "Refundir transferencias"; then Dalia on 2,000.00, remitted with it.
+            var junio = new DateTime(2026, 6, 1);
+            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            Func<string, string, decimal, string, int> porTransferencia = (nombre, nif, salario, iban) =>
+            {
+                TrabajadorDto t = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2026, 1, 1), salario);
+                FichaDto ficha = trabajadorService.GetFicha(t.Fichas.Single().Id);
+                ficha.DatosParametros.FormasPago.EnableTrackChanges();
+                ficha.DatosParametros.FormasPago.FormaDePago = FormaPagoTrabajador.TransferenciaSoporteMagnetico;
+                ficha.DatosParametros.FormasPago.DatosCCCPago.Add(new DatosCCCPagoDto { CodigoIban = iban, CodigoSwift = "CAIXESBBXXX", Importe = 100 });
+                trabajadorService.SaveFicha(t.Id, ficha);
+                return t.Id;
+            };
+            int ciro = porTransferencia("Ciro", "84848484N", 2400m, "ES9321000418450200053333"), dalia = porTransferencia("Dalia", "81818181M", 2000m, "ES6921000418450200054444");
+            WorkerPayrollTests.CambioDeCondiciones(ciro, new DateTime(2026, 6, 20));
+            PayrollCalendarAndSickLeaveTests.NominasDelMes(ciro, junio);
+            PayrollCalendarAndSickLeaveTests.NominasDelMes(dalia, junio);
+            EmpresaLaboral empresa = ContainerBootstrapper.Resolve<IRepositoryFactory>().GetById<Trabajador>(ciro).Empresa;
+            DarCuentaDePagoDeNominas(empresa);
+            var remesaService = ContainerBootstrapper.Resolve<IRemesaService>();
+            IList<EmpresaLaboralListadoDto> empresas = ContainerBootstrapper.Resolve<IListadoService>().GetEmpresasCentros(TipoCuentaBanco.PagoNominas).Where(e => e.Id == empresa.Id).ToList();
+            IList<TrabajadorListadoDto> filas = remesaService.GetTrabajadoresConNominasSEPA(empresas.SelectMany(e => e.Centros).ToList(), junio,
+                true, false, false, false, false, false, false, false, false, false, MetodoPagoEnum.TRF);
+            Func<int, bool, int> guardar = (id, refundir) =>
+            {
+                List<TrabajadorListadoDto> pagos = remesaService.RefundirTransferenciasByIBAN(remesaService.GetTrabajadoresByCuentaEmpresa(empresas, filas.Where(t => t.Id == id).ToList(), null, null, false, refundir), refundir);
+                return remesaService.SaveRemesa(new DateTime(2026, 6, 30), junio, "NOMINA JUNIO", pagos, pagos[0].CuentaPagoRemesaDto,
+                    true, false, false, false, false, false, false, false, refundir, false, MetodoPagoEnum.TRF);
+            };
+            int sinRefundir = guardar(ciro, false), refundida = guardar(dalia, true);
+
+            // Ciro's records: 1-20 June, 20 / 30 x 2,400.00 = 1,600.00 less the worker's 6.50 % 104.00 and IRPF 18 % 288.00: 1,208.00;
+            // 21-30 June, 800.00 less 52.00 and 144.00: 604.00. His remittance keeps them as two transfers, whether the listing
+            // takes the selected remittances (ListadoRemesasViewModel) or the period's by account, with Dalia's remittance after his.
+            List<RemesaDto> remesas = remesaService.GetRemesas(junio).Where(r => r.Id == sinRefundir || r.Id == refundida).OrderBy(r => r.Id).ToList();
+            Func<decimal, string> importe = x => x.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+            Assert.Equal(new[] { "1208.00", "604.00" }, remesaService.GetRemesas(remesas, null, null, false)[new DateTime(2026, 6, 30)]
+                .Where(t => t.Id == ciro).OrderByDescending(t => t.Importe).Select(t => importe(t.Importe)));
+            Assert.Equal(new[] { "1208.00", "604.00" }, remesaService.GetRemesas(junio, empresas)[new DateTime(2026, 6, 30)]
+                .SelectMany(c => c.Value).Where(t => t.Id == ciro).OrderByDescending(t => t.Importe).Select(t => importe(t.Importe)));
+        }
+
+        [Fact]
         public void TheSepaFileOfACompanyWhoseNameHoldsAnAmpersandIsWellFormed()
         {
             // One transfer of 1,000.00 from the account of "Garcia & Hijos SL" (an ordinary business name) for "NOMINA MAYO",

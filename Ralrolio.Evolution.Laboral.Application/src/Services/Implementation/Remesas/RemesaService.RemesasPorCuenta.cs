@@ -59,6 +59,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                 foreach (KeyValuePair<DateTime, List<Remesa>> grouping in remesas.GroupBy(x => x.FechaPago).ToDictionary(x => x.Key, x => x.ToList()))
                 {
                     var trabajadoresAppDictionary = new Dictionary<CuentaBancoDto, List<TrabajadorListadoDto>>();
+                    bool refundirTransferencias = grouping.Value.All(x => x.RefundirTransferencias);
 
                     foreach (Remesa remesa in grouping.Value)
                     {
@@ -115,13 +116,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
                         // Flattens everything gathered so far for this payment date, not just this
                         // batch, and stamps each employee with the account key it was filed under.
                         List<TrabajadorListadoDto> tr = trabajadoresAppDictionary
-                            .SelectMany(x => x.Value.Select(trabajador => { trabajador.CuentaPagoCentro = x.Key; return trabajador; })).ToList();
+                            .SelectMany(x => x.Value.Select(trabajador => { trabajador.CuentaPagoRemesaDto = x.Key; return trabajador; })).ToList();
 
                         // Rebuilds the date's dictionary on every batch, keyed by
-                        // CuentaPagoRemesaDto, so the final keys come from the merge step rather
-                        // than from cuenta. The current batch's RefundirTransferencias flag
-                        // applies to all employees accumulated for the date.
-                        trabajadoresAppDictionary = RefundirTransferenciasByIBAN(tr, remesa.RefundirTransferencias)
+                        // CuentaPagoRemesaDto. The merge runs over all employees accumulated for
+                        // the date, so it merges only when every batch of the date asks for it.
+                        trabajadoresAppDictionary = RefundirTransferenciasByIBAN(tr, refundirTransferencias)
                                 .GroupBy(x => x.CuentaPagoRemesaDto)
                                 .ToDictionary(x => x.Key, x => x.ToList());
                     }

@@ -36,6 +36,9 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
             foreach (var remesasPorFechaItem in remesasPorFecha)
             {
                 Dictionary<CuentaBancoDto, List<TrabajadorListadoDto>> trabajadoresPorCuentaBanco = new Dictionary<CuentaBancoDto, List<TrabajadorListadoDto>>();
+                // Every merge below runs over the workers of all the date's remesas so far, so it merges
+                // only when each remesa of the date asks for it; otherwise each keeps its lines as saved.
+                bool refundirTransferencias = remesasPorFechaItem.Value.All(x => x.RefundirTransferencias);
 
                 foreach (RemesaDto remesa in remesasPorFechaItem.Value)
                 {
@@ -121,7 +124,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Remesas
 
                     // The map is rebuilt after every remesa, so the next remesa of the same date
                     // adds to the already merged groups, regrouped by CuentaPagoRemesaDto.
-                    trabajadoresPorCuentaBanco = RefundirTransferenciasByIBAN(trabajadoresOtraCuentaBanco, remesa.RefundirTransferencias).GroupBy(x => x.CuentaPagoRemesaDto).ToDictionary(x => x.Key, x => x.ToList());
+                    trabajadoresPorCuentaBanco = RefundirTransferenciasByIBAN(trabajadoresOtraCuentaBanco, refundirTransferencias).GroupBy(x => x.CuentaPagoRemesaDto).ToDictionary(x => x.Key, x => x.ToList());
                 }
 
                 //TRANSFORMAR EN UNA LISTA:
