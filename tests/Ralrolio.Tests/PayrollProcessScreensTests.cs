@@ -101,6 +101,37 @@ namespace Ralrolio.Tests
             Assert.Equal(bcc, service.GetDatosCalculoNominaFromNomina(rectificada.Id).BCC);
             Assert.Empty(service.ObtenerNominasDelPeriodo(julio.AddMonths(1), julio.AddMonths(1).EndOfMonth(), mariana.Id));
         }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void ListRectificacionCalculoRecalculatesTheMonthsIrpfTotalsAndTheDeclaredOnesOnlyWhenAsked(bool modificarDeclarados)
+        {
+            // Mariana at 3,000 a month, May 2026 calculated: the payslip withholds 18%, 540 (concept 420).
+            var mayo = new DateTime(2026, 5, 1);
+            Trabajador mariana = ArrearsTests.TrabajadorConNominas("Mariana", 3000m, mayo);
+            var service = ContainerBootstrapper.Resolve<INominasService>();
+            NominaDto nomina = service.ObtenerNominasDelPeriodo(mayo, mayo.EndOfMonth(), mariana.Id).Single();
+
+            // The month's IRPF totals as the calculation stores them (skipped while a test assembly is loaded): the
+            // original, and the declared copy pointing to it, both withholding 540.
+            var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            var calculo = new CalculoAcumuladoIRPF(null, repositoryFactory);
+            AcumuladoIRPF original = calculo.CalculateAcumuladoIRPF(repositoryFactory.GetById<Nomina>(nomina.Id));
+            repositoryFactory.SaveOrUpdate(original);
+            AcumuladoIRPF declarado = calculo.CalculateAcumuladoIRPF(repositoryFactory.GetById<Nomina>(nomina.Id));
+            declarado.IdOriginal = original.Id;
+            repositoryFactory.SaveOrUpdate(declarado);
+            Assert.Equal(540m, declarado.Retenciones);
+
+            // Rectificar with the payslip's withholding corrected to 550: the original total takes it, the declared one
+            // only when the declared totals may be changed.
+            nomina.ConceptosSalariales.Single(c => c.Codigo == "420").Deduccion = 550m;
+            service.RectificarCalculo(nomina, service.GetDatosCalculoNominaFromNomina(nomina.Id), modificarDeclarados);
+            repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
+            Assert.Equal(new decimal?[] { 550m, modificarDeclarados ? 550m : 540m },
+                new[] { repositoryFactory.GetById<AcumuladoIRPF>(original.Id).Retenciones, repositoryFactory.GetById<AcumuladoIRPF>(declarado.Id).Retenciones });
+        }
     
         [Fact]
         public void GestionDespachoWritesOneLinePerMonthOfTheCompanysYearWithItsHiresAndWorkers()

@@ -39,6 +39,14 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             var acumuladoIRPF = acumuladosIRPF.Where(ac => !ac.IdOriginal.HasValue).FirstOrDefault();
             var acumuladoIRPFAnterior = acumuladosIRPF.Where(ac => ac.IdOriginal.HasValue).FirstOrDefault();
             var mus = calculoNomina.CalculateAcumuladoIRPF(nominaEntity, null);
+            // The recalculated figures replace the current total's, and the earlier (declared)
+            // total's only when modificarAcumuladosIRPFDeclarados is set; each keeps its id and link.
+            acumuladoIRPF.CopyPropertyValuesFromDto(mus, cloning: true, ignoreEmpty: false);
+            if (modificarAcumuladosIRPFDeclarados && acumuladoIRPFAnterior != null)
+            {
+                mus.IdOriginal = acumuladoIRPFAnterior.IdOriginal;
+                acumuladoIRPFAnterior.CopyPropertyValuesFromDto(mus, cloning: true, ignoreEmpty: false);
+            }
             // When the month has a single total, the first and last are the same record and it is
             // saved twice.
             RepositoryFactory.SaveOrUpdate(acumuladosIRPF.FirstOrDefault());
