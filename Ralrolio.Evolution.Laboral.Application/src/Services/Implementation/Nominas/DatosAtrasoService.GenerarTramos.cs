@@ -81,12 +81,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                     var diasCotizadosINC = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.ERE_Covid).Sum(
                         x => x.DiasCotizados).Safe();
 
-                    // In the IT denominator, periods with a partial type add DiasCotizadosParcial.
-                    // The IT branch below, however, multiplies by DiasCotizadosParcialTrabajado,
-                    // so the shares add up to the total only if those two day counts match.
+                    // In the IT denominator, periods with a partial type add
+                    // DiasCotizadosParcialTrabajado, the days the IT branch below multiplies by,
+                    // so the shares add up to the total.
                     var diasCotizadosIT = nomina.Tramos.Where(x => x.TipoTramo == TipoTramoEnum.IT &&
                         x.TipoTramoParcial == null).Sum(x => x.DiasCotizados).Safe() + nomina.Tramos.Where(
-                        x => x.TipoTramo == TipoTramoEnum.IT && x.TipoTramoParcial != null).Sum(x => x.DiasCotizadosParcial).Safe();
+                        x => x.TipoTramo == TipoTramoEnum.IT && x.TipoTramoParcial != null).Sum(x => x.DiasCotizadosParcialTrabajado).Safe();
 
                     // Each new period keeps the dates and day counts of the original one, but its
                     // accrual period is the arrears month from its start of day to the end of the
