@@ -30,10 +30,11 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
             // records cover the reference period before the incident.
             bool retorno = false;
 
-            // Only the first matching variation is used. A variation without FechaBajaInicial
+            // Only the first matching variation is used; a leave whose alta falls before the
+            // payslip starts is finished and left out. A variation without FechaBajaInicial
             // never passes the check below, so the result is false.
             var variacionIT = nomina.Ficha.Variaciones.OfType<Domain.Entities.Trabajadores.Variaciones.VariacionPeriodoIT>()
-                .Where(x => x.FechaBajaInicial < nomina.FechaFin)
+                .Where(x => x.FechaBajaInicial < nomina.FechaFin && (!x.FechaAlta.HasValue || x.FechaAlta >= nomina.FechaInicio))
                 .FirstOrDefault();
 
             if (variacionIT != null && variacionIT.FechaBajaInicial.HasValue)
