@@ -57,6 +57,20 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheReceiptsScreensMergedBonusReceiptKeepsItsFirstMonthsPeriod()
+        {
+            // Oihane at 2,600, August and September calculated; a bonus of 1,250 over both, paid in October.
+            TrabajadorListadoDto oihane = TrabajadorConNominas("Oihane", "54000008X", 2600m, Agosto, Septiembre);
+            Bonus(oihane, 1250m, Agosto, Octubre);
+
+            // The payslip receipts screen's bonus receipts of October merged into one (GeneracionRecibosSalarialesViewModel):
+            // both months' 1,250, kept as August's, 1 to 31 August.
+            NominaDto recibo = Assert.Single(ContainerBootstrapper.Resolve<INominasService>().GetSueldosFicheroDeBonus(oihane, Octubre, Noviembre.AddSeconds(-1), true));
+            Assert.Equal(1250m, recibo.TotalDevengos);
+            Assert.Equal("01/08/2026 - 31/08/2026", recibo.PeriodoLiquidacion);
+        }
+
+        [Fact]
         public void AskingTheAdvanceMaximumLeavesTheStoredAdvanceForThePayslipToDeduct()
         {
             // Iratxe at 2,600 (no extra pays' share in the base): common 4.70% 122.20, unemployment 1.55% 40.30,

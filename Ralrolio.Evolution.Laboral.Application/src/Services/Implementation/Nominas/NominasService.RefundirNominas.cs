@@ -27,6 +27,10 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
         public List<NominaDto> RefundirNominas(IList<NominaDto> nominas, bool refundirTodo = false, string textoEspecialNomina = "", bool esAtraso = false)
         {
             var nominasRetorno = new List<NominaDto>();
+            // The first input payslip's period is kept before merging, since that payslip may
+            // become the accumulator and have its period rewritten below.
+            var periodoLiquidacion = nominas?.FirstOrDefault()?.PeriodoLiquidacion;
+            var periodoLiquidacionMesNombre = nominas?.FirstOrDefault()?.PeriodoLiquidacionMesNombre;
             var nominasRefundir = nominas;
             if (!refundirTodo)
             {
@@ -206,8 +210,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Nominas
                 {
                     // Resets the first result's period to the first input payslip's, undoing the
                     // last-payslip rewrite done during merging for arrears.
-                    nominasRetorno[0].PeriodoLiquidacion = nominas.FirstOrDefault().PeriodoLiquidacion;
-                    nominasRetorno[0].PeriodoLiquidacionMesNombre = nominas.FirstOrDefault().PeriodoLiquidacionMesNombre;
+                    nominasRetorno[0].PeriodoLiquidacion = periodoLiquidacion;
+                    nominasRetorno[0].PeriodoLiquidacionMesNombre = periodoLiquidacionMesNombre;
                 }
             }
 
