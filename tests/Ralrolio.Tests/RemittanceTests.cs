@@ -157,18 +157,7 @@ namespace Ralrolio.Tests
             // Two workers paid 100 % to one IBAN, as the worker screen's payment tab saves it: A on 2,400.00 a month with a
             // change of conditions from 21 April 2026, B on 2,000.00 with one record; April calculated as the results screen does.
             var abril = new DateTime(2026, 4, 1);
-            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
-            Func<string, string, decimal, string, int> porTransferencia = (nombre, nif, salario, iban) =>
-            {
-                TrabajadorDto t = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2026, 1, 1), salario);
-                FichaDto ficha = trabajadorService.GetFicha(t.Fichas.Single().Id);
-                ficha.DatosParametros.FormasPago.EnableTrackChanges(); // as the worker screen tracks the tab
-                ficha.DatosParametros.FormasPago.FormaDePago = FormaPagoTrabajador.TransferenciaSoporteMagnetico;
-                ficha.DatosParametros.FormasPago.DatosCCCPago.Add(new DatosCCCPagoDto { CodigoIban = iban, CodigoSwift = "CAIXESBBXXX", Importe = 100 });
-                trabajadorService.SaveFicha(t.Id, ficha);
-                return t.Id;
-            };
-            int a = porTransferencia("Abel", "86868686D", 2400m, "ES4421000418450200051111"), b = porTransferencia("Bruna", "87878787L", 2000m, "ES2021000418450200052222");
+            int a = PorTransferencia("Abel", "86868686D", 2400m, "ES4421000418450200051111"), b = PorTransferencia("Bruna", "87878787L", 2000m, "ES2021000418450200052222");
             WorkerPayrollTests.CambioDeCondiciones(a, new DateTime(2026, 4, 20));
             PayrollCalendarAndSickLeaveTests.NominasDelMes(a, abril);
             PayrollCalendarAndSickLeaveTests.NominasDelMes(b, abril);
@@ -215,18 +204,7 @@ namespace Ralrolio.Tests
             // June 2026, paid by transfer from the centre's account on 30 June: Ciro on 2,400.00 with a change of conditions from
             // 21 June, remitted without "Refundir transferencias"; then Dalia on 2,000.00, remitted with it.
             var junio = new DateTime(2026, 6, 1);
-            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
-            Func<string, string, decimal, string, int> porTransferencia = (nombre, nif, salario, iban) =>
-            {
-                TrabajadorDto t = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2026, 1, 1), salario);
-                FichaDto ficha = trabajadorService.GetFicha(t.Fichas.Single().Id);
-                ficha.DatosParametros.FormasPago.EnableTrackChanges();
-                ficha.DatosParametros.FormasPago.FormaDePago = FormaPagoTrabajador.TransferenciaSoporteMagnetico;
-                ficha.DatosParametros.FormasPago.DatosCCCPago.Add(new DatosCCCPagoDto { CodigoIban = iban, CodigoSwift = "CAIXESBBXXX", Importe = 100 });
-                trabajadorService.SaveFicha(t.Id, ficha);
-                return t.Id;
-            };
-            int ciro = porTransferencia("Ciro", "84848484N", 2400m, "ES9321000418450200053333"), dalia = porTransferencia("Dalia", "81818181M", 2000m, "ES6921000418450200054444");
+            int ciro = PorTransferencia("Ciro", "84848484N", 2400m, "ES9321000418450200053333"), dalia = PorTransferencia("Dalia", "81818181M", 2000m, "ES6921000418450200054444");
             WorkerPayrollTests.CambioDeCondiciones(ciro, new DateTime(2026, 6, 20));
             PayrollCalendarAndSickLeaveTests.NominasDelMes(ciro, junio);
             PayrollCalendarAndSickLeaveTests.NominasDelMes(dalia, junio);
@@ -327,6 +305,22 @@ namespace Ralrolio.Tests
         /// <summary>
         /// The payroll account the company screen gives the sample company's main centre (the seed gives it a current account only).
         /// </summary>
+        /// <summary>
+        /// A worker of the sample centre from 1 January 2026, paid 100 % by transfer to one IBAN, as the worker screen's
+        /// payment tab saves it; gives the worker's id.
+        /// </summary>
+        private static int PorTransferencia(string nombre, string nif, decimal salario, string iban)
+        {
+            var trabajadorService = ContainerBootstrapper.Resolve<ITrabajadorService>();
+            TrabajadorDto t = WorkerPayrollTests.TrabajadorDelCentroDeEjemplo(nombre, nif, new DateTime(2026, 1, 1), salario);
+            FichaDto ficha = trabajadorService.GetFicha(t.Fichas.Single().Id);
+            ficha.DatosParametros.FormasPago.EnableTrackChanges(); // as the worker screen tracks the tab
+            ficha.DatosParametros.FormasPago.FormaDePago = FormaPagoTrabajador.TransferenciaSoporteMagnetico;
+            ficha.DatosParametros.FormasPago.DatosCCCPago.Add(new DatosCCCPagoDto { CodigoIban = iban, CodigoSwift = "CAIXESBBXXX", Importe = 100 });
+            trabajadorService.SaveFicha(t.Id, ficha);
+            return t.Id;
+        }
+
         private static string DarCuentaDePagoDeNominas(EmpresaLaboral empresa)
         {
             var repositoryFactory = ContainerBootstrapper.Resolve<IRepositoryFactory>();
