@@ -333,7 +333,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
 
                     periodo = periodo.AddMonths(1);
                 }
-            }, DevExpress.Xpf.Core.SplashScreenLock.LoadingContent, false);
+            }, DevExpress.Xpf.Core.SplashScreenLock.LoadingContent);
 
             // The index and the zip are written only if at least one PDF was produced.
             if (PathsPDFs.Count > 0)
