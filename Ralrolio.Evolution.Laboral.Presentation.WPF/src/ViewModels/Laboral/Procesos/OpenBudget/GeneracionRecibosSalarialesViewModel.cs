@@ -271,13 +271,17 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Proceso
             // back after the call.
             System.Windows.Application.Current.Dispatcher.Invoke(() => result = saveFileDialog1.ShowDialog());
             // The destination is taken only for an OK or Yes result. Otherwise rutaDestino stays
-            // an empty string, and generation below still runs.
+            // an empty string, and nothing is generated.
             if (saveFileDialog1.FileName != "")
             {
                 if (result == DialogResult.OK || result == DialogResult.Yes)
                 {
                     rutaDestino = saveFileDialog1.FileName;
                 }
+            }
+            if (rutaDestino == "")
+            {
+                return;
             }
 
             // Generation runs in the background behind a loading screen. PathsPDFs and the index
