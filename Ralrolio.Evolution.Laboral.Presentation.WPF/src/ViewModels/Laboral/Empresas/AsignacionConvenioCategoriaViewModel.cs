@@ -554,6 +554,10 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
                         CentroSelected = Centros.OrderBy(x => x.Id).FirstOrDefault();
                     }
                 }
+                else
+                {
+                    CentroSelected = null;
+                }
 
                 // Clears the agreement even when the centre selection did not change, so no
                 // agreement carries over from the previous company.
