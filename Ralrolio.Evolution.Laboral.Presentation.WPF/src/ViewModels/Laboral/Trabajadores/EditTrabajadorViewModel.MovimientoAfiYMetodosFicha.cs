@@ -166,7 +166,12 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
                                                 ImprimirmovimientoAfi(movimientoAfiliacion, lastOpResultado);
                                             }
                                         }
-                                        movimientoAfiliacion.Estado = EstadoEnum.Erroneo;
+                                        // A retry that went through keeps the Completado state its
+                                        // printing set.
+                                        if (movimientoAfiliacion.Estado != EstadoEnum.Completado || lastOpResultado.HasErrors() || lastOpResultado.resultado == "RECHAZADO")
+                                        {
+                                            movimientoAfiliacion.Estado = EstadoEnum.Erroneo;
+                                        }
                                     }
                                     // Saved once a first operation exists, whether it succeeded or
                                     // not; the state comes from printing or from the error branch.
