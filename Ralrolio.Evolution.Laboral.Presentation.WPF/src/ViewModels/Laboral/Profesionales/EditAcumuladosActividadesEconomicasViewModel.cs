@@ -33,6 +33,7 @@ public class EditAcumuladosActividadesEconomicasViewModel : BaseEditWithListView
     private IList<RegistroModeloDto> listado;
     private Dictionary<EAgenciaTributariaPresentacionIrpf, string> agenciasTributariasPresentacionIrpf;
     private EAgenciaTributariaPresentacionIrpf selectedAgencia;
+    private readonly object refreshListLock = new object();
 
     public EditAcumuladosActividadesEconomicasViewModel(
         IEmpresaLaboralService service,
@@ -293,9 +294,11 @@ public class EditAcumuladosActividadesEconomicasViewModel : BaseEditWithListView
     public void RefreshList()
     {
         // Loading runs off the UI thread, so property setters return before Listado is replaced.
+        // Refreshes run one at a time, each reading the choices current when it starts, so the
+        // last one to run shows the latest period, year and agency.
         System.Threading.Tasks.Task.Run(() =>
         {
-            RunRefreshList();
+            lock (refreshListLock) RunRefreshList();
         });
     }
 
