@@ -78,6 +78,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
         private Visibility infoTrabajadorVisibility;
         private Visibility generalPanelVisibility;
         private bool loadingIndicatorVisible;
+        private readonly object cargaLock = new object();
 
         public IEventAggregator EventAggregator { get; set; }
         private ITrabajadorService TrabajadorService { get; set; }
@@ -411,8 +412,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
         /// </summary>
         private void LoadResultadoTraspasoTrabajadores()
         {
-            // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadResultadoTraspasoTrabajadores()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
+            // Se lanza Task OBLIGATORIO. Loads run one at a time, so one asked for while another
+            // runs starts when it ends, and its results and indicator are the ones that stay.
+            Task.Run(() => { lock (cargaLock) RunLoadResultadoTraspasoTrabajadores(); }).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -455,7 +457,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
         private void LoadResultadoTraspasoCentros()
         {
             // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadResultadoTraspasoCentros()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
+            Task.Run(() => { lock (cargaLock) RunLoadResultadoTraspasoCentros(); }).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -485,7 +487,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
             // when the info panel becomes visible.
             TrabajadorActual = string.Empty;
             // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadValidacionTrabajadores()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
+            Task.Run(() => { lock (cargaLock) RunLoadValidacionTrabajadores(); }).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
@@ -545,7 +547,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Traspas
         {
             TrabajadorActual = string.Empty;
             // Se lanza Task OBLIGATORIO
-            Task.Run(() => RunLoadValidacionCentros()).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
+            Task.Run(() => { lock (cargaLock) RunLoadValidacionCentros(); }).ContinueWith(MostrarError, TaskContinuationOptions.OnlyOnFaulted);
         }
 
         /// <summary>
