@@ -335,9 +335,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         public void NewLineaAntiguedad(InitNewRowEventArgs args)
         {
             // Uses the grid's new-item row object, or a fresh line from the service when none
-            // exists, to seed the Aplicar and TipoCambio cells.
+            // exists or it holds neither value, to seed the Aplicar and TipoCambio cells.
             var lineaAntiguedad = ((TableView)args.Source).NewItemRowData.Row as LineaAntiguedadCategoriaDto;
-            if (lineaAntiguedad == null)
+            if (lineaAntiguedad == null || (lineaAntiguedad.Aplicar == null && lineaAntiguedad.TipoCambio == null))
             {
                 lineaAntiguedad = CategoriaService.NewLineaAntiguedad();
             }

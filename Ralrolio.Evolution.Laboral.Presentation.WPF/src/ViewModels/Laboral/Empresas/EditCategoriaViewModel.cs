@@ -499,11 +499,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Empresa
         public void NewLineaAntiguedad(InitNewRowEventArgs args)
         {
             // As with salary items, the service default fills Aplicar and TipoCambio when the new
-            // row has no data.
+            // row has no data, or has neither of the two.
             LineaAntiguedadCategoriaDto objrow =
                 (args.Source as TableView).NewItemRowData.Row as LineaAntiguedadCategoriaDto;
 
-            if (objrow == null)
+            if (objrow == null || (objrow.Aplicar == null && objrow.TipoCambio == null))
                 objrow = Service.NewLineaAntiguedad();
 
             (args.Source as TableView).Grid.SetCellValue(args.RowHandle, "Aplicar", objrow.Aplicar);

@@ -134,9 +134,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
             var newItem = tar.NewItemRowData.Row as LineaAntiguedadCategoriaDto;
 
-            // The service default is used only when the grid's pending row is not a seniority
-            // line.
-            if (newItem == null)
+            // The service default is used when the grid's pending row is not a seniority line or
+            // is still blank, as the row the grid has just made is.
+            if (newItem == null || (newItem.Aplicar == null && newItem.TipoCambio == null))
             {
                 newItem = CategoriaService.NewLineaAntiguedad();
             }

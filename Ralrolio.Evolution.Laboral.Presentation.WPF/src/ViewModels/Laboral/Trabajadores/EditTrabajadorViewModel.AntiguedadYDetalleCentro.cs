@@ -238,11 +238,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.ViewModels.Laboral.Trabaja
 
         public void NewLineaAntiguedad(InitNewRowEventArgs args)
         {
-            // Uses the row the grid already created if there is one, otherwise a default line from
-            // the service. Its Aplicar and TipoCambio values are then written into the new row's
-            // cells.
+            // Uses the row the grid already created if it holds values, otherwise a default line
+            // from the service. Its Aplicar and TipoCambio values are then written into the new
+            // row's cells.
             var lineaAntiguedad = ((TableView)args.Source).NewItemRowData.Row as LineaAntiguedadCategoriaDto;
-            if (lineaAntiguedad == null)
+            if (lineaAntiguedad == null || (lineaAntiguedad.Aplicar == null && lineaAntiguedad.TipoCambio == null))
             {
                 lineaAntiguedad = CategoriaService.NewLineaAntiguedad();
             }
