@@ -218,6 +218,12 @@ public class EditAcumuladosActividadesEconomicasViewModel : BaseEditWithListView
         {
             listado = value;
             NotifyOfPropertyChange("Listado");
+            // The totals are read from the list, so they change with it.
+            NotifyOfPropertyChange("PercepcionesTotales");
+            NotifyOfPropertyChange("RetencionesTotales");
+            NotifyOfPropertyChange("ValoracionesTotales");
+            NotifyOfPropertyChange("IngresosACuentaTotales");
+            NotifyOfPropertyChange("IngresosACuentaRepercutidoTotales");
         }
     }
 
