@@ -370,8 +370,8 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
 
         /// <summary>
         /// Picks the first fiscal year whose split period contains the current time, or whose
-        /// Descripcion parses to the current year. Every Descripcion checked must parse as an
-        /// integer or int.Parse throws. A missing company or no matching fiscal year yields false.
+        /// Descripcion parses to the current year; a Descripcion that is not a year number matches
+        /// no year. A missing company or no matching fiscal year yields false.
         /// </summary>
         public bool GetIfIVAEnEmpresa(EmpresaDto empresa)
         {
@@ -382,7 +382,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
             if (empresas == null)
                 return false;
 
-            var ejercicio = empresas.EjerciciosFiscales.Where(c => ((c.EsPeriodoPartido && c.Desde1 <= ahora && c.Hasta1 >= ahora) || (c.EsPeriodoPartido && c.Desde2 <= ahora && c.Hasta2 >= ahora)) || int.Parse(c.Descripcion) == DateTime.Now.Year).FirstOrDefault();
+            var ejercicio = empresas.EjerciciosFiscales.Where(c => ((c.EsPeriodoPartido && c.Desde1 <= ahora && c.Hasta1 >= ahora) || (c.EsPeriodoPartido && c.Desde2 <= ahora && c.Hasta2 >= ahora)) || (int.TryParse(c.Descripcion, out int anyo) && anyo == DateTime.Now.Year)).FirstOrDefault();
 
             if (ejercicio == null)
                 return false;
@@ -402,7 +402,7 @@ namespace Ralrolio.Evolution.Application.Services.Implementation.Facturacion.Ven
             if (empresas == null)
                 return false;
 
-            var ejercicio = empresas.EjerciciosFiscales.Where(c => ((c.EsPeriodoPartido && c.Desde1 <= ahora && c.Hasta1 >= ahora) || (c.EsPeriodoPartido && c.Desde2 <= ahora && c.Hasta2 >= ahora)) || int.Parse(c.Descripcion) == DateTime.Now.Year).FirstOrDefault();
+            var ejercicio = empresas.EjerciciosFiscales.Where(c => ((c.EsPeriodoPartido && c.Desde1 <= ahora && c.Hasta1 >= ahora) || (c.EsPeriodoPartido && c.Desde2 <= ahora && c.Hasta2 >= ahora)) || (int.TryParse(c.Descripcion, out int anyo) && anyo == DateTime.Now.Year)).FirstOrDefault();
 
             if (ejercicio == null)
                 return false;
