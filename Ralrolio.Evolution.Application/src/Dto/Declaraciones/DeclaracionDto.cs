@@ -304,7 +304,7 @@ namespace Ralrolio.Evolution.Application.Dto.Declaraciones
         {
             get
             {
-                return Estado.ToString();
+                return Estado != null ? Estado.ToString() : string.Empty;
             }
         }
 
