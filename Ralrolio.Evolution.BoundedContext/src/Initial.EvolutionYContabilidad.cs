@@ -364,7 +364,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
                 .PrimaryKey(t => t.Id);
             
             AddForeignKey("evolution.DominioCorreo", "ClienteId", "evolution.Cliente", "ClienteId");
-            AddForeignKey("evolution.DominioIntranet", "Id", "evolution.Cliente", "DominioIntranetId");
+            AddForeignKey("evolution.DominioIntranet", "DominioIntranetId", "evolution.Cliente", "ClienteId");
         }
         
         /// <summary>
@@ -375,7 +375,7 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
         {
             // All foreign keys are dropped first so that no table is still referenced when it is
             // dropped. Once this block has run, the order of the table drops no longer matters.
-            DropForeignKey("evolution.DominioIntranet", "Id", "evolution.Cliente");
+            DropForeignKey("evolution.DominioIntranet", "DominioIntranetId", "evolution.Cliente");
             DropForeignKey("evolution.DominioCorreo", "ClienteId", "evolution.Cliente");
             DropForeignKey("facturacion.LogoEmpresa", "ClienteId", "facturacion.Cliente");
             DropForeignKey("facturacion.LineasFactura", "FacturaId", "facturacion.Factura");
