@@ -156,8 +156,8 @@ namespace Ralrolio.Evolution.BoundedContext.Migrations
             AddColumn("dbo.ConceptoSalarials", "ConceptoCRA_Id", c => c.Int(nullable: false));
             AddColumn("dbo.ConceptoSalarials", "LineaAntiguedadCategoria_Id", c => c.Int(nullable: false));
             AddColumn("dbo.ConceptoSalarials", "Convenio_Id", c => c.Int(nullable: false));
-            DropForeignKey("dbo.ConceptoSalarialTrabajadors", "ConceptoSalarialMaestro_Id", "dbo.ConceptoSalarials");
-            DropIndex("dbo.ConceptoSalarialTrabajadors", new[] { "ConceptoSalarialMaestro_Id" });
+            DropForeignKey("dbo.ConceptoSalarialTrabajadors", "DatosCalculoNomina_Id", "dbo.DatosCalculoNominas");
+            DropIndex("dbo.ConceptoSalarialTrabajadors", new[] { "DatosCalculoNomina_Id" });
             DropIndex("dbo.ConceptoSalarials", new[] { "Convenio_Id" });
             DropIndex("dbo.ConceptoSalarials", new[] { "LineaAntiguedadCategoria_Id" });
             DropIndex("dbo.ConceptoSalarials", new[] { "ConceptoCRA_Id" });
