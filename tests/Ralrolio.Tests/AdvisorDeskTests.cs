@@ -8,13 +8,18 @@ using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Core.Infraestructure.Utils;
 using Ralrolio.Evolution.Application.Services.Interfaces.Configuracion;
 using Ralrolio.Evolution.BoundedContext;
+using Ralrolio.Evolution.Domain.Entities.Declaraciones;
+using Ralrolio.Evolution.Domain.Entities.Empresas;
+using Ralrolio.Evolution.Domain.Factories.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Dto.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Empresas;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Listados;
 using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Nominas;
+using Ralrolio.Evolution.Laboral.Application.Services.Interfaces.Trabajadores;
 using Ralrolio.Evolution.Laboral.Domain.Entities.AsesorDesk;
+using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Enums.AsesorDesk;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Nominas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores;
@@ -164,6 +169,45 @@ namespace Ralrolio.Tests
                 Assert.Equal(120m, guardada.Importe);
             }
             Assert.All(asesorDesk.GetTrabajadoresWithConceptosSalarialesVariablesAsesorDesk(empresa, centro, convenio, enero), f => Assert.Null(f.IdDescarga));
+        }
+
+        /// <summary>
+        /// MonitorDirectoryManager: the agency's program writes a company's return file (its 111 of the first quarter of 2026,
+        /// named by tax id, period and year) into the folder watched; the company, active on the portal, has its returns
+        /// uploaded automatically (its advisor-desk settings), so its saved return is printed beside the file and that
+        /// printed PDF goes up to the company's quarter.
+        /// </summary>
+        [Fact]
+        public void AReturnFileWrittenForTheAgencyPutsTheCompanysPrintedReturnOnThePortal()
+        {
+            const string cif = "B99002016";
+            WorkerTests.CompanyWithOneCentre("AD1", cif);
+            int empresaLaboralId;
+            using (var context = new RalrolioUnitOfWork())
+            {
+                EmpresaLaboral empresaLaboral = context.Set<EmpresaLaboral>().Include(e => e.Empresa).Single(e => e.Empresa.NifCif == cif);
+                empresaLaboralId = empresaLaboral.Id;
+                empresaLaboral.Empresa.ParametrizacionAsesorDesk = ParametrizacionAsesorDeskFactory.CreateParametrizacionAsesorDesk(false);
+                empresaLaboral.Empresa.ParametrizacionAsesorDesk.UpModelosAutomatico = true;
+                context.Set<Declaracion>().Add(new Modelo111AEAT
+                {
+                    NifCif = cif, Ejercicio = 2026, Periodo = context.Set<TipoPeriodo>().First(p => p.Codigo == "1T"),
+                    C_01 = 1m, C_02 = 6000m, C_03 = 900m, C_28 = 900m, C_30 = 900m
+                });
+                context.SaveChanges();
+            }
+            Assert.True(AltaBaja(empresaLaboralId, true).Laboral);
+
+            string subidos = Path.Combine(Servidores.Program.Carpeta("asesordesk"), Asesoria, cif, "2026", "1º Trimestre");
+            if (Directory.Exists(subidos))
+                Directory.Delete(subidos, true);
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "modelosaeat")).FullName;
+            string fichero = Path.Combine(carpeta, cif + "_1T_2026.111");
+            File.WriteAllText(fichero, "<T1110" + cif + "20261T>");
+            ContainerBootstrapper.Resolve<IDeclaracionService>().UpDocumentoLaboralDeclaracionAsesorDesk(fichero);
+
+            Assert.Equal(new[] { cif + "_1T_2026.111.pdf" }, Directory.GetFiles(subidos).Select(Path.GetFileName));
+            Assert.Equal(File.ReadAllBytes(fichero + ".pdf"), File.ReadAllBytes(Path.Combine(subidos, cif + "_1T_2026.111.pdf")));
         }
     }
 }

@@ -134,8 +134,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 
         /// <summary>
         /// The file name must follow &lt;CIF&gt;_&lt;period&gt;_&lt;year&gt;.&lt;form&gt;, with the
-        /// form code as the extension. The upload only happens when the printed return for that
-        /// form can be generated and exists on disk.
+        /// form code as the extension. The return printed for that form beside the file is what is
+        /// uploaded, and nothing is when it cannot be printed.
         /// </summary>
         public void UpDocumentoLaboralDeclaracionAsesorDesk(string filePath)
         {
@@ -159,7 +159,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                     var helper = new AsesorDeskHelper(AsesorDeskService);
                     // The document is dated 1 January of the year. Its period label falls back to
                     // "Anual" when no period name was found.
-                    helper.UpDocumentoLaboral(cifEmpresa, nombre, new DateTime(ejercicio, 1, 1), filePath, TipoDocumentoAsesorDeskEnum.ModeloIRPF, string.IsNullOrEmpty(periodo) ? "Anual" : periodo, null, null, null, true);
+                    helper.UpDocumentoLaboral(cifEmpresa, nombre, new DateTime(ejercicio, 1, 1), newPath, TipoDocumentoAsesorDeskEnum.ModeloIRPF, string.IsNullOrEmpty(periodo) ? "Anual" : periodo, null, null, null, true);
                 }
             }
         }

@@ -161,8 +161,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
         }
         /// <summary>
         /// Uploads a return file to the document portal. The company, year and period are read from
-        /// the file name and the return type from its extension; nothing is uploaded unless the
-        /// file exists and its PDF copy is found in the same folder.
+        /// the file name and the return type from its extension; the return printed as PDF in the
+        /// same folder is uploaded, and nothing is unless the file exists and that PDF is printed.
         /// </summary>
         public void UpDocumentoLaboralDeclaracionAsesorDesk(string filePath)
         {
@@ -185,7 +185,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Trabaja
                 var pdfFilePath = GetDeclaracionPdf(extension, cif, ejercicio, period, Path.GetDirectoryName(filePath));
                 // The document date is always 1 January of the return's year, whatever the period.
                 if (!string.IsNullOrEmpty(pdfFilePath) && File.Exists(pdfFilePath))
-                    AsesorDeskService.UpDocumentoLaboral(cif, descripcion, new DateTime(ejercicio, 1, 1), filePath, Domain.Entities.AsesorDesk.TipoDocumentoAsesorDeskEnum.Retenciones, string.IsNullOrEmpty(periodName) ? "Anual" : periodName, null, null, true);
+                    AsesorDeskService.UpDocumentoLaboral(cif, descripcion, new DateTime(ejercicio, 1, 1), pdfFilePath, Domain.Entities.AsesorDesk.TipoDocumentoAsesorDeskEnum.Retenciones, string.IsNullOrEmpty(periodName) ? "Anual" : periodName, null, null, true);
 
             }
         }
