@@ -158,6 +158,8 @@ namespace Ralrolio.Tests
                 empresas, trabajadores, null, false);
 
             Assert.Equal(autorizado.DirectorioInstalacionSiltra, Path.GetDirectoryName(Path.GetDirectoryName(fichero)));
+            // Named by the liquidation types and the month, then the external reference.
+            Assert.Equal("BAS_L00_L13_052026_" + helper.ReferenciaExterna + ".xml", Path.GetFileName(fichero));
             var bases = Leer<Bases.Bases>(fichero);
             Assert.Equal(autorizado.ClaveAutorizacion.PadLeft(8, '0'), bases.Autorizado);
             Assert.Equal(helper.ReferenciaExterna, bases.ReferenciaExterna);

@@ -120,9 +120,16 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // file name.
             GetTiposLiquidacionBases(liquidacion, out tipo, out tipo2);
 
-            // Tipo and Tipo2 are set further down, so a name built here on the first call leaves
-            // out the liquidation type. Once FullFileName is set, later calls reuse it and
-            // overwrite the same file.
+            // Tipo2 is never cleared, so a value from an earlier call stays when tipo2 is null.
+            Tipo = new TipoLiquidacion(tipo);
+
+            if (tipo2 != null)
+            {
+                Tipo2 = new TipoLiquidacion(tipo2.Value);
+            }
+
+            // The name carries the liquidation types set just above. Once FullFileName is set,
+            // later calls reuse it and overwrite the same file.
             if (string.IsNullOrEmpty(FullFileName))
             {
                 GenerarFileName();
@@ -132,14 +139,6 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             // GenerarFileName runs first, unless a file name was already set.
             var content = FicheroBasesService.GenerarFichero(autorizadoSistemaRedId, referenciaExterna, fechaInicio, fechaFin, 
                 liquidacion, indicadorRectificacion, solicitudRecepcionRNT, empresas, trabajadores, out empresasBorrador);
-
-            // Tipo2 is never cleared, so a value from an earlier call stays when tipo2 is null.
-            Tipo = new TipoLiquidacion(tipo);
-
-            if (tipo2 != null)
-            {
-                Tipo2 = new TipoLiquidacion(tipo2.Value);
-            }
 
             // A null content writes no file and returns null. FileName stays set, and a later call
             // will reuse it.
