@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using Ralrolio.Core.Infraestructure.CrossCutting.Unity;
 using Ralrolio.Evolution.Application.Dto.Empresas;
@@ -27,6 +28,7 @@ using Ralrolio.Evolution.Application.Services.Interfaces.Maestros;
 using Ralrolio.Evolution.Laboral.Application.Dto.Trabajadores.ConceptosSalariales;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Empresas;
 using Ralrolio.Evolution.Laboral.Domain.Entities.Trabajadores.ConceptosSalariales;
+using Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers;
 using Xunit;
 
 namespace Ralrolio.Tests
@@ -320,6 +322,24 @@ namespace Ralrolio.Tests
 
             TraspasoResultadoDto guardado = Assert.Single(service.GetResultadoTraspasoTrabajadores(), r => r.CodigoEmpresa == "W9");
             Assert.True(guardado.Revisado);
+        }
+
+        /// <summary>
+        /// The salary items tab tells the worker screen's helper that the record's items changed: what
+        /// binds to the helper hears that its selectable items and the grid's new-row line are to be read again.
+        /// </summary>
+        [Fact]
+        public void TheWorkerScreensHelperTellsItsBindingsThatTheSelectableSalaryItemsChanged()
+        {
+            var helper = new EditTrabajadorHelper(new FichaDto(), new TrabajadorDto(), null, null, null);
+            var avisados = new List<string>();
+            var notificador = helper as INotifyPropertyChanged;
+            Assert.True(notificador != null, "The helper tells no one of its changes");
+            notificador.PropertyChanged += (o, e) => avisados.Add(e.PropertyName);
+
+            helper.SelectableConceptosSalarialesChanged();
+
+            Assert.Equal(new[] { "ConceptosSalarialesCentro", "SelectableConceptosSalariales", "ConceptosSalarialesNewRowPosition" }, avisados);
         }
     }
 }

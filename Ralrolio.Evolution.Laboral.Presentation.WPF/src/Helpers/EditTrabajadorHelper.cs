@@ -24,7 +24,7 @@ using Unity.Resolution;
 
 namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 {
-    public class EditTrabajadorHelper
+    public class EditTrabajadorHelper : PropertyChangedBase
 	{
 		readonly PropertyChangedViewModel propertyChangedViewModel = new PropertyChangedViewModel();
 		private decimal? retribucionesEjercicio;
@@ -36,7 +36,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 					return;
 				
 				retribucionesEjercicio = value;
-				propertyChangedViewModel.NotifyOfPropertyChange(() => RetribucionesEjercicio);
+				NotifyOfPropertyChange(() => RetribucionesEjercicio);
 			}
 		}
 		
@@ -48,7 +48,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 					return;
 				
 				retencionesEjercicio = value;
-				propertyChangedViewModel.NotifyOfPropertyChange(() => RetencionesEjercicio);
+				NotifyOfPropertyChange(() => RetencionesEjercicio);
 			}
 		}
 		
@@ -60,7 +60,7 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 					return;
 				
 				descuentosSegurosSociales = value;
-				propertyChangedViewModel.NotifyOfPropertyChange(() => DescuentosSegurosSociales);
+				NotifyOfPropertyChange(() => DescuentosSegurosSociales);
 			}
 		}		
 				
@@ -157,9 +157,9 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
 		}
 		public void SelectableConceptosSalarialesChanged()
 		{
-			propertyChangedViewModel.NotifyOfPropertyChange(() => ConceptosSalarialesCentro);
-			propertyChangedViewModel.NotifyOfPropertyChange(() => SelectableConceptosSalariales);
-			propertyChangedViewModel.NotifyOfPropertyChange(() => ConceptosSalarialesNewRowPosition);
+			NotifyOfPropertyChange(() => ConceptosSalarialesCentro);
+			NotifyOfPropertyChange(() => SelectableConceptosSalariales);
+			NotifyOfPropertyChange(() => ConceptosSalarialesNewRowPosition);
 		}
 		public IList<ConceptoSalarialConvenioDto> SelectableConceptosSalariales {
 			get {
