@@ -474,6 +474,29 @@ namespace Ralrolio.Tests
             pdf.Close();
         }
 
+        [Fact]
+        public void TheUnemploymentCertificateOfACompanyWithNoRegimeIsMadeOnTheGeneralForm()
+        {
+            StartFixture.SignIn();
+            // Eight monthly lines of 30 days, the company's centre with no regime set.
+            CertificadoEmpresaDto datos = CertificadoAgrario(8);
+            datos.Empresa.Regimen = null;
+            var service = ContainerBootstrapper.Resolve<ICertificadoEmpresaService>();
+            string carpeta = Carpeta();
+            string deLaPantalla = new CertificadoEmpresaHelper(service, ContainerBootstrapper.Resolve<ITrabajadorService>())
+                .GenerarSolicitudPrestacionDesempleoRegulacionEmpleo(datos, Path.Combine(carpeta, "CE_Desempleo.pdf"), 2026);
+            string delServicio = service.GenerarSolicitudPrestacionDesempleoRegulacionEmpleo(datos, Path.Combine(carpeta, "CE_Desempleo_Servicio.pdf"), 2018);
+
+            // The service's is the general form, the regime left blank and the 8 x 30 = 240 days totalled.
+            var pdf = new PdfReader(delServicio);
+            Assert.Equal(new[] { "", "240" }, new[] { "Texto4-ce", "Texto35-ce" }.Select(c => pdf.AcroFields.GetField(c)));
+            pdf.Close();
+            // The screen's is written too: the filled page and the form's closing page.
+            pdf = new PdfReader(deLaPantalla);
+            Assert.Equal(2, pdf.NumberOfPages);
+            pdf.Close();
+        }
+
         [Theory]
         [InlineData(TipoCotizacionTrabajadorEnum.CotizacionMensual, "Cotización mensual", "NO")]
         [InlineData(TipoCotizacionTrabajadorEnum.CotizacionPorJornadasReales, "NO", "Cotización por jornadas reales")]

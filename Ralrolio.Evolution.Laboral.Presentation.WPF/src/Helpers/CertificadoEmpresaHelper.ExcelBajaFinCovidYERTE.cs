@@ -239,9 +239,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
             String tmpFilename = string.Empty;
                         
             // The SEA regime uses its own PDF template and filler; every other regime, including a
-            // regime without a value, goes to the general path, since Value throws when Regimen
-            // has no value.
-            if (datos.Empresa.Regimen.Value == RegimenEnum.Agrario)
+            // company whose regime is not set, goes to the general path.
+            if (datos.Empresa.Regimen != null && datos.Empresa.Regimen.Value == RegimenEnum.Agrario)
             {
                 tmpFilename = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Solicitud_Prestacion_Desempleo_SEA.pdf");
 

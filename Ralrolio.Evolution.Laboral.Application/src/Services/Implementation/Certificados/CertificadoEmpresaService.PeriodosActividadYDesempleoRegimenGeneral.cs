@@ -148,7 +148,7 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
             string fichero = ruta;
             string pathTemp = String.Empty;
 
-            if (datos.Empresa.Regimen.Value == RegimenEnum.Agrario)
+            if (datos.Empresa.Regimen != null && datos.Empresa.Regimen.Value == RegimenEnum.Agrario)
             {
                 pathTemp = PdfHelper.CreateTempFileFromResource("Ralrolio.Evolution.Laboral.Reports", "CE_Solicitud_Prestacion_Desempleo_SEA.pdf");
 
@@ -200,8 +200,8 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Certifi
                 //2. DATOS IDENTIFICACIÓN EMPRESA
                 //
                 campos.SetField("Texto3-ce", @datos.Empresa.Nombre.Safe());
-                campos.SetField("Texto4-ce", @datos.Empresa.Regimen.CodigoSeguridadSocial.Safe());
-                campos.SetField("Texto5-ce", @datos.Empresa.Regimen.Descripcion.Safe());
+                campos.SetField("Texto4-ce", @datos.Empresa.Regimen != null ? @datos.Empresa.Regimen.CodigoSeguridadSocial.Safe() : string.Empty);
+                campos.SetField("Texto5-ce", @datos.Empresa.Regimen != null ? @datos.Empresa.Regimen.Descripcion.Safe() : string.Empty);
 
                 campos.SetField("Texto6-ce", @datos.Empresa.CCC.Safe());
                 campos.SetField("Texto10-ce", @datos.Empresa.DomicilioCentroFormattted.Safe());
