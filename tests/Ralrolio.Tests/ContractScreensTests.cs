@@ -281,6 +281,24 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void TheOpenEndedContractFormPrintsTheStoredTotalPayAndKeepsIt()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("CIP", "B62719307");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Olga", "Prieto", "62719304Y", new DateTime(2026, 3, 2));
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            // As the contract screen: the record's contract data, open-ended, a total pay of 1500 typed in.
+            ContratoTrabajoDto datos = service.GetDatosContrato(trabajador.Id, trabajador.Fichas.Single().Id);
+            datos.TipoContrato = TipoContratoEnum.Indefinido;
+            datos.ClausulasContrato.RetribucionTotal = "1500";
+            string carpeta = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "cip_" + Guid.NewGuid().ToString("N"))).FullName;
+            string pdf = new ContratoTrabajoHelper(service).GenerarContratoTrabajoPdf(datos, carpeta, "CIP", "1", "1", 1, TipoComunicacionContratoEnum.InicioBase);
+
+            // The pay is printed as stored, and the screen's data still holds it.
+            Assert.Equal("1500", CamposPdf(pdf)["Texto 39"]);
+            Assert.Equal("1500", datos.ClausulasContrato.RetribucionTotal);
+        }
+
+        [Fact]
         public void TheExpiryListingGivesASecondCentreTheKeyOfItsOwnSender()
         {
             // A company whose main centre and second centre (with social security settings of its own)

@@ -218,9 +218,11 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                 // leaves the field empty instead of showing " día/s".
                 form.SetField("Texto 38", datos.ClausulasContrato.DiasPeriodoPrueba.Safe() + (!string.IsNullOrEmpty(datos.ClausulasContrato.DiasPeriodoPrueba) ? " día/s" : string.Empty));
                 string segunConvenio = ResourceProviderFactory.TranslateLabel("SegunConvenio");
-                // RetribucionTotal is replaced with the translated label before it is written. The
-                // caller's object carries that label after this call.
-                datos.ClausulasContrato.RetribucionTotal = segunConvenio;
+                // When the company condition holds, RetribucionTotal is replaced with the translated
+                // label before it is written, and the caller's object carries that label after this
+                // call; otherwise the stored pay is written as it is.
+                if (EsJaltaTo)
+                    datos.ClausulasContrato.RetribucionTotal = segunConvenio;
                 form.SetField("Texto 39", EsJaltaTo ? segunConvenio : datos.ClausulasContrato.RetribucionTotal.Safe());
                 form.SetField("Texto 40", EsJaltaTo ? segunConvenio : datos.ClausulasContrato.TipoRetribucionTotal.Safe());
                 form.SetField("Texto 41", EsJaltaTo ? segunConvenio : datos.ClausulasContrato.ConceptosSalariales.Safe() + " " + datos.ClausulasContrato.PagasExtrasDistribuidas.Safe());
