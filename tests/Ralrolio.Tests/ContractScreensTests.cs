@@ -281,6 +281,29 @@ namespace Ralrolio.Tests
         }
 
         [Fact]
+        public void ATrainingContractWithoutTrainingHoursSendsTheTheoreticalTrainingFlag()
+        {
+            EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("CTF", "B62719315");
+            TrabajadorDto trabajador = WorkerTests.CreateWorkerWithContract(empresa, "Ines", "Roca", "62719305F", new DateTime(2026, 3, 2), 421, new DateTime(2027, 3, 1));
+            var service = ContainerBootstrapper.Resolve<IContratoTrabajoService>();
+            // The 421 contract's data with no training hours typed in, its theoretical training already received.
+            ContratoTrabajoDto datos = service.GetDatosContrato(trabajador.Id, trabajador.Fichas.Single().Id);
+            datos.IndicadorFormacionTeorica = true;
+            Func<string> carpeta = () => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "ctf_" + Guid.NewGuid().ToString("N"))).FullName;
+            datos.TipoComunicacion = TipoComunicacionContratoEnum.ContratoModelo140;
+            string deLaPantalla = new ContratoTrabajoHelper(service).GenerarContratoTrabajoXml(new List<ContratoTrabajoDto> { datos }, carpeta());
+            datos.TipoComunicacion = TipoComunicacionContratoEnum.InicioBase;
+            string delServicio = service.GenerarContratoTrabajoXml(new List<ContratoTrabajoDto> { datos }, carpeta());
+
+            // No empty training hours: the flag says the training was received ("S").
+            foreach (string fichero in new[] { deLaPantalla, delServicio })
+            {
+                XElement parcial = Assert.Single(XDocument.Load(fichero).Root.Elements()).Element("DATOS_CONTRATO_TIEMPO_PARCIAL");
+                Assert.Equal(new string[] { null, "S" }, new[] { "HORAS_FORMACION", "INDIC_FORMACION_TEORICA" }.Select(e => parcial.Element(e)?.Value));
+            }
+        }
+
+        [Fact]
         public void TheOpenEndedContractFormPrintsTheStoredTotalPayAndKeepsIt()
         {
             EmpresaSelectableDto empresa = WorkerTests.CompanyWithOneCentre("CIP", "B62719307");

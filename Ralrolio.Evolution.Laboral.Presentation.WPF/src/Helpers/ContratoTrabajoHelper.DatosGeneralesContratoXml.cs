@@ -414,7 +414,8 @@ namespace Ralrolio.Evolution.Laboral.Presentation.WPF.Helpers
                                 string.Format("{0}{1}",
                                datos.JornadaTiempoParcialHorasConvenio.ToString().PadLeft(4, '0'),
                                datos.JornadaTiempoParcialMinutosConvenio.ToString().PadLeft(2, '0')) : null;
-            dct.HORAS_FORMACION = (datos.CodigoContrato == 421 || datos.IndicadorFormacionTeorica) ?
+            dct.HORAS_FORMACION = (datos.CodigoContrato == 421 || datos.IndicadorFormacionTeorica)
+                                  && (datos.JornadaTiempoParcialHorasFormacion > 0 || datos.JornadaTiempoParcialMinutosFormacion > 0) ?
                                   string.Format("{0}{1}",
                                   datos.JornadaTiempoParcialHorasFormacion.ToString().PadLeft(4, '0'),
                                   datos.JornadaTiempoParcialMinutosFormacion.ToString().PadLeft(2, '0')) : null;

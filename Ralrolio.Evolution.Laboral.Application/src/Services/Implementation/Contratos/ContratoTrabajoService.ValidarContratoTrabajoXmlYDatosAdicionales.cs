@@ -89,12 +89,12 @@ namespace Ralrolio.Evolution.Laboral.Application.Services.Implementation.Contrat
                                      datos.CodigoContrato == 300 || datos.CodigoContrato == 350 || datos.CodigoContrato == 330) ?
                 (String.Format("{0}{1}", datos.JornadaTiempoParcialHorasConvenio.ToString().PadLeft(4, '0'), datos.JornadaTiempoParcialMinutosConvenio.ToString().PadLeft(2, '0'))) : null;
 
-            result.HORAS_FORMACION = (datos.CodigoContrato == 421 || datos.IndicadorFormacionTeorica) ?
+            result.HORAS_FORMACION = (datos.CodigoContrato == 421 || datos.IndicadorFormacionTeorica)
+                && (datos.JornadaTiempoParcialHorasFormacion > 0 || datos.JornadaTiempoParcialMinutosFormacion > 0) ?
                 (String.Format("{0}{1}", datos.JornadaTiempoParcialHorasFormacion.ToString().PadLeft(4, '0'), datos.JornadaTiempoParcialMinutosFormacion.ToString().PadLeft(2, '0'))) : null;
 
             // The theoretical-training flag is sent only for code 421 when no training hours were
-            // produced. Because HORAS_FORMACION is always filled for 421, this branch depends on
-            // the line above running first.
+            // produced, so it depends on the line above running first.
             result.INDIC_FORMACION_TEORICA = (datos.CodigoContrato == 421 && result.HORAS_FORMACION == null) ? (datos.IndicadorFormacionTeorica ? "S" : "N") : null;
 
             result.COLECTIVO_EDAD = (datos.CodigoContrato == 421 && datos.ColectivoEdadFormacion != null) ?
