@@ -69,8 +69,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
 
             string regimenId = valores[0];
             int mesInicioAplicacion = Convert.ToInt32(valores[1]);
-            // Every case runs the same query keyed on limite.Regimen, not on regimenId. Code "9"
-            // has no case here, so those rows get no tariff group.
+            // Every case runs the same query keyed on limite.Regimen, not on regimenId.
             switch (regimenId)
             {
                 case "1":
@@ -86,6 +85,11 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Populaters
                                                                                                     && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "3":
+                    limite.GrupoTarifa = context.Set<GrupoTarifaRegimenArtistas>().FirstOrDefault(x => x.Anyo == limite.Anyo
+                                                                                                    && x.Regimen.Id == limite.Regimen.Id
+                                                                                                    && x.MesInicioAplicacion == mesInicioAplicacion);
+                    break;
+                case "9":
                     limite.GrupoTarifa = context.Set<GrupoTarifaRegimenArtistas>().FirstOrDefault(x => x.Anyo == limite.Anyo
                                                                                                     && x.Regimen.Id == limite.Regimen.Id
                                                                                                     && x.MesInicioAplicacion == mesInicioAplicacion);

@@ -80,7 +80,7 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
             var regimen = campos[0];
             var mesInicioAplicacion = Convert.ToInt32(campos[1]);
 
-            // Code 9 and any other code not listed leave GrupoTarifa unchanged.
+            // A code not listed leaves GrupoTarifa unchanged.
             switch (regimen)
             {
                 case "1":
@@ -92,6 +92,9 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
                     limite.GrupoTarifa = context.Set<GrupoTarifaRegimenArtistas>().FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Id == limite.Regimen.Id && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "3":
+                    limite.GrupoTarifa = context.Set<GrupoTarifaRegimenArtistas>().FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Id == limite.Regimen.Id && x.MesInicioAplicacion == mesInicioAplicacion);
+                    break;
+                case "9":
                     limite.GrupoTarifa = context.Set<GrupoTarifaRegimenArtistas>().FirstOrDefault(x => x.Anyo == limite.Anyo && x.Regimen.Id == limite.Regimen.Id && x.MesInicioAplicacion == mesInicioAplicacion);
                     break;
                 case "11":
