@@ -16,9 +16,22 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
     {
         public DateTime UltimaActualizacion { get { return new DateTime(2025, 12, 18, 13, 0, 0); } }
 
+        /// <summary>
+        /// A line of the file is the stored line of its own table with the same lower bound, which
+        /// takes the file's upper bound; a line its table lacks is added.
+        /// </summary>
         public override void Update<TContext>(TContext context)
         {
-            base.Update(context);
+            foreach (LineaPorcentajeIRPF linea in ReadEntities(context))
+            {
+                int? porcentajeIrpfId = linea.PorcentajeIrpf?.Id;
+                LineaPorcentajeIRPF guardada = context.Set<LineaPorcentajeIRPF>().FirstOrDefault(x => x.PorcentajeIrpf.Id == porcentajeIrpfId && x.DesdeRetribucionBrutaAnual == linea.DesdeRetribucionBrutaAnual);
+                if (guardada == null)
+                    context.Set<LineaPorcentajeIRPF>().Add(linea);
+                else
+                    guardada.HastaRetribucionBrutaAnual = linea.HastaRetribucionBrutaAnual;
+            }
+            context.SaveChanges();
         }
 
         /// <summary>
@@ -63,8 +76,8 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
         {
             get
             {
-                // Lines are keyed only by their lower annual gross-pay bound, so equal bounds
-                // across different tables or years are treated as the same row.
+                // Update does not match lines by this key: a lower bound alone would take a line
+                // of another table or year for the file's line.
                 return x => x.DesdeRetribucionBrutaAnual;
             }
         }
