@@ -10,8 +10,8 @@ using EntityFramework.Utilities.Seeder;
 namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 {
     /// <summary>
-    /// Loads disability reduction points from CSV. Rows are matched to existing records by
-    /// DesdeRendimientoAnual.
+    /// Loads disability reduction points from CSV. Rows are matched to existing records of their
+    /// own table by DesdeRendimientoAnual.
     /// </summary>
     public class MinoracionDiscapacitadosUpdater : CsvUpdater<MinoracionDiscapacitados>
     {
@@ -22,7 +22,17 @@ namespace Ralrolio.Evolution.Laboral.Infraestructure.Data.Updaters
 
         public override void Update<TContext>(TContext context)
         {
-            base.Update<TContext>(context);
+            // A stored row of another table or year with the same lower bound is not the file's row.
+            foreach (MinoracionDiscapacitados minoracion in ReadEntities(context))
+            {
+                int? porcentajeIrpfId = minoracion.PorcentajeIrpf?.Id;
+                MinoracionDiscapacitados guardada = context.Set<MinoracionDiscapacitados>().FirstOrDefault(x => x.PorcentajeIrpf.Id == porcentajeIrpfId && x.DesdeRendimientoAnual == minoracion.DesdeRendimientoAnual);
+                if (guardada == null)
+                    context.Set<MinoracionDiscapacitados>().Add(minoracion);
+                else
+                    guardada.HastaRendimientoAnual = minoracion.HastaRendimientoAnual;
+            }
+            context.SaveChanges();
         }
 
         public override CsvColumnMapping<MinoracionDiscapacitados>[] CustomMappings<TContext>(TContext context)
